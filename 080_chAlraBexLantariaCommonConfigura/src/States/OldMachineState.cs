@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
     using ch.AlraBex.Lantaria.Persistance.Definitions;
 
-    public class OldMachineState : MachineState
+    public class OldMachineState : MachineState, IMachineState
     {
         /// <summary>
         /// Definition of custom machine state.

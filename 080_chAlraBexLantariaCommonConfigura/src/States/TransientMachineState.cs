@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     /// A start-up or run-down state that has its own colour and raises a system-generated event.
     /// </summary>
     [LocalizedDisplayName(typeof(Localization.Clients.Configurators.Machinery), "TransientMachineState_Name")]
-    public class TransientMachineState : MachineState
+    public class TransientMachineState : MachineState, IMachineState
     {
         /// <summary>
         /// Persists only Color. Everything else is inherited through MachineState's definition, and

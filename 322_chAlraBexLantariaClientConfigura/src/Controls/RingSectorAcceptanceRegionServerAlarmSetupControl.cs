@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       {
         this.m_bxCondition.DataEntities = root.GetEntities<IStaticDataEntity>().Values.ToArray<IStaticDataEntity>();
         // Only state entities of the DalneTor data domain can be picked in a condition.
-        this.m_bxCondition.StateEntities = ((IEnumerable<ILantariaStateEntity>) root.GetStateEntities()).Where<ILantariaStateEntity>((Func<ILantariaStateEntity, bool>) (e => e.DataDomain == DataDomain.DalneTor)).ToArray<ILantariaStateEntity>();
+        this.m_bxCondition.StateEntities = ((IEnumerable<ILantariaStateEntity>) root.GetStateEntities()).Where<ILantariaStateEntity>((Func<ILantariaStateEntity, bool>) (e => e.DataDomain == DataDomain.Machine)).ToArray<ILantariaStateEntity>();
       }
       // Runs last, after the boxes have their quantities and the condition box has its candidate
       // lists.

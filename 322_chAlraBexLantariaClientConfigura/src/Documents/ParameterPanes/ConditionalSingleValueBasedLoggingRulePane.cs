@@ -39,10 +39,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                     // The entity array is snapshotted once and only Default-domain entries are
                     // kept. The filtered sequence is enumerated twice, once here and once in
                     // PopulateEntityComboBox, and both passes see the same snapshot.
-                    var dataEntities = rootConfiguration.GetEntities<IStaticDataEntity>().Values.ToArray().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Default);
+                    var dataEntities = rootConfiguration.GetEntities<IStaticDataEntity>().Values.ToArray().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Machine);
                     this.m_bxCondition.DataEntities = dataEntities.ToArray();
                     this.PopulateEntityComboBox(dataEntities);
-                    this.m_bxCondition.StateEntities = rootConfiguration.GetStateEntities().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Default).ToArray();
+                    this.m_bxCondition.StateEntities = rootConfiguration.GetStateEntities().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Machine).ToArray();
                 }
 
                 // The watchers raise their ValueChanged handlers when the bound property changes.
@@ -90,16 +90,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(ConditionalSingleValueBasedLoggingRule.Description), objectType, BindingType.ReadWrite, LantariaRole.Master);
             this.ControlsManager.RegisterControl(this.m_cbxDataEntity, nameof(ConditionalSingleValueBasedLoggingRule.Entity), objectType, BindingType.ReadWrite, LantariaRole.Master);
             this.ControlsManager.RegisterControl(this.m_cbxMode, nameof(ConditionalSingleValueBasedLoggingRule.Mode), objectType, BindingType.ReadWrite, LantariaRole.Master);
-            this.ControlsManager.RegisterControl(this.m_pvbDeltaValue, nameof(ConditionalSingleValueBasedLoggingRule.Delta), objectType, BindingType.ReadWrite, LantariaRole.Master);
-            this.ControlsManager.RegisterControl(this.m_ckbCondition, nameof(ConditionalSingleValueBasedLoggingRule.ConditionUsage), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_pvbDeltaValue, nameof(ConditionalSingleValueBasedLoggingRule.DeltaValue), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbCondition, nameof(ConditionalSingleValueBasedLoggingRule.ConditionEnabled), objectType, BindingType.ReadWrite, LantariaRole.Master);
             this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(ConditionalSingleValueBasedLoggingRule.Condition), objectType, BindingType.ReadWrite, LantariaRole.Master);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelayUsage), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelayEnabled), objectType, BindingType.ReadWrite, LantariaRole.Master);
             this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelay), objectType, BindingType.ReadWrite, LantariaRole.Master);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.TimeoutUsage), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.TimeoutEnabled), objectType, BindingType.ReadWrite, LantariaRole.Master);
             this.ControlsManager.RegisterControl(this.m_tsbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.Timeout), objectType, BindingType.ReadWrite, LantariaRole.Master);
             // State is the one field that Distributor may also edit. Every other field is
             // restricted to Manufacturer.
-            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.State), objectType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.IsDisabled), objectType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Service);
         }
 
         /// <summary>Updates the enabled state of the controls.</summary>
@@ -220,12 +220,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 // ratio for percentage mode. Any other mode throws.
                 switch (typedObject.Mode)
                 {
-                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaValue:
+                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.PhysicalValue:
                         // If no entity is chosen yet, the value box gets no physical quantity.
                         this.m_pvbDeltaValue.PhysicalQuantity = typedObject.Entity?.PhysicalQuantity;
                         break;
 
-                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaPercentage:
+                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.PercentFSD:
                         this.m_pvbDeltaValue.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Ratio;
                         break;
 

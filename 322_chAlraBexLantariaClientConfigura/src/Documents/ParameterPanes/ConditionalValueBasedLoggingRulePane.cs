@@ -73,9 +73,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 				// The state and rate watchers are bound only to raise change events. The state
 				// watcher calls UpdateEnabledStates when ActivationState changes elsewhere, for
 				// example from m_bxState.
-				Binder.Bind(storageRule, nameof(ConditionalValueBasedLoggingRule.State), m_stateWatcher);
+				Binder.Bind(storageRule, nameof(ConditionalValueBasedLoggingRule.IsDisabled), m_stateWatcher);
 				Binder.Bind(storageRule, nameof(ConditionalValueBasedLoggingRule.UpdateRate), m_rateWatcher);
-				Binder.Bind(storageRule, nameof(ConditionalValueBasedLoggingRule.Scope), _loggingScopeBindableGroup);
+				Binder.Bind(storageRule, nameof(ConditionalValueBasedLoggingRule.LoggingScope), _loggingScopeBindableGroup);
 			}
 
 			base.BindParameters();
@@ -93,9 +93,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			var storageRule = this.GetObject<ConditionalValueBasedLoggingRule>();
 			if (storageRule != null)
 			{
-				Binder.Unbind(storageRule, nameof(ConditionalValueBasedLoggingRule.State), m_stateWatcher);
+				Binder.Unbind(storageRule, nameof(ConditionalValueBasedLoggingRule.IsDisabled), m_stateWatcher);
 				Binder.Unbind(storageRule, nameof(ConditionalValueBasedLoggingRule.UpdateRate), m_rateWatcher);
-				Binder.Unbind(storageRule, nameof(ConditionalValueBasedLoggingRule.Scope), _loggingScopeBindableGroup);
+				Binder.Unbind(storageRule, nameof(ConditionalValueBasedLoggingRule.LoggingScope), _loggingScopeBindableGroup);
 			}
 
 			m_bxCondition.DataEntities = new IStaticDataEntity[0];
@@ -108,17 +108,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
 			ControlsManager.RegisterControl(m_txtName, nameof(ConditionalValueBasedLoggingRule.Name), type, BindingType.ReadWrite, LantariaRole.Admin);
 			ControlsManager.RegisterControl(m_txtDescription, nameof(ConditionalValueBasedLoggingRule.Description), type, BindingType.ReadWrite, LantariaRole.Admin);
-			ControlsManager.RegisterControl(m_pvbDeltaValueFrequency, nameof(ConditionalValueBasedLoggingRule.RelativeUpdateThresholdFrequency), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_pvbDeltaValueFrequency, nameof(ConditionalValueBasedLoggingRule.DeltaValueFrequency), type, BindingType.ReadWrite, LantariaRole.Admin);
 			ControlsManager.RegisterControl(m_cbxLoggingRate, nameof(ConditionalValueBasedLoggingRule.UpdateRate), type, BindingType.ReadWrite, LantariaRole.Admin);
 			// The scope is registered read-only, so it can be shown but not changed in this pane.
 			// The radio group binding on its own carries the value.
-			ControlsManager.RegisterControl(m_grpLoggingScope, nameof(ConditionalValueBasedLoggingRule.Scope), type, BindingType.ReadOnly, LantariaRole.Admin);
-			ControlsManager.RegisterControl(m_pvbDeltaValueFDR, nameof(ConditionalValueBasedLoggingRule.RelativeUpdateThresholdFDR), type, BindingType.ReadWrite, LantariaRole.Admin);
-			ControlsManager.RegisterControl(m_ckbCondition, nameof(ConditionalValueBasedLoggingRule.IsConditionApplied), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_grpLoggingScope, nameof(ConditionalValueBasedLoggingRule.LoggingScope), type, BindingType.ReadOnly, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_pvbDeltaValueFDR, nameof(ConditionalValueBasedLoggingRule.DeltaValueFdr), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_ckbCondition, nameof(ConditionalValueBasedLoggingRule.ConditionEnabled), type, BindingType.ReadWrite, LantariaRole.Admin);
 			ControlsManager.RegisterControl(m_bxCondition, nameof(ConditionalValueBasedLoggingRule.Condition), type, BindingType.ReadWrite, LantariaRole.Admin);
-			ControlsManager.RegisterControl(m_ckbTimeDelay, nameof(ConditionalValueBasedLoggingRule.IsTimeDelayApplied), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_ckbTimeDelay, nameof(ConditionalValueBasedLoggingRule.TimeDelayEnabled), type, BindingType.ReadWrite, LantariaRole.Admin);
 			ControlsManager.RegisterControl(m_tsbTimeDelay, nameof(ConditionalValueBasedLoggingRule.TimeDelay), type, BindingType.ReadWrite, LantariaRole.Admin);
-			ControlsManager.RegisterControl(m_ckbTimeout, nameof(ConditionalValueBasedLoggingRule.IsTimeoutApplied), type, BindingType.ReadWrite, LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_ckbTimeout, nameof(ConditionalValueBasedLoggingRule.TimeoutEnabled), type, BindingType.ReadWrite, LantariaRole.Admin);
 			ControlsManager.RegisterControl(m_tsbTimeout, nameof(ConditionalValueBasedLoggingRule.Timeout), type, BindingType.ReadWrite, LantariaRole.Admin);
 			// The activation state is the only field that a SystemIntegrator may edit as well as
 			// an Administrator.

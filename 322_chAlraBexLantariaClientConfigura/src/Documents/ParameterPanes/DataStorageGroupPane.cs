@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                         // The threshold is converted back from reference units into the entity's
                         // default unit and shown with that unit's label. The cast to decimal
                         // decides how the number is formatted.
-                        localThresholdString = $"{(decimal)staticDataEntity.DefaultUnit.ConvertFromReference(localThreshold)}{StringTable.Get(28587)}{staticDataEntity.DefaultUnit.Label}";
+                        localThresholdString = $"{(decimal)staticDataEntity.DefaultUnit.ConvertFromReference(localThreshold)}{StringTable.Get(28587)}{staticDataEntity.DefaultUnit.Symbol}";
                     }
                 }
                 // Entities with bit 1 of ActivationState set get a dark-grey gradient on all three

@@ -366,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_txtDescription
             // 
             resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.DarkRed;
+            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.Maroon;
             this.m_txtDescription.IsCut = false;
             this.m_txtDescription.Name = "m_txtDescription";
             this.m_txtDescription.SelectionNumbered = false;

@@ -53,20 +53,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
       // Unlike the other registrations, State passes a second role argument, None.
       this.ControlsManager.RegisterControl(this.m_edbState,
-                                           nameof(Gateway.State),
+                                           nameof(Gateway.IsDisabled),
                                            gatewayType,
                                            BindingType.ReadWrite,
                                            LantariaAccessRightsDefinitions.LantariaRole.Configurator,
-                                           LantariaAccessRightsDefinitions.LantariaRole.None);
+                                           LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
       this.ControlsManager.RegisterControl(this.m_fileLookup,
-                                           nameof(HdaGateway.HdaInputDir),
+                                           nameof(HdaGateway.InputDirectory),
                                            hdaGatewayType,
                                            BindingType.ReadWrite,
                                            LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
       this.ControlsManager.RegisterControl(this.m_checkEditRemoveInputHda,
-                                           nameof(HdaGateway.RemoveInputHda),
+                                           nameof(HdaGateway.RemoveSourceHda),
                                            hdaGatewayType,
                                            BindingType.ReadWrite,
                                            LantariaAccessRightsDefinitions.LantariaRole.Configurator);

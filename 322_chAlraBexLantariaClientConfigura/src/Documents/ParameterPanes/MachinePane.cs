@@ -120,9 +120,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             ControlsManager.RegisterControl(m_txtName, "Name", machineType, BindingType.ReadWrite, LantariaRole.Master);
             ControlsManager.RegisterControl(m_txtDescription, "Description", machineType, BindingType.ReadWrite, LantariaRole.Master);
 
-            ControlsManager.RegisterControl(m_cbxOrientation, nameof(Machine.ShaftOrientation), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_cbxOrientation, nameof(Machine.Orientation), machineType, BindingType.ReadWrite, LantariaRole.Master);
             ControlsManager.RegisterControl(m_txtReferenceDirection, nameof(Machine.ReferenceDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
-            ControlsManager.RegisterControl(m_cbxSenseOfRotation, nameof(Machine.SenseOfRotation), machineType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(m_cbxSenseOfRotation, nameof(Machine.RotationDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
             ControlsManager.RegisterControl(m_cbxViewDirection, nameof(Machine.ViewDirection), machineType, BindingType.ReadWrite, LantariaRole.Master);
 
             ControlsManager.RegisterControl(m_txtNominalSpeed, nameof(Machine.NominalSpeed), machineType, BindingType.ReadWrite, LantariaRole.Master);

@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 					this.m_bxCondition.DataEntities = xroot.GetEntities<IStaticDataEntity>().Values.ToArray();
 					// Only internal states are offered, and this state is excluded so its
 					// condition cannot refer to itself.
-					this.m_bxCondition.StateEntities = xroot.GetStateEntities().Where(e => e.DataDomain == DataDomain.LantariaInternal && (e != machineState)).ToArray();
+					this.m_bxCondition.StateEntities = xroot.GetStateEntities().Where(e => e.DataDomain == DataDomain.Machine && (e != machineState)).ToArray();
 				}
 			}
 		}
@@ -90,11 +90,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			                                     BindingType.ReadWrite, LantariaRole.Service);
 			this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(OldMachineState.Condition), type, BindingType.ReadWrite,
 			                                     LantariaRole.Service);
-			this.ControlsManager.RegisterControl(this.m_colorPickEdit, nameof(OldMachineState.StateColor), type, BindingType.ReadWrite,
+			this.ControlsManager.RegisterControl(this.m_colorPickEdit, nameof(OldMachineState.Color), type, BindingType.ReadWrite,
 			                                     LantariaRole.Service);
 			// BenchExpert may toggle the enabled flag, but every other field needs
 			// EngineeringExpert.
-			this.ControlsManager.RegisterControl(this.m_bxState, nameof(OldMachineState.State), type, BindingType.ReadWrite,
+			this.ControlsManager.RegisterControl(this.m_bxState, nameof(OldMachineState.IsDisabled), type, BindingType.ReadWrite,
 			                                     LantariaRole.Service, LantariaRole.Service);
 		}
 

@@ -119,12 +119,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             // Anything other than Clockwise, including any further enum value, shows Clockwise as
             // the opposite direction.
-            m_labelInverseReversibleRotation.Text = (currentDirection == RotationDirection.Clockwise ? RotationDirection.Counterclockwise : RotationDirection.Clockwise).GetLocalizedString();
+            m_labelInverseReversibleRotation.Text = (currentDirection == RotationDirection.Clockwise ? RotationDirection.CounterClockwise : RotationDirection.Clockwise).GetLocalizedString();
         }
 
         private void InitializeMode(ShaftRotationDirectionMode rotationDirectionMode)
         {
-            if (rotationDirectionMode == ShaftRotationDirectionMode.Fix)
+            if (rotationDirectionMode == ShaftRotationDirectionMode.Fixed)
             {
                 m_lantariaRadioButtonFixed.Checked = true;
             }
@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // Fixed mode shows only the sense-of-rotation choice; reversible mode shows the
             // external input, its base value and the rotation for that case, plus the derived
             // opposite direction.
-            bool isFixed = rotationDirectionMode == ShaftRotationDirectionMode.Fix;
+            bool isFixed = rotationDirectionMode == ShaftRotationDirectionMode.Fixed;
 
             m_labelSenseOfRotation.Visible = isFixed;
             m_cbxSenseOfRotation.Visible = isFixed;
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             Shaft shaft = GetObject<Shaft>();
             // The mode is read from the fixed button rather than from the sender, so whichever
             // event gets through stores the same value.
-            shaft.RotationDirectionMode = m_lantariaRadioButtonFixed.Checked ? ShaftRotationDirectionMode.Fix : ShaftRotationDirectionMode.Reversible;
+            shaft.RotationDirectionMode = m_lantariaRadioButtonFixed.Checked ? ShaftRotationDirectionMode.Fixed : ShaftRotationDirectionMode.Reversible;
             UpdateControlsVisibility(shaft.RotationDirectionMode);
         }
 

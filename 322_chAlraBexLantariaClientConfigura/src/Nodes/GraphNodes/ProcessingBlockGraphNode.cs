@@ -32,7 +32,7 @@ public abstract class ProcessingBlockGraphNode<T> : ConfigurationNodeGraphNode<T
         base.RegisterDependencies();
 
         // Makes the node refresh when the block's TransducerGroup changes.
-        RegisterDependency(nameof(ProcessingBlock.TransducerGroup), ProcessingBlock.TransducerGroupProperty);
+        RegisterDependency(nameof(ProcessingBlock.IsDisabled), "Parent.IsDisabled");
     }
 
     /// <summary>

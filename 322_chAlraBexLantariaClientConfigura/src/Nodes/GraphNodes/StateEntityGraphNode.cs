@@ -29,7 +29,7 @@ public abstract class StateEntityGraphNode<T> : ConfigurationNodeGraphNode<T> wh
         base.RegisterDependencies();
 
         // Makes the node refresh when IsStateCondition changes on the entity.
-        RegisterDependency(nameof(LantariaStateEntity.IsStateCondition), LantariaStateEntity.IsStateConditionProperty);
+        RegisterDependency(nameof(LantariaStateEntity.IsDisabled), "Parent.IsDisabled");
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ public abstract class StatesGroupGraphNode<T> : ConfigurationNodeGraphNode<T> wh
         base.RegisterDependencies();
 
         // Makes the node refresh when the group's ItemsConditionLogicalOperator changes.
-        RegisterDependency(nameof(StatesGroup.ItemsConditionLogicalOperator), StatesGroup.ItemsConditionLogicalOperatorProperty);
+        RegisterDependency(nameof(StatesGroup.IsDisabled), "Parent.IsDisabled");
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public abstract class StatesGroupGraphNode<T> : ConfigurationNodeGraphNode<T> wh
     private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<T, bool>
     {
         public IsDisabledProperty(BaseConfiguratorGraphNode<T> graphNode)
-            : base(graphNode, nameof(StatesGroup.ItemsConditionLogicalOperator))
+            : base(graphNode, nameof(StatesGroup.IsDisabled))
         {
         }
 
