@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
 				new ConfiguratorHierarchicalTreeBuilder<ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement.DataManagement>((n, f) =>
 				{
 					return new DataManagementTreeNode(ConfiguratorGraphFactory.GetNode(n, m => new DataManagementGraphNode(n)), f);
-				}));
+				}), null, null, null);
 		}
 
 		/// <inheritdoc />

@@ -401,5 +401,40 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Properties
         {
             get { return ResourceManager.GetString("IMG_16_OfflineDataStorage", resourceCulture); }
         }
+
+        internal static string ALRABEX
+        {
+            get { return ResourceManager.GetString("ALRABEX", resourceCulture); }
+        }
+
+        internal static string Description
+        {
+            get { return ResourceManager.GetString("Description", resourceCulture); }
+        }
+
+        internal static string Machine
+        {
+            get { return ResourceManager.GetString("Machine", resourceCulture); }
+        }
+
+        internal static string MEASURING_POINT
+        {
+            get { return ResourceManager.GetString("MEASURING_POINT", resourceCulture); }
+        }
+
+        internal static string MemberNode_Column_MachineType_Short
+        {
+            get { return ResourceManager.GetString("MemberNode_Column_MachineType_Short", resourceCulture); }
+        }
+
+        internal static string Tree_HdaGrouping_HiddenGatewayName
+        {
+            get { return ResourceManager.GetString("Tree_HdaGrouping_HiddenGatewayName", resourceCulture); }
+        }
+
+        internal static string VM600_RackDefaultName
+        {
+            get { return ResourceManager.GetString("VM600_RackDefaultName", resourceCulture); }
+        }
     }
 }

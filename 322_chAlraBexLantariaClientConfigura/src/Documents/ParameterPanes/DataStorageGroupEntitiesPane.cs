@@ -364,11 +364,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             if (group != null)
             {
                 // Editing is enabled only while the group has the ManualActivation flag set.
-                var isEnabled = (group.ActivationState & ActivationState.ManualActivation) ==
-                                ActivationState.ManualActivation;
+                var isEnabled = (group.ActivationState & ActivationState.Active) ==
+                                ActivationState.Active;
                 UpdateEnabledState(_treeListWrapper, isEnabled);
                 UpdateEnabledState(_filterToolBar, isEnabled);
-                UpdateEnabledState(m_cmdView.Parent, isEnabled);
+                UpdateEnabledState(m_cmdView.TopLevelParent, isEnabled);
             }
         }
 

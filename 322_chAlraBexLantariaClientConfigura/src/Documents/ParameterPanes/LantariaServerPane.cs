@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         protected override void BindParameters()
         {
             base.BindParameters();
-            Server lantariaServer = GetObject<Server>();
+            ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server lantariaServer = GetObject<ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server>();
             // Only active blocks are listed. A block with no main hierarchical node in this node's
             // view is skipped and gets no row.
             foreach (ServerProcessingBlock block in lantariaServer.ProcessingBlocks.ActiveElements)
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         /// </summary>
         protected override void RegisterControls()
         {
-            Type lantariaServerType = typeof(Server);
+            Type lantariaServerType = typeof(ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server);
             // The name binding is one-way and the text box is read-only, so this pane never writes
             // the server name back.
             ControlsManager.RegisterControl(m_txtName, "Name", lantariaServerType, BindingType.ReadOnly);

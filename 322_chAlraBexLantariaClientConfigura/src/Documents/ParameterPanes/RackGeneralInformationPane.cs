@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
     {
       base.BindParameters();
 
-      foreach (var cardNode in Node.Children)
+      foreach (var cardNode in Node.Children.OfType<IHierarchicalTreeNode>())
       {
         // Children without an object, or holding anything but a compatible card, get no row, so
         // the table can hold fewer rows than Node has children.
@@ -139,11 +139,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
     {
       Type type = typeof(Vm600Rack);
 
-      ControlsManager.RegisterControl(this.m_txtName, nameof(this.Object.Name), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
-      ControlsManager.RegisterControl(this.m_txtDescription, nameof(this.Object.Description), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
-      ControlsManager.RegisterControl(this.m_txtId, nameof(this.Object.Id), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
-      ControlsManager.RegisterControl(this.m_txtPhysicalLocation, nameof(this.Object.PhysicalLocation), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
-      ControlsManager.RegisterControl(this.m_cbxRackType, nameof(this.Object.Type), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtName, nameof(Vm600Rack.Name), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtDescription, nameof(Vm600Rack.Description), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtId, nameof(Vm600Rack.Id), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtPhysicalLocation, nameof(Vm600Rack.PhysicalLocation), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_cbxRackType, nameof(Vm600Rack.Type), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
     }
 
     #endregion ParameterBasePane Members

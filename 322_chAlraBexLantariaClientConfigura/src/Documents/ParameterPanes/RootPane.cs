@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // Binding the watcher makes OnSeverityConventionChanged rebuild the alarm grid
             // whenever the convention changes.
-            Binder.Bind(config, nameof(LantariaConfiguration.SeverityConvention), m_severityConventionWatcher, true);
+            Binder.Bind(config, nameof(LantariaConfiguration.SeverityInfoSet), m_severityConventionWatcher, true);
         }
 
 		/// <inheritdoc />
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // Unbinding happens before the base call, the reverse of BindParameters, so the
             // watcher stops firing before the base teardown.
-            Binder.Unbind(config, nameof(LantariaConfiguration.SeverityConvention), m_severityConventionWatcher);
+            Binder.Unbind(config, nameof(LantariaConfiguration.SeverityInfoSet), m_severityConventionWatcher);
 			base.UnbindParameters();
 		}
 
@@ -66,16 +66,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 		{
 			var configType = typeof(LantariaConfiguration);
 
-            ControlsManager.RegisterControl(m_txtName, LantariaConfigurationProperties.NAME, configType,
+            ControlsManager.RegisterControl(m_txtName, nameof(LantariaConfiguration.Name), configType,
 				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
-			ControlsManager.RegisterControl(m_dgvAlarmsDefinition, LantariaConfigurationProperties.SEVERITIES, configType,
+			ControlsManager.RegisterControl(m_dgvAlarmsDefinition, nameof(LantariaConfiguration.SeverityDescriptions), configType,
 				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
-			ControlsManager.RegisterControl(m_cbxSeverityConvention, LantariaConfigurationProperties.SEVERITY_CONVENTION, configType,
+			ControlsManager.RegisterControl(m_cbxSeverityConvention, nameof(LantariaConfiguration.SeverityInfoSet), configType,
 				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 
-			ControlsManager.RegisterControl(m_checkBoxTwoBytesFormat, LantariaConfigurationProperties.TWO_BYTES_FORMAT, configType,
+			ControlsManager.RegisterControl(m_checkBoxTwoBytesFormat, nameof(LantariaConfiguration.IsTwoBytesFormatEnabledForServer), configType,
 				BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
 		}
 

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             PopulateSelectionTreeListDialog(shaft.Root);
 
             m_lstAttachedPoints.Initialize(shaft.Points);
-            m_lstAttachedPoints.BindPointsWatcher(shaft, ShaftMetadataBuilder.POINTS_PROPERTY);
+            m_lstAttachedPoints.BindPointsWatcher(shaft, nameof(Shaft.Points));
 
             // Setting a radio button here fires OnRadioButtonCheckChanged, which writes the same
             // mode back to the shaft and refreshes visibility.
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // Unbinding uses the same shaft and property name that BindParameters registered, so
             // the points watcher is removed before the list is cleared.
-            m_lstAttachedPoints.UnbindPointsWatcher(shaft, ShaftMetadataBuilder.POINTS_PROPERTY);
+            m_lstAttachedPoints.UnbindPointsWatcher(shaft, nameof(Shaft.Points));
             m_lstAttachedPoints.Clear();
         }
 
@@ -63,36 +63,36 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             var nodeType = typeof(Shaft);
 
-            ControlsManager.RegisterControl(m_txtName, ConfigurableNodeMetadataBuilder.NODE_NAME_PROPERTY, nodeType, BindingType.ReadWrite,
+            ControlsManager.RegisterControl(m_txtName, nameof(Shaft.Name), nodeType, BindingType.ReadWrite,
                 LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_txtDescription, ConfigurableNodeMetadataBuilder.DESCRIPTION_PROPERTY, nodeType, BindingType.ReadWrite,
-                LantariaRole.Admin);
-
-            ControlsManager.RegisterControl(m_cbxOrientation, ShaftMetadataBuilder.ORIENTATION_PROPERTY, nodeType, BindingType.ReadWrite,
-                LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_txtReferenceDirection, ShaftMetadataBuilder.REFERENCE_DIRECTION_PROPERTY, nodeType, BindingType.ReadWrite,
+            ControlsManager.RegisterControl(m_txtDescription, nameof(Shaft.Description), nodeType, BindingType.ReadWrite,
                 LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxSenseOfRotation, ShaftMetadataBuilder.ROTATION_DIRECTION_PROPERTY, nodeType, BindingType.ReadWrite,
+            ControlsManager.RegisterControl(m_cbxOrientation, nameof(Shaft.Orientation), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtReferenceDirection, nameof(Shaft.ReferenceDirection), nodeType, BindingType.ReadWrite,
                 LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxViewDirection, ShaftMetadataBuilder.VIEW_DIRECTION_PROPERTY, nodeType, BindingType.ReadWrite,
+            ControlsManager.RegisterControl(m_cbxSenseOfRotation, nameof(Shaft.RotationDirection), nodeType, BindingType.ReadWrite,
                 LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_txtNominalSpeed, ShaftMetadataBuilder.NOMINAL_SPEED_PROPERTY, nodeType, BindingType.ReadWrite,
+            ControlsManager.RegisterControl(m_cbxViewDirection, nameof(Shaft.ViewDirection), nodeType, BindingType.ReadWrite,
                 LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_length, ShaftMetadataBuilder.LENGTH_PROPERTY, nodeType, BindingType.ReadWrite,
+
+            ControlsManager.RegisterControl(m_txtNominalSpeed, nameof(Shaft.NominalSpeed), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_length, nameof(Shaft.Length), nodeType, BindingType.ReadWrite,
                 LantariaRole.Admin);
 
             // Both radio buttons bind to one mode property both ways so a model change can
             // reselect the matching button.
-            ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, ShaftMetadataBuilder.ROTATION_DIRECTION_MODE_PROPERTY, nodeType,
+            ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, nameof(Shaft.RotationDirectionMode), nodeType,
                 BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, ShaftMetadataBuilder.ROTATION_DIRECTION_MODE_PROPERTY, nodeType,
+            ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, nameof(Shaft.RotationDirectionMode), nodeType,
                 BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_lantariaComboBoxBase, ShaftMetadataBuilder.REVERSIBLE_ROTATION_DIRECTION_BASE_PROPERTY, nodeType,
+            ControlsManager.RegisterControl(m_lantariaComboBoxBase, nameof(Shaft.ReversibleRotationDirectionBase), nodeType,
                 BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, ShaftMetadataBuilder.REVERSIBLE_ROTATION_DIRECTION_PROPERTY, nodeType,
+            ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, nameof(Shaft.ReversibleRotationDirection), nodeType,
                 BindingType.ReadWrite, LantariaRole.Admin);
         }
 
