@@ -8,8 +8,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging;
 using ch.AlraBex.Lantaria.Common.Configuration.Gateways;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Vm600;
-using ch.AlraBex.Lantaria.Common.Models;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Colors;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
@@ -54,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
 				// number is not guaranteed to be unique after racks are deleted.
 				var vm600RackCount = rack.Configuration.HardwareDevices.OfType<Vm600Rack>().Count();
 
-				rack.UserId = Resources.VM600_RackDefaultName.FormatSafe(vm600RackCount);
+				rack.UserId = Properties.Resources.VM600_RackDefaultName.FormatSafe(vm600RackCount);
 			}
 		}
 
@@ -111,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard
 				throw new InvalidOperationException("Hardware self diagnostic Gateway does not belong to a LANTARIA configuration.");
 			}
 
-			hdaGateway.Name = Resources.Tree_HdaGrouping_HiddenGatewayName;
+			hdaGateway.Name = Properties.Resources.Tree_HdaGrouping_HiddenGatewayName;
 
 			// Each gateway gets its own hidden group, holding one rule that logs all of its data.
 			// The group is stored on the gateway so that RemoveHdaGateway can find it later.

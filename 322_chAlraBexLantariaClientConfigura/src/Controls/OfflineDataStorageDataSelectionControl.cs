@@ -4,16 +4,10 @@ using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Properties;
-using ch.AlraBex.Lantaria.Common.Configuration.Account;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
-using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataVisualization.DisplayElements;
-using ch.AlraBex.Lantaria.Common.Configuration.Providers;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.Controls.Extension;
-using ch.AlraBex.Lantaria.Controls.Trees;
 using DevExpress.Data.Filtering;
-using Lantaria.Common.Configuration.DataStorage.DataManagement;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
 {
@@ -110,11 +104,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
             OldDataSelectionOptions model = m_bridge.Value;
             switch (propertyChangedEventArgs.PropertyName)
             {
-                case nameof(VariablesSelected): model.VariablesSelected = VariablesSelected; break;
-                case nameof(SpectraSelected): model.SpectraSelected = SpectraSelected; break;
-                case nameof(OrbitsSelected): model.OrbitsSelected = OrbitsSelected; break;
-                case nameof(WaveformsSelected): model.WaveformsSelected = WaveformsSelected; break;
-                case nameof(AlarmsAndEventsSelected): model.AlarmsAndEventsSelected = AlarmsAndEventsSelected; break;
+                case nameof(VariablesSelected): model.VariablesSelected = VariablesSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(SpectraSelected): model.SpectraSelected = SpectraSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(OrbitsSelected): model.OrbitsSelected = OrbitsSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(WaveformsSelected): model.WaveformsSelected = WaveformsSelected == System.Windows.Forms.CheckState.Checked; break;
+                case nameof(AlarmsAndEventsSelected): model.AlarmsAndEventsSelected = AlarmsAndEventsSelected == System.Windows.Forms.CheckState.Checked; break;
                 case nameof(OnlySelectedDataEntities): model.OnlySelectedDataEntities = OnlySelectedDataEntities; break;
                 // A new list is made so the bound options do not share the control's collection.
                 case nameof(SelectedDataEntities): model.SelectedDataEntities = new List<IDataEntity>(SelectedDataEntities); break;

@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Winform.Controls;
 using DevExpress.XtraEditors.Repository;
 using Nevron.UI.WinForm.Controls;
-using LantariaConfiguratorStandard.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes
 {
@@ -40,10 +39,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                     // The entity array is snapshotted once and only Default-domain entries are
                     // kept. The filtered sequence is enumerated twice, once here and once in
                     // PopulateEntityComboBox, and both passes see the same snapshot.
-                    var dataEntities = rootConfiguration.GetEntities<IStaticDataEntity>().Values.ToArray().Where(e => e.DataDomain == Common.Configuration.DataDomain.Default);
+                    var dataEntities = rootConfiguration.GetEntities<IStaticDataEntity>().Values.ToArray().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Machine);
                     this.m_bxCondition.DataEntities = dataEntities.ToArray();
                     this.PopulateEntityComboBox(dataEntities);
-                    this.m_bxCondition.StateEntities = rootConfiguration.GetStateEntities().Where(e => e.DataDomain == Common.Configuration.DataDomain.Default).ToArray();
+                    this.m_bxCondition.StateEntities = rootConfiguration.GetStateEntities().Where(e => e.DataDomain == ch.AlraBex.Lantaria.Common.Configuration.DataDomain.Machine).ToArray();
                 }
 
                 // The watchers raise their ValueChanged handlers when the bound property changes.
@@ -87,20 +86,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             Type objectType = typeof(ConditionalSingleValueBasedLoggingRule);
 
-            this.ControlsManager.RegisterControl(this.m_txtName, nameof(ConditionalSingleValueBasedLoggingRule.Name), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(ConditionalSingleValueBasedLoggingRule.Description), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_cbxDataEntity, nameof(ConditionalSingleValueBasedLoggingRule.Entity), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_cbxMode, nameof(ConditionalSingleValueBasedLoggingRule.Mode), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_pvbDeltaValue, nameof(ConditionalSingleValueBasedLoggingRule.Delta), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_ckbCondition, nameof(ConditionalSingleValueBasedLoggingRule.ConditionUsage), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(ConditionalSingleValueBasedLoggingRule.Condition), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelayUsage), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelay), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_ckbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.TimeoutUsage), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
-            this.ControlsManager.RegisterControl(this.m_tsbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.Timeout), objectType, BindingType.Duplex, LantariaRole.Manufacturer);
+            this.ControlsManager.RegisterControl(this.m_txtName, nameof(ConditionalSingleValueBasedLoggingRule.Name), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(ConditionalSingleValueBasedLoggingRule.Description), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_cbxDataEntity, nameof(ConditionalSingleValueBasedLoggingRule.Entity), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_cbxMode, nameof(ConditionalSingleValueBasedLoggingRule.Mode), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_pvbDeltaValue, nameof(ConditionalSingleValueBasedLoggingRule.DeltaValue), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbCondition, nameof(ConditionalSingleValueBasedLoggingRule.ConditionEnabled), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_bxCondition, nameof(ConditionalSingleValueBasedLoggingRule.Condition), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelayEnabled), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_tsbTimeDelay, nameof(ConditionalSingleValueBasedLoggingRule.TimeDelay), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_ckbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.TimeoutEnabled), objectType, BindingType.ReadWrite, LantariaRole.Master);
+            this.ControlsManager.RegisterControl(this.m_tsbTimeout, nameof(ConditionalSingleValueBasedLoggingRule.Timeout), objectType, BindingType.ReadWrite, LantariaRole.Master);
             // State is the one field that Distributor may also edit. Every other field is
             // restricted to Manufacturer.
-            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.State), objectType, BindingType.Duplex, LantariaRole.Manufacturer, LantariaRole.Distributor);
+            this.ControlsManager.RegisterControl(this.m_bxState, nameof(ConditionalSingleValueBasedLoggingRule.IsDisabled), objectType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Service);
         }
 
         /// <summary>Updates the enabled state of the controls.</summary>
@@ -114,13 +113,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 // This is true unless both customer activate and deactivate flags are set. For
                 // example, with only CanBeCustomerActivated set, the masked value differs from the
                 // combined mask, so it is true.
-                bool stateReadOnly = (typedObject.ActivationState & (DataStorageRuleActivationStates.CanBeCustomerActivated | DataStorageRuleActivationStates.CanBeCustomerDeactivated)) != (DataStorageRuleActivationStates.CanBeCustomerActivated | DataStorageRuleActivationStates.CanBeCustomerDeactivated);
+                bool stateReadOnly = (typedObject.ActivationState & (ActivationState.NotActive | ActivationState.Disabled)) != (ActivationState.NotActive | ActivationState.Disabled);
                 ParameterBasePane.UpdateEnabledState(this.m_lblState, stateReadOnly);
                 ParameterBasePane.UpdateEnabledState(this.m_bxState, stateReadOnly);
 
                 // Name, entity, mode, delta, description and the condition check box all depend on
                 // this one flag.
-                bool customerCanEdit = (typedObject.ActivationState & DataStorageRuleActivationStates.CustomerCanEdit) == DataStorageRuleActivationStates.CustomerCanEdit;
+                bool customerCanEdit = (typedObject.ActivationState & ActivationState.Active) == ActivationState.Active;
                 ParameterBasePane.UpdateEnabledState(this.m_txtName, customerCanEdit);
                 ParameterBasePane.UpdateEnabledState(this.m_lblName, customerCanEdit);
 
@@ -170,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                     }
                     else
                     {
-                        string hierarchyString = staticDataEntity.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, Resources.ALRABEX, true, true, false, false);
+                        string hierarchyString = staticDataEntity.GetStringHierarchy(ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware, Properties.Resources.ALRABEX, true, true, false, false);
                         item.Text = staticDataEntity.Name + " (" + hierarchyString + ")";
                     }
 
@@ -221,12 +220,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 // ratio for percentage mode. Any other mode throws.
                 switch (typedObject.Mode)
                 {
-                    case Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaValue:
+                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.PhysicalValue:
                         // If no entity is chosen yet, the value box gets no physical quantity.
                         this.m_pvbDeltaValue.PhysicalQuantity = typedObject.Entity?.PhysicalQuantity;
                         break;
 
-                    case Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.DeltaPercentage:
+                    case ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode.PercentFSD:
                         this.m_pvbDeltaValue.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Ratio;
                         break;
 
@@ -248,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             {
                 // The tooltip shows the hardware hierarchy, using different flags from the list
                 // item text.
-                string hierarchyString = dataEntity.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, Resources.MEASURING_POINT, true, false, false, false);
+                string hierarchyString = dataEntity.GetStringHierarchy(ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware, Properties.Resources.MEASURING_POINT, true, false, false, false);
                 SetToolTip(m_tooltip, m_cbxDataEntity, hierarchyString);
             }
             else
@@ -523,7 +522,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // 
             // m_pvbDeltaValue
             // 
-            this.m_pvbDeltaValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this.m_pvbDeltaValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(this.m_pvbDeltaValue, "m_pvbDeltaValue");
             this.m_pvbDeltaValue.HideAngleConventionPart = false;
             this.m_pvbDeltaValue.Name = "m_pvbDeltaValue";

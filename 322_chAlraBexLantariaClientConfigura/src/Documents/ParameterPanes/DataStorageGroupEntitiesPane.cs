@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // switch it on and off together with the toolbars.
             var dataType = typeof (DataStorageGroup);
             // The active state of the DataStorageGroup should be used to set the Enabled state of this pane.
-            ControlsManager.RegisterControl(_treeListWrapper, "TreeList", dataType, BindingType.Full,
+            ControlsManager.RegisterControl(_treeListWrapper, "TreeList", dataType, BindingType.ReadWrite,
                 LantariaRole.Configurator);
         }
 
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         private void BindDataEntity(IDataEntity entity, NTreeListNode line, DataStorageGroup group)
         {
             // Rows whose entity carries the Active flag get dark gray text in every column.
-            var isOffline = (entity.ActivationState & ActivationStates.Active) == ActivationStates.Active;
+            var isOffline = (entity.ActivationState & ActivationState.Active) == ActivationState.Active;
 
             var nameItem = new LantariaTreeListNodeStringSubItem
                            {
@@ -364,11 +364,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             if (group != null)
             {
                 // Editing is enabled only while the group has the ManualActivation flag set.
-                var isEnabled = (group.ActivationState & ActivationStates.ManualActivation) ==
-                                ActivationStates.ManualActivation;
+                var isEnabled = (group.ActivationState & ActivationState.Active) ==
+                                ActivationState.Active;
                 UpdateEnabledState(_treeListWrapper, isEnabled);
                 UpdateEnabledState(_filterToolBar, isEnabled);
-                UpdateEnabledState(m_cmdView.Parent, isEnabled);
+                UpdateEnabledState(m_cmdView.TopLevelParent, isEnabled);
             }
         }
 
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             if (!_suspendEvents)
             {
-                if (data.NotifyCode == NLightUINotifyCode.ItemCheckStateChangedInternal)
+                if (data.NotifyCode == (int)NLightUINotifyCode.ItemCheckStateChangedInternal)
                 {
                     var line = data.Sender as NTreeListNode;
                     if (line != null)
@@ -537,15 +537,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             if (!_suspendEvents)
             {
-                if (data.NotifyCode == NLightUINotifyCode.ColumnBeginDrag ||
-                    (data.NotifyCode == NLightUINotifyCode.ColumnWidthChanged))
+                if (data.NotifyCode == (int)NLightUINotifyCode.ColumnBeginDrag ||
+                    (data.NotifyCode == (int)NLightUINotifyCode.ColumnWidthChanged))
                 {
                     m_cmdGroupHardwareView.Checked = false;
                     m_cmdGroupMachineryView.Checked = false;
                 }
             }
 
-            if (data.NotifyCode == NLightUINotifyCode.ColumnWidthChanged)
+            if (data.NotifyCode == (int)NLightUINotifyCode.ColumnWidthChanged)
             {
                 m_treeList.UpdateGroupNodesCheckState();
             }

@@ -2,7 +2,7 @@ using Nevron.UI.WinForm.Controls;
 using System;
 using System.Reflection;
 using System.Resources;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
@@ -16,6 +16,8 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using System.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
+
+using Binder = ch.AlraBex.Lantaria.Controls.Binding.Binder;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes
 {
@@ -96,9 +98,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             Type type = typeof(Facility);
 
             // Name
-            this.ControlsManager.RegisterControl(this.m_txtName, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Name, type, BindingType.Bidirectionnal, LantariaRole.Standard);
+            this.ControlsManager.RegisterControl(this.m_txtName, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Name, type, BindingType.ReadWrite, LantariaRole.Configurator);
             // Description
-            this.ControlsManager.RegisterControl(this.m_txtDescription, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Description, type, BindingType.Bidirectionnal, LantariaRole.Standard);
+            this.ControlsManager.RegisterControl(this.m_txtDescription, MelvaTor.Data.Applications.Configurator.Resources.FacilityNames.Description, type, BindingType.ReadWrite, LantariaRole.Configurator);
         }
 
         #endregion Protected Method(s)
@@ -364,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // m_txtDescription
             // 
             resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.DarkRed;
+            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.Maroon;
             this.m_txtDescription.IsCut = false;
             this.m_txtDescription.Name = "m_txtDescription";
             this.m_txtDescription.SelectionNumbered = false;

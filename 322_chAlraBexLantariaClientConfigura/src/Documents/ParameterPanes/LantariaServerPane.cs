@@ -17,7 +17,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.MelvaTor.Configurator;
 
 #endregion using
 
@@ -61,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         protected override void BindParameters()
         {
             base.BindParameters();
-            Server lantariaServer = GetObject<Server>();
+            ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server lantariaServer = GetObject<ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server>();
             // Only active blocks are listed. A block with no main hierarchical node in this node's
             // view is skipped and gets no row.
             foreach (ServerProcessingBlock block in lantariaServer.ProcessingBlocks.ActiveElements)
@@ -104,10 +103,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         /// </summary>
         protected override void RegisterControls()
         {
-            Type lantariaServerType = typeof(Server);
+            Type lantariaServerType = typeof(ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server);
             // The name binding is one-way and the text box is read-only, so this pane never writes
             // the server name back.
-            ControlsManager.RegisterControl(m_txtName, "Name", lantariaServerType, BindingType.OneWay);
+            ControlsManager.RegisterControl(m_txtName, "Name", lantariaServerType, BindingType.ReadOnly);
         }
 
         #endregion protected methods

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
     {
       base.BindParameters();
 
-      foreach (var cardNode in Node.Children)
+      foreach (var cardNode in Node.Children.OfType<IHierarchicalTreeNode>())
       {
         // Children without an object, or holding anything but a compatible card, get no row, so
         // the table can hold fewer rows than Node has children.
@@ -111,15 +111,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
                   break;
                 case 2:
-                  Binder.Unbind(card.Type, nameof(LantariaTreeListNodeStringSubItem.Value), item as LantariaTreeListNodeStringSubItem);
+                  Binder.Unbind(card.Type, "Value", item as LantariaTreeListNodeStringSubItem);
 
                   break;
                 case 3:
-                  Binder.Unbind(card, nameof(LantariaTreeListNodeStringSubItem.Value), item as LantariaTreeListNodeStringSubItem);
+                  Binder.Unbind(card, "Value", item as LantariaTreeListNodeStringSubItem);
 
                   break;
                 case 4:
-                  Binder.Unbind(card, nameof(LantariaTreeListNodeStringSubItem.Value), item as LantariaTreeListNodeStringSubItem);
+                  Binder.Unbind(card, "Value", item as LantariaTreeListNodeStringSubItem);
 
                   break;
               }
@@ -139,11 +139,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
     {
       Type type = typeof(Vm600Rack);
 
-      ControlsManager.RegisterControl(this.m_txtName, nameof(this.Object.Name), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_txtDescription, nameof(this.Object.Description), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_txtId, nameof(this.Object.Id), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_txtPhysicalLocation, nameof(this.Object.PhysicalLocation), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
-      ControlsManager.RegisterControl(this.m_cbxRackType, nameof(this.Object.Type), type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Manufacturer);
+      ControlsManager.RegisterControl(this.m_txtName, nameof(Vm600Rack.Name), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtDescription, nameof(Vm600Rack.Description), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtId, nameof(Vm600Rack.Id), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_txtPhysicalLocation, nameof(Vm600Rack.PhysicalLocation), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
+      ControlsManager.RegisterControl(this.m_cbxRackType, nameof(Vm600Rack.Type), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master);
     }
 
     #endregion ParameterBasePane Members
@@ -167,13 +167,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
       Binder.Bind(card, nameof(LantariaTreeListNodeNumericSubItem.Value), cardLayoutPosition);
 
       LantariaTreeListNodeStringSubItem cardType = new LantariaTreeListNodeStringSubItem { Column = m_tblRackLayout.Columns[2] };
-      Binder.Bind(card.Type, nameof(LantariaTreeListNodeStringSubItem.Value), cardType);
+      Binder.Bind(card.Type, "Value", cardType);
 
       LantariaTreeListNodeStringSubItem cardTypeDescription = new LantariaTreeListNodeStringSubItem { Column = m_tblRackLayout.Columns[3] };
-      Binder.Bind(card, nameof(LantariaTreeListNodeStringSubItem.Value), cardTypeDescription);
+      Binder.Bind(card, "Value", cardTypeDescription);
 
       LantariaTreeListNodeStringSubItem cardName = new LantariaTreeListNodeStringSubItem { Column = m_tblRackLayout.Columns[4] };
-      Binder.Bind(card, nameof(LantariaTreeListNodeStringSubItem.Value), cardName);
+      Binder.Bind(card, "Value", cardName);
 
       // Sub items are added in column order 0 to 4, matching the indexes UnbindParameters switches
       // on.

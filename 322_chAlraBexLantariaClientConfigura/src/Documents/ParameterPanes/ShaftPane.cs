@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             PopulateSelectionTreeListDialog(shaft.Root);
 
             m_lstAttachedPoints.Initialize(shaft.Points);
-            m_lstAttachedPoints.BindPointsWatcher(shaft, ShaftMetadataBuilder.POINTS_PROPERTY);
+            m_lstAttachedPoints.BindPointsWatcher(shaft, nameof(Shaft.Points));
 
             // Setting a radio button here fires OnRadioButtonCheckChanged, which writes the same
             // mode back to the shaft and refreshes visibility.
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // Unbinding uses the same shaft and property name that BindParameters registered, so
             // the points watcher is removed before the list is cleared.
-            m_lstAttachedPoints.UnbindPointsWatcher(shaft, ShaftMetadataBuilder.POINTS_PROPERTY);
+            m_lstAttachedPoints.UnbindPointsWatcher(shaft, nameof(Shaft.Points));
             m_lstAttachedPoints.Clear();
         }
 
@@ -63,37 +63,37 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             var nodeType = typeof(Shaft);
 
-            ControlsManager.RegisterControl(m_txtName, ConfigurableNodeMetadataBuilder.NODE_NAME_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_txtDescription, ConfigurableNodeMetadataBuilder.DESCRIPTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_txtName, nameof(Shaft.Name), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(Shaft.Description), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxOrientation, ShaftMetadataBuilder.ORIENTATION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_txtReferenceDirection, ShaftMetadataBuilder.REFERENCE_DIRECTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxOrientation, nameof(Shaft.Orientation), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtReferenceDirection, nameof(Shaft.ReferenceDirection), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxSenseOfRotation, ShaftMetadataBuilder.ROTATION_DIRECTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxSenseOfRotation, nameof(Shaft.RotationDirection), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxViewDirection, ShaftMetadataBuilder.VIEW_DIRECTION_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxViewDirection, nameof(Shaft.ViewDirection), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_txtNominalSpeed, ShaftMetadataBuilder.NOMINAL_SPEED_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_length, ShaftMetadataBuilder.LENGTH_PROPERTY, nodeType, BindingType.ViewToModel,
-                LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_txtNominalSpeed, nameof(Shaft.NominalSpeed), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_length, nameof(Shaft.Length), nodeType, BindingType.ReadWrite,
+                LantariaRole.Admin);
 
             // Both radio buttons bind to one mode property both ways so a model change can
             // reselect the matching button.
-            ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, ShaftMetadataBuilder.ROTATION_DIRECTION_MODE_PROPERTY, nodeType,
-                BindingType.Bidirectional, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, ShaftMetadataBuilder.ROTATION_DIRECTION_MODE_PROPERTY, nodeType,
-                BindingType.Bidirectional, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_lantariaComboBoxBase, ShaftMetadataBuilder.REVERSIBLE_ROTATION_DIRECTION_BASE_PROPERTY, nodeType,
-                BindingType.ViewToModel, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, ShaftMetadataBuilder.REVERSIBLE_ROTATION_DIRECTION_PROPERTY, nodeType,
-                BindingType.ViewToModel, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_lantariaRadioButtonFixed, nameof(Shaft.RotationDirectionMode), nodeType,
+                BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_lantariaRadioButtonReversible, nameof(Shaft.RotationDirectionMode), nodeType,
+                BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_lantariaComboBoxBase, nameof(Shaft.ReversibleRotationDirectionBase), nodeType,
+                BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_lantariaComboBoxReversibleRotation, nameof(Shaft.ReversibleRotationDirection), nodeType,
+                BindingType.ReadWrite, LantariaRole.Admin);
         }
 
         #region Private Methods
@@ -119,12 +119,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             // Anything other than Clockwise, including any further enum value, shows Clockwise as
             // the opposite direction.
-            m_labelInverseReversibleRotation.Text = (currentDirection == RotationDirection.Clockwise ? RotationDirection.Counterclockwise : RotationDirection.Clockwise).GetLocalizedString();
+            m_labelInverseReversibleRotation.Text = (currentDirection == RotationDirection.Clockwise ? RotationDirection.CounterClockwise : RotationDirection.Clockwise).GetLocalizedString();
         }
 
         private void InitializeMode(ShaftRotationDirectionMode rotationDirectionMode)
         {
-            if (rotationDirectionMode == ShaftRotationDirectionMode.Fix)
+            if (rotationDirectionMode == ShaftRotationDirectionMode.Fixed)
             {
                 m_lantariaRadioButtonFixed.Checked = true;
             }
@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // Fixed mode shows only the sense-of-rotation choice; reversible mode shows the
             // external input, its base value and the rotation for that case, plus the derived
             // opposite direction.
-            bool isFixed = rotationDirectionMode == ShaftRotationDirectionMode.Fix;
+            bool isFixed = rotationDirectionMode == ShaftRotationDirectionMode.Fixed;
 
             m_labelSenseOfRotation.Visible = isFixed;
             m_cbxSenseOfRotation.Visible = isFixed;
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             Shaft shaft = GetObject<Shaft>();
             // The mode is read from the fixed button rather than from the sender, so whichever
             // event gets through stores the same value.
-            shaft.RotationDirectionMode = m_lantariaRadioButtonFixed.Checked ? ShaftRotationDirectionMode.Fix : ShaftRotationDirectionMode.Reversible;
+            shaft.RotationDirectionMode = m_lantariaRadioButtonFixed.Checked ? ShaftRotationDirectionMode.Fixed : ShaftRotationDirectionMode.Reversible;
             UpdateControlsVisibility(shaft.RotationDirectionMode);
         }
 
