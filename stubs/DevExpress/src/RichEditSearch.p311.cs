@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraRichEdit and DevExpress.XtraEditors: the rich edit control's document search and character formatting on the Windows Forms rich text box, its view, appearance and option settings and search dialog; the splitter control; the grid's editor validation
+// Stand-in for DevExpress.XtraRichEdit and DevExpress.XtraEditors: the rich edit control's document search and character formatting on the Windows Forms rich text box, its view, appearance, tooltip and option settings and search dialog; the splitter control; the picture edit's camera menu setting; the grid's editor validation
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -94,6 +94,8 @@ namespace DevExpress.XtraRichEdit
 		public RichEditAppearance Appearance { get; } = new RichEditAppearance();
 
 		public RichEditViews Views { get; } = new RichEditViews();
+
+		public bool EnableToolTips { get; set; }
 
 		public Document Document => m_document ?? (m_document = new Document(this));
 
@@ -277,6 +279,24 @@ namespace DevExpress.XtraEditors
 {
 	public class SplitterControl : Splitter
 	{
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public enum CameraMenuItemVisibility
+	{
+		Auto,
+		Always,
+		Never
+	}
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+	public partial class RepositoryItemPictureEdit
+	{
+		public DevExpress.XtraEditors.Controls.CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
 	}
 }
 

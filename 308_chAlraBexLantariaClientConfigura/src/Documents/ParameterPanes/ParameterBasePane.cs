@@ -21,6 +21,36 @@ public class ParameterBasePane : UserControl
 	/// Turns a value written through the binding into a ValueChangedPulsed event; it never raises
 	/// ValueChanged itself.
 	/// </summary>
+	protected class BindingListener<T> : Binding.IBindingConsumer
+	{
+		private readonly Binding.BindingBridge<T> m_bridge = new Binding.BindingBridge<T>();
+
+		private readonly Action<T> m_valueChanged;
+
+		public BindingListener(Action<T> valueChanged)
+		{
+			m_valueChanged = valueChanged;
+			m_bridge.ValueChanged += OnBridgeValueChanged;
+		}
+
+		public string BindingPropertyName
+		{
+			get => m_bridge.PropertyName;
+			set => m_bridge.PropertyName = value;
+		}
+
+		public Binding.IBindingSource BindingSource
+		{
+			get => m_bridge.Source;
+			set => m_bridge.Source = value;
+		}
+
+		private void OnBridgeValueChanged(Binding.BindingBridge<T> sender, EventArgs<T> args)
+		{
+			m_valueChanged?.Invoke(args.Data);
+		}
+	}
+
 	protected class BindingListener : IBindable
 	{
 		event BindableValueChangedHandler IBindable.ValueChanged

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
         {
             Configuration = configuration ?? throw new ArgumentNullException(nameof(configuration));
             _communicator = communicator ?? throw new ArgumentNullException(nameof(communicator));
-            ConfigurationState = ConfigurationState.Waiting;
+            ConfigurationState = ConfigurationState.Unknown;
         }
 
         /// <summary>

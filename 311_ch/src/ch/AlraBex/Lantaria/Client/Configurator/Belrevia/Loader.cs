@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
                 ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<Telvodex2Card>
                 (
-                    (n, f) => new Telvodex2CardNode(ConfiguratorGraphFactory.GetNode(n, m => new Telvodex2CardGraphNode(n)), f)
+                    (n, f) => new Nodes.TreeNodes.Telvodex2CardTreeNode(ConfiguratorGraphFactory.GetNode(n, m => new Graphs.Telvodex2CardGraphNode(n)), f)
                 )
                 );
         }

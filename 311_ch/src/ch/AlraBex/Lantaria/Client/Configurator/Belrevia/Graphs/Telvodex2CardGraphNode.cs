@@ -188,9 +188,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Graphs
         protected override void RegisterDependencies()
         {
             base.RegisterDependencies();
-            // Registers a dependency between the part-number and hardware-revision property names
-            // inherited from Vm600RackCompatibleCard, in addition to the base dependencies.
-            RegisterDependency(Vm600RackCompatibleCard.PartNumberPropertyName, Vm600RackCompatibleCard.HardwareRevisionPropertyName);
         }
     }
 }

@@ -39,12 +39,12 @@ public class FieldbusPane : ParameterBasePane
 
 	protected override void RegisterControls()
 	{
-		base.ControlsManager.RegisterControl(m_fieldbusConfigurationControl, "Fieldbus configuration file");
+		base.ControlsManager.RegisterControl(m_fieldbusConfigurationControl, Graphs.Telvodex2CardGraphNode.FIELDBUS);
 	}
 
 	private void OnSimpleButtonLoadClick(object sender, EventArgs e)
 	{
-		ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Parameters.FieldbusPanePane parameterPanePane = GetGraphNode<ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Parameters.FieldbusPanePane>();
+		Graphs.Telvodex2CardGraphNode parameterPanePane = GetGraphNode<Graphs.Telvodex2CardGraphNode>();
 		// Without a bound parameter node there is nowhere to store the file, so the dialog is not
 		// even shown.
 		if (parameterPanePane == null || m_openFileDialog.ShowDialog(this) != DialogResult.OK)
@@ -60,7 +60,7 @@ public class FieldbusPane : ParameterBasePane
 		try
 		{
 			using StreamReader streamReader = new StreamReader(new FileStream(m_openFileDialog.FileName, FileMode.Open, FileAccess.Read), Encoding.ASCII);
-			((IBindingSource)parameterPanePane)["FieldbusConfigurationFile"].Value = streamReader.ReadToEnd();
+			((IBindingSource)parameterPanePane)[Graphs.Telvodex2CardGraphNode.FIELDBUS].Value = streamReader.ReadToEnd();
 		}
 		finally
 		{

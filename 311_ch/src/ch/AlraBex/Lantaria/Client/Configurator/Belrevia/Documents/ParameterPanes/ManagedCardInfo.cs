@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             /// False whenever the NotMounted flag is set, whatever other activation flags are
             /// present.
             /// </summary>
-            public bool Enabled => (m_card.ActivationState & ActivationState.Disabled) != ActivationState.Disabled;
+            public bool Enabled => (m_card.ActivationState & Lantaria.Common.Configuration.ActivationState.Disabled) != Lantaria.Common.Configuration.ActivationState.Disabled;
 
             public string IpAddress
             {

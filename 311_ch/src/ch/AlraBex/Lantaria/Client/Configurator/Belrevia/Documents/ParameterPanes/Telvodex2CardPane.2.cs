@@ -553,7 +553,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             // 
             // m_labelControlHelpImage
             // 
-            this.m_labelControlHelpImage.Appearance.Image = Resources.img_help;
+            this.m_labelControlHelpImage.Appearance.Image = Properties.Resources.img_help;
             this.m_labelControlHelpImage.Appearance.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.m_labelControlHelpImage.Appearance.Options.UseImage = true;
             this.m_labelControlHelpImage.Appearance.Options.UseImageAlign = true;

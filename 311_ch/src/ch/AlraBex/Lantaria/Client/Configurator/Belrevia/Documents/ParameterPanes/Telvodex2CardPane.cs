@@ -42,10 +42,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
             {
                 InitializeComponent();
 
-                m_lantariaComboBoxSlot.Initialize(s => s.ToString());
+                m_lantariaComboBoxSlot.Initialize<int>(s => s.ToString());
                 m_lantariaComboBoxSlot.SetItems(Telvodex2Card.AllowedSlots);
 
-                m_lantariaComboBoxConnectionMode.Initialize(m => m.ToLocalizedString());
+                m_lantariaComboBoxConnectionMode.Initialize<ConnectionMode>(m => m.ToLocalizedString());
                 m_lantariaComboBoxConnectionMode.SetItems(Enum.GetValues(typeof(ConnectionMode)).Cast<ConnectionMode>());
 
                 m_managedCardInfos = new BindingList<ManagedCardInfo>();
@@ -62,19 +62,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_lantariaTextBoxName,                   LantariaVocabularyKeys.Name);
-            ControlsManager.RegisterControl(m_lantariaMemoBoxDescription,            LantariaVocabularyKeys.Description);
+            ControlsManager.RegisterControl(m_lantariaTextBoxName,                   Common.Nodes.GraphNodes.ConfigurationNodeGraphNode.NAME);
+            ControlsManager.RegisterControl(m_lantariaMemoBoxDescription,            Common.Nodes.GraphNodes.ConfigurationNodeGraphNode.DESCRIPTION);
             // Only the State box is limited to the Administrator and Engineer roles.
-            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState,       LantariaVocabularyKeys.State,        new[] { LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Engineer });
-            ControlsManager.RegisterControl(m_lantariaTextBoxSerialNumber,           LantariaVocabularyKeys.SerialNumber);
-            ControlsManager.RegisterControl(m_lantariaComboBoxSlot,                  LantariaVocabularyKeys.Slot);
-            ControlsManager.RegisterControl(m_lantariaComboBoxConnectionMode,        LantariaVocabularyKeys.ConnectionMode);
+            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState,       Graphs.Telvodex2CardGraphNode.IS_DISABLED,        new[] { LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
+            ControlsManager.RegisterControl(m_lantariaTextBoxSerialNumber,           Graphs.Telvodex2CardGraphNode.SERIAL_NUMBER);
+            ControlsManager.RegisterControl(m_lantariaComboBoxSlot,                  Graphs.Telvodex2CardGraphNode.SLOT);
+            ControlsManager.RegisterControl(m_lantariaComboBoxConnectionMode,        Graphs.Telvodex2CardGraphNode.CONNECTION_MODE);
             // No vocabulary key here. BindHostNameOrIpAddress binds and unbinds this box as the
             // connection mode changes.
             ControlsManager.RegisterControl(m_lantariaTextBoxHostNameOrIpAddress);
-            ControlsManager.RegisterControl(m_allowDirectConnectionToManagedCards, LantariaVocabularyKeys.AllowDirectConnectionToManagedCards);
+            ControlsManager.RegisterControl(m_allowDirectConnectionToManagedCards, Graphs.Telvodex2CardGraphNode.ALLOW_DIRECT_CONNECTION_TO_MANAGED_CARDS);
 
-            ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), LantariaVocabularyKeys.ConnectionMode);
+            ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), Graphs.Telvodex2CardGraphNode.CONNECTION_MODE);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
         {
             if (bind)
             {
-                m_lantariaTextBoxHostNameOrIpAddress.BindingPropertyName = LantariaVocabularyKeys.IpAddressV4;
+                m_lantariaTextBoxHostNameOrIpAddress.BindingPropertyName = Graphs.Telvodex2CardGraphNode.HOST_NAME_OR_ADDRESS;
                 m_lantariaTextBoxHostNameOrIpAddress.BindingSource = Node.GraphNode;
                 m_isAddressBound = true;
             }
