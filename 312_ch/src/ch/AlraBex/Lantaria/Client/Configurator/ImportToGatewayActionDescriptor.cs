@@ -3,13 +3,11 @@ using System.Text;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Tasks;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Loading;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport;
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Common.Configuration.ImportExport;
-using ch.AlraBex.Lantaria.Common.Configuration.Xml;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;

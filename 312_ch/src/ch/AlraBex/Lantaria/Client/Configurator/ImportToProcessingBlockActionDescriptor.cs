@@ -3,7 +3,6 @@ using System.Text;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Tasks;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Loading;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport;
 using ch.AlraBex.Lantaria.Common;

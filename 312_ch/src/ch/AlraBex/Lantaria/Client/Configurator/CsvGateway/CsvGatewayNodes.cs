@@ -13,6 +13,7 @@ using System.Linq;
 namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
 {
     using CsvGateway = ch.AlraBex.Lantaria.CsvGateway.Configuration.CsvGateway;
+    using TreeNodeActions = ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 
     internal class CsvGatewayNode : XmlChildHierarchicalTreeNode<CsvGatewayGraphNode, CsvGateway>
     {
@@ -157,13 +158,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
         {
             // The two checks are separate ifs, not else-if. A node that matches neither type is
             // ignored.
-            if (node is CsvGatewayScalarDataEntityNode scalarDataEntityTreeNode)
+            if (node is CsvGatewayScalarDataEntityTreeNode scalarDataEntityTreeNode)
             {
                 _scalarDataEntityNodes.Remove(scalarDataEntityTreeNode);
                 scalarDataEntityTreeNode.Parent = null;
                 NotifyChildRemoved(scalarDataEntityTreeNode);
             }
-            if (node is CsvGatewayVectorDataEntityNode vectorDataEntityTreeNode)
+            if (node is CsvGatewayVectorDataEntityTreeNode vectorDataEntityTreeNode)
             {
                 _vectorDataEntityNodes.Remove(vectorDataEntityTreeNode);
                 vectorDataEntityTreeNode.Parent = null;
@@ -225,9 +226,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
                 new PasteTreeNodesAction(new Guid("D92733E6-87D1-4688-80C2-C81652BAE163"), false, Object),
         }.ToArray();
 
-        private CsvGatewayScalarDataEntityNode CreateScalarDataEntityTreeNode(CsvGatewayScalarDataEntity dataEntity, IConfiguratorTreeFactory factory)
+        private CsvGatewayScalarDataEntityTreeNode CreateScalarDataEntityTreeNode(CsvGatewayScalarDataEntity dataEntity, IConfiguratorTreeFactory factory)
         {
-            var scalarDataEntityTreeNode = new CsvGatewayScalarDataEntityNode(
+            var scalarDataEntityTreeNode = new CsvGatewayScalarDataEntityTreeNode(
                 ConfiguratorGraphFactory.GetNode(dataEntity,
                  e => new CsvGatewayScalarDataEntityGraphNode(e)),
                 factory);
@@ -242,9 +243,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
             return scalarDataEntityTreeNode;
         }
 
-        private CsvGatewayVectorDataEntityNode CreateVectorDataEntityTreeNode(CsvGatewayVectorDataEntity dataEntity, IConfiguratorTreeFactory factory)
+        private CsvGatewayVectorDataEntityTreeNode CreateVectorDataEntityTreeNode(CsvGatewayVectorDataEntity dataEntity, IConfiguratorTreeFactory factory)
         {
-            var vectorDataEntityTreeNode = new CsvGatewayVectorDataEntityNode(
+            var vectorDataEntityTreeNode = new CsvGatewayVectorDataEntityTreeNode(
                 ConfiguratorGraphFactory.GetNode(dataEntity,
                 e => new CsvGatewayVectorDataEntityGraphNode(e)),
                 factory);
@@ -318,8 +319,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
         /// <summary>
         /// These two lists hold the child nodes in the same order they were created.
         /// </summary>
-        private readonly List<CsvGatewayScalarDataEntityNode> _scalarDataEntityNodes;
-        private readonly List<CsvGatewayVectorDataEntityNode> _vectorDataEntityNodes;
+        private readonly List<CsvGatewayScalarDataEntityTreeNode> _scalarDataEntityNodes;
+        private readonly List<CsvGatewayVectorDataEntityTreeNode> _vectorDataEntityNodes;
 
         #endregion Fields
     }

@@ -3,19 +3,11 @@ using System.Xml;
 
 using ch.AlraBex.Lantaria.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Membership;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.SharedEntities;
-using ch.AlraBex.Lantaria.Common.Tasks;
 using ch.AlraBex.Lantaria.Common.Security;
-using ch.AlraBex.Lantaria.Common.Security.Authorization;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Lists.ConfigurationLists;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Loading;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription.ClassDescriptor;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription.ClassDescriptor.DataEntityDescriptor;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription.ClassDescriptor.ProcessingBlockDescriptor;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
@@ -23,8 +15,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.Configuratio
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.CsvGateway.Configuration;
-using ch.AlraBex.Lantaria.Standard.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Xml;
 using ch.AlraBex.Lantaria.CsvGateway;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
@@ -72,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
       ConfiguratorTreeFactory.RegisterHierarchicalBuilder<Lantaria.CsvGateway.Configuration.CsvGateway>(
         ConfigurationView.Hardware,
         new ConfiguratorHierarchicalTreeBuilder<Lantaria.CsvGateway.Configuration.CsvGateway>(
-          (n, f) => new CsvGatewayHierarchicalTreeNode(ConfiguratorGraphFactory.GetNode<Lantaria.CsvGateway.Configuration.CsvGateway, CsvGatewayGraphNode>(n, m => new CsvGatewayGraphNode(n)), f)));
+          (n, f) => new CsvGatewayNode(ConfiguratorGraphFactory.GetNode<Lantaria.CsvGateway.Configuration.CsvGateway, CsvGatewayGraphNode>(n, m => new CsvGatewayGraphNode(n)), f)));
     }
 
     #endregion

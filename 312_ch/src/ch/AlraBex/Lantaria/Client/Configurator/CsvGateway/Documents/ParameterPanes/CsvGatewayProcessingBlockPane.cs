@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using ch.AlraBex.Lantaria.AccessRights;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;

@@ -1,12 +1,9 @@
 using System.Linq;
-using ch.AlraBex.Common.Utility;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Utility;
 using ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Properties;
-using ch.AlraBex.Lantaria.Common.Configuration.Units;
 using ch.AlraBex.Lantaria.CsvGateway.Configuration;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Measurement;
-using ch.AlraBex.SystemUnits;
-using ch.AlraBex.SystemUnits.SupportedRectifiers;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
