@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
       }
     }
 
-    protected void Initialize<T>(Func<T, string> getText)
+    public void Initialize<T>(Func<T, string> getText)
     {
       if (getText == null)
       {
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
       this.m_getText = value => getText(value is T typed ? typed : default(T));
     }
 
-    protected void SetItems(IEnumerable items)
+    public void SetItems(IEnumerable items)
     {
       foreach (object value in items)
       {

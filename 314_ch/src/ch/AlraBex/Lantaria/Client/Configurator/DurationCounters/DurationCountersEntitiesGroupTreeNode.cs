@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ch.AlraBex.Lantaria.Client.Configurator.BusinessLogic.DurationCounters;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
@@ -42,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters
                 // "Group A " + placeholder, with threshold 5 and rectifier abbreviation "V", shows
                 // as "Group A 5 V".
                 var deviceName = base.Object.Name;
-                const string postFix = DurationCountersEntitiesGroup.NamePostFixPlaceholders;
+                string postFix = DurationCountersEntitiesGroup.NamePostFixPlaceholders;
                 // A missing rectifier leaves only the threshold, and Trim removes the trailing
                 // space this leaves.
                 var infix = $"{base.Object.ThresholdValue} {(Object.Rectifier == null ? string.Empty : Object.Rectifier.Abbreviation)}";

@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Xml;
+using ch.AlraBex.Lantaria.Client.Configurator.BusinessLogic.DurationCounters;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Loading;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
@@ -46,13 +47,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters
             // passed unchanged for every type.
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder(
                 ConfigurationView.Hardware,
-                new ConfiguratorHierarchicalTreeBuilder<DurationCountersProcessingBlock>((n, f) => new DurationCountersProcessingBlockTreeNode(ConfiguratorGraphFactory.GetNode<DurationCountersProcessingBlock, DurationCountersProcessingBlockGraphNode>(n), f), null, null, null));
+                new ConfiguratorHierarchicalTreeBuilder<DurationCountersProcessingBlock>((n, f) => new DurationCountersProcessingBlockTreeNode(ConfiguratorGraphFactory.GetNode<DurationCountersProcessingBlock, DurationCountersProcessingBlockGraphNode>(n), f)), null, null, null);
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder(
                 ConfigurationView.Hardware,
-                new ConfiguratorHierarchicalTreeBuilder<DurationCountersGroup>((n, f) => new DurationCountersGroupTreeNode(ConfiguratorGraphFactory.GetNode<DurationCountersGroup, DurationCountersGroupGraphNode>(n), f), null, null, null));
+                new ConfiguratorHierarchicalTreeBuilder<DurationCountersGroup>((n, f) => new DurationCountersGroupTreeNode(ConfiguratorGraphFactory.GetNode<DurationCountersGroup, DurationCountersGroupGraphNode>(n), f)), null, null, null);
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder(
                 ConfigurationView.Hardware,
-                new ConfiguratorHierarchicalTreeBuilder<DurationCountersEntitiesGroup>((n, f) => new DurationCountersEntitiesGroupTreeNode(ConfiguratorGraphFactory.GetNode<DurationCountersEntitiesGroup, DurationCountersEntitiesGroupGraphNode>(n), f), null, null, null));
+                new ConfiguratorHierarchicalTreeBuilder<DurationCountersEntitiesGroup>((n, f) => new DurationCountersEntitiesGroupTreeNode(ConfiguratorGraphFactory.GetNode<DurationCountersEntitiesGroup, DurationCountersEntitiesGroupGraphNode>(n), f)), null, null, null);
         }
 
         [SuppressMessage("Potential Code Quality Issues", "RECS0165:Asynchronous methods should return a Task instead of void", Justification = "Loader is planned to have an async version in future")]

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.Rules;
 using ch.AlraBex.Lantaria.Configuration.DurationCounters;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.BusinessLogic.DurationCounters
@@ -38,9 +37,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BusinessLogic.DurationCounters
 
             // A threshold change refreshes only the validation error, while a rectifier change
             // refreshes both the error and the warnings.
-            RegisterDependency(THRESHOLD_VALUE, nameof(this.ValidationError));
-            RegisterDependency(RECTIFIER, nameof(this.ValidationError));
-            RegisterDependency(RECTIFIER, nameof(this.Warnings));
+            RegisterDependency(THRESHOLD_VALUE, "ValidationError");
+            RegisterDependency(RECTIFIER, "ValidationError");
+            RegisterDependency(RECTIFIER, "Warnings");
         }
 
     }

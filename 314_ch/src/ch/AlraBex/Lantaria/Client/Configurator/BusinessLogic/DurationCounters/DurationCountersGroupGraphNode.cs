@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.Rules;
 using ch.AlraBex.Lantaria.Configuration.DurationCounters;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.BusinessLogic.DurationCounters
@@ -29,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BusinessLogic.DurationCounters
             base.RegisterDependencies();
             // Toggling the disabled flag refreshes the constraint error rather than the validation
             // error.
-            RegisterDependency(IS_DISABLED, nameof(this.ConstraintError));
+            RegisterDependency(IS_DISABLED, "ConstraintError");
         }
     }
 }

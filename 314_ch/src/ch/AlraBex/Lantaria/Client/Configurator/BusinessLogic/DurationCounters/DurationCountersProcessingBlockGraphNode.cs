@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.Rules;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.DurationCounters;
 

@@ -240,7 +240,7 @@ partial class DurationCountersEntitiesGroupPane
         // 
         // m_physicalValueBoxThreshold
         // 
-        m_physicalValueBoxThreshold.AllowScientificNotationDisplay = Winform.Controls.ScientificNotationOption.ShowOnDemand;
+        m_physicalValueBoxThreshold.AllowScientificNotationDisplay = Winform.Controls.ScientificNotationOption.Default;
         m_physicalValueBoxThreshold.BindingPropertyName = null;
         m_physicalValueBoxThreshold.Dock = System.Windows.Forms.DockStyle.Fill;
         m_physicalValueBoxThreshold.HideAngleConventionPart = false;

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.PhysicalValueBox;
@@ -26,10 +26,10 @@ public partial class DurationCountersEntitiesGroupPane : ParameterBasePane
         ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(DurationCountersEntitiesGroup.Name));
         // State and threshold are registered with the Administrator and Engineer roles, while name
         // and qualifier carry no role list.
-        ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(DurationCountersEntitiesGroup.State),
-            LantariaRole.Administrator, LantariaRole.Engineer);
+        ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(DurationCountersEntitiesGroup.IsDisabled),
+            LantariaRole.Admin, LantariaRole.Installer);
         ControlsManager.RegisterControl(m_physicalValueBoxThreshold, nameof(DurationCountersEntitiesGroup.ThresholdValue),
-            LantariaRole.Administrator, LantariaRole.Engineer);
+            LantariaRole.Admin, LantariaRole.Installer);
         ControlsManager.RegisterControl(m_comboBoxRectifier, nameof(DurationCountersEntitiesGroup.Rectifier));
     }
 

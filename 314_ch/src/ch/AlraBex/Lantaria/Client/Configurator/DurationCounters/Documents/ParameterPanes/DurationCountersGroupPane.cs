@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters.Documents.Par
         protected override void RegisterControls()
         {
             this.ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name");
-            this.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Engineer, LantariaAccessRightsDefinitions.LantariaRole.Techsupport);
+            this.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Installer, LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             this.ControlsManager.RegisterControl(m_nodeSelectionControl);
         }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters.Documents.Par
             InitializeComponent();
             // The formatter is set before the items so that each TimeSpan entry is shown through
             // ToLocalizedString.
-            m_cbxUpdateRate.Initialize(timeSpan => timeSpan.ToLocalizedString());
+            m_cbxUpdateRate.Initialize<TimeSpan>(timeSpan => timeSpan.ToLocalizedString());
             // The choices come only from SupportedUpdateRates, so no other rate can be picked
             // here.
             m_cbxUpdateRate.SetItems(DurationCountersProcessingBlock.SupportedUpdateRates);
@@ -43,8 +43,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters.Documents.Par
             // instead of the binding.
             ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(DurationCountersProcessingBlock.Name));
             // Only ADMIN may edit this, and the same applies to UpdateRate below.
-            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(DurationCountersProcessingBlock.State), Common.Control.LantariaRoleDefinitions.ADMIN);
-            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(DurationCountersProcessingBlock.UpdateRate), Common.Control.LantariaRoleDefinitions.ADMIN);
+            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(DurationCountersProcessingBlock.IsDisabled), LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(DurationCountersProcessingBlock.UpdateRate), LantariaRole.Admin);
         }
 
         protected override void Dispose(bool disposing) {
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters.Documents.Par
             // 
             // m_labelControlHelpImage
             // 
-            m_labelControlHelpImage.Appearance.Image = Resources.help;
+            m_labelControlHelpImage.Appearance.Image = Properties.Resources.help;
             m_labelControlHelpImage.Appearance.ImageAlign = ContentAlignment.MiddleLeft;
             m_labelControlHelpImage.Dock = DockStyle.Fill;
             m_labelControlHelpImage.Location = new Point(279, 27);
