@@ -1,5 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Properties;
+using ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;
 

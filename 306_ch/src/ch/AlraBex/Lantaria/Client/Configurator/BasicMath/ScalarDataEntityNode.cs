@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents.Panes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;

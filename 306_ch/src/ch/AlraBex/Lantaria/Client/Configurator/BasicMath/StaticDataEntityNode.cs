@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Proxies;
+using ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;
 
