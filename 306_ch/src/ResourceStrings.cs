@@ -42,7 +42,7 @@ internal sealed class ResourceStrings
         private StringTable()
         {
             String resourceName = Decoder(0);
-            Stream stream = WXHWYQTKML.LHPUWSODOG(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName));
             Int64 length = stream.Length;
             BinaryReader reader = new BinaryReader(stream);
             this.entries = new Dictionary<Int32, string>();

@@ -71,6 +71,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
       this.m_getText = value => getText(value is T typed ? typed : default(T));
     }
 
+    public void SetItems(params object[] items)
+    {
+      this.SetItems((IEnumerable)items);
+    }
+
     public void SetItems(IEnumerable items)
     {
       foreach (object value in items)

@@ -973,6 +973,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		private void OnGridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
+			RaiseCustomRowCellEditForEditing((GridControl)sender, e.RowIndex, e.ColumnIndex);
 			if (ShowingEditor == null)
 			{
 				return;

@@ -7,7 +7,7 @@ using System.Numerics;
 
 namespace JalraVik
 {
-	public class TMtxExpression
+	public partial class TMtxExpression
 	{
 		private static readonly string[][] Functions =
 		{

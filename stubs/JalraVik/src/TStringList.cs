@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace JalraVik
 {
-	public class TStringList
+	public partial class TStringList
 	{
 		private readonly List<string> _strings = new List<string>();
 

@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class MathExpressionProperty : ConfiguratorGraphNodeBindableProperty<A, string>
         {
             public MathExpressionProperty(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_MathExpression)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_MathExpression)
             {
             }
 
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class OutputPhysicalQuantityProperty : ConfiguratorGraphNodeBindableProperty<A, PhysicalQuantity>
         {
             public OutputPhysicalQuantityProperty(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_OutputPhysicalQuantity)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_OutputPhysicalQuantity)
             {
             }
 
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class RectifierProperty : ConfiguratorGraphNodeBindableProperty<A, Rectifier>
         {
             public RectifierProperty(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_Rectifier)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_Rectifier)
             {
             }
 
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class UnitProperty : ConfiguratorGraphNodeBindableProperty<A, Unit>
         {
             public UnitProperty(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_Unit)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_Unit)
             {
             }
 
@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class MinFullDisplayValue : ConfiguratorGraphNodeBindableProperty<A, PhysicalValue>
         {
             public MinFullDisplayValue(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_MinFullDisplayValue)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_MinFullDisplayValue)
             {
             }
 
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class MaxFullDisplayValue : ConfiguratorGraphNodeBindableProperty<A, PhysicalValue>
         {
             public MaxFullDisplayValue(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_MaxFullDisplayValue)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_MaxFullDisplayValue)
             {
             }
 
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class UseAutoIdForSupervisionAndProcessData : ConfiguratorGraphNodeBindableProperty<A, bool>
         {
             public UseAutoIdForSupervisionAndProcessData(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_UseAutoIdForSupervisionAndProcessData)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_UseAutoIdForSupervisionAndProcessData)
             {
             }
 
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class AutoIdForSupervisionAndProcessData : ReadonlyConfiguratorGraphNodeBindableProperty<A, string>
         {
             public AutoIdForSupervisionAndProcessData(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_AutoIdForSupervisionAndProcessData)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_AutoIdForSupervisionAndProcessData)
             {
             }
 
@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class FreeIdForSupervisionAndProcessData : ConfiguratorGraphNodeBindableProperty<A, string>
         {
             public FreeIdForSupervisionAndProcessData(BaseConfiguratorGraphNode<A> graphNode)
-                : base(graphNode, Resources.DataEntityGraphNode_FreeIdForSupervisionAndProcessData)
+                : base(graphNode, Properties.Resources.DataEntityGraphNode_FreeIdForSupervisionAndProcessData)
             {
             }
 

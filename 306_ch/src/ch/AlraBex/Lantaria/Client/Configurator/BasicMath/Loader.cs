@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
             // Processing blocks appear in the hardware view; each tree node wraps the same graph
             // node instance that the graph factory hands out for that block.
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<ProcessingBlock>(ConfigurationView.Hardware,
-                (n, f) => new ProcessingBlockTreeNode(ConfiguratorGraphFactory.GetNode<ProcessingBlock, ServerProcessingBlockGraphNode>(n), f)); 
+                new ConfiguratorHierarchicalTreeBuilder<ProcessingBlock>((n, f) => new ProcessingBlockTreeNode(ConfiguratorGraphFactory.GetNode<ProcessingBlock, ServerProcessingBlockGraphNode>(n), f)), null, null, null); 
         }
 
         #endregion Methods

@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
             return new IConfiguratorTreeNodeAction[]
             {
                 new NewChildTreeNodeAction(
-                    ConfigurationNodeTypeProvider.ScalarDataEntity,
+                    ch.AlraBex.Lantaria.Configuration.BasicMath.ConfigurationNodeTypeProvider.ScalarDataEntity,
                     Guid.Parse("FE6549F6-3C83-49D6-9CA9-84A7E737E160"),
                     CreateNodeFromNewScalarDataEntity,
                     CreateNodeFromPastScalarDataEntity)
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
 
             if (dataEntity == null)
             {
-                throw new ArgumentException(Resources.Error_InvalidConfigurationNode, "configurationNode");
+                throw new ArgumentException(Properties.Resources.Error_InvalidConfigurationNode, "configurationNode");
             }
 
             this.Object.Entities.Add(dataEntity);
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
 
         private IConfiguratorTreeNode CreateNodeFromNewScalarDataEntity(NewChildTreeNodeAction sender, IWin32Window guiOwner, IConfiguratorTreeNode parentNode, IConfiguratorTreeFactory factory)
         {
-            ScalarDataEntity scalarData = new ScalarDataEntity(this.Object.Root.IdProvider);
+            ScalarDataEntity scalarData = new ScalarDataEntity();
             // The entity is added before the name is requested, so GetCreatedObjectName sees it
             // among the existing entities. The sort index then equals the new count, e.g. 3 for
             // the third entity.

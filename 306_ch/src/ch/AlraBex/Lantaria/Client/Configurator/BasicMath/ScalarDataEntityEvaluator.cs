@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         {
             if (expression == null)
             {
-                throw new ArgumentNullException("expression", Resources.Evaluator_Error_ExpressionIsNull);
+                throw new ArgumentNullException("expression", Properties.Resources.Evaluator_Error_ExpressionIsNull);
             }
 
             TExprContext context = new TExprContext { Expression = expression };
@@ -35,13 +35,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
             {
                 if (string.IsNullOrEmpty(keyValuePair.Key))
                 {
-                    throw new ArgumentException(Resources.Evaluator_Error_EmptyVariableName, "variables");
+                    throw new ArgumentException(Properties.Resources.Evaluator_Error_EmptyVariableName, "variables");
                 }
                 // Rejects a name already registered in this context, so a duplicate key is
                 // reported instead of one value silently replacing another.
                 if (context.Variables.FindByName(keyValuePair.Key) != null)
                 {
-                    throw new ArgumentException(Resources.Evaluator_Error_DuplicatedVariableName, "variables");
+                    throw new ArgumentException(Properties.Resources.Evaluator_Error_DuplicatedVariableName, "variables");
                 }
                 TNamedVariable nvar = context.Variables.Add(keyValuePair.Key);
                 // Values are widened from float to double for the evaluator and narrowed back to
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
             {
                 // A NullReferenceException inside the evaluator is reported with a fixed resource
                 // message. Library and other errors keep their own message.
-                throw new ArgumentException(Resources.Evaluator_CannotCreateEvaluator, ex);
+                throw new ArgumentException(Properties.Resources.Evaluator_CannotCreateEvaluator, ex);
             }
             catch (EMtxVecException ex)
             {
@@ -103,33 +103,33 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
                 {
                     if (string.IsNullOrEmpty(variable.Name))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_EmptyVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_EmptyVariableName, "entity");
                     }
                     // Only ASCII letters, digits and underscore are allowed, so names such as
                     // "a-b" or "x y" are rejected before reaching the evaluator.
                     if (!(Regex.IsMatch(variable.Name, "^[A-Za-z0-9_]+$")))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_InvalidVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_InvalidVariableName, "entity");
                     }
                     if (completeVariables.ContainsKey(variable.Name))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_DuplicatedVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_DuplicatedVariableName, "entity");
                     }
                     completeVariables.Add(variable.Name, variable.TestValue);
 
                     if (string.IsNullOrEmpty(variable.QualityName))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_EmptyVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_EmptyVariableName, "entity");
                     }
                     if (!(Regex.IsMatch(variable.QualityName, "^[A-Za-z0-9_]+$")))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_InvalidVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_InvalidVariableName, "entity");
                     }
                     // Also catches a quality name that equals any value name registered so far,
                     // including this variable's own name.
                     if (completeVariables.ContainsKey(variable.QualityName))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_DuplicatedVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_DuplicatedVariableName, "entity");
                     }
                     // Quality variables are always fed 1 during a test evaluation.
                     completeVariables.Add(variable.QualityName, 1f);

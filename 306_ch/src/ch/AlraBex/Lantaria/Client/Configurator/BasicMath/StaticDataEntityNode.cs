@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class MathExpressionProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, string>
         {
             public MathExpressionProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.EN_MATH_EXPRESSION_NAME) { }
+                : base(graphNode, Properties.Resources.EN_MATH_EXPRESSION_NAME) { }
 
             protected override string GetValue(TDataEntity node)
             {
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class OutputPhysicalQuantityProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, PhysicalQuantity>
         {
             public OutputPhysicalQuantityProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.CN_OUTPUT_PHYSICAL_QUANTITY) { }
+                : base(graphNode, Properties.Resources.CN_OUTPUT_PHYSICAL_QUANTITY) { }
 
             protected override PhysicalQuantity GetValue(TDataEntity node)
             {
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class RectifierProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, Rectifier>
         {
             public RectifierProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.CN_RECTIFIER) { }
+                : base(graphNode, Properties.Resources.CN_RECTIFIER) { }
 
             protected override Rectifier GetValue(TDataEntity node)
             {
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class OutputUnitProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, Unit>
         {
             public OutputUnitProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.CN_OUTPUT_UNIT) { }
+                : base(graphNode, Properties.Resources.CN_OUTPUT_UNIT) { }
 
             protected override Unit GetValue(TDataEntity node)
             {
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class MinFullDisplayValueProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, PhysicalValue>
         {
             public MinFullDisplayValueProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.EN_MIN_FULL_DISPLAY_VALUE_NAME) { }
+                : base(graphNode, Properties.Resources.EN_MIN_FULL_DISPLAY_VALUE_NAME) { }
 
             protected override PhysicalValue GetValue(TDataEntity node)
             {
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class MaxFullDisplayValueProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, PhysicalValue>
         {
             public MaxFullDisplayValueProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.EN_MAX_FULL_DISPLAY_VALUE_NAME) { }
+                : base(graphNode, Properties.Resources.EN_MAX_FULL_DISPLAY_VALUE_NAME) { }
 
             protected override PhysicalValue GetValue(TDataEntity node)
             {
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class UseAutoUserIdProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, bool>
         {
             public UseAutoUserIdProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.CN_USE_AUTO_USER_ID) { }
+                : base(graphNode, Properties.Resources.CN_USE_AUTO_USER_ID) { }
 
             protected override bool GetValue(TDataEntity node)
             {
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class AutoUserIdProperty : ReadonlyConfiguratorGraphNodeBindableProperty<TDataEntity, string>
         {
             public AutoUserIdProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.CN_AUTO_USER_ID) { }
+                : base(graphNode, Properties.Resources.CN_AUTO_USER_ID) { }
 
             protected override string GetValue(TDataEntity node)
             {
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
         private class CustomUserIdProperty : ConfiguratorGraphNodeBindableProperty<TDataEntity, string>
         {
             public CustomUserIdProperty(BaseConfiguratorGraphNode<TDataEntity> graphNode)
-                : base(graphNode, Resources.CN_CUSTOM_USER_ID) { }
+                : base(graphNode, Properties.Resources.CN_CUSTOM_USER_ID) { }
 
             protected override string GetValue(TDataEntity node)
             {

@@ -23,21 +23,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
         {
             // Null variable names, empty names and duplicates are rejected before anything is
             // added to the context.
-            if (expression == null) { throw new ArgumentNullException("expression", Resources.Evaluator_Error_ExpressionIsNull); }
+            if (expression == null) { throw new ArgumentNullException("expression", Properties.Resources.Evaluator_Error_ExpressionIsNull); }
             var context = new TExprContext { Expression = expression };
 
             foreach (var variable in variables)
             {
                 if (string.IsNullOrEmpty(variable.VariableName))
                 {
-                    throw new ArgumentException(Resources.Evaluator_Error_EmptyVariableName, "variables");
+                    throw new ArgumentException(Properties.Resources.Evaluator_Error_EmptyVariableName, "variables");
                 }
 
                 // A name already present in the context is a duplicate; the comparison is left to
                 // the context lookup.
                 if (context.Variables.FindByName(variable.VariableName) != null)
                 {
-                    throw new ArgumentException(Resources.Evaluator_Error_DuplicatedVariableName, "variables");
+                    throw new ArgumentException(Properties.Resources.Evaluator_Error_DuplicatedVariableName, "variables");
                 }
 
                 var zalveriaVariable = context.Variables.Add(variable.VariableName);
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
             }
             catch (NullReferenceException ex)
             {
-                throw new ArgumentException(Resources.Evaluator_CannotCreateEvaluator, ex);
+                throw new ArgumentException(Properties.Resources.Evaluator_CannotCreateEvaluator, ex);
             }catch(EMtxVecException ex)
             {
                 throw new ArgumentException(ex.Message, ex);
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
         /// </summary>
         /// <param name="entity">The scalar data entity.</param>
         /// <returns>The result of the evaluation.</returns>
-        public static string Evaluate(ScalarDataEntity entity)
+        public static string Evaluate(this ScalarDataEntity entity)
         {
             if (entity == null) { throw new ArgumentNullException("entity"); }
             try
@@ -102,21 +102,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                 {
                     if (string.IsNullOrEmpty(variable.Name))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_EmptyVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_EmptyVariableName, "entity");
                     }
 
                     // Names must start with a letter or underscore and hold only letters, digits
                     // and underscores, for example "Speed_1" passes and "1Speed" fails.
                     if (!Regex.IsMatch(variable.Name, "^[a-zA-Z_][a-zA-Z0-9_]*$", RegexOptions.Compiled))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_InvalidVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_InvalidVariableName, "entity");
                     }
 
                     // The check runs against names already added, including earlier quality names,
                     // so a variable may not reuse another variable's quality name.
                     if (variables.Any(v => v.VariableName.Equals(variable.Name)))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_DuplicatedVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_DuplicatedVariableName, "entity");
                     }
 
                     variables.Add(CreateVariableValue(variable));
@@ -125,17 +125,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                     // obey the same rules and must not clash with any name added so far.
                     if (string.IsNullOrEmpty(variable.QualityName))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_EmptyVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_EmptyVariableName, "entity");
                     }
 
                     if (!Regex.IsMatch(variable.QualityName, "^[a-zA-Z_][a-zA-Z0-9_]*$", RegexOptions.Compiled))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_InvalidVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_InvalidVariableName, "entity");
                     }
 
                     if (variables.Any(v => v.VariableName.Equals(variable.QualityName)))
                     {
-                        throw new ArgumentException(Resources.Evaluator_Error_DuplicatedVariableName, "entity");
+                        throw new ArgumentException(Properties.Resources.Evaluator_Error_DuplicatedVariableName, "entity");
                     }
 
                     // Quality variables are always tested with the value 1.

@@ -30,8 +30,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
             ControlsManager.RegisterControl(m_txtDescription, nameof(Hardware.ServerProcessingBlock.Description));
             // Only Administrator and Maintainer may edit state and rate; name and description
             // carry no role limit.
-            ControlsManager.RegisterControl(m_cbxState, nameof(Hardware.ServerProcessingBlock.EnableState), LantariaRole.Admin, LantariaRole.Maintainer);
-            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(Hardware.ServerProcessingBlock.UpdateRate), LantariaRole.Admin, LantariaRole.Maintainer);
+            ControlsManager.RegisterControl(m_cbxState, nameof(Hardware.ServerProcessingBlock.IsDisabled), LantariaRole.Admin, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(Hardware.ServerProcessingBlock.UpdateRate), LantariaRole.Admin, LantariaRole.Service);
         }
 
         #endregion overrides

@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
         {
             return new IConfiguratorTreeNodeAction[]
             {
-                new NewChildTreeNodeAction(ConfigurationNodeTypeProvider.ScalarDataEntity,
+                new NewChildTreeNodeAction(ch.AlraBex.Lantaria.Configuration.BasicMath.ConfigurationNodeTypeProvider.ScalarDataEntity,
                     new Guid("{9FB4526D-963F-487a-9611-F05EEDCE4B61}"),
                     CreateNodeFromNewScalarDataEntity, CreateNodeFromPastScalarDataEntity)
             };

@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
             m_txtbtnMathVarDataEntity.CustomFormatter = LantariaRepositoryItemSelectionTreeListBox.FormatDataEntity;
             m_txtbtnMathVarDataEntity.Dialog = _dataEntitySelectionDialog;
 
-            m_cbxMathAvailable.Initialize(GetText);
+            m_cbxMathAvailable.Initialize<MathAvailableElement>(GetText);
             m_cbxMathAvailable.SetItems(
                 MathAvailableElement.Functions,
                 MathAvailableElement.Constants,
@@ -164,16 +164,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, nameof(Bindable.Name));
-            ControlsManager.RegisterControl(m_txtDescription, nameof(Bindable.Description));
-            ControlsManager.RegisterControl(m_cbxState, nameof(IDataEntity.State), LantariaAccessRightsDefinitions.LantariaRole.Display, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtName, nameof(ScalarDataEntity.Name));
+            ControlsManager.RegisterControl(m_txtDescription, nameof(ScalarDataEntity.Description));
+            ControlsManager.RegisterControl(m_cbxState, nameof(ScalarDataEntity.IsDisabled), LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(IDataEntity.PhysicalQuantity));
             ControlsManager.RegisterBindingConsumer(new BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged), nameof(IDataEntity.PhysicalQuantity));
             ControlsManager.RegisterControl(m_cbxRectifier, nameof(IDataEntity.PreferredRectifier));
-            ControlsManager.RegisterControl(m_cbxUnit, nameof(IDataEntity.PreferredUnit));
-            ControlsManager.RegisterControl(m_txtMathExpression, nameof(ScalarDataEntity.Expression));
-            ControlsManager.RegisterControl(m_pvbFullDisplayRangeMin, nameof(ScalarDataEntity.MinValue));
-            ControlsManager.RegisterControl(m_pvbFullDisplayRangeMax, nameof(ScalarDataEntity.MaxValue));
+            ControlsManager.RegisterControl(m_cbxUnit, nameof(ScalarDataEntity.Unit));
+            ControlsManager.RegisterControl(m_txtMathExpression, nameof(ScalarDataEntity.MathExpression));
+            ControlsManager.RegisterControl(m_pvbFullDisplayRangeMin, nameof(ScalarDataEntity.MinFullDisplayValue));
+            ControlsManager.RegisterControl(m_pvbFullDisplayRangeMax, nameof(ScalarDataEntity.MaxFullDisplayValue));
 
             ControlsManager.RegisterControl(m_btnMathVarAdd);
             ControlsManager.RegisterControl(m_btnMathVarRemove);
@@ -293,11 +293,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
             switch (element)
             {
                 case MathAvailableElement.Functions:
-                    return Resources.ScalarDataEntityPane_MathAvailableElement_Functions;
+                    return Properties.Resources.ScalarDataEntityPane_MathAvailableElement_Functions;
                 case MathAvailableElement.Constants:
-                    return Resources.ScalarDataEntityPane_MathAvailableElement_Constants;
+                    return Properties.Resources.ScalarDataEntityPane_MathAvailableElement_Constants;
                 case MathAvailableElement.Operators:
-                    return Resources.ScalarDataEntityPane_MathAvailableElement_Operators;
+                    return Properties.Resources.ScalarDataEntityPane_MathAvailableElement_Operators;
                 default:
                     throw new NotSupportedException();
             }
@@ -431,7 +431,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                 // each time a unit cell is edited, from the preferred units of that row's entity.
                 // Without a physical quantity the list is empty. A row whose value is not a
                 // DataEntity keeps the previous items.
-                if (view.GetRowCellValue(e.RowHandle, nameof(VariableInfo.DataEntity)) is DataEntity dataEntity)
+                if (view.GetRowCellValue(e.RowHandle, nameof(VariableInfo.DataEntity)) is IDataEntity dataEntity)
                 {
                     unitRepositoryItemComboBox.Items.Clear();
                     if (dataEntity.PhysicalQuantity != null)
