@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraRichEdit and DevExpress.XtraEditors: the rich edit control's document search and character formatting on the Windows Forms rich text box, its view, appearance, tooltip and option settings and search dialog; the splitter control; the picture edit's camera menu setting; the grid's editor validation
+// Stand-in for DevExpress.XtraRichEdit and DevExpress.XtraEditors: the rich edit control's document search and character formatting on the Windows Forms rich text box, its view, appearance, tooltip and option settings and search dialog; the picture edit's camera menu setting; the grid's editor validation
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -272,13 +272,6 @@ namespace DevExpress.XtraRichEdit.Forms
 			}
 			m_position = index < 0 ? 0 : index + m_text.Text.Length;
 		}
-	}
-}
-
-namespace DevExpress.XtraEditors
-{
-	public class SplitterControl : Splitter
-	{
 	}
 }
 

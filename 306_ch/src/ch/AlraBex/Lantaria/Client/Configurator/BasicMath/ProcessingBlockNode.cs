@@ -4,13 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.ExplorerFilters;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents.Panes;
-using ch.AlraBex.Lantaria.Client.Configurator.Properties;
+using ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.BasicMath;
@@ -65,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
             return new IConfiguratorTreeNodeAction[]
             {
                 new NewChildTreeNodeAction(
-                    ConfigurationNodeTypeProvider.ScalarDataEntity,
+                    ch.AlraBex.Lantaria.Configuration.BasicMath.ConfigurationNodeTypeProvider.ScalarDataEntity,
                     Guid.Parse("FE6549F6-3C83-49D6-9CA9-84A7E737E160"),
                     CreateNodeFromNewScalarDataEntity,
                     CreateNodeFromPastScalarDataEntity)
@@ -104,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
 
             if (dataEntity == null)
             {
-                throw new ArgumentException(Resources.Error_InvalidConfigurationNode, "configurationNode");
+                throw new ArgumentException(Properties.Resources.Error_InvalidConfigurationNode, "configurationNode");
             }
 
             this.Object.Entities.Add(dataEntity);
@@ -114,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
 
         private IConfiguratorTreeNode CreateNodeFromNewScalarDataEntity(NewChildTreeNodeAction sender, IWin32Window guiOwner, IConfiguratorTreeNode parentNode, IConfiguratorTreeFactory factory)
         {
-            ScalarDataEntity scalarData = new ScalarDataEntity(this.Object.Root.IdProvider);
+            ScalarDataEntity scalarData = new ScalarDataEntity();
             // The entity is added before the name is requested, so GetCreatedObjectName sees it
             // among the existing entities. The sort index then equals the new count, e.g. 3 for
             // the third entity.
