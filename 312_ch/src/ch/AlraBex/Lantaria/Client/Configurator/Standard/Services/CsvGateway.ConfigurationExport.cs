@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Services
         }
 
 
-        public ExportProcessingBlockTreeNodeActionWrapper(Guid identifier, bool changeConfiguration, CsvGateway.Configuration.CsvGateway csvGateway) 
+        public ExportProcessingBlockTreeNodeActionWrapper(Guid identifier, bool changeConfiguration, Lantaria.CsvGateway.Configuration.CsvGateway csvGateway) 
             :base(identifier, changeConfiguration, csvGateway.Revision)
         {
             // Holds the gateway's own collection, so the export sees the blocks it contains at the

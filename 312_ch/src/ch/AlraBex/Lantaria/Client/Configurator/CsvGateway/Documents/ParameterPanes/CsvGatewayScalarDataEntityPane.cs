@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.CsvGateway.Configuration;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using Nevron.UI.WinForm.Controls;
-using PhysicalQuantity = ch.AlraBex.Lantaria.Common.Configuration.Units.PhysicalQuantity;
+using PhysicalQuantity = ch.AlraBex.Lantaria.PhysicalQuantity;
 
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.ParameterPanes;
