@@ -13,8 +13,8 @@ public class MimicGeneralSettings
     /// </summary>
     [LantariaSetting(
         "MimicGeneralSettings.LoadMimicTabsOnDisplay",
-        LantariaSettingUserScope.None,
-        LantariaSettingApplicationScope.NewProject,
+        LantariaSettingUserScope.AllUsers,
+        LantariaSettingApplicationScope.CurrentApplication,
         "false")]
     public bool LoadMimicTabsOnDisplay { get; set; }
 
