@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
-using DalneTorsCommon.Mimic.Model;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls
 {

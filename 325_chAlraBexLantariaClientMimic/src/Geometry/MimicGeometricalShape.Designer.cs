@@ -2,14 +2,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.DataBinding;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls;
 using ch.AlraBex.Lantaria.Client.Mimic.Geometry.DesignTime;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
-using Lantaria.Client.DataHandling;
 using Lantaria.Client.DataInterfaces;
-using Lantaria.Mimic.Core;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry
 {

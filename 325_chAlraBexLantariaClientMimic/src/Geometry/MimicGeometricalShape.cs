@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
-using Lantaria.Client.DataHandling;
 using Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls;

@@ -12,7 +12,6 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.State;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.BaselineSelector
 {

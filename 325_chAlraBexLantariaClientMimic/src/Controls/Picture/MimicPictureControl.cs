@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.TypeEditors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture.TypeEditor;
@@ -21,7 +20,6 @@ using ch.AlraBex.Lantaria.Client.Mimic.Navigation.PropertyEditor;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
 using System.ComponentModel.Design.Serialization;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.Navigation.PropertyEditor;
-using ch.AlraBex.Lantaria.Client.Mimic.Enumeration;
 
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
@@ -66,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
 
         public Color OutlineColor { get; set; }
 
-        [MimicUserProperty(nameof(Resources.MimicPictureControlImage))]
+        [MimicUserProperty(nameof(Properties.Resources.MimicPictureControlImage))]
         [TypeConverter(typeof(ImageTypeConverter))]
         [Editor(typeof(SimpleImageUiTypeEditor), typeof(UITypeEditor))]
         [Category("Appearance")]
@@ -86,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
         /// </summary>
         public List<IMimicComponent> Children => m_children ?? (m_children=new List<IMimicComponent>());
 
-        [MimicUserProperty(nameof(Resources.ValueIndicatorNavigationTarget))]
+        [MimicUserProperty(nameof(Properties.Resources.ValueIndicatorNavigationTarget))]
         [Editor(typeof(NavigationPropertyEditor), typeof(UITypeEditor))]
         [TypeConverter(typeof(NavigationPropertyConverter))]
         [Category("Link")]

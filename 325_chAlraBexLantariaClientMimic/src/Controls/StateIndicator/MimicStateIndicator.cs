@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator.PropertyEditor;
 using ch.AlraBex.Lantaria.Colors;
+using Color = System.Drawing.Color;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;

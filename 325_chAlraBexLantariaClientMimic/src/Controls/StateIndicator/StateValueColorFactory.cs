@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using ch.AlraBex.Lantaria.Colors;
+using Color = System.Drawing.Color;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator

@@ -7,7 +7,6 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.MessageHandling;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;

@@ -4,7 +4,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.MessageHandling;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;

@@ -18,25 +18,17 @@ using ch.AlraBex.Lantaria.Client.Mimic.Controls.DimensionSelector;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector;
 using ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.AdditionalInformations;
 using ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeExtensions;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.Requests.Actions;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.Extensions;
 using ch.AlraBex.Lantaria.Forms;
 using Nevron.GraphicsCore;
-using Lantaria.Configuration.Extensions;
-using Lantaria.Configuration.Items.Extensions;
-using LantariaLib.Configuration.Requests.Patch;
 using ValueType = ch.AlraBex.Lantaria.Client.Mimic.Controls.BaselineSelector.ValueType;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator

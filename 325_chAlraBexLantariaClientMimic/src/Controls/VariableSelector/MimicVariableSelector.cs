@@ -13,11 +13,9 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.Termination;
 
 using Nevron.UI.WinForm.Controls;
 
-using ch.AlraBex.Lantaria.Client.Mimic.Controls.EditorsAndConverters;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;

@@ -9,7 +9,7 @@ using System.Windows.Forms.Design;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Geometry.DesignTime;
-using MimicGeometricalShapeTypeDescriptor = ch.AlraBex.Lantaria.Client.Mimic.Geometry.TypeDescriptor.MimicGeometricalShapeTypeDescriptor;
+using MimicGeometricalShapeTypeDescriptor = ch.AlraBex.Lantaria.Client.Mimic.Geometry.MimicGeometricalShapeTypeDescriptor;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
 {

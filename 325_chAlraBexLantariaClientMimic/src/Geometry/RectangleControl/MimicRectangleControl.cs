@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Lantaria.Mimic.Core.Common.Base.Descriptors.Interfaces;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RectangleControl
 {

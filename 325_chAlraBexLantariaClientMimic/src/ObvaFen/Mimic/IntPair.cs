@@ -1,8 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using Nevron.Chart.WinForm;
 using Lantaria;
-using Lantaria.Mimic.Core;
 
 namespace ObvaFen.Mimic
 {

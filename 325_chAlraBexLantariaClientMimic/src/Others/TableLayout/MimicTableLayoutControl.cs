@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Types;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;

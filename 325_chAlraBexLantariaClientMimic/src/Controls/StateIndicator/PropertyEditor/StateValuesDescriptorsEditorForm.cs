@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Ch.AlraBex.Commons.BasicTypes;
-using Ch.AlraBex.Lantaria.Commons.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator.PropertyEditor
 {

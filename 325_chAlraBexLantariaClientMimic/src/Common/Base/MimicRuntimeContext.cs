@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base
+{
+    public class MimicRuntimeContext
+    {
+        public int GuiUpdateRateInMs { get; set; }
+    }
+}

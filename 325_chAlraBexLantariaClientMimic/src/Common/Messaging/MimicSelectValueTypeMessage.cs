@@ -1,0 +1,16 @@
+using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
+using ch.AlraBex.Lantaria.Client.Mimic.Controls.BaselineSelector;
+
+namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging
+{
+    public class MimicSelectValueTypeMessage : MimicMessage
+    {
+        public ValueType ValueType { get; }
+
+        public MimicSelectValueTypeMessage(IMimicComponent sender, ValueType valueType)
+            : base(sender)
+        {
+            ValueType = valueType;
+        }
+    }
+}
