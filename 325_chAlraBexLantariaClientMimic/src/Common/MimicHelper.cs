@@ -171,8 +171,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common
             // Only the left button opens the local menu; right, middle and all other buttons open
             // the global one.
             var type = button == MouseButtons.Left
-                           ? MimicContextMenuType.Local
-                           : MimicContextMenuType.Global;
+                           ? MimicContextMenuType.LeftClickContextMenu
+                           : MimicContextMenuType.RightClickContextMenu;
 
             var msg = new MimicShowContextMenuMessage(component, type, location);
             MimicMessageLoop.Instance.PostMessage(msg);

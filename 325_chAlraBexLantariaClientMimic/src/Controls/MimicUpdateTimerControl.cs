@@ -119,7 +119,7 @@ public class MimicUpdateTimerControl : BaseMimicComponent, IMimicGroupTimerCompo
   {
     #region Setup Part
 
-    Id = LantariaComponentIdGenerator.GetUniqueLongId();
+    Id = Utils.GetUniqueLongId();
     InitializeComponent();
     Font = new Font(MimicAppConstants.DIGITAL_APPEARANCE_FONT_NAME, 36f);
 

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry
                 rectangle = new Rectangle(1, 1, Width - 2, Height - 2);
                 var pen = new Pen(m_borderColor, m_borderWidth)
                 {
-                    DashStyle = m_borderLineStyle
+                    DashStyle = (System.Drawing.Drawing2D.DashStyle)m_borderLineStyle
                 };
 
                 graphics.DrawRectangle(pen, rectangle);
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry
 
         public override string ComponentName
         {
-            get { return Resources.MimicGeometricalShapeToolLabel; }
+            get { return Properties.Resources.MimicGeometricalShapeToolLabel; }
         }
 
         public override bool IsOutlineColorSupported

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Navigation
             {
                 return DocumentNameNeeded(null, new EventArgs<Guid>(MimicConfigurationId));
             }
-            return Resources.MimicDocumentNavigationTargetDocDefined;
+            return Properties.Resources.MimicDocumentNavigationTargetDocDefined;
         }
     }
 }

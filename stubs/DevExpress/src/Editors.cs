@@ -111,7 +111,9 @@ namespace DevExpress.XtraEditors
 
 		public bool AllowMdiBar { get; set; }
 
-		public object IconOptions { get; set; }
+		private FormIconOptions m_iconOptions;
+
+		public FormIconOptions IconOptions => m_iconOptions ??= new FormIconOptions(this);
 	}
 
 	public class XtraScrollableControl : ScrollableControl

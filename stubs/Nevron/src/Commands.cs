@@ -34,7 +34,8 @@ namespace Nevron.UI.WinForm.Controls
 		Gradient,
 		Transparent,
 		Style,
-		Opaque
+		Opaque,
+		SolidWithFlatBorder
 	}
 
 	public class CommandEventArgs : EventArgs

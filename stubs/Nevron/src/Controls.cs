@@ -85,6 +85,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NPalette Palette { get; } = new NPalette();
 
+		public PaletteInheritance PaletteInheritance { get; set; } = PaletteInheritance.All;
+
 		public bool Transparent { get; set; }
 
 		public bool TransparentBackground { get; set; }
@@ -101,6 +103,8 @@ namespace Nevron.UI.WinForm.Controls
 	public class NTextBox : TextBox
 	{
 		public PaletteInheritance PaletteInheritance { get; set; } = PaletteInheritance.All;
+
+		public NBorder Border { get; } = new NBorder();
 
 		public string ErrorMessage { get; set; } = string.Empty;
 

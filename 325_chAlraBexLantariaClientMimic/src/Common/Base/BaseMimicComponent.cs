@@ -6,6 +6,7 @@ using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
@@ -187,7 +188,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base
             get
             {
                 // Always the resource default. There is no setter.
-                return Resources.BaseMimicComponentGroupLabelDefault;
+                return Mimic.Properties.Resources.BaseMimicComponentGroupLabelDefault;
             }
         }
         #endregion
@@ -357,6 +358,12 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base
         protected void NotifyPropertyChange(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void NotifyPropertyChange(Expression<Func<BaseMimicComponent, object>> property)
+        {
+            Expression body = property.Body is UnaryExpression unary ? unary.Operand : property.Body;
+            NotifyPropertyChange(((MemberExpression)body).Member.Name);
         }
         #endregion
     }

@@ -1,5 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
-using ch.AlraBex.Lantaria.Client.Mimic.Controls.BaselineSelector;
+using ValueType = ch.AlraBex.Lantaria.Client.Mimic.Controls.BaselineSelector.ValueType;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging
 {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
@@ -15,15 +16,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging
 
         public IEnumerable<IDataEntity> DataEntities { get; }
 
-        public int Count { get; }
+        public IEnumerable<Guid> EventIds { get; }
 
-        public MimicShowEventsMessage(IMimicComponent sender, IConfigurationNode configurationNode, MimicSeverityLevel level, IEnumerable<IDataEntity> dataEntities, int count)
+        public MimicShowEventsMessage(IMimicComponent sender, IConfigurationNode configurationNode, MimicSeverityLevel level, IEnumerable<IDataEntity> dataEntities, IEnumerable<Guid> eventIds)
             : base(sender)
         {
             ConfigurationNode = configurationNode;
             Level = level;
             DataEntities = dataEntities;
-            Count = count;
+            EventIds = eventIds;
         }
     }
 }

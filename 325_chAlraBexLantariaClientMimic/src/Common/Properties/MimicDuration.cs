@@ -14,6 +14,12 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Properties
             Unit = unit;
         }
 
+        public void Update(int value, MimicTimeUnit unit)
+        {
+            Value = value;
+            Unit = unit;
+        }
+
         public double ConvertToMillisecond()
         {
             switch (Unit)

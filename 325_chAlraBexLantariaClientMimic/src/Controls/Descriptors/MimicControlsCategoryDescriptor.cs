@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Descriptors
         {
             // Display name of the category grouping all control tools; the key passed to the base
             // constructor identifies it, this text only labels it.
-            get { return Resources.MimicCategoryControls; }
+            get { return Properties.Resources.MimicCategoryControls; }
         }
     }
 }

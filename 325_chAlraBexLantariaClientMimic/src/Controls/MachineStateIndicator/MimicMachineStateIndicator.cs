@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
+using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
@@ -117,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.MachineStateIndicator
             {
                 ConfigurationNodes = new[] {newConfigurationNode};
                 // The caption follows the node name only when the caption behaviour asks for it.
-                if (_model.CaptionBehavior == MimicCaptionBehavior.ConfigurationName)
+                if (_model.CaptionBehavior == MimicAutomaticManual.Automatic)
                 {
                     _model.Caption = newConfigurationNode.Name;
                 }
@@ -202,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.MachineStateIndicator
                 // Switching to configuration-name captions immediately copies the current node's
                 // name; with no node the caption is left as is.
                 case nameof(_model.CaptionBehavior):
-                    if (_model.CaptionBehavior == MimicCaptionBehavior.ConfigurationName)
+                    if (_model.CaptionBehavior == MimicAutomaticManual.Automatic)
                     {
                         var configurationNode = ConfigurationNodes.FirstOrDefault();
 

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
 
         public long Id { get; set; }
 
-        public string ComponentName => Resources.MimicPictureToolLabel;
+        public string ComponentName => Properties.Resources.MimicPictureToolLabel;
 
         public Color FillColor { get; set; }
 
@@ -225,8 +225,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
         {
             var openFileDialog=new OpenFileDialog
             {
-                Filter = Resources.MimicPictureControl_AllImageFiles +
-                         Resources.MimicPictureControl_SelectFileType
+                Filter = Properties.Resources.MimicPictureControl_AllImageFiles +
+                         Properties.Resources.MimicPictureControl_SelectFileType
             };
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
                 {
                     // Any load failure surfaces as the localized corrupted-image message instead
                     // of the raw GDI+ error.
-                    throw new ApplicationException(Resources.UnableToOpenCorruptedImage);
+                    throw new ApplicationException(Properties.Resources.UnableToOpenCorruptedImage);
                 }
                 
                 // A Bitmap loaded from a file keeps that file locked while it lives. Copying it

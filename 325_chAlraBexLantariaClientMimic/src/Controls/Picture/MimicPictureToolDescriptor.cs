@@ -18,11 +18,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
         /// </summary>
         public MimicPictureToolDescriptor(): base(nameof(MimicPictureControl)) { }
 
-        public override string Text => Resources.MimicPictureToolLabel;
+        public override string Text => Properties.Resources.MimicPictureToolLabel;
 
         public override IMimicCategoryDescriptor Category => MimicControlsCategoryDescriptor.Instance;
 
-        public override Image Icon => Resources.IconPicture;
+        public override Image Icon => Properties.Resources.IconPicture;
 
         /// <summary>
         /// Position of the entry among the other controls in its category, ordered by this index.

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
+using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator.PropertyEditor;
 using ch.AlraBex.Lantaria.Colors;
 using Color = System.Drawing.Color;
@@ -143,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
                 // Only one state entity is ever bound; extra dropped nodes are ignored.
                 ConfigurationNodes = new ILantariaStateEntity[] {stateNode};
 
-                if (_model.CaptionBehavior == CaptionBehavior.FollowsSelectedNode)
+                if (_model.CaptionBehavior == MimicAutomaticManual.Automatic)
                 {
                     _model.Caption = stateNode.Name;
                 }
@@ -182,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
                 {
                     // Switching to FollowsSelectedNode immediately copies the bound node's name;
                     // with no node bound the caption is left unchanged.
-                    if (_model.CaptionBehavior == CaptionBehavior.FollowsSelectedNode)
+                    if (_model.CaptionBehavior == MimicAutomaticManual.Automatic)
                     {
                         IConfigurationNode firstConfigNode = ConfigurationNodes.FirstOrDefault();
 

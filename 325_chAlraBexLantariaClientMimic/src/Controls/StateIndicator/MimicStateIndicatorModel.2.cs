@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        [MimicUserProperty(nameof(LanguageKeys.StateIndicatorCaption))]
+        [MimicUserProperty(nameof(Properties.Resources.StateIndicatorCaption))]
         [Category("Appearance")]
         public string Caption
         {
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
             }
         }
 
-        [MimicUserProperty(nameof(LanguageKeys.StateIndicatorCaptionBehavior))]
+        [MimicUserProperty(nameof(Properties.Resources.StateIndicatorCaptionBehavior))]
         [Category("Appearance")]
         public MimicAutomaticManual CaptionBehavior
         {
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
             }
         }
 
-        [MimicUserProperty(nameof(LanguageKeys.StateIndicatorShowCaption))]
+        [MimicUserProperty(nameof(Properties.Resources.StateIndicatorShowCaption))]
         [Category("Appearance")]
         public bool ShowCaption
         {
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
             }
         }
 
-        [MimicUserProperty(nameof(LanguageKeys.StateIndicatorShowStateValueCaption))]
+        [MimicUserProperty(nameof(Properties.Resources.StateIndicatorShowStateValueCaption))]
         [Category("Appearance")]
         public bool ShowStateValueCaption
         {

@@ -12,11 +12,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
     /// </summary>
     public class MimicStateIndicatorToolDescriptor : GenericMimicToolDescriptor<MimicStateIndicatorToolDescriptor>
     {
-        public override string Text => Resources.MimicStateIndicatorToolLabel;
+        public override string Text => Properties.Resources.MimicStateIndicatorToolLabel;
 
         public override IMimicCategoryDescriptor Category => MimicControlsCategoryDescriptor.Instance;
 
-        public override Image Icon => Resources.IconStateIndicator;
+        public override Image Icon => Properties.Resources.IconStateIndicator;
 
         /// <summary>
         /// Position of this tool among the entries of its category.

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
+using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
@@ -61,13 +62,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
                 // designer colours or their fixed tooltips.
                 _severityButtons ??= new Dictionary<SeverityLevel, Button>
                 {
-                    {MimicSeverityLevel.Severity0.Convert(), m_btnSeverity0},
-                    {MimicSeverityLevel.Severity1.Convert(), m_btnSeverity1},
-                    {MimicSeverityLevel.Severity2.Convert(), m_btnSeverity2},
-                    {MimicSeverityLevel.Severity3.Convert(), m_btnSeverity3},
-                    {MimicSeverityLevel.Severity4.Convert(), m_btnSeverity4},
-                    {MimicSeverityLevel.Unknown.Convert(), m_btnSeverityUnknown},
-                    {MimicSeverityLevel.NotApplicable.Convert(), m_btnSeverityNotApplicable},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.Severity0), m_btnSeverity0},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.Severity1), m_btnSeverity1},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.Severity2), m_btnSeverity2},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.Severity3), m_btnSeverity3},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.Severity4), m_btnSeverity4},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.Unknown), m_btnSeverityUnknown},
+                    {MimicHelper.MimicLevelToSeverityLevel(MimicSeverityLevel.NotApplicable), m_btnSeverityNotApplicable},
                 };
 
                 return _severityButtons;
@@ -124,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
         #endregion
         
         #region Overrides
-        public override string ComponentName => Resources.MimicStatusIndicatorToolLabel;
+        public override string ComponentName => Properties.Resources.MimicStatusIndicatorToolLabel;
 
         public override ICustomTypeDescriptor CustomTypeDescriptor => _typeDescriptor;
 
@@ -149,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
                 // placeholder text instead of null.
                 var dataEntity = ConfigurationNodes.FirstOrDefault();
                 return dataEntity == null 
-                           ? Resources.MimicValueIndicator_AssociatedVariable_No_associated_data_entity 
+                           ? Properties.Resources.MimicValueIndicator_AssociatedVariable_No_associated_data_entity 
                            : dataEntity.Name;
             }
         }
@@ -203,8 +204,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
             UpdateSeverityButtons(ConfigurationNodes.FirstOrDefault());
             UpdateVisibility();
 
-            m_toolTip.SetToolTip(m_btnSeverityFaulty, Resources.StatusIndicatorSeverity_SpeedReferenceFault);
-            m_toolTip.SetToolTip(m_btnSeverityDisabled, Resources.StatusIndicatorSeverity_DataEntitiesDisabled);
+            m_toolTip.SetToolTip(m_btnSeverityFaulty, Properties.Resources.StatusIndicatorSeverity_SpeedReferenceFault);
+            m_toolTip.SetToolTip(m_btnSeverityDisabled, Properties.Resources.StatusIndicatorSeverity_DataEntitiesDisabled);
 
             _model.PropertyChanged += ModelPropertyChanged;
 
@@ -289,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
 
         private void InitializeButtonsWithDefaultText()
         {
-            AllButtons.Values.ForEach(b => b.Text = Resources.MimicStatusIndicatorDefaultStatus);
+            AllButtons.Values.ForEach(b => b.Text = Properties.Resources.MimicStatusIndicatorDefaultStatus);
         }
         #endregion
 
@@ -316,7 +317,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
                 case nameof(_model.Data):
                     // The caption follows the node name only when the caption behaviour asks for
                     // it; with no bound node the caption is left unchanged.
-                    if (_model.CaptionBehavior == BoundComponentCaptionBehavior.AdoptDataEntityName)
+                    if (_model.CaptionBehavior == MimicAutomaticManual.Automatic)
                     {
                         var configurationNode = ConfigurationNodes.FirstOrDefault();
                         if (configurationNode != null)
@@ -433,7 +434,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
                     // Replaces any earlier binding; the indicator holds a single node.
                     ConfigurationNodes = new[]{node};
 
-                    if (_model.CaptionBehavior == BoundComponentCaptionBehavior.AdoptDataEntityName)
+                    if (_model.CaptionBehavior == MimicAutomaticManual.Automatic)
                     {
                         _model.Caption = node.Name;
                     }
@@ -444,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
             }
 
             // Reached both for an empty drop and for an unsupported node.
-            LantariaMessageBox.ShowWarning(this, Resources.MimicStatusIndicatorNodeNotSupported);
+            LantariaMessageBox.ShowWarning(this, Properties.Resources.MimicStatusIndicatorNodeNotSupported);
         }
 
         private void UpdateSeverityButtons(IConfigurationNode node)

@@ -172,16 +172,16 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
             if (node is IDevice device)
             {
                 return device.GetEntities<IDataEntity>().Values
-                             .Where(i => i.DataDomain == DataDomain.Main)
+                             .Where(i => i.DataDomain == DataDomain.Machine)
                              .ToArray();
             }
             
             if (node is MachineTrain machineTrain)
             {
                 // A data entity shared by several points of the train is counted only once.
-                return machineTrain.GetAssociatedPoints().Values
+                return machineTrain.GetAssociatedPoints(FacilityPointFilter.Local | FacilityPointFilter.Down).Values
                     .SelectMany(point => point.GetEntities<IDataEntity>().Values
-                        .Where(i => i.DataDomain == DataDomain.Main)
+                        .Where(i => i.DataDomain == DataDomain.Machine)
                         )
                     .Distinct()
                     .ToArray();

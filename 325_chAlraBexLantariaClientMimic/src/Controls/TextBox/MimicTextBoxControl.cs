@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox
 
 		public override string ComponentName
 		{
-			get { return Resources.MimicTextBoxToolLabel; }
+			get { return Properties.Resources.MimicTextBoxToolLabel; }
 		}
 
 		public System.Windows.Forms.TextBox EditingTextBox
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox
 			// Read-only, so the text changes only through EditingText, for example from the
 			// designer's input window.
 			m_editingTextBox.ReadOnly = true;
-			EditingText = Resources.MimicTextBoxControlYourTextHere;
+			EditingText = Properties.Resources.MimicTextBoxControlYourTextHere;
 
 			// Colour changes made directly on EditingTextBox are still reported as changes to
 			// OutlineColor and FillColor.

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox
 	{
 		public override string Text
 		{
-			get { return Resources.MimicTextBoxToolLabel; }
+			get { return Properties.Resources.MimicTextBoxToolLabel; }
 		}
 
 		public override IMimicCategoryDescriptor Category
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox
 
 		public override Image Icon
 		{
-			get { return Resources.IconTextBox; }
+			get { return Properties.Resources.IconTextBox; }
 		}
 
 		public override int SortIndex

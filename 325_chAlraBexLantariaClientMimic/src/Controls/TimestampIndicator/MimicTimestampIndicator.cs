@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TimestampIndicator
         {
             get
             {
-                return Resources.MimicTimestampIndicatorToolLabel;
+                return Properties.Resources.MimicTimestampIndicatorToolLabel;
             }
         }
 
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TimestampIndicator
             // The raw m_lastTime is tested, because the local conversion can move a zero value
             // away from zero. Zero ticks means UpdateTimer has not run yet. Otherwise the text is
             // argument 0 of the resource used as a composite format.
-            m_textBox.Text = m_lastTime.Ticks == 0L ? Resources.MimicTimestampIndicatorNothingYet : string.Format(Resources.MimicTimestampIndicator, text);
+            m_textBox.Text = m_lastTime.Ticks == 0L ? Properties.Resources.MimicTimestampIndicatorNothingYet : string.Format(Properties.Resources.MimicTimestampIndicator, text);
         }
     }
 }

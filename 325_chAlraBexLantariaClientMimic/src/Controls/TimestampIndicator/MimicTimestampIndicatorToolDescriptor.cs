@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TimestampIndicator
 	{
 		public override string Text
 		{
-			get { return Resources.MimicTimestampIndicatorToolLabel; }
+			get { return Properties.Resources.MimicTimestampIndicatorToolLabel; }
 		}
 
 		public override IMimicCategoryDescriptor Category
@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TimestampIndicator
 
 		public override Image Icon
 		{
-			get { return Resources.IconTimestamp; }
+			get { return Properties.Resources.IconTimestamp; }
 		}
 
 		public override int SortIndex

@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
             {
                 // The localized "automatic" label is checked before numeric parsing, because
                 // Convert.ToInt32 would throw FormatException on that text.
-                if (strValue == Resources.MimicValueIndicatorAutomaticDecimals)
+                if (strValue == Properties.Resources.MimicValueIndicatorAutomaticDecimals)
                 {
                     return Decimals.Automatic;
                 }
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
                 Decimals decValue = (Decimals)value;
                 if (decValue == Decimals.Automatic)
                 {
-                    return Resources.MimicValueIndicatorAutomaticDecimals;
+                    return Properties.Resources.MimicValueIndicatorAutomaticDecimals;
                 }
 
                 int decimalCount = (int)decValue;

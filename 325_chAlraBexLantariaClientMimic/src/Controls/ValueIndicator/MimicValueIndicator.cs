@@ -677,7 +677,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         // With no fixed dimension, the dimension follows the group's dimension selector, falling
         // back to amplitude. If the entity cannot show that dimension, the current or reference
         // unit is kept and FinalDimension is left unchanged.
-        if (_model.DisplayedDimension == PhysicalDimension.None)
+        if (_model.DisplayedDimension == PhysicalDimension.Automatic)
         {
           var localFinalDim = FindDimensionFromSelector();
           if (!this.GetAvailableDimensions(dataEntity).Contains(localFinalDim))
@@ -1419,7 +1419,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         ILantariaScalarDataItem scalarItem = (ILantariaScalarDataItem)item;
         float val = scalarItem.Value;
         if (analysisParameterItem is ScalarAnalysisParameterItem scalarBaselineParamItem
-              && analysisParameterItem.Type == AnalysisParameterType.BaseLineScalar)
+              && analysisParameterItem.Type == AnalysisParameterType.Scalar)
         {
           float baselineRefVal = GetBaselineReferenceValue(scalarBaselineParamItem.Value, scalarBaselineParamItem.Rectifier, scalarItem.Configuration.MeasuredDataRectifier);
           if (_model.ValueType == ValueType.Delta)
@@ -1442,7 +1442,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         ILantariaVectorDataItem vectorItem = (ILantariaVectorDataItem)item;
         LantariaPolarValue value = vectorItem.Value;
         if (analysisParameterItem is VectorAnalysisParameterItem vectorBaselineParamItem
-              && analysisParameterItem.Type == AnalysisParameterType.BaseLineVector)
+              && analysisParameterItem.Type == AnalysisParameterType.Vector)
         {
           float amplitudeBaselineRefVal = GetBaselineReferenceValue(vectorBaselineParamItem.AmplitudeValue, vectorBaselineParamItem.AmplitudeRectifier, vectorItem.Configuration.MeasuredDataRectifier);
           float phaseBaselineRefVal = GetBaselineReferenceValue(vectorBaselineParamItem.PhaseValue, vectorBaselineParamItem.PhaseRectifier, vectorItem.Configuration.PhaseMeasuredDataRectifier);
@@ -1484,7 +1484,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         ILantariaPhasorDataItem phasorItem = (ILantariaPhasorDataItem)item;
         LantariaPhasorValue value = phasorItem.Value;
         if (analysisParameterItem is PhasorAnalysisParameterItem phasorBaselineParamItem
-              && analysisParameterItem.Type == AnalysisParameterType.BaseLinePhasor)
+              && analysisParameterItem.Type == AnalysisParameterType.Phasor)
         {
           float amplitudeBaselineRefVal = GetBaselineReferenceValue(phasorBaselineParamItem.AmplitudeValue, phasorBaselineParamItem.AmplitudeRectifier, phasorItem.Configuration.MeasuredDataRectifier);
           float phaseBaselineRefVal = GetBaselineReferenceValue(phasorBaselineParamItem.PhaseValue, phasorBaselineParamItem.PhaseRectifier, phasorItem.Configuration.PhaseMeasuredDataRectifier);
@@ -1539,7 +1539,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         ILantariaFrequencyLineDataItem freqLine = (ILantariaFrequencyLineDataItem)item;
         LantariaFrequencyLineValue value = freqLine.Value;
         if (analysisParameterItem is FrequencyLineAnalysisParameterItem freqLineBaselineParamItem
-              && analysisParameterItem.Type == AnalysisParameterType.BaseLineFrequencyLine)
+              && analysisParameterItem.Type == AnalysisParameterType.FrequencyLine)
         {
           float amplitudeBaselineRefVal = GetBaselineReferenceValue(freqLineBaselineParamItem.AmplitudeValue, freqLineBaselineParamItem.AmplitudeRectifier, freqLine.Configuration.MeasuredDataRectifier);
           // Only the amplitude is subtracted in delta mode. The measured frequency is kept as it

@@ -54,15 +54,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
                 switch (_model.ValueType)
                 {
                     case ValueType.Data:
-                        _valueCallout.Text = Resources.MimicValueIndicator_NoAssociation;
+                        _valueCallout.Text = Properties.Resources.MimicValueIndicator_NoAssociation;
                         break;
                     case ValueType.Delta:
                         // For a delta with a baseline present, the missing value is put down to
                         // the data association rather than the baseline.
-                        _valueCallout.Text = _model.HasCurrentBaseline ? Resources.MimicValueIndicator_NoAssociation : Resources.MimicValueIndicator_NoBaseline;
+                        _valueCallout.Text = _model.HasCurrentBaseline ? Properties.Resources.MimicValueIndicator_NoAssociation : Properties.Resources.MimicValueIndicator_NoBaseline;
                         break;
                     case ValueType.Baseline:
-                        _valueCallout.Text = Resources.MimicValueIndicator_NoBaseline;
+                        _valueCallout.Text = Properties.Resources.MimicValueIndicator_NoBaseline;
                         break;
                 }
                 return;
@@ -184,10 +184,10 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
             _chartControl.AutoRefresh = true;
 
             _mainBarChart = _chartControl.Charts[0];
-            this.PostInitializeChart(_mainBarChart);
+            PostInitializeChart(_mainBarChart);
 
             _severityBarChart = _severityChartControl.Charts[0];
-            this.PostInitializeChart(_severityBarChart);
+            PostInitializeChart(_severityBarChart);
 
             this.PostInitializeMainBar();
             this.PostInitializeSeverityBar();
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
                 UseAutomaticSize = true,
                 Orientation = 225,
                 Anchor = new NModelPointAnchor(_mainBarChart, new NVector3DF(0, 0, 0)),                
-                Text = Resources.NoData,
+                Text = Properties.Resources.NoData,
                 StrokeStyle = new NStrokeStyle(KnownArgbColorValue.Transparent)
             };
             _chartControl.Panels.Add(_valueCallout);
@@ -531,15 +531,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
             // formatted with the same decimal rules.
             if (showMin & showMax)
             {
-                text = string.Format(Resources.MimicValueIndicator_ValueWithMinAndMaxFormat, GetFormattedValue(value), GetFormattedValue(min), GetFormattedValue(max));
+                text = string.Format(Properties.Resources.MimicValueIndicator_ValueWithMinAndMaxFormat, GetFormattedValue(value), GetFormattedValue(min), GetFormattedValue(max));
             }
             else if (showMin)
             {
-                text = string.Format(Resources.MimicValueIndicator_ValueWithMinFormat, GetFormattedValue(value), GetFormattedValue(min));
+                text = string.Format(Properties.Resources.MimicValueIndicator_ValueWithMinFormat, GetFormattedValue(value), GetFormattedValue(min));
             }
             else if (showMax)
             {
-                text = string.Format(Resources.MimicValueIndicator_ValueWithMaxFormat, GetFormattedValue(value), GetFormattedValue(max));
+                text = string.Format(Properties.Resources.MimicValueIndicator_ValueWithMaxFormat, GetFormattedValue(value), GetFormattedValue(max));
             }
             else
             {

@@ -365,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
         private static List<string> GetAllVariableNames(IEnumerable<IConfigurationNode> allNodes)
         {
             var names = new HashSet<string>();
-            const DataDomain calculationDomain = DataDomain.Calculation;
+            const DataDomain calculationDomain = DataDomain.Machine;
 
             foreach (var node in allNodes)
             {
@@ -375,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
                 {
                     var dataEntities = node.FindAll(i => i is IStaticDataEntity &&                                                         
                                                          ((IStaticDataEntity) i).DataDomain == calculationDomain && 
-                                                         ((IStaticDataEntity)i).DataType != DataType.Cartesian, true);
+                                                         ((IStaticDataEntity)i).DataType != DataType.Cartesian, true, false);
 
                     foreach (var de in dataEntities)
                     {
@@ -390,7 +390,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
                 {
                     var des = node.FindAllFromView(i => i is IStaticDataEntity &&
                                                       ((IStaticDataEntity)i).DataDomain == calculationDomain &&
-                                                      ((IStaticDataEntity)i).DataType != DataType.Cartesian, true, configurationView: ConfigurationView.Machinery);
+                                                      ((IStaticDataEntity)i).DataType != DataType.Cartesian, true, false, ConfigurationView.Machinery);
                     foreach (var de in des)
                     {
                         names.TryAdd(de.Name);

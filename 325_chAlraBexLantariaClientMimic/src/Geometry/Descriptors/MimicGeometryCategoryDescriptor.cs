@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Descriptors
 
         #region INamedDescriptor Members
 
-        public override string Text => Resources.MimicCategoryGeometry;
+        public override string Text => Properties.Resources.MimicCategoryGeometry;
 
         #endregion
     }

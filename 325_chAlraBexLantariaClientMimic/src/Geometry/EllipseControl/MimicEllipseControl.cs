@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.EllipseControl
                 // the control; a 10 pixel border on 100 by 60 draws at (5, 5) sized 90 by 50.
                 Rectangle rect1 = new Rectangle(BorderWidth / 2, BorderWidth / 2, Width - BorderWidth, Height - BorderWidth);
                 using (SolidBrush brush = new SolidBrush(Color))
-                using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = BorderLineStyle})
+                using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = (DashStyle)BorderLineStyle})
                 {
                     graphics.FillEllipse(brush, rect);
                     graphics.DrawEllipse(pen, rect1);

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.EllipseControl
 
         #region INamedDescriptor Members
 
-        public override string Text => Resources.MimicEllipseToolLabel;
+        public override string Text => Properties.Resources.MimicEllipseToolLabel;
 
         #endregion
 
@@ -34,6 +34,6 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.EllipseControl
 
         #endregion
 
-        public override Image Icon => Resources.IconEllipse;
+        public override Image Icon => Properties.Resources.IconEllipse;
     }
 }

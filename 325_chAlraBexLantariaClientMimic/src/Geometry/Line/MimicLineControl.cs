@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
                 m_lastDesignModeState = DesignMode;
             }
 
-            using (Pen pen = new Pen(Color, BorderWidth) {DashStyle = BorderLineStyle})
+            using (Pen pen = new Pen(Color, BorderWidth) {DashStyle = (DashStyle)BorderLineStyle})
             {
                 graphics.DrawLine(pen, m_startPoint.Point, m_stopPoint.Point);
             }

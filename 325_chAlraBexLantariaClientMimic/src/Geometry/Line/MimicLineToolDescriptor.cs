@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
 
         #region INamedDescriptor Members
 
-        public override string Text => Resources.MimicLineToolLabel;
+        public override string Text => Properties.Resources.MimicLineToolLabel;
 
         #endregion
 
@@ -35,6 +35,6 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
 
         #endregion
 
-        public override Image Icon => Resources.IconLine;
+        public override Image Icon => Properties.Resources.IconLine;
     }
 }

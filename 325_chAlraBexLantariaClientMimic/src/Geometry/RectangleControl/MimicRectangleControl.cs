@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RectangleControl
                 Rectangle rect1 = new Rectangle(inset, inset, Width - BorderWidth, Height - BorderWidth);
                 
                 using (SolidBrush brush = new SolidBrush(Color))
-                using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = BorderLineStyle})
+                using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = (DashStyle)BorderLineStyle})
                 {
                     // The fill covers the whole control and the border is painted over it
                     // afterwards.

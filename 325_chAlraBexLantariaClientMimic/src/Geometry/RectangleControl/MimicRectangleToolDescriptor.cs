@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RectangleControl
 
         #region INamedDescriptor Members
 
-        public override string Text => Resources.MimicRectangleToolLabel;
+        public override string Text => Properties.Resources.MimicRectangleToolLabel;
 
         #endregion
 
@@ -34,6 +34,6 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RectangleControl
 
         #endregion
 
-        public override Image Icon => Resources.IconRectangle;
+        public override Image Icon => Properties.Resources.IconRectangle;
     }
 }

@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RoundRectangleControl
                     path.AddLine(inset, Height - inset - diameter, inset, inset + (int) (diameter/2d) - 1);
 
                     using (SolidBrush brush = new SolidBrush(Color))
-                    using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = BorderLineStyle})
+                    using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = (DashStyle)BorderLineStyle})
                     {
                         // Filling before stroking lets the border be drawn over the fill edge
                         // rather than being half covered by it.

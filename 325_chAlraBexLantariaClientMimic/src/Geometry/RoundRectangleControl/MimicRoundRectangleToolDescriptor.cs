@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RoundRectangleControl
 
         #region INamedDescriptor Members
 
-        public override string Text => Resources.MimicRoundRectangleToolLabel;
+        public override string Text => Properties.Resources.MimicRoundRectangleToolLabel;
 
         #endregion
 
@@ -34,6 +34,6 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.RoundRectangleControl
 
         #endregion
 
-        public override Image Icon => Resources.IconRoundRectangle;
+        public override Image Icon => Properties.Resources.IconRoundRectangle;
     }
 }

@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Navigation.PropertyEditor
             }
             else
             {
-                LantariaMessageBox.ShowError(Resources.YouMustSelectATarget);
+                LantariaMessageBox.ShowError(Properties.Resources.YouMustSelectATarget);
             }
         }
 

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Others.Descriptors
     {
         public override string Text
         {
-            get { return Resources.MimicCategoryLayout; }
+            get { return Properties.Resources.MimicCategoryLayout; }
         }
 
 

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Others.SimplePanel
     {
         public override string Text
         {
-            get { return Resources.MimicSimplePanelToolLabel; }
+            get { return Properties.Resources.MimicSimplePanelToolLabel; }
         }
 
         public override IMimicCategoryDescriptor Category
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Others.SimplePanel
 
         public override Image Icon
         {
-            get { return Resources.IconPanel; }
+            get { return Properties.Resources.IconPanel; }
         }
 
 

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Others.TableLayout
     {
         public override string Text
         {
-            get { return Resources.MimicTableLayoutToolLabel; }
+            get { return Properties.Resources.MimicTableLayoutToolLabel; }
         }
 
         public override IMimicCategoryDescriptor Category
@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Others.TableLayout
 
         public override Image Icon
         {
-            get { return Resources.IconTableLayout; }
+            get { return Properties.Resources.IconTableLayout; }
         }
 
         public override bool IsVisible

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Navigation.PropertyEditor
             if (targets != null && targets.Count > 0)
                 return targets[0].GetLabel();
 
-            return Resources.TargetUndefined;
+            return Properties.Resources.TargetUndefined;
         }
     }
 }

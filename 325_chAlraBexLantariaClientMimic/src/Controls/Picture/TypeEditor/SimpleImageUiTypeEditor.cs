@@ -45,8 +45,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture.TypeEditor
 
             var openFileDialog = new OpenFileDialog();
             // Both resource strings are concatenated into one dialog filter string.
-            openFileDialog.Filter = Resources.MimicPictureControl_AllImageFiles +
-                                    Resources.MimicPictureControl_SelectFileType;
+            openFileDialog.Filter = Properties.Resources.MimicPictureControl_AllImageFiles +
+                                    Properties.Resources.MimicPictureControl_SelectFileType;
 
             if (openFileDialog.ShowDialog() != DialogResult.OK)
             {

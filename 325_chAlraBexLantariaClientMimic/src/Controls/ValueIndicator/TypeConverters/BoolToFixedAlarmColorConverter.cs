@@ -42,11 +42,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
                 // False is tested first, so only true gets the fixed label.
                 if ((bool)value == false)
                 {
-                    return Resources.NotFixedAlarmColorProperty;
+                    return Properties.Resources.NotFixedAlarmColorProperty;
                 }
                 else
                 {
-                    return Resources.FixedAlarmColorProperty;
+                    return Properties.Resources.FixedAlarmColorProperty;
                 }
             }
 
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
             {
                 // This is an exact, case-sensitive comparison with the fixed label. The not-fixed
                 // label and any unrecognised non-empty text both give false.
-                return string.Equals(Resources.FixedAlarmColorProperty, strValue);
+                return string.Equals(Properties.Resources.FixedAlarmColorProperty, strValue);
             }
 
             return base.ConvertFrom(context, culture, value);

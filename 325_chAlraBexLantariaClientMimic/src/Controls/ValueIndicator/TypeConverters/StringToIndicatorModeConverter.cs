@@ -30,17 +30,17 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
         {
             var str = value as string;
 
-            if (string.Equals(str, Resources.MimicValueIndicatorModeSimple))
+            if (string.Equals(str, Properties.Resources.MimicValueIndicatorModeSimple))
             {
                 return MimicValueIndicatorMode.Simple;
             }
 
-            if (string.Equals(str, Resources.MimicValueIndicatorModeMiniBarGraph))
+            if (string.Equals(str, Properties.Resources.MimicValueIndicatorModeMiniBarGraph))
             {
                 return MimicValueIndicatorMode.MiniBarGraph;
             }
 
-            if (string.Equals(str, Resources.MimicValueIndicatorModeMiniBarGraphAndValue))
+            if (string.Equals(str, Properties.Resources.MimicValueIndicatorModeMiniBarGraphAndValue))
             {
                 return MimicValueIndicatorMode.MiniBarGraphAndValue;
             }
@@ -65,13 +65,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
             switch (mode)
             {
                 case MimicValueIndicatorMode.Simple:
-                    return Resources.MimicValueIndicatorModeSimple;
+                    return Properties.Resources.MimicValueIndicatorModeSimple;
 
                 case MimicValueIndicatorMode.MiniBarGraph:
-                    return Resources.MimicValueIndicatorModeMiniBarGraph;
+                    return Properties.Resources.MimicValueIndicatorModeMiniBarGraph;
 
                 case MimicValueIndicatorMode.MiniBarGraphAndValue:
-                    return Resources.MimicValueIndicatorModeMiniBarGraphAndValue;
+                    return Properties.Resources.MimicValueIndicatorModeMiniBarGraphAndValue;
 
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
                     // The preferred-unit label maps to null, so picking it stores no explicit
                     // Unit. For a channel model this is the only entry offered. A unit whose
                     // symbol equals this label would make Add throw.
-                    _cache.Add(Resources.StringToUnitConverterPreferredUnit, null);
+                    _cache.Add(Properties.Resources.StringToUnitConverterPreferredUnit, null);
 
                     return new StandardValuesCollection(_cache.Keys);
                 }
@@ -317,7 +317,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
                     return base.ConvertTo(context, culture, value, destinationType);
                 }
 
-                return Resources.StringToUnitConverterPreferredUnit;
+                return Properties.Resources.StringToUnitConverterPreferredUnit;
             }
 
             // For a single selection, the preferred-unit label is shown only when the edited
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
                 return base.ConvertTo(context, culture, value, destinationType);
             }
 
-            return Resources.StringToUnitConverterPreferredUnit;
+            return Properties.Resources.StringToUnitConverterPreferredUnit;
         }
         #endregion
 
@@ -350,13 +350,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator.TypeConverter
             switch (context.PropertyDescriptor.Name)
             {
                 case MimicValueIndicatorModel.UnitPropertyName:
-                    physicalDimension = PhysicalDimension.Displacement;
+                    physicalDimension = PhysicalDimension.Amplitude;
                     break;
                 case MimicValueIndicatorModel.UnitProperty2Name:
-                    physicalDimension = PhysicalDimension.Velocity;
+                    physicalDimension = PhysicalDimension.Frequency;
                     break;
                 case MimicValueIndicatorModel.UnitProperty3Name:
-                    physicalDimension = PhysicalDimension.Acceleration;
+                    physicalDimension = PhysicalDimension.Phase;
                     break;
             }
 

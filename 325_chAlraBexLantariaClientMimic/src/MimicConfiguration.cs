@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Client.Mimic
+{
+    public class MimicConfiguration
+    {
+        public Guid Id { get; set; }
+    }
+}
