@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling;
+using System.Xml;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Matching;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using ch.AlraBex.Lantaria.Threading;
+using Rebex.IO.Compression;
 
 namespace ch.AlraBex.Lantaria.Client.Core;
 
@@ -523,6 +526,18 @@ public abstract class CoreProjectBase : ICoreProject
 {
     #region Fields
 
+    private const string XMLELEMENT_PROJECT = "CoreProject";
+
+    private const string XMLELEMENT_DATAINTERFACES = "DataInterfaces";
+
+    private const string XMLELEMENT_DATAINTERFACE_ITEM = "Item";
+
+    private const string XMLELEMENT_VERSIONS = "Versions";
+
+    private const string XMLATTRIBUTE_VERSION = "Version";
+
+    private const string XMLATTRIBUTE_XML_SCHEMA_VERSION = "XmlSchemaVersion";
+
     private string _name;
 
     private bool _isModified;
@@ -649,6 +664,11 @@ public abstract class CoreProjectBase : ICoreProject
     /// Constructor
     /// </summary>
     /// <param name="projectName">Name of the Project.</param>
+    protected CoreProjectBase()
+        : this(string.Empty)
+    {
+    }
+
     protected CoreProjectBase(string projectName)
     {
         _name = projectName;
@@ -661,14 +681,135 @@ public abstract class CoreProjectBase : ICoreProject
     /// Saves the project to the provided stream.
     /// </summary>
     /// <param name="stream">Stream to which the project must be saved.</param>
-    public abstract void Serialize(Stream stream);
+    public virtual void Serialize(Stream stream)
+    {
+        var writer = new XmlTextWriter(stream, System.Text.Encoding.UTF8)
+        {
+            Formatting = Formatting.Indented
+        };
+        writer.WriteStartDocument();
+        writer.WriteStartElement(XMLELEMENT_PROJECT);
+        Serialize(writer);
+        writer.WriteEndElement();
+        writer.WriteEndDocument();
+        writer.Flush();
+
+        IsModified = false;
+    }
+
+    /// <summary>
+    /// Writes the project's content inside its root element: the data interfaces, each in an Item element.
+    /// </summary>
+    public virtual void Serialize(XmlTextWriter writer)
+    {
+        writer.WriteStartElement(XMLELEMENT_DATAINTERFACES);
+        foreach (var dataInterface in DataInterfaces ?? Enumerable.Empty<IDataInterface>())
+        {
+            writer.WriteStartElement(XMLELEMENT_DATAINTERFACE_ITEM);
+            dataInterface.WriteXml(writer, FileName);
+            writer.WriteEndElement();
+        }
+        writer.WriteEndElement();
+    }
 
     /// <summary>
     /// Restores an existing project from the provided stream, path is used to restore relative path information.
     /// </summary>
     /// <param name="stream">Stream from which project must be restored.</param>
     /// <param name="projectPath">Directory in which project file is located.</param>
-    public abstract void Deserialize(Stream stream, string projectPath);
+    public virtual void Deserialize(Stream stream, string projectPath)
+    {
+        var settings = new XmlReaderSettings
+        {
+            IgnoreComments = true,
+            IgnoreWhitespace = true,
+            IgnoreProcessingInstructions = true
+        };
+
+        using (var xmlReader = XmlReader.Create(stream, settings, projectPath))
+        {
+            xmlReader.MoveToContent();
+
+            if (xmlReader.LocalName != XMLELEMENT_PROJECT)
+            {
+                throw new ArgumentException(string.Format("Xml root element is expected to be {0}", XMLELEMENT_PROJECT));
+            }
+
+            while (xmlReader.Read())
+            {
+                if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.LocalName == XMLELEMENT_DATAINTERFACES)
+                {
+                    var dataInterfaces = new List<IDataInterface>();
+                    using (var subReader = xmlReader.ReadSubtree())
+                    {
+                        while (subReader.Read())
+                        {
+                            if (subReader.NodeType == XmlNodeType.Element && subReader.LocalName == XMLELEMENT_DATAINTERFACE_ITEM)
+                            {
+                                using (var dataInterfaceReader = subReader.ReadSubtree())
+                                {
+                                    dataInterfaceReader.Read();
+
+                                    if (dataInterfaceReader.Read())
+                                    {
+                                        dataInterfaces.Add(DataInterfaceProvider.Create(dataInterfaceReader));
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    DataInterfaces = dataInterfaces.ToArray();
+                }
+            }
+        }
+
+        IsModified = false;
+    }
+
+    /// <summary>
+    /// Gets the file versions of the packages this project writes.
+    /// </summary>
+    public virtual IEnumerable<Version> GetAllVersions()
+    {
+        return Enumerable.Empty<Version>();
+    }
+
+    /// <summary>
+    /// Writes the version information of the project's packages beside its root file in a project archive.
+    /// </summary>
+    public virtual void WritePackageAndXmlSchemaVersion(ZipArchive zipArchive, string rootProjectFileName)
+    {
+    }
+
+    /// <summary>
+    /// Gets the name of the default root node of the configuration a project archive holds.
+    /// </summary>
+    protected virtual string GetDefaultRootNodeName(ZipArchive zipArchive)
+    {
+        throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// Writes the core project's file and XML schema versions in a versions file beside the root file.
+    /// </summary>
+    protected static void WriteCoreVersionFile(ZipArchive zipArchive, string rootProjectFileName, Version fileVersion, Version xmlSchemaVersion)
+    {
+        using (var memoryStream = new MemoryStream())
+        {
+            using (var writer = XmlWriter.Create(memoryStream, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
+            {
+                writer.WriteStartElement(XMLELEMENT_VERSIONS);
+                writer.WriteStartElement(XMLELEMENT_PROJECT);
+                writer.WriteAttributeString(XMLATTRIBUTE_VERSION, fileVersion.ToString(2));
+                writer.WriteAttributeString(XMLATTRIBUTE_XML_SCHEMA_VERSION, xmlSchemaVersion.ToString(2));
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+            }
+
+            ArchiveHelper.AddFile(zipArchive, memoryStream, Path.ChangeExtension(rootProjectFileName, ".versions.xml"));
+        }
+    }
 
     /// <summary>
     /// Disposes the resources used by the Platform project.
@@ -687,7 +828,10 @@ public abstract class CoreProjectBase : ICoreProject
         NameChanged?.Invoke(this, EventArgs.Empty);
     }
 
-    public abstract IEnumerable<ConfigurationNodeMatchingInfo>
+    public virtual IEnumerable<ConfigurationNodeMatchingInfo>
         AdaptProjectToNewConfiguration(IConfigurationRootNode previousConfiguration,
-            IConfigurationRootNode activeConfiguration);
+            IConfigurationRootNode activeConfiguration)
+    {
+        return Enumerable.Empty<ConfigurationNodeMatchingInfo>();
+    }
 }

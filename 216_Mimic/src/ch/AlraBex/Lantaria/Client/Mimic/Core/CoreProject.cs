@@ -4,7 +4,6 @@ using System.Xml;
 
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
-using ch.AlraBex.Lantaria.Common.FileManagement;
 using ch.AlraBex.Lantaria.Common.XmlSchemaVersionManagement;
 using ch.AlraBex.Lantaria.FileVersionManagement;
 
@@ -13,7 +12,7 @@ using Rebex.IO.Compression;
 /// <summary>
 /// Represents the settings specific to the core client.
 /// </summary>
-public class CoreProject : CoreProjectBase
+public partial class CoreProject : CoreProjectBase
 {
     #region Private Fields
 

@@ -277,11 +277,11 @@ public class MimicCoreManager : CoreManagerBase<CoreProject>, IPlotApplication
         HandleActiveConfigurationOpened();
 
         // If the underlying project only contains one timezone, use simply 
-        // TimestampTimeZone.SiteTimeZone otherwise use TimestampTimeZone.SynchronizationRoot. 
+        // TimestampTimeZone.SiteTime otherwise use TimestampTimeZone.UtcTime. 
         TimestampTimeZoneReferenceManager.Instance.TimestampTimeZone =
             TimestampTimeZoneReferenceManager.Instance.AvailableSiteTimeZoneInfos.Count() == 1
-                ? TimestampTimeZone.SiteTimeZone
-                : TimestampTimeZone.SynchronizationRoot;
+                ? TimestampTimeZone.SiteTime
+                : TimestampTimeZone.UtcTime;
 
         // Subscribers are notified only after the configuration and the time zone have been
         // applied.

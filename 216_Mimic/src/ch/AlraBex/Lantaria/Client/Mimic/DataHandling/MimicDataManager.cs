@@ -127,7 +127,7 @@ public class MimicDataManager : DataManager
         {
             UpdateRate = Lantaria.Duration.FromTimeSpan(m_variableDataLiveUpdateRate),
             IsStartWithEmptyBuffer = true,
-            BufferLimitationMode = BufferLimitationMode.RemoveOldest,
+            BufferLimitationMode = BufferLimitationMode.ByTimeSpan,
             BufferDuration = Lantaria.Duration.FromTimeSpan(m_variableDataLiveDataBufferDuration)
         };
     }
@@ -138,7 +138,7 @@ public class MimicDataManager : DataManager
         {
             UpdateRate = Lantaria.Duration.FromTimeSpan(m_otherDataLiveUpdateRate),
             IsStartWithEmptyBuffer = true,
-            BufferLimitationMode = BufferLimitationMode.RemoveOldest,
+            BufferLimitationMode = BufferLimitationMode.ByTimeSpan,
             BufferDuration = Lantaria.Duration.FromTimeSpan(m_otherDataLiveDataBufferDuration)
         };
     }
@@ -153,11 +153,11 @@ public class MimicDataManager : DataManager
         UpdateLiveData(otherDataLiveTimeRangeCriterion, OtherDataFilterTimeRangeCriterion);
 
         //State data all
-        StatesFilterTimeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.LiveMarked;
+        StatesFilterTimeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Live;
         // States must cover every stream, so their buffer is the longest of the two and their rate
         // the fastest.
         StatesFilterTimeRangeCriterion.LiveTimeRangeCriterion.IsStartWithEmptyBuffer = true;
-        StatesFilterTimeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.RemoveOldest;
+        StatesFilterTimeRangeCriterion.LiveTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.ByTimeSpan;
 
         //Look for the biggest BufferDuration and the smallest update rate
         var bufferDuration = m_variableDataLiveDataBufferDuration > m_otherDataLiveDataBufferDuration ? m_variableDataLiveDataBufferDuration : m_otherDataLiveDataBufferDuration;
