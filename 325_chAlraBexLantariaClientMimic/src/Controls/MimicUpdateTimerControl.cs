@@ -14,7 +14,6 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
-using ch.AlraBex.Lantaria.Utils;
 
 using Timer = System.Windows.Forms.Timer;
 
@@ -120,7 +119,7 @@ public class MimicUpdateTimerControl : BaseMimicComponent, IMimicGroupTimerCompo
   {
     #region Setup Part
 
-    Id = LantariaComponentIdGenerator.GetUniqueLongId();
+    Id = Utils.GetUniqueLongId();
     InitializeComponent();
     Font = new Font(MimicAppConstants.DIGITAL_APPEARANCE_FONT_NAME, 36f);
 

@@ -36,7 +36,8 @@ namespace Nevron.UI.WinForm.Controls
 		Transparent,
 		Style,
 		Opaque,
-		VisualStyles
+		VisualStyles,
+		SolidWithFlatBorder
 	}
 
 	public class CommandEventArgs : EventArgs

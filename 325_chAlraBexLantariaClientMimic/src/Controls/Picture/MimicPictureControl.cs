@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.TypeEditors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture.TypeEditor;
@@ -21,7 +20,6 @@ using ch.AlraBex.Lantaria.Client.Mimic.Navigation.PropertyEditor;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
 using System.ComponentModel.Design.Serialization;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.Navigation.PropertyEditor;
-using ch.AlraBex.Lantaria.Client.Mimic.Enumeration;
 
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
@@ -60,13 +58,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
 
         public long Id { get; set; }
 
-        public string ComponentName => Resources.MimicPictureToolLabel;
+        public string ComponentName => Properties.Resources.MimicPictureToolLabel;
 
         public Color FillColor { get; set; }
 
         public Color OutlineColor { get; set; }
 
-        [MimicUserProperty(nameof(Resources.MimicPictureControlImage))]
+        [MimicUserProperty(nameof(Properties.Resources.MimicPictureControlImage))]
         [TypeConverter(typeof(ImageTypeConverter))]
         [Editor(typeof(SimpleImageUiTypeEditor), typeof(UITypeEditor))]
         [Category("Appearance")]
@@ -86,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
         /// </summary>
         public List<IMimicComponent> Children => m_children ?? (m_children=new List<IMimicComponent>());
 
-        [MimicUserProperty(nameof(Resources.ValueIndicatorNavigationTarget))]
+        [MimicUserProperty(nameof(Properties.Resources.ValueIndicatorNavigationTarget))]
         [Editor(typeof(NavigationPropertyEditor), typeof(UITypeEditor))]
         [TypeConverter(typeof(NavigationPropertyConverter))]
         [Category("Link")]
@@ -227,8 +225,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
         {
             var openFileDialog=new OpenFileDialog
             {
-                Filter = Resources.MimicPictureControl_AllImageFiles +
-                         Resources.MimicPictureControl_SelectFileType
+                Filter = Properties.Resources.MimicPictureControl_AllImageFiles +
+                         Properties.Resources.MimicPictureControl_SelectFileType
             };
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -243,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.Picture
                 {
                     // Any load failure surfaces as the localized corrupted-image message instead
                     // of the raw GDI+ error.
-                    throw new ApplicationException(Resources.UnableToOpenCorruptedImage);
+                    throw new ApplicationException(Properties.Resources.UnableToOpenCorruptedImage);
                 }
                 
                 // A Bitmap loaded from a file keeps that file locked while it lives. Copying it

@@ -13,11 +13,9 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
-using ch.AlraBex.Lantaria.Client.Mimic.Common.Termination;
 
 using Nevron.UI.WinForm.Controls;
 
-using ch.AlraBex.Lantaria.Client.Mimic.Controls.EditorsAndConverters;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
@@ -367,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
         private static List<string> GetAllVariableNames(IEnumerable<IConfigurationNode> allNodes)
         {
             var names = new HashSet<string>();
-            const DataDomain calculationDomain = DataDomain.Calculation;
+            const DataDomain calculationDomain = DataDomain.Machine;
 
             foreach (var node in allNodes)
             {
@@ -377,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
                 {
                     var dataEntities = node.FindAll(i => i is IStaticDataEntity &&                                                         
                                                          ((IStaticDataEntity) i).DataDomain == calculationDomain && 
-                                                         ((IStaticDataEntity)i).DataType != DataType.Cartesian, true);
+                                                         ((IStaticDataEntity)i).DataType != DataType.Cartesian, true, false);
 
                     foreach (var de in dataEntities)
                     {
@@ -392,7 +390,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
                 {
                     var des = node.FindAllFromView(i => i is IStaticDataEntity &&
                                                       ((IStaticDataEntity)i).DataDomain == calculationDomain &&
-                                                      ((IStaticDataEntity)i).DataType != DataType.Cartesian, true, configurationView: ConfigurationView.Machinery);
+                                                      ((IStaticDataEntity)i).DataType != DataType.Cartesian, true, false, ConfigurationView.Machinery);
                     foreach (var de in des)
                     {
                         names.TryAdd(de.Name);

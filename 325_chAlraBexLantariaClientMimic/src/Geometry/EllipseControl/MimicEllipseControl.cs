@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Lantaria.Mimic.Core.Common.Base.Descriptors.Interfaces;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.EllipseControl
 {
@@ -33,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.EllipseControl
                 // the control; a 10 pixel border on 100 by 60 draws at (5, 5) sized 90 by 50.
                 Rectangle rect1 = new Rectangle(BorderWidth / 2, BorderWidth / 2, Width - BorderWidth, Height - BorderWidth);
                 using (SolidBrush brush = new SolidBrush(Color))
-                using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = BorderLineStyle})
+                using (Pen pen = new Pen(BorderColor, BorderWidth) {DashStyle = (DashStyle)BorderLineStyle})
                 {
                     graphics.FillEllipse(brush, rect);
                     graphics.DrawEllipse(pen, rect1);

@@ -9,7 +9,7 @@ using System.Windows.Forms.Design;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Geometry.DesignTime;
-using MimicGeometricalShapeTypeDescriptor = ch.AlraBex.Lantaria.Client.Mimic.Geometry.TypeDescriptor.MimicGeometricalShapeTypeDescriptor;
+using MimicGeometricalShapeTypeDescriptor = ch.AlraBex.Lantaria.Client.Mimic.Geometry.MimicGeometricalShapeTypeDescriptor;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
 {
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
                 m_lastDesignModeState = DesignMode;
             }
 
-            using (Pen pen = new Pen(Color, BorderWidth) {DashStyle = BorderLineStyle})
+            using (Pen pen = new Pen(Color, BorderWidth) {DashStyle = (DashStyle)BorderLineStyle})
             {
                 graphics.DrawLine(pen, m_startPoint.Point, m_stopPoint.Point);
             }
