@@ -1,5 +1,4 @@
 using System.IO;
-using ch.AlraBex.Lantaria.Expressions;
 
 namespace ch.AlraBex.Lantaria.Client.Scope
 {
