@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Scope
+{
+    public static class ConfigurationLantariaScope
+    {
+        public const string ManagedAssemblyLantariaScope = LantariaEnvironment.DLL_FILTER_SCOPE_WINFORM;
+    }
+}

@@ -1,0 +1,12 @@
+namespace ch.AlraBex.Lantaria.Client.Scope
+{
+    public class ConfigurationTreeNodeType
+    {
+        public Guid Id { get; private set; }
+
+        public ConfigurationTreeNodeType(Guid id)
+        {
+            Id = id;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Scope
+{
+    public interface IScopeCoreComponentLoader
+    {
+        void Initialize();
+    }
+}
