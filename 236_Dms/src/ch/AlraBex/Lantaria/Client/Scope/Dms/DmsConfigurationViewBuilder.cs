@@ -4,9 +4,9 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms
   using System.Collections.Generic;
   using System.Linq;
   using Common.Configuration;
-  using Configuration.Dms;
-  using Configuration.Dms.Xmsi;
-  using Configuration.Dms.Xtran;
+  using ch.AlraBex.Lantaria.Configuration.Dms;
+  using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
+  using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
   /// <summary>
   /// Provides the configuration tree node types of the device manager.

@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.Scope.Dms
 {
   using System;
-  using Configuration.Dms;
+  using ch.AlraBex.Lantaria.Configuration.Dms;
 
   /// <summary>
   /// Event args that convey information about a <see cref="DmsLogicalFunction"/>.
