@@ -20,6 +20,6 @@ class DmsWinformComponentLoader : IScopeWinformComponentLoader
         // Assembly.GetExecutingAssembly yields the assembly holding this loader, so the access
         // definitions are read from this plug-in's own assembly and not from the caller's.
         RoleBasedAuthorizer.LoadAuthorizationDefinitions(
-            Assembly.GetExecutingAssembly(), JFGNXHWCML.IRIPHKKHTC(31581));
+            Assembly.GetExecutingAssembly(), StringTable.Get(31581));
     }
 }

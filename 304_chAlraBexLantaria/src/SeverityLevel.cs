@@ -56,6 +56,8 @@ namespace ch.AlraBex.Lantaria
 
 		public byte Value { get; }
 
+		public bool IsNegative => (Value & NegativeFlag) != 0;
+
 		public SeverityLevel(byte value)
 		{
 			Value = value;

@@ -68,5 +68,32 @@ namespace ch.AlraBex.Lantaria.AccessRights
             }
             return roles.Any(role => LantariaPrincipal.IsCurrentInRole(prefix, role));
         }
+
+        public static bool IsAuthorized(bool master, bool admin, bool service, bool systemOperator)
+        {
+            LantariaPrincipal current = LantariaPrincipal.Current;
+            if (current == null)
+            {
+                return false;
+            }
+            var roles = new List<LantariaAccessRightsDefinitions.LantariaRole>();
+            if (master)
+            {
+                roles.Add(LantariaAccessRightsDefinitions.LantariaRole.Master);
+            }
+            if (admin)
+            {
+                roles.Add(LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            }
+            if (service)
+            {
+                roles.Add(LantariaAccessRightsDefinitions.LantariaRole.Service);
+            }
+            if (systemOperator)
+            {
+                roles.Add(LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            }
+            return current.Roles.Any(name => roles.Any(role => name == role.ToString() || name.EndsWith(AccessRightsUtility.DOT + role)));
+        }
     }
 }

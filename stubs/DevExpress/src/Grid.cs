@@ -1298,6 +1298,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool EnableFooterMenu { get; set; } = true;
 
 		public bool EnableGroupPanelMenu { get; set; } = true;
+
+		public bool ShowAutoFilterRowItem { get; set; } = true;
+
+		public bool ShowGroupSortSummaryItems { get; set; } = true;
 	}
 
 	public class GridViewAppearances
@@ -1560,7 +1564,8 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnAutoFilterRowHide,
 		MenuColumnFindFilterShow,
 		MenuColumnFindFilterHide,
-		MenuColumnFilter
+		MenuColumnFilter,
+		MenuGroupPanelClearGrouping
 	}
 }
 

@@ -9,6 +9,14 @@ using DevExpress.XtraEditors;
 
 namespace DevExpress.XtraLayout.Utils
 {
+	public enum LayoutVisibility
+	{
+		Always,
+		Never,
+		OnlyInCustomization,
+		OnlyInRuntime
+	}
+
 	public struct Padding
 	{
 		public Padding(int left, int right, int top, int bottom)
@@ -31,10 +39,28 @@ namespace DevExpress.XtraLayout.Utils
 
 namespace DevExpress.XtraLayout
 {
+	public enum SizeConstraintsType
+	{
+		Default,
+		SupportHorzAlignment,
+		Custom
+	}
+
+	public class BaseLayoutItemOptionsToolTip
+	{
+		public string ToolTip { get; set; }
+	}
+
+	public class OptionsCustomizationForm
+	{
+		public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
+	}
+
 	public class BaseLayoutItem : Component, ISupportInitialize
 	{
 		private Point m_location;
 		private Size m_size;
+		private DevExpress.XtraLayout.Utils.LayoutVisibility m_visibility;
 
 		public string Name { get; set; }
 
@@ -67,6 +93,28 @@ namespace DevExpress.XtraLayout
 		}
 
 		public Rectangle Bounds => new Rectangle(m_location, m_size);
+
+		public int Height => m_size.Height;
+
+		public Size MinSize { get; set; }
+
+		public Size MaxSize { get; set; }
+
+		public SizeConstraintsType SizeConstraintsType { get; set; }
+
+		public BaseLayoutItemOptionsToolTip OptionsToolTip { get; } = new BaseLayoutItemOptionsToolTip();
+
+		public DevExpress.XtraLayout.Utils.LayoutVisibility Visibility
+		{
+			get { return m_visibility; }
+			set
+			{
+				m_visibility = value;
+				OnBoundsChanged();
+			}
+		}
+
+		public bool Visible => m_visibility != DevExpress.XtraLayout.Utils.LayoutVisibility.Never && m_visibility != DevExpress.XtraLayout.Utils.LayoutVisibility.OnlyInCustomization;
 
 		public virtual LayoutControl Owner => Parent?.Owner;
 
@@ -119,6 +167,7 @@ namespace DevExpress.XtraLayout
 			{
 				return;
 			}
+			m_control.Visible = Visible;
 			int textWidth = TextVisible ? TextSize.Width + TextToControlDistance : 0;
 			m_control.SetBounds(offset.X + Location.X + textWidth, offset.Y + Location.Y, Math.Max(0, Size.Width - textWidth), Size.Height);
 		}
@@ -211,6 +260,8 @@ namespace DevExpress.XtraLayout
 		}
 
 		public bool AllowCustomization { get; set; } = true;
+
+		public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
 
 		public void BeginInit()
 		{

@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 
 namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Scope.Dms.Properties.Resources;
 	/// <summary>
 	/// Command panel for one module: panel-wide enabling follows authorization and command support,
 	/// while the bypass and trip multiply rows follow the module lock status.

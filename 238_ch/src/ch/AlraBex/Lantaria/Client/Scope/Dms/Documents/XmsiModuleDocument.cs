@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
 {
-	using Configurator.GlobalResources;
 
 	public partial class XmsiModuleDocument : DevExpress.XtraEditors.XtraUserControl, IScopeDocument
 	{

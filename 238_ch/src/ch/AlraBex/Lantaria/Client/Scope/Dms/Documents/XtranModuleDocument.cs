@@ -147,8 +147,8 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
       // the status pane values only.
       if (processingControl == null)
       {
-        return new XtranModuleDocumentLayout(navBarControlStatusWidth: _navBarControlStatusCommands.Width,
-          navBarControlStatusExpanded: _navBarControlStatusCommands.OptionsNavPane.NavPaneState == NavPaneState.Expanded,
+        return new XtranModuleDocumentLayout(navBarControlStatusCommandsWidth: _navBarControlStatusCommands.Width,
+          navBarControlStatusCommandsExpanded: _navBarControlStatusCommands.OptionsNavPane.NavPaneState == NavPaneState.Expanded,
           navBarGroupDsiStatusExpanded: _navBarGroupDsiStatus.Expanded,
           navBarGroupLogicalFunctionsExpanded: _navBarGroupLogicalFunctions.Expanded,
           navBarGroupRelaysStatusExpanded: _navBarGroupRelaysStatus.Expanded,
@@ -163,21 +163,21 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
         processingBlocksTachoInputProcessingBlockControlExpanded = _processingBlockGroups[processingBlockTacho].Expanded;
       }
       DmsXtranProcessingBlock processingBlockDynamicInput1 = _processingBlockGroups.Keys.FirstOrDefault(p
-        => p.InputChannel is DmsXtranDynamicInputChannel channel && channel.InputId == DmsXtranDynamicInputId.Input1);
+        => p.InputChannel is DmsXtranDynamicInputChannel channel && channel.InputId == DmsXtranDynamicInputId.Channel1);
       bool processingBlocksDynamicInput1ProcessingBlockControlExpanded = true;
       if (processingBlockDynamicInput1 != null)
       {
         processingBlocksDynamicInput1ProcessingBlockControlExpanded = _processingBlockGroups[processingBlockDynamicInput1].Expanded;
       }
       DmsXtranProcessingBlock processingBlockDynamicInput2 = _processingBlockGroups.Keys.FirstOrDefault(p
-        => p.InputChannel is DmsXtranDynamicInputChannel channel && channel.InputId == DmsXtranDynamicInputId.Input2);
+        => p.InputChannel is DmsXtranDynamicInputChannel channel && channel.InputId == DmsXtranDynamicInputId.Channel2);
       bool processingBlocksDynamicInput2ProcessingBlockControlExpanded = true;
       if (processingBlockDynamicInput2 != null)
       {
         processingBlocksDynamicInput2ProcessingBlockControlExpanded = _processingBlockGroups[processingBlockDynamicInput2].Expanded;
       }
-      return new XtranModuleDocumentLayout(navBarControlStatusWidth: _navBarControlStatusCommands.Width,
-        navBarControlStatusExpanded: _navBarControlStatusCommands.OptionsNavPane.NavPaneState == NavPaneState.Expanded,
+      return new XtranModuleDocumentLayout(navBarControlStatusCommandsWidth: _navBarControlStatusCommands.Width,
+        navBarControlStatusCommandsExpanded: _navBarControlStatusCommands.OptionsNavPane.NavPaneState == NavPaneState.Expanded,
         navBarGroupDsiStatusExpanded: _navBarGroupDsiStatus.Expanded,
         navBarGroupLogicalFunctionsExpanded: _navBarGroupLogicalFunctions.Expanded,
         navBarGroupRelaysStatusExpanded: _navBarGroupRelaysStatus.Expanded,
@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
       {
         // Any layout type other than XtranModuleDocumentLayout is rejected instead of being partly
         // applied.
-        throw new ArgumentException(Text.ArgumentIsNotOfExpectedType, nameof(xml));
+        throw new ArgumentException(SharedStrings.EXPECTEDNODEWITHSPECIFIEDNAME, nameof(xml));
       }
 
       // Set Layout for all components
@@ -244,10 +244,10 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
           {
             switch (dynamicChannel.InputId)
             {
-              case DmsXtranDynamicInputId.Input1:
+              case DmsXtranDynamicInputId.Channel1:
                 group.Expanded = layout.ProcessingBlocksDynamicInput1ProcessingBlockControlExpanded;
                 break;
-              case DmsXtranDynamicInputId.Input2:
+              case DmsXtranDynamicInputId.Channel2:
                 group.Expanded = layout.ProcessingBlocksDynamicInput2ProcessingBlockControlExpanded;
                 break;
               // Only Input1 and Input2 have a stored expanded state; any other dynamic input id
@@ -312,14 +312,14 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
         foreach (ProcessingControl item in _processingBlockControls.Values)
         {
           // The returned value is discarded; the handler does not wait for the update to finish.
-          _ = item.HandleVoltageUpdate(args.Data);
+          item.HandleVoltageUpdate(args.Data);
         }
       }
       else
       {
         // The entity's block must be one of the shown active blocks; the dictionary indexer throws
         // for any other block.
-        _ = _processingBlockControls[(DmsXtranProcessingBlock)args.Data.ActiveEntity.ProcessingBlock].AddDataEntityCollection(args.Data);
+        _processingBlockControls[(DmsXtranProcessingBlock)args.Data.ActiveEntity.ProcessingBlock].AddDataEntityCollection(args.Data);
       }
     }
 

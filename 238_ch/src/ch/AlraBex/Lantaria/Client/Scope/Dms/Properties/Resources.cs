@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Properties {
                 // last assignment wins. Both are built from the same base name and assembly, so
                 // either one serves the same lookups.
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(JFGNXHWCML.IRIPHKKHTC(31689), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(31689), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 // From here on the same manager is returned for the life of the process. Its base
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Properties {
                 // GetObject returns null when no culture in the fallback chain has this key, and
                 // the cast then passes null through. A resource that exists but is not a Bitmap
                 // throws InvalidCastException here.
-                object obj = ResourceManager.GetObject(JFGNXHWCML.IRIPHKKHTC(30946), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(30946), resourceCulture);
                 // Each call goes back to the ResourceManager. Nothing here caches the returned
                 // Bitmap, so callers should not assume two reads give the same instance.
                 return ((System.Drawing.Bitmap)(obj));
@@ -75,36 +75,48 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Properties {
         
         internal static System.Drawing.Bitmap circle_green {
             get {
-                object obj = ResourceManager.GetObject(JFGNXHWCML.IRIPHKKHTC(30934), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(30934), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap circle_grey {
             get {
-                object obj = ResourceManager.GetObject(JFGNXHWCML.IRIPHKKHTC(30939), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(30939), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap circle_orange {
             get {
-                object obj = ResourceManager.GetObject(JFGNXHWCML.IRIPHKKHTC(30927), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(30927), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap circle_red {
             get {
-                object obj = ResourceManager.GetObject(JFGNXHWCML.IRIPHKKHTC(30897), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(30897), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap circle_yellow {
             get {
-                object obj = ResourceManager.GetObject(JFGNXHWCML.IRIPHKKHTC(30884), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(30884), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string Code_407_ProcessingControl_AT {
+            get {
+                return ResourceManager.GetString(nameof(Code_407_ProcessingControl_AT), resourceCulture);
+            }
+        }
+        
+        internal static string Code407ProcessingControl407 {
+            get {
+                return ResourceManager.GetString(nameof(Code407ProcessingControl407), resourceCulture);
             }
         }
         
@@ -113,169 +125,169 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Properties {
                 // GetString returns null for a missing key and throws InvalidOperationException if
                 // the stored resource is not a string. Callers that format or display this text
                 // should allow for null.
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(30870), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30870), resourceCulture);
             }
         }
         
         internal static string DsiStatus_CombinedStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(30849), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(30849), resourceCulture);
             }
         }
         
         internal static string DsiStatus_DsiMasterReceivedStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32614), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32614), resourceCulture);
             }
         }
         
         internal static string DsiStatus_LocalContacts {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32580), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32580), resourceCulture);
             }
         }
         
         internal static string DsiStatus_NotActiveStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32572), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32572), resourceCulture);
             }
         }
         
         internal static string DsiStatus_XnpCommands {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32530), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32530), resourceCulture);
             }
         }
         
         internal static string DsiStatusControl_Active {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32524), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32524), resourceCulture);
             }
         }
         
         internal static string DsiStatusControl_Inactive {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32740), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32740), resourceCulture);
             }
         }
         
         internal static string Information {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32730), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32730), resourceCulture);
             }
         }
         
         internal static string LogicalFunctionControl_False {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32718), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32718), resourceCulture);
             }
         }
         
         internal static string LogicalFunctionControl_True {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32675), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32675), resourceCulture);
             }
         }
         
         internal static string OutputType_Amplitude {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32647), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32647), resourceCulture);
             }
         }
         
         internal static string OutputType_Frequency {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32368), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32368), resourceCulture);
             }
         }
         
         internal static string OutputType_Orientation {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32365), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32365), resourceCulture);
             }
         }
         
         internal static string OutputType_Phase {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32324), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32324), resourceCulture);
             }
         }
         
         internal static string ProcessingControl_CheckOnOtherModule {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32309), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32309), resourceCulture);
             }
         }
         
         internal static string ProcessingControl_SensorNotOk {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(32269), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(32269), resourceCulture);
             }
         }
         
         internal static string ProcessingControl_SensorOk {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(28782), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28782), resourceCulture);
             }
         }
         
         internal static string RelayStatus_ActivatedStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(28730), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28730), resourceCulture);
             }
         }
         
         internal static string RelayStatus_LatchedStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(28702), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(28702), resourceCulture);
             }
         }
         
         internal static string RelayStatus_NdeStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27636), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27636), resourceCulture);
             }
         }
         
         internal static string RelayStatus_NeStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27630), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27630), resourceCulture);
             }
         }
         
         internal static string RelayStatus_NotActivatedStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27611), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27611), resourceCulture);
             }
         }
         
         internal static string RelayStatus_NotLatchedStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27560), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27560), resourceCulture);
             }
         }
         
         internal static string RelayStatusControl_False {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27533), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27533), resourceCulture);
             }
         }
         
         internal static string RelayStatusControl_True {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27234), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27234), resourceCulture);
             }
         }
         
         internal static string SensorBypassStatus_Bypassed {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27226), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27226), resourceCulture);
             }
         }
         
         internal static string SensorBypassStatus_NotBypassed {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27198), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27198), resourceCulture);
             }
         }
         
@@ -285,13 +297,13 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Properties {
         /// </summary>
         internal static string UnknownStatus {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27147), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27147), resourceCulture);
             }
         }
         
         internal static string Warning {
             get {
-                return ResourceManager.GetString(JFGNXHWCML.IRIPHKKHTC(27389), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(27389), resourceCulture);
             }
         }
     }

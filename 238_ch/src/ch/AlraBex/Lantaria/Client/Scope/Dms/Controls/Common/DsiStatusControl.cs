@@ -10,6 +10,8 @@ using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Common;
 
+using Resources = ch.AlraBex.Lantaria.Client.Scope.Dms.Properties.Resources;
+
 public partial class DsiStatusControl : XtraUserControl
 {
     private const int CONTROL_HEIGHT = 110;
@@ -158,13 +160,13 @@ public partial class DsiStatusControl : XtraUserControl
         {
             switch (dmsXtranDynamicInputChannel.InputId)
             {
-                case DmsXtranDynamicInputId.Input1:
+                case DmsXtranDynamicInputId.Channel1:
                     this.BeginInvokeInMainThread(delegate
                     {
                         SetSensorBypassStatus(args.Status, this._lblSensorBypassCh1, this._lblSensorBypassStateCh1, this._colorStatusSensorBypassCh1);
                     });
                     break;
-                case DmsXtranDynamicInputId.Input2:
+                case DmsXtranDynamicInputId.Channel2:
                     this.BeginInvokeInMainThread(delegate
                     {
                         SetSensorBypassStatus(args.Status, this._lblSensorBypassCh2, this._lblSensorBypassStateCh2, this._colorStatusSensorBypassCh2);

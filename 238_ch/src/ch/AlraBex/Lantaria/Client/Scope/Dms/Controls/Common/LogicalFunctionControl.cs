@@ -7,9 +7,10 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
-using Lantaria.Winform.Resources.Colors;
 
 namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Common;
+
+using Resources = ch.AlraBex.Lantaria.Client.Scope.Dms.Properties.Resources;
 
 public class LogicalFunctionControl : XtraUserControl
 {

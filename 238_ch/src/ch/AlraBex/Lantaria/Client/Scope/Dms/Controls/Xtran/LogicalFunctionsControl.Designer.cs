@@ -47,7 +47,7 @@ public class LogicalFunctionsControl : DevExpress.XtraEditors.XtraUserControl
 
     public int CalculatedHeight { get; private set; }
 
-    public ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Xtran.XtranModuleDocumentController ModuleController
+    public ch.AlraBex.Lantaria.Client.Scope.Dms.XtranModuleDocumentController ModuleController
 	{
 		get
 		{

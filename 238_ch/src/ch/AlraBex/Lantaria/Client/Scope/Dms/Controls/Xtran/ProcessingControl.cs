@@ -1,4 +1,3 @@
-using RalroRen.Resources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -34,6 +33,9 @@ using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.States;
 
 namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Xtran;
+
+using Resources = ch.AlraBex.Lantaria.Client.Scope.Dms.Properties.Resources;
+using ConfigurationView = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView;
 
 public class ProcessingControl : XtraUserControl
 {
@@ -319,7 +321,7 @@ public class ProcessingControl : XtraUserControl
     {
       // A dynamic input reads its DC level from the channel that matches Input1 or Input2. Any
       // other input channel type reads the auxiliary DC entity.
-      dataEntity = dynamicInputChannel.InputId == DmsXtranDynamicInputId.Input1 ? voltageProcessingBlock.DCCh1 : voltageProcessingBlock.DCCh2;
+      dataEntity = dynamicInputChannel.InputId == DmsXtranDynamicInputId.Channel1 ? voltageProcessingBlock.DCCh1 : voltageProcessingBlock.DCCh2;
     }
     else
     {
@@ -1191,13 +1193,13 @@ public class ProcessingControl : XtraUserControl
         // Questionable). A new quality value throws here instead of showing a wrong icon.
         switch (dataItem.Quality)
         {
-          case LantariaQuality.Ok:
+          case LantariaQuality.Good:
             Status = 0;
             break;
           case LantariaQuality.Bad:
             Status = 1;
             break;
-          case LantariaQuality.Questionable:
+          case LantariaQuality.Uncertain:
             Status = 2;
             break;
           default:

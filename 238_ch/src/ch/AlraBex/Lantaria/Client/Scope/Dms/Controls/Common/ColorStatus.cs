@@ -1,0 +1,12 @@
+namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Common
+{
+	public enum ColorStatus
+	{
+		Red,
+		Orange,
+		Yellow,
+		Grey,
+		Blue,
+		Green
+	}
+}
