@@ -303,6 +303,12 @@ namespace DevExpress.XtraBars
 
 		public bool Checked { get; set; }
 
+		public bool BindableChecked
+		{
+			get { return Checked; }
+			set { Checked = value; }
+		}
+
 		protected internal override void OnClick(BarItemLink link)
 		{
 			Checked = !Checked;

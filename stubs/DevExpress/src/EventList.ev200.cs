@@ -23,6 +23,10 @@ namespace DevExpress.Utils
 	public partial class ToolTipItem : BaseToolTipItem
 	{
 	}
+
+	public class ToolTipTitleItem : ToolTipItem
+	{
+	}
 }
 
 namespace DevExpress.XtraBars

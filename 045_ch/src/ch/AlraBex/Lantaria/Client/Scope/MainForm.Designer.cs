@@ -11,6 +11,8 @@ using ch.AlraBex.Lantaria.Client.Scope.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Scope
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Scope.Properties.Resources;
+
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "MainForm")]
     partial class MainForm
     {
@@ -506,7 +508,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope
 
         private void OnContentsClick(object sender, ItemClickEventArgs e)
         {
-            Execute(() => Lantaria.Utility.LantariaHelp.HandleOnHelpActionAsked(new Lantaria.Actions.HelpAction { FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.Help) }));
+            Execute(() => Lantaria.Utility.LantariaHelp.HandleOnHelpActionAsked(new Lantaria.Actions.HelpAction { FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.HelpFile) }));
         }
 
         private void OnSaveDebugInfoClick(object sender, ItemClickEventArgs e)

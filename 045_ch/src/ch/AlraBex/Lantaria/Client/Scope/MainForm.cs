@@ -34,6 +34,8 @@ using AboutBox = ch.AlraBex.Lantaria.Forms.AboutBox;
 
 namespace ch.AlraBex.Lantaria.Client.Scope
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Scope.Properties.Resources;
+
     /// <summary>Main form for the Scope 7.6 application.</summary>
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "MainForm")]
     public partial class MainForm : LantariaMainForm
@@ -314,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope
                 }
                 else if (CanUseAccessRightOnDataInterface)
                 {
-                    loginDialog.SetDomainMode(DomainMode.DataSource, m_coreManager.DataInterface.AccessRightsProvider.GetRightsPrefix());
+                    loginDialog.SetDomainMode(DomainMode.DataInterface, m_coreManager.DataInterface.AccessRightsProvider.GetRightsPrefix());
                 }
 
                 if (loginDialog.ShowDialog(this) == DialogResult.OK)
@@ -584,11 +586,11 @@ namespace ch.AlraBex.Lantaria.Client.Scope
 
                             this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.LoadingConfigurationTitle, Resources.LoadingConfigurationNoActiveConfiguration));
                         }
-                        else if (results.Any(r => r.Result == Result.Fail))
+                        else if (results.Any(r => r.Result == Result.Error))
                         {
                             // Display errors that might have occurred while retrieving the configuration and ask if user want to open the scope project
                             DialogResult dialogResult = DialogResult.Cancel;
-                            this.InvokeIfRequired(() => dialogResult = LantariaMessageBox.ShowErrorYesNo(this, Resources.LoadingConfigurationTitle, String.Format(Resources.LoadingConfigurationWarningMessage, string.Join(Environment.NewLine, results.Where(r => r.Result == Result.Fail).Select(r => "- " + r.Message).ToArray()))));
+                            this.InvokeIfRequired(() => dialogResult = LantariaMessageBox.ShowErrorYesNo(this, Resources.LoadingConfigurationTitle, String.Format(Resources.LoadingConfigurationWarningMessage, string.Join(Environment.NewLine, results.Where(r => r.Result == Result.Error).Select(r => "- " + r.Message).ToArray()))));
 
                             if (dialogResult != DialogResult.Yes)
                             {
