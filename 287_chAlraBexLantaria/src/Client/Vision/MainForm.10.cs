@@ -9,50 +9,26 @@ using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.NetworkCommunication;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Winform;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Winform;
-using ch.AlraBex.Lantaria.Client.Series.Files;
-using ch.AlraBex.Lantaria.Client.Svm;
-using ch.AlraBex.Lantaria.Client.Vision.Framework;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
 using ch.AlraBex.Lantaria.Client.Winform;
-using ch.AlraBex.Lantaria.Client.Winform.Diagnoser;
-using ch.AlraBex.Lantaria.Client.Winform.Framework;
-using ch.AlraBex.Lantaria.Configuration.Datamodel;
-using ch.AlraBex.Lantaria.Configuration.Datamodel.Device;
-using ch.AlraBex.Lantaria.Configuration.Datamodel.Vision;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.Diagnostic.Common;
-using ch.AlraBex.Lantaria.Diagnostic.Definitions;
-using ch.AlraBex.Lantaria.Diagnostic.Winform.Providers;
-using ch.AlraBex.ObvaFen;
-using ch.AlraBex.Lantaria.DynamicPropertyGrid;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.GuiInterfaces;
-using ch.AlraBex.Lantaria.GuiInterfaces.Base;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.Print;
 using ch.AlraBex.Lantaria.Utility;
 using ch.AlraBex.Lantaria.Vision;
-using ch.AlraBex.Lantaria.Vision.ConfigurationDataModel;
-using ch.AlraBex.Lantaria.Vision.Documents;
-using ch.AlraBex.Lantaria.Vision.Services.Communication.Definition.Dto.Appointment;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
-using DevExpress.XtraBars.ToolbarForm;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
     using System.Threading.Tasks;
-    using ch.AlraBex.Lantaria.Client.Vision.Print;
-    using ch.AlraBex.ObvaFen.Packaging;
-    using ch.AlraBex.Lantaria.Vision.PredefinedData;
-    using ch.AlraBex.Lantaria.Vision.PrintSettings;
     using SeriesDocument = global::ObvaFen.Plot.Winform.Documents.SeriesDocument;
 
     /// <summary>

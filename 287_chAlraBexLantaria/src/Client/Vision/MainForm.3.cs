@@ -9,18 +9,14 @@ using ch.AlraBex.Lantaria.Client.Core;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Winform;
-using ch.AlraBex.Lantaria.Client.Plot.Winform.Controls;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
-using ch.AlraBex.Lantaria.Client.Vision.ViewModel.DataMining;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.DocumentLayout;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Exceptions;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Logging;
-using ch.AlraBex.Lantaria.Plot.Diagram.Data;
-using ch.AlraBex.Lantaria.Plot.Diagram.Viewing;
 using ch.AlraBex.Lantaria.Utility;
 
 using DevExpress.Utils.Menu;

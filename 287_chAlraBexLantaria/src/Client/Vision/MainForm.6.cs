@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Controls;
 using DevExpress.XtraBars;
-using Lantaria.DataManagement.DataInterfaces;
 using ObvaFen;
 using ObvaFen.Plot.Winform.Documents;
 using DevExpress.XtraBars.Docking2010.Views;

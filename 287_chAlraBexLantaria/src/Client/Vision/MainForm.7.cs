@@ -1,24 +1,14 @@
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Vision.AutoSave;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Utils.Extensions;
-using ch.AlraBex.Lantaria.Communication.Services;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.CryptoLicensing.LicenseManager;
-using ch.AlraBex.ObvaFen.Plot.Winform.Documents;
-using ch.AlraBex.ObvaFen.Plot.Winform.Views;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Logging;
-using ch.AlraBex.Lantaria.Tools.Services;
 using DevExpress.XtraBars.Docking;
-using DevExpress.XtraBars.Docking.Controller;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views;
-using FoundationHelper.NotificationBar;
-using FoundationHelper.Shell;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Ioc;
@@ -31,10 +21,8 @@ using System.Linq;
 using System.Security;
 using System.Threading;
 using System.Windows.Forms;
-using Lantaria.Client.DataHandling;
 using Lantaria.Client.Filters;
 using Lantaria.Client.Plot;
-using Lantaria.Client.Vision.TimeRange;
 using ObvaFen.Plot.Winform.Documents;
 
 namespace ch.AlraBex.Lantaria.Client.Vision

@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using ObvaFen.Plot.Winform.Documents;
-using Lantaria.Winform.Layout;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {

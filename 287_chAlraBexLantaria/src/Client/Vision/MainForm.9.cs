@@ -235,7 +235,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 					var dataInterface = DataInterfaceProvider.Create(i);
 					if (dataInterface == null)
 					{
-						this.notLoadedMessages.Add(Path.GetFileName(i) + global::ITRYUJGWNK.RESWBLEHDP(24480));
+						this.notLoadedMessages.Add(Path.GetFileName(i) + global::StringTable.Get(24480));
 					}
 					else
 					{
@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				}
 				catch (ApplicationException ex)
 				{
-					this.notLoadedMessages.Add(Path.GetFileName(i) + global::ITRYUJGWNK.RESWBLEHDP(24550) + ex.Message);
+					this.notLoadedMessages.Add(Path.GetFileName(i) + global::StringTable.Get(24550) + ex.Message);
 				}
 			}
 
@@ -369,7 +369,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				}
 				catch (Exception ex)
 				{
-					MainForm._logger.Error(ex, global::ITRYUJGWNK.RESWBLEHDP(24497));
+					MainForm._logger.Error(ex, global::StringTable.Get(24497));
 				}
 				// This step sits outside the try block, so it runs even when unsubscribing or
 				// disposing above throws. Invoke runs it on the form's UI thread, and the call

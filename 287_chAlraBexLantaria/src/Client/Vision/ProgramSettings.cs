@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Vision.Controls;
 using ch.AlraBex.Lantaria.Client.Vision.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Client.Vision.Controls.SettingsPanes.PaneFactory;
 using ch.AlraBex.Lantaria.Client.Vision.Settings;
-using ch.AlraBex.Lantaria.Client.Vision.Settings.UserSettings;
 using ch.AlraBex.Lantaria.Client.Winform.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Licensing;

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::ITRYUJGWNK.RESWBLEHDP(25986), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::StringTable.Get(25986), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string AboutBox_ApplicationName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(26065), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(26065), resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string AcquisitionPause {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(25760), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(25760), resourceCulture);
             }
         }
         
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string AcquisitionResume {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(7956), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(7956), resourceCulture);
             }
         }
         
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string AlarmsTimeRangeModeUserControl_SelectMachineLine3 {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(7708), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(7708), resourceCulture);
             }
         }
         
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Application_ProductName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(7758), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(7758), resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string CloseProjectConfirmationMessage {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6464), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6464), resourceCulture);
             }
         }
         
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string CloseProjectConfirmationTitle {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6334), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6334), resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ConfigurationMatchingResultDescription {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6300), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6300), resourceCulture);
             }
         }
         
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ConfigurationMatchingResultDescriptionAllOK {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6357), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6357), resourceCulture);
             }
         }
         
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ConfigurationTree_Focused {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6215), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6215), resourceCulture);
             }
         }
         
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ConfigurationTree_Focused_AltDown {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(7073), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(7073), resourceCulture);
             }
         }
         
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ConfigurationTree_Focused_NewPlot {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(7147), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(7147), resourceCulture);
             }
         }
         
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string CustomTimeRangeModeUserControl_Apply {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6931), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6931), resourceCulture);
             }
         }
         
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string CustomTimeRangeModeUserControl_Cancel {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6816), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6816), resourceCulture);
             }
         }
         
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DataInterfaceConfigurationChanged {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6790), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6790), resourceCulture);
             }
         }
         
@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DataInterfaceConnectionFailed {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(6702), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(6702), resourceCulture);
             }
         }
         
@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DataInterfaceConnectionFailedHeader {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(3579), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(3579), resourceCulture);
             }
         }
         
@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DateTimeFormat {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2059), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2059), resourceCulture);
             }
         }
         
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap directions {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(2132), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(2132), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DocumentManagerString_CommandClose {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(3001), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(3001), resourceCulture);
             }
         }
         
@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DocumentManagerString_CommandCloseAll {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(3062), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(3062), resourceCulture);
             }
         }
         
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string DocumentManagerString_CommandCloseAllButThis {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(3036), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(3036), resourceCulture);
             }
         }
         
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Day {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2924), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2924), resourceCulture);
             }
         }
         
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Days {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2937), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2937), resourceCulture);
             }
         }
         
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Hour {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2887), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2887), resourceCulture);
             }
         }
         
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Hours {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2901), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2901), resourceCulture);
             }
         }
         
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Last {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2724), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2724), resourceCulture);
             }
         }
         
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Minute {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2738), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2738), resourceCulture);
             }
         }
         
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Minutes {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2690), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2690), resourceCulture);
             }
         }
         
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Second {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2707), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2707), resourceCulture);
             }
         }
         
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Duration_Seconds {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2787), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2787), resourceCulture);
             }
         }
         
@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Error {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2804), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2804), resourceCulture);
             }
         }
         
@@ -354,7 +354,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ErrorMessage_InvalidPlotName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(2810), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(2810), resourceCulture);
             }
         }
         
@@ -363,7 +363,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ErrorMessage_InvalidProjectName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(1680), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(1680), resourceCulture);
             }
         }
         
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ErrorMessage_InvalidViewName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(1776), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(1776), resourceCulture);
             }
         }
         
@@ -384,7 +384,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ErrorMessage_LoadDataInterface {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(1548), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(1548), resourceCulture);
             }
         }
         
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ErrorMessage_LoadProject {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14655), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14655), resourceCulture);
             }
         }
         
@@ -404,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ErrorMessage_Save {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14709), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14709), resourceCulture);
             }
         }
         
@@ -413,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap green_arrow {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(14496), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(14496), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -423,7 +423,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap help {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(14521), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(14521), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HelpFileMenuCaption {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14492), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14492), resourceCulture);
             }
         }
         
@@ -442,7 +442,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HelpFileName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14529), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14529), resourceCulture);
             }
         }
         
@@ -451,7 +451,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HelpVideoMenuCaption {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14410), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14410), resourceCulture);
             }
         }
         
@@ -460,7 +460,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HelpVideoName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(15281), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15281), resourceCulture);
             }
         }
         
@@ -469,7 +469,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HideLegend {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(15235), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15235), resourceCulture);
             }
         }
         
@@ -478,7 +478,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HomePage_LastConnectedServer {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(15333), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15333), resourceCulture);
             }
         }
         
@@ -487,7 +487,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string HomePage_LastOpenedProject {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(15108), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(15108), resourceCulture);
             }
         }
         
@@ -496,7 +496,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap ICS_client_16x16 {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(15217), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(15217), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -506,7 +506,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap ICS_client_32x32 {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(13742), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(13742), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Information {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13759), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13759), resourceCulture);
             }
         }
         
@@ -525,7 +525,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string InvalidDataInterfaceFile {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13707), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13707), resourceCulture);
             }
         }
         
@@ -534,7 +534,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string InvalidProjectFile {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13796), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13796), resourceCulture);
             }
         }
         
@@ -543,7 +543,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string IPC_ConnectionErrorMessage {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13815), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13815), resourceCulture);
             }
         }
         
@@ -552,7 +552,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LiveDataTimeRangeModeUserControl_Custom {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13787), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13787), resourceCulture);
             }
         }
         
@@ -561,7 +561,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LiveDataTimeRangeModeUserControl_DurationComboBox_Items {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13599), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13599), resourceCulture);
             }
         }
         
@@ -570,7 +570,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LiveDataTimeRangeModeUserControl_FewerOptions {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13497), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13497), resourceCulture);
             }
         }
         
@@ -579,7 +579,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LiveDataTimeRangeModeUserControl_Items {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13543), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13543), resourceCulture);
             }
         }
         
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LiveDataTimeRangeModeUserControl_LessOptions {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13518), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13518), resourceCulture);
             }
         }
         
@@ -597,7 +597,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LiveDataTimeRangeModeUserControl_MoreOptions {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13371), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13371), resourceCulture);
             }
         }
         
@@ -606,7 +606,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LoadingConfigurationNoActiveConfiguration {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13416), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13416), resourceCulture);
             }
         }
         
@@ -615,7 +615,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LoadingConfigurationTitle {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13394), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13394), resourceCulture);
             }
         }
         
@@ -624,7 +624,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LoadingConfigurationUnknownError {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14252), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14252), resourceCulture);
             }
         }
         
@@ -633,7 +633,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string LoadingConfigurationWarningMessage {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14221), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14221), resourceCulture);
             }
         }
         
@@ -644,7 +644,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string MachineStatesTimeRangeModeUserControl_SelectMachineLine3 {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14320), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14320), resourceCulture);
             }
         }
         
@@ -653,7 +653,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap obvidor_logo {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(14121), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(14121), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -663,7 +663,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string MenuAddToNewPlot {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14134), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14134), resourceCulture);
             }
         }
         
@@ -672,7 +672,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string MenuAddToPlot {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(14162), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(14162), resourceCulture);
             }
         }
         
@@ -681,7 +681,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string MenuReplaceInPlot {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13953), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13953), resourceCulture);
             }
         }
         
@@ -690,7 +690,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap modify_plot_layout {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(13833), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(13833), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -702,7 +702,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string OpenProjectFileReadOnlyText {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13935), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13935), resourceCulture);
             }
         }
         
@@ -711,7 +711,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string OpenProjectFileReadOnlyTitle {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13899), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13899), resourceCulture);
             }
         }
         
@@ -720,7 +720,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PauseResumeSimpleButton_PauseText {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12712), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12712), resourceCulture);
             }
         }
         
@@ -729,7 +729,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PauseResumeSimpleButton_ResumeText {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12682), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12682), resourceCulture);
             }
         }
         
@@ -739,7 +739,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string Plot_ToManySeries {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12781), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12781), resourceCulture);
             }
         }
         
@@ -748,7 +748,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PlotMousePossibleActions_Cursor {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12764), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12764), resourceCulture);
             }
         }
         
@@ -757,7 +757,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PlotMousePossibleActions_Panning {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12604), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12604), resourceCulture);
             }
         }
         
@@ -766,7 +766,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PlotMousePossibleActions_TryCtrl {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12609), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12609), resourceCulture);
             }
         }
         
@@ -775,7 +775,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PlotMousePossibleActions_ZoomSelection {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12479), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12479), resourceCulture);
             }
         }
         
@@ -785,7 +785,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string PlotRename_UniqueError {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12520), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12520), resourceCulture);
             }
         }
         
@@ -796,7 +796,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_CheckFilterCriteria {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12543), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12543), resourceCulture);
             }
         }
         
@@ -805,7 +805,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_DeleteTextOne {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12323), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12323), resourceCulture);
             }
         }
         
@@ -814,7 +814,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_DeleteTextSeveral {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12289), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12289), resourceCulture);
             }
         }
         
@@ -823,7 +823,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_DeleteTitle {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12387), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12387), resourceCulture);
             }
         }
         
@@ -832,7 +832,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_NewViewCreationError {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12415), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12415), resourceCulture);
             }
         }
         
@@ -841,7 +841,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_NewViewTitle {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13220), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13220), resourceCulture);
             }
         }
         
@@ -850,7 +850,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_NewViewTitleMultiple {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13185), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13185), resourceCulture);
             }
         }
         
@@ -860,7 +860,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorer_NoMatchesFound {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13286), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13286), resourceCulture);
             }
         }
         
@@ -869,7 +869,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ProjectExplorerControl_ProjectRenameWarningMessage {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13092), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13092), resourceCulture);
             }
         }
         
@@ -878,7 +878,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string SaveProjectConfirmationMessage {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13084), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13084), resourceCulture);
             }
         }
         
@@ -887,7 +887,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string SaveProjectConfirmationTitle {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13179), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13179), resourceCulture);
             }
         }
         
@@ -896,7 +896,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string SaveProjectFullScreenMode {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13144), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13144), resourceCulture);
             }
         }
         
@@ -905,7 +905,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ShowLegend {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13053), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13053), resourceCulture);
             }
         }
         
@@ -914,7 +914,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string StatusBar_TimeZoneFormat {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(13000), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(13000), resourceCulture);
             }
         }
         
@@ -923,7 +923,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string StatusBarItemCount {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12853), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12853), resourceCulture);
             }
         }
         
@@ -932,7 +932,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string StatusBarItemsCount {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12817), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12817), resourceCulture);
             }
         }
         
@@ -941,7 +941,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TabbedViewRenameMenuItem {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12915), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12915), resourceCulture);
             }
         }
         
@@ -952,7 +952,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_CheckFilterCriteria {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11687), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11687), resourceCulture);
             }
         }
         
@@ -961,7 +961,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_ConvertToCustomHistorical {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11679), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11679), resourceCulture);
             }
         }
         
@@ -970,7 +970,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_Hide {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11570), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11570), resourceCulture);
             }
         }
         
@@ -979,7 +979,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_LoadingStates {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11631), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11631), resourceCulture);
             }
         }
         
@@ -988,7 +988,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_Next {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11450), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11450), resourceCulture);
             }
         }
         
@@ -998,7 +998,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_NoMatchesFound {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11509), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11509), resourceCulture);
             }
         }
         
@@ -1007,7 +1007,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_Refresh {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11487), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11487), resourceCulture);
             }
         }
         
@@ -1016,7 +1016,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_SelectMachineLine1 {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11264), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11264), resourceCulture);
             }
         }
         
@@ -1025,7 +1025,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_SelectMachineLine2 {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11372), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11372), resourceCulture);
             }
         }
         
@@ -1034,7 +1034,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_Show {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11352), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11352), resourceCulture);
             }
         }
         
@@ -1043,7 +1043,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_StateToolTip {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12214), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12214), resourceCulture);
             }
         }
         
@@ -1052,7 +1052,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeModeUserControl_Total {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12188), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12188), resourceCulture);
             }
         }
         
@@ -1061,7 +1061,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_AlarmsModeName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12283), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12283), resourceCulture);
             }
         }
         
@@ -1070,7 +1070,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_CustomModeName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12255), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12255), resourceCulture);
             }
         }
         
@@ -1079,7 +1079,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_DataInterfaceDoNotSupportHistoricalData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12035), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12035), resourceCulture);
             }
         }
         
@@ -1088,7 +1088,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_DataInterfaceDoNotSupportLiveData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12096), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12096), resourceCulture);
             }
         }
         
@@ -1097,7 +1097,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_DataInterfaceNotConnected {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11959), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11959), resourceCulture);
             }
         }
         
@@ -1106,7 +1106,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_FromDateBiggerThanToDate {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(12006), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(12006), resourceCulture);
             }
         }
         
@@ -1115,7 +1115,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_FromTimeBiggerThanToTime {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11988), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11988), resourceCulture);
             }
         }
         
@@ -1125,7 +1125,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ClientLiveDynamicData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11778), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11778), resourceCulture);
             }
         }
         
@@ -1135,7 +1135,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ClientLiveStaticData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11840), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11840), resourceCulture);
             }
         }
         
@@ -1145,7 +1145,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ClientNoHistoricalData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10685), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10685), resourceCulture);
             }
         }
         
@@ -1155,7 +1155,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ClientNoLiveData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10708), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10708), resourceCulture);
             }
         }
         
@@ -1165,7 +1165,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_LocalConnectionsOnly {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10594), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10594), resourceCulture);
             }
         }
         
@@ -1175,7 +1175,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerClientLiveDynamicData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10410), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10410), resourceCulture);
             }
         }
         
@@ -1185,7 +1185,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerClientLiveStaticData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10434), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10434), resourceCulture);
             }
         }
         
@@ -1195,7 +1195,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerHistoricalDataNotLicensed {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10252), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10252), resourceCulture);
             }
         }
         
@@ -1204,7 +1204,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerHistoricalDataUnknown {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11180), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11180), resourceCulture);
             }
         }
         
@@ -1214,7 +1214,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerLiveDataNotLicensed {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11248), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11248), resourceCulture);
             }
         }
         
@@ -1223,7 +1223,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerLiveDataUnknown {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11015), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11015), resourceCulture);
             }
         }
         
@@ -1233,7 +1233,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LicenseRestriction_ServerLiveStaticData {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(11077), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(11077), resourceCulture);
             }
         }
         
@@ -1242,7 +1242,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_LiveDataModeName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10882), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10882), resourceCulture);
             }
         }
         
@@ -1251,7 +1251,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_MachineStatesModeName {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10984), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10984), resourceCulture);
             }
         }
         
@@ -1260,7 +1260,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_OnGoing {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10963), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10963), resourceCulture);
             }
         }
         
@@ -1269,7 +1269,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_ToDateSmallerThanFromDate {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10800), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10800), resourceCulture);
             }
         }
         
@@ -1278,7 +1278,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TimeRangeUserControl_ToTimeSmallerThanFromTime {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10783), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10783), resourceCulture);
             }
         }
         
@@ -1287,7 +1287,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TitleReadOnlySuffix {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(10830), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(10830), resourceCulture);
             }
         }
         
@@ -1296,7 +1296,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string TitleUnsavedPrefix {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(9634), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9634), resourceCulture);
             }
         }
         
@@ -1305,7 +1305,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string UnknownErrorAddRemoveDataSources {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(9653), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9653), resourceCulture);
             }
         }
         
@@ -1314,7 +1314,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap cymedor_logo {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(9622), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(9622), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1324,7 +1324,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap video {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(9702), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(9702), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1335,7 +1335,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string ViewRename_UniqueError {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(9708), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9708), resourceCulture);
             }
         }
         
@@ -1344,7 +1344,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static string VisionProjectFileFilter {
             get {
-                return ResourceManager.GetString(global::ITRYUJGWNK.RESWBLEHDP(9667), resourceCulture);
+                return ResourceManager.GetString(global::StringTable.Get(9667), resourceCulture);
             }
         }
         
@@ -1353,7 +1353,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap watermark {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(9691), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(9691), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1363,7 +1363,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LantariaVision {
             get {
-                object obj = ResourceManager.GetObject(global::ITRYUJGWNK.RESWBLEHDP(9526), resourceCulture);
+                object obj = ResourceManager.GetObject(global::StringTable.Get(9526), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configuration.Utils.Extensions;
-using ch.AlraBex.Lantaria.EventArgs;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
 {

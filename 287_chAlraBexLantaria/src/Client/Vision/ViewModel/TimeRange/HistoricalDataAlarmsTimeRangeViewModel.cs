@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.Plot.Helpers;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange;
 using ch.AlraBex.Lantaria.Common.Configuration;

@@ -1,13 +1,8 @@
-using ch.AlraBex.Lantaria.Client.Plot.Helpers;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider.Helpers;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.TimeDisplay;
 
@@ -17,7 +12,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using ch.AlraBex.Licensing;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Vision.Services.WCF.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
