@@ -721,7 +721,7 @@ namespace DevExpress.XtraTreeList
 		Large
 	}
 
-	public class TreeList : TreeView, ISupportInitialize
+	public partial class TreeList : TreeView, ISupportInitialize
 	{
 		public interface IVirtualTreeListData
 		{

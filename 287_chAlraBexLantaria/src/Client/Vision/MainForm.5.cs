@@ -14,7 +14,6 @@ using ObvaFen.Plot.Winform;
 using ObvaFen.Plot.Winform.Documents;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Winform;
 using ch.AlraBex.Lantaria.Client.Vision;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
@@ -28,7 +27,6 @@ using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Forms.Options;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
-using SortOrder = ch.AlraBex.Lantaria.Components.Plot.SortOrder;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {

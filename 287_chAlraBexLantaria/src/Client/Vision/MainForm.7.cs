@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Actions;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
 using ch.AlraBex.Lantaria.Client.Winform;
@@ -21,7 +22,6 @@ using System.Linq;
 using System.Security;
 using System.Threading;
 using System.Windows.Forms;
-using Lantaria.Client.Filters;
 using Lantaria.Client.Plot;
 using ObvaFen.Plot.Winform.Documents;
 

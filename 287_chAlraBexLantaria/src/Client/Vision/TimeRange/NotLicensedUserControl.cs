@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
     /// Placeholder shown in the time range area when the licence excludes a view; it loads nothing,
     /// so Activate and Deactivate have no work to do.
     /// </summary>
-    public class NotLicensedUserControl : DevExpress.XtraEditors.XtraUserControl, IVisionTimeRangeModeUserControl
+    public class NotLicensedUserControl : DevExpress.XtraEditors.XtraUserControl, ITimeRangeModeUserControl
     {
         private System.ComponentModel.IContainer components;
 

@@ -26,6 +26,7 @@ using System.ComponentModel;
 using System.Linq;
 using ObvaFen.Plot.Winform;
 using ObvaFen.Plot.Winform.ViewModel;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Service;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel
 {

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.DataHandling;
+using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange;
@@ -28,9 +29,9 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     private readonly ISynchronizeInvoke _uithreadInvoker;
 
-    private readonly ObservableCollection<StateInfo> _statesInfo;
+    private readonly ObservableCollection<MachineStateInfo> _statesInfo;
 
-    private ReadOnlyObservableCollection<StateInfo> _readOnlyStatesInfo;
+    private ReadOnlyObservableCollection<MachineStateInfo> _readOnlyStatesInfo;
 
     public readonly IEnumerable<DurationUnit> AvailableUnits;
 
@@ -85,7 +86,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     public ConfigurationTreeModelsMachinesProvider ConfigurationTreeModelsMachinesProvider { get; set; }
 
-    public ReadOnlyObservableCollection<StateInfo> StatesInfo
+    public ReadOnlyObservableCollection<MachineStateInfo> StatesInfo
     {
         get
         {
@@ -93,7 +94,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             // change without being able to edit it.
             if (_readOnlyStatesInfo == null)
             {
-                _readOnlyStatesInfo = new ReadOnlyObservableCollection<StateInfo>(_statesInfo);
+                _readOnlyStatesInfo = new ReadOnlyObservableCollection<MachineStateInfo>(_statesInfo);
             }
 
             return _readOnlyStatesInfo;
@@ -362,7 +363,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
         InvokeActionInUiThread(_statesInfo.Clear);
     }
 
-    public void RemoveStateInfos(IEnumerable<StateInfo> stateInfos)
+    public void RemoveStateInfos(IEnumerable<MachineStateInfo> stateInfos)
     {
         InvokeActionInUiThread(() => stateInfos.ForEach(s => _statesInfo.Remove(s)));
     }
@@ -448,7 +449,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             // Add only selected items that are not already listed, matching on begin timestamp
             // plus entity identifier, newest first, so selected items outside the loaded page
             // still show up.
-            selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new StateInfo(item)));
+            selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new MachineStateInfo(item)));
             //Remove the stateInfos that are neither loaded nor selected
             ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems;
             // Iterate over a snapshot (ToArray) because the loop removes from the same
@@ -641,7 +642,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
             foreach (ILantariaStateItem i in args.Items)
             {
-                _statesInfo.Add(new StateInfo(i));
+                _statesInfo.Add(new MachineStateInfo(i));
 
                 if (selectedStateItems.ContainsKey(i.Identifier))
                 {
@@ -677,14 +678,14 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
             foreach (ILantariaStateItem stateItem in args.Items)
             {
-                StateInfo stateInfo = _statesInfo.FirstOrDefault(si => si.StateItem.Identifier.Equals(stateItem.Identifier));
+                MachineStateInfo stateInfo = _statesInfo.FirstOrDefault(si => si.StateItem.Identifier.Equals(stateItem.Identifier));
 
                 if (stateInfo != null)
                 {
                     int i = _statesInfo.IndexOf(stateInfo);
                     // Replace by index rather than remove and add so the row keeps its position in
                     // the list.
-                    _statesInfo[i] = new StateInfo(stateItem);
+                    _statesInfo[i] = new MachineStateInfo(stateItem);
                 }
 
                 if (selectedStateItems.ContainsKey(stateItem.Identifier))
@@ -718,7 +719,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
                 {
                     // Snapshot before removing; every listed entry with a matching identifier
                     // goes, so duplicates are removed too.
-                    foreach (StateInfo si in _statesInfo.ToArray().Where(s => s.StateItem.Identifier.Equals(stateItem.Identifier)))
+                    foreach (MachineStateInfo si in _statesInfo.ToArray().Where(s => s.StateItem.Identifier.Equals(stateItem.Identifier)))
                     {
                         _statesInfo.Remove(si);
                     }

@@ -26,7 +26,7 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
-    internal partial class AlarmsTimeRangeModeUserControl : XtraUserControl, ILiveDataTimeRangeMode
+    internal partial class AlarmsTimeRangeModeUserControl : XtraUserControl, ITimeRangeModeUserControl
     {
         #region Fields
 
@@ -772,7 +772,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
         void OnGridViewAlarmsDoubleClick(object sender, EventArgs eventArgs)
         {
-            string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {StateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
+            string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {MachineStateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
             UserActionLogger.Log("Alarms enlarged", "User enlarged the alarms: {0}.", new object[] { string.Join(", ", states) });
             SetSelectedStates();
         }
@@ -781,7 +781,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
         {
             if (keyEventArgs.KeyCode == Keys.Enter)
             {
-                string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {StateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
+                string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {MachineStateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
                 UserActionLogger.Log("Alarms selected", "User selected the alarms: {0}.", new object[] { string.Join(", ", states) });
                 SetSelectedStates();
             }
@@ -861,7 +861,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             {
                 // Rows whose item is no longer in the manager's collection are dropped first, so
                 // the next page lines up with the collection and not with stale rows.
-                StateInfo[] statesInfoToRemove = _viewModel.StatesInfo.Where((stateInfo) => (!stateItems.Any(stateInfo.Is))).ToArray();
+                MachineStateInfo[] statesInfoToRemove = _viewModel.StatesInfo.Where((stateInfo) => (!stateItems.Any(stateInfo.Is))).ToArray();
                 _viewModel.RemoveStateInfos(statesInfoToRemove);
 
                 this.ExecuteTask(() =>
@@ -1039,7 +1039,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             if (info.InRowCell)
             {
                 // Only hover over a row cell gets a tooltip, built from that row's state item.
-                StateInfo stateInfo = new(_viewModel.StatesInfo[m_gridViewAlarms.GetDataSourceRowIndex(info.RowHandle)].StateItem);
+                MachineStateInfo stateInfo = new(_viewModel.StatesInfo[m_gridViewAlarms.GetDataSourceRowIndex(info.RowHandle)].StateItem);
                 string toolTip = string.Format(Resources.TimeRangeModeUserControl_StateToolTip, stateInfo.From, stateInfo.To, stateInfo.DurationDescription);
 
                 ToolTipControlInfo newInfo = new(new CellToolTipInfo(info.RowHandle, info.Column, "user"), toolTip);

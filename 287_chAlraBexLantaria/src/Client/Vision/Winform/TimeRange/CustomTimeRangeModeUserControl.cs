@@ -14,7 +14,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
-    internal class CustomTimeRangeModeUserControl : XtraUserControl, ICustomTimeRangeModeView
+    internal class CustomTimeRangeModeUserControl : XtraUserControl, ITimeRangeModeUserControl
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(CustomTimeRangeModeUserControl).FullName);
 

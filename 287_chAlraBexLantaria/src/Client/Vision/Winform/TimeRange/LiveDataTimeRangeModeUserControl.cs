@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
     /// <summary>
     /// User control class that can be used to configure a live data time range.
     /// </summary>
-    internal class LiveDataTimeRangeModeUserControl : XtraUserControl, ILiveDataTimeRangeModeUserControl
+    internal class LiveDataTimeRangeModeUserControl : XtraUserControl, ITimeRangeModeUserControl
     {
         /// <summary>
         /// Class that allows to bind a control with a <see cref="LiveDataTimeRangeSingleConfigurationViewModel"/> joining events together and
@@ -766,14 +766,14 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
            m_imageComboBoxEditDurationOther.EditValue = m_imageComboBoxEditDurationOther.Tag as TimeCriterionBinder;
         }
 
-        private void OnDataManagerLoadItemsFinished(DataHandling.DataManager sender, EventArgs args)
+        private void OnDataManagerLoadItemsFinished(Client.DataHandling.DataManager sender, EventArgs args)
         {
            // The button text is refreshed after a load, because loading can leave the data manager
            // started or stopped.
            this.ExecuteTask(UpdatePauseButtonText, _logger, nameof(OnDataManagerLoadItemsFinished), false);
         }
 
-        private void OnDataManagerDataAcquisitionStartedStopped(DataHandling.DataManager sender, EventArgs args)
+        private void OnDataManagerDataAcquisitionStartedStopped(Client.DataHandling.DataManager sender, EventArgs args)
         {
            // Started is synchronised from the data manager before the button text is refreshed.
            _viewModel.Started = _viewModel.DataManagerStarted;

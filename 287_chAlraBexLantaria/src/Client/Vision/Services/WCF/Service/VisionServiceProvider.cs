@@ -4,6 +4,10 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition.Enumerations;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Service;
+
 namespace ch.AlraBex.Lantaria.Client.Vision.Services.WCF.Service
 {
 	/// <summary>

@@ -1,0 +1,331 @@
+// Stand-in for DevExpress types the Vision program's forms use: dock panel visibility, containers and sizing events, bar link holders, the document manager's localizer, the checked combo box edit and the tree list's drag and empty-area events
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraBars.Docking
+{
+	public enum DockVisibility
+	{
+		Visible,
+		Hidden,
+		AutoHide
+	}
+
+	public class ControlContainer : Panel
+	{
+	}
+
+	public class DockPanelCancelEventArgs : CancelEventArgs
+	{
+		public DockPanelCancelEventArgs(DockPanel panel)
+		{
+			Panel = panel;
+		}
+
+		public DockPanel Panel { get; }
+	}
+
+	public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
+
+	public class SizingEventArgs : CancelEventArgs
+	{
+		public SizingEventArgs(DockPanel panel)
+		{
+			Panel = panel;
+		}
+
+		public DockPanel Panel { get; }
+	}
+
+	public delegate void SizingEventHandler(object sender, SizingEventArgs e);
+}
+
+namespace DevExpress.XtraBars
+{
+	public interface BarLinksHolder
+	{
+		BarItemLinkReadOnlyCollection ItemLinks { get; }
+	}
+
+	public partial class BarItemLinkReadOnlyCollection
+	{
+		public void ForEach(Action<BarItemLink> action)
+		{
+			foreach (BarItemLink link in InnerList.ToList())
+			{
+				action(link);
+			}
+		}
+	}
+
+	public class BarLinkContainerItem : BarSubItem
+	{
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010
+{
+	public enum DocumentManagerStringId
+	{
+		CommandClose,
+		CommandCloseAll,
+		CommandCloseAllButThis
+	}
+
+	public class DocumentManagerLocalizer
+	{
+		private static DocumentManagerLocalizer s_active = new DocumentManagerLocalizer();
+
+		public static DocumentManagerLocalizer Active
+		{
+			get { return s_active; }
+			set { s_active = value ?? new DocumentManagerLocalizer(); }
+		}
+
+		public static string GetString(DocumentManagerStringId id)
+		{
+			return Active.GetLocalizedString(id);
+		}
+
+		public virtual string GetLocalizedString(DocumentManagerStringId id)
+		{
+			switch (id)
+			{
+			case DocumentManagerStringId.CommandClose:
+				return "Close";
+			case DocumentManagerStringId.CommandCloseAll:
+				return "Close All";
+			case DocumentManagerStringId.CommandCloseAllButThis:
+				return "Close All But This";
+			default:
+				return string.Empty;
+			}
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public class CheckedListBoxItemCollection : IEnumerable<CheckedListBoxItem>
+	{
+		private readonly List<CheckedListBoxItem> m_items = new List<CheckedListBoxItem>();
+
+		public event EventHandler CollectionChanged;
+
+		public int Count => m_items.Count;
+
+		public CheckedListBoxItem this[int index] => m_items[index];
+
+		public int Add(object value, bool isChecked)
+		{
+			return Add(new CheckedListBoxItem(value, value?.ToString(), isChecked ? CheckState.Checked : CheckState.Unchecked));
+		}
+
+		public int Add(object value)
+		{
+			return Add(value, false);
+		}
+
+		public int Add(CheckedListBoxItem item)
+		{
+			m_items.Add(item);
+			CollectionChanged?.Invoke(this, EventArgs.Empty);
+			return m_items.Count - 1;
+		}
+
+		public void Clear()
+		{
+			m_items.Clear();
+			CollectionChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		public List<object> GetCheckedValues()
+		{
+			return m_items.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value).ToList();
+		}
+
+		public IEnumerator<CheckedListBoxItem> GetEnumerator()
+		{
+			return m_items.GetEnumerator();
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+	public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
+	{
+		public override string EditorTypeName => "CheckedComboBoxEdit";
+
+		public DevExpress.XtraEditors.Controls.CheckedListBoxItemCollection Items { get; } = new DevExpress.XtraEditors.Controls.CheckedListBoxItemCollection();
+
+		public bool PopupSizeable { get; set; } = true;
+
+		public bool ShowButtons { get; set; } = true;
+
+		public bool ShowPopupCloseButton { get; set; } = true;
+
+		public string SeparatorChar { get; set; } = ",";
+	}
+}
+
+namespace DevExpress.XtraEditors
+{
+	public class XtraPanel : Panel
+	{
+	}
+
+	public class CheckedComboBoxEdit : PopupBaseEdit
+	{
+		private CheckedListBox m_popupList;
+		private ToolStripDropDown m_popup;
+
+		public override string EditorTypeName => "CheckedComboBoxEdit";
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new DevExpress.XtraEditors.Repository.RepositoryItemCheckedComboBoxEdit Properties => (DevExpress.XtraEditors.Repository.RepositoryItemCheckedComboBoxEdit)base.Properties;
+
+		protected override DevExpress.XtraEditors.Repository.RepositoryItem CreateRepositoryItem()
+		{
+			return new DevExpress.XtraEditors.Repository.RepositoryItemCheckedComboBoxEdit();
+		}
+
+		public override void ShowPopup()
+		{
+			base.ShowPopup();
+			m_popupList = new CheckedListBox { CheckOnClick = true, BorderStyle = System.Windows.Forms.BorderStyle.None, Width = Width, Height = Math.Max(1, Properties.DropDownRows) * 18 };
+			foreach (DevExpress.XtraEditors.Controls.CheckedListBoxItem item in Properties.Items)
+			{
+				m_popupList.Items.Add(item.Description ?? item.Value?.ToString() ?? string.Empty, item.CheckState);
+			}
+			m_popupList.ItemCheck += OnPopupListItemCheck;
+			m_popup = new ToolStripDropDown { Padding = Padding.Empty };
+			m_popup.Items.Add(new ToolStripControlHost(m_popupList) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = m_popupList.Size });
+			m_popup.Closed += delegate { ClosePopup(); };
+			m_popup.Show(this, new Point(0, Height));
+		}
+
+		private void OnPopupListItemCheck(object sender, ItemCheckEventArgs e)
+		{
+			Properties.Items[e.Index].CheckState = e.NewValue;
+			Text = string.Join(Properties.SeparatorChar + " ", Properties.Items.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Description ?? i.Value?.ToString()));
+			Properties.RaiseEditValueChanged(EventArgs.Empty);
+		}
+	}
+}
+
+namespace DevExpress.XtraTreeList
+{
+	public class CustomDrawEmptyAreaEventArgs : EventArgs
+	{
+		public CustomDrawEmptyAreaEventArgs(Graphics graphics, Rectangle bounds)
+		{
+			Graphics = graphics;
+			Bounds = bounds;
+		}
+
+		public Graphics Graphics { get; }
+
+		public Rectangle Bounds { get; }
+
+		public bool Handled { get; set; }
+	}
+
+	public delegate void CustomDrawEmptyAreaEventHandler(object sender, CustomDrawEmptyAreaEventArgs e);
+
+	public class BeforeDragNodeEventArgs : NodeEventArgs
+	{
+		public BeforeDragNodeEventArgs(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+			: base(node)
+		{
+		}
+
+		public bool CanDrag { get; set; } = true;
+	}
+
+	public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
+
+	public class CalcNodeDragImageIndexEventArgs : NodeEventArgs
+	{
+		public CalcNodeDragImageIndexEventArgs(DevExpress.XtraTreeList.Nodes.TreeListNode node, Point ptClient, int imageIndex)
+			: base(node)
+		{
+			PtClient = ptClient;
+			ImageIndex = imageIndex;
+		}
+
+		public Point PtClient { get; }
+
+		public int ImageIndex { get; set; }
+	}
+
+	public delegate void CalcNodeDragImageIndexEventHandler(object sender, CalcNodeDragImageIndexEventArgs e);
+}
+
+namespace DevExpress.XtraBars.Docking
+{
+	public enum DockControllerCommand
+	{
+		Float,
+		Dock,
+		AutoHide,
+		Close,
+		DockAsTabbedDocument
+	}
+
+	public class DockControllerMenu
+	{
+		private readonly List<DockControllerCommand> m_commands = Enum.GetValues(typeof(DockControllerCommand)).Cast<DockControllerCommand>().ToList();
+
+		public IEnumerable<DockControllerCommand> Commands => m_commands;
+
+		public void Remove(DockControllerCommand command)
+		{
+			m_commands.Remove(command);
+		}
+	}
+
+	public class PopupMenuShowingEventArgs : CancelEventArgs
+	{
+		public PopupMenuShowingEventArgs(DockPanel panel, DockControllerMenu menu)
+		{
+			Panel = panel;
+			Menu = menu;
+		}
+
+		public DockPanel Panel { get; }
+
+		public DockControllerMenu Menu { get; }
+	}
+
+	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+	public class CustomDrawEventArgs : EventArgs
+	{
+		public CustomDrawEventArgs(Graphics graphics, Rectangle bounds)
+		{
+			Graphics = graphics;
+			Bounds = bounds;
+		}
+
+		public Graphics Graphics { get; }
+
+		public Rectangle Bounds { get; }
+
+		public bool Handled { get; set; }
+	}
+
+	public delegate void CustomDrawEventHandler(object sender, CustomDrawEventArgs e);
+}
