@@ -41,6 +41,7 @@ using FormsApplication = System.Windows.Forms.Application;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Main form of the Lantaria.Vision application.
     /// </summary>

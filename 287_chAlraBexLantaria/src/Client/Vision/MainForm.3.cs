@@ -29,6 +29,7 @@ using ObvaFen.Plot.Winform.Documents;
 using static System.Windows.Forms.Screen;
 
 namespace ch.AlraBex.Lantaria.Client.Vision {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     public partial class MainForm : LantariaMainForm, IDocumentSeriesProvider, IDocumentLayoutOwner, IVisionWinformApi, ILayoutOperationProvider {
         #region LantariaProjectMainFrame Members
         /// <summary>

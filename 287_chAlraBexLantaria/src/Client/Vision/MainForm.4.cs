@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Forms;
 using ObvaFen.Plot.Winform.Documents;
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
 	public partial class MainForm : LantariaMainForm, IDocumentSeriesProvider, IDocumentLayoutOwner, IVisionWinformApi, ILayoutOperationProvider
 	{
 		#region Private methods

@@ -30,6 +30,7 @@ using Point = System.Drawing.Point;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Represents the View for MVP pattern
     /// </summary>

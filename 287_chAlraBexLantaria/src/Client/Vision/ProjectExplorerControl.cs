@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Client.Vision.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Side panel that binds a tree list to the view model's root node and turns tree gestures
     /// (selection, context menus, Delete key, drag and drop, clipboard) into view model calls.

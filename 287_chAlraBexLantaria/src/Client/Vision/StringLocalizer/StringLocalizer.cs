@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.StringLocalizer
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
 	/// <summary>
 	/// Overrides only the three close commands shown on document tabs; every other DevExpress
 	/// document manager string keeps the library's default text.

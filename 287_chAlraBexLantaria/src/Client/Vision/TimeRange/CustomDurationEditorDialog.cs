@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Client.Vision.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     public partial class CustomDurationEditorDialog : LantariaDialogBox
     {
         /// <summary>

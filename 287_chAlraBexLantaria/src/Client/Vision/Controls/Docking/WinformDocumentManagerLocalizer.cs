@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.Vision.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Controls.Docking
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     internal class WinformDocumentManagerLocalizer : DocumentManagerLocalizer
     {
         /// <summary>

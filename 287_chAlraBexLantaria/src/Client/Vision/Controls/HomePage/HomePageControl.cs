@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Client;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Controls.HomePage
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Displays the Home page intended to connect to servers and display software help video.
     /// </summary>

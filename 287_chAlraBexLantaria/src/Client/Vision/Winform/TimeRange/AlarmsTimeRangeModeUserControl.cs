@@ -26,6 +26,7 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     internal partial class AlarmsTimeRangeModeUserControl : XtraUserControl, ITimeRangeModeUserControl
     {
         #region Fields

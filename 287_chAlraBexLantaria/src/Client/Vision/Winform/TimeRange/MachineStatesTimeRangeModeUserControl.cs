@@ -32,6 +32,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
 	/// <summary>
 	/// This control lists machine state periods for one machine, filtered by state and time span.
 	/// It attaches to the view model on Activate and detaches on Deactivate.

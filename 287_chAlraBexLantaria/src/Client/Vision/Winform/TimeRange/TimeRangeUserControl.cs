@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     public partial class TimeRangeUserControl : XtraUserControl
     {
         private readonly object _sync = new object();
