@@ -23,6 +23,8 @@ public partial class ProjectManager : IDisposable
     public const string CORE_PROJECT_FILENAME = @"\Content\coreProject.xml";
     public const string VERSIONS_FILENAME = @"\Content\versions.xml";
 
+    public const string PROJECT_EXTENSION = ch.AlraBex.Lantaria.Client.CommonConstants.VISION_PROJECT_FILE_EXT;
+
     private const string CONFIGURATION_FILENAME = @"\Content\configuration.xml";
 
     private readonly ICoreProjectManager _coreManager;
