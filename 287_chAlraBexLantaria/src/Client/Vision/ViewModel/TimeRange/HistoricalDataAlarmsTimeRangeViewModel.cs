@@ -340,6 +340,37 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     #endregion //Properties
 
+    public HistoricalDataAlarmsTimeRangeViewModel(DataManager dataManager, ConfigurationTreeModelsMachinesProvider configurationTreeModelsMachinesProvider, ISynchronizeInvoke uithreadInvoker)
+    {
+        _dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
+        _uithreadInvoker = uithreadInvoker;
+        ConfigurationTreeModelsMachinesProvider = configurationTreeModelsMachinesProvider;
+        _statesInfo = new ObservableCollection<MachineStateInfo>();
+        AvailableUnits = new[] { DurationUnit.Day, DurationUnit.Hour, DurationUnit.Minute };
+        _statesManager = new AlarmsTimeRangeModeStatesManager(_dataManager.DataProvider);
+
+        _dataManager.ConfigurationChanged += OnDataManagerConfigurationChanged;
+        _dataManager.EntitiesAdded += OnDataManagerEntitiesAdded;
+        _dataManager.EntitiesRemoved += OnDataManagerEntitiesRemoved;
+        _dataManager.BeginLoadingItems += OnDataManagerBeginLoadingItems;
+        _dataManager.LoadItemsFinished += OnDataManagerLoadItemsFinished;
+
+        ConfigurationTreeModelsMachinesProvider.MachineUnitsSelectionChanged += OnMachineUnitsSelectionChanged;
+
+        _statesManager.LoadItemsFinished += OnStatesManagerLoadItemsFinished;
+        _statesManager.LoadItemsStarted += OnStatesManagerLoadItemsStarted;
+
+        if (_statesManager.ItemCollection != null)
+        {
+            _statesManager.ItemCollection.ItemsAdded += OnStatesManagerItemCollectionItemsAdded;
+            _statesManager.ItemCollection.ItemsUpdated += OnStatesManagerItemCollectionItemsUpdated;
+            _statesManager.ItemCollection.ItemsRemoved += OnStatesManagerItemCollectionItemsRemoved;
+            _statesManager.ItemCollection.ItemsCleared += OnStatesManagerItemCollectionItemsCleared;
+        }
+
+        TimestampTimeZoneReferenceManager.Instance.TimestampTimeZoneChanged += OnTimestampTimeZoneReferenceManagerTimestampTimeZoneChanged;
+    }
+
     #region Public methods
 
     public void Activate()

@@ -42,6 +42,17 @@ public class HistoricalDataCustomTimeRangeViewModel :  IDisposable
 
     public readonly IEnumerable<DurationUnit> AvailableUnits;
 
+    public HistoricalDataCustomTimeRangeViewModel(DataManager dataManager, ISynchronizeInvoke uithreadInvoker)
+    {
+        m_dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
+        m_uithreadInvoker = uithreadInvoker;
+        m_absoluteTimeRanges = new List<HistoricalDataAbsoluteTimeRangeViewModel>();
+        AvailableUnits = new[] { DurationUnit.Day, DurationUnit.Hour, DurationUnit.Minute };
+        m_dataManager.BeginLoadingItems += OnDataManagerBeginLoadingItems;
+        m_dataManager.LoadItemsFinished += OnDataManagerLoadItemsFinished;
+        TimestampTimeZoneReferenceManager.Instance.TimestampTimeZoneChanged += OnTimestampTimeZoneReferenceManagerTimestampTimeZoneChanged;
+    }
+
     public HistoricalDataCustomTimeRangeModel Model
     {
         get

@@ -35,6 +35,16 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange
 
         #endregion Public Events
 
+        public LiveDataTimeRangeViewModel(DataManager dataManager)
+        {
+            _dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
+            AvailableDurationsAndNumberOfItems = new object[] { new Duration(10, DurationUnit.Minute), new Duration(30, DurationUnit.Minute), new Duration(1, DurationUnit.Hour), new Duration(6, DurationUnit.Hour), new Duration(1, DurationUnit.Day) };
+            AvailableIntervalUnits = new[] { DurationUnit.Second, DurationUnit.Minute, DurationUnit.Hour };
+            _dataManager.LoadItemsFinished += OnDataManagerLoadItemsFinished;
+            _dataManager.DataAcquisitionStarted += OnDataManagerDataAcquisitionStarted;
+            _dataManager.DataAcquisitionStopped += OnDataManagerDataAcquisitionStopped;
+        }
+
         #region Public Properties
 
         public LiveDataTimeRangeModel Model
