@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         public DocumentsLayoutModel DocumentsLayoutModel => m_documentsLayoutModel;
 
-        public ProjectTreeNodeViewModel ParentProjectNode => m_parentNode;
+        public ProjectTreeNodeViewModel ProjectExplorerProjectTreeNode => m_parentNode;
 
         public override TreeNodeViewModel ParentNode => m_parentNode;
 
