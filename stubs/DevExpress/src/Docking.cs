@@ -35,7 +35,7 @@ namespace DevExpress.XtraBars.Docking
 		public DockPanel OldPanel { get; }
 	}
 
-	public class DockPanel : Panel
+	public partial class DockPanel : Panel
 	{
 		private DockingStyle m_dock = DockingStyle.Left;
 		private Form m_floatForm;

@@ -163,7 +163,7 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Columns
 {
-	public class OptionsColumn
+	public partial class OptionsColumn
 	{
 		public bool AllowEdit { get; set; } = true;
 

@@ -111,7 +111,7 @@ namespace DevExpress.Utils
 		}
 	}
 
-	public class TextOptions
+	public partial class TextOptions
 	{
 		public HorzAlignment HAlignment { get; set; }
 
@@ -717,7 +717,7 @@ namespace DevExpress.Utils.Paint
 
 namespace DevExpress.Utils.Menu
 {
-	public class DXMenuItem
+	public partial class DXMenuItem
 	{
 		public DXMenuItem()
 		{

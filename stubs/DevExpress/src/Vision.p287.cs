@@ -329,3 +329,140 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public delegate void CustomDrawEventHandler(object sender, CustomDrawEventArgs e);
 }
+
+namespace DevExpress.XtraBars.Docking
+{
+	public partial class DockPanel
+	{
+		public event DockPanelCancelEventHandler ClosingPanel;
+
+		public Guid ID { get; set; }
+
+		public Size OriginalSize { get; set; }
+
+		public Size FloatSize { get; set; }
+
+		public bool FloatVertical { get; set; }
+
+		public bool Tabbed { get; set; }
+
+		public DockVisibility Visibility
+		{
+			get
+			{
+				return Visible ? DockVisibility.Visible : DockVisibility.Hidden;
+			}
+			set
+			{
+				if (value == DockVisibility.Hidden && Visible)
+				{
+					DockPanelCancelEventArgs args = new DockPanelCancelEventArgs(this);
+					ClosingPanel?.Invoke(this, args);
+					if (args.Cancel)
+					{
+						return;
+					}
+				}
+				Visible = value != DockVisibility.Hidden;
+			}
+		}
+	}
+
+	public partial class DockManager
+	{
+		public event SizingEventHandler Sizing;
+
+		public event PopupMenuShowingEventHandler PopupMenuShowing;
+
+		public void ForceInitialize()
+		{
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010
+{
+	public partial class DocumentManager
+	{
+		public void ForceInitialize()
+		{
+		}
+	}
+}
+
+namespace DevExpress.Utils
+{
+	public enum HKeyPrefix
+	{
+		Default,
+		None,
+		Show,
+		Hide
+	}
+
+	public partial class TextOptions
+	{
+		public HKeyPrefix HotkeyPrefix { get; set; }
+	}
+}
+
+namespace DevExpress.Utils.Menu
+{
+	public partial class DXMenuItem
+	{
+		private AppearanceObject m_appearance;
+
+		public AppearanceObject Appearance => m_appearance ?? (m_appearance = new AppearanceObject());
+	}
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+	public partial class OptionsColumn
+	{
+		public bool ShowInExpressionEditor { get; set; } = true;
+	}
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+	public class GridOptionsPrint
+	{
+		public bool PrintHorzLines { get; set; } = true;
+
+		public bool PrintVertLines { get; set; } = true;
+	}
+
+	public partial class GridView
+	{
+		public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
+
+		public event DevExpress.XtraGrid.Views.Base.CustomDrawEventHandler CustomDrawEmptyForeground;
+	}
+}
+
+namespace DevExpress.XtraTreeList
+{
+	public enum DragNodesMode
+	{
+		None,
+		Single,
+		Multiple
+	}
+
+	public class TreeListOptionsDragAndDrop
+	{
+		public DragNodesMode DragNodesMode { get; set; }
+	}
+
+	public partial class TreeList
+	{
+		public TreeListOptionsDragAndDrop OptionsDragAndDrop { get; } = new TreeListOptionsDragAndDrop();
+
+		public event BeforeDragNodeEventHandler BeforeDragNode;
+
+		public event CalcNodeDragImageIndexEventHandler CalcNodeDragImageIndex;
+
+		public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
+	}
+}

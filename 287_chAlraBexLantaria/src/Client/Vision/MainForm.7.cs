@@ -444,9 +444,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			((Control)this).Execute(delegate
 			{
 				// Hover highlighting is skipped for the computer and machinery root nodes.
-				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree && TypeExtension.IsEither<ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode, ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode>(args.Value, (ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode)(object)TreeNode.ComputerNode, (ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode)(object)TreeNode.MachineryNode))
+				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree && TypeExtension.IsEither<ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode, ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode>(args.Data, (ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode)(object)TreeNode.ComputerNode, (ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode)(object)TreeNode.MachineryNode))
 				{
-					UpdateHighlightConfigurationTreeNode(configurationTree, args.Value);
+					UpdateHighlightConfigurationTreeNode(configurationTree, args.Data);
 				}
 			}, _logger);
 		}
@@ -462,7 +462,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			{
 				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree)
 				{
-					UpdateHighlightGridDataEntityItem(configurationTree, args.Value);
+					UpdateHighlightGridDataEntityItem(configurationTree, args.Data);
 				}
 			}, _logger);
 		}
@@ -478,7 +478,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			{
 				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree)
 				{
-					UpdateHighlightGridDataEntityItem(configurationTree, args.Value);
+					UpdateHighlightGridDataEntityItem(configurationTree, args.Data);
 				}
 			}, _logger);
 		}
