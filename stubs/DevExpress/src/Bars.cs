@@ -20,7 +20,8 @@ namespace DevExpress.XtraBars
 		Always,
 		Never,
 		OnlyInCustomizing,
-		OnlyInRuntime
+		OnlyInRuntime,
+		Independent
 	}
 
 	public enum BarDockStyle
@@ -377,7 +378,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarSubItem : BarItem
+	public partial class BarSubItem : BarItem
 	{
 		private BarSubItemLinkCollection m_itemLinks;
 

@@ -466,3 +466,35 @@ namespace DevExpress.XtraTreeList
 		public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
 	}
 }
+
+namespace DevExpress.XtraBars
+{
+	public partial class Bar : BarLinksHolder
+	{
+	}
+
+	public partial class BarSubItem : BarLinksHolder
+	{
+		BarItemLinkReadOnlyCollection BarLinksHolder.ItemLinks => ItemLinks;
+	}
+
+	public partial class BarItemLinkReadOnlyCollection
+	{
+		public BarItemLink Insert(int index, BarItem item)
+		{
+			BarItemLink link = new BarItemLink(this, item, this);
+			InnerList.Insert(Math.Max(0, Math.Min(index, InnerList.Count)), link);
+			item.Links.Add(link);
+			return link;
+		}
+
+		public void Clear()
+		{
+			foreach (BarItemLink link in InnerList)
+			{
+				link.Item?.Links.Remove(link);
+			}
+			InnerList.Clear();
+		}
+	}
+}

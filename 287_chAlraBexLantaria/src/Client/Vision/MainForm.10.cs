@@ -26,6 +26,7 @@ using DevExpress.XtraBars.Docking2010;
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
     using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
+    using CommonResources = ch.AlraBex.Lantaria.Client.Winform.CommonResources;
     using System.Threading.Tasks;
     using SeriesDocument = global::ObvaFen.Plot.Winform.Documents.SeriesDocument;
 

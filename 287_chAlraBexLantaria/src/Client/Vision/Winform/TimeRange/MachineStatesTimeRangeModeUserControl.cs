@@ -33,6 +33,7 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
 	using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
+	using CheckState = System.Windows.Forms.CheckState;
 	/// <summary>
 	/// This control lists machine state periods for one machine, filtered by state and time span.
 	/// It attaches to the view model on Activate and detaches on Deactivate.
