@@ -110,7 +110,7 @@ namespace DevExpress.XtraBars.Docking2010
 
 namespace DevExpress.XtraEditors.Controls
 {
-	public class CheckedListBoxItemCollection : IEnumerable<CheckedListBoxItem>
+	public partial class CheckedListBoxItemCollection : IEnumerable<CheckedListBoxItem>
 	{
 		private readonly List<CheckedListBoxItem> m_items = new List<CheckedListBoxItem>();
 
@@ -496,5 +496,18 @@ namespace DevExpress.XtraBars
 			}
 			InnerList.Clear();
 		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public partial class CheckedListBoxItemCollection
+	{
+		public int Add(object value, CheckState checkState)
+		{
+			return Add(new CheckedListBoxItem(value, value?.ToString(), checkState));
+		}
+
+		public CheckedListBoxItem this[object value] => m_items.FirstOrDefault(i => Equals(i.Value, value));
 	}
 }

@@ -814,7 +814,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // when enabled.
             m_barButtonItemStartStop.Visibility = _uiProjectManager != null &&
                                                   _mainViewModel.CoreManager.Project?.TimeRangeModel?.TimeRangeMode ==
-                                                  TimeRangeMode.Live
+                                                  TimeRangeMode.LiveData
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
 
@@ -867,7 +867,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         {
             // The loading indicator is shown only outside live mode, since in live mode data
             // arrives continuously.
-            m_barEditItemLoadingData.Visibility = _uiProjectManager != null && _mainViewModel.CoreManager.Project?.TimeRangeModel != null && _mainViewModel.CoreManager.Project.TimeRangeModel.TimeRangeMode != TimeRangeMode.Live && isLoadingData
+            m_barEditItemLoadingData.Visibility = _uiProjectManager != null && _mainViewModel.CoreManager.Project?.TimeRangeModel != null && _mainViewModel.CoreManager.Project.TimeRangeModel.TimeRangeMode != TimeRangeMode.LiveData && isLoadingData
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
         }

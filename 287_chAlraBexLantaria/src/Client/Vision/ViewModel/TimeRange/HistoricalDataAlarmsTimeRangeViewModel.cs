@@ -443,7 +443,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
         // mode takes over.
         Model.HistoricalDataCustomTimeRangeModel.TimeRangePeriod = TimeRangePeriod.Absolute;
         Model.HistoricalDataCustomTimeRangeModel.UpdateAbsolutePeriods(statesItems.Select(s => new HistoricalDataCustomTimeRangeModelAbsolutePeriod { FromTime = s.TimeStampBegin, ToTime = s.TimeStampEnd }));
-        Model.TimeRangeMode = TimeRangeMode.AsyncCustom;
+        Model.TimeRangeMode = TimeRangeMode.HistoricalDataBasedOnCustomConfiguration;
     }
 
     public IEnumerable<ILantariaStateItem> GetSelectedStateItemsForCurrentNode()

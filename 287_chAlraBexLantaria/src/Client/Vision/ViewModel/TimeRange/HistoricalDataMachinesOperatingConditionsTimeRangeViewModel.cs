@@ -337,7 +337,7 @@ public class HistoricalDataMachinesOperatingConditionsTimeRangeViewModel : IDisp
     {
         Model.HistoricalDataCustomTimeRangeModel.TimeRangePeriod = TimeRangePeriod.Absolute;
         Model.HistoricalDataCustomTimeRangeModel.UpdateAbsolutePeriods(statesItems.Select(s => new HistoricalDataCustomTimeRangeModelAbsolutePeriod { FromTime = s.TimeStampBegin, ToTime = s.TimeStampEnd }));
-        Model.TimeRangeMode = TimeRangeMode.AsyncCustom;
+        Model.TimeRangeMode = TimeRangeMode.HistoricalDataBasedOnCustomConfiguration;
     }
 
     public IEnumerable<ILantariaStateItem> GetSelectedStateItemsForCurrentMachine()

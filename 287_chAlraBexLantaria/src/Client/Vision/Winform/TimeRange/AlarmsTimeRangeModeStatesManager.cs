@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     case TimeRangeMode.Machine:
                     case TimeRangeMode.Measurement:
                         break;
-                    case TimeRangeMode.HistoricalDataAlarms:
+                    case TimeRangeMode.HistoricalDataBasedOnAlarm:
                         _statesFilterTimeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Interval;
                         // Old items and old targets are cleared before the new ones are added, so
                         // switching machine or point never mixes results.

@@ -101,9 +101,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     // in total. The unlicensed branch only swaps in a notice control.
                     // SetSelectedTimeRangeMode depends on this to find the active mode whatever
                     // the licence or connection state.
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataMachinesOperatingConditions, _machineStatesTimeRangeModeUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataAlarms, _alarmsTimeRangeModeUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataCustomTimeRange, _customTimeRangeModeUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions, _machineStatesTimeRangeModeUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataBasedOnAlarm, _alarmsTimeRangeModeUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataBasedOnCustomConfiguration, _customTimeRangeModeUserControl));
                     
                     // The message is empty when the mode is fully available. Otherwise it holds a
                     // restriction to show alongside the working settings.
@@ -117,9 +117,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     
                     // One notice control is shared by all three historical entries, because they
                     // show the same message.
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataMachinesOperatingConditions, _notLicensedHistoricalDataUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataAlarms, _notLicensedHistoricalDataUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataCustomTimeRange, _notLicensedHistoricalDataUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions, _notLicensedHistoricalDataUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataBasedOnAlarm, _notLicensedHistoricalDataUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataBasedOnCustomConfiguration, _notLicensedHistoricalDataUserControl));
                 }
                 string liveDateInformationMessage;
                 if (this.CanShowLiveDataCriterion(out liveDateInformationMessage))
