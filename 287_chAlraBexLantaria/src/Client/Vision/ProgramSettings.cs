@@ -58,14 +58,14 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             LantariaGuiSettingsManager.Register(SingletonPaneFactory<TimeRangeSettingsPaneFactory>.Instance);
             LantariaGuiSettingsManager.Register(SingletonPaneFactory<GeneralPlotSettingsPaneFactory>.Instance);
 
-            RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.BarPlot, SingletonPaneFactory<BarPlotSettingsPaneFactory>.Instance);
+            RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.BarChartPlot, SingletonPaneFactory<BarPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.SpiderPlot, SingletonPaneFactory<SpiderPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.TablePlot, SingletonPaneFactory<TablePlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.TrendPlot, SingletonPaneFactory<TrendPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.BodePlot, SingletonPaneFactory<BodePlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.PolarPlot, SingletonPaneFactory<PolarPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.CorrelationPlot, SingletonPaneFactory<CorrelationPlotSettingsPaneFactory>.Instance);
-            RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.ShaftPlot, SingletonPaneFactory<ShaftCenterlinePlotSettingsPaneFactory>.Instance);
+            RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.ShaftCenterlinePlot, SingletonPaneFactory<ShaftCenterlinePlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.WaveformPlot, SingletonPaneFactory<WaveformPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.PolarWaveformPlot, SingletonPaneFactory<PolarWaveformPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.OrbitPlot, SingletonPaneFactory<OrbitPlotSettingsPaneFactory>.Instance);

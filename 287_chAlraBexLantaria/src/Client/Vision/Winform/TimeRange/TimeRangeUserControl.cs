@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                 return false;
             }
 
-            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.ClientHistoricalData))
+            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.DisplayHistoricalData))
             {
                 informationMessage = Resources.TimeRangeUserControl_LicenseRestriction_ClientNoHistoricalData;
                 return false;
@@ -247,9 +247,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             switch (historicalDataSupport)
             {
-                case DataSupport.Allowed:
+                case DataSupport.Supported:
                     if (globalIsLocal
-                        || (dataProvider.DataSources.Any(s => ((s.DataSupport.HistoricalData == DataSupport.Allowed) && s.IsLocal))))
+                        || (dataProvider.DataSources.Any(s => ((s.DataSupport.HistoricalData == DataSupport.Supported) && s.IsLocal))))
                     {
                         return true;
                     }
@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                 return false;
             }
 
-            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.ClientLiveData))
+            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.DisplayLiveData))
             {
                 informationMessage = Resources.TimeRangeUserControl_LicenseRestriction_ClientNoLiveData;
                 return false;
@@ -298,13 +298,13 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             switch (liveDataSupport)
             {
-                case DataSupport.Allowed:
+                case DataSupport.Supported:
                     {
                         var isLocal = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.LocalConnectionsOnly);
 
                         // The query is lazy and may be enumerated twice, once by Any and once by
                         // All. Each pass reads DataSources again.
-                        var liveDataSources = dataProvider.DataSources.Where(s => (s.DataSupport.LiveData == DataSupport.Allowed));
+                        var liveDataSources = dataProvider.DataSources.Where(s => (s.DataSupport.LiveData == DataSupport.Supported));
 
                         // Unlike the historical check, the local source only has to be among the
                         // live-capable sources. The source's historical support is not considered.
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                             // the data provider event.
                             if (clientRequestsSupported && serverSupportsDynamicData)
                             {
-                                if (liveDataSources.All(s => (s.DataSupport.DynamicData != DataSupport.Allowed)))
+                                if (liveDataSources.All(s => (s.DataSupport.DynamicData != DataSupport.Supported)))
                                     informationMessage = Resources.TimeRangeUserControl_LicenseRestriction_ServerLiveStaticData;
                             }
                             else if (clientRequestsSupported)
