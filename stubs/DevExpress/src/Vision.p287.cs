@@ -511,3 +511,28 @@ namespace DevExpress.XtraEditors.Controls
 		public CheckedListBoxItem this[object value] => m_items.FirstOrDefault(i => Equals(i.Value, value));
 	}
 }
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+	public class ViewFilter
+	{
+		private readonly ColumnView m_view;
+
+		internal ViewFilter(ColumnView view)
+		{
+			m_view = view;
+		}
+
+		public void Clear()
+		{
+			m_view.ActiveFilterCriteria = null;
+		}
+	}
+
+	public abstract partial class ColumnView
+	{
+		private ViewFilter m_viewFilter;
+
+		public ViewFilter ActiveFilter => m_viewFilter ?? (m_viewFilter = new ViewFilter(this));
+	}
+}

@@ -138,13 +138,13 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Controls.SettingsPanes
             this.m_comboBoxEditTimeZone.Properties.Items.Clear();
 
             this.m_comboBoxEditTimeZone.Properties.Items.Add(new ImageComboBoxItem(
-                TimestampTimeZone.Utc.ToLocalizedString(), TimestampTimeZone.Utc));
+                TimestampTimeZone.UtcTime.ToLocalizedString(), TimestampTimeZone.UtcTime));
 
             this.m_comboBoxEditTimeZone.Properties.Items.Add(new ImageComboBoxItem(
-                TimestampTimeZone.Local.ToLocalizedString(), TimestampTimeZone.Local));
+                TimestampTimeZone.LocalComputerTime.ToLocalizedString(), TimestampTimeZone.LocalComputerTime));
 
             this.m_comboBoxEditTimeZone.Properties.Items.Add(new ImageComboBoxItem(
-                TimestampTimeZone.Service.ToLocalizedString(), TimestampTimeZone.Service));
+                TimestampTimeZone.SiteTime.ToLocalizedString(), TimestampTimeZone.SiteTime));
         }
 
         /// <summary>

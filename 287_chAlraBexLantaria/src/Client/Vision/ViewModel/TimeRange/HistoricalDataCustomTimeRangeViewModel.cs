@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
+using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange;
 
@@ -249,7 +250,7 @@ public class HistoricalDataCustomTimeRangeViewModel :  IDisposable
     public void DataManagerStop()
     {
         // Stops loading but leaves a running filter alone. Cancelling a filter is a separate call.
-        m_dataManager.Stop(stopFilter: false);
+        m_dataManager.Stop(false);
     }
 
     public void DataManagerCancelRunningFilter()

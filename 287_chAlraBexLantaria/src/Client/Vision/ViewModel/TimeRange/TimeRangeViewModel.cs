@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange
         private void OnHistoricalDataAlarmsTimeRangeModelDataCriterionChanged(object sender,
             EventArgs args)
         {
-            if (TimeRangeModel.TimeRangeMode == TimeRangeMode.Alarms)
+            if (TimeRangeModel.TimeRangeMode == TimeRangeMode.HistoricalDataBasedOnAlarm)
             {
                 TimeRangeChanged?.Invoke(this, EventArgs.Empty);
             }

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
