@@ -1,0 +1,267 @@
+using System;
+using System.Windows.Forms;
+
+using ch.AlraBex.Lantaria.Client.Core;
+using ch.AlraBex.Lantaria.Client.DataHandling;
+using ch.AlraBex.Lantaria.Client.DataInterfaces;
+using ch.AlraBex.Lantaria.Client.Vision.ViewModel.DocumentLayout;
+using ch.AlraBex.Lantaria.Client.Winform;
+using ch.AlraBex.Lantaria.Logging;
+using ch.AlraBex.Lantaria.Utility;
+
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking;
+
+namespace ch.AlraBex.Lantaria.Client.Vision
+{
+    public partial class MainForm
+    {
+        private void OnProjectCreated(VisionCoreManager sender, EventArgs args)
+        {
+            this.Execute((Action)HandleProjectCreated, _logger);
+        }
+
+        private void OnProjectOpened(VisionCoreManager sender, EventArgs args)
+        {
+            this.Execute((Action)HandleProjectOpened, _logger);
+        }
+
+        private void OnProjectClosed(ICoreProjectManager sender, EventArgs args)
+        {
+            this.Execute((Action)HandleProjectClosed, _logger);
+        }
+
+        private void OnBeforeProjectClosed(ICoreProjectManager sender, EventArgs args)
+        {
+            this.Execute((Action)HandleBeforeProjectClosed, _logger);
+        }
+
+        private void OnCoreManagerConnectionsChanged(IDataHandlingDataProvider sender, EventArgs args)
+        {
+            this.Execute(() => HandleCoreManagerConnectionsChanged(args), _logger);
+        }
+
+        private void OnCoreManagerDataInterfacesRequireUpdate(ICoreProjectManager sender, DataInterfacesUpdateEventArgs args)
+        {
+            this.Execute(() => HandleDataInterfaceRequiresUpdate(args), _logger);
+        }
+
+        private void OnProjectDisplayedServerNameChanged(VisionCoreManager sender, EventArgs args)
+        {
+            this.Execute((Action)HandleDisplayedServerNameChanged, _logger);
+        }
+
+        private void OnActiveConfigurationChanged(ICoreProjectManager sender, ActiveConfigurationChangedEventArgs args)
+        {
+            this.Execute(() => HandleActiveConfigurationChanged(args.PreviousConfiguration, args.NewConfiguration, args.ConfigurationNodeMatchingInfos), _logger);
+        }
+
+        private void OnDocumentLayoutViewModelAdded(CoreProject sender, DocumentLayoutViewModelAddedEventArgs args)
+        {
+            this.Execute(() => HandleProjectViewModelAdded(args.DocumentLayoutViewModel), _logger);
+        }
+
+        private void OnDocumentLayoutViewModelRemoved(CoreProject sender, DocumentLayoutViewModelRemovedEventArgs args)
+        {
+            this.Execute(() => HandleProjectViewModelRemoved(args.DocumentLayoutViewModel), _logger);
+        }
+
+        private void OnProjectActiveDocumentsLayoutModelChanged(CoreProject sender, EventArgs args)
+        {
+            this.Execute((Action)HandleActiveDocumentsLayoutChanged, _logger);
+        }
+
+        private void OnActiveViewDocumentAdded(IDocumentLayout sender, DocumentAddedEventArgs args)
+        {
+            this.Execute(() => HandleDocumentAdded(sender.DocumentLayoutViewModel.Id, args.Document), _logger);
+        }
+
+        private void OnActiveViewDocumentRemoved(IDocumentLayout sender, DocumentRemovedEventArgs args)
+        {
+            this.Execute(() => HandleDocumentRemoved(sender.DocumentLayoutViewModel.Id, args.Document), _logger);
+        }
+
+        private void OnActiveViewAllDocumentsRemoved(IDocumentLayout sender, EventArgs args)
+        {
+            this.Execute(() => HandleAllDocumentsRemoved(sender.DocumentLayoutViewModel.Id), _logger);
+        }
+
+        private void OnActiveViewActiveDocumentChanged(IDocumentLayout sender, ActiveDocumentChangedEventArgs args)
+        {
+            this.Execute(() => HandleActiveDocumentModelChanged(sender), _logger);
+        }
+
+        private void OnDocumentAndDockPanelManagerActiveDocumentChanged(object sender, ActiveBaseDocumentChangedEventArgs args)
+        {
+            this.Execute((Action)HandleActiveDocumentChanged, _logger);
+        }
+
+        private void OnMainFormDragEnter(object sender, DragEventArgs args)
+        {
+            this.Execute(() => HandleFormDragEnter(args), _logger);
+        }
+
+        private void OnMainFormDragDrop(object sender, DragEventArgs args)
+        {
+            this.Execute(() => HandleFormDragDrop(args), _logger);
+        }
+
+        private void OnNewProjectClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnNewProjectClick));
+            this.ExecuteTask(CreateNewProject, _logger, "Creating a project");
+        }
+
+        private void OnOpenProjectClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnOpenProjectClick));
+            this.Execute((Action)OpenProject, _logger);
+        }
+
+        private void OnCloseProjectClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnCloseProjectClick));
+            this.Execute(() => CloseProject(), _logger);
+        }
+
+        private void OnSaveProjectClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnSaveProjectClick));
+            this.Execute(() => SaveProject(), _logger);
+        }
+
+        private void OnSaveProjectAsClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnSaveProjectAsClick));
+            this.Execute(() => SaveProjectAs(), _logger);
+        }
+
+        private async void OnPrintClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnPrintClick));
+            await Print(true);
+        }
+
+        private void OnPrintPreviewClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnPrintPreviewClick));
+            PrintPreview(true);
+        }
+
+        private void OnExitClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnExitClick));
+            Close();
+        }
+
+        private void OnBarButtonItemStartStopItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemStartStopItemClick));
+            this.Execute((Action)TogglePauseResume, _logger);
+        }
+
+        private void OnBarButtonItemUnitPreferencesItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemUnitPreferencesItemClick));
+            this.Execute((Action)DisplayUnitPreferences, _logger);
+        }
+
+        private void OnBtnToolsOptionsClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBtnToolsOptionsClick));
+            this.Execute((Action)DisplaySettingsDialogBox, _logger);
+        }
+
+        private void OnDataSourceManagerClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnDataSourceManagerClick));
+            this.Execute((Action)OpenDataSourceManager, _logger);
+        }
+
+        private void OnBarButtonItemReportClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemReportClick));
+            CreateReport();
+        }
+
+        private void OnDockClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnDockClick));
+            this.Execute((Action)DockActiveDockPanel, _logger);
+        }
+
+        private void OnDockTabbedClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnDockTabbedClick));
+            this.Execute((Action)DockActiveDocument, _logger);
+        }
+
+        private void OnFloatClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnFloatClick));
+            this.Execute((Action)SetFloating, _logger);
+        }
+
+        private void OnBarButtonItemFullScreenItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemFullScreenItemClick));
+            this.Execute((Action)HandleUpdateFullScreenMode, _logger);
+        }
+
+        private void OnBarButtonItemHardwareViewClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemHardwareViewClick));
+            this.Execute(() => SetHardwareViewDockingPanelVisibility(DockVisibility.Visible), _logger);
+        }
+
+        private void OnBarButtonItemMachineryViewClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemMachineryViewClick));
+            this.Execute(() => SetMachineryViewDockingPanelVisibility(DockVisibility.Visible), _logger);
+        }
+
+        private void OnBarButtonItemProjectExplorerItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemProjectExplorerItemClick));
+            this.Execute(() => SetProjectManagerDockingPanelVisibility(DockVisibility.Visible), _logger);
+        }
+
+        private void OnBarButtonItemTimeRangeClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemTimeRangeClick));
+            this.Execute(() => SetTimeRangeDockingPanelVisibility(DockVisibility.Visible), _logger);
+        }
+
+        private void OnBarButtonItemCutItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemCutItemClick));
+            this.Execute(() => _clipboardController.ActiveClipboardEditableControl?.Cut(), _logger);
+        }
+
+        private void OnBarButtonItemCopyItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemCopyItemClick));
+            this.Execute(() => _clipboardController.ActiveClipboardEditableControl?.Copy(), _logger);
+        }
+
+        private void OnBarButtonItemPasteItemClick(object sender, ItemClickEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemPasteItemClick));
+            this.Execute(() => _clipboardController.ActiveClipboardEditableControl?.Paste(), _logger);
+        }
+
+        private void OnHelpButtonItemClick(object sender, ItemClickEventArgs e)
+        {
+            if (e.Item.Tag is ch.AlraBex.Lantaria.Actions.HelpAction helpAction)
+            {
+                UserActionLogger.Log(nameof(MainForm), nameof(OnHelpButtonItemClick), helpAction.Name);
+                this.Execute(() => ExecuteHelpAction(helpAction), _logger);
+            }
+        }
+
+        private void ExecuteHelpAction(ch.AlraBex.Lantaria.Actions.HelpAction helpAction)
+        {
+            LantariaHelp.HandleOnHelpActionAsked(helpAction);
+        }
+    }
+}
