@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.Client.Core;
+using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.DocumentLayout;
@@ -16,6 +17,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 {
     public partial class MainForm
     {
+        private bool? IsClosedAfterShuttingDown { get; set; }
+
+        private CoreProject CurrentProject => _mainViewModel.CoreManager?.Project;
+
         private void OnProjectCreated(VisionCoreManager sender, EventArgs args)
         {
             this.Execute((Action)HandleProjectCreated, _logger);
@@ -257,6 +262,52 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 UserActionLogger.Log(nameof(MainForm), nameof(OnHelpButtonItemClick), helpAction.Name);
                 this.Execute(() => ExecuteHelpAction(helpAction), _logger);
             }
+        }
+
+        private void OnPlottingBarButtonItemClick(object sender, ItemClickEventArgs e)
+        {
+            if (e.Item.Tag is IDocumentType documentType)
+            {
+                UserActionLogger.Log(nameof(MainForm), nameof(OnPlottingBarButtonItemClick), documentType.Name);
+                this.Execute(() => CreateDocument(documentType), _logger);
+            }
+        }
+
+        private void OnCoreProjectModifiedStatusChanged(ICoreProject sender, EventArgs args)
+        {
+            this.Execute((Action)SetApplicationTitle, _logger);
+        }
+
+        private void OnProjectNameChanged(ICoreProject sender, EventArgs args)
+        {
+            this.Execute((Action)SetApplicationTitle, _logger);
+        }
+
+        private void OnMnuWindowGetItemData(object sender, EventArgs e)
+        {
+            this.Execute((Action)SetWindowMenuState, _logger);
+        }
+
+        private void OnMainViewModelDocumentLayoutsViewModelsInitialized(object sender, EventArgs e)
+        {
+            this.Execute((Action)InitializeDocumentLayouts, _logger);
+        }
+
+        private void OnMainViewModelTimeRangeModeInitialized(object sender, EventArgs e)
+        {
+            this.Execute((Action)RegisterTimeRangeModel, _logger);
+        }
+
+        private void OnMainFormClosing(object sender, FormClosingEventArgs e)
+        {
+            UserActionLogger.Log(nameof(MainForm), nameof(OnMainFormClosing));
+            if (IsClosedAfterShuttingDown == null && !DoCloseProject())
+            {
+                e.Cancel = true;
+                return;
+            }
+
+            HandleShuttingDown();
         }
 
         private void ExecuteHelpAction(ch.AlraBex.Lantaria.Actions.HelpAction helpAction)
