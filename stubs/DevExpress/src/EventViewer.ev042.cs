@@ -252,7 +252,7 @@ namespace DevExpress.XtraBars.Docking2010
 
 namespace DevExpress.XtraBars.Docking2010.Views
 {
-	public class PopupMenuShowingEventArgs : CancelEventArgs
+	public partial class PopupMenuShowingEventArgs : CancelEventArgs
 	{
 	}
 

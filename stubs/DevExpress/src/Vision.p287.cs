@@ -536,3 +536,51 @@ namespace DevExpress.XtraGrid.Views.Base
 		public ViewFilter ActiveFilter => m_viewFilter ?? (m_viewFilter = new ViewFilter(this));
 	}
 }
+
+namespace DevExpress.XtraBars.Docking
+{
+	public partial class DockPanel
+	{
+		public DockPanel ParentPanel => Parent as DockPanel;
+
+		public int Index
+		{
+			get
+			{
+				return Parent?.Controls.GetChildIndex(this) ?? -1;
+			}
+			set
+			{
+				Parent?.Controls.SetChildIndex(this, value);
+			}
+		}
+	}
+
+	public partial class DockManager
+	{
+		public void SaveLayoutToStream(System.IO.Stream stream)
+		{
+			SaveToStream(stream);
+		}
+
+		public void BeginInit()
+		{
+			BeginUpdate();
+		}
+
+		public void EndInit()
+		{
+			EndUpdate();
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views
+{
+	public partial class PopupMenuShowingEventArgs
+	{
+		private DevExpress.Utils.Menu.DXPopupMenu m_menu;
+
+		public DevExpress.Utils.Menu.DXPopupMenu Menu => m_menu ?? (m_menu = new DevExpress.Utils.Menu.DXPopupMenu());
+	}
+}
