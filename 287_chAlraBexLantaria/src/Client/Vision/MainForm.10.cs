@@ -4,55 +4,30 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.NetworkCommunication;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Winform;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Plot.Winform;
-using ch.AlraBex.Lantaria.Client.Series.Files;
-using ch.AlraBex.Lantaria.Client.Svm;
-using ch.AlraBex.Lantaria.Client.Vision.Framework;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
 using ch.AlraBex.Lantaria.Client.Winform;
-using ch.AlraBex.Lantaria.Client.Winform.Diagnoser;
-using ch.AlraBex.Lantaria.Client.Winform.Framework;
-using ch.AlraBex.Lantaria.Configuration.Datamodel;
-using ch.AlraBex.Lantaria.Configuration.Datamodel.Device;
-using ch.AlraBex.Lantaria.Configuration.Datamodel.Vision;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.Diagnostic.Common;
-using ch.AlraBex.Lantaria.Diagnostic.Definitions;
-using ch.AlraBex.Lantaria.Diagnostic.Winform.Providers;
-using ch.AlraBex.ObvaFen;
-using ch.AlraBex.Lantaria.DynamicPropertyGrid;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.GuiInterfaces;
-using ch.AlraBex.Lantaria.GuiInterfaces.Base;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.Print;
 using ch.AlraBex.Lantaria.Utility;
 using ch.AlraBex.Lantaria.Vision;
-using ch.AlraBex.Lantaria.Vision.ConfigurationDataModel;
-using ch.AlraBex.Lantaria.Vision.Documents;
-using ch.AlraBex.Lantaria.Vision.Services.Communication.Definition.Dto.Appointment;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
-using DevExpress.XtraBars.ToolbarForm;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
+    using CommonResources = ch.AlraBex.Lantaria.Client.Winform.CommonResources;
     using System.Threading.Tasks;
-    using ch.AlraBex.Lantaria.Client.Vision.Print;
-    using ch.AlraBex.ObvaFen.Packaging;
-    using ch.AlraBex.Lantaria.Vision.PredefinedData;
-    using ch.AlraBex.Lantaria.Vision.PrintSettings;
     using SeriesDocument = global::ObvaFen.Plot.Winform.Documents.SeriesDocument;
 
     /// <summary>
@@ -205,97 +180,6 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // Invoke is synchronous, so e.Cancel is set on the interface thread before this
             // handler returns, where the docking code can still read it.
             this.Invoke(() => e.Cancel = !IsMinDimensionRespected(e.SizingSide, e.NewSize.Width, e.NewSize.Height, e.Panel));
-        }
-
-        private bool CreateNewProject(IEnumerable<IDataInterface> dataInterfaces, string projectName)
-        {
-            this.InvokeIfRequired(() =>
-            {
-                this.SetDockPanelsVisibility(visible: false);
-                this.ShowHomePage();
-                this._uiProjectManager?.Close();
-            });
-
-            this._mainViewModel.Create();
-
-            // A return inside the invoked lambda only leaves the lambda, so this flag carries the
-            // early exit out to the method.
-            var mustReturn = false;
-            this.InvokeIfRequired(() =>
-            {
-                if (dataInterfaces == null)
-                {
-                    // if no predefined data interface is present, show the wizard to create one.
-                    using (GuiDataInterfaceCreatorWizard guiDataInterfaceCreatorWizard = new GuiDataInterfaceCreatorWizard())
-                    {
-                        // Dropping onto the main form is switched off while the modal wizard is
-                        // open and turned back on whatever the dialog result.
-                        this.AllowDrop = false;
-                        var result = guiDataInterfaceCreatorWizard.ShowDialog(this);
-                        this.AllowDrop = true;
-
-                        if (result != DialogResult.OK)
-                        {
-                            this.ShowHomePage();
-                            mustReturn = true;
-                            return;
-                        }
-
-                        dataInterfaces = guiDataInterfaceCreatorWizard.CreatedDataInterfaces;
-                    }
-                }
-
-                // The licence check runs after the wizard, so interfaces created there are checked
-                // as well as predefined ones. Without the remote access permission, any non-local
-                // interface aborts the creation.
-                if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LantariaFunctionality.RemoteAccessPermission))
-                {
-                    var hasRemote = dataInterfaces.Any(i => !i.IsLocal);
-                    if (hasRemote)
-                    {
-                        LantariaMessageBox.ShowError(CommonResources.InvalidRemoteAccessPermissionTitle, CommonResources.InvalidRemoteAccessPermissionText);
-                        mustReturn = true;
-                        return;
-                    }
-                }
-
-                this.HideHomePage();
-
-                this.ResetLayout();
-            });
-
-            if (mustReturn)
-            {
-                // True is returned on both the cancelled and the completed path, so callers cannot
-                // tell them apart by the result.
-                return true;
-            }
-
-            // The document manager is built outside the invoked block and only registered on the
-            // interface thread below.
-            var documentManager = this.CreateDocumentManager();
-            this._uiProjectManager = new UIProjectManager(documentManager, this.m_barManager, this._mainViewModel.ProjectManager);
-
-            this.m_dockManager.ForceInitialize();
-
-            this.InvokeIfRequired(() =>
-            {
-                // The manager is registered under the active layout id before ChangeActiveView,
-                // which switches by that same id.
-                this.AddDocumentManager(this.CurrentProject.ActiveDocumentsLayoutModel.Id, documentManager);
-
-                this._documentAndDockPanelManager.ChangeActiveView(this.CurrentProject.ActiveDocumentsLayoutModel.Id);
-
-                this.UpdateStatusbarToolbarsAndMenu();
-                this.LayoutComponents();
-
-                // A new project shows the data-entity filter. An opened project takes the stored
-                // flag instead.
-                this._showDataEntityFilter = true;
-                this.UpdateDataEntityFilterVisibility();
-            });
-
-            return true;
         }
 
         private void HandleProjectOpenFinishedInSuccess(string fileName)

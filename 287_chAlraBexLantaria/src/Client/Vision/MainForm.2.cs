@@ -6,20 +6,13 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ch.dormero.FunctionLogic;
-using ch.AlraBex.FabMetrics;
 using ch.AlraBex.Lantaria.Actions;
-using ch.AlraBex.Lantaria.Client.Collections;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
-using ch.AlraBex.Lantaria.Client.FormattedString;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Plot.Library;
 using ch.AlraBex.Lantaria.Client.Series;
-using ch.AlraBex.Lantaria.Client.Vision.Assistants;
 using ch.AlraBex.Lantaria.Client.Vision.Controls.HomePage;
-using ch.AlraBex.Lantaria.Client.Vision.Forms;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
 using ch.AlraBex.Lantaria.Client.Winform;
@@ -28,33 +21,19 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.DataExport.Binding;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Logging;
-using ch.AlraBex.Lantaria.Protocol.FormattedString;
-using ch.AlraBex.Lantaria.Security.AccessControl;
-using ch.AlraBex.Lantaria.Security.Cryptography;
 using ch.AlraBex.Lantaria.Utility;
-using ch.AlraBex.Lantaria.VisionServices.Communication;
-using ch.AlraBex.Lantaria.VisionServices.Communication.Client;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views;
-using DevExpress.XtraBars.Docking2010.Views.Widget;
 using DevExpress.XtraEditors;
 using Prism;
 using Prism.Events;
 using Lantaria.Client;
-using Lantaria.Client.Filters;
-using Lantaria.Common.Configuration;
-using Lantaria.Common.Windows;
-using Lantaria.Configuration;
-using Lantaria.Configuration.Utils;
 using ObvaFen.Plot.Winform.Documents;
-using Lantaria.Forms;
-using Lantaria.Logging;
 using Lantaria.Winform;
 using TreeList = DevExpress.XtraTreeList.TreeList;
 using IMessageFilter = System.Windows.Forms.IMessageFilter;
@@ -62,6 +41,7 @@ using FormsApplication = System.Windows.Forms.Application;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Main form of the Lantaria.Vision application.
     /// </summary>
@@ -530,77 +510,6 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // The open runs inside ExecuteTask with logging, and it relies on the caller, such as
             // OnLoad, to catch ArgumentException.
             this.ExecuteTask(() => { OpenProject(fileName); }, _logger, "Opening project");
-        }
-
-        private void OpenProject(string fileName)
-        {
-            if (fileName == null)
-            {
-                throw new ArgumentNullException(nameof(fileName));
-            }
-
-            var mustContinue = true;
-            // A close prompt is only needed when a project is already loaded; declining it stops
-            // the open.
-            if (_uiProjectManager != null)
-            {
-                mustContinue = CloseProject(false);
-            }
-
-            if (mustContinue)
-            {
-                this.InvokeIfRequired(() =>
-                {
-                    m_barPlotting.Visible = true;
-                    var documentManager = CreateDocumentManager();
-                    _uiProjectManager = new UIProjectManager(documentManager, m_barManager, _mainViewModel.ProjectManager);
-
-                    // A false result means the file could not be parsed, and the message shown
-                    // depends on the application generation.
-                    if (!_uiProjectManager.Open(fileName, out var unresolvedReferences))
-                    {
-                        UserActionLogger.Log("OnOpenProject.", "File \"{0}\" could not be parsed.", fileName);
-                        if (Equals(LantariaEnvironment.Instance.ApplicationGeneration, Generation.Old))
-                        {
-                            LantariaMessageBox.ShowError(Resources.InvalidProjectFile, Resources.Error);
-                        }
-                        else
-                        {
-                            MessageBox.Show(
-                                Resources.IncompatibleXppFile,
-                                Resources.Error,
-                                MessageBoxButtons.OK,
-                                MessageBoxIcon.Error);
-                        }
-                    }
-                    else
-                    {
-                        if (unresolvedReferences.Count > 0)
-                        {
-                            // Each missing reference is listed by its alias when it has one,
-                            // otherwise by its plain text, while the formatted text is kept for
-                            // display.
-                            LantariaMessageBox.Show(
-                                MainFormResources.ReferenceCannotBeFoundMessage.ToFormattedString(string.Join((FormattedStringData) MainFormResources.FileNameListItemSeparator, unresolvedReferences.Select(r => new FormattedStringData {Text = (r.Alias ?? r.Text.UnicodeText), FormattedText = r.Text}))),
-                                MainFormResources.ReferenceCannotBeFoundTitle,
-                                MessageBoxButton.OK,
-                                MessageBoxImage.Error);
-
-                            Hide();
-                        }
-
-                        // The file goes to the recent list even when some references were
-                        // unresolved, as long as parsing succeeded.
-                        ClientAccessHistory.Instance.TouchProject(new FileEntry(_uiProjectManager.FileName));
-                        RefreshRecentProjectsMenu();
-
-                    }
-
-                    // The home page is hidden even after a parse failure, so the plotting area
-                    // stays shown with an empty manager.
-                    HideHomePage();
-                });
-            }
         }
 
         #region file loading

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking2010.Views;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Vision.Forms;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
@@ -12,6 +11,7 @@ using ch.AlraBex.Lantaria.Forms;
 using ObvaFen.Plot.Winform.Documents;
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
 	public partial class MainForm : LantariaMainForm, IDocumentSeriesProvider, IDocumentLayoutOwner, IVisionWinformApi, ILayoutOperationProvider
 	{
 		#region Private methods

@@ -5,53 +5,32 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Commands;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Base;
 using DevExpress.XtraBars.Docking2010.Views;
-using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
-using DevExpress.XtraBars.Docking2010.Views.Widget;
 using DevExpress.XtraEditors;
 using ObvaFen.Plot.Winform;
 using ObvaFen.Plot.Winform.Documents;
-using ObvaFen.Plot.Winform.Testing.Extensions;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Winform;
 using ch.AlraBex.Lantaria.Client.Vision;
-using ch.AlraBex.Lantaria.Client.Vision.Models;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
-using ch.AlraBex.Lantaria.Client.Vision.Reporting;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Core;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Communication.UdpCommunication.Winform;
-using ch.AlraBex.RalroRen;
-using ch.AlraBex.Lantaria.Device.Winform;
-using ch.AlraBex.ObvaFen.Winform;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.Tools;
-using ch.AlraBex.Lantaria.Tools.Csv;
-using ch.AlraBex.Lantaria.IO;
-using ch.AlraBex.Services.Winform.Presenters;
-using ch.AlraBex.Services.Winform.Views;
 using ch.AlraBex.Lantaria.Client.Vision.Services;
 using ch.AlraBex.Lantaria.Configuration;
-using ch.AlraBex.Lantaria.Engineering;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Tools.DataExport;
 using ch.AlraBex.Lantaria.Forms.Options;
-using ch.AlraBex.Lantaria.Tools.Csv.Plot;
-using ch.AlraBex.Lantaria.Tools.Csv.Prediag;
-using ch.AlraBex.Lantaria.Tools.Csv.Series;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
-using SortOrder = ch.AlraBex.Lantaria.Components.Plot.SortOrder;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Represents the View for MVP pattern
     /// </summary>
@@ -835,7 +814,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // when enabled.
             m_barButtonItemStartStop.Visibility = _uiProjectManager != null &&
                                                   _mainViewModel.CoreManager.Project?.TimeRangeModel?.TimeRangeMode ==
-                                                  TimeRangeMode.Live
+                                                  TimeRangeMode.LiveData
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
 
@@ -888,7 +867,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         {
             // The loading indicator is shown only outside live mode, since in live mode data
             // arrives continuously.
-            m_barEditItemLoadingData.Visibility = _uiProjectManager != null && _mainViewModel.CoreManager.Project?.TimeRangeModel != null && _mainViewModel.CoreManager.Project.TimeRangeModel.TimeRangeMode != TimeRangeMode.Live && isLoadingData
+            m_barEditItemLoadingData.Visibility = _uiProjectManager != null && _mainViewModel.CoreManager.Project?.TimeRangeModel != null && _mainViewModel.CoreManager.Project.TimeRangeModel.TimeRangeMode != TimeRangeMode.LiveData && isLoadingData
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
         }

@@ -6,10 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
 using ch.AlraBex.Lantaria.Client.Plot;
-using ch.AlraBex.Lantaria.Client.Vision.ViewModel.ProjectExplorer;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Common.Windows;
 using ch.AlraBex.Lantaria.Controls;
@@ -19,6 +17,7 @@ using ch.AlraBex.Lantaria.Client.Vision.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     /// <summary>
     /// Side panel that binds a tree list to the view model's root node and turns tree gestures
     /// (selection, context menus, Delete key, drag and drop, clipboard) into view model calls.

@@ -4,11 +4,9 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Client.Vision.DataHandling;
-using ch.AlraBex.Lantaria.Client.Vision.SeriesProvider;
 using ch.AlraBex.Lantaria.Client.Vision.Settings;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.DocumentLayout;
-using ch.AlraBex.Lantaria.Client.Vision.ViewModel.ProjectExplorer;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Interfaces;
@@ -18,19 +16,17 @@ using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Controls.ConfigurationTree;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
-using ch.AlraBex.Lantaria.Plot;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.TimeDisplay;
-using ch.AlraBex.Lantaria.Vision.Services.Communication.Service;
 using Prism.Ioc;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ObvaFen.Plot.Definitions;
 using ObvaFen.Plot.Winform;
 using ObvaFen.Plot.Winform.ViewModel;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Service;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel
 {

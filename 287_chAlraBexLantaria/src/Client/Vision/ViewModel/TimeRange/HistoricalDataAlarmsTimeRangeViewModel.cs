@@ -1,8 +1,8 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.DataHandling;
+using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.Plot.Helpers;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -29,9 +29,9 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     private readonly ISynchronizeInvoke _uithreadInvoker;
 
-    private readonly ObservableCollection<StateInfo> _statesInfo;
+    private readonly ObservableCollection<MachineStateInfo> _statesInfo;
 
-    private ReadOnlyObservableCollection<StateInfo> _readOnlyStatesInfo;
+    private ReadOnlyObservableCollection<MachineStateInfo> _readOnlyStatesInfo;
 
     public readonly IEnumerable<DurationUnit> AvailableUnits;
 
@@ -86,7 +86,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     public ConfigurationTreeModelsMachinesProvider ConfigurationTreeModelsMachinesProvider { get; set; }
 
-    public ReadOnlyObservableCollection<StateInfo> StatesInfo
+    public ReadOnlyObservableCollection<MachineStateInfo> StatesInfo
     {
         get
         {
@@ -94,7 +94,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             // change without being able to edit it.
             if (_readOnlyStatesInfo == null)
             {
-                _readOnlyStatesInfo = new ReadOnlyObservableCollection<StateInfo>(_statesInfo);
+                _readOnlyStatesInfo = new ReadOnlyObservableCollection<MachineStateInfo>(_statesInfo);
             }
 
             return _readOnlyStatesInfo;
@@ -340,6 +340,37 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     #endregion //Properties
 
+    public HistoricalDataAlarmsTimeRangeViewModel(DataManager dataManager, ConfigurationTreeModelsMachinesProvider configurationTreeModelsMachinesProvider, ISynchronizeInvoke uithreadInvoker)
+    {
+        _dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
+        _uithreadInvoker = uithreadInvoker;
+        ConfigurationTreeModelsMachinesProvider = configurationTreeModelsMachinesProvider;
+        _statesInfo = new ObservableCollection<MachineStateInfo>();
+        AvailableUnits = new[] { DurationUnit.Day, DurationUnit.Hour, DurationUnit.Minute };
+        _statesManager = new AlarmsTimeRangeModeStatesManager(_dataManager.DataProvider);
+
+        _dataManager.ConfigurationChanged += OnDataManagerConfigurationChanged;
+        _dataManager.EntitiesAdded += OnDataManagerEntitiesAdded;
+        _dataManager.EntitiesRemoved += OnDataManagerEntitiesRemoved;
+        _dataManager.BeginLoadingItems += OnDataManagerBeginLoadingItems;
+        _dataManager.LoadItemsFinished += OnDataManagerLoadItemsFinished;
+
+        ConfigurationTreeModelsMachinesProvider.MachineUnitsSelectionChanged += OnMachineUnitsSelectionChanged;
+
+        _statesManager.LoadItemsFinished += OnStatesManagerLoadItemsFinished;
+        _statesManager.LoadItemsStarted += OnStatesManagerLoadItemsStarted;
+
+        if (_statesManager.ItemCollection != null)
+        {
+            _statesManager.ItemCollection.ItemsAdded += OnStatesManagerItemCollectionItemsAdded;
+            _statesManager.ItemCollection.ItemsUpdated += OnStatesManagerItemCollectionItemsUpdated;
+            _statesManager.ItemCollection.ItemsRemoved += OnStatesManagerItemCollectionItemsRemoved;
+            _statesManager.ItemCollection.ItemsCleared += OnStatesManagerItemCollectionItemsCleared;
+        }
+
+        TimestampTimeZoneReferenceManager.Instance.TimestampTimeZoneChanged += OnTimestampTimeZoneReferenceManagerTimestampTimeZoneChanged;
+    }
+
     #region Public methods
 
     public void Activate()
@@ -363,7 +394,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
         InvokeActionInUiThread(_statesInfo.Clear);
     }
 
-    public void RemoveStateInfos(IEnumerable<StateInfo> stateInfos)
+    public void RemoveStateInfos(IEnumerable<MachineStateInfo> stateInfos)
     {
         InvokeActionInUiThread(() => stateInfos.ForEach(s => _statesInfo.Remove(s)));
     }
@@ -412,7 +443,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
         // mode takes over.
         Model.HistoricalDataCustomTimeRangeModel.TimeRangePeriod = TimeRangePeriod.Absolute;
         Model.HistoricalDataCustomTimeRangeModel.UpdateAbsolutePeriods(statesItems.Select(s => new HistoricalDataCustomTimeRangeModelAbsolutePeriod { FromTime = s.TimeStampBegin, ToTime = s.TimeStampEnd }));
-        Model.TimeRangeMode = TimeRangeMode.AsyncCustom;
+        Model.TimeRangeMode = TimeRangeMode.HistoricalDataBasedOnCustomConfiguration;
     }
 
     public IEnumerable<ILantariaStateItem> GetSelectedStateItemsForCurrentNode()
@@ -449,7 +480,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             // Add only selected items that are not already listed, matching on begin timestamp
             // plus entity identifier, newest first, so selected items outside the loaded page
             // still show up.
-            selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new StateInfo(item)));
+            selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new MachineStateInfo(item)));
             //Remove the stateInfos that are neither loaded nor selected
             ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems;
             // Iterate over a snapshot (ToArray) because the loop removes from the same
@@ -642,7 +673,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
             foreach (ILantariaStateItem i in args.Items)
             {
-                _statesInfo.Add(new StateInfo(i));
+                _statesInfo.Add(new MachineStateInfo(i));
 
                 if (selectedStateItems.ContainsKey(i.Identifier))
                 {
@@ -678,14 +709,14 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
             foreach (ILantariaStateItem stateItem in args.Items)
             {
-                StateInfo stateInfo = _statesInfo.FirstOrDefault(si => si.StateItem.Identifier.Equals(stateItem.Identifier));
+                MachineStateInfo stateInfo = _statesInfo.FirstOrDefault(si => si.StateItem.Identifier.Equals(stateItem.Identifier));
 
                 if (stateInfo != null)
                 {
                     int i = _statesInfo.IndexOf(stateInfo);
                     // Replace by index rather than remove and add so the row keeps its position in
                     // the list.
-                    _statesInfo[i] = new StateInfo(stateItem);
+                    _statesInfo[i] = new MachineStateInfo(stateItem);
                 }
 
                 if (selectedStateItems.ContainsKey(stateItem.Identifier))
@@ -719,7 +750,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
                 {
                     // Snapshot before removing; every listed entry with a matching identifier
                     // goes, so duplicates are removed too.
-                    foreach (StateInfo si in _statesInfo.ToArray().Where(s => s.StateItem.Identifier.Equals(stateItem.Identifier)))
+                    foreach (MachineStateInfo si in _statesInfo.ToArray().Where(s => s.StateItem.Identifier.Equals(stateItem.Identifier)))
                     {
                         _statesInfo.Remove(si);
                     }

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
+using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange;
 
@@ -41,6 +42,17 @@ public class HistoricalDataCustomTimeRangeViewModel :  IDisposable
     private readonly List<HistoricalDataAbsoluteTimeRangeViewModel> m_absoluteTimeRanges;
 
     public readonly IEnumerable<DurationUnit> AvailableUnits;
+
+    public HistoricalDataCustomTimeRangeViewModel(DataManager dataManager, ISynchronizeInvoke uithreadInvoker)
+    {
+        m_dataManager = dataManager ?? throw new ArgumentNullException(nameof(dataManager));
+        m_uithreadInvoker = uithreadInvoker;
+        m_absoluteTimeRanges = new List<HistoricalDataAbsoluteTimeRangeViewModel>();
+        AvailableUnits = new[] { DurationUnit.Day, DurationUnit.Hour, DurationUnit.Minute };
+        m_dataManager.BeginLoadingItems += OnDataManagerBeginLoadingItems;
+        m_dataManager.LoadItemsFinished += OnDataManagerLoadItemsFinished;
+        TimestampTimeZoneReferenceManager.Instance.TimestampTimeZoneChanged += OnTimestampTimeZoneReferenceManagerTimestampTimeZoneChanged;
+    }
 
     public HistoricalDataCustomTimeRangeModel Model
     {
@@ -238,7 +250,7 @@ public class HistoricalDataCustomTimeRangeViewModel :  IDisposable
     public void DataManagerStop()
     {
         // Stops loading but leaves a running filter alone. Cancelling a filter is a separate call.
-        m_dataManager.Stop(stopFilter: false);
+        m_dataManager.Stop(false);
     }
 
     public void DataManagerCancelRunningFilter()

@@ -1,13 +1,9 @@
-using ch.AlraBex.Lantaria.Client.Plot.Helpers;
+using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider.Extensions;
-using ch.AlraBex.Lantaria.Common.Configuration.StatesDefinitionProvider.Helpers;
 using ch.AlraBex.Lantaria.Logging;
 using ch.AlraBex.Lantaria.TimeDisplay;
 
@@ -17,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -32,7 +27,8 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
-    internal partial class AlarmsTimeRangeModeUserControl : XtraUserControl, ILiveDataTimeRangeMode
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
+    internal partial class AlarmsTimeRangeModeUserControl : XtraUserControl, ITimeRangeModeUserControl
     {
         #region Fields
 
@@ -778,7 +774,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
         void OnGridViewAlarmsDoubleClick(object sender, EventArgs eventArgs)
         {
-            string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {StateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
+            string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {MachineStateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
             UserActionLogger.Log("Alarms enlarged", "User enlarged the alarms: {0}.", new object[] { string.Join(", ", states) });
             SetSelectedStates();
         }
@@ -787,7 +783,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
         {
             if (keyEventArgs.KeyCode == Keys.Enter)
             {
-                string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {StateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
+                string[] states = GetSelectedStates().Select(si => $"{((LantariaAlarmStateValue)si.StateValue).GetName(false)} @  {si.TimeStampBegin} @  {MachineStateInfo.GetDuration(si.TimeStampEnd.ToUniversalTime() - si.TimeStampBegin.ToUniversalTime(), false)}").ToArray();
                 UserActionLogger.Log("Alarms selected", "User selected the alarms: {0}.", new object[] { string.Join(", ", states) });
                 SetSelectedStates();
             }
@@ -867,7 +863,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             {
                 // Rows whose item is no longer in the manager's collection are dropped first, so
                 // the next page lines up with the collection and not with stale rows.
-                StateInfo[] statesInfoToRemove = _viewModel.StatesInfo.Where((stateInfo) => (!stateItems.Any(stateInfo.Is))).ToArray();
+                MachineStateInfo[] statesInfoToRemove = _viewModel.StatesInfo.Where((stateInfo) => (!stateItems.Any(stateInfo.Is))).ToArray();
                 _viewModel.RemoveStateInfos(statesInfoToRemove);
 
                 this.ExecuteTask(() =>
@@ -1045,7 +1041,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             if (info.InRowCell)
             {
                 // Only hover over a row cell gets a tooltip, built from that row's state item.
-                StateInfo stateInfo = new(_viewModel.StatesInfo[m_gridViewAlarms.GetDataSourceRowIndex(info.RowHandle)].StateItem);
+                MachineStateInfo stateInfo = new(_viewModel.StatesInfo[m_gridViewAlarms.GetDataSourceRowIndex(info.RowHandle)].StateItem);
                 string toolTip = string.Format(Resources.TimeRangeModeUserControl_StateToolTip, stateInfo.From, stateInfo.To, stateInfo.DurationDescription);
 
                 ToolTipControlInfo newInfo = new(new CellToolTipInfo(info.RowHandle, info.Column, "user"), toolTip);

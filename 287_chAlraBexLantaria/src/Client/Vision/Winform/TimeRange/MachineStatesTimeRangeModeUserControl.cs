@@ -7,16 +7,14 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
+using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using PRI.Prism.Adapters.DevExpress.Interfaces.TimeRange;
-using PRI.Prism.Adapters.DevExpress.Interfaces;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
@@ -34,6 +32,8 @@ using ch.AlraBex.Lantaria.TimeDisplay;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
+	using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
+	using CheckState = System.Windows.Forms.CheckState;
 	/// <summary>
 	/// This control lists machine state periods for one machine, filtered by state and time span.
 	/// It attaches to the view model on Activate and detaches on Deactivate.

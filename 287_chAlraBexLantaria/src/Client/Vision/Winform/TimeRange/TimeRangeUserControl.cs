@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using ch.AlraBex.Licensing;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.Vision.Properties;
 using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
@@ -12,6 +11,7 @@ using ch.AlraBex.Lantaria.Logging;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.Properties.Resources;
     public partial class TimeRangeUserControl : XtraUserControl
     {
         private readonly object _sync = new object();
@@ -101,9 +101,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     // in total. The unlicensed branch only swaps in a notice control.
                     // SetSelectedTimeRangeMode depends on this to find the active mode whatever
                     // the licence or connection state.
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataMachinesOperatingConditions, _machineStatesTimeRangeModeUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataAlarms, _alarmsTimeRangeModeUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataCustomTimeRange, _customTimeRangeModeUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions, _machineStatesTimeRangeModeUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataBasedOnAlarm, _alarmsTimeRangeModeUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataBasedOnCustomConfiguration, _customTimeRangeModeUserControl));
                     
                     // The message is empty when the mode is fully available. Otherwise it holds a
                     // restriction to show alongside the working settings.
@@ -117,9 +117,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     
                     // One notice control is shared by all three historical entries, because they
                     // show the same message.
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataMachinesOperatingConditions, _notLicensedHistoricalDataUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataAlarms, _notLicensedHistoricalDataUserControl));
-                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataCustomTimeRange, _notLicensedHistoricalDataUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_MachineStatesModeName, TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions, _notLicensedHistoricalDataUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_AlarmsModeName, TimeRangeMode.HistoricalDataBasedOnAlarm, _notLicensedHistoricalDataUserControl));
+                    this.m_comboBoxEditTimeRangeModes.Properties.Items.Add(new TimeRangeModeInfo(Resources.TimeRangeUserControl_CustomModeName, TimeRangeMode.HistoricalDataBasedOnCustomConfiguration, _notLicensedHistoricalDataUserControl));
                 }
                 string liveDateInformationMessage;
                 if (this.CanShowLiveDataCriterion(out liveDateInformationMessage))
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                 return false;
             }
 
-            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.ClientHistoricalData))
+            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.DisplayHistoricalData))
             {
                 informationMessage = Resources.TimeRangeUserControl_LicenseRestriction_ClientNoHistoricalData;
                 return false;
@@ -247,9 +247,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             switch (historicalDataSupport)
             {
-                case DataSupport.Allowed:
+                case DataSupport.Supported:
                     if (globalIsLocal
-                        || (dataProvider.DataSources.Any(s => ((s.DataSupport.HistoricalData == DataSupport.Allowed) && s.IsLocal))))
+                        || (dataProvider.DataSources.Any(s => ((s.DataSupport.HistoricalData == DataSupport.Supported) && s.IsLocal))))
                     {
                         return true;
                     }
@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                 return false;
             }
 
-            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.ClientLiveData))
+            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.DisplayLiveData))
             {
                 informationMessage = Resources.TimeRangeUserControl_LicenseRestriction_ClientNoLiveData;
                 return false;
@@ -298,13 +298,13 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             switch (liveDataSupport)
             {
-                case DataSupport.Allowed:
+                case DataSupport.Supported:
                     {
                         var isLocal = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.LocalConnectionsOnly);
 
                         // The query is lazy and may be enumerated twice, once by Any and once by
                         // All. Each pass reads DataSources again.
-                        var liveDataSources = dataProvider.DataSources.Where(s => (s.DataSupport.LiveData == DataSupport.Allowed));
+                        var liveDataSources = dataProvider.DataSources.Where(s => (s.DataSupport.LiveData == DataSupport.Supported));
 
                         // Unlike the historical check, the local source only has to be among the
                         // live-capable sources. The source's historical support is not considered.
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                             // the data provider event.
                             if (clientRequestsSupported && serverSupportsDynamicData)
                             {
-                                if (liveDataSources.All(s => (s.DataSupport.DynamicData != DataSupport.Allowed)))
+                                if (liveDataSources.All(s => (s.DataSupport.DynamicData != DataSupport.Supported)))
                                     informationMessage = Resources.TimeRangeUserControl_LicenseRestriction_ServerLiveStaticData;
                             }
                             else if (clientRequestsSupported)

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.Vision.Services.WCF.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition.Enumerations;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Service;
 
 namespace ch.AlraBex.Lantaria.Client.Vision.Services.WCF.Service
 {
