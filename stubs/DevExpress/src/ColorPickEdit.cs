@@ -22,12 +22,6 @@ namespace DevExpress.XtraEditors
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemColorPickEdit Properties => (RepositoryItemColorPickEdit)base.Properties;
 
-		public event DevExpress.XtraEditors.Controls.CustomDisplayTextEventHandler CustomDisplayText
-		{
-			add { Properties.CustomDisplayText += value; }
-			remove { Properties.CustomDisplayText -= value; }
-		}
-
 		public Color Color
 		{
 			get { return EditValue is Color color ? color : Color.Empty; }

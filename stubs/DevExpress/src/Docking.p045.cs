@@ -7,13 +7,6 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars.Docking
 {
-	public enum DockVisibility
-	{
-		Visible,
-		Hidden,
-		AutoHide
-	}
-
 	public class VisibilityChangedEventArgs : EventArgs
 	{
 		public VisibilityChangedEventArgs(DockPanel panel)
@@ -28,23 +21,9 @@ namespace DevExpress.XtraBars.Docking
 
 	public delegate void VisibilityChangedEventHandler(object sender, VisibilityChangedEventArgs e);
 
-	public class ControlContainer : Panel
-	{
-	}
-
 	public partial class DockPanel
 	{
 		public event VisibilityChangedEventHandler VisibilityChanged;
-
-		public Guid ID { get; set; }
-
-		public Size OriginalSize { get; set; }
-
-		public DockVisibility Visibility
-		{
-			get { return Visible ? DockVisibility.Visible : DockVisibility.Hidden; }
-			set { Visible = value != DockVisibility.Hidden; }
-		}
 
 		protected override void OnVisibleChanged(EventArgs e)
 		{

@@ -18,8 +18,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public int GroupRowHeight { get; set; }
 
-		public int FixedLineWidth { get; set; }
-
 		public event EventHandler Layout
 		{
 			add

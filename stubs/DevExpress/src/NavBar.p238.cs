@@ -1,4 +1,4 @@
-// Stand-in for the UI suite's navigation bar (DevExpress.XtraNavBar) and splitter control: a navigation bar is a
+// Stand-in for the UI suite's navigation bar (DevExpress.XtraNavBar), splitter and list box controls: a navigation bar is a
 // panel that stacks its groups, each a caption button that expands or collapses the group's control container.
 using System;
 using System.Collections.ObjectModel;
@@ -12,6 +12,10 @@ namespace DevExpress.XtraNavBar
 	public enum NavBarGroupStyle
 	{
 		Default,
+		LargeIconsText,
+		SmallIconsText,
+		LargeIconsList,
+		SmallIconsList,
 		ControlContainer
 	}
 
@@ -19,7 +23,24 @@ namespace DevExpress.XtraNavBar
 	{
 		Default,
 		NavigationPane,
-		ExplorerBar
+		ExplorerBar,
+		SideBar
+	}
+
+	public enum NavBarDragDrop
+	{
+		None,
+		Default,
+		AllowDrag,
+		AllowDrop,
+		AllowOutsideDrop
+	}
+
+	public class NavBarImageOptions
+	{
+		public int LargeImageIndex { get; set; } = -1;
+
+		public int SmallImageIndex { get; set; } = -1;
 	}
 
 	public enum NavPaneState
@@ -64,6 +85,8 @@ namespace DevExpress.XtraNavBar
 		public int GroupClientHeight { get; set; }
 
 		public bool NavigationPaneVisible { get; set; } = true;
+
+		public NavBarImageOptions ImageOptions { get; } = new NavBarImageOptions();
 
 		public bool Expanded
 		{
@@ -170,6 +193,12 @@ namespace DevExpress.XtraNavBar
 
 		public int NavigationPaneGroupClientHeight { get; set; }
 
+		public object LargeImages { get; set; }
+
+		public object SmallImages { get; set; }
+
+		public NavBarDragDrop DragDropFlags { get; set; }
+
 		public void BeginInit()
 		{
 			m_initializing = true;
@@ -253,6 +282,10 @@ namespace DevExpress.XtraNavBar
 namespace DevExpress.XtraEditors
 {
 	public class SplitterControl : Splitter
+	{
+	}
+
+	public class ListBoxControl : ListBox
 	{
 	}
 }
