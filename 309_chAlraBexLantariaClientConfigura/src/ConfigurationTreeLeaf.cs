@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Configuration.ProcessingBlocks;
 using DevExpress.XtraTreeList;
 using System;
 using System.Collections.Generic;

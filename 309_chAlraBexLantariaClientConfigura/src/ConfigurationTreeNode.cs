@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
-using ch.AlraBex.Lantaria.Common.Configuration.ProcessingBlocks;
 using ch.AlraBex.Lantaria.Controls;
 using DevExpress.XtraTreeList;
 using System.Collections.Generic;

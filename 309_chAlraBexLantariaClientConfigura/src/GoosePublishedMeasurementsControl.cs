@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters.Goose;
-using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Ifd;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Dialog;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Enums;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Interfaces.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Events;
@@ -23,7 +19,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using GridControl = DevExpress.XtraGrid.GridControl;
@@ -37,6 +32,9 @@ using ch.AlraBex.Lantaria.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Properties.Resources;
+
     public partial class GoosePublishedMeasurementsControl : UserControl
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -166,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 
         private void OnSimpleButtonAddClick(object sender, EventArgs e)
         {
-            AddDataDialog dlg = new AddDataDialog(multiSelect: true)
+            AddDataDialog dlg = new AddDataDialog(multipleSelection: true)
             {
                 ConfigurationTreeRoot = _rootNode,
                 ConfigurationView = _activeView,
@@ -728,7 +726,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         private void OnRepositoryItemButtonMeasurementDoubleClick(object sender, EventArgs e)
         {
             var gooseMapping = (IGooseInterfaceMappingAdapter)m_gridView.GetFocusedRow();
-            AddDataDialog dlg = new AddDataDialog(multiSelect: false)
+            AddDataDialog dlg = new AddDataDialog(multipleSelection: false)
             {
                 ConfigurationTreeRoot = _rootNode,
                 ConfigurationView = _activeView,
@@ -953,7 +951,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         {
             // Admin means the ConfigurationSpecialist role, combined with the configuration source
             // prefix.
-            return LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.ConfigurationSpecialist.ToString()));
+            return LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Admin.ToString()));
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         /// <summary>
         /// Write-only. Setting it supplies the view used to resolve units and names.
         /// </summary>
-        Common.Configuration.ConfigurationView View { set; }
+        Lantaria.Common.Configuration.ConfigurationView View { set; }
 
         ConfigurationTreeRootNode ConfigurationTree { get; }
 

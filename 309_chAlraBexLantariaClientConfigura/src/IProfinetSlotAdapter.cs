@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 
         BindingList<IFieldbusMappingAdapter> MemoryMap { get; }
 
-        Common.Configuration.ConfigurationView View { set; }
+        Lantaria.Common.Configuration.ConfigurationView View { set; }
 
         ConfigurationTreeRootNode ConfigurationTree { get; }
 

@@ -147,13 +147,13 @@ internal class ResourceStreamDecoder
             {
                 membuf.Position = 0;
                 var unzippedStream = new MemoryStream();
-                BFRQCPFJUA.QKMEHBUADO(membuf, unzippedStream);
+                HiddenResourceStream.Unpack(membuf, unzippedStream);
                 membuf = unzippedStream;
             }
         }
         else if (flags == 1)
         {
-            BFRQCPFJUA.QKMEHBUADO(rdr.BaseStream, membuf);
+            HiddenResourceStream.Unpack(rdr.BaseStream, membuf);
         }
         else
         {

@@ -49,8 +49,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
                 _writer.CsvValues.DataEntityName = new CsvWriteValue<string>(dataEntity.ConfigurationNodeName);
                 // Bitfield16 entries carry no physical quantity or unit, so those cells stay empty
                 // for them.
-                _writer.CsvValues.DataEntityPhysicalQuantity = dataEntity.DataType != DigitalDataType.Bitfield16 ? new CsvWriteValue<PhysicalQuantity>(dataEntity.PhysicalQuantity) : null;
-                _writer.CsvValues.DataEntityUnit = dataEntity.DataType != DigitalDataType.Bitfield16 ? new CsvWriteValue<Unit>(dataEntity.Unit) : null;
+                _writer.CsvValues.DataEntityPhysicalQuantity = dataEntity.DataType != DigitalDataType.DigitalMask16 ? new CsvWriteValue<PhysicalQuantity>(dataEntity.PhysicalQuantity) : null;
+                _writer.CsvValues.DataEntityUnit = dataEntity.DataType != DigitalDataType.DigitalMask16 ? new CsvWriteValue<Unit>(dataEntity.Unit) : null;
                 _writer.CsvValues.DataEntityQualifier = dataEntity.Rectifier != null ? new CsvWriteValue<RectifierFamily>(dataEntity.Rectifier.Family) : null;
                 _writer.CsvValues.DataEntityValueMultiplier = dataEntity.DecodeFactor != null ? new CsvWriteValue<float>(dataEntity.DecodeFactor.Value) : null;
                 _writer.CsvValues.DataEntityValueOffset = dataEntity.DecodeOffset != null ? new CsvWriteValue<float>(dataEntity.DecodeOffset.Value) : null;
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
                 _writer.CsvValues.DataEntityAddress = new CsvWriteValue<long>((long)dataEntity.Address - modbusServerAdapter.FieldbusAddressBaseType.ToAddressModifier());
                 // The bit number is only meaningful for Bitfield16 entries and is shifted by the
                 // same modifier as the address.
-                _writer.CsvValues.DataEntityDestinationBitNumber = dataEntity.DataType == DigitalDataType.Bitfield16 ? new CsvWriteValue<byte>((byte)(dataEntity.DestinationBitNumber - modbusServerAdapter.FieldbusAddressBaseType.ToAddressModifier())) : null;
+                _writer.CsvValues.DataEntityDestinationBitNumber = dataEntity.DataType == DigitalDataType.DigitalMask16 ? new CsvWriteValue<byte>((byte)(dataEntity.DestinationBitNumber - modbusServerAdapter.FieldbusAddressBaseType.ToAddressModifier())) : null;
                 _writer.CsvValues.DataEntityMemorySpace = new CsvWriteValue<ModbusMemorySpace>(dataEntity.MemorySpace);
                 _writer.CsvValues.DataEntityByteOrdering = new CsvWriteValue<ByteOrder>(dataEntity.ByteOrder);
                 _writer.CsvValues.DataEntityDataType = new CsvWriteValue<ModbusType>(dataEntity.DataType.GetCorrespondingModbusType());

@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         foreach (IGrouping<ModbusMemorySpace, IModbusMappingAdapter> memoryMaps in selectMeasurementForm.GetSelectedPoints().Select(p => (IModbusMappingAdapter)_adapter.CreateDataMapping(p)).ToArray().GroupBy(a => a.MemorySpace))
         {
           //Filter non-digital point and set address.
-          foreach (IModbusMappingAdapter nonDigitalMaps in memoryMaps.Where(a => a.DataType != DigitalDataType.Digital))
+          foreach (IModbusMappingAdapter nonDigitalMaps in memoryMaps.Where(a => a.DataType != DigitalDataType.Bit))
           {
             // Each non-digital mapping takes the next free address, and the counter then moves on
             // by the number of addresses its data type uses.
@@ -301,7 +301,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
           //Filter digital point and set bit number
           byte destinationBitNumber = _adapter.FieldbusAddressBaseType.ToAddressModifier();
 
-          foreach (IModbusMappingAdapter digitalMaps in memoryMaps.Where(a => a.DataType == DigitalDataType.Digital))
+          foreach (IModbusMappingAdapter digitalMaps in memoryMaps.Where(a => a.DataType == DigitalDataType.Bit))
           {
             digitalMaps.Address = addressDictionary[digitalMaps.MemorySpace];
             digitalMaps.View = _activeView;
@@ -402,7 +402,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
           else if (e.Column == m_gridColumnBitNumber)
           {
             // Bit numbers are meaningful only for digital mappings.
-            if (data.DataType != DigitalDataType.Digital)
+            if (data.DataType != DigitalDataType.Bit)
             {
               e.DisplayText = Properties.Resources.NotApplicable;
             }
@@ -1002,7 +1002,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 
             foreach (IModbusMappingAdapter val in dataRows.Values.Where(v => v.MemorySpace == memorySpace))
             {
-              if (val.DataType != DigitalDataType.Digital)
+              if (val.DataType != DigitalDataType.Bit)
               {
                 val.Address = moduleAddress;
                 moduleAddress = moduleAddress + (uint)ModbusHelper.NumberOfUsedAddresses(val.DataType, val.MemorySpace);
@@ -1138,8 +1138,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
       else if (e.Column == m_gridColumnBitNumber)
       {
         // Non-digital rows sort as bit 16, which places them after digital bit numbers below 16.
-        int firstBitNumber = first.DataType == DigitalDataType.Digital ? first.DestinationBitNumber : 16;
-        int secondBitNumber = second.DataType == DigitalDataType.Digital ? second.DestinationBitNumber : 16;
+        int firstBitNumber = first.DataType == DigitalDataType.Bit ? first.DestinationBitNumber : 16;
+        int secondBitNumber = second.DataType == DigitalDataType.Bit ? second.DestinationBitNumber : 16;
         e.Result = firstBitNumber - secondBitNumber;
         e.Handled = true;
       }
@@ -1362,14 +1362,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 
             if (newValue.IsIntegerType())
             {
-              if (!cell.MaxFieldbusValue.HasValue || (cell.MaxFieldbusValue > newValue.GetMaxValue()))
+              if (!cell.MaxFieldbusValue.HasValue || (cell.MaxFieldbusValue > (decimal)newValue.GetMaxValue()))
               {
-                cell.MaxFieldbusValue = newValue.GetMaxValue();
+                cell.MaxFieldbusValue = (decimal)newValue.GetMaxValue();
               }
 
-              if (!cell.MinFieldbusValue.HasValue || (cell.MinFieldbusValue < newValue.GetMinValue()))
+              if (!cell.MinFieldbusValue.HasValue || (cell.MinFieldbusValue < (decimal)newValue.GetMinValue()))
               {
-                cell.MinFieldbusValue = newValue.GetMinValue();
+                cell.MinFieldbusValue = (decimal)newValue.GetMinValue();
               }
             }
 
@@ -1848,7 +1848,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             {
               foreach (IFieldbusMappingAdapter selectedRow in selectedRows)
               {
-                if (selectedRow != null && selectedRow.DataType != DigitalDataType.Digital)
+                if (selectedRow != null && selectedRow.DataType != DigitalDataType.Bit)
                 {
                   return false;
                 }

@@ -5,6 +5,9 @@ using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Propert
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Properties.Resources;
+
     public abstract class NetworkInterfaceAdapter : INetworkInterfaceAdapter, IModbusInterfaceAdapter
     {
         #region INetworkInterfaceAdapter

@@ -5,6 +5,9 @@ using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Properties.Resources;
+
     public abstract class SerialInterfaceAdapter : ISerialInterfaceAdapter, IModbusInterfaceAdapter
     {
         #region ISerialInterfaceAdapter

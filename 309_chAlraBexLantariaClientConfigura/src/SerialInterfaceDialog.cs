@@ -60,8 +60,8 @@ public partial class SerialInterfaceDialog : LantariaDialogBox
     SelectElement<StopBits>(this.m_comboBoxEditStopBits, _serialInterface.StopBits);
 
     EnumerationItem<SerialTransmissionMode>.ResourceManager = _resourceManager;
-    this.m_comboBoxEditTransmissionMode.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(new EnumerationItem<SerialTransmissionMode>(SerialTransmissionMode.RTU).DisplayText, SerialTransmissionMode.RTU));
-    this.m_comboBoxEditTransmissionMode.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(new EnumerationItem<SerialTransmissionMode>(SerialTransmissionMode.ASCII).DisplayText, SerialTransmissionMode.ASCII));
+    this.m_comboBoxEditTransmissionMode.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(new EnumerationItem<SerialTransmissionMode>(SerialTransmissionMode.Rtu).DisplayText, SerialTransmissionMode.Rtu));
+    this.m_comboBoxEditTransmissionMode.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(new EnumerationItem<SerialTransmissionMode>(SerialTransmissionMode.Ascii).DisplayText, SerialTransmissionMode.Ascii));
     SelectElement<SerialTransmissionMode>(this.m_comboBoxEditTransmissionMode, _serialInterface.TransmissionMode);
   }
 

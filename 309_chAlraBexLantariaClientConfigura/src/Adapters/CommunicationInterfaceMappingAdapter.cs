@@ -5,6 +5,9 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Properties.Resources;
+
     /// <summary>
     /// Base class for one row that maps a configuration item onto a communication interface
     /// register.

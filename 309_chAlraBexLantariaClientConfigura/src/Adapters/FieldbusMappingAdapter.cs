@@ -7,13 +7,16 @@ using System.Collections.Generic;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Properties.Resources;
+
     /// <summary>
     /// Fieldbus mapping backed by a FieldbusRegister; Configuration must hold a FieldbusRegister or
     /// the casting properties throw.
     /// </summary>
     public abstract class FieldbusMappingAdapter : CommunicationInterfaceMappingAdapter, IFieldbusMappingAdapter
     {
-        protected static List<DigitalDataType> SupportedDataTypesList = new List<DigitalDataType>() { DigitalDataType.Bitfield16 };
+        protected static List<DigitalDataType> SupportedDataTypesList = new List<DigitalDataType>() { DigitalDataType.DigitalMask16 };
 
         public FieldbusRegister FieldbusRegister => (FieldbusRegister)Configuration;
 

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Ada
         bool UnitEditable { get; }
         bool RectifierEditable { get; }
         ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem { get; set; }
-        Common.Configuration.ConfigurationView View { get; set; }
+        Lantaria.Common.Configuration.ConfigurationView View { get; set; }
         bool UseDefaultValue { get; }
 
         string ConfigurationNodeName { get; }

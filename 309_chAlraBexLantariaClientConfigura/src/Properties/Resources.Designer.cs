@@ -48,6 +48,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Pro
             }
         }
         
+        internal static string AnyIpAdress {
+            get {
+                return ResourceManager.GetString("AnyIpAdress", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Automatic.
         /// </summary>

@@ -1291,7 +1291,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool SmartDetailExpand { get; set; } = true;
 	}
 
-	public class GridOptionsMenu
+	public partial class GridOptionsMenu
 	{
 		public bool EnableColumnMenu { get; set; } = true;
 
@@ -1560,7 +1560,8 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnAutoFilterRowHide,
 		MenuColumnFindFilterShow,
 		MenuColumnFindFilterHide,
-		MenuColumnFilter
+		MenuColumnFilter,
+		MenuColumnAutoFilterRow
 	}
 }
 

@@ -551,14 +551,14 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-	public class CheckEditInfoArgs
+	public class CheckEditInfoArgs : DevExpress.Utils.Drawing.CheckObjectInfoArgs
 	{
 		public ObjectState State { get; set; }
 
 		public Rectangle GlyphRect { get; set; }
 	}
 
-	public class CheckEditViewInfo : BaseEditViewInfo
+	public partial class CheckEditViewInfo : BaseEditViewInfo
 	{
 		public CheckEditViewInfo(RepositoryItem item, Rectangle bounds)
 			: base(item)
@@ -603,7 +603,7 @@ namespace DevExpress.Utils.Drawing
 
 namespace DevExpress.Utils
 {
-	public class DXMouseEventArgs : MouseEventArgs
+	public partial class DXMouseEventArgs : MouseEventArgs
 	{
 		public DXMouseEventArgs(MouseEventArgs e)
 			: base(e.Button, e.Clicks, e.X, e.Y, e.Delta)

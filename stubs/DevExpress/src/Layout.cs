@@ -31,7 +31,7 @@ namespace DevExpress.XtraLayout.Utils
 
 namespace DevExpress.XtraLayout
 {
-	public class BaseLayoutItem : Component, ISupportInitialize
+	public partial class BaseLayoutItem : Component, ISupportInitialize
 	{
 		private Point m_location;
 		private Size m_size;
@@ -89,7 +89,7 @@ namespace DevExpress.XtraLayout
 		}
 	}
 
-	public class LayoutControlItem : BaseLayoutItem
+	public partial class LayoutControlItem : BaseLayoutItem
 	{
 		private Control m_control;
 
@@ -187,7 +187,7 @@ namespace DevExpress.XtraLayout
 		}
 	}
 
-	public class LayoutControl : Panel, ISupportInitialize, IStyleController
+	public partial class LayoutControl : Panel, ISupportInitialize, IStyleController
 	{
 		private LayoutControlGroup m_root;
 		private int m_initCount;

@@ -455,7 +455,7 @@ namespace DevExpress.XtraEditors.Repository
 		public bool AllowRemoveMRUItems { get; set; } = true;
 	}
 
-	public class RepositoryItemImageComboBox : RepositoryItemComboBox
+	public partial class RepositoryItemImageComboBox : RepositoryItemComboBox
 	{
 		public override string EditorTypeName => "ImageComboBoxEdit";
 

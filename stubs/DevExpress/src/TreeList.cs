@@ -174,7 +174,7 @@ namespace DevExpress.XtraTreeList
 		public bool UseIndicatorForSelection { get; set; }
 	}
 
-	public class TreeListOptionsFilter
+	public partial class TreeListOptionsFilter
 	{
 		public bool AllowFilter { get; set; } = true;
 
@@ -721,7 +721,7 @@ namespace DevExpress.XtraTreeList
 		Large
 	}
 
-	public class TreeList : TreeView, ISupportInitialize
+	public partial class TreeList : TreeView, ISupportInitialize
 	{
 		public interface IVirtualTreeListData
 		{
@@ -2523,7 +2523,7 @@ namespace DevExpress.XtraTreeList.Columns
 		public bool ShowEmptyDateFilter { get; set; }
 	}
 
-	public class TreeListColumn
+	public partial class TreeListColumn
 	{
 		private bool m_visible;
 		private int m_visibleIndex = -1;

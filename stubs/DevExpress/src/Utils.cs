@@ -129,7 +129,7 @@ namespace DevExpress.Utils
 		}
 	}
 
-	public class AppearanceOptions
+	public partial class AppearanceOptions
 	{
 		public bool UseBackColor { get; set; }
 

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
         private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelButtons;
         private DevExpress.XtraEditors.CheckEdit m_checkEditHardwareView;
         private DevExpress.XtraEditors.CheckEdit m_checkEditMachineryView;
-        private Controls.SearchControl m_searchControl;
+        private Lantaria.Controls.SearchControl m_searchControl;
         private DevExpress.XtraEditors.SimpleButton m_simpleButtonOk;
         private DevExpress.XtraEditors.SimpleButton m_simpleButtonCancel;
         private DevExpress.XtraTreeList.TreeList m_treeList;
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
             m_tableLayoutPanelControls = new System.Windows.Forms.TableLayoutPanel();
             m_checkEditHardwareView = new DevExpress.XtraEditors.CheckEdit();
             m_checkEditMachineryView = new DevExpress.XtraEditors.CheckEdit();
-            m_searchControl = new Controls.SearchControl();
+            m_searchControl = new Lantaria.Controls.SearchControl();
             m_tableLayoutPanelButtons = new System.Windows.Forms.TableLayoutPanel();
             m_simpleButtonOk = new DevExpress.XtraEditors.SimpleButton();
             m_simpleButtonCancel = new DevExpress.XtraEditors.SimpleButton();

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
     /// Base of the virtual tree data. Group nodes derive their check state from their children, and
     /// leaves override it with their own flag.
     /// </summary>
-    public abstract class ConfigurationTreeNode : TreeList.IVirtualTreeListData, Controls.ISortableItem
+    public abstract class ConfigurationTreeNode : TreeList.IVirtualTreeListData, Lantaria.Controls.ISortableItem
     {
         protected BindingList<ConfigurationTreeNode> Children = new BindingList<ConfigurationTreeNode>();
 

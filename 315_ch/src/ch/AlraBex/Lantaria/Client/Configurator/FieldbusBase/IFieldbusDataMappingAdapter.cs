@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using IxneTec.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 {

@@ -4,7 +4,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
     using System.Globalization;
     using System.Text;
 
-    using ch.AlraBex.Lantaria.Client.Common;
     using ch.AlraBex.Lantaria.Common;
     using ch.AlraBex.Lantaria.Common.Configuration;
     using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
@@ -17,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
     public class ModbusFieldbusCsvExporter : IDisposable
     {
         private const string PROCESSING_BLOCK_NAME = "Processing Block";
-        private readonly ModbusConfigurationCsvWriter _writer;
+        private readonly ModbusProcessingBlockCsvWriter _writer;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ModbusFieldbusCsvExporter" /> class.
@@ -30,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
             // export uses a comma on one machine and a semicolon on another; readers of the file
             // must use the matching culture or detect the separator.
             _writer =
-                new ModbusConfigurationCsvWriter(
+                new ModbusProcessingBlockCsvWriter(
                     filePath,
                     CultureInfo.CurrentCulture.TextInfo.ListSeparator,
                     encoding);

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using ch.AlraBex.Lantaria.Configurator.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Adapters
 {

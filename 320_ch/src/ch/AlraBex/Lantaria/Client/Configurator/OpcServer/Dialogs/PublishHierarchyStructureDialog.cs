@@ -17,6 +17,8 @@ using DevExpress.XtraLayout.Utils;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.OpcServer.Dialogs
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.OpcServer.Properties.Resources;
+
     /// <summary>
     /// Lets the user choose which machinery and hardware levels are published and set their root
     /// names. It previews the resulting path and warns about colliding published items.

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Controls
+{
+	public interface ISortableItem
+	{
+		string Name { get; }
+	}
+}

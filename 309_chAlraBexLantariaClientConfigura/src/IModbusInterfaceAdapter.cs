@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
+{
+    public interface IModbusInterfaceAdapter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
+{
+    public interface IModbusInterfaceAdapter
+    {
+    }
+}
