@@ -316,6 +316,14 @@ namespace DevExpress.XtraEditors
 
 	public class GroupControl : GroupBox
 	{
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
 		public GroupControl()
 		{
 			Appearance = new AppearanceObject();
@@ -1143,6 +1151,17 @@ namespace DevExpress.XtraEditors
 
 		public bool IsPopupOpen { get; protected set; }
 
+		protected internal DevExpress.XtraEditors.Popup.PopupBaseForm PopupForm { get; protected set; }
+
+		protected virtual DevExpress.XtraEditors.Popup.PopupBaseForm CreatePopupForm()
+		{
+			return null;
+		}
+
+		protected virtual void OnPopupShown()
+		{
+		}
+
 		public virtual void ShowPopup()
 		{
 			CancelEventArgs args = new CancelEventArgs();
@@ -1523,6 +1542,14 @@ namespace DevExpress.XtraEditors
 	public class TimeSpanEdit : TextEdit
 	{
 		public override string EditorTypeName => "TimeSpanEdit";
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemTimeSpanEdit Properties => (RepositoryItemTimeSpanEdit)base.Properties;
+
+		protected override RepositoryItem CreateRepositoryItem()
+		{
+			return new RepositoryItemTimeSpanEdit();
+		}
 
 		public TimeSpan TimeSpan
 		{
