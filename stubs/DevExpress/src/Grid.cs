@@ -1561,7 +1561,8 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnFindFilterShow,
 		MenuColumnFindFilterHide,
 		MenuColumnFilter,
-		MenuColumnAutoFilterRow
+		MenuColumnAutoFilterRow,
+		MenuGroupRemoveThisFixedColumn
 	}
 }
 

@@ -22,6 +22,9 @@ using ConfigurationNodeType = ch.AlraBex.Lantaria.Common.Configuration.Configura
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Properties.Resources;
+
     public partial class AddDataDialog : LantariaDialogBox
     {
         private const string COLUMN_NAME = "Name";

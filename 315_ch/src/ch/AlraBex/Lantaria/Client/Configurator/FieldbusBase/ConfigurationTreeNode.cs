@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
             get
             {
                 var de = GetDataEntities();
-                return de.Count() != 0 && de.All(e => e.DataDomain.Equals(DataDomain.System) || e.DataDomain.Equals(DataDomain.SystemHidden));
+                return de.Count() != 0 && de.All(e => e.DataDomain.Equals(DataDomain.System) || e.DataDomain.Equals(DataDomain.System));
             }
         }
 

@@ -15,7 +15,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Events;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.ModbusServer;
 using ch.AlraBex.Lantaria.Settings;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -114,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 					m_gridColumnBitNumber.Caption = Properties.Resources.Fieldbus_Bit1Based;
 				}
 
-				else if (value == AddressBaseType.Zerobased)
+				else if (value == AddressBaseType.ZeroBased)
 				{
 					m_gridColumnAddress.Caption = Properties.Resources.Fieldbus_Address0Based;
 					m_gridColumnBitNumber.Caption = Properties.Resources.Fieldbus_Bit0Based;
@@ -124,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 				{
 					// Only the one-based and zero-based values are handled. Any other value throws
 					// before the adapter is touched.
-					throw new NotSupportedException(Messages.ExceptionNoExceptionMessage);
+					throw new NotSupportedException(Properties.Resources.ExceptionNoExceptionMessage);
 				}
 
 				if (m_adapter != null)
@@ -329,7 +328,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 				foreach (var group in adDialog.GetSelectedPoints().Select(p => (IModbusMappingAdapter)m_adapter.CreateDataMapping(p)).ToArray().GroupBy(mapping => mapping.MemorySpace))
 				{
 					//first add all the holding/input register
-					foreach (IModbusMappingAdapter adapter in group.Where(mapping => mapping.DataType != DigitalDataType.Boolean))
+					foreach (IModbusMappingAdapter adapter in group.Where(mapping => mapping.DataType != DigitalDataType.Bit))
 					{
 						// Each non-boolean mapping takes the current address, and the counter then
 						// moves past every address the mapping occupies.
@@ -340,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 
 					//then add all the coils
 					byte firstBitAddress = m_adapter.FieldbusAddressBaseType.ToAddressModifier();
-					foreach (IModbusMappingAdapter adapter in group.Where(mapping => mapping.DataType == DigitalDataType.Boolean))
+					foreach (IModbusMappingAdapter adapter in group.Where(mapping => mapping.DataType == DigitalDataType.Bit))
 					{
 						adapter.Address = memorySpaceAddressModifiers[adapter.MemorySpace];
 						adapter.View = m_activeView;
@@ -462,7 +461,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 
 			else if (e.Column == m_gridColumnBitNumber)
 			{
-				if (modbusMappingAdapter.DataType != DigitalDataType.Boolean)
+				if (modbusMappingAdapter.DataType != DigitalDataType.Bit)
 				{
 					e.DisplayText = Properties.Resources.NotApplicable;
 				}
@@ -1047,7 +1046,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 						var coilsAddresses = new Dictionary<uint, uint>();
 						foreach (var mapping in sortedRows.Values.Where(v => v.MemorySpace == memorySpace))
 						{
-							if (mapping.DataType != DigitalDataType.Boolean)
+							if (mapping.DataType != DigitalDataType.Bit)
 							{
 								mapping.Address = addressModifier;
 								addressModifier += (uint)ModbusHelper.NumberOfUsedAddresses(mapping.DataType, mapping.MemorySpace);
@@ -1207,8 +1206,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 			else if (e.Column == m_gridColumnBitNumber)
 			{
 				// Rows that are not booleans sort as bit 16, after any real bit number.
-				int x = adap1.DataType == DigitalDataType.Boolean ? adap1.DestinationBitNumber : 16;
-				int y = adap2.DataType == DigitalDataType.Boolean ? adap2.DestinationBitNumber : 16;
+				int x = adap1.DataType == DigitalDataType.Bit ? adap1.DestinationBitNumber : 16;
+				int y = adap2.DataType == DigitalDataType.Bit ? adap2.DestinationBitNumber : 16;
 				e.Result = x - y;
 				e.Handled = true;
 			}
@@ -1946,7 +1945,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 					{
 						foreach (var row in selectedRows)
 						{
-							if (row != null && row.DataType != DigitalDataType.Boolean)
+							if (row != null && row.DataType != DigitalDataType.Bit)
 							{
 								return false;
 							}

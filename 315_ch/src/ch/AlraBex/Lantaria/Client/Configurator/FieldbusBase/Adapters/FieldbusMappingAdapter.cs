@@ -8,6 +8,9 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Adapters
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Properties.Resources;
+
   /// <summary> Fieldbus mapping adapter. </summary>
   public abstract class FieldbusMappingAdapter :
                         IFieldbusMappingAdapter
@@ -23,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Adapters
 
     /// <summary> The list of supported data types for this fieldbus type. </summary>
     protected static List<DigitalDataType> SupportedDataTypesList =
-      new List<DigitalDataType> { DigitalDataType.Float32 };
+      new List<DigitalDataType> { DigitalDataType.Single };
 
     #endregion
 
@@ -108,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Adapters
       // that map into a Modbus space override both accessors.
       get
       {
-        return ModbusMemorySpace.Undefined;
+        return ModbusMemorySpace.InputRegisters;
       }
       set
       {

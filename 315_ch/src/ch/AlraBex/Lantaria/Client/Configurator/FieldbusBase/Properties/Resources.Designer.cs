@@ -50,6 +50,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase.Properties {
             }
         }
         
+        internal static string EditTreesDialogConfigurationHardware {
+            get {
+                return ResourceManager.GetString("EditTreesDialogConfigurationHardware", resourceCulture);
+            }
+        }
+        
+        internal static string EditTreesDialogConfigurationMachinery {
+            get {
+                return ResourceManager.GetString("EditTreesDialogConfigurationMachinery", resourceCulture);
+            }
+        }
+        
+        internal static string ExceptionNoExceptionMessage {
+            get {
+                return ResourceManager.GetString("ExceptionNoExceptionMessage", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Big Endian.
         /// </summary>
