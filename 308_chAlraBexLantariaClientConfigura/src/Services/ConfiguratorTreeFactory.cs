@@ -189,6 +189,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
             RegisterHierarchicalBuilder(typeof(T), view, builder, creationFromParentInitializer, removeFromParentInitializer, isApplicable);
         }
 
+        public static void RegisterHierarchicalBuilder<T>(ConfigurationView view, ConfiguratorHierarchicalTreeBuilder<T> builder)
+            where T : IConfigurationNode
+        {
+            RegisterHierarchicalBuilder(typeof(T), view, builder, null, null, null);
+        }
+
         #endregion
 
         #region internal methods

@@ -6,13 +6,13 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.ModbusServer;
 
-using Resources = ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.Properties.Resources;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
 {
+  using Resources = ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.Properties.Resources;
+
   /// <summary>
   /// Adapts one Modbus data mapping for editing, wrapping a DataMapping configuration object that
   /// is tied to one scalar component.
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
           _mappableItem !=
           null
             ? _mappableItem.ScalarComponent.DataEntity.GetStringHierarchy(View,
-                                                                          HIERARCHY_SEPARATOR) +
+                                                                          HIERARCHY_SEPARATOR, false, false, false) +
               HIERARCHY_SEPARATOR + _mappableItem.ScalarComponent.Name
             : string.Empty;
       }
@@ -522,9 +522,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
     
     private readonly static List<DigitalDataType> _supportedDataTypesList = new()
     {
-      DigitalDataType.UnsignedInt16, DigitalDataType.UnsignedInt32, DigitalDataType.UnsignedInt64, DigitalDataType.SignedInt16,
-      DigitalDataType.SignedInt32, DigitalDataType.SignedInt64, DigitalDataType.Float32, DigitalDataType.Float64,
-      DigitalDataType.UnsignedInt8, DigitalDataType.SignedInt8
+      DigitalDataType.UInt16, DigitalDataType.UInt32, DigitalDataType.UInt64, DigitalDataType.Int16,
+      DigitalDataType.Int32, DigitalDataType.Int64, DigitalDataType.Single, DigitalDataType.Double,
+      DigitalDataType.Byte, DigitalDataType.SByte
     };
 
     

@@ -1,13 +1,14 @@
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Loading;
-using Nodes = ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
-using Services = ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.ModbusServer;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
 {
+    using Nodes = ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
+    using Services = ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
+
     /// <summary>
     /// Plug-in entry point that registers the Modbus server graph node, its tree nodes for three
     /// views, and the file type for server configurations.

@@ -1,11 +1,9 @@
 using System;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.NodeModels;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfigurationNodeGraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.ParameterPanes;
 using ch.AlraBex.Lantaria.ModbusServer;
 

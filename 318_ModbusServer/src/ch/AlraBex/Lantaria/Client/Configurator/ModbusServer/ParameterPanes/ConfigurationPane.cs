@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.OutputUnitsConfigurationDialog;
+using ch.AlraBex.Lantaria.Client.Configurator.Common;
+using static ch.AlraBex.Lantaria.Client.Configurator.Common.OutputUnitsConfigurationDialog;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.Label;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox;
@@ -26,9 +27,14 @@ using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
+using LantariaSpinBox = ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox.LantariaSpinBox;
+using ConfigurationTreeRootNode = ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.ConfigurationTreeRootNode;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.ParameterPanes
 {
+
+    using Resources = ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.Properties.Resources;
+
    /// <summary>
    /// Binds a ModbusServer through ModbusServerAdapter and shows the selected server's active
    /// configuration tree for publishing measurements.
@@ -123,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.ParameterPanes
          bool isEditionEnabled = AccessRights.LantariaPrincipal.IsCurrentInRole(
             AccessRights.AccessRightsUtility.ConstructRoleName(
             ConfigurationSourceHelper.SourcePrefix,
-            AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Technician.ToString() ) );
+            AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service.ToString() ) );
 
          m_buttonEditServer.Properties.ReadOnly = !isEditionEnabled;
 
@@ -153,7 +159,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.ParameterPanes
          // to the caller.
          if( serverDataInterface is null )
          {
-            throw new InvalidOperationException( Strings.ErrorMessage_DataInterfaceInstantiation );
+            throw new InvalidOperationException( Properties.Resources.ErrorMessage_DataInterfaceInstantiation );
          }
 
          try

@@ -50,6 +50,30 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.Properties {
             }
         }
         
+        internal static string ErrorMessage_DataInterfaceInstantiation {
+            get {
+                return ResourceManager.GetString("ErrorMessage_DataInterfaceInstantiation", resourceCulture);
+            }
+        }
+        
+        internal static string TryUnknownDataEntityGuid {
+            get {
+                return ResourceManager.GetString("TryUnknownDataEntityGuid", resourceCulture);
+            }
+        }
+        
+        internal static string DataMappingIsNotCorrectlyInitialised {
+            get {
+                return ResourceManager.GetString("DataMappingIsNotCorrectlyInitialised", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedStreamingMappableObject {
+            get {
+                return ResourceManager.GetString("UnsupportedStreamingMappableObject", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Delete.
         /// </summary>

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
+{
+    internal static class LoggerNamesList
+    {
+        public const string CONFIGURATOR = "Configurator";
+    }
+}
