@@ -282,3 +282,46 @@ namespace DevExpress.XtraEditors.Repository
 		public DevExpress.Utils.DefaultBoolean ShowToolTipForTrimmedText { get; set; } = DevExpress.Utils.DefaultBoolean.Default;
 	}
 }
+
+namespace DevExpress.XtraGrid
+{
+	using System.Windows.Forms;
+	using DevExpress.XtraEditors.Controls;
+	using DevExpress.XtraGrid.Views.Base;
+	using DevExpress.XtraGrid.Views.Grid;
+
+	public partial class GridControl
+	{
+		protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+		{
+			base.OnCellValidating(e);
+			if (MainView is ColumnView view && IsCurrentCellInEditMode)
+			{
+				BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(e.FormattedValue);
+				if (!view.RaiseValidatingEditor(args))
+				{
+					e.Cancel = true;
+					Rows[e.RowIndex].ErrorText = args.ErrorText;
+				}
+				else
+				{
+					Rows[e.RowIndex].ErrorText = string.Empty;
+				}
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (RowCount == 0 && MainView is GridView view)
+			{
+				Rectangle bounds = DisplayRectangle;
+				if (ColumnHeadersVisible)
+				{
+					bounds = new Rectangle(bounds.X, bounds.Y + ColumnHeadersHeight, bounds.Width, Math.Max(0, bounds.Height - ColumnHeadersHeight));
+				}
+				view.RaiseCustomDrawEmptyForeground(new CustomDrawEventArgs(e.Graphics, bounds));
+			}
+		}
+	}
+}

@@ -1569,6 +1569,7 @@ namespace DevExpress.XtraTreeList
 			{
 				FilterNodes();
 			}
+			RaiseNodesReloaded();
 		}
 
 		private void PopulateVirtual(object parent, TreeListNodes owner)
