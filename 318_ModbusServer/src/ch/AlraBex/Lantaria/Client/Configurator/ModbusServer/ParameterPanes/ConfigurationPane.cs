@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer.ParameterPanes
    /// Binds a ModbusServer through ModbusServerAdapter and shows the selected server's active
    /// configuration tree for publishing measurements.
    /// </summary>
-   public class ConfigurationPane : ParameterBasePane
+   public partial class ConfigurationPane : ParameterBasePane
    {
       #region fields
 
