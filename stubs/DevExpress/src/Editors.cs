@@ -1431,7 +1431,7 @@ namespace DevExpress.XtraEditors
 			Properties.Buttons.Add(new EditorButton(ButtonPredefines.Plus));
 			Properties.Buttons.Add(new EditorButton(ButtonPredefines.Minus));
 			ButtonClick += OnSpinButtonClick;
-			EditValue = 0m;
+			SetInitialEditValue(0m);
 		}
 
 		public override string EditorTypeName => "SpinEdit";
