@@ -1294,7 +1294,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool SmartDetailExpand { get; set; } = true;
 	}
 
-	public class GridOptionsMenu
+	public partial class GridOptionsMenu
 	{
 		public bool EnableColumnMenu { get; set; } = true;
 
@@ -1568,7 +1568,9 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnFindFilterShow,
 		MenuColumnFindFilterHide,
 		MenuColumnFilter,
-		MenuGroupPanelClearGrouping
+		MenuGroupPanelClearGrouping,
+		MenuColumnAutoFilterRow,
+		MenuGroupRemoveThisFixedColumn
 	}
 }
 

@@ -56,7 +56,7 @@ namespace DevExpress.XtraLayout
 		public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
 	}
 
-	public class BaseLayoutItem : Component, ISupportInitialize
+	public partial class BaseLayoutItem : Component, ISupportInitialize
 	{
 		private Point m_location;
 		private Size m_size;
@@ -137,7 +137,7 @@ namespace DevExpress.XtraLayout
 		}
 	}
 
-	public class LayoutControlItem : BaseLayoutItem
+	public partial class LayoutControlItem : BaseLayoutItem
 	{
 		private Control m_control;
 
@@ -236,7 +236,7 @@ namespace DevExpress.XtraLayout
 		}
 	}
 
-	public class LayoutControl : Panel, ISupportInitialize, IStyleController
+	public partial class LayoutControl : Panel, ISupportInitialize, IStyleController
 	{
 		private LayoutControlGroup m_root;
 		private int m_initCount;

@@ -19,8 +19,6 @@ namespace DevExpress.XtraLayout
 			}
 		}
 
-		public bool AllowHotTrack { get; set; }
-
 		public Size TextSize { get; set; }
 
 		internal override void Arrange(Point offset)

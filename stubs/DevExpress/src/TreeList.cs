@@ -174,7 +174,7 @@ namespace DevExpress.XtraTreeList
 		public bool UseIndicatorForSelection { get; set; }
 	}
 
-	public class TreeListOptionsFilter
+	public partial class TreeListOptionsFilter
 	{
 		public bool AllowFilter { get; set; } = true;
 
@@ -1569,6 +1569,7 @@ namespace DevExpress.XtraTreeList
 			{
 				FilterNodes();
 			}
+			RaiseNodesReloaded();
 		}
 
 		private void PopulateVirtual(object parent, TreeListNodes owner)
@@ -2523,7 +2524,7 @@ namespace DevExpress.XtraTreeList.Columns
 		public bool ShowEmptyDateFilter { get; set; }
 	}
 
-	public class TreeListColumn
+	public partial class TreeListColumn
 	{
 		private bool m_visible;
 		private int m_visibleIndex = -1;

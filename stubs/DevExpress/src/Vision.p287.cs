@@ -310,26 +310,6 @@ namespace DevExpress.XtraBars.Docking
 	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 }
 
-namespace DevExpress.XtraGrid.Views.Base
-{
-	public class CustomDrawEventArgs : EventArgs
-	{
-		public CustomDrawEventArgs(Graphics graphics, Rectangle bounds)
-		{
-			Graphics = graphics;
-			Bounds = bounds;
-		}
-
-		public Graphics Graphics { get; }
-
-		public Rectangle Bounds { get; }
-
-		public bool Handled { get; set; }
-	}
-
-	public delegate void CustomDrawEventHandler(object sender, CustomDrawEventArgs e);
-}
-
 namespace DevExpress.XtraBars.Docking
 {
 	public partial class DockPanel
@@ -436,8 +416,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 	public partial class GridView
 	{
 		public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
-
-		public event DevExpress.XtraGrid.Views.Base.CustomDrawEventHandler CustomDrawEmptyForeground;
 	}
 }
 
