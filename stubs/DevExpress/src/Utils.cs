@@ -283,6 +283,7 @@ namespace DevExpress.Utils
 		}
 	}
 
+	[System.ComponentModel.TypeConverter(typeof(ImageCollectionStreamerConverter))]
 	public class ImageCollectionStreamer
 	{
 		public ImageCollectionStreamer(ImageList.ImageCollection images)
