@@ -48,7 +48,7 @@ public class CmDominantBasketPane : ParameterBasePane
         // Unlike the name and description boxes, the state box is registered with the User and
         // Administrator roles.
         ControlsManager.RegisterControl(m_edbState, Resources.Pane_CmDominantBasket_StateBox,
-            LantariaAccessRightsDefinitions.LantariaRole.User, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
     }
 
     protected override void BindParameters()

@@ -1,5 +1,5 @@
 using System.Linq;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
       ControlsManager.RegisterControl(m_txtName, AccessLevel.GeneralSettings);
       // The enabled state needs response-settings access and the Expert or Admin role; name and
       // input spectrum need general-settings access only.
-      ControlsManager.RegisterControl(m_edbState, AccessLevel.ResponseSettings, LantariaRole.Expert, LantariaRole.Admin);
+      ControlsManager.RegisterControl(m_edbState, AccessLevel.ResponseSettings, LantariaRole.Service, LantariaRole.Admin);
       ControlsManager.RegisterControl(m_cbxInputSpectrum, AccessLevel.GeneralSettings);
     }
 

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
         {
             ControlsManager.RegisterControl(m_txtName, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmPeakHoldSpectrumDataEntity.Name));
             ControlsManager.RegisterControl(m_txtDescription, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmPeakHoldSpectrumDataEntity.Description));
-            ControlsManager.RegisterControl(m_edbState, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.IsEnabled), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.ConfigEngingeer, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Administrator });
+            ControlsManager.RegisterControl(m_edbState, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.IsEnabled), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.ConfigEngingeer, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin });
             ControlsManager.RegisterBindingConsumer(new ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged), nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.PhysicalQuantity));
 
             ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.UseCustomFullDisplayRangeValues));

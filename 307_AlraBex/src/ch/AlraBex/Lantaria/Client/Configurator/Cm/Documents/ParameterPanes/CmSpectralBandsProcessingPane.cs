@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
         {
             ControlsManager.RegisterControl(m_txtName, LantariaDevicePropertyNames.ConfigurationNodeData.m_sName);
             ControlsManager.RegisterControl(m_edbState, LantariaDevicePropertyNames.ConfigurationNodeData.m_sState,
-                LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Engineer);
+                LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Installer);
             ControlsManager.RegisterControl(m_gridBands);
             ControlsManager.RegisterControl(m_btnAddBand);
             ControlsManager.RegisterControl(m_btnRemoveBand);
