@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             ControlsManager.RegisterControl(
                 _enabledDisabledBoxState,
                 "State", configurationType, BindingType.BindBoth,
-                LantariaRole.Administrator, LantariaRole.Service);
+                LantariaRole.Admin, LantariaRole.Service);
             ControlsManager.RegisterControl(
                 _richTextBoxDescription,
                 "Description", configurationType, BindingType.BindBoth,

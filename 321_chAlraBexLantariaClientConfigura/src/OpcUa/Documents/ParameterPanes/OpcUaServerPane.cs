@@ -71,7 +71,7 @@ public class OpcUaServerPane : ParameterBasePane
         (
             _edbState,
             nameof(OpcUaServerParameter.State),
-            LantariaAccessRightsDefinitions.LantariaRole.Administrator,
+            LantariaAccessRightsDefinitions.LantariaRole.Admin,
             LantariaAccessRightsDefinitions.LantariaRole.Service
         );
         this.ControlsManager.RegisterControl(_cbxUpdateRate, nameof(OpcUaServerParameter.UpdateRate));
