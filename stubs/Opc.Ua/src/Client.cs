@@ -36,7 +36,7 @@ namespace Calrito.Opc.Ua.Client
 		}
 	}
 
-	public class ClientSession : IDisposable
+	public partial class ClientSession : IDisposable
 	{
 		private readonly List<ClientSubscription> _subscriptions = new List<ClientSubscription>();
 

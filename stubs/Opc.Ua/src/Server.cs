@@ -1038,7 +1038,7 @@ namespace Opc.Ua.Server
 		}
 	}
 
-	public static class ServerRegistry
+	public static partial class ServerRegistry
 	{
 		private static readonly Dictionary<string, StandardServer> _servers = new Dictionary<string, StandardServer>(StringComparer.OrdinalIgnoreCase);
 
