@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 	/// OPC UA Boolean state element tree node representation.
 	/// </summary>
 	/// <seealso cref="T:ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.HierarchicalTreeNode`3" />
-	internal class OpcUaBooleanStateEntityTreeNode : HierarchicalTreeNode<OpcUaBooleanStateEntityGraphNode, OpcUaBooleanStateEntity, HierarchicalTreeNode>
+	internal class OpcUaBooleanStateEntityTreeNode : HierarchicalTreeNode<OpcUaBooleanStateEntityGraph, OpcUaBooleanStateEntity, HierarchicalTreeNode>
 	{
 		#region Properties
 
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 		/// Boolean state entities are shown in the hardware view and edited through a single
 		/// parameter pane.
 		/// </summary>
-		public OpcUaBooleanStateEntityTreeNode(OpcUaBooleanStateEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public OpcUaBooleanStateEntityTreeNode(OpcUaBooleanStateEntityGraph graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory)
 		{
 		}

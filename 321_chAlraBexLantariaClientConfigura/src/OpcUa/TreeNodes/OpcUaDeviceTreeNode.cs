@@ -3,39 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using Nevron.Presentation;
 using ch.AlraBex.Lantaria.Client;
 using ch.AlraBex.Lantaria.Client.Configurator;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.UI.ConfigurationDocument;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.DockingWindows;
-using ch.AlraBex.Lantaria.Client.DockingWindows.PropertyBrowser;
-using ch.AlraBex.Lantaria.Client.Monitor;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
-using ch.AlraBex.Lantaria.Common.Configuration.CommunicationServices.Standard;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
-using ch.AlraBex.Lantaria.Common.Configuration.Items.ValueConfigurationItems;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
-using ch.AlraBex.Lantaria.Common.Configuration.VirtualChannelBlocks;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.OpcUa;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.OpcUa.Client.Configuration.StateEntities;
-using ch.AlraBex.Lantaria.Utilities.Extensions;
-using ch.AlraBex.Lantaria.Windows.Forms.Utilities;
-using ch.AlraBex.LantariaConfigurator.Common.Commands;
-using ch.AlraBex.LantariaConfigurator.Common.Commands.AttributeCommands;
-using Lantaria.Common.Base.Conversions.Extensions;
-using Lantaria.Winform.ProgressBar;
-using Lantaria.Winform.WaitForm;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
 {
@@ -47,12 +31,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
         /// <summary>
         /// Contains the child nodes for the processing blocks
         /// </summary>
-        private readonly List<ProcessingBlockTreeNode> _processingBlockNodes;
+        private readonly List<OpcUaProcessingBlockNode> _processingBlockNodes;
         
         /// <summary>
         /// Contains the child nodes for the states groups
         /// </summary>
-        private readonly List<StatesGroupTreeNode> _statesGroupNodes;
+        private readonly List<OpcUaStateGroupNode> _statesGroupNodes;
 
         #region constructors
 
@@ -66,9 +50,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
         {
             // The capacity is only a sizing hint from the active elements; nodes are added by
             // CreateProcessingBlockTreeNode below.
-            _processingBlockNodes = new List<ProcessingBlockTreeNode>(graphNode.ConfigurationObject.ProcessingBlocks.ActiveElements.Count());
+            _processingBlockNodes = new List<OpcUaProcessingBlockNode>(graphNode.ConfigurationObject.ProcessingBlocks.ActiveElements.Count());
 
-            _statesGroupNodes = new List<StatesGroupTreeNode>(graphNode.ConfigurationObject.StatesGroups.ActiveElements.Count());
+            _statesGroupNodes = new List<OpcUaStateGroupNode>(graphNode.ConfigurationObject.StatesGroups.ActiveElements.Count());
 
             // initialize processingBlockNodes from existing processing blocks
             foreach (var processingBlock in graphNode.ConfigurationObject.ProcessingBlocks.ActiveElements)
@@ -95,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
         /// </summary>
         public override void RemoveChildNode(IHierarchicalTreeNode node)
         {
-            if (node is ProcessingBlockTreeNode processingBlockTreeNode)
+            if (node is OpcUaProcessingBlockNode processingBlockTreeNode)
             {
                 _processingBlockNodes.Remove(processingBlockTreeNode);
                 // Clearing Parent before the notification lets listeners see the node already
@@ -103,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
                 processingBlockTreeNode.Parent = null;
                 this.NotifyChildRemoved(processingBlockTreeNode);
             }
-            else if (node is StatesGroupTreeNode statesGroupTreeNode)
+            else if (node is OpcUaStateGroupNode statesGroupTreeNode)
             {
                 _statesGroupNodes.Remove(statesGroupTreeNode);
                 statesGroupTreeNode.Parent = null;
@@ -190,10 +174,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
         /// the lambda, then attaches the new tree node as a child and raises the added
         /// notification. Callers are responsible for adding the block to the device.
         /// </summary>
-        private ProcessingBlockTreeNode CreateProcessingBlockTreeNode(OpcUaProcessingBlock processingBlock,
+        private OpcUaProcessingBlockNode CreateProcessingBlockTreeNode(OpcUaProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            var node = new ProcessingBlockTreeNode(ConfiguratorGraphFactory.GetNode(processingBlock, p => new OpcUaProcessingBlockGraphNode(p)), factory);
+            var node = new OpcUaProcessingBlockNode(ConfiguratorGraphFactory.GetNode(processingBlock, p => new OpcUaProcessingBlockGraphNode(p)), factory);
 
             _processingBlockNodes.Add(node);
             // Parent is set before NotifyChildAdded so listeners can resolve the node's position
@@ -204,10 +188,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
             return node;
         }
 
-        private StatesGroupTreeNode CreateStatesGroupTreeNode(OpcUaStatesGroup statesGroup,
+        private OpcUaStateGroupNode CreateStatesGroupTreeNode(OpcUaStatesGroup statesGroup,
             IConfiguratorTreeFactory factory)
         {
-            var node = new StatesGroupTreeNode(ConfiguratorGraphFactory.GetNode(statesGroup, p => new OpcUaStatesGroupGraphNode(p)), factory);
+            var node = new OpcUaStateGroupNode(ConfiguratorGraphFactory.GetNode(statesGroup, p => new OpcUaStatesGroupGraphNode(p)), factory);
 
             _statesGroupNodes.Add(node);
             node.Parent = this;

@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             base.Dispose(disposing);
         }
 
-        private void InitializeNodesBrowser(Configuration.OpcUa.OpcUaDevice opcUaDevice)
+        private void InitializeNodesBrowser(ch.AlraBex.Lantaria.Configuration.OpcUa.OpcUaDevice opcUaDevice)
         {
             // An empty or null server address drops any existing browser, which leaves the browse
             // button disabled after BindParameters.

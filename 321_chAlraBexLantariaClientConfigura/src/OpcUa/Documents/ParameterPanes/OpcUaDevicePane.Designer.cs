@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Templates;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes

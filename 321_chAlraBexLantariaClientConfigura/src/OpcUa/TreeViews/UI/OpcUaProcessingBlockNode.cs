@@ -18,11 +18,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
     /// Tree node for a processing block; its children are one node per scalar data entity of the
     /// block, kept in the same order as the block's entity list.
     /// </summary>
-    internal class OpcUaProcessingBlockNode : HierarchicalTreeNode<OpcUaProcessingBlockGraph, OpcUaProcessingBlock, HierarchicalTreeNode>
+    internal class OpcUaProcessingBlockNode : HierarchicalTreeNode<OpcUaProcessingBlockGraphNode, OpcUaProcessingBlock, HierarchicalTreeNode>
     {
         private readonly List<OpcUaScalarDataEntityNode> _scalarDataEntityNodes;
 
-        public OpcUaProcessingBlockNode(OpcUaProcessingBlockGraph graphNode, IConfiguratorTreeFactory factory) :
+        public OpcUaProcessingBlockNode(OpcUaProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory) :
             base(graphNode, ConfigurationView.Hardware, factory)
         {
             // Entities of other types in the block get no child node here, so they never appear
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
         public OpcUaScalarDataEntityNode CreateScalarDataEntityTreeNode(OpcUaScalarDataEntity dataEntity, IConfiguratorTreeFactory factory)
         {
             var scalarDataEntityNode = new OpcUaScalarDataEntityNode(
-                Client.Configurator.Common.Services.ConfiguratorGraphFactory.GetNode(dataEntity, (e) => new OpcUaScalarDataEntityGraph(e)),
+                Client.Configurator.Common.Services.ConfiguratorGraphFactory.GetNode(dataEntity, (e) => new OpcUaScalarDataEntityGraphNode(e)),
                 factory);
             _scalarDataEntityNodes.Add(scalarDataEntityNode);
 

@@ -11,14 +11,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
     /// Leaf node for a single scalar data point; it has no children and opens its own settings
     /// pane.
     /// </summary>
-    internal class OpcUaScalarDataEntityNode : HierarchicalTreeNode<OpcUaScalarDataEntityGraph, OpcUaScalarDataEntity, HierarchicalTreeNode>
+    internal class OpcUaScalarDataEntityNode : HierarchicalTreeNode<OpcUaScalarDataEntityGraphNode, OpcUaScalarDataEntity, HierarchicalTreeNode>
     {
         /// <summary>
         /// Keeps the old way of binding the node's name for this node type.
         /// </summary>
         protected override bool UseOldNameBinding { get { return true; } }
 
-        public OpcUaScalarDataEntityNode(OpcUaScalarDataEntityGraph graphNode, IConfiguratorTreeFactory factory) :
+        public OpcUaScalarDataEntityNode(OpcUaScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) :
             base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

@@ -11,9 +11,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
     /// Tree node for an OPC UA server; it adds no children of its own here and shows the server
     /// settings pane.
     /// </summary>
-    internal class OpcUaServerNode : XmlChildHierarchicalTreeNode<OpcUaServerGraph, OpcUaServer>
+    internal class OpcUaServerNode : XmlChildHierarchicalTreeNode<OpcUaServerGraphNode, OpcUaServer>
     {
-        public OpcUaServerNode(OpcUaServerGraph graphNode, IConfiguratorTreeFactory factory) :
+        public OpcUaServerNode(OpcUaServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
             base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

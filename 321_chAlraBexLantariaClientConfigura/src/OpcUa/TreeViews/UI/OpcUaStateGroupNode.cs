@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions.StateEntities;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
@@ -20,11 +19,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
     /// Tree node for a state group; its children are one node per boolean state entity of the
     /// group.
     /// </summary>
-    internal class OpcUaStateGroupNode : HierarchicalTreeNode<OpcUaStateGroupGraph, OpcUaStatesGroup, HierarchicalTreeNode>
+    internal class OpcUaStateGroupNode : HierarchicalTreeNode<OpcUaStatesGroupGraphNode, OpcUaStatesGroup, HierarchicalTreeNode>
     {
-        private readonly List<OpcUaBooleanStateEntityNode> _booleanStateEntityNodes;
+        private readonly List<OpcUaBooleanStateEntityTreeNode> _booleanStateEntityNodes;
 
-        public OpcUaStateGroupNode(OpcUaStateGroupGraph graphNode, IConfiguratorTreeFactory factory) :
+        public OpcUaStateGroupNode(OpcUaStatesGroupGraphNode graphNode, IConfiguratorTreeFactory factory) :
             base(graphNode, ConfigurationView.Hardware, factory)
         {
             // Other kinds of state entities in the group get no child node and stay hidden from
@@ -33,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
 
             // The list must exist before the loop, because CreateBooleanStateEntityTreeNode adds
             // to it.
-            _booleanStateEntityNodes = new List<OpcUaBooleanStateEntityNode>(booleanStateEntities.Count());
+            _booleanStateEntityNodes = new List<OpcUaBooleanStateEntityTreeNode>(booleanStateEntities.Count());
 
             foreach (var booleanStateEntity in booleanStateEntities)
             {
@@ -46,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
         /// </summary>
         public override void RemoveChildNode(IHierarchicalTreeNode node)
         {
-            var booleanStateEntityNode = node as OpcUaBooleanStateEntityNode;
+            var booleanStateEntityNode = node as OpcUaBooleanStateEntityTreeNode;
             if (booleanStateEntityNode != null)
             {
                 _booleanStateEntityNodes.Remove(booleanStateEntityNode);
@@ -61,9 +60,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
         /// Expects the entity to be in the group's state entity list already; it only builds and
         /// attaches the tree node.
         /// </summary>
-        public OpcUaBooleanStateEntityNode CreateBooleanStateEntityTreeNode(OpcUaBooleanStateEntity booleanStateEntity, IConfiguratorTreeFactory factory)
+        public OpcUaBooleanStateEntityTreeNode CreateBooleanStateEntityTreeNode(OpcUaBooleanStateEntity booleanStateEntity, IConfiguratorTreeFactory factory)
         {
-            var booleanStateEntityNode = new OpcUaBooleanStateEntityNode(
+            var booleanStateEntityNode = new OpcUaBooleanStateEntityTreeNode(
                 Client.Configurator.Common.Services.ConfiguratorGraphFactory.GetNode(booleanStateEntity, (e) => new OpcUaBooleanStateEntityGraph(e)),
                 factory);
             _booleanStateEntityNodes.Add(booleanStateEntityNode);
