@@ -54,7 +54,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 				_addDataEntityDelegate,
 				delimiter,
 				fileEncoding,
-				duplicatesExistingNodes);
+				duplicatesExistingNodes,
+				false);
 		}
 
 

@@ -22,9 +22,9 @@ internal class OpcUaServerGraphNode : ConfigurationNodeGraphNode<OpcUaServer>
 		// Base properties are registered first so the server-specific ones are added alongside
 		// them.
 		base.RegisterProperties();
-		RegisterProperty(new GenericProperty<OpcUaServer, bool>(this, TVWATAKAJJ.HNIDUJCBFN(17243), (d) => d.IsDisabled, (d, v) => d.IsDisabled = v));
-		RegisterProperty(new GenericProperty<OpcUaServer, TimeSpan>(this, TVWATAKAJJ.HNIDUJCBFN(17232), (d) => d.UpdateRate, (d, v) => d.UpdateRate = v));
-		RegisterProperty(new GenericProperty<OpcUaServer, ushort>(this, TVWATAKAJJ.HNIDUJCBFN(17229), (d) => d.TcpPort, (d, v) => d.TcpPort = v));
+		RegisterProperty(new GenericProperty<OpcUaServer, bool>(this, StringTable.Get(17243), (d) => d.IsDisabled, (d, v) => d.IsDisabled = v));
+		RegisterProperty(new GenericProperty<OpcUaServer, TimeSpan>(this, StringTable.Get(17232), (d) => d.UpdateRate, (d, v) => d.UpdateRate = v));
+		RegisterProperty(new GenericProperty<OpcUaServer, ushort>(this, StringTable.Get(17229), (d) => d.TcpPort, (d, v) => d.TcpPort = v));
 	}
 
 	protected override void RegisterDependencies()
@@ -32,6 +32,6 @@ internal class OpcUaServerGraphNode : ConfigurationNodeGraphNode<OpcUaServer>
 		base.RegisterDependencies();
 		// Registers a dependency between two properties, so a change to the first is also reported
 		// under the second.
-		RegisterDependency(TVWATAKAJJ.HNIDUJCBFN(17216), TVWATAKAJJ.HNIDUJCBFN(17264));
+		RegisterDependency(StringTable.Get(17216), StringTable.Get(17264));
 	}
 }

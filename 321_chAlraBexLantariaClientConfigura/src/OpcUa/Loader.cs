@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.OpcUa;
+using ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes;
 
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa
@@ -58,14 +59,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa
 			ConfiguratorTreeFactory.RegisterHierarchicalBuilder<OpcUaDevice>(
 				ConfigurationView.Hardware,
 				new ConfiguratorHierarchicalTreeBuilder<OpcUaDevice>(
-					(n, f) => new OpcUaDeviceTreeNode(ConfiguratorGraphFactory.GetNode<OpcUaDevice, OpcUaDeviceGraphNode>(n, m => new OpcUaDeviceGraphNode(n)), f)));
+					(n, f) => new OpcUaDeviceTreeNode(ConfiguratorGraphFactory.GetNode<OpcUaDevice, OpcUaDeviceGraphNode>(n, m => new OpcUaDeviceGraphNode(n)), f)), null, null, null);
 
 			// Graph nodes come from the factory, which reuses an existing node for the same item
 			// and only creates one through the lambda when none exists.
 			ConfiguratorTreeFactory.RegisterHierarchicalBuilder<OpcUaServer>(
 				ConfigurationView.Hardware,
 				new ConfiguratorHierarchicalTreeBuilder<OpcUaServer>(
-					(n, f) => new OpcUaServerTreeNode(ConfiguratorGraphFactory.GetNode<OpcUaServer, OpcUaServerGraphNode>(n, m => new OpcUaServerGraphNode(n)), f)));
+					(n, f) => new OpcUaServerNode(ConfiguratorGraphFactory.GetNode<OpcUaServer, OpcUaServerGraphNode>(n, m => new OpcUaServerGraphNode(n)), f)), null, null, null);
 		}
 
 		#endregion

@@ -1,4 +1,4 @@
-// Stand-in for Nevron UI WinForm: the notes of tree list nodes, header size modes, column sorting and sizing flags, the items control's cell notify codes
+// Stand-in for Nevron UI WinForm: the notes of tree list nodes, header size modes, column sorting and sizing flags, the items control's cell notify codes and plain tree nodes added to a tree view
 using System.Windows.Forms;
 
 namespace Nevron.UI.WinForm.Controls
@@ -49,6 +49,14 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		public bool AutoSizable { get; set; } = true;
+	}
+
+	public partial class NTreeNodeCollection
+	{
+		public void Add(TreeNode node)
+		{
+			((TreeView)m_ownerView)?.Nodes.Add(node);
+		}
 	}
 
 	public class NItemsControl

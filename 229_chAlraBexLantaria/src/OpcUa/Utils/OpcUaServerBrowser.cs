@@ -16,6 +16,8 @@ public class OpcUaServerInfo
 
     public string Url { get; }
 
+    public string Description => Name + " (" + Url + ")";
+
     public override string ToString() => Name;
 }
 

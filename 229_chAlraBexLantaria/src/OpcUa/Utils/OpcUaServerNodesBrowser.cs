@@ -33,10 +33,13 @@ public class OpcUaServerNodesBrowser : IDisposable
 {
     private ClientSession _session;
 
+    public IOpcUaDevice OpcUaDevice { get; private set; }
+
     public Task Initialize(IOpcUaDevice opcUaDevice)
     {
         if (opcUaDevice == null) throw new ArgumentNullException(nameof(opcUaDevice));
 
+        OpcUaDevice = opcUaDevice;
         _session = OpcUaHelper.CreateOpcUaSession(OpcUaHelper.CreateOpcUaApplication(), opcUaDevice);
         return Task.Run(() => _session.Connect(false, true));
     }

@@ -53,10 +53,10 @@ public class OpcUaServerBrowserDialog : LantariaDialogFormBase
     {
         this.InvokeIfRequired(() =>
         {
-            _localTreeListNode = CreateTreeListNode(Resources.Local);
+            _localTreeListNode = CreateTreeListNode(Properties.Resources.Local);
             _treeListOpcUaServers.Nodes.Add(_localTreeListNode);
 
-            _networkTreeListNode = CreateTreeListNode(Resources.Network);
+            _networkTreeListNode = CreateTreeListNode(Properties.Resources.Network);
             _treeListOpcUaServers.Nodes.Add(_networkTreeListNode);
         });
     }
@@ -96,7 +96,7 @@ public class OpcUaServerBrowserDialog : LantariaDialogFormBase
         this.InvokeIfRequired(() =>
         {
             _networkTreeListNode.Nodes.Clear();
-            _networkTreeListNode.Nodes.Add(CreateTreeListNode(Resources.Loading));
+            _networkTreeListNode.Nodes.Add(CreateTreeListNode(Properties.Resources.Loading));
             _networkTreeListNode.Expand();
         });
 

@@ -164,5 +164,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Properties {
                 return ResourceManager.GetString("Root", resourceCulture);
             }
         }
+
+        internal static string Title_ScalarDataEntityPane_Offset {
+            get {
+                return ResourceManager.GetString("Title_ScalarDataEntityPane_Offset", resourceCulture);
+            }
+        }
+
+        internal static string Title_ScalarDataEntityPane_OffsetUnitEnd {
+            get {
+                return ResourceManager.GetString("Title_ScalarDataEntityPane_OffsetUnitEnd", resourceCulture);
+            }
+        }
     }
 }

@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
                     new Guid(DalneTorConstants.PngResourceSortAscending),
                     CreateNodeFromNewStatesGroup,
                     CreateNodeFromPastStatesGroup),
-                new AddProcessingBlockAction(new Guid(DalneTorConstants.PngResourceAdd),
+                new OpcUaImportProcessingBlockTreeNodeAction(new Guid(DalneTorConstants.PngResourceAdd),
                     false, 
                     (processingBlock, factory) =>
                         {
@@ -134,11 +134,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
                             Helper.HasChanges = true;
                         }, 
                     this.Object),
-                new ImportDataBlocksAction(
+                new LantariaConfigurator.OpcUa.OpcUaDevice.TreeNodeActions.ExportOpcUaProcessingBlockTreeNodeAction(
                     new Guid(DalneTorConstants.PngResourceAttachTo),
                     false,
                     this.Object),
-                new AddStatesGroupAction(
+                new OpcUaImportStatesGroupTreeNodeAction(
                     new Guid(DalneTorConstants.PngResourceAdd),
                     false,
                     (statesGroup, factory) =>
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeNodes
                             Helper.HasChanges = true;
                         },
                     this.Object),
-                new ImportStatesAction(
+                new LantariaConfigurator.OpcUa.OpcUaDevice.TreeNodeActions.ExportOpcUaStatesGroupTreeNodeAction(
                     new Guid(DalneTorConstants.PngResourceAttachTo),
                     false,
                     this.Object)

@@ -55,20 +55,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             var configurationType = typeof(OpcUaBooleanStateEntity);
             ControlsManager.RegisterControl(
                 _textBoxName,
-                "Name", configurationType, BindingType.BindBoth,
+                "Name", configurationType, BindingType.ReadWrite,
                 LantariaRole.Service);
             ControlsManager.RegisterControl(
                 _enabledDisabledBoxState,
-                "State", configurationType, BindingType.BindBoth,
+                "State", configurationType, BindingType.ReadWrite,
                 LantariaRole.Admin, LantariaRole.Service);
             ControlsManager.RegisterControl(
                 _richTextBoxDescription,
-                "Description", configurationType, BindingType.BindBoth,
+                "Description", configurationType, BindingType.ReadWrite,
                 LantariaRole.Service);
 
             ControlsManager.RegisterControl(
                 _textBoxOpcUaNode,
-                "OpcUaNode", configurationType, BindingType.BindBoth,
+                "OpcUaNode", configurationType, BindingType.ReadWrite,
                 LantariaRole.Service);
             // The button is registered read-only on the node property, presumably so it follows
             // the same role-based access as the node field.

@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // 
             // _panelTop
             // 
-            _panelTop.Border.Style = Nevron.UI.BorderStyle3D.Flat3D;
+            _panelTop.Border.Style = Nevron.UI.BorderStyle3D.Flat;
             _panelTop.Controls.Add(_tableLayoutPanelTop);
             _panelTop.Dock = System.Windows.Forms.DockStyle.Fill;
             _panelTop.Location = new System.Drawing.Point(0, 0);
@@ -571,7 +571,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // 
             // _panelBottom
             // 
-            _panelBottom.Border.Style = Nevron.UI.BorderStyle3D.Flat3D;
+            _panelBottom.Border.Style = Nevron.UI.BorderStyle3D.Flat;
             _panelBottom.Controls.Add(_tableLayoutPanelBottom);
             _panelBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
             _panelBottom.Location = new System.Drawing.Point(0, 502);

@@ -100,13 +100,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             ControlsManager.RegisterControl(_textBoxName, nameof(Name));
             ControlsManager.RegisterControl(_enabledDisabledBoxState, "State");
             ControlsManager.RegisterControl(_memoBoxDescription, nameof(_memoBoxDescription));
-            ControlsManager.RegisterControl(_textBoxOpcUaServerUrl, nameof(OpcUaDevice.ServerUrl));
+            ControlsManager.RegisterControl(_textBoxOpcUaServerUrl, nameof(OpcUaDevice.OpcUaServerUrl));
             ControlsManager.RegisterControl(_comboBoxSecurityPolicy, nameof(OpcUaDevice.SecurityPolicy));
             ControlsManager.RegisterControl(_comboBoxMessageSecurityMode, nameof(OpcUaDevice.MessageSecurityMode));
             ControlsManager.RegisterControl(_textBoxUserName, nameof(OpcUaUserAuthentication.UserName));
             ControlsManager.RegisterControl(_textBoxPassword, nameof(OpcUaUserAuthentication.Password));
-            ControlsManager.RegisterControl(_fileBrowserButtonEditCertificate, nameof(OpcUaCertificateAuthentication.CertificatePath));
-            ControlsManager.RegisterControl(_textBoxCertificatePassword, nameof(OpcUaCertificateAuthentication.Password));
+            ControlsManager.RegisterControl(_fileBrowserButtonEditCertificate, nameof(OpcUaCertificateAuthentication.CertificateFile));
+            ControlsManager.RegisterControl(_textBoxCertificatePassword, nameof(OpcUaCertificateAuthentication.CertificatePassword));
         }
 
         #endregion Protected Methods
@@ -184,13 +184,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
                 {
                     // The new object is seeded from whatever the text boxes currently show, so
                     // typed values survive switching modes.
-                    device.Authentication = new OpcUaUserAuthentication(_textBoxUserName.Text, _textBoxPassword.Text);
+                    device.Authentication = new OpcUaUserAuthentication { UserName = _textBoxUserName.Text, Password = _textBoxPassword.Text };
                 }
                 else if (_radioButtonCertificate.Checked && !(device.Authentication is OpcUaCertificateAuthentication))
                 {
                     device.Authentication =
-                        new OpcUaCertificateAuthentication(_fileBrowserButtonEditCertificate.Text,
-                        _textBoxCertificatePassword.Text);
+                        new OpcUaCertificateAuthentication { CertificateFile = _fileBrowserButtonEditCertificate.Text, CertificatePassword = _textBoxCertificatePassword.Text };
                 }
 
                 UpdateControlStates();
@@ -205,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             {
                 // The URL is written to the graph node property rather than to the text box, so
                 // the value goes through the registered binding.
-                Node.GraphNode[nameof(OpcUaDevice.ServerUrl)].Value = OpcUaServerBrowserViewModel.SelectedServerInfo.Url;
+                Node.GraphNode[nameof(OpcUaDevice.OpcUaServerUrl)].Value = OpcUaServerBrowserViewModel.SelectedServerInfo.Url;
             }
         }
 

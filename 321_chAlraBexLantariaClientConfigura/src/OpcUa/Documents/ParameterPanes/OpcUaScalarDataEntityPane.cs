@@ -133,20 +133,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
 
             // Every field is editable by the Supplier role only, except State, which the OEM role
             // may also change.
-            ControlsManager.RegisterControl(_textBoxName, nameof(OpcUaScalarDataEntity.Name), myType,  BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(OpcUaScalarDataEntity.Enabled), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.OEM, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_richTextBoxDescription, nameof(OpcUaScalarDataEntity.Description), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_textBoxOpcUaNode, nameof(OpcUaScalarDataEntity.OpcUaNodeName), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_comboBoxPhysicalQuantity,  nameof(OpcUaScalarDataEntity.PhysicalQuantity), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_comboBoxUnit, nameof(OpcUaScalarDataEntity.Unit), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_comboBoxRectifier, nameof(OpcUaScalarDataEntity.Rectifier), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMax, nameof(OpcUaScalarDataEntity.FullDisplayMax), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMin, nameof(OpcUaScalarDataEntity.FullDisplayMin), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_numericTextBoxScaleFactor, nameof(OpcUaScalarDataEntity.ScaleFactor), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
-            ControlsManager.RegisterControl(_numericTextBoxOffset, nameof(OpcUaScalarDataEntity.Offset), myType, BindingType.InitializationCalculationBinding, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
+            ControlsManager.RegisterControl(_textBoxName, nameof(OpcUaScalarDataEntity.Name), myType,  BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(OpcUaScalarDataEntity.IsDisabled), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_richTextBoxDescription, nameof(OpcUaScalarDataEntity.Description), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_textBoxOpcUaNode, nameof(OpcUaScalarDataEntity.OpcUaNode), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_comboBoxPhysicalQuantity,  nameof(OpcUaScalarDataEntity.PhysicalQuantity), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_comboBoxUnit, nameof(OpcUaScalarDataEntity.Unit), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_comboBoxRectifier, nameof(OpcUaScalarDataEntity.Rectifier), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMax, nameof(OpcUaScalarDataEntity.MaxFullDisplayValue), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMin, nameof(OpcUaScalarDataEntity.MinFullDisplayValue), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_numericTextBoxScaleFactor, nameof(OpcUaScalarDataEntity.ScaleFactor), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(_numericTextBoxOffset, nameof(OpcUaScalarDataEntity.Offset), myType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             // Cannot register buttonBrowse as a binding here
-            ControlsManager.RegisterControl(_buttonBrowse, nameof(OpcUaDataEntity.OpcUaNodeName), myType, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Supplier);
+            ControlsManager.RegisterControl(_buttonBrowse, nameof(OpcUaDataEntity.OpcUaNode), myType, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service);
             // The alarm control registers its own fields with the same manager.
             _alarmControl.RegisterControls(ControlsManager);
         }
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
                 // <None> case
                 var noneItem = new Nevron.UI.WinForm.Controls.NListBoxItem
                 {
-                    Text = Resources.Msg_None,
+                    Text = Properties.Resources.Msg_None,
                     Tag = null
                 };
 
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
                 // The node is assigned directly on the entity, so the binder is pulsed to refresh
                 // the OPC UA node text box.
                 entity.OpcUaNode = vm.SelectedNodeInfo.GetPath();
-                Binder.Pulse(entity, nameof(entity.OpcUaNodeName));
+                Binder.Pulse(entity, nameof(entity.OpcUaNode));
             }
         }
 
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
         {
             // Values that are not a Unit leave the offset label unchanged.
             if (e.Value is Unit unit)
-                _labelOffsetUnit.Text = Resources.Title_ScalarDataEntityPane_Offset + unit.Symbol + Resources.Title_ScalarDataEntityPane_OffsetUnitEnd;
+                _labelOffsetUnit.Text = Properties.Resources.Title_ScalarDataEntityPane_Offset + unit.Symbol + Properties.Resources.Title_ScalarDataEntityPane_OffsetUnitEnd;
         }
 
         /// <summary>
@@ -347,7 +347,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
         private void OnEntityPhysicalQuantityChanged(IBindable sender, BindableValueChangedArgs args)
         {
             // This pulse will trigger the LantariaValidationProvider for the textBoxes: full display min / max and alarms settings
-            Binder.Pulse(GetObject<OpcUaScalarDataEntity>(), nameof(OpcUaScalarDataEntity.ValidFullDisplay));
+            Binder.Pulse(GetObject<OpcUaScalarDataEntity>(), nameof(OpcUaScalarDataEntity.MaxFullDisplayValue));
         }
 
         #endregion
@@ -493,7 +493,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // 
             // _numericTextBoxScaleFactor
             // 
-            this._numericTextBoxScaleFactor.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllValues;
+            this._numericTextBoxScaleFactor.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllInScientificNotation;
             resources.ApplyResources(this._numericTextBoxScaleFactor, "_numericTextBoxScaleFactor");
             this._numericTextBoxScaleFactor.FieldReadOnly = false;
             this._numericTextBoxScaleFactor.InformationMessage = "";
@@ -563,7 +563,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // 
             // _physicalValueBoxFullDisplayMax
             // 
-            this._physicalValueBoxFullDisplayMax.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllValues;
+            this._physicalValueBoxFullDisplayMax.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllInScientificNotation;
             resources.ApplyResources(this._physicalValueBoxFullDisplayMax, "_physicalValueBoxFullDisplayMax");
             this._physicalValueBoxFullDisplayMax.HideAngleConventionPart = false;
             this._physicalValueBoxFullDisplayMax.Name = "_physicalValueBoxFullDisplayMax";
@@ -579,7 +579,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // 
             // _physicalValueBoxFullDisplayMin
             // 
-            this._physicalValueBoxFullDisplayMin.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllValues;
+            this._physicalValueBoxFullDisplayMin.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllInScientificNotation;
             resources.ApplyResources(this._physicalValueBoxFullDisplayMin, "_physicalValueBoxFullDisplayMin");
             this._physicalValueBoxFullDisplayMin.HideAngleConventionPart = false;
             this._physicalValueBoxFullDisplayMin.Name = "_physicalValueBoxFullDisplayMin";
@@ -697,7 +697,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // 
             // _numericTextBoxOffset
             // 
-            this._numericTextBoxOffset.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllValues;
+            this._numericTextBoxOffset.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllInScientificNotation;
             resources.ApplyResources(this._numericTextBoxOffset, "_numericTextBoxOffset");
             this._numericTextBoxOffset.FieldReadOnly = false;
             this._numericTextBoxOffset.InformationMessage = "";
@@ -746,11 +746,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // _richTextBoxDescription
             // 
             resources.ApplyResources(this._richTextBoxDescription, "_richTextBoxDescription");
-            this._richTextBoxDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.Color2;
+            this._richTextBoxDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.White;
             this._richTextBoxDescription.IsCut = false;
             this._richTextBoxDescription.Name = "_richTextBoxDescription";
             this._richTextBoxDescription.SelectionNumbered = false;
-            this._richTextBoxDescription.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.Color1;
+            this._richTextBoxDescription.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.Black;
             this._richTextBoxDescription.Value = "";
             // 
             // _entityPhysicalQuantityWatcher

@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
 			// 
 			// _labelControlTimestampingHelpImage
 			// 
-			_labelControlTimestampingHelpImage.Appearance.Image = Resources.img_help;
+			_labelControlTimestampingHelpImage.Appearance.Image = Properties.Resources.img_help;
 			_labelControlTimestampingHelpImage.Appearance.ImageAlign = ContentAlignment.MiddleLeft;
 			_labelControlTimestampingHelpImage.Appearance.Options.UseImage = true;
 			_labelControlTimestampingHelpImage.Appearance.Options.UseImageAlign = true;

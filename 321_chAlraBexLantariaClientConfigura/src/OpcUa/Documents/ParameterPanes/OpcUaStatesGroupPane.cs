@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
 						continue;
 					}
 
-					Binder.Unbind(opcUaStateEntity, nameof(OpcUaStateEntity.OpcUaStateValueNodeId), (LantariaTreeListNodeStringSubItem)subItem);
+					Binder.Unbind(opcUaStateEntity, nameof(OpcUaStateEntity.OpcUaNode), (LantariaTreeListNodeStringSubItem)subItem);
 				}
 			}
 
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
 		protected override void RegisterControls()
 		{
 			ControlsManager.RegisterControl(_textBoxName, nameof(OpcUaStatesGroup.Name));
-			ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(OpcUaStatesGroup.State));
+			ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(OpcUaStatesGroup.IsDisabled));
 			ControlsManager.RegisterControl(_memoBoxDescription, nameof(OpcUaStatesGroup.Description));
 			ControlsManager.RegisterControl(_comboBoxTimestamping, nameof(OpcUaStatesGroup.Timestamping));
 		}
@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
 				Tag = node
 			};
 
-			Binder.Bind(stateEntity, nameof(stateEntity.OpcUaStateValueNodeId), strintTreeListNodeSubItemStateName);
+			Binder.Bind(stateEntity, nameof(stateEntity.OpcUaNode), strintTreeListNodeSubItemStateName);
 
 			nTreeListNode.SubItems.AddRange([
 				strintTreeListNodeSubItemStateName

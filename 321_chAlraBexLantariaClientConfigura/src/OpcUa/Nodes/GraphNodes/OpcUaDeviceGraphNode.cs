@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Nodes.GraphNodes
 
             // A change to Name is also reported as a change to EffectiveName, so views bound to
             // the displayed name refresh.
-            RegisterDependency(nameof(ConfigurationNodeBase.Name), nameof(ConfigurationNodeBase.EffectiveName));
+            RegisterDependency(nameof(ConfigurationNodeBase.Name), "Parent.Name");
         }
 
         #endregion
