@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 /// Tree node for a spectral-bands processing step; its children are band-aggregation extractions
 /// and composite band spectra, kept in two separate lists.
 /// </summary>
-internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<SpectralBandsProcessingGraphNode, CmSpectralBandsProcessing, ProcessingContainerTreeNode>
+internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<CmSpectralBandsProcessingGraphNode, CmSpectralBandsProcessing, HierarchicalTreeNode>
 {
 	/// <summary>
 	/// Holds the extraction tree nodes in creation order; GetChildren lists these before the
@@ -22,7 +22,7 @@ internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<SpectralBa
 	/// </summary>
 	private readonly List<BandAggregationExtractionTreeNode> m_bandAggregationExtractionTreeNodes;
 
-	private readonly List<CompositeBandSpectrumTreeNode> m_compositeBandSpectrumDataEntityTreeNodes;
+	private readonly List<CompositeBandSpectrumDataEntityTreeNode> m_compositeBandSpectrumDataEntityTreeNodes;
 
 	public override int SortIndex => 0;
 
@@ -30,11 +30,11 @@ internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<SpectralBa
 	/// Spectra are built before extractions here, but GetChildren still returns extractions first,
 	/// so the display order does not follow construction order.
 	/// </summary>
-	public SpectralBandsProcessingTreeNode(SpectralBandsProcessingGraphNode graphNode, IConfiguratorTreeFactory factory)
+	public SpectralBandsProcessingTreeNode(CmSpectralBandsProcessingGraphNode graphNode, IConfiguratorTreeFactory factory)
 		: base(graphNode, ConfigurationView.Hardware, factory)
 	{
 		m_bandAggregationExtractionTreeNodes = new List<BandAggregationExtractionTreeNode>();
-		m_compositeBandSpectrumDataEntityTreeNodes = new List<CompositeBandSpectrumTreeNode>();
+		m_compositeBandSpectrumDataEntityTreeNodes = new List<CompositeBandSpectrumDataEntityTreeNode>();
 		foreach (CmCompositeBandSpectrumDataEntity compositeBandSpectrumDataEntity in graphNode.ConfigurationObject.CompositeBandSpectrumDataEntities)
 		{
 			CreateCompositeBandSpectrumDataEntityTreeNode(compositeBandSpectrumDataEntity, factory);
@@ -57,7 +57,7 @@ internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<SpectralBa
 			item.Parent = null;
 			NotifyChildRemoved(item);
 		}
-		else if (node is CompositeBandSpectrumTreeNode item2)
+		else if (node is CompositeBandSpectrumDataEntityTreeNode item2)
 		{
 			m_compositeBandSpectrumDataEntityTreeNodes.Remove(item2);
 			item2.Parent = null;
@@ -205,9 +205,9 @@ internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<SpectralBa
 		return CreateCompositeBandSpectrumDataEntityTreeNode(cmCompositeBandSpectrumDataEntity, factory);
 	}
 
-	private CompositeBandSpectrumTreeNode CreateCompositeBandSpectrumDataEntityTreeNode(CmCompositeBandSpectrumDataEntity entity, IConfiguratorTreeFactory factory)
+	private CompositeBandSpectrumDataEntityTreeNode CreateCompositeBandSpectrumDataEntityTreeNode(CmCompositeBandSpectrumDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		CompositeBandSpectrumTreeNode treeNode = new CompositeBandSpectrumTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeBandSpectrumDataEntity e) => new CompositeBandSpectrumGraphNode(e)), factory);
+		CompositeBandSpectrumDataEntityTreeNode treeNode = new CompositeBandSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeBandSpectrumDataEntity e) => new CompositeBandSpectrumGraphNode(e)), factory);
 		m_compositeBandSpectrumDataEntityTreeNodes.Add(treeNode);
 		treeNode.Parent = this;
 		NotifyChildAdded(treeNode);

@@ -13,9 +13,9 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 /// <summary>
 /// Tree node for a spectral-lines processing step; its only children are composite line spectra.
 /// </summary>
-internal class SpectralLinesProcessingTreeNode : HierarchicalTreeNode<SpectralLinesProcessingGraphNode, CmSpectralLinesProcessing, ProcessingContainerTreeNode>
+internal class SpectralLinesProcessingTreeNode : HierarchicalTreeNode<CmSpectralLinesProcessingGraphNode, CmSpectralLinesProcessing, HierarchicalTreeNode>
 {
-	private readonly List<CompositeLineSpectrumTreeNode> m_compositeLineSpectrumDataEntityTreeNodes;
+	private readonly List<CompositeLineSpectrumDataEntityTreeNode> m_compositeLineSpectrumDataEntityTreeNodes;
 
 	/// <summary>
 	/// Sorts right after the spectral-bands node, which uses 0.
@@ -26,10 +26,10 @@ internal class SpectralLinesProcessingTreeNode : HierarchicalTreeNode<SpectralLi
 	/// Builds one child tree node for each line spectrum already in the configuration, in
 	/// collection order.
 	/// </summary>
-	public SpectralLinesProcessingTreeNode(SpectralLinesProcessingGraphNode graphNode, IConfiguratorTreeFactory factory)
+	public SpectralLinesProcessingTreeNode(CmSpectralLinesProcessingGraphNode graphNode, IConfiguratorTreeFactory factory)
 		: base(graphNode, ConfigurationView.Hardware, factory)
 	{
-		m_compositeLineSpectrumDataEntityTreeNodes = new List<CompositeLineSpectrumTreeNode>();
+		m_compositeLineSpectrumDataEntityTreeNodes = new List<CompositeLineSpectrumDataEntityTreeNode>();
 		foreach (CmCompositeLineSpectrumDataEntity compositeLineSpectrumDataEntity in graphNode.ConfigurationObject.CompositeLineSpectrumDataEntities)
 		{
 			CreateCompositeLineSpectrumDataEntityTreeNode(compositeLineSpectrumDataEntity, factory);
@@ -42,7 +42,7 @@ internal class SpectralLinesProcessingTreeNode : HierarchicalTreeNode<SpectralLi
 	/// </summary>
 	public override void RemoveChildNode(IHierarchicalTreeNode node)
 	{
-		if (node is CompositeLineSpectrumTreeNode treeNode)
+		if (node is CompositeLineSpectrumDataEntityTreeNode treeNode)
 		{
 			m_compositeLineSpectrumDataEntityTreeNodes.Remove(treeNode);
 			treeNode.Parent = null;
@@ -108,11 +108,11 @@ internal class SpectralLinesProcessingTreeNode : HierarchicalTreeNode<SpectralLi
 		return CreateCompositeLineSpectrumDataEntityTreeNode(cmCompositeLineSpectrumDataEntity, factory);
 	}
 
-	private CompositeLineSpectrumTreeNode CreateCompositeLineSpectrumDataEntityTreeNode(CmCompositeLineSpectrumDataEntity entity, IConfiguratorTreeFactory factory)
+	private CompositeLineSpectrumDataEntityTreeNode CreateCompositeLineSpectrumDataEntityTreeNode(CmCompositeLineSpectrumDataEntity entity, IConfiguratorTreeFactory factory)
 	{
 		// The graph factory may reuse a graph node it already has for this entity; the tree node
 		// is then registered as a child and the added notification is raised.
-		CompositeLineSpectrumTreeNode treeNode = new CompositeLineSpectrumTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeLineSpectrumDataEntity e) => new CompositeLineSpectrumGraphNode(e)), factory);
+		CompositeLineSpectrumDataEntityTreeNode treeNode = new CompositeLineSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeLineSpectrumDataEntity e) => new CompositeLineSpectrumGraphNode(e)), factory);
 		m_compositeLineSpectrumDataEntityTreeNodes.Add(treeNode);
 		treeNode.Parent = this;
 		NotifyChildAdded(treeNode);

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria ;
 /// <summary>
 /// Represents a configuration data base node of a <see cref="CmCompositeBandSpectrumDataEntity"/> data.
 /// </summary>
-internal class CmCompositeBandSpectrumDataEntityGraphNode : CompositeSpectrumDataEntityGraphNode<CmCompositeBandSpectrumDataEntity>
+internal class CmCompositeBandSpectrumDataEntityGraphNode : SpectrumDataGraphNode<CmCompositeBandSpectrumDataEntity>
 {
     #region Constructors
 

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria ;
 /// <summary>
 /// Represents a configuration data base node of a <see cref="CmCompositeLineSpectrumDataEntity"/> data.
 /// </summary>
-internal class CmCompositeLineSpectrumDataEntityGraphNode : CompositeSpectrumDataEntityGraphNode<CmCompositeLineSpectrumDataEntity>
+internal class CmCompositeLineSpectrumDataEntityGraphNode : SpectrumDataGraphNode<CmCompositeLineSpectrumDataEntity>
 {
     #region Constructors
 

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria ;
 /// <summary>
 /// Represents a configuration data base node of a <see cref="CmPeakHoldSpectrumDataEntity"/> data.
 /// </summary>
-internal class CmPeakHoldSpectrumDataEntityGraphNode : CompositeSpectrumDataEntityGraphNode<CmPeakHoldSpectrumDataEntity>
+internal class CmPeakHoldSpectrumDataEntityGraphNode : SpectrumDataGraphNode<CmPeakHoldSpectrumDataEntity>
 {
     #region Constants
 

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria ;
 /// Represents a configuration data base node of a <see cref="CmScalarDataEntity"/> data.
 /// </summary>
 /// <typeparam name="A">The type of the data entity located in the file.</typeparam>
-internal abstract class CmScalarDataEntityGraphNode<A> : CmDataEntityGraphNode<A>
+internal abstract class CmScalarDataEntityGraphNode<A> : DataEntityGraphNode<A>
     where A : CmScalarDataEntity
 {
     #region Constructors

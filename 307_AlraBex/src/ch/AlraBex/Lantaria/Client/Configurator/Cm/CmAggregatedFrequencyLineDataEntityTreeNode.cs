@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm;
 /// Tree node for an aggregated frequency line entity in the hardware view; it is fixed and sorts at
 /// index 0.
 /// </summary>
-internal class CmAggregatedFrequencyLineDataEntityTreeNode(CmAggregatedFrequencyLineDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : HierarchicalTreeNode<CmAggregatedFrequencyLineDataEntityGraphNode, CmAggregatedFrequencyLineDataEntity, CmSelectedConfigurationData>(graphNode, ConfigurationView.Hardware, factory)
+internal class CmAggregatedFrequencyLineDataEntityTreeNode(CmAggregatedFrequencyLineDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : HierarchicalTreeNode<CmAggregatedFrequencyLineDataEntityGraphNode, CmAggregatedFrequencyLineDataEntity, HierarchicalTreeNode>(graphNode, ConfigurationView.Hardware, factory)
 {
     public override bool IsFixedNode => true;
 

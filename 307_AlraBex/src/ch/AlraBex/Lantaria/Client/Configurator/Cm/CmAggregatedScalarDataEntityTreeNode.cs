@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm;
 /// <summary>
 /// Tree node for an aggregated scalar entity in the hardware view, fixed and sorted at index 0.
 /// </summary>
-internal class CmAggregatedScalarDataEntityTreeNode(CmAggregatedScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : HierarchicalTreeNode<CmAggregatedScalarDataEntityGraphNode, CmAggregatedScalarDataEntity, CmSelectedConfigurationData>(graphNode, ConfigurationView.Hardware, factory)
+internal class CmAggregatedScalarDataEntityTreeNode(CmAggregatedScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : HierarchicalTreeNode<CmAggregatedScalarDataEntityGraphNode, CmAggregatedScalarDataEntity, HierarchicalTreeNode>(graphNode, ConfigurationView.Hardware, factory)
 {
     public override bool IsFixedNode => true;
 

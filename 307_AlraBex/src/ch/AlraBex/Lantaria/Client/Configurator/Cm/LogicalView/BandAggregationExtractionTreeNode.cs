@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Cm.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
@@ -19,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
     /// shown.
     /// </summary>
     internal class BandAggregationExtractionTreeNode
-        : HierarchicalTreeNode<BandAggregationExtractionNode, CmBandAggregationExtraction, SpectralBandsProcessingTreeNode>
+        : HierarchicalTreeNode<CmBandAggregationExtractionGraphNode, CmBandAggregationExtraction, SpectralBandsProcessingTreeNode>
     {
         
         #region HierarchicalTreeNode<,,> overrides
@@ -30,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
 
         #region constructor
 
-        public BandAggregationExtractionTreeNode(BandAggregationExtractionNode graphNode, IConfiguratorTreeFactory factory)
+        public BandAggregationExtractionTreeNode(CmBandAggregationExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // Subscribe before the children are built so that a function change cannot be missed.
@@ -121,8 +120,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
                                                             IConfiguratorTreeFactory factory)
         {
             m_dominantBasketDataEntityTreeNode =
-                new DominantBasketDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmDominantBasketScalarDataEntity, DominantBasketDataEntityNode>(entity,
-                                                                                                                                                     e => new DominantBasketDataEntityNode(e)),
+                new DominantBasketDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmDominantBasketScalarDataEntity, CmDominantBasketScalarDataEntityGraphNode>(entity,
+                                                                                                                                                     e => new CmDominantBasketScalarDataEntityGraphNode(e)),
                                                      factory)
                 {Parent = this}; // add to tree
             NotifyChildAdded(m_dominantBasketDataEntityTreeNode);
@@ -132,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
                                                               IConfiguratorTreeFactory factory)
         {
             m_aggregatedScalarDataEntityTreeNode =
-                new AggregatedScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedScalarDataEntity, AggregatedScalarDataEntityNode>(entity,
+                new CmAggregatedScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedScalarDataEntity, AggregatedScalarDataEntityNode>(entity,
                                                                                                                                                     e => new AggregatedScalarDataEntityNode(e)),
                                                        factory)
                 {Parent = this}; // add to tree
@@ -143,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
                                                                      IConfiguratorTreeFactory factory)
         {
             m_aggregatedFrequencyLineDataEntityTreeNode =
-                new AggregatedFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedFrequencyLineDataEntity, AggregatedFrequencyLineDataEntityNode>(entity,
+                new CmAggregatedFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedFrequencyLineDataEntity, AggregatedFrequencyLineDataEntityNode>(entity,
                                                                                                                                                                          e => new AggregatedFrequencyLineDataEntityNode(e)),
                                                               factory)
                 {Parent = this}; // add to tree
@@ -209,8 +208,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
         #region private members
 
         private DominantBasketDataEntityTreeNode m_dominantBasketDataEntityTreeNode;
-        private AggregatedScalarDataEntityTreeNode m_aggregatedScalarDataEntityTreeNode;
-        private AggregatedFrequencyLineDataEntityTreeNode m_aggregatedFrequencyLineDataEntityTreeNode;
+        private CmAggregatedScalarDataEntityTreeNode m_aggregatedScalarDataEntityTreeNode;
+        private CmAggregatedFrequencyLineDataEntityTreeNode m_aggregatedFrequencyLineDataEntityTreeNode;
 
         #endregion // private members
     }

@@ -1,7 +1,6 @@
 using System;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Cm.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
@@ -15,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
     /// It has no child nodes of its own.
     /// </summary>
     class CompositeBandSpectrumDataEntityTreeNode
-        : HierarchicalTreeNode<CompositeBandSpectrumDataEntityNode, CmCompositeBandSpectrumDataEntity, SpectralBandsProcessingTreeNode>
+        : HierarchicalTreeNode<CmCompositeBandSpectrumDataEntityGraphNode, CmCompositeBandSpectrumDataEntity, SpectralBandsProcessingTreeNode>
     {
         #region HierarchicalTreeNode<,,> overrides
 
@@ -28,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
         #endregion // HierarchicalTreeNode<,,> overrides
 
         #region constructor
-        public CompositeBandSpectrumDataEntityTreeNode(CompositeBandSpectrumDataEntityNode graphNode, IConfiguratorTreeFactory factory)
+        public CompositeBandSpectrumDataEntityTreeNode(CmCompositeBandSpectrumDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

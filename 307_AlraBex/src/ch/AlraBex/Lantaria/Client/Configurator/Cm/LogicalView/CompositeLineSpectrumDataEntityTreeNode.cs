@@ -1,7 +1,6 @@
 using System;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Cm.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
@@ -15,10 +14,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
     /// It has no children of its own and keeps the default sort index.
     /// </summary>
     class CompositeLineSpectrumDataEntityTreeNode
-        : HierarchicalTreeNode<CompositeLineSpectrumDataEntityNode, CmCompositeLineSpectrumDataEntity, SpectralLinesProcessingTreeNode>
+        : HierarchicalTreeNode<CmCompositeLineSpectrumDataEntityGraphNode, CmCompositeLineSpectrumDataEntity, SpectralLinesProcessingTreeNode>
     {
         #region constructor
-        public CompositeLineSpectrumDataEntityTreeNode(CompositeLineSpectrumDataEntityNode graphNode, IConfiguratorTreeFactory factory)
+        public CompositeLineSpectrumDataEntityTreeNode(CmCompositeLineSpectrumDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

@@ -1,7 +1,6 @@
 using System;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Cm.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -14,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
     /// functions.
     /// </summary>
     class DominantBasketDataEntityTreeNode
-        : HierarchicalTreeNode<DominantBasketDataEntityNode, CmDominantBasketScalarDataEntity, BandAggregationExtractionTreeNode>
+        : HierarchicalTreeNode<CmDominantBasketScalarDataEntityGraphNode, CmDominantBasketScalarDataEntity, BandAggregationExtractionTreeNode>
     {
         /// <summary>
         /// Fixed nodes belong to their parent's configuration object and are created together with
@@ -30,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
         
 
         #region constructor
-        public DominantBasketDataEntityTreeNode(DominantBasketDataEntityNode graphNode, IConfiguratorTreeFactory factory)
+        public DominantBasketDataEntityTreeNode(CmDominantBasketScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

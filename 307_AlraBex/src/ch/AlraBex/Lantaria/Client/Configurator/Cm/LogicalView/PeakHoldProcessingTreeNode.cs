@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Cm.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
@@ -19,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
     /// data entity nodes, which users can add, paste and remove.
     /// </summary>
     internal class PeakHoldProcessingTreeNode
-        : HierarchicalTreeNode<PeakHoldProcessingNode, CmPeakHoldProcessing, HardwareViewTreeNode>
+        : HierarchicalTreeNode<CmPeakHoldProcessingGraphNode, CmPeakHoldProcessing, HierarchicalTreeNode>
     {
         #region HierarchicalTreeNode<,,> overrides
 
@@ -47,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
 
         #region constructor
 
-        public PeakHoldProcessingTreeNode(PeakHoldProcessingNode graphNode, IConfiguratorTreeFactory factory)
+        public PeakHoldProcessingTreeNode(CmPeakHoldProcessingGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             m_peakHoldSpectrumDataEntityTreeNodes = new List<PeakHoldSpectrumDataEntityTreeNode>();
@@ -162,8 +161,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
             CmPeakHoldSpectrumDataEntity entity, IConfiguratorTreeFactory factory)
         {
             PeakHoldSpectrumDataEntityTreeNode peakHoldSpectrumDataEntityTreeNode =
-                new PeakHoldSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmPeakHoldSpectrumDataEntity, PeakHoldSpectrumDataEntityNode>(entity,
-                                                                                                                                                       e => new PeakHoldSpectrumDataEntityNode(e)),
+                new PeakHoldSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmPeakHoldSpectrumDataEntity, CmPeakHoldSpectrumDataEntityGraphNode>(entity,
+                                                                                                                                                       e => new CmPeakHoldSpectrumDataEntityGraphNode(e)),
                                                        factory)
                 {Parent = this};
             m_peakHoldSpectrumDataEntityTreeNodes.Add(peakHoldSpectrumDataEntityTreeNode);

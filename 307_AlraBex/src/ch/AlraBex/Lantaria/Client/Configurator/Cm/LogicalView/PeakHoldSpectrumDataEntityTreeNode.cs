@@ -1,7 +1,6 @@
 using System;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Cm.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
@@ -14,9 +13,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
     /// Tree node for a single peak-hold spectrum data entity under peak-hold processing.
     /// </summary>
     class PeakHoldSpectrumDataEntityTreeNode
-        : HierarchicalTreeNode<PeakHoldSpectrumDataEntityNode, CmPeakHoldSpectrumDataEntity, PeakHoldProcessingTreeNode>
+        : HierarchicalTreeNode<CmPeakHoldSpectrumDataEntityGraphNode, CmPeakHoldSpectrumDataEntity, PeakHoldProcessingTreeNode>
     {
-        public PeakHoldSpectrumDataEntityTreeNode(PeakHoldSpectrumDataEntityNode graphNode, IConfiguratorTreeFactory factory)
+        public PeakHoldSpectrumDataEntityTreeNode(CmPeakHoldSpectrumDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

@@ -5,22 +5,16 @@ using DevExpress.XtraEditors.Repository;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Cm.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.CheckBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.EditorLockManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.PhysicalValueBox;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.ReferenceValues;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.ToolbarButton;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.ParameterOverrideModel;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Cm;
-using ch.AlraBex.Lantaria.MeasurementUnits;
 using ch.AlraBex.Lantaria.Winform.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes

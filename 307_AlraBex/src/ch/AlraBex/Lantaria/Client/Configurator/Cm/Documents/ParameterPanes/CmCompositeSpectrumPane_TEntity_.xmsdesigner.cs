@@ -54,13 +54,13 @@ partial class CmCompositeSpectrumPane<TEntity>
 		m_grpFullDisplayRange = new DevExpress.XtraEditors.GroupControl();
 		m_tlpFullDisplayRange = new System.Windows.Forms.TableLayoutPanel();
 		m_tlpFullDisplayRangeLeft = new System.Windows.Forms.TableLayoutPanel();
-		m_ckbUseCustomFullDisplayRange = new Controls.CheckBox.LantariaCheckBox(components);
-		m_pvbMinimumValue = new Controls.PhysicalValueBox.LantariaPhysicalValueBox();
+		m_ckbUseCustomFullDisplayRange = new Client.Configurator.Controls.CheckBox.LantariaCheckBox(components);
+		m_pvbMinimumValue = new Client.Configurator.Controls.PhysicalValueBox.LantariaPhysicalValueBox();
 		m_lblMinimumValue = new DevExpress.XtraEditors.LabelControl();
 		m_lblUseCustomValues = new DevExpress.XtraEditors.LabelControl();
 		m_tlpFullDisplayRangeRight = new System.Windows.Forms.TableLayoutPanel();
 		m_lblMaximumValue = new DevExpress.XtraEditors.LabelControl();
-		m_pvbMaximumValue = new Controls.PhysicalValueBox.LantariaPhysicalValueBox();
+		m_pvbMaximumValue = new Client.Configurator.Controls.PhysicalValueBox.LantariaPhysicalValueBox();
 		m_tlpDescription.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)m_txtDescription.Properties).BeginInit();
 		m_tlpMain.SuspendLayout();

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+    using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 
     /// <summary>
     /// Parameter pane class for spectral lines processing parameters.
@@ -20,8 +20,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
 
         private TableLayoutPanel m_tlpMain;
         private TableLayoutPanel m_tlpRight;
-        private Controls.ComboBox.LantariaEnabledDisabledBox m_edbState;
-        private Controls.TextBox.LantariaTextBox m_txtName;
+        private Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox m_edbState;
+        private Client.Configurator.Controls.TextBox.LantariaTextBox m_txtName;
         private LabelControl m_labelControlName;
         private LabelControl m_labelControlState;
 

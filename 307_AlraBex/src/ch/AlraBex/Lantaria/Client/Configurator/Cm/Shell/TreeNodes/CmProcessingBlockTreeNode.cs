@@ -16,10 +16,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
 {
     internal class CmProcessingBlockTreeNode : XmlChildHierarchicalTreeNode<CmProcessingBlockGraphNode, CmProcessingBlock>
     {
-        private readonly List<CmSpectralBandsProcessingTreeNode> m_spectralBandsProcessingTreeNodes;
-        private readonly List<CmPeakHoldProcessingTreeNode> m_peakHoldProcessingTreeNodes;
+        private readonly List<SpectralBandsProcessingTreeNode> m_spectralBandsProcessingTreeNodes;
+        private readonly List<PeakHoldProcessingTreeNode> m_peakHoldProcessingTreeNodes;
 
-        private CmSpectralLinesProcessingTreeNode m_spectralLinesProcessingTreeNode;
+        private SpectralLinesProcessingTreeNode m_spectralLinesProcessingTreeNode;
 
         /// <summary>
         /// Nodes are shown under the hardware view. A processing block starts with empty child
@@ -28,8 +28,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
         public CmProcessingBlockTreeNode(CmProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
-            m_spectralBandsProcessingTreeNodes = new List<CmSpectralBandsProcessingTreeNode>();
-            m_peakHoldProcessingTreeNodes = new List<CmPeakHoldProcessingTreeNode>();
+            m_spectralBandsProcessingTreeNodes = new List<SpectralBandsProcessingTreeNode>();
+            m_peakHoldProcessingTreeNodes = new List<PeakHoldProcessingTreeNode>();
 
             // References are corrected before any child tree node is built, so children
             // constructed from these processings see the re-linked input spectra.
@@ -65,19 +65,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
         /// </summary>
         public override void RemoveChildNode(IHierarchicalTreeNode node)
         {
-            if (node is CmSpectralBandsProcessingTreeNode sbTreeNode)
+            if (node is SpectralBandsProcessingTreeNode sbTreeNode)
             {
                 m_spectralBandsProcessingTreeNodes.Remove(sbTreeNode);
                 sbTreeNode.Parent = null;
                 NotifyChildRemoved(sbTreeNode);
             }
-            else if (node is CmPeakHoldProcessingTreeNode peakHoldTreeNode)
+            else if (node is PeakHoldProcessingTreeNode peakHoldTreeNode)
             {
                 m_peakHoldProcessingTreeNodes.Remove(peakHoldTreeNode);
                 peakHoldTreeNode.Parent = null;
                 NotifyChildRemoved(peakHoldTreeNode);
             }
-            else if (node is CmSpectralLinesProcessingTreeNode slTreeNode)
+            else if (node is SpectralLinesProcessingTreeNode slTreeNode)
             {
                 slTreeNode.Parent = null;
                 m_spectralLinesProcessingTreeNode = null;
@@ -166,12 +166,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
             return CreateSpectralBandsProcessingTreeNode(spectralBandsProcessingNode, factory);
         }
 
-        private CmSpectralBandsProcessingTreeNode CreateSpectralBandsProcessingTreeNode(CmSpectralBandsProcessing entity,
+        private SpectralBandsProcessingTreeNode CreateSpectralBandsProcessingTreeNode(CmSpectralBandsProcessing entity,
             IConfiguratorTreeFactory factory)
         {
             // The graph node comes from ConfiguratorGraphFactory.GetNode with a creation callback,
             // so the graph node is looked up per entity rather than always built fresh.
-            var newFftProcessingNode = new CmSpectralBandsProcessingTreeNode(
+            var newFftProcessingNode = new SpectralBandsProcessingTreeNode(
                 ConfiguratorGraphFactory.GetNode(entity, e => new CmSpectralBandsProcessingGraphNode(e)),
                 factory);
 
@@ -217,10 +217,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
             return CreatePeakHoldProcessingTreeNode(peakHoldProcessingNode, factory);
         }
 
-        private CmPeakHoldProcessingTreeNode CreatePeakHoldProcessingTreeNode(CmPeakHoldProcessing entity,
+        private PeakHoldProcessingTreeNode CreatePeakHoldProcessingTreeNode(CmPeakHoldProcessing entity,
             IConfiguratorTreeFactory factory)
         {
-            var newPeakHoldProcessingNode = new CmPeakHoldProcessingTreeNode(
+            var newPeakHoldProcessingNode = new PeakHoldProcessingTreeNode(
                 ConfiguratorGraphFactory.GetNode(entity, e => new CmPeakHoldProcessingGraphNode(e)),
                 factory);
 
@@ -259,10 +259,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
             return CreateSpectralLinesProcessingTreeNode(spectralLinesProcessingNode, factory);
         }
 
-        private CmSpectralLinesProcessingTreeNode CreateSpectralLinesProcessingTreeNode(CmSpectralLinesProcessing entity,
+        private SpectralLinesProcessingTreeNode CreateSpectralLinesProcessingTreeNode(CmSpectralLinesProcessing entity,
             IConfiguratorTreeFactory factory)
         {
-            var newFftProcessingNode = new CmSpectralLinesProcessingTreeNode(
+            var newFftProcessingNode = new SpectralLinesProcessingTreeNode(
                 ConfiguratorGraphFactory.GetNode(entity, e => new CmSpectralLinesProcessingGraphNode(e)),
                 factory);
 

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Software.Lantaria.Configurator.Cm.Graph.Channel.Data
     /// Editor properties for spectrum data: the spectrum function and an optional custom display
     /// range.
     /// </summary>
-    internal abstract class SpectrumDataGraphNode<A> : DataGraphNode<A> where A : CmSpectrumDataEntity
+    internal abstract class SpectrumDataGraphNode<A> : DataEntityGraphNode<A> where A : CmSpectrumDataEntity
 	{
 		protected SpectrumDataGraphNode(A entity) : base(entity)
 		{
