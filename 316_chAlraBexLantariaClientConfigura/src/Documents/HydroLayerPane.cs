@@ -54,7 +54,7 @@ public class HydroLayerPane : ParameterBasePane
 		base.ControlsManager.RegisterControl(m_lantariaTextBoxName, global::DSEYNVPCRY.JRKLSFRPRM(21556), LantariaAccessRightsDefinitions.LantariaRole.QualityEngineer);
 		// The state box accepts two roles while the name box accepts only the quality-engineer
 		// role.
-		base.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, global::DSEYNVPCRY.JRKLSFRPRM(23378), LantariaAccessRightsDefinitions.LantariaRole.Operator, LantariaAccessRightsDefinitions.LantariaRole.QualityEngineer);
+		base.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, global::DSEYNVPCRY.JRKLSFRPRM(23378), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.QualityEngineer);
 	}
 
 	protected override void BindParameters()

@@ -350,7 +350,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         // 
         // _lantariaPhysicalValueNominalAirgap
         // 
-        _lantariaPhysicalValueNominalAirgap.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.None;
+        _lantariaPhysicalValueNominalAirgap.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
         _lantariaPhysicalValueNominalAirgap.BindingPropertyName = null;
         _lantariaPhysicalValueNominalAirgap.Dock = DockStyle.Fill;
         _lantariaPhysicalValueNominalAirgap.HideAngleConventionPart = false;
@@ -377,7 +377,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         // 
         // _lantariaPhysicalValueNominalMagneticFlux
         // 
-        _lantariaPhysicalValueNominalMagneticFlux.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.None;
+        _lantariaPhysicalValueNominalMagneticFlux.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
         _lantariaPhysicalValueNominalMagneticFlux.BindingPropertyName = null;
         _lantariaPhysicalValueNominalMagneticFlux.Dock = DockStyle.Fill;
         _lantariaPhysicalValueNominalMagneticFlux.HideAngleConventionPart = false;
@@ -392,7 +392,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         // 
         // _lantariaPhysicalValueMaximalAirgap
         // 
-        _lantariaPhysicalValueMaximalAirgap.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.None;
+        _lantariaPhysicalValueMaximalAirgap.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
         _lantariaPhysicalValueMaximalAirgap.BindingPropertyName = null;
         _lantariaPhysicalValueMaximalAirgap.Dock = DockStyle.Fill;
         _lantariaPhysicalValueMaximalAirgap.HideAngleConventionPart = false;

@@ -29,19 +29,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 			// Base registration runs first, so the controls shared with other parameter panes are
 			// set up before this pane adds its own.
 			base.RegisterControls();       
-			ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, "Description", LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+			ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, "Description", LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			// Unlike the other fields, State is registered with NoRole as well as Administrator.
-			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.NoRole, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.NoRole, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			// The output ID box is registered with no property name. Its three bindable parts are
 			// wired one by one below, each to its own entity property.
-			ControlsManager.RegisterControl(m_txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+			ControlsManager.RegisterControl(m_txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, "OutputId");
 			ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, "OutputIdValue");
 			ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, "DecString");
-			ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, "HasCustomFdr", LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, "MaxFdr", LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-			ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, "MinFdr", LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+			ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, "HasCustomFdr", LantariaAccessRightsDefinitions.LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, "MaxFdr", LantariaAccessRightsDefinitions.LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, "MinFdr", LantariaAccessRightsDefinitions.LantariaRole.Admin);
 		}
 
 		/// <summary>

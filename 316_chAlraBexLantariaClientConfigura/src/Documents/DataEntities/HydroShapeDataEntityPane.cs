@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Common.Configuration.Physics;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 
