@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.WizardControls.ConfigurationImport;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
