@@ -1,7 +1,5 @@
-using Lantaria.WCF;
 using Lantaria.ModbusServer.WCF.Common;
 using System.ServiceModel;
-using Lantaria.Common.Configuration;
 
 namespace Lantaria.ModbusServer.WCF.Client
 {
