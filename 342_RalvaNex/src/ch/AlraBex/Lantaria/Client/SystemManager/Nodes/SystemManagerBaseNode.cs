@@ -8,6 +8,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Nodes
 {
 	public abstract class SystemManagerBaseNode : ISystemManagerNode
 	{
+		private readonly ISystemManagerNode m_parent;
+
+		public ISystemManagerNode Parent => m_parent;
+
 		public abstract string Text { get; }
 
 		public virtual Image Icon => null;
@@ -16,11 +20,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Nodes
 
 		public virtual bool IsHighlighted => false;
 
-		public virtual IEnumerable<ISystemManagerNode> Children => new ISystemManagerNode[0];
+		public virtual IEnumerable<ISystemManagerNode> Children => GetChildren();
 
 		public virtual IActionDescriptor[] AvailableActions => new IActionDescriptor[0];
 
 		public virtual IPaneDescriptor[] DisplayablePanes => new IPaneDescriptor[0];
+
+		public virtual SystemManagerNodeType Type => null;
 
 		public event EventHandler<EventArgs<ISystemManagerNode>> ChildAdded;
 
@@ -35,5 +41,54 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Nodes
 		public event EventHandler<EventArgs<ISystemManagerNode>> DisplayablePanesChanged;
 
 		public event EventHandler<EventArgs<ISystemManagerNode>> PanesUpdated;
+
+		protected SystemManagerBaseNode()
+		{
+		}
+
+		protected SystemManagerBaseNode(ISystemManagerNode parent)
+		{
+			m_parent = parent;
+		}
+
+		protected virtual ISystemManagerNode[] GetChildren()
+		{
+			return new ISystemManagerNode[0];
+		}
+
+		protected void NotifyChildAdded(ISystemManagerNode child)
+		{
+			ChildAdded?.Invoke(this, new EventArgs<ISystemManagerNode>(child));
+		}
+
+		protected void NotifyChildRemoved(ISystemManagerNode child)
+		{
+			ChildRemoved?.Invoke(this, new EventArgs<ISystemManagerNode>(child));
+		}
+
+		protected void NotifyUpdated()
+		{
+			Updated?.Invoke(this, new EventArgs<ISystemManagerNode>(this));
+		}
+
+		protected void NotifyTooltipTextChanged(string text)
+		{
+			TooltipTextChanged?.Invoke(this, new EventArgs<string>(text));
+		}
+
+		protected void NotifyAvailableActionsChanged()
+		{
+			AvailableActionsChanged?.Invoke(this, new EventArgs<ISystemManagerNode>(this));
+		}
+
+		protected void NotifyDisplayablePanesChanged()
+		{
+			DisplayablePanesChanged?.Invoke(this, new EventArgs<ISystemManagerNode>(this));
+		}
+
+		public void NotifyPanesUpdated()
+		{
+			PanesUpdated?.Invoke(this, new EventArgs<ISystemManagerNode>(this));
+		}
 	}
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryPurge;
 using ch.AlraBex.Lantaria.Common.Windows.Service;

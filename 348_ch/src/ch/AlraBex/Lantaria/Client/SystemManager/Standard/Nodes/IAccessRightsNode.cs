@@ -1,0 +1,13 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
+{
+	public interface IAccessRightsNode
+	{
+		string Prefix { get; }
+
+		bool TryLogin(string username, string password);
+
+		void Logout();
+
+		void ChangePassword(string username, string newPassword);
+	}
+}
