@@ -2,7 +2,7 @@ using System;
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ServerManagement;
-using ch.AlraBex.Lantaria.ServiceTools;
+using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 
 namespace RalvaNex.Standard
 {

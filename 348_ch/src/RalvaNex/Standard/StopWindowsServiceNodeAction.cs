@@ -1,5 +1,5 @@
 using System;
-using ch.AlraBex.Lantaria.ServiceTools;
+using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
 
 

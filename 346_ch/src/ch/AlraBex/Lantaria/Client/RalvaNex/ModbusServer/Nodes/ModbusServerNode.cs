@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
 using ch.AlraBex.Lantaria.HostService.Definition.ModbusServerManagement;
 using ch.AlraBex.Lantaria.ModbusServer.ClientCore;
-using ch.AlraBex.Lantaria.ServiceTools;
+using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 
 using ModbusServerClientCore = ch.AlraBex.Lantaria.ModbusServer.ClientCore.ModbusServerClient;
 #pragma warning disable 

@@ -1,7 +1,6 @@
 using System.Drawing;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
-using AGVVCDLGLB = AGVVCDLGLB;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions {
 
@@ -20,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions {
         /// Initializes a new instance of the ConfigurationCategoryDescriptor class.
         /// </summary>
         private ConfigurationCategoryDescriptor ()
-            : base(AGVVCDLGLB.CUPLAOCIHY(12219))
+            : base(EmbeddedStrings.Get(12219))
         {
         }
 

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryCopy;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Themes;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataManagement.Winform;

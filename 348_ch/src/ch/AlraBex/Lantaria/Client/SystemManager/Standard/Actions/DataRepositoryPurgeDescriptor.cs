@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryPurge;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Themes;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Purge;
 using ch.AlraBex.Lantaria.DataManagement.Winform;

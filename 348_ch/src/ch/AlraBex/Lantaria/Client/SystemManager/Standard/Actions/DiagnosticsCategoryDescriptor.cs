@@ -1,7 +1,6 @@
 using System.Drawing;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
-using AGVVCDLGLB = AGVVCDLGLB;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
 {
@@ -22,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         /// Initializes a new instance of the <see cref="DiagnosticsCategoryDescriptor" /> class.
         /// </summary>
         private DiagnosticsCategoryDescriptor ()
-            : base (AGVVCDLGLB.CUPLAOCIHY(12120))
+            : base (EmbeddedStrings.Get(12120))
         {
         }
 

@@ -1,6 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
-using ch.AlraBex.Lantaria.ServiceTools;
+using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
 {

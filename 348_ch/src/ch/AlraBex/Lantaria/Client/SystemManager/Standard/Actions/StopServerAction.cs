@@ -1,5 +1,6 @@
 #region Using Directives
 
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using System;
 using ch.AlraBex.Lantaria.Client.Core;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ServerManagement;

@@ -14,16 +14,13 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host.Server;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.HostService.Client.Core.Core.HostService;
 using ch.AlraBex.Lantaria.HostService.Services.ServerManagement;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.LanneNoClient.Core;
 
 #endregion
 

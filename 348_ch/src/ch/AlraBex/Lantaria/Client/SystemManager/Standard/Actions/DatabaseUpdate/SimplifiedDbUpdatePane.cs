@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpdate.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms.Wizard;

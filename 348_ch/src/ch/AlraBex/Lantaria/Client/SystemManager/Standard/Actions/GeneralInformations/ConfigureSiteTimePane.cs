@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows.Forms;
 
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInformation;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInformations
 {

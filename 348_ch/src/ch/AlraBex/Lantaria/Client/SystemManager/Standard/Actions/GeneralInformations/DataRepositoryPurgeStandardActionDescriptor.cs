@@ -5,7 +5,6 @@ using System.Drawing;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryPurge;
-using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Purge;
 using ch.AlraBex.Lantaria.DataManagement.Winform;

@@ -1,6 +1,6 @@
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Configuration.Utils.Settings;
-using ch.AlraBex.Lantaria.Models.SystemManagement;
 
 using System;
 

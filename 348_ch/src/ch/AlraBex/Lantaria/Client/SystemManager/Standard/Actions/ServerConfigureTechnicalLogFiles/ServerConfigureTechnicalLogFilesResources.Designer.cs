@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::AGVVCDLGLB.CUPLAOCIHY(199), typeof(ServerConfigureTechnicalLogFilesResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::EmbeddedStrings.Get(199), typeof(ServerConfigureTechnicalLogFilesResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         {
             get
             {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1795), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1795), resourceCulture);
             }
         }
 
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string ActionFailedTitle {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1770), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1770), resourceCulture);
             }
         }
         
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string ActionGenericError {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1738), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1738), resourceCulture);
             }
         }
         
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string AdvancedPaneLongDescription {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1753), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1753), resourceCulture);
             }
         }
         
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string AdvancedPaneShortDescription {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1725), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1725), resourceCulture);
             }
         }
         
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static System.Drawing.Bitmap DescriptorIcon {
             get {
-                object obj = ResourceManager.GetObject(global::AGVVCDLGLB.CUPLAOCIHY(1694), resourceCulture);
+                object obj = ResourceManager.GetObject(global::EmbeddedStrings.Get(1694), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string DescriptorText {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1633), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1633), resourceCulture);
             }
         }
         
@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string ErrorEmptyFilename {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1601), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1601), resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string ErrorInvalidPath {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1628), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1628), resourceCulture);
             }
         }
         
@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string LogFileFilter {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1581), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1581), resourceCulture);
             }
         }
         
@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string MainPaneLongDescription {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1599), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1599), resourceCulture);
             }
         }
         
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
         /// </summary>
         internal static string MainPaneShortDescription {
             get {
-                return ResourceManager.GetString(global::AGVVCDLGLB.CUPLAOCIHY(1559), resourceCulture);
+                return ResourceManager.GetString(global::EmbeddedStrings.Get(1559), resourceCulture);
             }
         }
     }

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers.Maintenance;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers
 {
@@ -6,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers
 	{
 		private readonly IServerNode m_serverNode;
 		
-		public Configuration.Utils.Settings.TimeZoneInfoSettings CurrentTimeZoneInfoSettings { get; set; }
+		public ch.AlraBex.Lantaria.Configuration.Utils.Settings.TimeZoneInfoSettings CurrentTimeZoneInfoSettings { get; set; }
 
 		public ServerNode(ISystemManagerNode node)
 		{

@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
 using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
-using ch.AlraBex.RalroRen;
 using ch.AlraBex.Lantaria.HostService.Services.ServerManagement;
 using ch.AlraBex.Lantaria.Threading;
 using Nevron.UI.WinForm.Controls;
@@ -350,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
 
             // Copied to a list so the lookup in the UI callback works on a snapshot rather than
             // the live child collection.
-            var serverInstanceChildren = new List<ServerInstanceNode>(_nodeHelper.Node.ServerChildren);
+            var serverInstanceChildren = new List<ServerNode>(_nodeHelper.Node.ServerChildren);
 
             var listViewItems = _nodeHelper.Node.ServerChildren.Select(c => new ListViewItem(c.Text)).ToArray();
 
@@ -365,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
             });
         }
 
-        private void AddServerInstanceToList(ServerInstanceNode serverNode, ListViewItem item)
+        private void AddServerInstanceToList(ServerNode serverNode, ListViewItem item)
         {
             Action invokeAction = () =>
             {
@@ -399,14 +398,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
             m_lvServerInstances.InvokeIfRequired(invokeAction);
         }
 
-        private static string GetLocalizedServerStatus(Server.Communication.Common.Data.ServerStatus status)
+        private static string GetLocalizedServerStatus(ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus status)
         {
             return status switch
             {
-                Server.Communication.Common.Data.ServerStatus.Started => Resources.HostServicePane_StatusStarted,
-                Server.Communication.Common.Data.ServerStatus.Stopped => Resources.HostServicePane_StatusStopped,
-                Server.Communication.Common.Data.ServerStatus.Starting => Resources.HostServicePane_StatusStarting,
-                Server.Communication.Common.Data.ServerStatus.Stopping => Resources.HostServicePane_StatusStopping,
+                ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Started => Resources.HostServicePane_StatusStarted,
+                ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Stopped => Resources.HostServicePane_StatusStopped,
+                ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Starting => Resources.HostServicePane_StatusStarting,
+                ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Stopping => Resources.HostServicePane_StatusStopping,
                 _ => Resources.HostServicePane_StatusNotInstalled,
             };
         }
@@ -470,7 +469,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
                 return;
             }
 
-            var serverInstanceChildren = new List<ServerInstanceNode>(_nodeHelper.Node.ServerChildren);
+            var serverInstanceChildren = new List<ServerNode>(_nodeHelper.Node.ServerChildren);
 
             // Matched by InstanceName here, while other handlers match by Text; the row is found
             // by comparing its text to the instance name.
@@ -533,7 +532,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
                 return;
             }
 
-            var serverInstanceChildren = new List<ServerInstanceNode>(_nodeHelper.Node.ServerChildren);
+            var serverInstanceChildren = new List<ServerNode>(_nodeHelper.Node.ServerChildren);
 
             var currentServerInstance = serverInstanceChildren.Find(x => x.Text == e.Data.Text);
 

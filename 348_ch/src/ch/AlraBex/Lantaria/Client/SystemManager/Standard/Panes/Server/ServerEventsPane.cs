@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;

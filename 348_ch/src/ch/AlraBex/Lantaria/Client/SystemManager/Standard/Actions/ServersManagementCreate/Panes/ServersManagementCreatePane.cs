@@ -3,8 +3,6 @@
 using System.IO;
 using System;
 using System.Windows.Forms;
-using ch.AlraBex.Controls.Extensions;
-using ch.AlraBex.IO;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Forms.Wizard;

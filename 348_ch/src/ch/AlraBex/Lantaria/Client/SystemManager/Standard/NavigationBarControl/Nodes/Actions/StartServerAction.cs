@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using System;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ServerManagement;
 
