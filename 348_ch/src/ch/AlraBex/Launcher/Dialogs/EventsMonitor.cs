@@ -21,7 +21,6 @@ namespace ch.AlraBex.Launcher.Dialogs
     using System.Reflection;
     using System.Threading;
 
-    using SystemInformation = ch.AlraBex.Lantaria.Common.Windows.SystemInformation;
 
     /// <summary>
     /// Keeps at most EVENT_MAX_BUFFER_SIZE event items ordered by timestamp, seeded from history

@@ -7,11 +7,21 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Panes
 	{
 		public event EventHandler<EventArgs<ISystemManagerNode>> ConnectionLost;
 
-		public abstract IPaneDescriptor PaneType { get; }
+		public virtual IPaneDescriptor PaneType => null;
 
 		public virtual ISystemManagerNode[] SystemManagerNodes { get; set; }
 
 		public virtual void UpdateContent()
+		{
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			OnControlLoaded();
+		}
+
+		protected virtual void OnControlLoaded()
 		{
 		}
 	}

@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                 {
                     ServerInfo = new ServerNodeInformation(m_serverDataInterface);
                     RegisterDataInterfaceEvents(m_serverDataInterface);
-                    EventManager = new EventInfoManager(m_serverDataInterface);
+                    EventManager = new ch.AlraBex.Launcher.Dialogs.EventsMonitor(m_serverDataInterface);
 
                     // Component states are only fetched when the new interface is already
                     // connected. Otherwise the cache stays empty until the Connected event
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             }
         }
 
-        internal EventInfoManager EventManager { get; private set; }
+        internal ch.AlraBex.Launcher.Dialogs.EventsMonitor EventManager { get; private set; }
 
         public HostNode Host { get; }
 

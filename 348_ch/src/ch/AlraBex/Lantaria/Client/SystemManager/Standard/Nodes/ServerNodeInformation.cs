@@ -12,7 +12,6 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
     using System.Linq;
     using Properties;
     using System.IO;
-    using EventArgs = Lantaria.EventArgs;
 
     /// <summary>
     /// Information about server instance.
