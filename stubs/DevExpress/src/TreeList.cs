@@ -784,6 +784,8 @@ namespace DevExpress.XtraTreeList
 
 		public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
 
+		public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
+
 		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
 
 		public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
@@ -1312,6 +1314,10 @@ namespace DevExpress.XtraTreeList
 
 		public void ShowEditor()
 		{
+			if (CustomNodeCellEdit != null && FocusedNode != null && FocusedColumn != null)
+			{
+				CustomNodeCellEdit(this, new GetCustomNodeCellEditEventArgs(FocusedColumn, FocusedNode, FocusedColumn.ColumnEdit));
+			}
 			ShownEditor?.Invoke(this, EventArgs.Empty);
 		}
 

@@ -50,7 +50,8 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		Solid,
 		Gradient,
-		Hatch
+		Hatch,
+		None
 	}
 
 	public class NLightUIItemVisualState

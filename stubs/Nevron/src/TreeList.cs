@@ -862,6 +862,11 @@ namespace Nevron.GraphicsCore
 			Height = height;
 		}
 
+		public NSize(float width, float height)
+			: this((int)width, (int)height)
+		{
+		}
+
 		public int Width { get; set; }
 
 		public int Height { get; set; }

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
 {
-	public interface IAccessRightsNode
+	public interface IAccessRightsNode : ISystemManagerNode
 	{
 		string Prefix { get; }
 

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpda
         /// <summary>
         /// Helper for update process
         /// </summary>
-        private readonly DatabaseUpdateAction m_multipleDatabasesUpdateAction;
+        private readonly global::RalvaNex.Gui.DataRepositoriesUpdateManager m_multipleDatabasesUpdateAction;
 
         /// <summary>
         /// Grid column menu items that are disabled
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpda
             }
         }
 
-        public SimplifiedDbUpdatePane(DatabaseUpdateAction multipleDatabasesUpdateAction):this()
+        public SimplifiedDbUpdatePane(global::RalvaNex.Gui.DataRepositoriesUpdateManager multipleDatabasesUpdateAction):this()
         {
             m_multipleDatabasesUpdateAction = multipleDatabasesUpdateAction;
         }

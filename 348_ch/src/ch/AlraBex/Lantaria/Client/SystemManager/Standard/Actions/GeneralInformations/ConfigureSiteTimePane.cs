@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
    public class ConfigureSiteTimePane : WizardContentPaneBaseOld
    {
       [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Generated")]
-      internal ConfigureSiteTimePane(ConfigureSiteTimeAction action)
+      internal ConfigureSiteTimePane(ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers.ServerNode action)
           : base(ConfigureSiteTimeResources.MainPaneShortDescription, ConfigureSiteTimeResources.MainPaneLongDescription)
       {
          m_action = action;
@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
 
       #endregion
 
-      private readonly ConfigureSiteTimeAction m_action;
+      private readonly ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers.ServerNode m_action;
       private System.ComponentModel.IContainer components = null;
       private NGroupBox m_nGroupBox;
       private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanel;

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseActiv
     /// Wizard page that validates a new licence file and an optional backup target; Next stays
     /// disabled until both error flags are clear.
     /// </summary>
-    public LicenseActivationPane(string shortDescription, string longDescription, LicenseActivationAction action)
+    public LicenseActivationPane(string shortDescription, string longDescription, global::RalvaNex.Standard.LicenseActivationAction action)
       : base(shortDescription, longDescription)
     {
       _action = action;
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseActiv
       base.Dispose(disposing);
     }
 
-    private readonly LicenseActivationAction _action;
+    private readonly global::RalvaNex.Standard.LicenseActivationAction _action;
     private Boolean _newLicenseError;
     private Boolean _backupLicenseError;
   }

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
 {
     internal partial class ServerConfigureReferenceClockPane : WizardContentPaneBaseOld
     {
-        private readonly ServerConfigureReferenceClockAction m_action;
+        private readonly ServerReferenceClockSettings.ServerConfigureTechnicalLogFiles m_action;
 
         private ServerConfigureReferenceClockPane() :
             base(ServerConfigureReferenceClockResources.MainPaneShortDescription,
@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
             InitializeComponent();
         }
 
-        public ServerConfigureReferenceClockPane(ServerConfigureReferenceClockAction action)
+        public ServerConfigureReferenceClockPane(ServerReferenceClockSettings.ServerConfigureTechnicalLogFiles action)
             : this()
         {
             m_action = action;

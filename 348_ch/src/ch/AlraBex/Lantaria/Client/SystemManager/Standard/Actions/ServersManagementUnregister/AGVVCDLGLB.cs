@@ -16,10 +16,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
 {
 	internal class ServersManagementUnregisterPane : WizardContentPaneBaseOld
 	{
-		private readonly ServersManagementUnregisterAction m_action;
+		private readonly Forms.Terminal.ServerInstanceUnregistererAccessor m_action;
 		#region Constructors
 
-		public ServersManagementUnregisterPane(string shortDescription, string longDescription, ServersManagementUnregisterAction action) : base(shortDescription, longDescription)
+		public ServersManagementUnregisterPane(string shortDescription, string longDescription, Forms.Terminal.ServerInstanceUnregistererAccessor action) : base(shortDescription, longDescription)
 		{
 			this.InitializeComponent();
 			this.m_action = action;

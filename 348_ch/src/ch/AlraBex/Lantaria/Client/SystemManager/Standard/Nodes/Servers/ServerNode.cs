@@ -3,7 +3,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers
 {
 	internal class ServerNode
 	{
-		private readonly IServerNode m_serverNode;
+		private readonly ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.ServerNode m_serverNode;
 		
 		public ch.AlraBex.Lantaria.Configuration.Utils.Settings.TimeZoneInfoSettings CurrentTimeZoneInfoSettings { get; set; }
 
@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers
 		{
 			// A node that is not an IServerNode leaves m_serverNode null, and Execute will then
 			// throw a NullReferenceException.
-			m_serverNode = node as IServerNode;
+			m_serverNode = node as ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.ServerNode;
 
 			if (m_serverNode != null)
 			{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.AccessRights;
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.AccessRights;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms;
 using Nevron.UI.WinForm.Controls;
@@ -13,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
     {
         #region Private Data Members
 
-        private readonly AccessRightsChangePasswordAction m_action;
+        private readonly ChangePasswordsHandler m_action;
 
         /// <summary>
         /// Each flag is true while its box is empty; AllowFinish decides from these flags rather
@@ -30,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
 
         public AccessRightsChangePasswordPane(string shortDescription,
                                     string longDescription,
-                                    AccessRightsChangePasswordAction action)
+                                    ChangePasswordsHandler action)
             : base(shortDescription, longDescription)
         {
             m_action = action;
