@@ -35,7 +35,7 @@ internal sealed class EmbeddedStrings
 
         private StringTable()
         {
-            System.IO.Stream stream = AGVVCDLGLJ.CUPLAOCIJM(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(nameDecoder(0)));
+            System.IO.Stream stream = HiddenResourceStream.Open(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(nameDecoder(0)));
             long length = stream.Length;
             System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(stream);
             strings = new Dictionary<int, string>();

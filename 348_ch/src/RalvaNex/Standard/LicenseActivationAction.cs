@@ -18,7 +18,7 @@ namespace RalvaNex.Standard
 
 		private string _newLicenseFilePath;
 
-		private static readonly Logger _logger = LoggerProvider.GetLogger(FGANVRLLUY.MUAGVKYWAI(47239));
+		private static readonly Logger _logger = LoggerProvider.GetLogger(EmbeddedStrings.Get(47239));
 
 		public string NewLicenseFilePath
 		{
@@ -88,7 +88,7 @@ namespace RalvaNex.Standard
 		public bool HasLicense()
 		{
 			// True only when the provider reports evaluation mode.
-			return _licensingProvider.LicenseState == LicenseMode.Evaluation;
+			return _licensingProvider.LicenseState == LicenseMode.Demo;
 		}
 
 		public LicenseInstallationInformation IsValidLicenseFile(string filePath)
@@ -101,7 +101,7 @@ namespace RalvaNex.Standard
 			}
 			catch (global::System.IO.IOException innerException)
 			{
-				_logger.Error(innerException, FGANVRLLUY.MUAGVKYWAI(47321));
+				_logger.Error(innerException, EmbeddedStrings.Get(47321));
 				LantariaMessageBox.ShowError(LicenseActivationResources.LicenseValidationIOErrorMsg);
 			}
 			try

@@ -7,7 +7,7 @@ namespace RalvaNex.Standard
 {
 	internal class StopWindowsServiceNodeAction
 	{
-		private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(FGANVRLLUY.MUAGVKYWAI(46161));
+		private static readonly ch.AlraBex.Lantaria.Logger _logger = ch.AlraBex.Lantaria.LoggerProvider.GetLogger(EmbeddedStrings.Get(46161));
 
 		/// <summary>
 		/// Static, so every subscriber hears about failures from any call to Execute.
@@ -18,7 +18,7 @@ namespace RalvaNex.Standard
 		{
 			try
 			{
-				ServiceManager.StopServer(FGANVRLLUY.MUAGVKYWAI(46174), Resources.HostServiceName);
+				ServiceManager.StopServer(EmbeddedStrings.Get(46174), Resources.HostServiceName);
 			}
 			catch (Exception ex)
 			{

@@ -308,11 +308,11 @@ namespace ch.AlraBex.Launcher.Dialogs
 
             // A Progress packet with number n sets the expected total to 1+2+...+n; e.g. n=4 gives
             // 10, reached once packets 1, 2, 3 and 4 have all been counted, in any order.
-            if ((packetIdentifier & DataPacketIdentifier.Progress) == DataPacketIdentifier.Progress)
+            if ((packetIdentifier & DataPacketIdentifier.IntermediatePacket) == DataPacketIdentifier.IntermediatePacket)
             {
                 total = packetNumber * (packetNumber + 1) / 2;  // sum of natural numbers from 1 to (packetNumber)
             }
-            else if (((packetIdentifier & DataPacketIdentifier.AllDataReceived) == DataPacketIdentifier.AllDataReceived) || ((packetIdentifier & DataPacketIdentifier.Cancelled) == DataPacketIdentifier.Cancelled))
+            else if (((packetIdentifier & DataPacketIdentifier.LastPacket) == DataPacketIdentifier.LastPacket) || ((packetIdentifier & DataPacketIdentifier.CancelPacket) == DataPacketIdentifier.CancelPacket))
             {
                 return true;
             }

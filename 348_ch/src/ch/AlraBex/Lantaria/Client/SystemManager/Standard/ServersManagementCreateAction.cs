@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard
 		{
 			if (this.m_serverManagementProvider != null)
 			{
-				return this.m_serverManagementProvider.GetServerState(serverName) != ServerState.NotRegistered;
+				return this.m_serverManagementProvider.GetServerState(serverName) != ServerState.NotFound;
 			}
 
 			// Without a provider, the registration state cannot be queried.
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard
 
 				foreach (var operationInfo in this.Steps.OfType<OperationInfo>())
 				{
-					operationInfo.CurrentStatus = OperationStatus.Pending;
+					operationInfo.CurrentStatus = OperationStatus.Waiting;
 					operationInfo.SetProgressMinMaxValue(0, 1);
 
 					if (this.IsLocalHost &&
@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard
 						delay.Wait(1000);
 						delay.Restart();
 
-						operationInfo.CurrentStatus = OperationStatus.Passed;
+						operationInfo.CurrentStatus = OperationStatus.Finished;
 						delay.Wait(1000);
 					}
 					else

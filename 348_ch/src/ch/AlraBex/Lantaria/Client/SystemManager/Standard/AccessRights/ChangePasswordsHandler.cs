@@ -36,12 +36,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.AccessRights
             // never sets an empty password.
             if (LantariaPrincipal.IsCurrentInRole(m_node.Prefix, LantariaAccessRightsDefinitions.LantariaRole.Master) && !String.IsNullOrEmpty(MasterLevelNewPassword))
             {
-                m_node.ChangePassword(LantariaAccessRightsDefinitions.LantariaDefaultUser.MasterLevel.ToString(), MasterLevelNewPassword);
+                m_node.ChangePassword(LantariaAccessRightsDefinitions.LantariaDefaultUser.Master.ToString(), MasterLevelNewPassword);
             }
 
             if (LantariaPrincipal.IsCurrentInRole(m_node.Prefix, LantariaAccessRightsDefinitions.LantariaRole.Admin) && !String.IsNullOrEmpty(AdminLevelNewPassword))
             {
-                m_node.ChangePassword(LantariaAccessRightsDefinitions.LantariaDefaultUser.AdminLevel.ToString(), AdminLevelNewPassword);
+                m_node.ChangePassword(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin.ToString(), AdminLevelNewPassword);
             }
         }
     }

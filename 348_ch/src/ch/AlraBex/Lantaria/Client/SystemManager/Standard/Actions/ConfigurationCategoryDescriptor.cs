@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
 
     /// <summary>
     /// Category descriptor for configuration items.

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         /// </summary>
         private DataRepositoryCopyDescriptor()
             : base(StandardActionId.DataRepositoryCopy, 
-                  new[] { LantariaRole.SystemManagerAdministrator })
+                  new[] { LantariaRole.Admin })
         {
             // Evaluated once when Instance is created, so the data management service must already
             // be registered at that point.
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         {
             // Each run builds new options marked as an on-demand trigger, so earlier wizard
             // choices are not reused.
-            var options = new CopyDataManagementJobOptions(CopyJobTriggerType.OnDemand);
+            var options = new CopyDataManagementJobOptions(CopyJobTriggerType.Manual);
 
             new GuiDataRepositoryCopyWizard(Text, options).ShowDialog(owner);
         }

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         /// </summary>
         private DataRepositoryPurgeDescriptor()
             : base(StandardActionId.DataRepositoryPurge, 
-                  new[] { LantariaRole.SystemManagerAdministrator })
+                  new[] { LantariaRole.Admin })
         {
             // Read once at singleton creation; the data management service must be registered
             // before Instance is first accessed.

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         /// </summary>
         private DataRepositoryStatisticsDescriptor() 
             : base(StandardActionId.DataRepositoryStatistics, 
-                  new[] { LantariaRole.SystemManagerAdministrator })
+                  new[] { LantariaRole.Admin })
         {
             // Resolved once when the singleton is built, so the data management service must be
             // registered before Instance is first touched.

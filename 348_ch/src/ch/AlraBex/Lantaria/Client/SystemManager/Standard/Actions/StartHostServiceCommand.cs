@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     internal class StartHostServiceCommand
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("<logger>");

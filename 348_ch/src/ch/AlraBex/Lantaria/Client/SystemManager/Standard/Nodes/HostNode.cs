@@ -26,6 +26,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     /// <summary>
     /// Tree node for one host. Server children are keyed by instance name and can be backed by a
     /// data interface, a description from the host service, or both. A server node stays in the
@@ -155,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                                 actions.Add(HostConnect.Instance);
                                 break;
                             case ServiceState.Running:
-                            case ServiceState.Starting:
+                            case ServiceState.StartPending:
                                 actions.Add(HostDisconnect.Instance);
                                 break;
                             default:
@@ -570,15 +571,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             {
                 switch (args.RegistrationState)
                 {
-                    case RegistrationState.Registered:
+                    case RegistrationState.Added:
                         SetServerDescription(args.ServerDescription);
                         break;
-                    case RegistrationState.Deregistered:
+                    case RegistrationState.Removed:
                         UnsetServerDescription(args.ServerDescription);
                         break;
                     // A state event for an unknown instance creates the node from its description.
                     // Listeners are notified either way, after the tree is updated.
-                    case RegistrationState.ServerStateEvent:
+                    case RegistrationState.Changed:
                         // the server has changed its state
                         var childServerNode = m_serverChildren.FirstOrDefault(s => s.InstanceName == args.ServerDescription.InstanceName);
                         if (childServerNode == null)

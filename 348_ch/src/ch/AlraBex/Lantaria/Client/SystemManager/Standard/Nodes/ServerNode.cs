@@ -428,12 +428,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             // Inactive, whatever the cache holds.
             if (!m_serverDataInterface.IsConnected)
             {
-                return ComponentState.Inactive;
+                return ComponentState.Stopped;
             }
 
             if (!m_componentStates.TryGetValue(componentIdentifier, out var state))
             {
-                return ComponentState.Inactive;
+                return ComponentState.Stopped;
             }
 
             return state;
@@ -509,7 +509,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
         {
             ServerDescription.State = state;
 
-            if (state == ServerState.Running)
+            if (state == ServerState.Started)
             {
                 NotifyServerStarted();
             }
@@ -678,7 +678,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                 NotifyDisplayablePanesChanged();
                 NotifyAvailableActionsChanged();
             }
-            else if (args.Data == ConnectedObjectConnectionState.Disconnected || args.Data == ConnectedObjectConnectionState.Deceased)
+            else if (args.Data == ConnectedObjectConnectionState.Disconnected || args.Data == ConnectedObjectConnectionState.ConnectionBroken)
             {
                 UnregisterServerManagementProviderEvents();
                 NotifyConnectionStateChanging();

@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     public class ServerProvider : ISystemManagerRootNodeProvider
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -40,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers
 
         SystemManagerNodeCategory ISystemManagerRootNodeProvider.NodesCategory
         {
-            get { return SystemManagerNodeCategory.HostServices; }
+            get { return SystemManagerNodeCategory.Hosts; }
         }
 
         public void ForceFullRefresh()

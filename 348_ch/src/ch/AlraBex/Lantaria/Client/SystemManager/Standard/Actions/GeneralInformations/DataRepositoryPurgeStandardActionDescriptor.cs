@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
       }
 
       private DataRepositoryPurgeStandardActionDescriptor()
-          : base(Strings.NodeName, LantariaRole.FactoryOps)
+          : base(Strings.NodeName, LantariaRole.Master)
       {
          // The label is resolved once from the service when the singleton is created. The service
          // must be registered before Instance is first accessed.

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
       }
 
       private DataRepositoryStatisticsStandardActionDescriptor()
-          : base(Strings.NodeName, LantariaRole.FactoryOps)
+          : base(Strings.NodeName, LantariaRole.Master)
       {
          // The label comes from the data management service once, at construction. Because
          // Instance is built at type initialisation, the service must be registered before the

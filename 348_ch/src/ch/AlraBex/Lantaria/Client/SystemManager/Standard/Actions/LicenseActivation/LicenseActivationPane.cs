@@ -176,32 +176,32 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseActiv
           m_errorProvider.SetError(m_txtNewLicensePath, Localization.Common.License.UnknownErrorLicenseFileErrorMsg);
           _newLicenseError = true;
           break;
-        case Licensing.LicenseInstallationErrors.NoError:
+        case Licensing.LicenseInstallationErrors.Success:
           _action.NewLicenseFilePath = m_txtNewLicensePath.Text;
           m_errorProvider.SetError(m_txtNewLicensePath, string.Empty);
           _newLicenseError = false;
           break;
-        case Licensing.LicenseInstallationErrors.LicenseExpired:
+        case Licensing.LicenseInstallationErrors.ExpiredLicenseError:
           m_errorProvider.SetError(m_txtNewLicensePath, Localization.Common.License.ExpiredLicenseFileErrorMsg);
           _newLicenseError = true;
           break;
-        case Licensing.LicenseInstallationErrors.LicenseWriteError:
+        case Licensing.LicenseInstallationErrors.WriteError:
           m_errorProvider.SetError(m_txtNewLicensePath, Localization.Common.License.WriteErrorLicenseFileErrorMsg);
           _newLicenseError = true;
           break;
-        case Licensing.LicenseInstallationErrors.InvalidLicenseFile:
+        case Licensing.LicenseInstallationErrors.InvalidLicenseError:
           m_errorProvider.SetError(m_txtNewLicensePath, Localization.Common.License.InvalidLicenseFileErrorMsg);
           _newLicenseError = true;
           break;
-        case Licensing.LicenseInstallationErrors.UpgradeExpired:
+        case Licensing.LicenseInstallationErrors.UpdateOnly:
           m_errorProvider.SetError(m_txtNewLicensePath, string.Format(Localization.Common.License.ExpiredLicenseFileErrorMsg, licenseInfo.LicenseSupportExpirationDate.ToString(ch.AlraBex.Globalization.AlraBexCultureInfo.DefaultDateFormat)));
           _newLicenseError = true;
           break;
-        case Licensing.LicenseInstallationErrors.FileDoesNotExists:
+        case Licensing.LicenseInstallationErrors.LicenseFileNotExist:
           m_errorProvider.SetError(m_txtNewLicensePath, Localization.Common.License.FileDoesNotExistsErrorLicenseFileErrorMsg);
           _newLicenseError = true;
           break;
-        case Licensing.LicenseInstallationErrors.NoLicenseFile:
+        case Licensing.LicenseInstallationErrors.NoFileError:
           m_errorProvider.SetError(m_txtNewLicensePath, Localization.Common.License.NoFileErrorLicenseFileErrorMsg);
           _newLicenseError = true;
           break;

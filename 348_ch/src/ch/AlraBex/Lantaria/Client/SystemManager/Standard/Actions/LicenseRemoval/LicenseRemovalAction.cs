@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 		public bool HasLicense ()
 		{
 			// Only LicenseMode.Valid counts as installed; every other state returns false.
-			return this._licensingProvider.LicenseState == LicenseMode.Valid;
+			return this._licensingProvider.LicenseState == LicenseMode.Licensed;
 		}
 
 		/// <summary>
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 
 			catch (IOException exception)
 			{
-				_logger.Error(exception, StringTable.Get(6503));
+				_logger.Error(exception, EmbeddedStrings.Get(6503));
 				LantariaMessageBox.ShowError(LicenseActivation.LicenseActivationResources.LicenseValidationIOErrorMsg);
 			}
 
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 
         private readonly ILicensingProvider _licensingProvider;
 		private string _newLicenseFilePath;
-        private static readonly ch.AlraBex.Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(StringTable.Get(6408));
+        private static readonly ch.AlraBex.Lantaria.Logger _logger = Lantaria.LoggerProvider.GetLogger(EmbeddedStrings.Get(6408));
 
 
         

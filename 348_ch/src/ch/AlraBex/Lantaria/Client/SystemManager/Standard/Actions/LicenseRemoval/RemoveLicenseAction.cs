@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
         public bool HasLicense()
         {
             return _licensingProvider.LicenseState == LicenseMode.Expired ||
-                   _licensingProvider.LicenseState == LicenseMode.Grace ||
-                   _licensingProvider.LicenseState == LicenseMode.Valid;
+                   _licensingProvider.LicenseState == LicenseMode.OutOfDate ||
+                   _licensingProvider.LicenseState == LicenseMode.Licensed;
         }
 
         public void Execute()

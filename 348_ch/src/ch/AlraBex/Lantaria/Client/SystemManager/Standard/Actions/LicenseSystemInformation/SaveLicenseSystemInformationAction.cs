@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseSyste
     /// </summary>
     internal class SaveLicenseSystemInformationAction
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(44806));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(EmbeddedStrings.Get(44806));
 
         private readonly ILicensingProvider m_licensingProvider;
         /// <summary>
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseSyste
             }
             catch (IOException ex)
             {
-                _logger.Error(ex, EncryptedStrings.Get(44908));
+                _logger.Error(ex, EmbeddedStrings.Get(44908));
                 LantariaMessageBox.ShowError(string
                     .Format(
                         LicenseSystemInformationResources.ErrorMessage_Save,
@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseSyste
             }
             catch (UnauthorizedAccessException ex)
             {
-                _logger.Error(ex, EncryptedStrings.Get(44908));
+                _logger.Error(ex, EmbeddedStrings.Get(44908));
                 LantariaMessageBox.ShowError(string
                     .Format(
                         LicenseSystemInformationResources.ErrorMessage_Save,
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseSyste
             {
                 // Anything other than I/O or access errors is shown as an unhandled error with the
                 // exception details.
-                _logger.Error(ex, EncryptedStrings.Get(44908));
+                _logger.Error(ex, EmbeddedStrings.Get(44908));
                 LantariaMessageBox.ShowUnhandledError(LicenseSystemInformationResources.SaveInfoErrorMsg, ex);
             }
         }

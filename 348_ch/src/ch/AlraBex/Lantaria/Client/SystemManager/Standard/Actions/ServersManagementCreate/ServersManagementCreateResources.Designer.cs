@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::EncodedStrings.Decode(15488), typeof(ServersManagementCreateResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(EmbeddedStrings.Get(15488), typeof(ServersManagementCreateResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -51,110 +51,110 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
         /// </summary>
         internal static System.Drawing.Bitmap DescriptorIcon {
             get {
-                object obj = ResourceManager.GetObject(global::EncodedStrings.Decode(15362), resourceCulture);
+                object obj = ResourceManager.GetObject(EmbeddedStrings.Get(15362), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static string DescriptorText {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(15381), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(15381), resourceCulture);
             }
         }
         
         internal static string Error_DestinationDataRepositoryInUse {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(996), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(996), resourceCulture);
             }
         }
         
         internal static string ErrorDataRepositoryExists {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(961), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(961), resourceCulture);
             }
         }
         
         internal static string ErrorProjectLocationEmpty {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(935), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(935), resourceCulture);
             }
         }
         
         internal static string ErrorProjectLocationInvalid {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(957), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(957), resourceCulture);
             }
         }
         
         internal static string LongDescription {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(913), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(913), resourceCulture);
             }
         }
         
         internal static string ReportPane_LongDescription {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(865), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(865), resourceCulture);
             }
         }
         
         internal static string ReportPane_ShortDescription {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(836), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(836), resourceCulture);
             }
         }
         
         internal static string ServerCreationErrorTitle {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(856), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(856), resourceCulture);
             }
         }
         
         internal static string ServerCreationGeneralErrorMsg {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(817), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(817), resourceCulture);
             }
         }
         
         internal static string ServerCreationLocationInvalidErrorMsg {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(787), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(787), resourceCulture);
             }
         }
         
         internal static string ServerCreationRemoteErrorMsg {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(765), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(765), resourceCulture);
             }
         }
         
         internal static string ServerCreationSuccessMsg {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(734), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(734), resourceCulture);
             }
         }
         
         internal static string ServerCreationSuccessTitle {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(695), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(695), resourceCulture);
             }
         }
         
         internal static string ShortDescription {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(650), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(650), resourceCulture);
             }
         }
         
         internal static string Task_CreateServer {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(541), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(541), resourceCulture);
             }
         }
         
         internal static string WizardDialogTitle {
             get {
-                return ResourceManager.GetString(global::EncodedStrings.Decode(497), resourceCulture);
+                return ResourceManager.GetString(EmbeddedStrings.Get(497), resourceCulture);
             }
         }
     }

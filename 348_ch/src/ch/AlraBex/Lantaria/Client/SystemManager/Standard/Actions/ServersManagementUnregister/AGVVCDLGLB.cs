@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
 			{
 				if (object.ReferenceEquals(resourceMan, null))
 				{
-					ResourceManager temp = new ResourceManager(EncodedStrings.Get(11773), typeof(ServersManagementUnregisterResources).Assembly);
+					ResourceManager temp = new ResourceManager(EmbeddedStrings.Get(11773), typeof(ServersManagementUnregisterResources).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;
@@ -262,27 +262,27 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
 		{
 			get
 			{
-				object obj = ResourceManager.GetObject(EncodedStrings.Get(11583), resourceCulture);
+				object obj = ResourceManager.GetObject(EmbeddedStrings.Get(11583), resourceCulture);
 				return (Bitmap)obj;
 			}
 		}
 
-		internal static string DescriptorText => ResourceManager.GetString(EncodedStrings.Get(14111), resourceCulture);
+		internal static string DescriptorText => ResourceManager.GetString(EmbeddedStrings.Get(14111), resourceCulture);
 
-		internal static string LongDescription => ResourceManager.GetString(EncodedStrings.Get(14062), resourceCulture);
+		internal static string LongDescription => ResourceManager.GetString(EmbeddedStrings.Get(14062), resourceCulture);
 
-		internal static string ServerManagementServiceErrorMsg => ResourceManager.GetString(EncodedStrings.Get(14078), resourceCulture);
+		internal static string ServerManagementServiceErrorMsg => ResourceManager.GetString(EmbeddedStrings.Get(14078), resourceCulture);
 
-		internal static string ServerUnregistrationErrorTitle => ResourceManager.GetString(EncodedStrings.Get(14046), resourceCulture);
+		internal static string ServerUnregistrationErrorTitle => ResourceManager.GetString(EmbeddedStrings.Get(14046), resourceCulture);
 
-		internal static string ServerUnregistrationRemoteErrorMsg => ResourceManager.GetString(EncodedStrings.Get(14001), resourceCulture);
+		internal static string ServerUnregistrationRemoteErrorMsg => ResourceManager.GetString(EmbeddedStrings.Get(14001), resourceCulture);
 
-		internal static string ServerUnregistrationSuccessMsg => ResourceManager.GetString(EncodedStrings.Get(16260), resourceCulture);
+		internal static string ServerUnregistrationSuccessMsg => ResourceManager.GetString(EmbeddedStrings.Get(16260), resourceCulture);
 
-		internal static string ServerUnregistrationSuccessTitle => ResourceManager.GetString(EncodedStrings.Get(463), resourceCulture);
+		internal static string ServerUnregistrationSuccessTitle => ResourceManager.GetString(EmbeddedStrings.Get(463), resourceCulture);
 
-		internal static string ShortDescription => ResourceManager.GetString(EncodedStrings.Get(367), resourceCulture);
+		internal static string ShortDescription => ResourceManager.GetString(EmbeddedStrings.Get(367), resourceCulture);
 
-		internal static string WizardDialogText => ResourceManager.GetString(EncodedStrings.Get(1290), resourceCulture);
+		internal static string WizardDialogText => ResourceManager.GetString(EmbeddedStrings.Get(1290), resourceCulture);
 	}
 }

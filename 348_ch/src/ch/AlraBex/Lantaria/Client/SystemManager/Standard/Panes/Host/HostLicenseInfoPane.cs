@@ -12,6 +12,8 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host;
 
+using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
+
 public class HostLicenseInfoPane : SystemManagerNodePane
 {
 	internal class Descriptor : BasePaneDescriptor
@@ -23,7 +25,7 @@ public class HostLicenseInfoPane : SystemManagerNodePane
 		public override int SortIndex => 1;
 
 		private Descriptor()
-			: base(StringProtector.Get(9755))
+			: base(EmbeddedStrings.Get(9755))
 		{
 		}
 
@@ -86,7 +88,7 @@ public class HostLicenseInfoPane : SystemManagerNodePane
 					m_hostNode = hostNode;
 					m_cancellationTokenSource.Cancel();
 					// The provider lookup goes through MonitoredTask with a 5000 ms timeout.
-					MonitoredTask.ExecuteTaskWithTimeout(GetLicenseProvider, 5000, null, StringProtector.Get(10066), false);
+					MonitoredTask.ExecuteTaskWithTimeout(GetLicenseProvider, 5000, null, EmbeddedStrings.Get(10066), false);
 				}
 			}
 		}
@@ -189,17 +191,17 @@ public class HostLicenseInfoPane : SystemManagerNodePane
 		m_txtLicenseInfo.Location = new Point(12, 12);
 		m_txtLicenseInfo.IsCaretVisible = false;
 		m_txtLicenseInfo.Multiline = true;
-		m_txtLicenseInfo.Name = StringProtector.Get(9958);
+		m_txtLicenseInfo.Name = EmbeddedStrings.Get(9958);
 		m_txtLicenseInfo.ReadOnly = true;
 		m_txtLicenseInfo.Size = new Size(659, 520);
 		m_txtLicenseInfo.TabIndex = 0;
 		AutoScaleDimensions = new SizeF(6f, 13f);
 		AutoScaleMode = AutoScaleMode.Font;
 		Controls.Add(m_txtLicenseInfo);
-		Name = StringProtector.Get(9443);
+		Name = EmbeddedStrings.Get(9443);
 		Padding = new Padding(12);
 		Size = new Size(683, 544);
-		Text = StringProtector.Get(11784);
+		Text = EmbeddedStrings.Get(11784);
 		ResumeLayout(false);
 	}
 }

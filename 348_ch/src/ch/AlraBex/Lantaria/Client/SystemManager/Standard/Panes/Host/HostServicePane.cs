@@ -17,6 +17,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     public class HostServicePane : SystemManagerNodePane
     {
         // Constants
@@ -402,7 +403,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
         {
             return status switch
             {
-                ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Started => Resources.HostServicePane_StatusStarted,
+                ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Running => Resources.HostServicePane_StatusStarted,
                 ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Stopped => Resources.HostServicePane_StatusStopped,
                 ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Starting => Resources.HostServicePane_StatusStarting,
                 ch.AlraBex.Lantaria.Server.Communication.Common.Data.ServerStatus.Stopping => Resources.HostServicePane_StatusStopping,

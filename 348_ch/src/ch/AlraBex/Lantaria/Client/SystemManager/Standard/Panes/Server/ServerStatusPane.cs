@@ -18,6 +18,8 @@ using ch.AlraBex.Lantaria.Threading;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server;
 
+using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
+
 public class ServerStatusPane : SystemManagerNodePane
 {
 	internal class Descriptor : BasePaneDescriptor
@@ -29,7 +31,7 @@ public class ServerStatusPane : SystemManagerNodePane
 		public override int SortIndex => 10;
 
 		private Descriptor()
-			: base(StringProtector.Get(8450))
+			: base(EmbeddedStrings.Get(8450))
 		{
 		}
 
@@ -44,7 +46,7 @@ public class ServerStatusPane : SystemManagerNodePane
 	/// </summary>
 	private static readonly object m_lock = new object();
 
-	private static readonly Logger _logger = LoggerProvider.GetLogger(StringProtector.Get(9886));
+	private static readonly Logger _logger = LoggerProvider.GetLogger(EmbeddedStrings.Get(9886));
 
 	private ServerNode m_serverNode;
 
@@ -95,7 +97,7 @@ public class ServerStatusPane : SystemManagerNodePane
 					MonitoredTask.ExecuteTask(delegate
 					{
 						SetServer(serverNode);
-					}, StringProtector.Get(8480));
+					}, EmbeddedStrings.Get(8480));
 				}
 			}
 		}
@@ -131,7 +133,7 @@ public class ServerStatusPane : SystemManagerNodePane
 	{
 		if (serverDataInterface == null)
 		{
-			throw new ArgumentNullException(StringProtector.Get(8443));
+			throw new ArgumentNullException(EmbeddedStrings.Get(8443));
 		}
 		// Subscription happens only when the server is bound. A server that is not connected at
 		// that moment gets no live group and an empty list.
@@ -163,7 +165,7 @@ public class ServerStatusPane : SystemManagerNodePane
 					// A start failure is only logged. The group and the handler stay in place.
 					if (!m_statesProvider.TryStartLiveGroup(m_liveStateGroupId, true))
 					{
-						_logger.Error(StringProtector.Get(8403));
+						_logger.Error(EmbeddedStrings.Get(8403));
 					}
 				}
 			}
@@ -193,11 +195,11 @@ public class ServerStatusPane : SystemManagerNodePane
 			{
 				if (!m_statesProvider.TryStopLiveGroup(m_liveStateGroupId))
 				{
-					_logger.Error(StringProtector.Get(9760));
+					_logger.Error(EmbeddedStrings.Get(9760));
 				}
 				m_statesProvider.RemoveLiveGroup(m_liveStateGroupId);
 				m_statesProvider = null;
-			}, StringProtector.Get(8336));
+			}, EmbeddedStrings.Get(8336));
 		}
 		this.InvokeIfRequired(delegate
 		{
@@ -260,15 +262,15 @@ public class ServerStatusPane : SystemManagerNodePane
 		SuspendLayout();
 		m_stateList.Dock = DockStyle.Fill;
 		m_stateList.Location = new Point(0, 0);
-		m_stateList.Name = StringProtector.Get(8312);
+		m_stateList.Name = EmbeddedStrings.Get(8312);
 		m_stateList.Size = new Size(737, 545);
 		m_stateList.TabIndex = 0;
 		AutoScaleDimensions = new SizeF(6f, 13f);
 		AutoScaleMode = AutoScaleMode.Font;
 		Controls.Add(m_stateList);
-		Name = StringProtector.Get(8228);
+		Name = EmbeddedStrings.Get(8228);
 		Size = new Size(737, 545);
-		Text = StringProtector.Get(9901);
+		Text = EmbeddedStrings.Get(9901);
 		ResumeLayout(false);
 	}
 }

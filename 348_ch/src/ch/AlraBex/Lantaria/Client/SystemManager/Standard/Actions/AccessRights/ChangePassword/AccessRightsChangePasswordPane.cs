@@ -145,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
 
                 return false;
             }
-            else if (m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Administrator.ToString()))
+            else if (m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin.ToString()))
             {
                 // An Administrator may finish with only the master pair filled, only the admin
                 // pair filled, or both; every flag here must match its partner so that one
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
             m_lblCurrenUser.Text = m_action.LoginUserLevel;
 
             // The enabled state of all four boxes follows this one check on the login level.
-            bool isAdmin = m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Administrator.ToString());
+            bool isAdmin = m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin.ToString());
 
             m_txtAdminNewPassword.Enabled = isAdmin;
             m_txtAdminConfirmPassword.Enabled = isAdmin;

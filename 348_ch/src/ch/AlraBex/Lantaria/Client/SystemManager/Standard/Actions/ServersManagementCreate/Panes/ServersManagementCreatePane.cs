@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManagementCreate.Panes
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     /// <summary>
     /// Wizard page that collects the settings for a new server instance and hands them to the
     /// create action when the page is left.
