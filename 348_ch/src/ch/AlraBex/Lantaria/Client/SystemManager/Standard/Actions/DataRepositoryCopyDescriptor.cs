@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         {
             // Evaluated once when Instance is created, so the data management service must already
             // be registered at that point.
-            Text = ServiceProvider.Instance.GetService<ILantariaDataManagementService>().CopyOperations.DataManagementOperationName;
+            Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().CopyOperations.DataManagementOperationName;
         }
 
         public override void Execute(IWin32Window owner, IEnumerable<ISystemManagerNode> nodes)

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         {
             // Read once at singleton creation; the data management service must be registered
             // before Instance is first accessed.
-            Text = ServiceProvider.Instance.GetService<ILantariaDataManagementService>().PurgeOperations.DataManagementOperationName;
+            Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().PurgeOperations.DataManagementOperationName;
         }
 
         public override void Execute(IWin32Window owner, IEnumerable<ISystemManagerNode> nodes)

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         {
             // Resolved once when the singleton is built, so the data management service must be
             // registered before Instance is first touched.
-            Text = ServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
+            Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
         }
 
         public override void Execute(IWin32Window owner, IEnumerable<ISystemManagerNode> nodes)

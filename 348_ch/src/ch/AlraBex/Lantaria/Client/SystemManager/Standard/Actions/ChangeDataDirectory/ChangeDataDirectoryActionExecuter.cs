@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ChangeDataDi
         {
             try
             {
-               var dataDirectory = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.LocalApplicationDataFolder);
+               var dataDirectory = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.LocalUserApplicationData);
 
                 // Used to offer a starting folder that exists, for example when the configured
                 // folder was deleted.

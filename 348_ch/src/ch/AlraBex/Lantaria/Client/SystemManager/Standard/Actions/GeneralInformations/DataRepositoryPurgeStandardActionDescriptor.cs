@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Service;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
@@ -41,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
       {
          // The label is resolved once from the service when the singleton is created. The service
          // must be registered before Instance is first accessed.
-         Text = PrismServiceProvider.Instance.GetService<ILantariaDataManagementService>().PurgeOperations.DataManagementOperationName;
+         Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().PurgeOperations.DataManagementOperationName;
       }
 
       public override void Execute(System.Windows.Forms.IWin32Window owner, IEnumerable<ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode> nodes)

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Service;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
@@ -41,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
          // The label comes from the data management service once, at construction. Because
          // Instance is built at type initialisation, the service must be registered before the
          // type is first touched.
-         Text = PrismServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
+         Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
       }
 
       public override void Execute(System.Windows.Forms.IWin32Window owner, IEnumerable<ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode> nodes)

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 		/// </summary>
 		private bool IsValidBackupLocation ()
 		{
-			if ( false == PathEx.IsValidFilePath ( this.m_txtBackupLicensePath.Text, StringTable.Get ( 4686 ) ) )
+			if ( false == PathEx.IsValidFilePath ( this.m_txtBackupLicensePath.Text, EmbeddedStrings.Get ( 4686 ) ) )
 			{
 				// Shows the error icon next to the path box.
 				this.m_errorProvider.SetError ( this.m_txtBackupLicensePath , LicenseRemovalResources.InvalidBackupLocation );
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 			this.m_grbCurrentLicense.Size = new System.Drawing.Size ( 522, 67 );
 			this.m_grbCurrentLicense.TabIndex = 2;
 			this.m_grbCurrentLicense.TabStop = false;
-			this.m_grbCurrentLicense.Text = StringTable.Get ( 6173 );
+			this.m_grbCurrentLicense.Text = EmbeddedStrings.Get ( 6173 );
 			
 			// 
 			// m_pnlBackupLicense
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 			this.m_chkCreateBackup.Name = "m_chkCreateBackup";
 			this.m_chkCreateBackup.Size = new System.Drawing.Size ( 510, 18 );
 			this.m_chkCreateBackup.TabIndex = 0;
-			this.m_chkCreateBackup.Text = StringTable.Get ( 28555 );
+			this.m_chkCreateBackup.Text = EmbeddedStrings.Get ( 28555 );
 			this.m_chkCreateBackup.CheckedChanged += new EventHandler ( this.OnCreateBackupCheckChanged );
 			// 
 			// m_lblSaveToFile
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 			this.m_lblSaveToFile.Name = "m_lblSaveToFile";
 			this.m_lblSaveToFile.Size = new Size ( 94, 24 );
 			this.m_lblSaveToFile.TabIndex = 1;
-			this.m_lblSaveToFile.Text = StringTable.Get ( 29673 );
+			this.m_lblSaveToFile.Text = EmbeddedStrings.Get ( 29673 );
 			this.m_lblSaveToFile.TextAlign = ContentAlignment.MiddleLeft;
 			// 
 			// m_txtBackupLicensePath
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseRemov
 			this.m_btnBackupFileSelection.Name = "m_btnBackupFileSelection";
 			this.m_btnBackupFileSelection.Size = new System.Drawing.Size ( 24, 18 );
 			this.m_btnBackupFileSelection.TabIndex = 3;
-			this.m_btnBackupFileSelection.Text = StringTable.Get ( 29351 );
+			this.m_btnBackupFileSelection.Text = EmbeddedStrings.Get ( 29351 );
 			this.m_btnBackupFileSelection.Click += new EventHandler ( this.OnBackupFileBrowseButtonClick );
 			// A zero blink rate together with NeverBlink keeps the icon steady.
 			this.m_errorProvider.BlinkRate = 0;

@@ -199,11 +199,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
                             }
                             catch (RpcException rpce) when (rpce.StatusCode == StatusCode.PermissionDenied)
                             {
-                                _ = Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
+                                _ = ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
                             }
                             catch (LicenseException lex)
                             {
-                                _ = Forms.LantariaMessageBox.ShowError(this, lex.Message);
+                                _ = ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, lex.Message);
                             }
                             break;
                         }
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
                             }
                             catch (RpcException rpce) when (rpce.StatusCode == StatusCode.PermissionDenied)
                             {
-                                _ = Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
+                                _ = ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
                             }
                             break;
                         }

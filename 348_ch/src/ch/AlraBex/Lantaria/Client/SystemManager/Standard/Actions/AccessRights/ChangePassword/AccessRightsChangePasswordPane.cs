@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
             {
                 // The focused control is captured before the Finish state changes and is refocused
                 // afterwards, so typing is not interrupted when the button becomes enabled.
-                Control focusedControl = ControlHelper.GetFocusedControl();
+                Control focusedControl = ControlHelperOld.GetFocusedControl();
 
                 WizardDialog.IsFinishButtonEnabled = AllowFinish();
 
