@@ -80,6 +80,8 @@ namespace DevExpress.XtraEditors
 
 		public AppearanceObject Appearance { get; }
 
+		protected AppearanceObject DefaultAppearance => new AppearanceObject { BackColor = BackColor };
+
 		protected override void OnLoad(EventArgs e)
 		{
 			if (!m_firstLoaded)

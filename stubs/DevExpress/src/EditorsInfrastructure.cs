@@ -488,9 +488,12 @@ namespace DevExpress.LookAndFeel
 
 		public string SkinName { get; set; } = string.Empty;
 
+		public event EventHandler StyleChanged;
+
 		public void SetSkinStyle(string skinName)
 		{
 			SkinName = skinName;
+			StyleChanged?.Invoke(this, EventArgs.Empty);
 		}
 	}
 }

@@ -786,6 +786,18 @@ namespace DevExpress.XtraTreeList
 
 		public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
 
+		public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+		{
+			get
+			{
+				return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Default;
+			}
+			set
+			{
+				base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+			}
+		}
+
 		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
 
 		public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;

@@ -104,6 +104,8 @@ namespace Nevron.UI.WinForm.Controls
 
 		public string ErrorMessage { get; set; } = string.Empty;
 
+		public bool DisplayErrorMessage { get; set; }
+
 		public NPalette Palette { get; } = new NPalette();
 
 		public bool Transparent { get; set; }

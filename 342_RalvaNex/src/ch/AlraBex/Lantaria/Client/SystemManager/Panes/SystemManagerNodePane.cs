@@ -24,5 +24,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Panes
 		protected virtual void OnControlLoaded()
 		{
 		}
+
+		protected void FireConnectionLost(object sender, ISystemManagerNode node)
+		{
+			ConnectionLost?.Invoke(sender, new EventArgs<ISystemManagerNode>(node));
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryCopy;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;

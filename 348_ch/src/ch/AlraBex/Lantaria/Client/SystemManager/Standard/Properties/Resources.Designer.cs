@@ -545,5 +545,17 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties {
                 return ResourceManager.GetString("LantariaTreeListNodeButtonSubItem_Stop", resourceCulture);
             }
         }
+        
+        internal static string ChannelError {
+            get {
+                return ResourceManager.GetString("ChannelError", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorInstanceNameAlreadyExists {
+            get {
+                return ResourceManager.GetString("ErrorInstanceNameAlreadyExists", resourceCulture);
+            }
+        }
     }
 }

@@ -157,5 +157,35 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
                 return ResourceManager.GetString(EmbeddedStrings.Get(497), resourceCulture);
             }
         }
+        
+        internal static string InstanceName {
+            get {
+                return ResourceManager.GetString("InstanceName", resourceCulture);
+            }
+        }
+        
+        internal static string Location {
+            get {
+                return ResourceManager.GetString("Location", resourceCulture);
+            }
+        }
+        
+        internal static string AutoStartup {
+            get {
+                return ResourceManager.GetString("AutoStartup", resourceCulture);
+            }
+        }
+        
+        internal static string Destination {
+            get {
+                return ResourceManager.GetString("Destination", resourceCulture);
+            }
+        }
+        
+        internal static string OverwriteDataRepository {
+            get {
+                return ResourceManager.GetString("OverwriteDataRepository", resourceCulture);
+            }
+        }
     }
 }

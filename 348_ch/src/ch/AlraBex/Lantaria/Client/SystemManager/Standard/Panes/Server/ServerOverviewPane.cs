@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
             // blocked by the view. Messages are queued on the UI thread in the order they arrive.
             this.BeginInvoke((Action)(() =>
             {
-                _ = m_logMessagesView.RegisterLogMessage(e);
+                m_logMessagesView.RegisterLogMessage(e);
             }));
         }
 
@@ -199,11 +199,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
                             }
                             catch (RpcException rpce) when (rpce.StatusCode == StatusCode.PermissionDenied)
                             {
-                                _ = ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
+                                ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
                             }
                             catch (LicenseException lex)
                             {
-                                _ = ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, lex.Message);
+                                ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, lex.Message);
                             }
                             break;
                         }
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
                             }
                             catch (RpcException rpce) when (rpce.StatusCode == StatusCode.PermissionDenied)
                             {
-                                _ = ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
+                                ch.AlraBex.Lantaria.Forms.LantariaMessageBox.ShowError(this, Resources.ChannelError);
                             }
                             break;
                         }

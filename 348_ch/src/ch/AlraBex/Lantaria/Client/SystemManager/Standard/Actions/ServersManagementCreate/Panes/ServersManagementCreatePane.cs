@@ -26,6 +26,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
     {
         #region  Fields
 
+        private const string ConfigurationSubPathStandard = "Servers";
+        private const string ConfigurationSubPathLocal = "Servers";
+
         private readonly ServersManagementCreateAction _action;
         private string _selectedLocation;
         #endregion

@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace ch.AlraBex.Globalization
+{
+	internal static class AlraBexCultureInfo
+	{
+		public static string DefaultDateFormat => CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
+	}
+}

@@ -1,0 +1,63 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseSystemInformation {
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [DebuggerNonUserCode]
+    [CompilerGenerated]
+    internal class LicenseSystemInformationResources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal LicenseSystemInformationResources() {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.LicenseSystemInformation.LicenseSystemInformationResources", typeof(LicenseSystemInformationResources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string ErrorMessage_Save {
+            get {
+                return ResourceManager.GetString("ErrorMessage_Save", resourceCulture);
+            }
+        }
+        
+        internal static string GetSystemInformationRemoteErrorMsg {
+            get {
+                return ResourceManager.GetString("GetSystemInformationRemoteErrorMsg", resourceCulture);
+            }
+        }
+        
+        internal static string SaveInfoErrorMsg {
+            get {
+                return ResourceManager.GetString("SaveInfoErrorMsg", resourceCulture);
+            }
+        }
+        
+        internal static string SystemInformationFileFilter {
+            get {
+                return ResourceManager.GetString("SystemInformationFileFilter", resourceCulture);
+            }
+        }
+    }
+}
