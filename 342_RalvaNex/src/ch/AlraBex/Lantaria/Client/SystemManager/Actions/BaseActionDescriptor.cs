@@ -48,6 +48,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Actions
 			return true;
 		}
 
+		public static T ExtractNode<T>(IEnumerable<ISystemManagerNode> nodes) where T : class, ISystemManagerNode
+		{
+			if (nodes == null)
+			{
+				return null;
+			}
+			return nodes.OfType<T>().FirstOrDefault();
+		}
+
 		public bool Equals(IActionDescriptor other)
 		{
 			if (other == null)

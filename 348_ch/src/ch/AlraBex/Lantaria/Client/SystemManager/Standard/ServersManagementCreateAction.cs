@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard
 	/// Creates a server instance and its service in Location. The work runs on a background thread,
 	/// and progress is reported through Steps and the Action events.
 	/// </summary>
-	internal class ServersManagementCreateAction : ch.AlraBex.Lantaria.Actions.IProjectAction
+	internal class ServersManagementCreateAction : Interfaces.Actions.IAction, ch.AlraBex.Lantaria.Actions.IProjectAction
 	{
 		private readonly IServerManagementProvider m_serverManagementProvider;
 		private string m_instanceName;

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;

@@ -557,5 +557,107 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties {
                 return ResourceManager.GetString("ErrorInstanceNameAlreadyExists", resourceCulture);
             }
         }
+        
+        internal static string HostStartService_Text {
+            get {
+                return ResourceManager.GetString("HostStartService_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostStopService_Text {
+            get {
+                return ResourceManager.GetString("HostStopService_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostConnect_Text {
+            get {
+                return ResourceManager.GetString("HostConnect_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostDisconnect_Text {
+            get {
+                return ResourceManager.GetString("HostDisconnect_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostLogin_Text {
+            get {
+                return ResourceManager.GetString("HostLogin_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostLogout_Text {
+            get {
+                return ResourceManager.GetString("HostLogout_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostManageUsers_Text {
+            get {
+                return ResourceManager.GetString("HostManageUsers_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostSaveConfiguration_Text {
+            get {
+                return ResourceManager.GetString("HostSaveConfiguration_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostCreateNewServer_Text {
+            get {
+                return ResourceManager.GetString("HostCreateNewServer_Text", resourceCulture);
+            }
+        }
+        
+        internal static string HostSynchronizeLicense_Text {
+            get {
+                return ResourceManager.GetString("HostSynchronizeLicense_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerConnect_Text {
+            get {
+                return ResourceManager.GetString("ServerConnect_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerDisconnect_Text {
+            get {
+                return ResourceManager.GetString("ServerDisconnect_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerLogin_Text {
+            get {
+                return ResourceManager.GetString("ServerLogin_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerLogout_Text {
+            get {
+                return ResourceManager.GetString("ServerLogout_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerStart_Text {
+            get {
+                return ResourceManager.GetString("ServerStart_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerStop_Text {
+            get {
+                return ResourceManager.GetString("ServerStop_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ServerRemove_Text {
+            get {
+                return ResourceManager.GetString("ServerRemove_Text", resourceCulture);
+            }
+        }
     }
 }

@@ -86,6 +86,26 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpda
             }
         }
 
+        private SimplifiedDbUpdatePane()
+        {
+            InitializeComponent();
+
+            m_versionList = new BindingList<PackageVersion>();
+            m_gridControl.DataSource = m_versionList;
+
+            m_gridStringIdsToDisable = new[]
+            {
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnChooser,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnColumnCustomization,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnShowGroupedColumns,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnGroup,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnRemoveColumn,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnHideColumn,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnFilterEditor
+            };
+            m_gridView.PopupMenuShowing += OnPopupMenuShowing;
+        }
+
         public SimplifiedDbUpdatePane(global::RalvaNex.Gui.DataRepositoriesUpdateManager multipleDatabasesUpdateAction):this()
         {
             m_multipleDatabasesUpdateAction = multipleDatabasesUpdateAction;
