@@ -19,9 +19,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
 	{
 		public static ChangePasswordActionDescriptor Instance { get; } = new ChangePasswordActionDescriptor();
 
-		public override string Text => AccessRightsChangePasswordResources.DescriptorText;
+		public override string Text => Resources.ChangePassword_Text;
 
-		public override Image Icon => AccessRightsChangePasswordResources.DescriptorIcon;
+		public override Image Icon => Resources.AccessRightsCategoryIcon;
 
 		public override ICategoryDescriptor Category => AccessRightsCategoryDescriptor.Instance;
 

@@ -659,5 +659,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties {
                 return ResourceManager.GetString("ServerRemove_Text", resourceCulture);
             }
         }
+        
+        internal static string ChangePassword_Text {
+            get {
+                return ResourceManager.GetString("ChangePassword_Text", resourceCulture);
+            }
+        }
     }
 }
