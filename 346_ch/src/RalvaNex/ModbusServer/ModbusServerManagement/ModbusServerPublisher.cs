@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
-using ch.AlraBex.Lantaria.HostService.Definition.ModbusServerManagement;
+using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 
 namespace RalvaNex.ModbusServer.ModbusServerManagement
 {

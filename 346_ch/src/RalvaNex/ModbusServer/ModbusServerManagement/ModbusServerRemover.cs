@@ -1,6 +1,7 @@
 using System;
 
 using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
+using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes;
 
 namespace RalvaNex.ModbusServer.ModbusServerManagement
 {

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers;
 using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes;
 using ch.AlraBex.Lantaria.HostService.Client.Core.Core.HostService;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
-using ch.AlraBex.Lantaria.HostService.Definition.ModbusServerManagement;
+using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 
 namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
 {

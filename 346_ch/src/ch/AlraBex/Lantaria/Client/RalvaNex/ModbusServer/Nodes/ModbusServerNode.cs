@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
-using ch.AlraBex.Lantaria.HostService.Definition.ModbusServerManagement;
+using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 using ch.AlraBex.Lantaria.ModbusServer.ClientCore;
 using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.SystemManager;
+using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Properties;
 using ch.AlraBex.Lantaria.Common.Attributes;
@@ -86,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
         /// This is static, so node assignment is serialized across all pane instances.
         /// </summary>
         private static readonly object _lock = new object();
-        private LantariaModbusServerSelectionNode _serverNode;
+        private ModbusServerNode _serverNode;
         private readonly Action<ICommunicationMonitoringProvider, EventArgs<CommunicationMonitoringEvent>> _onCommunicationEventOccured;
         #endregion
 
@@ -130,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
                         return;
                     }
 
-                    var serverNode1 = value[0] as LantariaModbusServerSelectionNode;
+                    var serverNode1 = value[0] as ModbusServerNode;
                     // A rebind happens only when the bound node is replaced by a non-matching node
                     // or by a value that is not an LantariaModbusServerSelectionNode. Assigning an
                     // equal node keeps the current binding.
@@ -169,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
 
         #region Methods
 
-        private void SetServer(LantariaModbusServerSelectionNode serverNode)
+        private void SetServer(ModbusServerNode serverNode)
         {
             if (_serverNode != null)
             {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 using ch.AlraBex.Lantaria.Client.SystemManager;
+using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.HostService.Definition;
 
@@ -27,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
     /// Static, so every pane instance shares this one lock.
     /// </summary>
     private static readonly object m_lock = new object();
-    private Modbus_ServerNode m_serverNode;
+    private ModbusServerNode m_serverNode;
 
     public override ISystemManagerNode[] SystemManagerNodes
     {
@@ -63,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
 
           //// Trying to select a different node so we clear the selection first to make sure
           //// that all bindings are correctly unbound.
-          var node = value[0] as Modbus_ServerNode;
+          var node = value[0] as ModbusServerNode;
           // An entry that is not a Modbus_ServerNode counts as null and clears the pane. Selecting
           // the node already shown changes nothing.
           if ((node == null && m_serverNode != null)
@@ -78,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
     /// <summary>
     /// The old binding is removed first so the previous provider no longer refreshes this pane.
     /// </summary>
-    private void SetServer(Modbus_ServerNode serverNode)
+    private void SetServer(ModbusServerNode serverNode)
     {
       if (m_serverNode != null)
       {

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Actions.Create.Panes
   {
     #region Member fields
 
-    private readonly CreateAction m_creationAction;
+    private readonly ModbusServerCreator m_creationAction;
     #endregion
 
     #region Construction and Destruction
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Actions.Create.Panes
     /// <summary>
     /// initializes a new instance of the modbus server create pane
     /// </summary>
-    public CreatePane(CreateAction action):base(CreateResources.ShortDescription,CreateResources.LongDescription)
+    public CreatePane(ModbusServerCreator action):base(CreateResources.ShortDescription,CreateResources.LongDescription)
     {
       // The InitializeComponent() call is required for Windows Forms designer support.
       InitializeComponent();

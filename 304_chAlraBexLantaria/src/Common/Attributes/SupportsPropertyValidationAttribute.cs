@@ -1,0 +1,9 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Common.Attributes
+{
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class SupportsPropertyValidationAttribute : Attribute
+	{
+	}
+}
