@@ -36,7 +36,7 @@ internal sealed class StringTable
 
         private Table()
         {
-            Stream stream = ResourceStreamFilter.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(nameDecoder(0)));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(nameDecoder(0)));
             long length = stream.Length;
             BinaryReader reader = new BinaryReader(stream);
             entries = new Dictionary<int, string>();

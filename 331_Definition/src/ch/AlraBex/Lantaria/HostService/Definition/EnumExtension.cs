@@ -1,4 +1,5 @@
 using System;
+using System.ServiceProcess;
 using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement;
 using LanguageResources = ch.AlraBex.Lantaria.HostService.Definition.Properties.Resources;
@@ -28,6 +29,17 @@ public static class EnumExtension
             ModbusServerState.Starting => LanguageResources.ModbusServerState_Starting,
             ModbusServerState.Stopping => LanguageResources.ModbusServerState_Stopping,
             ModbusServerState.Started => LanguageResources.ModbusServerState_Started,
+            _ => throw new NotSupportedException()
+        };
+    }
+
+    public static string ToLocalizedString(this ServiceStartMode serviceStartMode)
+    {
+        return serviceStartMode switch
+        {
+            ServiceStartMode.Automatic => LanguageResources.ServiceStartMode_Automatic,
+            ServiceStartMode.Manual => LanguageResources.ServiceStartMode_Manual,
+            ServiceStartMode.Disabled => LanguageResources.ServiceStartMode_Disabled,
             _ => throw new NotSupportedException()
         };
     }

@@ -28,5 +28,11 @@ namespace ch.AlraBex.Lantaria.HostService.Definition.Properties
 		public static string OpcServerState_Unknown => ResourceManager.GetString(nameof(OpcServerState_Unknown), Culture);
 
 		public static string OpcServerState_Unpublished => ResourceManager.GetString(nameof(OpcServerState_Unpublished), Culture);
+
+		public static string ServiceStartMode_Automatic => ResourceManager.GetString(nameof(ServiceStartMode_Automatic), Culture);
+
+		public static string ServiceStartMode_Disabled => ResourceManager.GetString(nameof(ServiceStartMode_Disabled), Culture);
+
+		public static string ServiceStartMode_Manual => ResourceManager.GetString(nameof(ServiceStartMode_Manual), Culture);
 	}
 }

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
             ModbusServerStateChangedEventArgs args)
         {       
             // If a new Modbus Server is registered
-            if (args.RegistrationState == ModbusServerRegistrationState.Registered)
+            if (args.RegistrationState == ModbusServerRegistrationState.Added)
             {
                 // Get updated descriptor
                 ModbusServerDescription desc =
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
                 }
             }
             // If a Modbus Server is unregistered
-            else if (args.RegistrationState == ModbusServerRegistrationState.Unregistered)
+            else if (args.RegistrationState == ModbusServerRegistrationState.Removed)
             {
                 // Nodes are matched by instance name, so two servers with the same name on one
                 // host cannot be told apart.

@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
                         break;
                     case ServiceState.StartPending:
                     case ServiceState.Running:
-                        this.ModbusServerDescription.State = ModbusServerState.Running;
+                        this.ModbusServerDescription.State = ModbusServerState.Started;
                         break;
                 }
             }
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
                         res.Add(ModifyServerConfigurationAction_Modbus.Instance);
                         res.Add(ImportServerConfigAction.Instance);
                     }
-                    else if (this.ModbusServerDescription.State == ModbusServerState.Running)
+                    else if (this.ModbusServerDescription.State == ModbusServerState.Started)
                     {
                         res.Add(StopServerAction.Instance);
 
@@ -317,7 +317,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
             // own instance name are acted on.
             if (args.ServerDescription.InstanceName == this.ModbusServerDescription.InstanceName)
             {
-                if (args.RegistrationState == ModbusServerRegistrationState.Updated)
+                if (args.RegistrationState == ModbusServerRegistrationState.Changed)
                 {
                     // Get descriptor from server provider
                     this.ModbusServerDescription =

@@ -24,6 +24,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
 {
+    using Resources = ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Properties.Resources;
     /// <summary>
     /// The ModbusServerCommunicationMonitoringPane is a system manager pane, which represents a ModbusServer system manager node.
     /// </summary>
@@ -250,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
         {
             // Events from other server instances, and state changes other than going offline, are
             // ignored.
-            if (args.ServerDescription.InstanceName == _serverNode.ModbusServerDescription.InstanceName && args.RegistrationState == ModbusServerRegistrationState.Offline)
+            if (args.ServerDescription.InstanceName == _serverNode.ModbusServerDescription.InstanceName && args.RegistrationState == ModbusServerRegistrationState.Changed)
             {
                 SetControlsValues();
             }
@@ -407,7 +408,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
                                     // starting at 11 that spans 2 addresses writes rows for 11 and
                                     // 12. Because the indexer adds missing keys, 12 appears even
                                     // when the request ends at 11.
-                                    var modbusAddressesUsedForConversion = dataMapping.DataType.NumberOfUsedAddresses(dataMapping.MemorySpace);
+                                    var modbusAddressesUsedForConversion = ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusHelper.NumberOfUsedAddresses(dataMapping.DataType, dataMapping.MemorySpace);
                                     for (int i = dataMapping.DestinationAddress; i < dataMapping.DestinationAddress + modbusAddressesUsedForConversion; i++)
                                     {
                                         var listViewItem = new ListViewItem(i.ToString(CultureInfo.InvariantCulture));
@@ -416,7 +417,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
                                         // current entity set. Otherwise the row reports that the
                                         // item no longer exists.
                                         listViewItem.SubItems.Add(new ListViewItem.ListViewSubItem(listViewItem, dataMapping.DataEntityIdentifierId != null && _lantariaServerEntities.ContainsKey(dataMapping.DataEntityIdentifierId.Value) ? dataMapping.DataEntityName : Resources.NotConfiguredEntityDoesNotExistAnymore));
-                                        listViewItem.SubItems.Add(new ListViewItem.ListViewSubItem(listViewItem, $"{dataMapping.DataType.ToLocalizedString()}"));
+                                        listViewItem.SubItems.Add(new ListViewItem.ListViewSubItem(listViewItem, $"{ModbusExtension.ToLocalizedString(dataMapping.DataType)}"));
                                         listViewItem.SubItems.Add(new ListViewItem.ListViewSubItem(listViewItem, dataMapping.ByteOrder.ToLocalizedString(dataMapping.DataType)));
                                         addressListViewItemMapping[i] = listViewItem;
                                     }

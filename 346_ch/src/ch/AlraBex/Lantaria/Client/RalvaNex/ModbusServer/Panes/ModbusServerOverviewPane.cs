@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
       // name refreshes the pane.
       if (m_serverNode != null
         && args.ServerDescription.InstanceName == m_serverNode.ModbusServerDescription.InstanceName
-        && args.RegistrationState == ModbusServerRegistrationState.Registered)
+        && args.RegistrationState == ModbusServerRegistrationState.Added)
       {
         SetValues();
       }

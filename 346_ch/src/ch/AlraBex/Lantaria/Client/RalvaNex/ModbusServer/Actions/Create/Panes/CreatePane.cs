@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
+using ch.AlraBex.Lantaria.HostService.Definition;
 
 namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Actions.Create.Panes
 {
