@@ -43,6 +43,30 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Properties {
             }
         }
         
+        internal static string ConnectServer_Text {
+            get {
+                return ResourceManager.GetString("ConnectServer_Text", resourceCulture);
+            }
+        }
+        
+        internal static string DisconnectServer_Text {
+            get {
+                return ResourceManager.GetString("DisconnectServer_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ImportServerConfiguration_Text {
+            get {
+                return ResourceManager.GetString("ImportServerConfiguration_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ModifyServerConfiguration_Text {
+            get {
+                return ResourceManager.GetString("ModifyServerConfiguration_Text", resourceCulture);
+            }
+        }
+        
         internal static string NotConfigured {
             get {
                 return ResourceManager.GetString("NotConfigured", resourceCulture);
@@ -58,6 +82,12 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Properties {
         internal static string ServerNotConnected {
             get {
                 return ResourceManager.GetString("ServerNotConnected", resourceCulture);
+            }
+        }
+        
+        internal static string StopServer_Text {
+            get {
+                return ResourceManager.GetString("StopServer_Text", resourceCulture);
             }
         }
         
