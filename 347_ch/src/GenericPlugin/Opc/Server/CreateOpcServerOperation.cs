@@ -6,7 +6,7 @@ using System.Security;
 
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.HostService.Client.Core.OpcServerManagement;
-using ch.AlraBex.Lantaria.HostService.Definition.OpcServerManagement;
+using ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement;
 
 using JetBrains.Annotations;
 

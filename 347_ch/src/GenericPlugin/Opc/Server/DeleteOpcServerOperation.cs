@@ -2,6 +2,7 @@ using System;
 
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.HostService.Client.Core.OpcServerManagement;
+using ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Nodes;
 
 using JetBrains.Annotations;
 

@@ -1,6 +1,7 @@
 using System;
 
 using ch.AlraBex.Lantaria.Client.SystemManager;
+using ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Properties;
 using ch.AlraBex.Lantaria.HostService.Definition;
@@ -19,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
         /// </summary>
         private static readonly object m_lock = new object();
 
-        private IOpcServerNode m_serverNode;
+        private OpcServerNode m_serverNode;
 
         #endregion
 
@@ -67,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
 					}
 					else
 					{
-						var node = value[0] as IOpcServerNode;
+						var node = value[0] as OpcServerNode;
 
 						// Rebinds only when the node really changes. A node that is not an
 						// IOpcServerNode casts to null and clears the current server.
@@ -89,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
 
 		#region Methods
 
-		private void SetServer(IOpcServerNode serverNode)
+		private void SetServer(OpcServerNode serverNode)
 		{
 			// Unbinding first detaches the handler from the old provider. Otherwise its events
 			// would keep reaching this pane.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.SystemManager;
+using ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers;

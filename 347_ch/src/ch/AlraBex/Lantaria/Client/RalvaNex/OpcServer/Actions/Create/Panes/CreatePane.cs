@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.Client.Actions.Create;
+using GenericPlugin.Opc.Server;
 using Nevron.UI.WinForm.Controls;
 using ch.AlraBex.Lantaria.Controls;
 using System.IO;
@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Actions.Create.Panes
     /// <summary>
     /// Local variable for the <see cref="CreateOpcServerAction"/>
     /// </summary>
-    private readonly CreateOpcServerAction m_creationAction;
+    private readonly CreateOpcServerOperation m_creationAction;
 
     /// <summary>
     /// Required designer variable.
@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Actions.Create.Panes
     /// <summary>
     /// Standard CTOR
     /// </summary>
-    public CreatePane(CreateOpcServerAction action)
+    public CreatePane(CreateOpcServerOperation action)
       : base(CreateResources.ShortDescription, CreateResources.LongDescription)
     {
       m_creationAction = action;
