@@ -27,7 +27,7 @@ internal sealed class StringTable
 
         private Table()
         {
-            Stream stream = ResourceDecoder.Decode(Assembly.GetExecutingAssembly().GetManifestResourceStream(decodeName(0)));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(decodeName(0)));
             long length = stream.Length;
             BinaryReader binaryReader = new BinaryReader(stream);
             entries = new Dictionary<int, string>();

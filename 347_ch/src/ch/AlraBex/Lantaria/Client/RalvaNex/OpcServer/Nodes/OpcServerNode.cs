@@ -18,6 +18,7 @@ using ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement;
 
 namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Nodes
 {
+  using Resources = ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Properties.Resources;
   /// <summary>
   /// Tree node for one OPC server under a host node; access rights and login calls are passed
   /// through to the host node.
@@ -217,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Nodes
       // application are handled.
       if (args.ApplicationName == m_description.ApplicationName)
       {
-        if (args.RegistrationState == OpcServerRegistrationState.Unpublished)
+        if (args.RegistrationState == OpcServerRegistrationState.Changed)
         {
           // refresh description
           var descriptions = m_serverManagementProvider.GetServersDescriptions();

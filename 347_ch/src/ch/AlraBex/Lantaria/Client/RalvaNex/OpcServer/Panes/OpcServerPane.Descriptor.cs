@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
 {
+  using Resources = ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Properties.Resources;
     public partial class OpcServerPane
     {
         #region Nested Types

@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement;
 
 namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
 {
+  using Resources = ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Properties.Resources;
     public partial class OpcServerPane : SystemManagerNodePane
     {
         #region Members
@@ -132,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
 			{
 				// Other applications' events and states other than Registered are ignored.
 				if (args.ApplicationName == m_serverNode.OpcServerDescription.ApplicationName &&
-					args.RegistrationState == OpcServerRegistrationState.Registered)
+					args.RegistrationState == OpcServerRegistrationState.Added)
 				{
 					// Updates the UI.
 					SetValues();

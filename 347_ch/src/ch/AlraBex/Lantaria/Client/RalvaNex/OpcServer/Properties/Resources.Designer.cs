@@ -37,6 +37,24 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Properties {
             }
         }
         
+        internal static string ConfigurationFileFilter {
+            get {
+                return ResourceManager.GetString("ConfigurationFileFilter", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigureServer_Text {
+            get {
+                return ResourceManager.GetString("ConfigureServer_Text", resourceCulture);
+            }
+        }
+        
+        internal static string CreateServer_Text {
+            get {
+                return ResourceManager.GetString("CreateServer_Text", resourceCulture);
+            }
+        }
+        
         internal static string NotAvailable {
             get {
                 return ResourceManager.GetString("NotAvailable", resourceCulture);

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Provider
         /// </summary>
         private void OnServerStateChanged(IOpcServerManagementProvider sender, OpcServerStateChangedEventArgs args)
         {
-            if (args.RegistrationState == OpcServerRegistrationState.Registered)
+            if (args.RegistrationState == OpcServerRegistrationState.Added)
             {
                 // The full description list is fetched again and the first matching name is used;
                 // a Registered event with no match adds nothing.
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Provider
                     this.ChildAdded?.Invoke(this, new EventArgs<ISystemManagerNode>(sysNode));
                 }
             }
-            else if (args.RegistrationState == OpcServerRegistrationState.Unregistered)
+            else if (args.RegistrationState == OpcServerRegistrationState.Removed)
             {
                 // Unregistering a name with no node is ignored, and only the first node with that
                 // name is removed.

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Actions.Create {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(IANVGDOMSB.SUPGJWOJXZ(17431), typeof(CreateResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(global::RalvaNex.OpcServer.StringTable.GetString(17431), typeof(CreateResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -49,152 +49,152 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Actions.Create {
         
         internal static global::System.Drawing.Bitmap DescriptorIcon {
             get {
-                object obj = ResourceManager.GetObject(IANVGDOMSB.SUPGJWOJXZ(17506), resourceCulture);
+                object obj = ResourceManager.GetObject(global::RalvaNex.OpcServer.StringTable.GetString(17506), resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static string DescriptorText {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(17521), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(17521), resourceCulture);
             }
         }
         
         internal static string ErrorDcomConfigurationNameAlreadyExists {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(17852), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(17852), resourceCulture);
             }
         }
         
         internal static string ErrorDcomConfigurationNameIsInvald {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(23023), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(23023), resourceCulture);
             }
         }
         
         internal static string ErrorDcomConfigurationNameNotSet {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(22794), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(22794), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerConfigurationFileNotFound {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(22827), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(22827), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerConfigurationFileNotValid {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(22851), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(22851), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerDatabaseFileNotValid {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(22907), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(22907), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerDirectoryNotValid {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24214), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24214), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerNameAlreadyExists {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24246), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24246), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerNameContainsUnsupportedCharacters {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24278), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24278), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerNameNotSet {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24070), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24070), resourceCulture);
             }
         }
         
         internal static string ErrorOpcServerNameTooLong {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24111), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24111), resourceCulture);
             }
         }
         
         internal static string ErrorUnableToCheckTheValidityOfTheOPCServerConfigurationFile {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24113), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24113), resourceCulture);
             }
         }
         
         internal static string ErrorUnableToGetExistingOPCServerDescriptions {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24182), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24182), resourceCulture);
             }
         }
         
         internal static string LongDescription {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24484), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24484), resourceCulture);
             }
         }
         
         internal static string ServerAlreadyCreatedErrorMessage {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24500), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24500), resourceCulture);
             }
         }
         
         internal static string ServerConfigFileFilter {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24533), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24533), resourceCulture);
             }
         }
         
         internal static string ServerCreationConfigFileNotFoundErrorMessage {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24572), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24572), resourceCulture);
             }
         }
         
         internal static string ServerCreationGeneralErrorMessage {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24337), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24337), resourceCulture);
             }
         }
         
         internal static string ServerCreationRemoteErrorMessage {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24371), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24371), resourceCulture);
             }
         }
         
         internal static string ServerCreationSuccessMessage {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24428), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24428), resourceCulture);
             }
         }
         
         internal static string ShortDescription {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(24433), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(24433), resourceCulture);
             }
         }
         
         internal static string TheOPCServerCreationWizardWillBeClosedCheckThatTheHostServiceIsStarted {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(23682), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(23682), resourceCulture);
             }
         }
         
         internal static string WizardDialogText {
             get {
-                return ResourceManager.GetString(IANVGDOMSB.SUPGJWOJXZ(23769), resourceCulture);
+                return ResourceManager.GetString(global::RalvaNex.OpcServer.StringTable.GetString(23769), resourceCulture);
             }
         }
     }
