@@ -1,4 +1,5 @@
 // Stand-in for Nevron's rich text label: a Label that shows its marked-up text without the markup, with its image item and fill, shadow and stroke settings kept as plain values
+using System.ComponentModel;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -31,7 +32,7 @@ namespace Nevron.UI.WinForm.Controls
 		public NSize ImageSize { get; set; }
 	}
 
-	public class NRichTextLabel : Label
+	public class NRichTextLabel : Label, ISupportInitialize
 	{
 		private string m_text = string.Empty;
 
@@ -54,6 +55,14 @@ namespace Nevron.UI.WinForm.Controls
 				m_text = value ?? string.Empty;
 				base.Text = Regex.Replace(m_text, "<[^>]*>", string.Empty);
 			}
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
 		}
 	}
 }
