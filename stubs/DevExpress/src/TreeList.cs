@@ -784,6 +784,20 @@ namespace DevExpress.XtraTreeList
 
 		public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
 
+		public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
+
+		public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+		{
+			get
+			{
+				return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Default;
+			}
+			set
+			{
+				base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+			}
+		}
+
 		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
 
 		public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
@@ -1312,6 +1326,10 @@ namespace DevExpress.XtraTreeList
 
 		public void ShowEditor()
 		{
+			if (CustomNodeCellEdit != null && FocusedNode != null && FocusedColumn != null)
+			{
+				CustomNodeCellEdit(this, new GetCustomNodeCellEditEventArgs(FocusedColumn, FocusedNode, FocusedColumn.ColumnEdit));
+			}
 			ShownEditor?.Invoke(this, EventArgs.Empty);
 		}
 

@@ -1,9 +1,9 @@
 using System.Drawing;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
-using AGVVCDLGLB = AGVVCDLGLB;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
 
     /// <summary>
     /// Category descriptor for configuration items.
@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions {
         /// Initializes a new instance of the ConfigurationCategoryDescriptor class.
         /// </summary>
         private ConfigurationCategoryDescriptor ()
-            : base(AGVVCDLGLB.CUPLAOCIHY(12219))
+            : base(EmbeddedStrings.Get(12219))
         {
         }
 

@@ -1,10 +1,9 @@
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryCopy;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryCopy;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Themes;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
@@ -35,18 +34,18 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         /// </summary>
         private DataRepositoryCopyDescriptor()
             : base(StandardActionId.DataRepositoryCopy, 
-                  new[] { LantariaRole.SystemManagerAdministrator })
+                  new[] { LantariaRole.Admin })
         {
             // Evaluated once when Instance is created, so the data management service must already
             // be registered at that point.
-            Text = ServiceProvider.Instance.GetService<ILantariaDataManagementService>().CopyOperations.DataManagementOperationName;
+            Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().CopyOperations.DataManagementOperationName;
         }
 
         public override void Execute(IWin32Window owner, IEnumerable<ISystemManagerNode> nodes)
         {
             // Each run builds new options marked as an on-demand trigger, so earlier wizard
             // choices are not reused.
-            var options = new CopyDataManagementJobOptions(CopyJobTriggerType.OnDemand);
+            var options = new CopyDataManagementJobOptions(CopyJobTriggerType.Manual);
 
             new GuiDataRepositoryCopyWizard(Text, options).ShowDialog(owner);
         }

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryStatistics;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Themes;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
 using ch.AlraBex.Lantaria.Service;
@@ -34,11 +33,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
         /// </summary>
         private DataRepositoryStatisticsDescriptor() 
             : base(StandardActionId.DataRepositoryStatistics, 
-                  new[] { LantariaRole.SystemManagerAdministrator })
+                  new[] { LantariaRole.Admin })
         {
             // Resolved once when the singleton is built, so the data management service must be
             // registered before Instance is first touched.
-            Text = ServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
+            Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
         }
 
         public override void Execute(IWin32Window owner, IEnumerable<ISystemManagerNode> nodes)

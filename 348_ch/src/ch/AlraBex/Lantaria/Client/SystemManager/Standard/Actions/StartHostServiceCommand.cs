@@ -1,9 +1,10 @@
 using System;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
-using ch.AlraBex.Lantaria.ServiceTools;
+using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     internal class StartHostServiceCommand
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger("<logger>");

@@ -10,25 +10,24 @@ using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Connection;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host.Server;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.Common.Windows.ServiceTools;
 using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.HostService.Client.Core.Core.HostService;
 using ch.AlraBex.Lantaria.HostService.Services.ServerManagement;
 using ch.AlraBex.Lantaria.Threading;
-using ch.AlraBex.Lantaria.LanneNoClient.Core;
 
 #endregion
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     /// <summary>
     /// Tree node for one host. Server children are keyed by instance name and can be backed by a
     /// data interface, a description from the host service, or both. A server node stays in the
@@ -158,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                                 actions.Add(HostConnect.Instance);
                                 break;
                             case ServiceState.Running:
-                            case ServiceState.Starting:
+                            case ServiceState.StartPending:
                                 actions.Add(HostDisconnect.Instance);
                                 break;
                             default:
@@ -573,15 +572,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             {
                 switch (args.RegistrationState)
                 {
-                    case RegistrationState.Registered:
+                    case RegistrationState.Added:
                         SetServerDescription(args.ServerDescription);
                         break;
-                    case RegistrationState.Deregistered:
+                    case RegistrationState.Removed:
                         UnsetServerDescription(args.ServerDescription);
                         break;
                     // A state event for an unknown instance creates the node from its description.
                     // Listeners are notified either way, after the tree is updated.
-                    case RegistrationState.ServerStateEvent:
+                    case RegistrationState.Changed:
                         // the server has changed its state
                         var childServerNode = m_serverChildren.FirstOrDefault(s => s.InstanceName == args.ServerDescription.InstanceName);
                         if (childServerNode == null)

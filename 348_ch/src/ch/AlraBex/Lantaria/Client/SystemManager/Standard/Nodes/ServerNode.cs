@@ -10,15 +10,13 @@ using ch.AlraBex.Lantaria.Client.DataInterfaces.AccessRights;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Server.ServerManagement;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConnection;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Communication;
-using ch.AlraBex.Lantaria.Communication.Authentication;
-using ch.AlraBex.Lantaria.Communication.Proxies;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.HostService.Services.ServerManagement;
 using ch.AlraBex.Lantaria.Threading;
@@ -135,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                 {
                     ServerInfo = new ServerNodeInformation(m_serverDataInterface);
                     RegisterDataInterfaceEvents(m_serverDataInterface);
-                    EventManager = new EventInfoManager(m_serverDataInterface);
+                    EventManager = new ch.AlraBex.Launcher.Dialogs.EventsMonitor(m_serverDataInterface);
 
                     // Component states are only fetched when the new interface is already
                     // connected. Otherwise the cache stays empty until the Connected event
@@ -168,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             }
         }
 
-        internal EventInfoManager EventManager { get; private set; }
+        internal ch.AlraBex.Launcher.Dialogs.EventsMonitor EventManager { get; private set; }
 
         public HostNode Host { get; }
 
@@ -431,12 +429,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             // Inactive, whatever the cache holds.
             if (!m_serverDataInterface.IsConnected)
             {
-                return ComponentState.Inactive;
+                return ComponentState.Stopped;
             }
 
             if (!m_componentStates.TryGetValue(componentIdentifier, out var state))
             {
-                return ComponentState.Inactive;
+                return ComponentState.Stopped;
             }
 
             return state;
@@ -512,7 +510,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
         {
             ServerDescription.State = state;
 
-            if (state == ServerState.Running)
+            if (state == ServerState.Started)
             {
                 NotifyServerStarted();
             }
@@ -681,7 +679,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                 NotifyDisplayablePanesChanged();
                 NotifyAvailableActionsChanged();
             }
-            else if (args.Data == ConnectedObjectConnectionState.Disconnected || args.Data == ConnectedObjectConnectionState.Deceased)
+            else if (args.Data == ConnectedObjectConnectionState.Disconnected || args.Data == ConnectedObjectConnectionState.ConnectionBroken)
             {
                 UnregisterServerManagementProviderEvents();
                 NotifyConnectionStateChanging();

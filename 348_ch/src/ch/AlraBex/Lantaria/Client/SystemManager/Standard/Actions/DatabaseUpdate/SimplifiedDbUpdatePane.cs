@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpdate.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms.Wizard;
@@ -25,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpda
         /// <summary>
         /// Helper for update process
         /// </summary>
-        private readonly DatabaseUpdateAction m_multipleDatabasesUpdateAction;
+        private readonly global::RalvaNex.Gui.DataRepositoriesUpdateManager m_multipleDatabasesUpdateAction;
 
         /// <summary>
         /// Grid column menu items that are disabled
@@ -87,7 +86,27 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DatabaseUpda
             }
         }
 
-        public SimplifiedDbUpdatePane(DatabaseUpdateAction multipleDatabasesUpdateAction):this()
+        private SimplifiedDbUpdatePane()
+        {
+            InitializeComponent();
+
+            m_versionList = new BindingList<PackageVersion>();
+            m_gridControl.DataSource = m_versionList;
+
+            m_gridStringIdsToDisable = new[]
+            {
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnChooser,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnColumnCustomization,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnShowGroupedColumns,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnGroup,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnRemoveColumn,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnHideColumn,
+                DevExpress.XtraGrid.Localization.GridStringId.MenuColumnFilterEditor
+            };
+            m_gridView.PopupMenuShowing += OnPopupMenuShowing;
+        }
+
+        public SimplifiedDbUpdatePane(global::RalvaNex.Gui.DataRepositoriesUpdateManager multipleDatabasesUpdateAction):this()
         {
             m_multipleDatabasesUpdateAction = multipleDatabasesUpdateAction;
         }

@@ -1,11 +1,11 @@
+using ch.AlraBex.Lantaria.Service;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryPurge;
-using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Purge;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
@@ -38,11 +38,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
       }
 
       private DataRepositoryPurgeStandardActionDescriptor()
-          : base(Strings.NodeName, LantariaRole.FactoryOps)
+          : base(Strings.NodeName, LantariaRole.Master)
       {
          // The label is resolved once from the service when the singleton is created. The service
          // must be registered before Instance is first accessed.
-         Text = PrismServiceProvider.Instance.GetService<ILantariaDataManagementService>().PurgeOperations.DataManagementOperationName;
+         Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().PurgeOperations.DataManagementOperationName;
       }
 
       public override void Execute(System.Windows.Forms.IWin32Window owner, IEnumerable<ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode> nodes)

@@ -1,11 +1,11 @@
+using ch.AlraBex.Lantaria.Service;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.DataRepositoryStatistics;
-using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
 
@@ -37,12 +37,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.GeneralInfor
       }
 
       private DataRepositoryStatisticsStandardActionDescriptor()
-          : base(Strings.NodeName, LantariaRole.FactoryOps)
+          : base(Strings.NodeName, LantariaRole.Master)
       {
          // The label comes from the data management service once, at construction. Because
          // Instance is built at type initialisation, the service must be registered before the
          // type is first touched.
-         Text = PrismServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
+         Text = GenericServiceProvider.Instance.GetService<ILantariaDataManagementService>().StatisticsOperations.DataManagementOperationName;
       }
 
       public override void Execute(System.Windows.Forms.IWin32Window owner, IEnumerable<ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode> nodes)

@@ -1,18 +1,17 @@
-using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers.Maintenance;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.Servers
 {
 	internal class ServerNode
 	{
-		private readonly IServerNode m_serverNode;
+		private readonly ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.ServerNode m_serverNode;
 		
-		public Configuration.Utils.Settings.TimeZoneInfoSettings CurrentTimeZoneInfoSettings { get; set; }
+		public ch.AlraBex.Lantaria.Configuration.Utils.Settings.TimeZoneInfoSettings CurrentTimeZoneInfoSettings { get; set; }
 
 		public ServerNode(ISystemManagerNode node)
 		{
 			// A node that is not an IServerNode leaves m_serverNode null, and Execute will then
 			// throw a NullReferenceException.
-			m_serverNode = node as IServerNode;
+			m_serverNode = node as ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes.ServerNode;
 
 			if (m_serverNode != null)
 			{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.AccessRights;
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.AccessRights;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms;
 using Nevron.UI.WinForm.Controls;
@@ -13,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
     {
         #region Private Data Members
 
-        private readonly AccessRightsChangePasswordAction m_action;
+        private readonly ChangePasswordsHandler m_action;
 
         /// <summary>
         /// Each flag is true while its box is empty; AllowFinish decides from these flags rather
@@ -30,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
 
         public AccessRightsChangePasswordPane(string shortDescription,
                                     string longDescription,
-                                    AccessRightsChangePasswordAction action)
+                                    ChangePasswordsHandler action)
             : base(shortDescription, longDescription)
         {
             m_action = action;
@@ -144,7 +145,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
 
                 return false;
             }
-            else if (m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Administrator.ToString()))
+            else if (m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin.ToString()))
             {
                 // An Administrator may finish with only the master pair filled, only the admin
                 // pair filled, or both; every flag here must match its partner so that one
@@ -191,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
             {
                 // The focused control is captured before the Finish state changes and is refocused
                 // afterwards, so typing is not interrupted when the button becomes enabled.
-                Control focusedControl = ControlHelper.GetFocusedControl();
+                Control focusedControl = ControlHelperOld.GetFocusedControl();
 
                 WizardDialog.IsFinishButtonEnabled = AllowFinish();
 
@@ -219,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.AccessRights
             m_lblCurrenUser.Text = m_action.LoginUserLevel;
 
             // The enabled state of all four boxes follows this one check on the login level.
-            bool isAdmin = m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Administrator.ToString());
+            bool isAdmin = m_action.LoginUserLevel.Equals(LantariaAccessRightsDefinitions.LantariaDefaultUser.Admin.ToString());
 
             m_txtAdminNewPassword.Enabled = isAdmin;
             m_txtAdminConfirmPassword.Enabled = isAdmin;

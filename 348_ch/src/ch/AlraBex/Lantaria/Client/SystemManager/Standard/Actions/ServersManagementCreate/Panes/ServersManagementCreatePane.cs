@@ -3,8 +3,6 @@
 using System.IO;
 using System;
 using System.Windows.Forms;
-using ch.AlraBex.Controls.Extensions;
-using ch.AlraBex.IO;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Forms.Wizard;
@@ -19,6 +17,7 @@ using ch.AlraBex.Lantaria;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManagementCreate.Panes
 {
+    using Resources = ch.AlraBex.Lantaria.Client.SystemManager.Standard.Properties.Resources;
     /// <summary>
     /// Wizard page that collects the settings for a new server instance and hands them to the
     /// create action when the page is left.
@@ -26,6 +25,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
     internal class ServersManagementCreatePane : WizardContentPaneBase
     {
         #region  Fields
+
+        private const string ConfigurationSubPathStandard = "Servers";
+        private const string ConfigurationSubPathLocal = "Servers";
 
         private readonly ServersManagementCreateAction _action;
         private string _selectedLocation;
