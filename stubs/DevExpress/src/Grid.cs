@@ -1292,7 +1292,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool SmartDetailExpand { get; set; } = true;
 	}
 
-	public class GridOptionsMenu
+	public partial class GridOptionsMenu
 	{
 		public bool EnableColumnMenu { get; set; } = true;
 
@@ -1561,7 +1561,9 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnAutoFilterRowHide,
 		MenuColumnFindFilterShow,
 		MenuColumnFindFilterHide,
-		MenuColumnFilter
+		MenuColumnFilter,
+		MenuColumnAutoFilterRow,
+		MenuGroupRemoveThisFixedColumn
 	}
 }
 
