@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.BindableProperties.Generic;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Configuration.Wizards;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.Views;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.BindableProperties.Generic;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Configuration.Client.Dms.Nodes.Xtran.BlockConfiguration.BbpProcessingBlock;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 /// <summary>

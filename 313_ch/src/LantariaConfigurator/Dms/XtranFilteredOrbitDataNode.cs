@@ -1,12 +1,7 @@
 using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.General;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing.Entities.Xtran;
-using ch.AlraBex.Lantaria.Common.General;
-using ch.AlraBex.Lantaria.Configuration.Annotations;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 

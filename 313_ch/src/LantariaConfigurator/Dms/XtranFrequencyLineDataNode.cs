@@ -1,6 +1,3 @@
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing.Entities.Xtran;
-using ch.AlraBex.Lantaria.Common.General;
-using ch.AlraBex.Lantaria.Configuration.Annotations;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 namespace LantariaConfigurator.Dms

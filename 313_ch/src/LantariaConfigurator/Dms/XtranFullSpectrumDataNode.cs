@@ -1,9 +1,6 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing.Entities.Xtran;
-using ch.AlraBex.Lantaria.Common.General;
-using ch.AlraBex.Lantaria.Configuration.Annotations;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 namespace LantariaConfigurator.Dms

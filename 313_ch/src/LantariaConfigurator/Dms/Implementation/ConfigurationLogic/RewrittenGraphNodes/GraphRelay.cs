@@ -1,7 +1,3 @@
-using ch.alrabex.lantaria.bm.common.BmConfigXmsuBuilder;
-using ch.AlraBex.ConfigurationManagement.Reporting;
-using ch.AlraBex.ConfigurationManagement.Xmsi;
-using ch.AlraBex.ConfigurationObjects.Services.RemoteApi.ExtendedServices;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration;

@@ -3,7 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using ch.AlraBex.Lantaria.Dms.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms;
 

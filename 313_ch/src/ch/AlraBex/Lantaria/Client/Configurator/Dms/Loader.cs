@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.UnresolvedReferenceHandler;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters.Goose;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Services.Graphs;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters.Goose;

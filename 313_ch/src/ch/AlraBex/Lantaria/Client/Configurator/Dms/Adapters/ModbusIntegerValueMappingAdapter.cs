@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Xmsi;
-using ch.AlraBex.Lantaria.Common.Utilities;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.Service.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard;
 using CommunicationInterface = ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.CommunicationInterface;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Rbm.Util.Units;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;

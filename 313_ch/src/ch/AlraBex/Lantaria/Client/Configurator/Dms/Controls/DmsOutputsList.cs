@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using Nevron.UI.WinForm.Controls;
-using ch.AlraBex.Lantaria.Configuration.Dms.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;

@@ -1,4 +1,3 @@
-using ch.AlraBex.Licensing.Common;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 {

@@ -1,11 +1,8 @@
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using ch.AlraBex.Industrial.Logging;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
-using ch.AlraBex.Lantaria.Dms.Enums;
 using ch.AlraBex.Lantaria.Dms.Gui;
-using ch.AlraBex.Lantaria.Dms.Xnp.Data;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 {

@@ -7,7 +7,6 @@ using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -18,17 +17,14 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Modbus;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Adapters;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Events;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Forms.Extensions;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 {

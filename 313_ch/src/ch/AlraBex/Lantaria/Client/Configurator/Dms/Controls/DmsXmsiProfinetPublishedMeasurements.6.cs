@@ -1,12 +1,7 @@
 using System.Reflection;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using ch.AlraBex.Lantaria.Configuration.Dms.Gui;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using ch.AlraBex.Lantaria.Gui.Core;
-using ch.AlraBex.Lantaria.Plugin.Manager;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Exceptions;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Helpers;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using CommonResources = ch.AlraBex.Lantaria.Client.Configurator.Common.Properties.Resources;

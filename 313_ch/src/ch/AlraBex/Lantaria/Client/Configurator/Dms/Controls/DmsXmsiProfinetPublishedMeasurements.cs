@@ -12,16 +12,9 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using ch.AlraBex.Lantaria.Configuration.Dms.Common;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using ch.AlraBex.Lantaria.Configuration.Linear;
-using ch.AlraBex.Lantaria.Configurator.Controls;
 using ch.AlraBex.Lantaria.Events;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Helper;
-using ch.AlraBex.Lantaria.Preferences;
-using Lantaria.Client.Configurator.CommunicationInterfaceBase.Exceptions;
-using Lantaria.Common.Core.Extensions.Linq.Collections.Generic;
 
 using DevExpress.Data;
 using DevExpress.Utils;

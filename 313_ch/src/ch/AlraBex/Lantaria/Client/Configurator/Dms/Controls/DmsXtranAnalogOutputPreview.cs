@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Gui.Core;
 using ch.AlraBex.Lantaria.Common;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {

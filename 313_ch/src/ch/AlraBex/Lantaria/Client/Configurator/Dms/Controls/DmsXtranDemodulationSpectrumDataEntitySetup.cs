@@ -1,9 +1,7 @@
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.Buttons;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.CheckBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
 using DevExpress.Utils;

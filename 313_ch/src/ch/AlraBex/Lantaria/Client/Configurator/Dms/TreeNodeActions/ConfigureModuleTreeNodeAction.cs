@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Common.UserManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;

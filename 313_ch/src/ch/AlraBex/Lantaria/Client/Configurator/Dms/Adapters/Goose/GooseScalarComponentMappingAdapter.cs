@@ -1,7 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters.Goose;
-using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters.Registers;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;

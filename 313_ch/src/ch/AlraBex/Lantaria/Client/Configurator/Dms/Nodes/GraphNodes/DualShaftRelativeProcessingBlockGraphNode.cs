@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Interface;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 

@@ -1,8 +1,6 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Interface;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Standard.Interface;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 

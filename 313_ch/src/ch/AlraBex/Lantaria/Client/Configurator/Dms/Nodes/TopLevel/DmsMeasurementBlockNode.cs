@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;

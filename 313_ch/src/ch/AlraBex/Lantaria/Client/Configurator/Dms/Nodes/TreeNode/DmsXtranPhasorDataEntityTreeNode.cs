@@ -2,11 +2,9 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode

@@ -14,7 +14,6 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.ActivateConfiguration;
-using ch.AlraBex.Lantaria.Dms.Xnp.MainService.ForcePairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration;
 using ch.AlraBex.Lantaria.Forms;

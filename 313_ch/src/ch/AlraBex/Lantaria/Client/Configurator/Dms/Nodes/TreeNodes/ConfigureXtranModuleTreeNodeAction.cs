@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.Configurator.Basics.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;

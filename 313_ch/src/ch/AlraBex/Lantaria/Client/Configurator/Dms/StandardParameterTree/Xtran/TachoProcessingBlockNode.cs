@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.GraphNodes.Xtran;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Services.Guids;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtran {

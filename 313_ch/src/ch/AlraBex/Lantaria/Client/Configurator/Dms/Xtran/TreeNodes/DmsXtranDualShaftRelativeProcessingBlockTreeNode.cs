@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.XtenData;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;

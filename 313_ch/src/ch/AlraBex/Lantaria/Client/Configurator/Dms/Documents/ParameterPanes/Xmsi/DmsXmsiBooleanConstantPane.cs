@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Bindings;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xmsi;

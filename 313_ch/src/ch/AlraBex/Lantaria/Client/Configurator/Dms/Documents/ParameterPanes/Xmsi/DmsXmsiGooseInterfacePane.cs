@@ -16,7 +16,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xmsi;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose;
-using ch.AlraBex.Lantaria.Dms.Configurator;
 using ch.AlraBex.Lantaria.Forms;
 using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;

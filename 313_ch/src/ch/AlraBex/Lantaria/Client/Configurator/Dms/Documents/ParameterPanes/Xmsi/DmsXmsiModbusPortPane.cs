@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Adapters;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters;

@@ -13,16 +13,13 @@ using ch.AlraBex.Lantaria.Client.Configurator.Controls.ButtonTextBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls.SelectionTreeList;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Enums;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Controls.SelectionTreeList;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Localization.Localizers;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.DataEntities.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;

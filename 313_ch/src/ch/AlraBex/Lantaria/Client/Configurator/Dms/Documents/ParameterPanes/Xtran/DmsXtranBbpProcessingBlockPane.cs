@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.MainViews;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration;

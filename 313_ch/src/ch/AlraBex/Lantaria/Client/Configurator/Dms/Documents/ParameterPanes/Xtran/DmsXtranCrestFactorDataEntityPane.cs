@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Demodulation.Configuration;
 using ch.AlraBex.Lantaria.Winform;
 using System;

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.Manager.DataEntityHandling;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Configuration.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls;

@@ -16,25 +16,18 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.CheckBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xstat.v4_0;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Configuration.Utils;
-using ch.AlraBex.Lantaria.Configuration.Utils.Data;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Discovery.Dms.Xstat;
-using ch.AlraBex.Lantaria.Discovery.Dms.Xstat.v4_0;
 using ch.AlraBex.Lantaria.Discovery.Dms.Xtran;
-using ch.AlraBex.Lantaria.Discovery.Event;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Migration.ConfigurationProcessingBlock;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran
 {

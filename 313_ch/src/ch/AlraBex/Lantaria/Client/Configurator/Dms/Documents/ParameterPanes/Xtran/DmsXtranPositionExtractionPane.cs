@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using Nevron.UI.WinForm.Controls;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.General;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.CheckBox;
@@ -8,7 +7,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Dms.Server;
 using ch.AlraBex.Lantaria.Winform.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;

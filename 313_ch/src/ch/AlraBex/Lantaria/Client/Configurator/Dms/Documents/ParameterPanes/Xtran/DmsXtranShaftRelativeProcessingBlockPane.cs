@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;

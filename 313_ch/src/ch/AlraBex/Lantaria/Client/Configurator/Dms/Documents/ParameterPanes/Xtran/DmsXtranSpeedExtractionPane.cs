@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Localization.Files.ParameterPanes.Xtran;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Controls;
 

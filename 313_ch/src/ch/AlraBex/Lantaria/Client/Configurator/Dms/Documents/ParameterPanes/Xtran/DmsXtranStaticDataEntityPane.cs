@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.Commands;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;

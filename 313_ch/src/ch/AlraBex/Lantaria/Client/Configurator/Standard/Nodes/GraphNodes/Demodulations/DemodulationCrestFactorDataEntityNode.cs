@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Demodulation.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using EMSystem.DG.Firmware.Hw5.Constants;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.Demodulations
 {

@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.Xtran;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.Xnps {
