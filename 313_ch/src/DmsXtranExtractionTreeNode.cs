@@ -200,7 +200,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 
 	protected DmsXtranVectorDataEntityTreeNode CreateVectorEntityTreeNode(DmsXtranVectorDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		DmsXtranVectorDataEntityTreeNode node = new DmsXtranVectorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranVectorDataEntity, DmsXtranVectorDataEntityGraphNode>(entity, e => new DmsXtranVectorDataEntityGraphNode(e)), factory);
+		DmsXtranVectorDataEntityTreeNode node = new DmsXtranVectorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranVectorDataEntity, VectorDataEntityGraphNode>(entity, e => new VectorDataEntityGraphNode(e)), factory);
 		m_entityNodes.Add(node);
 		node.Parent = this;
 		NotifyChildAdded(node);

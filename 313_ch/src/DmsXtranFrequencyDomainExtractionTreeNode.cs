@@ -11,12 +11,12 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// <summary>
 /// Extraction node for the frequency domain; it allows all four data entity kinds as children.
 /// </summary>
-internal class DmsXtranFrequencyDomainExtractionTreeNode : DmsXtranExtractionTreeNode<DmsXtranFrequencyDomainExtractionGraphNode, DmsXtranFrequencyDomainExtraction>
+internal class DmsXtranFrequencyDomainExtractionTreeNode : DmsXtranExtractionTreeNode<FrequencyDomainExtractionGraphNode, DmsXtranFrequencyDomainExtraction>
 {
 	//Gives the order of appearance when sorted
 	public override int SortIndex => base.SortIndex + 2;
 
-	public DmsXtranFrequencyDomainExtractionTreeNode(DmsXtranFrequencyDomainExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
+	public DmsXtranFrequencyDomainExtractionTreeNode(FrequencyDomainExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
 		: base(graphNode, ConfigurationView.Hardware, factory)
 	{
 	}

@@ -11,12 +11,12 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// <summary>
 /// Extraction node for the integrated time domain; only scalar data entities can be added here.
 /// </summary>
-internal class DmsXtranIntegratedTimeDomainExtractionTreeNode : DmsXtranExtractionTreeNode<DmsXtranIntegratedTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
+internal class DmsXtranIntegratedTimeDomainExtractionTreeNode : DmsXtranExtractionTreeNode<XtranIntegratedTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
 {
 	//Gives the order of appearance when sorted
 	public override int SortIndex => base.SortIndex + 3;
 
-	public DmsXtranIntegratedTimeDomainExtractionTreeNode(DmsXtranIntegratedTimeDomainExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
+	public DmsXtranIntegratedTimeDomainExtractionTreeNode(XtranIntegratedTimeDomainExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
 		: base(graphNode, ConfigurationView.Hardware, factory)
 	{
 	}

@@ -1,7 +1,7 @@
 /// <summary>
 /// Graph node for a speed extraction, adding nothing to the base node.
 /// </summary>
-internal class XtranSpeedExtractionGraphNode : DmsExtractionGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranSpeedExtraction>
+internal class XtranSpeedExtractionGraphNode : ExtractionGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranSpeedExtraction>
 {
 	public XtranSpeedExtractionGraphNode(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranSpeedExtraction extraction)
 		: base(extraction)

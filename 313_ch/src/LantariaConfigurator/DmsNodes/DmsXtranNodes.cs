@@ -330,7 +330,7 @@ class DmsXtranInputChannelsTreeNode
         DmsXtranTachoInputChannel inputChannel
       , IConfiguratorTreeFactory factory)
   {
-    var inputChannelTreeNode = new DmsXtranTachoInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new DmsXtranTachoInputChannelGraphNode(e)), factory);
+    var inputChannelTreeNode = new DmsXtranTachoInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new XtranTachoInputChannelGraphNode(e)), factory);
     this.m_inputChannelNodes.Add(inputChannelTreeNode);
     inputChannelTreeNode.Parent = this;
     this.NotifyChildAdded(inputChannelTreeNode);
@@ -371,7 +371,7 @@ class DmsXtranInputChannelsTreeNode
 
   private DmsXtranDcInputChannelTreeNode CreateDcInputChannelTreeNode(DmsXtranDcInputChannel inputChannel, IConfiguratorTreeFactory factory)
   {
-    var inputChannelTreeNode = new DmsXtranDcInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new DmsXtranDcInputChannelGraphNode(e)), factory);
+    var inputChannelTreeNode = new DmsXtranDcInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new XtranDcInputChannelGraphNode(e)), factory);
     this.m_inputChannelNodes.Add(inputChannelTreeNode);
     inputChannelTreeNode.Parent = this;
     this.NotifyChildAdded(inputChannelTreeNode);
@@ -395,7 +395,7 @@ class DmsXtranInputChannelsTreeNode
 /// Tree node corresponding to the DMS XTran tacho input channel.
 /// </summary>
 class DmsXtranTachoInputChannelTreeNode
-  : HierarchicalTreeNode<DmsXtranTachoInputChannelGraphNode, DmsXtranTachoInputChannel, DmsXtranInputChannelsTreeNode>
+  : HierarchicalTreeNode<XtranTachoInputChannelGraphNode, DmsXtranTachoInputChannel, DmsXtranInputChannelsTreeNode>
   , IDmsXtranInputChannelTreeNode
 {
   #region Constructors
@@ -406,7 +406,7 @@ class DmsXtranTachoInputChannelTreeNode
   /// </summary>
   /// <param name="graphNode">Corresponding graph node of this tree node.</param>
   /// <param name="factory">Factory of tree nodes.</param>
-  public DmsXtranTachoInputChannelTreeNode(DmsXtranTachoInputChannelGraphNode graphNode, IConfiguratorTreeFactory factory)
+  public DmsXtranTachoInputChannelTreeNode(XtranTachoInputChannelGraphNode graphNode, IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
   }
@@ -457,7 +457,7 @@ class DmsXtranTachoInputChannelTreeNode
 /// </summary>
 class DmsXtranAdvLgFunctionTreeNode
   : HierarchicalTreeNode
-    <DmsXtranAdvLgFunctionGraphNode, DmsXtranAdvancedLogicalFunction, DmsAllXtranFunctionsTreeNode>
+    <XtranAdvancedLogicalFunctionGraphNode, DmsXtranAdvancedLogicalFunction, DmsAllXtranFunctionsTreeNode>
 {
   #region Constructors
 
@@ -468,7 +468,7 @@ class DmsXtranAdvLgFunctionTreeNode
   /// <param name="graphNode">Corresponding graph node of this tree node
   /// </param>
   /// <param name="factory">Factory of tree nodes.</param>
-  public DmsXtranAdvLgFunctionTreeNode(DmsXtranAdvLgFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
+  public DmsXtranAdvLgFunctionTreeNode(XtranAdvancedLogicalFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
   }
@@ -508,7 +508,7 @@ class DmsXtranAdvLgFunctionTreeNode
 /// </summary>
 class DmsXtranBasicLogFunctionTreeNode
   : HierarchicalTreeNode
-    <DmsXtranBasicLogFunctionGraphNode, DmsXtranBasicLogicalFunction, DmsAllXtranFunctionsTreeNode>
+    <XtranBasicLogicalFunctionGraphNode, DmsXtranBasicLogicalFunction, DmsAllXtranFunctionsTreeNode>
 {
   #region Constructors
 
@@ -519,7 +519,7 @@ class DmsXtranBasicLogFunctionTreeNode
   /// <param name="graphNode">Corresponding graph node of this tree node
   /// </param>
   /// <param name="factory">Factory of tree nodes.</param>
-  public DmsXtranBasicLogFunctionTreeNode(DmsXtranBasicLogFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
+  public DmsXtranBasicLogFunctionTreeNode(XtranBasicLogicalFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
   }

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 	/// logical functions <see cref="ConfiguratorTreeNodeBlock"/>
 	/// for an <see cref="DmsXmsiModuleTreeNode"/>.
 	/// </summary>
-	internal class DmsXmsiLogicalFunctionsTreeNode : HierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
+	internal class DmsXmsiLogicalFunctionsTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
 	{
 		private readonly List<DmsXmsiBasicLogicalFunctionTreeNode> m_basicNodes;
 		private readonly List<DmsXmsiAdvancedLogicalFunctionTreeNode> m_advancedNodes;
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 		public override int SortIndex => 2;
 		public override bool IsFixedNode => true;
 
-		public DmsXmsiLogicalFunctionsTreeNode(XmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public DmsXmsiLogicalFunctionsTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory)
 		{
 			m_basicNodes = new List<DmsXmsiBasicLogicalFunctionTreeNode>();

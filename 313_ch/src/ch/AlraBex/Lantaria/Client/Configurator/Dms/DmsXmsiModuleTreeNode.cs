@@ -13,9 +13,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 	/// <summary>
 	/// Defines a <see cref="IConfiguratorTreeNode"/> for an Xmsi Module
 	/// </summary>
-	internal class DmsXmsiModuleTreeNode : HierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModulesTreeNode>, IDmsXmsiModuleTreeNode
+	internal class DmsXmsiModuleTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModulesTreeNode>, IDmsXmsiModuleTreeNode
 	{
-		private readonly XmsiModuleGraphNode m_graphNode;
+		private readonly DmsXmsiModuleGraphNode m_graphNode;
 		private readonly DmsXmsiLogicalFunctionsTreeNode m_logicalFunctionsNode;
 		private readonly DmsXmsiOutputsTreeNode m_outputsNode;
 		private readonly DmsXmsiFieldbusPortsTreeNode m_fieldbusPortsNode;
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 		/// </summary>
 		public override int SortIndex => Object.NodeId;
 
-		public DmsXmsiModuleTreeNode(XmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public DmsXmsiModuleTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory)
 		{
 			m_graphNode = graphNode;
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 			return base.BuildActions();
 		}
 
-		private void OnRedundancyStateChanged(XmsiModuleGraphNode sender, ch.AlraBex.Lantaria.EventArgs<bool> args)
+		private void OnRedundancyStateChanged(DmsXmsiModuleGraphNode sender, ch.AlraBex.Lantaria.EventArgs<bool> args)
 		{
 			// True means redundancy was switched on, so every group is reported as removed. False
 			// reports them all as added again.

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     /// Outputs <see cref="ConfiguratorTreeNodeBlock"/>
     /// for an <see cref="DmsXmsiModuleTreeNode"/>.
     /// </summary>
-    internal class DmsXmsiOutputsTreeNode : HierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
+    internal class DmsXmsiOutputsTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
     {
         private readonly List<DmsXmsiRelayTreeNode> m_relayNodes;
 
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
         public override int SortIndex => 3;
         public override bool IsFixedNode => true;
 
-        public DmsXmsiOutputsTreeNode(XmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXmsiOutputsTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // The list is sized to the current relay count, and one node is built for each relay

@@ -1,6 +1,9 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
 using ch.AlraBex.Lantaria.Controls;
+using LantariaComboBox = ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox;
+using LantariaEnabledDisabledBox = ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox;
+using LantariaTextBox = ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox;
 
 using DevExpress.XtraEditors;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls

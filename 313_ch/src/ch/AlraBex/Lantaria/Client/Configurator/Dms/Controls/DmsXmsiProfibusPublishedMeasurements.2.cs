@@ -31,7 +31,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
     public partial class DmsXmsiProfibusPublishedMeasurements : UserControl
     {
-        private static readonly Logger _logger;
 
         private void OnGridViewMemoryMapShowingEditor(object sender, CancelEventArgs e)
         {

@@ -24,7 +24,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     {
         #region Fields
 
-        private static readonly Logger _logger = LogManager.GetCurrentClassLogger (  );
 
         #endregion
 

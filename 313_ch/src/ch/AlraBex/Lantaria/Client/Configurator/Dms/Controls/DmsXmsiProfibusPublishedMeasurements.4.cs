@@ -26,7 +26,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
 public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
     #region Non-public members
 
-    private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
     private void OnToolTipControllerGetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e) {
         IFieldbusMappingAdapter fieldbusMappingAdapter = null;

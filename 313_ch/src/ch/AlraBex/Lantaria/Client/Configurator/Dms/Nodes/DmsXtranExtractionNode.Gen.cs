@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for a <see cref="DmsXtranSpeedExtraction"/> extraction.
 /// </summary>
-internal class DmsXtranSpeedExtractionTreeNode : DmsXtranExtractionTreeNode<DmsXtranSpeedExtractionGraphNode, DmsXtranSpeedExtraction>
+internal class DmsXtranSpeedExtractionTreeNode : DmsXtranExtractionTreeNode<XtranSpeedExtractionGraphNode, DmsXtranSpeedExtraction>
 {
 /// <inheritdoc />
 public override bool IsFixedNode => true;
@@ -25,7 +25,7 @@ public override int SortIndex => base.SortIndex + 1;
 /// </summary>
 /// <param name="graphNode">The node that specifies the tree.</param>
 /// <param name="factory">The factory that creates the child nodes.</param>
-public DmsXtranSpeedExtractionTreeNode(DmsXtranSpeedExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
+public DmsXtranSpeedExtractionTreeNode(XtranSpeedExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
 : base(graphNode, ConfigurationView.Hardware, factory)
 {
 }
@@ -75,7 +75,7 @@ new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranScalarDataEn
 /// <summary>
 /// Node for a <see cref="DmsXtranTimeDomainExtraction"/> extraction.
 /// </summary>
-internal class DmsXtranTimeDomainExtractionTreeNode : DmsXtranExtractionTreeNode<DmsXtranTimeDomainExtractionGraphNode, DmsXtranTimeDomainExtraction>
+internal class DmsXtranTimeDomainExtractionTreeNode : DmsXtranExtractionTreeNode<XtranTimeDomainExtractionGraphNode, DmsXtranTimeDomainExtraction>
 {
 /// <inheritdoc />
 public override int SortIndex => base.SortIndex + 3;
@@ -84,7 +84,7 @@ public override int SortIndex => base.SortIndex + 3;
 /// </summary>
 /// <param name="graphNode">The node that specifies the tree.</param>
 /// <param name="factory">The factory that creates the child nodes.</param>
-public DmsXtranTimeDomainExtractionTreeNode(DmsXtranTimeDomainExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
+public DmsXtranTimeDomainExtractionTreeNode(XtranTimeDomainExtractionGraphNode graphNode, IConfiguratorTreeFactory factory)
 : base(graphNode, ConfigurationView.Hardware, factory)
 {
 }

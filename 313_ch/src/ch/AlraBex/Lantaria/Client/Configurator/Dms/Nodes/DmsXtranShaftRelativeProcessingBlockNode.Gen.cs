@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for <see cref="DmsXtranShaftRelativeProcessingBlock"/> nodes.
 /// </summary>
-internal class DmsXtranShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<DmsXtranShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent
+internal class DmsXtranShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent
 {
 /// <summary>
 /// A list which contains all extractions from the MainPath.
@@ -36,7 +36,7 @@ public override int SortIndex => 3;
 /// </summary>
 /// <param name="graphNode">The node that specifies the tree.</param>
 /// <param name="factory">The factory that creates the child nodes.</param>
-public DmsXtranShaftRelativeProcessingBlockTreeNode(DmsXtranShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
+public DmsXtranShaftRelativeProcessingBlockTreeNode(ShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
 : base(graphNode, ConfigurationView.Hardware, factory)
 {
 // Capacities come from the current extraction counts so the lists match the configuration before
@@ -175,7 +175,7 @@ private DmsXtranTimeDomainExtractionTreeNode CreateMainPathExtractionTreeNode(Dm
 {
 // The node is added to the list before its parent is set and the child-added notification is
 // raised, so listeners already find it among the children.
-DmsXtranTimeDomainExtractionTreeNode node = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new DmsXtranTimeDomainExtractionGraphNode(e)), factory);
+DmsXtranTimeDomainExtractionTreeNode node = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new XtranTimeDomainExtractionGraphNode(e)), factory);
 this.m_mainPathExtractionNodes.Add(node);
 node.Parent = this;
 this.NotifyChildAdded(node);
@@ -228,7 +228,7 @@ return this.CreateSecondaryPathExtractionTreeNode(secondaryPathExtraction, facto
 private DmsXtranFrequencyDomainExtractionTreeNode CreateSecondaryPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
 {
 // List add, parent and notification follow the same order as for main path extractions.
-DmsXtranFrequencyDomainExtractionTreeNode node = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new DmsXtranFrequencyDomainExtractionGraphNode(e)), factory);
+DmsXtranFrequencyDomainExtractionTreeNode node = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new FrequencyDomainExtractionGraphNode(e)), factory);
 this.m_secondaryPathExtractionNodes.Add(node);
 node.Parent = this;
 this.NotifyChildAdded(node);

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for <see cref="DmsXtranTachoInputChannel"/> nodes.
 /// </summary>
-internal class DmsXtranTachoInputChannelTreeNode : HierarchicalTreeNode<DmsXtranTachoInputChannelGraphNode, DmsXtranTachoInputChannel, DmsXtranInputChannelsTreeNode>, IChannelTreeNodeParent
+internal class DmsXtranTachoInputChannelTreeNode : HierarchicalTreeNode<XtranTachoInputChannelGraphNode, DmsXtranTachoInputChannel, DmsXtranInputChannelsTreeNode>, IChannelTreeNodeParent
 {
 /// <summary>
 /// Gets a value indicating whether to use the old name binding.
@@ -26,7 +26,7 @@ public override int SortIndex => 1;
 /// </summary>
 /// <param name="graphNode">The node that specifies the tree.</param>
 /// <param name="factory">The factory that creates the child nodes.</param>
-public DmsXtranTachoInputChannelTreeNode(DmsXtranTachoInputChannelGraphNode graphNode, IConfiguratorTreeFactory factory)
+public DmsXtranTachoInputChannelTreeNode(XtranTachoInputChannelGraphNode graphNode, IConfiguratorTreeFactory factory)
 : base(graphNode, ConfigurationView.Hardware, factory)
 {
 }

@@ -29,7 +29,7 @@ public DmsXtranTachoProcessingBlockTreeNode(DmsXtranTachoProcessingBlockGraphNod
 // The speed extraction is optional; without it the block falls back to the base children.
 if (graphNode.ConfigurationObject.Extraction != null)
 {
-this._extractionNode = new DmsXtranSpeedExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, e => new DmsXtranSpeedExtractionGraphNode(e)), factory)
+this._extractionNode = new DmsXtranSpeedExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, e => new XtranSpeedExtractionGraphNode(e)), factory)
 {
 // The parent is set here without a child-added notification.
 Parent = this,

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
     /// <summary>
     /// Provides a tree node for the logical functions of the dms xtran module
     /// </summary>
-    internal class DmsXtranLogicalFunctionsTreeNode : HierarchicalTreeNode<DmsXtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
+    internal class DmsXtranLogicalFunctionsTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
     {
         #region Member Variables
 
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// </summary>
         /// <param name="graphNode">The graph node.</param>
         /// <param name="factory">The factory.</param>
-        public DmsXtranLogicalFunctionsTreeNode(DmsXtranModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranLogicalFunctionsTreeNode(XtranModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             m_basicNodes = new List<DmsXtranBasicLogicalFunctionTreeNode>();
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
             }
         }
 
-        #region HierarchicalTreeNode<DmsXtranModuleGraphNode,DmsXtranModule,DmsXtranModuleTreeNode> Members
+        #region HierarchicalTreeNode<XtranModuleGraphNode,DmsXtranModule,DmsXtranModuleTreeNode> Members
 
         /// <summary>
         /// Returns the children.

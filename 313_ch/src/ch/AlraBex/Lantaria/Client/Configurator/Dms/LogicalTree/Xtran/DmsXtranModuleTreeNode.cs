@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
     /// <summary>
     /// Provides a tree node for the dms xtran module nodes.
     /// </summary>
-    internal class DmsXtranModuleTreeNode : HierarchicalTreeNode<DmsXtranModuleGraphNode, DmsXtranModule, DmsTreeNode>, IAllowAdministrationTreeNode
+    internal class DmsXtranModuleTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsTreeNode>, IAllowAdministrationTreeNode
     {
         #region Member Variables
 
@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// </summary>
         /// <param name="graphNode">The graph node.</param>
         /// <param name="factory">The factory.</param>
-        public DmsXtranModuleTreeNode(DmsXtranModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranModuleTreeNode(XtranModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // All four groups are built on the same module graph node and are parented here at
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
 
         #endregion
 
-        #region HierarchicalTreeNode<DmsXtranModuleGraphNode,DmsXtranModule,DmsXtranModuleTreeNode> Members
+        #region HierarchicalTreeNode<XtranModuleGraphNode,DmsXtranModule,DmsXtranModuleTreeNode> Members
 
         protected override Type[] GetPaneTypes()
         {

@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Common
         {
             // The graph node comes from the shared factory and is built by the lambda only when
             // none exists yet for this module.
-            var node = new DmsXtranModuleNode(ConfiguratorGraphFactory.GetNode(module, e => new DmsXtranModuleGraphNode(e)), factory);
+            var node = new DmsXtranModuleNode(ConfiguratorGraphFactory.GetNode(module, e => new XtranModuleGraphNode(e)), factory);
             m_moduleNodes.Add(node);
             // Parent is set before NotifyChildAdded so listeners see a fully attached node.
             node.Parent = this;

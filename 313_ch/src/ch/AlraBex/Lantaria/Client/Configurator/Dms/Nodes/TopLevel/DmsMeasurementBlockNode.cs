@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         private DmsXtranModuleNode CreateXtranModuleTreeNode(DmsXtranModule module, IConfiguratorTreeFactory factory)
         { 
             // Same order as for Xmsi modules: list, then parent, then notification.
-            var node = new DmsXtranModuleNode(ConfiguratorGraphFactory.GetNode(module, (e) => new DmsXtranModuleGraphNode(e)), factory);
+            var node = new DmsXtranModuleNode(ConfiguratorGraphFactory.GetNode(module, (e) => new XtranModuleGraphNode(e)), factory);
             m_moduleNodes.Add(node);
             node.Parent = this;
             NotifyChildAdded(node);

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
     /// This is the tree entry for DmsXtranSElteToEntity in the hardware view.
     /// </summary>
     internal class DmsXtranSElteToEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranSElteToEntityGraphNode, DmsXtranSElteToEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<SElteToEntityGraphNode, DmsXtranSElteToEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// <summary>
         /// No alarm limit objects are filled in for this entity.
         /// </summary>
-        public DmsXtranSElteToEntityTreeNode(DmsXtranSElteToEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranSElteToEntityTreeNode(SElteToEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
 

@@ -10,7 +10,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranVectorDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranVectorDataEntityGraphNode, DmsXtranVectorDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<VectorDataEntityGraphNode, DmsXtranVectorDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// A vector has amplitude and phase limits but no frequency limits, unlike a phasor. Each
         /// missing set is created with defaults.
         /// </summary>
-        public DmsXtranVectorDataEntityTreeNode(DmsXtranVectorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranVectorDataEntityTreeNode(VectorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // This fills in the amplitude limits when the loaded vector has none.

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 	/// frequency-domain extractions from the secondary path, and an optional position extraction,
 	/// each kept as a child node.
 	/// </summary>
-	internal class ShaftRelativeProcessingBlockNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockNodeGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsAssemblyNode>, IConfiguratorTreeNodeWithGuid {
+	internal class ShaftRelativeProcessingBlockNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsAssemblyNode>, IConfiguratorTreeNodeWithGuid {
 		/// <summary>
 		/// Sibling nodes under the assembly are ordered by this index; 3 places this block after
 		/// the tacho block, which returns 1.
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		/// </summary>
 		readonly PositionExtractionNode             m_extractionTreeNode;
 
-		public ShaftRelativeProcessingBlockNode(ShaftRelativeProcessingBlockNodeGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public ShaftRelativeProcessingBlockNode(ShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory) {
 			// Capacity is sized to the existing extraction count so loading does not regrow the
 			// list; later adds may still grow it.

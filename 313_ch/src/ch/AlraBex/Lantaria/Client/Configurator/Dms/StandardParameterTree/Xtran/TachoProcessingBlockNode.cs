@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 	/// <summary>
 	/// Tree node for a tacho processing block with at most one speed extraction child.
 	/// </summary>
-	internal class TachoProcessingBlockNode : HierarchicalTreeNode<TachoProcessingBlockNodeGraphNode, DmsXtranTachoProcessingBlock, DmsAssemblyNode>, IConfiguratorTreeNodeWithGuid {
+	internal class TachoProcessingBlockNode : HierarchicalTreeNode<DmsXtranTachoProcessingBlockGraphNode, DmsXtranTachoProcessingBlock, DmsAssemblyNode>, IConfiguratorTreeNodeWithGuid {
 		/// <summary>
 		/// Sort index 1 places this block before the shaft-relative block, which uses 3.
 		/// </summary>
@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 
 		readonly SpeedExtractionNode _extractionNode;
 
-		public TachoProcessingBlockNode(TachoProcessingBlockNodeGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public TachoProcessingBlockNode(DmsXtranTachoProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory) {
 			if (graphNode.ConfigurationObject.Extraction != null) {
 				// Created only when the block has an extraction. The field is readonly, so the

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
   internal class DmsXtranDcInputChannelTreeNode
     : HierarchicalTreeNode
       <
-        DmsXtranDcInputChannelGraphNode,
+        XtranDcInputChannelGraphNode,
         DmsXtranDcInputChannel,
         IDmsXtranDcInputChannelParentTreeNode
       >
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
 
     public DmsXtranDcInputChannelTreeNode
     (
-      DmsXtranDcInputChannelGraphNode graphNode,
+      XtranDcInputChannelGraphNode graphNode,
       IConfiguratorTreeFactory factory
     )
       : base(graphNode, ConfigurationView.Hardware, factory)

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
   internal class DmsXtranDualShaftRelativeProcessingBlockTreeNode
     : HierarchicalTreeNode
       <
-        DmsXtranDualShaftRelativeProcessingBlockGraphNode,
+        DualShaftRelativeProcessingBlockGraphNode,
         DmsXtranDualShaftRelativeProcessingBlock,
         IDmsXtranDualShaftRelativeProcessingBlockParentTreeNode
       >
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
 
     public DmsXtranDualShaftRelativeProcessingBlockTreeNode
     (
-      DmsXtranDualShaftRelativeProcessingBlockGraphNode graphNode,
+      DualShaftRelativeProcessingBlockGraphNode graphNode,
       IConfiguratorTreeFactory factory
     )
       : base(graphNode, ConfigurationView.Hardware, factory)
@@ -422,7 +422,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           ConfiguratorGraphFactory.GetNode
           (
             dataEntity,
-            newDataEntity => new DmsXtranSElteToEntityGraphNode(newDataEntity)
+            newDataEntity => new SElteToEntityGraphNode(newDataEntity)
           ),
           factory
         );

@@ -28,13 +28,13 @@ public partial class DmsXmsiBooleanConstantPane
 		m_tableLayoutPanelLeft = new System.Windows.Forms.TableLayoutPanel();
 		m_labelControlValue = new DevExpress.XtraEditors.LabelControl();
 		m_labelControlName = new DevExpress.XtraEditors.LabelControl();
-		m_lantariaTextBoxName = new Controls.TextBox.LantariaTextBox();
+		m_lantariaTextBoxName = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
 		m_tableLayoutPanelDescription = new System.Windows.Forms.TableLayoutPanel();
 		m_labelControlDescription = new DevExpress.XtraEditors.LabelControl();
-		m_lantariaMemoBoxDescription = new Controls.TextBox.LantariaMemoBox();
+		m_lantariaMemoBoxDescription = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox();
 		m_splitterControlMain = new DevExpress.XtraEditors.SplitterControl();
-		m_lantariaRadioButtonTrue = new Controls.RadioButton.LantariaRadioButton();
-		m_lantariaRadioButtonFalse = new Controls.RadioButton.LantariaRadioButton();
+		m_lantariaRadioButtonTrue = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.RadioButton.LantariaRadioButton();
+		m_lantariaRadioButtonFalse = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.RadioButton.LantariaRadioButton();
 		m_tableLayoutPanelMain.SuspendLayout();
 		m_tableLayoutPanelLeft.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)m_lantariaTextBoxName.Properties).BeginInit();
@@ -209,15 +209,15 @@ public partial class DmsXmsiBooleanConstantPane
 	private System.ComponentModel.IContainer components = null;
 	private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelMain;
 	private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelLeft;
-	private Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
+	private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
 	private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelDescription;
 	private DevExpress.XtraEditors.LabelControl m_labelControlDescription;
-	private Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
+	private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
 	private DevExpress.XtraEditors.SplitterControl m_splitterControlMain;
 	private DevExpress.XtraEditors.LabelControl m_labelControlValue;
 	private DevExpress.XtraEditors.LabelControl m_labelControlName;
-	private Controls.RadioButton.LantariaRadioButton m_lantariaRadioButtonFalse;
-	private Controls.RadioButton.LantariaRadioButton m_lantariaRadioButtonTrue;
+	private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.RadioButton.LantariaRadioButton m_lantariaRadioButtonFalse;
+	private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.RadioButton.LantariaRadioButton m_lantariaRadioButtonTrue;
 
 	#endregion
 }

@@ -9,11 +9,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelMain;
         private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelLeft;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
-        private Controls.LantariaIntegerTextBox m_lantariaIntegerTextBoxValue;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.LantariaIntegerTextBox m_lantariaIntegerTextBoxValue;
         private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelDescription;
         private DevExpress.XtraEditors.LabelControl m_labelControlDescription;
-        private Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
         private DevExpress.XtraEditors.SplitterControl m_splitterControlMain;
         private DevExpress.XtraEditors.LabelControl m_labelControlValue;
         private DevExpress.XtraEditors.LabelControl m_labelControlName;
@@ -63,11 +63,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             this.m_tableLayoutPanelLeft = new System.Windows.Forms.TableLayoutPanel();
             this.m_labelControlValue = new DevExpress.XtraEditors.LabelControl();
             this.m_labelControlName = new DevExpress.XtraEditors.LabelControl();
-            this.m_lantariaTextBoxName = new Controls.TextBox.LantariaTextBox();
-            this.m_lantariaIntegerTextBoxValue = new Controls.LantariaIntegerTextBox();
+            this.m_lantariaTextBoxName = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
+            this.m_lantariaIntegerTextBoxValue = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.LantariaIntegerTextBox();
             this.m_tableLayoutPanelDescription = new System.Windows.Forms.TableLayoutPanel();
             this.m_labelControlDescription = new DevExpress.XtraEditors.LabelControl();
-            this.m_lantariaMemoBoxDescription = new Controls.TextBox.LantariaMemoBox();
+            this.m_lantariaMemoBoxDescription = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox();
             this.m_splitterControlMain = new DevExpress.XtraEditors.SplitterControl();
             this.m_tableLayoutPanelMain.SuspendLayout();
             this.m_tableLayoutPanelLeft.SuspendLayout();

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
     using System.ComponentModel;
     using System.Linq;
         
-    using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+    using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;

@@ -16,8 +16,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private DevExpress.XtraEditors.LabelControl labelControl1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
         private DevExpress.XtraEditors.LabelControl labelControl3;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxXProcessingBlock;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxYProcessingBlock;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxXProcessingBlock;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxYProcessingBlock;
         private DevExpress.XtraTab.XtraTabControl m_tabctrlPaths;
         private DevExpress.XtraTab.XtraTabPage m_tabpageMainPath;
         private System.Windows.Forms.TableLayoutPanel m_tlpMainPathMainLayout;
@@ -26,15 +26,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private System.Windows.Forms.TableLayoutPanel m_tlpRight;
         private DevExpress.XtraEditors.LabelControl m_lblYVector;
         private DevExpress.XtraEditors.LabelControl m_lblState;
-        private Controls.ComboBox.LantariaEnabledDisabledBox m_cbxState;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox m_cbxState;
         private System.Windows.Forms.TableLayoutPanel m_tlpLeft;
-        protected Controls.ComboBox.LantariaComboBox m_cbxXVector;
+        protected global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox m_cbxXVector;
         private DevExpress.XtraEditors.LabelControl m_lblXVector;
-        private Controls.TextBox.LantariaTextBox m_txtName;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_txtName;
         private DevExpress.XtraEditors.LabelControl m_lblName;
-        protected Controls.ComboBox.LantariaComboBox m_cbxYVector;
+        protected global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox m_cbxYVector;
         private DevExpress.XtraEditors.LabelControl m_lblDescription;
-        private Controls.TextBox.LantariaMemoBox m_txtDescription;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox m_txtDescription;
 
         public DmsXtranFilteredOrbitDataEntityPane()
         {
@@ -149,23 +149,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpRight = new System.Windows.Forms.TableLayoutPanel();
             m_lblYVector = new DevExpress.XtraEditors.LabelControl();
             m_lblState = new DevExpress.XtraEditors.LabelControl();
-            m_cbxState = new Controls.ComboBox.LantariaEnabledDisabledBox();
-            m_cbxYVector = new Controls.ComboBox.LantariaComboBox();
+            m_cbxState = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox();
+            m_cbxYVector = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox();
             m_tlpLeft = new System.Windows.Forms.TableLayoutPanel();
-            m_cbxXVector = new Controls.ComboBox.LantariaComboBox();
+            m_cbxXVector = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox();
             m_lblXVector = new DevExpress.XtraEditors.LabelControl();
-            m_txtName = new Controls.TextBox.LantariaTextBox();
+            m_txtName = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
             m_lblName = new DevExpress.XtraEditors.LabelControl();
             m_tlpDescription = new System.Windows.Forms.TableLayoutPanel();
             m_lblDescription = new DevExpress.XtraEditors.LabelControl();
-            m_txtDescription = new Controls.TextBox.LantariaMemoBox();
+            m_txtDescription = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox();
             groupControl1 = new DevExpress.XtraEditors.GroupControl();
             tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             labelControl1 = new DevExpress.XtraEditors.LabelControl();
-            m_lantariaTextBoxXProcessingBlock = new Controls.TextBox.LantariaTextBox();
+            m_lantariaTextBoxXProcessingBlock = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
             tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-            m_lantariaTextBoxYProcessingBlock = new Controls.TextBox.LantariaTextBox();
+            m_lantariaTextBoxYProcessingBlock = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
             labelControl3 = new DevExpress.XtraEditors.LabelControl();
             m_tlpMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)m_tabctrlPaths).BeginInit();

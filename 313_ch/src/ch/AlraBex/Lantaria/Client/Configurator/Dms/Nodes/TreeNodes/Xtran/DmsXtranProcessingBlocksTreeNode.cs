@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// This tree node groups the processing blocks of a Xtran module. It holds one child tree node
     /// per block and offers New and Paste actions for each block kind.
     /// </summary>
-    internal class DmsXtranProcessingBlocksTreeNode : HierarchicalTreeNode<DmsXtranModuleGraphNode, DmsXtranModule, DmsXtranGraphNode>
+    internal class DmsXtranProcessingBlocksTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranGraphNode>
     {
         # region Fields
 
@@ -28,13 +28,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// nodes were added.
         /// </summary>
         private readonly List<DmsXtranBaseProcessingBlockTreeNode> m_processingBlockNodes;
-        private readonly DmsXtranModuleGraphNode m_graphNode;
+        private readonly XtranModuleGraphNode m_graphNode;
 
         # endregion
 
         # region C'tors
 
-        public DmsXtranProcessingBlocksTreeNode(DmsXtranModuleGraphNode graphNode,
+        public DmsXtranProcessingBlocksTreeNode(XtranModuleGraphNode graphNode,
                                                 IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
@@ -402,9 +402,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             DmsXtranShaftRelativeProcessingBlockTreeNode procblockNode =
                 new DmsXtranShaftRelativeProcessingBlockTreeNode(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranShaftRelativeProcessingBlock, DmsXtranShaftRelativeProcessingBlockGraphNode>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranShaftRelativeProcessingBlock, ShaftRelativeProcessingBlockGraphNode>(
                         processingBlock,
-                        e => new DmsXtranShaftRelativeProcessingBlockGraphNode(e)), factory);
+                        e => new ShaftRelativeProcessingBlockGraphNode(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;
@@ -688,9 +688,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
            IConfiguratorTreeFactory factory)
         {
             DmsXtranDualShaftRelativeProcessingBlockTreeNode procblockNode = new DmsXtranDualShaftRelativeProcessingBlockTreeNode(
-                ConfiguratorGraphFactory.GetNode<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranDualShaftRelativeProcessingBlockGraphNode>(
+                ConfiguratorGraphFactory.GetNode<DmsXtranDualShaftRelativeProcessingBlock, DualShaftRelativeProcessingBlockGraphNode>(
                     processingBlock,
-                    e => new DmsXtranDualShaftRelativeProcessingBlockGraphNode(e)), factory);
+                    e => new DualShaftRelativeProcessingBlockGraphNode(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// as children.
     /// </summary>
     internal class XtranPositionExtractionTreeNode :
-        XtranExtractionTreeNode<PositionExtractionGraphNode, DmsXtranPositionExtraction>
+        XtranExtractionTreeNode<XtranPositionExtractionGraphNode, DmsXtranPositionExtraction>
     {
         /// <summary>
         /// Always true, unlike the other extraction nodes shown.
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             get { return base.SortIndex + 4; }
         }
 
-        public XtranPositionExtractionTreeNode(PositionExtractionGraphNode graphNode,
+        public XtranPositionExtractionTreeNode(XtranPositionExtractionGraphNode graphNode,
                                                IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
