@@ -168,7 +168,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	{
 		// The graph node is obtained from the factory and only built with the lambda when the
 		// factory supplies none for this entity.
-		DmsXtranScalarDataEntityTreeNode node = new DmsXtranScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranScalarDataEntity, DmsXtranScalarDataEntityGraphNode>(entity, e => new DmsXtranScalarDataEntityGraphNode(e)), factory);
+		DmsXtranScalarDataEntityTreeNode node = new DmsXtranScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranScalarDataEntity, XtranScalarDataNode>(entity, e => new XtranScalarDataNode(e)), factory);
 		m_entityNodes.Add(node);
 		// Parent is set before the notice so listeners see a fully attached node.
 		node.Parent = this;
@@ -231,7 +231,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 
 	protected DmsXtranPhasorDataEntityTreeNode CreatePhasorEntityTreeNode(DmsXtranPhasorDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		DmsXtranPhasorDataEntityTreeNode node = new DmsXtranPhasorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranPhasorDataEntity, DmsXtranPhasorDataEntityGraphNode>(entity, e => new DmsXtranPhasorDataEntityGraphNode(e)), factory);
+		DmsXtranPhasorDataEntityTreeNode node = new DmsXtranPhasorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranPhasorDataEntity, XtranPhasorDataNode>(entity, e => new XtranPhasorDataNode(e)), factory);
 		m_entityNodes.Add(node);
 		node.Parent = this;
 		NotifyChildAdded(node);
@@ -262,7 +262,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 
 	protected DmsXtranFrequencyLineDataEntityTreeNode CreateFrequencyLineEntityTreeNode(DmsXtranFrequencyLineDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		DmsXtranFrequencyLineDataEntityTreeNode node = new DmsXtranFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranFrequencyLineDataEntity, DmsXtranFrequencyLineDataEntityGraphNode>(entity, e => new DmsXtranFrequencyLineDataEntityGraphNode(e)), factory);
+		DmsXtranFrequencyLineDataEntityTreeNode node = new DmsXtranFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranFrequencyLineDataEntity, XtranFrequencyLineDataNode>(entity, e => new XtranFrequencyLineDataNode(e)), factory);
 		m_entityNodes.Add(node);
 		node.Parent = this;
 		NotifyChildAdded(node);

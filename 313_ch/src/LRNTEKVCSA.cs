@@ -15,7 +15,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Tree node for a narrowband processing block. Its children are one node per frequency-domain
 /// extraction in the block's main path, kept in the same order as that list.
 /// </summary>
-internal class LRNTEKVCSA : HierarchicalTreeNode<LRNTEKVCVA, DmsXtranNbProcessingBlock, LRNTEKVCSC>, LRNTEKVCSD
+internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, DmsXtranNbProcessingBlock, DmsXtranProcessingBlocksTreeNode>, LRNTEKVCSD
 {
     private readonly List<LRNTEKVCRG> m_mainPathExtractionNodes;
 
@@ -24,7 +24,7 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<LRNTEKVCVA, DmsXtranNbProcessin
         get { return 4; }
     }
 
-    public LRNTEKVCSA(LRNTEKVCVA graphNode, IConfiguratorTreeFactory factory)
+    public LRNTEKVCSA(NbProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
         // Capacity matches the extraction count because the loop below adds exactly one child per

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria;
 /// Graph node exposing an SMax data entity's settings as registered properties; custom display
 /// limits are written into the entity's custom min and max fields.
 /// </summary>
-internal class SElteToEntityGraphNode : LRNTEKVCTU<DmsXtranSElteToEntity>
+internal class SElteToEntityGraphNode : DmsXtranDataEntityNode<DmsXtranSElteToEntity>
 {
     public const string X_PROCESSING_BLOCK_NAME = "XProcessingBlockName";
     public const string Y_PROCESSING_BLOCK_NAME = "YProcessingBlockName";

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria;
 /// Shared base for static data entity nodes; registers the custom display flag and the min and max
 /// display limits.
 /// </summary>
-internal abstract class StaticDataEntityGraphNode<D> : LRNTEKVCTU<D> where D : DmsXtranStaticDataEntity
+internal abstract class StaticDataEntityGraphNode<D> : DmsXtranDataEntityNode<D> where D : DmsXtranStaticDataEntity
 {
     protected StaticDataEntityGraphNode(D entity)
         : base(entity)

@@ -19,11 +19,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
   /// This is the hardware-view tree node for a filtered orbit data entity. It has a single
   /// parameter pane.
   /// </summary>
-  internal class DmsXtranFilteredOrbitDataEntityTreeNode : HierarchicalTreeNode<DmsXtranFilteredOrbitDataEntityTreeNode0, DmsXtranFilteredOrbitDataEntity, HierarchicalTreeNode>, DmsXtranEntityTreeNodeBase
+  internal class DmsXtranFilteredOrbitDataEntityTreeNode : HierarchicalTreeNode<XtranFilteredOrbitDataNode, DmsXtranFilteredOrbitDataEntity, HierarchicalTreeNode>, DmsXtranEntityTreeNodeBase
   {
     #region Constructors
 
-    public DmsXtranFilteredOrbitDataEntityTreeNode(DmsXtranFilteredOrbitDataEntityTreeNode0 graphNode, IConfiguratorTreeFactory factory)
+    public DmsXtranFilteredOrbitDataEntityTreeNode(XtranFilteredOrbitDataNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
     }
@@ -61,11 +61,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
   /// <summary>
   /// This is the hardware-view tree node whose pane is the smax data entity pane.
   /// </summary>
-  internal class DmsXtranSElteToEntityTreeNode : HierarchicalTreeNode<DmsXtranSElteToEntityTreeNode0, DmsXtranSElteToEntity, HierarchicalTreeNode>, DmsXtranEntityTreeNodeBase
+  internal class DmsXtranSElteToEntityTreeNode : HierarchicalTreeNode<SElteToEntityGraphNode, DmsXtranSElteToEntity, HierarchicalTreeNode>, DmsXtranEntityTreeNodeBase
   {
     #region Constructors
 
-    public DmsXtranSElteToEntityTreeNode(DmsXtranSElteToEntityTreeNode0 graphNode, IConfiguratorTreeFactory factory)
+    public DmsXtranSElteToEntityTreeNode(SElteToEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
     }
@@ -102,11 +102,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
   /// <summary>
   /// This is the hardware-view tree node for an orbit data entity. It has a single parameter pane.
   /// </summary>
-  internal class DmsXtranOrbitDataEntityTreeNode : HierarchicalTreeNode<DmsXtranOrbitDataEntityTreeNode0, DmsXtranOrbitDataEntity, HierarchicalTreeNode>, DmsXtranEntityTreeNodeBase
+  internal class DmsXtranOrbitDataEntityTreeNode : HierarchicalTreeNode<XtranOrbitDataNode, DmsXtranOrbitDataEntity, HierarchicalTreeNode>, DmsXtranEntityTreeNodeBase
   {
     #region Constructors
 
-    public DmsXtranOrbitDataEntityTreeNode(DmsXtranOrbitDataEntityTreeNode0 graphNode, IConfiguratorTreeFactory factory)
+    public DmsXtranOrbitDataEntityTreeNode(XtranOrbitDataNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
     }

@@ -10,14 +10,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for <see cref="DmsXtranScalarDataEntity"/> nodes.
 /// </summary>
-internal class DmsXtranScalarDataEntityTreeNode : HierarchicalTreeNode<DmsXtranScalarDataEntityGraphNode, DmsXtranScalarDataEntity, HierarchicalTreeNode>, IDataEntityTreeNodeParent
+internal class DmsXtranScalarDataEntityTreeNode : HierarchicalTreeNode<XtranScalarDataNode, DmsXtranScalarDataEntity, HierarchicalTreeNode>, IDataEntityTreeNodeParent
 {
 /// <summary>
 /// Initializes a new instance of the DmsXtranScalarDataEntityTreeNode class.
 /// </summary>
 /// <param name="graphNode">The node that specifies the tree.</param>
 /// <param name="factory">The factory that creates the child nodes.</param>
-public DmsXtranScalarDataEntityTreeNode(DmsXtranScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+public DmsXtranScalarDataEntityTreeNode(XtranScalarDataNode graphNode, IConfiguratorTreeFactory factory)
 : base(graphNode, ConfigurationView.Hardware, factory)
 {
 // An entity loaded without a fixed limits alarm gets one right away, so panes can rely on it being

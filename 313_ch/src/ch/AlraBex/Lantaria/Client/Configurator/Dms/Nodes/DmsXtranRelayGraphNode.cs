@@ -5,8 +5,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
     /// <summary>
     /// Provides a graph node for DMS XTran relay configuration.
     /// </summary>
-    /// <seealso cref="LRNTEKVCTM{DmsXtranRelay}" />
-    internal class DmsXtranRelayGraphNode : LRNTEKVCTM<DmsXtranRelay>
+    /// <seealso cref="DmsRelayGraphNode{DmsXtranRelay}" />
+    internal class DmsXtranRelayGraphNode : DmsRelayGraphNode<DmsXtranRelay>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="DmsXtranRelayGraphNode" /> class.

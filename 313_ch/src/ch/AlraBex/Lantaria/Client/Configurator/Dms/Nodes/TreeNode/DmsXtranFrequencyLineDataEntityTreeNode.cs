@@ -10,7 +10,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranFrequencyLineDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranFrequencyLineDataEntityGraphNode, DmsXtranFrequencyLineDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranFrequencyLineDataNode, DmsXtranFrequencyLineDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// Wraps an existing frequency-line entity for the hardware view. Missing alarm settings
         /// are filled in here so the pane always finds both limit objects.
         /// </summary>
-        public DmsXtranFrequencyLineDataEntityTreeNode(DmsXtranFrequencyLineDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranFrequencyLineDataEntityTreeNode(XtranFrequencyLineDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // Configurations loaded without frequency limits get a fresh default object. One that

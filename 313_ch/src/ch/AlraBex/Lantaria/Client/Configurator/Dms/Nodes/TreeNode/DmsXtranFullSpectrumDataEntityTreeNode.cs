@@ -11,7 +11,7 @@ using System.Linq;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranFullSpectrumDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranFullSpectrumDataEntityGraphNode, DmsXtranFullSpectrumDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranFullSpectrumDataNode, DmsXtranFullSpectrumDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// Full spectrum has no alarm limit objects to fill in, so construction only passes to the
         /// base.
         /// </summary>
-        public DmsXtranFullSpectrumDataEntityTreeNode(DmsXtranFullSpectrumDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranFullSpectrumDataEntityTreeNode(XtranFullSpectrumDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
 

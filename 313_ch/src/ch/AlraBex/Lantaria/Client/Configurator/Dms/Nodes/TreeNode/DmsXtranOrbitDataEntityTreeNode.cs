@@ -11,7 +11,7 @@ using System.Linq;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranOrbitDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranOrbitDataEntityGraphNode, DmsXtranOrbitDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranOrbitDataNode, DmsXtranOrbitDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// <summary>
         /// Orbit has no alarm limit objects to fill in.
         /// </summary>
-        public DmsXtranOrbitDataEntityTreeNode(DmsXtranOrbitDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranOrbitDataEntityTreeNode(XtranOrbitDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
 

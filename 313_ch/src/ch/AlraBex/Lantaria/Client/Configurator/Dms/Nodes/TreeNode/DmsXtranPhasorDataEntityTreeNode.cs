@@ -10,7 +10,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranPhasorDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranPhasorDataEntityGraphNode, DmsXtranPhasorDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranPhasorDataNode, DmsXtranPhasorDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// A phasor carries three independent limit sets: frequency, amplitude and phase. Each
         /// missing one is created with defaults and existing ones are left as they are.
         /// </summary>
-        public DmsXtranPhasorDataEntityTreeNode(DmsXtranPhasorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranPhasorDataEntityTreeNode(XtranPhasorDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // This fills in the frequency limits when the loaded configuration has none.

@@ -10,7 +10,7 @@ using System;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranScalarDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranScalarDataEntityGraphNode, DmsXtranScalarDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranScalarDataNode, DmsXtranScalarDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// A scalar has one combined fixed limits alarm instead of separate frequency, amplitude or
         /// phase sets.
         /// </summary>
-        public DmsXtranScalarDataEntityTreeNode(DmsXtranScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranScalarDataEntityTreeNode(XtranScalarDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // This creates a default limits object when the loaded scalar has none, so its pane

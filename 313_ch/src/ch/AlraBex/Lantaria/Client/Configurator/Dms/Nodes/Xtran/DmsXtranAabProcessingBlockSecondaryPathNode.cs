@@ -15,9 +15,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xtran
     {
     }
 
-    internal class DmsXtranCrestFactorDataEntityNode : HierarchicalTreeNode<DmsXtranCrestFactorDataEntityGraphNode, DemodulationCrestFactorDataEntity, HierarchicalTreeNode>, IDmsXtranAabProcessingBlockSecondaryPathNode
+    internal class DmsXtranCrestFactorDataEntityNode : HierarchicalTreeNode<DemodulationCrestFactorDataEntityNode, DemodulationCrestFactorDataEntity, HierarchicalTreeNode>, IDmsXtranAabProcessingBlockSecondaryPathNode
     {
-        public DmsXtranCrestFactorDataEntityNode(DmsXtranCrestFactorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+        public DmsXtranCrestFactorDataEntityNode(DemodulationCrestFactorDataEntityNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
 
@@ -44,9 +44,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xtran
         }
     }
 
-    internal class DmsXtranDemodulationDataEntityNode : HierarchicalTreeNode<DmsXtranDemodulationDataEntityGraphNode, DemodulationExtractionScalarDataEntity, HierarchicalTreeNode>, IDmsXtranAabProcessingBlockSecondaryPathNode
+    internal class DmsXtranDemodulationDataEntityNode : HierarchicalTreeNode<DemodulationExtractionScalarGraphNode, DemodulationExtractionScalarDataEntity, HierarchicalTreeNode>, IDmsXtranAabProcessingBlockSecondaryPathNode
     {
-        public DmsXtranDemodulationDataEntityNode(DmsXtranDemodulationDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+        public DmsXtranDemodulationDataEntityNode(DemodulationExtractionScalarGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
 
@@ -73,9 +73,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xtran
         }
     }
 
-    internal class DmsXtranFilteredOrbitDataEntityNode : HierarchicalTreeNode<DmsXtranFilteredOrbitDataEntityGraphNode, DmsXtranFilteredOrbitDataEntity, HierarchicalTreeNode>, IDmsXtranAabProcessingBlockSecondaryPathNode
+    internal class DmsXtranFilteredOrbitDataEntityNode : HierarchicalTreeNode<XtranFilteredOrbitDataNode, DmsXtranFilteredOrbitDataEntity, HierarchicalTreeNode>, IDmsXtranAabProcessingBlockSecondaryPathNode
     {
-        public DmsXtranFilteredOrbitDataEntityNode(DmsXtranFilteredOrbitDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+        public DmsXtranFilteredOrbitDataEntityNode(XtranFilteredOrbitDataNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
 

@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           ConfiguratorGraphFactory.GetNode
           (
             dataEntity,
-            newDataEntity => new DmsXtranOrbitDataEntityGraphNode(newDataEntity)
+            newDataEntity => new XtranOrbitDataNode(newDataEntity)
           ),
           factory
         );
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           ConfiguratorGraphFactory.GetNode
           (
             dataEntity,
-            newDataEntity => new DmsXtranFilteredOrbitDataEntityGraphNode(newDataEntity)
+            newDataEntity => new XtranFilteredOrbitDataNode(newDataEntity)
           ),
           factory
         );

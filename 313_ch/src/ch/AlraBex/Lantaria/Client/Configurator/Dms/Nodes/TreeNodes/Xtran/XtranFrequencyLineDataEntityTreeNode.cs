@@ -13,11 +13,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// its frequency and amplitude fixed-limit alarms exist.
     /// </summary>
     internal class XtranFrequencyLineDataEntityTreeNode :
-        HierarchicalTreeNode<FrequencyLineDataEntityGraphNode, DmsXtranFrequencyLineDataEntity, HierarchicalTreeNode>, IXtranAlarmableNode
+        HierarchicalTreeNode<XtranFrequencyLineDataNode, DmsXtranFrequencyLineDataEntity, HierarchicalTreeNode>, IXtranAlarmableNode
     {
         #region Construction and Destruction
 
-        public XtranFrequencyLineDataEntityTreeNode(FrequencyLineDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public XtranFrequencyLineDataEntityTreeNode(XtranFrequencyLineDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // The IDs come from the root's provider, so any alarm created here gets an ID from the

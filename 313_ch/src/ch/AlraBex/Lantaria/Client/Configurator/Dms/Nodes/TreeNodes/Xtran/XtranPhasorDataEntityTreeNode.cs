@@ -13,11 +13,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// a phase fixed-limit alarm.
     /// </summary>
     internal class XtranPhasorDataEntityTreeNode :
-        HierarchicalTreeNode<PhasorDataEntityGraphNode, DmsXtranPhasorDataEntity, HierarchicalTreeNode>, IXtranAlarmableNode
+        HierarchicalTreeNode<XtranPhasorDataNode, DmsXtranPhasorDataEntity, HierarchicalTreeNode>, IXtranAlarmableNode
     {
         #region Construction and Destruction
 
-        public XtranPhasorDataEntityTreeNode(PhasorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public XtranPhasorDataEntityTreeNode(XtranPhasorDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // The ID provider comes from the configuration root, so new alarms share its ID space.

@@ -24,11 +24,11 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
 {
     public override int SortIndex => 5;
 
-    private readonly List<OrbitDataEntityTreeNode> _orbitTreeNodes = new List<OrbitDataEntityTreeNode>();
-    private readonly List<FilteredOrbitDataEntityTreeNode> _filteredOrbitTreeNodes = new List<FilteredOrbitDataEntityTreeNode>();
-    private readonly List<SElteToEntityTreeNode> _sMaxTreeNodes = new List<SElteToEntityTreeNode>();
-    private readonly List<ShaftCenterlineDataEntityTreeNode> _shaftCenterlineTreeNodes = new List<ShaftCenterlineDataEntityTreeNode>();
-    private readonly List<FullSpectrumDataEntityTreeNode> _fullSpectrumTreeNodes = new List<FullSpectrumDataEntityTreeNode>();
+    private readonly List<DmsXtranOrbitDataEntityTreeNode> _orbitTreeNodes = new List<DmsXtranOrbitDataEntityTreeNode>();
+    private readonly List<DmsXtranFilteredOrbitDataEntityTreeNode> _filteredOrbitTreeNodes = new List<DmsXtranFilteredOrbitDataEntityTreeNode>();
+    private readonly List<DmsXtranSElteToEntityTreeNode> _sMaxTreeNodes = new List<DmsXtranSElteToEntityTreeNode>();
+    private readonly List<DmsXtranShaftCenterlineDataEntityTreeNode> _shaftCenterlineTreeNodes = new List<DmsXtranShaftCenterlineDataEntityTreeNode>();
+    private readonly List<DmsXtranFullSpectrumDataEntityTreeNode> _fullSpectrumTreeNodes = new List<DmsXtranFullSpectrumDataEntityTreeNode>();
 
     public DualShaftRelativeProcessingBlockTreeNode(DualShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode,
         ConfigurationView.Hardware, factory)
@@ -73,29 +73,29 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
             // The cases test concrete node types in order. If one of these node classes ever
             // derived from another, the more specific case would have to come first or it would
             // never be reached.
-            case SElteToEntityTreeNode sMaxTreeNode:
+            case DmsXtranSElteToEntityTreeNode sMaxTreeNode:
                 _sMaxTreeNodes.Remove(sMaxTreeNode);
                 // The parent is cleared before the removal notification, so listeners see a node
                 // that is already detached.
                 sMaxTreeNode.Parent = null;
                 NotifyChildRemoved(sMaxTreeNode);
                 break;
-            case OrbitDataEntityTreeNode orbitTreeNode:
+            case DmsXtranOrbitDataEntityTreeNode orbitTreeNode:
                 _orbitTreeNodes.Remove(orbitTreeNode);
                 orbitTreeNode.Parent = null;
                 NotifyChildRemoved(orbitTreeNode);
                 break;
-            case FilteredOrbitDataEntityTreeNode filteredOrbitTreeNode:
+            case DmsXtranFilteredOrbitDataEntityTreeNode filteredOrbitTreeNode:
                 _filteredOrbitTreeNodes.Remove(filteredOrbitTreeNode);
                 filteredOrbitTreeNode.Parent = null;
                 NotifyChildRemoved(filteredOrbitTreeNode);
                 break;
-            case ShaftCenterlineDataEntityTreeNode shaftCenterlineTreeNode:
+            case DmsXtranShaftCenterlineDataEntityTreeNode shaftCenterlineTreeNode:
                 _shaftCenterlineTreeNodes.Remove(shaftCenterlineTreeNode);
                 shaftCenterlineTreeNode.Parent = null;
                 NotifyChildRemoved(shaftCenterlineTreeNode);
                 break;
-            case FullSpectrumDataEntityTreeNode fullSpectrumTreeNode:
+            case DmsXtranFullSpectrumDataEntityTreeNode fullSpectrumTreeNode:
                 _fullSpectrumTreeNodes.Remove(fullSpectrumTreeNode);
                 fullSpectrumTreeNode.Parent = null;
                 NotifyChildRemoved(fullSpectrumTreeNode);
@@ -197,12 +197,12 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
     /// Shared by the constructor, the new handler and the paste handler. It adds the node to the
     /// child list, sets the parent, then notifies, so listeners see a fully attached child.
     /// </summary>
-    private OrbitDataEntityTreeNode CreateOrbitDataEntityTreeNode(DmsXtranOrbitDataEntity dataEntity, IConfiguratorTreeFactory factory)
+    private DmsXtranOrbitDataEntityTreeNode CreateOrbitDataEntityTreeNode(DmsXtranOrbitDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
         // GetNode is given a factory lambda for the graph node of this entity. This lets the same
         // entity be looked up through the graph factory instead of always building a new graph
         // node.
-        var orbitDataEntityTreeNode = new OrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new OrbitDataEntityGraphNode(e)), factory);
+        var orbitDataEntityTreeNode = new DmsXtranOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new OrbitDataEntityGraphNode(e)), factory);
         _orbitTreeNodes.Add(orbitDataEntityTreeNode);
 
         orbitDataEntityTreeNode.Parent = this;
@@ -244,9 +244,9 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
         return CreateFilteredOrbitDataEntityTreeNode(dataEntity, factory);
     }
 
-    private FilteredOrbitDataEntityTreeNode CreateFilteredOrbitDataEntityTreeNode(DmsXtranFilteredOrbitDataEntity dataEntity, IConfiguratorTreeFactory factory)
+    private DmsXtranFilteredOrbitDataEntityTreeNode CreateFilteredOrbitDataEntityTreeNode(DmsXtranFilteredOrbitDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var orbitDataEntityTreeNode = new FilteredOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new FilteredOrbitDataEntityGraphNode(e)), factory);
+        var orbitDataEntityTreeNode = new DmsXtranFilteredOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new FilteredOrbitDataEntityGraphNode(e)), factory);
         _filteredOrbitTreeNodes.Add(orbitDataEntityTreeNode);
 
         orbitDataEntityTreeNode.Parent = this;
@@ -290,9 +290,9 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
     /// The S-max node is attached the same way as the other kinds: listed, parented, then
     /// announced.
     /// </summary>
-    private SElteToEntityTreeNode CreateSMaxEntityTreeNode(DmsXtranSElteToEntity dataEntity, IConfiguratorTreeFactory factory)
+    private DmsXtranSElteToEntityTreeNode CreateSMaxEntityTreeNode(DmsXtranSElteToEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var smaxNode = new SElteToEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new SElteToEntityGraphNode(e)), factory);
+        var smaxNode = new DmsXtranSElteToEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new SElteToEntityGraphNode(e)), factory);
         _sMaxTreeNodes.Add(smaxNode);
 
         smaxNode.Parent = this;
@@ -332,10 +332,10 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
         return CreateShaftCenterlineDataEntityTreeNode(shaftCenterlineDataEntity, factory);
     }
 
-    private ShaftCenterlineDataEntityTreeNode CreateShaftCenterlineDataEntityTreeNode(DmsXtranShaftCenterlineDataEntity dataEntity,
+    private DmsXtranShaftCenterlineDataEntityTreeNode CreateShaftCenterlineDataEntityTreeNode(DmsXtranShaftCenterlineDataEntity dataEntity,
         IConfiguratorTreeFactory factory)
     {
-        var shaftCenterlineNode = new ShaftCenterlineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new ShaftCenterlineDataEntityGraphNode(e)), factory);
+        var shaftCenterlineNode = new DmsXtranShaftCenterlineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new ShaftCenterlineDataEntityGraphNode(e)), factory);
         _shaftCenterlineTreeNodes.Add(shaftCenterlineNode);
 
         shaftCenterlineNode.Parent = this;
@@ -375,9 +375,9 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
         return CreateFullSpectrumDataEntityTreeNode(fullSpectrumDataEntity, factory);
     }
 
-    private FullSpectrumDataEntityTreeNode CreateFullSpectrumDataEntityTreeNode(DmsXtranFullSpectrumDataEntity dataEntity, IConfiguratorTreeFactory factory)
+    private DmsXtranFullSpectrumDataEntityTreeNode CreateFullSpectrumDataEntityTreeNode(DmsXtranFullSpectrumDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var fullSpectrumNode = new FullSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new FullSpectrumDataEntityGraphNode(e)), factory);
+        var fullSpectrumNode = new DmsXtranFullSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new FullSpectrumDataEntityGraphNode(e)), factory);
         _fullSpectrumTreeNodes.Add(fullSpectrumNode);
 
         fullSpectrumNode.Parent = this;
