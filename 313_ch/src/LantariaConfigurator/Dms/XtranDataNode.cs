@@ -14,7 +14,7 @@ namespace LantariaConfigurator.Dms
     /// layer XtranDataNode adds.
     /// </summary>
     internal abstract class XtranRawDataNode<T> : BaseConfiguratorGraphNode<T>
-        where T : GenericDataEntity, IXtranDataEntity
+        where T : DmsXtranDataEntity
     {
         #region Construction
 
@@ -30,8 +30,8 @@ namespace LantariaConfigurator.Dms
     /// Base for Xtran nodes built on a processing entity; adds the static-threshold link and
     /// processing-block tooltip text.
     /// </summary>
-    internal abstract class XtranDataNode<T> : ProcessingDataNode<T>
-        where T : GenericDataEntity, IXtranDataEntity
+    internal abstract class XtranDataNode<T> : DmsXtranDataEntityNode<T>
+        where T : DmsXtranDataEntity
     {
         #region Static
 

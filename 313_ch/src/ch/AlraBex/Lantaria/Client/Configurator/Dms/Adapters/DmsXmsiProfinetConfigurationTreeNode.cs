@@ -2,9 +2,9 @@ using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
-    using Configuration.Dms.Xmsi;
+    using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
     using CommunicationInterfaceBase;
-    using Common.Configuration;
+    using ch.AlraBex.Lantaria.Common.Configuration;
 
     /// <summary>
     /// Профиневый подключ.

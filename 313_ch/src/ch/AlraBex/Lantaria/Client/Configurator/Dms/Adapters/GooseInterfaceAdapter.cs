@@ -8,12 +8,12 @@ using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Regist
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
 	using DataMappings;
-	using Configuration.Dms;
-	using Configuration.Dms.Gui.Extensions;
-	using Configuration.Dms.Xmsi;
+	using ch.AlraBex.Lantaria.Configuration.Dms;
+	using ch.AlraBex.Lantaria.Configuration.Dms.Gui.Extensions;
+	using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 	using CommunicationInterfaceBase;
 	using CommunicationInterfaceBase.Adapters.Goose;
-	using Common.Configuration;
+	using ch.AlraBex.Lantaria.Common.Configuration;
 
 	public class GooseInterfaceAdapter : IGooseInterfaceAdapter
 	{

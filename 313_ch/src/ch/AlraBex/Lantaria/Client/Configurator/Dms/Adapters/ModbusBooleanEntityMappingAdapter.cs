@@ -10,8 +10,8 @@ using ch.AlraBex.Lantaria.Configuration.Serialization;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
     using CommunicationInterfaceBase;
-    using Configuration.Xmsi.CommunicationInterface.Registers;
-    using Configuration.Xmsi.CommunicationInterface.Serialization;
+    using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
+    using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Serialization;
 
     public sealed class ModbusBooleanEntityMappingAdapter : ModbusMappingAdapter
     {

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
     using CommunicationInterfaceBase;
-    using Common.Configuration;
+    using ch.AlraBex.Lantaria.Common.Configuration;
 
     public sealed class ModbusFloatConstantEntityMappingAdapter : ModbusFloatValueMappingAdapter
     {

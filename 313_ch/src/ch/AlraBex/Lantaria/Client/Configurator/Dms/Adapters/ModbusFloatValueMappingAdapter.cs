@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
-using CommunicationInterface = ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.CommunicationInterface;
+using CommunicationInterface = ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard;

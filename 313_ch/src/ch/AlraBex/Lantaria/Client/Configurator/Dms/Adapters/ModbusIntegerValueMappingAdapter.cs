@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.Adapters;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard;
-using CommunicationInterface = ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.CommunicationInterface;
+using CommunicationInterface = ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface;
 

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
-	using Configuration.Dms.Xmsi;
+	using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 
 	public class ModbusInterfaceAdapter : IModbusInterfaceAdapter
 	{

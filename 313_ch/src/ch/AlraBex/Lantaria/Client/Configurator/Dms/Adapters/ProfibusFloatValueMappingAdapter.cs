@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		/// <summary>
 		/// List of supported <see cref="DigitalDataType"/>.
 		/// </summary>
-		private static readonly List<Common.Configuration.Modbus.DigitalDataType> _supportedDataTypesList = new()
+		private static readonly List<ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType> _supportedDataTypesList = new()
 		{
 			Common.Configuration.Modbus.DigitalDataType.Float,
 			Common.Configuration.Modbus.DigitalDataType.Float32Swapped,
@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		/// <value>
 		/// The data type editable.
 		/// </value>
-		public override Common.Configuration.Modbus.DigitalDataType DataType
+		public override ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType DataType
 		{
 			// Register is null when Configuration is not a ProfibusFloatFieldbusRegister, so these
 			// accessors then throw.
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		/// Gets the supported data types.
 		/// </summary>
 		/// <returns></returns>
-		public override List<Common.Configuration.Modbus.DigitalDataType> SupportedDataTypes()
+		public override List<ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType> SupportedDataTypes()
 		{
 			// Every caller and every adapter instance receives the same static list instance.
 			return _supportedDataTypesList;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using Unit = ch.AlraBex.Rbm.Util.Units.Unit;
+using Unit = ch.AlraBex.Lantaria.Unit;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {

@@ -18,13 +18,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Selection;
     using DevExpress.XtraGrid.Views.Base;
-    using DevExpress.XtraGrid.Views.Base.ViewInfo;
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-    using DevExpress.XtraGrid.Views.Layout;
-    using Driver.XnpDriver;
     using Common.Utils;
     using Controls;
     using Properties;

@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
     using System.Windows.Forms;
     using ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters;
     using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
-    using ch.AlraBex.Lantaria.Client.Configurator.Standard.Dialogs;
     using ch.AlraBex.Lantaria.Configuration.Dms;
     using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
     using DevExpress.XtraEditors;
