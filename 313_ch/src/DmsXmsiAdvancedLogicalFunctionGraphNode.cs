@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 /// Node for an advanced logical function; all behaviour comes from the shared logical-function
 /// base.
 /// </summary>
-internal class DmsXmsiAdvancedLogicalFunctionGraphNode : DmsXmsiLogicalFunctionGraphNode<DmsXmsiAdvancedLogicalFunction>
+internal class DmsXmsiAdvancedLogicalFunctionGraphNode : DmsLogicalFunctionGraphNode<DmsXmsiAdvancedLogicalFunction>
 {
 	public DmsXmsiAdvancedLogicalFunctionGraphNode(DmsXmsiAdvancedLogicalFunction logicalFunction)
 		: base(logicalFunction)

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 /// <summary>
 /// Node for a basic logical function; it adds nothing beyond the shared base.
 /// </summary>
-internal class DmsXmsiBasicLogicalFunctionGraphNode : DmsXmsiLogicalFunctionGraphNode<DmsXmsiBasicLogicalFunction>
+internal class DmsXmsiBasicLogicalFunctionGraphNode : DmsLogicalFunctionGraphNode<DmsXmsiBasicLogicalFunction>
 {
 	public DmsXmsiBasicLogicalFunctionGraphNode(DmsXmsiBasicLogicalFunction logicalFunction)
 		: base(logicalFunction)

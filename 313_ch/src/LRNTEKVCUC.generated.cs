@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Editor node for one shaft centerline entity: the two processing-block links are read-only, while
 /// the gaps, inversion flags and bearing clearance are written back to the entity.
 /// </summary>
-internal class ShaftCenterlineDataNode : XtranDataEntityNode<DmsXtranShaftCenterlineDataEntity> {
+internal class ShaftCenterlineDataNode : DmsXtranDataEntityNode<DmsXtranShaftCenterlineDataEntity> {
     public const string X_GAP = "XGap";
     public const string Y_GAP = "YGap";
     public const string X_GAP_INVERTED = "XGapInverted";

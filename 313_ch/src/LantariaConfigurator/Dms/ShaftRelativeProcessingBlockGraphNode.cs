@@ -5,7 +5,7 @@ namespace LantariaConfigurator.Dms
   using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
   internal class ShaftRelativeProcessingBlockGraphNode
-    : XtranProcessingBlockGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranShaftRelativeProcessingBlock>
+    : DmsXtranProcessingBlockGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranShaftRelativeProcessingBlock>
   {
     /// <summary>
     /// These strings are the binding keys that the property classes below pass to their base

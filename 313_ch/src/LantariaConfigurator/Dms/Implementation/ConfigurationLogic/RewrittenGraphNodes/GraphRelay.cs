@@ -8,7 +8,7 @@ namespace LantariaConfigurator.Dms.Implementation.ConfigurationLogic.RewrittenGr
     /// Graph node wrapping a relay; it registers no properties of its own, so the editor sees only
     /// what the generic base exposes for the relay.
     /// </summary>
-    class GraphRelay : GraphConfigurationNode<DmsXmsiRelay>
+    class GraphRelay : ConfigurationNodeGraphNode<DmsXmsiRelay>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="GraphRelay" /> class.

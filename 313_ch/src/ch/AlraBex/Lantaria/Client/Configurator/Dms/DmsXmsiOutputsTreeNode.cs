@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
         protected DmsXmsiRelayTreeNode CreateRelayTreeNode(DmsXmsiRelay relay, IConfiguratorTreeFactory factory)
         {
-            var node = new DmsXmsiRelayTreeNode(ConfiguratorGraphFactory.GetNode(relay, e => new DmsXmsiRelayGraphNode(e)), factory);
+            var node = new DmsXmsiRelayTreeNode(ConfiguratorGraphFactory.GetNode(relay, e => new GraphRelay(e)), factory);
             m_relayNodes.Add(node);
             // The parent is set before NotifyChildAdded, so listeners get a node that is already
             // attached.

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 	/// <summary>
 	/// Defines a <see cref="IConfiguratorTreeNode"/> for an <see cref="DmsXmsiRelay"/>.
 	/// </summary>
-	internal class DmsXmsiRelayTreeNode : HierarchicalTreeNode<DmsXmsiRelayGraphNode, DmsXmsiRelay, DmsXmsiOutputsTreeNode>
+	internal class DmsXmsiRelayTreeNode : HierarchicalTreeNode<GraphRelay, DmsXmsiRelay, DmsXmsiOutputsTreeNode>
 	{
 		/// <summary>
 		/// This gives the sort position among the children of the outputs group, where every relay
@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 		/// </summary>
 		public override int SortIndex => 1;
 
-		public DmsXmsiRelayTreeNode(DmsXmsiRelayGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public DmsXmsiRelayTreeNode(GraphRelay graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory)
 		{
 

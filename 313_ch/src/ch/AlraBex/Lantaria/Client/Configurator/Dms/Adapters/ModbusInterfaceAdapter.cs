@@ -1,6 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
 	using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
+	using CommunicationInterfaceBase;
 
 	public class ModbusInterfaceAdapter : IModbusInterfaceAdapter
 	{

@@ -11,7 +11,7 @@ using System.Linq;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranShaftCenterlineDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranShaftCenterlineDataEntityGraphNode, DmsXtranShaftCenterlineDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<ShaftCenterlineDataNode, DmsXtranShaftCenterlineDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// <summary>
         /// Shaft centerline has no alarm limit objects to fill in.
         /// </summary>
-        public DmsXtranShaftCenterlineDataEntityTreeNode(DmsXtranShaftCenterlineDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranShaftCenterlineDataEntityTreeNode(ShaftCenterlineDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

@@ -9,14 +9,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 	/// <summary>
 	/// Represents a tree node to display a DMS Xmsi constant within the configurator tree.
 	/// </summary>
-	internal class DmsXmsiBaseConstantTreeNode<E> : HierarchicalTreeNode<DmsXmsiBaseConstantGraphNode<E>, E, DmsXmsiConstantsGroupTreeNode> where E : DmsXmsiConstant
+	internal class DmsXmsiBaseConstantTreeNode<E> : HierarchicalTreeNode<DmsXmsiConstantGraphNode<E>, E, DmsXmsiConstantsGroupTreeNode> where E : DmsXmsiConstant
 	{
 		#region Constructor
 
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		public DmsXmsiBaseConstantTreeNode(DmsXmsiBaseConstantGraphNode<E> graphNode, ConfigurationView view, IConfiguratorTreeFactory factory) : base(graphNode, view, factory)
+		public DmsXmsiBaseConstantTreeNode(DmsXmsiConstantGraphNode<E> graphNode, ConfigurationView view, IConfiguratorTreeFactory factory) : base(graphNode, view, factory)
 		{
 		}
 		#endregion
