@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// from the channel layout provider.
 /// </summary>
 internal class DmsXtranDcInputChannelConcreteNode :
-    HierarchicalTreeNode<XtDcInputChannelDataNode, DmsXtranDcInputChannel, DmsXtranChannelConfigurationNodeBase.LayoutChildNodesProvider>,
+    HierarchicalTreeNode<XtranDcInputChannelGraphNode, DmsXtranDcInputChannel, DmsXtranChannelConfigurationNodeBase.LayoutChildNodesProvider>,
     ILayoutChildTreeNode
 {
     protected override bool UseOldNameBinding => true;
@@ -24,7 +24,7 @@ internal class DmsXtranDcInputChannelConcreteNode :
     public override int SortIndex => 3;
 
     public DmsXtranDcInputChannelConcreteNode(
-        XtDcInputChannelDataNode graphNode,
+        XtranDcInputChannelGraphNode graphNode,
         IConfiguratorTreeFactory factory)
         : base(graphNode, ConfigurationView.Hardware, factory)
     {

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// come from the channel layout provider.
 /// </summary>
 internal class DmsXtranDynamicInputChannelConcreteNode :
-    HierarchicalTreeNode<XtDynamicInputChannelDataNode, DmsXtranDynamicInputChannel, DmsXtranChannelConfigurationNodeBase.LayoutChildNodesProvider>,
+    HierarchicalTreeNode<XtranDynamicInputChannelGraphNode, DmsXtranDynamicInputChannel, DmsXtranChannelConfigurationNodeBase.LayoutChildNodesProvider>,
     ILayoutChildTreeNode
 {
     protected override bool UseOldNameBinding => true;
@@ -24,7 +24,7 @@ internal class DmsXtranDynamicInputChannelConcreteNode :
     public override int SortIndex => 2;
 
     public DmsXtranDynamicInputChannelConcreteNode(
-        XtDynamicInputChannelDataNode graphNode,
+        XtranDynamicInputChannelGraphNode graphNode,
         IConfiguratorTreeFactory factory)
         : base(graphNode, ConfigurationView.Hardware, factory)
     {

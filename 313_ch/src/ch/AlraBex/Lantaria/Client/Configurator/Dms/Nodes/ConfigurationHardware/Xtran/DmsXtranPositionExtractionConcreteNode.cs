@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// Tree node for a position extraction definition; it ranks fourth past the base sort index among
 /// its sibling extraction nodes.
 /// </summary>
-internal class DmsXtranPositionExtractionConcreteNode : DmsXtranExtractionDefinitionNodeBase<XtPositionExtractionDataNode, DmsXtranPositionExtraction>
+internal class DmsXtranPositionExtractionConcreteNode : DmsXtranExtractionDefinitionNodeBase<XtranPositionExtractionGraphNode, DmsXtranPositionExtraction>
 {
     public override bool IsFixedNode => true;
 
@@ -26,7 +26,7 @@ internal class DmsXtranPositionExtractionConcreteNode : DmsXtranExtractionDefini
     public override int SortIndex => base.SortIndex + 4;
 
     public DmsXtranPositionExtractionConcreteNode(
-        XtPositionExtractionDataNode graphNode,
+        XtranPositionExtractionGraphNode graphNode,
         IConfiguratorTreeFactory factory)
         : base(graphNode, ConfigurationView.Hardware, factory)
     {

@@ -16,14 +16,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// <summary>
 /// Tree node for a speed extraction definition; offset 1 sorts it first among the extraction nodes.
 /// </summary>
-internal class DmsXtranSpeedExtractionConcreteNode : DmsXtranExtractionDefinitionNodeBase<XtSpeedExtractionDataNode, DmsXtranSpeedExtraction>
+internal class DmsXtranSpeedExtractionConcreteNode : DmsXtranExtractionDefinitionNodeBase<XtranSpeedExtractionGraphNode, DmsXtranSpeedExtraction>
 {
     public override bool IsFixedNode => true;
 
     public override int SortIndex => base.SortIndex + 1;
 
     public DmsXtranSpeedExtractionConcreteNode(
-        XtSpeedExtractionDataNode graphNode,
+        XtranSpeedExtractionGraphNode graphNode,
         IConfiguratorTreeFactory factory)
         : base(graphNode, ConfigurationView.Hardware, factory)
     {

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// Tree node for a time-domain extraction; unlike position and speed it does not override
 /// IsFixedNode, so it keeps the base behaviour.
 /// </summary>
-internal class DmsXtranTimeDomainExtractionConcreteNode : DmsXtranExtractionDefinitionNodeBase<XtTimeDomainExtractionDataNode, DmsXtranTimeDomainExtraction>
+internal class DmsXtranTimeDomainExtractionConcreteNode : DmsXtranExtractionDefinitionNodeBase<XtranTimeDomainExtractionGraphNode, DmsXtranTimeDomainExtraction>
 {
     /// <summary>
     /// Offset 3 places it between speed (+1) and position (+4).
@@ -25,7 +25,7 @@ internal class DmsXtranTimeDomainExtractionConcreteNode : DmsXtranExtractionDefi
     public override int SortIndex => base.SortIndex + 3;
 
     public DmsXtranTimeDomainExtractionConcreteNode(
-        XtTimeDomainExtractionDataNode graphNode,
+        XtranTimeDomainExtractionGraphNode graphNode,
         IConfiguratorTreeFactory factory)
         : base(graphNode, ConfigurationView.Hardware, factory)
     {

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// node here that offers vector, phasor and frequency-line children besides scalar ones.
     /// </summary>
     internal class XtranFrequencyDomainExtractionTreeNode :
-        XtranExtractionTreeNode<FrequencyDomainExtractionGraphNode, DmsXtranFrequencyDomainExtraction>
+        DmsXtranExtractionTreeNode<FrequencyDomainExtractionGraphNode, DmsXtranFrequencyDomainExtraction>
     {
         public override int SortIndex
         {

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// children.
     /// </summary>
     internal class XtranIntegratedTimeDomainExtractionTreeNode :
-        XtranExtractionTreeNode<XtranTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
+        DmsXtranExtractionTreeNode<XtranTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
     {
         public override int SortIndex
         {

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// as children.
     /// </summary>
     internal class XtranPositionExtractionTreeNode :
-        XtranExtractionTreeNode<XtranPositionExtractionGraphNode, DmsXtranPositionExtraction>
+        DmsXtranExtractionTreeNode<XtranPositionExtractionGraphNode, DmsXtranPositionExtraction>
     {
         /// <summary>
         /// Always true, unlike the other extraction nodes shown.
