@@ -9,7 +9,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
 	using DataMappings;
 	using ch.AlraBex.Lantaria.Configuration.Dms;
-	using ch.AlraBex.Lantaria.Configuration.Dms.Gui.Extensions;
 	using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 	using CommunicationInterfaceBase;
 	using CommunicationInterfaceBase.Adapters.Goose;

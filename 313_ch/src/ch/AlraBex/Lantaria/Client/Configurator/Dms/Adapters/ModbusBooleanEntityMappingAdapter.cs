@@ -11,11 +11,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
     using CommunicationInterfaceBase;
     using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
-    using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Serialization;
 
     public sealed class ModbusBooleanEntityMappingAdapter : ModbusMappingAdapter
     {
-        private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Boolean;
+        private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Bit;
 
         public override ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem => base.CommunicationInterfaceMappableItem;
 

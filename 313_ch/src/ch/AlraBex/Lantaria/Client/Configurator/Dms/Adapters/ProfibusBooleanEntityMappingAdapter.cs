@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters {
         /// Fixed data type reported for every boolean mapping; the setter rejects any change, so
         /// this value is what callers always read.
         /// </summary>
-        private const ValueUnit DEFAULT_DATA_TYPE = ValueUnit.Float;
+        private const ValueUnit DEFAULT_DATA_TYPE = ValueUnit.Single;
         public override Core.CommunicationInterfaceBase.ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem => base.CommunicationInterfaceMappableItem;
         public override ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType DataType {
             //Data type is normally used for analog values

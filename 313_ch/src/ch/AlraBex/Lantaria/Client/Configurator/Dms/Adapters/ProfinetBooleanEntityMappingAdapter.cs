@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
   {
     #region Constants
 
-    private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Boolean;
+    private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Bit;
 
     #endregion
 

@@ -13,7 +13,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Resources = ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Core.DmsExtraction;
-internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbpProcessingBlockMasterNode, DmsXtranBbpProcessingBlock, IDmsXtranBbpProcessingBlockParentNode>, IDmsXtranBbpProcessingBlockNode
+internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbpProcessingBlockMasterNode, DmsXtranBbpProcessingBlock, HierarchicalTreeNode>, IDmsXtranBbpProcessingBlockNode
 {
     private readonly List<DmsXtranExtractionNode> m_mainPathExtractionNodes;
     private readonly List<DmsXtranExtractionNode> m_secondaryPathTimeDomainExtractionNodes;

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
       <
         XtranDcInputChannelGraphNode,
         DmsXtranDcInputChannel,
-        IDmsXtranDcInputChannelParentTreeNode
+        HierarchicalTreeNode
       >
       , IDmsXtranDcInputChannelTreeNode
   {

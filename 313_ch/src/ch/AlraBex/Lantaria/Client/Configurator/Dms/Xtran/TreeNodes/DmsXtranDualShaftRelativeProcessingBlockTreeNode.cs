@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
       <
         DualShaftRelativeProcessingBlockGraphNode,
         DmsXtranDualShaftRelativeProcessingBlock,
-        IDmsXtranDualShaftRelativeProcessingBlockParentTreeNode
+        HierarchicalTreeNode
       >
       , IDmsXtranDualShaftRelativeProcessingBlockTreeNode
   {

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran;
 /// each list in step with the matching collection on the block's configuration object.
 /// </summary>
 internal class TreeNode_DmsXtranAabProcessingBlock :
-    HierarchicalTreeNode<GraphNode_DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlock, ITreeNode_DmsXtranAabProcessingBlockParent>,
+    HierarchicalTreeNode<GraphNode_DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlock, HierarchicalTreeNode>,
     ITreeNode_DmsXtranAabProcessingBlock
 {
     private readonly List<TreeNode_DmsXtranIntegratedPathExtraction> _mainPathExtractionNodes;

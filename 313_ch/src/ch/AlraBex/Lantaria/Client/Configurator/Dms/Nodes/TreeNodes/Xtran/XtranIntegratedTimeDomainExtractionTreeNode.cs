@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// children.
     /// </summary>
     internal class XtranIntegratedTimeDomainExtractionTreeNode :
-        DmsXtranExtractionTreeNode<XtranTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
+        DmsXtranExtractionTreeNode<XtranIntegratedTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
     {
         public override int SortIndex
         {
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             get { return base.SortIndex + 3; }
         }
 
-        public XtranIntegratedTimeDomainExtractionTreeNode(XtranTimeDomainExtractionGraphNode graphNode,
+        public XtranIntegratedTimeDomainExtractionTreeNode(XtranIntegratedTimeDomainExtractionGraphNode graphNode,
                                                            IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {

@@ -1,8 +1,0 @@
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
-
-namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
-{
-    internal interface IDmsXtranDualShaftRelativeProcessingBlockParentTreeNode : IHierarchicalTreeNode
-    {
-    }
-}
