@@ -22,7 +22,7 @@ namespace LantariaConfigurator.DmsNodes;
 /// Tree node corresponding to the DmsXtranInputChannel.
 /// </summary>
 class DmsXtranInputChannelsTreeNode
-  : HierarchicalTreeNode<DmsXtranInputChannelsGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
+  : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
 {
   #region Constructors
 
@@ -34,7 +34,7 @@ class DmsXtranInputChannelsTreeNode
   /// </param>
   /// <param name="factory">Factory of tree nodes.</param>
   public DmsXtranInputChannelsTreeNode(
-      DmsXtranInputChannelsGraphNode graphNode
+      XtranModuleGraphNode graphNode
     , IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
@@ -132,7 +132,7 @@ class DmsXtranInputChannelsTreeNode
     // stays in the list.
     switch (node)
     {
-      case DmsXtranDynamicInputChannelTreeNode inputChannel:
+      case DmsXtranDynamicInputChannelConcreteNode inputChannel:
         // The node is taken out of the list before its Parent is cleared and the removal is
         // announced, so listeners no longer see it among the children.
         m_inputChannelNodes.Remove(inputChannel);
@@ -273,13 +273,13 @@ class DmsXtranInputChannelsTreeNode
     return this.CreateDynamicInputChannelTreeNode(inputChannelConfigurationObject, factory);
   }
 
-  private DmsXtranDynamicInputChannelTreeNode CreateDynamicInputChannelTreeNode(
+  private DmsXtranDynamicInputChannelConcreteNode CreateDynamicInputChannelTreeNode(
       DmsXtranDynamicInputChannel inputChannel
     , IConfiguratorTreeFactory factory)
   {
     // The graph node comes from ConfiguratorGraphFactory.GetNode, with a new graph node built by
     // the lambda when GetNode calls it.
-    var inputChannelTreeNode = new DmsXtranDynamicInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new DmsXtranDynamicInputChannelGraphNode(e)), factory);
+    var inputChannelTreeNode = new DmsXtranDynamicInputChannelConcreteNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new XtranDynamicInputChannelGraphNode(e)), factory);
     // This shows the order every Create...TreeNode helper follows: add to the list, set Parent,
     // then notify. Listeners are therefore told only once the node is already reachable as a
     // child.

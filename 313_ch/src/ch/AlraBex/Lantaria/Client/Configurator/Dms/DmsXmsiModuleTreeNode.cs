@@ -18,8 +18,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 		private readonly DmsXmsiModuleGraphNode m_graphNode;
 		private readonly DmsXmsiLogicalFunctionsTreeNode m_logicalFunctionsNode;
 		private readonly DmsXmsiOutputsTreeNode m_outputsNode;
-		private readonly DmsXmsiFieldbusPortsTreeNode m_fieldbusPortsNode;
-		private readonly DmsXmsiConstantsTreeNode m_constantsNode;
+		private readonly DmsXmsiCommunicationInterfacesNode m_fieldbusPortsNode;
+		private readonly DmsXmsiConstantsGroupTreeNode m_constantsNode;
 
 		/// <summary>
 		/// Modules are ordered by their configuration NodeId, not by a fixed position.
@@ -38,8 +38,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 			// only removes them from the visible children.
 			m_logicalFunctionsNode = new DmsXmsiLogicalFunctionsTreeNode(m_graphNode, factory) { Parent = this };
 			m_outputsNode = new DmsXmsiOutputsTreeNode(m_graphNode, factory) { Parent = this };
-			m_fieldbusPortsNode = new DmsXmsiFieldbusPortsTreeNode(m_graphNode, factory) { Parent = this };
-			m_constantsNode = new DmsXmsiConstantsTreeNode(m_graphNode, factory) { Parent = this };
+			m_fieldbusPortsNode = new DmsXmsiCommunicationInterfacesNode(m_graphNode, factory) { Parent = this };
+			m_constantsNode = new DmsXmsiConstantsGroupTreeNode(m_graphNode, factory) { Parent = this };
 		}
 
 		protected override Type[] GetPaneTypes()

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
     /// <summary>
     /// Node that represents the communication interfaces of an XMSI module
     /// </summary>
-    internal class DmsXmsiCommunicationInterfacesNode : HierarchicalTreeNode<DmsXmsiCommunicationInterfacesGraphNode, DmsXmsiModule, DmsXmsiModulesNode>
+    internal class DmsXmsiCommunicationInterfacesNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
     {
         #region Fields
         /// <summary>
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
         /// </summary>
         /// <param name="graphNode">The graphic device representation of this node.</param>
         /// <param name="factory">The GUI node factory.</param>
-        public DmsXmsiCommunicationInterfacesNode(DmsXmsiCommunicationInterfacesGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+        public DmsXmsiCommunicationInterfacesNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // Initializer must run before the loop below, because the loop looks up creators in
             // _treeNodeCreatorDictionary and would hit a null dictionary otherwise.

@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for a <see cref="DmsXtranRelay"/>.
 /// </summary>
-internal class DmsXtranRelayTreeNode : HierarchicalTreeNode<DmsXtranRelayGraphNode, DmsXtranRelay, DmsXtranRelaysTreeNode>
+internal class DmsXtranRelayTreeNode : HierarchicalTreeNode<DmsXtranRelayGraphNode, DmsXtranRelay, DmsXtranOutputsTreeNode>
 {
 /// <inheritdoc />
 public override int SortIndex => 1;

@@ -28,7 +28,7 @@ private readonly List<DmsXtranFrequencyDomainExtractionTreeNode> m_secondaryPath
 /// <summary>
 /// The position extraction for the block.
 /// </summary>
-private readonly DmsXtranPositionExtractionTreeNode m_extractionTreeNode;
+private readonly XtranPositionExtractionTreeNode m_extractionTreeNode;
 /// <inheritdoc />
 public override int SortIndex => 3;
 /// <summary>
@@ -61,7 +61,7 @@ if (graphNode.ConfigurationObject.PositionExtraction != null)
 {
 // The graph factory hands back the graph node for this configuration object, building one through
 // the lambda when it has to.
-this.m_extractionTreeNode = new DmsXtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction, e => new DmsXtranPositionExtractionGraphNode(e)), factory)
+this.m_extractionTreeNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction, e => new DmsXtranPositionExtractionGraphNode(e)), factory)
 {
 // The parent is set directly and no child-added notification is raised, unlike the path
 // extractions.

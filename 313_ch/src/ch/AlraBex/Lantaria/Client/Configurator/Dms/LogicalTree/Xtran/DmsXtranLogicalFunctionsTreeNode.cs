@@ -24,8 +24,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// Basic and advanced children are kept in separate lists so each kind can be added and
         /// removed on its own; together they make up the node's children.
         /// </summary>
-        private readonly List<DmsXtranBasicLogicalFunctionTreeNode> m_basicNodes;
-        private readonly List<DmsXtranAdvancedLogicalFunctionTreeNode> m_advancedNodes;
+        private readonly List<DmsXtranBasicLogFunctionTreeNode> m_basicNodes;
+        private readonly List<DmsXtranAdvLgFunctionTreeNode> m_advancedNodes;
 
         #endregion
 
@@ -88,8 +88,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         public DmsXtranLogicalFunctionsTreeNode(XtranModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
-            m_basicNodes = new List<DmsXtranBasicLogicalFunctionTreeNode>();
-            m_advancedNodes = new List<DmsXtranAdvancedLogicalFunctionTreeNode>();
+            m_basicNodes = new List<DmsXtranBasicLogFunctionTreeNode>();
+            m_advancedNodes = new List<DmsXtranAdvLgFunctionTreeNode>();
 
             // Every logical function of the module must be either basic or advanced. Any other
             // kind stops construction with NotSupportedException, so a new kind needs its own
@@ -121,8 +121,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         public override void RemoveChildNode(IHierarchicalTreeNode node)
         {
             // Handle our own child nodes.
-            DmsXtranBasicLogicalFunctionTreeNode basicLogicalFunctionTreeNode;
-            if ((basicLogicalFunctionTreeNode = node as DmsXtranBasicLogicalFunctionTreeNode) != null)
+            DmsXtranBasicLogFunctionTreeNode basicLogicalFunctionTreeNode;
+            if ((basicLogicalFunctionTreeNode = node as DmsXtranBasicLogFunctionTreeNode) != null)
             {
                 m_basicNodes.Remove(basicLogicalFunctionTreeNode);
                 basicLogicalFunctionTreeNode.Parent = null;
@@ -131,8 +131,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
             }
             else
             {
-                DmsXtranAdvancedLogicalFunctionTreeNode advancedLogicalFunctionTreeNode;
-                if ((advancedLogicalFunctionTreeNode = node as DmsXtranAdvancedLogicalFunctionTreeNode) != null)
+                DmsXtranAdvLgFunctionTreeNode advancedLogicalFunctionTreeNode;
+                if ((advancedLogicalFunctionTreeNode = node as DmsXtranAdvLgFunctionTreeNode) != null)
                 {
                     m_advancedNodes.Remove(advancedLogicalFunctionTreeNode);
                     advancedLogicalFunctionTreeNode.Parent = null;
@@ -219,11 +219,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// Shared by construction, new and paste. It adds the node to the basic list, sets this
         /// node as its parent and then raises the child-added notice.
         /// </summary>
-        protected DmsXtranBasicLogicalFunctionTreeNode CreateBasicLogicalFunctionTreeNode(DmsXtranBasicLogicalFunction function, IConfiguratorTreeFactory factory)
+        protected DmsXtranBasicLogFunctionTreeNode CreateBasicLogicalFunctionTreeNode(DmsXtranBasicLogicalFunction function, IConfiguratorTreeFactory factory)
         {
             // The graph node is requested from ConfiguratorGraphFactory, and the lambda is given
             // as the way to create one for this function.
-            var logicalFunctionTreeNode = new DmsXtranBasicLogicalFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new DmsXtranBasicLogicalFunctionGraphNode(e)), factory);
+            var logicalFunctionTreeNode = new DmsXtranBasicLogFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new DmsXtranBasicLogicalFunctionGraphNode(e)), factory);
 
             m_basicNodes.Add(logicalFunctionTreeNode);
             logicalFunctionTreeNode.Parent = this;
@@ -271,9 +271,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// Mirrors CreateBasicLogicalFunctionTreeNode for advanced functions: list, parent, then
         /// notice.
         /// </summary>
-        protected DmsXtranAdvancedLogicalFunctionTreeNode CreateAdvancedLogicalFunctionTreeNode(DmsXtranAdvancedLogicalFunction function, IConfiguratorTreeFactory factory)
+        protected DmsXtranAdvLgFunctionTreeNode CreateAdvancedLogicalFunctionTreeNode(DmsXtranAdvancedLogicalFunction function, IConfiguratorTreeFactory factory)
         {
-            var logicalFunctionTreeNode = new DmsXtranAdvancedLogicalFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new DmsXtranAdvancedLogicalFunctionGraphNode(e)), factory);
+            var logicalFunctionTreeNode = new DmsXtranAdvLgFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new DmsXtranAdvancedLogicalFunctionGraphNode(e)), factory);
 
             m_advancedNodes.Add(logicalFunctionTreeNode);
             logicalFunctionTreeNode.Parent = this;

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
     /// <summary>
     /// Provides a tree node for the dms xtran module nodes.
     /// </summary>
-    internal class DmsXtranModuleTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsTreeNode>, IAllowAdministrationTreeNode
+    internal class DmsXtranModuleTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, HierarchicalTreeNode>, IAllowAdministrationTreeNode
     {
         #region Member Variables
 

@@ -41,11 +41,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Common
 
         public override void RemoveChildNode(IHierarchicalTreeNode node)
         {
-            DmsXtranModuleNode dmsModuleNode;
-            DmsXmsiModuleNode dmsXmsiModuleNode;
+            DmsXtranModuleTreeNode dmsModuleNode;
+            DmsXmsiModuleTreeNode dmsXmsiModuleNode;
             // Only Xtran and Xmsi module nodes are handled; any other node is ignored without
             // error and the tree stays unchanged.
-            if ((dmsModuleNode = node as DmsXtranModuleNode) != null)
+            if ((dmsModuleNode = node as DmsXtranModuleTreeNode) != null)
             {
                 m_moduleNodes.Remove(dmsModuleNode);
                 // The parent link is cleared before listeners are told, so handlers see the node
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Common
                 dmsModuleNode.Parent = null;
                 NotifyChildRemoved(dmsModuleNode);
             }
-            else if ((dmsXmsiModuleNode = node as DmsXmsiModuleNode) != null)
+            else if ((dmsXmsiModuleNode = node as DmsXmsiModuleTreeNode) != null)
             {
                 m_moduleNodes.Remove(dmsXmsiModuleNode);
                 dmsXmsiModuleNode.Parent = null;
@@ -139,11 +139,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Common
             return CreateXmsiModuleTreeNode(module, factory);
         }
 
-        private DmsXmsiModuleNode CreateXmsiModuleTreeNode(DmsXmsiModule module, IConfiguratorTreeFactory factory)
+        private DmsXmsiModuleTreeNode CreateXmsiModuleTreeNode(DmsXmsiModule module, IConfiguratorTreeFactory factory)
         {
             // The graph node comes from the shared factory and is built by the lambda only when
             // none exists yet for this module.
-            var node = new DmsXmsiModuleNode(ConfiguratorGraphFactory.GetNode(module, e => new DmsXmsiModuleGraphNode(e)), factory);
+            var node = new DmsXmsiModuleTreeNode(ConfiguratorGraphFactory.GetNode(module, e => new DmsXmsiModuleGraphNode(e)), factory);
             m_moduleNodes.Add(node);
             // Parent is set before NotifyChildAdded so listeners see a fully attached node.
             node.Parent = this;
@@ -194,11 +194,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Common
             return CreateXtranModuleTreeNode(module, factory);
         }
 
-        private DmsXtranModuleNode CreateXtranModuleTreeNode(DmsXtranModule module, IConfiguratorTreeFactory factory)
+        private DmsXtranModuleTreeNode CreateXtranModuleTreeNode(DmsXtranModule module, IConfiguratorTreeFactory factory)
         {
             // The graph node comes from the shared factory and is built by the lambda only when
             // none exists yet for this module.
-            var node = new DmsXtranModuleNode(ConfiguratorGraphFactory.GetNode(module, e => new XtranModuleGraphNode(e)), factory);
+            var node = new DmsXtranModuleTreeNode(ConfiguratorGraphFactory.GetNode(module, e => new XtranModuleGraphNode(e)), factory);
             m_moduleNodes.Add(node);
             // Parent is set before NotifyChildAdded so listeners see a fully attached node.
             node.Parent = this;

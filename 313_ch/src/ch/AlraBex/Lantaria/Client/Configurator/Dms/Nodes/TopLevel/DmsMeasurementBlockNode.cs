@@ -21,13 +21,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
     /// </summary>
     class DmsMeasurementBlockNode : XmlChildHierarchicalTreeNode<DmsMeasurementBlockGraphNode, DmsMeasurementBlock>
     {
-        private readonly List<DmsModuleNode> m_moduleNodes;
+        private readonly List<IDmsModuleNode> m_moduleNodes;
 
         public DmsMeasurementBlockNode(DmsMeasurementBlockGraphNode graphNode, IConfiguratorTreeFactory factory):base(graphNode, ConfigurationView.Hardware, factory)
         {
             // The list capacity is sized to the module count, since each module gets exactly one
             // node.
-            m_moduleNodes = new List<DmsModuleNode>(graphNode.ConfigurationObject.Modules.Count);
+            m_moduleNodes = new List<IDmsModuleNode>(graphNode.ConfigurationObject.Modules.Count);
             foreach (var module in graphNode.ConfigurationObject.Modules)
             {
                 if (module is DmsXtranModule)
@@ -53,8 +53,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         /// </summary>
         public override void RemoveChildNode(IHierarchicalTreeNode node)
         {
-            DmsXtranModuleNode xtranNode;
-            if ((xtranNode = (node as DmsXtranModuleNode)) != null)
+            DmsXtranModuleTreeNode xtranNode;
+            if ((xtranNode = (node as DmsXtranModuleTreeNode)) != null)
             {
                 m_moduleNodes.Remove(xtranNode);
                 // Parent is cleared before the removal notification, so listeners see a node that
@@ -64,8 +64,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
             }
             else
             {
-                DmsXmsiModuleNode xmsiNode;
-                if ((xmsiNode = (node as DmsXmsiModuleNode)) != null)
+                DmsXmsiModuleTreeNode xmsiNode;
+                if ((xmsiNode = (node as DmsXmsiModuleTreeNode)) != null)
                 {
                     m_moduleNodes.Remove(xmsiNode);
                     xmsiNode.Parent = null;
@@ -109,12 +109,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         }
 
         /// <summary>
-        /// Creates a node of type <see cref="DmsXmsiModuleNode"/> from configuration node.
+        /// Creates a node of type <see cref="DmsXmsiModuleTreeNode"/> from configuration node.
         /// </summary>
         /// <param name="sender">Expected to be a valid <see cref="NewChildTreeNodeAction"/>.</param>
         /// <param name="parentnode">Expected to be a valid <see cref="DmsMeasurementBlockNode"/>.</param>
         /// <param name="factory">Expected to be a valid <see cref="IConfiguratorTreeFactory"/>.</param>
-        /// <returns>The new <see cref="DmsXmsiModuleNode"/> created and attached to the tree.</returns>
+        /// <returns>The new <see cref="DmsXmsiModuleTreeNode"/> created and attached to the tree.</returns>
         protected IConfiguratorTreeNode CreateNodeFromPastXmsiModule(NewChildTreeNodeAction sender, IConfiguratorTreeNode parentnode, IConfigurationNode configurationNode, IConfiguratorTreeFactory factory)
         {
             var xmsiModule = configurationNode as DmsXmsiModule;
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         }
 
         /// <summary>
-        /// Creates a node of type <see cref="DmsXmsiModuleNode"/> from a new <see cref="DmsXmsiModule"/> and adds it to the tree.
+        /// Creates a node of type <see cref="DmsXmsiModuleTreeNode"/> from a new <see cref="DmsXmsiModule"/> and adds it to the tree.
         /// </summary>
         /// <param name="sender">Expected to be a valid <see cref="NewChildTreeNodeAction"/>.</param>
         /// <param name="guiowner">The window that should be the owner of any forms that are displayed during action handling.</param>
@@ -146,13 +146,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         }
 
         /// <summary>
-        /// Creates a <see cref="DmsXmsiModuleNode"/> from a <see cref="DmsXmsiModule"/> and adds it to the tree
+        /// Creates a <see cref="DmsXmsiModuleTreeNode"/> from a <see cref="DmsXmsiModule"/> and adds it to the tree
         /// </summary>
         /// <param name="factory">Expected to be a valid <see cref="IConfiguratorTreeFactory"/>.</param>
-        private DmsXmsiModuleNode CreateXmsiModuleTreeNode(DmsXmsiModule module, IConfiguratorTreeFactory factory)
+        private DmsXmsiModuleTreeNode CreateXmsiModuleTreeNode(DmsXmsiModule module, IConfiguratorTreeFactory factory)
         {
             // GetNode receives a factory lambda that builds the graph node for this module.
-            var node =new DmsXmsiModuleNode(ConfiguratorGraphFactory.GetNode(module, (e) => new DmsXmsiModuleGraphNode(e)), factory);
+            var node =new DmsXmsiModuleTreeNode(ConfiguratorGraphFactory.GetNode(module, (e) => new DmsXmsiModuleGraphNode(e)), factory);
             m_moduleNodes.Add(node);
             // The list and Parent are set before NotifyChildAdded, so listeners receive a node
             // that is fully attached.
@@ -162,12 +162,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         }
 
         /// <summary>
-        /// Creates a node of type <see cref="DmsXtranModuleNode"/> from configuration node.
+        /// Creates a node of type <see cref="DmsXtranModuleTreeNode"/> from configuration node.
         /// </summary>
         /// <param name="sender">Expected to be a valid <see cref="NewChildTreeNodeAction"/>.</param>
         /// <param name="parentnode">Expected to be a valid <see cref="DmsMeasurementBlockNode"/>.</param>
         /// <param name="factory">Expected to be a valid <see cref="IConfiguratorTreeFactory"/>.</param>
-        /// <returns>The new <see cref="DmsXtranModuleNode"/> created and attached to the tree.</returns>
+        /// <returns>The new <see cref="DmsXtranModuleTreeNode"/> created and attached to the tree.</returns>
         protected IConfiguratorTreeNode CreateNodeFromPastXtranModule(NewChildTreeNodeAction sender, IConfiguratorTreeNode parentnode, IConfigurationNode configurationNode, IConfiguratorTreeFactory factory)
         {
             var xtranModule = configurationNode as DmsXtranModule;
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         }
 
         /// <summary>
-        /// Creates a node of type <see cref="DmsXtranModuleNode"/> from a new <see cref="DmsXtranModule"/> and adds it to the tree.
+        /// Creates a node of type <see cref="DmsXtranModuleTreeNode"/> from a new <see cref="DmsXtranModule"/> and adds it to the tree.
         /// </summary>
         /// <param name="sender">Expected to be a valid <see cref="NewChildTreeNodeAction"/>.</param>
         /// <param name="guiowner">The window that should be the owner of any forms that are displayed during action handling.</param>
@@ -196,24 +196,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TopLevel
         }
 
         /// <summary>
-        /// Creates a <see cref="DmsXtranModuleNode"/> from a <see cref="DmsXtranModule"/> and adds it to the tree
+        /// Creates a <see cref="DmsXtranModuleTreeNode"/> from a <see cref="DmsXtranModule"/> and adds it to the tree
         /// </summary>
         /// <param name="factory">Expected to be a valid <see cref="IConfiguratorTreeFactory"/>.</param>
-        private DmsXtranModuleNode CreateXtranModuleTreeNode(DmsXtranModule module, IConfiguratorTreeFactory factory)
+        private DmsXtranModuleTreeNode CreateXtranModuleTreeNode(DmsXtranModule module, IConfiguratorTreeFactory factory)
         { 
             // Same order as for Xmsi modules: list, then parent, then notification.
-            var node = new DmsXtranModuleNode(ConfiguratorGraphFactory.GetNode(module, (e) => new XtranModuleGraphNode(e)), factory);
+            var node = new DmsXtranModuleTreeNode(ConfiguratorGraphFactory.GetNode(module, (e) => new XtranModuleGraphNode(e)), factory);
             m_moduleNodes.Add(node);
             node.Parent = this;
             NotifyChildAdded(node);
             return node;
         }
         /// <summary>
-        /// Creates a node of type <see cref="DmsXtranModuleNode"/> from a <see cref="DmsXstatModule"/> configuration node.
+        /// Creates a node of type <see cref="DmsXtranModuleTreeNode"/> from a <see cref="DmsXstatModule"/> configuration node.
         /// </summary>
         /// <param name="sender">Expected to be a valid <see cref="NewChildTreeNodeAction"/>.</param>
         /// <param name="factory">Expected to be a valid <see cref="IConfiguratorTreeFactory"/>.</param>
-        /// <returns>The new <see cref="DmsXtranModuleNode"/> created and attached to the tree.</returns>
+        /// <returns>The new <see cref="DmsXtranModuleTreeNode"/> created and attached to the tree.</returns>
         protected IConfiguratorTreeNode CreateNodeFromPastXstatModule(NewChildTreeNodeAction sender, IConfiguratorTreeNode parentnode, IConfigurationNode configurationNode, IIdProvider idprovider, IConfiguratorTreeFactory factory)
         {
             // A null or wrongly typed node is rejected before the block's Modules list is touched.

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 	/// <summary>
 	/// Represents a tree node to display a DMS Xmsi constants group within the configurator tree. 
 	/// </summary>
-	internal class DmsXmsiConstantsGroupTreeNode : HierarchicalTreeNode<DmsXmsiConstantsGroup, DmsXmsiModule, DmsXmsiModuleTreeNode>
+	internal class DmsXmsiConstantsGroupTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
 	{
 		/// <summary>
 		/// One list per constant type lets RemoveChildNode and GetChildren work on typed nodes;
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		public DmsXmsiConstantsGroupTreeNode(DmsXmsiConstantsGroup graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+		public DmsXmsiConstantsGroupTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
 		{
 			// Create all child nodes that are already described in the underlying configuration objects
 			m_nodesInteger = new List<DmsXmsiBaseConstantTreeNode<DmsXmsiIntegerConstant>>();
@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 		}
 
 		/// <summary>
-		/// Describes the supported actions for <see cref="DmsXmsiConstantsGroup"/>
+		/// Describes the supported actions for <see cref="DmsXmsiModuleGraphNode"/>
 		/// </summary>
 		/// <seealso cref="NewChildTreeNodeAction"/>
 		/// <seealso cref="NewChildTreeNodeActionHandler"/>

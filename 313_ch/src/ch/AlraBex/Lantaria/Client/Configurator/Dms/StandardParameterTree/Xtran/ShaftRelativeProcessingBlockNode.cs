@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 	/// frequency-domain extractions from the secondary path, and an optional position extraction,
 	/// each kept as a child node.
 	/// </summary>
-	internal class ShaftRelativeProcessingBlockNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsAssemblyNode>, IConfiguratorTreeNodeWithGuid {
+	internal class ShaftRelativeProcessingBlockNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IConfiguratorTreeNodeWithGuid {
 		/// <summary>
 		/// Sibling nodes under the assembly are ordered by this index; 3 places this block after
 		/// the tacho block, which returns 1.
@@ -25,20 +25,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 			get { return 3; }
 		}
 
-		readonly List<TimeDomainExtractionNode>		m_mainPathExtractionNodes;
-		readonly List<FrequencyDomainExtractionNode>	m_secondaryPathExtractionNodes;
+		readonly List<DmsXtranTimeDomainExtractionTreeNode>		m_mainPathExtractionNodes;
+		readonly List<DmsXtranFrequencyDomainExtractionTreeNode>	m_secondaryPathExtractionNodes;
 
 		/// <summary>
 		/// Stays null when the block has no position extraction.
 		/// </summary>
-		readonly PositionExtractionNode             m_extractionTreeNode;
+		readonly XtranPositionExtractionTreeNode             m_extractionTreeNode;
 
 		public ShaftRelativeProcessingBlockNode(ShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory) {
 			// Capacity is sized to the existing extraction count so loading does not regrow the
 			// list; later adds may still grow it.
-			this.m_mainPathExtractionNodes = new List<TimeDomainExtractionNode>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
-			this.m_secondaryPathExtractionNodes = new List<FrequencyDomainExtractionNode>(graphNode.ConfigurationObject.SecondaryPath.Extractions.Count);
+			this.m_mainPathExtractionNodes = new List<DmsXtranTimeDomainExtractionTreeNode>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
+			this.m_secondaryPathExtractionNodes = new List<DmsXtranFrequencyDomainExtractionTreeNode>(graphNode.ConfigurationObject.SecondaryPath.Extractions.Count);
 
 			// Child nodes are built in the same order as the configuration lists, so the tree
 			// shows extractions in stored order.
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 			if (graphNode.ConfigurationObject.PositionExtraction != null) {
 				// Graph nodes come from the factory by configuration object, so the lambda only
 				// runs when no graph node exists for this extraction yet.
-				this.m_extractionTreeNode = new PositionExtractionNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction,
+				this.m_extractionTreeNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction,
 					                        p => new PositionExtractionNodeGraphNode(p)), factory) { Parent = this };
 			}
 		}
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		/// listeners are told. The extraction stays in the configuration path.
 		/// </summary>
 		public override void RemoveChildNode(IHierarchicalTreeNode node) {
-			var timedomainExtractionNode = node as TimeDomainExtractionNode;
+			var timedomainExtractionNode = node as DmsXtranTimeDomainExtractionTreeNode;
 			if (timedomainExtractionNode != null) {
 				m_mainPathExtractionNodes.Remove(timedomainExtractionNode);
 				timedomainExtractionNode.Parent = null;
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 			}
 			// Nodes of any other type, including the position extraction, fall through and are not
 			// removed.
-			var frequencydomainExtractionNode = node as FrequencyDomainExtractionNode;
+			var frequencydomainExtractionNode = node as DmsXtranFrequencyDomainExtractionTreeNode;
 			if (frequencydomainExtractionNode != null) {
 				m_secondaryPathExtractionNodes.Remove(frequencydomainExtractionNode);
 				frequencydomainExtractionNode.Parent = null;
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		IConfiguratorTreeNode CreateMainPathNodeFromNewExtraction(NewChildTreeNodeAction sender, System.Windows.Forms.IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory) {
 			// The existing extractions are passed in so the new one is created against them, using
 			// the action's default name.
-			var extraction = TimeDomainExtractionNode.CreateNewConfigurationNode(Object.MainPath.Extractions, sender.DefaultObjectName);
+			var extraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(Object.MainPath.Extractions, sender.DefaultObjectName);
 			Object.MainPath.Extractions.Add(extraction);
 			return CreateMainPathExtractionTreeNode(extraction, factory);
 		}
@@ -132,8 +132,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		/// Shared by loading, new and paste, so all three register the child, set its parent and
 		/// send the added notice the same way.
 		/// </summary>
-		TimeDomainExtractionNode CreateMainPathExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory) {
-			var newChildNode = new TimeDomainExtractionNode(ConfiguratorGraphFactory.GetNode(extraction, p => new TimedomainShaftRelativeExtractionGraphNode(p)), factory);
+		DmsXtranTimeDomainExtractionTreeNode CreateMainPathExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory) {
+			var newChildNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, p => new TimedomainShaftRelativeExtractionGraphNode(p)), factory);
 			m_mainPathExtractionNodes.Add(newChildNode);
 			newChildNode.Parent = this;
 			// Parent is set first, so listeners see a node that is already attached.
@@ -156,13 +156,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		}
 
 		IConfiguratorTreeNode CreateSecondaryPathNodeFromNewExtraction(NewChildTreeNodeAction sender, System.Windows.Forms.IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory) {
-			var extraction = FrequencyDomainExtractionNode.CreateNewConfigurationNode(Object.SecondaryPath.Extractions, sender.DefaultObjectName);
+			var extraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(Object.SecondaryPath.Extractions, sender.DefaultObjectName);
 			Object.SecondaryPath.Extractions.Add(extraction);
 			return CreateSecondaryPathExtractionTreeNode(extraction, factory);
 		}
 
-		FrequencyDomainExtractionNode CreateSecondaryPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory) {
-			var newChildNode = new FrequencyDomainExtractionNode(ConfiguratorGraphFactory.GetNode(extraction, p => new FrequencydomainShaftRelativeExtractionGraphNode(p)), factory);
+		DmsXtranFrequencyDomainExtractionTreeNode CreateSecondaryPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory) {
+			var newChildNode = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, p => new FrequencydomainShaftRelativeExtractionGraphNode(p)), factory);
 			m_secondaryPathExtractionNodes.Add(newChildNode);
 			newChildNode.Parent = this;
 			this.NotifyChildAdded(newChildNode);

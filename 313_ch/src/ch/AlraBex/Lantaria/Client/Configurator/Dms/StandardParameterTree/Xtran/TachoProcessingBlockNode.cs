@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 	/// <summary>
 	/// Tree node for a tacho processing block with at most one speed extraction child.
 	/// </summary>
-	internal class TachoProcessingBlockNode : HierarchicalTreeNode<DmsXtranTachoProcessingBlockGraphNode, DmsXtranTachoProcessingBlock, DmsAssemblyNode>, IConfiguratorTreeNodeWithGuid {
+	internal class TachoProcessingBlockNode : HierarchicalTreeNode<DmsXtranTachoProcessingBlockGraphNode, DmsXtranTachoProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IConfiguratorTreeNodeWithGuid {
 		/// <summary>
 		/// Sort index 1 places this block before the shaft-relative block, which uses 3.
 		/// </summary>
@@ -19,14 +19,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 			get { return 1; }
 		}
 
-		readonly SpeedExtractionNode _extractionNode;
+		readonly DmsXtranSpeedExtractionTreeNode _extractionNode;
 
 		public TachoProcessingBlockNode(DmsXtranTachoProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory) {
 			if (graphNode.ConfigurationObject.Extraction != null) {
 				// Created only when the block has an extraction. The field is readonly, so the
 				// child cannot be added later through this node.
-				this._extractionNode = new SpeedExtractionNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, p => new SpeedExtractionNodeGraphNode(p)), factory) { Parent = this };
+				this._extractionNode = new DmsXtranSpeedExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, p => new SpeedExtractionNodeGraphNode(p)), factory) { Parent = this };
 			}
 		}
 

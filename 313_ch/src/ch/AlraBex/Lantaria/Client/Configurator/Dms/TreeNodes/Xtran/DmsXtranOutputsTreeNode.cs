@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodes.Xtran
     /// child tree node is kept in step with the matching entry in the module's Relays or
     /// AnalogOutputs list.
     /// </summary>
-    internal class DmsXtranOutputsTreeNode : HierarchicalTreeNode<DmsXtranOutputsGraphNode, DmsXtranModule, DmsXtranModuleHardwareTreeNode>
+    internal class DmsXtranOutputsTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
     {
         #region Fields
 
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodes.Xtran
 
         #endregion
 
-        public DmsXtranOutputsTreeNode(DmsXtranOutputsGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranOutputsTreeNode(XtranModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             #region Create relay nodes

@@ -187,17 +187,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
                 node.Parent = null;
                 this.NotifyChildRemoved((DmsXtranTachoProcessingBlockTreeNode)node);
             }
-            else if (node is DmsXtranPositionProcessingBlockTreeNode)
+            else if (node is LRNTEKVCSB)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranPositionProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((LRNTEKVCSB)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranPositionProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((LRNTEKVCSB)node);
             }
-            else if (node is DmsXtranNbProcessingBlockTreeNode)
+            else if (node is LRNTEKVCSA)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranNbProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((LRNTEKVCSA)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranNbProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((LRNTEKVCSA)node);
             }
             else if (node is DmsXtranBbpProcessingBlockTreeNode)
             {
@@ -390,7 +390,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
                 // The as cast yields null if the created configuration node is not a
                 // DmsXtranStaticDataEntity, and that null is what gets added.
-                extractingNode.DataEntities.Add(DmsXtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
+                extractingNode.DataEntities.Add(XtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
             }
 
             return this.CreateRsProcessingBlockTreeNode(creatednode, factory);
@@ -448,12 +448,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreateNbProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private DmsXtranNbProcessingBlockTreeNode CreateNbProcessingBlockTreeNode(
+        private LRNTEKVCSA CreateNbProcessingBlockTreeNode(
             DmsXtranNbProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranNbProcessingBlockTreeNode procblockNode =
-                new DmsXtranNbProcessingBlockTreeNode(
+            LRNTEKVCSA procblockNode =
+                new LRNTEKVCSA(
                     ConfiguratorGraphFactory.GetNode<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranNbProcessingBlockGraphNode(e)), factory);
@@ -628,12 +628,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreatePositionProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private DmsXtranPositionProcessingBlockTreeNode CreatePositionProcessingBlockTreeNode(
+        private LRNTEKVCSB CreatePositionProcessingBlockTreeNode(
             DmsXtranPositionProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranPositionProcessingBlockTreeNode procblockNode =
-                new DmsXtranPositionProcessingBlockTreeNode(
+            LRNTEKVCSB procblockNode =
+                new LRNTEKVCSB(
                     ConfiguratorGraphFactory.GetNode<DmsXtranPositionProcessingBlock, DmsXtranPositionProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranPositionProcessingBlockGraphNode(e)), factory);
