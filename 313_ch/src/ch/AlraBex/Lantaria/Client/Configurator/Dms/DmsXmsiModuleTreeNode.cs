@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 	/// <summary>
 	/// Defines a <see cref="IConfiguratorTreeNode"/> for an Xmsi Module
 	/// </summary>
-	internal class DmsXmsiModuleTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModulesTreeNode>, IDmsXmsiModuleTreeNode
+	internal class DmsXmsiModuleTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, HierarchicalTreeNode>, IDmsXmsiModuleTreeNode
 	{
 		private readonly DmsXmsiModuleGraphNode m_graphNode;
 		private readonly DmsXmsiLogicalFunctionsTreeNode m_logicalFunctionsNode;

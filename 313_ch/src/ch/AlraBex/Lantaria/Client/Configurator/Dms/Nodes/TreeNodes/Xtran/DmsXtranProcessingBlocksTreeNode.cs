@@ -169,11 +169,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             // Parent and the child list stay unchanged. Each branch detaches the node from the
             // list and clears its parent before raising the removal notification, so listeners
             // already see the node detached.
-            if (node is DmsXtranAabProcessingBlockTreeNode)
+            if (node is TreeNode_DmsXtranAabProcessingBlock)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranAabProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((TreeNode_DmsXtranAabProcessingBlock)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranAabProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((TreeNode_DmsXtranAabProcessingBlock)node);
             }
             else if (node is DmsXtranShaftRelativeProcessingBlockTreeNode)
             {
@@ -329,12 +329,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// for the block through ConfiguratorGraphFactory, wraps it in a tree node, adds it to the
         /// child list, sets its parent and raises the added notification, in that order.
         /// </summary>
-        private DmsXtranAabProcessingBlockTreeNode CreateAabProcessingBlockTreeNode(
+        private TreeNode_DmsXtranAabProcessingBlock CreateAabProcessingBlockTreeNode(
             DmsXtranAabProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranAabProcessingBlockTreeNode procblockNode =
-                new DmsXtranAabProcessingBlockTreeNode(
+            TreeNode_DmsXtranAabProcessingBlock procblockNode =
+                new TreeNode_DmsXtranAabProcessingBlock(
                     ConfiguratorGraphFactory.GetNode<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranAabProcessingBlockGraphNode(e)), factory);

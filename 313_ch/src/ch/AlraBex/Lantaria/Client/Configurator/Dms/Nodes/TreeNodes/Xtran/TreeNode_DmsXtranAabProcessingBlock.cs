@@ -24,18 +24,18 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     HierarchicalTreeNode<GraphNode_DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlock, HierarchicalTreeNode>,
     ITreeNode_DmsXtranAabProcessingBlock
 {
-    private readonly List<TreeNode_DmsXtranIntegratedPathExtraction> _mainPathExtractionNodes;
+    private readonly List<DmsXtranIntegratedTimeDomainExtractionTreeNode> _mainPathExtractionNodes;
 
-    private readonly List<TreeNode_DmsXtranSecondaryPathTimeDomainExtraction>
+    private readonly List<DmsXtranTimeDomainExtractionTreeNode>
         _secondaryPathTimeDomainExtractionNodes;
 
-    private readonly List<TreeNode_DmsXtranSecondaryPathFrequencyDomainExtraction>
+    private readonly List<DmsXtranFrequencyDomainExtractionTreeNode>
         _secondaryPathFrequencyDomainExtractionNodes;
 
-    private readonly List<TreeNode_DmsXtranSecondaryPathCrestFactorExtractionDataEntity>
+    private readonly List<DmsXtranCrestFactorDataEntityNode>
         _secondaryPathCrestFactorExtractionNodes;
 
-    private readonly List<TreeNode_DmsXtranSecondaryPathDemodulationDataEntity>
+    private readonly List<DmsXtranDemodulationDataEntityNode>
         _secondaryPathDemodulationDataEntityNodes;
 
     public TreeNode_DmsXtranAabProcessingBlock(GraphNode_DmsXtranAabProcessingBlock graphNode,
@@ -43,11 +43,11 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     {
         // Each child list is pre-sized to the count of its configuration collection, since the
         // loops below create exactly one tree node per configuration entry.
-        _mainPathExtractionNodes = new List<TreeNode_DmsXtranIntegratedPathExtraction>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
-        _secondaryPathTimeDomainExtractionNodes = new List<TreeNode_DmsXtranSecondaryPathTimeDomainExtraction>(graphNode.ConfigurationObject.SecondaryPath.TimeDomainExtractions.Count);
-        _secondaryPathFrequencyDomainExtractionNodes = new List<TreeNode_DmsXtranSecondaryPathFrequencyDomainExtraction>(graphNode.ConfigurationObject.SecondaryPath.FrequencyDomainExtractions.Count);
-        _secondaryPathCrestFactorExtractionNodes = new List<TreeNode_DmsXtranSecondaryPathCrestFactorExtractionDataEntity>(graphNode.ConfigurationObject.SecondaryPath.ConditionIndicatorDataEntities.Count);
-        _secondaryPathDemodulationDataEntityNodes = new List<TreeNode_DmsXtranSecondaryPathDemodulationDataEntity>(graphNode.ConfigurationObject.SecondaryPath.DemodulationExtractedDataEntities.Count);
+        _mainPathExtractionNodes = new List<DmsXtranIntegratedTimeDomainExtractionTreeNode>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
+        _secondaryPathTimeDomainExtractionNodes = new List<DmsXtranTimeDomainExtractionTreeNode>(graphNode.ConfigurationObject.SecondaryPath.TimeDomainExtractions.Count);
+        _secondaryPathFrequencyDomainExtractionNodes = new List<DmsXtranFrequencyDomainExtractionTreeNode>(graphNode.ConfigurationObject.SecondaryPath.FrequencyDomainExtractions.Count);
+        _secondaryPathCrestFactorExtractionNodes = new List<DmsXtranCrestFactorDataEntityNode>(graphNode.ConfigurationObject.SecondaryPath.ConditionIndicatorDataEntities.Count);
+        _secondaryPathDemodulationDataEntityNodes = new List<DmsXtranDemodulationDataEntityNode>(graphNode.ConfigurationObject.SecondaryPath.DemodulationExtractedDataEntities.Count);
 
         // Main path extractions
         foreach (var extraction in graphNode.ConfigurationObject.MainPath.Extractions)
@@ -94,7 +94,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     {
         // The type checks are exclusive; if one child type derived from another, it would be
         // caught by the first matching branch and removed from that list only.
-        if (node is TreeNode_DmsXtranIntegratedPathExtraction mainPath)
+        if (node is DmsXtranIntegratedTimeDomainExtractionTreeNode mainPath)
         {
             _mainPathExtractionNodes.Remove(mainPath);
             // Parent is cleared before NotifyChildRemoved, so listeners see a node already
@@ -102,25 +102,25 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
             mainPath.Parent = null;
             NotifyChildRemoved(mainPath);
         }
-        else if (node is TreeNode_DmsXtranSecondaryPathTimeDomainExtraction sectimedomain)
+        else if (node is DmsXtranTimeDomainExtractionTreeNode sectimedomain)
         {
             _secondaryPathTimeDomainExtractionNodes.Remove(sectimedomain);
             sectimedomain.Parent = null;
             NotifyChildRemoved(sectimedomain);
         }
-        else if (node is TreeNode_DmsXtranSecondaryPathFrequencyDomainExtraction secfreqdomain)
+        else if (node is DmsXtranFrequencyDomainExtractionTreeNode secfreqdomain)
         {
             _secondaryPathFrequencyDomainExtractionNodes.Remove(secfreqdomain);
             secfreqdomain.Parent = null;
             NotifyChildRemoved(secfreqdomain);
         }
-        else if (node is TreeNode_DmsXtranSecondaryPathCrestFactorExtractionDataEntity secondPathCrest)
+        else if (node is DmsXtranCrestFactorDataEntityNode secondPathCrest)
         {
             _secondaryPathCrestFactorExtractionNodes.Remove(secondPathCrest);
             secondPathCrest.Parent = null;
             NotifyChildRemoved(secondPathCrest);
         }
-        else if (node is TreeNode_DmsXtranSecondaryPathDemodulationDataEntity secondPathDemodulation)
+        else if (node is DmsXtranDemodulationDataEntityNode secondPathDemodulation)
         {
             _secondaryPathDemodulationDataEntityNodes.Remove(secondPathDemodulation);
             secondPathDemodulation.Parent = null;
@@ -232,7 +232,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
         IWin32Window guiOwner, IConfiguratorTreeNode parentNode, IConfiguratorTreeFactory factory)
     {
         // Create the child node
-        var extraction = TreeNode_DmsXtranIntegratedPathExtraction.CreateNewConfigurationNode(
+        var extraction = DmsXtranIntegratedTimeDomainExtractionTreeNode.CreateNewConfigurationNode(
             Object.MainPath.Extractions,
             sender.DefaultObjectName);
 
@@ -247,13 +247,13 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     /// Shared by construction, create and paste. It appends to the child list without touching the
     /// configuration, so callers must add the object to the block themselves.
     /// </summary>
-    private TreeNode_DmsXtranIntegratedPathExtraction CreateMainPathExtractionTreeNode(DmsXtranIntegratedTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranIntegratedTimeDomainExtractionTreeNode CreateMainPathExtractionTreeNode(DmsXtranIntegratedTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
         // ConfiguratorGraphFactory.GetNode gets the graph node for the object and builds one with
         // the lambda when needed, so one configuration object maps to one graph node.
-        var extractionNode = new TreeNode_DmsXtranIntegratedPathExtraction(
+        var extractionNode = new DmsXtranIntegratedTimeDomainExtractionTreeNode(
             ConfiguratorGraphFactory.GetNode(extraction,
-                e => new GraphNode_DmsXtranIntegratedPathExtraction(e)), factory);
+                e => new XtranIntegratedTimeDomainExtractionGraphNode(e)), factory);
         _mainPathExtractionNodes.Add(extractionNode);
         // Parent is set before NotifyChildAdded, so listeners see a child that is already
         // attached.
@@ -286,7 +286,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
         IWin32Window guiOwner, IConfiguratorTreeNode parentNode, IConfiguratorTreeFactory factory)
     {
         // Create the child node
-        var extraction = TreeNode_DmsXtranSecondaryPathTimeDomainExtraction.CreateNewConfigurationNode(
+        var extraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(
             Object.SecondaryPath.TimeDomainExtractions,
             sender.DefaultObjectName);
 
@@ -301,11 +301,11 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     /// Same contract as the main-path helper: the tree list only; the caller updates
     /// SecondaryPath.TimeDomainExtractions.
     /// </summary>
-    private TreeNode_DmsXtranSecondaryPathTimeDomainExtraction CreateSecondaryPathTimeDomainExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranTimeDomainExtractionTreeNode CreateSecondaryPathTimeDomainExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
-        var extractionNode = new TreeNode_DmsXtranSecondaryPathTimeDomainExtraction(
+        var extractionNode = new DmsXtranTimeDomainExtractionTreeNode(
             ConfiguratorGraphFactory.GetNode(extraction,
-                e => new GraphNode_DmsXtranSecondaryPathTimeDomainExtraction(e)), factory);
+                e => new XtranTimeDomainExtractionGraphNode(e)), factory);
         _secondaryPathTimeDomainExtractionNodes.Add(extractionNode);
         extractionNode.Parent = this;
         NotifyChildAdded(extractionNode);
@@ -336,7 +336,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
         IWin32Window guiOwner, IConfiguratorTreeNode parentNode, IConfiguratorTreeFactory factory)
     {
         // Create the child node
-        var extraction = TreeNode_DmsXtranSecondaryPathFrequencyDomainExtraction.CreateNewConfigurationNode(
+        var extraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(
             Object.SecondaryPath.FrequencyDomainExtractions,
             sender.DefaultObjectName);
 
@@ -351,11 +351,11 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     /// Same contract: the tree list only; the caller updates
     /// SecondaryPath.FrequencyDomainExtractions.
     /// </summary>
-    private TreeNode_DmsXtranSecondaryPathFrequencyDomainExtraction CreateSecondaryPathFrequencyDomainExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranFrequencyDomainExtractionTreeNode CreateSecondaryPathFrequencyDomainExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
-        var extractionNode = new TreeNode_DmsXtranSecondaryPathFrequencyDomainExtraction(
+        var extractionNode = new DmsXtranFrequencyDomainExtractionTreeNode(
             ConfiguratorGraphFactory.GetNode(extraction,
-                e => new GraphNode_DmsXtranSecondaryPathFrequencyDomainExtraction(e)), factory);
+                e => new FrequencyDomainExtractionGraphNode(e)), factory);
         _secondaryPathFrequencyDomainExtractionNodes.Add(extractionNode);
         extractionNode.Parent = this;
         NotifyChildAdded(extractionNode);
@@ -412,12 +412,12 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     /// Tree-list helper for demodulation entities; the caller must already have added the entity to
     /// DemodulationExtractedDataEntities.
     /// </summary>
-    private TreeNode_DmsXtranSecondaryPathDemodulationDataEntity CreateDemodulationDataEntityTreeNode(
+    private DmsXtranDemodulationDataEntityNode CreateDemodulationDataEntityTreeNode(
         DemodulationExtractionScalarDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var dataEntityNode = new TreeNode_DmsXtranSecondaryPathDemodulationDataEntity(
+        var dataEntityNode = new DmsXtranDemodulationDataEntityNode(
             ConfiguratorGraphFactory.GetNode(dataEntity,
-                e => new GraphNode_DmsXtranSecondaryPathDemodulationDataEntity(e)), factory);
+                e => new DemodulationExtractionScalarGraphNode(e)), factory);
         _secondaryPathDemodulationDataEntityNodes.Add(dataEntityNode);
         dataEntityNode.Parent = this;
         NotifyChildAdded(dataEntityNode);
@@ -475,12 +475,12 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     /// Tree-list helper for crest-factor entities; the caller must already have added the entity to
     /// ConditionIndicatorDataEntities.
     /// </summary>
-    private TreeNode_DmsXtranSecondaryPathCrestFactorExtractionDataEntity CreateCrestFactorDataEntityTreeNode(
+    private DmsXtranCrestFactorDataEntityNode CreateCrestFactorDataEntityTreeNode(
         DemodulationCrestFactorDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var dataEntityNode = new TreeNode_DmsXtranSecondaryPathCrestFactorExtractionDataEntity(
+        var dataEntityNode = new DmsXtranCrestFactorDataEntityNode(
             ConfiguratorGraphFactory.GetNode(dataEntity,
-                e => new GraphNode_DmsXtranSecondaryPathCrestFactorExtractionDataEntity(e)), factory);
+                e => new DemodulationCrestFactorDataEntityNode(e)), factory);
         _secondaryPathCrestFactorExtractionNodes.Add(dataEntityNode);
         dataEntityNode.Parent = this;
         NotifyChildAdded(dataEntityNode);
