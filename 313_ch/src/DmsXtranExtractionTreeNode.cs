@@ -21,7 +21,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	/// Every entity node here has its Parent set to this node; the list order is the order children
 	/// are returned.
 	/// </summary>
-	private readonly List<DmsXtranDataEntityTreeNode> m_entityNodes;
+	private readonly List<DmsXtranEntityTreeNodeBase> m_entityNodes;
 
 	/// <summary>
 	/// Derived classes add a small offset to this value, so a frequency domain extraction under a
@@ -55,7 +55,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	{
 		// The capacity comes from the current entity count, cast to int because Count is not an
 		// int here.
-		m_entityNodes = new List<DmsXtranDataEntityTreeNode>((int)graphNode.ConfigurationObject.DataEntities.Count);
+		m_entityNodes = new List<DmsXtranEntityTreeNodeBase>((int)graphNode.ConfigurationObject.DataEntities.Count);
 		// Each existing entity gets a tree node in collection order; the configuration object is
 		// not modified here.
 		foreach (DmsXtranStaticDataEntity item in (IEnumerable<DmsXtranStaticDataEntity>)graphNode.ConfigurationObject.DataEntities)

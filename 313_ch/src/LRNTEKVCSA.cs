@@ -15,9 +15,9 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Tree node for a narrowband processing block. Its children are one node per frequency-domain
 /// extraction in the block's main path, kept in the same order as that list.
 /// </summary>
-internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, DmsXtranNbProcessingBlock, DmsXtranProcessingBlocksTreeNode>, LRNTEKVCSD
+internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, DmsXtranNbProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
 {
-    private readonly List<LRNTEKVCRG> m_mainPathExtractionNodes;
+    private readonly List<DmsXtranFrequencyDomainExtractionTreeNode> m_mainPathExtractionNodes;
 
     public override int SortIndex
     {
@@ -29,7 +29,7 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, Dms
     {
         // Capacity matches the extraction count because the loop below adds exactly one child per
         // existing extraction.
-        m_mainPathExtractionNodes = new List<LRNTEKVCRG>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
+        m_mainPathExtractionNodes = new List<DmsXtranFrequencyDomainExtractionTreeNode>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
 
         foreach (var extraction in graphNode.ConfigurationObject.MainPath.Extractions)
         {
@@ -39,7 +39,7 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, Dms
 
     public override void RemoveChildNode(IHierarchicalTreeNode node)
     {
-        var extractionNode = node as LRNTEKVCRG;
+        var extractionNode = node as DmsXtranFrequencyDomainExtractionTreeNode;
 
         if (extractionNode != null)
         {
@@ -97,17 +97,17 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, Dms
     {
         // The default name is passed together with the existing extractions, so the new one can be
         // created relative to its siblings.
-        var extraction = LRNTEKVCRG.CreateNewConfigurationNode(Object.MainPath.Extractions, sender.DefaultObjectName);
+        var extraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(Object.MainPath.Extractions, sender.DefaultObjectName);
 
         Object.MainPath.Extractions.Add(extraction);
         return CreateMainPathExtractionTreeNode(extraction, factory);
     }
 
-    private LRNTEKVCRG CreateMainPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranFrequencyDomainExtractionTreeNode CreateMainPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
         // Shared creation path for the constructor, new and paste. The graph node comes from the
         // factory, which may hand back an existing node for the same extraction.
-        var node = new LRNTEKVCRG(ConfiguratorGraphFactory.GetNode(extraction, e => new LRNTEKVCUI(e)), factory);
+        var node = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new FrequencyDomainExtractionGraphNode(e)), factory);
 
         m_mainPathExtractionNodes.Add(node);
         // Parent is set before the add notification, so listeners already see a fully attached

@@ -11,9 +11,9 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Tree node for a position processing block, which has at most one extraction and so at most one
 /// child.
 /// </summary>
-internal class LRNTEKVCSB : HierarchicalTreeNode<PositionProcessingBlockGraphNode, DmsXtranPositionProcessingBlock, DmsXtranProcessingBlocksTreeNode>, LRNTEKVCSD
+internal class LRNTEKVCSB : HierarchicalTreeNode<PositionProcessingBlockGraphNode, DmsXtranPositionProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
 {
-    private readonly LRNTEKVCRI m_extractionNode;
+    private readonly XtranPositionExtractionTreeNode m_extractionNode;
 
     public override int SortIndex
     {
@@ -27,7 +27,7 @@ internal class LRNTEKVCSB : HierarchicalTreeNode<PositionProcessingBlockGraphNod
         // instead.
         if (graphNode.ConfigurationObject.Extraction != null)
         {
-            m_extractionNode = new LRNTEKVCRI(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, e => new LRNTEKVCUK(e)), factory)
+            m_extractionNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, e => new XtranPositionExtractionGraphNode(e)), factory)
             {
                 Parent = this
             };

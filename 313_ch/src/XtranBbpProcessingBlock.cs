@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// private nested property class that reads and writes straight through to the wrapped server
 /// block, so this class holds no copy of the values.
 /// </summary>
-class XtranBbpProcessingBlock : BaseXtranProcessingBlock<DmsXtranBbpProcessingBlock>
+class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProcessingBlock>
 {
     /// <summary>
     /// Tied to the server model's property name through nameof, so renaming InputChannel there

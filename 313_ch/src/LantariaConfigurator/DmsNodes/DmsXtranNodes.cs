@@ -457,7 +457,7 @@ class DmsXtranTachoInputChannelTreeNode
 /// </summary>
 class DmsXtranAdvLgFunctionTreeNode
   : HierarchicalTreeNode
-    <XtranAdvancedLogicalFunctionGraphNode, DmsXtranAdvancedLogicalFunction, DmsAllXtranFunctionsTreeNode>
+    <XtranAdvancedLogicalFunctionGraphNode, DmsXtranAdvancedLogicalFunction, DmsXtranLogicalFunctionsTreeNode>
 {
   #region Constructors
 
@@ -508,7 +508,7 @@ class DmsXtranAdvLgFunctionTreeNode
 /// </summary>
 class DmsXtranBasicLogFunctionTreeNode
   : HierarchicalTreeNode
-    <XtranBasicLogicalFunctionGraphNode, DmsXtranBasicLogicalFunction, DmsAllXtranFunctionsTreeNode>
+    <XtranBasicLogicalFunctionGraphNode, DmsXtranBasicLogicalFunction, DmsXtranLogicalFunctionsTreeNode>
 {
   #region Constructors
 

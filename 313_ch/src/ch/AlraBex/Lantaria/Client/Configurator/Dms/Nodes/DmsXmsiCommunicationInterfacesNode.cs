@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
                 return;
             }
 
-            DmsXmsiGooseInterfaceNode gooseInterfaceNode = node as DmsXmsiGooseInterfaceNode;
+            DmsXmsiGooseInterfaceTreeNode gooseInterfaceNode = node as DmsXmsiGooseInterfaceTreeNode;
             if (gooseInterfaceNode != null)
             {
                 _communicationInterfaceNodes.Remove(gooseInterfaceNode);
@@ -358,10 +358,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
             return modbusPortNode;
         }
 
-        private DmsXmsiGooseInterfaceNode CreateGooseInterfaceTreeNode(DmsXmsiGooseInterface gooseInterface,
+        private DmsXmsiGooseInterfaceTreeNode CreateGooseInterfaceTreeNode(DmsXmsiGooseInterface gooseInterface,
                                              IConfiguratorTreeFactory factory)
         {
-            var gooseInterfaceNode = new DmsXmsiGooseInterfaceNode(ConfiguratorGraphFactory.GetNode(gooseInterface, e => new DmsXmsiGooseInterfaceGraphNode(e)),
+            var gooseInterfaceNode = new DmsXmsiGooseInterfaceTreeNode(ConfiguratorGraphFactory.GetNode(gooseInterface, e => new DmsXmsiGooseInterfaceGraphNode(e)),
                                                      factory);
             _communicationInterfaceNodes.Add(gooseInterfaceNode);
             gooseInterfaceNode.Parent = this;

@@ -13,20 +13,20 @@ using System.Linq;
 using System.Windows.Forms;
 using Resources = ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Core.DmsExtraction;
-internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbpProcessingBlockMasterNode, DmsXtranBbpProcessingBlock, HierarchicalTreeNode>, IDmsXtranBbpProcessingBlockNode
+internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpProcessingBlock, DmsXtranBbpProcessingBlock, HierarchicalTreeNode>, IDmsXtranBbpProcessingBlockNode
 {
-    private readonly List<DmsXtranExtractionNode> m_mainPathExtractionNodes;
-    private readonly List<DmsXtranExtractionNode> m_secondaryPathTimeDomainExtractionNodes;
-    private readonly List<DmsXtranOrderNode> m_secondaryPathFrequencyDomainExtractionNodes;
+    private readonly List<DmsXtranTimeDomainExtractionTreeNode> m_mainPathExtractionNodes;
+    private readonly List<DmsXtranTimeDomainExtractionTreeNode> m_secondaryPathTimeDomainExtractionNodes;
+    private readonly List<DmsXtranFrequencyDomainExtractionTreeNode> m_secondaryPathFrequencyDomainExtractionNodes;
     public override int SortIndex => 2;
-    public DmsXtranBbpProcessingBlockNode(DmsXtranBbpProcessingBlockMasterNode graphNode, IConfiguratorTreeFactory factory)
+    public DmsXtranBbpProcessingBlockNode(XtranBbpProcessingBlock graphNode, IConfiguratorTreeFactory factory)
         : base(graphNode, ConfigurationView.Hardware, factory)
     {
         // The lists are pre-sized from the configuration counts. The constructor only builds tree
         // nodes for extractions that already exist and adds nothing to the configuration.
-        m_mainPathExtractionNodes = new List<DmsXtranExtractionNode>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
-        m_secondaryPathTimeDomainExtractionNodes = new List<DmsXtranExtractionNode>(graphNode.ConfigurationObject.SecondaryPath.TimeDomainExtractions.Count);
-        m_secondaryPathFrequencyDomainExtractionNodes = new List<DmsXtranOrderNode>(graphNode.ConfigurationObject.SecondaryPath.FrequencyDomainExtractions.Count);
+        m_mainPathExtractionNodes = new List<DmsXtranTimeDomainExtractionTreeNode>(graphNode.ConfigurationObject.MainPath.Extractions.Count);
+        m_secondaryPathTimeDomainExtractionNodes = new List<DmsXtranTimeDomainExtractionTreeNode>(graphNode.ConfigurationObject.SecondaryPath.TimeDomainExtractions.Count);
+        m_secondaryPathFrequencyDomainExtractionNodes = new List<DmsXtranFrequencyDomainExtractionTreeNode>(graphNode.ConfigurationObject.SecondaryPath.FrequencyDomainExtractions.Count);
         foreach (DmsXtranTimeDomainExtraction extraction in graphNode.ConfigurationObject.MainPath.Extractions)
         {
             CreateMainPathExtractionTreeNode(extraction, factory);
@@ -44,7 +44,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbp
     {
         // Only the tree node is detached here; the extraction stays in the configuration object's
         // collections.
-        if (node is DmsXtranExtractionNode item)
+        if (node is DmsXtranTimeDomainExtractionTreeNode item)
         {
             // A time-domain node may sit in either list, so it is removed from both. List.Remove
             // returns false when the item is absent, so trying both lists is harmless.
@@ -57,7 +57,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbp
             return;
         }
         // Any other node type is ignored without an error.
-        if (node is DmsXtranOrderNode item2)
+        if (node is DmsXtranFrequencyDomainExtractionTreeNode item2)
         {
             m_secondaryPathFrequencyDomainExtractionNodes.Remove(item2);
             item2.Parent = null;
@@ -113,16 +113,16 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbp
     {
         // The new extraction is created against the existing main-path collection, with the
         // action's default name, before it is added to that collection.
-        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranExtractionNode.CreateNewConfigurationNode(base.Object.MainPath.Extractions, sender.DefaultObjectName);
+        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.MainPath.Extractions, sender.DefaultObjectName);
         base.Object.MainPath.Extractions.Add(dmsXtranTimeDomainExtraction);
         return CreateMainPathExtractionTreeNode(dmsXtranTimeDomainExtraction, factory);
     }
-    private DmsXtranExtractionNode CreateMainPathExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranTimeDomainExtractionTreeNode CreateMainPathExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
         // ConfiguratorGraphFactory.GetNode is given a factory lambda for a
         // DmsXtranExtractionMasterNode. The same builder is used for the secondary time-domain
         // path; only the target list differs.
-        DmsXtranExtractionNode dmsXtranExtractionNode = new DmsXtranExtractionNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new DmsXtranExtractionMasterNode(e)), factory);
+        DmsXtranTimeDomainExtractionTreeNode dmsXtranExtractionNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new DmsXtranExtractionMasterNode(e)), factory);
         m_mainPathExtractionNodes.Add(dmsXtranExtractionNode);
         // The node is added to the list and linked to its parent before NotifyChildAdded, so
         // listeners that walk the children or the parent find it in place.
@@ -143,13 +143,13 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbp
     {
         // The new extraction is created against the secondary time-domain collection, not the main
         // path.
-        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranExtractionNode.CreateNewConfigurationNode(base.Object.SecondaryPath.TimeDomainExtractions, sender.DefaultObjectName);
+        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.SecondaryPath.TimeDomainExtractions, sender.DefaultObjectName);
         base.Object.SecondaryPath.TimeDomainExtractions.Add(dmsXtranTimeDomainExtraction);
         return CreateSecondaryPathTimeDomainExtractionTreeNode(dmsXtranTimeDomainExtraction, factory);
     }
-    private DmsXtranExtractionNode CreateSecondaryPathTimeDomainExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranTimeDomainExtractionTreeNode CreateSecondaryPathTimeDomainExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
-        DmsXtranExtractionNode dmsXtranExtractionNode = new DmsXtranExtractionNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new DmsXtranExtractionMasterNode(e)), factory);
+        DmsXtranTimeDomainExtractionTreeNode dmsXtranExtractionNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new DmsXtranExtractionMasterNode(e)), factory);
         m_secondaryPathTimeDomainExtractionNodes.Add(dmsXtranExtractionNode);
         dmsXtranExtractionNode.Parent = this;
         NotifyChildAdded(dmsXtranExtractionNode);
@@ -166,17 +166,17 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<DmsXtranBbp
     }
     private IConfiguratorTreeNode CreateSecondaryPathFrequencyDomainExtraction(NewChildTreeNodeAction sender, IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory)
     {
-        // Frequency-domain extractions are created through DmsXtranOrderNode and shown as order
+        // Frequency-domain extractions are created through DmsXtranFrequencyDomainExtractionTreeNode and shown as order
         // nodes.
-        DmsXtranFrequencyDomainExtraction dmsXtranFrequencyDomainExtraction = DmsXtranOrderNode.CreateNewConfigurationNode(base.Object.SecondaryPath.FrequencyDomainExtractions, sender.DefaultObjectName);
+        DmsXtranFrequencyDomainExtraction dmsXtranFrequencyDomainExtraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.SecondaryPath.FrequencyDomainExtractions, sender.DefaultObjectName);
         base.Object.SecondaryPath.FrequencyDomainExtractions.Add(dmsXtranFrequencyDomainExtraction);
         return CreateSecondaryPathFrequencyDomainExtractionTreeNode(dmsXtranFrequencyDomainExtraction, factory);
     }
-    private DmsXtranOrderNode CreateSecondaryPathFrequencyDomainExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
+    private DmsXtranFrequencyDomainExtractionTreeNode CreateSecondaryPathFrequencyDomainExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
         // This is the only builder that fills the frequency-domain list. RemoveChildNode clears
-        // these nodes through the DmsXtranOrderNode branch.
-        DmsXtranOrderNode dmsXtranOrderNode = new DmsXtranOrderNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranFrequencyDomainExtraction e) => new DmsXtranOrderMasterNode(e)), factory);
+        // these nodes through the DmsXtranFrequencyDomainExtractionTreeNode branch.
+        DmsXtranFrequencyDomainExtractionTreeNode dmsXtranOrderNode = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranFrequencyDomainExtraction e) => new DmsXtranOrderMasterNode(e)), factory);
         m_secondaryPathFrequencyDomainExtractionNodes.Add(dmsXtranOrderNode);
         dmsXtranOrderNode.Parent = this;
         NotifyChildAdded(dmsXtranOrderNode);

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// This tree node groups the processing blocks of a Xtran module. It holds one child tree node
     /// per block and offers New and Paste actions for each block kind.
     /// </summary>
-    internal class DmsXtranProcessingBlocksTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranGraphNode>
+    internal class DmsXtranProcessingBlocksTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
     {
         # region Fields
 
@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// appends to it and RemoveChildNode takes from it, so its order is the order in which
         /// nodes were added.
         /// </summary>
-        private readonly List<DmsXtranBaseProcessingBlockTreeNode> m_processingBlockNodes;
+        private readonly List<IDmsXtranProcessingBlockNode> m_processingBlockNodes;
         private readonly XtranModuleGraphNode m_graphNode;
 
         # endregion
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
             // The list is sized from the count of user blocks read before the loop. The loop then
             // adds exactly one node per block through the Create helpers.
-            m_processingBlockNodes = new List<DmsXtranBaseProcessingBlockTreeNode>(
+            m_processingBlockNodes = new List<IDmsXtranProcessingBlockNode>(
                                         graphNode.ConfigurationObject.UserProcessingBlocks.Count());
 
             // Each block becomes a tree node through the helper for its concrete type. The type
@@ -199,11 +199,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
                 node.Parent = null;
                 this.NotifyChildRemoved((LRNTEKVCSA)node);
             }
-            else if (node is DmsXtranBbpProcessingBlockTreeNode)
+            else if (node is DmsXtranBbpProcessingBlockNode)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranBbpProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((DmsXtranBbpProcessingBlockNode)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranBbpProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((DmsXtranBbpProcessingBlockNode)node);
             }
             else if (node is DmsXtranDualShaftRelativeProcessingBlockTreeNode)
             {
@@ -500,12 +500,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreateBbpProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private DmsXtranBbpProcessingBlockTreeNode CreateBbpProcessingBlockTreeNode(
+        private DmsXtranBbpProcessingBlockNode CreateBbpProcessingBlockTreeNode(
             DmsXtranBbpProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranBbpProcessingBlockTreeNode procblockNode =
-                new DmsXtranBbpProcessingBlockTreeNode(
+            DmsXtranBbpProcessingBlockNode procblockNode =
+                new DmsXtranBbpProcessingBlockNode(
                     ConfiguratorGraphFactory.GetNode<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranBbpProcessingBlockGraphNode(e)), factory);

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.DualShaftRelativePro
 /// kind and keeps those lists in step with the block's entity collections and with the tree's child
 /// notifications.
 /// </summary>
-internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<DualShaftRelativeProcessingBlockGraphNode, DmsXtranDualShaftRelativeProcessingBlock, ProcessingBlockParentTreeNode>, IProcessingBlockTreeNode
+internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<DualShaftRelativeProcessingBlockGraphNode, DmsXtranDualShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IProcessingBlockTreeNode
 {
     public override int SortIndex => 5;
 

@@ -1,0 +1,8 @@
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
+{
+    internal interface ILayoutChildTreeNode : IHierarchicalTreeNode
+    {
+    }
+}
