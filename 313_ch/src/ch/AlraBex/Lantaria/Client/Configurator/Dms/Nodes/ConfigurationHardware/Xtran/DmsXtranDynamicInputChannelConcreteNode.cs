@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// come from the channel layout provider.
 /// </summary>
 internal class DmsXtranDynamicInputChannelConcreteNode :
-    HierarchicalTreeNode<XtranDynamicInputChannelGraphNode, DmsXtranDynamicInputChannel, DmsXtranChannelConfigurationNodeBase.LayoutChildNodesProvider>,
+    HierarchicalTreeNode<XtranDynamicInputChannelGraphNode, DmsXtranDynamicInputChannel, DmsXtranInputChannelsTreeNode>,
     ILayoutChildTreeNode
 {
     protected override bool UseOldNameBinding => true;

@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     /// <summary>
     ///   Represents a GraphNode class for the DmsXtranFixedLimitsAlarm entity type
     /// </summary>
-    internal class DmsXtranFixedLimitsAlarmNode : DmsXtranAlarm<DmsXtranFixedLimitsAlarm>
+    internal class DmsXtranFixedLimitsAlarmNode : LRNTEKVCTP<DmsXtranFixedLimitsAlarm>
     {
         #region Constructors
 
@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     /// <summary>
     ///   Represents a GraphNode class for the DmsXtranFrequencyFixedLimitsAlarm entity type
     /// </summary>
-    internal class DmsXtranFrequencyFixedLimitsAlarmNode : DmsXtranAlarm<DmsXtranFrequencyFixedLimitsAlarm>
+    internal class DmsXtranFrequencyFixedLimitsAlarmNode : LRNTEKVCTP<DmsXtranFrequencyFixedLimitsAlarm>
     {
         #region Constructors
 
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     /// <summary>
     ///   Represents a GraphNode class for the DmsXtranPhaseFixedLimitsAlarm entity type
     /// </summary>
-    internal class DmsXtranPhaseFixedLimitsAlarmNode : DmsXtranAlarm<DmsXtranPhaseFixedLimitsAlarm>
+    internal class DmsXtranPhaseFixedLimitsAlarmNode : LRNTEKVCTP<DmsXtranPhaseFixedLimitsAlarm>
     {
         #region Constructors
 
