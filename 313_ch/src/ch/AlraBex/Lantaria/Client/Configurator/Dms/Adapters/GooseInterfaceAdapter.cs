@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Regist
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
-	using DataMappings;
 	using ch.AlraBex.Lantaria.Configuration.Dms;
 	using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 	using CommunicationInterfaceBase;

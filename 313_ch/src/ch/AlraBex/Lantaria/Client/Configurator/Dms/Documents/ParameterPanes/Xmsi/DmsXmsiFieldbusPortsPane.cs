@@ -3,6 +3,8 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
+using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.PortInformation.Base;
+using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.PortInformation.Factories;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xmsi
 {
@@ -11,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
     {
         #region Members
 
-        private readonly BindingList<PortInfo> _portInfos;
+        private readonly BindingList<PortInfoBase> _portInfos;
 
         #endregion
 
@@ -20,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         public DmsXmsiFieldbusPortsPane()
         {
             InitializeComponent();
-            _portInfos = new BindingList<PortInfo>();
+            _portInfos = new BindingList<PortInfoBase>();
             // The grid stays bound to this instance; refill it rather than replace it.
             m_gridControl.DataSource = _portInfos;
         }
@@ -40,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Order follows the localized type name, so it changes with UI language.
             foreach (var port in GetObject<DmsXmsiModule>().CommunicationInterfaces.OfType<DmsXmsiPort>().OrderBy(x => x.PortType.ToLocalizedString()))
             {
-                _portInfos.Add(PortInfo.CreatePortInfo(port));
+                _portInfos.Add(PortInfoFactory.CreatePortInfo(port));
             }
             m_gridView.BestFitColumns();
         }
