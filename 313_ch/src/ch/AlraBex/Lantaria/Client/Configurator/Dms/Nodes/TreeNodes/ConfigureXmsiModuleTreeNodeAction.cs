@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes;
 /// <summary>
 /// Tree action that opens the configuration push for the Xmsi module selected in the tree.
 /// </summary>
-internal class ConfigureXmsiModuleTreeNodeAction : BaseConfiguratorTreeNodeAction
+internal class ConfigureXmsiModuleTreeNodeAction : ConfigureModuleTreeNodeAction
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("Ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.ConfigureIXDmesModuleTreeNodeAction");
 

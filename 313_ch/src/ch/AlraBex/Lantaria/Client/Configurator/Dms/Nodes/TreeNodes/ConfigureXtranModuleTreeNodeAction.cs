@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes;
 /// <summary>
 /// Tree action that opens the configuration push for the Xtran module selected in the tree.
 /// </summary>
-internal class ConfigureXtranModuleTreeNodeAction : BaseConfiguratorTreeNodeAction
+internal class ConfigureXtranModuleTreeNodeAction : ConfigureModuleTreeNodeAction
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("Ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.ConfigureIXDnmesModuleTreeNodeAction");
 
