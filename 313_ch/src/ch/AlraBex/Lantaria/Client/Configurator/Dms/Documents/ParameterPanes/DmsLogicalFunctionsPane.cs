@@ -29,6 +29,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
 
         #endregion
 
+        internal virtual IEnumerable<DmsLogicalFunction> GetLogicalFunctions()
+        {
+            return Enumerable.Empty<DmsLogicalFunction>();
+        }
+
         #region ParameterBasePane implementation
 
         protected override void RegisterControls()
