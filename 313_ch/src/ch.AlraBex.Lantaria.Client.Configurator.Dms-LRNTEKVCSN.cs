@@ -14,7 +14,7 @@ using System.Xml.Linq;
 /// Binds the generic connection base to the Xmsi module, supplying its message factory, node
 /// discovery, port, configuration writer and validator.
 /// </summary>
-internal class XmsiModuleDeviceConnection : LRNTEKVCSH<DmsXmsiModule> {
+internal class XmsiModuleDeviceConnection : ConfigureModuleTreeNodeActionBase<DmsXmsiModule> {
     public XmsiModuleDeviceConnection(DmsXmsiModule module)
       : base(module) {
     }

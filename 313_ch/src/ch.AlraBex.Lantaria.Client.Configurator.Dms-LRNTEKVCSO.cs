@@ -8,7 +8,7 @@ using System.Xml.Linq;
 /// Writes and validates configuration files for Xmsi modules, deferring both to
 /// XmsiDeviceConfiguration.
 /// </summary>
-internal class XmsiModuleConfigurationWriter : LRNTEKVCSI<DmsXmsiModule> {
+internal class XmsiModuleConfigurationWriter : ExportDeviceConfigurationTreeNodeAction<DmsXmsiModule> {
     public XmsiModuleConfigurationWriter()
       : base(LRNTEKVCVX.VDGRVXICIY(45414)) {
     }

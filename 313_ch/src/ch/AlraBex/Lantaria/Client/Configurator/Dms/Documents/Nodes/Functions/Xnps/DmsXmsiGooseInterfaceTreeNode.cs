@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 	/// Tree node for the GOOSE interface under the Hardware view; it shows one parameter pane and
 	/// never has children or actions.
 	/// </summary>
-	internal class DmsXmsiGooseInterfaceTreeNode : HierarchicalTreeNode<GraphGooseInterface, DmsXmsiGooseInterface, LRNTEKVCSV> {
+	internal class DmsXmsiGooseInterfaceTreeNode : HierarchicalTreeNode<GraphGooseInterface, DmsXmsiGooseInterface, DmsXmsiCommunicationInterfacesNode> {
 		public override int SortIndex { get { return 3; } }
 
 		public DmsXmsiGooseInterfaceTreeNode(GraphGooseInterface graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory) {
