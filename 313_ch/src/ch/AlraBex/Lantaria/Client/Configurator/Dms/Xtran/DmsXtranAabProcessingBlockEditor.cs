@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran
   /// settings refresh when another one changes. Adding a setting takes a key, a property class and
   /// a RegisterProperty call; the dependency line is needed only if the setting must refresh.
   /// </summary>
-  internal class DmsXtranAabProcessingBlockEditor : ConfiguratorGraphNodeAdvancedEditorBase<DmsXtranAabProcessingBlock>
+  internal class DmsXtranAabProcessingBlockEditor : DmsXtranProcessingBlockGraphNode<DmsXtranAabProcessingBlock>
   {
     /// <summary>
     /// These strings are the binding keys passed to each property's base constructor and to

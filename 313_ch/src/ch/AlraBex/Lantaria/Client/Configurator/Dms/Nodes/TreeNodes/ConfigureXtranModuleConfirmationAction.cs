@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes;
 /// Writes and validates the module's device configuration for a confirmation step, using the same
 /// serializer and validator as the Xtran push.
 /// </summary>
-internal class ConfigureXtranModuleConfirmationAction : ConfigureConfirmationActionBase<DmsXtranModule>
+internal class ConfigureXtranModuleConfirmationAction : ExportDeviceConfigurationTreeNodeAction<DmsXtranModule>
 {
     public ConfigureXtranModuleConfirmationAction()
         : base("Ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.ConfigureIXDnmesModuleTreeNodeConfirmationActionBase")

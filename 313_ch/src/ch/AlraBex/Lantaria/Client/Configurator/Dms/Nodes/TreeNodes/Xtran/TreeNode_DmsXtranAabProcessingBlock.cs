@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Demodulation.Configuration;
+using ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran;
 
@@ -21,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran;
 /// each list in step with the matching collection on the block's configuration object.
 /// </summary>
 internal class TreeNode_DmsXtranAabProcessingBlock :
-    HierarchicalTreeNode<GraphNode_DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlock, HierarchicalTreeNode>,
+    HierarchicalTreeNode<DmsXtranAabProcessingBlockEditor, DmsXtranAabProcessingBlock, HierarchicalTreeNode>,
     ITreeNode_DmsXtranAabProcessingBlock
 {
     private readonly List<DmsXtranIntegratedTimeDomainExtractionTreeNode> _mainPathExtractionNodes;
@@ -38,7 +39,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
     private readonly List<DmsXtranDemodulationDataEntityNode>
         _secondaryPathDemodulationDataEntityNodes;
 
-    public TreeNode_DmsXtranAabProcessingBlock(GraphNode_DmsXtranAabProcessingBlock graphNode,
+    public TreeNode_DmsXtranAabProcessingBlock(DmsXtranAabProcessingBlockEditor graphNode,
         IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
     {
         // Each child list is pre-sized to the count of its configuration collection, since the
