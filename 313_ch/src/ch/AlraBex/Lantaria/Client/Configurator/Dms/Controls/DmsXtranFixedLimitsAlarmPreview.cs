@@ -13,6 +13,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using DevExpress.Utils;
+using DevExpress.XtraCharts;
 
 /// <summary>
 /// Preview chart of an alarm's plus and minus alarm and danger limits. It uses one step-line series
