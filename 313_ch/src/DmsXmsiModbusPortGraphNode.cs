@@ -49,13 +49,13 @@ internal class DmsXmsiModbusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsiMo
 		base.RegisterDependencies();
 		// Links two property names so that a change to the first also updates the second wherever
 		// it is bound.
-		RegisterDependency(EncodedStrings.Decode(52387), EncodedStrings.Decode(52487));
+		RegisterDependency(StringTable.Get(52387), StringTable.Get(52487));
 	}
 
 	private class SlaveIdProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModbusPort, int>
 	{
 		public SlaveIdProperty(BaseConfiguratorGraphNode<DmsXmsiModbusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(51209))
+			: base(graphNode, StringTable.Get(51209))
 		{
 		}
 
@@ -77,7 +77,7 @@ internal class DmsXmsiModbusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsiMo
 	private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModbusPort, bool>
 	{
 		public IsDisabledProperty(BaseConfiguratorGraphNode<DmsXmsiModbusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52875))
+			: base(graphNode, StringTable.Get(52875))
 		{
 		}
 
@@ -95,7 +95,7 @@ internal class DmsXmsiModbusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsiMo
 	private class BaudRateProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModbusPort, DmsXmsiModbusPortBaudRate>
 	{
 		public BaudRateProperty(BaseConfiguratorGraphNode<DmsXmsiModbusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52964))
+			: base(graphNode, StringTable.Get(52964))
 		{
 		}
 
@@ -113,7 +113,7 @@ internal class DmsXmsiModbusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsiMo
 	private class PortIdProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModbusPort, int>
 	{
 		public PortIdProperty(BaseConfiguratorGraphNode<DmsXmsiModbusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52940))
+			: base(graphNode, StringTable.Get(52940))
 		{
 		}
 

@@ -63,7 +63,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 	private class SerialNumberProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModule, string>
 	{
 		public SerialNumberProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53162))
+			: base(graphNode, StringTable.Get(53162))
 		{
 		}
 
@@ -81,7 +81,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 	private class HostNameOrAddressProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModule, string>
 	{
 		public HostNameOrAddressProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53242))
+			: base(graphNode, StringTable.Get(53242))
 		{
 		}
 
@@ -99,7 +99,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 	private class ConnectionModeProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModule, ConnectionMode>
 	{
 		public ConnectionModeProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53228))
+			: base(graphNode, StringTable.Get(53228))
 		{
 		}
 
@@ -123,7 +123,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 		private readonly EventHandler<RedundancyEnabledProperty, EventArgs<bool>> m_redundancyStateChanged;
 
 		public RedundancyEnabledProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode, EventHandler<RedundancyEnabledProperty, EventArgs<bool>> redundancyStateChangedHandler)
-			: base(graphNode, EncodedStrings.Decode(53074))
+			: base(graphNode, StringTable.Get(53074))
 		{
 			m_redundancyStateChanged = redundancyStateChangedHandler;
 		}
@@ -151,7 +151,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 	private class RedundancyPrimaryModuleProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModule, DmsXmsiModule>
 	{
 		public RedundancyPrimaryModuleProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode)
-			: base(graphNode, EncodedStrings.Decode(51829))
+			: base(graphNode, StringTable.Get(51829))
 		{
 		}
 
@@ -169,7 +169,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 	private class RedundancyPrimaryModuleProfibusPort1BusAddressProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModule, int>
 	{
 		public RedundancyPrimaryModuleProfibusPort1BusAddressProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode)
-			: base(graphNode, EncodedStrings.Decode(62766))
+			: base(graphNode, StringTable.Get(62766))
 		{
 		}
 
@@ -187,7 +187,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 	private class RedundancyPrimaryModuleProfibusPort0BusAddressProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiModule, int>
 	{
 		public RedundancyPrimaryModuleProfibusPort0BusAddressProperty(BaseConfiguratorGraphNode<DmsXmsiModule> graphNode)
-			: base(graphNode, EncodedStrings.Decode(62845))
+			: base(graphNode, StringTable.Get(62845))
 		{
 		}
 

@@ -42,13 +42,13 @@ internal class DmsXmsiProfibusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsi
 		base.RegisterDependencies();
 		// Registers a dependency between two property names so dependent values refresh when the
 		// source changes.
-		RegisterDependency(EncodedStrings.Decode(52931), EncodedStrings.Decode(53043));
+		RegisterDependency(StringTable.Get(52931), StringTable.Get(53043));
 	}
 
 	private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiProfibusPort, bool>
 	{
 		public IsDisabledProperty(BaseConfiguratorGraphNode<DmsXmsiProfibusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53038))
+			: base(graphNode, StringTable.Get(53038))
 		{
 		}
 
@@ -66,7 +66,7 @@ internal class DmsXmsiProfibusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsi
 	private class BaudRateProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiProfibusPort, DmsXmsiProfibusPortBaudRate>
 	{
 		public BaudRateProperty(BaseConfiguratorGraphNode<DmsXmsiProfibusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53017))
+			: base(graphNode, StringTable.Get(53017))
 		{
 		}
 
@@ -84,7 +84,7 @@ internal class DmsXmsiProfibusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsi
 	private class PortIdProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiProfibusPort, int>
 	{
 		public PortIdProperty(BaseConfiguratorGraphNode<DmsXmsiProfibusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52993))
+			: base(graphNode, StringTable.Get(52993))
 		{
 		}
 
@@ -102,7 +102,7 @@ internal class DmsXmsiProfibusPortGraphNode : ConfigurationNodeGraphNode<DmsXmsi
 	private class BusAddressProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiProfibusPort, int>
 	{
 		public BusAddressProperty(BaseConfiguratorGraphNode<DmsXmsiProfibusPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53112))
+			: base(graphNode, StringTable.Get(53112))
 		{
 		}
 

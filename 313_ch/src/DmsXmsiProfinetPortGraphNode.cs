@@ -26,13 +26,13 @@ internal class DmsXmsiProfinetPortGraphNode : ConfigurationNodeGraphNode<DmsXmsi
 	protected override void RegisterDependencies()
 	{
 		base.RegisterDependencies();
-		RegisterDependency(EncodedStrings.Decode(53090), EncodedStrings.Decode(53060));
+		RegisterDependency(StringTable.Get(53090), StringTable.Get(53060));
 	}
 
 	private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<DmsXmsiProfinetPort, bool>
 	{
 		public IsDisabledProperty(BaseConfiguratorGraphNode<DmsXmsiProfinetPort> graphNode)
-			: base(graphNode, EncodedStrings.Decode(53183))
+			: base(graphNode, StringTable.Get(53183))
 		{
 		}
 

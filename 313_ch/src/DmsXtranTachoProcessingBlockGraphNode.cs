@@ -34,7 +34,7 @@ internal class DmsXtranTachoProcessingBlockGraphNode : DmsXtranProcessingBlockGr
 		base.RegisterDependencies();
 		// Declares that one registered property depends on another, so editing the source property
 		// also refreshes the dependent one in bound views.
-		RegisterDependency(EncodedStrings.Decode(52338), EncodedStrings.Decode(52322));
+		RegisterDependency(StringTable.Get(52338), StringTable.Get(52322));
 	}
 
 	/// <summary>
@@ -44,7 +44,7 @@ internal class DmsXtranTachoProcessingBlockGraphNode : DmsXtranProcessingBlockGr
 	private class InputChannelProperty : ConfiguratorGraphNodeBindableProperty<DmsXtranTachoProcessingBlock, DmsXtranTachoInputChannel>
 	{
 		public InputChannelProperty(BaseConfiguratorGraphNode<DmsXtranTachoProcessingBlock> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52319))
+			: base(graphNode, StringTable.Get(52319))
 		{
 		}
 
@@ -66,7 +66,7 @@ internal class DmsXtranTachoProcessingBlockGraphNode : DmsXtranProcessingBlockGr
 	private class TachoRatioDividerProperty : ConfiguratorGraphNodeBindableProperty<DmsXtranTachoProcessingBlock, int>
 	{
 		public TachoRatioDividerProperty(BaseConfiguratorGraphNode<DmsXtranTachoProcessingBlock> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52300))
+			: base(graphNode, StringTable.Get(52300))
 		{
 		}
 
@@ -84,7 +84,7 @@ internal class DmsXtranTachoProcessingBlockGraphNode : DmsXtranProcessingBlockGr
 	private class TachoRatioMultiplierProperty : ConfiguratorGraphNodeBindableProperty<DmsXtranTachoProcessingBlock, int>
 	{
 		public TachoRatioMultiplierProperty(BaseConfiguratorGraphNode<DmsXtranTachoProcessingBlock> graphNode)
-			: base(graphNode, EncodedStrings.Decode(52414))
+			: base(graphNode, StringTable.Get(52414))
 		{
 		}
 

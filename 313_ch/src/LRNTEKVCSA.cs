@@ -70,7 +70,7 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, Dms
     {
         return new IConfiguratorTreeNodeAction[]
         {
-          new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, new Guid(LRNTEKVCVX.VDGRVXICIY(34952)), CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction),
+          new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, new Guid(StringTable.Get(34952)), CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction),
         };
     }
 
@@ -84,7 +84,7 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, Dms
 
         if (extraction == null)
         {
-            throw new ArgumentException(LRNTEKVCVX.VDGRVXICIY(35092), LRNTEKVCVX.VDGRVXICIY(35290));
+            throw new ArgumentException(StringTable.Get(35092), StringTable.Get(35290));
         }
 
         // The extraction joins the configuration before its tree node is built, so the model and

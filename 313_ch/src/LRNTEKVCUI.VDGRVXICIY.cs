@@ -10,7 +10,7 @@ internal abstract class XtranInputChannelGraphNode<D> : ch.AlraBex.Lantaria.Clie
 	private class SensorOkCheckDelayProperty : ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfiguratorGraphNodeBindableProperty<D, ch.AlraBex.Lantaria.Duration>
 	{
 		public SensorOkCheckDelayProperty(ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.BaseConfiguratorGraphNode<D> graphNode)
-			: base(graphNode, StringDecryptor.Decrypt(43418))
+			: base(graphNode, StringTable.Get(43418))
 		{
 		}
 

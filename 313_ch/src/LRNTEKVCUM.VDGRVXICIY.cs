@@ -25,7 +25,7 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 	private class SerialNumberProperty : ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfiguratorGraphNodeBindableProperty<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule, string>
 	{
 		public SerialNumberProperty(ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.BaseConfiguratorGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule> graphNode)
-			: base(graphNode, StringDecryptor.Decrypt(43405))
+			: base(graphNode, StringTable.Get(43405))
 		{
 		}
 
@@ -47,7 +47,7 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 	private class HostNameOrAddressProperty : ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfiguratorGraphNodeBindableProperty<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule, string>
 	{
 		public HostNameOrAddressProperty(ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.BaseConfiguratorGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule> graphNode)
-			: base(graphNode, StringDecryptor.Decrypt(43514))
+			: base(graphNode, StringTable.Get(43514))
 		{
 		}
 
@@ -68,7 +68,7 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 	private class ConnectionModeProperty : ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfiguratorGraphNodeBindableProperty<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule, ch.AlraBex.Lantaria.ConnectionMode>
 	{
 		public ConnectionModeProperty(ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.BaseConfiguratorGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule> graphNode)
-			: base(graphNode, StringDecryptor.Decrypt(43500))
+			: base(graphNode, StringTable.Get(43500))
 		{
 		}
 
@@ -89,7 +89,7 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 	private class ApplySafetyConstraintsProperty : ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfiguratorGraphNodeBindableProperty<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule, bool>
 	{
 		public ApplySafetyConstraintsProperty(ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.BaseConfiguratorGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule> graphNode)
-			: base(graphNode, StringDecryptor.Decrypt(43483))
+			: base(graphNode, StringTable.Get(43483))
 		{
 		}
 
@@ -110,7 +110,7 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 	private class StandardUpdateRateProperty : ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfiguratorGraphNodeBindableProperty<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule, TimeSpan>
 	{
 		public StandardUpdateRateProperty(ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.BaseConfiguratorGraphNode<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule> graphNode)
-			: base(graphNode, StringDecryptor.Decrypt(43458))
+			: base(graphNode, StringTable.Get(43458))
 		{
 		}
 

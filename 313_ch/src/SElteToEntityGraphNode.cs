@@ -31,27 +31,27 @@ internal class SElteToEntityGraphNode : DmsXtranDataEntityNode<DmsXtranSElteToEn
         base.RegisterProperties();
         // Yields null when the entity has no dual-shaft relative processing block, so the node can
         // be shown without one.
-        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DmsXtranProcessingBlock>(this, LRNTEKVCVX.VDGRVXICIY(43085), entity => entity.DualShaftRelativeProcessingBlock == null ? null : entity.DualShaftRelativeProcessingBlock.XProcessingBlock));
-        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DmsXtranProcessingBlock>(this, LRNTEKVCVX.VDGRVXICIY(43216), entity => entity.DualShaftRelativeProcessingBlock == null ? null : entity.DualShaftRelativeProcessingBlock.YProcessingBlock));
+        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DmsXtranProcessingBlock>(this, StringTable.Get(43085), entity => entity.DualShaftRelativeProcessingBlock == null ? null : entity.DualShaftRelativeProcessingBlock.XProcessingBlock));
+        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DmsXtranProcessingBlock>(this, StringTable.Get(43216), entity => entity.DualShaftRelativeProcessingBlock == null ? null : entity.DualShaftRelativeProcessingBlock.YProcessingBlock));
         // Data type is read only here; it cannot be changed through this node.
-        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DataType>(this, LRNTEKVCVX.VDGRVXICIY(43205), entity => entity.DataType));
+        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DataType>(this, StringTable.Get(43205), entity => entity.DataType));
         RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, DmsXtranSMaxMethod>(
             this,
-            LRNTEKVCVX.VDGRVXICIY(43326),
+            StringTable.Get(43326),
             entity => entity.Method,
             (entity, newValue) => entity.Method = newValue));
         // This flag decides whether the min and max display values read below are the custom ones.
-        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, bool>(this, LRNTEKVCVX.VDGRVXICIY(43317), entity => entity.UseCustomFullDisplayValues, (entity, newValue) => entity.UseCustomFullDisplayValues = newValue));
+        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, bool>(this, StringTable.Get(43317), entity => entity.UseCustomFullDisplayValues, (entity, newValue) => entity.UseCustomFullDisplayValues = newValue));
         // Reads the effective minimum but writes the custom minimum, so a read after a write can
         // differ while custom values are off. The setter does not check the flag.
-        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, PhysicalValue>(this, LRNTEKVCVX.VDGRVXICIY(43280), entity => entity.MinFullDisplayValue, (entity, newValue) => entity.CustomMinFullDisplayValue = newValue));
+        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, PhysicalValue>(this, StringTable.Get(43280), entity => entity.MinFullDisplayValue, (entity, newValue) => entity.CustomMinFullDisplayValue = newValue));
         // Same split as the minimum: reads the effective maximum, writes the custom maximum.
-        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, PhysicalValue>(this, LRNTEKVCVX.VDGRVXICIY(43268), entity => entity.MaxFullDisplayValue, (entity, newValue) => entity.CustomMaxFullDisplayValue = newValue));
-        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, Rectifier>(this, LRNTEKVCVX.VDGRVXICIY(43368), entity => entity.SMaxPreferredQualifier, (entity, newValue) => entity.SMaxPreferredQualifier = newValue));
-        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, int>(this, LRNTEKVCVX.VDGRVXICIY(43359), entity => entity.ExponentialAverage, (entity, newValue) => entity.ExponentialAverage = newValue));
-        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, TimeSpan>(this, LRNTEKVCVX.VDGRVXICIY(43678), entity => entity.ResponseTime, (entity, newValue) => entity.ResponseTime = newValue));
+        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, PhysicalValue>(this, StringTable.Get(43268), entity => entity.MaxFullDisplayValue, (entity, newValue) => entity.CustomMaxFullDisplayValue = newValue));
+        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, Rectifier>(this, StringTable.Get(43368), entity => entity.SMaxPreferredQualifier, (entity, newValue) => entity.SMaxPreferredQualifier = newValue));
+        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, int>(this, StringTable.Get(43359), entity => entity.ExponentialAverage, (entity, newValue) => entity.ExponentialAverage = newValue));
+        RegisterProperty(new GenericProperty<DmsXtranSElteToEntity, TimeSpan>(this, StringTable.Get(43678), entity => entity.ResponseTime, (entity, newValue) => entity.ResponseTime = newValue));
         // Extraction type is read only; it is fixed by the entity.
-        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DmsXtranSMaxExtractionType>(this, LRNTEKVCVX.VDGRVXICIY(55278), entity => entity.ExtractionType));
+        RegisterProperty(new ReadOnlyGenericProperty<DmsXtranSElteToEntity, DmsXtranSMaxExtractionType>(this, StringTable.Get(55278), entity => entity.ExtractionType));
     } // RegisterProperties
 
     protected override void RegisterDependencies()
@@ -59,9 +59,9 @@ internal class SElteToEntityGraphNode : DmsXtranDataEntityNode<DmsXtranSElteToEn
         base.RegisterDependencies();
         // Two source properties each refresh the same two dependents, so a change to either
         // updates both derived values.
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(53398), LRNTEKVCVX.VDGRVXICIY(55316));
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(55423), LRNTEKVCVX.VDGRVXICIY(55316));
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(53398), LRNTEKVCVX.VDGRVXICIY(55395));
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(55423), LRNTEKVCVX.VDGRVXICIY(55395));
+        RegisterDependency(StringTable.Get(53398), StringTable.Get(55316));
+        RegisterDependency(StringTable.Get(55423), StringTable.Get(55316));
+        RegisterDependency(StringTable.Get(53398), StringTable.Get(55395));
+        RegisterDependency(StringTable.Get(55423), StringTable.Get(55395));
     } // RegisterDependencies
 } // SElteToEntityGraphNode

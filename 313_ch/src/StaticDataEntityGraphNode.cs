@@ -19,7 +19,7 @@ internal abstract class StaticDataEntityGraphNode<D> : DmsXtranDataEntityNode<D>
 	private class UseCustomFullDisplayValuesProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
     {
         public UseCustomFullDisplayValuesProperty(BaseConfiguratorGraphNode<D> graphNode)
-            : base(graphNode, LRNTEKVCVX.VDGRVXICIY(43253))
+            : base(graphNode, StringTable.Get(43253))
         {
         } // UseCustomFullDisplayValuesProperty
 
@@ -37,7 +37,7 @@ internal abstract class StaticDataEntityGraphNode<D> : DmsXtranDataEntityNode<D>
 	private class MinFullDisplayValueProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
     {
         public MinFullDisplayValueProperty(BaseConfiguratorGraphNode<D> graphNode)
-            : base(graphNode, LRNTEKVCVX.VDGRVXICIY(43330))
+            : base(graphNode, StringTable.Get(43330))
         {
         } // MinFullDisplayValueProperty
 
@@ -61,7 +61,7 @@ internal abstract class StaticDataEntityGraphNode<D> : DmsXtranDataEntityNode<D>
     private class MaxFullDisplayValueProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
     {
         public MaxFullDisplayValueProperty(BaseConfiguratorGraphNode<D> graphNode)
-            : base(graphNode, LRNTEKVCVX.VDGRVXICIY(43446))
+            : base(graphNode, StringTable.Get(43446))
         {
         } // MaxFullDisplayValueProperty
 
@@ -97,9 +97,9 @@ internal abstract class StaticDataEntityGraphNode<D> : DmsXtranDataEntityNode<D>
         base.RegisterDependencies();
         // Either source change refreshes both dependents; all four pairs are needed so that
         // neither dependent goes stale.
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(45044), LRNTEKVCVX.VDGRVXICIY(43051));
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(43097), LRNTEKVCVX.VDGRVXICIY(43051));
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(45044), LRNTEKVCVX.VDGRVXICIY(43140));
-        RegisterDependency(LRNTEKVCVX.VDGRVXICIY(43097), LRNTEKVCVX.VDGRVXICIY(43140));
+        RegisterDependency(StringTable.Get(45044), StringTable.Get(43051));
+        RegisterDependency(StringTable.Get(43097), StringTable.Get(43051));
+        RegisterDependency(StringTable.Get(45044), StringTable.Get(43140));
+        RegisterDependency(StringTable.Get(43097), StringTable.Get(43140));
     } // RegisterDependencies
 } // StaticDataEntityGraphNode

@@ -94,7 +94,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     protected override void RegisterDependencies()
     {
         base.RegisterDependencies();
-        RegisterDependency(StringDecryptor.Decrypt(50807), StringDecryptor.Decrypt(50824));
+        RegisterDependency(StringTable.Get(50807), StringTable.Get(50824));
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SpecificNode : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, DmsXtranDynamicInputChannel>
     {
-        public SpecificNode(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(50821))
+        public SpecificNode(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(50821))
         {
         }
 
@@ -123,7 +123,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class Source : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, DmsXtranScalarDataEntity>
     {
-        public Source(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock > graphNode) : base(graphNode, StringDecryptor.Decrypt(49216))
+        public Source(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock > graphNode) : base(graphNode, StringTable.Get(49216))
         {
         }
 
@@ -145,7 +145,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class MainPathHighPassIsEnabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-        public MainPathHighPassIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(57242))
+        public MainPathHighPassIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(57242))
         {
         }
 
@@ -169,7 +169,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 	/// </summary>
 	private class MainPathHighPassCutOffFrequency : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathHighPassCutOffFrequency(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(57218))
+        public MainPathHighPassCutOffFrequency(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(57218))
         {
         }
 
@@ -186,7 +186,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 
 	private class MainPathHighPassTransitionBandwidthSlope : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathHighPassTransitionBandwidthSlope(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(57314))
+        public MainPathHighPassTransitionBandwidthSlope(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(57314))
         {
         }
 
@@ -203,7 +203,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 
 	private class MainPathHighPassCutOffFrequencyAttenuation : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathHighPassCutOffFrequencyAttenuation(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(50791))
+        public MainPathHighPassCutOffFrequencyAttenuation(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(50791))
         {
         }
 
@@ -220,7 +220,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     
     private class MainPathLowPassIsEnabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-        public MainPathLowPassIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55380))
+        public MainPathLowPassIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55380))
         {
         }
 
@@ -239,7 +239,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 
 	private class MainPathLowPassCutOffFrequency : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathLowPassCutOffFrequency(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55477))
+        public MainPathLowPassCutOffFrequency(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55477))
         {
         }
 
@@ -256,7 +256,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 
 	private class MainPathLowPassTransitionBandwidthSlope : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathLowPassTransitionBandwidthSlope(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(49256))
+        public MainPathLowPassTransitionBandwidthSlope(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(49256))
         {
         }
 
@@ -273,7 +273,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 
 	private class MainPathLowPassCutOffFrequencyAttenuation : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathLowPassCutOffFrequencyAttenuation(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(52839))
+        public MainPathLowPassCutOffFrequencyAttenuation(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(52839))
         {
         }
 
@@ -290,7 +290,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     
     private class MainPathNotchIsEnabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-        public MainPathNotchIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55444))
+        public MainPathNotchIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55444))
         {
         }
 
@@ -311,7 +311,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 	/// </summary>
 	private class MainPathNotch : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public MainPathNotch(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55545))
+        public MainPathNotch(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55545))
         {
         }
 
@@ -334,7 +334,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
 	/// </summary>
 	private class SecondaryPathLowPassFilterFrequency : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-        public SecondaryPathLowPassFilterFrequency(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55543))
+        public SecondaryPathLowPassFilterFrequency(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55543))
         {
         }
 
@@ -355,7 +355,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathIsDisabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-       public SecondaryPathIsDisabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55607))
+       public SecondaryPathIsDisabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55607))
         { }
 
         protected override bool GetValue(DmsXtranBbpProcessingBlock node)
@@ -374,7 +374,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathFftLineCount : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, int>
     {
-       public SecondaryPathFftLineCount(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55664))
+       public SecondaryPathFftLineCount(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55664))
         { }
 
         protected override int GetValue(DmsXtranBbpProcessingBlock node)
@@ -394,7 +394,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathWaveformName : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, string>
     {
-       public SecondaryPathWaveformName(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55574))
+       public SecondaryPathWaveformName(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55574))
         { }
 
         protected override string GetValue(DmsXtranBbpProcessingBlock node)
@@ -414,7 +414,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathWaveformIsDisabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-       public SecondaryPathWaveformIsDisabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55642))
+       public SecondaryPathWaveformIsDisabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55642))
         { }
 
         protected override bool GetValue(DmsXtranBbpProcessingBlock node)
@@ -434,7 +434,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathSpectrumName : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, string>
     {
-       public SecondaryPathSpectrumName(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55738))
+       public SecondaryPathSpectrumName(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55738))
         { }
 
         protected override string GetValue(DmsXtranBbpProcessingBlock node)
@@ -453,7 +453,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathSpectrumIsDisabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-       public SecondaryPathSpectrumIsDisabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55701))
+       public SecondaryPathSpectrumIsDisabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55701))
         { }
 
         protected override bool GetValue(DmsXtranBbpProcessingBlock node)
@@ -472,7 +472,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathFftWindowFunction : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, DmsXtranWindowType>
     {
-       public SecondaryPathFftWindowFunction(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55797))
+       public SecondaryPathFftWindowFunction(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55797))
         { }
 
         protected override DmsXtranWindowType GetValue(DmsXtranBbpProcessingBlock node)
@@ -492,7 +492,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathFftSpectrumExponentialAverageNumber : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, int>
     {
-       public SecondaryPathFftSpectrumExponentialAverageNumber(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55764))
+       public SecondaryPathFftSpectrumExponentialAverageNumber(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55764))
         { }
 
         protected override int GetValue(DmsXtranBbpProcessingBlock node)
@@ -511,7 +511,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathBandRejectionIsEnabled : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, bool>
     {
-       public SecondaryPathBandRejectionIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55845))
+       public SecondaryPathBandRejectionIsEnabled(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55845))
         { }
 
         protected override bool GetValue(DmsXtranBbpProcessingBlock node)
@@ -531,7 +531,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     /// </summary>
     private class SecondaryPathBandRejectionBandStart : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-       public SecondaryPathBandRejectionBandStart(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55815))
+       public SecondaryPathBandRejectionBandStart(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55815))
         { }
 
         protected override PhysicalValue GetValue(DmsXtranBbpProcessingBlock node)
@@ -547,7 +547,7 @@ class XtranBbpProcessingBlock : DmsXtranProcessingBlockGraphNode<DmsXtranBbpProc
     
     private class SecondaryPathBandRejectionBandStop : ConfiguratorGraphNodeBindableProperty<DmsXtranBbpProcessingBlock, PhysicalValue>
     {
-       public SecondaryPathBandRejectionBandStop(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringDecryptor.Decrypt(55899))
+       public SecondaryPathBandRejectionBandStop(BaseConfiguratorGraphNode<DmsXtranBbpProcessingBlock> graphNode) : base(graphNode, StringTable.Get(55899))
         { }
 
         protected override PhysicalValue GetValue(DmsXtranBbpProcessingBlock node)

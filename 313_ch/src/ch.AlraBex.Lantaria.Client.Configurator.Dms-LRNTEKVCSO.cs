@@ -10,7 +10,7 @@ using System.Xml.Linq;
 /// </summary>
 internal class XmsiModuleConfigurationWriter : ExportDeviceConfigurationTreeNodeAction<DmsXmsiModule> {
     public XmsiModuleConfigurationWriter()
-      : base(LRNTEKVCVX.VDGRVXICIY(45414)) {
+      : base(StringTable.Get(45414)) {
     }
 
     protected override void WriteForDevice(DmsXmsiModule module, Stream stream) {

@@ -32,7 +32,7 @@ internal class DmsXmsiBooleanConstantGraphNode : DmsXmsiConstantGraphNode<DmsXms
       ConfiguratorGraphNodeBindableProperty<DmsXmsiBooleanConstant, bool> {
         public ValueProperty(BaseConfiguratorGraphNode<DmsXmsiBooleanConstant>
           graphNode)
-          : base(graphNode, LRNTEKVCVX.VDGRVXICIY(45499)) {
+          : base(graphNode, StringTable.Get(45499)) {
         }
 
         protected override bool GetValue(DmsXmsiBooleanConstant node) {

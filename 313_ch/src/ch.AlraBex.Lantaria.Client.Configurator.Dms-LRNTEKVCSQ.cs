@@ -44,7 +44,7 @@ internal class DmsXmsiFloatConstantGraphNode : DmsXmsiConstantGraphNode<DmsXmsiF
         PhysicalValue> {
         public ValueProperty(BaseConfiguratorGraphNode<DmsXmsiFloatConstant>
           graphNode)
-          : base(graphNode, LRNTEKVCVX.VDGRVXICIY(45489)) {
+          : base(graphNode, StringTable.Get(45489)) {
         }
 
         protected override PhysicalValue GetValue(DmsXmsiFloatConstant node) {
@@ -62,7 +62,7 @@ internal class DmsXmsiFloatConstantGraphNode : DmsXmsiConstantGraphNode<DmsXmsiF
         PhysicalQuantity> {
         public PhysicalQuantityProperty(BaseConfiguratorGraphNode<DmsXmsiFloatConstant>
           graphNode)
-          : base(graphNode, LRNTEKVCVX.VDGRVXICIY(45452)) {
+          : base(graphNode, StringTable.Get(45452)) {
         }
 
         protected override PhysicalQuantity GetValue(DmsXmsiFloatConstant node) {
@@ -82,7 +82,7 @@ internal class DmsXmsiFloatConstantGraphNode : DmsXmsiConstantGraphNode<DmsXmsiF
       ConfiguratorGraphNodeBindableProperty<DmsXmsiFloatConstant, Rectifier> {
         public RectifierProperty(BaseConfiguratorGraphNode<DmsXmsiFloatConstant>
           graphNode)
-          : base(graphNode, LRNTEKVCVX.VDGRVXICIY(45565)) {
+          : base(graphNode, StringTable.Get(45565)) {
         }
 
         protected override Rectifier GetValue(DmsXmsiFloatConstant node) {

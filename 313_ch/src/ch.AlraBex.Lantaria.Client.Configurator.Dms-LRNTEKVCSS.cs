@@ -26,7 +26,7 @@ internal class DmsXmsiIntegerConstantGraphNode : DmsXmsiConstantGraphNode<DmsXms
       ConfiguratorGraphNodeBindableProperty<DmsXmsiIntegerConstant, int> {
         public ValueProperty(BaseConfiguratorGraphNode<DmsXmsiIntegerConstant>
           graphNode)
-          : base(graphNode, LRNTEKVCVX.VDGRVXICIY(45536)) {
+          : base(graphNode, StringTable.Get(45536)) {
         }
 
         protected override int GetValue(DmsXmsiIntegerConstant node) {

@@ -83,7 +83,7 @@ public partial class ActivationConfirmationForm : LantariaDialogBox
 
     private void OnPrintButtonClick(object sender, ButtonPressedEventArgs e)
     {
-        _logger.Trace(Resources.OnPrintButtonClick_Entry);
+        _logger.Trace(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_Entry);
 
         //prevent to print all 
         if ((m_tlModules.Selection != null) && (m_tlModules.Selection.Count == 1))
@@ -92,12 +92,12 @@ public partial class ActivationConfirmationForm : LantariaDialogBox
             object obj = m_tlModules.Selection[0].Tag;
             if (!(obj is IConfigurationNode))
             {
-                _logger.Trace(Resources.OnPrintButtonClick_TagNotHandled, obj == null ? "null" : obj.GetType().ToString());
+                _logger.Trace(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_TagNotHandled, obj == null ? "null" : obj.GetType().ToString());
             }
             else
             {
                 IConfigurationNode node = (IConfigurationNode)obj;
-                _logger.Trace(Resources.OnPrintButtonClick_ConstructPrinter, node.Name);
+                _logger.Trace(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_ConstructPrinter, node.Name);
 
                 IConfigurationNodePrinterProvider nodePrinter = ConfigurationNodePrinterProvider.GetNodePrinter(node);
 
@@ -105,30 +105,30 @@ public partial class ActivationConfirmationForm : LantariaDialogBox
                 if (nodePrinter != null)
                 {
                     ConfigurationNodePrinter printer = nodePrinter.GetPrinter(node);
-                    _logger.Trace(Resources.OnPrintButtonClick_PrinterConstructed, node.Name, printer.GetType());
+                    _logger.Trace(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_PrinterConstructed, node.Name, printer.GetType());
 
                     // Print failures are logged and shown to the user rather than leaving the
                     // button handler.
                     try
                     {
                         new ConfigurationNodePrintForm(printer).ShowDialog(ParentForm);
-                        _logger.Trace(Resources.OnPrintButtonClick_PrintEnded, node.Name);
+                        _logger.Trace(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_PrintEnded, node.Name);
                     }
                     catch (Exception exception)
                     {
-                        _logger.Error(exception, Resources.OnPrintButtonClick_Error);
+                        _logger.Error(exception, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_Error);
                         LantariaMessageBox.ShowUnhandledError(Properties.Resources.Print_Failure, exception);
                     }
                 }
                 else
                 {
-                    _logger.Warning(Resources.OnPrintButtonClick_NodePrinterProviderNotFound, node.Name);
+                    _logger.Warning(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_NodePrinterProviderNotFound, node.Name);
                 }
             }
         }
         else
         {
-            _logger.Trace(Resources.OnPrintButtonClick_InvalidSelection);
+            _logger.Trace(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.OnPrintButtonClick_InvalidSelection);
         }
     }
 }

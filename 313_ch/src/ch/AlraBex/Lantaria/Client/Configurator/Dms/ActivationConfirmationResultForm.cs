@@ -69,8 +69,8 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
                 // For example, three failing modules give the multiple-errors message formatted
                 // with 3.
                 mbTreeListResult.AdditionalInfo = errorCount == 1
-                    ? Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_One_error
-                    : string.Format(Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_Multiple_errors,
+                    ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_One_error
+                    : string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_Multiple_errors,
                         errorCount);
             }
 

@@ -532,7 +532,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                 {
                     ConfigurationNode = confSetResult.ConfigurationNode,
                     ConfigurationState = ConfigurationState.ConfigAlreadyOk,
-                    AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
+                    AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
                 });
             }
 
@@ -925,7 +925,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                    {
                        ConfigurationNode = module,
                        ConfigurationState = ConfigurationState.ConfigError,
-                       AdditionalInfo = Resources.DmsPackageConfiguratorCore_UnknownError
+                       AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError
                    });
 
                 _logger.Error(ex, $"DmsPackageConfiguratorCore.SendModuleConfiguration - Module \"{module.Name}\" configuration send failed");
@@ -976,7 +976,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                             {
                                 ConfigurationNode = module,
                                 ConfigurationState = ConfigurationState.ConfigWindowsFlash,
-                                AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooRecent,
+                                AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooRecent,
                             };
                             _logger.Warning($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) firmware is too recent");
                             break;
@@ -985,7 +985,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                             {
                                 ConfigurationNode = module,
                                 ConfigurationState = ConfigurationState.ConfigWindowsFlash,
-                                AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooOld,
+                                AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooOld,
                             };
                             _logger.Warning($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) firmware is too old");
                             break;
@@ -1029,7 +1029,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                              {
                                                  ConfigurationNode = module,
                                                  ConfigurationState = ConfigurationState.ConfigOk,
-                                                 AdditionalInfo = Resources.DmsPackageConfiguratorCore_XmsiConfigurationReduced
+                                                 AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_XmsiConfigurationReduced
                                              };
                                     _logger.Information($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) configuration set successfully");
                                     _logger.Trace(
@@ -1145,7 +1145,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         result = new ConfigurationResult()
                         {
                             ConfigurationNode = module,
-                            AdditionalInfo = Resources.DmsPackageConfiguratorCore_UnknownError,
+                            AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError,
                             ConfigurationState = ConfigurationState.ActivationError
                         };
 
@@ -1229,7 +1229,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         {
                             ConfigurationNode = module,
                             ConfigurationState = ConfigurationState.RollbackError,
-                            AdditionalInfo = Resources.DmsPackageConfiguratorCore_UnknownError
+                            AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError
                         };
                         _logger.Error(ex, $"DmsPackageConfiguratorCore.RollbackDmsModuleConfiguration - Module {module.Name} configuration rollback failed for an unknown reason");
                     }
@@ -1438,7 +1438,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 {
                                     ConfigurationNode = module,
                                     ConfigurationState = ConfigurationState.ConfigWindowsFlash,
-                                    AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooRecent
+                                    AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooRecent
                                 };
                                 _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.PackageTooRecent} (not supposed to arrive");
                                 break;
@@ -1447,7 +1447,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 {
                                     ConfigurationNode = module,
                                     ConfigurationState = ConfigurationState.ConfigWindowsFlash,
-                                    AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooOld
+                                    AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooOld
                                 };
                                 _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.PackageTooOld} (not supposed to arrive");
                                 break;
@@ -1467,7 +1467,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 {
                                     ConfigurationNode = module,
                                     ConfigurationState = ConfigurationState.ConfigAlreadyOk,
-                                    AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
+                                    AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
                                 };
                                 _logger.Information($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" Bypass on module applied");
                                 break;
@@ -1546,7 +1546,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         {
                             ConfigurationNode = module,
                             ConfigurationState = ConfigurationState.ConfigAlreadyOk,
-                            AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass + " - " + xnpEx.ErrorCode.ToLocalizedString(),
+                            AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass + " - " + xnpEx.ErrorCode.ToLocalizedString(),
                             Exception = xnpEx
                         };
                         _logger.Error(xnpEx, $"DmsPackageConfiguratorCore.ReleaseBypassOnModule - Module \"{module.Name}\" threw an exception : {xnpEx.ErrorCode} error");
@@ -1685,7 +1685,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                                                 }
 
                                                                 moduleResult.ConfigurationState = ConfigurationState.ConfigOkWithFreeze;
-                                                                moduleResult.AdditionalInfo = Resources.DmsPackageConfiguratorCore_StatusNotAvailable;
+                                                                moduleResult.AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_StatusNotAvailable;
 
                                                                 using (var socket = new XnpTcpSocket(tmpModule.GetXnpMessageFactory()))
                                                                 {
@@ -1794,7 +1794,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     {
                         ConfigurationNode = module,
                         ConfigurationState = ConfigurationState.ConfigAlreadyOk,
-                        AdditionalInfo = Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
+                        AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
                     });
 
                 }

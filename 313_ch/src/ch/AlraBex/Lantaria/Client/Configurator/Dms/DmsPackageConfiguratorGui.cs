@@ -80,8 +80,8 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 			// question, and its result can never be Yes.
 			if (!args.Data.Where((ConfigurationResult r) => r.CanBeRollback()).Any())
 			{
-				val.Text = Resources.ActivationFailed_Title;
-				val.Message = Resources.ActivationFailed_Message;
+				val.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivationFailed_Title;
+				val.Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivationFailed_Message;
 				val.RollbackCapabilityVisible = false;
 				val.ButtonOkVisible = false;
 				val.ButtonCancelText = "Continue";
@@ -101,8 +101,8 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 		{
 			((Form)new ErrorForm(args.Data)
 			{
-				Text = Resources.RollbackFailed_Title,
-				Message = Resources.RollbackFailed_Msg,
+				Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Title,
+				Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Msg,
 				RollbackCapabilityVisible = false,
 				ButtonOkVisible = false,
 				ButtonCancelText = "Close"
@@ -116,8 +116,8 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 		{
 			ErrorForm val = new ErrorForm(args.Data)
 			{
-				Text = Resources.ConfigurationWarning_Title,
-				Message = Resources.ConfigurationWarning_Message,
+				Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationWarning_Title,
+				Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationWarning_Message,
 				RollbackCapabilityVisible = false,
 				ButtonOkVisible = false,
 				ButtonCancelText = "Ok"
@@ -129,8 +129,8 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 			{
 				// Every result is clean, so the warning dialog is reworded as a success message.
 				val.LabelIcon = SystemIcons.Information;
-				val.Text = Resources.ConfigurationSucces_Title;
-				val.Message = Resources.ConfiguratioSuccess_Message;
+				val.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationSucces_Title;
+				val.Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfiguratioSuccess_Message;
 			}
 			((Form)val).ShowDialog(ParentControl);
 		});
@@ -143,12 +143,12 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 		{
 			ErrorForm val = new ErrorForm(args.Data)
 			{
-				Text = Resources.AlarmBypass_Title,
-				Message = Resources.AlarmBypass_Message,
+				Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Title,
+				Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Message,
 				RollbackCapabilityVisible = false,
 				ButtonOkVisible = true,
-				ButtonOkText = Resources.AlarmBypass_Release,
-				ButtonCancelText = Resources.AlarmBypass_Keep
+				ButtonOkText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Release,
+				ButtonCancelText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Keep
 			};
 			dialogResult = ((Form)val).ShowDialog(ParentControl);
 		});
@@ -164,12 +164,12 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 		{
 			ErrorForm val = new ErrorForm(args.Data)
 			{
-				Text = Resources.RollbackFailed_Title,
-				Message = Resources.RollbackFailAndAlarmBypass_Message,
+				Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Title,
+				Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailAndAlarmBypass_Message,
 				RollbackCapabilityVisible = false,
 				ButtonOkVisible = true,
-				ButtonOkText = Resources.AlarmBypass_Release,
-				ButtonCancelText = Resources.AlarmBypass_Keep
+				ButtonOkText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Release,
+				ButtonCancelText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Keep
 			};
 			dialogResult = ((Form)val).ShowDialog(ParentControl);
 		});

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 		private readonly List<DmsXmsiBasicLogicalFunctionTreeNode> m_basicNodes;
 		private readonly List<DmsXmsiAdvancedLogicalFunctionTreeNode> m_advancedNodes;
 
-		public override string Name => Resources.Grp_Title_DmsXmsiLogicalFunctions;
+		public override string Name => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiLogicalFunctions;
 		public override bool IsVisibleInGallery => false;
 		public override bool IsMainNode => false;
 		public override int SortIndex => 2;

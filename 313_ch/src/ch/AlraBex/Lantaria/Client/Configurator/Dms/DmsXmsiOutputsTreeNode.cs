@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     {
         private readonly List<DmsXmsiRelayTreeNode> m_relayNodes;
 
-        public override string Name => Resources.Grp_Title_DmsXmsiOutputs;
+        public override string Name => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiOutputs;
         public override bool IsVisibleInGallery => false;
         public override bool IsMainNode => false;
         public override int SortIndex => 3;

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// </summary>
         public string TypeDescription => this.Name;
 
-        public string Name => Resources.XmsiFieldbusSignOfLife;
+        public string Name => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiFieldbusSignOfLife;
 
         public DmsXmsiSignOfLifeCommunicationInterfaceMappableItem(CommunicationInterface communicationInterface)
         {

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// <inheritdoc />
         public string Name
         {
-            get { return Resources.XmsiFieldbusSignOfLife; }
+            get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiFieldbusSignOfLife; }
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             set => throw new NotSupportedException();
         }
 
-        public override string RectifierName => Resources.NotApplicable;
+        public override string RectifierName => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
         public override PhysicalQuantity PhysicalQuantity =>
             PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault(x => x.SystemName == "digital");

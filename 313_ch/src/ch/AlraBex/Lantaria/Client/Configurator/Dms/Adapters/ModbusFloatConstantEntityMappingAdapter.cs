@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             {
                 // Only constant-entity items are accepted; any other type is rejected before the
                 // base value changes.
-                if (!(value is DmsXmsiConstantEntityCommunicationInterfaceMappableItem item)) throw new System.ArgumentException(Resources.WrongTypeAssignedToCommunicationMappableItem);
+                if (!(value is DmsXmsiConstantEntityCommunicationInterfaceMappableItem item)) throw new System.ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.WrongTypeAssignedToCommunicationMappableItem);
                 base.CommunicationInterfaceMappableItem = value;
                 // The register's entity follows the item. A non-physical-value constant becomes
                 // null here.
@@ -69,9 +69,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         {
             get
             {
-                if (Rectifier == null || ConstantEntity == null) return Resources.NotApplicable;
+                if (Rectifier == null || ConstantEntity == null) return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 // A rectifier equal to the constant's own is labelled as the default.
-                if (Rectifier == ConstantEntity.Rectifier) return ConstantEntity.Rectifier.Name + " (" + Resources.DefaultString + ")";
+                if (Rectifier == ConstantEntity.Rectifier) return ConstantEntity.Rectifier.Name + " (" + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + ")";
                 return Rectifier.Name;
             }
         }

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                     // Names the constant by its place in the hardware view; the predicate marks
                     // measurement block nodes for GetStringHierarchy. An unset constant gives an
                     // empty name, not an exception.
-                    value = Constant.GetStringHierarchy(View, AlFaDeltA["LRNTEKVCVX"](102971), true, false, false, (node) => { return node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock); }, false, out _, null, new[] { ConfigurationView.Hardware });
+                    value = Constant.GetStringHierarchy(View, StringTable.Get(102971), true, false, false, (node) => { return node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock); }, false, out _, null, new[] { ConfigurationView.Hardware });
                 }
 
                 return value;
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // from the value.
                 if (!(value is DmsXmsiConstantCommunicationInterfaceMappableItem))
                 {
-                    throw new ArgumentException(AlFaDeltA["LRNTEKVCVX"](102962));
+                    throw new ArgumentException(StringTable.Get(102962));
                 }
 
                 base.CommunicationInterfaceMappableItem = value;
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// localized default marker; with no rectifier or no constant the text reads not
         /// applicable.
         /// </summary>
-        public override string RectifierName => Rectifier != null && Constant != null ? (Rectifier == Constant.PreferredRectifier ? Constant.PreferredRectifier.Name + AlFaDeltA["LRNTEKVCVX"](103018) + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + AlFaDeltA["LRNTEKVCVX"](103021) : Rectifier.Name) : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
+        public override string RectifierName => Rectifier != null && Constant != null ? (Rectifier == Constant.PreferredRectifier ? Constant.PreferredRectifier.Name + StringTable.Get(103018) + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + StringTable.Get(103021) : Rectifier.Name) : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
         public override PhysicalQuantity PhysicalQuantity => Constant?.PhysicalQuantity;
 
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         {
             if (mappableItem == null)
             {
-                throw new ArgumentNullException(AlFaDeltA["LRNTEKVCVX"](103023));
+                throw new ArgumentNullException(StringTable.Get(103023));
             }
 
             // Must precede the item assignment, since the setter writes into Register.

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                     // Same naming rule as for float constants: a hardware-view path with
                     // measurement blocks marked by the predicate, or empty when no constant is
                     // bound.
-                    value = Constant.GetStringHierarchy(View, AlFaDeltA["LRNTEKVCVX"](103004), true, false, false, (node) => { return node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock); }, false, out _, null, new[] { ConfigurationView.Hardware });
+                    value = Constant.GetStringHierarchy(View, StringTable.Get(103004), true, false, false, (node) => { return node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock); }, false, out _, null, new[] { ConfigurationView.Hardware });
                 }
 
                 return value;
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             {
                 if (!(value is DmsXmsiConstantCommunicationInterfaceMappableItem))
                 {
-                    throw new ArgumentException(AlFaDeltA["LRNTEKVCVX"](105985));
+                    throw new ArgumentException(StringTable.Get(105985));
                 }
 
                 base.CommunicationInterfaceMappableItem = value;
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// The quantity is looked up by a fixed system name, not taken from the constant, and is
         /// null when no quantity matches.
         /// </summary>
-        public override PhysicalQuantity PhysicalQuantity => global::ch.AlraBex.Lantaria.PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault((x) => x.SystemName == AlFaDeltA["LRNTEKVCVX"](106136));
+        public override PhysicalQuantity PhysicalQuantity => global::ch.AlraBex.Lantaria.PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault((x) => x.SystemName == StringTable.Get(106136));
 
         #endregion
 
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         {
             if (mappableItem == null)
             {
-                throw new ArgumentNullException(AlFaDeltA["LRNTEKVCVX"](106167));
+                throw new ArgumentNullException(StringTable.Get(106167));
             }
 
             // Created before the item is assigned, since the setter writes the constant into this

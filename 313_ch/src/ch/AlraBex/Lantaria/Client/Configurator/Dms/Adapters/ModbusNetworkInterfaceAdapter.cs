@@ -89,9 +89,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         {
             StringBuilder res = new StringBuilder();
             res.Append(Address);
-            res.Append(AlFaDeltA["LRNTEKVCVX"](102975));
+            res.Append(StringTable.Get(102975));
             res.Append(DEFAULT_PROTOCOL.ToString().ToUpper());
-            res.Append(AlFaDeltA["LRNTEKVCVX"](103025));
+            res.Append(StringTable.Get(103025));
 
             return res.ToString();
         }

@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                     // [Default]".
                     if (Rectifier == ScalarComponent.PreferredRectifier)
                     {
-                        return ScalarComponent.PreferredRectifier.Name + " [" + Resources.DefaultString + "]";
+                        return ScalarComponent.PreferredRectifier.Name + " [" + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + "]";
                     }
                     else
                     {
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 }
                 else
                 {
-                    return Resources.NotApplicable;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
         }

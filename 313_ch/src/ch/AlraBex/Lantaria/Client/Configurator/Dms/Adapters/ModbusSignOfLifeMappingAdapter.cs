@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
         public override string RectifierName
         {
-            get { return Resources.NotApplicable; }
+            get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable; }
         }
 
         public override PhysicalQuantity PhysicalQuantity

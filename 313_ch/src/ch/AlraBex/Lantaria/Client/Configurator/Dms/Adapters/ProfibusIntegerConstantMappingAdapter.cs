@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
         public override Rectifier Rectifier { get => null; set => throw new System.NotSupportedException(); }
 
-        public override string RectifierName => Resources.NotApplicable;
+        public override string RectifierName => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
         /// <summary>
         /// The quantity is looked up by system name each time and is null if no quantity with that

@@ -77,12 +77,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             var builder = new StringBuilder();
             // The port index is stored zero-based and shown one-based, so port 0 is displayed as
             // 1.
-            builder.Append(Resources.PortId + ": " + (PortId + 1));
+            builder.Append(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.PortId + ": " + (PortId + 1));
             // Builds a one-line summary of the port index, bus address and localized baud rate for
             // display.
-            builder.Append(@"  " + Resources.ID + ": ");
+            builder.Append(@"  " + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID + ": ");
             builder.Append(BusAddress);
-            builder.Append(@" "+ Resources.Baudrate + ": ");
+            builder.Append(@" "+ global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Baudrate + ": ");
             builder.Append(BaudRate.ToLocalizedString());
             
             return builder.ToString();

@@ -87,14 +87,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // Without a rectifier or a component there is no meaningful name to show.
                 if (Rectifier == null || ScalarComponent == null)
                 {
-                    return Resources.NotApplicable;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
                 // The preferred rectifier is tagged as the default so users can tell it from an
                 // explicit choice.
                 if (Rectifier == ScalarComponent.PreferredRectifier)
                 {
                     return
-                        ScalarComponent.PreferredRectifier.Name + @" [" + Resources.DefaultString + @"]";
+                        ScalarComponent.PreferredRectifier.Name + @" [" + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + @"]";
                 }
                 return Rectifier.Name;
             }

@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
     }
 
     /// <inheritdoc />
-    public override string RectifierName => Resources.NotApplicable;
+    public override string RectifierName => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
     /// <inheritdoc />
     public override PhysicalQuantity PhysicalQuantity => PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault(x => x.SystemName == "Dimensionless. Counter. 0..n");

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // item or the register changes.
                 var scalarComponentValueMappableItem = value as DmsScalarComponentCommunicationInterfaceMappableItem;
                 if (scalarComponentValueMappableItem == null)
-                    throw new ArgumentException(Resources.MappableNotOfType);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MappableNotOfType);
 
                 base.CommunicationInterfaceMappableItem = value;
                 // Engineering limits are only reset when the component actually changes, so limits
@@ -105,12 +105,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 {
                     // Reference equality: the preferred rectifier is tagged, e.g. "RMS <Default>".
                     if (Rectifier == ScalarComponent.PreferredRectifier)
-                        return ScalarComponent.PreferredRectifier.Name + @" <" + Resources.DefaultString + @">";
+                        return ScalarComponent.PreferredRectifier.Name + @" <" + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + @">";
 
                     return Rectifier.Name;
                 }
 
-                return Resources.NotApplicable;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
             }
         }
 

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // Only sign-of-life items are accepted; anything else throws before the base is
                 // changed.
                 if (!(value is DmsXmsiSignOfLifeCommunicationInterfaceMappableItem))
-                    throw new ArgumentException(Resources.MappableNotOfType);
+                    throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MappableNotOfType);
 
                 base.CommunicationInterfaceMappableItem = value;
             }
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
         public override string RectifierName
         {
-            get => Resources.NotApplicable;
+            get => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
 
         public override PhysicalQuantity PhysicalQuantity

@@ -28,12 +28,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             controlsManager.RegisterControl(
                 m_pvbUpperLimit, "UpperLimit", type,
                 BindingType.PhysicalValueBox,
-                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SuperUser);
+                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Master);
 
             controlsManager.RegisterControl(
                 m_pvbLowerLimit, "LowerLimit", type,
                 BindingType.PhysicalValueBox,
-                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SuperUser);
+                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Master);
 
             controlsManager.RegisterControl(m_dbxDelay, "DelayBeforeChecking");
         }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             controlsManager.RegisterControl(m_txtWaveformOutputName, m_waveformNamePropertyNam);
             controlsManager.RegisterControl(m_cbxPointCount, m_fftLineCountPropertyName);
             // The state editor is registered with the ServicePlus and Administrator roles.
-            controlsManager.RegisterControl(m_edbWaveformState, m_waveformIsDisabledPropertyName, LantariaAccessRightsDefinitions.LantariaRole.ServicePlus, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            controlsManager.RegisterControl(m_edbWaveformState, m_waveformIsDisabledPropertyName, LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
     }
 }

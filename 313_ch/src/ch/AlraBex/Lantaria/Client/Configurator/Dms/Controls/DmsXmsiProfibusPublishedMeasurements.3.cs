@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // Reassignment needs a memory-map view that has had focus since the last slot
                 // focus. Focusing the slot grid clears it, so the button then does nothing.
-                if ( _lastFocusedGridViewMemoryMap != null && XtraMessageBox.Show ( this, Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
+                if ( _lastFocusedGridViewMemoryMap != null && XtraMessageBox.Show ( this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
                 {
                     // Keyed by row handle so that the adapters are visited in the order the grid
                     // currently shows them, not in data-source order. Renumbering therefore
@@ -302,8 +302,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // One-byte values are compared by the "not applicable" text, because byte order
                 // has no meaning for a single byte.
-                var leftByteOrderText = left.ByteSize == 1 ? Resources.NotApplicable : left.ByteOrder.ToLocalizedString ( left.DataType );
-                var rightByteOrderText = right.ByteSize == 1 ? Resources.NotApplicable : right.ByteOrder.ToLocalizedString ( right.DataType );
+                var leftByteOrderText = left.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : left.ByteOrder.ToLocalizedString ( left.DataType );
+                var rightByteOrderText = right.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : right.ByteOrder.ToLocalizedString ( right.DataType );
                 e.Result = string.Compare ( leftByteOrderText, rightByteOrderText, true, System.Globalization.CultureInfo.InvariantCulture );
                 e.Handled = true;
             }

@@ -221,9 +221,9 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
             var initialDir = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             var initialName = _adapter.Name;
             var saveDlg = new SaveFileDialog {
-                Filter = Resources.CsvFilterFile,
+                Filter = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvFilterFile,
                 FileName = new FileInfo(initialName).Name,
-                DefaultExt = Resources.CsvFileExtension,
+                DefaultExt = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvFileExtension,
                 InitialDirectory = initialDir
             };
             var result = saveDlg.ShowDialog();
@@ -234,7 +234,7 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                 // text as the caption. Any other failure falls through to the outer handler, which
                 // logs it and shows an unhandled-error box.
                 try {
-                    CsvDataTableExporter.GenerateCsvToFile(dt, saveDlg.FileName, Resources.CsvSeparator);
+                    CsvDataTableExporter.GenerateCsvToFile(dt, saveDlg.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator);
                 }
                 catch (SecurityException exception) {
                     LantariaMessageBox.ShowError(this, m_simpleButtonExportToCsv.Text, exception.Message);
@@ -253,24 +253,24 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
     }
 
     private void PopulateDataTable(DataTable dt) {
-        dt.Columns.Add(Resources.CsvSlotNumberColumnName, typeof(int));
-        dt.Columns.Add(Resources.CsvSlotEnabledColumnName, typeof(bool));
-        dt.Columns.Add(Resources.CsvSlotTypeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvSlotFormatColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvSlotLengthColumnName, typeof(int));
-        dt.Columns.Add(Resources.CsvSlotProfisafeColumnName, typeof(bool));
-        dt.Columns.Add(Resources.CsvSlotDestinationAddressColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingAddressColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingBitNumberColumName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMeasurementColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingUnitColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingQualifierColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingDataTypeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingByteOrderColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMinimumRangeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMinimumFieldbusValueColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMaximumRangeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMaximumFieldbusValueColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotNumberColumnName, typeof(int));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotEnabledColumnName, typeof(bool));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotTypeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotFormatColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotLengthColumnName, typeof(int));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotProfisafeColumnName, typeof(bool));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotDestinationAddressColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingAddressColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingBitNumberColumName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMeasurementColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingUnitColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingQualifierColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingDataTypeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingByteOrderColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMinimumRangeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMinimumFieldbusValueColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMaximumRangeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMaximumFieldbusValueColumnName, typeof(string));
 
         // Each CSV row pairs one slot with one of its mappings. Slots with an empty memory map
         // therefore produce no rows at all.
@@ -285,16 +285,16 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                         slot.IsProfiSafe,
                         slot.DestinationAddress.ToString(),
                         mapping.Address.ToString(),
-                        mapping.DataType == DigitalDataType.Bit ? mapping.DestinationBitNumber.ToString() : Resources.NotApplicable,
+                        mapping.DataType == DigitalDataType.Bit ? mapping.DestinationBitNumber.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.ConfigurationNodeName,
-                        mapping.CommunicationInterfaceMappableItem != null ? mapping.UnitShortName : Resources.NotApplicable,
-                        mapping.Rectifier != null ? mapping.RectifierShortName : Resources.NotApplicable,
+                        mapping.CommunicationInterfaceMappableItem != null ? mapping.UnitShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.Rectifier != null ? mapping.RectifierShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.DataType.ToLocalizedString(),
                         mapping.ByteOrder.ToLocalizedString(mapping.DataType),
-                        mapping.DataType.IsIntegerType() ? mapping.MinEngValue.ToString() : Resources.NotApplicable,
-                        mapping.DataType.IsIntegerType() ? mapping.MinFieldbusValue.ToString() : Resources.NotApplicable,
-                        mapping.DataType.IsIntegerType() ? mapping.MaxEngValue.ToString() : Resources.NotApplicable,
-                        mapping.DataType.IsIntegerType() ? mapping.MaxFieldbusValue.ToString() : Resources.NotApplicable);
+                        mapping.DataType.IsIntegerType() ? mapping.MinEngValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType.IsIntegerType() ? mapping.MinFieldbusValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType.IsIntegerType() ? mapping.MaxEngValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType.IsIntegerType() ? mapping.MaxFieldbusValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable);
                 }
             }
         }

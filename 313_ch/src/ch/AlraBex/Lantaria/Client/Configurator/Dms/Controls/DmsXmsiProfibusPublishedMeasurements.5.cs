@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         return;
       if (e.Value == null)
       {
-        e.ErrorText = Resources.InvalidInput;
+        e.ErrorText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InvalidInput;
         e.Valid = false;
       }
       else if (gridView.FocusedColumn.Name == m_gridColumnMinFieldbusValue.Name || gridView.FocusedColumn.Name == m_gridColumnMaxFieldbusValue.Name)
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           // selected row and fail for another.
           if (fieldbusValue < DigitalDataTypeExtension.GetMinValue(selectedRow.DataType) || fieldbusValue > DigitalDataTypeExtension.GetMaxValue(selectedRow.DataType))
           {
-            e.ErrorText = string.Format(Resources.IntegerOutOfDataTypeRange, (object) DigitalDataTypeExtension.GetMinValue(selectedRow.DataType), (object) DigitalDataTypeExtension.GetMaxValue(selectedRow.DataType));
+            e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerOutOfDataTypeRange, (object) DigitalDataTypeExtension.GetMinValue(selectedRow.DataType), (object) DigitalDataTypeExtension.GetMaxValue(selectedRow.DataType));
             e.Valid = false;
           }
           else if (gridView.FocusedColumn.Name == m_gridColumnMinFieldbusValue.Name)
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
             else
             {
-              e.ErrorText = string.Format(Resources.IntegerMinGreaterThanMax);
+              e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMinGreaterThanMax);
               e.Valid = false;
             }
           }
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
             else
             {
-              e.ErrorText = string.Format(Resources.IntegerMaxLessThanMin);
+              e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMaxLessThanMin);
               e.Valid = false;
             }
           }
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             else
             {
               // The integer messages are reused for the float columns.
-              e.ErrorText = string.Format(Resources.IntegerMinGreaterThanMax);
+              e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMinGreaterThanMax);
               e.Valid = false;
             }
           }
@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
             else
             {
-              e.ErrorText = string.Format(Resources.IntegerMaxLessThanMin);
+              e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMaxLessThanMin);
               e.Valid = false;
             }
           }
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           }
           else
           {
-            e.ErrorText = string.Format(Resources.AddressOutOfRange, (object) addressModifier, (object) maxAddress);
+            e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressOutOfRange, (object) addressModifier, (object) maxAddress);
             e.Valid = false;
           }
         }
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     /// <summary>
     /// Checks for the Administrator role under the current configuration source prefix.
     /// </summary>
-    private static bool IsAdmin() => LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Administrator.ToString()));
+    private static bool IsAdmin() => LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Admin.ToString()));
 
     /// <summary>
     /// Decides whether the editor may open for the focused cell. Every selected row must allow the

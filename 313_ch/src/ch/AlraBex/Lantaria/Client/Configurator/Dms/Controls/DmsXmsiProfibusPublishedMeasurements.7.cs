@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         /// One logger shared by every instance of this panel; its name comes from
         /// LRNTEKVCVX.VDGRVXICIY, resolved once when the type is first used.
         /// </summary>
-        private static readonly Logger _logger = LoggerProvider.GetLogger(LRNTEKVCVX.VDGRVXICIY(113242));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(113242));
         /// <summary>
         /// Fixed colour for safety-address cells that cannot be edited.
         /// </summary>

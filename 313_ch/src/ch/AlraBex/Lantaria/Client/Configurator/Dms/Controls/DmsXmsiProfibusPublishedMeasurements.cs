@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     private ConfigurationTreeRootNode _rootNode;
     private ConfigurationView _activeView = ConfigurationView.Machinery;
 
-    private static readonly System.Resources.ResourceManager _resourceManager = Resources.ResourceManager;
+    private static readonly System.Resources.ResourceManager _resourceManager = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ResourceManager;
     private GridHitInfo _downHitInfo;
     private GridView _lastFocusedGridViewMemoryMap;
 
@@ -129,12 +129,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         switch (value)
         {
           case AddressBaseType.ZeroBased:
-            this.m_gridColumnAddress.Caption = Resources.Address0Based;
-            m_gridColumnBitNumber.Caption = Resources.Bit0Based;
+            this.m_gridColumnAddress.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Address0Based;
+            m_gridColumnBitNumber.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Bit0Based;
             break;
           case AddressBaseType.OneBased:
-            this.m_gridColumnAddress.Caption = Resources.Address1Based;
-            m_gridColumnBitNumber.Caption = Resources.Bit1Based;
+            this.m_gridColumnAddress.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Address1Based;
+            m_gridColumnBitNumber.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Bit1Based;
             break;
           default:
             throw new NotSupportedException("Value: " + value);
@@ -160,8 +160,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
       InitializeComponent();
       BindParameters();
 
-      m_gridColumnSlotProfisafeAddress.Caption = Resources.F_Address;
-      m_gridColumnAddress.ToolTip = Resources.AddressLocationWidth8Bits;
+      m_gridColumnSlotProfisafeAddress.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.F_Address;
+      m_gridColumnAddress.ToolTip = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressLocationWidth8Bits;
 
       // Changes to the global address-base setting arrive through this handler while the control
       // is alive.
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
       if (m_labelControlAdressTooltip is not null)
       {
-        m_labelControlAdressTooltip.ToolTip = Resources.ReassignAddresses_ToolTip;
+        m_labelControlAdressTooltip.ToolTip = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ReassignAddresses_ToolTip;
         m_labelControlAdressTooltip.Appearance.Image = SystemIcons.Question.ToBitmap().ResizeImage(16, 16);
       }
     }
@@ -380,15 +380,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
       if (columnName == m_gridColumnByteOrder.Name)
       {
         // A single-byte value has no byte order to show.
-        e.DisplayText = profibusMappingAdapter.ByteSize == 1 ? Resources.NotApplicable : profibusMappingAdapter.ByteOrder.ToLocalizedString(profibusMappingAdapter.DataType);
+        e.DisplayText = profibusMappingAdapter.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : profibusMappingAdapter.ByteOrder.ToLocalizedString(profibusMappingAdapter.DataType);
       }
       else if (columnName == m_gridColumnUnit.Name)
       {
-        e.DisplayText = profibusMappingAdapter.CommunicationInterfaceMappableItem != null ? profibusMappingAdapter.UnitName : Resources.NotApplicable;
+        e.DisplayText = profibusMappingAdapter.CommunicationInterfaceMappableItem != null ? profibusMappingAdapter.UnitName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
       }
       else if (columnName == m_gridColumnQualifier.Name)
       {
-        e.DisplayText = profibusMappingAdapter.Rectifier != null ? profibusMappingAdapter.RectifierName : Resources.NotApplicable;
+        e.DisplayText = profibusMappingAdapter.Rectifier != null ? profibusMappingAdapter.RectifierName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
       }
       else if (columnName == m_gridColumnMinEngValue.Name)
       {
@@ -396,42 +396,42 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         // data types; for other types the text is replaced and the stored value is kept.
         if (!profibusMappingAdapter.DataType.IsIntegerType())
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnMaxEngValue.Name)
       {
         if (!profibusMappingAdapter.DataType.IsIntegerType())
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnMaxFieldbusValue.Name)
       {
         if (!profibusMappingAdapter.DataType.IsIntegerType())
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnMinFieldbusValue.Name)
       {
         if (!profibusMappingAdapter.DataType.IsIntegerType())
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnDecodeFactor.Name)
       {
         if (!profibusMappingAdapter.DataType.IsIntegerType())
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnDecodeOffset.Name)
       {
         if (!profibusMappingAdapter.DataType.IsIntegerType())
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnBitNumber.Name)
@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         // The bit number only applies to Boolean mappings.
         if (profibusMappingAdapter.DataType != DigitalDataType.Boolean)
         {
-          e.DisplayText = Resources.NotApplicable;
+          e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }
       }
       else if (columnName == m_gridColumnDataType.Name)

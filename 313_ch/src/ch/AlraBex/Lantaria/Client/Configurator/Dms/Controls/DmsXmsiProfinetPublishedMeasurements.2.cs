@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 							_adapter.DefaultUnits.First(
 								u =>
 									u.PhysicalQuantity.SystemName == mappingData.PhysicalQuantity.SystemName).Unit
-								? new ImageComboBoxItem(preferredUnit.Symbol + Resources.DefaultString + Resources.Default, preferredUnit)
+								? new ImageComboBoxItem(preferredUnit.Symbol + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Default, preferredUnit)
 								: new ImageComboBoxItem(preferredUnit.Symbol, preferredUnit));
 					}
 					break;
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 							foreach (var rectifier in mappingData.Rectifier.CompatibleRectifiers)
 							{
 								m_repositoryItemImageComboBoxQualifier.Items.Add(rectifier == mappingData.PreferredRectifier
-									? new ImageComboBoxItem(rectifier.Name + Resources.DefaultString + Resources.Default, rectifier)
+									? new ImageComboBoxItem(rectifier.Name + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Default, rectifier)
 									: new ImageComboBoxItem(rectifier.Name, rectifier));
 							}
 						}
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 			// Min
 			var toString = record.MinEngValue.HasValue
 				? record.MinEngValue.ToString()
-				: Resources.NotApplicable;
+				: global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
 			if (toString.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 			// Max
 			var valueAsString = record.MaxEngValue.HasValue
 				? record.MaxEngValue.ToString()
-				: Resources.NotApplicable;
+				: global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 			if (valueAsString.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
 				return true;
@@ -366,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 			// Min
 			var asString = record.MinFieldbusValue.HasValue
 				? record.MinFieldbusValue.ToString()
-				: Resources.NotApplicable;
+				: global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
 			if (asString.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
@@ -375,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 			// Max
 			var stringValue = record.MaxFieldbusValue.HasValue
 				? record.MaxFieldbusValue.ToString()
-				: Resources.NotApplicable;
+				: global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 			if (stringValue.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
 				return true;
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
 			var decodeFactoirValue = record.DecodeFactor.HasValue
 				? record.DecodeFactor.ToString()
-				: Resources.NotApplicable;
+				: global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
 			if (decodeFactoirValue.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
@@ -392,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
 			var decodeOffsetValue = record.DecodeOffset.HasValue
 				? record.DecodeOffset.ToString()
-				: Resources.NotApplicable;
+				: global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
 			if (decodeOffsetValue.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
@@ -478,7 +478,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 		{
 			Helper.Execute(this, delegate
 			{
-				if (XtraMessageBox.Show(this, Resources.ClearModbusObjects_WarningMessage, m_simpleButtonClear.Text, MessageBoxButtons.YesNo,
+				if (XtraMessageBox.Show(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ClearModbusObjects_WarningMessage, m_simpleButtonClear.Text, MessageBoxButtons.YesNo,
 						MessageBoxIcon.Warning) == DialogResult.Yes)
 				{
 					// Clears the focused mapping's slot first and then all slots, after the user

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             Helper.Execute(this, delegate
             {
                 if (_lastFocusedGridViewMemoryMap == null ||
-                    XtraMessageBox.Show(this, Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+                    XtraMessageBox.Show(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
                 {
                     return;
                 }
@@ -317,8 +317,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // Single-byte values are compared as the "not applicable" text, which matches what
                 // the cell shows.
-                var byteOrderDataType1String = value1.ByteSize == 1 ? Resources.NotApplicable : value1.ByteOrder.ToLocalizedString(value1.DataType);
-                var byteOrderDataType2String = value2.ByteSize == 1 ? Resources.NotApplicable : value2.ByteOrder.ToLocalizedString(value2.DataType);
+                var byteOrderDataType1String = value1.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : value1.ByteOrder.ToLocalizedString(value1.DataType);
+                var byteOrderDataType2String = value2.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : value2.ByteOrder.ToLocalizedString(value2.DataType);
                 e.Result = string.Compare(byteOrderDataType1String, byteOrderDataType2String, true, System.Globalization.CultureInfo.InvariantCulture);
                 e.Handled = true;
                 return;

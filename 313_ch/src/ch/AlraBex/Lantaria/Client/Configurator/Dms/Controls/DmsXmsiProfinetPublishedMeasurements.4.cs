@@ -318,9 +318,9 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
             var fileName = _adapter.Name;
             var saveFileDialog = new SaveFileDialog
             {
-                Filter = Resources.CsvFilterFile,
+                Filter = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvFilterFile,
                 FileName = new FileInfo(fileName).Name,
-                DefaultExt = Resources.CsvFileExtension,
+                DefaultExt = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvFileExtension,
                 InitialDirectory = myDocumentsPath,
             };
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
@@ -333,7 +333,7 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
                 // reaches the outer handler and is logged as unhandled.
                 try
                 {
-                    table.GenerateCsvToFile(saveFileDialog.FileName, Resources.CsvSeparator);
+                    table.GenerateCsvToFile(saveFileDialog.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator);
                 }
                 catch (SecurityException ex)
                 {
@@ -364,22 +364,22 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
     {
         // Column order here must match the order of the values in Rows.Add below, since rows are
         // added positionally.
-        dt.Columns.Add(Resources.CsvSlotNumberColumnName, typeof(int));
-        dt.Columns.Add(Resources.CsvSlotEnabledColumnName, typeof(bool));
-        dt.Columns.Add(Resources.CsvSlotTypeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvSlotFormatColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvSlotLengthColumnName, typeof(int));
-        dt.Columns.Add(Resources.CsvMappingAddressColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingBitNumberColumName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMeasurementColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingUnitColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingQualifierColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingDataTypeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingByteOrderColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMinimumRangeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMinimumFieldbusValueColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMaximumRangeColumnName, typeof(string));
-        dt.Columns.Add(Resources.CsvMappingMaximumFieldbusValueColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotNumberColumnName, typeof(int));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotEnabledColumnName, typeof(bool));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotTypeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotFormatColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSlotLengthColumnName, typeof(int));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingAddressColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingBitNumberColumName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMeasurementColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingUnitColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingQualifierColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingDataTypeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingByteOrderColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMinimumRangeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMinimumFieldbusValueColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMaximumRangeColumnName, typeof(string));
+        dt.Columns.Add(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvMappingMaximumFieldbusValueColumnName, typeof(string));
         foreach (var slot in _adapter.Slots)
         {
             // Slots without mappings produce no row, so an empty slot does not appear in the
@@ -395,16 +395,16 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
                         slot.SlotFormat.ToString(),
                         slot.SlotLength,
                         mapping.Address.ToString(),
-                        mapping.DataType == DigitalDataType.Bitmap ? mapping.DestinationBitNumber.ToString() : Resources.NotApplicable,
+                        mapping.DataType == DigitalDataType.Bitmap ? mapping.DestinationBitNumber.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.ConfigurationNodeName,
-                        mapping.CommunicationInterfaceMappableItem != null ? mapping.UnitShortName : Resources.NotApplicable,
-                        mapping.Rectifier != null ? mapping.RectifierShortName : Resources.NotApplicable,
+                        mapping.CommunicationInterfaceMappableItem != null ? mapping.UnitShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.Rectifier != null ? mapping.RectifierShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.DataType.ToLocalizedString(),
                         mapping.ByteOrder.ToLocalizedString(mapping.DataType),
-                        mapping.DataType.IsIntegerType() ? mapping.MinEngValue.ToString() : Resources.NotApplicable,
-                        mapping.DataType.IsIntegerType() ? mapping.MinFieldbusValue.ToString() : Resources.NotApplicable,
-                        mapping.DataType.IsIntegerType() ? mapping.MaxEngValue.ToString() : Resources.NotApplicable,
-                        mapping.DataType.IsIntegerType() ? mapping.MaxFieldbusValue.ToString() : Resources.NotApplicable);
+                        mapping.DataType.IsIntegerType() ? mapping.MinEngValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType.IsIntegerType() ? mapping.MinFieldbusValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType.IsIntegerType() ? mapping.MaxEngValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType.IsIntegerType() ? mapping.MaxFieldbusValue.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable);
                 }
             }
         }
@@ -468,7 +468,7 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
     /// <param name="e">The <see cref="DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs" /> instance containing the event data.</param>
     private void OnGridViewSlotCustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
     {
-        if (e.Column.FieldName == Resources.ProfinetMappingColumnFieldName)
+        if (e.Column.FieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProfinetMappingColumnFieldName)
         {
             // Cells of the mapping column show no text in the slot view.
             e.DisplayText = string.Empty;

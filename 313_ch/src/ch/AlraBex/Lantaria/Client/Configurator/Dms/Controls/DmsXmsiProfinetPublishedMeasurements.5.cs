@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         // A null value is rejected before any parsing.
         if (e.Value == null)
         {
-          e.ErrorText = Resources.InvalidInput;
+          e.ErrorText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InvalidInput;
           e.Valid = false;
           return;
         }
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             if (value < fieldbusMapping.DataType.GetMinValue() ||
                 value > fieldbusMapping.DataType.GetMaxValue())
             {
-              e.ErrorText = string.Format(Resources.IntegerOutOfDataTypeRange, fieldbusMapping.DataType.GetMinValue(), fieldbusMapping.DataType.GetMaxValue());
+              e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerOutOfDataTypeRange, fieldbusMapping.DataType.GetMinValue(), fieldbusMapping.DataType.GetMaxValue());
               e.Valid = false;
               continue;
             }
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
               }
               else
               {
-                e.ErrorText = string.Format(Resources.IntegerMinGreaterThanMax);
+                e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMinGreaterThanMax);
                 e.Valid = false;
               }
             }
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
               }
               else
               {
-                e.ErrorText = string.Format(Resources.IntegerMaxLessThanMin);
+                e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMaxLessThanMin);
                 e.Valid = false;
               }
             }
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
               }
               else
               {
-                e.ErrorText = string.Format(Resources.IntegerMinGreaterThanMax);
+                e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMinGreaterThanMax);
                 e.Valid = false;
               }
             }
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
               }
               else
               {
-                e.ErrorText = string.Format(Resources.IntegerMaxLessThanMin);
+                e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerMaxLessThanMin);
                 e.Valid = false;
               }
             }
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
             else
             {
-              e.ErrorText = string.Format(Resources.AddressOutOfRange, minAddress, maxAddress);
+              e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressOutOfRange, minAddress, maxAddress);
               e.Valid = false;
             }
           }
@@ -252,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
       // A row without a mappable item blocks editing in every column except the close bitmask
       // description.
-      if (view.FocusedColumn.FieldName != Resources.CloseBitmaskDescriptionColumnTitle &&
+      if (view.FocusedColumn.FieldName != global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CloseBitmaskDescriptionColumnTitle &&
           selectedRows.Any(selectedRow => selectedRow.CommunicationInterfaceMappableItem == null))
         return false;
       var mappingAdapter = view.GetFocusedRow();
@@ -261,13 +261,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         var fieldName = view.FocusedColumn.FieldName;
         switch (fieldName)
         {
-          case { } when fieldName == Resources.AddressColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressColumnTitle:
             // The address may be edited only when every selected row has the focused row's
             // physical quantity and an editable unit.
             return !(selectedRows.Any(selectedRow => focusedRow.PhysicalQuantity != selectedRow.PhysicalQuantity ||
                                                      !selectedRow.UnitEditable));
 
-          case { } when fieldName == Resources.RectifierColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RectifierColumnTitle:
             {
               var rectifiers = new List<Rectifier>();
 
@@ -293,7 +293,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
               break;
             }
 
-          case { } when fieldName == Resources.ModbusByteOrderColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ModbusByteOrderColumnTitle:
             {
               if (!((IFieldbusMappingAdapter)focusedRow).ByteOrderEditable) return false;
               var byteOrderings = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(((IFieldbusMappingAdapter)focusedRow).DataType);
@@ -316,31 +316,31 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 return false;
               break;
             }
-          case { } when fieldName == Resources.MinimumMaximumRangeColumnTitle ||
-                        fieldName == Resources.MaxFieldbusValueColumnTitle ||
-                        fieldName == Resources.MinEngValueColumnTitle ||
-                        fieldName == Resources.MaxEngValueColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MinimumMaximumRangeColumnTitle ||
+                        fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MaxFieldbusValueColumnTitle ||
+                        fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MinEngValueColumnTitle ||
+                        fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MaxEngValueColumnTitle:
             if (selectedRows.Any(selectedRow => selectedRow is { MinimumMaximumRangeEditable: false }))
               return false;
 
             break;
 
-          case { } when fieldName == Resources.NonEditableColumnTitle ||
-                        fieldName == Resources.NonEditableOptionColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NonEditableColumnTitle ||
+                        fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NonEditableOptionColumnTitle:
             return false;
 
-          case { } when fieldName == Resources.DataTypeColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DataTypeColumnTitle:
             if (selectedRows.Any(selectedRow => selectedRow is { IsDataTypeReadOnly: true }))
               return false;
 
             break;
 
-          case { } when fieldName == Resources.StatusBitValueColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.StatusBitValueColumnTitle:
             if (selectedRows.Any(selectedRow => selectedRow is { DataType: not DigitalDataType.Bit }))
               return false;
 
             break;
-          case { } when fieldName == Resources.CloseBitmaskDescriptionColumnTitle:
+          case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CloseBitmaskDescriptionColumnTitle:
             // The close bitmask description is edited one row at a time.
             if (selectedRows.Count > 1)
               return false;

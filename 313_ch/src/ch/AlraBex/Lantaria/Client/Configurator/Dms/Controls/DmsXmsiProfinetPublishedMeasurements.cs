@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // combo items are filled only once, in the constructor.
             BindParameters();
 
-            m_gridColumnAddress.ToolTip = Resources.AddressLocationWidth8Bits;
+            m_gridColumnAddress.ToolTip = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressLocationWidth8Bits;
 
             // The control subscribes to a singleton, so the singleton keeps a reference to this
             // control for as long as the subscription lasts.
@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
             if (m_labelControlAdressTooltip != null)
             {
-                m_labelControlAdressTooltip.ToolTip = Resources.ReassignAddresses_ToolTip;
+                m_labelControlAdressTooltip.ToolTip = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ReassignAddresses_ToolTip;
                 m_labelControlAdressTooltip.Appearance.Image = SystemIcons.Question.ToBitmap().ResizeImage(16, 16);
 
             }
@@ -157,13 +157,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 if (value == AddressBaseType.ZeroBased)
                 {
-                    m_gridColumnAddress.Caption = Resources.Address0Based;
-                    m_gridColumnBitNumber.Caption = Resources.Bit0Based;
+                    m_gridColumnAddress.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Address0Based;
+                    m_gridColumnBitNumber.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Bit0Based;
                 }
                 else if (value == AddressBaseType.OneBased)
                 {
-                    m_gridColumnAddress.Caption = Resources.Address1Based;
-                    m_gridColumnBitNumber.Caption = Resources.Bit1Based;
+                    m_gridColumnAddress.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Address1Based;
+                    m_gridColumnBitNumber.Caption = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Bit1Based;
                 }
                 else
                 {
@@ -314,16 +314,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 switch (booleanEntity.Dsi)
                 {
                     case Dsi.AlarmBypass:
-                        toolTipText = Resources.XmsiProfinetTooltip_DsiAlarmBypass;
+                        toolTipText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiProfinetTooltip_DsiAlarmBypass;
                         return true;
                     case Dsi.TripMultiply:
-                        toolTipText = Resources.XmsiProfinetTooltip_DsiTripMultiply;
+                        toolTipText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiProfinetTooltip_DsiTripMultiply;
                         return true;
                     case Dsi.AlarmReset:
-                        toolTipText = Resources.XmsiProfinetTooltip_DsiAlarmReset;
+                        toolTipText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiProfinetTooltip_DsiAlarmReset;
                         return true;
                     case Dsi.MultiPurpose:
-                        toolTipText = Resources.XmsiProfinetTooltip_DsiMultiPurpose;
+                        toolTipText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiProfinetTooltip_DsiMultiPurpose;
                         return true;
                 }
             }
@@ -369,19 +369,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // Byte order is meaningless for a single-byte value, so it shows as not
                 // applicable.
                 e.DisplayText = row.ByteSize == 1
-                    ? Resources.NotApplicable
+                    ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable
                     : row.ByteOrder.ToLocalizedString(row.DataType);
             }
             else if (fieldName == m_gridColumnUnit.Name)
             {
                 e.DisplayText = row.CommunicationInterfaceMappableItem == null
-                    ? Resources.NotApplicable
+                    ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable
                     : row.UnitName;
             }
             else if (fieldName == m_gridColumnQualifier.Name)
             {
                 e.DisplayText = row.Rectifier == null
-                    ? Resources.NotApplicable
+                    ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable
                     : row.RectifierName;
             }
             else if (fieldName == m_gridColumnMinEngValue.Name)
@@ -391,42 +391,42 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // value underneath stays as it is.
                 if (!row.DataType.IsIntegerType())
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnMaxEngValue.Name)
             {
                 if (!row.DataType.IsIntegerType())
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnMaxFieldbusValue.Name)
             {
                 if (!row.DataType.IsIntegerType())
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnMinFieldbusValue.Name)
             {
                 if (!row.DataType.IsIntegerType())
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnDecodeFactor.Name)
             {
                 if (!row.DataType.IsIntegerType())
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnDecodeOffset.Name)
             {
                 if (!row.DataType.IsIntegerType())
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnBitNumber.Name)
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // applicable.
                 if (row.DataType != DigitalDataType.Bit)
                 {
-                    e.DisplayText = Resources.NotApplicable;
+                    e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
                 }
             }
             else if (fieldName == m_gridColumnDataType.Name)

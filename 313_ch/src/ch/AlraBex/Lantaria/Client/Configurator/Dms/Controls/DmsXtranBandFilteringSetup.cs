@@ -100,21 +100,21 @@ public partial class DmsXtranBandFilteringSetup : UserControl
     public void RegisterControls(IControlsManager controlsManager)
     {
         controlsManager.RegisterControl(m_edbHighPassState, m_highPassEnabledPropertyName,
-            LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         controlsManager.RegisterControl(m_pvbHighPassCutOffFrequency, m_highPassCutOffFrequencyPropertyName,
-            LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         controlsManager.RegisterControl(m_pvbHighPassTransitionBandwidthSlope,
-            m_highPassTransitionBandwidthSlopePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            m_highPassTransitionBandwidthSlopePropertyName, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         controlsManager.RegisterControl(m_cbxHighPassFrequencyAttenuation,
-            m_highPassCutOffFrequencyAttenuationPropertyName, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            m_highPassCutOffFrequencyAttenuationPropertyName, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
         controlsManager.RegisterControl(m_edbLowPassState, m_lowPassEnabledPropertyName,
-            LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         controlsManager.RegisterControl(m_pvbLowPassCutOffFrequency, m_lowPassCutOffFrequencyPropertyName,
-            LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         controlsManager.RegisterControl(m_pvbLowPassTransitionBandwidthSlope,
-            m_lowPassTransitionBandwidthSlopePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            m_lowPassTransitionBandwidthSlopePropertyName, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         controlsManager.RegisterControl(m_cbxLowPassFrequencyAttenuation, m_lowPassCutOffFrequencyAttenuationPropertyName,
-            LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
     }
 }

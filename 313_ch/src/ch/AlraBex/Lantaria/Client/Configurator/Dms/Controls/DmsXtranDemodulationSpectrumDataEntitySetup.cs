@@ -53,20 +53,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             controlsManager.RegisterBindingConsumer(_physicalQuantityListener, _physicalQuantityName);
             // Every control on this panel is editable by the same two roles, Administrator and
             // Supervisor.
-            controlsManager.RegisterControl(_txtDemodulationSpectrumName, _demodulationSpectrumNamePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(_enabledDisabledBox, _isDisabledNamePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(_physicalValueBoxHighPassFilter, _highPassFilterPropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(_physicalValueBoxMaxDisplayRange, _physicalValueMaxFullDisplayValuePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(_physicalValueBoxMinDisplayRange, _physicalValueMinFullDisplayValuePropertyPropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(_cbxSpectrumSize, _spectrumSizePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(_checkBoxCustomDisplayRange, _useCustomFullDisplayValuePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Administrator,
-                LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            controlsManager.RegisterControl(_txtDemodulationSpectrumName, _demodulationSpectrumNamePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(_enabledDisabledBox, _isDisabledNamePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(_physicalValueBoxHighPassFilter, _highPassFilterPropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(_physicalValueBoxMaxDisplayRange, _physicalValueMaxFullDisplayValuePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(_physicalValueBoxMinDisplayRange, _physicalValueMinFullDisplayValuePropertyPropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(_cbxSpectrumSize, _spectrumSizePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(_checkBoxCustomDisplayRange, _useCustomFullDisplayValuePropertyName, LantariaAccessRightsDefinitions.LantariaRole.Admin,
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // The dialog is built once here. Its items are refilled on every Bind.
             m_adaptiveMonitoringInputsDialog = BuildSelectionTreeListDialog();
             m_adaptiveMonitoringInputsDialog.Text =
-                Resources.FixedLimitsAlarm_AdaptiveMonitoringInputSelectionBoxTitle;
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.FixedLimitsAlarm_AdaptiveMonitoringInputSelectionBoxTitle;
 
             // The input box shows the hardware hierarchy path of the component, or an empty string
             // for none.
@@ -72,8 +72,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         /// <summary>
         ///     Get the name of the alarm editor control.
         /// </summary>
-        public override string EditorName => string.Format(Resources.FixedLimitsAlarm_AdaptiveMonitoringTabTitle,
-            m_alarm.Name, Resources.FixedLimitsAlarm_AdaptiveMonitoringTabName);
+        public override string EditorName => string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.FixedLimitsAlarm_AdaptiveMonitoringTabTitle,
+            m_alarm.Name, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.FixedLimitsAlarm_AdaptiveMonitoringTabName);
 
         /// <summary>
         ///     Bind the corresponding measurement parameter to UI components.
@@ -143,12 +143,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         protected override void RegisterControls(IControlsManager controlsManager)
         {
             // These controls are enabled only for the Supervisor role.
-            controlsManager.RegisterControl(m_inputselAdaptiveMonitoringInput, LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_btnAddAdaptiveMonitoringLimit, LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_btnRemoveAdaptiveMonitoringLimit, LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_rbtnAdaptiveMonitoring, LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_rbtnNone, LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_rbtnTripMultiplier, LantariaRole.Supervisor);
+            controlsManager.RegisterControl(m_inputselAdaptiveMonitoringInput, LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(m_btnAddAdaptiveMonitoringLimit, LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(m_btnRemoveAdaptiveMonitoringLimit, LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(m_rbtnAdaptiveMonitoring, LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(m_rbtnNone, LantariaRole.SystemOperator);
+            controlsManager.RegisterControl(m_rbtnTripMultiplier, LantariaRole.SystemOperator);
 
             // These controls are registered by the alarm property name they edit.
             controlsManager.RegisterControl(m_txtTripMultiplier, nameof(DmsXtranFixedLimitsAlarmBase.TripMultiplier));

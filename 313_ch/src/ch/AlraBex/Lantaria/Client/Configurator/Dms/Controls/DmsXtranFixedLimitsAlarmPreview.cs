@@ -46,39 +46,39 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
             // false. Danger uses Severity4 and alarm uses Severity3; this same pattern repeats in
             // every mode.
             if (!this.m_alarm.DangerPlusLimit.IsDisabled)
-                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
+                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmPlusLimit.IsDisabled)
-                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
+                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmMinusLimit.IsDisabled)
-                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
+                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
             // Returning here only skips the last limit, the same as the guarded calls above.
             if (this.m_alarm.DangerMinusLimit.IsDisabled)
                 return;
-            this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
+            this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
         }
         else if (!this.m_alarm.TripMultiplierDisabled)
         {
             if (!this.m_alarm.DangerPlusLimit.IsDisabled)
-                this.AddTripMultiplierToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
+                this.AddTripMultiplierToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmPlusLimit.IsDisabled)
-                this.AddTripMultiplierToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
+                this.AddTripMultiplierToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmMinusLimit.IsDisabled)
-                this.AddTripMultiplierToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
+                this.AddTripMultiplierToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
             if (this.m_alarm.DangerMinusLimit.IsDisabled)
                 return;
-            this.AddTripMultiplierToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
+            this.AddTripMultiplierToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
         }
         else
         {
             if (!this.m_alarm.DangerPlusLimit.IsDisabled)
-                this.AddLimitToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid);
+                this.AddLimitToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid);
             if (!this.m_alarm.AlarmPlusLimit.IsDisabled)
-                this.AddLimitToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid);
+                this.AddLimitToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid);
             if (!this.m_alarm.AlarmMinusLimit.IsDisabled)
-                this.AddLimitToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash);
+                this.AddLimitToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash);
             if (this.m_alarm.DangerMinusLimit.IsDisabled)
                 return;
-            this.AddLimitToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(global::LRNTEKVCVX.VDGRVXICIY(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash);
+            this.AddLimitToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash);
         }
     }
 
@@ -308,30 +308,30 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
         ((ISupportInitialize) pointSeriesLabel2).BeginInit();
         ((ISupportInitialize) stepLineSeriesView2).BeginInit();
         this.SuspendLayout();
-        this.m_chartMain.AppearanceName = global::LRNTEKVCVX.VDGRVXICIY(101387);
+        this.m_chartMain.AppearanceName = StringTable.Get(101387);
         this.m_chartMain.BackColor = Color.FromArgb(224, 224, 224);
         ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisX).WholeRange).AutoSideMargins = true;
         ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisX).VisualRange).AutoSideMargins = true;
-        ((TitleBase) ((Axis2D) xyDiagram.AxisX).Title).Font = new Font(global::LRNTEKVCVX.VDGRVXICIY(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+        ((TitleBase) ((Axis2D) xyDiagram.AxisX).Title).Font = new Font(StringTable.Get(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
         ((Axis2D) xyDiagram.AxisX).Title.Visibility = DefaultBoolean.True;
-        ((Axis2D) xyDiagram.AxisX).VisibleInPanesSerializable = global::LRNTEKVCVX.VDGRVXICIY(100376);
+        ((Axis2D) xyDiagram.AxisX).VisibleInPanesSerializable = StringTable.Get(100376);
         ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisY).WholeRange).AutoSideMargins = true;
         ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisY).VisualRange).AutoSideMargins = true;
-        ((TitleBase) ((Axis2D) xyDiagram.AxisY).Title).Font = new Font(global::LRNTEKVCVX.VDGRVXICIY(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
+        ((TitleBase) ((Axis2D) xyDiagram.AxisY).Title).Font = new Font(StringTable.Get(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
         ((Axis2D) xyDiagram.AxisY).Title.Visibility = DefaultBoolean.True;
-        ((Axis2D) xyDiagram.AxisY).VisibleInPanesSerializable = global::LRNTEKVCVX.VDGRVXICIY(100376);
+        ((Axis2D) xyDiagram.AxisY).VisibleInPanesSerializable = StringTable.Get(100376);
         ((XYDiagramPaneBase) ((XYDiagram2D) xyDiagram).DefaultPane).BackColor = Color.DarkGray;
         this.m_chartMain.Diagram = (Diagram) xyDiagram;
         this.m_chartMain.Dock = DockStyle.Fill;
         ((LegendBase) this.m_chartMain.Legend).BackColor = Color.Transparent;
         ((BorderBase) ((LegendBase) this.m_chartMain.Legend).Border).Visibility = DefaultBoolean.False;
         this.m_chartMain.Location = new Point(0, 0);
-        this.m_chartMain.Name = global::LRNTEKVCVX.VDGRVXICIY(100366);
-        this.m_chartMain.PaletteName = global::LRNTEKVCVX.VDGRVXICIY(100465);
+        this.m_chartMain.Name = StringTable.Get(100366);
+        this.m_chartMain.PaletteName = StringTable.Get(100465);
         this.m_chartMain.SelectionMode = ElementSelectionMode.Single;
         ((SeriesLabelBase) pointSeriesLabel1).LineVisibility = DefaultBoolean.True;
         ((SeriesBase) series).Label = (SeriesLabelBase) pointSeriesLabel1;
-        series.Name = global::LRNTEKVCVX.VDGRVXICIY(100441);
+        series.Name = StringTable.Get(100441);
         ((SeriesBase) series).View = (SeriesViewBase) stepLineSeriesView1;
         this.m_chartMain.SeriesSerializable = new Series[1] { series };
         ((SeriesLabelBase) pointSeriesLabel2).LineVisibility = DefaultBoolean.True;
@@ -345,7 +345,7 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
         this.AutoScaleDimensions = new SizeF(6f, 13f);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.Controls.Add((Control) this.m_chartMain);
-        this.Name = global::LRNTEKVCVX.VDGRVXICIY(100834);
+        this.Name = StringTable.Get(100834);
         this.Size = new Size(470, 328);
         ((ISupportInitialize) xyDiagram).EndInit();
         ((ISupportInitialize) pointSeriesLabel1).EndInit();

@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             InitializeComponent();
             InitializeTimeDelayFields();
             this.m_adaptiveMonitoringInputsDialog = BuildSelectionTreeListDialog();
-            m_adaptiveMonitoringInputsDialog.Text = Resources.FixedLimitsAlarm_AdaptiveMonitoringInputSelectionBoxTitle;
+            m_adaptiveMonitoringInputsDialog.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.FixedLimitsAlarm_AdaptiveMonitoringInputSelectionBoxTitle;
             m_physicalQuantityListener = new BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged);
         }
 
@@ -139,13 +139,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // Danger rows use Severity4 and alert rows use Severity3. Minus rows format with
             // NameWithBraces and plus rows with NameWithAngleBraces, so the two directions read
             // differently for the same severity name.
-            m_lblDangerMinus.Text = string.Format(Resources.NameWithBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity4, false));
+            m_lblDangerMinus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity4, false));
             m_lblColorDangerMinus.Appearance.Image = SeverityLevel.Severity1.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity4));
-            m_lblAlertMinus.Text = string.Format(Resources.NameWithBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity3, false));
+            m_lblAlertMinus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity3, false));
             m_lblColorAlertMinus.Appearance.Image = SeverityLevel.Severity3.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity3));
-            m_lblAlertPlus.Text = string.Format(Resources.NameWithAngleBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity3, false));
+            m_lblAlertPlus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithAngleBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity3, false));
             m_lblColorAlertPlus.Appearance.Image = SeverityLevel.Severity3.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity3));
-            m_lblDangerPlus.Text = string.Format(Resources.NameWithAngleBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity4, false));
+            m_lblDangerPlus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithAngleBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity4, false));
             m_lblColorDangerPlus.Appearance.Image = SeverityLevel.Severity4.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity4));
         }
 
@@ -193,8 +193,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             controlsManager.RegisterControl(_ckbLatchedDangerMinus, "DangerMinusLatched"); 
             // Only the Administrator and Engineer roles are passed for the overall alarm state and
             // event-generation state. All other registrations carry no role list.
-            controlsManager.RegisterControl(m_edbState, "AlarmState", LantariaRole.Administrator, LantariaRole.Engineer);
-            controlsManager.RegisterControl(m_edbEventGenerationState, "AlarmEventGenerationState", LantariaRole.Administrator, LantariaRole.Engineer);
+            controlsManager.RegisterControl(m_edbState, "AlarmState", LantariaRole.Admin, LantariaRole.Installer);
+            controlsManager.RegisterControl(m_edbEventGenerationState, "AlarmEventGenerationState", LantariaRole.Admin, LantariaRole.Installer);
         }
 
         /// <summary>
@@ -247,26 +247,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         {
             if (!m_alarm.AdaptiveMonitoringDisabled && !m_alarm.TripMultiplierDisabled)
             {
-                LantariaMessageBox.ShowWarning(this, Resources.Warning_Title, Resources.Alarm_Warning_UnableToDisplayPreview_AdaptiveMonitoringAndTripMultiplierEnabled);
+                LantariaMessageBox.ShowWarning(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Warning_Title, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Alarm_Warning_UnableToDisplayPreview_AdaptiveMonitoringAndTripMultiplierEnabled);
                 return;
             }
 
             if (!m_alarm.AdaptiveMonitoringDisabled && null == m_alarm.AdaptiveMonitoringInput)
             {
-                LantariaMessageBox.ShowWarning(this, Resources.Warning_Title, Resources.Alarm_Warning_UnableToDisplayPreview_AdaptiveMonitoringInputNotSelected);
+                LantariaMessageBox.ShowWarning(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Warning_Title, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Alarm_Warning_UnableToDisplayPreview_AdaptiveMonitoringInputNotSelected);
                 return;
             }
 
             if (!m_alarm.AdaptiveMonitoringDisabled && m_alarm.AdaptiveMonitoringLimits.Count == 0)
             {
-                LantariaMessageBox.ShowWarning(this, Resources.Warning_Title, Resources.Alarm_Warning_UnableToDisplayPreview_AdaptiveMonitoringNoLimitsCreated);
+                LantariaMessageBox.ShowWarning(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Warning_Title, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Alarm_Warning_UnableToDisplayPreview_AdaptiveMonitoringNoLimitsCreated);
                 return;
             }
 
             // Alert limits are not checked here; only the two danger limits block the preview.
             if (m_alarm.DangerPlusLimit.Limit == null || m_alarm.DangerMinusLimit.Limit == null)
             {
-                LantariaMessageBox.ShowWarning(this, Resources.Warning_Title, Resources.AnalogOuput_Warning_UnableToDisplayPreview_MissingLimit);
+                LantariaMessageBox.ShowWarning(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Warning_Title, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AnalogOuput_Warning_UnableToDisplayPreview_MissingLimit);
                 return;
             }
 

@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
         public override string Name
         {
             // Display name comes from resources so it follows the UI language.
-            get { return Resources.Grp_Title_DmsXmsiCommunicationInterfaces; }
+            get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiCommunicationInterfaces; }
         }
 
         public override bool IsVisibleInGallery

@@ -122,8 +122,8 @@ protected override IConfiguratorTreeNodeAction[] BuildActions()
 // lambda so the resource is read each time it is used.
 return new IConfiguratorTreeNodeAction[]
 {
-new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranTimeDomainExtractionActionViewBagGuid, CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction, () => Resources.NewMainPathTimeDomainExtraction),
-new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranFrequencyDomainExtractionActionViewBagGuid, CreateSecondaryPathNodeFromNewExtraction, CreateSecondaryPathNodeFromPastExtraction, () => Resources.NewSecondaryPathFrequencyDomainExtraction),
+new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranTimeDomainExtractionActionViewBagGuid, CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewMainPathTimeDomainExtraction),
+new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranFrequencyDomainExtractionActionViewBagGuid, CreateSecondaryPathNodeFromNewExtraction, CreateSecondaryPathNodeFromPastExtraction, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathFrequencyDomainExtraction),
 };
 }
 #region MainPath Extractions
@@ -142,7 +142,7 @@ protected IConfiguratorTreeNode CreateMainPathNodeFromPastExtraction(NewChildTre
 DmsXtranTimeDomainExtraction mainPathExtraction = configurationNode as DmsXtranTimeDomainExtraction;
 if (mainPathExtraction == null)
 {
-throw new ArgumentException(Resources.MustBeDmsXtranTimeDomainExtractionNode, "configurationNode");
+throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MustBeDmsXtranTimeDomainExtractionNode, "configurationNode");
 }
 // The extraction is added to the configuration before the tree node is made, so the node sees its
 // object already in the main path.
@@ -198,7 +198,7 @@ protected IConfiguratorTreeNode CreateSecondaryPathNodeFromPastExtraction(NewChi
 DmsXtranFrequencyDomainExtraction secondaryPathExtraction = configurationNode as DmsXtranFrequencyDomainExtraction;
 if (secondaryPathExtraction == null)
 {
-throw new ArgumentException(Resources.MustBeDmsXtranFrequencyDomainExtractionNode, "configurationNode");
+throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MustBeDmsXtranFrequencyDomainExtractionNode, "configurationNode");
 }
 // Same order as the main path: configuration first, then the tree node.
 this.Object.SecondaryPath.Extractions.Add(secondaryPathExtraction);

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
         {
             get
             {
-                return Resources.ConfigureModuleTreeNodeAction_Text;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Text;
             }
         }
 

@@ -24,11 +24,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
     /// </summary>
     abstract class ExportDeviceConfigurationTreeNodeAction<D>: BaseConfiguratorTreeNodeAction where D: DmsModule
     {
-        private static readonly Logger _logger = LoggerProvider.GetLogger(LRNTEKVCVX.VDGRVXICIY(47043));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(47043));
 
         #region BaseConfiguratorTreeNodeAction Properties
 
-        public override string Text{get { return Resources.ExportDeviceConfigurationTreeNodeAction_Text; }}
+        public override string Text{get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ExportDeviceConfigurationTreeNodeAction_Text; }}
 
         #endregion
 
@@ -60,8 +60,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
                 var module = (D)moduleNode.GraphNode.ConfigurationObject;
 
                 var dialog = new SaveFileDialog();
-                dialog.Filter = Resources.ExportDeviceConfigurationTreeNodeAction_Filter + LRNTEKVCVX.VDGRVXICIY(45122);
-                dialog.FileName = moduleNode.Name + LRNTEKVCVX.VDGRVXICIY(45241);
+                dialog.Filter = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ExportDeviceConfigurationTreeNodeAction_Filter + StringTable.Get(45122);
+                dialog.FileName = moduleNode.Name + StringTable.Get(45241);
                 if (dialog.ShowDialog(owner) == DialogResult.OK) {
                     // Checked only after the user confirms a file, so nothing is written when the
                     // module has saving or activation errors.
@@ -87,13 +87,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
                         // logged as a warning, then a single error box is shown.
                         if(result.Any()) {
                             result.ForEach(r => {
-                                _logger.Warning(LRNTEKVCVX.VDGRVXICIY(45153), r);
+                                _logger.Warning(StringTable.Get(45153), r);
                             });
 
-                            LantariaMessageBox.ShowError(owner, this.Text, Resources.ExportDeviceConfigurationTreeNodeAction_ValidationError);
+                            LantariaMessageBox.ShowError(owner, this.Text, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ExportDeviceConfigurationTreeNodeAction_ValidationError);
                         }
                     } else {
-                        LantariaMessageBox.ShowError(owner, Text, Resources.ExportDeviceConfigurationTreeNodeAction_ConsistencyError);
+                        LantariaMessageBox.ShowError(owner, Text, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ExportDeviceConfigurationTreeNodeAction_ConsistencyError);
                     }
                 }
             }, _logger);

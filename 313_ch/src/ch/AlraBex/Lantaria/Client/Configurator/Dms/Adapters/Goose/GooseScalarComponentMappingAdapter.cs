@@ -64,10 +64,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters.Goose
                     // The preferred rectifier is shown with the default marker so the user can
                     // tell it from an explicitly chosen one.
                     return Rectifier == ScalarComponent.PreferredRectifier
-                        ? ScalarComponent.PreferredRectifier.Name + @" " + Resources.DefaultString + @"(OFF)"
+                        ? ScalarComponent.PreferredRectifier.Name + @" " + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + @"(OFF)"
                         : Rectifier.Name;
                 }
-                return Resources.NotApplicable;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
             }
         }
 

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters.Profinet
     {
         public string Name { get; }
 
-        public string TypeDescription => Resources.SystemInputString;
+        public string TypeDescription => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SystemInputString;
 
         public ProfinetSystemInputMappableItem(string elementName)
         {

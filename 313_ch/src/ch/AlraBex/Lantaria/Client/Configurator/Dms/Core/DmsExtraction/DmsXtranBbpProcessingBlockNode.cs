@@ -84,15 +84,15 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpPro
         {
             new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction, new Guid("{06F38BE6-3177-4a8c-8EA3-CC1263C2B354}"), CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction, delegate
             {
-                return Resources.NewMainPathTimeDomainExtraction;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewMainPathTimeDomainExtraction;
             }, null),
             new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction, new Guid("{DE60E32E-2997-4037-8FBB-420CEB507ECE}"), CreateSecondaryPathNodeFromNewTimeDomainExtraction, CreateSecondaryPathNodeFromPastTimeDomainExtraction, delegate
             {
-                return Resources.NewSecondaryPathTimeDomainExtraction;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathTimeDomainExtraction;
             }, null),
             new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, new Guid("{9FEDDC44-40AA-42cf-9789-DE3CBDAAB89E}"), CreateSecondaryPathFrequencyDomainExtraction, CreateSecondaryPathNodeFromPastFrequencyDomainExtraction, delegate
             {
-                return Resources.NewSecondaryPathFrequencyDomainExtraction;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathFrequencyDomainExtraction;
             }, null)
         };
     }

@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             // Ids are stored from zero and shown from one, for example id 0 appears as "1".
             m_cbxFunctionId.Initialize<int>(x => (x + 1).ToString(System.Globalization.CultureInfo.InvariantCulture));
             _inputsDialog = BuildSelectionTreeListDialog();
-            _inputsDialog.Text = Resources.LogicalFunction_InputSelectionBoxTitle;
+            _inputsDialog.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LogicalFunction_InputSelectionBoxTitle;
             _inputsInfos.ListChanged += OnInputsInfosListChanged;
             UpdatePane();
         }
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
         {
             ControlsManager.RegisterControl(m_txtName, nameof(DmsLogicalFunction.Name));
             ControlsManager.RegisterControl(m_txtDescription, nameof(DmsLogicalFunction.Description));
-            ControlsManager.RegisterControl(m_edbState, nameof(DmsLogicalFunction.IsActive), LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_edbState, nameof(DmsLogicalFunction.IsActive), LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxFunctionId, nameof(DmsLogicalFunction.FunctionId));
             ControlsManager.RegisterControl(m_txtType, nameof(DmsLogicalFunction.TypeName));
             ControlsManager.RegisterControl(m_btnAddInput);
@@ -908,7 +908,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
                 }
             }
 
-            public string State => this._input.IsActive ? Resources.Word_Enabled : Resources.Word_Disabled;
+            public string State => this._input.IsActive ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Word_Enabled : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Word_Disabled;
 
             public IBooleanEntity Object => this._input;
         }

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             // Only administrators and system users may change the enabled state; the other fields
             // use the default access rights.
             ControlsManager.RegisterControl(m_edbState, nameof(DmsMeasurementBlock.IsDisabled),
-                LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.System);
+                LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Master);
             ControlsManager.RegisterControl(m_cbxBlockId, nameof(DmsMeasurementBlock.BlockId));
             ControlsManager.RegisterControl(m_txtPhysicalLocation, nameof(DmsMeasurementBlock.PhysicalLocation));
             ControlsManager.RegisterControl(m_cbDsiMasterModuleEnabled, nameof(DmsMeasurementBlock.DsiMasterModuleEnabled));

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             m_cbxRelayId.Initialize<int>(x => (x + 1).ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             m_inputsDialog = BuildSelectionTreeListDialog();
-            m_inputsDialog.Text = Resources.Relay_InputSelectionBoxTitle;
+            m_inputsDialog.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_InputSelectionBoxTitle;
             // The selector shows each entity as its hardware hierarchy path followed by its name.
             m_inputselInput.Initialize<IBooleanEntity>(ToHierarchicalString);
             m_inputselInput.Properties.Dialog = m_inputsDialog;
@@ -51,11 +51,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_txtDescription, nameof(LantariaConfigurator.Properties.Resources.ConfigurationNodeBase_Description_DisplayedName));
             // Only this control is registered with an explicit role, Admin.
             ControlsManager.RegisterControl(m_edbState, nameof(LantariaConfigurator.Properties.Resources.ConfigurationNodeBase_Disabled_DisplayedName), AccessRightsDefinitions.LantariaRole.Admin, default(AccessRightsDefinitions.LantariaRole));
-            ControlsManager.RegisterControl(m_cbxRelayId, nameof(Resources.Relay_RelayId_DisplayedName));
-            ControlsManager.RegisterControl(m_inputselInput, nameof(Resources.Relay_InputAlarm_DisplayedName));
-            ControlsManager.RegisterControl(m_rdoNDE, nameof(Resources.Relay_NormallyDeEnergized_DisplayedName));
-            ControlsManager.RegisterControl(m_rdoNE, nameof(Resources.Relay_NormallyDeEnergized_DisplayedName));
-            ControlsManager.RegisterControl(m_cbLatched, nameof(Resources.Relay_Latch_DisplayedName));
+            ControlsManager.RegisterControl(m_cbxRelayId, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_RelayId_DisplayedName));
+            ControlsManager.RegisterControl(m_inputselInput, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_InputAlarm_DisplayedName));
+            ControlsManager.RegisterControl(m_rdoNDE, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_NormallyDeEnergized_DisplayedName));
+            ControlsManager.RegisterControl(m_rdoNE, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_NormallyDeEnergized_DisplayedName));
+            ControlsManager.RegisterControl(m_cbLatched, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_Latch_DisplayedName));
         }
 
         protected override void BindParameters()
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             }
 
             IEnumerable<IConfigurationNode> hierarchy;
-            return string.Format(Resources.Channel_NameDisplayFormat, booleanEntity.ConfigurationNode.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out hierarchy), Resources.NameSeparator, booleanEntity.Name);
+            return string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Channel_NameDisplayFormat, booleanEntity.ConfigurationNode.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out hierarchy), global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameSeparator, booleanEntity.Name);
         }
 
         #endregion

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
                 {
                     // One error gets its own message; otherwise the count is formatted into the
                     // text, e.g. 3 failing modules give the multiple-errors message with 3.
-                    currentMeasConfigResult.AdditionalInfo = count == 1 ? Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_One_error : String.Format(Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_Multiple_errors, count);
+                    currentMeasConfigResult.AdditionalInfo = count == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_One_error : String.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_Multiple_errors, count);
                 }
                 // A second pass over the same modules, so the children are added under the parent
                 // row and appear in the block's module order.

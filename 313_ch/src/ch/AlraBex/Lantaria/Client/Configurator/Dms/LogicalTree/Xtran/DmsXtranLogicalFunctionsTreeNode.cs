@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// </summary>
         public override string Name
         {
-            get { return Resources.Grp_Title_DmsXtranLogicalFunctions; }
+            get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXtranLogicalFunctions; }
         }
 
         /// <summary>

@@ -99,21 +99,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
             // which the base node uses to refresh dependent values. The key strings come from a
             // lookup by number and are not readable here, so match them by the number passed, not
             // by position in this list.
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42421), string.Join(LRNTEKVCVX.VDGRVXICIY(42390), LRNTEKVCVX.VDGRVXICIY(42488), LRNTEKVCVX.VDGRVXICIY(42461)));
+            RegisterDependency(StringTable.Get(42421), string.Join(StringTable.Get(42390), StringTable.Get(42488), StringTable.Get(42461)));
             // Eight properties all depend on the same key, the one that was itself registered
             // above as depending on a joined list of two others. Changing that key's number moves
             // all eight dependencies at once.
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42546), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42519), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42592), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42574), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42832), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(41150), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(44507), LRNTEKVCVX.VDGRVXICIY(42421));
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(44765), LRNTEKVCVX.VDGRVXICIY(42421));
+            RegisterDependency(StringTable.Get(42546), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(42519), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(42592), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(42574), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(42832), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(41150), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(44507), StringTable.Get(42421));
+            RegisterDependency(StringTable.Get(44765), StringTable.Get(42421));
             // This is the only dependency whose source is not the shared key used by the seven
             // lines above it.
-            RegisterDependency(LRNTEKVCVX.VDGRVXICIY(44739), LRNTEKVCVX.VDGRVXICIY(44851));
+            RegisterDependency(StringTable.Get(44739), StringTable.Get(44851));
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(44846))
+            public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(44846))
             {
             }
 
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class IsEventGenerationDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public IsEventGenerationDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(44825))
+            public IsEventGenerationDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(44825))
             {
             }
 
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class LimitPhysicalQuantityProperty : ReadonlyConfiguratorGraphNodeBindableProperty<D, PhysicalQuantity>
         {
-            public LimitPhysicalQuantityProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(44803))
+            public LimitPhysicalQuantityProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(44803))
             {
             }
 
@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class DangerPlusLimitProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public DangerPlusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42376))
+            public DangerPlusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42376))
             {
             }
 
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerPlusHysteresisProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public DangerPlusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42472))
+            public DangerPlusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42472))
             {
             }
 
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class DangerPlusTimeDelayProperty : ConfiguratorGraphNodeBindableProperty<D, TimeSpan>
         {
-            public DangerPlusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42446))
+            public DangerPlusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42446))
             {
             }
 
@@ -240,7 +240,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerPlusIsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public DangerPlusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42530))
+            public DangerPlusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42530))
             {
             }
 
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class DangerPlusIsLatchedProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public DangerPlusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42620))
+            public DangerPlusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42620))
             {
             }
 
@@ -277,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmPlusLimitProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public AlarmPlusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42591))
+            public AlarmPlusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42591))
             {
             }
 
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmPlusHysteresisProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public AlarmPlusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42740))
+            public AlarmPlusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42740))
             {
             }
 
@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmPlusTimeDelayProperty : ConfiguratorGraphNodeBindableProperty<D, TimeSpan>
         {
-            public AlarmPlusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42696))
+            public AlarmPlusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42696))
             {
             }
 
@@ -328,7 +328,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmPlusIsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public AlarmPlusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42811))
+            public AlarmPlusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42811))
             {
             }
 
@@ -345,7 +345,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmPlusIsLatchedProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public AlarmPlusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42799))
+            public AlarmPlusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42799))
             {
             }
 
@@ -362,7 +362,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmMinusLimitProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public AlarmMinusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42712))
+            public AlarmMinusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42712))
             {
             }
 
@@ -379,7 +379,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmMinusHysteresisProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public AlarmMinusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42758))
+            public AlarmMinusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42758))
             {
             }
 
@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmMinusTimeDelayProperty : ConfiguratorGraphNodeBindableProperty<D, TimeSpan>
         {
-            public AlarmMinusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42770))
+            public AlarmMinusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42770))
             {
             }
 
@@ -413,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmMinusIsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public AlarmMinusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42859))
+            public AlarmMinusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42859))
             {
             }
 
@@ -430,7 +430,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class AlarmMinusIsLatchedProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public AlarmMinusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42816))
+            public AlarmMinusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42816))
             {
             }
 
@@ -447,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerMinusLimitProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public DangerMinusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42932))
+            public DangerMinusLimitProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42932))
             {
             }
 
@@ -464,7 +464,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerMinusHysteresisProperty : ConfiguratorGraphNodeBindableProperty<D, PhysicalValue>
         {
-            public DangerMinusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42903))
+            public DangerMinusHysteresisProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42903))
             {
             }
 
@@ -481,7 +481,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerMinusTimeDelayProperty : ConfiguratorGraphNodeBindableProperty<D, TimeSpan>
         {
-            public DangerMinusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(41009))
+            public DangerMinusTimeDelayProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(41009))
             {
             }
 
@@ -498,7 +498,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerMinusIsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public DangerMinusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(40982))
+            public DangerMinusIsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(40982))
             {
             }
 
@@ -515,7 +515,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         private class DangerMinusIsLatchedProperty : ConfiguratorGraphNodeBindableProperty<D, bool>
         {
-            public DangerMinusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(44534))
+            public DangerMinusIsLatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(44534))
             {
             }
 
@@ -536,7 +536,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class EntityNodeProperty : ReadonlyConfiguratorGraphNodeBindableProperty<D, IConfiguratorGraphNode>
         {
-            public EntityNodeProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(40998))
+            public EntityNodeProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(40998))
             {
             }
 
@@ -556,7 +556,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class TripMultiplierProperty : ConfiguratorGraphNodeBindableProperty<D, decimal>
         {
-            public TripMultiplierProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(41084))
+            public TripMultiplierProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(41084))
             {
             }
 
@@ -577,7 +577,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
         /// </summary>
         private class AdaptiveMonitoringInputProperty : ConfiguratorGraphNodeBindableProperty<D, IDmsScalarComponent>
         {
-            public AdaptiveMonitoringInputProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(41067))
+            public AdaptiveMonitoringInputProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(41067))
             {
             }
 

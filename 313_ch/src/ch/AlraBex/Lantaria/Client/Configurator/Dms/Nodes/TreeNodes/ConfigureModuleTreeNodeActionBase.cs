@@ -64,17 +64,17 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
     {
         Module = module;
         _provider = CreateNetworkNodeProvider();
-        _validationOperation = new OperationInfo(Resources.ConfigureModuleTreeNodeAction_Validation, canBeStopped: true);
-        _connectionOperation = new OperationInfo(Resources.ConfigureModuleTreeNodeAction_Connection, canBeStopped: true);
-        _pairingOperation = new OperationInfo(Resources.ConfigureModuleTreeNodeAction_Pairing, canBeStopped: true);
-        _configurationOperation = new OperationInfo(Resources.ConfigureModuleTreeNodeAction_Configuring, canBeStopped: true);
-        _activateConfigurationOperation = new OperationInfo(Resources.ConfigureModuleTreeNodeAction_ActivateConfiguration, canBeStopped: true);
+        _validationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Validation, canBeStopped: true);
+        _connectionOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Connection, canBeStopped: true);
+        _pairingOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Pairing, canBeStopped: true);
+        _configurationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Configuring, canBeStopped: true);
+        _activateConfigurationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_ActivateConfiguration, canBeStopped: true);
         _dialog = new MultipleOperationProgressDialog
         {
             Operations = new OperationInfo[5] { _validationOperation, _connectionOperation, _pairingOperation, _configurationOperation, _activateConfigurationOperation },
             AllowCancel = true,
             AllowOk = false,
-            Text = Resources.ConfigureModuleTreeNodeAction_Text
+            Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Text
         };
     }
 
@@ -227,7 +227,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
     {
         if (Module.Validate().ContainsBlockingErrorForActivation())
         {
-            throw new ApplicationException(Resources.ConfigureModuleTreeNodeAction_Validation_NotValid);
+            throw new ApplicationException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Validation_NotValid);
         }
         return true;
     }
@@ -240,11 +240,11 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
         IPEndPoint endPoint = GetConnectionEndPoint();
         if (endPoint == null)
         {
-            throw new ApplicationException(Resources.ConfigureModuleTreeNodeAction_Connection_NotResolved);
+            throw new ApplicationException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Connection_NotResolved);
         }
         ExecuteOnDialog(delegate(MultipleOperationProgressDialog d)
         {
-            d.CurrentOperationProperties.SetWaiting(string.Format(Resources.ConfigureModuleTreeNodeAction_Connection_DetailPattern, endPoint));
+            d.CurrentOperationProperties.SetWaiting(string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Connection_DetailPattern, endPoint));
         });
         // Connects without a cancellation token, so Cancel cannot interrupt an ongoing connect.
         socket.Connect(endPoint, CancellationToken.None);
@@ -273,7 +273,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
                 {
                     ExecuteOnDialog(delegate(MultipleOperationProgressDialog d)
                     {
-                        d.CurrentOperationProperties.SetWaiting(string.Format(Resources.ConfigureModuleTreeNodeAction_Connection_Discovering, Module.SerialNumber));
+                        d.CurrentOperationProperties.SetWaiting(string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Connection_Discovering, Module.SerialNumber));
                     });
                     if (_provider.TryResolveService<DmsModuleNetworkNodeService>(CreateNetworkNodeIdentifier(), DmsModuleNetworkNode.MainServiceType, _resolvingTimeout, out var resultService))
                     {
@@ -306,7 +306,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
         // thread.
         ExecuteOnDialog(delegate(MultipleOperationProgressDialog d)
         {
-            result = LantariaMessageBox.Show(d, string.Format(Resources.ConfigureModuleTreeNodeAction_Pairing_ForcePairing, currentPairedElement), Resources.ConfigureModuleTreeNodeAction_Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+            result = LantariaMessageBox.Show(d, string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Pairing_ForcePairing, currentPairedElement), global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
         });
         if (result == DialogResult.Yes)
         {

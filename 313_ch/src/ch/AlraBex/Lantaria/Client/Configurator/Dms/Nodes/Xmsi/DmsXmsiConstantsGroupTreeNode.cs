@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 		/// </summary>
 		public override string Name
 		{
-			get { return Resources.Grp_Title_DmsXmsiConstants; }
+			get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiConstants; }
 		}
 
 		/// <summary>

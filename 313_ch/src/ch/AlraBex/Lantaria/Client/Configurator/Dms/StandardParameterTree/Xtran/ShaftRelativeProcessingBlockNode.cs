@@ -97,10 +97,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 			return new IConfiguratorTreeNodeAction[] {
 				                                         new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction,
 				                                                                     new Guid(StringTable.Get(35405)), CreateMainPathNodeFromNewExtraction,
-				                                                                     CreateMainPathNodeFromPastExtraction, () => Resources.NewMainPathTimeDomainExtraction ),
+				                                                                     CreateMainPathNodeFromPastExtraction, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewMainPathTimeDomainExtraction ),
 				                                         new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction,
 				                                                                     new Guid(StringTable.Get(46891)), CreateSecondaryPathNodeFromNewExtraction,
-				                                                                     CreateSecondaryPathNodeFromPastExtraction, () => Resources.NewSecondaryPathFrequencyDomainExtraction ),
+				                                                                     CreateSecondaryPathNodeFromPastExtraction, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathFrequencyDomainExtraction ),
 			                                         };
 		}
 

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodes.Xtran
 
         public override string Name
         {
-            get { return Resources.Grp_Title_DmsXtranOutputs; }
+            get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXtranOutputs; }
         }
 
         public override bool IsVisibleInGallery

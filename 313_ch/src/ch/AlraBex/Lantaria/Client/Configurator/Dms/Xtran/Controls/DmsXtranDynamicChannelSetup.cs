@@ -177,11 +177,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Controls
         {
             // All editors are registered, but only the processing block combo is enabled. The
             // others only display values.
-            controlsManager.RegisterControl(m_edbState, LantariaRole.Editor);
-            controlsManager.RegisterControl(m_cbSamplingMode, LantariaRole.Editor);
-            controlsManager.RegisterControl(m_pvSensorOrientation, LantariaRole.Editor);
-            controlsManager.RegisterControl(m_cbPhysicalQuantity, LantariaRole.Editor);
-            controlsManager.RegisterControl(m_cbProcessingBlock, LantariaRole.Editor);
+            controlsManager.RegisterControl(m_edbState, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_cbSamplingMode, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_pvSensorOrientation, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_cbPhysicalQuantity, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_cbProcessingBlock, LantariaRole.Configurator);
         }
 
         protected override void Dispose(bool disposing)

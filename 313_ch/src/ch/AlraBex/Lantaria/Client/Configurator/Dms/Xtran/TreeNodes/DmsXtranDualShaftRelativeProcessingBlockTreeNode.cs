@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           new Guid(0x2B6D0457, 0xCDEA, 0x4ED8, 0x95, 0x78, 0x28, 0xF9, 0xCE, 0xC2, 0xB6, 0x37),
           CreateNodeFromNewOrbitDataEntity,
           CreateNodeFromPastOrbitDataEntity,
-          () => Resources.NewOrbit
+          () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewOrbit
         ),
         new NewChildTreeNodeAction
         (
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           new Guid(0xF315219C, 0x9C5B, 0x45BB, 0x82, 0x09, 0xB7, 0x9C, 0xD9, 0xB0, 0x02, 0xBC),
           CreateNodeFromNewFilteredOrbitDataEntity,
           CreateNodeFromPastFilteredOrbitDataEntity,
-          () => Resources.NewFilteredOrbit
+          () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewFilteredOrbit
         ),
         new NewChildTreeNodeAction
         (
@@ -177,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           new Guid(0xA5713855, 0xC7D8, 0x4E17, 0x8E, 0x02, 0xE0, 0xB8, 0x3B, 0x74, 0x29, 0x26),
           CreateNodeFromNewSMax,
           CreateNodeFromPastSmax,
-          () => Resources.NewSMax
+          () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSMax
         ),
       };
     }

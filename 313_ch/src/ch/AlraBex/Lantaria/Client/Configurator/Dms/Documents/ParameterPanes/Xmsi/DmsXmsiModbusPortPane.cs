@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
          bool engineerLoggedIn = AccessRights.LantariaPrincipal.IsCurrentInRole(
              AccessRights.AccessRightsUtility.ConstructRoleName(
                  ConfigurationSourceHelper.SourcePrefix, 
-                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer.ToString()));
+                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer.ToString()));
 
          // Non-engineers can still see the interface choice but cannot change it.
          m_checkEditEthernet.Properties.ReadOnly = !engineerLoggedIn;

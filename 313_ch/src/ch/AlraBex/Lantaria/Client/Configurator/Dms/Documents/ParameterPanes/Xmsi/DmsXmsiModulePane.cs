@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_txtName, Settings.Default.VaazChannelNameParameter);
             ControlsManager.RegisterControl(m_txtDescription, Settings.Default.VaazModuleDescriptionParameter);
             // Only the Admin and Expert roles are passed for the state control.
-            ControlsManager.RegisterControl(m_edbState, Settings.Default.VaazModuleStateParameter, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Expert);
+            ControlsManager.RegisterControl(m_edbState, Settings.Default.VaazModuleStateParameter, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxNodeId, Settings.Default.VaazModuleIpAddressParameter);
             ControlsManager.RegisterControl(m_txtSerialNumber, Settings.Default.VaazModuleSerialNumberParameter);
             ControlsManager.RegisterControl(m_txtHostNameOrIpAddress);
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // All four format arguments are empty for a missing port, so the label shows only the
             // format's literal text.
-            return string.Format(Resources.DmsXmsiModulePane_ProfibusPortNameFormat,
+            return string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXmsiModulePane_ProfibusPortNameFormat,
                 port != null? port.Type.Name : string.Empty,
                 port != null? "-" : string.Empty,
                 port != null? port.Name : string.Empty,

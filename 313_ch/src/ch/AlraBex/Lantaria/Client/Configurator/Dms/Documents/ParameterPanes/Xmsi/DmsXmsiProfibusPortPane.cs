@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // Only the Administrator role for the current configuration source may edit; all other
             // users see the controls disabled.
-            bool isControllable = LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Administrator.ToString()));
+            bool isControllable = LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Admin.ToString()));
             m_lantariaLinkLabelOutputInterface.Enabled = isControllable;
             m_simpleButtonDefaultUnits.Enabled = isControllable;
             m_imageComboBoxEditPhaseQualifier.Enabled = isControllable;

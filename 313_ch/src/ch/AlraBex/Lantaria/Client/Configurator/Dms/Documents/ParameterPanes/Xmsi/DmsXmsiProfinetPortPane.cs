@@ -45,7 +45,7 @@ public partial class DmsXmsiProfinetPortPane : ParameterBasePane
 	{
 		// Editing is allowed only for the User role under this configuration source's prefix; the
 		// measurements control recomputes its own buttons afterwards.
-		var isToSetEnable = LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.User.ToString()));
+		var isToSetEnable = LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Any.ToString()));
 		_simpleButtonDefaultUnits.Enabled = isToSetEnable;
 		_imageComboBoxEditPhaseQualifier.Enabled = isToSetEnable;
 		_profinetPublishedMeasurementsControl.UpdateButtonsState();

@@ -73,10 +73,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Items are shown by channel name.
             _cbxInputChannel.Initialize<DmsXtranDynamicInputChannel>(channel => channel.Name);
             _speedReferenceSelectionTreeListDialog = BuildSelectionTreeListDialog();
-            _speedReferenceSelectionTreeListDialog.Text = Resources.ProcessingBlockPane_SpeedReferenceSelectionBoxTitle;
+            _speedReferenceSelectionTreeListDialog.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_SpeedReferenceSelectionBoxTitle;
             // The hierarchy string takes the hardware view, the same view the dialog model uses,
             // so the box text matches the tree.
-            _lantariaSelectionTreeListBoxSpeedReference.Initialize<IDataEntity>(ed => ed == null ? Resources.ProcessingBlockPane_None : ed.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _));
+            _lantariaSelectionTreeListBoxSpeedReference.Initialize<IDataEntity>(ed => ed == null ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_None : ed.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _));
             _lantariaSelectionTreeListBoxSpeedReference.Properties.Dialog = _speedReferenceSelectionTreeListDialog;
             _bandFilteringMainPath.Initialize(
                 DmsXtranBandFiltering.PossibleCutOffFrequencyAttenuation,
@@ -108,22 +108,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 "4",
                 false,
                 App_GlobalResources.Resources.Common_FrequencyRange,
-                Resources.LantariaCommunicationModuleBase_FftResolution,
-                Resources.DmsCommunicationModuleXtranBase_WindowType_Tooltip,
-                Resources.LantariaCommunicationModuleBase_FrequencyRange_Tooltip);
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LantariaCommunicationModuleBase_FftResolution,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsCommunicationModuleXtranBase_WindowType_Tooltip,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LantariaCommunicationModuleBase_FrequencyRange_Tooltip);
 
             // The demodulation spectrum uses its own size list. The two empty strings leave those
             // labels blank.
             _demodulationSpectrumDataEntitySetupSecondaryPath.Initialize(
                 DmsXtranAabProcessingBlockSecondaryPath.PossibleDemodulationSpectrumSizes,
-                Resources.ProcessingBlockPane_DemodulationSpectrumSettings_Tooltip,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_DemodulationSpectrumSettings_Tooltip,
                 App_GlobalResources.Resources.LantariaCommunicationModuleBase_DataTransferMode,
                 App_GlobalResources.Resources.DmsCommunicationModuleXbbBase_WindowType,
                 string.Empty,
                 App_GlobalResources.Resources.LantariaCommunicationModuleBase_Resolution,
                 string.Empty,
-                Resources.DmsCommunicationModuleXtranBase_WindowType_Tooltip,
-                Resources.LantariaCommunicationModuleBase_DemodulationSpectrumResolution_Tooltip);
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsCommunicationModuleXtranBase_WindowType_Tooltip,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LantariaCommunicationModuleBase_DemodulationSpectrumResolution_Tooltip);
         }
 
         protected override void BindParameters()
@@ -165,16 +165,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // State and secondary path state are limited to the Administrator and Service roles,
             // and ISO 2954 mode to Administrator alone. The other fields take no role arguments
             // here.
-            ControlsManager.RegisterControl(_edbState, "State", LantariaRole.Administrator, LantariaRole.Service);
+            ControlsManager.RegisterControl(_edbState, "State", LantariaRole.Admin, LantariaRole.Service);
             ControlsManager.RegisterControl(_cbxInputChannel, "InputChannel");
             ControlsManager.RegisterControl(_lantariaSelectionTreeListBoxSpeedReference, "SpeedReference");
             _bandFilteringMainPath.RegisterControls(ControlsManager);
-            ControlsManager.RegisterControl(_cbMainPathIso2954Compatible, "MainPath.BandFiltering.Iso2954Compatible", LantariaRole.Administrator);
+            ControlsManager.RegisterControl(_cbMainPathIso2954Compatible, "MainPath.BandFiltering.Iso2954Compatible", LantariaRole.Admin);
             // This listener goes on the same binding path as the checkbox, so it hears each change
             // of the flag and updates the editability of the band filter fields.
             ControlsManager.RegisterBindingConsumer(new BindingListener<bool>(OnIso2954CompatibleChanged), "MainPath.BandFiltering.Iso2954Compatible");
             ControlsManager.RegisterControl(_cbxSecondaryPathLowPassFilterFrequency, "SecondaryPath.LowPassFilterFrequency");
-            ControlsManager.RegisterControl(_edbSecondaryPathState, "SecondaryPath.State", LantariaRole.Administrator, LantariaRole.Service);
+            ControlsManager.RegisterControl(_edbSecondaryPathState, "SecondaryPath.State", LantariaRole.Admin, LantariaRole.Service);
             _spectrumDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
             _demodulationSpectrumDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
             _waveformDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);

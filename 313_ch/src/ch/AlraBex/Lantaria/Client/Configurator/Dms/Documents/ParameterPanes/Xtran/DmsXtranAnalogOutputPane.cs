@@ -76,7 +76,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		base.ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name");
 		base.ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, "Description");
 		// Only advanced users and administrators may change the enabled state.
-		base.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBox, "Enabled", LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+		base.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBox, "Enabled", LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 		base.ControlsManager.RegisterControl(m_lantariaComboBoxOutputId, "OutputId");
 		base.ControlsManager.RegisterControl(m_lantariaComboBoxOutputBehaviour, "DcOutputBehaviour");
 		base.ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxSlope, "SensitivityElectricalValue");

@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Only SuperUser and SuperAdministrator may change the block state. The secondary-path
             // and band-rejection states below carry the same restriction.
             ControlsManager.RegisterControl(m_edbState, Resources.ProcessingBlockPane_State, 
-                LantariaAccessRightsDefinitions.LantariaRole.SuperUser, LantariaAccessRightsDefinitions.LantariaRole.SuperAdministrator);
+                LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxInputChannel, Resources.ProcessingBlockPane_InputChannel);
             ControlsManager.RegisterControl(m_lantariaSelectionTreeListBoxSpeedReference, Resources.LantariaSelectionTreeListBox_Speed);
 
@@ -127,9 +127,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_cbxSecondaryPathLowPassFilterFrequency, Resources.ProcessingBlockPane_SPLowPassFilterFrequency);
 
             ControlsManager.RegisterControl(m_edbSecondaryPathState, Resources.ProcessingBlockPane_SecondaryState,
-                LantariaAccessRightsDefinitions.LantariaRole.SuperUser, LantariaAccessRightsDefinitions.LantariaRole.SuperAdministrator);
+                LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Admin);
             ControlsManager.RegisterControl(m_edbSecondaryPathBandRejectionState, Resources.ProcessingBlockPane_SecondaryBandRejectionState,
-                LantariaAccessRightsDefinitions.LantariaRole.SuperUser, LantariaAccessRightsDefinitions.LantariaRole.SuperAdministrator);
+                LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Admin);
             ControlsManager.RegisterControl(m_pvbSecondaryPathBandRejectionBandStart, Resources.ProcessingBlockPane_SecondaryBandRejectionStart);
             ControlsManager.RegisterControl(m_pvbSecondaryPathBandRejectionBandStop, Resources.ProcessingBlockPane_SecondaryBandRejectionStop);
 

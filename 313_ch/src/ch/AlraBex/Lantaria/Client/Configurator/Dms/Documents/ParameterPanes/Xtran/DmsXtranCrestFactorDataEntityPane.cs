@@ -56,26 +56,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             base.ControlsManager.RegisterControl(this._txtName, "Name");
             base.ControlsManager.RegisterControl(this._edbState, "State", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced,
-                LantariaAccessRightsDefinitions.LantariaRole.Expert
+                LantariaAccessRightsDefinitions.LantariaRole.Service,
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             // The range checkbox and both range boxes share one role list, so editing the range is
             // locked and unlocked as one unit.
             base.ControlsManager.RegisterControl(this._ckbUseCustomFullDisplayRange, "UseCustomFullDisplayRange", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             base.ControlsManager.RegisterControl(this._pvxFullDisplayMin, "FullDisplayMin", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             base.ControlsManager.RegisterControl(this._pvxFullDisplayMax, "FullDisplayMax", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             base.ControlsManager.RegisterControl(this._txtDescription, "Description", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
         }
 

@@ -139,19 +139,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The state box is the only control that also accepts the Factory role. The name box
             // is registered with no role list.
             ControlsManager.RegisterControl(_edbState, nameof(DemodulationExtractionScalarDataEntity.IsEnabled),
-                LantariaAccessRightsDefinitions.LantariaRole.Operator, LantariaAccessRightsDefinitions.LantariaRole.Factory);
-            ControlsManager.RegisterControl(_cbxRectifier, nameof(DemodulationExtractionScalarDataEntity.ExtractionHarmonicsRectifier), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtMainFrequency, nameof(DemodulationExtractionScalarDataEntity.Center), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, nameof(DemodulationExtractionScalarDataEntity.CenterUnit), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtSideBandsAt, nameof(DemodulationExtractionScalarDataEntity.SideBand), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, nameof(DemodulationExtractionScalarDataEntity.SideBandUnit), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtHarmonics, nameof(DemodulationExtractionScalarDataEntity.Harmonics), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtSideBands, nameof(DemodulationExtractionScalarDataEntity.SideBands), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_ckbUseCustomFullDisplayRange, nameof(DemodulationDataEntity.UseCustomFullDisplayRange), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtDescription, nameof(DemodulationExtractionScalarDataEntity.Description), LantariaAccessRightsDefinitions.LantariaRole.Operator);
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.Installer);
+            ControlsManager.RegisterControl(_cbxRectifier, nameof(DemodulationExtractionScalarDataEntity.ExtractionHarmonicsRectifier), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtMainFrequency, nameof(DemodulationExtractionScalarDataEntity.Center), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, nameof(DemodulationExtractionScalarDataEntity.CenterUnit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtSideBandsAt, nameof(DemodulationExtractionScalarDataEntity.SideBand), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, nameof(DemodulationExtractionScalarDataEntity.SideBandUnit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtHarmonics, nameof(DemodulationExtractionScalarDataEntity.Harmonics), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtSideBands, nameof(DemodulationExtractionScalarDataEntity.SideBands), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_ckbUseCustomFullDisplayRange, nameof(DemodulationDataEntity.UseCustomFullDisplayRange), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtDescription, nameof(DemodulationExtractionScalarDataEntity.Description), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
-            ControlsManager.RegisterControl(_pvxFullDisplayMin, nameof(DemodulationDataEntity.FullDisplayMin), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_pvxFullDisplayMax, nameof(DemodulationDataEntity.FullDisplayMax), LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            ControlsManager.RegisterControl(_pvxFullDisplayMin, nameof(DemodulationDataEntity.FullDisplayMin), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_pvxFullDisplayMax, nameof(DemodulationDataEntity.FullDisplayMax), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         #endregion

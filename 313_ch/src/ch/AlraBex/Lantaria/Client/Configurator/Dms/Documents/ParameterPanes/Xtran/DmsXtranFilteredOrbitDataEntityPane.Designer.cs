@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_cbxState,
                 Configuration.Xnp.NotifyDataElementIdentifierDms.FilteredOrbitDataEntityStatusDmsNotifyDataElement,
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator,
-                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(
                 m_txtDescription,
                 Configuration.Xnp.NotifyDataElementIdentifierDms

@@ -141,28 +141,28 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           Type type = typeof(DmsXtranFrequencyDomainExtraction);
           ControlsManager.RegisterControl(m_txtName, "Name", type,
             Common.ControlsManagement.BindingType.Manual,
-            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_edbState, "Enabled", type,
             Common.ControlsManagement.BindingType.Manual,
-            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator,
+            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator,
             default(Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole));
 
           ControlsManager.RegisterControl(m_cbxExtractionType, "ExtractionType", type,
             Common.ControlsManagement.BindingType.Manual,
-            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxRectifier, "Rectifier", type,
             Common.ControlsManagement.BindingType.Auto,
-            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_pvbHarmonicNumber, "HarmonicNumber", type,
             Common.ControlsManagement.BindingType.Manual,
-            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxPhysicalQuantity, "IntegratedPhysicalQuantity", type,
             Common.ControlsManagement.BindingType.Auto,
-            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
   {
     ControlsManager.RegisterControl(_txtName, "Name");
     // State is the only field that also grants the Administrator role besides Configurator.
-    ControlsManager.RegisterControl(_cbxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+    ControlsManager.RegisterControl(_cbxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Admin);
     ControlsManager.RegisterControl(_txtDescription, "Description", LantariaAccessRightsDefinitions.LantariaRole.Configurator);
     ControlsManager.RegisterControl(_lantariaTextBoxXProcessingBlock, "XProcessingBlock", LantariaAccessRightsDefinitions.LantariaRole.Configurator);
     ControlsManager.RegisterControl(_lantariaTextBoxYProcessingBlock, "YProcessingBlock", LantariaAccessRightsDefinitions.LantariaRole.Configurator);

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             ControlsManager.RegisterControl(m_txtName, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.Name);
             ControlsManager.RegisterControl(m_txtDescription, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.Description);
-            ControlsManager.RegisterControl(m_edbState, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.State, LantariaAccessRightsDefinitions.LantariaRole.SiteOwner, LantariaAccessRightsDefinitions.LantariaRole.SiteOwnerDiagnosis);
+            ControlsManager.RegisterControl(m_edbState, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.State, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(m_cbxNodeId, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.NodeId);
             ControlsManager.RegisterControl(m_txtSerialNumber, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.SerialNumber);
             // Registered without an access-rights key. Its bound property is set only while the
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The connection mode reaches the pane through this listener, not through a control
             // event. It toggles the address binding and the discovery row.
             ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.ConnectionMode);
-            ControlsManager.RegisterControl(m_cbxUpdateRate, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.UpdateRate, LantariaAccessRightsDefinitions.LantariaRole.SiteOwner, LantariaAccessRightsDefinitions.LantariaRole.SiteOwnerDiagnosis);
+            ControlsManager.RegisterControl(m_cbxUpdateRate, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.UpdateRate, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         protected override void UnbindParameters()

@@ -94,7 +94,7 @@ public class DmsXtranNbProcessingBlockPane : ParameterBasePane
 
         // The dialog is built once per pane and reused. Only its items change per bound block.
         m_speedReferenceSelectionTreeListDialog = BuildSelectionTreeListDialog();
-        m_speedReferenceSelectionTreeListDialog.Text = Resources.ProcessingBlockPane_SpeedReferenceSelectionBoxTitle;
+        m_speedReferenceSelectionTreeListDialog.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_SpeedReferenceSelectionBoxTitle;
         // A null entity shows as an empty string, so a cleared reference displays a blank box. The
         // path is shown in the hardware view.
         m_lantariaSelectionTreeListBoxSpeedReference.Initialize<IDataEntity>(ed => ed == null ? string.Empty : ed.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null, null));
@@ -120,7 +120,7 @@ public class DmsXtranNbProcessingBlockPane : ParameterBasePane
         ControlsManager.RegisterControl(m_txtName, "ProcessingBlockName");
         ControlsManager.RegisterControl(m_txtDescription, "ProcessingBlockDescription");
         // Only the Admin and Engineer roles may change the block state.
-        ControlsManager.RegisterControl(m_edbState, "ProcessingBlockState", LantariaRole.Admin, LantariaRole.Engineer);
+        ControlsManager.RegisterControl(m_edbState, "ProcessingBlockState", LantariaRole.Admin, LantariaRole.Installer);
         ControlsManager.RegisterControl(m_cbxInputChannel, "InputChannel");
         ControlsManager.RegisterControl(m_lantariaSelectionTreeListBoxSpeedReference, "ReferenceSpeedSetting");
         ControlsManager.RegisterControl(m_cbxBandwidth, "NarrowBandFilterSpan");
@@ -129,7 +129,7 @@ public class DmsXtranNbProcessingBlockPane : ParameterBasePane
         ControlsManager.RegisterControl(m_pvbMaximumSpeed, "MaximumSpeed");
         ControlsManager.RegisterControl(m_txtMainPathWaveformOuputName, "MainPathWaveformOutputName");
         // Only the Admin and Engineer roles may change the waveform output state.
-        ControlsManager.RegisterControl(m_edbMainPathWaveformState, "MainPathWaveformState", LantariaRole.Admin, LantariaRole.Engineer);
+        ControlsManager.RegisterControl(m_edbMainPathWaveformState, "MainPathWaveformState", LantariaRole.Admin, LantariaRole.Installer);
         ControlsManager.RegisterControl(m_cbxMainPathWaveformSize, "MainPathWaveformSize");
         ControlsManager.RegisterControl(m_cbxMainPathAveraging, "MainPathWaveformSpectrumAveraging");
         m_spectrumDataEntitySetupMainPath.RegisterControls(ControlsManager);

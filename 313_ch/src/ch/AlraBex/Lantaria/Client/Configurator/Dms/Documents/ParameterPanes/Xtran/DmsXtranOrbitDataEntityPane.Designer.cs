@@ -46,13 +46,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, LRNTEKVCVX.VDGRVXICIY(15387));
-            ControlsManager.RegisterControl(m_cbxState, LRNTEKVCVX.VDGRVXICIY(15440), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Expert, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Administrator });
-            ControlsManager.RegisterControl(m_txtDescription, LRNTEKVCVX.VDGRVXICIY(15435), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Expert });
-            ControlsManager.RegisterControl(m_lantariaTextBoxXProcessingBlock, LRNTEKVCVX.VDGRVXICIY(15431), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Expert });
-            ControlsManager.RegisterControl(m_lantariaTextBoxYProcessingBlock, LRNTEKVCVX.VDGRVXICIY(15532), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Expert });
-            ControlsManager.RegisterControl(m_cbxXWaveform, LRNTEKVCVX.VDGRVXICIY(15505), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Expert });
-            ControlsManager.RegisterControl(m_cbxYWaveform, LRNTEKVCVX.VDGRVXICIY(14528), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Expert });
+            ControlsManager.RegisterControl(m_txtName, StringTable.Get(15387));
+            ControlsManager.RegisterControl(m_cbxState, StringTable.Get(15440), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin });
+            ControlsManager.RegisterControl(m_txtDescription, StringTable.Get(15435), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
+            ControlsManager.RegisterControl(m_lantariaTextBoxXProcessingBlock, StringTable.Get(15431), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
+            ControlsManager.RegisterControl(m_lantariaTextBoxYProcessingBlock, StringTable.Get(15532), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
+            ControlsManager.RegisterControl(m_cbxXWaveform, StringTable.Get(15505), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
+            ControlsManager.RegisterControl(m_cbxYWaveform, StringTable.Get(14528), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
         }
 
         protected override void BindParameters()
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpMain.Controls.Add(groupControl1, 0, 0);
             m_tlpMain.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tlpMain.Location = new System.Drawing.Point(10, 10);
-            m_tlpMain.Name = LRNTEKVCVX.VDGRVXICIY(14647);
+            m_tlpMain.Name = StringTable.Get(14647);
             m_tlpMain.RowCount = 3;
             m_tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
             m_tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpMain.SetColumnSpan(m_tabctrlPaths, 3);
             m_tabctrlPaths.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tabctrlPaths.Location = new System.Drawing.Point(3, 56);
-            m_tabctrlPaths.Name = LRNTEKVCVX.VDGRVXICIY(14609);
+            m_tabctrlPaths.Name = StringTable.Get(14609);
             m_tabctrlPaths.SelectedTabPage = m_tabpageMainPath;
             m_tabctrlPaths.Size = new System.Drawing.Size(618, 300);
             m_tabctrlPaths.TabIndex = 36;
@@ -170,10 +170,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // m_tabpageMainPath
             // 
             m_tabpageMainPath.Controls.Add(m_tlpMainPathMainLayout);
-            m_tabpageMainPath.Name = LRNTEKVCVX.VDGRVXICIY(14719);
+            m_tabpageMainPath.Name = StringTable.Get(14719);
             m_tabpageMainPath.Padding = new System.Windows.Forms.Padding(10);
             m_tabpageMainPath.Size = new System.Drawing.Size(612, 272);
-            m_tabpageMainPath.Text = LRNTEKVCVX.VDGRVXICIY(14684);
+            m_tabpageMainPath.Text = StringTable.Get(14684);
             // 
             // m_tlpMainPathMainLayout
             // 
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpMainPathMainLayout.Controls.Add(m_tlpDescription, 0, 3);
             m_tlpMainPathMainLayout.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tlpMainPathMainLayout.Location = new System.Drawing.Point(10, 10);
-            m_tlpMainPathMainLayout.Name = LRNTEKVCVX.VDGRVXICIY(14667);
+            m_tlpMainPathMainLayout.Name = StringTable.Get(14667);
             m_tlpMainPathMainLayout.RowCount = 4;
             m_tlpMainPathMainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle());
             m_tlpMainPathMainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             tableLayoutPanel4.Controls.Add(m_tlpLeft, 0, 0);
             tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
             tableLayoutPanel4.Location = new System.Drawing.Point(3, 3);
-            tableLayoutPanel4.Name = LRNTEKVCVX.VDGRVXICIY(14771);
+            tableLayoutPanel4.Name = StringTable.Get(14771);
             tableLayoutPanel4.RowCount = 3;
             tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle());
             tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpRight.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tlpRight.Location = new System.Drawing.Point(303, 0);
             m_tlpRight.Margin = new System.Windows.Forms.Padding(0);
-            m_tlpRight.Name = LRNTEKVCVX.VDGRVXICIY(14736);
+            m_tlpRight.Name = StringTable.Get(14736);
             m_tlpRight.RowCount = 2;
             m_tlpRight.RowStyles.Add(new System.Windows.Forms.RowStyle());
             m_tlpRight.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -240,20 +240,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lblPhysicalQuantity.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_lblPhysicalQuantity.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal;
             m_lblPhysicalQuantity.Location = new System.Drawing.Point(3, 29);
-            m_lblPhysicalQuantity.Name = LRNTEKVCVX.VDGRVXICIY(14725);
+            m_lblPhysicalQuantity.Name = StringTable.Get(14725);
             m_lblPhysicalQuantity.Size = new System.Drawing.Size(63, 13);
             m_lblPhysicalQuantity.TabIndex = 4;
-            m_lblPhysicalQuantity.Text = LRNTEKVCVX.VDGRVXICIY(14821);
+            m_lblPhysicalQuantity.Text = StringTable.Get(14821);
             // 
             // m_lblState
             // 
             m_lblState.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_lblState.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal;
             m_lblState.Location = new System.Drawing.Point(3, 5);
-            m_lblState.Name = LRNTEKVCVX.VDGRVXICIY(14788);
+            m_lblState.Name = StringTable.Get(14788);
             m_lblState.Size = new System.Drawing.Size(30, 13);
             m_lblState.TabIndex = 0;
-            m_lblState.Text = LRNTEKVCVX.VDGRVXICIY(14924);
+            m_lblState.Text = StringTable.Get(14924);
             // 
             // m_cbxState
             // 
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_cbxState.Dock = System.Windows.Forms.DockStyle.Fill;
             m_cbxState.Location = new System.Drawing.Point(71, 3);
             m_cbxState.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-            m_cbxState.Name = LRNTEKVCVX.VDGRVXICIY(15010);
+            m_cbxState.Name = StringTable.Get(15010);
             m_cbxState.Properties.AutoComplete = false;
             m_cbxState.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             m_cbxState.SelectedValue = null;
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_cbxYWaveform.Enabled = false;
             m_cbxYWaveform.Location = new System.Drawing.Point(71, 27);
             m_cbxYWaveform.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-            m_cbxYWaveform.Name = LRNTEKVCVX.VDGRVXICIY(14992);
+            m_cbxYWaveform.Name = StringTable.Get(14992);
             m_cbxYWaveform.Properties.AutoComplete = false;
             m_cbxYWaveform.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             m_cbxYWaveform.SelectedValue = null;
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpLeft.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tlpLeft.Location = new System.Drawing.Point(0, 0);
             m_tlpLeft.Margin = new System.Windows.Forms.Padding(0);
-            m_tlpLeft.Name = LRNTEKVCVX.VDGRVXICIY(15086);
+            m_tlpLeft.Name = StringTable.Get(15086);
             m_tlpLeft.RowCount = 2;
             m_tlpLeft.RowStyles.Add(new System.Windows.Forms.RowStyle());
             m_tlpLeft.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -310,7 +310,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_cbxXWaveform.Enabled = false;
             m_cbxXWaveform.Location = new System.Drawing.Point(71, 27);
             m_cbxXWaveform.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-            m_cbxXWaveform.Name = LRNTEKVCVX.VDGRVXICIY(15067);
+            m_cbxXWaveform.Name = StringTable.Get(15067);
             m_cbxXWaveform.Properties.AutoComplete = false;
             m_cbxXWaveform.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
             m_cbxXWaveform.SelectedValue = null;
@@ -322,10 +322,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lblOutput.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_lblOutput.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal;
             m_lblOutput.Location = new System.Drawing.Point(3, 29);
-            m_lblOutput.Name = LRNTEKVCVX.VDGRVXICIY(15155);
+            m_lblOutput.Name = StringTable.Get(15155);
             m_lblOutput.Size = new System.Drawing.Size(63, 13);
             m_lblOutput.TabIndex = 4;
-            m_lblOutput.Text = LRNTEKVCVX.VDGRVXICIY(15111);
+            m_lblOutput.Text = StringTable.Get(15111);
             // 
             // m_txtName
             // 
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_txtName.EditValue = "";
             m_txtName.Location = new System.Drawing.Point(71, 3);
             m_txtName.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-            m_txtName.Name = LRNTEKVCVX.VDGRVXICIY(15179);
+            m_txtName.Name = StringTable.Get(15179);
             m_txtName.Properties.AutoHeight = false;
             m_txtName.Size = new System.Drawing.Size(209, 20);
             m_txtName.TabIndex = 3;
@@ -344,10 +344,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_lblName.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal;
             m_lblName.Location = new System.Drawing.Point(3, 5);
-            m_lblName.Name = LRNTEKVCVX.VDGRVXICIY(15279);
+            m_lblName.Name = StringTable.Get(15279);
             m_lblName.Size = new System.Drawing.Size(31, 13);
             m_lblName.TabIndex = 0;
-            m_lblName.Text = LRNTEKVCVX.VDGRVXICIY(15254);
+            m_lblName.Text = StringTable.Get(15254);
             // 
             // m_tlpDescription
             // 
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpDescription.Controls.Add(m_txtDescription, 0, 1);
             m_tlpDescription.Dock = System.Windows.Forms.DockStyle.Fill;
             m_tlpDescription.Location = new System.Drawing.Point(3, 57);
-            m_tlpDescription.Name = LRNTEKVCVX.VDGRVXICIY(15329);
+            m_tlpDescription.Name = StringTable.Get(15329);
             m_tlpDescription.RowCount = 2;
             m_tlpDescription.RowStyles.Add(new System.Windows.Forms.RowStyle());
             m_tlpDescription.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -369,10 +369,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             m_lblDescription.Dock = System.Windows.Forms.DockStyle.Fill;
             m_lblDescription.Location = new System.Drawing.Point(3, 3);
-            m_lblDescription.Name = LRNTEKVCVX.VDGRVXICIY(9261);
+            m_lblDescription.Name = StringTable.Get(9261);
             m_lblDescription.Size = new System.Drawing.Size(57, 13);
             m_lblDescription.TabIndex = 0;
-            m_lblDescription.Text = LRNTEKVCVX.VDGRVXICIY(9337);
+            m_lblDescription.Text = StringTable.Get(9337);
             // 
             // m_txtDescription
             // 
@@ -382,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_txtDescription.Location = new System.Drawing.Point(2, 22);
             m_txtDescription.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
             m_txtDescription.MaximumSize = new System.Drawing.Size(0, 150);
-            m_txtDescription.Name = LRNTEKVCVX.VDGRVXICIY(9375);
+            m_txtDescription.Name = StringTable.Get(9375);
             m_txtDescription.Size = new System.Drawing.Size(581, 150);
             m_txtDescription.TabIndex = 1;
             m_txtDescription.UseOptimizedRendering = true;
@@ -394,10 +394,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             groupControl1.Controls.Add(tableLayoutPanel1);
             groupControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             groupControl1.Location = new System.Drawing.Point(3, 3);
-            groupControl1.Name = LRNTEKVCVX.VDGRVXICIY(9453);
+            groupControl1.Name = StringTable.Get(9453);
             groupControl1.Size = new System.Drawing.Size(618, 47);
             groupControl1.TabIndex = 34;
-            groupControl1.Text = LRNTEKVCVX.VDGRVXICIY(9423);
+            groupControl1.Text = StringTable.Get(9423);
             // 
             // tableLayoutPanel1
             // 
@@ -411,7 +411,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             tableLayoutPanel1.Location = new System.Drawing.Point(2, 21);
             tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
-            tableLayoutPanel1.Name = LRNTEKVCVX.VDGRVXICIY(9498);
+            tableLayoutPanel1.Name = StringTable.Get(9498);
             tableLayoutPanel1.RowCount = 1;
             tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             tableLayoutPanel1.Size = new System.Drawing.Size(614, 24);
@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
             tableLayoutPanel2.Location = new System.Drawing.Point(0, 0);
             tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
-            tableLayoutPanel2.Name = LRNTEKVCVX.VDGRVXICIY(9478);
+            tableLayoutPanel2.Name = StringTable.Get(9478);
             tableLayoutPanel2.RowCount = 1;
             tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());
             tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 24F));
@@ -439,10 +439,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             labelControl1.Anchor = System.Windows.Forms.AnchorStyles.Left;
             labelControl1.Location = new System.Drawing.Point(3, 5);
-            labelControl1.Name = LRNTEKVCVX.VDGRVXICIY(9563);
+            labelControl1.Name = StringTable.Get(9563);
             labelControl1.Size = new System.Drawing.Size(91, 13);
             labelControl1.TabIndex = 1;
-            labelControl1.Text = LRNTEKVCVX.VDGRVXICIY(9663);
+            labelControl1.Text = StringTable.Get(9663);
             // 
             // m_lantariaTextBoxXProcessingBlock
             // 
@@ -452,7 +452,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lantariaTextBoxXProcessingBlock.Enabled = false;
             m_lantariaTextBoxXProcessingBlock.Location = new System.Drawing.Point(99, 3);
             m_lantariaTextBoxXProcessingBlock.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-            m_lantariaTextBoxXProcessingBlock.Name = LRNTEKVCVX.VDGRVXICIY(9628);
+            m_lantariaTextBoxXProcessingBlock.Name = StringTable.Get(9628);
             m_lantariaTextBoxXProcessingBlock.Properties.AutoHeight = false;
             m_lantariaTextBoxXProcessingBlock.Size = new System.Drawing.Size(195, 20);
             m_lantariaTextBoxXProcessingBlock.TabIndex = 4;
@@ -468,7 +468,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
             tableLayoutPanel3.Location = new System.Drawing.Point(317, 0);
             tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
-            tableLayoutPanel3.Name = LRNTEKVCVX.VDGRVXICIY(9829);
+            tableLayoutPanel3.Name = StringTable.Get(9829);
             tableLayoutPanel3.RowCount = 2;
             tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle());
             tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -483,7 +483,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lantariaTextBoxYProcessingBlock.Enabled = false;
             m_lantariaTextBoxYProcessingBlock.Location = new System.Drawing.Point(99, 3);
             m_lantariaTextBoxYProcessingBlock.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
-            m_lantariaTextBoxYProcessingBlock.Name = LRNTEKVCVX.VDGRVXICIY(9795);
+            m_lantariaTextBoxYProcessingBlock.Name = StringTable.Get(9795);
             m_lantariaTextBoxYProcessingBlock.Properties.AutoHeight = false;
             m_lantariaTextBoxYProcessingBlock.Size = new System.Drawing.Size(195, 20);
             m_lantariaTextBoxYProcessingBlock.TabIndex = 5;
@@ -493,10 +493,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             labelControl3.Anchor = System.Windows.Forms.AnchorStyles.Left;
             labelControl3.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal;
             labelControl3.Location = new System.Drawing.Point(3, 5);
-            labelControl3.Name = LRNTEKVCVX.VDGRVXICIY(9977);
+            labelControl3.Name = StringTable.Get(9977);
             labelControl3.Size = new System.Drawing.Size(91, 13);
             labelControl3.TabIndex = 1;
-            labelControl3.Text = LRNTEKVCVX.VDGRVXICIY(9939);
+            labelControl3.Text = StringTable.Get(9939);
             // 
             // DmsXtranOrbitDataEntityPane
             // 
@@ -504,7 +504,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             AutoSize = true;
             Controls.Add(m_tlpMain);
-            Name = LRNTEKVCVX.VDGRVXICIY(10013);
+            Name = StringTable.Get(10013);
             Padding = new System.Windows.Forms.Padding(10);
             Size = new System.Drawing.Size(644, 399);
             m_tlpMain.ResumeLayout(false);

@@ -43,11 +43,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // extraction title and every other parent gets the position extraction title.
             if (obj.ExtractionParent is DmsXtranShaftRelativeProcessingBlock)
             {
-                m_grpExtraction.Text = Resources.DmsXtranShaftRelativeProcessingBlock_GapExtracion;
+                m_grpExtraction.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranShaftRelativeProcessingBlock_GapExtracion;
             }
             else
             {
-                m_grpExtraction.Text = Resources.DmsXtranShaftRelativeProcessingBlock_PositionExtraction;
+                m_grpExtraction.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranShaftRelativeProcessingBlock_PositionExtraction;
             }
 
             // The gap box takes the physical quantity of the block's current gap type before the
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_edbState,
                 DmsConstants.DmsXtranPositionExtractionStatePropertyName,
                 controlType, BindingType.PropertyToPropertyTwoWay,
-                LantariaRole.Installer, LantariaRole.Supervisor);
+                LantariaRole.Installer, LantariaRole.SystemOperator);
 
             ControlsManager.RegisterControl(m_pvbGap,
                 DmsConstants.DmsXtranPositionExtractionGapPropertyName,

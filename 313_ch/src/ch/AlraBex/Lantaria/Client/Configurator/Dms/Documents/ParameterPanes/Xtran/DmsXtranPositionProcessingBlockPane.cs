@@ -53,25 +53,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(
                 m_txtName,
                 "Name",
-                LantariaRole.LifeCycleConfiguration);
+                LantariaRole.Configurator);
 
             ControlsManager.RegisterControl(
                 m_txtDescription,
                 "Description",
-                LantariaRole.LifeCycleConfiguration);
+                LantariaRole.Configurator);
 
             // State is the only setting the third-party configuration role may edit. The other
             // controls need the lifecycle configuration role.
             ControlsManager.RegisterControl(
                 m_edbState,
                 "Enabled",
-                LantariaRole.LifeCycleConfiguration,
-                LantariaRole.ThirdPartyConfiguration);
+                LantariaRole.Configurator,
+                LantariaRole.Configurator);
 
             ControlsManager.RegisterControl(
                 m_cbxInputChannel,
                 "InputChannel",
-                LantariaRole.LifeCycleConfiguration);
+                LantariaRole.Configurator);
         }
 
         /// <summary>

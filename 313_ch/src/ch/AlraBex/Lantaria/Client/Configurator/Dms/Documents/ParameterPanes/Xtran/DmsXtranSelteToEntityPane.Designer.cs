@@ -687,7 +687,7 @@ partial class DmsXtranSelteToEntityPane : ParameterBasePane
         // 
         // labelControl6
         // 
-        labelControl6.Appearance.Image = Resources.img_help;
+        labelControl6.Appearance.Image = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.img_help;
         labelControl6.Dock = System.Windows.Forms.DockStyle.Top;
         labelControl6.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.LeftTop;
         labelControl6.Location = new System.Drawing.Point(259, 65);

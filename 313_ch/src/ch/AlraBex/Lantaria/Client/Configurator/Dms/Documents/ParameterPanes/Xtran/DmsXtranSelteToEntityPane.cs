@@ -75,26 +75,26 @@ public partial class DmsXtranSelteToEntityPane : ParameterBasePane
 
     protected override void RegisterControls()
     {
-        base.ControlsManager.RegisterControl(m_txtName, Resources.DmsEntityPane_PropertyName_NAME);
+        base.ControlsManager.RegisterControl(m_txtName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsEntityPane_PropertyName_NAME);
         // State is the only control here that the Configurator role may also edit. Name is
         // registered with no role list.
-        base.ControlsManager.RegisterControl(m_cbxState, Resources.DmsEntityPane_PropertyName_STATE, LantariaRole.ExpertMetrix, LantariaRole.Configurator);
-        base.ControlsManager.RegisterControl(m_txtPhysicalQuantity, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_PhysicalQuantity_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_cbxMethod, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_Method_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_CustomFullDisplayRange_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_pvxFullDisplayMin, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMinimum_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_pvxFullDisplayMax, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMaximum_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_txtDescription, Resources.DmsEntityPane_PropertyName_DESCRIPTION, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_lantariaTextBoxXProcessingBlock, Resources.DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockX_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_lantariaTextBoxYProcessingBlock, Resources.DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockY_DisplayName, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_cbPreferedQualifier, Resources.DmsXtranSelteToEntityPane_RegisterControls_PreferedQualifier_Description, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_cbExtractionType, Resources.DmsXtranSelteToEntityPane_RegisterControls_ExtractionType_Description, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_dBResponseTime, Resources.DmsXtranSelteToEntityPane_RegisterControls_ResponseTime_Description, LantariaRole.ExpertMetrix);
-        base.ControlsManager.RegisterControl(m_spinBoxExponentialAverage, Resources.DmsXtranSelteToEntityPane_RegisterControls_ExponentialAverage_Description, LantariaRole.ExpertMetrix);
+        base.ControlsManager.RegisterControl(m_cbxState, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsEntityPane_PropertyName_STATE, LantariaRole.Service, LantariaRole.Configurator);
+        base.ControlsManager.RegisterControl(m_txtPhysicalQuantity, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_PhysicalQuantity_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_cbxMethod, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_Method_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_CustomFullDisplayRange_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_pvxFullDisplayMin, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMinimum_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_pvxFullDisplayMax, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMaximum_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_txtDescription, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsEntityPane_PropertyName_DESCRIPTION, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_lantariaTextBoxXProcessingBlock, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockX_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_lantariaTextBoxYProcessingBlock, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockY_DisplayName, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_cbPreferedQualifier, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_PreferedQualifier_Description, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_cbExtractionType, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_ExtractionType_Description, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_dBResponseTime, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_ResponseTime_Description, LantariaRole.Service);
+        base.ControlsManager.RegisterControl(m_spinBoxExponentialAverage, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_ExponentialAverage_Description, LantariaRole.Service);
         // These listeners take part in binding without being visible controls, so they receive the
         // bound quantity and the custom range flag.
-        base.ControlsManager.RegisterBindingConsumer(m_physicalQuantityListener, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_PhysicalQuantity_DisplayName);
-        base.ControlsManager.RegisterBindingConsumer(m_useCustomFullDisplayRangeListener, Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_CustomFullDisplayRange_DisplayName);
+        base.ControlsManager.RegisterBindingConsumer(m_physicalQuantityListener, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_PhysicalQuantity_DisplayName);
+        base.ControlsManager.RegisterBindingConsumer(m_useCustomFullDisplayRangeListener, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_CustomFullDisplayRange_DisplayName);
     }
 
     protected override void BindParameters()

@@ -48,16 +48,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterBindingConsumer(_xGapListener, nameof(DmsXtranShaftCenterlineDataEntity.XGap));
             ControlsManager.RegisterControl(_txtName, nameof(DmsXtranShaftCenterlineDataEntity.Name));
 
-            ControlsManager.RegisterControl(_cbxState, nameof(DmsXtranShaftCenterlineDataEntity.State), LantariaRole.Operator, default(LantariaRole));
-            ControlsManager.RegisterControl(_txtDescription, nameof(DmsXtranShaftCenterlineDataEntity.Description), LantariaRole.Operator);
-            ControlsManager.RegisterControl(_lantariaTextBoxXProcessingBlock, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.Operator);
-            ControlsManager.RegisterControl(_lantariaTextBoxYProcessingBlock, nameof(DmsXtranShaftCenterlineDataEntity.YGap), LantariaRole.Operator);
+            ControlsManager.RegisterControl(_cbxState, nameof(DmsXtranShaftCenterlineDataEntity.State), LantariaRole.SystemOperator, default(LantariaRole));
+            ControlsManager.RegisterControl(_txtDescription, nameof(DmsXtranShaftCenterlineDataEntity.Description), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_lantariaTextBoxXProcessingBlock, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_lantariaTextBoxYProcessingBlock, nameof(DmsXtranShaftCenterlineDataEntity.YGap), LantariaRole.SystemOperator);
             
-            ControlsManager.RegisterControl(_cbxXGap, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.Operator);
-            ControlsManager.RegisterControl(_cbxYGap, nameof(DmsXtranShaftCenterlineDataEntity.YGap), LantariaRole.Operator);
-            ControlsManager.RegisterControl(_checkEditXGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.IsXGapInverted), LantariaRole.Operator);
-            ControlsManager.RegisterControl(_checkEditYGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.IsYGapInverted), LantariaRole.Operator);
-            ControlsManager.RegisterControl(_pvbBearingClearance, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.Operator);
+            ControlsManager.RegisterControl(_cbxXGap, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxYGap, nameof(DmsXtranShaftCenterlineDataEntity.YGap), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_checkEditXGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.IsXGapInverted), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_checkEditYGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.IsYGapInverted), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_pvbBearingClearance, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.SystemOperator);
         }
         protected override void BindParameters() {
             _dataEntity = GetObject<DmsXtranShaftCenterlineDataEntity>();

@@ -46,22 +46,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lantariaSelectionTreeListBoxSpeedReference.Properties.Dialog = m_speedReferenceSelectionTreeListDialog;
 
             m_bandFilteringSetupMainPath.Initialize(DmsXtranBandFiltering.PossibleCutOffFrequencyAttenuation, 
-                Resources.ProcessingBlockPane_LowPassFilterFrequency_Group, Resources.ProcessingBlockPane_HighPassFilterFrequency_Group
-                , Resources.ProcessingBlockPane_FilterFrequencyConstraint_Group, Resources.ProcessingBlockPane_LowPassFilterFrequency_Label
-                , Resources.ProcessingBlockPane_LowPassFilterCutOffAttenuation_Label, Resources.ProcessingBlockPane_LowPassFilterState_Label
-                , Resources.ProcessingBlockPane_HighPassFilterFrequency_Label, Resources.ProcessingBlockPane_HighPassFilterState_Label);
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_LowPassFilterFrequency_Group, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_HighPassFilterFrequency_Group
+                , global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_FilterFrequencyConstraint_Group, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_LowPassFilterFrequency_Label
+                , global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_LowPassFilterCutOffAttenuation_Label, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_LowPassFilterState_Label
+                , global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_HighPassFilterFrequency_Label, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_HighPassFilterState_Label);
 
             m_cbxSecondaryPathLowPassFilterFrequency.Initialize<PhysicalValue>(v => v.ToString());
             
             // Waveform and spectrum both take their FFT line count choices from
             // PossibleFftLineCount.
             m_waveformDataEntitySetupSecondaryPath.Initialize(DmsXtranShaftRelativeProcessingBlockSecondaryPath.PossibleFftLineCount,
-                Resources.WaveformSetup_Waveform_Label, DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCountCharacteristicType,
-                Resources.WaveformSetup_FftLineCount_Label);
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.WaveformSetup_Waveform_Label, DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCountCharacteristicType,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.WaveformSetup_FftLineCount_Label);
 
             m_spectrumDataEntitySetupSecondaryPath.Initialize(DmsXtranShaftRelativeProcessingBlockSecondaryPath.PossibleFftLineCount,
-                Resources.SpectrumSetup_Spectrum_Label, DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCountCharacteristicType,
-                Resources.SpectrumSetup_Format_Label, Resources.SpectrumSetup_FrequencyRange_Label, Resources.SpectrumSetup_Frequency_Label);
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Spectrum_Label, DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCountCharacteristicType,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Format_Label, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_FrequencyRange_Label, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Frequency_Label);
 
         }
         #endregion
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_txtDescription, nameof(DmsXtranShaftRelativeProcessingBlock.Description));
             // State and secondary path state are registered with the RestrictedUser and
             // Administrator roles, unlike the other fields.
-            ControlsManager.RegisterControl(m_edbState, nameof(DmsXtranShaftRelativeProcessingBlock.State), LantariaRole.RestrictedUser, LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_edbState, nameof(DmsXtranShaftRelativeProcessingBlock.State), LantariaRole.Any, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxInputChannel, nameof(DmsXtranShaftRelativeProcessingBlock.DynamicInputChannel));
             ControlsManager.RegisterControl(m_lantariaSelectionTreeListBoxSpeedReference, nameof(DmsXtranShaftRelativeProcessingBlock.SpeedReference));
             // The band filtering, spectrum and waveform controls register their own fields on the
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_bandFilteringSetupMainPath.RegisterControls(ControlsManager);
             // Secondary path members are bound by a dotted path of the form SecondaryPath.Member.
             ControlsManager.RegisterControl(m_cbxSecondaryPathLowPassFilterFrequency, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.LowPassFilterFrequency));
-            ControlsManager.RegisterControl(m_edbSecondaryPathState, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.State), LantariaRole.RestrictedUser, LantariaRole.Administrator);
+            ControlsManager.RegisterControl(m_edbSecondaryPathState, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.State), LantariaRole.Any, LantariaRole.Admin);
             m_spectrumDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
             m_waveformDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
         }

@@ -52,8 +52,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The state combo box is registered with the SystemIntegrator and Administrator roles,
             // so only those roles may change the on/off state.
             ControlsManager.RegisterControl(m_cbxState, "State",
-                                            LantariaAccessRightsDefinitions.LantariaRole.SystemIntegrator,
-                                            LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+                                            LantariaAccessRightsDefinitions.LantariaRole.Installer,
+                                            LantariaAccessRightsDefinitions.LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtPhysicalQuantity, "PhysicalQuantity");
             ControlsManager.RegisterBindingConsumer(m_physicalQuantityListener, "PhysicalQuantity");
             ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, "UseCustomFullDisplayRange");

@@ -166,18 +166,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             var type = typeof(DmsXtranTachoInputChannel);
 
-            ControlsManager.RegisterControl(m_txtName, "FriendlyName", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
+            ControlsManager.RegisterControl(m_txtName, "FriendlyName", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", type, BindingType.ReadWrite, LantariaRole.Service);
             // State is the only field here that PlantEngineer may edit as well as FieldTechnician.
-            ControlsManager.RegisterControl(m_edbState, "State", type, BindingType.ReadWrite, LantariaRole.FieldTechnician, LantariaRole.PlantEngineer);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, "SensorOrientationEvRange", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_ntxtNumberOfTeeth, "NumberOfTeeth", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, "AuxiliaryInputSensorPowerSupply", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_edbDebounceFilterState, "IsSoftwareFilterEnabled", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_pvbShaftCircumference, "SystemSoftwareFilterShaftCircumference", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_pvbShaftProjectionOrNotchLength, "SystemSoftwareFilterShaftLength", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_pvbFastestMeasurableSpeed, "SystemSoftwareFilterFastestMeasurableSpeed", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
+            ControlsManager.RegisterControl(m_edbState, "State", type, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, "SensorOrientationEvRange", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtNumberOfTeeth, "NumberOfTeeth", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, "AuxiliaryInputSensorPowerSupply", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_edbDebounceFilterState, "IsSoftwareFilterEnabled", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_pvbShaftCircumference, "SystemSoftwareFilterShaftCircumference", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_pvbShaftProjectionOrNotchLength, "SystemSoftwareFilterShaftLength", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_pvbFastestMeasurableSpeed, "SystemSoftwareFilterFastestMeasurableSpeed", type, BindingType.ReadWrite, LantariaRole.Service);
 
             // The sensor check control registers its own fields against the same channel type.
             m_sensorOkCheckSetup.RegisterControls(ControlsManager, type);

@@ -44,13 +44,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, ConfPaths.NAME, LantariaRole.SERVICE);
-            ControlsManager.RegisterControl(m_txtDescription, ConfPaths.DESCRIPTION, LantariaRole.SERVICE);
+            ControlsManager.RegisterControl(m_txtName, ConfPaths.NAME, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, ConfPaths.DESCRIPTION, LantariaRole.Service);
             // State can be edited by either role. The other fields need SERVICE only.
-            ControlsManager.RegisterControl(m_edbState, ConfPaths.STATE, LantariaRole.SERVICE, LantariaRole.OEM_ADMINISTRATION);
-            ControlsManager.RegisterControl(m_cbxTachoInputChannel, ConfPaths.INPUT_CHANNEL, LantariaRole.SERVICE);
-            ControlsManager.RegisterControl(m_ntxtGearBoxDivider, ConfPaths.GEARBOX_DIVIDER, LantariaRole.SERVICE);
-            ControlsManager.RegisterControl(m_ntxtGearBoxMultiplier, ConfPaths.GEARBOX_MULTIPLIER, LantariaRole.SERVICE);
+            ControlsManager.RegisterControl(m_edbState, ConfPaths.STATE, LantariaRole.Service, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxTachoInputChannel, ConfPaths.INPUT_CHANNEL, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtGearBoxDivider, ConfPaths.GEARBOX_DIVIDER, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtGearBoxMultiplier, ConfPaths.GEARBOX_MULTIPLIER, LantariaRole.Service);
 
             // Each change to the divider or multiplier refreshes the ratio and pulses display.
             ControlsManager.RegisterBindingConsumer(

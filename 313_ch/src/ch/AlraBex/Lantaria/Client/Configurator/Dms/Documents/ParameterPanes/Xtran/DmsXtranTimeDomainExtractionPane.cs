@@ -105,27 +105,27 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // State is editable by the Maintenance role as well as Expert. All other fields are
             // Expert only.
             ControlsManager.RegisterControl(m_txtName, $"{nameof(DmsXtranExtraction.Name)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Expert);
+              BindingType.Reverse, LantariaRole.Service);
             ControlsManager.RegisterControl(m_edbState, $"{nameof(DmsXtranExtraction.Enabled)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Expert, LantariaRole.Maintenance);
+              BindingType.Reverse, LantariaRole.Service, LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxExtractionType, $"{nameof(DmsXtranTimeDomainExtractionBase.ExtractionType)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Expert);
+              BindingType.Reverse, LantariaRole.Service);
             // The rectifier uses the default binding type because it is bound explicitly in
             // BindParameters and rebound whenever the extraction type changes.
             ControlsManager.RegisterControl(m_cbxRectifier, $"{nameof(DmsXtranTimeDomainExtractionBase.Rectifier)}",
-              domainExtractionType, default(BindingType), LantariaRole.Expert);
+              domainExtractionType, default(BindingType), LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbDecayTime, $"{nameof(DmsXtranTimeDomainExtractionBase.DecayTime)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbResponseTime, $"{nameof(DmsXtranTimeDomainExtractionBase.ResponseTime)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
             ControlsManager.RegisterControl(m_txtRotationCount, $"{nameof(DmsXtranRotationLock.RotationCount)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
             ControlsManager.RegisterControl(m_pvbTriggerPhaseAngle, $"{nameof(DmsXtranRotationLock.TriggerPhaseAngle)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
             // The physical quantity uses the default binding type because
             // OnPhysicalQuantityValueChanged writes the count and quantity itself.
             ControlsManager.RegisterControl(m_cmbPhysicalQuantity, $"{nameof(DmsXtranIntegratedTimeDomainExtraction.IntegratedPhysicalQuantity)}",
-              domainExtractionType, default(BindingType), LantariaRole.Expert);
+              domainExtractionType, default(BindingType), LantariaRole.Service);
         }
 
         private void PopulateCbxExtractionType()
@@ -225,14 +225,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                             SystemRectifierProvider.TimeDomain.TrueAverage.Average.CompatibleRectifiers.Contains(rectifier))
                         {
                             showResponseTime = true;
-                            parameterLabel = Resources.Label_TimeDomainExtractionResponseTime;
+                            parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionResponseTime;
                         }
 
                         else if (SystemRectifierProvider.TimeDomain.TruePeak.Peak.CompatibleRectifiers.Contains(rectifier) ||
                         SystemRectifierProvider.TimeDomain.TruePeakPeak.PeakPeak.CompatibleRectifiers.Contains(rectifier))
                         {
                             showDecayTime = true;
-                            parameterLabel = Resources.Label_TimeDomainExtractionDecayTime;
+                            parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionDecayTime;
                         }
                         else
                         {
@@ -244,14 +244,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                     case (DmsXtranTimeDomainExtractionType.OnePerRotationHighPass):
                     case (DmsXtranTimeDomainExtractionType.OnePerRotationNoGaps):
                         showRotationCount = true;
-                        parameterLabel = Resources.Label_TimeDomainExtractionRotationCount;
+                        parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionRotationCount;
                         break;
                     // Last-value types also show the trigger phase angle next to the rotation
                     // count.
                     case (DmsXtranTimeDomainExtractionType.UnFilteredLastValue):
                     case (DmsXtranTimeDomainExtractionType.FilteredLastValue):
                         showRotationCount = true;
-                        parameterLabel = Resources.Label_TimeDomainExtractionRotationCount;
+                        parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionRotationCount;
 
                         showTriggerAngle = true;
                         break;

@@ -143,7 +143,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
                 new Guid("{FB06312D-05E8-41a2-ACEB-59FC8BA0BF09}"),
                 CreateMainPathNodeFromNewExtraction,
                 CreateMainPathNodeFromPathExtraction,
-                () => Resources.NewMainPathTimeDomainExtraction,
+                () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewMainPathTimeDomainExtraction,
                 null
             ),
             new NewChildTreeNodeAction(
@@ -151,7 +151,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
                 new Guid("{03750cda-0af2-4a8e-a4d0-8cdc19ff2b87}"),
                 CreateSecondaryPathNodeFromNewTimeDomainExtraction,
                 CreateSecondaryPathNodeFromPastTimeDomainExtraction,
-                () => Resources.NewSecondaryPathTimeDomainExtraction,
+                () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathTimeDomainExtraction,
                 null
             ),
             new NewChildTreeNodeAction(
@@ -159,7 +159,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
                 new Guid("{d554cbfa-006f-40a6-a387-9d66b456af4b}"),
                 CreateSecondaryPathFrequencyDomainExtraction,
                 CreateSecondaryPathNodeFromPastFrequencyDomainExtraction,
-                () => Resources.NewSecondaryPathFrequencyDomainExtraction,
+                () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathFrequencyDomainExtraction,
                 null
             ),
             new NewChildTreeNodeAction(
@@ -167,7 +167,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
                 new Guid("{e2fe2522-04a5-406e-84f1-b75d1f19edfd}"),
                 CreateSecondaryPathDemodulationScalarDataEntity,
                 CreateSecondaryPathNodeFromPastDemodulationScalarDataEntity,
-                () => Resources.NewSecondaryPathDemodulationSpectrumExtraction,
+                () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathDemodulationSpectrumExtraction,
                 null
             ),
             new NewChildTreeNodeAction(
@@ -175,7 +175,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
                 new Guid("{9f116bc0-3e25-470b-83d1-4e910e0d6482}"),
                 CreateSecondaryPathCrestFactorScalarDataEntity,
                 CreateSecondaryPathNodeFromPastCrestFactorDataEntity,
-                () => Resources.NewSecondaryPathCrestFactorExtraction,
+                () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathCrestFactorExtraction,
                 null
             )
         };

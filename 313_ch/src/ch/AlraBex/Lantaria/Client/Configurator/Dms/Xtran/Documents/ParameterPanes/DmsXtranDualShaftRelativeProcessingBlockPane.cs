@@ -73,11 +73,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Documents.ParameterP
 
       protected override void RegisterControls()
       {
-         ControlsManager.RegisterControl(m_txtName, "Name", LantariaRole.Device);
-         ControlsManager.RegisterControl(m_txtDescription, "Description", LantariaRole.Device);
-         // State is registered with both LantariaRole.Device and LantariaRole.Undefined, while Name and
-         // Description get only LantariaRole.Device.
-         ControlsManager.RegisterControl(m_edbState, "State", LantariaRole.Device, LantariaRole.Undefined);
+         ControlsManager.RegisterControl(m_txtName, "Name", LantariaRole.Installer);
+         ControlsManager.RegisterControl(m_txtDescription, "Description", LantariaRole.Installer);
+         // State is registered with both LantariaRole.Installer and LantariaRole.Any, while Name and
+         // Description get only LantariaRole.Installer.
+         ControlsManager.RegisterControl(m_edbState, "State", LantariaRole.Installer, LantariaRole.Any);
 
          m_spXChannelSetup.RegisterControls(ControlsManager);
          m_spYChannelSetup.RegisterControls(ControlsManager);

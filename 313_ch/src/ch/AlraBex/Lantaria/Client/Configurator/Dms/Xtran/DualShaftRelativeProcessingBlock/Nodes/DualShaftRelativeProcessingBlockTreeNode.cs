@@ -135,23 +135,23 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
             new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranOrbitDataEntity ,
                 new Guid("A6BE6217-30B5-486d-BE76-F05DCBBDC529"),
                 CreateNodeFromNewOrbitDataEntity,
-                CreateNodeFromPastOrbitDataEntity, () => Resources.NewOrbit),
+                CreateNodeFromPastOrbitDataEntity, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewOrbit),
             new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranFilteredOrbitDataEntity ,
                 new Guid("EEED1B16-BFD2-4103-8A31-3D28BEEAE241"),
                 CreateNodeFromNewFilteredOrbitDataEntity,
-                CreateNodeFromPastFilteredOrbitDataEntity, () => Resources.NewFilteredOrbit),
+                CreateNodeFromPastFilteredOrbitDataEntity, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewFilteredOrbit),
             new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranSElteToEntity ,
                 new Guid("5A824336-58D5-4704-8AF9-07FE0C4E6CAB") ,
                 CreateNodeFromNewSMax,
-                CreateNodeFromPastSmax, () => Resources.NewSMax),
+                CreateNodeFromPastSmax, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSMax),
             new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranShaftCenterlineDataEntity ,
                 new Guid("38025527-AB1E-4ad1-90CB-3B87CAC78C58") ,
                 CreateNodeFromNewShaftCenterline,
-                CreateNodeFromPastShaftCenterline, () => Resources.NewShaftCenterline),
+                CreateNodeFromPastShaftCenterline, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewShaftCenterline),
             new NewChildTreeNodeAction( DmsConfigurationNodeTypeProvider.DmsXtranFullSpectrumDataEntity ,
                 new Guid("BD797427-461E-4a00-A484-C7DA8DC55A8F") ,
                 CreateNodeFromNewFullSpectrum,
-                CreateNodeFromPastFullSpectrum, () => Resources.NewFullSpectrum)
+                CreateNodeFromPastFullSpectrum, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewFullSpectrum)
         };
     }
 

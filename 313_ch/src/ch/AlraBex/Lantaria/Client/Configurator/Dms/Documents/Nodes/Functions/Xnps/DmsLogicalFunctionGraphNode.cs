@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool> {
 
-			public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(47755)) { }
+			public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(47755)) { }
 
 			protected override bool GetValue(D node) {
 				return node.IsDisabled;
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class FunctionIdProperty : ConfiguratorGraphNodeBindableProperty<D, int> {
 
-			public FunctionIdProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(47750)) { }
+			public FunctionIdProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(47750)) { }
 
 			protected override int GetValue(D node) {
 				return node.FunctionId;
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class VotingNumberProperty : ConfiguratorGraphNodeBindableProperty<D, int> {
 
-			public VotingNumberProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(47857)) { }
+			public VotingNumberProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(47857)) { }
 
 			protected override int GetValue(D node) {
 				return node.VotingNumber;
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class TypeNameProperty : ReadonlyConfiguratorGraphNodeBindableProperty<D, string> {
 
-			public TypeNameProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(47854)) { }
+			public TypeNameProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(47854)) { }
 
 			protected override string GetValue(D node) {
 				return node.TypeName;
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		protected override void RegisterDependencies() {
 			base.RegisterDependencies();
-			RegisterDependency(LRNTEKVCVX.VDGRVXICIY(47785), LRNTEKVCVX.VDGRVXICIY(42395));
+			RegisterDependency(StringTable.Get(47785), StringTable.Get(42395));
 		}
 	}
 }

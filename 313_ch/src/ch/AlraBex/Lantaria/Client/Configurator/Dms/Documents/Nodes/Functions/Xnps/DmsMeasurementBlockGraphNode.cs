@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class HasRedboxProperty : ConfiguratorGraphNodeBindableProperty<DmsMeasurementBlock, bool> {
 
-			public HasRedboxProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(47982)) { }
+			public HasRedboxProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, StringTable.Get(47982)) { }
 
 			protected override bool GetValue(DmsMeasurementBlock node) {
 				return node.HasRedboxModule;
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<DmsMeasurementBlock, bool> {
 
-			public IsDisabledProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(47960)) { }
+			public IsDisabledProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, StringTable.Get(47960)) { }
 
 			protected override bool GetValue(DmsMeasurementBlock node) {
 				return node.IsDisabled;
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class MeasurementBlockIdProperty : ConfiguratorGraphNodeBindableProperty<DmsMeasurementBlock, byte> {
 
-			public MeasurementBlockIdProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(48031)) { }
+			public MeasurementBlockIdProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, StringTable.Get(48031)) { }
 
 			protected override byte GetValue(DmsMeasurementBlock node) {
 				return node.MeasurementBlockId;
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class PhysicalLocationProperty : ConfiguratorGraphNodeBindableProperty<DmsMeasurementBlock, string> {
 
-			public PhysicalLocationProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(48001)) { }
+			public PhysicalLocationProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, StringTable.Get(48001)) { }
 
 			protected override string GetValue(DmsMeasurementBlock node) {
 				return node.PhysicalLocation;
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class DsiMasterModuleEnabledProperty : ConfiguratorGraphNodeBindableProperty<DmsMeasurementBlock, bool> {
 
-			public DsiMasterModuleEnabledProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(48114)) { }
+			public DsiMasterModuleEnabledProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, StringTable.Get(48114)) { }
 
 			protected override bool GetValue(DmsMeasurementBlock node) {
 				return node.DsiMasterModuleEnabled;
@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class DsiMasterModuleProperty : ConfiguratorGraphNodeBindableProperty<DmsMeasurementBlock, DmsModule> {
 
-			public DsiMasterModuleProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(48089)) { }
+			public DsiMasterModuleProperty(BaseConfiguratorGraphNode<DmsMeasurementBlock> graphNode) : base(graphNode, StringTable.Get(48089)) { }
 
 			protected override DmsModule GetValue(DmsMeasurementBlock node) {
 				return node.DsiMasterModule;
@@ -134,8 +134,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		protected override void RegisterDependencies() {
 			base.RegisterDependencies();
-			RegisterDependency(LRNTEKVCVX.VDGRVXICIY(47916), LRNTEKVCVX.VDGRVXICIY(47900));
-			RegisterDependency(LRNTEKVCVX.VDGRVXICIY(47895), LRNTEKVCVX.VDGRVXICIY(47998));
+			RegisterDependency(StringTable.Get(47916), StringTable.Get(47900));
+			RegisterDependency(StringTable.Get(47895), StringTable.Get(47998));
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D,bool> {
 
-			public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42669)) { }
+			public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42669)) { }
 
 			protected override bool GetValue(D node) {
 				return node.IsDisabled;
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class NodeIdProperty : ConfiguratorGraphNodeBindableProperty<D,byte> {
 
-			public NodeIdProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42749)) { }
+			public NodeIdProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42749)) { }
 
 			protected override byte GetValue(D node) {
 				return node.NodeId;
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		protected override void RegisterDependencies() {
 			base.RegisterDependencies();
-			RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42067), LRNTEKVCVX.VDGRVXICIY(42674));
+			RegisterDependency(StringTable.Get(42067), StringTable.Get(42674));
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class IsDisabledProperty : ConfiguratorGraphNodeBindableProperty<D, bool> {
 
-			public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42251)) { }
+			public IsDisabledProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42251)) { }
 
 			protected override bool GetValue(D node) {
 				return node.IsDisabled;
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class RelayIdProperty : ConfiguratorGraphNodeBindableProperty<D, int> {
 
-			public RelayIdProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42246)) { }
+			public RelayIdProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42246)) { }
 
 			protected override int GetValue(D node) {
 				return node.RelayId;
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class EnergizedProperty : ConfiguratorGraphNodeBindableProperty<D, bool> {
 
-			public EnergizedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42317)) { }
+			public EnergizedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42317)) { }
 
 			protected override bool GetValue(D node) {
 				return node.Energized;
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 
 		private class LatchedProperty : ConfiguratorGraphNodeBindableProperty<D, bool> {
 
-			public LatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42311)) { }
+			public LatchedProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42311)) { }
 
 			protected override bool GetValue(D node) {
 				return node.Latched;
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		private class InputProperty : ConfiguratorGraphNodeBindableProperty<D, IBooleanEntity> {
 
-			public InputProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, LRNTEKVCVX.VDGRVXICIY(42431)) { }
+			public InputProperty(BaseConfiguratorGraphNode<D> graphNode) : base(graphNode, StringTable.Get(42431)) { }
 
 			protected override IBooleanEntity GetValue(D node) {
 				return node.Input;
@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 		/// </summary>
 		protected override void RegisterDependencies() {
 			base.RegisterDependencies();
-			RegisterDependency(LRNTEKVCVX.VDGRVXICIY(42189), LRNTEKVCVX.VDGRVXICIY(42256));
+			RegisterDependency(StringTable.Get(42189), StringTable.Get(42256));
 		}
 	}
 }
