@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                 _configurationSetResults.Add(new ConfigurationResult
                 {
                     ConfigurationNode = module,
-                    ConfigurationState = ConfigurationState.ConfigNotChanged
+                    ConfigurationState = ConfigurationState.AlreadyConfigured
                 });
             }
             foreach (var module in _modulesToReconfigure)
@@ -285,9 +285,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
             // ConfigAlreadyOk counts as success here because it marks a bypassed dependent, not a
             // failure.
-            return _configurationSetResults.All(r => r.ConfigurationState == ConfigurationState.ConfigOk
-                                                     || r.ConfigurationState == ConfigurationState.ConfigNotChanged
-                                                     || r.ConfigurationState == ConfigurationState.ConfigAlreadyOk);
+            return _configurationSetResults.All(r => r.ConfigurationState == ConfigurationState.Configured
+                                                     || r.ConfigurationState == ConfigurationState.AlreadyConfigured
+                                                     || r.ConfigurationState == ConfigurationState.AlreadyConfigured);
         }
         #region Members needed for xmlconfig part of the mitool.
 
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
                     if (RollbackFailed != null)
                     {
-                        if (_configurationRollbackResults.Any(r => r.ConfigurationState == ConfigurationState.RollbackError))
+                        if (_configurationRollbackResults.Any(r => r.ConfigurationState == ConfigurationState.RollbackFailed))
                         {
 
                             //update config state for rollback
@@ -382,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                             }
 
                             //We can deal with the cases where at least one module is still in alarm bypass
-                            if (_configurationRollbackResults.Any(r => r.ConfigurationState == ConfigurationState.ConfigAlreadyOk))
+                            if (_configurationRollbackResults.Any(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured))
                             {
                                 var doRollbackEvtArgs = new ConfigurationSetErrorEventArgs(_configurationRollbackResults);
                                 RollbackFailedAndAlarmBypassStillActive?.Invoke(this, doRollbackEvtArgs);
@@ -391,8 +391,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 {
                                     ReleaseAllModulesFromAlarmBypass(_configurationActivationResults, _configurationRollbackResults);
                                     //If some module where reconfigured properly and some not, we need to notify the user
-                                    if (!_configurationRollbackResults.All(r => r.ConfigurationState == ConfigurationState.ConfigNotChanged ||
-                                                                                r.ConfigurationState == ConfigurationState.RollbackError || r.ConfigurationState == ConfigurationState.ActivationOk))
+                                    if (!_configurationRollbackResults.All(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured ||
+                                                                                r.ConfigurationState == ConfigurationState.RollbackFailed || r.ConfigurationState == ConfigurationState.Activated))
                                     {
                                         ConfigurationWithWarning?.Invoke(this, new EventArgs<List<ConfigurationResult>>(_configurationRollbackResults));
                                     }
@@ -414,7 +414,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                                   _configurationRollbackResults);
 
                     // Raise event for rollback success but alarm bypass maintained, so we can confirm release of the alarm bypass
-                    if (!_configurationRollbackResults.All(r => r.ConfigurationState == ConfigurationState.ConfigNotChanged || r.ConfigurationState == ConfigurationState.ActivationOk))
+                    if (!_configurationRollbackResults.All(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured || r.ConfigurationState == ConfigurationState.Activated))
                     {
                         ConfigurationWithWarning?.Invoke(this, new EventArgs<List<ConfigurationResult>>(_configurationRollbackResults));
                     }
@@ -427,7 +427,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
                     // Raise event for rollback not done but alarm bypass maintained, so we can confirm release of the alarm bypass
                     if (!_configurationRollbackResults.All(
-                            r => r.ConfigurationState == ConfigurationState.ConfigNotChanged || r.ConfigurationState == ConfigurationState.ActivationOk))
+                            r => r.ConfigurationState == ConfigurationState.AlreadyConfigured || r.ConfigurationState == ConfigurationState.Activated))
                     {
                         ConfigurationWithWarning?.Invoke(this, new EventArgs<List<ConfigurationResult>>(_configurationRollbackResults));
                     }
@@ -445,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
         {
             // Activate configuration:
 
-            var dmsModulesConcerned = _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.ConfigOk).Select(r => r.ConfigurationNode).OfType<DmsModule>();
+            var dmsModulesConcerned = _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.Configured).Select(r => r.ConfigurationNode).OfType<DmsModule>();
 
             var activateAction = GetDmsModuleConfigurationActivateAction();
 
@@ -466,7 +466,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
             // Unchanged modules are copied into the activation results so the all-succeeded test
             // below also covers them.
-            foreach (var confSetResult in _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.ConfigNotChanged))
+            foreach (var confSetResult in _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured))
             {
                 _configurationActivationResults.Add(new ConfigurationResult
                 {
@@ -478,14 +478,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             }
             // ConfigAlreadyOk entries are still in the set results, not the activation results, so
             // bypassed dependents do not stop this test from passing.
-            if (_configurationActivationResults.All(r => r.ConfigurationState == ConfigurationState.ActivationOk || r.ConfigurationState == ConfigurationState.ConfigNotChanged))
+            if (_configurationActivationResults.All(r => r.ConfigurationState == ConfigurationState.Activated || r.ConfigurationState == ConfigurationState.AlreadyConfigured))
             {
                 // The bypass is released only after each reconfigured module reports Operational.
                 // Modules that never confirm are left as ConfigOkWithFreeze and stay in bypass
                 // until the user is asked.
                 ReleaseModulesFromAlarmBypass(_modulesToReconfigure, _configurationSetResults,
                                               _configurationActivationResults);
-                if (_configurationActivationResults.Any(r => r.ConfigurationState == ConfigurationState.ConfigOkWithFreeze))
+                if (_configurationActivationResults.Any(r => r.ConfigurationState == ConfigurationState.Configured))
                 {
                     var eventArgs = new ConfigurationSetErrorEventArgs(_configurationActivationResults);
                     AlarmBypassStillActive?.Invoke(this, eventArgs);
@@ -495,13 +495,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         // The user chose to force the release even though some modules never
                         // reported Operational.
                         ReleaseAllModulesFromAlarmBypass(_configurationSetResults, _configurationActivationResults);
-                        if (!_configurationActivationResults.All(r => r.ConfigurationState == ConfigurationState.ConfigNotChanged || r.ConfigurationState == ConfigurationState.ConfigOkWithFreeze || r.ConfigurationState == ConfigurationState.ActivationOk))
+                        if (!_configurationActivationResults.All(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured || r.ConfigurationState == ConfigurationState.Configured || r.ConfigurationState == ConfigurationState.Activated))
                         {
                             ConfigurationWithWarning?.Invoke(this, new EventArgs<List<ConfigurationResult>>(_configurationActivationResults));
                         }
                     }
                 }
-                else if (!_configurationActivationResults.All(r => r.ConfigurationState == ConfigurationState.ActivationOk && r.AdditionalInfo == null))
+                else if (!_configurationActivationResults.All(r => r.ConfigurationState == ConfigurationState.Activated && r.AdditionalInfo == null))
                 {
                     ConfigurationWithWarning?.Invoke(this, new EventArgs<List<ConfigurationResult>>(_configurationActivationResults));
                 }
@@ -510,9 +510,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                 // Once the bypass has been handled, the bypass markers are reset to
                 // ConfigNotChanged, so a later HandleConfigurationError does not try to release
                 // them again.
-                foreach (var confSetResult in _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.ConfigAlreadyOk))
+                foreach (var confSetResult in _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured))
                 {
-                    confSetResult.ConfigurationState = ConfigurationState.ConfigNotChanged;
+                    confSetResult.ConfigurationState = ConfigurationState.AlreadyConfigured;
                     confSetResult.AdditionalInfo = null;
                     confSetResult.Exception = null;
                 }
@@ -522,16 +522,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
             //configuration was not ok for activation so we need to restore one state here.
 
-            foreach (var confSetResult in _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.ConfigAlreadyOk))
+            foreach (var confSetResult in _configurationSetResults.Where(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured))
             {
-                confSetResult.ConfigurationState = ConfigurationState.ConfigNotChanged;
+                confSetResult.ConfigurationState = ConfigurationState.AlreadyConfigured;
                 confSetResult.AdditionalInfo = null;
                 confSetResult.Exception = null;
 
                 _configurationActivationResults.Add(new ConfigurationResult
                 {
                     ConfigurationNode = confSetResult.ConfigurationNode,
-                    ConfigurationState = ConfigurationState.ConfigAlreadyOk,
+                    ConfigurationState = ConfigurationState.AlreadyConfigured,
                     AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
                 });
             }
@@ -912,7 +912,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         new ConfigurationResult()
                         {
                             ConfigurationNode = module,
-                            ConfigurationState = ConfigurationState.Offline
+                            ConfigurationState = ConfigurationState.Unreachable
                         });
                     _logger.Warning($"DmsPackageConfiguratorCore.SendModuleConfiguration - Module \"{module.Name}\" was not resolved in the network, we skip it.");
                     return;
@@ -924,7 +924,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                    new ConfigurationResult()
                    {
                        ConfigurationNode = module,
-                       ConfigurationState = ConfigurationState.ConfigError,
+                       ConfigurationState = ConfigurationState.ConfigurationFailed,
                        AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError
                    });
 
@@ -971,25 +971,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     {
                         // An incompatible firmware is recorded as ConfigWindowsFlash; nothing is
                         // sent to the module.
-                        case CompatibilityResult.PackageTooRecent:
+                        case CompatibilityResult.TooRecent:
                             result = new ConfigurationResult()
                             {
                                 ConfigurationNode = module,
-                                ConfigurationState = ConfigurationState.ConfigWindowsFlash,
+                                ConfigurationState = ConfigurationState.Configured,
                                 AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooRecent,
                             };
                             _logger.Warning($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) firmware is too recent");
                             break;
-                        case CompatibilityResult.PackageTooOld:
+                        case CompatibilityResult.TooOld:
                             result = new ConfigurationResult()
                             {
                                 ConfigurationNode = module,
-                                ConfigurationState = ConfigurationState.ConfigWindowsFlash,
+                                ConfigurationState = ConfigurationState.Configured,
                                 AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooOld,
                             };
                             _logger.Warning($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) firmware is too old");
                             break;
-                        case CompatibilityResult.PackageCompatible:
+                        case CompatibilityResult.Compatible:
                             _logger.Information($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) firmware is compatible");
 
                             DoPairing(socket);
@@ -1002,7 +1002,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 result = new ConfigurationResult()
                                          {
                                              ConfigurationNode = module,
-                                             ConfigurationState = ConfigurationState.ConfigOk
+                                             ConfigurationState = ConfigurationState.Configured
                                          };
                                 _logger.Information($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) configuration set successfully");
                                 _logger.Trace(
@@ -1028,7 +1028,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                     result = new ConfigurationResult()
                                              {
                                                  ConfigurationNode = module,
-                                                 ConfigurationState = ConfigurationState.ConfigOk,
+                                                 ConfigurationState = ConfigurationState.Configured,
                                                  AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_XmsiConfigurationReduced
                                              };
                                     _logger.Information($"DmsPackageConfiguratorCore.ConfigureModule - Module ({module.Name}) configuration set successfully");
@@ -1051,7 +1051,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     result = new ConfigurationResult()
                     {
                         ConfigurationNode = module,
-                        ConfigurationState = ConfigurationState.ConfigError,
+                        ConfigurationState = ConfigurationState.ConfigurationFailed,
                         AdditionalInfo = argEx.Message
                     };
 
@@ -1062,7 +1062,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     result = new ConfigurationResult()
                     {
                         ConfigurationNode = module,
-                        ConfigurationState = ConfigurationState.ConfigError,
+                        ConfigurationState = ConfigurationState.ConfigurationFailed,
                         Exception = xnpEx
                     };
 
@@ -1112,7 +1112,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                     result = new ConfigurationResult()
                                     {
                                         ConfigurationNode = module,
-                                        ConfigurationState = ConfigurationState.ActivationOk
+                                        ConfigurationState = ConfigurationState.Activated
                                     };
 
                                     _logger.Information($"DmsPackageConfiguratorCore.ActivateDmsModuleConfiguration - Module's ({module.Name}) configuration have been activated");
@@ -1134,7 +1134,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 result = new ConfigurationResult()
                                 {
                                     ConfigurationNode = module,
-                                    ConfigurationState = ConfigurationState.Offline
+                                    ConfigurationState = ConfigurationState.Unreachable
                                 };
                                 _logger.Warning($"DmsPackageConfiguratorCore.ActivateDmsModuleConfiguration - Module \"{module.Name}\" was not resolved in the network, we skip it.");
                             }
@@ -1197,7 +1197,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                     result = new ConfigurationResult()
                                     {
                                         ConfigurationNode = module,
-                                        ConfigurationState = ConfigurationState.ActivationOk
+                                        ConfigurationState = ConfigurationState.Activated
                                     };
                                     _logger.Information(
                                         $"DmsPackageConfiguratorCore.RollbackDmsModuleConfiguration - Module {module.Name} configuration rollback performed");
@@ -1208,7 +1208,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                     {
                                         ConfigurationNode = module,
                                         Exception = xnpEx,
-                                        ConfigurationState = ConfigurationState.RollbackError
+                                        ConfigurationState = ConfigurationState.RollbackFailed
                                     };
                                     _logger.Error(xnpEx, $"DmsPackageConfiguratorCore.RollbackDmsModuleConfiguration - Module {module.Name} configuration rollback failed because of {xnpEx.ErrorCode} error");
                                 }
@@ -1218,7 +1218,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 result = new ConfigurationResult()
                                 {
                                     ConfigurationNode = module,
-                                    ConfigurationState = ConfigurationState.Offline
+                                    ConfigurationState = ConfigurationState.Unreachable
                                 };
                             }
                         }
@@ -1228,7 +1228,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         result = new ConfigurationResult()
                         {
                             ConfigurationNode = module,
-                            ConfigurationState = ConfigurationState.RollbackError,
+                            ConfigurationState = ConfigurationState.RollbackFailed,
                             AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError
                         };
                         _logger.Error(ex, $"DmsPackageConfiguratorCore.RollbackDmsModuleConfiguration - Module {module.Name} configuration rollback failed for an unknown reason");
@@ -1380,11 +1380,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     getDeviceInformationCommand(socket, out compatibilityResult);
                     switch (compatibilityResult)
                     {
-                        case CompatibilityResult.PackageTooRecent:
+                        case CompatibilityResult.TooRecent:
                             return null;
-                        case CompatibilityResult.PackageTooOld:
+                        case CompatibilityResult.TooOld:
                             return null;
-                        case CompatibilityResult.PackageCompatible:
+                        case CompatibilityResult.Compatible:
                             return GetConfiguration.Execute(socket);
                         default:
                             throw new NotSupportedException();
@@ -1433,26 +1433,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
                         switch (compatibilityResult)
                         {
-                            case CompatibilityResult.PackageTooRecent:
+                            case CompatibilityResult.TooRecent:
                                 result = new ConfigurationResult
                                 {
                                     ConfigurationNode = module,
-                                    ConfigurationState = ConfigurationState.ConfigWindowsFlash,
+                                    ConfigurationState = ConfigurationState.Configured,
                                     AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooRecent
                                 };
-                                _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.PackageTooRecent} (not supposed to arrive");
+                                _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.TooRecent} (not supposed to arrive");
                                 break;
-                            case CompatibilityResult.PackageTooOld:
+                            case CompatibilityResult.TooOld:
                                 result = new ConfigurationResult
                                 {
                                     ConfigurationNode = module,
-                                    ConfigurationState = ConfigurationState.ConfigWindowsFlash,
+                                    ConfigurationState = ConfigurationState.Configured,
                                     AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleFirmwareTooOld
                                 };
-                                _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.PackageTooOld} (not supposed to arrive");
+                                _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.TooOld} (not supposed to arrive");
                                 break;
-                            case CompatibilityResult.PackageCompatible:
-                                _logger.Information($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.PackageCompatible}");
+                            case CompatibilityResult.Compatible:
+                                _logger.Information($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" returned : {CompatibilityResult.Compatible}");
 
                                 DoPairing(socket);
                                 _logger.Information($"DmsPackageConfiguratorCore.SendModuleConfiguration - Module {module.Name} pairing performed");
@@ -1466,7 +1466,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 result = new ConfigurationResult
                                 {
                                     ConfigurationNode = module,
-                                    ConfigurationState = ConfigurationState.ConfigAlreadyOk,
+                                    ConfigurationState = ConfigurationState.AlreadyConfigured,
                                     AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
                                 };
                                 _logger.Information($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" Bypass on module applied");
@@ -1480,7 +1480,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         result = new ConfigurationResult
                         {
                             ConfigurationNode = module,
-                            ConfigurationState = ConfigurationState.ConfigError,
+                            ConfigurationState = ConfigurationState.ConfigurationFailed,
                             Exception = xnpEx
                         };
                         _logger.Error(xnpEx, $"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" threw an exception : {xnpEx.ErrorCode} error");
@@ -1499,7 +1499,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                 resultsSet.Add(new ConfigurationResult()
                 {
                     ConfigurationNode = module,
-                    ConfigurationState = ConfigurationState.Offline
+                    ConfigurationState = ConfigurationState.Unreachable
                 });
             }
             _logger.Warning($"DmsPackageConfiguratorCore.SetBypassOnModule - Module \"{module.Name}\" could not be reached on network, skipped bypass");
@@ -1534,7 +1534,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         result = new ConfigurationResult
                         {
                             ConfigurationNode = module,
-                            ConfigurationState = ConfigurationState.ConfigNotChanged
+                            ConfigurationState = ConfigurationState.AlreadyConfigured
                         };
                         _logger.Information($"DmsPackageConfiguratorCore.ReleaseBypassOnModule - Module \"{module.Name}\" Bypass on module released");
                     }
@@ -1545,7 +1545,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         result = new ConfigurationResult
                         {
                             ConfigurationNode = module,
-                            ConfigurationState = ConfigurationState.ConfigAlreadyOk,
+                            ConfigurationState = ConfigurationState.AlreadyConfigured,
                             AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass + " - " + xnpEx.ErrorCode.ToLocalizedString(),
                             Exception = xnpEx
                         };
@@ -1558,7 +1558,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                 result = new ConfigurationResult()
                 {
                     ConfigurationNode = module,
-                    ConfigurationState = ConfigurationState.Offline
+                    ConfigurationState = ConfigurationState.Unreachable
                 };
                 _logger.Warning($"DmsPackageConfiguratorCore.ReleaseBypassOnModule - Module \"{module.Name}\" could not be found on network, skipped bypass release");
             }
@@ -1629,7 +1629,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                             // A null parser takes the module off the polling list. Once it reports
                             // Operational, its ConfigOkWithFreeze is upgraded to ActivationOk.
                             reconfiguredModules[module] = null; // removing from items to check
-                            result.ConfigurationState = ConfigurationState.ActivationOk;
+                            result.ConfigurationState = ConfigurationState.Activated;
                             result.AdditionalInfo = null;
                             result.Exception = null;
                         }
@@ -1661,7 +1661,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
         {
             // Nothing is done unless some dependent is in bypass (ConfigAlreadyOk); without one
             // there is nothing to release.
-            if (inputResults.Any(r => r.ConfigurationState == ConfigurationState.ConfigAlreadyOk))
+            if (inputResults.Any(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured))
             {
                 var reconfiguredModules = new Dictionary<DmsModule, IXnpStatusDataParser>();
                 var alarmBypassTaks = new List<Task>();
@@ -1679,12 +1679,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                                                 // watched. Each is first set to ConfigOkWithFreeze
                                                                 // and moved back to ActivationOk only when it
                                                                 // reports Operational.
-                                                                if (moduleResult.ConfigurationState != ConfigurationState.ActivationOk)
+                                                                if (moduleResult.ConfigurationState != ConfigurationState.Activated)
                                                                 {
                                                                     return;
                                                                 }
 
-                                                                moduleResult.ConfigurationState = ConfigurationState.ConfigOkWithFreeze;
+                                                                moduleResult.ConfigurationState = ConfigurationState.Configured;
                                                                 moduleResult.AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_StatusNotAvailable;
 
                                                                 using (var socket = new XnpTcpSocket(tmpModule.GetXnpMessageFactory()))
@@ -1778,7 +1778,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                 }
 
                 // The bypass is released only when no module is left at ConfigOkWithFreeze.
-                if (outputResults.Select(result => result.ConfigurationState).All(state => state != ConfigurationState.ConfigOkWithFreeze))
+                if (outputResults.Select(result => result.ConfigurationState).All(state => state != ConfigurationState.Configured))
                 {
                     ReleaseAllModulesFromAlarmBypass(inputResults, outputResults);
                     return;
@@ -1786,14 +1786,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
                 //for both cases we have to set some state that indicate the that devices with alarmbypass active could not release and so interact with user.
 
-                foreach (var inputResult in inputResults.Where(r => r.ConfigurationState == ConfigurationState.ConfigAlreadyOk))
+                foreach (var inputResult in inputResults.Where(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured))
                 {
                     var module = (DmsModule)inputResult.ConfigurationNode;
 
                     outputResults.Add(new ConfigurationResult
                     {
                         ConfigurationNode = module,
-                        ConfigurationState = ConfigurationState.ConfigAlreadyOk,
+                        ConfigurationState = ConfigurationState.AlreadyConfigured,
                         AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_ModuleInAlarmBypass
                     });
 
@@ -1817,7 +1817,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             // Only ConfigAlreadyOk entries in the input are released; each one's earlier output
             // entry is removed so ReleaseBypassOnModule adds the only result.
             foreach (var module in
-                inputResults.Where(r => r.ConfigurationState == ConfigurationState.ConfigAlreadyOk)
+                inputResults.Where(r => r.ConfigurationState == ConfigurationState.AlreadyConfigured)
                     .Select(r => r.ConfigurationNode).OfType<DmsModule>())
             {
                 // Nested to capture the instance of module in the task

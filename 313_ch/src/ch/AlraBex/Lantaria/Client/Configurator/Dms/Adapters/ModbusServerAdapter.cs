@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // Any interface other than the serial adapter is stored as Network in the
                 // configuration.
                 m_selectedInterface = value;
-                m_configuration.SelectedInterface = m_selectedInterface == m_serialInterface ? XmsiPortType.Serial : XmsiPortType.Network;
+                m_configuration.SelectedInterface = m_selectedInterface == m_serialInterface ? XmsiPortType.Serial : XmsiPortType.Ethernet;
             }
         }
 
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                     m_selectedInterface = m_serialInterface;
                     break;
 
-                case XmsiPortType.Network:
+                case XmsiPortType.Ethernet:
                     m_selectedInterface = m_networkInterface;
                     break;
             }

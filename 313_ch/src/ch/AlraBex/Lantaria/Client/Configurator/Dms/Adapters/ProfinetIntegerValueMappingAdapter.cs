@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             DigitalDataType.Uint8,
             DigitalDataType.Uint16,
             DigitalDataType.Uint24,
-            DigitalDataType.Uint32,
+            DigitalDataType.UInt32,
             DigitalDataType.Float32
         };
 

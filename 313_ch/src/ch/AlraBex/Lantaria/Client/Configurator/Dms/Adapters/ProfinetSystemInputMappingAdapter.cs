@@ -35,7 +35,7 @@ public sealed class ProfinetSystemInputMappingAdapter : ProfinetMappingAdapter
     {
         // Falls back to Uint32 when no register is attached yet, as for an adapter created from a
         // mappable item.
-        get => Register?.DataType ?? DigitalDataType.Uint32; // always uint 32 for TSI/DSI system input
+        get => Register?.DataType ?? DigitalDataType.UInt32; // always uint 32 for TSI/DSI system input
         set => throw new System.NotSupportedException();
     }
 

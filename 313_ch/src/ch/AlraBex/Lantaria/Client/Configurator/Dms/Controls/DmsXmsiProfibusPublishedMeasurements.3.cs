@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     var _booleanAddresses = new Dictionary<uint, uint> (  );
                     foreach ( var _mappingAdapter in _mappingAdapters.Values )
                     {
-                        if ( _mappingAdapter.DataType != DigitalDataType.Boolean )
+                        if ( _mappingAdapter.DataType != DigitalDataType.Bit )
                         {
                             _mappingAdapter.Address = _address;
                             if ( _mappingAdapter.ByteSize == 1 )
@@ -238,8 +238,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // Non-boolean entries are given 16. They therefore sort after boolean bit numbers
                 // below 16.
-                var leftBitNumber = left.DataType == DigitalDataType.Boolean ? left.DestinationBitNumber : 16;
-                var rightBitNumber = right.DataType == DigitalDataType.Boolean ? right.DestinationBitNumber : 16;
+                var leftBitNumber = left.DataType == DigitalDataType.Bit ? left.DestinationBitNumber : 16;
+                var rightBitNumber = right.DataType == DigitalDataType.Bit ? right.DestinationBitNumber : 16;
                 e.Result = leftBitNumber - rightBitNumber;
                 e.Handled = true;
             }
@@ -374,7 +374,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 var points = addDataDialog.GetSelectedPoints (  ).Select ( p => ( IProfibusMappingAdapter )slot.CreateDataMapping ( p ) ).ToArray (  );
                 // Non-boolean points are placed first, one after another. Booleans are packed
                 // after all of them.
-                foreach ( var point in points.Where ( a => a.DataType != DigitalDataType.Boolean ) )
+                foreach ( var point in points.Where ( a => a.DataType != DigitalDataType.Bit ) )
                 {
                     point.Address = address;
                     point.View = _activeView;
@@ -391,7 +391,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // The bit counter starts at the same modifier value used as the base address.
                 var databytenr = _adapter.FieldbusAddressBaseType.ToAddressModifier (  );
 
-                foreach ( var point in points.Where ( a => a.DataType == DigitalDataType.Boolean ) )
+                foreach ( var point in points.Where ( a => a.DataType == DigitalDataType.Bit ) )
                 {
                     // A boolean is written to the current address; this line does not advance it.
                     // Only a completed location moves the address on.

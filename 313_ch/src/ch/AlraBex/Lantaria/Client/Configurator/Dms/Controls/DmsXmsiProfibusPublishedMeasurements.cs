@@ -437,7 +437,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
       else if (columnName == m_gridColumnBitNumber.Name)
       {
         // The bit number only applies to Boolean mappings.
-        if (profibusMappingAdapter.DataType != DigitalDataType.Boolean)
+        if (profibusMappingAdapter.DataType != DigitalDataType.Bit)
         {
           e.DisplayText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
         }

@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 var alreadyAssignedRelayPoints = new Dictionary<uint, uint>();
                 foreach (var item in sortList.Values)
                 {
-                    if (item.DataType != DigitalDataType.Bool)
+                    if (item.DataType != DigitalDataType.Bit)
                     {
                         item.Address = address;
 
@@ -238,8 +238,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // Non-bool rows count as bit 16, so they sort after all real bit positions 0 to
                 // 15.
-                var bitNumber = value1.DataType == DigitalDataType.Bool ? value1.DestinationBitNumber : 16;
-                var otherBitNumber = value2.DataType == DigitalDataType.Bool ? value2.DestinationBitNumber : 16;
+                var bitNumber = value1.DataType == DigitalDataType.Bit ? value1.DestinationBitNumber : 16;
+                var otherBitNumber = value2.DataType == DigitalDataType.Bit ? value2.DestinationBitNumber : 16;
                 e.Result = bitNumber - otherBitNumber;
                 e.Handled = true;
                 return;
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // The dialog's selections are turned into mappings for this slot. Non-bool points
                 // get addresses first, and bool points are packed after them.
                 var profinetMappingAdapters = addDataDialog.GetSelectedPoints().Select(p => (IProfinetMappingAdapter)slot.CreateDataMapping(p)).ToArray();
-                foreach (var dataAdapter in profinetMappingAdapters.Where(a => a.DataType != DigitalDataType.Bool))
+                foreach (var dataAdapter in profinetMappingAdapters.Where(a => a.DataType != DigitalDataType.Bit))
                 {
                     dataAdapter.Address = nextAddress;
                     dataAdapter.View = _activeView;
@@ -400,7 +400,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
                 // Bit numbering starts from the same modifier used for the start address.
                 nextDestinationBitNumber = ((ICommunicationInterfaceServerAdapter)_adapter).FieldbusAddressBaseType.ToAddressModifier();
-                foreach (var dataAdapter in profinetMappingAdapters.Where(a => a.DataType == DigitalDataType.Bool))
+                foreach (var dataAdapter in profinetMappingAdapters.Where(a => a.DataType == DigitalDataType.Bit))
                 {
                     dataAdapter.Address = nextAddress;
                     dataAdapter.View = _activeView;

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // 
             // _physicalValueBoxMaxDisplayRange
             // 
-            this._physicalValueBoxMaxDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            this._physicalValueBoxMaxDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this._physicalValueBoxMaxDisplayRange.BindingPropertyName = null;
             this._physicalValueBoxMaxDisplayRange.Dock = System.Windows.Forms.DockStyle.Fill;
             this._physicalValueBoxMaxDisplayRange.HideAngleConventionPart = false;
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // 
             // _physicalValueBoxHighPassFilter
             // 
-            this._physicalValueBoxHighPassFilter.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            this._physicalValueBoxHighPassFilter.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this._physicalValueBoxHighPassFilter.BindingPropertyName = null;
             this._physicalValueBoxHighPassFilter.Dock = System.Windows.Forms.DockStyle.Fill;
             this._physicalValueBoxHighPassFilter.HideAngleConventionPart = false;
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // 
             // _physicalValueBoxMinDisplayRange
             // 
-            this._physicalValueBoxMinDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            this._physicalValueBoxMinDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this._physicalValueBoxMinDisplayRange.BindingPropertyName = null;
             this._physicalValueBoxMinDisplayRange.Dock = System.Windows.Forms.DockStyle.Fill;
             this._physicalValueBoxMinDisplayRange.HideAngleConventionPart = false;

@@ -409,14 +409,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             this.m_rbtnNone.Properties.Caption = "None";
             this.m_rbtnNone.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(((((((((((DevExpress.XtraEditors.Controls.CheckStyles.Default | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
             | DevExpress.XtraEditors.Controls.CheckStyles.UserDefined) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio01) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio02) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio03) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio04) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio05) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio06) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio07) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio08)));
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio)));
             this.m_rbtnNone.Properties.RadioGroupIndex = 1;
             this.m_rbtnNone.Size = new System.Drawing.Size(47, 19);
             this.m_rbtnNone.TabIndex = 0;
@@ -433,14 +433,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             this.m_rbtnTripMultiplier.Properties.Caption = "TripMultiplier";
             this.m_rbtnTripMultiplier.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(((((((((((DevExpress.XtraEditors.Controls.CheckStyles.Default | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
             | DevExpress.XtraEditors.Controls.CheckStyles.UserDefined) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio01) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio02) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio03) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio04) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio05) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio06) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio07) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio08)));
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio)));
             this.m_rbtnTripMultiplier.Properties.RadioGroupIndex = 1;
             this.m_rbtnTripMultiplier.Size = new System.Drawing.Size(85, 19);
             this.m_rbtnTripMultiplier.TabIndex = 1;
@@ -457,14 +457,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             this.m_rbtnAdaptiveMonitoring.Properties.Caption = "Adaptive Monitoring";
             this.m_rbtnAdaptiveMonitoring.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(((((((((((DevExpress.XtraEditors.Controls.CheckStyles.Default | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
             | DevExpress.XtraEditors.Controls.CheckStyles.UserDefined) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio01) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio02) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio03) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio04) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio05) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio06) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio07) 
-            | DevExpress.XtraEditors.Controls.CheckStyles.Radio08)));
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio) 
+            | DevExpress.XtraEditors.Controls.CheckStyles.Radio)));
             this.m_rbtnAdaptiveMonitoring.Properties.RadioGroupIndex = 1;
             this.m_rbtnAdaptiveMonitoring.Size = new System.Drawing.Size(118, 19);
             this.m_rbtnAdaptiveMonitoring.TabIndex = 2;

@@ -16,9 +16,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
         {
                 return activationResult.ConfigurationNode is DmsModule &&
                        activationResult.ConfigurationState != ConfigurationState.Cancelled &&
-                       (activationResult.ConfigurationState == ConfigurationState.Succeeded ||
+                       (activationResult.ConfigurationState == ConfigurationState.Configured ||
                         activationResult.ConfigurationState == ConfigurationState.NotApplicableState ||
-                       (activationResult.ConfigurationState == ConfigurationState.Error && 
+                       (activationResult.ConfigurationState == ConfigurationState.ConfigurationFailed && 
                         !(activationResult.AdditionalInfo).Equals(XnpErrorCode.DM1_MdaConfigurationError) &&
                         !(activationResult.AdditionalInfo).Equals(XnpErrorCode.DM1_SMADeviceNotFound)));
         }

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
             {
                 // A block row starts as succeeded and turns to error as soon as one of its listed
                 // modules failed or was rolled back.
-                ConfigurationResult currentMeasConfigResult = new ConfigurationResult(){ConfigurationNode = meas, ConfigurationState = ConfigurationState.Succeeded};
+                ConfigurationResult currentMeasConfigResult = new ConfigurationResult(){ConfigurationNode = meas, ConfigurationState = ConfigurationState.Configured};
                 int count = 0;
                 DmsModule erroredModule = null;
                 foreach (var module in meas.Modules.Where(m => dmsModules.Contains(m)))
@@ -42,11 +42,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
                     // First throws if no result refers to the module, but every module here was
                     // taken from the results, so a match is always found.
                     var configResult = configurationSetResults.First(r => r.ConfigurationNode == module);
-                    if (configResult.ConfigurationState == ConfigurationState.Error ||
+                    if (configResult.ConfigurationState == ConfigurationState.ConfigurationFailed ||
                         configResult.ConfigurationState == ConfigurationState.Rollbacked)
                     {
                         count++;
-                        currentMeasConfigResult.ConfigurationState = ConfigurationState.Error;
+                        currentMeasConfigResult.ConfigurationState = ConfigurationState.ConfigurationFailed;
                         // Only the first failing module in the block's module order is kept, so
                         // that exactly one child row gets selected.
                         if (erroredModule == null)

@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // m_lantariaPhyicalValueBox
             // 
-            this.m_lantariaPhyicalValueBox.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this.m_lantariaPhyicalValueBox.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this.m_lantariaPhyicalValueBox.BindingPropertyName = null;
             this.m_lantariaPhyicalValueBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_lantariaPhyicalValueBox.HideAngleConventionPart = false;

@@ -343,7 +343,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _PVBDeltaFrequency
             // 
-            this._PVBDeltaFrequency.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._PVBDeltaFrequency.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._PVBDeltaFrequency.BindingPropertyName = null;
             resources.ApplyResources(this._PVBDeltaFrequency, "_PVBDeltaFrequency");
             this._PVBDeltaFrequency.HideAngleConventionPart = false;
@@ -355,7 +355,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _PVBDeltaPercentFDR
             // 
-            this._PVBDeltaPercentFDR.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._PVBDeltaPercentFDR.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._PVBDeltaPercentFDR.BindingPropertyName = null;
             resources.ApplyResources(this._PVBDeltaPercentFDR, "_PVBDeltaPercentFDR");
             this._PVBDeltaPercentFDR.HideAngleConventionPart = false;

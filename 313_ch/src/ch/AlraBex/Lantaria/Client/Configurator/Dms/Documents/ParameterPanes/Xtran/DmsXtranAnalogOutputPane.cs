@@ -1073,7 +1073,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxMaximum
 		// 
-		this.m_lantariaPhysicalValueBoxMaximum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxMaximum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxMaximum.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxMaximum.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxMaximum.HideAngleConventionPart = false;
@@ -1091,7 +1091,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxMinimum
 		// 
-		this.m_lantariaPhysicalValueBoxMinimum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxMinimum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxMinimum.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxMinimum.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxMinimum.HideAngleConventionPart = false;
@@ -1218,7 +1218,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxOffset
 		// 
-		this.m_lantariaPhysicalValueBoxOffset.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxOffset.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxOffset.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxOffset.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxOffset.HideAngleConventionPart = false;
@@ -1261,7 +1261,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxSlope
 		// 
-		this.m_lantariaPhysicalValueBoxSlope.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxSlope.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxSlope.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxSlope.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxSlope.HideAngleConventionPart = false;

@@ -180,18 +180,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             var objectType = typeof(DmsXtranDcInputChannel);
 
-            this.ControlsManager.RegisterControl(m_txtName, DmsXtranInputChannel.EnumNameParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_txtDescription, DmsXtranInputChannel.EnumDescriptionParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_txtName, DmsXtranInputChannel.EnumNameParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_txtDescription, DmsXtranInputChannel.EnumDescriptionParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
             // State is the only control that is also registered for the Suspended role. All the
             // others are registered for Manufacturing only.
-            this.ControlsManager.RegisterControl(m_edbState, DmsXtranInputChannel.EnumStateParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer, LantariaRole.Any);
-            this.ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DmsXtranInputChannel.EnumPhysicalQuantityParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_pvxSensorOrientation, DmsXtranInputChannel.EnumSensorOrientationParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, DmsXtranInputChannel.EnumSignalTransmissionModeParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_edbState, DmsXtranInputChannel.EnumStateParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Any);
+            this.ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DmsXtranInputChannel.EnumPhysicalQuantityParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_pvxSensorOrientation, DmsXtranInputChannel.EnumSensorOrientationParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, DmsXtranInputChannel.EnumSignalTransmissionModeParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
 
-            this.ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDcInputChannel.EnumSensorPowerSupplyParameterName, objectType, BindingType.Read | BindingType.Write, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDcInputChannel.EnumSensorPowerSupplyParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
 
             // The sensor check controls register against the same channel type, so their access
             // rules follow this pane's object type.

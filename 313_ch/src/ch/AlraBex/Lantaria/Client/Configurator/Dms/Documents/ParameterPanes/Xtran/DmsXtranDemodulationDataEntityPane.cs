@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbBandStop
             // 
-            _pvbBandStop.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvbBandStop.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvbBandStop.BindingPropertyName = null;
             _pvbBandStop.Dock = DockStyle.Fill;
             _pvbBandStop.HideAngleConventionPart = false;
@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbMainFrequency
             // 
-            _pvbMainFrequency.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvbMainFrequency.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvbMainFrequency.BindingPropertyName = null;
             _pvbMainFrequency.Dock = DockStyle.Fill;
             _pvbMainFrequency.HideAngleConventionPart = false;
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvxFullDisplayMin
             // 
-            _pvxFullDisplayMin.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvxFullDisplayMin.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvxFullDisplayMin.BindingPropertyName = null;
             _pvxFullDisplayMin.Dock = DockStyle.Fill;
             _pvxFullDisplayMin.Enabled = false;
@@ -523,7 +523,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvxFullDisplayMax
             // 
-            _pvxFullDisplayMax.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvxFullDisplayMax.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvxFullDisplayMax.BindingPropertyName = null;
             _pvxFullDisplayMax.Dock = DockStyle.Fill;
             _pvxFullDisplayMax.Enabled = false;
@@ -747,7 +747,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             _txtMainFrequency.Margin = new Padding(2, 3, 3, 1);
             _txtMainFrequency.Name = "_txtMainFrequency";
             _txtMainFrequency.NotAllowedKeys = null;
-            _txtMainFrequency.ScientificNotationDisplayOption = ScientificNotationOption.Automatic;
+            _txtMainFrequency.ScientificNotationDisplayOption = ScientificNotationOption.Default;
             _txtMainFrequency.Size = new Size(112, 20);
             _txtMainFrequency.TabIndex = 1;
             _txtMainFrequency.UseDefaultLookAndFeel = true;
@@ -834,7 +834,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             _txtSideBandsAt.Margin = new Padding(2, 3, 3, 1);
             _txtSideBandsAt.Name = "_txtSideBandsAt";
             _txtSideBandsAt.NotAllowedKeys = null;
-            _txtSideBandsAt.ScientificNotationDisplayOption = ScientificNotationOption.Automatic;
+            _txtSideBandsAt.ScientificNotationDisplayOption = ScientificNotationOption.Default;
             _txtSideBandsAt.Size = new Size(112, 20);
             _txtSideBandsAt.TabIndex = 1;
             _txtSideBandsAt.UseDefaultLookAndFeel = true;

@@ -214,21 +214,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             Type objectType = typeof(DmsXtranDynamicInputChannel);
 
-            ControlsManager.RegisterControl(m_txtName, DmsXtranDynamicInputChannel.Properties.Name, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_txtDescription, DmsXtranDynamicInputChannel.Properties.Description, objectType, BindingType.TwoWay, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtName, DmsXtranDynamicInputChannel.Properties.Name, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtDescription, DmsXtranDynamicInputChannel.Properties.Description, objectType, BindingType.ReadWrite, LantariaRole.Installer);
             // State is the only field here also editable under the Maintenance role; all other
             // fields require Setup.
-            ControlsManager.RegisterControl(m_edbState, DmsXtranDynamicInputChannel.Properties.State, objectType, BindingType.TwoWay, LantariaRole.Installer, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DmsXtranDynamicInputChannel.Properties.PhysicalQuantity, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, DmsXtranDynamicInputChannel.Properties.SensorOrientation, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, DmsXtranDynamicInputChannel.Properties.SignalTransmissionMode, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxInputChannel, DmsXtranDynamicInputChannel.Properties.InputChannel, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDynamicInputChannel.Properties.SensorPowerSupply, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranDynamicInputChannel.Properties.SensitivityElectricalValue, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranDynamicInputChannel.Properties.SensitivityPhysicalUnit, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxInputRange, DmsXtranDynamicInputChannel.Properties.InputRange, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_lantariaComboBoxCoupling, DmsXtranDynamicInputChannel.Properties.Coupling, objectType, BindingType.TwoWay, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_lantariaComboBoxAnalogFilter, DmsXtranDynamicInputChannel.Properties.HighPassAnalogFilter, objectType, BindingType.TwoWay, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_edbState, DmsXtranDynamicInputChannel.Properties.State, objectType, BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DmsXtranDynamicInputChannel.Properties.PhysicalQuantity, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, DmsXtranDynamicInputChannel.Properties.SensorOrientation, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, DmsXtranDynamicInputChannel.Properties.SignalTransmissionMode, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxInputChannel, DmsXtranDynamicInputChannel.Properties.InputChannel, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDynamicInputChannel.Properties.SensorPowerSupply, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranDynamicInputChannel.Properties.SensitivityElectricalValue, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranDynamicInputChannel.Properties.SensitivityPhysicalUnit, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxInputRange, DmsXtranDynamicInputChannel.Properties.InputRange, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_lantariaComboBoxCoupling, DmsXtranDynamicInputChannel.Properties.Coupling, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_lantariaComboBoxAnalogFilter, DmsXtranDynamicInputChannel.Properties.HighPassAnalogFilter, objectType, BindingType.ReadWrite, LantariaRole.Installer);
             // Registers the sensor-OK controls under the same object type as this pane's own
             // controls.
             m_sensorOkCheckSetup.RegisterControls(ControlsManager, objectType);

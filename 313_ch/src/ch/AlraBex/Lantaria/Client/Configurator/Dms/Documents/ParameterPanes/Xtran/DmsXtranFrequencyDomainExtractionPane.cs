@@ -140,16 +140,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
           Type type = typeof(DmsXtranFrequencyDomainExtraction);
           ControlsManager.RegisterControl(m_txtName, "Name", type,
-            Common.ControlsManagement.BindingType.Manual,
+            Common.ControlsManagement.BindingType.None,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_edbState, "Enabled", type,
-            Common.ControlsManagement.BindingType.Manual,
+            Common.ControlsManagement.BindingType.None,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator,
             default(Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole));
 
           ControlsManager.RegisterControl(m_cbxExtractionType, "ExtractionType", type,
-            Common.ControlsManagement.BindingType.Manual,
+            Common.ControlsManagement.BindingType.None,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxRectifier, "Rectifier", type,
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_pvbHarmonicNumber, "HarmonicNumber", type,
-            Common.ControlsManagement.BindingType.Manual,
+            Common.ControlsManagement.BindingType.None,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxPhysicalQuantity, "IntegratedPhysicalQuantity", type,
@@ -665,7 +665,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           // 
           // m_pvbHarmonicNumber
           // 
-          this.m_pvbHarmonicNumber.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Never;
+          this.m_pvbHarmonicNumber.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
           this.m_tlpFrequencyDomainExtraction.SetColumnSpan(this.m_pvbHarmonicNumber, 2);
           this.m_pvbHarmonicNumber.Dock = System.Windows.Forms.DockStyle.Fill;
           this.m_pvbHarmonicNumber.HideAngleConventionPart = false;
@@ -784,7 +784,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           // 
           // m_bandStartValue
           // 
-          this.m_bandStartValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Never;
+          this.m_bandStartValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
           this.m_bandStartValue.Dock = System.Windows.Forms.DockStyle.Fill;
           this.m_bandStartValue.Enabled = true;
           this.m_bandStartValue.FieldReadOnly = false;

@@ -564,7 +564,7 @@ public class DmsXtranNbProcessingBlockPane : ParameterBasePane
         // 
         // m_pvbMaximumSpeed
         // 
-        m_pvbMaximumSpeed.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.IfTooSmall;
+        m_pvbMaximumSpeed.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Default;
         m_pvbMaximumSpeed.BindingPropertyName = null;
         m_pvbMaximumSpeed.Dock = DockStyle.Fill;
         m_pvbMaximumSpeed.HideAngleConventionPart = false;
@@ -709,7 +709,7 @@ public class DmsXtranNbProcessingBlockPane : ParameterBasePane
         // 
         // m_pvbMinimumSpeed
         // 
-        m_pvbMinimumSpeed.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.IfTooSmall;
+        m_pvbMinimumSpeed.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Default;
         m_pvbMinimumSpeed.BindingPropertyName = null;
         m_pvbMinimumSpeed.Dock = DockStyle.Fill;
         m_pvbMinimumSpeed.HideAngleConventionPart = false;

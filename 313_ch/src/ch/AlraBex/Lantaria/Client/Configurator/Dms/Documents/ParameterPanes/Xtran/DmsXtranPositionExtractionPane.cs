@@ -87,24 +87,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Type controlType = typeof(DmsXtranPositionExtraction);
 
             ControlsManager.RegisterControl(m_txtName, DmsConstants.EntityNamePropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_edbState,
                 DmsConstants.DmsXtranPositionExtractionStatePropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay,
+                controlType, BindingType.ReadWrite,
                 LantariaRole.Installer, LantariaRole.SystemOperator);
 
             ControlsManager.RegisterControl(m_pvbGap,
                 DmsConstants.DmsXtranPositionExtractionGapPropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxGapType,
                 DmsConstants.DmsXtranPositionExtractionGapTypePropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_lantariaCheckBoxSignalInverted,
                 DmsConstants.DmsXtranPositionExtractionSignalInvertedPropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
         }
 
         /// <summary>

@@ -755,7 +755,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbShaftCircumference
             // 
-            this._pvbShaftCircumference.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._pvbShaftCircumference.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._pvbShaftCircumference.HideAngleConventionPart = false;
             this._pvbShaftCircumference.Name = "_pvbShaftCircumference";
             this._pvbShaftCircumference.PhysicalQuantity = null;
@@ -767,7 +767,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbShaftProjectionOrNotchLength
             // 
-            this._pvbShaftProjectionOrNotchLength.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._pvbShaftProjectionOrNotchLength.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._pvbShaftProjectionOrNotchLength.HideAngleConventionPart = false;
             this._pvbShaftProjectionOrNotchLength.Name = "_pvbShaftProjectionOrNotchLength";
             this._pvbShaftProjectionOrNotchLength.PhysicalQuantity = null;
@@ -779,7 +779,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbFastestMeasurableSpeed
             // 
-            this._pvbFastestMeasurableSpeed.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._pvbFastestMeasurableSpeed.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._pvbFastestMeasurableSpeed.HideAngleConventionPart = false;
             this._pvbFastestMeasurableSpeed.Name = "_pvbFastestMeasurableSpeed";
             this._pvbFastestMeasurableSpeed.PhysicalQuantity = null;

@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // m_ntxtTachoPulsePerRevResult
             // 
-            this.m_ntxtTachoPulsePerRevResult.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this.m_ntxtTachoPulsePerRevResult.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(this.m_ntxtTachoPulsePerRevResult, "m_ntxtTachoPulsePerRevResult");
             this.m_ntxtTachoPulsePerRevResult.FieldReadOnly = false;
             this.m_ntxtTachoPulsePerRevResult.InformationMessage = "";
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             this.m_ntxtGearBoxDivider.EnterValue = 0;
             this.m_ntxtGearBoxDivider.Name = "m_ntxtGearBoxDivider";
             this.m_ntxtGearBoxDivider.NotAllowedKeys = null;
-            this.m_ntxtGearBoxDivider.ScientificNotationDisplayOption = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            this.m_ntxtGearBoxDivider.ScientificNotationDisplayOption = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_ntxtGearBoxDivider.UseDefaultLookAndFeel = true;
             // 
             // m_ntxtGearBoxMultiplier
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             this.m_ntxtGearBoxMultiplier.EnterValue = 0;
             this.m_ntxtGearBoxMultiplier.Name = "m_ntxtGearBoxMultiplier";
             this.m_ntxtGearBoxMultiplier.NotAllowedKeys = null;
-            this.m_ntxtGearBoxMultiplier.ScientificNotationDisplayOption = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            this.m_ntxtGearBoxMultiplier.ScientificNotationDisplayOption = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_ntxtGearBoxMultiplier.UseDefaultLookAndFeel = true;
             // 
             // m_lblTachoRatioDivider
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // m_ntxtTachoRatioResult
             // 
-            this.m_ntxtTachoRatioResult.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this.m_ntxtTachoRatioResult.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(this.m_ntxtTachoRatioResult, "m_ntxtTachoRatioResult");
             this.m_ntxtTachoRatioResult.FieldReadOnly = false;
             this.m_ntxtTachoRatioResult.InformationMessage = "";

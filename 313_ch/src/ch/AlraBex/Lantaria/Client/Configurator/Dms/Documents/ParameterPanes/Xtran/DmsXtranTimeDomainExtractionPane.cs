@@ -105,23 +105,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // State is editable by the Maintenance role as well as Expert. All other fields are
             // Expert only.
             ControlsManager.RegisterControl(m_txtName, $"{nameof(DmsXtranExtraction.Name)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Service);
+              BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_edbState, $"{nameof(DmsXtranExtraction.Enabled)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Service, LantariaRole.Service);
+              BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxExtractionType, $"{nameof(DmsXtranTimeDomainExtractionBase.ExtractionType)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Service);
+              BindingType.ReadWrite, LantariaRole.Service);
             // The rectifier uses the default binding type because it is bound explicitly in
             // BindParameters and rebound whenever the extraction type changes.
             ControlsManager.RegisterControl(m_cbxRectifier, $"{nameof(DmsXtranTimeDomainExtractionBase.Rectifier)}",
               domainExtractionType, default(BindingType), LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbDecayTime, $"{nameof(DmsXtranTimeDomainExtractionBase.DecayTime)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbResponseTime, $"{nameof(DmsXtranTimeDomainExtractionBase.ResponseTime)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_txtRotationCount, $"{nameof(DmsXtranRotationLock.RotationCount)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_pvbTriggerPhaseAngle, $"{nameof(DmsXtranRotationLock.TriggerPhaseAngle)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Service);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             // The physical quantity uses the default binding type because
             // OnPhysicalQuantityValueChanged writes the count and quantity itself.
             ControlsManager.RegisterControl(m_cmbPhysicalQuantity, $"{nameof(DmsXtranIntegratedTimeDomainExtraction.IntegratedPhysicalQuantity)}",
