@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         {
             // Any communication interface other than the chosen one is skipped, so only the path
             // to that interface is shown.
-            if (childNode is Configuration.Xmsi.CommunicationInterface.CommunicationInterface)
+            if (childNode is ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.CommunicationInterface)
             {
                 if (childNode.Equals(_gooseInterface))
                 {

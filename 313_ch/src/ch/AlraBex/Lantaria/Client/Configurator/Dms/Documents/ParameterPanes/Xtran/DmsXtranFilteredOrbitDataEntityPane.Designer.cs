@@ -41,14 +41,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             InitializeComponent();
             m_lantariaTextBoxXProcessingBlock.BindingAdapter =
                 new Common.Binding.SimpleBindingAdapter<string,
-                    Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
+                    ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
                     x => x != null ? x.Name : string.Empty); // getter
             m_lantariaTextBoxYProcessingBlock.BindingAdapter =
                 new Common.Binding.SimpleBindingAdapter<string,
-                    Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
+                    ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
                     x => x != null ? x.Name : string.Empty); // getter
-            this.m_cbxXVector.Initialize<Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
-            this.m_cbxYVector.Initialize<Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
+            this.m_cbxXVector.Initialize<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
+            this.m_cbxYVector.Initialize<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
         }
 
         protected override void RegisterControls()
@@ -91,21 +91,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         protected override void BindParameters()
         {
             var entity =
-                GetObject<Configuration.Dms.Xtran.DmsXtranFilteredOrbitDataEntity>();
+                GetObject<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranFilteredOrbitDataEntity>();
             if (entity.DualShaftRelativeProcessingBlock != null)
             {
                 var xPb = entity.DualShaftRelativeProcessingBlock.XProcessingBlock;
                 if (xPb != null)
                 {
-                    m_cbxXVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(xPb
-                        .GetEntities<Configuration.Dms.IDmsVectorDataEntity>().Values);
+                    m_cbxXVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(xPb
+                        .GetEntities<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>().Values);
                 }
 
                 var yPb = entity.DualShaftRelativeProcessingBlock.YProcessingBlock;
                 if (yPb != null)
                 {
-                    m_cbxYVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(yPb
-                        .GetEntities<Configuration.Dms.IDmsVectorDataEntity>().Values);
+                    m_cbxYVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(yPb
+                        .GetEntities<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>().Values);
                 }
             }
 
@@ -114,12 +114,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void UnbindParameters()
         {
-            m_cbxXVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(
-                new Configuration.Dms.IDmsVectorDataEntity[]
+            m_cbxXVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(
+                new ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity[]
                 {
                 });
-            m_cbxYVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(
-                new Configuration.Dms.IDmsVectorDataEntity[]
+            m_cbxYVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(
+                new ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity[]
                 {
                 });
 

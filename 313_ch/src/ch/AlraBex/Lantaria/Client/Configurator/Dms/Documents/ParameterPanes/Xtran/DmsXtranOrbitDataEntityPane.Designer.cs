@@ -37,8 +37,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             InitializeComponent();
 
-            m_lantariaTextBoxXProcessingBlock.BindingAdapter = new Common.Binding.SimpleBindingAdapter<string, Configuration.Dms.Xtran.DmsXtranProcessingBlock>(x => x != null ? x.Name : string.Empty, null);
-            m_lantariaTextBoxYProcessingBlock.BindingAdapter = new Common.Binding.SimpleBindingAdapter<string, Configuration.Dms.Xtran.DmsXtranProcessingBlock>(x => x != null ? x.Name : string.Empty, null);
+            m_lantariaTextBoxXProcessingBlock.BindingAdapter = new Common.Binding.SimpleBindingAdapter<string, ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranProcessingBlock>(x => x != null ? x.Name : string.Empty, null);
+            m_lantariaTextBoxYProcessingBlock.BindingAdapter = new Common.Binding.SimpleBindingAdapter<string, ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranProcessingBlock>(x => x != null ? x.Name : string.Empty, null);
 
             m_cbxXWaveform.Initialize<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IWaveformDataEntity>(w => w.Name);
             m_cbxYWaveform.Initialize<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IWaveformDataEntity>(w => w.Name);
@@ -57,12 +57,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void BindParameters()
         {
-            Configuration.Dms.Xtran.DmsXtranOrbitDataEntity entity = GetObject<Configuration.Dms.Xtran.DmsXtranOrbitDataEntity>();
+            ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranOrbitDataEntity entity = GetObject<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranOrbitDataEntity>();
 
             if (entity.DualShaftRelativeProcessingBlock != null)
             {
-                m_cbxXWaveform.SetItems(entity.DualShaftRelativeProcessingBlock.XSourceWaveformDataEntity == null ? new Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0] : new Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[1] { entity.DualShaftRelativeProcessingBlock.XSourceWaveformDataEntity });
-                m_cbxYWaveform.SetItems(entity.DualShaftRelativeProcessingBlock.YSourceWaveformDataEntity == null ? new Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0] : new Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[1] { entity.DualShaftRelativeProcessingBlock.YSourceWaveformDataEntity });
+                m_cbxXWaveform.SetItems(entity.DualShaftRelativeProcessingBlock.XSourceWaveformDataEntity == null ? new ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0] : new ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[1] { entity.DualShaftRelativeProcessingBlock.XSourceWaveformDataEntity });
+                m_cbxYWaveform.SetItems(entity.DualShaftRelativeProcessingBlock.YSourceWaveformDataEntity == null ? new ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0] : new ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[1] { entity.DualShaftRelativeProcessingBlock.YSourceWaveformDataEntity });
             }
 
             base.BindParameters();
@@ -70,8 +70,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void UnbindParameters()
         {
-            m_cbxXWaveform.SetItems(new Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0]);
-            m_cbxYWaveform.SetItems(new Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0]);
+            m_cbxXWaveform.SetItems(new ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0]);
+            m_cbxYWaveform.SetItems(new ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranWaveformDataEntity[0]);
 
             base.UnbindParameters();
         }
