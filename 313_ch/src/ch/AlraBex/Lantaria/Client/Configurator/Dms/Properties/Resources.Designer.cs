@@ -2128,5 +2128,467 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("XmsiProfinetTooltip_DsiTripMultiply", resourceCulture);
             }
         }
+        
+        public static string AddressColumnTitle {
+            get {
+                return ResourceManager.GetString("AddressColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string ArgumentException_InvalidCommunicationInterfaceMappableItem {
+            get {
+                return ResourceManager.GetString("ArgumentException_InvalidCommunicationInterfaceMappableItem", resourceCulture);
+            }
+        }
+        
+        public static string Baudrate {
+            get {
+                return ResourceManager.GetString("Baudrate", resourceCulture);
+            }
+        }
+        
+        public static string Channel_NameDisplayFormat {
+            get {
+                return ResourceManager.GetString("Channel_NameDisplayFormat", resourceCulture);
+            }
+        }
+        
+        public static string CloseBitmaskDescriptionColumnTitle {
+            get {
+                return ResourceManager.GetString("CloseBitmaskDescriptionColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string DataTypeColumnTitle {
+            get {
+                return ResourceManager.GetString("DataTypeColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string Default {
+            get {
+                return ResourceManager.GetString("Default", resourceCulture);
+            }
+        }
+        
+        public static string Disabled {
+            get {
+                return ResourceManager.GetString("Disabled", resourceCulture);
+            }
+        }
+        
+        public static string DmsCommunicationModuleXtranBase_WindowType_Tooltip {
+            get {
+                return ResourceManager.GetString("DmsCommunicationModuleXtranBase_WindowType_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string DmsEntityPane_PropertyName_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("DmsEntityPane_PropertyName_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        public static string DmsEntityPane_PropertyName_NAME {
+            get {
+                return ResourceManager.GetString("DmsEntityPane_PropertyName_NAME", resourceCulture);
+            }
+        }
+        
+        public static string DmsEntityPane_PropertyName_STATE {
+            get {
+                return ResourceManager.GetString("DmsEntityPane_PropertyName_STATE", resourceCulture);
+            }
+        }
+        
+        public static string DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockX_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockX_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockY_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsPowerSupplyDataEntityPane_RegisterControls_Xtran_ProcessingBlockY_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_CustomFullDisplayRange_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_CustomFullDisplayRange_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMaximum_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMaximum_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMinimum_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_FullDisplayMinimum_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_Method_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_Method_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_PhysicalQuantity_DisplayName {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_DmsXtranSelteToEntity_PhysicalQuantity_DisplayName", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_ExponentialAverage_Description {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_ExponentialAverage_Description", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_ExtractionType_Description {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_ExtractionType_Description", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_PreferedQualifier_Description {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_PreferedQualifier_Description", resourceCulture);
+            }
+        }
+        
+        public static string DmsXtranSelteToEntityPane_RegisterControls_ResponseTime_Description {
+            get {
+                return ResourceManager.GetString("DmsXtranSelteToEntityPane_RegisterControls_ResponseTime_Description", resourceCulture);
+            }
+        }
+        
+        public static string ERROR_UnableToConvert {
+            get {
+                return ResourceManager.GetString("ERROR_UnableToConvert", resourceCulture);
+            }
+        }
+        
+        public static string Enabled {
+            get {
+                return ResourceManager.GetString("Enabled", resourceCulture);
+            }
+        }
+        
+        public static string FixedLimitsAlarm_AdaptiveMonitoringTabTitle {
+            get {
+                return ResourceManager.GetString("FixedLimitsAlarm_AdaptiveMonitoringTabTitle", resourceCulture);
+            }
+        }
+        
+        public static string ID {
+            get {
+                return ResourceManager.GetString("ID", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_DemodulationSpectrumResolution_Tooltip {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_DemodulationSpectrumResolution_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_FftResolution {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_FftResolution", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_FrequencyRange_Tooltip {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_FrequencyRange_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string MappableNotOfType {
+            get {
+                return ResourceManager.GetString("MappableNotOfType", resourceCulture);
+            }
+        }
+        
+        public static string MaxEngValueColumnTitle {
+            get {
+                return ResourceManager.GetString("MaxEngValueColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string MaxFieldbusValueColumnTitle {
+            get {
+                return ResourceManager.GetString("MaxFieldbusValueColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string MinEngValueColumnTitle {
+            get {
+                return ResourceManager.GetString("MinEngValueColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string MinimumMaximumRangeColumnTitle {
+            get {
+                return ResourceManager.GetString("MinimumMaximumRangeColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string ModbusByteOrderColumnTitle {
+            get {
+                return ResourceManager.GetString("ModbusByteOrderColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string MustBeDmsXtranFrequencyDomainExtractionNode {
+            get {
+                return ResourceManager.GetString("MustBeDmsXtranFrequencyDomainExtractionNode", resourceCulture);
+            }
+        }
+        
+        public static string MustBeDmsXtranTimeDomainExtractionNode {
+            get {
+                return ResourceManager.GetString("MustBeDmsXtranTimeDomainExtractionNode", resourceCulture);
+            }
+        }
+        
+        public static string NameSeparator {
+            get {
+                return ResourceManager.GetString("NameSeparator", resourceCulture);
+            }
+        }
+        
+        public static string NameWithAngleBraces {
+            get {
+                return ResourceManager.GetString("NameWithAngleBraces", resourceCulture);
+            }
+        }
+        
+        public static string NameWithBraces {
+            get {
+                return ResourceManager.GetString("NameWithBraces", resourceCulture);
+            }
+        }
+        
+        public static string NonEditableColumnTitle {
+            get {
+                return ResourceManager.GetString("NonEditableColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string NonEditableOptionColumnTitle {
+            get {
+                return ResourceManager.GetString("NonEditableOptionColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_ConstructPrinter {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_ConstructPrinter", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_Entry {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_Entry", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_Error {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_Error", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_InvalidSelection {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_InvalidSelection", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_NodePrinterProviderNotFound {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_NodePrinterProviderNotFound", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_PrintEnded {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_PrintEnded", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_PrinterConstructed {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_PrinterConstructed", resourceCulture);
+            }
+        }
+        
+        public static string OnPrintButtonClick_TagNotHandled {
+            get {
+                return ResourceManager.GetString("OnPrintButtonClick_TagNotHandled", resourceCulture);
+            }
+        }
+        
+        public static string PortId {
+            get {
+                return ResourceManager.GetString("PortId", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_DemodulationSpectrumSettings_Tooltip {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_DemodulationSpectrumSettings_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_FilterFrequencyConstraint_Group {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_FilterFrequencyConstraint_Group", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_HighPassFilterFrequency_Group {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_HighPassFilterFrequency_Group", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_HighPassFilterFrequency_Label {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_HighPassFilterFrequency_Label", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_HighPassFilterState_Label {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_HighPassFilterState_Label", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_LowPassFilterCutOffAttenuation_Label {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_LowPassFilterCutOffAttenuation_Label", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_LowPassFilterFrequency_Group {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_LowPassFilterFrequency_Group", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_LowPassFilterFrequency_Label {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_LowPassFilterFrequency_Label", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_LowPassFilterState_Label {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_LowPassFilterState_Label", resourceCulture);
+            }
+        }
+        
+        public static string ProfinetMappingColumnFieldName {
+            get {
+                return ResourceManager.GetString("ProfinetMappingColumnFieldName", resourceCulture);
+            }
+        }
+        
+        public static string RectifierColumnTitle {
+            get {
+                return ResourceManager.GetString("RectifierColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string Relay_InputAlarm_DisplayedName {
+            get {
+                return ResourceManager.GetString("Relay_InputAlarm_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string Relay_Latch_DisplayedName {
+            get {
+                return ResourceManager.GetString("Relay_Latch_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string Relay_NormallyDeEnergized_DisplayedName {
+            get {
+                return ResourceManager.GetString("Relay_NormallyDeEnergized_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string Relay_RelayId_DisplayedName {
+            get {
+                return ResourceManager.GetString("Relay_RelayId_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string SerialInterface {
+            get {
+                return ResourceManager.GetString("SerialInterface", resourceCulture);
+            }
+        }
+        
+        public static string SpectrumSetup_Format_Label {
+            get {
+                return ResourceManager.GetString("SpectrumSetup_Format_Label", resourceCulture);
+            }
+        }
+        
+        public static string SpectrumSetup_FrequencyRange_Label {
+            get {
+                return ResourceManager.GetString("SpectrumSetup_FrequencyRange_Label", resourceCulture);
+            }
+        }
+        
+        public static string SpectrumSetup_Frequency_Label {
+            get {
+                return ResourceManager.GetString("SpectrumSetup_Frequency_Label", resourceCulture);
+            }
+        }
+        
+        public static string SpectrumSetup_Spectrum_Label {
+            get {
+                return ResourceManager.GetString("SpectrumSetup_Spectrum_Label", resourceCulture);
+            }
+        }
+        
+        public static string StatusBitValueColumnTitle {
+            get {
+                return ResourceManager.GetString("StatusBitValueColumnTitle", resourceCulture);
+            }
+        }
+        
+        public static string SystemInputString {
+            get {
+                return ResourceManager.GetString("SystemInputString", resourceCulture);
+            }
+        }
+        
+        public static string WaveformSetup_FftLineCount_Label {
+            get {
+                return ResourceManager.GetString("WaveformSetup_FftLineCount_Label", resourceCulture);
+            }
+        }
+        
+        public static string WaveformSetup_Waveform_Label {
+            get {
+                return ResourceManager.GetString("WaveformSetup_Waveform_Label", resourceCulture);
+            }
+        }
+        
+        public static string WrongTypeAssignedToCommunicationMappableItem {
+            get {
+                return ResourceManager.GetString("WrongTypeAssignedToCommunicationMappableItem", resourceCulture);
+            }
+        }
     }
 }
