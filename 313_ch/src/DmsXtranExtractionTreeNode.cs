@@ -21,7 +21,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	/// Every entity node here has its Parent set to this node; the list order is the order children
 	/// are returned.
 	/// </summary>
-	private readonly List<DmsXtranDataEntityTreeNode> m_entityNodes;
+	private readonly List<DmsXtranEntityTreeNodeBase> m_entityNodes;
 
 	/// <summary>
 	/// Derived classes add a small offset to this value, so a frequency domain extraction under a
@@ -55,7 +55,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	{
 		// The capacity comes from the current entity count, cast to int because Count is not an
 		// int here.
-		m_entityNodes = new List<DmsXtranDataEntityTreeNode>((int)graphNode.ConfigurationObject.DataEntities.Count);
+		m_entityNodes = new List<DmsXtranEntityTreeNodeBase>((int)graphNode.ConfigurationObject.DataEntities.Count);
 		// Each existing entity gets a tree node in collection order; the configuration object is
 		// not modified here.
 		foreach (DmsXtranStaticDataEntity item in (IEnumerable<DmsXtranStaticDataEntity>)graphNode.ConfigurationObject.DataEntities)
@@ -168,7 +168,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	{
 		// The graph node is obtained from the factory and only built with the lambda when the
 		// factory supplies none for this entity.
-		DmsXtranScalarDataEntityTreeNode node = new DmsXtranScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranScalarDataEntity, DmsXtranScalarDataEntityGraphNode>(entity, e => new DmsXtranScalarDataEntityGraphNode(e)), factory);
+		DmsXtranScalarDataEntityTreeNode node = new DmsXtranScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranScalarDataEntity, XtranScalarDataNode>(entity, e => new XtranScalarDataNode(e)), factory);
 		m_entityNodes.Add(node);
 		// Parent is set before the notice so listeners see a fully attached node.
 		node.Parent = this;
@@ -200,7 +200,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 
 	protected DmsXtranVectorDataEntityTreeNode CreateVectorEntityTreeNode(DmsXtranVectorDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		DmsXtranVectorDataEntityTreeNode node = new DmsXtranVectorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranVectorDataEntity, DmsXtranVectorDataEntityGraphNode>(entity, e => new DmsXtranVectorDataEntityGraphNode(e)), factory);
+		DmsXtranVectorDataEntityTreeNode node = new DmsXtranVectorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranVectorDataEntity, VectorDataEntityGraphNode>(entity, e => new VectorDataEntityGraphNode(e)), factory);
 		m_entityNodes.Add(node);
 		node.Parent = this;
 		NotifyChildAdded(node);
@@ -231,7 +231,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 
 	protected DmsXtranPhasorDataEntityTreeNode CreatePhasorEntityTreeNode(DmsXtranPhasorDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		DmsXtranPhasorDataEntityTreeNode node = new DmsXtranPhasorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranPhasorDataEntity, DmsXtranPhasorDataEntityGraphNode>(entity, e => new DmsXtranPhasorDataEntityGraphNode(e)), factory);
+		DmsXtranPhasorDataEntityTreeNode node = new DmsXtranPhasorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranPhasorDataEntity, XtranPhasorDataNode>(entity, e => new XtranPhasorDataNode(e)), factory);
 		m_entityNodes.Add(node);
 		node.Parent = this;
 		NotifyChildAdded(node);
@@ -262,7 +262,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 
 	protected DmsXtranFrequencyLineDataEntityTreeNode CreateFrequencyLineEntityTreeNode(DmsXtranFrequencyLineDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		DmsXtranFrequencyLineDataEntityTreeNode node = new DmsXtranFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranFrequencyLineDataEntity, DmsXtranFrequencyLineDataEntityGraphNode>(entity, e => new DmsXtranFrequencyLineDataEntityGraphNode(e)), factory);
+		DmsXtranFrequencyLineDataEntityTreeNode node = new DmsXtranFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<DmsXtranFrequencyLineDataEntity, XtranFrequencyLineDataNode>(entity, e => new XtranFrequencyLineDataNode(e)), factory);
 		m_entityNodes.Add(node);
 		node.Parent = this;
 		NotifyChildAdded(node);

@@ -11,23 +11,23 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Tree node for a position processing block, which has at most one extraction and so at most one
 /// child.
 /// </summary>
-internal class LRNTEKVCSB : HierarchicalTreeNode<LRNTEKVCVB, DmsXtranPositionProcessingBlock, LRNTEKVCSC>, LRNTEKVCSD
+internal class LRNTEKVCSB : HierarchicalTreeNode<PositionProcessingBlockGraphNode, DmsXtranPositionProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
 {
-    private readonly LRNTEKVCRI m_extractionNode;
+    private readonly XtranPositionExtractionTreeNode m_extractionNode;
 
     public override int SortIndex
     {
         get { return 5; }
     }
 
-    public LRNTEKVCSB(LRNTEKVCVB graphNode, IConfiguratorTreeFactory factory)
+    public LRNTEKVCSB(PositionProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
         // A block without an extraction produces no child node, and the base children are used
         // instead.
         if (graphNode.ConfigurationObject.Extraction != null)
         {
-            m_extractionNode = new LRNTEKVCRI(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, e => new LRNTEKVCUK(e)), factory)
+            m_extractionNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, e => new XtranPositionExtractionGraphNode(e)), factory)
             {
                 Parent = this
             };

@@ -2,14 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.General;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes.ConfigTooltips;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing;
-using ch.AlraBex.Lantaria.Common.Configuration.DataEntities.Processing.Entities.Xtran;
-using ch.AlraBex.Lantaria.Common.General;
-using ch.AlraBex.Lantaria.Configuration.Annotations;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
@@ -20,7 +14,7 @@ namespace LantariaConfigurator.Dms
     /// layer XtranDataNode adds.
     /// </summary>
     internal abstract class XtranRawDataNode<T> : BaseConfiguratorGraphNode<T>
-        where T : GenericDataEntity, IXtranDataEntity
+        where T : DmsXtranDataEntity
     {
         #region Construction
 
@@ -36,8 +30,8 @@ namespace LantariaConfigurator.Dms
     /// Base for Xtran nodes built on a processing entity; adds the static-threshold link and
     /// processing-block tooltip text.
     /// </summary>
-    internal abstract class XtranDataNode<T> : ProcessingDataNode<T>
-        where T : GenericDataEntity, IXtranDataEntity
+    internal abstract class XtranDataNode<T> : DmsXtranDataEntityNode<T>
+        where T : DmsXtranDataEntity
     {
         #region Static
 

@@ -22,7 +22,7 @@ namespace LantariaConfigurator.DmsNodes;
 /// Tree node corresponding to the DmsXtranInputChannel.
 /// </summary>
 class DmsXtranInputChannelsTreeNode
-  : HierarchicalTreeNode<DmsXtranInputChannelsGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
+  : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
 {
   #region Constructors
 
@@ -34,7 +34,7 @@ class DmsXtranInputChannelsTreeNode
   /// </param>
   /// <param name="factory">Factory of tree nodes.</param>
   public DmsXtranInputChannelsTreeNode(
-      DmsXtranInputChannelsGraphNode graphNode
+      XtranModuleGraphNode graphNode
     , IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
@@ -132,7 +132,7 @@ class DmsXtranInputChannelsTreeNode
     // stays in the list.
     switch (node)
     {
-      case DmsXtranDynamicInputChannelTreeNode inputChannel:
+      case DmsXtranDynamicInputChannelConcreteNode inputChannel:
         // The node is taken out of the list before its Parent is cleared and the removal is
         // announced, so listeners no longer see it among the children.
         m_inputChannelNodes.Remove(inputChannel);
@@ -273,13 +273,13 @@ class DmsXtranInputChannelsTreeNode
     return this.CreateDynamicInputChannelTreeNode(inputChannelConfigurationObject, factory);
   }
 
-  private DmsXtranDynamicInputChannelTreeNode CreateDynamicInputChannelTreeNode(
+  private DmsXtranDynamicInputChannelConcreteNode CreateDynamicInputChannelTreeNode(
       DmsXtranDynamicInputChannel inputChannel
     , IConfiguratorTreeFactory factory)
   {
     // The graph node comes from ConfiguratorGraphFactory.GetNode, with a new graph node built by
     // the lambda when GetNode calls it.
-    var inputChannelTreeNode = new DmsXtranDynamicInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new DmsXtranDynamicInputChannelGraphNode(e)), factory);
+    var inputChannelTreeNode = new DmsXtranDynamicInputChannelConcreteNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new XtranDynamicInputChannelGraphNode(e)), factory);
     // This shows the order every Create...TreeNode helper follows: add to the list, set Parent,
     // then notify. Listeners are therefore told only once the node is already reachable as a
     // child.
@@ -330,7 +330,7 @@ class DmsXtranInputChannelsTreeNode
         DmsXtranTachoInputChannel inputChannel
       , IConfiguratorTreeFactory factory)
   {
-    var inputChannelTreeNode = new DmsXtranTachoInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new DmsXtranTachoInputChannelGraphNode(e)), factory);
+    var inputChannelTreeNode = new DmsXtranTachoInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new XtranTachoInputChannelGraphNode(e)), factory);
     this.m_inputChannelNodes.Add(inputChannelTreeNode);
     inputChannelTreeNode.Parent = this;
     this.NotifyChildAdded(inputChannelTreeNode);
@@ -371,7 +371,7 @@ class DmsXtranInputChannelsTreeNode
 
   private DmsXtranDcInputChannelTreeNode CreateDcInputChannelTreeNode(DmsXtranDcInputChannel inputChannel, IConfiguratorTreeFactory factory)
   {
-    var inputChannelTreeNode = new DmsXtranDcInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new DmsXtranDcInputChannelGraphNode(e)), factory);
+    var inputChannelTreeNode = new DmsXtranDcInputChannelTreeNode(ConfiguratorGraphFactory.GetNode(inputChannel, e => new XtranDcInputChannelGraphNode(e)), factory);
     this.m_inputChannelNodes.Add(inputChannelTreeNode);
     inputChannelTreeNode.Parent = this;
     this.NotifyChildAdded(inputChannelTreeNode);
@@ -395,7 +395,7 @@ class DmsXtranInputChannelsTreeNode
 /// Tree node corresponding to the DMS XTran tacho input channel.
 /// </summary>
 class DmsXtranTachoInputChannelTreeNode
-  : HierarchicalTreeNode<DmsXtranTachoInputChannelGraphNode, DmsXtranTachoInputChannel, DmsXtranInputChannelsTreeNode>
+  : HierarchicalTreeNode<XtranTachoInputChannelGraphNode, DmsXtranTachoInputChannel, DmsXtranInputChannelsTreeNode>
   , IDmsXtranInputChannelTreeNode
 {
   #region Constructors
@@ -406,7 +406,7 @@ class DmsXtranTachoInputChannelTreeNode
   /// </summary>
   /// <param name="graphNode">Corresponding graph node of this tree node.</param>
   /// <param name="factory">Factory of tree nodes.</param>
-  public DmsXtranTachoInputChannelTreeNode(DmsXtranTachoInputChannelGraphNode graphNode, IConfiguratorTreeFactory factory)
+  public DmsXtranTachoInputChannelTreeNode(XtranTachoInputChannelGraphNode graphNode, IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
   }
@@ -457,7 +457,7 @@ class DmsXtranTachoInputChannelTreeNode
 /// </summary>
 class DmsXtranAdvLgFunctionTreeNode
   : HierarchicalTreeNode
-    <DmsXtranAdvLgFunctionGraphNode, DmsXtranAdvancedLogicalFunction, DmsAllXtranFunctionsTreeNode>
+    <XtranAdvancedLogicalFunctionGraphNode, DmsXtranAdvancedLogicalFunction, DmsXtranLogicalFunctionsTreeNode>
 {
   #region Constructors
 
@@ -468,7 +468,7 @@ class DmsXtranAdvLgFunctionTreeNode
   /// <param name="graphNode">Corresponding graph node of this tree node
   /// </param>
   /// <param name="factory">Factory of tree nodes.</param>
-  public DmsXtranAdvLgFunctionTreeNode(DmsXtranAdvLgFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
+  public DmsXtranAdvLgFunctionTreeNode(XtranAdvancedLogicalFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
   }
@@ -508,7 +508,7 @@ class DmsXtranAdvLgFunctionTreeNode
 /// </summary>
 class DmsXtranBasicLogFunctionTreeNode
   : HierarchicalTreeNode
-    <DmsXtranBasicLogFunctionGraphNode, DmsXtranBasicLogicalFunction, DmsAllXtranFunctionsTreeNode>
+    <XtranBasicLogicalFunctionGraphNode, DmsXtranBasicLogicalFunction, DmsXtranLogicalFunctionsTreeNode>
 {
   #region Constructors
 
@@ -519,7 +519,7 @@ class DmsXtranBasicLogFunctionTreeNode
   /// <param name="graphNode">Corresponding graph node of this tree node
   /// </param>
   /// <param name="factory">Factory of tree nodes.</param>
-  public DmsXtranBasicLogFunctionTreeNode(DmsXtranBasicLogFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
+  public DmsXtranBasicLogFunctionTreeNode(XtranBasicLogicalFunctionGraphNode graphNode, IConfiguratorTreeFactory factory)
     : base(graphNode, ConfigurationView.Hardware, factory)
   {
   }

@@ -1,7 +1,3 @@
-using ch.alrabex.lantaria.bm.common.BmConfigXmsuBuilder;
-using ch.AlraBex.ConfigurationManagement.Reporting;
-using ch.AlraBex.ConfigurationManagement.Xmsi;
-using ch.AlraBex.ConfigurationObjects.Services.RemoteApi.ExtendedServices;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration;
@@ -12,7 +8,7 @@ namespace LantariaConfigurator.Dms.Implementation.ConfigurationLogic.RewrittenGr
     /// Graph node wrapping a relay; it registers no properties of its own, so the editor sees only
     /// what the generic base exposes for the relay.
     /// </summary>
-    class GraphRelay : GraphConfigurationNode<DmsXmsiRelay>
+    class GraphRelay : ConfigurationNodeGraphNode<DmsXmsiRelay>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="GraphRelay" /> class.

@@ -19,18 +19,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 	/// logical functions <see cref="ConfiguratorTreeNodeBlock"/>
 	/// for an <see cref="DmsXmsiModuleTreeNode"/>.
 	/// </summary>
-	internal class DmsXmsiLogicalFunctionsTreeNode : HierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
+	internal class DmsXmsiLogicalFunctionsTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
 	{
 		private readonly List<DmsXmsiBasicLogicalFunctionTreeNode> m_basicNodes;
 		private readonly List<DmsXmsiAdvancedLogicalFunctionTreeNode> m_advancedNodes;
 
-		public override string Name => Resources.Grp_Title_DmsXmsiLogicalFunctions;
+		public override string Name => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiLogicalFunctions;
 		public override bool IsVisibleInGallery => false;
 		public override bool IsMainNode => false;
 		public override int SortIndex => 2;
 		public override bool IsFixedNode => true;
 
-		public DmsXmsiLogicalFunctionsTreeNode(XmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public DmsXmsiLogicalFunctionsTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory)
 		{
 			m_basicNodes = new List<DmsXmsiBasicLogicalFunctionTreeNode>();

@@ -13,20 +13,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 	/// <summary>
 	/// Defines a <see cref="IConfiguratorTreeNode"/> for an Xmsi Module
 	/// </summary>
-	internal class DmsXmsiModuleTreeNode : HierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModulesTreeNode>, IDmsXmsiModuleTreeNode
+	internal class DmsXmsiModuleTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, HierarchicalTreeNode>, IDmsXmsiModuleTreeNode
 	{
-		private readonly XmsiModuleGraphNode m_graphNode;
+		private readonly DmsXmsiModuleGraphNode m_graphNode;
 		private readonly DmsXmsiLogicalFunctionsTreeNode m_logicalFunctionsNode;
 		private readonly DmsXmsiOutputsTreeNode m_outputsNode;
-		private readonly DmsXmsiFieldbusPortsTreeNode m_fieldbusPortsNode;
-		private readonly DmsXmsiConstantsTreeNode m_constantsNode;
+		private readonly DmsXmsiCommunicationInterfacesNode m_fieldbusPortsNode;
+		private readonly DmsXmsiConstantsGroupTreeNode m_constantsNode;
 
 		/// <summary>
 		/// Modules are ordered by their configuration NodeId, not by a fixed position.
 		/// </summary>
 		public override int SortIndex => Object.NodeId;
 
-		public DmsXmsiModuleTreeNode(XmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+		public DmsXmsiModuleTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
 			: base(graphNode, ConfigurationView.Hardware, factory)
 		{
 			m_graphNode = graphNode;
@@ -38,8 +38,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 			// only removes them from the visible children.
 			m_logicalFunctionsNode = new DmsXmsiLogicalFunctionsTreeNode(m_graphNode, factory) { Parent = this };
 			m_outputsNode = new DmsXmsiOutputsTreeNode(m_graphNode, factory) { Parent = this };
-			m_fieldbusPortsNode = new DmsXmsiFieldbusPortsTreeNode(m_graphNode, factory) { Parent = this };
-			m_constantsNode = new DmsXmsiConstantsTreeNode(m_graphNode, factory) { Parent = this };
+			m_fieldbusPortsNode = new DmsXmsiCommunicationInterfacesNode(m_graphNode, factory) { Parent = this };
+			m_constantsNode = new DmsXmsiConstantsGroupTreeNode(m_graphNode, factory) { Parent = this };
 		}
 
 		protected override Type[] GetPaneTypes()
@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 			return base.BuildActions();
 		}
 
-		private void OnRedundancyStateChanged(XmsiModuleGraphNode sender, ch.AlraBex.Lantaria.EventArgs<bool> args)
+		private void OnRedundancyStateChanged(DmsXmsiModuleGraphNode sender, ch.AlraBex.Lantaria.EventArgs<bool> args)
 		{
 			// True means redundancy was switched on, so every group is reported as removed. False
 			// reports them all as added again.

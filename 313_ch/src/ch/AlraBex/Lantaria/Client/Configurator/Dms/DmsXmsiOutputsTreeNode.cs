@@ -19,17 +19,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     /// Outputs <see cref="ConfiguratorTreeNodeBlock"/>
     /// for an <see cref="DmsXmsiModuleTreeNode"/>.
     /// </summary>
-    internal class DmsXmsiOutputsTreeNode : HierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
+    internal class DmsXmsiOutputsTreeNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
     {
         private readonly List<DmsXmsiRelayTreeNode> m_relayNodes;
 
-        public override string Name => Resources.Grp_Title_DmsXmsiOutputs;
+        public override string Name => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiOutputs;
         public override bool IsVisibleInGallery => false;
         public override bool IsMainNode => false;
         public override int SortIndex => 3;
         public override bool IsFixedNode => true;
 
-        public DmsXmsiOutputsTreeNode(XmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXmsiOutputsTreeNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // The list is sized to the current relay count, and one node is built for each relay
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
         protected DmsXmsiRelayTreeNode CreateRelayTreeNode(DmsXmsiRelay relay, IConfiguratorTreeFactory factory)
         {
-            var node = new DmsXmsiRelayTreeNode(ConfiguratorGraphFactory.GetNode(relay, e => new DmsXmsiRelayGraphNode(e)), factory);
+            var node = new DmsXmsiRelayTreeNode(ConfiguratorGraphFactory.GetNode(relay, e => new GraphRelay(e)), factory);
             m_relayNodes.Add(node);
             // The parent is set before NotifyChildAdded, so listeners get a node that is already
             // attached.

@@ -10,12 +10,11 @@ using ch.AlraBex.Lantaria.Configuration.Serialization;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
     using CommunicationInterfaceBase;
-    using Configuration.Xmsi.CommunicationInterface.Registers;
-    using Configuration.Xmsi.CommunicationInterface.Serialization;
+    using ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers;
 
     public sealed class ModbusBooleanEntityMappingAdapter : ModbusMappingAdapter
     {
-        private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Boolean;
+        private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Bit;
 
         public override ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem => base.CommunicationInterfaceMappableItem;
 
@@ -39,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             set => throw new NotSupportedException();
         }
 
-        public override string RectifierName => Resources.NotApplicable;
+        public override string RectifierName => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
         public override PhysicalQuantity PhysicalQuantity =>
             PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault(x => x.SystemName == "digital");

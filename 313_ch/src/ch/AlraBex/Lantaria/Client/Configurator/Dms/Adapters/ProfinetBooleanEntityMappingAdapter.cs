@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
   {
     #region Constants
 
-    private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Boolean;
+    private const DigitalDataType DEFAULT_DATA_TYPE = DigitalDataType.Bit;
 
     #endregion
 
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
     }
 
     /// <inheritdoc />
-    public override string RectifierName => Resources.NotApplicable;
+    public override string RectifierName => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable;
 
     /// <inheritdoc />
     public override PhysicalQuantity PhysicalQuantity => PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault(x => x.SystemName == "NumericValueIn1");

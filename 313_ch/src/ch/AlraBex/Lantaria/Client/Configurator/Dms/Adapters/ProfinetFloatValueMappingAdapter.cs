@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Rbm.Util.Units;
 using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
-using Unit = ch.AlraBex.Rbm.Util.Units.Unit;
+using Unit = ch.AlraBex.Lantaria.Unit;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 {
@@ -148,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             DigitalDataType.Uint8,
             DigitalDataType.Uint16,
             DigitalDataType.Uint24,
-            DigitalDataType.Uint32,
+            DigitalDataType.UInt32,
             DigitalDataType.Float32,
             DigitalDataType.Float16,
             DigitalDataType.Float64,

@@ -24,7 +24,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     {
         #region Fields
 
-        private static readonly Logger _logger = LogManager.GetCurrentClassLogger (  );
 
         #endregion
 
@@ -36,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // Reassignment needs a memory-map view that has had focus since the last slot
                 // focus. Focusing the slot grid clears it, so the button then does nothing.
-                if ( _lastFocusedGridViewMemoryMap != null && XtraMessageBox.Show ( this, Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
+                if ( _lastFocusedGridViewMemoryMap != null && XtraMessageBox.Show ( this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
                 {
                     // Keyed by row handle so that the adapters are visited in the order the grid
                     // currently shows them, not in data-source order. Renumbering therefore
@@ -54,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     var _booleanAddresses = new Dictionary<uint, uint> (  );
                     foreach ( var _mappingAdapter in _mappingAdapters.Values )
                     {
-                        if ( _mappingAdapter.DataType != DigitalDataType.Boolean )
+                        if ( _mappingAdapter.DataType != DigitalDataType.Bit )
                         {
                             _mappingAdapter.Address = _address;
                             if ( _mappingAdapter.ByteSize == 1 )
@@ -239,8 +238,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // Non-boolean entries are given 16. They therefore sort after boolean bit numbers
                 // below 16.
-                var leftBitNumber = left.DataType == DigitalDataType.Boolean ? left.DestinationBitNumber : 16;
-                var rightBitNumber = right.DataType == DigitalDataType.Boolean ? right.DestinationBitNumber : 16;
+                var leftBitNumber = left.DataType == DigitalDataType.Bit ? left.DestinationBitNumber : 16;
+                var rightBitNumber = right.DataType == DigitalDataType.Bit ? right.DestinationBitNumber : 16;
                 e.Result = leftBitNumber - rightBitNumber;
                 e.Handled = true;
             }
@@ -303,8 +302,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 // One-byte values are compared by the "not applicable" text, because byte order
                 // has no meaning for a single byte.
-                var leftByteOrderText = left.ByteSize == 1 ? Resources.NotApplicable : left.ByteOrder.ToLocalizedString ( left.DataType );
-                var rightByteOrderText = right.ByteSize == 1 ? Resources.NotApplicable : right.ByteOrder.ToLocalizedString ( right.DataType );
+                var leftByteOrderText = left.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : left.ByteOrder.ToLocalizedString ( left.DataType );
+                var rightByteOrderText = right.ByteSize == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable : right.ByteOrder.ToLocalizedString ( right.DataType );
                 e.Result = string.Compare ( leftByteOrderText, rightByteOrderText, true, System.Globalization.CultureInfo.InvariantCulture );
                 e.Handled = true;
             }
@@ -375,7 +374,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 var points = addDataDialog.GetSelectedPoints (  ).Select ( p => ( IProfibusMappingAdapter )slot.CreateDataMapping ( p ) ).ToArray (  );
                 // Non-boolean points are placed first, one after another. Booleans are packed
                 // after all of them.
-                foreach ( var point in points.Where ( a => a.DataType != DigitalDataType.Boolean ) )
+                foreach ( var point in points.Where ( a => a.DataType != DigitalDataType.Bit ) )
                 {
                     point.Address = address;
                     point.View = _activeView;
@@ -392,7 +391,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // The bit counter starts at the same modifier value used as the base address.
                 var databytenr = _adapter.FieldbusAddressBaseType.ToAddressModifier (  );
 
-                foreach ( var point in points.Where ( a => a.DataType == DigitalDataType.Boolean ) )
+                foreach ( var point in points.Where ( a => a.DataType == DigitalDataType.Bit ) )
                 {
                     // A boolean is written to the current address; this line does not advance it.
                     // Only a completed location moves the address on.

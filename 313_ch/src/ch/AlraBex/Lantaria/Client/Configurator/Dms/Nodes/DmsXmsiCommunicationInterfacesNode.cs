@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
     /// <summary>
     /// Node that represents the communication interfaces of an XMSI module
     /// </summary>
-    internal class DmsXmsiCommunicationInterfacesNode : HierarchicalTreeNode<DmsXmsiCommunicationInterfacesGraphNode, DmsXmsiModule, DmsXmsiModulesNode>
+    internal class DmsXmsiCommunicationInterfacesNode : HierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule, DmsXmsiModuleTreeNode>
     {
         #region Fields
         /// <summary>
@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
         public override string Name
         {
             // Display name comes from resources so it follows the UI language.
-            get { return Resources.Grp_Title_DmsXmsiCommunicationInterfaces; }
+            get { return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Grp_Title_DmsXmsiCommunicationInterfaces; }
         }
 
         public override bool IsVisibleInGallery
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
         /// </summary>
         /// <param name="graphNode">The graphic device representation of this node.</param>
         /// <param name="factory">The GUI node factory.</param>
-        public DmsXmsiCommunicationInterfacesNode(DmsXmsiCommunicationInterfacesGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+        public DmsXmsiCommunicationInterfacesNode(DmsXmsiModuleGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // Initializer must run before the loop below, because the loop looks up creators in
             // _treeNodeCreatorDictionary and would hit a null dictionary otherwise.
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
                 return;
             }
 
-            DmsXmsiGooseInterfaceNode gooseInterfaceNode = node as DmsXmsiGooseInterfaceNode;
+            DmsXmsiGooseInterfaceTreeNode gooseInterfaceNode = node as DmsXmsiGooseInterfaceTreeNode;
             if (gooseInterfaceNode != null)
             {
                 _communicationInterfaceNodes.Remove(gooseInterfaceNode);
@@ -358,10 +358,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
             return modbusPortNode;
         }
 
-        private DmsXmsiGooseInterfaceNode CreateGooseInterfaceTreeNode(DmsXmsiGooseInterface gooseInterface,
+        private DmsXmsiGooseInterfaceTreeNode CreateGooseInterfaceTreeNode(DmsXmsiGooseInterface gooseInterface,
                                              IConfiguratorTreeFactory factory)
         {
-            var gooseInterfaceNode = new DmsXmsiGooseInterfaceNode(ConfiguratorGraphFactory.GetNode(gooseInterface, e => new DmsXmsiGooseInterfaceGraphNode(e)),
+            var gooseInterfaceNode = new DmsXmsiGooseInterfaceTreeNode(ConfiguratorGraphFactory.GetNode(gooseInterface, e => new DmsXmsiGooseInterfaceGraphNode(e)),
                                                      factory);
             _communicationInterfaceNodes.Add(gooseInterfaceNode);
             gooseInterfaceNode.Parent = this;

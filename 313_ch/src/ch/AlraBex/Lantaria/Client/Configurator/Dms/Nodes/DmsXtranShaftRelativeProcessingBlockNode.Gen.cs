@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for <see cref="DmsXtranShaftRelativeProcessingBlock"/> nodes.
 /// </summary>
-internal class DmsXtranShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<DmsXtranShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent
+internal class DmsXtranShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent
 {
 /// <summary>
 /// A list which contains all extractions from the MainPath.
@@ -28,7 +28,7 @@ private readonly List<DmsXtranFrequencyDomainExtractionTreeNode> m_secondaryPath
 /// <summary>
 /// The position extraction for the block.
 /// </summary>
-private readonly DmsXtranPositionExtractionTreeNode m_extractionTreeNode;
+private readonly XtranPositionExtractionTreeNode m_extractionTreeNode;
 /// <inheritdoc />
 public override int SortIndex => 3;
 /// <summary>
@@ -36,7 +36,7 @@ public override int SortIndex => 3;
 /// </summary>
 /// <param name="graphNode">The node that specifies the tree.</param>
 /// <param name="factory">The factory that creates the child nodes.</param>
-public DmsXtranShaftRelativeProcessingBlockTreeNode(DmsXtranShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
+public DmsXtranShaftRelativeProcessingBlockTreeNode(ShaftRelativeProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
 : base(graphNode, ConfigurationView.Hardware, factory)
 {
 // Capacities come from the current extraction counts so the lists match the configuration before
@@ -61,7 +61,7 @@ if (graphNode.ConfigurationObject.PositionExtraction != null)
 {
 // The graph factory hands back the graph node for this configuration object, building one through
 // the lambda when it has to.
-this.m_extractionTreeNode = new DmsXtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction, e => new DmsXtranPositionExtractionGraphNode(e)), factory)
+this.m_extractionTreeNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction, e => new DmsXtranPositionExtractionGraphNode(e)), factory)
 {
 // The parent is set directly and no child-added notification is raised, unlike the path
 // extractions.
@@ -122,8 +122,8 @@ protected override IConfiguratorTreeNodeAction[] BuildActions()
 // lambda so the resource is read each time it is used.
 return new IConfiguratorTreeNodeAction[]
 {
-new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranTimeDomainExtractionActionViewBagGuid, CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction, () => Resources.NewMainPathTimeDomainExtraction),
-new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranFrequencyDomainExtractionActionViewBagGuid, CreateSecondaryPathNodeFromNewExtraction, CreateSecondaryPathNodeFromPastExtraction, () => Resources.NewSecondaryPathFrequencyDomainExtraction),
+new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranTimeDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranTimeDomainExtractionActionViewBagGuid, CreateMainPathNodeFromNewExtraction, CreateMainPathNodeFromPastExtraction, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewMainPathTimeDomainExtraction),
+new NewChildTreeNodeAction(DmsConfigurationNodeTypeProvider.DmsXtranFrequencyDomainExtraction, DmsXtranShaftRelativeProcessingBlockTreeNodeActions.CreateDmsXtranFrequencyDomainExtractionActionViewBagGuid, CreateSecondaryPathNodeFromNewExtraction, CreateSecondaryPathNodeFromPastExtraction, () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSecondaryPathFrequencyDomainExtraction),
 };
 }
 #region MainPath Extractions
@@ -142,7 +142,7 @@ protected IConfiguratorTreeNode CreateMainPathNodeFromPastExtraction(NewChildTre
 DmsXtranTimeDomainExtraction mainPathExtraction = configurationNode as DmsXtranTimeDomainExtraction;
 if (mainPathExtraction == null)
 {
-throw new ArgumentException(Resources.MustBeDmsXtranTimeDomainExtractionNode, "configurationNode");
+throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MustBeDmsXtranTimeDomainExtractionNode, "configurationNode");
 }
 // The extraction is added to the configuration before the tree node is made, so the node sees its
 // object already in the main path.
@@ -175,7 +175,7 @@ private DmsXtranTimeDomainExtractionTreeNode CreateMainPathExtractionTreeNode(Dm
 {
 // The node is added to the list before its parent is set and the child-added notification is
 // raised, so listeners already find it among the children.
-DmsXtranTimeDomainExtractionTreeNode node = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new DmsXtranTimeDomainExtractionGraphNode(e)), factory);
+DmsXtranTimeDomainExtractionTreeNode node = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new XtranTimeDomainExtractionGraphNode(e)), factory);
 this.m_mainPathExtractionNodes.Add(node);
 node.Parent = this;
 this.NotifyChildAdded(node);
@@ -198,7 +198,7 @@ protected IConfiguratorTreeNode CreateSecondaryPathNodeFromPastExtraction(NewChi
 DmsXtranFrequencyDomainExtraction secondaryPathExtraction = configurationNode as DmsXtranFrequencyDomainExtraction;
 if (secondaryPathExtraction == null)
 {
-throw new ArgumentException(Resources.MustBeDmsXtranFrequencyDomainExtractionNode, "configurationNode");
+throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.MustBeDmsXtranFrequencyDomainExtractionNode, "configurationNode");
 }
 // Same order as the main path: configuration first, then the tree node.
 this.Object.SecondaryPath.Extractions.Add(secondaryPathExtraction);
@@ -228,7 +228,7 @@ return this.CreateSecondaryPathExtractionTreeNode(secondaryPathExtraction, facto
 private DmsXtranFrequencyDomainExtractionTreeNode CreateSecondaryPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory)
 {
 // List add, parent and notification follow the same order as for main path extractions.
-DmsXtranFrequencyDomainExtractionTreeNode node = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new DmsXtranFrequencyDomainExtractionGraphNode(e)), factory);
+DmsXtranFrequencyDomainExtractionTreeNode node = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, e => new FrequencyDomainExtractionGraphNode(e)), factory);
 this.m_secondaryPathExtractionNodes.Add(node);
 node.Parent = this;
 this.NotifyChildAdded(node);

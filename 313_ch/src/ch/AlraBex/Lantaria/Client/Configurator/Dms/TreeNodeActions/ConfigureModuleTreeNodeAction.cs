@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.Common.UserManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
@@ -13,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
         {
             get
             {
-                return Resources.ConfigureModuleTreeNodeAction_Text;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Text;
             }
         }
 

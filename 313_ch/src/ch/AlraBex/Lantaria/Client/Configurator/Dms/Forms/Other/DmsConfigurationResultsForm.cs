@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
             {
                 // A block row starts as succeeded and turns to error as soon as one of its listed
                 // modules failed or was rolled back.
-                ConfigurationResult currentMeasConfigResult = new ConfigurationResult(){ConfigurationNode = meas, ConfigurationState = ConfigurationState.Succeeded};
+                ConfigurationResult currentMeasConfigResult = new ConfigurationResult(){ConfigurationNode = meas, ConfigurationState = ConfigurationState.Configured};
                 int count = 0;
                 DmsModule erroredModule = null;
                 foreach (var module in meas.Modules.Where(m => dmsModules.Contains(m)))
@@ -42,11 +42,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
                     // First throws if no result refers to the module, but every module here was
                     // taken from the results, so a match is always found.
                     var configResult = configurationSetResults.First(r => r.ConfigurationNode == module);
-                    if (configResult.ConfigurationState == ConfigurationState.Error ||
+                    if (configResult.ConfigurationState == ConfigurationState.ConfigurationFailed ||
                         configResult.ConfigurationState == ConfigurationState.Rollbacked)
                     {
                         count++;
-                        currentMeasConfigResult.ConfigurationState = ConfigurationState.Error;
+                        currentMeasConfigResult.ConfigurationState = ConfigurationState.ConfigurationFailed;
                         // Only the first failing module in the block's module order is kept, so
                         // that exactly one child row gets selected.
                         if (erroredModule == null)
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
                 {
                     // One error gets its own message; otherwise the count is formatted into the
                     // text, e.g. 3 failing modules give the multiple-errors message with 3.
-                    currentMeasConfigResult.AdditionalInfo = count == 1 ? Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_One_error : String.Format(Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_Multiple_errors, count);
+                    currentMeasConfigResult.AdditionalInfo = count == 1 ? global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_One_error : String.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ActivateConfiguration_Msg_MeasurementBlock_Has_Multiple_errors, count);
                 }
                 // A second pass over the same modules, so the children are added under the parent
                 // row and appear in the block's module order.

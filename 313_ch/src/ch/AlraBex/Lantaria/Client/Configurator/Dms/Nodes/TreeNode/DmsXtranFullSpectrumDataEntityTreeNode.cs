@@ -2,18 +2,16 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranFullSpectrumDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranFullSpectrumDataEntityGraphNode, DmsXtranFullSpectrumDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranFullSpectrumDataNode, DmsXtranFullSpectrumDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -47,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// Full spectrum has no alarm limit objects to fill in, so construction only passes to the
         /// base.
         /// </summary>
-        public DmsXtranFullSpectrumDataEntityTreeNode(DmsXtranFullSpectrumDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranFullSpectrumDataEntityTreeNode(XtranFullSpectrumDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
 

@@ -2,18 +2,16 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranOrbitDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranOrbitDataEntityGraphNode, DmsXtranOrbitDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranOrbitDataNode, DmsXtranOrbitDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -44,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// <summary>
         /// Orbit has no alarm limit objects to fill in.
         /// </summary>
-        public DmsXtranOrbitDataEntityTreeNode(DmsXtranOrbitDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranOrbitDataEntityTreeNode(XtranOrbitDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
 

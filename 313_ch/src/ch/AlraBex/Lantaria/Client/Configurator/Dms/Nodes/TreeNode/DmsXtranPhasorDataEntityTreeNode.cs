@@ -2,17 +2,15 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranPhasorDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranPhasorDataEntityGraphNode, DmsXtranPhasorDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranPhasorDataNode, DmsXtranPhasorDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -44,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// A phasor carries three independent limit sets: frequency, amplitude and phase. Each
         /// missing one is created with defaults and existing ones are left as they are.
         /// </summary>
-        public DmsXtranPhasorDataEntityTreeNode(DmsXtranPhasorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranPhasorDataEntityTreeNode(XtranPhasorDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // This fills in the frequency limits when the loaded configuration has none.

@@ -2,11 +2,9 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 using System.Linq;
 
@@ -16,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
     /// This is the tree entry for DmsXtranSElteToEntity in the hardware view.
     /// </summary>
     internal class DmsXtranSElteToEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranSElteToEntityGraphNode, DmsXtranSElteToEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<SElteToEntityGraphNode, DmsXtranSElteToEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -41,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// <summary>
         /// No alarm limit objects are filled in for this entity.
         /// </summary>
-        public DmsXtranSElteToEntityTreeNode(DmsXtranSElteToEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranSElteToEntityTreeNode(SElteToEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
 

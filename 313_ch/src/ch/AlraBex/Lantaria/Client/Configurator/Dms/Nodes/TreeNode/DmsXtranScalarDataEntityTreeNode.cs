@@ -2,17 +2,15 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranScalarDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranScalarDataEntityGraphNode, DmsXtranScalarDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<XtranScalarDataNode, DmsXtranScalarDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -44,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// A scalar has one combined fixed limits alarm instead of separate frequency, amplitude or
         /// phase sets.
         /// </summary>
-        public DmsXtranScalarDataEntityTreeNode(DmsXtranScalarDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranScalarDataEntityTreeNode(XtranScalarDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // This creates a default limits object when the loaded scalar has none, so its pane

@@ -2,18 +2,16 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 using System.Linq;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranShaftCenterlineDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranShaftCenterlineDataEntityGraphNode, DmsXtranShaftCenterlineDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<ShaftCenterlineDataNode, DmsXtranShaftCenterlineDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -44,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// <summary>
         /// Shaft centerline has no alarm limit objects to fill in.
         /// </summary>
-        public DmsXtranShaftCenterlineDataEntityTreeNode(DmsXtranShaftCenterlineDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranShaftCenterlineDataEntityTreeNode(ShaftCenterlineDataNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
         }

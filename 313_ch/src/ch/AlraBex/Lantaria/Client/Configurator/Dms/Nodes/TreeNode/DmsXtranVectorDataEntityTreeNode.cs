@@ -2,17 +2,15 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Framework.Generic;
 using System;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
 {
     internal class DmsXtranVectorDataEntityTreeNode :
-        HierarchicalTreeNode<DmsXtranVectorDataEntityGraphNode, DmsXtranVectorDataEntity, HierarchicalTreeNode>,
+        HierarchicalTreeNode<VectorDataEntityGraphNode, DmsXtranVectorDataEntity, HierarchicalTreeNode>,
         IDmsXtranStaticDataEntityTreeNode
     {
         #region Methodes
@@ -44,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNode
         /// A vector has amplitude and phase limits but no frequency limits, unlike a phasor. Each
         /// missing set is created with defaults.
         /// </summary>
-        public DmsXtranVectorDataEntityTreeNode(DmsXtranVectorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
+        public DmsXtranVectorDataEntityTreeNode(VectorDataEntityGraphNode graphNode, IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // This fills in the amplitude limits when the loaded vector has none.

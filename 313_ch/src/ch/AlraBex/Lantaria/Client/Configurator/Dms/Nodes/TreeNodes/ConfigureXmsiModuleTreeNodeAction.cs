@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.Configurator.Basics.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
@@ -12,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes;
 /// <summary>
 /// Tree action that opens the configuration push for the Xmsi module selected in the tree.
 /// </summary>
-internal class ConfigureXmsiModuleTreeNodeAction : BaseConfiguratorTreeNodeAction
+internal class ConfigureXmsiModuleTreeNodeAction : ConfigureModuleTreeNodeAction
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("Ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.ConfigureIXDmesModuleTreeNodeAction");
 
@@ -27,7 +26,7 @@ internal class ConfigureXmsiModuleTreeNodeAction : BaseConfiguratorTreeNodeActio
         {
             // The node must be an XmsiModuleTreeNode; any other node type fails the cast with an
             // exception.
-            ConfigureXmsiModuleTreeNodeActionBase configureXmsiModuleTreeNodeActionBase = new ConfigureXmsiModuleTreeNodeActionBase(((BaseConfiguratorGraphNode<DmsXmsiModule>)((BaseHierarchicalTreeNode<XmsiModuleGraphNode, DmsXmsiModule>)(XmsiModuleTreeNode)node).GraphNode).ConfigurationObject);
+            ConfigureXmsiModuleTreeNodeActionBase configureXmsiModuleTreeNodeActionBase = new ConfigureXmsiModuleTreeNodeActionBase(((BaseConfiguratorGraphNode<DmsXmsiModule>)((BaseHierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule>)(XmsiModuleTreeNode)node).GraphNode).ConfigurationObject);
             configureXmsiModuleTreeNodeActionBase.Execute(owner);
         }, _logger);
     }

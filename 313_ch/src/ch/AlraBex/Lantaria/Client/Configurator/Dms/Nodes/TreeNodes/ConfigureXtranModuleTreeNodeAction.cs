@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.Configurator.Basics.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
@@ -12,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes;
 /// <summary>
 /// Tree action that opens the configuration push for the Xtran module selected in the tree.
 /// </summary>
-internal class ConfigureXtranModuleTreeNodeAction : BaseConfiguratorTreeNodeAction
+internal class ConfigureXtranModuleTreeNodeAction : ConfigureModuleTreeNodeAction
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("Ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.ConfigureIXDnmesModuleTreeNodeAction");
 

@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.XtenData;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -22,9 +21,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
   internal class DmsXtranDualShaftRelativeProcessingBlockTreeNode
     : HierarchicalTreeNode
       <
-        DmsXtranDualShaftRelativeProcessingBlockGraphNode,
+        DualShaftRelativeProcessingBlockGraphNode,
         DmsXtranDualShaftRelativeProcessingBlock,
-        IDmsXtranDualShaftRelativeProcessingBlockParentTreeNode
+        HierarchicalTreeNode
       >
       , IDmsXtranDualShaftRelativeProcessingBlockTreeNode
   {
@@ -38,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
 
     public DmsXtranDualShaftRelativeProcessingBlockTreeNode
     (
-      DmsXtranDualShaftRelativeProcessingBlockGraphNode graphNode,
+      DualShaftRelativeProcessingBlockGraphNode graphNode,
       IConfiguratorTreeFactory factory
     )
       : base(graphNode, ConfigurationView.Hardware, factory)
@@ -162,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           new Guid(0x2B6D0457, 0xCDEA, 0x4ED8, 0x95, 0x78, 0x28, 0xF9, 0xCE, 0xC2, 0xB6, 0x37),
           CreateNodeFromNewOrbitDataEntity,
           CreateNodeFromPastOrbitDataEntity,
-          () => Resources.NewOrbit
+          () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewOrbit
         ),
         new NewChildTreeNodeAction
         (
@@ -170,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           new Guid(0xF315219C, 0x9C5B, 0x45BB, 0x82, 0x09, 0xB7, 0x9C, 0xD9, 0xB0, 0x02, 0xBC),
           CreateNodeFromNewFilteredOrbitDataEntity,
           CreateNodeFromPastFilteredOrbitDataEntity,
-          () => Resources.NewFilteredOrbit
+          () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewFilteredOrbit
         ),
         new NewChildTreeNodeAction
         (
@@ -178,7 +177,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           new Guid(0xA5713855, 0xC7D8, 0x4E17, 0x8E, 0x02, 0xE0, 0xB8, 0x3B, 0x74, 0x29, 0x26),
           CreateNodeFromNewSMax,
           CreateNodeFromPastSmax,
-          () => Resources.NewSMax
+          () => global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NewSMax
         ),
       };
     }
@@ -254,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           ConfiguratorGraphFactory.GetNode
           (
             dataEntity,
-            newDataEntity => new DmsXtranOrbitDataEntityGraphNode(newDataEntity)
+            newDataEntity => new XtranOrbitDataNode(newDataEntity)
           ),
           factory
         );
@@ -340,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           ConfiguratorGraphFactory.GetNode
           (
             dataEntity,
-            newDataEntity => new DmsXtranFilteredOrbitDataEntityGraphNode(newDataEntity)
+            newDataEntity => new XtranFilteredOrbitDataNode(newDataEntity)
           ),
           factory
         );
@@ -423,7 +422,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
           ConfiguratorGraphFactory.GetNode
           (
             dataEntity,
-            newDataEntity => new DmsXtranSElteToEntityGraphNode(newDataEntity)
+            newDataEntity => new SElteToEntityGraphNode(newDataEntity)
           ),
           factory
         );

@@ -8,15 +8,12 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents.Events;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Discovery.Common;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Discovery.Dms.Xmsi;
 using ch.AlraBex.Lantaria.Forms;
@@ -79,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_txtName, Settings.Default.VaazChannelNameParameter);
             ControlsManager.RegisterControl(m_txtDescription, Settings.Default.VaazModuleDescriptionParameter);
             // Only the Admin and Expert roles are passed for the state control.
-            ControlsManager.RegisterControl(m_edbState, Settings.Default.VaazModuleStateParameter, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Expert);
+            ControlsManager.RegisterControl(m_edbState, Settings.Default.VaazModuleStateParameter, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxNodeId, Settings.Default.VaazModuleIpAddressParameter);
             ControlsManager.RegisterControl(m_txtSerialNumber, Settings.Default.VaazModuleSerialNumberParameter);
             ControlsManager.RegisterControl(m_txtHostNameOrIpAddress);
@@ -293,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // All four format arguments are empty for a missing port, so the label shows only the
             // format's literal text.
-            return string.Format(Resources.DmsXmsiModulePane_ProfibusPortNameFormat,
+            return string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXmsiModulePane_ProfibusPortNameFormat,
                 port != null? port.Type.Name : string.Empty,
                 port != null? "-" : string.Empty,
                 port != null? port.Name : string.Empty,

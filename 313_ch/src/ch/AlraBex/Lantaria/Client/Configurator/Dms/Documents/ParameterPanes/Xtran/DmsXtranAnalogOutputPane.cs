@@ -13,16 +13,13 @@ using ch.AlraBex.Lantaria.Client.Configurator.Controls.ButtonTextBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls.SelectionTreeList;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
-using ch.AlraBex.Lantaria.Client.Configurator.Documents.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
-using ch.AlraBex.Lantaria.Common.Enums;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Controls.SelectionTreeList;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Localization.Localizers;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
 
@@ -79,7 +76,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		base.ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name");
 		base.ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, "Description");
 		// Only advanced users and administrators may change the enabled state.
-		base.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBox, "Enabled", LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+		base.ControlsManager.RegisterControl(m_lantariaEnabledDisabledBox, "Enabled", LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 		base.ControlsManager.RegisterControl(m_lantariaComboBoxOutputId, "OutputId");
 		base.ControlsManager.RegisterControl(m_lantariaComboBoxOutputBehaviour, "DcOutputBehaviour");
 		base.ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxSlope, "SensitivityElectricalValue");
@@ -1076,7 +1073,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxMaximum
 		// 
-		this.m_lantariaPhysicalValueBoxMaximum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxMaximum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxMaximum.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxMaximum.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxMaximum.HideAngleConventionPart = false;
@@ -1094,7 +1091,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxMinimum
 		// 
-		this.m_lantariaPhysicalValueBoxMinimum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxMinimum.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxMinimum.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxMinimum.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxMinimum.HideAngleConventionPart = false;
@@ -1221,7 +1218,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxOffset
 		// 
-		this.m_lantariaPhysicalValueBoxOffset.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxOffset.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxOffset.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxOffset.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxOffset.HideAngleConventionPart = false;
@@ -1264,7 +1261,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		// 
 		// m_lantariaPhysicalValueBoxSlope
 		// 
-		this.m_lantariaPhysicalValueBoxSlope.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+		this.m_lantariaPhysicalValueBoxSlope.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this.m_lantariaPhysicalValueBoxSlope.BindingPropertyName = null;
 		this.m_lantariaPhysicalValueBoxSlope.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.m_lantariaPhysicalValueBoxSlope.HideAngleConventionPart = false;

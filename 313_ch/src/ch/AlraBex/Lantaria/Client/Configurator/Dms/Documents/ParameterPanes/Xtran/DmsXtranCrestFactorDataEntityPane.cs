@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Demodulation.Configuration;
 using ch.AlraBex.Lantaria.Winform;
 using System;
@@ -57,26 +56,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             base.ControlsManager.RegisterControl(this._txtName, "Name");
             base.ControlsManager.RegisterControl(this._edbState, "State", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced,
-                LantariaAccessRightsDefinitions.LantariaRole.Expert
+                LantariaAccessRightsDefinitions.LantariaRole.Service,
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             // The range checkbox and both range boxes share one role list, so editing the range is
             // locked and unlocked as one unit.
             base.ControlsManager.RegisterControl(this._ckbUseCustomFullDisplayRange, "UseCustomFullDisplayRange", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             base.ControlsManager.RegisterControl(this._pvxFullDisplayMin, "FullDisplayMin", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             base.ControlsManager.RegisterControl(this._pvxFullDisplayMax, "FullDisplayMax", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
             base.ControlsManager.RegisterControl(this._txtDescription, "Description", new LantariaAccessRightsDefinitions.LantariaRole[]
             {
-                LantariaAccessRightsDefinitions.LantariaRole.Experienced
+                LantariaAccessRightsDefinitions.LantariaRole.Service
             });
         }
 

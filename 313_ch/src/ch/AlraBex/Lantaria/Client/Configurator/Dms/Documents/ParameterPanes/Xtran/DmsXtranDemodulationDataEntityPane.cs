@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.Manager.DataEntityHandling;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Configuration.Nodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls;
@@ -141,19 +139,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The state box is the only control that also accepts the Factory role. The name box
             // is registered with no role list.
             ControlsManager.RegisterControl(_edbState, nameof(DemodulationExtractionScalarDataEntity.IsEnabled),
-                LantariaAccessRightsDefinitions.LantariaRole.Operator, LantariaAccessRightsDefinitions.LantariaRole.Factory);
-            ControlsManager.RegisterControl(_cbxRectifier, nameof(DemodulationExtractionScalarDataEntity.ExtractionHarmonicsRectifier), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtMainFrequency, nameof(DemodulationExtractionScalarDataEntity.Center), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, nameof(DemodulationExtractionScalarDataEntity.CenterUnit), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtSideBandsAt, nameof(DemodulationExtractionScalarDataEntity.SideBand), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, nameof(DemodulationExtractionScalarDataEntity.SideBandUnit), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtHarmonics, nameof(DemodulationExtractionScalarDataEntity.Harmonics), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtSideBands, nameof(DemodulationExtractionScalarDataEntity.SideBands), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_ckbUseCustomFullDisplayRange, nameof(DemodulationDataEntity.UseCustomFullDisplayRange), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_txtDescription, nameof(DemodulationExtractionScalarDataEntity.Description), LantariaAccessRightsDefinitions.LantariaRole.Operator);
+                LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.Installer);
+            ControlsManager.RegisterControl(_cbxRectifier, nameof(DemodulationExtractionScalarDataEntity.ExtractionHarmonicsRectifier), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtMainFrequency, nameof(DemodulationExtractionScalarDataEntity.Center), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, nameof(DemodulationExtractionScalarDataEntity.CenterUnit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtSideBandsAt, nameof(DemodulationExtractionScalarDataEntity.SideBand), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, nameof(DemodulationExtractionScalarDataEntity.SideBandUnit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtHarmonics, nameof(DemodulationExtractionScalarDataEntity.Harmonics), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtSideBands, nameof(DemodulationExtractionScalarDataEntity.SideBands), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_ckbUseCustomFullDisplayRange, nameof(DemodulationDataEntity.UseCustomFullDisplayRange), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtDescription, nameof(DemodulationExtractionScalarDataEntity.Description), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
-            ControlsManager.RegisterControl(_pvxFullDisplayMin, nameof(DemodulationDataEntity.FullDisplayMin), LantariaAccessRightsDefinitions.LantariaRole.Operator);
-            ControlsManager.RegisterControl(_pvxFullDisplayMax, nameof(DemodulationDataEntity.FullDisplayMax), LantariaAccessRightsDefinitions.LantariaRole.Operator);
+            ControlsManager.RegisterControl(_pvxFullDisplayMin, nameof(DemodulationDataEntity.FullDisplayMin), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_pvxFullDisplayMax, nameof(DemodulationDataEntity.FullDisplayMax), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         #endregion
@@ -322,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbBandStop
             // 
-            _pvbBandStop.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvbBandStop.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvbBandStop.BindingPropertyName = null;
             _pvbBandStop.Dock = DockStyle.Fill;
             _pvbBandStop.HideAngleConventionPart = false;
@@ -338,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbMainFrequency
             // 
-            _pvbMainFrequency.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvbMainFrequency.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvbMainFrequency.BindingPropertyName = null;
             _pvbMainFrequency.Dock = DockStyle.Fill;
             _pvbMainFrequency.HideAngleConventionPart = false;
@@ -354,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvxFullDisplayMin
             // 
-            _pvxFullDisplayMin.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvxFullDisplayMin.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvxFullDisplayMin.BindingPropertyName = null;
             _pvxFullDisplayMin.Dock = DockStyle.Fill;
             _pvxFullDisplayMin.Enabled = false;
@@ -525,7 +523,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvxFullDisplayMax
             // 
-            _pvxFullDisplayMax.AllowScientificNotationDisplay = ScientificNotationOption.Never;
+            _pvxFullDisplayMax.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             _pvxFullDisplayMax.BindingPropertyName = null;
             _pvxFullDisplayMax.Dock = DockStyle.Fill;
             _pvxFullDisplayMax.Enabled = false;
@@ -749,7 +747,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             _txtMainFrequency.Margin = new Padding(2, 3, 3, 1);
             _txtMainFrequency.Name = "_txtMainFrequency";
             _txtMainFrequency.NotAllowedKeys = null;
-            _txtMainFrequency.ScientificNotationDisplayOption = ScientificNotationOption.Automatic;
+            _txtMainFrequency.ScientificNotationDisplayOption = ScientificNotationOption.Default;
             _txtMainFrequency.Size = new Size(112, 20);
             _txtMainFrequency.TabIndex = 1;
             _txtMainFrequency.UseDefaultLookAndFeel = true;
@@ -836,7 +834,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             _txtSideBandsAt.Margin = new Padding(2, 3, 3, 1);
             _txtSideBandsAt.Name = "_txtSideBandsAt";
             _txtSideBandsAt.NotAllowedKeys = null;
-            _txtSideBandsAt.ScientificNotationDisplayOption = ScientificNotationOption.Automatic;
+            _txtSideBandsAt.ScientificNotationDisplayOption = ScientificNotationOption.Default;
             _txtSideBandsAt.Size = new Size(112, 20);
             _txtSideBandsAt.TabIndex = 1;
             _txtSideBandsAt.UseDefaultLookAndFeel = true;

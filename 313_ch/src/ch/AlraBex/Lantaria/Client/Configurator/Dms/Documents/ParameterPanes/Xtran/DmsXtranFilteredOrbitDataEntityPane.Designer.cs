@@ -16,8 +16,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private DevExpress.XtraEditors.LabelControl labelControl1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
         private DevExpress.XtraEditors.LabelControl labelControl3;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxXProcessingBlock;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxYProcessingBlock;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxXProcessingBlock;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxYProcessingBlock;
         private DevExpress.XtraTab.XtraTabControl m_tabctrlPaths;
         private DevExpress.XtraTab.XtraTabPage m_tabpageMainPath;
         private System.Windows.Forms.TableLayoutPanel m_tlpMainPathMainLayout;
@@ -26,29 +26,29 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private System.Windows.Forms.TableLayoutPanel m_tlpRight;
         private DevExpress.XtraEditors.LabelControl m_lblYVector;
         private DevExpress.XtraEditors.LabelControl m_lblState;
-        private Controls.ComboBox.LantariaEnabledDisabledBox m_cbxState;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox m_cbxState;
         private System.Windows.Forms.TableLayoutPanel m_tlpLeft;
-        protected Controls.ComboBox.LantariaComboBox m_cbxXVector;
+        protected global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox m_cbxXVector;
         private DevExpress.XtraEditors.LabelControl m_lblXVector;
-        private Controls.TextBox.LantariaTextBox m_txtName;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox m_txtName;
         private DevExpress.XtraEditors.LabelControl m_lblName;
-        protected Controls.ComboBox.LantariaComboBox m_cbxYVector;
+        protected global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox m_cbxYVector;
         private DevExpress.XtraEditors.LabelControl m_lblDescription;
-        private Controls.TextBox.LantariaMemoBox m_txtDescription;
+        private global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox m_txtDescription;
 
         public DmsXtranFilteredOrbitDataEntityPane()
         {
             InitializeComponent();
             m_lantariaTextBoxXProcessingBlock.BindingAdapter =
                 new Common.Binding.SimpleBindingAdapter<string,
-                    Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
+                    ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
                     x => x != null ? x.Name : string.Empty); // getter
             m_lantariaTextBoxYProcessingBlock.BindingAdapter =
                 new Common.Binding.SimpleBindingAdapter<string,
-                    Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
+                    ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranProcessingBlock>(
                     x => x != null ? x.Name : string.Empty); // getter
-            this.m_cbxXVector.Initialize<Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
-            this.m_cbxYVector.Initialize<Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
+            this.m_cbxXVector.Initialize<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
+            this.m_cbxYVector.Initialize<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(w => w.Name);
         }
 
         protected override void RegisterControls()
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_cbxState,
                 Configuration.Xnp.NotifyDataElementIdentifierDms.FilteredOrbitDataEntityStatusDmsNotifyDataElement,
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator,
-                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operator);
+                AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(
                 m_txtDescription,
                 Configuration.Xnp.NotifyDataElementIdentifierDms
@@ -91,21 +91,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         protected override void BindParameters()
         {
             var entity =
-                GetObject<Configuration.Dms.Xtran.DmsXtranFilteredOrbitDataEntity>();
+                GetObject<ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranFilteredOrbitDataEntity>();
             if (entity.DualShaftRelativeProcessingBlock != null)
             {
                 var xPb = entity.DualShaftRelativeProcessingBlock.XProcessingBlock;
                 if (xPb != null)
                 {
-                    m_cbxXVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(xPb
-                        .GetEntities<Configuration.Dms.IDmsVectorDataEntity>().Values);
+                    m_cbxXVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(xPb
+                        .GetEntities<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>().Values);
                 }
 
                 var yPb = entity.DualShaftRelativeProcessingBlock.YProcessingBlock;
                 if (yPb != null)
                 {
-                    m_cbxYVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(yPb
-                        .GetEntities<Configuration.Dms.IDmsVectorDataEntity>().Values);
+                    m_cbxYVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(yPb
+                        .GetEntities<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>().Values);
                 }
             }
 
@@ -114,12 +114,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void UnbindParameters()
         {
-            m_cbxXVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(
-                new Configuration.Dms.IDmsVectorDataEntity[]
+            m_cbxXVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(
+                new ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity[]
                 {
                 });
-            m_cbxYVector.SetItems<Configuration.Dms.IDmsVectorDataEntity>(
-                new Configuration.Dms.IDmsVectorDataEntity[]
+            m_cbxYVector.SetItems<ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity>(
+                new ch.AlraBex.Lantaria.Configuration.Dms.IDmsVectorDataEntity[]
                 {
                 });
 
@@ -149,23 +149,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_tlpRight = new System.Windows.Forms.TableLayoutPanel();
             m_lblYVector = new DevExpress.XtraEditors.LabelControl();
             m_lblState = new DevExpress.XtraEditors.LabelControl();
-            m_cbxState = new Controls.ComboBox.LantariaEnabledDisabledBox();
-            m_cbxYVector = new Controls.ComboBox.LantariaComboBox();
+            m_cbxState = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaEnabledDisabledBox();
+            m_cbxYVector = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox();
             m_tlpLeft = new System.Windows.Forms.TableLayoutPanel();
-            m_cbxXVector = new Controls.ComboBox.LantariaComboBox();
+            m_cbxXVector = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox.LantariaComboBox();
             m_lblXVector = new DevExpress.XtraEditors.LabelControl();
-            m_txtName = new Controls.TextBox.LantariaTextBox();
+            m_txtName = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
             m_lblName = new DevExpress.XtraEditors.LabelControl();
             m_tlpDescription = new System.Windows.Forms.TableLayoutPanel();
             m_lblDescription = new DevExpress.XtraEditors.LabelControl();
-            m_txtDescription = new Controls.TextBox.LantariaMemoBox();
+            m_txtDescription = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaMemoBox();
             groupControl1 = new DevExpress.XtraEditors.GroupControl();
             tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             labelControl1 = new DevExpress.XtraEditors.LabelControl();
-            m_lantariaTextBoxXProcessingBlock = new Controls.TextBox.LantariaTextBox();
+            m_lantariaTextBoxXProcessingBlock = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
             tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-            m_lantariaTextBoxYProcessingBlock = new Controls.TextBox.LantariaTextBox();
+            m_lantariaTextBoxYProcessingBlock = new global::ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox.LantariaTextBox();
             labelControl3 = new DevExpress.XtraEditors.LabelControl();
             m_tlpMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)m_tabctrlPaths).BeginInit();

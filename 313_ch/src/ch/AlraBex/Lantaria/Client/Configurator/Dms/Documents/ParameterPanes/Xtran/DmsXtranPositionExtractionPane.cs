@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using Nevron.UI.WinForm.Controls;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 
@@ -43,11 +43,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // extraction title and every other parent gets the position extraction title.
             if (obj.ExtractionParent is DmsXtranShaftRelativeProcessingBlock)
             {
-                m_grpExtraction.Text = Resources.DmsXtranShaftRelativeProcessingBlock_GapExtracion;
+                m_grpExtraction.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranShaftRelativeProcessingBlock_GapExtracion;
             }
             else
             {
-                m_grpExtraction.Text = Resources.DmsXtranShaftRelativeProcessingBlock_PositionExtraction;
+                m_grpExtraction.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranShaftRelativeProcessingBlock_PositionExtraction;
             }
 
             // The gap box takes the physical quantity of the block's current gap type before the
@@ -87,24 +87,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Type controlType = typeof(DmsXtranPositionExtraction);
 
             ControlsManager.RegisterControl(m_txtName, DmsConstants.EntityNamePropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_edbState,
                 DmsConstants.DmsXtranPositionExtractionStatePropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay,
-                LantariaRole.Installer, LantariaRole.Supervisor);
+                controlType, BindingType.ReadWrite,
+                LantariaRole.Installer, LantariaRole.SystemOperator);
 
             ControlsManager.RegisterControl(m_pvbGap,
                 DmsConstants.DmsXtranPositionExtractionGapPropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxGapType,
                 DmsConstants.DmsXtranPositionExtractionGapTypePropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_lantariaCheckBoxSignalInverted,
                 DmsConstants.DmsXtranPositionExtractionSignalInvertedPropertyName,
-                controlType, BindingType.PropertyToPropertyTwoWay, LantariaRole.Installer);
+                controlType, BindingType.ReadWrite, LantariaRole.Installer);
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
@@ -53,25 +53,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(
                 m_txtName,
                 "Name",
-                LantariaRole.LifeCycleConfiguration);
+                LantariaRole.Configurator);
 
             ControlsManager.RegisterControl(
                 m_txtDescription,
                 "Description",
-                LantariaRole.LifeCycleConfiguration);
+                LantariaRole.Configurator);
 
             // State is the only setting the third-party configuration role may edit. The other
             // controls need the lifecycle configuration role.
             ControlsManager.RegisterControl(
                 m_edbState,
                 "Enabled",
-                LantariaRole.LifeCycleConfiguration,
-                LantariaRole.ThirdPartyConfiguration);
+                LantariaRole.Configurator,
+                LantariaRole.Configurator);
 
             ControlsManager.RegisterControl(
                 m_cbxInputChannel,
                 "InputChannel",
-                LantariaRole.LifeCycleConfiguration);
+                LantariaRole.Configurator);
         }
 
         /// <summary>

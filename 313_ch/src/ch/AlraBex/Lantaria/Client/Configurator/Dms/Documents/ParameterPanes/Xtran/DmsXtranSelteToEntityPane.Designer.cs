@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.General;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.CheckBox;
@@ -8,7 +7,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Dms.Server;
 using ch.AlraBex.Lantaria.Winform.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
@@ -689,7 +687,7 @@ partial class DmsXtranSelteToEntityPane : ParameterBasePane
         // 
         // labelControl6
         // 
-        labelControl6.Appearance.Image = Resources.img_help;
+        labelControl6.Appearance.Image = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.img_help;
         labelControl6.Dock = System.Windows.Forms.DockStyle.Top;
         labelControl6.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.LeftTop;
         labelControl6.Location = new System.Drawing.Point(259, 65);

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.Commands;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
@@ -53,8 +52,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The state combo box is registered with the SystemIntegrator and Administrator roles,
             // so only those roles may change the on/off state.
             ControlsManager.RegisterControl(m_cbxState, "State",
-                                            LantariaAccessRightsDefinitions.LantariaRole.SystemIntegrator,
-                                            LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+                                            LantariaAccessRightsDefinitions.LantariaRole.Installer,
+                                            LantariaAccessRightsDefinitions.LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtPhysicalQuantity, "PhysicalQuantity");
             ControlsManager.RegisterBindingConsumer(m_physicalQuantityListener, "PhysicalQuantity");
             ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, "UseCustomFullDisplayRange");

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
@@ -166,18 +166,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             var type = typeof(DmsXtranTachoInputChannel);
 
-            ControlsManager.RegisterControl(m_txtName, "FriendlyName", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_txtDescription, "Description", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
+            ControlsManager.RegisterControl(m_txtName, "FriendlyName", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, "Description", type, BindingType.ReadWrite, LantariaRole.Service);
             // State is the only field here that PlantEngineer may edit as well as FieldTechnician.
-            ControlsManager.RegisterControl(m_edbState, "State", type, BindingType.ReadWrite, LantariaRole.FieldTechnician, LantariaRole.PlantEngineer);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, "SensorOrientationEvRange", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_ntxtNumberOfTeeth, "NumberOfTeeth", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, "AuxiliaryInputSensorPowerSupply", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_edbDebounceFilterState, "IsSoftwareFilterEnabled", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_pvbShaftCircumference, "SystemSoftwareFilterShaftCircumference", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_pvbShaftProjectionOrNotchLength, "SystemSoftwareFilterShaftLength", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
-            ControlsManager.RegisterControl(_pvbFastestMeasurableSpeed, "SystemSoftwareFilterFastestMeasurableSpeed", type, BindingType.ReadWrite, LantariaRole.FieldTechnician);
+            ControlsManager.RegisterControl(m_edbState, "State", type, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, "SensorOrientationEvRange", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtNumberOfTeeth, "NumberOfTeeth", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, "AuxiliaryInputSensorPowerSupply", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_edbDebounceFilterState, "IsSoftwareFilterEnabled", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_pvbShaftCircumference, "SystemSoftwareFilterShaftCircumference", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_pvbShaftProjectionOrNotchLength, "SystemSoftwareFilterShaftLength", type, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(_pvbFastestMeasurableSpeed, "SystemSoftwareFilterFastestMeasurableSpeed", type, BindingType.ReadWrite, LantariaRole.Service);
 
             // The sensor check control registers its own fields against the same channel type.
             m_sensorOkCheckSetup.RegisterControls(ControlsManager, type);
@@ -755,7 +755,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbShaftCircumference
             // 
-            this._pvbShaftCircumference.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._pvbShaftCircumference.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._pvbShaftCircumference.HideAngleConventionPart = false;
             this._pvbShaftCircumference.Name = "_pvbShaftCircumference";
             this._pvbShaftCircumference.PhysicalQuantity = null;
@@ -767,7 +767,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbShaftProjectionOrNotchLength
             // 
-            this._pvbShaftProjectionOrNotchLength.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._pvbShaftProjectionOrNotchLength.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._pvbShaftProjectionOrNotchLength.HideAngleConventionPart = false;
             this._pvbShaftProjectionOrNotchLength.Name = "_pvbShaftProjectionOrNotchLength";
             this._pvbShaftProjectionOrNotchLength.PhysicalQuantity = null;
@@ -779,7 +779,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // _pvbFastestMeasurableSpeed
             // 
-            this._pvbFastestMeasurableSpeed.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            this._pvbFastestMeasurableSpeed.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this._pvbFastestMeasurableSpeed.HideAngleConventionPart = false;
             this._pvbFastestMeasurableSpeed.Name = "_pvbFastestMeasurableSpeed";
             this._pvbFastestMeasurableSpeed.PhysicalQuantity = null;

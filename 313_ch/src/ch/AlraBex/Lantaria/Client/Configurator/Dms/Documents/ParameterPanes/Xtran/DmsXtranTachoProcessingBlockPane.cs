@@ -4,12 +4,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 using ch.AlraBex.Lantaria.Controls;
-using ch.AlraBex.Lantaria.Dms.Driver.Interface;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran
 {
@@ -45,13 +44,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, ConfPaths.NAME, LantariaRole.SERVICE);
-            ControlsManager.RegisterControl(m_txtDescription, ConfPaths.DESCRIPTION, LantariaRole.SERVICE);
+            ControlsManager.RegisterControl(m_txtName, ConfPaths.NAME, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, ConfPaths.DESCRIPTION, LantariaRole.Service);
             // State can be edited by either role. The other fields need SERVICE only.
-            ControlsManager.RegisterControl(m_edbState, ConfPaths.STATE, LantariaRole.SERVICE, LantariaRole.OEM_ADMINISTRATION);
-            ControlsManager.RegisterControl(m_cbxTachoInputChannel, ConfPaths.INPUT_CHANNEL, LantariaRole.SERVICE);
-            ControlsManager.RegisterControl(m_ntxtGearBoxDivider, ConfPaths.GEARBOX_DIVIDER, LantariaRole.SERVICE);
-            ControlsManager.RegisterControl(m_ntxtGearBoxMultiplier, ConfPaths.GEARBOX_MULTIPLIER, LantariaRole.SERVICE);
+            ControlsManager.RegisterControl(m_edbState, ConfPaths.STATE, LantariaRole.Service, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxTachoInputChannel, ConfPaths.INPUT_CHANNEL, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtGearBoxDivider, ConfPaths.GEARBOX_DIVIDER, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtGearBoxMultiplier, ConfPaths.GEARBOX_MULTIPLIER, LantariaRole.Service);
 
             // Each change to the divider or multiplier refreshes the ratio and pulses display.
             ControlsManager.RegisterBindingConsumer(

@@ -7,19 +7,11 @@ using Nevron.UI.WinForm.Controls;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterSubPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls;
 using ch.AlraBex.Lantaria.Collections;
-using ch.AlraBex.Lantaria.Configuration.ChannelTypes;
-using ch.AlraBex.Lantaria.Configuration.Dms.ControlCurveLimitChecks;
-using ch.AlraBex.Lantaria.Configuration.Dms.ControlCurveSummaries;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Errors;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Outputs;
-using ch.AlraBex.Lantaria.Configuration.Dms.Xtran.ParameterSubSections;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.VisualizationHint;
 using ch.AlraBex.Lantaria.Winform.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using LantariaRole = ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole;
@@ -113,27 +105,27 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // State is editable by the Maintenance role as well as Expert. All other fields are
             // Expert only.
             ControlsManager.RegisterControl(m_txtName, $"{nameof(DmsXtranExtraction.Name)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Expert);
+              BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_edbState, $"{nameof(DmsXtranExtraction.Enabled)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Expert, LantariaRole.Maintenance);
+              BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxExtractionType, $"{nameof(DmsXtranTimeDomainExtractionBase.ExtractionType)}", domainExtractionType,
-              BindingType.Reverse, LantariaRole.Expert);
+              BindingType.ReadWrite, LantariaRole.Service);
             // The rectifier uses the default binding type because it is bound explicitly in
             // BindParameters and rebound whenever the extraction type changes.
             ControlsManager.RegisterControl(m_cbxRectifier, $"{nameof(DmsXtranTimeDomainExtractionBase.Rectifier)}",
-              domainExtractionType, default(BindingType), LantariaRole.Expert);
+              domainExtractionType, default(BindingType), LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbDecayTime, $"{nameof(DmsXtranTimeDomainExtractionBase.DecayTime)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbResponseTime, $"{nameof(DmsXtranTimeDomainExtractionBase.ResponseTime)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_txtRotationCount, $"{nameof(DmsXtranRotationLock.RotationCount)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_pvbTriggerPhaseAngle, $"{nameof(DmsXtranRotationLock.TriggerPhaseAngle)}",
-              domainExtractionType, BindingType.Reverse, LantariaRole.Expert);
+              domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             // The physical quantity uses the default binding type because
             // OnPhysicalQuantityValueChanged writes the count and quantity itself.
             ControlsManager.RegisterControl(m_cmbPhysicalQuantity, $"{nameof(DmsXtranIntegratedTimeDomainExtraction.IntegratedPhysicalQuantity)}",
-              domainExtractionType, default(BindingType), LantariaRole.Expert);
+              domainExtractionType, default(BindingType), LantariaRole.Service);
         }
 
         private void PopulateCbxExtractionType()
@@ -233,14 +225,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                             SystemRectifierProvider.TimeDomain.TrueAverage.Average.CompatibleRectifiers.Contains(rectifier))
                         {
                             showResponseTime = true;
-                            parameterLabel = Resources.Label_TimeDomainExtractionResponseTime;
+                            parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionResponseTime;
                         }
 
                         else if (SystemRectifierProvider.TimeDomain.TruePeak.Peak.CompatibleRectifiers.Contains(rectifier) ||
                         SystemRectifierProvider.TimeDomain.TruePeakPeak.PeakPeak.CompatibleRectifiers.Contains(rectifier))
                         {
                             showDecayTime = true;
-                            parameterLabel = Resources.Label_TimeDomainExtractionDecayTime;
+                            parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionDecayTime;
                         }
                         else
                         {
@@ -252,14 +244,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                     case (DmsXtranTimeDomainExtractionType.OnePerRotationHighPass):
                     case (DmsXtranTimeDomainExtractionType.OnePerRotationNoGaps):
                         showRotationCount = true;
-                        parameterLabel = Resources.Label_TimeDomainExtractionRotationCount;
+                        parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionRotationCount;
                         break;
                     // Last-value types also show the trigger phase angle next to the rotation
                     // count.
                     case (DmsXtranTimeDomainExtractionType.UnFilteredLastValue):
                     case (DmsXtranTimeDomainExtractionType.FilteredLastValue):
                         showRotationCount = true;
-                        parameterLabel = Resources.Label_TimeDomainExtractionRotationCount;
+                        parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionRotationCount;
 
                         showTriggerAngle = true;
                         break;

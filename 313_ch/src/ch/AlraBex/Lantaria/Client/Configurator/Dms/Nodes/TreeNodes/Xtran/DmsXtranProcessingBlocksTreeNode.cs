@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// This tree node groups the processing blocks of a Xtran module. It holds one child tree node
     /// per block and offers New and Paste actions for each block kind.
     /// </summary>
-    internal class DmsXtranProcessingBlocksTreeNode : HierarchicalTreeNode<DmsXtranModuleGraphNode, DmsXtranModule, DmsXtranGraphNode>
+    internal class DmsXtranProcessingBlocksTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, DmsXtranModuleTreeNode>
     {
         # region Fields
 
@@ -27,14 +27,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// appends to it and RemoveChildNode takes from it, so its order is the order in which
         /// nodes were added.
         /// </summary>
-        private readonly List<DmsXtranBaseProcessingBlockTreeNode> m_processingBlockNodes;
-        private readonly DmsXtranModuleGraphNode m_graphNode;
+        private readonly List<IDmsXtranProcessingBlockNode> m_processingBlockNodes;
+        private readonly XtranModuleGraphNode m_graphNode;
 
         # endregion
 
         # region C'tors
 
-        public DmsXtranProcessingBlocksTreeNode(DmsXtranModuleGraphNode graphNode,
+        public DmsXtranProcessingBlocksTreeNode(XtranModuleGraphNode graphNode,
                                                 IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
             // The list is sized from the count of user blocks read before the loop. The loop then
             // adds exactly one node per block through the Create helpers.
-            m_processingBlockNodes = new List<DmsXtranBaseProcessingBlockTreeNode>(
+            m_processingBlockNodes = new List<IDmsXtranProcessingBlockNode>(
                                         graphNode.ConfigurationObject.UserProcessingBlocks.Count());
 
             // Each block becomes a tree node through the helper for its concrete type. The type
@@ -169,11 +169,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             // Parent and the child list stay unchanged. Each branch detaches the node from the
             // list and clears its parent before raising the removal notification, so listeners
             // already see the node detached.
-            if (node is DmsXtranAabProcessingBlockTreeNode)
+            if (node is TreeNode_DmsXtranAabProcessingBlock)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranAabProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((TreeNode_DmsXtranAabProcessingBlock)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranAabProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((TreeNode_DmsXtranAabProcessingBlock)node);
             }
             else if (node is DmsXtranShaftRelativeProcessingBlockTreeNode)
             {
@@ -187,23 +187,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
                 node.Parent = null;
                 this.NotifyChildRemoved((DmsXtranTachoProcessingBlockTreeNode)node);
             }
-            else if (node is DmsXtranPositionProcessingBlockTreeNode)
+            else if (node is LRNTEKVCSB)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranPositionProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((LRNTEKVCSB)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranPositionProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((LRNTEKVCSB)node);
             }
-            else if (node is DmsXtranNbProcessingBlockTreeNode)
+            else if (node is LRNTEKVCSA)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranNbProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((LRNTEKVCSA)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranNbProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((LRNTEKVCSA)node);
             }
-            else if (node is DmsXtranBbpProcessingBlockTreeNode)
+            else if (node is DmsXtranBbpProcessingBlockNode)
             {
-                this.m_processingBlockNodes.Remove(((DmsXtranBbpProcessingBlockTreeNode)node));
+                this.m_processingBlockNodes.Remove(((DmsXtranBbpProcessingBlockNode)node));
                 node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranBbpProcessingBlockTreeNode)node);
+                this.NotifyChildRemoved((DmsXtranBbpProcessingBlockNode)node);
             }
             else if (node is DmsXtranDualShaftRelativeProcessingBlockTreeNode)
             {
@@ -329,12 +329,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// for the block through ConfiguratorGraphFactory, wraps it in a tree node, adds it to the
         /// child list, sets its parent and raises the added notification, in that order.
         /// </summary>
-        private DmsXtranAabProcessingBlockTreeNode CreateAabProcessingBlockTreeNode(
+        private TreeNode_DmsXtranAabProcessingBlock CreateAabProcessingBlockTreeNode(
             DmsXtranAabProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranAabProcessingBlockTreeNode procblockNode =
-                new DmsXtranAabProcessingBlockTreeNode(
+            TreeNode_DmsXtranAabProcessingBlock procblockNode =
+                new TreeNode_DmsXtranAabProcessingBlock(
                     ConfiguratorGraphFactory.GetNode<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranAabProcessingBlockGraphNode(e)), factory);
@@ -390,7 +390,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
                 // The as cast yields null if the created configuration node is not a
                 // DmsXtranStaticDataEntity, and that null is what gets added.
-                extractingNode.DataEntities.Add(DmsXtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
+                extractingNode.DataEntities.Add(XtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
             }
 
             return this.CreateRsProcessingBlockTreeNode(creatednode, factory);
@@ -402,9 +402,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             DmsXtranShaftRelativeProcessingBlockTreeNode procblockNode =
                 new DmsXtranShaftRelativeProcessingBlockTreeNode(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranShaftRelativeProcessingBlock, DmsXtranShaftRelativeProcessingBlockGraphNode>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranShaftRelativeProcessingBlock, ShaftRelativeProcessingBlockGraphNode>(
                         processingBlock,
-                        e => new DmsXtranShaftRelativeProcessingBlockGraphNode(e)), factory);
+                        e => new ShaftRelativeProcessingBlockGraphNode(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;
@@ -448,12 +448,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreateNbProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private DmsXtranNbProcessingBlockTreeNode CreateNbProcessingBlockTreeNode(
+        private LRNTEKVCSA CreateNbProcessingBlockTreeNode(
             DmsXtranNbProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranNbProcessingBlockTreeNode procblockNode =
-                new DmsXtranNbProcessingBlockTreeNode(
+            LRNTEKVCSA procblockNode =
+                new LRNTEKVCSA(
                     ConfiguratorGraphFactory.GetNode<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranNbProcessingBlockGraphNode(e)), factory);
@@ -500,12 +500,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreateBbpProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private DmsXtranBbpProcessingBlockTreeNode CreateBbpProcessingBlockTreeNode(
+        private DmsXtranBbpProcessingBlockNode CreateBbpProcessingBlockTreeNode(
             DmsXtranBbpProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranBbpProcessingBlockTreeNode procblockNode =
-                new DmsXtranBbpProcessingBlockTreeNode(
+            DmsXtranBbpProcessingBlockNode procblockNode =
+                new DmsXtranBbpProcessingBlockNode(
                     ConfiguratorGraphFactory.GetNode<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranBbpProcessingBlockGraphNode(e)), factory);
@@ -628,12 +628,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreatePositionProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private DmsXtranPositionProcessingBlockTreeNode CreatePositionProcessingBlockTreeNode(
+        private LRNTEKVCSB CreatePositionProcessingBlockTreeNode(
             DmsXtranPositionProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            DmsXtranPositionProcessingBlockTreeNode procblockNode =
-                new DmsXtranPositionProcessingBlockTreeNode(
+            LRNTEKVCSB procblockNode =
+                new LRNTEKVCSB(
                     ConfiguratorGraphFactory.GetNode<DmsXtranPositionProcessingBlock, DmsXtranPositionProcessingBlockGraphNode>(
                         processingBlock,
                         e => new DmsXtranPositionProcessingBlockGraphNode(e)), factory);
@@ -688,9 +688,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
            IConfiguratorTreeFactory factory)
         {
             DmsXtranDualShaftRelativeProcessingBlockTreeNode procblockNode = new DmsXtranDualShaftRelativeProcessingBlockTreeNode(
-                ConfiguratorGraphFactory.GetNode<DmsXtranDualShaftRelativeProcessingBlock, DmsXtranDualShaftRelativeProcessingBlockGraphNode>(
+                ConfiguratorGraphFactory.GetNode<DmsXtranDualShaftRelativeProcessingBlock, DualShaftRelativeProcessingBlockGraphNode>(
                     processingBlock,
-                    e => new DmsXtranDualShaftRelativeProcessingBlockGraphNode(e)), factory);
+                    e => new DualShaftRelativeProcessingBlockGraphNode(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Hierarchy.GraphNodes.Xtran;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
@@ -17,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// node here that offers vector, phasor and frequency-line children besides scalar ones.
     /// </summary>
     internal class XtranFrequencyDomainExtractionTreeNode :
-        XtranExtractionTreeNode<FrequencyDomainExtractionGraphNode, DmsXtranFrequencyDomainExtraction>
+        DmsXtranExtractionTreeNode<FrequencyDomainExtractionGraphNode, DmsXtranFrequencyDomainExtraction>
     {
         public override int SortIndex
         {

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Hierarchy.GraphNodes.Xtran;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
@@ -17,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// children.
     /// </summary>
     internal class XtranIntegratedTimeDomainExtractionTreeNode :
-        XtranExtractionTreeNode<TimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
+        DmsXtranExtractionTreeNode<XtranIntegratedTimeDomainExtractionGraphNode, DmsXtranIntegratedTimeDomainExtraction>
     {
         public override int SortIndex
         {
@@ -25,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             get { return base.SortIndex + 3; }
         }
 
-        public XtranIntegratedTimeDomainExtractionTreeNode(TimeDomainExtractionGraphNode graphNode,
+        public XtranIntegratedTimeDomainExtractionTreeNode(XtranIntegratedTimeDomainExtractionGraphNode graphNode,
                                                            IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {

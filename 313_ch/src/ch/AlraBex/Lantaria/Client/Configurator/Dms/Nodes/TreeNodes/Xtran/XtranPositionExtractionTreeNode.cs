@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.Xtran;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Hierarchy.GraphNodes.Xtran;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
@@ -17,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
     /// as children.
     /// </summary>
     internal class XtranPositionExtractionTreeNode :
-        XtranExtractionTreeNode<PositionExtractionGraphNode, DmsXtranPositionExtraction>
+        DmsXtranExtractionTreeNode<XtranPositionExtractionGraphNode, DmsXtranPositionExtraction>
     {
         /// <summary>
         /// Always true, unlike the other extraction nodes shown.
@@ -33,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             get { return base.SortIndex + 4; }
         }
 
-        public XtranPositionExtractionTreeNode(PositionExtractionGraphNode graphNode,
+        public XtranPositionExtractionTreeNode(XtranPositionExtractionGraphNode graphNode,
                                                IConfiguratorTreeFactory factory)
             : base(graphNode, ConfigurationView.Hardware, factory)
         {

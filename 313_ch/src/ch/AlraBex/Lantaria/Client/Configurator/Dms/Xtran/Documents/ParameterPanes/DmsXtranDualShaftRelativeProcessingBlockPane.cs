@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.Common.Events;
-using ch.AlraBex.Lantaria.Client.Configurator.Controls.Infrastructure;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Common.Infrastructure;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Controls;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
@@ -76,11 +73,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Documents.ParameterP
 
       protected override void RegisterControls()
       {
-         ControlsManager.RegisterControl(m_txtName, "Name", LantariaRole.Device);
-         ControlsManager.RegisterControl(m_txtDescription, "Description", LantariaRole.Device);
-         // State is registered with both LantariaRole.Device and LantariaRole.Undefined, while Name and
-         // Description get only LantariaRole.Device.
-         ControlsManager.RegisterControl(m_edbState, "State", LantariaRole.Device, LantariaRole.Undefined);
+         ControlsManager.RegisterControl(m_txtName, "Name", LantariaRole.Installer);
+         ControlsManager.RegisterControl(m_txtDescription, "Description", LantariaRole.Installer);
+         // State is registered with both LantariaRole.Installer and LantariaRole.Any, while Name and
+         // Description get only LantariaRole.Installer.
+         ControlsManager.RegisterControl(m_edbState, "State", LantariaRole.Installer, LantariaRole.Any);
 
          m_spXChannelSetup.RegisterControls(ControlsManager);
          m_spYChannelSetup.RegisterControls(ControlsManager);
