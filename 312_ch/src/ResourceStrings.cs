@@ -20,7 +20,7 @@ internal sealed class ResourceStrings {
 		}
 
 		private Table() {
-			Stream stream = StreamDecoder.Decode(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(679936)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder(679936)));
 			long length = stream.Length;
 			BinaryReader binaryReader = new BinaryReader(stream);
 			entries = new Dictionary<int, string>();

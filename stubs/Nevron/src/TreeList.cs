@@ -819,7 +819,9 @@ namespace Nevron.UI
 		Etched,
 		BevelLowered,
 		Single,
-		Lowered
+		Lowered,
+		Inset,
+		Solid
 	}
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
 
 using ch.AlraBex.Lantaria.Forms;
@@ -12,6 +13,8 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator
 {
+  using Resources = CsvGateway.Properties.Resources;
+
   /// <summary>
   /// Tree action that writes a CSV data template file for the gateway, using the gateway's own
   /// encoding and separator.
@@ -82,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 
     #region Fields
 
-    private static readonly Logger _logger = LoggerProvider.GetLogger(Obfuscation.GetString(24422));
+    private static readonly Logger _logger = LoggerProvider.GetLogger(ResourceStrings.Get(24422));
 
     #endregion
   }

@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
                 new TreeNodeActions.NewChildTreeNodeAction(CsvGatewayConfigurationNodeTypeProvider.CsvGatewayProcessingBlock,
                                   new Guid("9F4D98FB-C868-4C56-B295-6AC84D467A70"), // CreateNodeFromNewProcessingBlockHandler
                     CreateNodeFromNewProcessingBlock, CreateNodeFromPastProcessingBlock),
-                new AddNotTreeNodeRelatedObjectAction(
+                new CsvGatewayImportProcessingBlockTreeNodeAction(
                     new Guid("D92733E6-87D1-4688-80C2-C81652BAE141"), false, (processingBlock, factory) =>
                     {
                         // This adds the block to the gateway data and also creates its node. A
@@ -64,8 +64,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
                         Helper.HasChanges = true;
                     },
                     Object),
-                new PasteTreeNodesAction(new Guid("68FC881D-2921-793D-7EDF-A3254764910B"), false, Object),
-                new DeleteCsvHierachicalTreeAction(new Guid("03BFCC0C-2521-493D-7EDF-A3214764880F"), Object)
+                new Standard.Services.ExportProcessingBlockTreeNodeActionWrapper(new Guid("68FC881D-2921-793D-7EDF-A3254764910B"), false, Object),
+                new CsvGatewayExportDataTemplateTreeNodeAction(new Guid("03BFCC0C-2521-493D-7EDF-A3214764880F"), Object)
             }.ToArray();
 
         protected override Type[] GetPaneTypes() => new[]
@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
                     CreateNodeFromNewVectorDataEntity,
                     CreateNodeFromPastVectorDataEntity),
 
-                new AddNotTreeNodeRelatedObjectAction(
+                new CsvGatewayImportProcessingBlockTreeNodeAction(
                     new Guid("D92733E6-87D1-4688-80C2-C81652BAE1A2"), false, Object,
                     (dataEntity, factory) =>
                     {
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway
                         Helper.HasChanges = true;
                     }),
 
-                new PasteTreeNodesAction(new Guid("D92733E6-87D1-4688-80C2-C81652BAE163"), false, Object),
+                new Standard.Services.ExportProcessingBlockTreeNodeActionWrapper(new Guid("D92733E6-87D1-4688-80C2-C81652BAE163"), false, Object),
         }.ToArray();
 
         private CsvGatewayScalarDataEntityTreeNode CreateScalarDataEntityTreeNode(CsvGatewayScalarDataEntity dataEntity, IConfiguratorTreeFactory factory)

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Properties
       get
       {
         if ((resourceMan == null))
-          resourceMan = new global::System.Resources.ResourceManager(Obfuscation.GetString(24112), typeof(Resources).Assembly);
+          resourceMan = new global::System.Resources.ResourceManager(ResourceStrings.Get(24112), typeof(Resources).Assembly);
 
         return resourceMan;
       }
@@ -44,65 +44,65 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Properties
 
     internal static string CsvDataTemplateFileExportConfirmation_Msg
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22551), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22551), resourceCulture); }
     }
 
     internal static string CsvDataTemplateFileName
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22616), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22616), resourceCulture); }
     }
 
     internal static string CsvGatewayExportDataTemplateFile
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22658), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22658), resourceCulture); }
     }
 
     internal static string CsvGatewayExportDataTemplateFile_Title
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22778), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22778), resourceCulture); }
     }
 
     internal static string CsvGatewayInputDirectoryHelp
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22326), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22326), resourceCulture); }
     }
 
     internal static string CsvGatewayRemoveInvalidCsvHelp
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22293), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22293), resourceCulture); }
     }
 
     internal static string CsvSeparator_Comma
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22378), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22378), resourceCulture); }
     }
 
     internal static string CsvSeparator_Semicolon
     {
-      get { return ResourceManager.GetString(Obfuscation.GetString(22343), resourceCulture); }
+      get { return ResourceManager.GetString(ResourceStrings.Get(22343), resourceCulture); }
     }
 
     internal static string CsvSeparator_Tab {
       get {
-        return ResourceManager.GetString(Obfuscation.GetString(22364), resourceCulture);
+        return ResourceManager.GetString(ResourceStrings.Get(22364), resourceCulture);
       }
     }
 
     internal static string Error_Exporting_Msg {
       get {
-        return ResourceManager.GetString(Obfuscation.GetString(22447), resourceCulture);
+        return ResourceManager.GetString(ResourceStrings.Get(22447), resourceCulture);
       }
     }
 
     internal static string Error_Exporting_Title {
       get {
-        return ResourceManager.GetString(Obfuscation.GetString(22459), resourceCulture);
+        return ResourceManager.GetString(ResourceStrings.Get(22459), resourceCulture);
       }
     }
 
     internal static string Msg_None {
       get {
-        return ResourceManager.GetString(Obfuscation.GetString(22417), resourceCulture);
+        return ResourceManager.GetString(ResourceStrings.Get(22417), resourceCulture);
       }
     }
 

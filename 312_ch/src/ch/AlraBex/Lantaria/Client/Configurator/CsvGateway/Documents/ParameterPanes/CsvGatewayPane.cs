@@ -72,25 +72,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
 
             // Every control is bound one way; only the state box adds the supervision role, and it
             // registers against the base Gateway type rather than the CSV gateway type.
-            ControlsManager.RegisterControl(_textBoxName, LantariaAccessRightsDefinitions.LantariaGatewayConfigurationProposals.Name, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_textBoxName, nameof(Gateway.Name), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_enabledDisabledBoxState, LantariaAccessRightsDefinitions.LantariaGatewayConfigurationProposals.State, gatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Supervision);
+            ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(Gateway.IsDisabled), gatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(_folderLookupFile, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.InputDirectory, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_folderLookupFile, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.InputDirectory), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_checkEditRemoveInputCsv, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.RemoveInputCsv, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_checkEditRemoveInputCsv, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.RemoveSourceFile), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_checkEditRemoveInvalidCsv, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.RemoveInvalidCsv, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_checkEditRemoveInvalidCsv, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.RemoveInvalidFile), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_textBoxTimestampColumn, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.TimestampColumn, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_textBoxTimestampColumn, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.TimestampColumn), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_textBoxTimestampPattern, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.TimestampPattern, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_textBoxTimestampPattern, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.TimestampPattern), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_comboCsvSeparator, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.CsvSeparator, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_comboCsvSeparator, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.CsvSeparator), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_comboBoxTimeZone, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.TimezoneId, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_comboBoxTimeZone, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.TimeZone), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 
-            ControlsManager.RegisterControl(_comboBoxEncoding, LantariaAccessRightsDefinitions.LantariaCsvGatewayConfigurationProposals.CsvEncoding, csvGatewayType, BindingType.OneWay, LantariaAccessRightsDefinitions.LantariaRole.Configuration);
+            ControlsManager.RegisterControl(_comboBoxEncoding, nameof(Lantaria.CsvGateway.Configuration.CsvGateway.Encoding), csvGatewayType, BindingType.ReadOnly, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
         }
 
         private void PopulateTimeZoneComboBox()
@@ -101,18 +101,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
 
             // Items carry the TimeZoneInfo in Tag, so the list order here is the order shown; the
             // combo box is not sorted, which keeps UTC and site first.
-            _comboBoxTimeZone.ListBoxItems.Add(new NListBoxItem {Text = TimestampTimeZone.Utc.ToLocalizedString(), Tag = TimeZoneInfo.Utc});
+            _comboBoxTimeZone.ListBoxItems.Add(new NListBoxItem {Text = TimestampTimeZone.UtcTime.ToLocalizedString(), Tag = TimeZoneInfo.Utc});
 
             // The opening parenthesis is concatenated here, so the closing one, if any, comes from
             // the offset text.
-            var localTimeZoneText = TimestampTimeZone.Site.ToLocalizedString() + " (" + TimestampDisplayFormatter.GetUtcOffsetText(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(TimestampTimeZone.Site), true);
+            var localTimeZoneText = TimestampTimeZone.SiteTime.ToLocalizedString() + " (" + TimestampDisplayFormatter.GetUtcOffsetText(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(TimestampTimeZone.SiteTime), true);
             _comboBoxTimeZone.ListBoxItems.Add(new NListBoxItem {Text = localTimeZoneText, Tag = TimeZoneInfo.Local});
 
             // Each available site time zone is listed under the Lantaria label, so the same zone can
             // appear twice, once here and once among the system zones below.
             foreach (TimeZoneInfo timeZoneInfo in TimestampTimeZoneReferenceManager.Instance.AvailableSiteTimeZoneInfos)
             {
-                var timeZoneText = TimestampTimeZone.Lantaria.ToLocalizedString() + " (" + TimestampDisplayFormatter.GetUtcOffsetText(timeZoneInfo, true);
+                var timeZoneText = TimestampTimeZone.SiteTime.ToLocalizedString() + " (" + TimestampDisplayFormatter.GetUtcOffsetText(timeZoneInfo, true);
                 _comboBoxTimeZone.ListBoxItems.Add(new NListBoxItem { Text = timeZoneText, Tag = timeZoneInfo });
             }
 

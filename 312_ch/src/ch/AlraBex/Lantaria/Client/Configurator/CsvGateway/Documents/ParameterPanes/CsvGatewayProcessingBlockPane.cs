@@ -100,17 +100,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
             Type csvGatewayProcessingBlock = typeof(CsvGatewayProcessingBlock);
 
             ControlsManager.RegisterControl(_textBoxName, nameof(CsvGatewayProcessingBlock.Name),
-                csvGatewayProcessingBlock, BindingType.ParameterBinding,
-                new[] { LantariaRole.UserIndependent });
+                csvGatewayProcessingBlock, BindingType.ReadWrite,
+                new[] { LantariaRole.Any });
 
             // State, unlike Name and Description, is also registered for the Supervisor role.
-            ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(CsvGatewayProcessingBlock.State),
-                csvGatewayProcessingBlock, BindingType.ParameterBinding,
-                new[] { LantariaRole.Supervisor, LantariaRole.UserIndependent });
+            ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(CsvGatewayProcessingBlock.IsDisabled),
+                csvGatewayProcessingBlock, BindingType.ReadWrite,
+                new[] { LantariaRole.Admin, LantariaRole.Any });
 
             ControlsManager.RegisterControl(_richTextBoxDescription, nameof(CsvGatewayProcessingBlock.Description),
-                csvGatewayProcessingBlock, BindingType.ParameterBinding,
-                new[] { LantariaRole.UserIndependent });
+                csvGatewayProcessingBlock, BindingType.ReadWrite,
+                new[] { LantariaRole.Any });
         }
 
 

@@ -83,38 +83,38 @@ public class CsvGatewayScalarDataEntityPane : ParameterBasePane
         var entityType = typeof(CsvGatewayScalarDataEntity);
 
         ControlsManager.RegisterControl(_textBoxName, nameof(CsvGatewayScalarDataEntity.Name),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         // State is the only field that Normal users may edit; every other field needs the Manager
         // role.
-        ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(CsvGatewayScalarDataEntity.Active),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Normal,
-            LantariaAccessRightsDefinitions.LantariaRole.Manager);
+        ControlsManager.RegisterControl(_enabledDisabledBoxState, nameof(CsvGatewayScalarDataEntity.IsDisabled),
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any,
+            LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
         ControlsManager.RegisterControl(_richTextBoxDescription,
             nameof(CsvGatewayScalarDataEntity.Description),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         ControlsManager.RegisterControl(_comboBoxPhysicalQuantity,
             nameof(CsvGatewayScalarDataEntity.PhysicalQuantity), entityType,
-            BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+            BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         ControlsManager.RegisterControl(_comboBoxUnit, nameof(CsvGatewayScalarDataEntity.Unit),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         
         ControlsManager.RegisterControl(_comboBoxSpeedUnit, nameof(CsvGatewayScalarDataEntity.SpeedUnit),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         ControlsManager.RegisterControl(_comboBoxRectifier, nameof(CsvGatewayScalarDataEntity.Rectifier), entityType,
-            BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
-        ControlsManager.RegisterControl(_textBoxAmplitudeColumn, nameof(CsvGatewayScalarDataEntity.AmplitudeColumn), entityType,
-            BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
-        ControlsManager.RegisterControl(_textBoxSpeedColumn, nameof(CsvGatewayScalarDataEntity.SpeedColumn), entityType,
-            BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
-        ControlsManager.RegisterControl(_textBoxQualityColumn, nameof(CsvGatewayScalarDataEntity.QualityColumn), entityType,
-            BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+            BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(_textBoxAmplitudeColumn, nameof(CsvGatewayScalarDataEntity.AmplitudeCsvColumnNameWithPlaceholders), entityType,
+            BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(_textBoxSpeedColumn, nameof(CsvGatewayScalarDataEntity.SpeedCsvColumnNameWithPlaceholders), entityType,
+            BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(_textBoxQualityColumn, nameof(CsvGatewayScalarDataEntity.QualityCsvColumnNameWithPlaceholders), entityType,
+            BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         
-        ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMax, nameof(CsvGatewayScalarDataEntity.FullDisplayMax),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+        ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMax, nameof(CsvGatewayScalarDataEntity.MaxFullDisplayValue),
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
-        ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMin, nameof(CsvGatewayScalarDataEntity.FullDisplayMin),
-            entityType, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Manager);
+        ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMin, nameof(CsvGatewayScalarDataEntity.MinFullDisplayValue),
+            entityType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
         // The alarm control registers its own fields with the same manager, so they share this
         // pane's access rights.
@@ -145,7 +145,7 @@ public class CsvGatewayScalarDataEntityPane : ParameterBasePane
         // every other quantity, and a null one, gets "None" as the first item.
         if (!object.Equals(physicalQuantity, SystemUnitsProvider.PhysicalQuantities.Phase))
         {
-            var noRectifier = new NListBoxItem { Text = Resources.Msg_None, Tag = null };
+            var noRectifier = new NListBoxItem { Text = Properties.Resources.Msg_None, Tag = null };
             _comboBoxRectifier.ListBoxItems.Add(noRectifier);
         }
 

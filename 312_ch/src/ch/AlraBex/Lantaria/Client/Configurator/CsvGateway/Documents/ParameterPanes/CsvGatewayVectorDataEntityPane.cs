@@ -117,22 +117,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
         {
             var type = typeof(CsvGatewayVectorDataEntity);
 
-            this.ControlsManager.RegisterControl(this._textBoxName, nameof(DataEntity.Name), type, BindingType.TwoWay, LantariaRole.Administrator);
+            this.ControlsManager.RegisterControl(this._textBoxName, nameof(DataEntity.Name), type, BindingType.ReadWrite, LantariaRole.Admin);
             // State is the only field open to the Maintenance role. Every other field here needs
             // Administrator.
-            this.ControlsManager.RegisterControl(this._enabledDisabledBoxState, nameof(DataEntity.State), type, BindingType.TwoWay, LantariaRole.Maintenance, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._richTextBoxDescription, nameof(DataEntity.Description), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._comboBoxPhysicalQuantity, nameof(DataEntity.PhysicalQuantity), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._comboBoxUnit, nameof(DataEntity.Unit), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._comboBoxSpeedUnit, nameof(CsvGatewayVectorDataEntity.SpeedUnit), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._comboBoxRectifier, nameof(CsvGatewayVectorDataEntity.Rectifier), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._comboBoxPhaseRectifier, nameof(CsvGatewayVectorDataEntity.PhaseRectifier), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._textBoxAmplitudeColumn, nameof(CsvGatewayVectorDataEntity.AmplitudeColumn), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._textBoxPhaseColumn, nameof(CsvGatewayVectorDataEntity.PhaseColumn), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._textBoxSpeedColumn, nameof(CsvGatewayVectorDataEntity.RotationSpeedColumn), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(this._textBoxQualityColumn, nameof(CsvGatewayVectorDataEntity.QualityBitColumn), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMax, nameof(CsvGatewayVectorDataEntity.FullDisplayMaxValue), type, BindingType.TwoWay, LantariaRole.Administrator);
-            this.ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMin, nameof(CsvGatewayVectorDataEntity.FullDisplayMinValue), type, BindingType.TwoWay, LantariaRole.Administrator);
+            this.ControlsManager.RegisterControl(this._enabledDisabledBoxState, nameof(DataEntity.IsDisabled), type, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._richTextBoxDescription, nameof(DataEntity.Description), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._comboBoxPhysicalQuantity, nameof(DataEntity.PhysicalQuantity), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._comboBoxUnit, nameof(CsvGatewayDataEntity.Unit), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._comboBoxSpeedUnit, nameof(CsvGatewayVectorDataEntity.SpeedUnit), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._comboBoxRectifier, nameof(CsvGatewayVectorDataEntity.Rectifier), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._comboBoxPhaseRectifier, nameof(CsvGatewayVectorDataEntity.PhasePreferredRectifier), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._textBoxAmplitudeColumn, nameof(CsvGatewayVectorDataEntity.AmplitudeCsvColumnNameWithPlaceholders), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._textBoxPhaseColumn, nameof(CsvGatewayVectorDataEntity.PhaseCsvColumnNameWithPlaceholders), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._textBoxSpeedColumn, nameof(CsvGatewayVectorDataEntity.SpeedCsvColumnNameWithPlaceholders), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(this._textBoxQualityColumn, nameof(CsvGatewayVectorDataEntity.QualityCsvColumnNameWithPlaceholders), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMax, nameof(CsvGatewayVectorDataEntity.MaxFullDisplayValue), type, BindingType.ReadWrite, LantariaRole.Admin);
+            this.ControlsManager.RegisterControl(_physicalValueBoxFullDisplayMin, nameof(CsvGatewayVectorDataEntity.MinFullDisplayValue), type, BindingType.ReadWrite, LantariaRole.Admin);
 
             // Initiate custom registration of alarms control
             this._alarmControl.RegisterControls(this.ControlsManager);
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
             {
                 var noneListBoxItem = new Nevron.UI.WinForm.Controls.NListBoxItem
                 {
-                    Text = Resources.Msg_None,
+                    Text = Properties.Resources.Msg_None,
                     Tag = null
                 };
 
