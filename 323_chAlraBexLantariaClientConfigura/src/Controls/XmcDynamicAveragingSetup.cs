@@ -6,7 +6,7 @@ using Nevron.UI.WinForm.Controls;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls

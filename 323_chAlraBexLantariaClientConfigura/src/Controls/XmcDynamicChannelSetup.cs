@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
-using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls.Resource;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;

@@ -2,7 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Configuration.Domain.Instruments.MachineSets.SensorChannelTrees.ChannelAlarmSettings;
 using ch.AlraBex.Lantaria.Controls.Binding;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls

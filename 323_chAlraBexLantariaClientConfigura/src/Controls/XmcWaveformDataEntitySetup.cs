@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Logging;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;

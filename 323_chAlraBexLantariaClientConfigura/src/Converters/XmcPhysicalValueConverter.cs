@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
     using System.Linq;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Converters;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
-    using ch.AlraBex.Lantaria.Common.Configuration.Controllers;
     using ch.AlraBex.Lantaria.Configuration.Xmc;
 
     /// <summary>

@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
 
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Converters;
     using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
-    using ch.AlraBex.Lantaria.Configuration.Utils.Units;
     using ch.AlraBex.Lantaria.Configuration.Xmc;
     using ch.AlraBex.Lantaria.Controls;
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls;
-using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Controls;

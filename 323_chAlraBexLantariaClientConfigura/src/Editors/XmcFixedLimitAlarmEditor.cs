@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms.Design;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Resources;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
 using ch.AlraBex.Lantaria.Configuration.Xmc;

@@ -1,15 +1,11 @@
 using System;
 using System.Text.RegularExpressions;
-using ch.AlraBex.Lantaria.CalculationGraph.Units;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.DataSources;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Services.Compatibility;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.DataTypes;
-using Lantaria.Common.System;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
 {

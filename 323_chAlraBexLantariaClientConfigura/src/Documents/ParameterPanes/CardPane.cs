@@ -23,7 +23,6 @@ using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Xmc.V2;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;

@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Dialogs;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils;

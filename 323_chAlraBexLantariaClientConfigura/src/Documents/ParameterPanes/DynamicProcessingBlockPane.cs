@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
@@ -17,7 +17,6 @@ using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
 using ch.AlraBex.Lantaria.Winform.Controls;
-using ch.AlraBex.Lantaria.Xmc.WebSimulation.Common;
 using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes

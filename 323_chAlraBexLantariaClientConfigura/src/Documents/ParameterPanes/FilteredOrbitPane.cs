@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
     using System.Linq;
     using System.Resources;
     using System.Windows.Forms;
-    using Ch.AlraBex.Lantaria.Client.Configurator.Common.Helpers;
     using Nevron.UI.WinForm.Controls;
     using Lantaria.Client.Configurator.Common.ControlsManagement;
     using Lantaria.Client.Configurator.Common.Documents.ParameterPanes;

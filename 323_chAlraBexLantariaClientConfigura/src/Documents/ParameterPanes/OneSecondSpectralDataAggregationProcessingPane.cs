@@ -2,18 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Vm600.Lantaria.Configuration;
-using ch.AlraBex.Winform.Commons.Controls;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Configuration.Xmc.Mfw;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.Controls.Resources;
-using ch.AlraBex.RalroRen;
 using DevExpress.XtraEditors;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Controller;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
@@ -14,7 +13,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.Controls.Forms;
 using ch.AlraBex.Lantaria.Controls.TreeList;
 using Nevron.UI.WinForm.Controls;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Definitions;
 using ch.AlraBex.Lantaria.Winform;
 using System;
 using System.ComponentModel;
@@ -10,9 +9,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
-using ch.AlraBex.Lantaria.Configuration.Xmc.DataEntities;
-using ch.AlraBex.Lantaria.Configuration.Xmc.Constants;
-using ch.AlraBex.Lantaria.Voee;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using LantariaRole = ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole;
 

@@ -2,15 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using Nevron.UI.WinForm.Controls;
-using Lantaria.Common.Configuration;
-using Lantaria.Demodulation.Rectifier;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 {

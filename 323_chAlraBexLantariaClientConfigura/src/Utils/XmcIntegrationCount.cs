@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
+{
+    public enum XmcIntegrationCount
+    {
+        None,
+        Single,
+        Double
+    }
+}
