@@ -98,13 +98,13 @@ public class XmcDemodulationProcessingBlockSetup : UserControl
 
 	public void RegisterControls(IControlsManager controlsManager, Type type, string prefix)
 	{
-		controlsManager.RegisterControl(_textBoxName, prefix + "DSName", type, BindingType.UnhandledGeneral, LantariaAccessRightsDefinitions.LantariaRole.Expert);
+		controlsManager.RegisterControl(_textBoxName, prefix + "DSName", type, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service);
 		// Only the output state is also open to Administrator. The other controls are Expert only.
-		controlsManager.RegisterControl(_lantariaEnabledDisabledBox, prefix + "DSChannelEnabled", type, BindingType.UnhandledGeneral, LantariaAccessRightsDefinitions.LantariaRole.Expert, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-		controlsManager.RegisterControl(_physicalValueBoxHighPassFilter, prefix + "DSHighPassFilter", type, BindingType.UnhandledGeneral, LantariaAccessRightsDefinitions.LantariaRole.Expert);
-		controlsManager.RegisterControl(_checkBoxCustomDisplayRange, prefix + "DSUseCustomFullDisplayValues", type, BindingType.UnhandledGeneral, LantariaAccessRightsDefinitions.LantariaRole.Expert);
-		controlsManager.RegisterControl(_physicalValueBoxMinDisplayRange, prefix + "DSFullDisplayMinimum", type, BindingType.UnhandledGeneral, LantariaAccessRightsDefinitions.LantariaRole.Expert);
-		controlsManager.RegisterControl(_physicalValueBoxMaxDisplayRange, prefix + "DSFullDisplayMaximum", type, BindingType.UnhandledGeneral, LantariaAccessRightsDefinitions.LantariaRole.Expert);
+		controlsManager.RegisterControl(_lantariaEnabledDisabledBox, prefix + "DSChannelEnabled", type, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+		controlsManager.RegisterControl(_physicalValueBoxHighPassFilter, prefix + "DSHighPassFilter", type, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service);
+		controlsManager.RegisterControl(_checkBoxCustomDisplayRange, prefix + "DSUseCustomFullDisplayValues", type, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service);
+		controlsManager.RegisterControl(_physicalValueBoxMinDisplayRange, prefix + "DSFullDisplayMinimum", type, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service);
+		controlsManager.RegisterControl(_physicalValueBoxMaxDisplayRange, prefix + "DSFullDisplayMaximum", type, BindingType.None, LantariaAccessRightsDefinitions.LantariaRole.Service);
 	}
 
     /// <summary>
@@ -268,7 +268,7 @@ public class XmcDemodulationProcessingBlockSetup : UserControl
 		this._tableLayoutPanelLeft.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 24f));
 		this._tableLayoutPanelLeft.Size = new System.Drawing.Size(415, 73);
 		this._tableLayoutPanelLeft.TabIndex = 14;
-		this._physicalValueBoxMaxDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Hide;
+		this._physicalValueBoxMaxDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this._physicalValueBoxMaxDisplayRange.Dock = System.Windows.Forms.DockStyle.Fill;
 		this._physicalValueBoxMaxDisplayRange.HideAngleConventionPart = false;
 		this._physicalValueBoxMaxDisplayRange.Location = new System.Drawing.Point(166, 51);
@@ -347,7 +347,7 @@ public class XmcDemodulationProcessingBlockSetup : UserControl
 		this._tableLayoutPanelRight.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 24f));
 		this._tableLayoutPanelRight.Size = new System.Drawing.Size(415, 73);
 		this._tableLayoutPanelRight.TabIndex = 15;
-		this._physicalValueBoxMinDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Hide;
+		this._physicalValueBoxMinDisplayRange.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this._physicalValueBoxMinDisplayRange.Dock = System.Windows.Forms.DockStyle.Fill;
 		this._physicalValueBoxMinDisplayRange.HideAngleConventionPart = false;
 		this._physicalValueBoxMinDisplayRange.Location = new System.Drawing.Point(91, 51);
@@ -366,7 +366,7 @@ public class XmcDemodulationProcessingBlockSetup : UserControl
 		this._labelMinFullDisplay.TabIndex = 15;
 		this._labelMinFullDisplay.Text = "Minimum";
 		this._labelMinFullDisplay.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-		this._physicalValueBoxHighPassFilter.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Hide;
+		this._physicalValueBoxHighPassFilter.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
 		this._physicalValueBoxHighPassFilter.Dock = System.Windows.Forms.DockStyle.Fill;
 		this._physicalValueBoxHighPassFilter.HideAngleConventionPart = false;
 		this._physicalValueBoxHighPassFilter.Location = new System.Drawing.Point(91, 27);

@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             this.m_txtAveragingParameter.Min = -3.4028234663852886E+38D;
             this.m_txtAveragingParameter.Name = "m_txtAveragingParameter";
             this.m_txtAveragingParameter.NavigationName = null;
-            this.m_txtAveragingParameter.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+            this.m_txtAveragingParameter.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
             this.m_txtAveragingParameter.ReadOnly = false;
             this.m_txtAveragingParameter.ShowNavigation = true;
             this.m_txtAveragingParameter.Size = new System.Drawing.Size(215, 20);

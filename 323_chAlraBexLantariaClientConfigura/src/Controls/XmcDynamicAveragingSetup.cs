@@ -97,13 +97,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         /// <param name="prefix">common prefix for all controls</param>
         public void RegisterControls(IControlsManager controlsManager, Type type, string prefix)
         {
-            controlsManager.RegisterControl(m_cbxAveragingType, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
-            controlsManager.RegisterControl(m_txtAveragingParameter, prefix + DynamicProcessingXmlTags.AVERAGING_PARAMETER, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
+            controlsManager.RegisterControl(m_cbxAveragingType, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_txtAveragingParameter, prefix + DynamicProcessingXmlTags.AVERAGING_PARAMETER, type, BindingType.ReadWrite, LantariaRole.Configurator);
             // The radio buttons share the averaging type key with the combo, so role-based
             // enabling treats them as one setting.
-            controlsManager.RegisterControl(m_rbnNone, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
-            controlsManager.RegisterControl(m_rbnTimeDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
-            controlsManager.RegisterControl(m_rbnFrequencyDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
+            controlsManager.RegisterControl(m_rbnNone, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnTimeDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnFrequencyDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
         }
 
         private void OnRadioButtonCheckChanged(object sender, EventArgs e)

@@ -71,15 +71,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // The State editor requires the Administrator role. Every other editor here requires
             // Supervisor. Each key is the prefix followed by a configuration property name, so the
             // same prefix must be passed for every control in this panel.
-            controlsManager.RegisterControl(m_edbState, prefix + Configuration.Strings.State, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-            controlsManager.RegisterControl(m_cbSamplingMode, prefix + Configuration.Strings.SamplingMode, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_txtBandwidth, prefix + Configuration.Strings.Bandwidth, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_txtReferenceSpeed, prefix + Configuration.Strings.ReferenceSpeed, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_pvSensorOrientation, prefix + Configuration.Strings.SensorOrientation, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_cbPhysicalQuantity, prefix + Configuration.Strings.OutputQuantityId, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_txtIntegrationCount, prefix + Configuration.Strings.IntegrationCount, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
-            controlsManager.RegisterControl(m_cbProcessingBlock, prefix + Configuration.Strings.ProcessingBlockName, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);            
-            controlsManager.RegisterControl(m_txtInputUpdateRate, prefix + Configuration.Strings.UpdateRate, configType, BindingType.OnValueChanged, LantariaAccessRightsDefinitions.LantariaRole.Supervisor);
+            controlsManager.RegisterControl(m_edbState, prefix + Configuration.Strings.State, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbSamplingMode, prefix + Configuration.Strings.SamplingMode, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtBandwidth, prefix + Configuration.Strings.Bandwidth, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtReferenceSpeed, prefix + Configuration.Strings.ReferenceSpeed, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_pvSensorOrientation, prefix + Configuration.Strings.SensorOrientation, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbPhysicalQuantity, prefix + Configuration.Strings.OutputQuantityId, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtIntegrationCount, prefix + Configuration.Strings.IntegrationCount, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbProcessingBlock, prefix + Configuration.Strings.ProcessingBlockName, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);            
+            controlsManager.RegisterControl(m_txtInputUpdateRate, prefix + Configuration.Strings.UpdateRate, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
 
         internal void Bind(object obj, string propertyName)

@@ -143,22 +143,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 _ckbUseCustomFullDisplayRange,
                 EXmlAttribute.DisplayRangeUseCustomValues,
                 fullDisplayRangeDataEntityType,
-                BindingType.NotCheckable,
-                LantariaAccessRightsDefinitions.LantariaRole.ConfigurationExpert);
+                BindingType.None,
+                LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             controlsManager.RegisterControl(
                 _pvxFullDisplayMax,
                 $@"{EXmlAttribute.DisplayRange}.{EXmlAttribute.Max}",
                 fullDisplayRangeDataEntityType,
-                BindingType.NotCheckable,
-                LantariaAccessRightsDefinitions.LantariaRole.ConfigurationExpert);
+                BindingType.None,
+                LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             controlsManager.RegisterControl(
                 _pvxFullDisplayMin,
                 $@"{EXmlAttribute.DisplayRange}.{EXmlAttribute.Min}",
                 fullDisplayRangeDataEntityType,
-                BindingType.NotCheckable,
-                LantariaAccessRightsDefinitions.LantariaRole.ConfigurationExpert);
+                BindingType.None,
+                LantariaAccessRightsDefinitions.LantariaRole.Service);
         }
 
         #endregion //Public Methods
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // 
             // _pvxFullDisplayMax
             // 
-            _pvxFullDisplayMax.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.OnlyInput;
+            _pvxFullDisplayMax.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             _pvxFullDisplayMax.Dock = System.Windows.Forms.DockStyle.Fill;
             _pvxFullDisplayMax.Enabled = false;
             _pvxFullDisplayMax.HideAngleConventionPart = false;
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // 
             // _pvxFullDisplayMin
             // 
-            _pvxFullDisplayMin.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.OnlyInput;
+            _pvxFullDisplayMin.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             _pvxFullDisplayMin.Dock = System.Windows.Forms.DockStyle.Fill;
             _pvxFullDisplayMin.Enabled = false;
             _pvxFullDisplayMin.HideAngleConventionPart = false;

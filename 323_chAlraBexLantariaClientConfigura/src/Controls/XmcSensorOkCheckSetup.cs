@@ -62,29 +62,29 @@ public class XmcSensorOkCheckSetup : UserControl
             m_ckbEnabled,
             prefix + EcBpProperties.SensorOkCheckRequested,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_tsbTimeDelay,
             prefix + EcBpProperties.SensorOkCheckStartTimeDelay,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_pvbUpperLimit,
             prefix + EcBpProperties.SensorOkCheckUpperLimit,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_pvbLowerLimit,
             prefix + EcBpProperties.SensorOkCheckLowerLimit,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
     }
 
     public void Bind(XmcProcessingBlock processingBlock)

@@ -219,18 +219,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         {
             // The prefix keeps control ids distinct when several instances register with one
             // manager.
-            controlsManager.RegisterControl(m_txtSpectrumOutputName, prefix + ControlsId.SpectrumNameTextBox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-            controlsManager.RegisterControl(m_lantariaCheckBoxHasPhase, prefix + ControlsId.HasPhaseCheckBox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-            controlsManager.RegisterControl(m_txtOutputId, prefix + ControlsId.OutputIdTextBox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-            controlsManager.RegisterControl(m_cbPhaseInverted, prefix + ControlsId.PhaseInvertedCheckBox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            controlsManager.RegisterControl(m_txtSpectrumOutputName, prefix + ControlsId.SpectrumNameTextBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_lantariaCheckBoxHasPhase, prefix + ControlsId.HasPhaseCheckBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtOutputId, prefix + ControlsId.OutputIdTextBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbPhaseInverted, prefix + ControlsId.PhaseInvertedCheckBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
-            controlsManager.RegisterControl(m_ckbSpectrumUseCustomFullDisplayRange, prefix + ControlsId.SpectrumUserCustomFullDisplayRangeCheckbox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            controlsManager.RegisterControl(m_ckbSpectrumUseCustomFullDisplayRange, prefix + ControlsId.SpectrumUserCustomFullDisplayRangeCheckbox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
             // The enabled state is the only control here also open to the Service role.
-            controlsManager.RegisterControl(m_edbSpectrumState, prefix + ControlsId.SpectrumEnabledDisabledButton, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            controlsManager.RegisterControl(m_cbxWindowType, prefix + ControlsId.SpectrumWindowTypeCombobox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            controlsManager.RegisterControl(m_edbSpectrumState, prefix + ControlsId.SpectrumEnabledDisabledButton, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            controlsManager.RegisterControl(m_cbxWindowType, prefix + ControlsId.SpectrumWindowTypeCombobox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
-            controlsManager.RegisterControl(m_pvbSpectrumMinFullDisplay, prefix + ControlsId.SpectrumMinFullDisplayPhysicalValueBox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
-            controlsManager.RegisterControl(m_pvbSpectrumMaxFullDisplay, prefix + ControlsId.SpectrumMaxFullDisplayPhysicalValueBox, type, BindingType.Configuration, LantariaAccessRightsDefinitions.LantariaRole.Administrator);
+            controlsManager.RegisterControl(m_pvbSpectrumMinFullDisplay, prefix + ControlsId.SpectrumMinFullDisplayPhysicalValueBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_pvbSpectrumMaxFullDisplay, prefix + ControlsId.SpectrumMaxFullDisplayPhysicalValueBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
 
         /// <summary>
@@ -565,7 +565,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // 
             // m_pvbSpectrumMaxFullDisplay
             // 
-            this.m_pvbSpectrumMaxFullDisplay.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.WhenAutoScaling;
+            this.m_pvbSpectrumMaxFullDisplay.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_pvbSpectrumMaxFullDisplay.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_pvbSpectrumMaxFullDisplay.HideAngleConventionPart = false;
             this.m_pvbSpectrumMaxFullDisplay.Location = new System.Drawing.Point(166, 99);
@@ -645,7 +645,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             this.m_txtSpectrumSize.Min = -2147483648D;
             this.m_txtSpectrumSize.Name = "m_txtSpectrumSize";
             this.m_txtSpectrumSize.NavigationName = null;
-            this.m_txtSpectrumSize.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.m_txtSpectrumSize.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.m_txtSpectrumSize.ReadOnly = true;
             this.m_txtSpectrumSize.ShowNavigation = true;
             this.m_txtSpectrumSize.Size = new System.Drawing.Size(155, 20);
@@ -775,7 +775,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // 
             // m_pvbSpectrumMinFullDisplay
             // 
-            this.m_pvbSpectrumMinFullDisplay.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.WhenAutoScaling;
+            this.m_pvbSpectrumMinFullDisplay.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_tlpRight.SetColumnSpan(this.m_pvbSpectrumMinFullDisplay, 2);
             this.m_pvbSpectrumMinFullDisplay.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_pvbSpectrumMinFullDisplay.HideAngleConventionPart = false;

@@ -625,7 +625,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         {
             // Only the Editor role may add or delete. It decides whether the add tab is present
             // and whether a close button shows, which never appears on the add tab itself.
-            m_isAddOrDeleteAllowed = LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Editor.ToString()));
+            m_isAddOrDeleteAllowed = LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Configurator.ToString()));
 
             if (m_isAddOrDeleteAllowed && !m_tabStrip.Tabs.Contains(m_addTab))
             {
@@ -648,7 +648,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 {
                     // The role is checked again at click time rather than relying on
                     // m_isAddOrDeleteAllowed.
-                    if (LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Editor.ToString())))
+                    if (LantariaPrincipal.IsCurrentInRole(AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaAccessRightsDefinitions.LantariaRole.Configurator.ToString())))
                     {
                         this.AddNewEntity();
                     }

@@ -204,14 +204,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
 			var type = typeof(XmcStaticDataEntity);
 			
-			controlsManager.RegisterControl(m_txtName, "Name", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_txtOutputId, "OutputId", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_cbxDataType, "DataType", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_edbOutputState, "IsOutputEnabled", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.None);
-			controlsManager.RegisterControl(m_cbxAveragingType, "AveragingType", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_txtAveragingSetup, "Average", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_txtDescription, "Comment", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_ckbAutoNaming, "AutoNaming", type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_txtName, "Name", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_txtOutputId, "OutputId", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_cbxDataType, "DataType", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_edbOutputState, "IsOutputEnabled", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_cbxAveragingType, "AveragingType", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_txtAveragingSetup, "Average", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_txtDescription, "Comment", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_ckbAutoNaming, "AutoNaming", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			m_alarmControl.RegisterControls(controlsManager);
 			_fullDisplayRangeControl.RegisterControls(controlsManager);
 		}

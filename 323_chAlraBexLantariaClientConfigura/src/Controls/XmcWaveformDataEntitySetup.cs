@@ -217,14 +217,14 @@ public class XmcWaveformDataEntitySetup : UserControl
 
 	public void RegisterControls(IControlsManager controlsManager, Type type, string prefix)
 	{
-		controlsManager.RegisterControl(m_txtWaveformOutputName, prefix + "WaveformOutputName", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_txtOutputId, prefix + "OutputId", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_cbSignalInverted, prefix + "ApplySignalPolarity", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_ckbWaveformUseCustomFullDisplayRange, prefix + "WaveformUseCustomFullDisplayRange", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
+		controlsManager.RegisterControl(m_txtWaveformOutputName, prefix + "WaveformOutputName", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_txtOutputId, prefix + "OutputId", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_cbSignalInverted, prefix + "ApplySignalPolarity", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_ckbWaveformUseCustomFullDisplayRange, prefix + "WaveformUseCustomFullDisplayRange", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
 		controlsManager.RegisterControl(m_edbWaveformState, prefix + "IsWaveformEnabled", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-		controlsManager.RegisterControl(m_cbxWaveformSize, prefix + "WaveformSize", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_pvbWaveformMinFullDisplay, prefix + "WaveformMinFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_pvbWaveformMaxFullDisplay, prefix + "WaveformMaxFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
+		controlsManager.RegisterControl(m_cbxWaveformSize, prefix + "WaveformSize", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_pvbWaveformMinFullDisplay, prefix + "WaveformMinFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_pvbWaveformMaxFullDisplay, prefix + "WaveformMaxFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
 	}
 
 	private void PopulateCbxWaveformSize()

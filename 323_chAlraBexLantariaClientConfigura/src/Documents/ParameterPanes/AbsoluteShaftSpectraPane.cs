@@ -113,12 +113,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			Type lObjectType = typeof(XmcDualShaftAbsoluteProcessingBlock);
 			// Name, Comment and Id can be edited only by the Configurator role. State also allows
 			// Administrator.
-			ControlsManager.RegisterControl(m_txtOutputName,   "Name",     lObjectType, Common.ControlsManagement.BindingType.TwoWays,
+			ControlsManager.RegisterControl(m_txtOutputName,   "Name",     lObjectType, Common.ControlsManagement.BindingType.ReadWrite,
 				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator });
-			ControlsManager.RegisterControl(m_txtDescription,  "Comment",  lObjectType, Common.ControlsManagement.BindingType.TwoWays,
+			ControlsManager.RegisterControl(m_txtDescription,  "Comment",  lObjectType, Common.ControlsManagement.BindingType.ReadWrite,
 				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator });
-			ControlsManager.RegisterControl(m_edbState,        "State",    lObjectType, Common.ControlsManagement.BindingType.TwoWays,
-				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Administrator });
+			ControlsManager.RegisterControl(m_edbState,        "State",    lObjectType, Common.ControlsManagement.BindingType.ReadWrite,
+				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Admin });
 			// Id is registered OneWayToSource, unlike the TwoWays registrations above.
 			ControlsManager.RegisterControl(m_txtOutputId,     "Id",       lObjectType, Common.ControlsManagement.BindingType.OneWayToSource,
 				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator });

@@ -232,18 +232,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var cardType = typeof(XmcCard);
 
-            ControlsManager.RegisterControl(m_txtName, nameof(XmcCard.Name), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcCard.Description), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_txtSerialNumber, nameof(XmcCard.SerialNumber), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbxSlot, nameof(XmcCard.RackType), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbxConnectionMode, nameof(XmcCard.ConnectionMode), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress1, nameof(XmcCard.HostNameOrAddress), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress2, nameof(XmcCard.HostNameOrAddress2), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(_comboBoxManagedByMode, nameof(XmcCard.ManagedByMode), cardType, BindingType.TwoWay, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcCard.Name), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcCard.Description), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtSerialNumber, nameof(XmcCard.SerialNumber), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxSlot, nameof(XmcCard.RackType), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxConnectionMode, nameof(XmcCard.ConnectionMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress1, nameof(XmcCard.HostNameOrAddress), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress2, nameof(XmcCard.HostNameOrAddress2), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_comboBoxManagedByMode, nameof(XmcCard.ManagedByMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             // Both managed-by combo boxes are registered against the same property name.
-            ControlsManager.RegisterControl(_comboBoxManagedByCard, nameof(XmcCard.ManagedByMode), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_edbState, nameof(XmcCard.IsEnabled), cardType, BindingType.TwoWay, LantariaRole.Configurator, LantariaRole.Advanced);
-            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(XmcCard.StandardUpdateRate), cardType, BindingType.TwoWay, LantariaRole.Configurator, LantariaRole.Advanced);
+            ControlsManager.RegisterControl(_comboBoxManagedByCard, nameof(XmcCard.ManagedByMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcCard.IsEnabled), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(XmcCard.StandardUpdateRate), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
         }
         #endregion
 

@@ -109,18 +109,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             var type = typeof(Lantaria.Demodulation.Configuration.DemodulationExtractionScalarDataEntity);
-            ControlsManager.RegisterControl(_txtName, global::ECDVERCUAQ.RTNIGSALUJ(33900), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
-            ControlsManager.RegisterControl(_edbState, global::ECDVERCUAQ.RTNIGSALUJ(33895), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.User });
-            ControlsManager.RegisterControl(_cbxRectifier, global::ECDVERCUAQ.RTNIGSALUJ(33820), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
+            ControlsManager.RegisterControl(_txtName, global::ECDVERCUAQ.RTNIGSALUJ(33900), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_edbState, global::ECDVERCUAQ.RTNIGSALUJ(33895), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.User });
+            ControlsManager.RegisterControl(_cbxRectifier, global::ECDVERCUAQ.RTNIGSALUJ(33820), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
-            ControlsManager.RegisterControl(_txtMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(33849), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
-            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, global::ECDVERCUAQ.RTNIGSALUJ(35804), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
+            ControlsManager.RegisterControl(_txtMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(33849), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, global::ECDVERCUAQ.RTNIGSALUJ(35804), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
-            ControlsManager.RegisterControl(_txtSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(35824), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
-            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, global::ECDVERCUAQ.RTNIGSALUJ(35752), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
+            ControlsManager.RegisterControl(_txtSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(35824), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, global::ECDVERCUAQ.RTNIGSALUJ(35752), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
-            ControlsManager.RegisterControl(_txtHarmonics, global::ECDVERCUAQ.RTNIGSALUJ(35662), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
-            ControlsManager.RegisterControl(_txtSideBands, global::ECDVERCUAQ.RTNIGSALUJ(35691), type, Configurator.Common.ControlsManagement.BindingType.OneWay_ToControl, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Engineer });
+            ControlsManager.RegisterControl(_txtHarmonics, global::ECDVERCUAQ.RTNIGSALUJ(35662), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_txtSideBands, global::ECDVERCUAQ.RTNIGSALUJ(35691), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
             _fullDisplayRangeControl.RegisterControls(ControlsManager);
             _alarmControl.RegisterControls(ControlsManager);
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _txtSideBands
             // 
-            _txtSideBands.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Never;
+            _txtSideBands.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(_txtSideBands, global::ECDVERCUAQ.RTNIGSALUJ(36741));
             _txtSideBands.FieldReadOnly = false;
             _txtSideBands.InformationMessage = "";
@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             _txtSideBands.Min = -2147483648D;
             _txtSideBands.Name = global::ECDVERCUAQ.RTNIGSALUJ(36741);
             _txtSideBands.NavigationName = null;
-            _txtSideBands.NumericType = Lantaria.Controls.NumericType.Integer;
+            _txtSideBands.NumericType = Lantaria.Controls.NumericType.Int32;
             _txtSideBands.ReadOnly = false;
             _txtSideBands.ShowNavigation = false;
             _txtSideBands.UseDefaultLookAndFeel = true;
@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _txtHarmonics
             // 
-            _txtHarmonics.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Never;
+            _txtHarmonics.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(_txtHarmonics, global::ECDVERCUAQ.RTNIGSALUJ(36791));
             _txtHarmonics.FieldReadOnly = false;
             _txtHarmonics.InformationMessage = "";
@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             _txtHarmonics.Min = -2147483648D;
             _txtHarmonics.Name = global::ECDVERCUAQ.RTNIGSALUJ(36791);
             _txtHarmonics.NavigationName = null;
-            _txtHarmonics.NumericType = Lantaria.Controls.NumericType.Integer;
+            _txtHarmonics.NumericType = Lantaria.Controls.NumericType.Int32;
             _txtHarmonics.ReadOnly = false;
             _txtHarmonics.ShowNavigation = false;
             _txtHarmonics.UseDefaultLookAndFeel = true;
@@ -335,7 +335,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _txtMainFrequency
             // 
-            _txtMainFrequency.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            _txtMainFrequency.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Default;
             resources.ApplyResources(_txtMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(36608));
             _txtMainFrequency.FieldReadOnly = false;
             _txtMainFrequency.InformationMessage = "";
@@ -402,7 +402,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _txtSideBandsAt
             // 
-            _txtSideBandsAt.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Auto;
+            _txtSideBandsAt.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Default;
             resources.ApplyResources(_txtSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(36510));
             _txtSideBandsAt.FieldReadOnly = false;
             _txtSideBandsAt.InformationMessage = "";

@@ -212,22 +212,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             Type xmcDynamicInputChannelType = typeof(XmcDynamicInputChannel);
 
-            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicInputChannel.Name), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcDynamicInputChannel.Description), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_isDisabledInterceptor, nameof(XmcDynamicInputChannel.IsDisabled), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operate);
-            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(XmcDynamicInputChannel.SensitivityPhysicalQuantity), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, nameof(XmcDynamicInputChannel.SensorAngle), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_signalOriginInterceptor, nameof(XmcDynamicInputChannel.SignalOrigin), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxCoupling, nameof(XmcDynamicInputChannel.Coupling), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, nameof(XmcDynamicInputChannel.SignalTransmissionMode), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxPhysicalUnit, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_inputIdInterceptor, nameof(XmcDynamicInputChannel.InputId), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_rawbusRoutingInterceptor, nameof(XmcDynamicInputChannel.RawBusRouting), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxElectricalUnit, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_txtSignalSensitivity, nameof(XmcDynamicInputChannel.Sensitivity), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_txtInputGain, nameof(XmcDynamicInputChannel.Gain), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxInputRange, nameof(XmcDynamicInputChannel.InputRange), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_lantariaNumericTextBoxOffset, nameof(XmcDynamicInputChannel.Offset), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicInputChannel.Name), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcDynamicInputChannel.Description), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_isDisabledInterceptor, nameof(XmcDynamicInputChannel.IsDisabled), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operate);
+            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(XmcDynamicInputChannel.SensitivityPhysicalQuantity), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, nameof(XmcDynamicInputChannel.SensorAngle), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_signalOriginInterceptor, nameof(XmcDynamicInputChannel.SignalOrigin), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxCoupling, nameof(XmcDynamicInputChannel.Coupling), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, nameof(XmcDynamicInputChannel.SignalTransmissionMode), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxPhysicalUnit, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_inputIdInterceptor, nameof(XmcDynamicInputChannel.InputId), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_rawbusRoutingInterceptor, nameof(XmcDynamicInputChannel.RawBusRouting), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxElectricalUnit, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtSignalSensitivity, nameof(XmcDynamicInputChannel.Sensitivity), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtInputGain, nameof(XmcDynamicInputChannel.Gain), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxInputRange, nameof(XmcDynamicInputChannel.InputRange), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_lantariaNumericTextBoxOffset, nameof(XmcDynamicInputChannel.Offset), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
         }
 
         protected override void Dispose(bool disposing)
@@ -840,7 +840,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_txtSignalSensitivity
             //
-            m_txtSignalSensitivity.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_txtSignalSensitivity.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_txtSignalSensitivity, nameof(m_txtSignalSensitivity));
             m_txtSignalSensitivity.FieldReadOnly = false;
             m_txtSignalSensitivity.InformationMessage = "";
@@ -849,7 +849,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_txtSignalSensitivity.Min = -2147483648D;
             m_txtSignalSensitivity.Name = nameof(m_txtSignalSensitivity);
             m_txtSignalSensitivity.NavigationName = null;
-            m_txtSignalSensitivity.NumericType = NumericType.Float;
+            m_txtSignalSensitivity.NumericType = NumericType.Single;
             m_txtSignalSensitivity.ReadOnly = false;
             m_txtSignalSensitivity.ShowNavigation = true;
             m_txtSignalSensitivity.UseDefaultLookAndFeel = false;
@@ -941,7 +941,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_txtInputGain
             //
-            m_txtInputGain.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_txtInputGain.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_txtInputGain, nameof(m_txtInputGain));
             m_txtInputGain.FieldReadOnly = false;
             m_txtInputGain.InformationMessage = "";
@@ -950,7 +950,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_txtInputGain.Min = -2147483648D;
             m_txtInputGain.Name = nameof(m_txtInputGain);
             m_txtInputGain.NavigationName = null;
-            m_txtInputGain.NumericType = NumericType.Float;
+            m_txtInputGain.NumericType = NumericType.Single;
             m_txtInputGain.ReadOnly = false;
             m_txtInputGain.ShowNavigation = true;
             m_txtInputGain.UseDefaultLookAndFeel = false;
@@ -983,7 +983,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_pvxSensorOrientation
             //
-            m_pvxSensorOrientation.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_pvxSensorOrientation.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_pvxSensorOrientation, nameof(m_pvxSensorOrientation));
             m_pvxSensorOrientation.HideAngleConventionPart = false;
             m_pvxSensorOrientation.Name = nameof(m_pvxSensorOrientation);
@@ -1035,7 +1035,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_lantariaNumericTextBoxOffset
             //
-            m_lantariaNumericTextBoxOffset.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_lantariaNumericTextBoxOffset.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_lantariaNumericTextBoxOffset, nameof(m_lantariaNumericTextBoxOffset));
             m_lantariaNumericTextBoxOffset.FieldReadOnly = false;
             m_lantariaNumericTextBoxOffset.InformationMessage = "";
@@ -1044,7 +1044,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_lantariaNumericTextBoxOffset.Min = -2147483648D;
             m_lantariaNumericTextBoxOffset.Name = nameof(m_lantariaNumericTextBoxOffset);
             m_lantariaNumericTextBoxOffset.NavigationName = null;
-            m_lantariaNumericTextBoxOffset.NumericType = NumericType.Float;
+            m_lantariaNumericTextBoxOffset.NumericType = NumericType.Single;
             m_lantariaNumericTextBoxOffset.ReadOnly = false;
             m_lantariaNumericTextBoxOffset.ShowNavigation = true;
             m_lantariaNumericTextBoxOffset.UseDefaultLookAndFeel = false;

@@ -231,24 +231,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             var type = typeof(XmcDynamicProcessingBlock);
-            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicProcessingBlock.Name), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_bxState, nameof(XmcDynamicProcessingBlock.State), type, BindingType.BindingWithValidation, LantariaRole.Supervisor, default(LantariaRole));
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicProcessingBlock.Name), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_bxState, nameof(XmcDynamicProcessingBlock.State), type, BindingType.ReadWrite, LantariaRole.Admin, default(LantariaRole));
             // Registered one-way; the value itself is bound through m_txtBlockId's enabled-text
             // bindable in BindParameters.
-            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDynamicProcessingBlock.BlockIdService), type, BindingType.OneWay, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(XmcProcessingBlock.InputChannel), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_cbxReferenceSpeed, nameof(XmcProcessingBlock.ReferenceSpeed), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_cbxHighPassCutOff, nameof(XmcDynamicProcessingBlock.HighPassCutOff), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDynamicProcessingBlock.BlockIdService), type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(XmcProcessingBlock.InputChannel), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxReferenceSpeed, nameof(XmcProcessingBlock.ReferenceSpeed), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxHighPassCutOff, nameof(XmcDynamicProcessingBlock.HighPassCutOff), type, BindingType.ReadWrite, LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxSamplingMode, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxSamplingMode, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), type, BindingType.ReadWrite, LantariaRole.Admin);
             // Registered one-way and the fixed-frequency editor has no property path. Both
             // bandwidth editors are bound by hand according to the mode.
-            ControlsManager.RegisterControl(m_cbxBandwidth, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), type, BindingType.OneWay, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxBandwidth, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), type, BindingType.ReadOnly, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_ntxtBandwidth);
 
-            ControlsManager.RegisterControl(m_staticDataBufferSetup, String.Empty, type, BindingType.OneWay, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_dynamicDataBufferSetup, String.Empty, type, BindingType.OneWay, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_xmcDirectDataBufferSetup, String.Empty, type, BindingType.OneWay, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_staticDataBufferSetup, String.Empty, type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_dynamicDataBufferSetup, String.Empty, type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_xmcDirectDataBufferSetup, String.Empty, type, BindingType.ReadOnly, LantariaRole.Admin);
 
             m_sensorOkCheckSetup.RegisterControls(ControlsManager, type, string.Empty);
         }
@@ -781,7 +781,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_ntxtBandwidth
             // 
-            this.m_ntxtBandwidth.AllowScientificNotationDisplay = ScientificNotationOption.Auto;
+            this.m_ntxtBandwidth.AllowScientificNotationDisplay = ScientificNotationOption.Default;
             resources.ApplyResources(this.m_ntxtBandwidth, "m_ntxtBandwidth");
             this.m_ntxtBandwidth.FieldReadOnly = false;
             this.m_ntxtBandwidth.InformationMessage = "";
@@ -790,7 +790,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             this.m_ntxtBandwidth.Min = -2147483648D;
             this.m_ntxtBandwidth.Name = "m_ntxtBandwidth";
             this.m_ntxtBandwidth.NavigationName = null;
-            this.m_ntxtBandwidth.NumericType = NumericType.Float;
+            this.m_ntxtBandwidth.NumericType = NumericType.Single;
             this.m_ntxtBandwidth.ReadOnly = false;
             this.m_ntxtBandwidth.ShowNavigation = false;
             this.m_ntxtBandwidth.UseDefaultLookAndFeel = false;

@@ -184,37 +184,37 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
 
             // Name, description and the two vectors are bound two-way and are editable only by
             // AdvancedUser.
-            this.ControlsManager.RegisterControl(this.m_txtOutputName, "Name", type, BindingType.TwoWays, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtDescription, "Description", type, BindingType.TwoWays, LantariaRole.AdvancedUser);
+            this.ControlsManager.RegisterControl(this.m_txtOutputName, "Name", type, BindingType.ReadWrite, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtDescription, "Description", type, BindingType.ReadWrite, LantariaRole.Service);
             // The Enabled state is also editable by the Configurator role, unlike the other
             // fields.
-            this.ControlsManager.RegisterControl(this.m_edbState, "Enabled", type, BindingType.TwoWays, LantariaRole.AdvancedUser, LantariaRole.Configurator);
-            this.ControlsManager.RegisterControl(this.m_cbxXVector, "XVector", type, BindingType.TwoWays, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYVector, "YVector", type, BindingType.TwoWays, LantariaRole.AdvancedUser);
+            this.ControlsManager.RegisterControl(this.m_edbState, "Enabled", type, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Configurator);
+            this.ControlsManager.RegisterControl(this.m_cbxXVector, "XVector", type, BindingType.ReadWrite, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYVector, "YVector", type, BindingType.ReadWrite, LantariaRole.Service);
             // The band, rectifier, residual-energy, sideband and averaging fields are registered
             // OneWay, so the pane displays the entity's values without writing them back through
             // these bindings.
-            this.ControlsManager.RegisterControl(this.m_cbxXFrequencyLinesSelection, "LinesSelectionMethod", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxXRectifier, "Rectifier", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtXBandStart, "LowerBandStart", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtXBandStop, "UpperBandStop", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxXBandStartUnit, "LowerBandStart", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxXBandStopUnit, "LowerBandStart", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxXAddSideBands, "LowerBandIncludeSidebands", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxXResidualEnergy, "ConsiderEnergyOutsideOfBand", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtXAveragingSetup, "AveragingCount", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYFrequencyLinesSelection, "LinesSelectionMethod", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYRectifier, "Rectifier", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtYBandStart, "LowerBandStart", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtYBandStop, "UpperBandStop", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYBandStartUnit, "LowerBandStart", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYBandStopUnit, "LowerBandStart", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYAddSideBands, "LowerBandIncludeSidebands", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_cbxYResidualEnergy, "ConsiderEnergyOutsideOfBand", type, BindingType.OneWay, LantariaRole.AdvancedUser);
-            this.ControlsManager.RegisterControl(this.m_txtYAveragingSetup, "AveragingCount", type, BindingType.OneWay, LantariaRole.AdvancedUser);
+            this.ControlsManager.RegisterControl(this.m_cbxXFrequencyLinesSelection, "LinesSelectionMethod", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxXRectifier, "Rectifier", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtXBandStart, "LowerBandStart", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtXBandStop, "UpperBandStop", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxXBandStartUnit, "LowerBandStart", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxXBandStopUnit, "LowerBandStart", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxXAddSideBands, "LowerBandIncludeSidebands", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxXResidualEnergy, "ConsiderEnergyOutsideOfBand", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtXAveragingSetup, "AveragingCount", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYFrequencyLinesSelection, "LinesSelectionMethod", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYRectifier, "Rectifier", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtYBandStart, "LowerBandStart", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtYBandStop, "UpperBandStop", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYBandStartUnit, "LowerBandStart", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYBandStopUnit, "LowerBandStart", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYAddSideBands, "LowerBandIncludeSidebands", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_cbxYResidualEnergy, "ConsiderEnergyOutsideOfBand", type, BindingType.ReadOnly, LantariaRole.Service);
+            this.ControlsManager.RegisterControl(this.m_txtYAveragingSetup, "AveragingCount", type, BindingType.ReadOnly, LantariaRole.Service);
             // Registered with BindingType.None only to apply role handling. Its data is bound
             // manually in BindParameters.
-            this.ControlsManager.RegisterControl(this.m_txtOutputId, "Name", type, BindingType.None, LantariaRole.AdvancedUser);
+            this.ControlsManager.RegisterControl(this.m_txtOutputId, "Name", type, BindingType.None, LantariaRole.Service);
         }
         #endregion
 
@@ -542,7 +542,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
             this.m_txtXBandStop.Min = -3.4028234663852886E+38;
             this.m_txtXBandStop.Name = "m_txtXBandStop";
             this.m_txtXBandStop.NavigationName = null;
-            this.m_txtXBandStop.NumericType = NumericType.Float32;
+            this.m_txtXBandStop.NumericType = NumericType.Single;
             this.m_txtXBandStop.ReadOnly = false;
             this.m_txtXBandStop.ShowNavigation = false;
             this.m_txtXBandStop.UseSystemPasswordChar = false;
@@ -836,7 +836,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
             this.m_txtXBandStart.Min = -3.4028234663852886E+38;
             this.m_txtXBandStart.Name = "m_txtXBandStart";
             this.m_txtXBandStart.NavigationName = null;
-            this.m_txtXBandStart.NumericType = NumericType.Float32;
+            this.m_txtXBandStart.NumericType = NumericType.Single;
             this.m_txtXBandStart.ReadOnly = false;
             this.m_txtXBandStart.ShowNavigation = false;
             this.m_txtXBandStart.UseSystemPasswordChar = false;
@@ -913,7 +913,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
             this.m_txtYBandStop.Min = -3.4028234663852886E+38;
             this.m_txtYBandStop.Name = "m_txtYBandStop";
             this.m_txtYBandStop.NavigationName = null;
-            this.m_txtYBandStop.NumericType = NumericType.Float32;
+            this.m_txtYBandStop.NumericType = NumericType.Single;
             this.m_txtYBandStop.ReadOnly = false;
             this.m_txtYBandStop.ShowNavigation = false;
             this.m_txtYBandStop.UseSystemPasswordChar = false;
@@ -950,7 +950,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
             this.m_txtYBandStart.Min = -3.4028234663852886E+38;
             this.m_txtYBandStart.Name = "m_txtYBandStart";
             this.m_txtYBandStart.NavigationName = null;
-            this.m_txtYBandStart.NumericType = NumericType.Float32;
+            this.m_txtYBandStart.NumericType = NumericType.Single;
             this.m_txtYBandStart.ReadOnly = false;
             this.m_txtYBandStart.ShowNavigation = false;
             this.m_txtYBandStart.UseSystemPasswordChar = false;

@@ -162,8 +162,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                             m_txtName,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.Name,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             // The state is the only field an Operator may also edit. All other fields are Engineer
             // only.
@@ -171,70 +171,70 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                             m_edbState,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.StateVariable,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer,
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer,
                                             LantariaRole.Operator);
 
             ControlsManager.RegisterControl(
                                             m_cbxFrequencyLinesSelection,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.FrequencyLinesSelection,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxRectifier,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.Rectifier,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_txtBandStart,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStart,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_cbxBandStartUnit,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStartUnit,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_txtBandStop,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStop,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_cbxBandStopUnit,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStopUnit,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_cbAddSideBands,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.AddSidebands,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxResidualEnergy,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.ResidualEnergy,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_lantariaCheckBoxApplyQuality,
                                             XmcItemTypeInfo.FrequencyDomainExtractionProperties.ApplyQuality,
                                             objType,
-                                            BindingType.Bidirectional,
-                                            LantariaRole.Engineer);
+                                            BindingType.ReadWrite,
+                                            LantariaRole.Installer);
 
             m_variableSetup.RegisterControls(ControlsManager);
         }
@@ -657,7 +657,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_txtBandStop
             // 
-            this.m_txtBandStop.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.IfNeeded;
+            this.m_txtBandStop.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             resources.ApplyResources(this.m_txtBandStop, "m_txtBandStop");
             this.m_txtBandStop.FieldReadOnly = false;
             this.m_txtBandStop.InformationMessage = "";
@@ -666,7 +666,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             this.m_txtBandStop.Min = -2147483648D;
             this.m_txtBandStop.Name = "m_txtBandStop";
             this.m_txtBandStop.NavigationName = null;
-            this.m_txtBandStop.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.m_txtBandStop.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.m_txtBandStop.ReadOnly = false;
             this.m_txtBandStop.ShowNavigation = false;
             this.m_txtBandStop.UseDefaultLookAndFeel = false;
@@ -686,7 +686,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_txtBandStart
             // 
-            this.m_txtBandStart.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.IfNeeded;
+            this.m_txtBandStart.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             resources.ApplyResources(this.m_txtBandStart, "m_txtBandStart");
             this.m_txtBandStart.FieldReadOnly = false;
             this.m_txtBandStart.InformationMessage = "";
@@ -695,7 +695,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             this.m_txtBandStart.Min = -2147483648D;
             this.m_txtBandStart.Name = "m_txtBandStart";
             this.m_txtBandStart.NavigationName = null;
-            this.m_txtBandStart.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.m_txtBandStart.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.m_txtBandStart.ReadOnly = false;
             this.m_txtBandStart.ShowNavigation = false;
             this.m_txtBandStart.UseDefaultLookAndFeel = false;

@@ -57,16 +57,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var entityType = typeof(XmcFullSpectrumDataEntity);
 
-            ControlsManager.RegisterControl(m_txtOutputName, XMCCONSTANTS.PROP_OUTPUTID, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
-            ControlsManager.RegisterControl(m_txtDescription, XMCCONSTANTS.PROP_DESCRIPTION, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
+            ControlsManager.RegisterControl(m_txtOutputName, XMCCONSTANTS.PROP_OUTPUTID, entityType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtDescription, XMCCONSTANTS.PROP_DESCRIPTION, entityType, BindingType.ReadWrite, LantariaRole.Installer);
             // State is the only field the Configurator role may edit as well; every other field
             // here is Engineering-only.
-            ControlsManager.RegisterControl(m_edbState, XMCCONSTANTS.PROP_STATE, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbXSpectrum, XMCCONSTANTS.PROP_XSPECTRUM, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
-            ControlsManager.RegisterControl(m_cbYSpectrum, XMCCONSTANTS.PROP_YSPECTRUM, entityType, BindingType.CommitAndValidation, LantariaRole.Engineering);
+            ControlsManager.RegisterControl(m_edbState, XMCCONSTANTS.PROP_STATE, entityType, BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbXSpectrum, XMCCONSTANTS.PROP_XSPECTRUM, entityType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbYSpectrum, XMCCONSTANTS.PROP_YSPECTRUM, entityType, BindingType.ReadWrite, LantariaRole.Installer);
             // Registered with BindingType.Disabled because its enabled flag and two texts are
             // bound by hand in BindParameters and unbound in UnbindParameters.
-            ControlsManager.RegisterControl(m_txtOutputId, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, entityType, BindingType.Disabled, LantariaRole.Engineering);
+            ControlsManager.RegisterControl(m_txtOutputId, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, entityType, BindingType.Disabled, LantariaRole.Installer);
         }
 
         /// <summary>

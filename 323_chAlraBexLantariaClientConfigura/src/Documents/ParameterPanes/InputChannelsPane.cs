@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // The table is registered against the card's Position property with one-way binding,
             // and only the Expert role is listed for changes.
-            this.ControlsManager.RegisterControl(this.m_tblChannels, "Position", objType, BindingType.OneWay, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Expert });
+            this.ControlsManager.RegisterControl(this.m_tblChannels, "Position", objType, BindingType.ReadOnly, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Service });
         }
         #endregion
 

@@ -84,13 +84,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
     protected override void RegisterControls()
     {
       Type type = typeof(XmcDualShaftAbsoluteProcessingBlock);
-      this.ControlsManager.RegisterControl(this.m_nameLantariaTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameName, type, ControlsManagement.BindingType.TwoWay, [LantariaAccessRightsDefinitions.LantariaRole.Administrator]);
-      this.ControlsManager.RegisterControl(this.m_descriptionRichTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameDescription, type, ControlsManagement.BindingType.TwoWay, [LantariaAccessRightsDefinitions.LantariaRole.Administrator]);
+      this.ControlsManager.RegisterControl(this.m_nameLantariaTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameName, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
+      this.ControlsManager.RegisterControl(this.m_descriptionRichTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameDescription, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       // State is the only field the Viewer role is listed for; the others list only Administrator.
-      this.ControlsManager.RegisterControl(this.m_stateEnabledDisabledBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, type, ControlsManagement.BindingType.TwoWay, [LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Viewer]);
+      this.ControlsManager.RegisterControl(this.m_stateEnabledDisabledBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Viewer]);
       // The block ID is registered read-only, so it changes only through the bindings in
       // BindParameters.
-      this.ControlsManager.RegisterControl(this.m_blockIdEnablableTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameID, type, ControlsManagement.BindingType.ReadOnly, [LantariaAccessRightsDefinitions.LantariaRole.Administrator]);
+      this.ControlsManager.RegisterControl(this.m_blockIdEnablableTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameID, type, ControlsManagement.BindingType.ReadOnly, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       
       // The input control registers its own fields under the input property name.
       this.m_inputSetupDynamicChannelSetup.RegisterControls(this.ControlsManager, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameInput);

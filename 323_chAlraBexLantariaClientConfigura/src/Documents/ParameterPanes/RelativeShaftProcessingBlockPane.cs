@@ -104,13 +104,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             var spBlockType = typeof(XmcDualShaftRelativeProcessingBlock);
 
             // Name
-            ControlsManager.RegisterControl(m_txtName, VisibleProperties.Name, spBlockType, BindingType.TwoWay, LantariaRole.Advanced);
+            ControlsManager.RegisterControl(m_txtName, VisibleProperties.Name, spBlockType, BindingType.ReadWrite, LantariaRole.Service);
             // Tag
-            ControlsManager.RegisterControl(m_txtDescription, VisibleProperties.Description, spBlockType, BindingType.TwoWay, LantariaRole.Advanced);
+            ControlsManager.RegisterControl(m_txtDescription, VisibleProperties.Description, spBlockType, BindingType.ReadWrite, LantariaRole.Service);
             // State
-            ControlsManager.RegisterControl(m_edbState, VisibleProperties.IsEnabled, spBlockType, BindingType.TwoWay, LantariaRole.Advanced, LantariaRole.None);
+            ControlsManager.RegisterControl(m_edbState, VisibleProperties.IsEnabled, spBlockType, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Configurator);
             // Block ID
-            ControlsManager.RegisterControl(m_txtBlockId, VisibleProperties.Id, spBlockType, BindingType.OneWay, LantariaRole.Advanced);
+            ControlsManager.RegisterControl(m_txtBlockId, VisibleProperties.Id, spBlockType, BindingType.ReadOnly, LantariaRole.Service);
 
             // Channel setups
             m_spXChannelSetup.RegisterControls(ControlsManager, VisibleProperties.XProcessingBlock);

@@ -202,7 +202,7 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
         Type objectType = typeof(XmcSElteToEntity);
 
         // Only engineers may change the rectifier.
-        ControlsManager.RegisterControl(m_cbxRectifier, XmcSElteToEntity.PROPERTYNAME_RECTIFIER, objectType, BindingType.TwoWay, new[] { LantariaRole.Engineer });
+        ControlsManager.RegisterControl(m_cbxRectifier, XmcSElteToEntity.PROPERTYNAME_RECTIFIER, objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
 
         m_staticDataEntitySetup.RegisterControls(ControlsManager);
     }

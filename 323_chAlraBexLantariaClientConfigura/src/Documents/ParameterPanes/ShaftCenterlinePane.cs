@@ -146,21 +146,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Type entityType = typeof(XmcShaftCenterlineDataEntity);
 
             // Labels
-            ControlsManager.RegisterControl(m_txtOutputName, nameof(XmcShaftCenterlineDataEntity.Name), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
-            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcShaftCenterlineDataEntity.Description), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
+            ControlsManager.RegisterControl(m_txtOutputName, nameof(XmcShaftCenterlineDataEntity.Name), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcShaftCenterlineDataEntity.Description), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
 
             // Parameters
-            ControlsManager.RegisterControl(m_edbState, nameof(XmcShaftCenterlineDataEntity.IsEnabled), entityType, BindingType.Show, new[] { LantariaRole.Engineer, LantariaRole.Administrator });
-            ControlsManager.RegisterControl(m_pvBearingClearance, nameof(XmcShaftCenterlineDataEntity.BearingClearance), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcShaftCenterlineDataEntity.IsEnabled), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer, LantariaRole.Admin });
+            ControlsManager.RegisterControl(m_pvBearingClearance, nameof(XmcShaftCenterlineDataEntity.BearingClearance), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
 
             // Processing Block
-            ControlsManager.RegisterControl(m_cbXGap, nameof(XmcShaftCenterlineDataEntity.XGap), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
-            ControlsManager.RegisterControl(m_cbYGap, nameof(XmcShaftCenterlineDataEntity.YGap), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
-            ControlsManager.RegisterControl(m_cbXGapInverted, nameof(XmcShaftCenterlineDataEntity.XGapInverted), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
-            ControlsManager.RegisterControl(m_cbYGapInverted, nameof(XmcShaftCenterlineDataEntity.YGapInverted), entityType, BindingType.Show, new[] { LantariaRole.Engineer });
+            ControlsManager.RegisterControl(m_cbXGap, nameof(XmcShaftCenterlineDataEntity.XGap), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
+            ControlsManager.RegisterControl(m_cbYGap, nameof(XmcShaftCenterlineDataEntity.YGap), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
+            ControlsManager.RegisterControl(m_cbXGapInverted, nameof(XmcShaftCenterlineDataEntity.XGapInverted), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
+            ControlsManager.RegisterControl(m_cbYGapInverted, nameof(XmcShaftCenterlineDataEntity.YGapInverted), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
             // Output ID is the only control registered as input; the others are registered for
             // display.
-            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), entityType, BindingType.Input, new[] { LantariaRole.Engineer });
+            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), entityType, BindingType.Input, new[] { LantariaRole.Installer });
         }
 
         #region private methods
@@ -494,7 +494,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_pvBearingClearance
             // 
-            m_pvBearingClearance.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            m_pvBearingClearance.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_pvBearingClearance, "m_pvBearingClearance");
             m_pvBearingClearance.HideAngleConventionPart = false;
             m_pvBearingClearance.Name = "m_pvBearingClearance";
@@ -573,7 +573,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_pvxSensorOrientation
             // 
-            m_pvxSensorOrientation.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.None;
+            m_pvxSensorOrientation.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_pvxSensorOrientation, "m_pvxSensorOrientation");
             m_pvxSensorOrientation.HideAngleConventionPart = false;
             m_pvxSensorOrientation.Name = "m_pvxSensorOrientation";

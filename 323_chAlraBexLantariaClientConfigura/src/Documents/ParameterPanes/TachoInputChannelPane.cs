@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			base.ControlsManager.RegisterControl((Control)m_edbState, "State", typeFromHandle, (BindingType)2, new LantariaRole[2]
 			{
 				(LantariaRole)1,
-				LantariaRole.Administrator
+				LantariaRole.Admin
 			});
 		}
 

@@ -109,23 +109,23 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
          m_txtName,
          "Name",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_txtDescription,
          "Description",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_edbState,
          "Enabled",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance,
-         LantariaAccessRightsDefinitions.LantariaRole.Administrator); // State is forced to enable when global process flow is changed. We need to be able to write it.
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service,
+         LantariaAccessRightsDefinitions.LantariaRole.Admin); // State is forced to enable when global process flow is changed. We need to be able to write it.
 
       // The ID is written back without verification, unlike the other fields.
       ControlsManager.RegisterControl(
@@ -133,40 +133,40 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
          "Id",
          blockType,
          BindingType.TwoWaysWithoutVerification,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_cbxTachoInputChannel,
          "TachoInputChannel",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_txtMinimumTrackedSpeed,
          "TachoMinSpeedTracked",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       // Only the role is given here. The binding is made by hand in BindParameters.
       ControlsManager.RegisterControl(
          m_cbxEdgeOfDetection,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_txtPulsesPerRev,
          "PulsesPerRev",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_cbxPhaseTachoProcessingBlockReference,
          "PhaseTachoProcessingBlock",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
 
       m_sensorOkCheckSetup.RegisterControls(

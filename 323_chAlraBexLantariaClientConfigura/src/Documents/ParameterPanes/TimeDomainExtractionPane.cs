@@ -133,22 +133,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			ControlsManager.RegisterControl( m_txtName,
 			                                 "Name",
 			                                 type,
-			                                 BindingType.TwoWay,
-			                                 LantariaRole.Engineer );
+			                                 BindingType.ReadWrite,
+			                                 LantariaRole.Installer );
 
 			// State is the only field here that the Manufacturer role may also edit.
 			ControlsManager.RegisterControl( m_edbState,
 			                                 "State",
 			                                 type,
-			                                 BindingType.TwoWay,
-			                                 LantariaRole.Engineer,
+			                                 BindingType.ReadWrite,
+			                                 LantariaRole.Installer,
 			                                 LantariaRole.Manufacturer );
 			
 			ControlsManager.RegisterControl( m_cbxRectifier,
 			                                 "RectifierType",
 			                                 type,
-			                                 BindingType.TwoWay,
-			                                 LantariaRole.Engineer );
+			                                 BindingType.ReadWrite,
+			                                 LantariaRole.Installer );
 
 			// The variable setup registers its controls with the same manager, so they follow the
 			// same access rules.

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes.S
 		{
 			// The update rate is display-only (OneWay). The prefix lets the same sub-pane register
 			// under different property paths of the given type.
-			controlsManager.RegisterControl( m_tsbUpdateRate, prefix + "UpdateRate", type, BindingType.OneWay, LantariaRole.Engineer );
+			controlsManager.RegisterControl( m_tsbUpdateRate, prefix + "UpdateRate", type, BindingType.ReadOnly, LantariaRole.Installer );
 			
 			// Every group setup receives the same type and prefix, so their names resolve under
 			// the same path.

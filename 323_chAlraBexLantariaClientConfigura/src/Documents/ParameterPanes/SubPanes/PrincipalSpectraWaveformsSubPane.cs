@@ -98,8 +98,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes.S
 
             // The control key is the prefix plus the property name. These two combos are
             // registered two-way with the Admin role.
-            controlsManager.RegisterControl(m_cbxIntegrationCount, prefix + nameof(XmcPrincipalDynamicProcessing.IntegrationCount), type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbxPhysicalQuantity, prefix + nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity), type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbxIntegrationCount, prefix + nameof(XmcPrincipalDynamicProcessing.IntegrationCount), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbxPhysicalQuantity, prefix + nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
         #endregion
 
