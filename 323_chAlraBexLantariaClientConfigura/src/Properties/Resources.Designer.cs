@@ -785,5 +785,66 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties {
                 return ResourceManager.GetString("XmcIntegrationCount_Single", resourceCulture);
             }
         }
+    
+
+        internal static string DashWithSpaces {
+            get {
+                return ResourceManager.GetString("DashWithSpaces", resourceCulture);
+            }
+        }
+
+        internal static string DefaultNameInfixAuxiliary {
+            get {
+                return ResourceManager.GetString("DefaultNameInfixAuxiliary", resourceCulture);
+            }
+        }
+
+        internal static string DefaultNamePostfixAuxiliary {
+            get {
+                return ResourceManager.GetString("DefaultNamePostfixAuxiliary", resourceCulture);
+            }
+        }
+
+        internal static string DefaultNamePostfixDirect {
+            get {
+                return ResourceManager.GetString("DefaultNamePostfixDirect", resourceCulture);
+            }
+        }
+
+        internal static string DefaultNamePostfixPrincipal {
+            get {
+                return ResourceManager.GetString("DefaultNamePostfixPrincipal", resourceCulture);
+            }
+        }
+
+        internal static string DefaultNamePostfixSpectrum {
+            get {
+                return ResourceManager.GetString("DefaultNamePostfixSpectrum", resourceCulture);
+            }
+        }
+
+        internal static string ExtractionEntityName_FrequencyDomain {
+            get {
+                return ResourceManager.GetString("ExtractionEntityName_FrequencyDomain", resourceCulture);
+            }
+        }
+
+        internal static string ExtractionEntityName_TimeDomain {
+            get {
+                return ResourceManager.GetString("ExtractionEntityName_TimeDomain", resourceCulture);
+            }
+        }
+
+        internal static string XmcDemodulationSpectrumPtw {
+            get {
+                return ResourceManager.GetString("XmcDemodulationSpectrumPtw", resourceCulture);
+            }
+        }
+
+        internal static string XmcDemodulationSpectrumPtwInfixAuxiliary {
+            get {
+                return ResourceManager.GetString("XmcDemodulationSpectrumPtwInfixAuxiliary", resourceCulture);
+            }
+        }
     }
 }

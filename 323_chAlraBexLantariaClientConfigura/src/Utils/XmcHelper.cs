@@ -26,22 +26,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             // block type; a block of any other type gets no postfix.
             var defaultWaveformOutputName = new System.Text.StringBuilder();
             defaultWaveformOutputName.Append(pointName);
-            defaultWaveformOutputName.Append(ResourceStrings.DashWithSpaces);
+            defaultWaveformOutputName.Append(Properties.Resources.DashWithSpaces);
 
             // The principal type is tested first, so a block that derives from more than one of
             // these types takes the principal postfix.
             var principalDynamicProcessing = block as XmcPrincipalDynamicProcessing;
             if (principalDynamicProcessing != null)
             {
-                defaultWaveformOutputName.Append(ResourceStrings.DefaultNamePostfixPrincipal);
+                defaultWaveformOutputName.Append(Properties.Resources.DefaultNamePostfixPrincipal);
             }
             else if (block is XmcAuxiliaryDynamicProcessing)
             {
-                defaultWaveformOutputName.Append(ResourceStrings.DefaultNamePostfixAuxiliary);
+                defaultWaveformOutputName.Append(Properties.Resources.DefaultNamePostfixAuxiliary);
             }
             else if (block is XmcDirectDynamicProcessing)
             {
-                defaultWaveformOutputName.Append(ResourceStrings.DefaultNamePostfixDirect);
+                defaultWaveformOutputName.Append(Properties.Resources.DefaultNamePostfixDirect);
             }
             return defaultWaveformOutputName.ToString();
         }
@@ -58,22 +58,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             // follows the point name directly.
             var defaultSpectrumOutputName = new System.Text.StringBuilder();
             defaultSpectrumOutputName.Append(pointName);
-            defaultSpectrumOutputName.Append(ResourceStrings.DefaultNamePostfixSpectrum);
+            defaultSpectrumOutputName.Append(Properties.Resources.DefaultNamePostfixSpectrum);
 
             var principalDynamicProcessing = block as XmcPrincipalDynamicProcessing;
             if (principalDynamicProcessing != null)
             {
-                defaultSpectrumOutputName.Append(ResourceStrings.DefaultNamePostfixPrincipal);
+                defaultSpectrumOutputName.Append(Properties.Resources.DefaultNamePostfixPrincipal);
             }
             else if (block is XmcAuxiliaryDynamicProcessing)
             {
                 // Auxiliary blocks take the infix resource here rather than the auxiliary postfix
                 // used for waveform names.
-                defaultSpectrumOutputName.Append(ResourceStrings.DefaultNameInfixAuxiliary);
+                defaultSpectrumOutputName.Append(Properties.Resources.DefaultNameInfixAuxiliary);
             }
             else if (block is XmcDirectDynamicProcessing)
             {
-                defaultSpectrumOutputName.Append(ResourceStrings.DefaultNamePostfixDirect);
+                defaultSpectrumOutputName.Append(Properties.Resources.DefaultNamePostfixDirect);
             }
             return defaultSpectrumOutputName.ToString();
         }
@@ -90,12 +90,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             // name plus the demodulation text alone.
             var defaultSpectrumOutputName = new System.Text.StringBuilder();
             defaultSpectrumOutputName.Append(pointName);
-            defaultSpectrumOutputName.Append(ResourceStrings.XmcDemodulationSpectrumPtw);
+            defaultSpectrumOutputName.Append(Properties.Resources.XmcDemodulationSpectrumPtw);
 
             var auxiliaryDynamicProcessing = block as XmcAuxiliaryDynamicProcessing;
             if (auxiliaryDynamicProcessing != null)
             {
-                defaultSpectrumOutputName.Append(ResourceStrings.XmcDemodulationSpectrumPtwInfixAuxiliary);
+                defaultSpectrumOutputName.Append(Properties.Resources.XmcDemodulationSpectrumPtwInfixAuxiliary);
             }
             
             return defaultSpectrumOutputName.ToString();
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             defaultSpectrumOutputName.Append(pointName);
             // The relative unit text sits between the point name and the spectrum postfix.
             defaultSpectrumOutputName.Append(UnitsResources.Relative);
-            defaultSpectrumOutputName.Append(ResourceStrings.DefaultNamePostfixSpectrum);
+            defaultSpectrumOutputName.Append(Properties.Resources.DefaultNamePostfixSpectrum);
 
             return defaultSpectrumOutputName.ToString();
         }
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             string baseName = timeDomainExtraction.Rectifier != null ? timeDomainExtraction.Rectifier.Abbreviation : Resources.ExtractionEntityName_DefaultName;
 
             // The time domain text is appended after the number, so the whole name ends with it.
-            return $"{baseName} - {GetNextAutoNumber(entity, baseName)} - {ResourceStrings.ExtractionEntityName_TimeDomain}";
+            return $"{baseName} - {GetNextAutoNumber(entity, baseName)} - {Properties.Resources.ExtractionEntityName_TimeDomain}";
         }
 
         /// <summary>
@@ -558,7 +558,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
 
             // The suffix becomes the full base: extraction name, a space, the frequency domain
             // text, then the data type text.
-            suffix = freqDomExtraction.Name + @" " + ResourceStrings.ExtractionEntityName_FrequencyDomain + suffix;
+            suffix = freqDomExtraction.Name + @" " + Properties.Resources.ExtractionEntityName_FrequencyDomain + suffix;
 
             // This format joins with "-" and no spaces, while GetNextAutoNumber looks for " - "
             // between name and number.

@@ -86,8 +86,8 @@ public class DcExtractionPane : ParameterBasePane
 		// it in the signal's physical quantity; a null object clears the unit.
 		m_pvbOffset.PhysicalQuantity = xmcDcExtraction?.PhysicalQuantity;
 		base.BindParameters();
-		Binder.Bind(xmcDcExtraction, EncryptedStrings.Get(34295), m_modeWatcher, true);
-		Binder.Bind(xmcDcExtraction, EncryptedStrings.Get(34279), m_offsetWatcher, true);
+		Binder.Bind(xmcDcExtraction, StringTable.Get(34295), m_modeWatcher, true);
+		Binder.Bind(xmcDcExtraction, StringTable.Get(34279), m_offsetWatcher, true);
 		m_variableSetup.ExtractionProcessing = xmcDcExtraction;
 		// Mode choice is editable only when the extraction belongs to a dynamic processing block;
 		// with no bound object the null-conditional yields false and the box is disabled.
@@ -99,8 +99,8 @@ public class DcExtractionPane : ParameterBasePane
 		XmcDcExtraction xmcDcExtraction = GetObject<XmcDcExtraction>();
 		// Unbinding runs in reverse order of binding, with the watchers released before the base
 		// unbinds the registered controls.
-		Binder.Unbind(xmcDcExtraction, EncryptedStrings.Get(34200), m_offsetWatcher);
-		Binder.Unbind(xmcDcExtraction, EncryptedStrings.Get(34193), m_modeWatcher);
+		Binder.Unbind(xmcDcExtraction, StringTable.Get(34200), m_offsetWatcher);
+		Binder.Unbind(xmcDcExtraction, StringTable.Get(34193), m_modeWatcher);
 		m_variableSetup.ExtractionProcessing = null;
 		base.UnbindParameters();
 		// Re-enabled so the next bind starts from a neutral state; BindParameters then decides
@@ -111,26 +111,26 @@ public class DcExtractionPane : ParameterBasePane
 	protected override void RegisterControls()
 	{
 		Type type = typeof(XmcDcExtraction);
-		base.ControlsManager.RegisterControl((Control)m_txtName, EncryptedStrings.Get(34179), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl((Control)m_txtName, StringTable.Get(34179), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
 		// State is the only control granted to two roles, including the default role; the others
 		// take role 1 only.
-		base.ControlsManager.RegisterControl((Control)m_edbState, EncryptedStrings.Get(34232), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[2]
+		base.ControlsManager.RegisterControl((Control)m_edbState, StringTable.Get(34232), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[2]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1,
 			default(LantariaAccessRightsDefinitions.LantariaRole)
 		});
-		base.ControlsManager.RegisterControl((Control)m_cbxMode, EncryptedStrings.Get(34220), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl((Control)m_cbxMode, StringTable.Get(34220), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
-		base.ControlsManager.RegisterControl((Control)m_ckbInvert, EncryptedStrings.Get(34215), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl((Control)m_ckbInvert, StringTable.Get(34215), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
-		base.ControlsManager.RegisterControl((Control)m_pvbOffset, EncryptedStrings.Get(34142), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl((Control)m_pvbOffset, StringTable.Get(34142), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
@@ -207,83 +207,83 @@ public class DcExtractionPane : ParameterBasePane
 		m_tlpRight.SuspendLayout();
 		m_tlpLeft.SuspendLayout();
 		SuspendLayout();
-		componentResourceManager.ApplyResources(m_tableMain, EncryptedStrings.Get(34135));
+		componentResourceManager.ApplyResources(m_tableMain, StringTable.Get(34135));
 		m_tableMain.Controls.Add(m_grpExtraction, 0, 0);
 		m_tableMain.Controls.Add(m_variableSetup, 0, 1);
-		m_tableMain.Name = EncryptedStrings.Get(34135);
+		m_tableMain.Name = StringTable.Get(34135);
 		((Control)m_grpExtraction).Controls.Add(m_tableExtraction);
-		componentResourceManager.ApplyResources(m_grpExtraction, EncryptedStrings.Get(34115));
-		((Control)m_grpExtraction).Name = EncryptedStrings.Get(34115);
+		componentResourceManager.ApplyResources(m_grpExtraction, StringTable.Get(34115));
+		((Control)m_grpExtraction).Name = StringTable.Get(34115);
 		((GroupBox)(object)m_grpExtraction).TabStop = false;
-		componentResourceManager.ApplyResources(m_tableExtraction, EncryptedStrings.Get(34163));
+		componentResourceManager.ApplyResources(m_tableExtraction, StringTable.Get(34163));
 		m_tableExtraction.Controls.Add(m_tlpRight, 2, 0);
 		m_tableExtraction.Controls.Add(m_tlpLeft, 0, 0);
-		m_tableExtraction.Name = EncryptedStrings.Get(34163);
-		componentResourceManager.ApplyResources(m_tlpRight, EncryptedStrings.Get(34145));
+		m_tableExtraction.Name = StringTable.Get(34163);
+		componentResourceManager.ApplyResources(m_tlpRight, StringTable.Get(34145));
 		m_tlpRight.Controls.Add(m_lblInvert, 0, 1);
 		m_tlpRight.Controls.Add(m_lblState, 0, 0);
 		m_tlpRight.Controls.Add(m_edbState, 1, 0);
 		m_tlpRight.Controls.Add(m_ckbInvert, 1, 1);
-		m_tlpRight.Name = EncryptedStrings.Get(34145);
-		componentResourceManager.ApplyResources(m_lblInvert, EncryptedStrings.Get(34078));
-		m_lblInvert.Name = EncryptedStrings.Get(34078);
-		componentResourceManager.ApplyResources(m_lblState, EncryptedStrings.Get(34058));
-		m_lblState.Name = EncryptedStrings.Get(34058);
-		componentResourceManager.ApplyResources(m_edbState, EncryptedStrings.Get(34055));
-		m_edbState.Name = EncryptedStrings.Get(34055);
+		m_tlpRight.Name = StringTable.Get(34145);
+		componentResourceManager.ApplyResources(m_lblInvert, StringTable.Get(34078));
+		m_lblInvert.Name = StringTable.Get(34078);
+		componentResourceManager.ApplyResources(m_lblState, StringTable.Get(34058));
+		m_lblState.Name = StringTable.Get(34058);
+		componentResourceManager.ApplyResources(m_edbState, StringTable.Get(34055));
+		m_edbState.Name = StringTable.Get(34055);
 		m_edbState.Value = false;
 		((NCheckBox)(object)m_ckbInvert).ButtonProperties.BorderOffset = 2;
-		componentResourceManager.ApplyResources(m_ckbInvert, EncryptedStrings.Get(34108));
-		m_ckbInvert.Name = EncryptedStrings.Get(34108);
-		componentResourceManager.ApplyResources(m_tlpLeft, EncryptedStrings.Get(34088));
+		componentResourceManager.ApplyResources(m_ckbInvert, StringTable.Get(34108));
+		m_ckbInvert.Name = StringTable.Get(34108);
+		componentResourceManager.ApplyResources(m_tlpLeft, StringTable.Get(34088));
 		m_tlpLeft.Controls.Add(m_lblName, 0, 0);
 		m_tlpLeft.Controls.Add(m_lblMode, 0, 1);
 		m_tlpLeft.Controls.Add(m_txtName, 1, 0);
 		m_tlpLeft.Controls.Add(m_lblOffset, 0, 2);
 		m_tlpLeft.Controls.Add(m_cbxMode, 1, 1);
 		m_tlpLeft.Controls.Add(m_pvbOffset, 1, 2);
-		m_tlpLeft.Name = EncryptedStrings.Get(34088);
-		componentResourceManager.ApplyResources(m_lblName, EncryptedStrings.Get(34086));
-		m_lblName.Name = EncryptedStrings.Get(34086);
-		componentResourceManager.ApplyResources(m_lblMode, EncryptedStrings.Get(34012));
-		m_lblMode.Name = EncryptedStrings.Get(34012);
-		componentResourceManager.ApplyResources(m_txtName, EncryptedStrings.Get(33994));
+		m_tlpLeft.Name = StringTable.Get(34088);
+		componentResourceManager.ApplyResources(m_lblName, StringTable.Get(34086));
+		m_lblName.Name = StringTable.Get(34086);
+		componentResourceManager.ApplyResources(m_lblMode, StringTable.Get(34012));
+		m_lblMode.Name = StringTable.Get(34012);
+		componentResourceManager.ApplyResources(m_txtName, StringTable.Get(33994));
 		m_txtName.FieldReadOnly = false;
 		m_txtName.InformationMessage = "";
 		m_txtName.IsForwardNavigation = false;
-		m_txtName.Name = EncryptedStrings.Get(33994);
+		m_txtName.Name = StringTable.Get(33994);
 		m_txtName.NavigationName = null;
 		m_txtName.ReadOnly = false;
 		m_txtName.ShowNavigation = false;
 		m_txtName.UseSystemPasswordChar = false;
-		componentResourceManager.ApplyResources(m_lblOffset, EncryptedStrings.Get(33984));
-		m_lblOffset.Name = EncryptedStrings.Get(33984);
-		componentResourceManager.ApplyResources(m_cbxMode, EncryptedStrings.Get(34044));
+		componentResourceManager.ApplyResources(m_lblOffset, StringTable.Get(33984));
+		m_lblOffset.Name = StringTable.Get(33984);
+		componentResourceManager.ApplyResources(m_cbxMode, StringTable.Get(34044));
 		m_cbxMode.DropDownWidth = 0;
 		m_cbxMode.Editable = false;
 		m_cbxMode.FieldReadOnly = false;
 		m_cbxMode.ImageList = null;
-		m_cbxMode.Name = EncryptedStrings.Get(34044);
+		m_cbxMode.Name = StringTable.Get(34044);
 		m_cbxMode.SelectedIndex = -1;
 		m_cbxMode.SelectedItem = null;
 		m_cbxMode.SelectedValue = null;
 		m_cbxMode.Sorted = false;
 		m_cbxMode.UseAutoDropDownWidth = true;
 		m_cbxMode.UseAutoFill = true;
-		componentResourceManager.ApplyResources(m_pvbOffset, EncryptedStrings.Get(34026));
-		m_pvbOffset.Name = EncryptedStrings.Get(34026);
+		componentResourceManager.ApplyResources(m_pvbOffset, StringTable.Get(34026));
+		m_pvbOffset.Name = StringTable.Get(34026);
 		m_pvbOffset.PhysicalQuantity = null;
 		m_pvbOffset.ReadOnly = false;
-		componentResourceManager.ApplyResources(m_variableSetup, EncryptedStrings.Get(34022));
+		componentResourceManager.ApplyResources(m_variableSetup, StringTable.Get(34022));
 		m_variableSetup.ExtractionProcessing = null;
-		m_variableSetup.Name = EncryptedStrings.Get(34022);
+		m_variableSetup.Name = StringTable.Get(34022);
 		m_modeWatcher.ValueChanged += OnModeChanged;
 		m_offsetWatcher.ValueChanged += OnOffsetChanged;
-		componentResourceManager.ApplyResources(this, EncryptedStrings.Get(33942));
+		componentResourceManager.ApplyResources(this, StringTable.Get(33942));
 		base.AutoScaleMode = AutoScaleMode.Font;
 		base.Controls.Add(m_tableMain);
 		base.MinimumSize = new System.Drawing.Size(650, 782);
-		base.Name = EncryptedStrings.Get(33928);
+		base.Name = StringTable.Get(33928);
 		m_tableMain.ResumeLayout(false);
 		((Control)(object)m_grpExtraction).ResumeLayout(false);
 		m_tableExtraction.ResumeLayout(false);

@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             var demodulationExtractionScalarDataEntity = GetObject<Lantaria.Demodulation.Configuration.DemodulationExtractionScalarDataEntity>();
 
-            Lantaria.Controls.Binding.Binder.Bind(demodulationExtractionScalarDataEntity, global::ECDVERCUAQ.RTNIGSALUJ(33964), _rectifierWatcher, true);
+            Lantaria.Controls.Binding.Binder.Bind(demodulationExtractionScalarDataEntity, StringTable.Get(33964), _rectifierWatcher, true);
 
             _fullDisplayRangeControl.Bind(demodulationExtractionScalarDataEntity);
             _alarmControl.BindAlarms(demodulationExtractionScalarDataEntity);
@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var demodulationExtractionScalarDataEntity = GetObject<Lantaria.Demodulation.Configuration.DemodulationExtractionScalarDataEntity>();
 
-            Lantaria.Controls.Binding.Binder.Unbind(demodulationExtractionScalarDataEntity, global::ECDVERCUAQ.RTNIGSALUJ(33863), _rectifierWatcher);
+            Lantaria.Controls.Binding.Binder.Unbind(demodulationExtractionScalarDataEntity, StringTable.Get(33863), _rectifierWatcher);
 
 
             _fullDisplayRangeControl.Unbind();
@@ -109,18 +109,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             var type = typeof(Lantaria.Demodulation.Configuration.DemodulationExtractionScalarDataEntity);
-            ControlsManager.RegisterControl(_txtName, global::ECDVERCUAQ.RTNIGSALUJ(33900), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
-            ControlsManager.RegisterControl(_edbState, global::ECDVERCUAQ.RTNIGSALUJ(33895), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.User });
-            ControlsManager.RegisterControl(_cbxRectifier, global::ECDVERCUAQ.RTNIGSALUJ(33820), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_txtName, StringTable.Get(33900), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_edbState, StringTable.Get(33895), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.User });
+            ControlsManager.RegisterControl(_cbxRectifier, StringTable.Get(33820), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
-            ControlsManager.RegisterControl(_txtMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(33849), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
-            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, global::ECDVERCUAQ.RTNIGSALUJ(35804), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_txtMainFrequency, StringTable.Get(33849), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, StringTable.Get(35804), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
-            ControlsManager.RegisterControl(_txtSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(35824), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
-            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, global::ECDVERCUAQ.RTNIGSALUJ(35752), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_txtSideBandsAt, StringTable.Get(35824), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, StringTable.Get(35752), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
-            ControlsManager.RegisterControl(_txtHarmonics, global::ECDVERCUAQ.RTNIGSALUJ(35662), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
-            ControlsManager.RegisterControl(_txtSideBands, global::ECDVERCUAQ.RTNIGSALUJ(35691), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_txtHarmonics, StringTable.Get(35662), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+            ControlsManager.RegisterControl(_txtSideBands, StringTable.Get(35691), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
             _fullDisplayRangeControl.RegisterControls(ControlsManager);
             _alarmControl.RegisterControls(ControlsManager);
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var dee = GetObject<Lantaria.Demodulation.Configuration.DemodulationExtractionScalarDataEntity>();
             if (dee != null)
-                 Lantaria.Controls.Binding.Binder.Pulse(dee, global::ECDVERCUAQ.RTNIGSALUJ(35437));
+                 Lantaria.Controls.Binding.Binder.Pulse(dee, StringTable.Get(35437));
         }
 
         private void InitializeComponent()
@@ -194,65 +194,65 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _tlpMain
             // 
-            resources.ApplyResources(_tlpMain, global::ECDVERCUAQ.RTNIGSALUJ(34859));
+            resources.ApplyResources(_tlpMain, StringTable.Get(34859));
             _tlpMain.Controls.Add(_grpAlarms, 0, 2);
             _tlpMain.Controls.Add(_fullDisplayRangeControl, 0, 1);
             _tlpMain.Controls.Add(_grpExtraction, 0, 0);
-            _tlpMain.Name = global::ECDVERCUAQ.RTNIGSALUJ(34859);
+            _tlpMain.Name = StringTable.Get(34859);
             // 
             // _grpAlarms
             // 
             _grpAlarms.Controls.Add(_alarmControl);
-            resources.ApplyResources(_grpAlarms, global::ECDVERCUAQ.RTNIGSALUJ(36831));
-            _grpAlarms.Name = global::ECDVERCUAQ.RTNIGSALUJ(36831);
+            resources.ApplyResources(_grpAlarms, StringTable.Get(36831));
+            _grpAlarms.Name = StringTable.Get(36831);
             _grpAlarms.TabStop = false;
             // 
             // _alarmControl
             // 
-            resources.ApplyResources(_alarmControl, global::ECDVERCUAQ.RTNIGSALUJ(36820));
-            _alarmControl.Name = global::ECDVERCUAQ.RTNIGSALUJ(36820);
+            resources.ApplyResources(_alarmControl, StringTable.Get(36820));
+            _alarmControl.Name = StringTable.Get(36820);
             // 
             // _fullDisplayRangeControl
             // 
-            resources.ApplyResources(_fullDisplayRangeControl, global::ECDVERCUAQ.RTNIGSALUJ(36806));
-            _fullDisplayRangeControl.Name = global::ECDVERCUAQ.RTNIGSALUJ(36806);
+            resources.ApplyResources(_fullDisplayRangeControl, StringTable.Get(36806));
+            _fullDisplayRangeControl.Name = StringTable.Get(36806);
             _fullDisplayRangeControl.TabStop = false;
             // 
             // _grpExtraction
             // 
-            resources.ApplyResources(_grpExtraction, global::ECDVERCUAQ.RTNIGSALUJ(36845));
+            resources.ApplyResources(_grpExtraction, StringTable.Get(36845));
             _grpExtraction.Controls.Add(_tlpExtraction);
-            _grpExtraction.Name = global::ECDVERCUAQ.RTNIGSALUJ(36845);
+            _grpExtraction.Name = StringTable.Get(36845);
             _grpExtraction.TabStop = false;
             // 
             // _tlpExtraction
             // 
-            resources.ApplyResources(_tlpExtraction, global::ECDVERCUAQ.RTNIGSALUJ(36766));
+            resources.ApplyResources(_tlpExtraction, StringTable.Get(36766));
             _tlpExtraction.Controls.Add(_tlpRight, 2, 0);
             _tlpExtraction.Controls.Add(_tlpLeft, 0, 0);
-            _tlpExtraction.Name = global::ECDVERCUAQ.RTNIGSALUJ(36766);
+            _tlpExtraction.Name = StringTable.Get(36766);
             // 
             // _tlpRight
             // 
-            resources.ApplyResources(_tlpRight, global::ECDVERCUAQ.RTNIGSALUJ(36751));
+            resources.ApplyResources(_tlpRight, StringTable.Get(36751));
             _tlpRight.Controls.Add(_txtSideBands, 1, 2);
             _tlpRight.Controls.Add(_txtHarmonics, 1, 1);
             _tlpRight.Controls.Add(_edbState, 1, 0);
             _tlpRight.Controls.Add(_lblState, 0, 0);
             _tlpRight.Controls.Add(_lblSideBands, 0, 2);
             _tlpRight.Controls.Add(_lblHarmonics, 0, 1);
-            _tlpRight.Name = global::ECDVERCUAQ.RTNIGSALUJ(36751);
+            _tlpRight.Name = StringTable.Get(36751);
             // 
             // _txtSideBands
             // 
             _txtSideBands.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
-            resources.ApplyResources(_txtSideBands, global::ECDVERCUAQ.RTNIGSALUJ(36741));
+            resources.ApplyResources(_txtSideBands, StringTable.Get(36741));
             _txtSideBands.FieldReadOnly = false;
             _txtSideBands.InformationMessage = "";
             _txtSideBands.IsForwardNavigation = false;
             _txtSideBands.Max = 2147483647D;
             _txtSideBands.Min = -2147483648D;
-            _txtSideBands.Name = global::ECDVERCUAQ.RTNIGSALUJ(36741);
+            _txtSideBands.Name = StringTable.Get(36741);
             _txtSideBands.NavigationName = null;
             _txtSideBands.NumericType = Lantaria.Controls.NumericType.Int32;
             _txtSideBands.ReadOnly = false;
@@ -263,13 +263,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // _txtHarmonics
             // 
             _txtHarmonics.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
-            resources.ApplyResources(_txtHarmonics, global::ECDVERCUAQ.RTNIGSALUJ(36791));
+            resources.ApplyResources(_txtHarmonics, StringTable.Get(36791));
             _txtHarmonics.FieldReadOnly = false;
             _txtHarmonics.InformationMessage = "";
             _txtHarmonics.IsForwardNavigation = false;
             _txtHarmonics.Max = 2147483647D;
             _txtHarmonics.Min = -2147483648D;
-            _txtHarmonics.Name = global::ECDVERCUAQ.RTNIGSALUJ(36791);
+            _txtHarmonics.Name = StringTable.Get(36791);
             _txtHarmonics.NavigationName = null;
             _txtHarmonics.NumericType = Lantaria.Controls.NumericType.Int32;
             _txtHarmonics.ReadOnly = false;
@@ -279,28 +279,28 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _edbState
             // 
-            resources.ApplyResources(_edbState, global::ECDVERCUAQ.RTNIGSALUJ(36769));
-            _edbState.Name = global::ECDVERCUAQ.RTNIGSALUJ(36769);
+            resources.ApplyResources(_edbState, StringTable.Get(36769));
+            _edbState.Name = StringTable.Get(36769);
             _edbState.Value = false;
             // 
             // _lblState
             // 
-            resources.ApplyResources(_lblState, global::ECDVERCUAQ.RTNIGSALUJ(36703));
-            _lblState.Name = global::ECDVERCUAQ.RTNIGSALUJ(36703);
+            resources.ApplyResources(_lblState, StringTable.Get(36703));
+            _lblState.Name = StringTable.Get(36703);
             // 
             // _lblSideBands
             // 
-            resources.ApplyResources(_lblSideBands, global::ECDVERCUAQ.RTNIGSALUJ(36693));
-            _lblSideBands.Name = global::ECDVERCUAQ.RTNIGSALUJ(36693);
+            resources.ApplyResources(_lblSideBands, StringTable.Get(36693));
+            _lblSideBands.Name = StringTable.Get(36693);
             // 
             // _lblHarmonics
             // 
-            resources.ApplyResources(_lblHarmonics, global::ECDVERCUAQ.RTNIGSALUJ(36679));
-            _lblHarmonics.Name = global::ECDVERCUAQ.RTNIGSALUJ(36679);
+            resources.ApplyResources(_lblHarmonics, StringTable.Get(36679));
+            _lblHarmonics.Name = StringTable.Get(36679);
             // 
             // _tlpLeft
             // 
-            resources.ApplyResources(_tlpLeft, global::ECDVERCUAQ.RTNIGSALUJ(36721));
+            resources.ApplyResources(_tlpLeft, StringTable.Get(36721));
             _tlpLeft.Controls.Add(_tlpMainFrequency, 1, 1);
             _tlpLeft.Controls.Add(_lblName, 0, 0);
             _tlpLeft.Controls.Add(_txtName, 1, 0);
@@ -309,23 +309,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             _tlpLeft.Controls.Add(_tlpSideBandsAt, 1, 2);
             _tlpLeft.Controls.Add(_lblRectifier, 0, 3);
             _tlpLeft.Controls.Add(_cbxRectifier, 1, 3);
-            _tlpLeft.Name = global::ECDVERCUAQ.RTNIGSALUJ(36721);
+            _tlpLeft.Name = StringTable.Get(36721);
             // 
             // _tlpMainFrequency
             // 
             _tlpMainFrequency.Controls.Add(_cbxMainFrequencyUnit, 1, 0);
             _tlpMainFrequency.Controls.Add(_txtMainFrequency, 0, 0);
-            resources.ApplyResources(_tlpMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(36712));
-            _tlpMainFrequency.Name = global::ECDVERCUAQ.RTNIGSALUJ(36712);
+            resources.ApplyResources(_tlpMainFrequency, StringTable.Get(36712));
+            _tlpMainFrequency.Name = StringTable.Get(36712);
             // 
             // _cbxMainFrequencyUnit
             // 
-            resources.ApplyResources(_cbxMainFrequencyUnit, global::ECDVERCUAQ.RTNIGSALUJ(36638));
+            resources.ApplyResources(_cbxMainFrequencyUnit, StringTable.Get(36638));
             _cbxMainFrequencyUnit.DropDownWidth = 0;
             _cbxMainFrequencyUnit.Editable = false;
             _cbxMainFrequencyUnit.FieldReadOnly = false;
             _cbxMainFrequencyUnit.ImageList = null;
-            _cbxMainFrequencyUnit.Name = global::ECDVERCUAQ.RTNIGSALUJ(36638);
+            _cbxMainFrequencyUnit.Name = StringTable.Get(36638);
             _cbxMainFrequencyUnit.SelectedIndex = -1;
             _cbxMainFrequencyUnit.SelectedItem = null;
             _cbxMainFrequencyUnit.SelectedValue = null;
@@ -336,13 +336,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // _txtMainFrequency
             // 
             _txtMainFrequency.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Default;
-            resources.ApplyResources(_txtMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(36608));
+            resources.ApplyResources(_txtMainFrequency, StringTable.Get(36608));
             _txtMainFrequency.FieldReadOnly = false;
             _txtMainFrequency.InformationMessage = "";
             _txtMainFrequency.IsForwardNavigation = false;
             _txtMainFrequency.Max = 2147483647D;
             _txtMainFrequency.Min = -2147483648D;
-            _txtMainFrequency.Name = global::ECDVERCUAQ.RTNIGSALUJ(36608);
+            _txtMainFrequency.Name = StringTable.Get(36608);
             _txtMainFrequency.NavigationName = null;
             _txtMainFrequency.NumericType = Lantaria.Controls.NumericType.Double;
             _txtMainFrequency.ReadOnly = false;
@@ -352,16 +352,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _lblName
             // 
-            resources.ApplyResources(_lblName, global::ECDVERCUAQ.RTNIGSALUJ(36662));
-            _lblName.Name = global::ECDVERCUAQ.RTNIGSALUJ(36662);
+            resources.ApplyResources(_lblName, StringTable.Get(36662));
+            _lblName.Name = StringTable.Get(36662);
             // 
             // _txtName
             // 
-            resources.ApplyResources(_txtName, global::ECDVERCUAQ.RTNIGSALUJ(36653));
+            resources.ApplyResources(_txtName, StringTable.Get(36653));
             _txtName.FieldReadOnly = false;
             _txtName.InformationMessage = "";
             _txtName.IsForwardNavigation = false;
-            _txtName.Name = global::ECDVERCUAQ.RTNIGSALUJ(36653);
+            _txtName.Name = StringTable.Get(36653);
             _txtName.NavigationName = null;
             _txtName.ReadOnly = false;
             _txtName.ShowNavigation = false;
@@ -370,29 +370,29 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _lblMainFrequency
             // 
-            resources.ApplyResources(_lblMainFrequency, global::ECDVERCUAQ.RTNIGSALUJ(36644));
-            _lblMainFrequency.Name = global::ECDVERCUAQ.RTNIGSALUJ(36644);
+            resources.ApplyResources(_lblMainFrequency, StringTable.Get(36644));
+            _lblMainFrequency.Name = StringTable.Get(36644);
             // 
             // _lblSideBandsAt
             // 
-            resources.ApplyResources(_lblSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(36554));
-            _lblSideBandsAt.Name = global::ECDVERCUAQ.RTNIGSALUJ(36554);
+            resources.ApplyResources(_lblSideBandsAt, StringTable.Get(36554));
+            _lblSideBandsAt.Name = StringTable.Get(36554);
             // 
             // _tlpSideBandsAt
             // 
             _tlpSideBandsAt.Controls.Add(_cbxSideBandsAtUnit, 1, 0);
             _tlpSideBandsAt.Controls.Add(_txtSideBandsAt, 0, 0);
-            resources.ApplyResources(_tlpSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(36602));
-            _tlpSideBandsAt.Name = global::ECDVERCUAQ.RTNIGSALUJ(36602);
+            resources.ApplyResources(_tlpSideBandsAt, StringTable.Get(36602));
+            _tlpSideBandsAt.Name = StringTable.Get(36602);
             // 
             // _cbxSideBandsAtUnit
             // 
-            resources.ApplyResources(_cbxSideBandsAtUnit, global::ECDVERCUAQ.RTNIGSALUJ(36586));
+            resources.ApplyResources(_cbxSideBandsAtUnit, StringTable.Get(36586));
             _cbxSideBandsAtUnit.DropDownWidth = 0;
             _cbxSideBandsAtUnit.Editable = false;
             _cbxSideBandsAtUnit.FieldReadOnly = false;
             _cbxSideBandsAtUnit.ImageList = null;
-            _cbxSideBandsAtUnit.Name = global::ECDVERCUAQ.RTNIGSALUJ(36586);
+            _cbxSideBandsAtUnit.Name = StringTable.Get(36586);
             _cbxSideBandsAtUnit.SelectedIndex = -1;
             _cbxSideBandsAtUnit.SelectedItem = null;
             _cbxSideBandsAtUnit.SelectedValue = null;
@@ -403,13 +403,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // _txtSideBandsAt
             // 
             _txtSideBandsAt.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.Default;
-            resources.ApplyResources(_txtSideBandsAt, global::ECDVERCUAQ.RTNIGSALUJ(36510));
+            resources.ApplyResources(_txtSideBandsAt, StringTable.Get(36510));
             _txtSideBandsAt.FieldReadOnly = false;
             _txtSideBandsAt.InformationMessage = "";
             _txtSideBandsAt.IsForwardNavigation = false;
             _txtSideBandsAt.Max = 2147483647D;
             _txtSideBandsAt.Min = -2147483648D;
-            _txtSideBandsAt.Name = global::ECDVERCUAQ.RTNIGSALUJ(36510);
+            _txtSideBandsAt.Name = StringTable.Get(36510);
             _txtSideBandsAt.NavigationName = null;
             _txtSideBandsAt.NumericType = Lantaria.Controls.NumericType.Double;
             _txtSideBandsAt.ReadOnly = false;
@@ -419,17 +419,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // _lblRectifier
             // 
-            resources.ApplyResources(_lblRectifier, global::ECDVERCUAQ.RTNIGSALUJ(36494));
-            _lblRectifier.Name = global::ECDVERCUAQ.RTNIGSALUJ(36494);
+            resources.ApplyResources(_lblRectifier, StringTable.Get(36494));
+            _lblRectifier.Name = StringTable.Get(36494);
             // 
             // _cbxRectifier
             // 
-            resources.ApplyResources(_cbxRectifier, global::ECDVERCUAQ.RTNIGSALUJ(36536));
+            resources.ApplyResources(_cbxRectifier, StringTable.Get(36536));
             _cbxRectifier.DropDownWidth = 0;
             _cbxRectifier.Editable = false;
             _cbxRectifier.FieldReadOnly = false;
             _cbxRectifier.ImageList = null;
-            _cbxRectifier.Name = global::ECDVERCUAQ.RTNIGSALUJ(36536);
+            _cbxRectifier.Name = StringTable.Get(36536);
             _cbxRectifier.SelectedIndex = -1;
             _cbxRectifier.SelectedItem = null;
             _cbxRectifier.SelectedValue = null;
@@ -443,10 +443,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // DemodulationExtractionPane
             // 
-            resources.ApplyResources(this, global::ECDVERCUAQ.RTNIGSALUJ(36522));
+            resources.ApplyResources(this, StringTable.Get(36522));
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(_tlpMain);
-            Name = global::ECDVERCUAQ.RTNIGSALUJ(36524);
+            Name = StringTable.Get(36524);
             _tlpMain.ResumeLayout(false);
             _tlpMain.PerformLayout();
             _grpAlarms.ResumeLayout(false);
