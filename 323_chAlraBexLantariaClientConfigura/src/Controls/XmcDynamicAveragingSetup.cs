@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                     // Domain.
                     switch (AveragingType)
                     {
-                        case XmcDynamicProcessingAveragingType.NoAverage:
+                        case XmcDynamicProcessingAveragingType.None:
                             m_rbnNone.Checked = true;
                             break;
                         case XmcDynamicProcessingAveragingType.TimeDomain:
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
             if (m_rbnNone.Checked)
             {
-                NListBoxItem item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.NoAverage.ToString(), Tag = XmcDynamicProcessingAveragingType.NoAverage };
+                NListBoxItem item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.None.ToString(), Tag = XmcDynamicProcessingAveragingType.None };
                 m_cbxAveragingType.ListBoxItems.Add(item);
             }
             else if (m_rbnTimeDomain.Checked)
@@ -131,9 +131,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             {
                 NListBoxItem item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Exponential.ToString(), Tag = XmcDynamicProcessingAveragingType.Exponential };
                 m_cbxAveragingType.ListBoxItems.Add(item);
-                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Linear.ToString(), Tag = XmcDynamicProcessingAveragingType.Linear };
+                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Mean.ToString(), Tag = XmcDynamicProcessingAveragingType.Mean };
                 m_cbxAveragingType.ListBoxItems.Add(item);
-                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Peak.ToString(), Tag = XmcDynamicProcessingAveragingType.Peak };
+                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.PeakHold.ToString(), Tag = XmcDynamicProcessingAveragingType.PeakHold };
                 m_cbxAveragingType.ListBoxItems.Add(item);
             }
             else

@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             {
                 if (m_dynamicProcessing is { ProcessingBlock.SamplingSettings: not null })
                 {
-                    return m_dynamicProcessing.ProcessingBlock.SamplingSettings.Mode == SamplingMode.OrderTracking;
+                    return m_dynamicProcessing.ProcessingBlock.SamplingSettings.Mode == SamplingMode.OrderTracked;
                 }
 
                 return null;

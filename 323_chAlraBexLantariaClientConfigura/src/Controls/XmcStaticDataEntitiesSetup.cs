@@ -193,8 +193,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 // only Amplitude with None or Exponential is accepted.
                 switch (dataAndOutputType)
                 {
-                    case DataAndOutputType.Amplitude:
-                    case DataAndOutputType.Phase:
+                    case DataAndOutputType.ScalarAmplitude:
+                    case DataAndOutputType.ScalarPhase:
                     case DataAndOutputType.Frequency:
                     {
                         var entity = CheckAndChangeType(ref m_currentEntity, () => new XmcMachineScalarDataEntity());
@@ -203,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                         {
                             switch (dataAndOutputType)
                             {
-                                case DataAndOutputType.Amplitude:
+                                case DataAndOutputType.ScalarAmplitude:
                                     CheckAndSetMagnitudeInput(entity, frequencyDomainExtraction.OutputAmplitude);
                                     CheckAndSetOutputDataType(entity, XmcStaticDataEntityOutputDataType.Magnitude);
 
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                                             throw new NotSupportedException();
                                     }
                                     break;
-                                case DataAndOutputType.Phase:
+                                case DataAndOutputType.ScalarPhase:
                                     CheckAndSetPhaseInput(entity, frequencyDomainExtraction.OutputPhase);
                                     CheckAndSetOutputDataType(entity, XmcStaticDataEntityOutputDataType.Phase);
 
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                                     break;
                             }
                         }
-                        else if (dataAndOutputType == DataAndOutputType.Amplitude
+                        else if (dataAndOutputType == DataAndOutputType.ScalarAmplitude
                             && (averagingType == AveragingType.None || averagingType == AveragingType.Exponential))
                         {
                             // The first extraction output is used as magnitude, which requires at
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                         }
                     }
                         break;
-                    case DataAndOutputType.Vector:
+                    case DataAndOutputType.VectorAmplitudePhase:
                         {
                             var entity = CheckAndChangeType(ref m_currentEntity, () => new XmcMachineVectorDataEntity());
 
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                             }
                         }
                         break;
-                    case DataAndOutputType.FrequencyLine:
+                    case DataAndOutputType.FrequencyLineAmplitudeFrequency:
                     {
                         var entity = CheckAndChangeType(ref m_currentEntity, () => new XmcMachineFrequencyLineDataEntity());
 
@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                         }
                     }
                         break;
-                    case DataAndOutputType.Phasor:
+                    case DataAndOutputType.PhasorAmplitudePhaseFrequency:
                     {
                         var entity = CheckAndChangeType(ref m_currentEntity, () => new XmcMachinePhasorDataEntity());
 

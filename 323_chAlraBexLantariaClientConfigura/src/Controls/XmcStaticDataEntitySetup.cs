@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
 					Binder.Bind(entity, nameof(entity.Time), m_txtAveragingSetup);
 					Helper.RegisterChangeNotification(m_txtAveragingSetup);
-                	m_txtAveragingSetup.Enabled = averagingType != AveragingType.NoAveraging;
+                	m_txtAveragingSetup.Enabled = averagingType != AveragingType.None;
 
 					Binder.Bind(entity, nameof(entity.PhysicalQuantity), m_txtPhysicalQuantity, true);
 					Helper.RegisterChangeNotification(m_txtPhysicalQuantity);
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 			{
 				var entityIsfrequencyDomain = (_currentEntity as XmcMachineStaticDataEntity)?.Extraction is XmcFrequencyDomainExtraction;
 				var validAveragingTypes = _context.GetValidAveragingTypes((DataAndOutputType)args.Value, entityIsfrequencyDomain);
-				var newAveragingType = AveragingType.NoAveraging;
+				var newAveragingType = AveragingType.None;
 
 				// The previous averaging type is kept only if the new data type still allows it.
 				// Otherwise it falls back to NoAveraging.
@@ -363,8 +363,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 			// The guard is skipped here on purpose, so the averaging setup box follows the
 			// selection during Bind too. A null selection, as after the list is cleared, counts as
 			// NoAveraging and disables the box.
-			var selectedAveragingType = m_cbxAveragingType.SelectedItem as AveragingType? ?? AveragingType.NoAveraging;
-            m_txtAveragingSetup.Enabled = selectedAveragingType != AveragingType.NoAveraging;
+			var selectedAveragingType = m_cbxAveragingType.SelectedItem as AveragingType? ?? AveragingType.None;
+            m_txtAveragingSetup.Enabled = selectedAveragingType != AveragingType.None;
 
 			RefreshDataEntityPane();
 		}

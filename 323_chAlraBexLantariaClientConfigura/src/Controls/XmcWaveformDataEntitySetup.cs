@@ -314,14 +314,14 @@ public class XmcWaveformDataEntitySetup : UserControl
 			var overlap = Waveform.Overlap;
 			// An overlap of NaN shows as not applicable. Other values use one decimal, so 50
 			// becomes "50.0".
-			m_lantariaTextBoxOverlap.Text = (float.IsNaN(overlap) ? Resources.NotApplicable : overlap.ToString("0.0"));
+			m_lantariaTextBoxOverlap.Text = (float.IsNaN(overlap) ? Properties.Resources.NotApplicable : overlap.ToString("0.0"));
 		}
 		else
 		{
 			// With no waveform, duration and rate are blank and overlap reads as not applicable.
 			m_txtSamplingDuration.Text = string.Empty;
 			m_lantariaTextBoxUpdateRate.Text = string.Empty;
-			m_lantariaTextBoxOverlap.Text = Resources.NotApplicable;
+			m_lantariaTextBoxOverlap.Text = Properties.Resources.NotApplicable;
 		}
 	}
 

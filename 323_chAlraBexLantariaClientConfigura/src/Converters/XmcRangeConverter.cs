@@ -139,10 +139,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
 			case SignalTransmissionMode.Voltage:
 				switch (inputChannel.Coupling)
 				{
-				case DynamicInputChannelCoupling.Ac:
+				case DynamicInputChannelCoupling.AC:
 					FillCache(XmcConfiguratorConstants.AcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
 					break;
-				case DynamicInputChannelCoupling.AcDc:
+				case DynamicInputChannelCoupling.DC:
 					FillCache(XmcConfiguratorConstants.AcdcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
 					break;
 				default:
@@ -152,10 +152,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
 			case SignalTransmissionMode.Current:
 				switch (inputChannel.Coupling)
 				{
-				case DynamicInputChannelCoupling.Ac:
+				case DynamicInputChannelCoupling.AC:
 					FillCache(XmcConfiguratorConstants.AcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
 					break;
-				case DynamicInputChannelCoupling.AcDc:
+				case DynamicInputChannelCoupling.DC:
 					FillCache(XmcConfiguratorConstants.AcdcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
 					break;
 				default:

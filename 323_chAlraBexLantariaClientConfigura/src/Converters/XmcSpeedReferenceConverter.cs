@@ -176,7 +176,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
 
 				// The "none" entry is added whenever a card is found, and ConvertTo depends on it
 				// for null. If an entity key equals this text, Add throws.
-				result.Add(Resources.MultiEditSpeedReferenceNull, null);
+				result.Add(Properties.Resources.MultiEditSpeedReferenceNull, null);
 			}else
 			{
 				result = new Dictionary<string, XmcMachineScalarDataEntity>(0);

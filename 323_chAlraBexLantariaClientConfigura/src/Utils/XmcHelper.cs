@@ -136,13 +136,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 case SignalTransmissionMode.Voltage:
                     switch (inputChannel.Coupling)
                     {
-                        case DynamicInputChannelCoupling.Ac:
+                        case DynamicInputChannelCoupling.AC:
                             // get the selected unit
                             selectedUnit = SystemUnitsProvider.Units.Volt;
                             // The value is built in the reference unit of volt and then converted
                             // to volt, so the result is expressed in volt.
                             return new PhysicalValue(XmcConfiguratorConstants.AcRangeVoltageMode[0], selectedUnit.ReferenceUnit, true).ConvertTo(selectedUnit);
-                        case DynamicInputChannelCoupling.Acdc:
+                        case DynamicInputChannelCoupling.DC:
                             selectedUnit = SystemUnitsProvider.Units.Volt;
                             return new PhysicalValue(XmcConfiguratorConstants.AcdcRangeVoltageMode[0], selectedUnit.ReferenceUnit, true).ConvertTo(selectedUnit);
                         default:
@@ -153,13 +153,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 case SignalTransmissionMode.Current:
                     switch (inputChannel.Coupling)
                     {
-                        case DynamicInputChannelCoupling.Ac:
+                        case DynamicInputChannelCoupling.AC:
                             // get the selected unit
                             selectedUnit = SystemUnitsProvider.Units.Milliampere;
                             // Current mode ranges are built in the reference unit and converted to
                             // milliampere for display.
                             return new PhysicalValue(XmcConfiguratorConstants.AcRangeCurrentMode[0], selectedUnit.ReferenceUnit, true).ConvertTo(selectedUnit);
-                        case DynamicInputChannelCoupling.Acdc:
+                        case DynamicInputChannelCoupling.DC:
                             selectedUnit = SystemUnitsProvider.Units.Milliampere;
                             return new PhysicalValue(XmcConfiguratorConstants.AcdcRangeCurrentMode[0], selectedUnit.ReferenceUnit, true).ConvertTo(selectedUnit);
                         default:
@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             // reverse of the overload above.
             switch (coupling)
             {
-                case DynamicInputChannelCoupling.Ac:
+                case DynamicInputChannelCoupling.AC:
                     switch (channel.SignalTransmissionMode)
                     {
                         case SignalTransmissionMode.Voltage:
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                             // which may not be the values that failed their switches.
                             throw new NotSupportedException(XmcConfiguratorStrings.NotSupportedCouplingValue + channel.Coupling + @".");
                     }
-                case DynamicInputChannelCoupling.Acdc:
+                case DynamicInputChannelCoupling.DC:
                     switch (channel.SignalTransmissionMode)
                     {
                         case SignalTransmissionMode.Voltage:
@@ -260,17 +260,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
 
             if (entity is XmcMachineVectorDataEntity)
             {
-                return DataAndOutputType.Vector;
+                return DataAndOutputType.VectorAmplitudePhase;
             }
 
             if (entity is XmcMachineFrequencyLineDataEntity)
             {
-                return DataAndOutputType.FrequencyLine;
+                return DataAndOutputType.FrequencyLineAmplitudeFrequency;
             }
 
             if (entity is XmcMachinePhasorDataEntity)
             {
-                return DataAndOutputType.Phasor;
+                return DataAndOutputType.PhasorAmplitudePhaseFrequency;
             }
 
             // Entity types not listed here are rejected rather than mapped to a generic type.
@@ -293,20 +293,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 {
                     case DataAndOutputType.ScalarGeneric:
                     case DataAndOutputType.ScalarTime:
-                    case DataAndOutputType.FrequencyLine:
+                    case DataAndOutputType.FrequencyLineAmplitudeFrequency:
                         {
-                            return new[] { AveragingType.Disabled, AveragingType.AmplitudeAveraging, AveragingType.ComplexAveraging };
+                            return new[] { AveragingType.None, AveragingType.Algebraic, AveragingType.Complex };
                         }
                     // A frequency scalar has no phase to average, so only amplitude averaging is
                     // offered.
                     case DataAndOutputType.ScalarFrequency:
                         {
-                            return new[] { AveragingType.Disabled, AveragingType.AmplitudeAveraging };
+                            return new[] { AveragingType.None, AveragingType.Algebraic };
                         }
-                    case DataAndOutputType.Vector:
-                    case DataAndOutputType.Phasor:
+                    case DataAndOutputType.VectorAmplitudePhase:
+                    case DataAndOutputType.PhasorAmplitudePhaseFrequency:
                         {
-                            return new[] { AveragingType.Disabled, AveragingType.ComplexAveraging };
+                            return new[] { AveragingType.None, AveragingType.Complex };
                         }
                     default:
                         {
@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             }
             else
             {
-                return new[] { AveragingType.Disabled, AveragingType.AmplitudeAveraging };
+                return new[] { AveragingType.None, AveragingType.Algebraic };
             }
         }
 
@@ -350,40 +350,40 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                         // only amplitude is averaged.
                         if (scalarEntity.PhaseInput == null)
                         {
-                            return AveragingType.AmplitudeAveraging;
+                            return AveragingType.Algebraic;
                         }
 
-                        return AveragingType.ComplexAveraging;
+                        return AveragingType.Complex;
 
                     case DataAndOutputType.ScalarTime:
                         // For time scalars the magnitude input decides between amplitude and
                         // complex averaging.
                         if (scalarEntity.MagnitudeInput == null)
                         {
-                            return AveragingType.AmplitudeAveraging;
+                            return AveragingType.Algebraic;
                         }
 
-                        return AveragingType.ComplexAveraging;
+                        return AveragingType.Complex;
                     case DataAndOutputType.ScalarFrequency:
-                        return AveragingType.AmplitudeAveraging;
-                    case DataAndOutputType.Vector:
-                        return AveragingType.ComplexAveraging;
-                    case DataAndOutputType.Phasor:
-                        return AveragingType.ComplexAveraging;
-                    case DataAndOutputType.FrequencyLine:
+                        return AveragingType.Algebraic;
+                    case DataAndOutputType.VectorAmplitudePhase:
+                        return AveragingType.Complex;
+                    case DataAndOutputType.PhasorAmplitudePhaseFrequency:
+                        return AveragingType.Complex;
+                    case DataAndOutputType.FrequencyLineAmplitudeFrequency:
                         // A frequency line entity chooses complex averaging through its own flag.
                         if (!frequencyLineEntity.ComplexAveraging)
                         {
-                            return AveragingType.AmplitudeAveraging;
+                            return AveragingType.Algebraic;
                         }
 
-                        return AveragingType.ComplexAveraging;
+                        return AveragingType.Complex;
                     default:
                         throw new NotSupportedException();
                 }
             }
 
-            return AveragingType.Disabled;
+            return AveragingType.None;
         }
 
         /// <summary>
@@ -401,10 +401,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
              // SMax entities support only amplitude averaging when averaging is on.
              if (entity.AveragingEnabled)
              {
-                 return AveragingType.AmplitudeAveraging;
+                 return AveragingType.Algebraic;
              }
 
-             return AveragingType.Disabled;
+             return AveragingType.None;
         }
 
         /// <summary>
@@ -471,15 +471,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             string baseName;
             if (entity.Extraction is XmcSpeedExtraction)
             {
-                baseName = Resources.ExtractionEntityName_Speed;
+                baseName = Properties.Resources.ExtractionEntityName_Speed;
             }
             else if (entity.Extraction is XmcDcExtraction)
             {
-                baseName = Resources.ExtractionEntityName_ElectricalDc;
+                baseName = Properties.Resources.ExtractionEntityName_ElectricalDc;
             }
             else
             {
-                baseName = Resources.ExtractionEntityName_DefaultName;
+                baseName = Properties.Resources.ExtractionEntityName_DefaultName;
             }
             
             // With no existing match the number is 0, giving for example "Speed - 0".
@@ -498,7 +498,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 throw new ArgumentNullException();
             }
 
-            string baseName = Resources.EntityName_SMax;
+            string baseName = Properties.Resources.EntityName_SMax;
             return $"{baseName} - {GetNextAutoNumber(entity, baseName)}";
         }
 
@@ -513,7 +513,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
 
             // The rectifier abbreviation is the base name when a rectifier is set; otherwise the
             // default name is used.
-            string baseName = timeDomainExtraction.Rectifier != null ? timeDomainExtraction.Rectifier.Abbreviation : Resources.ExtractionEntityName_DefaultName;
+            string baseName = timeDomainExtraction.Rectifier != null ? timeDomainExtraction.Rectifier.Abbreviation : Properties.Resources.ExtractionEntityName_DefaultName;
 
             // The time domain text is appended after the number, so the whole name ends with it.
             return $"{baseName} - {GetNextAutoNumber(entity, baseName)} - {Properties.Resources.ExtractionEntityName_TimeDomain}";
@@ -534,25 +534,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             switch (GetDataAndOutputType(entity))
             {
                 case DataAndOutputType.ScalarGeneric:
-                    suffix = Resources.ExtractionEntityName_FrequencyDomain_ScalarAmplitude;
+                    suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_ScalarAmplitude;
                     break;
                 case DataAndOutputType.ScalarTime:
-                    suffix = Resources.ExtractionEntityName_FrequencyDomain_ScalarPhase;
+                    suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_ScalarPhase;
                     break;
                 case DataAndOutputType.ScalarFrequency:
-                    suffix = Resources.ExtractionEntityName_FrequencyDomain_ScalarFrequency;
+                    suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_ScalarFrequency;
                     break;
-                case DataAndOutputType.Vector:
-                    suffix = Resources.ExtractionEntityName_FrequencyDomain_VectorAmplitudePhase;
+                case DataAndOutputType.VectorAmplitudePhase:
+                    suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_VectorAmplitudePhase;
                     break;
-                case DataAndOutputType.FrequencyLine:
-                    suffix = Resources.ExtractionEntityName_FrequencyDomain_FrequencyLineAmplitudeFrequency;
+                case DataAndOutputType.FrequencyLineAmplitudeFrequency:
+                    suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_FrequencyLineAmplitudeFrequency;
                     break;
-                case DataAndOutputType.Phasor:
-                    suffix = Resources.ExtractionEntityName_FrequencyDomain_PhasorAmplitudePhaseFrequency;
+                case DataAndOutputType.PhasorAmplitudePhaseFrequency:
+                    suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_PhasorAmplitudePhaseFrequency;
                     break;
                 default:
-                    suffix = Resources.ExtractionEntityName_DefaultName;
+                    suffix = Properties.Resources.ExtractionEntityName_DefaultName;
                     break;
             }
 

@@ -18,11 +18,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             switch (integrationCount)
             {
                 case XmcIntegrationCount.None:
-                    return Resources.XmcIntegrationCount_None;
+                    return Properties.Resources.XmcIntegrationCount_None;
                 case XmcIntegrationCount.Single:
-                    return Resources.XmcIntegrationCount_Single;
+                    return Properties.Resources.XmcIntegrationCount_Single;
                 case XmcIntegrationCount.Double:
-                    return Resources.XmcIntegrationCount_Double;
+                    return Properties.Resources.XmcIntegrationCount_Double;
                 default:
                     // Values outside the three defined counts are rejected, not shown as text.
                     throw new System.NotSupportedException();

@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     else
                     {
                         _logger.Error("The IP address entered for the XMC card is malformed.");
-                        DisplayMessage(Resources.CardPane_InvalidIpAddress, Resources.CardPane_Title_Error_While_Locating_Card);
+                        DisplayMessage(Properties.Resources.CardPane_InvalidIpAddress, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                     }
                 }
                 else
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     }
                     else
                     {
-                        DisplayMessage(Resources.CardPane_Msg_Configuration_Not_Supported, Resources.CardPane_Title_Error_While_Locating_Card);
+                        DisplayMessage(Properties.Resources.CardPane_Msg_Configuration_Not_Supported, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                         return;
                     }
 
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         }
                         else
                         {
-                            DisplayMessage(Resources.CardPane_Msg_Card_Not_Resolved, Resources.CardPane_Title_Error_While_Locating_Card);
+                            DisplayMessage(Properties.Resources.CardPane_Msg_Card_Not_Resolved, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                         }
                     }
                 }
@@ -441,18 +441,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             catch (FormatException ex)
             {
                 _logger.Error(ex);
-                DisplayMessage(ex.Message, Resources.CardPane_Title_Error_While_Locating_Card);
+                DisplayMessage(ex.Message, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
             }
             catch (XnpException ex)
             {
                 // Can occur when the card version does not support locate
                 _logger.Error(ex);
-                DisplayMessage(Resources.CardPane_Msg_Card_Version_Not_Supported, Resources.CardPane_Title_Error_While_Locating_Card);
+                DisplayMessage(Properties.Resources.CardPane_Msg_Card_Version_Not_Supported, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
             }
             catch (Exception ex)
             {
                 _logger.Error(ex, "Unknown error while locating the card.");
-                LantariaMessageBox.ShowUnhandledError(this, Resources.CardPane_Msg_Unknown_Error, ex);
+                LantariaMessageBox.ShowUnhandledError(this, Properties.Resources.CardPane_Msg_Unknown_Error, ex);
             }
             finally
             {
@@ -474,7 +474,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             }
             else
             {
-                DisplayMessage(Resources.CardPane_Msg_Configuration_Not_Supported, Resources.CardPane_Title_Error_While_Locating_Card);
+                DisplayMessage(Properties.Resources.CardPane_Msg_Configuration_Not_Supported, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                 return;
             }
             
@@ -498,12 +498,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     }
                     else
                     {
-                        DisplayMessage(Resources.CardPane_Msg_Unexpected_Answer_From_Card, Resources.CardPane_Title_Error_While_Locating_Card);
+                        DisplayMessage(Properties.Resources.CardPane_Msg_Unexpected_Answer_From_Card, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                     }
                 }
                 else
                 {
-                    DisplayMessage(Resources.CardPane_Msg_Card_Connection_Error, Resources.CardPane_Title_Error_While_Locating_Card);
+                    DisplayMessage(Properties.Resources.CardPane_Msg_Card_Connection_Error, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                 }
             }
             finally
@@ -721,13 +721,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 // is produced from an inconsistent configuration.
                 if (validationResult.ActivationErrorCount > 0 || validationResult.SavingErrorCount > 0)
                 {
-                    LantariaMessageBox.ShowError(this, Resources.ExportDeviceConfiguration_MessageBoxTitle, Resources.ExportDeviceConfiguration_ConsistencyError);
+                    LantariaMessageBox.ShowError(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ConsistencyError);
                     return;
                 }
 
                 SaveFileDialog fileDialog = new SaveFileDialog
                 {
-                    Filter = Resources.ExportDeviceConfiguration_Filter + @"|*.xml",
+                    Filter = Properties.Resources.ExportDeviceConfiguration_Filter + @"|*.xml",
                     FileName = card.Name + ".xml"
                 };
 
@@ -761,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     }
 
                     // Success is reported only after both files were written.
-                    LantariaMessageBox.ShowInformation(this, Resources.ExportDeviceConfiguration_MessageBoxTitle, Resources.ExportDeviceConfiguration_ConfigurationExportedSuccessfully);
+                    LantariaMessageBox.ShowInformation(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ConfigurationExportedSuccessfully);
                 }
             }, _logger);
         }
@@ -782,7 +782,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 tempMemoryStream.Seek(0, SeekOrigin.Begin);
                 if (!XmcV2DeviceConfiguration.Validate(XmlReader.Create(tempMemoryStream), out var _))
                 {
-                    LantariaMessageBox.ShowError(this, Resources.ExportDeviceConfiguration_MessageBoxTitle, Resources.ExportDeviceConfiguration_ValidationError);
+                    LantariaMessageBox.ShowError(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ValidationError);
                     // Returning true makes the caller stop without trying the fallback file and
                     // without the success message; the schema failure was already shown to the
                     // user here.
@@ -828,8 +828,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 // Yes resets the same buffers to their defaults. No leaves the buffers as they are
                 // while the new rate is kept.
                 string message = card.StandardUpdateRate < TimeSpan.FromSeconds(1)
-                    ? Resources.CardPane_ApplyHighDataRateBuffers
-                    : Resources.CardPane_ResetBuffers;
+                    ? Properties.Resources.CardPane_ApplyHighDataRateBuffers
+                    : Properties.Resources.CardPane_ResetBuffers;
                 if (LantariaMessageBox.ShowQuestionYesNo(this, message) != DialogResult.Yes)
                 {
                     return;
@@ -963,7 +963,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // m_xmcPictureBox
             // 
             m_xmcPictureBox.BackColor = Color.White;
-            m_xmcPictureBox.BackgroundImage = Resources.Xmc16Picture;
+            m_xmcPictureBox.BackgroundImage = Properties.Resources.Xmc16Picture;
             resources.ApplyResources(m_xmcPictureBox, "m_xmcPictureBox");
             m_xmcPictureBox.Name = "m_xmcPictureBox";
             m_xmcPictureBox.TabStop = false;

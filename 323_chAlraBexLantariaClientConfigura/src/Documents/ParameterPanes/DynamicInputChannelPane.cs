@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             // Only these two couplings are offered; UpdateInputRange and UpdateInputRangeLabel
             // throw for any other value.
-            foreach (DynamicInputChannelCoupling coupling in new[] { DynamicInputChannelCoupling.Ac, DynamicInputChannelCoupling.AcdcCurrent })
+            foreach (DynamicInputChannelCoupling coupling in new[] { DynamicInputChannelCoupling.AC, DynamicInputChannelCoupling.AcdcCurrent })
             {
                 NListBoxItem listBoxItem = new NListBoxItem
                 {
@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case SignalTransmissionMode.Voltage:
                     switch (inputChannel.Coupling)
                     {
-                        case DynamicInputChannelCoupling.Ac:
+                        case DynamicInputChannelCoupling.AC:
                             FillInputRange(XmcConfiguratorConstants.AcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
                             break;
                         case DynamicInputChannelCoupling.AcdcCurrent:
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case SignalTransmissionMode.Current:
                     switch (inputChannel.Coupling)
                     {
-                        case DynamicInputChannelCoupling.Ac:
+                        case DynamicInputChannelCoupling.AC:
                             FillInputRange(XmcConfiguratorConstants.AcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
                             break;
                         case DynamicInputChannelCoupling.AcdcCurrent:
@@ -358,11 +358,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             switch (inputChannel.Coupling)
             {
-                case DynamicInputChannelCoupling.Ac:
-                    m_lblInputRange.Text = Resources.InputRangeAC;
+                case DynamicInputChannelCoupling.AC:
+                    m_lblInputRange.Text = Properties.Resources.InputRangeAC;
                     break;
                 case DynamicInputChannelCoupling.AcdcCurrent:
-                    m_lblInputRange.Text = Resources.InputRangeACDC;
+                    m_lblInputRange.Text = Properties.Resources.InputRangeACDC;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -463,7 +463,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_cbxSignalOrigin.Enabled = !isVsCard;
 
             // Any origin other than the sensor counts as RawBus here.
-            bool isSignalOriginRawBus = GetObject<XmcDynamicInputChannel>().SignalOrigin != SignalOrigin.Sensor;
+            bool isSignalOriginRawBus = GetObject<XmcDynamicInputChannel>().SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
             m_cbxRawBusRouting.Visible = !isSignalOriginRawBus && !isVsCard;
             m_lblRawBusRouting.Visible = !isSignalOriginRawBus && !isVsCard;
 
@@ -567,7 +567,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             XmcDynamicInputChannel inputChannel = GetObject<XmcDynamicInputChannel>();
 
-            bool isSignalOriginRawBus = inputChannel.SignalOrigin != SignalOrigin.Sensor;
+            bool isSignalOriginRawBus = inputChannel.SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
 
             m_lblInputGain.Visible = isSignalOriginRawBus;
             m_txtInputGain.Visible = isSignalOriginRawBus;
@@ -1243,7 +1243,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         // describes the routing currently stored, not the one the user just
                         // picked.
                         bool isSignalOriginRawBus = InputChannel.RawBusRouting != XmcDynamicInputChannelRawBusRouting.Raw
-                                                    || InputChannel.SignalOrigin != SignalOrigin.Sensor;
+                                                    || InputChannel.SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
 
                         // Direct modifiers (signal origin and routing) warn on every change; the
                         // state and input number warn only when the channel already uses a non-Raw

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             InitializeComponent();
 
-            m_cbxSamplingMode.Populate(new[] { SamplingMode.FixedFrequencyBand, SamplingMode.OrderTracked }, s => s.ToLocalizedString());
+            m_cbxSamplingMode.Populate(new[] { SamplingMode.FixedFrequency, SamplingMode.OrderTracked }, s => s.ToLocalizedString());
             m_cbxBandwidth.Populate(XmcSamplingSettings.AllowedOrderTrackedBandwidths, f => f.ToString(LantariaCultureInfo.CurrentCulture));
             m_cbxHighPassCutOff.Populate(XmcDynamicProcessingBlock.AllowedHighPassFilterCutoffFrequencies, GetHighPassCutOffText);
 
@@ -101,8 +101,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_staticDataBufferSetup.Initialize(rowCount: 2);
             m_staticDataBufferSetup.SetRowUpdateRate(0, TimeSpan.FromMilliseconds(100.0));
             m_staticDataBufferSetup.SetRowUpdateRate(1, TimeSpan.FromSeconds(1.0));
-            m_staticDataBufferSetup.SetRowText(0, Resources.XmcBuffer_Static_100ms_BufferLength);
-            m_staticDataBufferSetup.SetRowText(1, Resources.XmcBuffer_1s_BufferLength);
+            m_staticDataBufferSetup.SetRowText(0, Properties.Resources.XmcBuffer_Static_100ms_BufferLength);
+            m_staticDataBufferSetup.SetRowText(1, Properties.Resources.XmcBuffer_1s_BufferLength);
             m_staticDataBufferSetup.MaximumAvailable = 1140;
 
             // This runs after InitializeComponent, so this value replaces the Maximum set by the
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // unbind from the mode at that time, so both must agree.
             switch (processing.SamplingSettings.Mode)
             {
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_ntxtBandwidth);
                     break;
                 case SamplingMode.OrderTracked:
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case SamplingMode.OrderTracked:
                     Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_cbxBandwidth);
                     break;
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_ntxtBandwidth);
                     break;
                 default:
@@ -298,9 +298,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_dynamicDataBufferSetup.SetRowUpdateRate(2, TimeSpan.FromSeconds(10.0));
             // The high-rate row label carries the rate in milliseconds; for example, a 100 ms
             // DynamicDataHighRate gives 100 in the text.
-            m_dynamicDataBufferSetup.SetRowText(0, String.Format(Resources.XmcBuffer_Dynamic_HighRate_BufferLength, processingBlock.DynamicDataHighRate.TotalMilliseconds));
-            m_dynamicDataBufferSetup.SetRowText(1, Resources.XmcBuffer_1s_BufferLength);
-            m_dynamicDataBufferSetup.SetRowText(2, Resources.XmcBuffer_10s_BufferLength);
+            m_dynamicDataBufferSetup.SetRowText(0, String.Format(Properties.Resources.XmcBuffer_Dynamic_HighRate_BufferLength, processingBlock.DynamicDataHighRate.TotalMilliseconds));
+            m_dynamicDataBufferSetup.SetRowText(1, Properties.Resources.XmcBuffer_1s_BufferLength);
+            m_dynamicDataBufferSetup.SetRowText(2, Properties.Resources.XmcBuffer_10s_BufferLength);
             m_dynamicDataBufferSetup.MaximumAvailable = 42;
         }
 
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             switch (samplingMode)
             {
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     m_lblBandwidthUnit.Text = SystemUnitsProvider.Units.Hertz.Symbol;
                     break;
                 case SamplingMode.OrderTracked:
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         /// </summary>
         private void UpdateBandwidthEditor(SamplingMode samplingMode)
         {
-            m_ntxtBandwidth.Visible = samplingMode == SamplingMode.FixedFrequencyBand;
+            m_ntxtBandwidth.Visible = samplingMode == SamplingMode.FixedFrequency;
             m_cbxBandwidth.Visible = samplingMode == SamplingMode.OrderTracked;
         }
 
@@ -367,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             switch (processingBlock.SamplingSettings.Mode)
             {
                 // Round to two decimals place
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     // For example, 1234.5678 becomes 1234.57 and is written back. The range check
                     // below then uses the rounded value.
                     var roundedValue = (float)Math.Round(currentValue, 2);
@@ -490,7 +490,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 {
                     // The old editor is unbound before the default is written. The value is then
                     // in the new unit when the new editor is bound.
-                    case SamplingMode.FixedFrequencyBand:                      
+                    case SamplingMode.FixedFrequency:                      
                         Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_cbxBandwidth);
                         Binder.SetValue(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), DEFAULT_FIXEDFREQUENCY_BANDWIDTH);
                         Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_ntxtBandwidth);

@@ -380,14 +380,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                                         || (Rectifier)m_cbxRectifier.SelectedItem != SystemRectifierProvider.FrequencyDomain.LineBandPeak
                                                                                                                           .BandInterpolatedPeak)
                                                     || (XmcFrequencyLinesSelection)m_cbxFrequencyLinesSelection.SelectedItem
-                                                    == XmcFrequencyLinesSelection.All;
+                                                    == XmcFrequencyLinesSelection.AllLines;
                 }
                 else
                 {
                     this.m_cbAddSideBands.Enabled = (Rectifier)m_cbxRectifier.SelectedItem != SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandPeak
                                                     || (Rectifier)m_cbxRectifier.SelectedItem
                                                     != SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandInterpolatedPeak
-                                                    || (XmcFrequencyLinesSelection)m_cbxFrequencyLinesSelection.SelectedItem == XmcFrequencyLinesSelection.All;
+                                                    || (XmcFrequencyLinesSelection)m_cbxFrequencyLinesSelection.SelectedItem == XmcFrequencyLinesSelection.AllLines;
                 }
 
                 // A disabled sideband option is forced off, so the stored value cannot stay true

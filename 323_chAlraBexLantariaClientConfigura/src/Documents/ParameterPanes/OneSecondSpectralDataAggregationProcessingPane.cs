@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             InitializeComponent();
             // The update rate has no binding registered in RegisterControls, so this resource
             // string is the only value it ever shows; the box is also created disabled.
-            m_updateRateLantariaTextBox.Text = Resources.OneSecondSpectralDataAggregationProcessingPane_UpdateRate;
+            m_updateRateLantariaTextBox.Text = Properties.Resources.OneSecondSpectralDataAggregationProcessingPane_UpdateRate;
         }
 
         #endregion

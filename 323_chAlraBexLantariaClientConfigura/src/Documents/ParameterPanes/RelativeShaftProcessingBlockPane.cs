@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Auxiliary:
                                     orbitEntity.XWaveform = orbitEntity.DualShaftRelativeProcessingBlock.XProcessingBlock.AuxiliaryProcessing.Waveform;
                                     break;
-                                case XmcMeasurementMode.None:
+                                case XmcMeasurementMode.Unknown:
                                     orbitEntity.XWaveform = null;
                                     break;
                                 case XmcMeasurementMode.AllMeasurementModes:
@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Auxiliary:
                                     orbitEntity.YWaveform = orbitEntity.DualShaftRelativeProcessingBlock.YProcessingBlock.AuxiliaryProcessing.Waveform;
                                     break;
-                                case XmcMeasurementMode.None:
+                                case XmcMeasurementMode.Unknown:
                                     orbitEntity.YWaveform = null;
                                     break;
                                 case XmcMeasurementMode.AllMeasurementModes:
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Auxiliary:
                                     fullSpectrumEntity.XSpectrum = fullSpectrumEntity.DualShaftRelativeProcessingBlock.XProcessingBlock.AuxiliaryProcessing.Spectrum;
                                     break;
-                                case XmcMeasurementMode.None:
+                                case XmcMeasurementMode.Unknown:
                                     fullSpectrumEntity.XSpectrum = null;
                                     break;
                                 case XmcMeasurementMode.AllMeasurementModes:
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Auxiliary:
                                     fullSpectrumEntity.YSpectrum = fullSpectrumEntity.DualShaftRelativeProcessingBlock.YProcessingBlock.AuxiliaryProcessing.Spectrum;
                                     break;
-                                case XmcMeasurementMode.None:
+                                case XmcMeasurementMode.Unknown:
                                     fullSpectrumEntity.YSpectrum = null;
                                     break;
                                 case XmcMeasurementMode.AllMeasurementModes:

@@ -82,7 +82,7 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
     {
         // Check parameters
         if (dataAndOutputType != DataAndOutputType.SMaxUnfiltered)
-            throw new ArgumentException(Resources.UnexpectedSElteToAndOutputType);
+            throw new ArgumentException(Properties.Resources.UnexpectedSElteToAndOutputType);
 
         // get config object
         XmcSElteToEntity entity = GetObject<XmcSElteToEntity>();

@@ -260,13 +260,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 		{
 			// SelectedItem is dereferenced directly, so a signal origin must be selected before
 			// this runs; with no selection it throws.
-			bool isSignalOrigin = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.Internal);
+			bool isSignalOrigin = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.TachoBus);
 			m_gbTachoBusRouting.Enabled = isSignalOrigin;
 			m_edbTachoBusRoutingState.Enabled = isSignalOrigin;
 			// The bus-line selector is editable only when the origin is Internal and routing is
 			// enabled; turning routing off greys it out.
 			m_cbxTachoBusLine.Enabled = (isSignalOrigin && m_edbTachoBusRoutingState.Value);
-			m_cbxInputChannel.Enabled = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.Internal);
+			m_cbxInputChannel.Enabled = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.TachoBus);
 			m_cbxInputTachoBusLine.Enabled = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.TachoBus);
 		}
 
