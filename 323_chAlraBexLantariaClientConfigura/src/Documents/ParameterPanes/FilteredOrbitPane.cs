@@ -1,5 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
     using System;
+    using CheckState = System.Windows.Forms.CheckState;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using CheckState = System.Windows.Forms.CheckState;
 using Nevron.UI.WinForm.Controls;
 using System.Collections.Generic;
 using System.Linq;
