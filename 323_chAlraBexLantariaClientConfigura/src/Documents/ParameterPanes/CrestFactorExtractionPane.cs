@@ -76,8 +76,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // The name can only be edited by the Manufacturing role, while the active switch below
             // also accepts Administrator.
-            ControlsManager.RegisterControl(_txtName, DemodulationCrestFactorDataEntity.PN_Name, itemType, BindingType.ByPropertyOnly, LantariaRole.Master);
-            ControlsManager.RegisterControl(_edbState, DemodulationCrestFactorDataEntity.PN_Active, itemType, BindingType.ByPropertyOnly, LantariaRole.Master, LantariaRole.Admin);
+            ControlsManager.RegisterControl(_txtName, nameof(DemodulationCrestFactorDataEntity.Name), itemType, BindingType.ReadWrite, LantariaRole.Master);
+            ControlsManager.RegisterControl(_edbState, nameof(DemodulationCrestFactorDataEntity.IsDisabled), itemType, BindingType.ReadWrite, LantariaRole.Master, LantariaRole.Admin);
 
             // The child controls register their own fields with the same manager, so a single role
             // check covers the whole pane.

@@ -27,27 +27,27 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             var entity = GetObject<XmcFullSpectrumDataEntity>();
             PopulateSpectrumDataEntities(m_cbXSpectrum, entity.DualShaftRelativeProcessingBlock.XProcessingBlock);
             PopulateSpectrumDataEntities(m_cbYSpectrum, entity.DualShaftRelativeProcessingBlock.YProcessingBlock);
-            m_dpsProcessingBlockSetup.BindProcessingBlock1Name(entity, XMCCONSTANTS.PROP_XPROCESSINGBLOCK_NAME);
-            m_dpsProcessingBlockSetup.BindProcessingBlock2Name(entity, XMCCONSTANTS.PROP_YPROCESSINGBLOCK_NAME);
+            m_dpsProcessingBlockSetup.BindProcessingBlock1Name(entity, $"{nameof(XmcFullSpectrumDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
+            m_dpsProcessingBlockSetup.BindProcessingBlock2Name(entity, $"{nameof(XmcFullSpectrumDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
             base.BindParameters();
 
             // These three bindings must match the three Unbind calls in UnbindParameters one for
             // one.
-            Binder.Bind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENABLED, m_txtOutputId.EnabledBindableObj);
-            Binder.Bind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_DISABLED, m_txtOutputId.DisabledTextBindableObj, true);
-            Binder.Bind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, m_txtOutputId.EnabledTextBindableObj);
+            Binder.Bind(entity, nameof(XmcFullSpectrumDataEntity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+            Binder.Bind(entity, nameof(XmcFullSpectrumDataEntity.AutoUserId), m_txtOutputId.DisabledTextBindableObj, true);
+            Binder.Bind(entity, nameof(XmcFullSpectrumDataEntity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
         }
 
         protected override void UnbindParameters()
         {
             var entity = GetObject<XmcFullSpectrumDataEntity>();
-            Binder.Unbind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENABLED, m_txtOutputId.EnabledBindableObj);
-            Binder.Unbind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_DISABLED, m_txtOutputId.DisabledTextBindableObj);
-            Binder.Unbind(entity, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, m_txtOutputId.EnabledTextBindableObj);
+            Binder.Unbind(entity, nameof(XmcFullSpectrumDataEntity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+            Binder.Unbind(entity, nameof(XmcFullSpectrumDataEntity.AutoUserId), m_txtOutputId.DisabledTextBindableObj);
+            Binder.Unbind(entity, nameof(XmcFullSpectrumDataEntity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
 
             base.UnbindParameters();
-            m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(entity, XMCCONSTANTS.PROP_XPROCESSINGBLOCK_NAME);
-            m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(entity, XMCCONSTANTS.PROP_YPROCESSINGBLOCK_NAME);
+            m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(entity, $"{nameof(XmcFullSpectrumDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
+            m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(entity, $"{nameof(XmcFullSpectrumDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
 
             m_cbXSpectrum.ListBoxItems.Clear();
             m_cbYSpectrum.ListBoxItems.Clear();
@@ -57,16 +57,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var entityType = typeof(XmcFullSpectrumDataEntity);
 
-            ControlsManager.RegisterControl(m_txtOutputName, XMCCONSTANTS.PROP_OUTPUTID, entityType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_txtDescription, XMCCONSTANTS.PROP_DESCRIPTION, entityType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtOutputName, nameof(XmcFullSpectrumDataEntity.Name), entityType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcFullSpectrumDataEntity.Description), entityType, BindingType.ReadWrite, LantariaRole.Installer);
             // State is the only field the Configurator role may edit as well; every other field
             // here is Engineering-only.
-            ControlsManager.RegisterControl(m_edbState, XMCCONSTANTS.PROP_STATE, entityType, BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbXSpectrum, XMCCONSTANTS.PROP_XSPECTRUM, entityType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbYSpectrum, XMCCONSTANTS.PROP_YSPECTRUM, entityType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcFullSpectrumDataEntity.IsDisabled), entityType, BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbXSpectrum, nameof(XmcFullSpectrumDataEntity.XSpectrum), entityType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbYSpectrum, nameof(XmcFullSpectrumDataEntity.YSpectrum), entityType, BindingType.ReadWrite, LantariaRole.Installer);
             // Registered with BindingType.Disabled because its enabled flag and two texts are
             // bound by hand in BindParameters and unbound in UnbindParameters.
-            ControlsManager.RegisterControl(m_txtOutputId, XMCCONSTANTS.COMMONPROP_OUTPUTID_ENTERABLE, entityType, BindingType.Disabled, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcFullSpectrumDataEntity.CustomUserId), entityType, BindingType.None, LantariaRole.Installer);
         }
 
         /// <summary>

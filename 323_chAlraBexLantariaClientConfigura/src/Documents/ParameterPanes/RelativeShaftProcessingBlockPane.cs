@@ -51,24 +51,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_spYChannelSetup.PopulateProcessingBlocks(allBlocks);
 
             // chanel setups
-            m_spXChannelSetup.Bind(spBlock, VisibleProperties.XProcessingBlock);
-            m_spYChannelSetup.Bind(spBlock, VisibleProperties.YProcessingBlock);
+            m_spXChannelSetup.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock));
+            m_spYChannelSetup.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock));
 
             // channel setup wathoces
-            Binder.Bind(spBlock, VisibleProperties.XProcessingBlock, m_xProcessingBlockWatcher, true);
-            Binder.Bind(spBlock, VisibleProperties.YProcessingBlock, m_yProcessingBlockWatcher, true);
+            Binder.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock), m_xProcessingBlockWatcher, true);
+            Binder.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock), m_yProcessingBlockWatcher, true);
 
             // The base bindings, presumably the controls registered in RegisterControls, are made
             // after the channel setups and before the block ID.
             base.BindParameters();
 
             // Block ID
-            Binder.Bind(spBlock, VisibleProperties.IsIdReadingEnabled, m_txtBlockId.EnabledBindableObj);
+            Binder.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
             // Only IdDisabled is bound with the extra true flag, as are the two watchers above.
             // IsIdReadingEnabled decides whether the box shows the editable ID or the disabled
             // text.
-            Binder.Bind(spBlock, VisibleProperties.IdDisabled, m_txtBlockId.DisabledTextBindableObj, true);
-            Binder.Bind(spBlock, VisibleProperties.Id, m_txtBlockId.EnabledTextBindableObj);
+            Binder.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj, true);
+            Binder.Bind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.CustomUserId), m_txtBlockId.EnabledTextBindableObj);
         }
 
         /// <summary>
@@ -83,17 +83,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             var spBlock = GetObject<XmcDualShaftRelativeProcessingBlock>();
 
             // Block ID
-            Binder.Unbind(spBlock, VisibleProperties.IsIdReadingEnabled, m_txtBlockId.EnabledBindableObj);
-            Binder.Unbind(spBlock, VisibleProperties.IdDisabled, m_txtBlockId.DisabledTextBindableObj);
-            Binder.Unbind(spBlock, VisibleProperties.Id, m_txtBlockId.EnabledTextBindableObj);
+            Binder.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
+            Binder.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj);
+            Binder.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.CustomUserId), m_txtBlockId.EnabledTextBindableObj);
 
             // channel setup watcher
-            Binder.Unbind(spBlock, VisibleProperties.XProcessingBlock, m_xProcessingBlockWatcher);
-            Binder.Unbind(spBlock, VisibleProperties.YProcessingBlock, m_yProcessingBlockWatcher);
+            Binder.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock), m_xProcessingBlockWatcher);
+            Binder.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock), m_yProcessingBlockWatcher);
 
             // Channel setups
-            m_spXChannelSetup.Unbind(spBlock, VisibleProperties.XProcessingBlock);
-            m_spYChannelSetup.Unbind(spBlock, VisibleProperties.YProcessingBlock);
+            m_spXChannelSetup.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock));
+            m_spYChannelSetup.Unbind(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock));
         }
 
         ///<summary>
@@ -104,17 +104,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             var spBlockType = typeof(XmcDualShaftRelativeProcessingBlock);
 
             // Name
-            ControlsManager.RegisterControl(m_txtName, VisibleProperties.Name, spBlockType, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcDualShaftRelativeProcessingBlock.Name), spBlockType, BindingType.ReadWrite, LantariaRole.Service);
             // Tag
-            ControlsManager.RegisterControl(m_txtDescription, VisibleProperties.Description, spBlockType, BindingType.ReadWrite, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcDualShaftRelativeProcessingBlock.Description), spBlockType, BindingType.ReadWrite, LantariaRole.Service);
             // State
-            ControlsManager.RegisterControl(m_edbState, VisibleProperties.IsEnabled, spBlockType, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcDualShaftRelativeProcessingBlock.IsDisabled), spBlockType, BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Configurator);
             // Block ID
-            ControlsManager.RegisterControl(m_txtBlockId, VisibleProperties.Id, spBlockType, BindingType.ReadOnly, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDualShaftRelativeProcessingBlock.CustomUserId), spBlockType, BindingType.ReadOnly, LantariaRole.Service);
 
             // Channel setups
-            m_spXChannelSetup.RegisterControls(ControlsManager, VisibleProperties.XProcessingBlock);
-            m_spYChannelSetup.RegisterControls(ControlsManager, VisibleProperties.YProcessingBlock);
+            m_spXChannelSetup.RegisterControls(ControlsManager, nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock));
+            m_spYChannelSetup.RegisterControls(ControlsManager, nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock));
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Unknown:
                                     orbitEntity.XWaveform = null;
                                     break;
-                                case XmcMeasurementMode.AllMeasurementModes:
+                                case XmcMeasurementMode.Direct:
                                     orbitEntity.XWaveform = null;
                                     break;
                             }
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Unknown:
                                     orbitEntity.YWaveform = null;
                                     break;
-                                case XmcMeasurementMode.AllMeasurementModes:
+                                case XmcMeasurementMode.Direct:
                                     orbitEntity.YWaveform = null;
                                     break;
                             }
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Unknown:
                                     fullSpectrumEntity.XSpectrum = null;
                                     break;
-                                case XmcMeasurementMode.AllMeasurementModes:
+                                case XmcMeasurementMode.Direct:
                                     fullSpectrumEntity.XSpectrum = null;
                                     break;
                             }
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                 case XmcMeasurementMode.Unknown:
                                     fullSpectrumEntity.YSpectrum = null;
                                     break;
-                                case XmcMeasurementMode.AllMeasurementModes:
+                                case XmcMeasurementMode.Direct:
                                     fullSpectrumEntity.YSpectrum = null;
                                     break;
                             }
@@ -315,9 +315,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             CheckDataEntities(Channel.X);
             // pulse entity watchers
             var spBlock = GetObject<XmcDualShaftRelativeProcessingBlock>();
-            Binder.Pulse(spBlock, VisibleProperties.NotifyOnOrbitEntitiesChange);
-            Binder.Pulse(spBlock, VisibleProperties.NotifyOnFullSpectrumEntitiesChange);
-            Binder.Pulse(spBlock, VisibleProperties.NotifyOnShaftCenterlineEntitiesChange);
+            Binder.Pulse(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.Entities));
+            Binder.Pulse(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.Entities));
+            Binder.Pulse(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.Entities));
         }
 
         /// <summary>
@@ -329,9 +329,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             CheckDataEntities(Channel.Y);
             // pulse entity watchers
             var spBlock = GetObject<XmcDualShaftRelativeProcessingBlock>();
-            Binder.Pulse(spBlock, VisibleProperties.NotifyOnOrbitEntitiesChange);
-            Binder.Pulse(spBlock, VisibleProperties.NotifyOnFullSpectrumEntitiesChange);
-            Binder.Pulse(spBlock, VisibleProperties.NotifyOnShaftCenterlineEntitiesChange);
+            Binder.Pulse(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.Entities));
+            Binder.Pulse(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.Entities));
+            Binder.Pulse(spBlock, nameof(XmcDualShaftRelativeProcessingBlock.Entities));
         }
         #endregion
 
