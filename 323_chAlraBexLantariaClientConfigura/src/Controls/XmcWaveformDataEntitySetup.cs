@@ -170,16 +170,16 @@ public class XmcWaveformDataEntitySetup : UserControl
 			Binder.Bind(dynamicProcessing, "WaveformSize", m_cbxWaveformSize);
 			// The watcher is bound to the same property so that a size change refreshes the
 			// derived duration, rate and overlap.
-			Binder.Bind(dynamicProcessing, "WaveformSize", m_waveformSizeWatcher, extendedNotification: true);
+			Binder.Bind(dynamicProcessing, "WaveformSize", m_waveformSizeWatcher, readOnly: true);
 			Binder.Bind(dynamicProcessing, "IsWaveformEnabled", m_edbWaveformState);
 			Binder.Bind(dynamicProcessing, "WaveformOutputName", m_txtWaveformOutputName);
 			Binder.Bind(dynamicProcessing, "IsOutputIdEnabled", m_txtOutputId.EnabledBindableObj);
-			Binder.Bind(dynamicProcessing, "OutputIdEnabled", m_txtOutputId.DisabledTextBindableObj, extendedNotification: true);
+			Binder.Bind(dynamicProcessing, "OutputIdEnabled", m_txtOutputId.DisabledTextBindableObj, readOnly: true);
 			Binder.Bind(dynamicProcessing, "OutputIdDisabled", m_txtOutputId.EnabledTextBindableObj);
 			// Bandwidth and sampling mode also feed the derived values, so each has its own
 			// watcher.
-			Binder.Bind(dynamicProcessing, "Bandwidth", m_bandwidthWatcher, extendedNotification: true);
-			Binder.Bind(dynamicProcessing, "SamplingMode", m_samplingModeWatcher, extendedNotification: true);
+			Binder.Bind(dynamicProcessing, "Bandwidth", m_bandwidthWatcher, readOnly: true);
+			Binder.Bind(dynamicProcessing, "SamplingMode", m_samplingModeWatcher, readOnly: true);
 			if (Waveform != null)
 			{
 				BindWaveformFullDisplayControls(onlyMinMax: false);
@@ -265,8 +265,8 @@ public class XmcWaveformDataEntitySetup : UserControl
 		}
 		else
 		{
-			Binder.Bind(m_dynamicProcessing, "MaxSignalAmplitude", m_pvbWaveformMaxFullDisplay, extendedNotification: true);
-			Binder.Bind(m_dynamicProcessing, "MinSignalAmplitude", m_pvbWaveformMinFullDisplay, extendedNotification: true);
+			Binder.Bind(m_dynamicProcessing, "MaxSignalAmplitude", m_pvbWaveformMaxFullDisplay, readOnly: true);
+			Binder.Bind(m_dynamicProcessing, "MinSignalAmplitude", m_pvbWaveformMinFullDisplay, readOnly: true);
 		}
 	}
 

@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // One-way into the watcher only. It drives the unit label and which bandwidth editor
             // is visible; the combo box is registered separately.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), m_samplingModeWatcher, isOneWay: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), m_samplingModeWatcher, readOnly: true);
 
             // Only the editor for the current mode is bound. UnbindParameters picks the editor to
             // unbind from the mode at that time, so both must agree.
@@ -151,26 +151,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_staticDataBufferSetup.RowsBindables[0]);
             Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_staticDataBufferSetup.RowsBindables[1]);
 
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataHighRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[0]);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataMiddleRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[1]);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataLowRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[2]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData100MsBufferLength), m_dynamicDataBufferSetup.RowsBindables[0]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData1SBufferLength), m_dynamicDataBufferSetup.RowsBindables[1]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData10SBufferLength), m_dynamicDataBufferSetup.RowsBindables[2]);
 
             // The same properties are also bound one-way into watchers, in addition to the two-way
             // row bindings above.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher, isOneWay: true);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher, isOneWay: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher, readOnly: true);
             // Watches the card's FFT continuous provider flag so that OnInputChannelChanged runs
             // when it changes.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders), m_inputChannelWatcher, isOneWay: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders), m_inputChannelWatcher, readOnly: true);
 
             m_sensorOkCheckSetup.Bind(processing);
 
             m_xmcDirectDataBufferSetup.Bind(processing);
 
             base.BindParameters();
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.BlockIdServiceEnabled), m_txtBlockId.EnabledBindableObj);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.BlockIdHuman), m_txtBlockId.DisabledTextBindableObj, isOneWay: true);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.BlockIdService), m_txtBlockId.EnabledTextBindableObj);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.CustomUserId), m_txtBlockId.EnabledTextBindableObj);
             m_isBinding = false;
         }
 
@@ -191,16 +191,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher);
 
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataLowRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[2]);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataMiddleRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[1]);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataHighRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[0]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData10SBufferLength), m_dynamicDataBufferSetup.RowsBindables[2]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData1SBufferLength), m_dynamicDataBufferSetup.RowsBindables[1]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData100MsBufferLength), m_dynamicDataBufferSetup.RowsBindables[0]);
 
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_staticDataBufferSetup.RowsBindables[1]);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_staticDataBufferSetup.RowsBindables[0]);
 
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.BlockIdServiceEnabled), m_txtBlockId.EnabledBindableObj);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.BlockIdHuman), m_txtBlockId.DisabledTextBindableObj);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.BlockIdService), m_txtBlockId.EnabledTextBindableObj);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.CustomUserId), m_txtBlockId.EnabledTextBindableObj);
 
             UnbindMeasurementModes();
 
@@ -232,13 +232,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var type = typeof(XmcDynamicProcessingBlock);
             ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicProcessingBlock.Name), type, BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_bxState, nameof(XmcDynamicProcessingBlock.State), type, BindingType.ReadWrite, LantariaRole.Admin, default(LantariaRole));
+            ControlsManager.RegisterControl(m_bxState, nameof(XmcDynamicProcessingBlock.IsDisabled), type, BindingType.ReadWrite, LantariaRole.Admin, default(LantariaRole));
             // Registered one-way; the value itself is bound through m_txtBlockId's enabled-text
             // bindable in BindParameters.
-            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDynamicProcessingBlock.BlockIdService), type, BindingType.ReadOnly, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(XmcProcessingBlock.InputChannel), type, BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxReferenceSpeed, nameof(XmcProcessingBlock.ReferenceSpeed), type, BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxHighPassCutOff, nameof(XmcDynamicProcessingBlock.HighPassCutOff), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDynamicProcessingBlock.CustomUserId), type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(XmcDynamicProcessingBlock.InputChannel), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxReferenceSpeed, nameof(XmcDynamicProcessingBlock.SpeedReference), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxHighPassCutOff, nameof(XmcDynamicProcessingBlock.HighPassFilterCutoffFrequency), type, BindingType.ReadWrite, LantariaRole.Admin);
 
             ControlsManager.RegisterControl(m_cbxSamplingMode, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), type, BindingType.ReadWrite, LantariaRole.Admin);
             // Registered one-way and the fixed-frequency editor has no property path. Both
