@@ -846,5 +846,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties {
                 return ResourceManager.GetString("XmcDemodulationSpectrumPtwInfixAuxiliary", resourceCulture);
             }
         }
+    
+
+        internal static string ProcessingBlockIdToolTip {
+            get {
+                return ResourceManager.GetString("ProcessingBlockIdToolTip", resourceCulture);
+            }
+        }
+
+        internal static string UnexpectedSElteToAndOutputType {
+            get {
+                return ResourceManager.GetString("UnexpectedSElteToAndOutputType", resourceCulture);
+            }
+        }
     }
 }

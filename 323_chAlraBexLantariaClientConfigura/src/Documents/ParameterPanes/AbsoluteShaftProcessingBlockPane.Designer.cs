@@ -92,18 +92,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[0]);
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[1]);
 
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.FirstDynamicProcessingBlockBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[0]);
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.SecondDynamicProcessingBlockBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[1]);
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.BasicDynamicBlockBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[2]);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.DynamicData100MsBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[0]);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.DynamicData1SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[1]);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.DynamicData10SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[2]);
 
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_firstStaticDataBufferLengthWatcher, true);
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_secondStaticDataBufferLengthWatcher, true);
 
 			base.BindParameters();
 
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.ProcessingBlockName), this.m_txtBlockId.EnabledBindableObj);
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.ProcessingBlockObjectName), this.m_txtBlockId.DisabledTextBindableObj, true);
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.ProcessingBlockIdForUI), this.m_txtBlockId.EnabledTextBindableObj);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.UseAutoUserId), this.m_txtBlockId.EnabledBindableObj);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.AutoUserId), this.m_txtBlockId.DisabledTextBindableObj, true);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.CustomUserId), this.m_txtBlockId.EnabledTextBindableObj);
 		}
 
 		protected override void UnbindParameters()
@@ -112,16 +112,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
 			Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock processingBlock = GetObject<Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock>();
 
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.ProcessingBlockName), this.m_txtBlockId.EnabledBindableObj);
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.ProcessingBlockObjectName), this.m_txtBlockId.DisabledTextBindableObj);
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.ProcessingBlockIdForUI), this.m_txtBlockId.EnabledTextBindableObj);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.UseAutoUserId), this.m_txtBlockId.EnabledBindableObj);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.AutoUserId), this.m_txtBlockId.DisabledTextBindableObj);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.CustomUserId), this.m_txtBlockId.EnabledTextBindableObj);
 
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_secondStaticDataBufferLengthWatcher);
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_firstStaticDataBufferLengthWatcher);
 
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.BasicDynamicBlockBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[2]);
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.SecondDynamicProcessingBlockBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[1]);
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.FirstDynamicProcessingBlockBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[0]);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.DynamicData10SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[2]);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.DynamicData1SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[1]);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.DynamicData100MsBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[0]);
 
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[1]);
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[0]);
@@ -143,10 +143,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 		{
 			Type pbType = typeof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock);
 
-			base.ControlsManager.RegisterControl(this.m_txtName, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.ProcessingBlockName), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
+			base.ControlsManager.RegisterControl(this.m_txtName, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.Name), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
 			base.ControlsManager.RegisterControl(this.m_txtDescription, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.Description), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
-			base.ControlsManager.RegisterControl(this.m_edbState, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.ProcessingBlockStateExt), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
-			base.ControlsManager.RegisterControl(this.m_txtBlockId, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.ProcessingBlockIdForUI), pbType, Client.Configurator.Common.ControlsManagement.BindingType.Continuous, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
+			base.ControlsManager.RegisterControl(this.m_edbState, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.IsDisabled), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
+			base.ControlsManager.RegisterControl(this.m_txtBlockId, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.CustomUserId), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadOnly, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
 			
 			base.ControlsManager.RegisterControl(this.m_cbxRelativeChannelIntegrationCount, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.RelativeChannelIntegrationCount), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });
 			base.ControlsManager.RegisterControl(this.m_cbxAbsoluteChannelIntegrationCount, nameof(Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock.AbsoluteChannelIntegrationCount), pbType, Client.Configurator.Common.ControlsManagement.BindingType.ReadWrite, new Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service });

@@ -146,7 +146,7 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
         // One manager shared by both enumeration item types, so their display texts come from this
         // assembly's resources; the assignment is static and affects every later use of those item
         // types.
-        ResourceManager resourceManager = new(typeof(Resources));
+        ResourceManager resourceManager = new(typeof(Properties.Resources));
         EnumerationItem<DataAndOutputType>.ResourceManager = resourceManager;
         EnumerationItem<AveragingType>.ResourceManager = resourceManager;
     }
@@ -177,8 +177,8 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
         // and averaging while binding.
         m_staticDataEntitySetup.SetContext(this);
         m_staticDataEntitySetup.Bind(dataEntity);
-        m_dpsProcessingBlockSetup.BindProcessingBlock1Name(dataEntity, XmcSElteToEntity.ORIGINAL1Name);
-        m_dpsProcessingBlockSetup.BindProcessingBlock2Name(dataEntity, XmcSElteToEntity.ORIGINAL2Name);
+        m_dpsProcessingBlockSetup.BindProcessingBlock1Name(dataEntity, $"{nameof(XmcSElteToEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
+        m_dpsProcessingBlockSetup.BindProcessingBlock2Name(dataEntity, $"{nameof(XmcSElteToEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
     }
 
     /// <inheritdoc />
@@ -192,8 +192,8 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
 
         m_staticDataEntitySetup.Unbind(dataEntity);
         m_staticDataEntitySetup.ClearContext();
-        m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(dataEntity, XmcSElteToEntity.ORIGINAL1Name);
-        m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(dataEntity, XmcSElteToEntity.ORIGINAL2Name);
+        m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(dataEntity, $"{nameof(XmcSElteToEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
+        m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(dataEntity, $"{nameof(XmcSElteToEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.Name)}");
     }
 
     /// <inheritdoc />
@@ -202,7 +202,7 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
         Type objectType = typeof(XmcSElteToEntity);
 
         // Only engineers may change the rectifier.
-        ControlsManager.RegisterControl(m_cbxRectifier, XmcSElteToEntity.PROPERTYNAME_RECTIFIER, objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
+        ControlsManager.RegisterControl(m_cbxRectifier, nameof(XmcSElteToEntity.SMaxPreferredRectifier), objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
 
         m_staticDataEntitySetup.RegisterControls(ControlsManager);
     }
