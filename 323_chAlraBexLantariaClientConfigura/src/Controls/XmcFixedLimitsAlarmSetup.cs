@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
       this.m_txtAlarmHysteresis.Min = -3.4028234663852886E+38D;
       this.m_txtAlarmHysteresis.Name = "m_txtAlarmHysteresis";
       this.m_txtAlarmHysteresis.NavigationName = null;
-      this.m_txtAlarmHysteresis.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.RealNumber;
+      this.m_txtAlarmHysteresis.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Double;
       this.m_txtAlarmHysteresis.ReadOnly = false;
       this.m_txtAlarmHysteresis.ShowNavigation = false;
       this.m_txtAlarmHysteresis.Size = new System.Drawing.Size(150, 20);

@@ -632,7 +632,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // 
             // m_txtSpectrumSize
             // 
-            this.m_txtSpectrumSize.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Disabled;
+            this.m_txtSpectrumSize.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this.m_txtSpectrumSize.AutoSize = true;
             this.m_txtSpectrumSize.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_txtSpectrumSize.Enabled = true;

@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			ControlsManager.RegisterControl(m_edbState,        "State",    lObjectType, Common.ControlsManagement.BindingType.ReadWrite,
 				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Admin });
 			// Id is registered OneWayToSource, unlike the TwoWays registrations above.
-			ControlsManager.RegisterControl(m_txtOutputId,     "Id",       lObjectType, Common.ControlsManagement.BindingType.OneWayToSource,
+			ControlsManager.RegisterControl(m_txtOutputId,     "Id",       lObjectType, Common.ControlsManagement.BindingType.ReadWrite,
 				new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Configurator });
 		}
 

@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var type = typeof(Lantaria.Demodulation.Configuration.DemodulationExtractionScalarDataEntity);
             ControlsManager.RegisterControl(_txtName, StringTable.Get(33900), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
-            ControlsManager.RegisterControl(_edbState, StringTable.Get(33895), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.User });
+            ControlsManager.RegisterControl(_edbState, StringTable.Get(33895), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Any });
             ControlsManager.RegisterControl(_cbxRectifier, StringTable.Get(33820), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
             ControlsManager.RegisterControl(_txtMainFrequency, StringTable.Get(33849), type, Configurator.Common.ControlsManagement.BindingType.ReadOnly, new[] { Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Installer });

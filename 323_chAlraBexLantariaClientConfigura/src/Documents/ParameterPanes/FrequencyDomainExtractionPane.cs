@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer,
-                                            LantariaRole.Operator);
+                                            LantariaRole.SystemOperator);
 
             ControlsManager.RegisterControl(
                                             m_cbxFrequencyLinesSelection,

@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
       this.ControlsManager.RegisterControl(this.m_nameLantariaTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameName, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       this.ControlsManager.RegisterControl(this.m_descriptionRichTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameDescription, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       // State is the only field the Viewer role is listed for; the others list only Administrator.
-      this.ControlsManager.RegisterControl(this.m_stateEnabledDisabledBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Viewer]);
+      this.ControlsManager.RegisterControl(this.m_stateEnabledDisabledBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Any]);
       // The block ID is registered read-only, so it changes only through the bindings in
       // BindParameters.
       this.ControlsManager.RegisterControl(this.m_blockIdEnablableTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameID, type, ControlsManagement.BindingType.ReadOnly, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);

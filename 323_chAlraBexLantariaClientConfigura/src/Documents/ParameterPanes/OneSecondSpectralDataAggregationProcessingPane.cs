@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // Registered as Read only, so the Id box displays the block's channels and buses but
             // never writes back to the block.
-            base.ControlsManager.RegisterControl(m_outputIdLantariaEnablableTextBox, "ChannelsAndBuses", analysisBlockType, BindingType.Read,
+            base.ControlsManager.RegisterControl(m_outputIdLantariaEnablableTextBox, "ChannelsAndBuses", analysisBlockType, BindingType.ReadOnly,
                 LantariaRole.L2);
 
             base.ControlsManager.RegisterControl(m_descriptionRichTextBox, "Description", analysisBlockType, BindingType.ReadWrite, LantariaRole.L2);

@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_cbYGapInverted, nameof(XmcShaftCenterlineDataEntity.YGapInverted), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
             // Output ID is the only control registered as input; the others are registered for
             // display.
-            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), entityType, BindingType.Input, new[] { LantariaRole.Installer });
+            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), entityType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
         }
 
         #region private methods

@@ -270,7 +270,7 @@ partial class TachoProcessingBlockPane
       this.m_txtPulsesPerRev.Min = -3.4028234663852886E+38D;
       this.m_txtPulsesPerRev.Name = "m_txtPulsesPerRev";
       this.m_txtPulsesPerRev.NavigationName = null;
-      this.m_txtPulsesPerRev.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Decimal;
+      this.m_txtPulsesPerRev.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Double;
       this.m_txtPulsesPerRev.ReadOnly = false;
       this.m_txtPulsesPerRev.ShowNavigation = false;
       this.m_txtPulsesPerRev.UseSystemPasswordChar = false;

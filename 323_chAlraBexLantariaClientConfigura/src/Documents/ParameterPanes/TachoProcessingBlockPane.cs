@@ -132,7 +132,7 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
          m_txtBlockId,
          "Id",
          blockType,
-         BindingType.TwoWaysWithoutVerification,
+         BindingType.ReadWrite,
          LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(

@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			                                 type,
 			                                 BindingType.ReadWrite,
 			                                 LantariaRole.Installer,
-			                                 LantariaRole.Manufacturer );
+			                                 LantariaRole.Master );
 			
 			ControlsManager.RegisterControl( m_cbxRectifier,
 			                                 "RectifierType",
