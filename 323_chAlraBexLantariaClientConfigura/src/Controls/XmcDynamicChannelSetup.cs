@@ -71,15 +71,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // The State editor requires the Administrator role. Every other editor here requires
             // Supervisor. Each key is the prefix followed by a configuration property name, so the
             // same prefix must be passed for every control in this panel.
-            controlsManager.RegisterControl(m_edbState, prefix + Configuration.Strings.State, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbSamplingMode, prefix + Configuration.Strings.SamplingMode, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_txtBandwidth, prefix + Configuration.Strings.Bandwidth, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_txtReferenceSpeed, prefix + Configuration.Strings.ReferenceSpeed, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_pvSensorOrientation, prefix + Configuration.Strings.SensorOrientation, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbPhysicalQuantity, prefix + Configuration.Strings.OutputQuantityId, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_txtIntegrationCount, prefix + Configuration.Strings.IntegrationCount, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbProcessingBlock, prefix + Configuration.Strings.ProcessingBlockName, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);            
-            controlsManager.RegisterControl(m_txtInputUpdateRate, prefix + Configuration.Strings.UpdateRate, configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_edbState, prefix + nameof(XmcDynamicProcessingBlock.IsDisabled), configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbSamplingMode, prefix + $"{nameof(XmcDynamicProcessingBlock.SamplingSettings)}.{nameof(XmcSamplingSettings.Mode)}", configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtBandwidth, prefix + $"{nameof(XmcDynamicProcessingBlock.SamplingSettings)}.{nameof(XmcSamplingSettings.Bandwidth)}", configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtReferenceSpeed, prefix + nameof(XmcDynamicProcessingBlock.SpeedReference), configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_pvSensorOrientation, prefix + $"{nameof(XmcDynamicProcessingBlock.InputChannel)}.{nameof(XmcDynamicInputChannel.SensorOrientation)}", configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbPhysicalQuantity, prefix + $"{nameof(XmcDynamicProcessingBlock.PrincipalProcessing)}.{nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity)}", configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtIntegrationCount, prefix + $"{nameof(XmcDynamicProcessingBlock.PrincipalProcessing)}.{nameof(XmcPrincipalDynamicProcessing.IntegrationCount)}", configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbProcessingBlock, prefix + nameof(XmcDynamicProcessingBlock.Name), configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);            
+            controlsManager.RegisterControl(m_txtInputUpdateRate, prefix + nameof(XmcDynamicProcessingBlock.AuxiliaryModeUpdateRate), configType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
 
         internal void Bind(object obj, string propertyName)
@@ -146,14 +146,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         {
             if (processingBlock != null)
             {      
-                Binder.Bind(processingBlock, Configuration.Strings.State, m_edbState, true);
-                Binder.Bind(processingBlock, Configuration.Strings.SamplingMode, m_cbSamplingMode, true);
-                Binder.Bind(processingBlock, Configuration.Strings.Bandwidth, m_txtBandwidth, true);
-                Binder.Bind(processingBlock, Configuration.Strings.ReferenceSpeed, m_txtReferenceSpeed, true);
-                Binder.Bind(processingBlock, Configuration.Strings.SensorOrientation, m_pvSensorOrientation, true);
-                Binder.Bind(processingBlock, Configuration.Strings.OutputQuantityId, m_cbPhysicalQuantity, true);
-                Binder.Bind(processingBlock, Configuration.Strings.IntegrationCount, m_txtIntegrationCount, true);               
-                Binder.Bind(processingBlock, Configuration.Strings.UpdateRate, m_txtInputUpdateRate, true);
+                Binder.Bind(processingBlock, nameof(XmcDynamicProcessingBlock.IsDisabled), m_edbState, true);
+                Binder.Bind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.SamplingSettings)}.{nameof(XmcSamplingSettings.Mode)}", m_cbSamplingMode, true);
+                Binder.Bind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.SamplingSettings)}.{nameof(XmcSamplingSettings.Bandwidth)}", m_txtBandwidth, true);
+                Binder.Bind(processingBlock, nameof(XmcDynamicProcessingBlock.SpeedReference), m_txtReferenceSpeed, true);
+                Binder.Bind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.InputChannel)}.{nameof(XmcDynamicInputChannel.SensorOrientation)}", m_pvSensorOrientation, true);
+                Binder.Bind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.PrincipalProcessing)}.{nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity)}", m_cbPhysicalQuantity, true);
+                Binder.Bind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.PrincipalProcessing)}.{nameof(XmcPrincipalDynamicProcessing.IntegrationCount)}", m_txtIntegrationCount, true);               
+                Binder.Bind(processingBlock, nameof(XmcDynamicProcessingBlock.AuxiliaryModeUpdateRate), m_txtInputUpdateRate, true);
             }
         }
 
@@ -162,14 +162,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             if (processingBlock != null)
             {                
                 //unbind channel properties
-                Binder.Unbind(processingBlock, Configuration.Strings.State, m_edbState);
-                Binder.Unbind(processingBlock, Configuration.Strings.SamplingMode, m_cbSamplingMode);
-                Binder.Unbind(processingBlock, Configuration.Strings.Bandwidth, m_txtBandwidth);
-                Binder.Unbind(processingBlock, Configuration.Strings.ReferenceSpeed, m_txtReferenceSpeed);
-                Binder.Unbind(processingBlock, Configuration.Strings.SensorOrientation, m_pvSensorOrientation);
-                Binder.Unbind(processingBlock, Configuration.Strings.OutputQuantityId, m_cbPhysicalQuantity);
-                Binder.Unbind(processingBlock, Configuration.Strings.IntegrationCount, m_txtIntegrationCount);                
-                Binder.Unbind(processingBlock, Configuration.Strings.UpdateRate, m_txtInputUpdateRate);
+                Binder.Unbind(processingBlock, nameof(XmcDynamicProcessingBlock.IsDisabled), m_edbState);
+                Binder.Unbind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.SamplingSettings)}.{nameof(XmcSamplingSettings.Mode)}", m_cbSamplingMode);
+                Binder.Unbind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.SamplingSettings)}.{nameof(XmcSamplingSettings.Bandwidth)}", m_txtBandwidth);
+                Binder.Unbind(processingBlock, nameof(XmcDynamicProcessingBlock.SpeedReference), m_txtReferenceSpeed);
+                Binder.Unbind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.InputChannel)}.{nameof(XmcDynamicInputChannel.SensorOrientation)}", m_pvSensorOrientation);
+                Binder.Unbind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.PrincipalProcessing)}.{nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity)}", m_cbPhysicalQuantity);
+                Binder.Unbind(processingBlock, $"{nameof(XmcDynamicProcessingBlock.PrincipalProcessing)}.{nameof(XmcPrincipalDynamicProcessing.IntegrationCount)}", m_txtIntegrationCount);                
+                Binder.Unbind(processingBlock, nameof(XmcDynamicProcessingBlock.AuxiliaryModeUpdateRate), m_txtInputUpdateRate);
             }
         }
 
@@ -573,7 +573,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // 
             // m_labelControlHelp
             // 
-            m_labelControlHelp.Appearance.Image = Resources.img_help;
+            m_labelControlHelp.Appearance.Image = Properties.Resources.img_help;
             m_labelControlHelp.Dock = DockStyle.Fill;
             m_labelControlHelp.Location = new Point(363, 171);
             m_labelControlHelp.MinimumSize = new Size(19, 19);

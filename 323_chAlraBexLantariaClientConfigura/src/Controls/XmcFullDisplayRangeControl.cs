@@ -72,14 +72,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 if (isCustom)
                 {
                     // Bind to FullDisplay properties when custom is enabled
-                    Binder.Bind(_dataEntity, $@"{EXmlAttribute.Custom}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Max}", _pvxFullDisplayMax);
-                    Binder.Bind(_dataEntity, $@"{EXmlAttribute.Custom}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Min}", _pvxFullDisplayMin);
+                    Binder.Bind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.CustomMaxFullDisplayValue), _pvxFullDisplayMax);
+                    Binder.Bind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.CustomMinFullDisplayValue), _pvxFullDisplayMin);
                 }
                 else
                 {
                     // Bind to Context values when custom is disabled
-                    Binder.Bind(_dataEntity, $@"{EXmlAttribute.Context}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Max}", _pvxFullDisplayMax, true);
-                    Binder.Bind(_dataEntity, $@"{EXmlAttribute.Context}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Min}", _pvxFullDisplayMin, true);
+                    Binder.Bind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.DefaultMaxFullDisplayValue), _pvxFullDisplayMax, true);
+                    Binder.Bind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.DefaultMinFullDisplayValue), _pvxFullDisplayMin, true);
                 }
             }
             finally
@@ -103,13 +103,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 // runs, the bindings that were actually attached stay in place.
                 if (_dataEntity.UseCustomFullDisplayValues)
                 {
-                    Binder.Unbind(_dataEntity, $@"{EXmlAttribute.Custom}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Max}", _pvxFullDisplayMax);
-                    Binder.Unbind(_dataEntity, $@"{EXmlAttribute.Custom}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Min}", _pvxFullDisplayMin);
+                    Binder.Unbind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.CustomMaxFullDisplayValue), _pvxFullDisplayMax);
+                    Binder.Unbind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.CustomMinFullDisplayValue), _pvxFullDisplayMin);
                 }
                 else
                 {
-                    Binder.Unbind(_dataEntity, $@"{EXmlAttribute.Context}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Max}", _pvxFullDisplayMax);
-                    Binder.Unbind(_dataEntity, $@"{EXmlAttribute.Context}.{EXmlAttribute.DisplayRange}.{EXmlAttribute.Min}", _pvxFullDisplayMin);
+                    Binder.Unbind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.DefaultMaxFullDisplayValue), _pvxFullDisplayMax);
+                    Binder.Unbind(_dataEntity, nameof(ICustomFullDisplayRangeDataEntity.DefaultMinFullDisplayValue), _pvxFullDisplayMin);
                 }
 
                 // Reset the checkbox without raising the handler, so the editors end disabled with
@@ -141,21 +141,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
             controlsManager.RegisterControl(
                 _ckbUseCustomFullDisplayRange,
-                EXmlAttribute.DisplayRangeUseCustomValues,
+                nameof(ICustomFullDisplayRangeDataEntity.UseCustomFullDisplayValues),
                 fullDisplayRangeDataEntityType,
                 BindingType.None,
                 LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             controlsManager.RegisterControl(
                 _pvxFullDisplayMax,
-                $@"{EXmlAttribute.DisplayRange}.{EXmlAttribute.Max}",
+                nameof(ICustomFullDisplayRangeDataEntity.CustomMaxFullDisplayValue),
                 fullDisplayRangeDataEntityType,
                 BindingType.None,
                 LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             controlsManager.RegisterControl(
                 _pvxFullDisplayMin,
-                $@"{EXmlAttribute.DisplayRange}.{EXmlAttribute.Min}",
+                nameof(ICustomFullDisplayRangeDataEntity.CustomMinFullDisplayValue),
                 fullDisplayRangeDataEntityType,
                 BindingType.None,
                 LantariaAccessRightsDefinitions.LantariaRole.Service);

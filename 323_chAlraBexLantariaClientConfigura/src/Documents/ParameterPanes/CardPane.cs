@@ -1249,7 +1249,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_labelControlHelpImage
             // 
-            m_labelControlHelpImage.Appearance.Image = Resources.img_help;
+            m_labelControlHelpImage.Appearance.Image = Properties.Resources.img_help;
             m_labelControlHelpImage.Appearance.ImageAlign = ContentAlignment.MiddleLeft;
             m_labelControlHelpImage.Appearance.Options.UseImage = true;
             m_labelControlHelpImage.Appearance.Options.UseImageAlign = true;
