@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), _sensitivityListener);
             Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.Sensitivity), _sensitivityListener);
             Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), _sensitivityListener);
-            Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.InputRange), _inputRangeListener);
+            Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.Range), _inputRangeListener);
 
             // Lists only the processing blocks of this card whose input is this very channel
             // instance.
@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), _sensitivityListener);
             Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.Sensitivity), _sensitivityListener);
             Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), _sensitivityListener);
-            Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.InputRange), _inputRangeListener);
+            Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.Range), _inputRangeListener);
 
             // Only the first-column subitem holds the binding to the processing block name made in
             // AddPoint; it must be unbound before the nodes are cleared.
@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_txtDescription, nameof(XmcDynamicInputChannel.Description), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(_isDisabledInterceptor, nameof(XmcDynamicInputChannel.IsDisabled), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(XmcDynamicInputChannel.SensitivityPhysicalQuantity), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, nameof(XmcDynamicInputChannel.SensorAngle), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, nameof(XmcDynamicInputChannel.SensorOrientation), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(_signalOriginInterceptor, nameof(XmcDynamicInputChannel.SignalOrigin), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_cbxCoupling, nameof(XmcDynamicInputChannel.Coupling), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, nameof(XmcDynamicInputChannel.SignalTransmissionMode), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
@@ -225,8 +225,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             ControlsManager.RegisterControl(_rawbusRoutingInterceptor, nameof(XmcDynamicInputChannel.RawBusRouting), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_cbxElectricalUnit, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_txtSignalSensitivity, nameof(XmcDynamicInputChannel.Sensitivity), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_txtInputGain, nameof(XmcDynamicInputChannel.Gain), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbxInputRange, nameof(XmcDynamicInputChannel.InputRange), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtInputGain, nameof(XmcDynamicInputChannel.InputGain), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxInputRange, nameof(XmcDynamicInputChannel.Range), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_lantariaNumericTextBoxOffset, nameof(XmcDynamicInputChannel.Offset), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
         }
 
@@ -548,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // The electrical unit list depends on the transmission mode, e.g. voltage versus
             // current.
             m_cbxElectricalUnit.PopulateUnit(inputChannel.SensitivityElectricalQuantity, inputChannel.SensitivityElectricalUnit);
-            Binder.Pulse(inputChannel, nameof(XmcDynamicInputChannel.InputRange));
+            Binder.Pulse(inputChannel, nameof(XmcDynamicInputChannel.Range));
         }
 
         private void OnInputRangeValueChanged(object sender, EventArgs e)
@@ -1242,7 +1242,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         // Read from the channel before the new value is forwarded, so this
                         // describes the routing currently stored, not the one the user just
                         // picked.
-                        bool isSignalOriginRawBus = InputChannel.RawBusRouting != XmcDynamicInputChannelRawBusRouting.Raw
+                        bool isSignalOriginRawBus = InputChannel.RawBusRouting != XmcDynamicInputChannelRawBusRouting.None
                                                     || InputChannel.SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
 
                         // Direct modifiers (signal origin and routing) warn on every change; the
