@@ -106,9 +106,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // gap's physical quantity.
             Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.XGap), m_xGapWatcher, true);
             Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.YGap), m_yGapWatcher, true);
-            Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.OutputId), m_txtOutputId.EnabledBindableObj);
-            Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.DisabledOutputId), m_txtOutputId.DisabledTextBindableObj, true);
-            Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), m_txtOutputId.EnabledTextBindableObj);
+            Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+            Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.AutoUserId), m_txtOutputId.DisabledTextBindableObj, true);
+            Binder.Bind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
         }
 
         /// <summary>
@@ -118,9 +118,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.XGap), m_xGapWatcher);
             Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.YGap), m_yGapWatcher);
-            Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.OutputId), m_txtOutputId.EnabledBindableObj);
-            Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.DisabledOutputId), m_txtOutputId.DisabledTextBindableObj);
-            Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), m_txtOutputId.EnabledTextBindableObj);
+            Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+            Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.AutoUserId), m_txtOutputId.DisabledTextBindableObj);
+            Binder.Unbind(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
 
             base.UnbindParameters();
 
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_cbYGapInverted, nameof(XmcShaftCenterlineDataEntity.YGapInverted), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
             // Output ID is the only control registered as input; the others are registered for
             // display.
-            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcShaftCenterlineDataEntity.EnabledOutputId), entityType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
+            ControlsManager.RegisterControl(m_txtOutputId, nameof(XmcShaftCenterlineDataEntity.CustomUserId), entityType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
         }
 
         #region private methods
