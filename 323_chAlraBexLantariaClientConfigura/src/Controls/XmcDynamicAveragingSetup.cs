@@ -6,7 +6,7 @@ using Nevron.UI.WinForm.Controls;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                     // Domain.
                     switch (AveragingType)
                     {
-                        case XmcDynamicProcessingAveragingType.NoAverage:
+                        case XmcDynamicProcessingAveragingType.None:
                             m_rbnNone.Checked = true;
                             break;
                         case XmcDynamicProcessingAveragingType.TimeDomain:
@@ -97,13 +97,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         /// <param name="prefix">common prefix for all controls</param>
         public void RegisterControls(IControlsManager controlsManager, Type type, string prefix)
         {
-            controlsManager.RegisterControl(m_cbxAveragingType, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
-            controlsManager.RegisterControl(m_txtAveragingParameter, prefix + DynamicProcessingXmlTags.AVERAGING_PARAMETER, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
+            controlsManager.RegisterControl(m_cbxAveragingType, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_txtAveragingParameter, prefix + DynamicProcessingXmlTags.AVERAGING_PARAMETER, type, BindingType.ReadWrite, LantariaRole.Configurator);
             // The radio buttons share the averaging type key with the combo, so role-based
             // enabling treats them as one setting.
-            controlsManager.RegisterControl(m_rbnNone, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
-            controlsManager.RegisterControl(m_rbnTimeDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
-            controlsManager.RegisterControl(m_rbnFrequencyDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.WriteValue, LantariaRole.LANTARIA_ROLE_CONFIGURATOR_FCT);
+            controlsManager.RegisterControl(m_rbnNone, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnTimeDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnFrequencyDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
         }
 
         private void OnRadioButtonCheckChanged(object sender, EventArgs e)
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
             if (m_rbnNone.Checked)
             {
-                NListBoxItem item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.NoAverage.ToString(), Tag = XmcDynamicProcessingAveragingType.NoAverage };
+                NListBoxItem item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.None.ToString(), Tag = XmcDynamicProcessingAveragingType.None };
                 m_cbxAveragingType.ListBoxItems.Add(item);
             }
             else if (m_rbnTimeDomain.Checked)
@@ -131,9 +131,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             {
                 NListBoxItem item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Exponential.ToString(), Tag = XmcDynamicProcessingAveragingType.Exponential };
                 m_cbxAveragingType.ListBoxItems.Add(item);
-                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Linear.ToString(), Tag = XmcDynamicProcessingAveragingType.Linear };
+                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Mean.ToString(), Tag = XmcDynamicProcessingAveragingType.Mean };
                 m_cbxAveragingType.ListBoxItems.Add(item);
-                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.Peak.ToString(), Tag = XmcDynamicProcessingAveragingType.Peak };
+                item = new NListBoxItem() { Text = XmcDynamicProcessingAveragingType.PeakHold.ToString(), Tag = XmcDynamicProcessingAveragingType.PeakHold };
                 m_cbxAveragingType.ListBoxItems.Add(item);
             }
             else

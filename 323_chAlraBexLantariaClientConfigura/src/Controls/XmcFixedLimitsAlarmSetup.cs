@@ -90,11 +90,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
       Type objectType = typeof(XmcFixedLimitAlarm);
       // The time delay, hysteresis and unit fields are editable from the ZenraLia role, while the
       // on/off switches need Administrator.
-      controlsManager.RegisterControl(m_tsbAlarmTimeDelay, nameof(XmcFixedLimitAlarm.TimeDelayTimeSpan), objectType, BindingType.Both, LantariaRole.ZenraLia);
-      controlsManager.RegisterControl(m_txtAlarmHysteresis, nameof(XmcFixedLimitAlarm.Hysteresis), objectType, BindingType.Both, LantariaRole.ZenraLia);
-      controlsManager.RegisterControl(m_cbxAlarmUnit, nameof(XmcFixedLimitAlarm.LimitsUnit), objectType, BindingType.Both, LantariaRole.ZenraLia);
-      controlsManager.RegisterControl(m_edbState, nameof(XmcFixedLimitAlarm.Enabled), objectType, BindingType.Both, LantariaRole.Administrator);
-      controlsManager.RegisterControl(m_edbEventGenerationState, nameof(XmcFixedLimitAlarm.EventGenerationEnabled), objectType, BindingType.Both, LantariaRole.Administrator);
+      controlsManager.RegisterControl(m_tsbAlarmTimeDelay, nameof(XmcFixedLimitAlarm.TimeDelayTimeSpan), objectType, BindingType.ReadWrite, LantariaRole.ZenraLia);
+      controlsManager.RegisterControl(m_txtAlarmHysteresis, nameof(XmcFixedLimitAlarm.Hysteresis), objectType, BindingType.ReadWrite, LantariaRole.ZenraLia);
+      controlsManager.RegisterControl(m_cbxAlarmUnit, nameof(XmcFixedLimitAlarm.LimitsUnit), objectType, BindingType.ReadWrite, LantariaRole.ZenraLia);
+      controlsManager.RegisterControl(m_edbState, nameof(XmcFixedLimitAlarm.Enabled), objectType, BindingType.ReadWrite, LantariaRole.Admin);
+      controlsManager.RegisterControl(m_edbEventGenerationState, nameof(XmcFixedLimitAlarm.EventGenerationEnabled), objectType, BindingType.ReadWrite, LantariaRole.Admin);
 
       // The grid registers its own limit controls with the same manager.
       m_dgvAlarmLimits.RegisterControls(controlsManager);
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
       this.m_txtAlarmHysteresis.Min = -3.4028234663852886E+38D;
       this.m_txtAlarmHysteresis.Name = "m_txtAlarmHysteresis";
       this.m_txtAlarmHysteresis.NavigationName = null;
-      this.m_txtAlarmHysteresis.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.RealNumber;
+      this.m_txtAlarmHysteresis.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Double;
       this.m_txtAlarmHysteresis.ReadOnly = false;
       this.m_txtAlarmHysteresis.ShowNavigation = false;
       this.m_txtAlarmHysteresis.Size = new System.Drawing.Size(150, 20);

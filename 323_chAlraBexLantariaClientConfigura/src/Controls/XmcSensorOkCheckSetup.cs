@@ -4,12 +4,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.Definitions;
 
 #endregion
 
@@ -63,29 +62,29 @@ public class XmcSensorOkCheckSetup : UserControl
             m_ckbEnabled,
             prefix + EcBpProperties.SensorOkCheckRequested,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_tsbTimeDelay,
             prefix + EcBpProperties.SensorOkCheckStartTimeDelay,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_pvbUpperLimit,
             prefix + EcBpProperties.SensorOkCheckUpperLimit,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_pvbLowerLimit,
             prefix + EcBpProperties.SensorOkCheckLowerLimit,
             type,
-            BindingType.TwoWay,
-            LantariaRole.AllUsersRole);
+            BindingType.ReadWrite,
+            LantariaRole.Any);
     }
 
     public void Bind(XmcProcessingBlock processingBlock)

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Logging;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
@@ -171,16 +170,16 @@ public class XmcWaveformDataEntitySetup : UserControl
 			Binder.Bind(dynamicProcessing, "WaveformSize", m_cbxWaveformSize);
 			// The watcher is bound to the same property so that a size change refreshes the
 			// derived duration, rate and overlap.
-			Binder.Bind(dynamicProcessing, "WaveformSize", m_waveformSizeWatcher, extendedNotification: true);
+			Binder.Bind(dynamicProcessing, "WaveformSize", m_waveformSizeWatcher, readOnly: true);
 			Binder.Bind(dynamicProcessing, "IsWaveformEnabled", m_edbWaveformState);
 			Binder.Bind(dynamicProcessing, "WaveformOutputName", m_txtWaveformOutputName);
 			Binder.Bind(dynamicProcessing, "IsOutputIdEnabled", m_txtOutputId.EnabledBindableObj);
-			Binder.Bind(dynamicProcessing, "OutputIdEnabled", m_txtOutputId.DisabledTextBindableObj, extendedNotification: true);
+			Binder.Bind(dynamicProcessing, "OutputIdEnabled", m_txtOutputId.DisabledTextBindableObj, readOnly: true);
 			Binder.Bind(dynamicProcessing, "OutputIdDisabled", m_txtOutputId.EnabledTextBindableObj);
 			// Bandwidth and sampling mode also feed the derived values, so each has its own
 			// watcher.
-			Binder.Bind(dynamicProcessing, "Bandwidth", m_bandwidthWatcher, extendedNotification: true);
-			Binder.Bind(dynamicProcessing, "SamplingMode", m_samplingModeWatcher, extendedNotification: true);
+			Binder.Bind(dynamicProcessing, "Bandwidth", m_bandwidthWatcher, readOnly: true);
+			Binder.Bind(dynamicProcessing, "SamplingMode", m_samplingModeWatcher, readOnly: true);
 			if (Waveform != null)
 			{
 				BindWaveformFullDisplayControls(onlyMinMax: false);
@@ -218,14 +217,14 @@ public class XmcWaveformDataEntitySetup : UserControl
 
 	public void RegisterControls(IControlsManager controlsManager, Type type, string prefix)
 	{
-		controlsManager.RegisterControl(m_txtWaveformOutputName, prefix + "WaveformOutputName", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_txtOutputId, prefix + "OutputId", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_cbSignalInverted, prefix + "ApplySignalPolarity", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_ckbWaveformUseCustomFullDisplayRange, prefix + "WaveformUseCustomFullDisplayRange", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
+		controlsManager.RegisterControl(m_txtWaveformOutputName, prefix + "WaveformOutputName", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_txtOutputId, prefix + "OutputId", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_cbSignalInverted, prefix + "ApplySignalPolarity", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_ckbWaveformUseCustomFullDisplayRange, prefix + "WaveformUseCustomFullDisplayRange", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
 		controlsManager.RegisterControl(m_edbWaveformState, prefix + "IsWaveformEnabled", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-		controlsManager.RegisterControl(m_cbxWaveformSize, prefix + "WaveformSize", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_pvbWaveformMinFullDisplay, prefix + "WaveformMinFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
-		controlsManager.RegisterControl(m_pvbWaveformMaxFullDisplay, prefix + "WaveformMaxFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.AdvancedUser });
+		controlsManager.RegisterControl(m_cbxWaveformSize, prefix + "WaveformSize", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_pvbWaveformMinFullDisplay, prefix + "WaveformMinFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
+		controlsManager.RegisterControl(m_pvbWaveformMaxFullDisplay, prefix + "WaveformMaxFullDisplay", type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1] { LantariaAccessRightsDefinitions.LantariaRole.Service });
 	}
 
 	private void PopulateCbxWaveformSize()
@@ -266,8 +265,8 @@ public class XmcWaveformDataEntitySetup : UserControl
 		}
 		else
 		{
-			Binder.Bind(m_dynamicProcessing, "MaxSignalAmplitude", m_pvbWaveformMaxFullDisplay, extendedNotification: true);
-			Binder.Bind(m_dynamicProcessing, "MinSignalAmplitude", m_pvbWaveformMinFullDisplay, extendedNotification: true);
+			Binder.Bind(m_dynamicProcessing, "MaxSignalAmplitude", m_pvbWaveformMaxFullDisplay, readOnly: true);
+			Binder.Bind(m_dynamicProcessing, "MinSignalAmplitude", m_pvbWaveformMinFullDisplay, readOnly: true);
 		}
 	}
 
@@ -315,14 +314,14 @@ public class XmcWaveformDataEntitySetup : UserControl
 			var overlap = Waveform.Overlap;
 			// An overlap of NaN shows as not applicable. Other values use one decimal, so 50
 			// becomes "50.0".
-			m_lantariaTextBoxOverlap.Text = (float.IsNaN(overlap) ? Resources.NotApplicable : overlap.ToString("0.0"));
+			m_lantariaTextBoxOverlap.Text = (float.IsNaN(overlap) ? Properties.Resources.NotApplicable : overlap.ToString("0.0"));
 		}
 		else
 		{
 			// With no waveform, duration and rate are blank and overlap reads as not applicable.
 			m_txtSamplingDuration.Text = string.Empty;
 			m_lantariaTextBoxUpdateRate.Text = string.Empty;
-			m_lantariaTextBoxOverlap.Text = Resources.NotApplicable;
+			m_lantariaTextBoxOverlap.Text = Properties.Resources.NotApplicable;
 		}
 	}
 

@@ -23,7 +23,6 @@ using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Xmc.V2;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
@@ -233,18 +232,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             var cardType = typeof(XmcCard);
 
-            ControlsManager.RegisterControl(m_txtName, nameof(XmcCard.Name), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcCard.Description), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_txtSerialNumber, nameof(XmcCard.SerialNumber), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbxSlot, nameof(XmcCard.RackType), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbxConnectionMode, nameof(XmcCard.ConnectionMode), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress1, nameof(XmcCard.HostNameOrAddress), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress2, nameof(XmcCard.HostNameOrAddress2), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(_comboBoxManagedByMode, nameof(XmcCard.ManagedByMode), cardType, BindingType.TwoWay, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcCard.Name), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcCard.Description), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtSerialNumber, nameof(XmcCard.SerialNumber), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxSlot, nameof(XmcCard.RackType), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxConnectionMode, nameof(XmcCard.ConnectionMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress1, nameof(XmcCard.HostNameOrAddress), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress2, nameof(XmcCard.HostNameOrAddress2), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_comboBoxManagedByMode, nameof(XmcCard.ManagedByMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             // Both managed-by combo boxes are registered against the same property name.
-            ControlsManager.RegisterControl(_comboBoxManagedByCard, nameof(XmcCard.ManagedByMode), cardType, BindingType.TwoWay, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_edbState, nameof(XmcCard.IsEnabled), cardType, BindingType.TwoWay, LantariaRole.Configurator, LantariaRole.Advanced);
-            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(XmcCard.StandardUpdateRate), cardType, BindingType.TwoWay, LantariaRole.Configurator, LantariaRole.Advanced);
+            ControlsManager.RegisterControl(_comboBoxManagedByCard, nameof(XmcCard.ManagedByMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcCard.IsEnabled), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(XmcCard.StandardUpdateRate), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
         }
         #endregion
 
@@ -390,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     else
                     {
                         _logger.Error("The IP address entered for the XMC card is malformed.");
-                        DisplayMessage(Resources.CardPane_InvalidIpAddress, Resources.CardPane_Title_Error_While_Locating_Card);
+                        DisplayMessage(Properties.Resources.CardPane_InvalidIpAddress, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                     }
                 }
                 else
@@ -413,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     }
                     else
                     {
-                        DisplayMessage(Resources.CardPane_Msg_Configuration_Not_Supported, Resources.CardPane_Title_Error_While_Locating_Card);
+                        DisplayMessage(Properties.Resources.CardPane_Msg_Configuration_Not_Supported, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                         return;
                     }
 
@@ -434,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         }
                         else
                         {
-                            DisplayMessage(Resources.CardPane_Msg_Card_Not_Resolved, Resources.CardPane_Title_Error_While_Locating_Card);
+                            DisplayMessage(Properties.Resources.CardPane_Msg_Card_Not_Resolved, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                         }
                     }
                 }
@@ -442,18 +441,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             catch (FormatException ex)
             {
                 _logger.Error(ex);
-                DisplayMessage(ex.Message, Resources.CardPane_Title_Error_While_Locating_Card);
+                DisplayMessage(ex.Message, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
             }
             catch (XnpException ex)
             {
                 // Can occur when the card version does not support locate
                 _logger.Error(ex);
-                DisplayMessage(Resources.CardPane_Msg_Card_Version_Not_Supported, Resources.CardPane_Title_Error_While_Locating_Card);
+                DisplayMessage(Properties.Resources.CardPane_Msg_Card_Version_Not_Supported, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
             }
             catch (Exception ex)
             {
                 _logger.Error(ex, "Unknown error while locating the card.");
-                LantariaMessageBox.ShowUnhandledError(this, Resources.CardPane_Msg_Unknown_Error, ex);
+                LantariaMessageBox.ShowUnhandledError(this, Properties.Resources.CardPane_Msg_Unknown_Error, ex);
             }
             finally
             {
@@ -475,7 +474,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             }
             else
             {
-                DisplayMessage(Resources.CardPane_Msg_Configuration_Not_Supported, Resources.CardPane_Title_Error_While_Locating_Card);
+                DisplayMessage(Properties.Resources.CardPane_Msg_Configuration_Not_Supported, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                 return;
             }
             
@@ -499,12 +498,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     }
                     else
                     {
-                        DisplayMessage(Resources.CardPane_Msg_Unexpected_Answer_From_Card, Resources.CardPane_Title_Error_While_Locating_Card);
+                        DisplayMessage(Properties.Resources.CardPane_Msg_Unexpected_Answer_From_Card, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                     }
                 }
                 else
                 {
-                    DisplayMessage(Resources.CardPane_Msg_Card_Connection_Error, Resources.CardPane_Title_Error_While_Locating_Card);
+                    DisplayMessage(Properties.Resources.CardPane_Msg_Card_Connection_Error, Properties.Resources.CardPane_Title_Error_While_Locating_Card);
                 }
             }
             finally
@@ -722,13 +721,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 // is produced from an inconsistent configuration.
                 if (validationResult.ActivationErrorCount > 0 || validationResult.SavingErrorCount > 0)
                 {
-                    LantariaMessageBox.ShowError(this, Resources.ExportDeviceConfiguration_MessageBoxTitle, Resources.ExportDeviceConfiguration_ConsistencyError);
+                    LantariaMessageBox.ShowError(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ConsistencyError);
                     return;
                 }
 
                 SaveFileDialog fileDialog = new SaveFileDialog
                 {
-                    Filter = Resources.ExportDeviceConfiguration_Filter + @"|*.xml",
+                    Filter = Properties.Resources.ExportDeviceConfiguration_Filter + @"|*.xml",
                     FileName = card.Name + ".xml"
                 };
 
@@ -762,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     }
 
                     // Success is reported only after both files were written.
-                    LantariaMessageBox.ShowInformation(this, Resources.ExportDeviceConfiguration_MessageBoxTitle, Resources.ExportDeviceConfiguration_ConfigurationExportedSuccessfully);
+                    LantariaMessageBox.ShowInformation(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ConfigurationExportedSuccessfully);
                 }
             }, _logger);
         }
@@ -783,7 +782,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 tempMemoryStream.Seek(0, SeekOrigin.Begin);
                 if (!XmcV2DeviceConfiguration.Validate(XmlReader.Create(tempMemoryStream), out var _))
                 {
-                    LantariaMessageBox.ShowError(this, Resources.ExportDeviceConfiguration_MessageBoxTitle, Resources.ExportDeviceConfiguration_ValidationError);
+                    LantariaMessageBox.ShowError(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ValidationError);
                     // Returning true makes the caller stop without trying the fallback file and
                     // without the success message; the schema failure was already shown to the
                     // user here.
@@ -829,8 +828,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 // Yes resets the same buffers to their defaults. No leaves the buffers as they are
                 // while the new rate is kept.
                 string message = card.StandardUpdateRate < TimeSpan.FromSeconds(1)
-                    ? Resources.CardPane_ApplyHighDataRateBuffers
-                    : Resources.CardPane_ResetBuffers;
+                    ? Properties.Resources.CardPane_ApplyHighDataRateBuffers
+                    : Properties.Resources.CardPane_ResetBuffers;
                 if (LantariaMessageBox.ShowQuestionYesNo(this, message) != DialogResult.Yes)
                 {
                     return;
@@ -964,7 +963,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // m_xmcPictureBox
             // 
             m_xmcPictureBox.BackColor = Color.White;
-            m_xmcPictureBox.BackgroundImage = Resources.Xmc16Picture;
+            m_xmcPictureBox.BackgroundImage = Properties.Resources.Xmc16Picture;
             resources.ApplyResources(m_xmcPictureBox, "m_xmcPictureBox");
             m_xmcPictureBox.Name = "m_xmcPictureBox";
             m_xmcPictureBox.TabStop = false;
@@ -1250,7 +1249,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_labelControlHelpImage
             // 
-            m_labelControlHelpImage.Appearance.Image = Resources.img_help;
+            m_labelControlHelpImage.Appearance.Image = Properties.Resources.img_help;
             m_labelControlHelpImage.Appearance.ImageAlign = ContentAlignment.MiddleLeft;
             m_labelControlHelpImage.Appearance.Options.UseImage = true;
             m_labelControlHelpImage.Appearance.Options.UseImageAlign = true;

@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
-using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Dialogs;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils;
@@ -138,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), _sensitivityListener);
             Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.Sensitivity), _sensitivityListener);
             Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), _sensitivityListener);
-            Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.InputRange), _inputRangeListener);
+            Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.Range), _inputRangeListener);
 
             // Lists only the processing blocks of this card whose input is this very channel
             // instance.
@@ -183,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), _sensitivityListener);
             Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.Sensitivity), _sensitivityListener);
             Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), _sensitivityListener);
-            Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.InputRange), _inputRangeListener);
+            Binder.Unbind(inputChannel, nameof(XmcDynamicInputChannel.Range), _inputRangeListener);
 
             // Only the first-column subitem holds the binding to the processing block name made in
             // AddPoint; it must be unbound before the nodes are cleared.
@@ -213,22 +212,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             Type xmcDynamicInputChannelType = typeof(XmcDynamicInputChannel);
 
-            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicInputChannel.Name), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcDynamicInputChannel.Description), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_isDisabledInterceptor, nameof(XmcDynamicInputChannel.IsDisabled), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Operate);
-            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(XmcDynamicInputChannel.SensitivityPhysicalQuantity), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, nameof(XmcDynamicInputChannel.SensorAngle), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_signalOriginInterceptor, nameof(XmcDynamicInputChannel.SignalOrigin), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxCoupling, nameof(XmcDynamicInputChannel.Coupling), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, nameof(XmcDynamicInputChannel.SignalTransmissionMode), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxPhysicalUnit, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_inputIdInterceptor, nameof(XmcDynamicInputChannel.InputId), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(_rawbusRoutingInterceptor, nameof(XmcDynamicInputChannel.RawBusRouting), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxElectricalUnit, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_txtSignalSensitivity, nameof(XmcDynamicInputChannel.Sensitivity), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_txtInputGain, nameof(XmcDynamicInputChannel.Gain), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_cbxInputRange, nameof(XmcDynamicInputChannel.InputRange), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
-            ControlsManager.RegisterControl(m_lantariaNumericTextBoxOffset, nameof(XmcDynamicInputChannel.Offset), xmcDynamicInputChannelType, BindingType.Reverse, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Modify);
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicInputChannel.Name), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(XmcDynamicInputChannel.Description), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_isDisabledInterceptor, nameof(XmcDynamicInputChannel.IsDisabled), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(XmcDynamicInputChannel.SensitivityPhysicalQuantity), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, nameof(XmcDynamicInputChannel.SensorOrientation), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_signalOriginInterceptor, nameof(XmcDynamicInputChannel.SignalOrigin), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxCoupling, nameof(XmcDynamicInputChannel.Coupling), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, nameof(XmcDynamicInputChannel.SignalTransmissionMode), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxPhysicalUnit, nameof(XmcDynamicInputChannel.SensitivityPhysicalUnit), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_inputIdInterceptor, nameof(XmcDynamicInputChannel.InputId), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(_rawbusRoutingInterceptor, nameof(XmcDynamicInputChannel.RawBusRouting), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxElectricalUnit, nameof(XmcDynamicInputChannel.SensitivityElectricalUnit), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtSignalSensitivity, nameof(XmcDynamicInputChannel.Sensitivity), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_txtInputGain, nameof(XmcDynamicInputChannel.InputGain), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxInputRange, nameof(XmcDynamicInputChannel.Range), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_lantariaNumericTextBoxOffset, nameof(XmcDynamicInputChannel.Offset), xmcDynamicInputChannelType, BindingType.ReadWrite, AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
         }
 
         protected override void Dispose(bool disposing)
@@ -286,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             // Only these two couplings are offered; UpdateInputRange and UpdateInputRangeLabel
             // throw for any other value.
-            foreach (DynamicInputChannelCoupling coupling in new[] { DynamicInputChannelCoupling.Ac, DynamicInputChannelCoupling.AcdcCurrent })
+            foreach (DynamicInputChannelCoupling coupling in new[] { DynamicInputChannelCoupling.AC, DynamicInputChannelCoupling.AcdcCurrent })
             {
                 NListBoxItem listBoxItem = new NListBoxItem
                 {
@@ -317,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case SignalTransmissionMode.Voltage:
                     switch (inputChannel.Coupling)
                     {
-                        case DynamicInputChannelCoupling.Ac:
+                        case DynamicInputChannelCoupling.AC:
                             FillInputRange(XmcConfiguratorConstants.AcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
                             break;
                         case DynamicInputChannelCoupling.AcdcCurrent:
@@ -331,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case SignalTransmissionMode.Current:
                     switch (inputChannel.Coupling)
                     {
-                        case DynamicInputChannelCoupling.Ac:
+                        case DynamicInputChannelCoupling.AC:
                             FillInputRange(XmcConfiguratorConstants.AcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
                             break;
                         case DynamicInputChannelCoupling.AcdcCurrent:
@@ -359,11 +358,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             switch (inputChannel.Coupling)
             {
-                case DynamicInputChannelCoupling.Ac:
-                    m_lblInputRange.Text = Resources.InputRangeAC;
+                case DynamicInputChannelCoupling.AC:
+                    m_lblInputRange.Text = Properties.Resources.InputRangeAC;
                     break;
                 case DynamicInputChannelCoupling.AcdcCurrent:
-                    m_lblInputRange.Text = Resources.InputRangeACDC;
+                    m_lblInputRange.Text = Properties.Resources.InputRangeACDC;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -464,7 +463,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_cbxSignalOrigin.Enabled = !isVsCard;
 
             // Any origin other than the sensor counts as RawBus here.
-            bool isSignalOriginRawBus = GetObject<XmcDynamicInputChannel>().SignalOrigin != SignalOrigin.Sensor;
+            bool isSignalOriginRawBus = GetObject<XmcDynamicInputChannel>().SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
             m_cbxRawBusRouting.Visible = !isSignalOriginRawBus && !isVsCard;
             m_lblRawBusRouting.Visible = !isSignalOriginRawBus && !isVsCard;
 
@@ -549,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // The electrical unit list depends on the transmission mode, e.g. voltage versus
             // current.
             m_cbxElectricalUnit.PopulateUnit(inputChannel.SensitivityElectricalQuantity, inputChannel.SensitivityElectricalUnit);
-            Binder.Pulse(inputChannel, nameof(XmcDynamicInputChannel.InputRange));
+            Binder.Pulse(inputChannel, nameof(XmcDynamicInputChannel.Range));
         }
 
         private void OnInputRangeValueChanged(object sender, EventArgs e)
@@ -568,7 +567,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             XmcDynamicInputChannel inputChannel = GetObject<XmcDynamicInputChannel>();
 
-            bool isSignalOriginRawBus = inputChannel.SignalOrigin != SignalOrigin.Sensor;
+            bool isSignalOriginRawBus = inputChannel.SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
 
             m_lblInputGain.Visible = isSignalOriginRawBus;
             m_txtInputGain.Visible = isSignalOriginRawBus;
@@ -841,7 +840,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_txtSignalSensitivity
             //
-            m_txtSignalSensitivity.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_txtSignalSensitivity.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_txtSignalSensitivity, nameof(m_txtSignalSensitivity));
             m_txtSignalSensitivity.FieldReadOnly = false;
             m_txtSignalSensitivity.InformationMessage = "";
@@ -850,7 +849,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_txtSignalSensitivity.Min = -2147483648D;
             m_txtSignalSensitivity.Name = nameof(m_txtSignalSensitivity);
             m_txtSignalSensitivity.NavigationName = null;
-            m_txtSignalSensitivity.NumericType = NumericType.Float;
+            m_txtSignalSensitivity.NumericType = NumericType.Single;
             m_txtSignalSensitivity.ReadOnly = false;
             m_txtSignalSensitivity.ShowNavigation = true;
             m_txtSignalSensitivity.UseDefaultLookAndFeel = false;
@@ -942,7 +941,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_txtInputGain
             //
-            m_txtInputGain.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_txtInputGain.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_txtInputGain, nameof(m_txtInputGain));
             m_txtInputGain.FieldReadOnly = false;
             m_txtInputGain.InformationMessage = "";
@@ -951,7 +950,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_txtInputGain.Min = -2147483648D;
             m_txtInputGain.Name = nameof(m_txtInputGain);
             m_txtInputGain.NavigationName = null;
-            m_txtInputGain.NumericType = NumericType.Float;
+            m_txtInputGain.NumericType = NumericType.Single;
             m_txtInputGain.ReadOnly = false;
             m_txtInputGain.ShowNavigation = true;
             m_txtInputGain.UseDefaultLookAndFeel = false;
@@ -984,7 +983,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_pvxSensorOrientation
             //
-            m_pvxSensorOrientation.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_pvxSensorOrientation.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_pvxSensorOrientation, nameof(m_pvxSensorOrientation));
             m_pvxSensorOrientation.HideAngleConventionPart = false;
             m_pvxSensorOrientation.Name = nameof(m_pvxSensorOrientation);
@@ -1036,7 +1035,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             //
             // m_lantariaNumericTextBoxOffset
             //
-            m_lantariaNumericTextBoxOffset.AllowScientificNotationDisplay = ScientificNotationOption.None;
+            m_lantariaNumericTextBoxOffset.AllowScientificNotationDisplay = ScientificNotationOption.NoScientificNotation;
             resources.ApplyResources(m_lantariaNumericTextBoxOffset, nameof(m_lantariaNumericTextBoxOffset));
             m_lantariaNumericTextBoxOffset.FieldReadOnly = false;
             m_lantariaNumericTextBoxOffset.InformationMessage = "";
@@ -1045,7 +1044,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_lantariaNumericTextBoxOffset.Min = -2147483648D;
             m_lantariaNumericTextBoxOffset.Name = nameof(m_lantariaNumericTextBoxOffset);
             m_lantariaNumericTextBoxOffset.NavigationName = null;
-            m_lantariaNumericTextBoxOffset.NumericType = NumericType.Float;
+            m_lantariaNumericTextBoxOffset.NumericType = NumericType.Single;
             m_lantariaNumericTextBoxOffset.ReadOnly = false;
             m_lantariaNumericTextBoxOffset.ShowNavigation = true;
             m_lantariaNumericTextBoxOffset.UseDefaultLookAndFeel = false;
@@ -1243,8 +1242,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         // Read from the channel before the new value is forwarded, so this
                         // describes the routing currently stored, not the one the user just
                         // picked.
-                        bool isSignalOriginRawBus = InputChannel.RawBusRouting != XmcDynamicInputChannelRawBusRouting.Raw
-                                                    || InputChannel.SignalOrigin != SignalOrigin.Sensor;
+                        bool isSignalOriginRawBus = InputChannel.RawBusRouting != XmcDynamicInputChannelRawBusRouting.None
+                                                    || InputChannel.SignalOrigin != XmcDynamicInputChannelSignalOrigin.Connector;
 
                         // Direct modifiers (signal origin and routing) warn on every change; the
                         // state and input number warn only when the channel already uses a non-Raw

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Properties;
@@ -17,7 +17,6 @@ using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
 using ch.AlraBex.Lantaria.Winform.Controls;
-using ch.AlraBex.Lantaria.Xmc.WebSimulation.Common;
 using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
@@ -93,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             InitializeComponent();
 
-            m_cbxSamplingMode.Populate(new[] { SamplingMode.FixedFrequencyBand, SamplingMode.OrderTracked }, s => s.ToLocalizedString());
+            m_cbxSamplingMode.Populate(new[] { SamplingMode.FixedFrequency, SamplingMode.OrderTracked }, s => s.ToLocalizedString());
             m_cbxBandwidth.Populate(XmcSamplingSettings.AllowedOrderTrackedBandwidths, f => f.ToString(LantariaCultureInfo.CurrentCulture));
             m_cbxHighPassCutOff.Populate(XmcDynamicProcessingBlock.AllowedHighPassFilterCutoffFrequencies, GetHighPassCutOffText);
 
@@ -102,8 +101,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_staticDataBufferSetup.Initialize(rowCount: 2);
             m_staticDataBufferSetup.SetRowUpdateRate(0, TimeSpan.FromMilliseconds(100.0));
             m_staticDataBufferSetup.SetRowUpdateRate(1, TimeSpan.FromSeconds(1.0));
-            m_staticDataBufferSetup.SetRowText(0, Resources.XmcBuffer_Static_100ms_BufferLength);
-            m_staticDataBufferSetup.SetRowText(1, Resources.XmcBuffer_1s_BufferLength);
+            m_staticDataBufferSetup.SetRowText(0, Properties.Resources.XmcBuffer_Static_100ms_BufferLength);
+            m_staticDataBufferSetup.SetRowText(1, Properties.Resources.XmcBuffer_1s_BufferLength);
             m_staticDataBufferSetup.MaximumAvailable = 1140;
 
             // This runs after InitializeComponent, so this value replaces the Maximum set by the
@@ -129,13 +128,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // One-way into the watcher only. It drives the unit label and which bandwidth editor
             // is visible; the combo box is registered separately.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), m_samplingModeWatcher, isOneWay: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), m_samplingModeWatcher, readOnly: true);
 
             // Only the editor for the current mode is bound. UnbindParameters picks the editor to
             // unbind from the mode at that time, so both must agree.
             switch (processing.SamplingSettings.Mode)
             {
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_ntxtBandwidth);
                     break;
                 case SamplingMode.OrderTracked:
@@ -152,26 +151,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_staticDataBufferSetup.RowsBindables[0]);
             Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_staticDataBufferSetup.RowsBindables[1]);
 
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataHighRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[0]);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataMiddleRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[1]);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataLowRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[2]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData100MsBufferLength), m_dynamicDataBufferSetup.RowsBindables[0]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData1SBufferLength), m_dynamicDataBufferSetup.RowsBindables[1]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData10SBufferLength), m_dynamicDataBufferSetup.RowsBindables[2]);
 
             // The same properties are also bound one-way into watchers, in addition to the two-way
             // row bindings above.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher, isOneWay: true);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher, isOneWay: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher, readOnly: true);
             // Watches the card's FFT continuous provider flag so that OnInputChannelChanged runs
             // when it changes.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders), m_inputChannelWatcher, isOneWay: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders), m_inputChannelWatcher, readOnly: true);
 
             m_sensorOkCheckSetup.Bind(processing);
 
             m_xmcDirectDataBufferSetup.Bind(processing);
 
             base.BindParameters();
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.BlockIdServiceEnabled), m_txtBlockId.EnabledBindableObj);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.BlockIdHuman), m_txtBlockId.DisabledTextBindableObj, isOneWay: true);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.BlockIdService), m_txtBlockId.EnabledTextBindableObj);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.CustomUserId), m_txtBlockId.EnabledTextBindableObj);
             m_isBinding = false;
         }
 
@@ -192,16 +191,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher);
 
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataLowRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[2]);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataMiddleRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[1]);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicDataHighRateBufferSize), m_dynamicDataBufferSetup.RowsBindables[0]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData10SBufferLength), m_dynamicDataBufferSetup.RowsBindables[2]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData1SBufferLength), m_dynamicDataBufferSetup.RowsBindables[1]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData100MsBufferLength), m_dynamicDataBufferSetup.RowsBindables[0]);
 
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_staticDataBufferSetup.RowsBindables[1]);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_staticDataBufferSetup.RowsBindables[0]);
 
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.BlockIdServiceEnabled), m_txtBlockId.EnabledBindableObj);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.BlockIdHuman), m_txtBlockId.DisabledTextBindableObj);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.BlockIdService), m_txtBlockId.EnabledTextBindableObj);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.CustomUserId), m_txtBlockId.EnabledTextBindableObj);
 
             UnbindMeasurementModes();
 
@@ -212,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case SamplingMode.OrderTracked:
                     Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_cbxBandwidth);
                     break;
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_ntxtBandwidth);
                     break;
                 default:
@@ -232,24 +231,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             var type = typeof(XmcDynamicProcessingBlock);
-            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicProcessingBlock.Name), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_bxState, nameof(XmcDynamicProcessingBlock.State), type, BindingType.BindingWithValidation, LantariaRole.Supervisor, default(LantariaRole));
+            ControlsManager.RegisterControl(m_txtName, nameof(XmcDynamicProcessingBlock.Name), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_bxState, nameof(XmcDynamicProcessingBlock.IsDisabled), type, BindingType.ReadWrite, LantariaRole.Admin, default(LantariaRole));
             // Registered one-way; the value itself is bound through m_txtBlockId's enabled-text
             // bindable in BindParameters.
-            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDynamicProcessingBlock.BlockIdService), type, BindingType.OneWay, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(XmcProcessingBlock.InputChannel), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_cbxReferenceSpeed, nameof(XmcProcessingBlock.ReferenceSpeed), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_cbxHighPassCutOff, nameof(XmcDynamicProcessingBlock.HighPassCutOff), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_txtBlockId, nameof(XmcDynamicProcessingBlock.CustomUserId), type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(XmcDynamicProcessingBlock.InputChannel), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxReferenceSpeed, nameof(XmcDynamicProcessingBlock.SpeedReference), type, BindingType.ReadWrite, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxHighPassCutOff, nameof(XmcDynamicProcessingBlock.HighPassFilterCutoffFrequency), type, BindingType.ReadWrite, LantariaRole.Admin);
 
-            ControlsManager.RegisterControl(m_cbxSamplingMode, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), type, BindingType.BindingWithValidation, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxSamplingMode, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Mode), type, BindingType.ReadWrite, LantariaRole.Admin);
             // Registered one-way and the fixed-frequency editor has no property path. Both
             // bandwidth editors are bound by hand according to the mode.
-            ControlsManager.RegisterControl(m_cbxBandwidth, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), type, BindingType.OneWay, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_cbxBandwidth, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), type, BindingType.ReadOnly, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_ntxtBandwidth);
 
-            ControlsManager.RegisterControl(m_staticDataBufferSetup, String.Empty, type, BindingType.OneWay, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_dynamicDataBufferSetup, String.Empty, type, BindingType.OneWay, LantariaRole.Supervisor);
-            ControlsManager.RegisterControl(m_xmcDirectDataBufferSetup, String.Empty, type, BindingType.OneWay, LantariaRole.Supervisor);
+            ControlsManager.RegisterControl(m_staticDataBufferSetup, String.Empty, type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_dynamicDataBufferSetup, String.Empty, type, BindingType.ReadOnly, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_xmcDirectDataBufferSetup, String.Empty, type, BindingType.ReadOnly, LantariaRole.Admin);
 
             m_sensorOkCheckSetup.RegisterControls(ControlsManager, type, string.Empty);
         }
@@ -299,9 +298,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_dynamicDataBufferSetup.SetRowUpdateRate(2, TimeSpan.FromSeconds(10.0));
             // The high-rate row label carries the rate in milliseconds; for example, a 100 ms
             // DynamicDataHighRate gives 100 in the text.
-            m_dynamicDataBufferSetup.SetRowText(0, String.Format(Resources.XmcBuffer_Dynamic_HighRate_BufferLength, processingBlock.DynamicDataHighRate.TotalMilliseconds));
-            m_dynamicDataBufferSetup.SetRowText(1, Resources.XmcBuffer_1s_BufferLength);
-            m_dynamicDataBufferSetup.SetRowText(2, Resources.XmcBuffer_10s_BufferLength);
+            m_dynamicDataBufferSetup.SetRowText(0, String.Format(Properties.Resources.XmcBuffer_Dynamic_HighRate_BufferLength, processingBlock.DynamicDataHighRate.TotalMilliseconds));
+            m_dynamicDataBufferSetup.SetRowText(1, Properties.Resources.XmcBuffer_1s_BufferLength);
+            m_dynamicDataBufferSetup.SetRowText(2, Properties.Resources.XmcBuffer_10s_BufferLength);
             m_dynamicDataBufferSetup.MaximumAvailable = 42;
         }
 
@@ -313,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             switch (samplingMode)
             {
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     m_lblBandwidthUnit.Text = SystemUnitsProvider.Units.Hertz.Symbol;
                     break;
                 case SamplingMode.OrderTracked:
@@ -330,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         /// </summary>
         private void UpdateBandwidthEditor(SamplingMode samplingMode)
         {
-            m_ntxtBandwidth.Visible = samplingMode == SamplingMode.FixedFrequencyBand;
+            m_ntxtBandwidth.Visible = samplingMode == SamplingMode.FixedFrequency;
             m_cbxBandwidth.Visible = samplingMode == SamplingMode.OrderTracked;
         }
 
@@ -368,7 +367,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             switch (processingBlock.SamplingSettings.Mode)
             {
                 // Round to two decimals place
-                case SamplingMode.FixedFrequencyBand:
+                case SamplingMode.FixedFrequency:
                     // For example, 1234.5678 becomes 1234.57 and is written back. The range check
                     // below then uses the rounded value.
                     var roundedValue = (float)Math.Round(currentValue, 2);
@@ -491,7 +490,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 {
                     // The old editor is unbound before the default is written. The value is then
                     // in the new unit when the new editor is bound.
-                    case SamplingMode.FixedFrequencyBand:                      
+                    case SamplingMode.FixedFrequency:                      
                         Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_cbxBandwidth);
                         Binder.SetValue(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), DEFAULT_FIXEDFREQUENCY_BANDWIDTH);
                         Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.SamplingSettings) + "." + nameof(XmcSamplingSettings.Bandwidth), m_ntxtBandwidth);
@@ -782,7 +781,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // 
             // m_ntxtBandwidth
             // 
-            this.m_ntxtBandwidth.AllowScientificNotationDisplay = ScientificNotationOption.Auto;
+            this.m_ntxtBandwidth.AllowScientificNotationDisplay = ScientificNotationOption.Default;
             resources.ApplyResources(this.m_ntxtBandwidth, "m_ntxtBandwidth");
             this.m_ntxtBandwidth.FieldReadOnly = false;
             this.m_ntxtBandwidth.InformationMessage = "";
@@ -791,7 +790,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             this.m_ntxtBandwidth.Min = -2147483648D;
             this.m_ntxtBandwidth.Name = "m_ntxtBandwidth";
             this.m_ntxtBandwidth.NavigationName = null;
-            this.m_ntxtBandwidth.NumericType = NumericType.Float;
+            this.m_ntxtBandwidth.NumericType = NumericType.Single;
             this.m_ntxtBandwidth.ReadOnly = false;
             this.m_ntxtBandwidth.ShowNavigation = false;
             this.m_ntxtBandwidth.UseDefaultLookAndFeel = false;

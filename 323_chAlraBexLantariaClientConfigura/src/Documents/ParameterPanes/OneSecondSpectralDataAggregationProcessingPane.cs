@@ -2,18 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Vm600.Lantaria.Configuration;
-using ch.AlraBex.Winform.Commons.Controls;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
-using ch.AlraBex.Lantaria.Configuration.Xmc.Mfw;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using ch.AlraBex.Lantaria.Controls.Resources;
-using ch.AlraBex.RalroRen;
 using DevExpress.XtraEditors;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 
@@ -33,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             InitializeComponent();
             // The update rate has no binding registered in RegisterControls, so this resource
             // string is the only value it ever shows; the box is also created disabled.
-            m_updateRateLantariaTextBox.Text = Resources.OneSecondSpectralDataAggregationProcessingPane_UpdateRate;
+            m_updateRateLantariaTextBox.Text = Properties.Resources.OneSecondSpectralDataAggregationProcessingPane_UpdateRate;
         }
 
         #endregion
@@ -53,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // Registered as Read only, so the Id box displays the block's channels and buses but
             // never writes back to the block.
-            base.ControlsManager.RegisterControl(m_outputIdLantariaEnablableTextBox, "ChannelsAndBuses", analysisBlockType, BindingType.Read,
+            base.ControlsManager.RegisterControl(m_outputIdLantariaEnablableTextBox, "ChannelsAndBuses", analysisBlockType, BindingType.ReadOnly,
                 LantariaRole.L2);
 
             base.ControlsManager.RegisterControl(m_descriptionRichTextBox, "Description", analysisBlockType, BindingType.ReadWrite, LantariaRole.L2);

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents;
-using ch.AlraBex.Lantaria.Configuration.Common.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Controls;
@@ -110,64 +109,64 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
          m_txtName,
          "Name",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_txtDescription,
          "Description",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_edbState,
          "Enabled",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance,
-         LantariaAccessRightsDefinitions.LantariaRole.Administrator); // State is forced to enable when global process flow is changed. We need to be able to write it.
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service,
+         LantariaAccessRightsDefinitions.LantariaRole.Admin); // State is forced to enable when global process flow is changed. We need to be able to write it.
 
       // The ID is written back without verification, unlike the other fields.
       ControlsManager.RegisterControl(
          m_txtBlockId,
          "Id",
          blockType,
-         BindingType.TwoWaysWithoutVerification,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_cbxTachoInputChannel,
          "TachoInputChannel",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_txtMinimumTrackedSpeed,
          "TachoMinSpeedTracked",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       // Only the role is given here. The binding is made by hand in BindParameters.
       ControlsManager.RegisterControl(
          m_cbxEdgeOfDetection,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_txtPulsesPerRev,
          "PulsesPerRev",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
       ControlsManager.RegisterControl(
          m_cbxPhaseTachoProcessingBlockReference,
          "PhaseTachoProcessingBlock",
          blockType,
-         BindingType.TwoWays,
-         LantariaAccessRightsDefinitions.LantariaRole.CalibrationMaintenance);
+         BindingType.ReadWrite,
+         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
 
       m_sensorOkCheckSetup.RegisterControls(

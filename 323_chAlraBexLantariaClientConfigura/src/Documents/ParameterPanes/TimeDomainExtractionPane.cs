@@ -2,15 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using Nevron.UI.WinForm.Controls;
-using Lantaria.Common.Configuration;
-using Lantaria.Demodulation.Rectifier;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 {
@@ -135,22 +133,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			ControlsManager.RegisterControl( m_txtName,
 			                                 "Name",
 			                                 type,
-			                                 BindingType.TwoWay,
-			                                 LantariaRole.Engineer );
+			                                 BindingType.ReadWrite,
+			                                 LantariaRole.Installer );
 
 			// State is the only field here that the Manufacturer role may also edit.
 			ControlsManager.RegisterControl( m_edbState,
 			                                 "State",
 			                                 type,
-			                                 BindingType.TwoWay,
-			                                 LantariaRole.Engineer,
-			                                 LantariaRole.Manufacturer );
+			                                 BindingType.ReadWrite,
+			                                 LantariaRole.Installer,
+			                                 LantariaRole.Master );
 			
 			ControlsManager.RegisterControl( m_cbxRectifier,
 			                                 "RectifierType",
 			                                 type,
-			                                 BindingType.TwoWay,
-			                                 LantariaRole.Engineer );
+			                                 BindingType.ReadWrite,
+			                                 LantariaRole.Installer );
 
 			// The variable setup registers its controls with the same manager, so they follow the
 			// same access rules.

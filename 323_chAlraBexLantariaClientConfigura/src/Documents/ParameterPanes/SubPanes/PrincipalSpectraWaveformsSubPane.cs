@@ -3,15 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
-using ch.AlraBex.Lantaria.Client.Common.Communication;
-using ch.AlraBex.Lantaria.Client.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls;
 using ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils;
-using ch.AlraBex.Lantaria.Common.Configuration.FieldValueLists;
-using ch.AlraBex.Lantaria.Common.Configuration.SystemStructure.Channels;
-using ch.AlraBex.Lantaria.Common.Configuration.SystemStructure.Channels.Points;
 using ch.AlraBex.Lantaria.Configuration.Xmc;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
@@ -103,8 +98,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes.S
 
             // The control key is the prefix plus the property name. These two combos are
             // registered two-way with the Admin role.
-            controlsManager.RegisterControl(m_cbxIntegrationCount, prefix + nameof(XmcPrincipalDynamicProcessing.IntegrationCount), type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbxPhysicalQuantity, prefix + nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity), type, BindingType.TwoWay, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbxIntegrationCount, prefix + nameof(XmcPrincipalDynamicProcessing.IntegrationCount), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbxPhysicalQuantity, prefix + nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
         #endregion
 
