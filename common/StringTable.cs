@@ -8,6 +8,11 @@ internal static class StringTable
 		throw new KeyNotFoundException(id.ToString());
 	}
 
+	public static string GetString(int id)
+	{
+		return Get(id);
+	}
+
 	public static string Get(string key)
 	{
 		throw new KeyNotFoundException(key);

@@ -59,7 +59,7 @@ public static class TcpUtil
         return true;
     }
 
-    public static string GetIpAddressesAsString(IEnumerable<IPAddress> ipAddresses)
+    public static string GetIpAddressesAsString(this IEnumerable<IPAddress> ipAddresses)
     {
         return string.Join(ADDRESSES_SEPARATOR, ipAddresses.Where(a => a != null).Select(a => a.ToString()));
     }

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Properties;
 using ch.AlraBex.Lantaria.Telvodex.Discovery;
 using ch.AlraBex.Lantaria.Telvodex.Xnp.V1;
 using ch.AlraBex.Lantaria.Telvodex.Xnp.V2;
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Xnp;
 
 internal static class TelvodexServiceSocketExtensions

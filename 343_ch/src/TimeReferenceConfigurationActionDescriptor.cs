@@ -51,7 +51,7 @@ internal class TimeReferenceConfigurationActionDescriptor : BaseTelvodexActionDe
 			_logger.Error(ex);
 			// A request timeout becomes an ApplicationException with a localized message. Other
 			// XNP errors are rethrown unchanged after logging.
-			if (ex.ErrorCode == XnpErrorCode.RequestTimeout)
+			if (ex.ErrorCode == XnpErrorCode.RequestReceiveTimeout)
 			{
 				throw new ApplicationException(Resources.ErrorMsg_RequestTimeout);
 			}

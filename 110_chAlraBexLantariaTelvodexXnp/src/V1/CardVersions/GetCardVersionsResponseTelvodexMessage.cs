@@ -9,6 +9,10 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.CardVersions
 {
     public class GetCardVersionsResponseTelvodexMessage : TelvodexMessage
     {
+        public const byte OK = XnpStatus.Successful;
+
+        public const byte READING_NOT_ALLOWED = 8;
+
         #region Fields
 
         private readonly bool m_configurationParsedSuccessfully;

@@ -7,6 +7,10 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
 {
     public class UploadFirmwareAndUpgradeResponseTelvodexMessage : TelvodexMessage
     {
+        public const byte OK = XnpStatus.Successful;
+
+        public const byte WRITING_NOT_ALLOWED = 8;
+
         #region Constructor
 
         private UploadFirmwareAndUpgradeResponseTelvodexMessage(byte statusId, XnpSectionCollection sections)

@@ -7,6 +7,10 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.FirmwareUpgrade
 {
     public class UploadFirmwareResponseTelvodexMessage : TelvodexMessage
     {
+        public const byte OK = XnpStatus.Successful;
+
+        public const byte WRITING_NOT_ALLOWED = 8;
+
         #region Constructor
 
         private UploadFirmwareResponseTelvodexMessage(byte statusId, XnpSectionCollection sections)

@@ -17,6 +17,8 @@ namespace ch.AlraBex.Lantaria
         private Button m_btnFinish;
         private Button m_btnCancel;
 
+        public event EventHandler NextExecuted;
+
         public WizardDialogBaseOld() {
             InitializeComponent();
         }
@@ -125,6 +127,7 @@ namespace ch.AlraBex.Lantaria
             if (pane != null) {
                 CurrentPane = pane;
             }
+            NextExecuted?.Invoke(this, EventArgs.Empty);
         }
 
         private void OnFinishClick(object sender, EventArgs e) {

@@ -222,6 +222,16 @@ namespace ch.AlraBex.Lantaria
             RefreshGrid();
         }
 
+        public void StartWaitingBarAnimation()
+        {
+            this.InvokeIfRequired(() => m_wbProgress.BeginWait());
+        }
+
+        public void StopWaitingBarAnimation()
+        {
+            this.InvokeIfRequired(() => m_wbProgress.EndWait());
+        }
+
         public void ClearTasks()
         {
             m_tasksList.Clear();

@@ -1,5 +1,8 @@
 namespace ch.AlraBex.Lantaria.Telvodex.Modbus;
 public enum ModbusStatus
 {
-    Success=0
+    Success=0,
+    ReadingNotAllowed=1,
+    InvalidConfiguration=2,
+    DataError=3
 }

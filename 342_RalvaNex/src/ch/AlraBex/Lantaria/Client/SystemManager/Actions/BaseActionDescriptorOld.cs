@@ -68,7 +68,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Actions
 				Text = Text
 			};
 			m_wizardDialog = wizardDialog;
+			wizardDialog.NextExecuted += delegate
+			{
+				HandleDialogNextExecuted();
+			};
 			return wizardDialog.ShowDialog(owner);
+		}
+
+		protected virtual void HandleDialogNextExecuted()
+		{
 		}
 
 		public bool Equals(IActionDescriptor other)

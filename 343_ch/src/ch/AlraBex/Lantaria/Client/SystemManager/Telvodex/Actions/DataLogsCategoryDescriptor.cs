@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         {
             // Read from the resources on each access, so the caption follows the current UI
             // culture.
-            get { return Resources.ActionCategoryDataLogs; }
+            get { return Properties.Resources.ActionCategoryDataLogs; }
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         /// </summary>
         public override Image Icon
         {
-            get { return Resources.DataLogsCategoryIcon; }
+            get { return Properties.Resources.DataLogsCategoryIcon; }
         }
 
         /// <summary>

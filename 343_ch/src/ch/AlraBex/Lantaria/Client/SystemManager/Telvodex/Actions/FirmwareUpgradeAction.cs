@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         protected override XnpTcpSocket GetConnectedSocket(ISystemManagerNode device)
         {
             // The returned socket is not disposed here; disposing it is the caller's job.
-            return TelvodexAction.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService);
+            return TelvodexCardNetworkNodeServiceExtensions.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         {
             // The socket is disposed when the versions are read or when a status throws, so each
             // call opens its own connection.
-            using (var socket = TelvodexAction.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService))
+            using (var socket = TelvodexCardNetworkNodeServiceExtensions.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService))
             {
                 var response = socket.ExecuteRequest<GetCardVersionsResponseTelvodexMessage>(new GetCardVersionsRequestTelvodexMessage());
 
@@ -121,11 +121,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
                     // READING_NOT_ALLOWED becomes IllegalOperation, which keeps a locked module
                     // apart from an unknown status.
                     case GetCardVersionsResponseTelvodexMessage.READING_NOT_ALLOWED:
-                        throw new XnpException(XnpErrorCode.IllegalOperation, "Module is in a mode not allowing access.");
+                        throw new XnpException(XnpErrorCode.ModuleLocked, "Module is in a mode not allowing access.");
 
                     // Any status other than the two known ones is treated as a malformed reply.
                     default:
-                        throw new XnpException(XnpErrorCode.InvalidMessage, "module response status not supported.");
+                        throw new XnpException(XnpErrorCode.UnexpectedAnswer, "module response status not supported.");
                 }
             }
         }
@@ -152,10 +152,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
                     // A module that refuses writes is reported as IllegalOperation in both
                     // branches, so callers see the same error either way.
                     case UploadFirmwareAndUpgradeResponseTelvodexMessage.WRITING_NOT_ALLOWED:
-                        throw new XnpException(XnpErrorCode.IllegalOperation, "Module is in a mode not allowing access.");
+                        throw new XnpException(XnpErrorCode.ModuleLocked, "Module is in a mode not allowing access.");
 
                     default:
-                        throw new XnpException(XnpErrorCode.InvalidMessage, "module response status not supported.");
+                        throw new XnpException(XnpErrorCode.UnexpectedAnswer, "module response status not supported.");
                 }
             }
             else
@@ -166,10 +166,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
                         break;
 
                     case UploadFirmwareResponseTelvodexMessage.WRITING_NOT_ALLOWED:
-                        throw new XnpException(XnpErrorCode.IllegalOperation, "Module is in a mode not allowing access.");
+                        throw new XnpException(XnpErrorCode.ModuleLocked, "Module is in a mode not allowing access.");
 
                     default:
-                        throw new XnpException(XnpErrorCode.InvalidMessage, "module response status not supported.");
+                        throw new XnpException(XnpErrorCode.UnexpectedAnswer, "module response status not supported.");
                 }
             }
         }
@@ -179,10 +179,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         /// </summary>
         /// <param name="component">The component's id.</param>
         /// <returns>The component's id enum</returns>
-        private static SysConfig.TelvodexCardVersions.ComponentId Cast(string component)
+        private static ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ComponentId Cast(string component)
         {
             // Enum.Parse is case-sensitive here and throws ArgumentException for an unknown name.
-            return (SysConfig.TelvodexCardVersions.ComponentId)Enum.Parse(typeof(SysConfig.TelvodexCardVersions.ComponentId), component);
+            return (ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ComponentId)Enum.Parse(typeof(ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ComponentId), component);
         }
 
         /// <summary>

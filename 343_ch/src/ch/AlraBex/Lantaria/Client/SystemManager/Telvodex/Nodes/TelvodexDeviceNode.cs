@@ -38,7 +38,7 @@ public class TelvodexDeviceNode : VmDeviceNode<TelvodexCardNetworkNode>
 		}
 	}
 
-	public override Image Icon => Resources.TelvoDexCardIcon;
+	public override Image Icon => Properties.Resources.TelvoDexCardIcon;
 
 	public override IActionDescriptor[] AvailableActions
 	{
@@ -72,9 +72,9 @@ public class TelvodexDeviceNode : VmDeviceNode<TelvodexCardNetworkNode>
 
 	public override SystemManagerNodeType Type => NodeType;
 
-	public override string FirmwareFileFilter => Resources.TelvoDexFirmwareFileFilter;
+	public override string FirmwareFileFilter => Properties.Resources.TelvoDexFirmwareFileFilter;
 
-	public override string FirmwareFolder => Resources.TelvoDexFirmwareFolder;
+	public override string FirmwareFolder => Properties.Resources.TelvoDexFirmwareFolder;
 
 	public TelvodexDeviceNode(TelvodexCardNetworkNode networkNode, ISystemManagerNode parent)
 		: base(networkNode, parent)

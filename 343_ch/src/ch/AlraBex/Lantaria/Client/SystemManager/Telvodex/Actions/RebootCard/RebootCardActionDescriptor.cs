@@ -59,11 +59,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.RebootCard
 
                 switch (e.ErrorCode)
                 {
-                    case XnpErrorCode.LantariaNpError:
+                    case XnpErrorCode.Failure:
                         throw new ApplicationException(e.Message);
-                    case XnpErrorCode.LantariaNpTimeout:
+                    case XnpErrorCode.Timeout:
                         throw new ApplicationException(SystemManager.Telvodex.Properties.Resources.ErrorMsg_RequestTimeout);
-                    case XnpErrorCode.LantariaNpConnectionRefused:
+                    case XnpErrorCode.ConnectionRefused:
                         throw new ApplicationException(SystemManager.Telvodex.Properties.Resources.ErrorMsg_CardRefuseConnection);
                     default:
                         // Other error codes are rethrown unchanged with their original stack

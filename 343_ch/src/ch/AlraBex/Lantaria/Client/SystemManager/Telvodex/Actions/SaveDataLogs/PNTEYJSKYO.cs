@@ -343,13 +343,13 @@ internal class SaveDataLogsService : ISaveDataLogsService
             string logTypeName;
             switch (dataLogFiles[i].Key)
             {
-                case V2.GetLogs.GetLogsRequestTelvodexMessage.LogFileId.MeasurementEvents:
+                case V2.GetLogs.GetLogsRequestTelvodexMessage.LogFileId.MeasurementEventsLog:
                     logTypeName = SaveDataLogsResources.LogType_MeasurementEvents;
                     break;
-                case V2.GetLogs.GetLogsRequestTelvodexMessage.LogFileId.MeasurementValues:
+                case V2.GetLogs.GetLogsRequestTelvodexMessage.LogFileId.MeasurementValuesLog:
                     logTypeName = SaveDataLogsResources.LogType_MeasurementValues;
                     break;
-                case V2.GetLogs.GetLogsRequestTelvodexMessage.LogFileId.SystemEvents:
+                case V2.GetLogs.GetLogsRequestTelvodexMessage.LogFileId.SystemEventsLog:
                     logTypeName = SaveDataLogsResources.LogType_SystemEvents;
                     break;
                 default:

@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDataLogs
         /// <param name="e">Additional step event data.</param>
         public void OnStepStarted(object sender, StepEventArgs e)
         {
-            _progressPane.SetTaskStatus(e.Step.Name, OperationStatus.Busy, false);
+            _progressPane.SetTaskStatus(e.Step.Name, OperationStatus.InProgress, false);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDataLogs
         /// <param name="e">Additional step event data.</param>
         public void OnStepComplete(object sender, StepEventArgs e)
         {
-            _progressPane.SetTaskStatus(e.Step.Name, OperationStatus.Success, false);
+            _progressPane.SetTaskStatus(e.Step.Name, OperationStatus.Finished, false);
         }
 
         /// <summary>

@@ -77,15 +77,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDataLogs
             _action.ConvertTimestampToLocalTime = m_cbTimeZone.SelectedIndex == 0;
             if (m_cbSystemEventsLog.Checked)
             {
-                _action.AddDataLogFilename(GetLogsRequestTelvodexMessage.LogFileId.SystemEvents, m_tbSystemEventsLogFilename.Text);
+                _action.AddDataLogFilename(GetLogsRequestTelvodexMessage.LogFileId.SystemEventsLog, m_tbSystemEventsLogFilename.Text);
             }
             if (m_cbMeasurementEventsLog.Checked)
             {
-                _action.AddDataLogFilename(GetLogsRequestTelvodexMessage.LogFileId.MeasurementEvents, m_tbMeasurementEventsLogFilename.Text);
+                _action.AddDataLogFilename(GetLogsRequestTelvodexMessage.LogFileId.MeasurementEventsLog, m_tbMeasurementEventsLogFilename.Text);
             }
             if (m_cbMeasurementValuesLog.Checked)
             {
-                _action.AddDataLogFilename(GetLogsRequestTelvodexMessage.LogFileId.MeasurementValues, m_tbMeasurementValuesLogFilename.Text);
+                _action.AddDataLogFilename(GetLogsRequestTelvodexMessage.LogFileId.MeasurementValuesLog, m_tbMeasurementValuesLogFilename.Text);
             }
         }
 

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDiagnost
             // Create output array
             byte[] file;
 
-            using (var socket = TelvodexNodeHelper.GetConnectedSocket(CheckAndCastNode(node).NetworkNode.MainService))
+            using (var socket = TelvodexCardNetworkNodeServiceExtensions.GetConnectedSocket(CheckAndCastNode(node).NetworkNode.MainService))
             {
                 var response =
                     socket.ExecuteRequest<GetDebugInfoResponseTelvodexMessage>((XnpMessage)
@@ -48,10 +48,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDiagnost
                         break;
 
                     case StatusInvalidParameter:
-                        throw new XnpException(XnpErrorCode.InvalidParameter, "Invalid command parameter.");
+                        throw new XnpException(XnpErrorCode.InvalidArgument, "Invalid command parameter.");
 
                     default:
-                        throw new XnpException(XnpErrorCode.ProtocolError, "Unknown Error.");
+                        throw new XnpException(XnpErrorCode.UnexpectedAnswer, "Unknown Error.");
                 }
             }
             return file;

@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusCon
 			// Switches to the report only while the progress pane is still showing. A completion
 			// that arrives after the user navigated elsewhere changes nothing.
 			if (WizardDialog.CurrentPane is WizardProgressPaneOld && _reportPane != null) {
-				WizardDialog.CurrentPane = _reportPane;
+				((WizardDialogBaseOld)WizardDialog).CurrentPane = _reportPane;
 
 				if (e.CompletedSuccessfully) {
 					_reportPane.PaneText = SetModbusConfigurationResources.ConfigurationCompletedMessage;
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusCon
 
 		public void OnStepComplete(object sender, StepEventArgs e)
 		{
-			_progressPane.SetTaskStatus(e.Step.Name, OperationStatus.Completed, false);
+			_progressPane.SetTaskStatus(e.Step.Name, OperationStatus.Finished, false);
 		}
 
 		public void OnProgressInitialized(object sender, ProgressInitEventArgs e)
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusCon
 				// animates while Value < Max. Examples: Min 0, Max 1, Value 0 spins; Value 1 stops
 				// it; Max 100 gives a real bar.
 				if (e.Max - e.Min <= 1) {
-					_progressPane.ProgressDispalyMode = WizardProgressPaneOld.ProgressDisplayMode.Spin;
+					_progressPane.ProgressDispalyMode = WizardProgressPaneOld.ProgressDisplayMode.WaitingBar;
 
 					if (e.Value < e.Max) {
 						_progressPane.StartWaitingBarAnimation();
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusCon
 						_progressPane.StopWaitingBarAnimation();
 					}
 				} else {
-					_progressPane.ProgressDispalyMode = WizardProgressPaneOld.ProgressDisplayMode.Bar;
+					_progressPane.ProgressDispalyMode = WizardProgressPaneOld.ProgressDisplayMode.ProgressBar;
 					_progressPane.ProgressBarProperties.Minimum = e.Min;
 					_progressPane.ProgressBarProperties.Maximum = e.Max;
 					_progressPane.ProgressBarProperties.Value = e.Value;

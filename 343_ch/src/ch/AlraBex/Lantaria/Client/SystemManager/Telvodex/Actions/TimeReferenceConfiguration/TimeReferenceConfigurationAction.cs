@@ -53,12 +53,12 @@ public class TimeReferenceConfigurationAction
 				SetTimeReferenceConfigurationResponseTelvodexMessage setTimeReferenceConfigurationResponseTelvodexMessage = xnpTcpSocket.ExecuteRequest<SetTimeReferenceConfigurationResponseTelvodexMessage>(new SetTimeReferenceConfigurationRequestTelvodexMessage(BuildConfiguration()));
 				switch (setTimeReferenceConfigurationResponseTelvodexMessage.StatusId)
 				{
-				case XnpStatusType.Ok:
+				case ch.AlraBex.Lantaria.Telvodex.Xnp.V1.XnpStatus.Successful:
 					continue;
-				case XnpStatusType.GenericError:
-					throw new XnpException(XnpErrorCode.GenericError, string.Format(TimeReferenceConfigurationResources.ErrorMsg_SetGenericFailure, _devices[i].Text, setTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
+				case XnpGlobalStatus.FAILURE:
+					throw new XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.Failure, string.Format(TimeReferenceConfigurationResources.ErrorMsg_SetGenericFailure, _devices[i].Text, setTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
 				default:
-					throw new XnpException(XnpErrorCode.UnexpectedResponseReceived, string.Format(TimeReferenceConfigurationResources.ErrorMsg_SetGenericFailure, _devices[i].Text, setTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
+					throw new XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, string.Format(TimeReferenceConfigurationResources.ErrorMsg_SetGenericFailure, _devices[i].Text, setTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
 				}
 			}
 			catch (Exception ex)
@@ -116,15 +116,15 @@ public class TimeReferenceConfigurationAction
 		// fail.
 		switch (getTimeReferenceConfigurationResponseTelvodexMessage.StatusId)
 		{
-		case XnpStatusType.Ok:
+		case ch.AlraBex.Lantaria.Telvodex.Xnp.V1.XnpStatus.Successful:
 			ManualTime = getTimeReferenceConfigurationResponseTelvodexMessage.Configuration.ManualTime;
 			NtpServer = getTimeReferenceConfigurationResponseTelvodexMessage.Configuration.NtpServer;
 			TimeReference = getTimeReferenceConfigurationResponseTelvodexMessage.Configuration.TimeReference;
 			break;
-		case XnpStatusType.GenericError:
-			throw new XnpException(XnpErrorCode.GenericError, string.Format(TimeReferenceConfigurationResources.ErrorMsg_GetGenericFailure, getTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
+		case XnpGlobalStatus.FAILURE:
+			throw new XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.Failure, string.Format(TimeReferenceConfigurationResources.ErrorMsg_GetGenericFailure, getTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
 		default:
-			throw new XnpException(XnpErrorCode.UnexpectedResponseReceived, string.Format(TimeReferenceConfigurationResources.ErrorMsg_GetGenericFailure, getTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
+			throw new XnpException(ch.AlraBex.Lantaria.Xnp.XnpErrorCode.UnexpectedAnswer, string.Format(TimeReferenceConfigurationResources.ErrorMsg_GetGenericFailure, getTimeReferenceConfigurationResponseTelvodexMessage.StatusId));
 		}
 	}
 }

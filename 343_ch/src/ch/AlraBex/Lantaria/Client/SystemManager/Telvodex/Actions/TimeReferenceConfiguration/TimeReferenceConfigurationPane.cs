@@ -262,7 +262,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.TimeReferenc
 
             if (m_rbNtpServer.Checked)
             {
-                _action.TimeReference = TimeReferenceConfigurationData.TimeReferenceType.NtpServer;
+                _action.TimeReference = TimeReferenceConfigurationData.TimeReferenceType.Ntp;
             }
             else if (m_rbManual.Checked)
             {
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.TimeReferenc
             {
                 // Every case other than NTP or manual, including no option checked, is stored as
                 // LocalHost.
-                _action.TimeReference = TimeReferenceConfigurationData.TimeReferenceType.LocalHost;
+                _action.TimeReference = TimeReferenceConfigurationData.TimeReferenceType.LocalClock;
             }
 
             if (m_tmUpdateTime.Enabled)
@@ -296,8 +296,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.TimeReferenc
             // Finish button. If TimeReference matches none of the three, all options end up
             // unchecked.
             m_rbManual.Checked = _action.TimeReference == TimeReferenceConfigurationData.TimeReferenceType.Manual;
-            m_rbLocalClock.Checked = _action.TimeReference == TimeReferenceConfigurationData.TimeReferenceType.LocalHost;
-            m_rbNtpServer.Checked = _action.TimeReference == TimeReferenceConfigurationData.TimeReferenceType.NtpServer;
+            m_rbLocalClock.Checked = _action.TimeReference == TimeReferenceConfigurationData.TimeReferenceType.LocalClock;
+            m_rbNtpServer.Checked = _action.TimeReference == TimeReferenceConfigurationData.TimeReferenceType.Ntp;
             m_tbNtpServer.Text = _action.NtpServer;
             // Both pickers receive the same value. The date picker shows only its date and the
             // time picker only its time, and GetManualTime joins them again.

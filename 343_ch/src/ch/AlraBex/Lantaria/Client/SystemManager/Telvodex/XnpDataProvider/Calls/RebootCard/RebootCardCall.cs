@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.XnpDataProvider.Call
                     case 1: //OK
                         break;
                     case 2: //Error
-                        throw new XnpException( XnpErrorCode.Undefined,
+                        throw new XnpException( XnpErrorCode.Unknown,
                             $"{string.Format( RebootCardResources.ErrorMsg_Failed, card.Text )}" );
                     default:
                         // Any status other than 1 or 2 is rejected, so a card that reports an

@@ -1,0 +1,7 @@
+internal static class MYNJYWKWEJ
+{
+	public static string KSRPWLJPBG(int id)
+	{
+		return StringTable.Get(id);
+	}
+}

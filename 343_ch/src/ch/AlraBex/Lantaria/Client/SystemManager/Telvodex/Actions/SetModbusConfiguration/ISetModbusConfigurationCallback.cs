@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusConfiguration
+{
+	internal interface ISetModbusConfigurationCallback : IActionCallback
+	{
+	}
+}
