@@ -24,6 +24,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Actions
 			m_identifier = identifier;
 		}
 
+		protected BaseCategoryDescriptor(int identifier)
+			: this(identifier.ToString())
+		{
+		}
+
 		public bool Equals(ICategoryDescriptor other)
 		{
 			if (other == null)

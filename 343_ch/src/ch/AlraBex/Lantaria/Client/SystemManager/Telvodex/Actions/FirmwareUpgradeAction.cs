@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         /// </summary>
         private static readonly string[] _componentIdInSendingOrder = new[]
         {
-            SysConfig.TelvodexCardVersions.ComponentId.Controller.ToString(),
-            SysConfig.TelvodexCardVersions.ComponentId.Manager.ToString(),
-            SysConfig.TelvodexCardVersions.ComponentId.Kernel.ToString(),
+            ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ComponentId.Applications.ToString(),
+            ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ComponentId.AddOn.ToString(),
+            ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ComponentId.BaseSystem.ToString(),
         };
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         public override string GetComponentDisplayName(string target)
         {
             // Throws if the id is not a ComponentId name, because Cast parses it with Enum.Parse.
-            return SysConfig.TelvodexCardVersions.ToLocalizedString(Cast(target));
+            return ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.ToLocalizedString(Cast(target));
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions
         /// <returns>A value indicating whether the component is sensitive.</returns>
         protected override bool IsSensitiveComponent(string target)
         {
-            return SysConfig.TelvodexCardVersions.IsSensitive(Cast(target));
+            return ch.AlraBex.Lantaria.Telvodex.Xnp.SysConfig.TelvodexCardVersions.IsSensitive(Cast(target));
         }
 
         /// <summary>

@@ -3,7 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
+using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions;
+using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.IpConfiguration;
+using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.RebootCard;
 using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDataLogs;
+using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDiagnosticsInfo;
+using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusConfiguration;
 using ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Properties;
 using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions;
@@ -49,21 +54,21 @@ public class TelvodexDeviceNode : VmDeviceNode<TelvodexCardNetworkNode>
 			List<IActionDescriptor> list = new List<IActionDescriptor>();
 			if (_networkNode.SysConfigUdpService.IsReachable())
 			{
-				list.Add(Singleton<SysConfigUdpActionDescriptor1>.Instance);
-				list.Add(SysConfigUdpActionDescriptor2.Instance);
-				list.Add(SysConfigUdpActionDescriptor3.Instance);
+				list.Add(Singleton<TelvodexIpConfigurationActionDescriptor>.Instance);
+				list.Add(RebootCardActionDescriptor.Instance);
+				list.Add(SetModbusConfigurationDescriptor.Instance);
 			}
 			if (_networkNode.SysConfigTcpService.IsReachable())
 			{
-				list.Add(Singleton<SysConfigTcpActionDescriptor1>.Instance);
+				list.Add(Singleton<FirmwareUpgradeActionDescriptor>.Instance);
 				// The time reference action talks to SysConfigTcpService, so it is offered only
 				// while that service is reachable.
 				list.Add(Singleton<TimeReferenceConfigurationActionDescriptor>.Instance);
-				list.Add(SysConfigTcpActionDescriptor3.Instance);
+				list.Add(GetModbusConfigurationActionDescriptor.Instance);
 			}
 			if (_networkNode.MainService.IsReachable())
 			{
-				list.Add(Singleton<MainServiceActionDescriptor>.Instance);
+				list.Add(Singleton<TelvodexSaveDiagnosticsInfoActionDescriptor>.Instance);
 				list.Add(SaveDataLogsActionDescriptor.Instance);
 			}
 			return list.ToArray();

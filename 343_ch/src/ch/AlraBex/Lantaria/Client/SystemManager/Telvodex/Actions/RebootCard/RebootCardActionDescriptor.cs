@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.RebootCard
         private void RebootCards(IWin32Window owner, IEnumerable<TelvodexDeviceNode> cards)
         {
             // All selected cards go to one action, so they are rebooted together.
-            RebootCardAction rebootCardAction = new(cards.ToArray());
+            ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.XnpDataProvider.Calls.RebootCard.RebootCardCall rebootCardAction = new(cards.ToArray());
             rebootCardAction.Execute();
 
             // This is reached only if Execute returned without throwing.

@@ -186,5 +186,23 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDataLogs
         ///   Looks up a localized string similar to One or more messages are reporting UTC time..
         /// </summary>
         internal static string WarningAboutTimeConversion => ResourceManager.GetString(nameof(WarningAboutTimeConversion), resourceCulture);
+        
+        internal static string MachineMeasurementEvents_DefaultLogFilename {
+            get {
+                return ResourceManager.GetString("MachineMeasurementEvents_DefaultLogFilename", resourceCulture);
+            }
+        }
+        
+        internal static string MachineMeasurementValues_DefaultLogFilename {
+            get {
+                return ResourceManager.GetString("MachineMeasurementValues_DefaultLogFilename", resourceCulture);
+            }
+        }
+        
+        internal static string SystemEvents_DefaultLogFilename {
+            get {
+                return ResourceManager.GetString("SystemEvents_DefaultLogFilename", resourceCulture);
+            }
+        }
     }
 }

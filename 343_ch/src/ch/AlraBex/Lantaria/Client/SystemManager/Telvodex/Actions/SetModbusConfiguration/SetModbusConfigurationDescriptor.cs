@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusCon
 		{
 			// Switches to the report only while the progress pane is still showing. A completion
 			// that arrives after the user navigated elsewhere changes nothing.
-			if (WizardDialog.CurrentPane is WizardProgressPaneOld && _reportPane != null) {
+			if (((WizardDialogBaseOld)WizardDialog).CurrentPane is WizardProgressPaneOld && _reportPane != null) {
 				((WizardDialogBaseOld)WizardDialog).CurrentPane = _reportPane;
 
 				if (e.CompletedSuccessfully) {
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SetModbusCon
 		/// </summary>
 		protected override void HandleDialogNextExecuted()
 		{
-			if (WizardDialog.CurrentPane is WizardProgressPaneOld)
+			if (((WizardDialogBaseOld)WizardDialog).CurrentPane is WizardProgressPaneOld)
 			{
 				_action.Execute(this);
 			}
