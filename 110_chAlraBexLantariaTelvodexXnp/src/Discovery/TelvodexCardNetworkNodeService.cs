@@ -4,38 +4,15 @@ using Lantaria.Discovery.Bonjour.Discover;
 
 namespace ch.AlraBex.Lantaria.Telvodex.Discovery
 {
-    /// <summary>
-    /// A VM600 CPU network node service.
-    /// </summary>
     public class TelvodexCardNetworkNodeService : NetworkNodeService
     {
-        /// <summary>
-        /// Gets the XNP version.
-        /// </summary>
-        /// <value>
-        /// The XNP version.
-        /// </value>
         public virtual int? XnpVersion { get; private set; }
 
-        /// <summary>
-        /// Gets the command version.
-        /// </summary>
-        /// <value>
-        /// The command version.
-        /// </value>
         public virtual int? CommandSetVersion { get; private set; }
 
-        /// <summary>
-        /// Announcement parameter key for the protocol version; it must match what the card
-        /// announces.
-        /// </summary>
         public const string XNP_VERSION_KEY = "xnpvers";
         public const string COMMAND_SET_VERSION_KEY = "cmdsetvers";
 
-        /// <summary>
-        /// Reads the versions before subscribing, so values already announced are taken at once and
-        /// later changes through the events.
-        /// </summary>
         protected override void OnAddingService(INetworkService service)
         {
             SetXnpVersion(service);
@@ -45,10 +22,6 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery
             service.EndPointsChanged += OnEndPointsChanged;
         }
 
-        /// <summary>
-        /// Unsubscribing keeps a removed service from updating this holder, though the versions it
-        /// set stay.
-        /// </summary>
         protected override void OnRemovingService(INetworkService service)
         {
             service.ParametersChanges -= OnParametersChanges;
@@ -68,19 +41,11 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery
             }
         }
 
-        /// <summary>
-        /// An endpoint change reads only the protocol version again; the command-set version
-        /// updates only through its parameter event.
-        /// </summary>
         private void OnEndPointsChanged(INetworkService sender, System.EventArgs args)
         {
             SetXnpVersion(sender);
         }
 
-        /// <summary>
-        /// The version only rises: with several services the highest announced value wins, so a
-        /// card announcing 3 then 2 keeps 3. Missing or non-numeric values are ignored.
-        /// </summary>
         private void SetXnpVersion(INetworkService service)
         {
             if (service is BonjourService bService
@@ -94,10 +59,6 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery
             }
         }
 
-        /// <summary>
-        /// Same rule as the protocol version: only a higher or equal parsed value replaces the
-        /// stored one.
-        /// </summary>
         private void SetCommandVersion(INetworkService service)
         {
             if (service is BonjourService bService
