@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Lantaria.Discovery.Bonjour.Discover;
+
+namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
+{
+    internal class TelvodexCardMainBonjourServiceFactory : BonjourServiceFactory
+    {
+        private const string REGEX_SERIAL_MATCH = @"\[(.+)\]";
+
+        public static TelvodexCardMainBonjourServiceFactory Instance { get; } = new TelvodexCardMainBonjourServiceFactory();
+
+        public override string ServiceType
+        {
+            get { return TelvodexCardMainXnpBonjourService.SERVICE_TYPE; }
+        }
+
+        public override bool TryCreate(string serviceName, IEnumerable<System.Net.IPEndPoint> endPoints, string hostName,
+            Dictionary<string, string> parameters, uint interfaceIndex, out BonjourService networkService)
+        {
+            if (Regex.IsMatch(serviceName, TelvodexCardXnpBonjourService.REGEX_SERVICE_NAME))
+            {
+                Match match = Regex.Match(serviceName, REGEX_SERIAL_MATCH);
+                if (match.Success)
+                {
+                    var serialNumber = match.Value.Substring(1, match.Value.Length - 2);
+
+                    networkService = new TelvodexCardMainXnpBonjourService(Domain, serialNumber, endPoints, parameters);
+                    return true;
+                }
+            }
+
+            networkService = null;
+            return false;
+        }
+
+        private TelvodexCardMainBonjourServiceFactory()
+        {
+        }
+
+    }
+}

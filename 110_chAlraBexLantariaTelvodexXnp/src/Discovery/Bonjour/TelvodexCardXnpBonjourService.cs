@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Lantaria.Discovery.Bonjour.Discover;
+
+namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
+{
+	public abstract class TelvodexCardXnpBonjourService : BonjourService
+	{
+
+		private const string SERVICE_NAME_FORMAT = @"TELVODEX [{0}]";
+
+		internal const string REGEX_SERVICE_NAME = @"^TELVODEX \[(.+)\]$";
+
+		protected  TelvodexCardXnpBonjourService(string serviceName, string domain, string serialNumber,
+            IEnumerable<System.Net.IPEndPoint> endpoints,
+            Dictionary<string, string> parameters)
+			:base (new TelvodexCardNetworkNodeIdentifier(serialNumber), serviceName, domain, endpoints, parameters)
+		{
+		}
+
+		public static string CreateServiceName(TelvodexCardNetworkNodeIdentifier identifier)
+		{
+			return string.Format(SERVICE_NAME_FORMAT, identifier.SerialNumber);
+		}
+
+		public static string CreateServiceName(string serviceIdentifier)
+		{
+			return string.Format(SERVICE_NAME_FORMAT, serviceIdentifier);
+		}
+
+	}
+}
