@@ -1,4 +1,3 @@
-using static XDRTDJQRYK;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
 {
@@ -35,42 +34,42 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
             // 
             // m_tlpMain
             // 
-            resources.ApplyResources(this.m_tlpMain, AIHXIWMEQC(4858));
+            resources.ApplyResources(this.m_tlpMain, StringTable.Get(4858));
             this.m_tlpMain.Controls.Add(this.tableLayoutPanel1, 0, 1);
-            this.m_tlpMain.Name = AIHXIWMEQC(4858);
+            this.m_tlpMain.Name = StringTable.Get(4858);
             // 
             // tableLayoutPanel1
             // 
-            resources.ApplyResources(this.tableLayoutPanel1, AIHXIWMEQC(6594));
+            resources.ApplyResources(this.tableLayoutPanel1, StringTable.Get(6594));
             this.tableLayoutPanel1.Controls.Add(this.m_bttCancel, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.m_bttOk, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.m_bttRefresh, 0, 0);
-            this.tableLayoutPanel1.Name = AIHXIWMEQC(6594);
+            this.tableLayoutPanel1.Name = StringTable.Get(6594);
             // 
             // m_bttCancel
             // 
-            resources.ApplyResources(this.m_bttCancel, AIHXIWMEQC(6448));
-            this.m_bttCancel.Name = AIHXIWMEQC(6448);
+            resources.ApplyResources(this.m_bttCancel, StringTable.Get(6448));
+            this.m_bttCancel.Name = StringTable.Get(6448);
             this.m_bttCancel.UseVisualStyleBackColor = false;
             // 
             // m_bttOk
             // 
-            resources.ApplyResources(this.m_bttOk, AIHXIWMEQC(6444));
-            this.m_bttOk.Name = AIHXIWMEQC(6444);
+            resources.ApplyResources(this.m_bttOk, StringTable.Get(6444));
+            this.m_bttOk.Name = StringTable.Get(6444);
             this.m_bttOk.UseVisualStyleBackColor = false;
             // 
             // m_bttRefresh
             // 
-            resources.ApplyResources(this.m_bttRefresh, AIHXIWMEQC(6436));
-            this.m_bttRefresh.Name = AIHXIWMEQC(6436);
+            resources.ApplyResources(this.m_bttRefresh, StringTable.Get(6436));
+            this.m_bttRefresh.Name = StringTable.Get(6436);
             this.m_bttRefresh.UseVisualStyleBackColor = false;
             // 
             // NetworkBrowserDialog
             // 
-            resources.ApplyResources(this, AIHXIWMEQC(6423));
+            resources.ApplyResources(this, StringTable.Get(6423));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.m_tlpMain);
-            this.Name = AIHXIWMEQC(6409);
+            this.Name = StringTable.Get(6409);
             this.m_tlpMain.ResumeLayout(false);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.ResumeLayout(false);

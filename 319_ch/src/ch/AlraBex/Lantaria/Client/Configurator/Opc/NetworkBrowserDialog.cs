@@ -2,7 +2,6 @@ using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 using System;
 using System.Windows.Forms;
-using static XDRTDJQRYK;
 
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
@@ -23,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
 				if (_networkTree.IsComputerSelected())
 					return _networkTree.SelectedComputer;
 
-				throw new InvalidOperationException(AIHXIWMEQC(4902));
+				throw new InvalidOperationException(StringTable.Get(4902));
 			}
 		}
 

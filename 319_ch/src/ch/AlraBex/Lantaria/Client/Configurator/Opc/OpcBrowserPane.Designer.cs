@@ -1,4 +1,3 @@
-using static XDRTDJQRYK;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
 {
@@ -41,66 +40,66 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
             // m_panExplorer
             // 
             this.m_panExplorer.Controls.Add(this.m_tvExplorer);
-            resources.ApplyResources(this.m_panExplorer, AIHXIWMEQC(4755));
-            this.m_panExplorer.Name = AIHXIWMEQC(4755);
+            resources.ApplyResources(this.m_panExplorer, StringTable.Get(4755));
+            this.m_panExplorer.Name = StringTable.Get(4755);
             // 
             // m_tvExplorer
             // 
             this.m_tvExplorer.Border.Style = Nevron.UI.BorderStyle3D.Flat;
             this.m_tvExplorer.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            resources.ApplyResources(this.m_tvExplorer, AIHXIWMEQC(4680));
+            resources.ApplyResources(this.m_tvExplorer, StringTable.Get(4680));
             this.m_tvExplorer.ImageList = this.m_imListIconRessource;
             this.m_tvExplorer.LineColor = System.Drawing.Color.FromArgb(127, 127, 127);
-            this.m_tvExplorer.Name = AIHXIWMEQC(4680);
+            this.m_tvExplorer.Name = StringTable.Get(4680);
             // 
             // m_splMain
             // 
-            resources.ApplyResources(this.m_splMain, AIHXIWMEQC(4539));
+            resources.ApplyResources(this.m_splMain, StringTable.Get(4539));
             this.m_splMain.MinimumSize = new System.Drawing.Size(5, 34);
-            this.m_splMain.Name = AIHXIWMEQC(4539);
+            this.m_splMain.Name = StringTable.Get(4539);
             this.m_splMain.TabStop = false;
             // 
             // m_panInformationViewer
             // 
             this.m_panInformationViewer.Border.Style = Nevron.UI.BorderStyle3D.Flat;
             this.m_panInformationViewer.Controls.Add(this.m_tlInformationViewer);
-            resources.ApplyResources(this.m_panInformationViewer, AIHXIWMEQC(4481));
-            this.m_panInformationViewer.Name = AIHXIWMEQC(4481);
+            resources.ApplyResources(this.m_panInformationViewer, StringTable.Get(4481));
+            this.m_panInformationViewer.Name = StringTable.Get(4481);
             // 
             // m_tlInformationViewer
             // 
             propertyColumn.Header.Name = null;
-            propertyColumn.Header.Text = resources.GetString(AIHXIWMEQC(4131));
-            propertyColumn.Name = AIHXIWMEQC(4208);
+            propertyColumn.Header.Text = resources.GetString(StringTable.Get(4131));
+            propertyColumn.Name = StringTable.Get(4208);
             propertyColumn.PinMode = Nevron.UI.WinForm.Controls.TreeListColumnPinMode.Left;
             valueColumn.Header.Name = null;
-            valueColumn.Header.Text = resources.GetString(AIHXIWMEQC(6044));
-            valueColumn.Name = AIHXIWMEQC(6029);
+            valueColumn.Header.Text = resources.GetString(StringTable.Get(6044));
+            valueColumn.Name = StringTable.Get(6029);
             valueColumn.PinMode = Nevron.UI.WinForm.Controls.TreeListColumnPinMode.Left;
             this.m_tlInformationViewer.Columns.AddRange(new Nevron.UI.WinForm.Controls.NTreeListColumn[] {
             propertyColumn,
             valueColumn});
-            resources.ApplyResources(this.m_tlInformationViewer, AIHXIWMEQC(8146));
+            resources.ApplyResources(this.m_tlInformationViewer, StringTable.Get(8146));
             this.m_tlInformationViewer.ExpandToRight = true;
-            this.m_tlInformationViewer.Name = AIHXIWMEQC(8146);
+            this.m_tlInformationViewer.Name = StringTable.Get(8146);
             // 
             // m_imListIconRessource
             // 
-            this.m_imListIconRessource.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject(AIHXIWMEQC(7979));
+            this.m_imListIconRessource.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject(StringTable.Get(7979));
             this.m_imListIconRessource.TransparentColor = System.Drawing.Color.Transparent;
-            this.m_imListIconRessource.Images.SetKeyName(0, AIHXIWMEQC(7943));
-            this.m_imListIconRessource.Images.SetKeyName(1, AIHXIWMEQC(8046));
-            this.m_imListIconRessource.Images.SetKeyName(2, AIHXIWMEQC(8027));
-            this.m_imListIconRessource.Images.SetKeyName(3, AIHXIWMEQC(8009));
+            this.m_imListIconRessource.Images.SetKeyName(0, StringTable.Get(7943));
+            this.m_imListIconRessource.Images.SetKeyName(1, StringTable.Get(8046));
+            this.m_imListIconRessource.Images.SetKeyName(2, StringTable.Get(8027));
+            this.m_imListIconRessource.Images.SetKeyName(3, StringTable.Get(8009));
             // 
             // OpcBrowserPane
             // 
-            resources.ApplyResources(this, AIHXIWMEQC(7866));
+            resources.ApplyResources(this, StringTable.Get(7866));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.m_panExplorer);
             this.Controls.Add(this.m_splMain);
             this.Controls.Add(this.m_panInformationViewer);
-            this.Name = AIHXIWMEQC(7638);
+            this.Name = StringTable.Get(7638);
             this.m_panExplorer.ResumeLayout(false);
             this.m_panInformationViewer.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using static XDRTDJQRYK;
 
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
@@ -52,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
                 if (IsOpcTagSelected())
                     return m_tvExplorer.SelectedNode.Tag as OpcItem;
 
-                throw new System.InvalidOperationException(AIHXIWMEQC(5020));
+                throw new System.InvalidOperationException(StringTable.Get(5020));
             }
         }
 

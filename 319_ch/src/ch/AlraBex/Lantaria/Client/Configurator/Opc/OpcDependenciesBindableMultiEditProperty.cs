@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Opc;
 using ch.AlraBex.Lantaria.Controls.Binding;
-using static XDRTDJQRYK;
 
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
@@ -22,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
             if (ConfigurationNode.GetType() == typeof (OpcDataEntity))
             {
                 OpcDataEntity opcDataEntity = (OpcDataEntity) ConfigurationNode;
-                if (Descriptor.Name == AIHXIWMEQC(4987))
+                if (Descriptor.Name == StringTable.Get(4987))
                 {
                     opcDataEntity.Unit = opcDataEntity.DefaultUnit;
                     Binder.PulseAll(ConfigurationNode);

@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.Configuration.Opc;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
-using Nevron.Presentation.Inspection;
 using Nevron.UI.WinForm.Controls;
 using static ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
