@@ -10,6 +10,8 @@ using System.Windows.Forms;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc
 {
+    using TreeNode = System.Windows.Forms.TreeNode;
+
     public partial class OpcBrowserPane : UserControl
     {
         /// <summary>

@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Converters
             if (typeof(OpcDataEntity).IsAssignableFrom(descriptor.ComponentType))
             {
                 {
-                    if (descriptor.Name.Equals(nameof(OpcDataEntity.RawValue)) || descriptor.Name.Equals(nameof(OpcDataEntity.FullDisplayValue)))
+                    if (descriptor.Name.Equals(MAX_FULL_DISPLAY_VALUE) || descriptor.Name.Equals(MIN_FULL_DISPLAY_VALUE))
                     {
                         if (objs is not null && objs.Count() == 1)
                         {

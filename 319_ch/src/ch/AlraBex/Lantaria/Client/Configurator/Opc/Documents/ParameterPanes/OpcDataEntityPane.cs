@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             // The watcher re-pulses the rectifier whenever the entity's physical quantity changes.
             // This puts the entity's value back into the list after a rebuild has reset it to
             // "None".
-            Binder.Bind(entity, DataEntity.PhysicalQuantityPropertyId, entity.GetType(), m_entityPhysicalQuantityWatcher, true);
+            Binder.Bind(entity, nameof(DataEntity.PhysicalQuantity), entity.GetType(), m_entityPhysicalQuantityWatcher, true);
             m_alarmControl.BindAlarms(entity);
 
             base.BindParameters();
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             m_pvxFullDisplayMin.PhysicalQuantity = null;
             m_pvxFullDisplayMax.ReadOnly = false;
             m_pvxFullDisplayMin.ReadOnly = false;
-            Binder.Unbind(entity, DataEntity.PhysicalQuantityPropertyId, entity.GetType(), m_entityPhysicalQuantityWatcher);
+            Binder.Unbind(entity, nameof(DataEntity.PhysicalQuantity), entity.GetType(), m_entityPhysicalQuantityWatcher);
             m_alarmControl.UnbindAlarms(entity);
             // Items are cleared so the next entity's BindParameters starts from an empty rectifier
             // list.
@@ -102,28 +102,28 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                 //a control assign to a field in a Pane
                 m_txtName,
                 //the concerned field in the Entity
-                DataEntity.NamePropertyId,
+                nameof(DataEntity.Name),
                 //the entry type that supports the above field
                 entryType,
                 //BidingType, one for sending the value to the target and one for receiving only
-                BindingType.TwoWay,
+                BindingType.ReadWrite,
                 //User Role assigned to the chanel. If the user is inside the role, allow, if not, do not show
-                Role.Production);
+                Role.Configurator);
 
             // The state box is registered with two roles, unlike the other controls.
-            ControlsManager.RegisterControl(m_edbState, DataEntity.IsEnabledPropertyId, entryType, BindingType.TwoWay, Role.Unknown, Role.Production);
-            ControlsManager.RegisterControl(m_txtDescription, DataEntity.DescriptionPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_txtOpcTag, OpcDataEntity.OpcTagNamePropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DataEntity.PhysicalQuantityPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_cbxUnit, DataEntity.UnitPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_cbxRectifier, DataEntity.RectifierPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_pvxFullDisplayMax, DataEntity.FullDisplayMaxPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_pvxFullDisplayMin, DataEntity.FullDisplayMinPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_txtScaleFactor, DataEntity.ScaleFactorPropertyId, entryType, BindingType.TwoWay, Role.Production);
-            ControlsManager.RegisterControl(m_txtOffset, DataEntity.OffsetPropertyId, entryType, BindingType.TwoWay, Role.Production);
+            ControlsManager.RegisterControl(m_edbState, nameof(DataEntity.IsDisabled), entryType, BindingType.ReadWrite, Role.Any, Role.Configurator);
+            ControlsManager.RegisterControl(m_txtDescription, nameof(DataEntity.Description), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_txtOpcTag, nameof(OpcDataEntity.OpcTagName), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(DataEntity.PhysicalQuantity), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_cbxUnit, nameof(OpcDataEntity.Unit), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_cbxRectifier, nameof(OpcDataEntity.Rectifier), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_pvxFullDisplayMax, nameof(OpcDataEntity.MaxFullDisplayValue), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_pvxFullDisplayMin, nameof(OpcDataEntity.MinFullDisplayValue), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_txtScaleFactor, nameof(OpcDataEntity.ScaleFactor), entryType, BindingType.ReadWrite, Role.Configurator);
+            ControlsManager.RegisterControl(m_txtOffset, nameof(OpcDataEntity.Offset), entryType, BindingType.ReadWrite, Role.Configurator);
             // The browse button is bound to no entity field. It is registered one-way so the
             // manager still applies the role to it.
-            ControlsManager.RegisterControl(m_btnOpcTag, DataEntity.UndefinedPropertyId, entryType, BindingType.OneWay, Role.Production);
+            ControlsManager.RegisterControl(m_btnOpcTag, null, entryType, BindingType.None, Role.Configurator);
             // The alarm controls are registered through the same manager, so they follow the same
             // binding and roles.
             m_alarmControl.RegisterControls(ControlsManager);
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                     // The entity is written directly instead of through the text box. The pulse
                     // then pushes the new tag to the bound text box.
                     entity.OpcTagName = _opcBrowser.SelectedOpcItem.ItemId;
-                    Binder.Pulse(entity, OpcDataEntity.OpcTagNamePropertyId);
+                    Binder.Pulse(entity, nameof(OpcDataEntity.OpcTagName));
                 }
             }
             catch (Exception ex)
@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                 // Any failure while building or showing the browser is caught here. It is logged
                 // and shown to the user rather than passed up to the caller.
                 _logger.Error(ex);  // Log the full stack trace for the troubleshooter.
-                LantariaMessageBox.ShowUnhandledError(this, Resources.BrowseOpcServer_MessageBox_Message_UnknownError, ex);
+                LantariaMessageBox.ShowUnhandledError(this, Properties.Resources.BrowseOpcServer_MessageBox_Message_UnknownError, ex);
             }
         }
 
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             {
                 // The offset is shown in the unit's symbol. Values that are not a Unit leave the
                 // label as it was.
-                m_lblOffsetUnit.Text = string.Format(Resources.HarwareEntityPane_m_lblOffsetUnit, unit.Symbol);
+                m_lblOffsetUnit.Text = string.Format(Properties.Resources.HarwareEntityPane_m_lblOffsetUnit, unit.Symbol);
             }
         }
 
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
         {
             // The rectifier is re-pulsed so its combo box picks the entity's value again from a
             // possibly rebuilt list.
-            Binder.Pulse(GetObject<OpcDataEntity>(), OpcDataEntity.RectifierPropertyId);
+            Binder.Pulse(GetObject<OpcDataEntity>(), nameof(OpcDataEntity.Rectifier));
         }
 
         #endregion
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
 		        m_cbxRectifier.ListBoxItems.Clear();
 
 		        // Add "None" item.
-		        var none = new NListBoxItem {Text = Resources.Msg_None, Tag = null};
+		        var none = new NListBoxItem {Text = Properties.Resources.Msg_None, Tag = null};
 		        // "None" always sits at index 0 with a null tag, ahead of the name-sorted
 		        // rectifiers.
 		        m_cbxRectifier.ListBoxItems.Add(none);
@@ -446,7 +446,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
 		m_txtScaleFactor.Min = -3.4028234663852886E+38D;
 		m_txtScaleFactor.Name = "m_txtScaleFactor";
 		m_txtScaleFactor.NavigationName = null;
-		m_txtScaleFactor.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+		m_txtScaleFactor.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
 		m_txtScaleFactor.ReadOnly = false;
 		m_txtScaleFactor.ShowNavigation = false;
 		m_txtScaleFactor.UseSystemPasswordChar = false;
@@ -637,7 +637,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
 		m_txtOffset.Min = -3.4028234663852886E+38D;
 		m_txtOffset.Name = "m_txtOffset";
 		m_txtOffset.NavigationName = null;
-		m_txtOffset.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+		m_txtOffset.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
 		m_txtOffset.ReadOnly = false;
 		m_txtOffset.ShowNavigation = false;
 		m_txtOffset.UseSystemPasswordChar = false;

@@ -151,19 +151,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             this.ControlsManager.RegisterControl( _txtName, nameof( OpcDevice.Name ) );
-            this.ControlsManager.RegisterControl( _edbState, nameof( OpcDevice.State ) );
+            this.ControlsManager.RegisterControl( _edbState, nameof( OpcDevice.IsDisabled ) );
             this.ControlsManager.RegisterControl( _txtDescription, nameof( OpcDevice.Description ) );
 
             // Host
             this.ControlsManager.RegisterControl( _txtHostNameOrAddress, nameof( OpcDevice.HostNameOrAddress ) );
-            this.ControlsManager.RegisterControl( _rbnUseDefaultAuthentication, nameof( OpcDevice.UseHostDefaultAuthentication ) );
+            this.ControlsManager.RegisterControl( _rbnUseDefaultAuthentication, nameof( OpcDevice.UseDefaultAuthentication ) );
             // Both host radio buttons bind to the same boolean property. The designer sets the
             // default button's Tag to "True" and the custom button's Tag to "False", and that is
             // what tells them apart.
-            this.ControlsManager.RegisterControl( _rbnUseCustomAuthentication, nameof( OpcDevice.UseHostDefaultAuthentication ) );
-            this.ControlsManager.RegisterControl( _txtUserName, nameof( OpcDevice.HostUserName ) );
-            this.ControlsManager.RegisterControl( _txtUserPassword, nameof( OpcDevice.HostUserPassword ) );
-            this.ControlsManager.RegisterControl( _txtUserDomain, nameof( OpcDevice.HostUserDomain ) );
+            this.ControlsManager.RegisterControl( _rbnUseCustomAuthentication, nameof( OpcDevice.UseDefaultAuthentication ) );
+            this.ControlsManager.RegisterControl( _txtUserName, nameof( OpcDevice.UserName ) );
+            this.ControlsManager.RegisterControl( _txtUserPassword, nameof( OpcDevice.UserPassword ) );
+            this.ControlsManager.RegisterControl( _txtUserDomain, nameof( OpcDevice.UserDomain ) );
 
             // OpcServer
             this.ControlsManager.RegisterControl( _txtOpcServerName, nameof( OpcDevice.OpcServerName ) );
@@ -236,7 +236,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                                "Unable to browse the network in order to find an Opc server." );
 
                 // Unable to browse network
-                LantariaMessageBox.ShowUnhandledError( this, Resources.ListLantariaServer_MessageBox_Message_UnknownError, exception );
+                LantariaMessageBox.ShowUnhandledError( this, Properties.Resources.ListLantariaServer_MessageBox_Message_UnknownError, exception );
             }
         }
 
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             String previousText = _btnTestHostConnection.Text;
             try
             {
-                _btnTestHostConnection.Text = Resources.TestHostConection_Testing;
+                _btnTestHostConnection.Text = Properties.Resources.TestHostConection_Testing;
 
                 // Update the host rights and browser according to the UI selection
                 this.UpdateHostRightsAndBrowser();
@@ -274,8 +274,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                 // The call blocks the UI thread. The caption change above is the only progress
                 // feedback.
                 LantariaMessageBox.ShowInformation( _browser.IsMachineToBrowseAccessible()
-                                                   ? Resources.TestHostConnection_MessageBox_Message_Succeeded
-                                                   : Resources.TestHostConnection_MessageBox_Message_Failed );
+                                                   ? Properties.Resources.TestHostConnection_MessageBox_Message_Succeeded
+                                                   : Properties.Resources.TestHostConnection_MessageBox_Message_Failed );
             }
             catch ( Exception exception )
             {
@@ -283,7 +283,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                                "Unable to test the host connection." );
 
                 // Unknow error
-                LantariaMessageBox.ShowUnhandledError( this, Resources.TestHostConnection_MessageBox_Message_UnknowError, exception );
+                LantariaMessageBox.ShowUnhandledError( this, Properties.Resources.TestHostConnection_MessageBox_Message_UnknowError, exception );
             }
             finally
             {
@@ -298,7 +298,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             String previousText = _btnTestOpcServerConnection.Text;
             try
             {
-                _btnTestOpcServerConnection.Text = Resources.TestOpcServerConnection_Testing;
+                _btnTestOpcServerConnection.Text = Properties.Resources.TestOpcServerConnection_Testing;
 
                 // OPC server credentials are built separately from host credentials. The host
                 // rights still come from UpdateHostRightsAndBrowser below.
@@ -315,12 +315,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                 // typed.
                 LantariaMessageBox.ShowInformation( _browser.IsOpcServerAccessible( _txtOpcServerName.Text,
                                                                                serverRights )
-                                                   ? Resources.TestOpcServerConnection_MessageBox_Message_Succeeded
-                                                   : Resources.TestOpcServerConnection_MessageBox_Message_Failed );
+                                                   ? Properties.Resources.TestOpcServerConnection_MessageBox_Message_Succeeded
+                                                   : Properties.Resources.TestOpcServerConnection_MessageBox_Message_Failed );
             }
             catch ( Exception exception )
             {
-                LantariaMessageBox.ShowError( this, Resources.TestOpcServerConnection_MessageBox_Message_UnknowError );
+                LantariaMessageBox.ShowError( this, Properties.Resources.TestOpcServerConnection_MessageBox_Message_UnknowError );
                 _logger.Error( exception, "Unable to test the host connection." );
             }
             finally
@@ -403,7 +403,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             catch ( Exception exception )
             {
                 // Unable to browse the network
-                LantariaMessageBox.ShowError( this, Resources.TestHostConnection_MessageBox_Message_UnableToBrowseNetwork );
+                LantariaMessageBox.ShowError( this, Properties.Resources.TestHostConnection_MessageBox_Message_UnableToBrowseNetwork );
 
                 _logger.Error( exception,
                                "Unable to browse the network." );

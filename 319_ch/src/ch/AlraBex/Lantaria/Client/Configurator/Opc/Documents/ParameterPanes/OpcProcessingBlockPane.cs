@@ -83,13 +83,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             Type t = typeof(OpcProcessingBlock);
-            ControlsManager.RegisterControl(m_txtName, "Name", t, OneWay, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.AuthenticatedUser });
+            ControlsManager.RegisterControl(m_txtName, "Name", t, ReadOnly, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any });
             // IsEnabled is the only property that also lists IncidentReportDistributionSuspended
             // among its roles.
-            ControlsManager.RegisterControl(m_edbState, "IsEnabled", t, OneWay, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.IncidentReportDistributionSuspended, LantariaAccessRightsDefinitions.LantariaRole.AuthenticatedUser });
-            ControlsManager.RegisterControl(m_txtDescription, "Description", t, OneWay, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.AuthenticatedUser });
-            ControlsManager.RegisterControl(m_tmsSyncUpdateRate, "SyncUpdateRate", t, OneWay, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.AuthenticatedUser });
-            ControlsManager.RegisterControl(m_cbxReadMode, "ReadMode", t, OneWay, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.AuthenticatedUser });
+            ControlsManager.RegisterControl(m_edbState, "IsDisabled", t, ReadOnly, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Any });
+            ControlsManager.RegisterControl(m_txtDescription, "Description", t, ReadOnly, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any });
+            ControlsManager.RegisterControl(m_tmsSyncUpdateRate, "SynchronousUpdateRate", t, ReadOnly, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any });
+            ControlsManager.RegisterControl(m_cbxReadMode, "ReadMode", t, ReadOnly, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any });
         }
 
         #endregion

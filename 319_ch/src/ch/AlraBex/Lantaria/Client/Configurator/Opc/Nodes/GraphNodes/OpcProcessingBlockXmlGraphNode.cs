@@ -1,6 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
+using ch.AlraBex.Lantaria.Common.Configuration.Opc;
 using ch.AlraBex.Lantaria.Configuration.Opc;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Nodes.GraphNodes
