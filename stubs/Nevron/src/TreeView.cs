@@ -688,7 +688,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NTreeView : NTreeViewEx
+	public partial class NTreeView : NTreeViewEx
 	{
 	}
 }

@@ -137,5 +137,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Properties
         {
             get { return ResourceManager.GetString("patopbunode", resourceCulture); }
         }
+
+        internal static string BrowseProcessingBlockTreeNodeAction_Text
+        {
+            get { return ResourceManager.GetString("BrowseProcessingBlockTreeNodeAction_Text", resourceCulture); }
+        }
+
+        internal static string BrowseProcessingBlockDataEntityTreeNodeAction_Text
+        {
+            get { return ResourceManager.GetString("BrowseProcessingBlockDataEntityTreeNodeAction_Text", resourceCulture); }
+        }
     }
 }

@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                     {
                         // The cast holds because AddProcessingBlock only ever adds
                         // LantariaTreeListNodeStringSubItem instances.
-                        Binder.Unbind( processingBlock, nameof( OpcProcessingBlock.DisplayString ), (LantariaTreeListNodeStringSubItem)subItem );
+                        Binder.Unbind( processingBlock, nameof( OpcProcessingBlock.Name ), (LantariaTreeListNodeStringSubItem)subItem );
                     }
                 }
             }
@@ -426,7 +426,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                 };
             // This binding is released again in UnbindParameters. Every sub-item bound here must
             // stay reachable through _tblProcessingBlocks.Nodes until then.
-            Binder.Bind( opcProcessingBlock, nameof( OpcProcessingBlock.DisplayString ), subItem );
+            Binder.Bind( opcProcessingBlock, nameof( OpcProcessingBlock.Name ), subItem );
             treeListNode.SubItems.AddRange( new NTreeListNodeSubItem[] { subItem } );
 
             _tblProcessingBlocks.Nodes.Add( treeListNode );

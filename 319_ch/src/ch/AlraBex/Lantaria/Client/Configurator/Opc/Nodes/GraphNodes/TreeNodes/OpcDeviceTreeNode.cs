@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes;
+using ch.AlraBex.Lantaria.Client.Configurator.Opc.GUI.Opc.TreeNodeActions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -86,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Nodes.GraphNodes.TreeNodes
                 Helper.HasChanges = true;
               },
            this.Object),
-          new BrowseOpcConfigurationTreeNodeAction(
+          new ExportOpcConfigurationCsvTreeNodeAction(
             new Guid("897E289A-0324-40BC-8869-EF7F43576469"),
             false,
             Object)

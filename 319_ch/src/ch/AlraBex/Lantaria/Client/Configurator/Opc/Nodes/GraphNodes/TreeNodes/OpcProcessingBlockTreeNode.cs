@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes;
+using ch.AlraBex.Lantaria.Client.Configurator.Opc.GUI.Opc.TreeNodeActions;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Opc;
@@ -109,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Nodes.GraphNodes.TreeNodes
               CreateDataEntityTreeNode((OpcDataEntity)dataEntity, factory);
               Helper.HasChanges = true;
             }),
-          new BrowseOpcConfigurationTreeNodeAction(
+          new ExportOpcConfigurationCsvTreeNodeAction(
             new Guid("897E289A-0324-40BC-8869-EF7435764F3F"),
             false,
             Object)
