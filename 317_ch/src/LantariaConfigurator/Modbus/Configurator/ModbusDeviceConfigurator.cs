@@ -1,8 +1,8 @@
 namespace LantariaConfigurator.Modbus.Configurator;
 
 
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Benders;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Core;
+
+using ch.AlraBex.Lantaria.Client.Configurator;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
 
@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.Configuration.Modbus;
 /// Shared base for the network and serial configurators; adds no members and only fixes the
 /// configured object to a ModbusDevice.
 /// </summary>
-internal class ModbusDeviceConfigurator<T>(T configurationObject) : ConfigurationNodeConfigurator<T>(configurationObject)
+internal class ModbusDeviceConfigurator<T>(T configurationObject) : ModbusDeviceGraphNode<T>(configurationObject)
       where T : ModbusDevice
 {
 }

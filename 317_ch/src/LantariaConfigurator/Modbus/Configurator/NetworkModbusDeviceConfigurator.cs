@@ -3,7 +3,7 @@ namespace LantariaConfigurator.Modbus.Configurator;
 using System;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Core;
+using ch.AlraBex.Lantaria.Client.Configurator;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
@@ -53,19 +53,19 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     {
         base.RegisterDependencies();
         // Base dependencies are registered before these, so these extend rather than replace them.
-        this.RegisterDependency(EncodedStrings.Get(17903), EncodedStrings.Get(18173));
-        this.RegisterDependency(EncodedStrings.Get(16706), EncodedStrings.Get(18173));
-        this.RegisterDependency(EncodedStrings.Get(16759), EncodedStrings.Get(18173));
-        this.RegisterDependency(EncodedStrings.Get(16773), EncodedStrings.Get(18173));
-        this.RegisterDependency(EncodedStrings.Get(16786), EncodedStrings.Get(18173));
-        this.RegisterDependency(EncodedStrings.Get(17295), EncodedStrings.Get(18173));
-        this.RegisterDependency(EncodedStrings.Get(17312), EncodedStrings.Get(18173));
+        this.RegisterDependency(StringTable.Get(17903), StringTable.Get(18173));
+        this.RegisterDependency(StringTable.Get(16706), StringTable.Get(18173));
+        this.RegisterDependency(StringTable.Get(16759), StringTable.Get(18173));
+        this.RegisterDependency(StringTable.Get(16773), StringTable.Get(18173));
+        this.RegisterDependency(StringTable.Get(16786), StringTable.Get(18173));
+        this.RegisterDependency(StringTable.Get(17295), StringTable.Get(18173));
+        this.RegisterDependency(StringTable.Get(17312), StringTable.Get(18173));
     }
 
     /// <summary>
     /// The slave port is stored on the slave network interface, apart from the master ports.
     /// </summary>
-    private class SlavePortProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, int>(graphNode, EncodedStrings.Get(17427))
+    private class SlavePortProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, int>(graphNode, StringTable.Get(17427))
     {
         protected override int GetValue(NetworkModbusDevice node)
         {
@@ -83,7 +83,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// <summary>
     /// Host name or address of the primary master connection, kept as the typed string.
     /// </summary>
-    private class MasterPrimaryHostNameOrAddressProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, string>(graphNode, EncodedStrings.Get(17454))
+    private class MasterPrimaryHostNameOrAddressProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, string>(graphNode, StringTable.Get(17454))
     {
         protected override string GetValue(NetworkModbusDevice node)
         {
@@ -99,7 +99,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// <summary>
     /// Port of the primary master connection.
     /// </summary>
-    private class MasterPrimaryPortProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, int>(graphNode, EncodedStrings.Get(17487))
+    private class MasterPrimaryPortProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, int>(graphNode, StringTable.Get(17487))
     {
         protected override int GetValue(NetworkModbusDevice node)
         {
@@ -116,7 +116,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// Flag that disables the fallback master connection; the fallback host and port are edited
     /// separately and are not cleared here.
     /// </summary>
-    private class MasterFallbackIsDisabledProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, bool>(graphNode, EncodedStrings.Get(17501))
+    private class MasterFallbackIsDisabledProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, bool>(graphNode, StringTable.Get(17501))
     {
         protected override bool GetValue(NetworkModbusDevice node)
         {
@@ -132,7 +132,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// <summary>
     /// Host name or address of the fallback master connection.
     /// </summary>
-    private class MasterFallbackHostNameOrAddressProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, string>(graphNode, EncodedStrings.Get(17524))
+    private class MasterFallbackHostNameOrAddressProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, string>(graphNode, StringTable.Get(17524))
     {
         protected override string GetValue(NetworkModbusDevice node)
         {
@@ -148,7 +148,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// <summary>
     /// Port of the fallback master connection.
     /// </summary>
-    private class MasterFallbackPortProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, int>(graphNode, EncodedStrings.Get(17556))
+    private class MasterFallbackPortProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, int>(graphNode, StringTable.Get(17556))
     {
         protected override int GetValue(NetworkModbusDevice node)
         {
@@ -164,7 +164,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// <summary>
     /// The timeout is held on the master connection, not on the slave interface.
     /// </summary>
-    private class ReadWriteTimeoutProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, TimeSpan>(graphNode, EncodedStrings.Get(17569))
+    private class ReadWriteTimeoutProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, TimeSpan>(graphNode, StringTable.Get(17569))
     {
         protected override TimeSpan GetValue(NetworkModbusDevice node)
         {
@@ -180,7 +180,7 @@ internal class NetworkModbusDeviceConfigurator(NetworkModbusDevice configuration
     /// <summary>
     /// Device mode, which the other settings are registered to depend on.
     /// </summary>
-    private class ModeProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, ModbusDeviceMode>(graphNode, EncodedStrings.Get(17584))
+    private class ModeProperty(BaseConfiguratorGraphNode<NetworkModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<NetworkModbusDevice, ModbusDeviceMode>(graphNode, StringTable.Get(17584))
     {
         protected override ModbusDeviceMode GetValue(NetworkModbusDevice node)
         {

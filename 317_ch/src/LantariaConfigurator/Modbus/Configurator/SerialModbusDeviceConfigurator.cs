@@ -3,7 +3,7 @@ namespace LantariaConfigurator.Modbus.Configurator;
 using System.IO.Ports;
 
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Core;
+using ch.AlraBex.Lantaria.Client.Configurator;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
@@ -43,19 +43,19 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     protected override void RegisterDependencies()
     {
         base.RegisterDependencies();
-        this.RegisterDependency(EncodedStrings.Get(17595), EncodedStrings.Get(17602));
-        this.RegisterDependency(EncodedStrings.Get(17613), EncodedStrings.Get(17602));
-        this.RegisterDependency(EncodedStrings.Get(17620), EncodedStrings.Get(17602));
-        this.RegisterDependency(EncodedStrings.Get(17645), EncodedStrings.Get(17602));
-        this.RegisterDependency(EncodedStrings.Get(17651), EncodedStrings.Get(17602));
-        this.RegisterDependency(EncodedStrings.Get(17245), EncodedStrings.Get(17602));
-        this.RegisterDependency(EncodedStrings.Get(17263), EncodedStrings.Get(17602));
+        this.RegisterDependency(StringTable.Get(17595), StringTable.Get(17602));
+        this.RegisterDependency(StringTable.Get(17613), StringTable.Get(17602));
+        this.RegisterDependency(StringTable.Get(17620), StringTable.Get(17602));
+        this.RegisterDependency(StringTable.Get(17645), StringTable.Get(17602));
+        this.RegisterDependency(StringTable.Get(17651), StringTable.Get(17602));
+        this.RegisterDependency(StringTable.Get(17245), StringTable.Get(17602));
+        this.RegisterDependency(StringTable.Get(17263), StringTable.Get(17602));
     }
 
     /// <summary>
     /// Line settings read from the side matching the current mode and write to both sides.
     /// </summary>
-    private class BaudRateProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, int>(graphNode, EncodedStrings.Get(17660))
+    private class BaudRateProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, int>(graphNode, StringTable.Get(17660))
     {
         protected override int GetValue(SerialModbusDevice node)
         {
@@ -81,7 +81,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// <summary>
     /// Same read-by-mode and write-both pattern as the baud rate.
     /// </summary>
-    private class DataBitsProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, int>(graphNode, EncodedStrings.Get(18179))
+    private class DataBitsProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, int>(graphNode, StringTable.Get(18179))
     {
         protected override int GetValue(SerialModbusDevice node)
         {
@@ -99,7 +99,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// <summary>
     /// Uses the System.IO.Ports StopBits enum for both sides.
     /// </summary>
-    private class StopBitsProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, StopBits>(graphNode, EncodedStrings.Get(18186))
+    private class StopBitsProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, StopBits>(graphNode, StringTable.Get(18186))
     {
         protected override StopBits GetValue(SerialModbusDevice node)
         {
@@ -117,7 +117,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// <summary>
     /// Transmission mode follows the same read-by-mode, write-both rule.
     /// </summary>
-    private class SerialTransmissionModeProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, SerialTransmissionMode>(graphNode, EncodedStrings.Get(18193))
+    private class SerialTransmissionModeProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, SerialTransmissionMode>(graphNode, StringTable.Get(18193))
     {
         protected override SerialTransmissionMode GetValue(SerialModbusDevice node)
         {
@@ -135,7 +135,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// <summary>
     /// Uses the System.IO.Ports Handshake enum; the stored members are named HandShake.
     /// </summary>
-    private class HandShakeProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, Handshake>(graphNode, EncodedStrings.Get(18218))
+    private class HandShakeProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, Handshake>(graphNode, StringTable.Get(18218))
     {
         protected override Handshake GetValue(SerialModbusDevice node)
         {
@@ -154,7 +154,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// The mode only selects which side the getters read; changing it copies no values between
     /// sides.
     /// </summary>
-    private class ModeProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, ModbusDeviceMode>(graphNode, EncodedStrings.Get(18224))
+    private class ModeProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, ModbusDeviceMode>(graphNode, StringTable.Get(18224))
     {
         protected override ModbusDeviceMode GetValue(SerialModbusDevice node)
         {
@@ -170,7 +170,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// <summary>
     /// Uses the System.IO.Ports Parity enum, read by mode and written to both sides.
     /// </summary>
-    private class ParityProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, Parity>(graphNode, EncodedStrings.Get(18265))
+    private class ParityProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, Parity>(graphNode, StringTable.Get(18265))
     {
         protected override Parity GetValue(SerialModbusDevice node)
         {
@@ -188,7 +188,7 @@ internal class SerialModbusDeviceConfigurator(SerialModbusDevice configurationOb
     /// <summary>
     /// Port name string, read by mode and written unchanged to both sides.
     /// </summary>
-    private class PortNameProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, string>(graphNode, EncodedStrings.Get(18274))
+    private class PortNameProperty(BaseConfiguratorGraphNode<SerialModbusDevice> graphNode) : ConfiguratorGraphNodeBindableProperty<SerialModbusDevice, string>(graphNode, StringTable.Get(18274))
     {
         protected override string GetValue(SerialModbusDevice node)
         {

@@ -12,6 +12,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using ch.AlraBex.Lantaria.Client.Configurator;
+using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes;
 
 namespace ModbusConfigurator.Modbus.Nodes.TreeNodes;
 

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
     /// Configuration Modbus server graph node implementation.
     /// </summary>
     /// <typeparam name="C">The node configuration type.</typeparam>
-    internal class ConfigurationModbusModbusServerGraphNode<C> : ConfigurationNodeGraphNode<C> where C : ModbusServer
+    internal class ConfigurationModbusModbusServerGraphNode<C> : ConfigurationNodeGraphNode<C> where C : ModbusDevice
     {
         #region Constants
 

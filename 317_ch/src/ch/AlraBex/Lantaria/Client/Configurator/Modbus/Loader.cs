@@ -5,6 +5,8 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Loading;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes;
+using LantariaConfigurator.Modbus.Configurator;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus
 {
@@ -41,13 +43,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus
             // graph factory, which builds it from the device through the lambda.
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<NetworkModbusDevice>(ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<NetworkModbusDevice>((n, f) =>
-                    new MODBUS_DEVICEModbusNetworkDeviceNode(
-                        ConfiguratorGraphFactory.GetNode<NetworkModbusDevice, MODBUS_DEVICEModbusNetworkDeviceService>(n, m => new MODBUS_DEVICEModbusNetworkDeviceService(n)), f)));
+                    new NetworkModbusDeviceTreeNode(
+                        ConfiguratorGraphFactory.GetNode<NetworkModbusDevice, NetworkModbusDeviceConfigurator>(n, m => new NetworkModbusDeviceConfigurator(n)), f)));
 
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<SerialModbusDevice>(ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<SerialModbusDevice>((n, f) =>
-                    new MODBUS_DEVICEModbusSerialDeviceNode(
-                        ConfiguratorGraphFactory.GetNode<SerialModbusDevice, MODBUS_DEVICEModbusSerialDeviceService>(n, m => new MODBUS_DEVICEModbusSerialDeviceService(n)), f)));
+                    new SerialModbusDeviceTreeNode(
+                        ConfiguratorGraphFactory.GetNode<SerialModbusDevice, SerialModbusDeviceConfigurator>(n, m => new SerialModbusDeviceConfigurator(n)), f)));
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using LantariaConfigurator.Modbus.Configurator;
+using ModbusConfigurator.Modbus.Nodes.TreeNodes;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes;
 
@@ -9,9 +11,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes;
 /// All tree behaviour comes from ModbusDeviceTreeNode; this class only picks the parameter pane for
 /// serial devices.
 /// </summary>
-internal class SerialModbusDeviceTreeNode : ModbusDeviceTreeNode<SerialModbusDeviceGraphNode, SerialModbusDevice>
+internal class SerialModbusDeviceTreeNode : ModbusDeviceTreeNode<SerialModbusDeviceConfigurator, SerialModbusDevice>
 {
-	public SerialModbusDeviceTreeNode(SerialModbusDeviceGraphNode graphNode, IConfiguratorTreeFactory factory)
+	public SerialModbusDeviceTreeNode(SerialModbusDeviceConfigurator graphNode, IConfiguratorTreeFactory factory)
 		: base(graphNode, factory)
 	{
 	}

@@ -14,10 +14,9 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Modbus.Device;
 
-using ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
+using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Property;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox;

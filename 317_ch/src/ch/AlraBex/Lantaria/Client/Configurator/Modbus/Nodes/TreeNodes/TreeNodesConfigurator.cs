@@ -5,19 +5,20 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Standard.Dialogs;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBTcp;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBSerial;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
 {
     /// <summary>
     /// Class which configures the tree node Modbus TcpModbusServer.
     /// </summary>
-    internal class TcpModbusServerTreeNode : HardwareConfigurationTreeNode<TcpModbusServerGraphNode, TcpModbusServer>
+    internal class TcpModbusServerTreeNode : XmlChildHierarchicalTreeNode<ConfigurationModbusTcpModbusServerGraphNode, TcpModbusServer>
     {
         #region Constructors...
         /// <summary>
@@ -25,8 +26,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
         /// </summary>
         /// <param name="graphNode">The reference to the corresponding graph node.</param>
         /// <param name="factory">The reference to the shared factory to create sibling tree nodes.</param>
-        public TcpModbusServerTreeNode(TcpModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
-            base(graphNode, factory)
+        public TcpModbusServerTreeNode(ConfigurationModbusTcpModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
+            base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
         #endregion
@@ -42,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
     /// <summary>
     /// Class which configures the tree node Modbus SerialModbusServer.
     /// </summary>
-    internal class SerialModbusServerTreeNode : HardwareConfigurationTreeNode<SerialModbusServerGraphNode, SerialModbusServer>
+    internal class SerialModbusServerTreeNode : XmlChildHierarchicalTreeNode<ConfigurationModbusSerialModbusServerGraphNode, SerialModbusServer>
     {
         #region Constructors...
         /// <summary>
@@ -50,8 +51,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
         /// </summary>
         /// <param name="graphNode">The reference to the corresponding graph node.</param>
         /// <param name="factory">The reference to the shared factory to create sibling tree nodes.</param>
-        public SerialModbusServerTreeNode(SerialModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
-            base(graphNode, factory)
+        public SerialModbusServerTreeNode(ConfigurationModbusSerialModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
+            base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
         #endregion
