@@ -127,204 +127,204 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // m_txtDescription
             // 
             m_txtDescription.BindingPropertyName = null;
-            resources.ApplyResources(m_txtDescription, Helper.Key_0179);
-            m_txtDescription.Name = Helper.Key_0179;
+            resources.ApplyResources(m_txtDescription, StringTable.Get(179));
+            m_txtDescription.Name = StringTable.Get(179);
             // 
             // m_lblDescription
             // 
-            resources.ApplyResources(m_lblDescription, Helper.Key_0180);
-            m_lblDescription.Name = Helper.Key_0180;
+            resources.ApplyResources(m_lblDescription, StringTable.Get(180));
+            m_lblDescription.Name = StringTable.Get(180);
             // 
             // m_tlpDescription
             // 
-            resources.ApplyResources(m_tlpDescription, Helper.Key_0181);
+            resources.ApplyResources(m_tlpDescription, StringTable.Get(181));
             m_tlpDescription.Controls.Add(m_lblDescription, 0, 0);
             m_tlpDescription.Controls.Add(m_txtDescription, 0, 1);
-            m_tlpDescription.Name = Helper.Key_0181;
+            m_tlpDescription.Name = StringTable.Get(181);
             // 
             // m_tlpMainLayout
             // 
-            resources.ApplyResources(m_tlpMainLayout, Helper.Key_0260);
+            resources.ApplyResources(m_tlpMainLayout, StringTable.Get(260));
             m_tlpMainLayout.Controls.Add(_grpPrimaryConnection, 0, 2);
             m_tlpMainLayout.Controls.Add(_grpFallbackConnection, 0, 4);
             m_tlpMainLayout.Controls.Add(m_grpProcessingBlock, 0, 6);
             m_tlpMainLayout.Controls.Add(m_tlpMainRightPanel, 2, 0);
             m_tlpMainLayout.Controls.Add(m_tlpMainLeftPanel, 0, 0);
-            m_tlpMainLayout.Name = Helper.Key_0260;
+            m_tlpMainLayout.Name = StringTable.Get(260);
             // 
             // _grpPrimaryConnection
             // 
-            resources.ApplyResources(_grpPrimaryConnection, Helper.Key_0261);
+            resources.ApplyResources(_grpPrimaryConnection, StringTable.Get(261));
             m_tlpMainLayout.SetColumnSpan(_grpPrimaryConnection, 3);
             _grpPrimaryConnection.Controls.Add(tableLayoutPanel2);
-            _grpPrimaryConnection.Name = Helper.Key_0261;
+            _grpPrimaryConnection.Name = StringTable.Get(261);
             // 
             // tableLayoutPanel2
             // 
-            resources.ApplyResources(tableLayoutPanel2, Helper.Key_0262);
+            resources.ApplyResources(tableLayoutPanel2, StringTable.Get(262));
             tableLayoutPanel2.Controls.Add(_tblPrimaryConnectionPort, 2, 0);
             tableLayoutPanel2.Controls.Add(_tblPrimaryConnectionHostname, 0, 0);
             tableLayoutPanel2.Controls.Add(m_btnPrimaryConnectionTest, 2, 1);
-            tableLayoutPanel2.Name = Helper.Key_0262;
+            tableLayoutPanel2.Name = StringTable.Get(262);
             // 
             // _tblPrimaryConnectionPort
             // 
-            resources.ApplyResources(_tblPrimaryConnectionPort, Helper.Key_0263);
+            resources.ApplyResources(_tblPrimaryConnectionPort, StringTable.Get(263));
             _tblPrimaryConnectionPort.Controls.Add(_txtPrimaryConnectionPort, 1, 0);
             _tblPrimaryConnectionPort.Controls.Add(_lblPrimaryConnectionPort, 0, 0);
-            _tblPrimaryConnectionPort.Name = Helper.Key_0263;
+            _tblPrimaryConnectionPort.Name = StringTable.Get(263);
             // 
             // _txtPrimaryConnectionPort
             // 
             _txtPrimaryConnectionPort.BindingPropertyName = null;
-            resources.ApplyResources(_txtPrimaryConnectionPort, Helper.Key_0264);
-            _txtPrimaryConnectionPort.Name = Helper.Key_0264;
-            _txtPrimaryConnectionPort.Properties.MaskSettings.Set(Helper.Key_0265, typeof(DevExpress.Data.Mask.RegExpMaskManager));
-            _txtPrimaryConnectionPort.Properties.MaskSettings.Set(Helper.Key_0266, true);
-            _txtPrimaryConnectionPort.Properties.MaskSettings.Set(Helper.Key_0267, Helper.Key_0268);
+            resources.ApplyResources(_txtPrimaryConnectionPort, StringTable.Get(264));
+            _txtPrimaryConnectionPort.Name = StringTable.Get(264);
+            _txtPrimaryConnectionPort.Properties.MaskSettings.Set(StringTable.Get(265), typeof(DevExpress.Data.Mask.RegExpMaskManager));
+            _txtPrimaryConnectionPort.Properties.MaskSettings.Set(StringTable.Get(266), true);
+            _txtPrimaryConnectionPort.Properties.MaskSettings.Set(StringTable.Get(267), StringTable.Get(268));
             _txtPrimaryConnectionPort.Properties.MaxValue = new decimal(new int[] { 65535, 0, 0, 0 });
             // 
             // _lblPrimaryConnectionPort
             // 
-            resources.ApplyResources(_lblPrimaryConnectionPort, Helper.Key_0269);
-            _lblPrimaryConnectionPort.Name = Helper.Key_0269;
+            resources.ApplyResources(_lblPrimaryConnectionPort, StringTable.Get(269));
+            _lblPrimaryConnectionPort.Name = StringTable.Get(269);
             // 
             // _tblPrimaryConnectionHostname
             // 
-            resources.ApplyResources(_tblPrimaryConnectionHostname, Helper.Key_0270);
+            resources.ApplyResources(_tblPrimaryConnectionHostname, StringTable.Get(270));
             _tblPrimaryConnectionHostname.Controls.Add(_txtPrimaryConnectionIpAddressOrHostName, 1, 0);
             _tblPrimaryConnectionHostname.Controls.Add(_lblPrimaryConnectionIpOrHostname, 0, 0);
-            _tblPrimaryConnectionHostname.Name = Helper.Key_0270;
+            _tblPrimaryConnectionHostname.Name = StringTable.Get(270);
             // 
             // _txtPrimaryConnectionIpAddressOrHostName
             // 
             _txtPrimaryConnectionIpAddressOrHostName.BindingPropertyName = null;
-            resources.ApplyResources(_txtPrimaryConnectionIpAddressOrHostName, Helper.Key_0271);
-            _txtPrimaryConnectionIpAddressOrHostName.Name = Helper.Key_0271;
-            _txtPrimaryConnectionIpAddressOrHostName.Properties.AutoHeight = (bool)resources.GetObject(Helper.Key_0272);
-            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0265, typeof(DevExpress.Data.Mask.RegExpMaskManager));
-            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0266, true);
-            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0267, Helper.Key_0324);
-            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0273, false);
+            resources.ApplyResources(_txtPrimaryConnectionIpAddressOrHostName, StringTable.Get(271));
+            _txtPrimaryConnectionIpAddressOrHostName.Name = StringTable.Get(271);
+            _txtPrimaryConnectionIpAddressOrHostName.Properties.AutoHeight = (bool)resources.GetObject(StringTable.Get(272));
+            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(265), typeof(DevExpress.Data.Mask.RegExpMaskManager));
+            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(266), true);
+            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(267), StringTable.Get(324));
+            _txtPrimaryConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(273), false);
             // 
             // _lblPrimaryConnectionIpOrHostname
             // 
-            resources.ApplyResources(_lblPrimaryConnectionIpOrHostname, Helper.Key_0274);
-            _lblPrimaryConnectionIpOrHostname.Name = Helper.Key_0274;
+            resources.ApplyResources(_lblPrimaryConnectionIpOrHostname, StringTable.Get(274));
+            _lblPrimaryConnectionIpOrHostname.Name = StringTable.Get(274);
             // 
             // m_btnPrimaryConnectionTest
             // 
-            resources.ApplyResources(m_btnPrimaryConnectionTest, Helper.Key_0275);
-            m_btnPrimaryConnectionTest.Name = Helper.Key_0275;
+            resources.ApplyResources(m_btnPrimaryConnectionTest, StringTable.Get(275));
+            m_btnPrimaryConnectionTest.Name = StringTable.Get(275);
             m_btnPrimaryConnectionTest.Click += OnPrimaryConnectionTestClick;
             // 
             // _grpFallbackConnection
             // 
-            resources.ApplyResources(_grpFallbackConnection, Helper.Key_0276);
+            resources.ApplyResources(_grpFallbackConnection, StringTable.Get(276));
             m_tlpMainLayout.SetColumnSpan(_grpFallbackConnection, 3);
             _grpFallbackConnection.Controls.Add(_tblFallbackConnection);
-            _grpFallbackConnection.Name = Helper.Key_0276;
+            _grpFallbackConnection.Name = StringTable.Get(276);
             // 
             // _tblFallbackConnection
             // 
-            resources.ApplyResources(_tblFallbackConnection, Helper.Key_0277);
+            resources.ApplyResources(_tblFallbackConnection, StringTable.Get(277));
             _tblFallbackConnection.Controls.Add(_tblFallbackConnectionState, 0, 0);
             _tblFallbackConnection.Controls.Add(_tblFallbackConnectionPort, 2, 1);
             _tblFallbackConnection.Controls.Add(_tblFallbackConnectionHostname, 0, 1);
             _tblFallbackConnection.Controls.Add(m_btnFallbackConnectionTest, 2, 2);
-            _tblFallbackConnection.Name = Helper.Key_0277;
+            _tblFallbackConnection.Name = StringTable.Get(277);
             // 
             // _tblFallbackConnectionState
             // 
-            resources.ApplyResources(_tblFallbackConnectionState, Helper.Key_0278);
+            resources.ApplyResources(_tblFallbackConnectionState, StringTable.Get(278));
             _tblFallbackConnectionState.Controls.Add(_edbFallbackConnectionState, 0, 0);
             _tblFallbackConnectionState.Controls.Add(_lblFallbackConnectionState, 0, 0);
-            _tblFallbackConnectionState.Name = Helper.Key_0278;
+            _tblFallbackConnectionState.Name = StringTable.Get(278);
             // 
             // _edbFallbackConnectionState
             // 
             _edbFallbackConnectionState.BindingPropertyName = null;
-            resources.ApplyResources(_edbFallbackConnectionState, Helper.Key_0279);
-            _edbFallbackConnectionState.Name = Helper.Key_0279;
+            resources.ApplyResources(_edbFallbackConnectionState, StringTable.Get(279));
+            _edbFallbackConnectionState.Name = StringTable.Get(279);
             _edbFallbackConnectionState.Properties.AutoComplete = false;
-            _edbFallbackConnectionState.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(Helper.Key_0280)) });
+            _edbFallbackConnectionState.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(StringTable.Get(280))) });
             _edbFallbackConnectionState.SelectedValue = null;
             // 
             // _lblFallbackConnectionState
             // 
-            resources.ApplyResources(_lblFallbackConnectionState, Helper.Key_0281);
-            _lblFallbackConnectionState.Name = Helper.Key_0281;
+            resources.ApplyResources(_lblFallbackConnectionState, StringTable.Get(281));
+            _lblFallbackConnectionState.Name = StringTable.Get(281);
             // 
             // _tblFallbackConnectionPort
             // 
-            resources.ApplyResources(_tblFallbackConnectionPort, Helper.Key_0282);
+            resources.ApplyResources(_tblFallbackConnectionPort, StringTable.Get(282));
             _tblFallbackConnectionPort.Controls.Add(_txtFallbackConnectionPort, 1, 0);
             _tblFallbackConnectionPort.Controls.Add(_lblFallbackConnectionPort, 0, 0);
-            _tblFallbackConnectionPort.Name = Helper.Key_0282;
+            _tblFallbackConnectionPort.Name = StringTable.Get(282);
             // 
             // _txtFallbackConnectionPort
             // 
             _txtFallbackConnectionPort.BindingPropertyName = null;
-            resources.ApplyResources(_txtFallbackConnectionPort, Helper.Key_0283);
-            _txtFallbackConnectionPort.Name = Helper.Key_0283;
-            _txtFallbackConnectionPort.Properties.MaskSettings.Set(Helper.Key_0265, typeof(DevExpress.Data.Mask.RegExpMaskManager));
-            _txtFallbackConnectionPort.Properties.MaskSettings.Set(Helper.Key_0266, true);
-            _txtFallbackConnectionPort.Properties.MaskSettings.Set(Helper.Key_0267, Helper.Key_0268);
+            resources.ApplyResources(_txtFallbackConnectionPort, StringTable.Get(283));
+            _txtFallbackConnectionPort.Name = StringTable.Get(283);
+            _txtFallbackConnectionPort.Properties.MaskSettings.Set(StringTable.Get(265), typeof(DevExpress.Data.Mask.RegExpMaskManager));
+            _txtFallbackConnectionPort.Properties.MaskSettings.Set(StringTable.Get(266), true);
+            _txtFallbackConnectionPort.Properties.MaskSettings.Set(StringTable.Get(267), StringTable.Get(268));
             _txtFallbackConnectionPort.Properties.MaxValue = new decimal(new int[] { 65535, 0, 0, 0 });
             // 
             // _lblFallbackConnectionPort
             // 
-            resources.ApplyResources(_lblFallbackConnectionPort, Helper.Key_0284);
-            _lblFallbackConnectionPort.Name = Helper.Key_0284;
+            resources.ApplyResources(_lblFallbackConnectionPort, StringTable.Get(284));
+            _lblFallbackConnectionPort.Name = StringTable.Get(284);
             // 
             // _tblFallbackConnectionHostname
             // 
-            resources.ApplyResources(_tblFallbackConnectionHostname, Helper.Key_0285);
+            resources.ApplyResources(_tblFallbackConnectionHostname, StringTable.Get(285));
             _tblFallbackConnectionHostname.Controls.Add(_txtFallbackConnectionIpAddressOrHostName, 1, 0);
             _tblFallbackConnectionHostname.Controls.Add(_lblFallbackConnectionIpOrHostname, 0, 0);
-            _tblFallbackConnectionHostname.Name = Helper.Key_0285;
+            _tblFallbackConnectionHostname.Name = StringTable.Get(285);
             // 
             // _txtFallbackConnectionIpAddressOrHostName
             // 
             _txtFallbackConnectionIpAddressOrHostName.BindingPropertyName = null;
-            resources.ApplyResources(_txtFallbackConnectionIpAddressOrHostName, Helper.Key_0286);
-            _txtFallbackConnectionIpAddressOrHostName.Name = Helper.Key_0286;
-            _txtFallbackConnectionIpAddressOrHostName.Properties.AutoHeight = (bool)resources.GetObject(Helper.Key_0287);
-            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0265, typeof(DevExpress.Data.Mask.RegExpMaskManager));
-            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0266, true);
-            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0267, Helper.Key_0324);
-            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(Helper.Key_0273, false);
+            resources.ApplyResources(_txtFallbackConnectionIpAddressOrHostName, StringTable.Get(286));
+            _txtFallbackConnectionIpAddressOrHostName.Name = StringTable.Get(286);
+            _txtFallbackConnectionIpAddressOrHostName.Properties.AutoHeight = (bool)resources.GetObject(StringTable.Get(287));
+            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(265), typeof(DevExpress.Data.Mask.RegExpMaskManager));
+            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(266), true);
+            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(267), StringTable.Get(324));
+            _txtFallbackConnectionIpAddressOrHostName.Properties.MaskSettings.Set(StringTable.Get(273), false);
             // 
             // _lblFallbackConnectionIpOrHostname
             // 
-            resources.ApplyResources(_lblFallbackConnectionIpOrHostname, Helper.Key_0288);
-            _lblFallbackConnectionIpOrHostname.Name = Helper.Key_0288;
+            resources.ApplyResources(_lblFallbackConnectionIpOrHostname, StringTable.Get(288));
+            _lblFallbackConnectionIpOrHostname.Name = StringTable.Get(288);
             // 
             // m_btnFallbackConnectionTest
             // 
-            resources.ApplyResources(m_btnFallbackConnectionTest, Helper.Key_0289);
-            m_btnFallbackConnectionTest.Name = Helper.Key_0289;
+            resources.ApplyResources(m_btnFallbackConnectionTest, StringTable.Get(289));
+            m_btnFallbackConnectionTest.Name = StringTable.Get(289);
             m_btnFallbackConnectionTest.Click += OnFallbackConnectionTestClick;
             // 
             // m_grpProcessingBlock
             // 
             m_tlpMainLayout.SetColumnSpan(m_grpProcessingBlock, 3);
             m_grpProcessingBlock.Controls.Add(m_gridControlProcessingBlocks);
-            resources.ApplyResources(m_grpProcessingBlock, Helper.Key_0290);
-            m_grpProcessingBlock.Name = Helper.Key_0290;
+            resources.ApplyResources(m_grpProcessingBlock, StringTable.Get(290));
+            m_grpProcessingBlock.Name = StringTable.Get(290);
             // 
             // m_gridControlProcessingBlocks
             // 
-            resources.ApplyResources(m_gridControlProcessingBlocks, Helper.Key_0291);
+            resources.ApplyResources(m_gridControlProcessingBlocks, StringTable.Get(291));
             m_gridControlProcessingBlocks.MainView = m_gridViewProcessingBlocks;
-            m_gridControlProcessingBlocks.Name = Helper.Key_0291;
+            m_gridControlProcessingBlocks.Name = StringTable.Get(291);
             m_gridControlProcessingBlocks.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { m_gridViewProcessingBlocks });
             // 
             // m_gridViewProcessingBlocks
             // 
             m_gridViewProcessingBlocks.Columns.AddRange(new GridColumn[] { m_colProcessingBlockName, m_colUpdateRate, m_colRequestDataInBlock });
             m_gridViewProcessingBlocks.GridControl = m_gridControlProcessingBlocks;
-            m_gridViewProcessingBlocks.Name = Helper.Key_0292;
+            m_gridViewProcessingBlocks.Name = StringTable.Get(292);
             m_gridViewProcessingBlocks.OptionsBehavior.Editable = false;
             m_gridViewProcessingBlocks.OptionsBehavior.ReadOnly = true;
             m_gridViewProcessingBlocks.OptionsView.ShowGroupPanel = false;
@@ -332,38 +332,38 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // m_colProcessingBlockName
             // 
-            resources.ApplyResources(m_colProcessingBlockName, Helper.Key_0293);
-            m_colProcessingBlockName.FieldName = Helper.Key_0294;
-            m_colProcessingBlockName.Name = Helper.Key_0293;
+            resources.ApplyResources(m_colProcessingBlockName, StringTable.Get(293));
+            m_colProcessingBlockName.FieldName = StringTable.Get(294);
+            m_colProcessingBlockName.Name = StringTable.Get(293);
             // 
             // m_colUpdateRate
             // 
-            resources.ApplyResources(m_colUpdateRate, Helper.Key_0295);
-            m_colUpdateRate.FieldName = Helper.Key_0296;
-            m_colUpdateRate.Name = Helper.Key_0295;
+            resources.ApplyResources(m_colUpdateRate, StringTable.Get(295));
+            m_colUpdateRate.FieldName = StringTable.Get(296);
+            m_colUpdateRate.Name = StringTable.Get(295);
             // 
             // m_colRequestDataInBlock
             // 
-            resources.ApplyResources(m_colRequestDataInBlock, Helper.Key_0297);
-            m_colRequestDataInBlock.FieldName = Helper.Key_0298;
-            m_colRequestDataInBlock.Name = Helper.Key_0297;
+            resources.ApplyResources(m_colRequestDataInBlock, StringTable.Get(297));
+            m_colRequestDataInBlock.FieldName = StringTable.Get(298);
+            m_colRequestDataInBlock.Name = StringTable.Get(297);
             // 
             // m_tlpMainRightPanel
             // 
-            resources.ApplyResources(m_tlpMainRightPanel, Helper.Key_0299);
+            resources.ApplyResources(m_tlpMainRightPanel, StringTable.Get(299));
             m_tlpMainRightPanel.Controls.Add(m_dbxReadWriteTimeout, 1, 2);
             m_tlpMainRightPanel.Controls.Add(m_txtUnitId, 1, 1);
             m_tlpMainRightPanel.Controls.Add(m_edbState, 1, 0);
             m_tlpMainRightPanel.Controls.Add(m_lblReadWriteTimeout, 0, 2);
             m_tlpMainRightPanel.Controls.Add(m_lblUnitId, 0, 1);
             m_tlpMainRightPanel.Controls.Add(m_lblState, 0, 0);
-            m_tlpMainRightPanel.Name = Helper.Key_0299;
+            m_tlpMainRightPanel.Name = StringTable.Get(299);
             // 
             // m_dbxReadWriteTimeout
             // 
             m_dbxReadWriteTimeout.BindingPropertyName = null;
-            resources.ApplyResources(m_dbxReadWriteTimeout, Helper.Key_0300);
-            m_dbxReadWriteTimeout.Name = Helper.Key_0300;
+            resources.ApplyResources(m_dbxReadWriteTimeout, StringTable.Get(300));
+            m_dbxReadWriteTimeout.Name = StringTable.Get(300);
             m_dbxReadWriteTimeout.Properties.ReadOnly = true;
             m_dbxReadWriteTimeout.TabStop = false;
             m_dbxReadWriteTimeout.UseDefaultLookAndFeel = true;
@@ -371,116 +371,116 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // m_txtUnitId
             // 
             m_txtUnitId.BindingPropertyName = null;
-            resources.ApplyResources(m_txtUnitId, Helper.Key_0301);
-            m_txtUnitId.Name = Helper.Key_0301;
-            m_txtUnitId.Properties.Mask.EditMask = resources.GetString(Helper.Key_0302);
-            m_txtUnitId.Properties.Mask.MaskType = (MaskType)resources.GetObject(Helper.Key_0303);
+            resources.ApplyResources(m_txtUnitId, StringTable.Get(301));
+            m_txtUnitId.Name = StringTable.Get(301);
+            m_txtUnitId.Properties.Mask.EditMask = resources.GetString(StringTable.Get(302));
+            m_txtUnitId.Properties.Mask.MaskType = (MaskType)resources.GetObject(StringTable.Get(303));
             m_txtUnitId.Properties.MaxValue = new decimal(new int[] { 255, 0, 0, 0 });
             // 
             // m_edbState
             // 
             m_edbState.BindingPropertyName = null;
-            resources.ApplyResources(m_edbState, Helper.Key_0304);
-            m_edbState.Name = Helper.Key_0304;
+            resources.ApplyResources(m_edbState, StringTable.Get(304));
+            m_edbState.Name = StringTable.Get(304);
             m_edbState.Properties.AutoComplete = false;
-            m_edbState.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(Helper.Key_0305)) });
+            m_edbState.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(StringTable.Get(305))) });
             m_edbState.SelectedValue = null;
             // 
             // m_lblReadWriteTimeout
             // 
-            resources.ApplyResources(m_lblReadWriteTimeout, Helper.Key_0306);
-            m_lblReadWriteTimeout.Name = Helper.Key_0306;
+            resources.ApplyResources(m_lblReadWriteTimeout, StringTable.Get(306));
+            m_lblReadWriteTimeout.Name = StringTable.Get(306);
             // 
             // m_lblUnitId
             // 
-            resources.ApplyResources(m_lblUnitId, Helper.Key_0307);
-            m_lblUnitId.Name = Helper.Key_0307;
+            resources.ApplyResources(m_lblUnitId, StringTable.Get(307));
+            m_lblUnitId.Name = StringTable.Get(307);
             // 
             // m_lblState
             // 
-            resources.ApplyResources(m_lblState, Helper.Key_0308);
-            m_lblState.Name = Helper.Key_0308;
+            resources.ApplyResources(m_lblState, StringTable.Get(308));
+            m_lblState.Name = StringTable.Get(308);
             // 
             // m_tlpMainLeftPanel
             // 
-            resources.ApplyResources(m_tlpMainLeftPanel, Helper.Key_0309);
+            resources.ApplyResources(m_tlpMainLeftPanel, StringTable.Get(309));
             m_tlpMainLeftPanel.Controls.Add(m_tlpMode, 0, 1);
             m_tlpMainLeftPanel.Controls.Add(m_cbxMode, 1, 1);
             m_tlpMainLeftPanel.Controls.Add(m_labelNetworkInterface, 0, 2);
             m_tlpMainLeftPanel.Controls.Add(m_lantariaLinkLabelNetworkInterface, 1, 2);
             m_tlpMainLeftPanel.Controls.Add(m_txtName, 1, 0);
             m_tlpMainLeftPanel.Controls.Add(m_lblName, 0, 0);
-            m_tlpMainLeftPanel.Name = Helper.Key_0309;
+            m_tlpMainLeftPanel.Name = StringTable.Get(309);
             // 
             // m_tlpMode
             // 
-            resources.ApplyResources(m_tlpMode, Helper.Key_0310);
+            resources.ApplyResources(m_tlpMode, StringTable.Get(310));
             m_tlpMode.Controls.Add(m_labelControlHelp, 1, 0);
             m_tlpMode.Controls.Add(m_lblMode, 0, 0);
-            m_tlpMode.Name = Helper.Key_0310;
+            m_tlpMode.Name = StringTable.Get(310);
             // 
             // m_labelControlHelp
             // 
-            resources.ApplyResources(m_labelControlHelp, Helper.Key_0311);
+            resources.ApplyResources(m_labelControlHelp, StringTable.Get(311));
             m_labelControlHelp.Appearance.Options.UseImage = true;
             m_labelControlHelp.ImageOptions.Image = Resources.img_help;
-            m_labelControlHelp.Name = Helper.Key_0311;
+            m_labelControlHelp.Name = StringTable.Get(311);
             // 
             // m_lblMode
             // 
-            resources.ApplyResources(m_lblMode, Helper.Key_0312);
-            m_lblMode.Name = Helper.Key_0312;
+            resources.ApplyResources(m_lblMode, StringTable.Get(312));
+            m_lblMode.Name = StringTable.Get(312);
             // 
             // m_cbxMode
             // 
             m_cbxMode.BindingPropertyName = null;
-            resources.ApplyResources(m_cbxMode, Helper.Key_0313);
-            m_cbxMode.Name = Helper.Key_0313;
+            resources.ApplyResources(m_cbxMode, StringTable.Get(313));
+            m_cbxMode.Name = StringTable.Get(313);
             m_cbxMode.Properties.AutoComplete = false;
-            m_cbxMode.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(Helper.Key_0314)) });
+            m_cbxMode.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton((ButtonPredefines)resources.GetObject(StringTable.Get(314))) });
             m_cbxMode.SelectedValue = null;
             // 
             // m_labelNetworkInterface
             // 
-            resources.ApplyResources(m_labelNetworkInterface, Helper.Key_0315);
-            m_labelNetworkInterface.Name = Helper.Key_0315;
+            resources.ApplyResources(m_labelNetworkInterface, StringTable.Get(315));
+            m_labelNetworkInterface.Name = StringTable.Get(315);
             // 
             // m_lantariaLinkLabelNetworkInterface
             // 
-            resources.ApplyResources(m_lantariaLinkLabelNetworkInterface, Helper.Key_0316);
-            m_lantariaLinkLabelNetworkInterface.Appearance.Font = (System.Drawing.Font)resources.GetObject(Helper.Key_0317);
+            resources.ApplyResources(m_lantariaLinkLabelNetworkInterface, StringTable.Get(316));
+            m_lantariaLinkLabelNetworkInterface.Appearance.Font = (System.Drawing.Font)resources.GetObject(StringTable.Get(317));
             m_lantariaLinkLabelNetworkInterface.Appearance.ForeColor = System.Drawing.Color.Blue;
             m_lantariaLinkLabelNetworkInterface.Appearance.Options.UseFont = true;
             m_lantariaLinkLabelNetworkInterface.Appearance.Options.UseForeColor = true;
             m_lantariaLinkLabelNetworkInterface.Cursor = Cursors.Default;
-            m_lantariaLinkLabelNetworkInterface.Name = Helper.Key_0316;
+            m_lantariaLinkLabelNetworkInterface.Name = StringTable.Get(316);
             m_lantariaLinkLabelNetworkInterface.Click += OnLinkLabelOutputInterfaceClick;
             // 
             // m_txtName
             // 
             m_txtName.BindingPropertyName = null;
-            resources.ApplyResources(m_txtName, Helper.Key_0318);
-            m_txtName.Name = Helper.Key_0318;
-            m_txtName.Properties.AutoHeight = (bool)resources.GetObject(Helper.Key_0319);
+            resources.ApplyResources(m_txtName, StringTable.Get(318));
+            m_txtName.Name = StringTable.Get(318);
+            m_txtName.Properties.AutoHeight = (bool)resources.GetObject(StringTable.Get(319));
             // 
             // m_lblName
             // 
-            resources.ApplyResources(m_lblName, Helper.Key_0320);
-            m_lblName.Name = Helper.Key_0320;
+            resources.ApplyResources(m_lblName, StringTable.Get(320));
+            m_lblName.Name = StringTable.Get(320);
             // 
             // m_splitterDescription
             // 
-            resources.ApplyResources(m_splitterDescription, Helper.Key_0321);
-            m_splitterDescription.Name = Helper.Key_0321;
+            resources.ApplyResources(m_splitterDescription, StringTable.Get(321));
+            m_splitterDescription.Name = StringTable.Get(321);
             m_splitterDescription.TabStop = false;
             // 
             // NetworkModbusDevicePane
             // 
-            resources.ApplyResources(this, Helper.Key_0322);
+            resources.ApplyResources(this, StringTable.Get(322));
             Controls.Add(m_splitterDescription);
             Controls.Add(m_tlpMainLayout);
             Controls.Add(m_tlpDescription);
-            Name = Helper.Key_0323;
+            Name = StringTable.Get(323);
             ((ISupportInitialize)m_txtDescription.Properties).EndInit();
             m_tlpDescription.ResumeLayout(false);
             m_tlpDescription.PerformLayout();
