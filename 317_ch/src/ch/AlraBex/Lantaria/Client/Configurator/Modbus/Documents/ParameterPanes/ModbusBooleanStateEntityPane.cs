@@ -46,15 +46,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         /// </summary>
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(_txtName, nameof(ILantariaConfigurable.Name));
-            ControlsManager.RegisterControl(_txtDescription, nameof(ILantariaConfigurable.Description));
+            ControlsManager.RegisterControl(_txtName, nameof(IConfigurationNode.Name));
+            ControlsManager.RegisterControl(_txtDescription, nameof(IConfigurationNode.Description));
             ControlsManager.RegisterControl(_edbState, nameof(ModbusBooleanStateEntity.State));
             ControlsManager.RegisterControl(_cbxMemorySpace, nameof(ModbusBooleanStateEntity.MemorySpace));
             ControlsManager.RegisterControl(_cbxBitIndex, nameof(ModbusBooleanStateEntity.BitIndex));
             // Only the Commissioning role is passed for the address box, which sets who may edit
             // it.
             ControlsManager.RegisterControl(_txtAddress, nameof(ModbusBooleanStateEntity.Address),
-                typeof(ModbusBooleanStateEntity), BindingType.TwoWay, new[] { LantariaAccessRightsDefinitions.LantariaRole.Commissioning });
+                typeof(ModbusBooleanStateEntity), BindingType.ReadWrite, new[] { LantariaAccessRightsDefinitions.LantariaRole.Installer });
 
             // A memory-space change has to update the bit-index visibility and the effective
             // addresses, since both depend on the area.
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         {
             // Coils and discrete inputs are single-bit areas, so the bit index only applies to
             // register areas and is hidden for the other two.
-            var isVisible = memorySpace is not (ModbusMemorySpace.Coil or ModbusMemorySpace.DiscreteInput);
+            var isVisible = memorySpace is not (ModbusMemorySpace.CoilDiscretes or ModbusMemorySpace.InputDiscretes);
 
             _lblBitIndex.Visible = isVisible;
             _cbxBitIndex.Visible = isVisible;
@@ -155,19 +155,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
                     // zero-based and 40006 one-based.
                     switch (m_Element.MemorySpace)
                     {
-                        case ModbusMemorySpace.Coil:
+                        case ModbusMemorySpace.CoilDiscretes:
                             _txtZeroBasedSystem.Text = $"{m_Element.Address}";
                             _txtOneBasedSystem.Text = $"{m_Element.Address + 1}";
                             break;
-                        case ModbusMemorySpace.DiscreteInput:
+                        case ModbusMemorySpace.InputDiscretes:
                             _txtZeroBasedSystem.Text = $"{m_Element.Address + 10000}";
                             _txtOneBasedSystem.Text = $"{m_Element.Address + 10001}";
                             break;
-                        case ModbusMemorySpace.HoldingRegister:
+                        case ModbusMemorySpace.HoldingRegisters:
                             _txtZeroBasedSystem.Text = $"{m_Element.Address + 40000}";
                             _txtOneBasedSystem.Text = $"{m_Element.Address + 40001}";
                             break;
-                        case ModbusMemorySpace.InputRegister:
+                        case ModbusMemorySpace.InputRegisters:
                             _txtZeroBasedSystem.Text = $"{m_Element.Address + 30000}";
                             _txtOneBasedSystem.Text = $"{m_Element.Address + 30001}";
                             break;
@@ -180,8 +180,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
                     return;
                 }
 
-                _txtZeroBasedSystem.Text = Resources.EffectiveModbusAddress_OutOfRange;
-                _txtOneBasedSystem.Text = Resources.EffectiveModbusAddress_OutOfRange;
+                _txtZeroBasedSystem.Text = Properties.Resources.EffectiveModbusAddress_OutOfRange;
+                _txtOneBasedSystem.Text = Properties.Resources.EffectiveModbusAddress_OutOfRange;
             }
         }
 
@@ -424,7 +424,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // _txtAddress
             // 
-            _txtAddress.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.DataRoundingOnly;
+            _txtAddress.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             _txtAddress.Dock = System.Windows.Forms.DockStyle.Fill;
             _txtAddress.Enabled = true;
             _txtAddress.FieldReadOnly = false;
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             _txtAddress.Min = 0D;
             _txtAddress.Name = "_txtAddress";
             _txtAddress.NavigationName = null;
-            _txtAddress.NumericType = Lantaria.Controls.NumericType.UInt;
+            _txtAddress.NumericType = Lantaria.Controls.NumericType.Int32;
             _txtAddress.ReadOnly = false;
             _txtAddress.ShowNavigation = false;
             _txtAddress.Size = new System.Drawing.Size(156, 26);
@@ -633,7 +633,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // lantariaNumericTextBox1
             // 
-            lantariaNumericTextBox1.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.DataRoundingOnly;
+            lantariaNumericTextBox1.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             lantariaNumericTextBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             lantariaNumericTextBox1.Enabled = true;
             lantariaNumericTextBox1.FieldReadOnly = false;
@@ -645,7 +645,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             lantariaNumericTextBox1.Min = 0D;
             lantariaNumericTextBox1.Name = "lantariaNumericTextBox1";
             lantariaNumericTextBox1.NavigationName = null;
-            lantariaNumericTextBox1.NumericType = Lantaria.Controls.NumericType.UInt;
+            lantariaNumericTextBox1.NumericType = Lantaria.Controls.NumericType.Int32;
             lantariaNumericTextBox1.ReadOnly = false;
             lantariaNumericTextBox1.ShowNavigation = false;
             lantariaNumericTextBox1.Size = new System.Drawing.Size(117, 96);
@@ -683,7 +683,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // lantariaNumericTextBox2
             // 
-            lantariaNumericTextBox2.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.DataRoundingOnly;
+            lantariaNumericTextBox2.AllowScientificNotationDisplay = Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             lantariaNumericTextBox2.Dock = System.Windows.Forms.DockStyle.Fill;
             lantariaNumericTextBox2.Enabled = true;
             lantariaNumericTextBox2.FieldReadOnly = false;
@@ -695,7 +695,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             lantariaNumericTextBox2.Min = 0D;
             lantariaNumericTextBox2.Name = "lantariaNumericTextBox2";
             lantariaNumericTextBox2.NavigationName = null;
-            lantariaNumericTextBox2.NumericType = Lantaria.Controls.NumericType.UInt;
+            lantariaNumericTextBox2.NumericType = Lantaria.Controls.NumericType.Int32;
             lantariaNumericTextBox2.ReadOnly = false;
             lantariaNumericTextBox2.ShowNavigation = false;
             lantariaNumericTextBox2.Size = new System.Drawing.Size(117, 96);

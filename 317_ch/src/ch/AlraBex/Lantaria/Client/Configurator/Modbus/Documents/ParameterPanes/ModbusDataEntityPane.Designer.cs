@@ -11,11 +11,11 @@ using Nevron.UI.WinForm.Controls;
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes {
     partial class ModbusDataEntityPane {
         private readonly ModbusType[] m_orderedModbusTypes = {
-                                                                 ModbusType.Bool, ModbusType.Int32, ModbusType.Float32,
-                                                                 ModbusType.Int8, ModbusType.UInt8, ModbusType.Int16,
+                                                                 ModbusType.Bit, ModbusType.Int32, ModbusType.Single,
+                                                                 ModbusType.SByte, ModbusType.Byte, ModbusType.Int16,
                                                                  ModbusType.UInt16, ModbusType.UInt32,
-                                                                 ModbusType.LowSignedInt, ModbusType.HighSignedInt,
-                                                                 ModbusType.LowUnsignedInt, ModbusType.HighUnsignedInt
+                                                                 ModbusType.Int32, ModbusType.Int32,
+                                                                 ModbusType.UInt32, ModbusType.UInt32
                                                              };
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             this.m_txtAddress.Min = 0D;
             this.m_txtAddress.Name = "m_txtAddress";
             this.m_txtAddress.NavigationName = null;
-            this.m_txtAddress.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.UShort;
+            this.m_txtAddress.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.UInt16;
             this.m_txtAddress.ReadOnly = false;
             this.m_txtAddress.ShowNavigation = false;
             this.m_txtAddress.UseSystemPasswordChar = false;
@@ -572,7 +572,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             this.m_txtMeasurementRangeScalingMin.Min = -2147483648D;
             this.m_txtMeasurementRangeScalingMin.Name = "m_txtMeasurementRangeScalingMin";
             this.m_txtMeasurementRangeScalingMin.NavigationName = null;
-            this.m_txtMeasurementRangeScalingMin.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.m_txtMeasurementRangeScalingMin.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.m_txtMeasurementRangeScalingMin.ReadOnly = false;
             this.m_txtMeasurementRangeScalingMin.ShowNavigation = false;
             this.m_txtMeasurementRangeScalingMin.UseSystemPasswordChar = false;
@@ -587,7 +587,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             this.m_txtMeasurementRangeScalingMax.Min = -2147483648D;
             this.m_txtMeasurementRangeScalingMax.Name = "m_txtMeasurementRangeScalingMax";
             this.m_txtMeasurementRangeScalingMax.NavigationName = null;
-            this.m_txtMeasurementRangeScalingMax.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.m_txtMeasurementRangeScalingMax.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.m_txtMeasurementRangeScalingMax.ReadOnly = false;
             this.m_txtMeasurementRangeScalingMax.ShowNavigation = false;
             this.m_txtMeasurementRangeScalingMax.UseSystemPasswordChar = false;
@@ -612,7 +612,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // m_pnlUpper
             // 
-            this.m_pnlUpper.Border.Style = Nevron.UI.BorderStyle3D.Flat2;
+            this.m_pnlUpper.Border.Style = Nevron.UI.BorderStyle3D.Flat;
             this.m_pnlUpper.Controls.Add(this.m_tlpUpper);
             resources.ApplyResources(this.m_pnlUpper, "m_pnlUpper");
             this.m_pnlUpper.Name = "m_pnlUpper";
@@ -640,7 +640,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // m_txtDescription
             // 
             resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.black;
+            this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.Black;
             this.m_txtDescription.IsCut = false;
             this.m_txtDescription.Name = "m_txtDescription";
             this.m_txtDescription.SelectionNumbered = false;

@@ -114,42 +114,42 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         protected override void RegisterControls() {
             Type dataEntityType = typeof(ModbusDataEntity);
             ControlsManager.RegisterControl(m_txtName, nameof(ModbusDataEntity.DataEntityName), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtDescription, nameof(ModbusDataEntity.Description), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             // Unlike the other fields, the enabled state may also be changed by the Tech role.
             ControlsManager.RegisterControl(m_edbState, nameof(ModbusDataEntity.IsEnabled), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin, LantariaRole.Tech);
+                                            BindingType.ReadWrite, LantariaRole.Admin, LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxRectifier, nameof(ModbusDataEntity.RectifierId), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxMemorySpace, nameof(ModbusDataEntity.MemorySpace), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtAddress, nameof(ModbusDataEntity.Address), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxType, nameof(ModbusDataEntity.ValueType), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxSwapping, nameof(ModbusDataEntity.Swapping), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxPhysicalQuantity, nameof(ModbusDataEntity.PhysicalQuantity),
-                                            dataEntityType, BindingType.TwoWay, LantariaRole.Admin);
+                                            dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxUnit, nameof(ModbusDataEntity.Unit), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_chkEnableRangeEncoding, nameof(ModbusDataEntity.IsMeasurementRange),
-                                            dataEntityType, BindingType.TwoWay, LantariaRole.Admin);
+                                            dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtMeasurementRangeScalingMin,
                                             nameof(ModbusDataEntity.MeasurementRangeScalingMin), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtMeasurementRangeScalingMax,
                                             nameof(ModbusDataEntity.MeasurementRangeScalingMax), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_pvbMaxFullDisplay, nameof(ModbusDataEntity.MaximumValueLimit),
-                                            dataEntityType, BindingType.TwoWay, LantariaRole.Admin);
+                                            dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_pvbMinFullDisplay, nameof(ModbusDataEntity.MinimumValueLimit),
-                                            dataEntityType, BindingType.TwoWay, LantariaRole.Admin);
+                                            dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtScaleFactor, nameof(ModbusDataEntity.ScaleFactor), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtOffset, nameof(ModbusDataEntity.Offset), dataEntityType,
-                                            BindingType.TwoWay, LantariaRole.Admin);
+                                            BindingType.ReadWrite, LantariaRole.Admin);
 
             m_alarmControl.RegisterControls(ControlsManager);
         }
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             if (newRectifiers != null) {
                 m_cbxRectifier.ListBoxItems.Clear();
 
-                NListBoxItem noneItem = new NListBoxItem { Text = Resources.Msg_None, Tag = null };
+                NListBoxItem noneItem = new NListBoxItem { Text = Properties.Resources.Msg_None, Tag = null };
                 m_cbxRectifier.ListBoxItems.Add(noneItem);
 
                 // Entries are sorted by name after the leading "None" item, whose null tag stands
@@ -251,19 +251,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 10123 zero-based and 10124 one-based, and address 123 as Coil shows 123 and 124.
             if (dataEntity.Address < 10000) {
                 switch (dataEntity.MemorySpace) {
-                    case ModbusMemorySpace.Coil:
+                    case ModbusMemorySpace.CoilDiscretes:
                         m_txtZeroBasedSystem.Text = $"{dataEntity.Address}";
                         m_txtOneBasedSystem.Text = $"{dataEntity.Address + 1}";
                         break;
-                    case ModbusMemorySpace.DiscretInput:
+                    case ModbusMemorySpace.InputDiscretes:
                         m_txtZeroBasedSystem.Text = $"{dataEntity.Address + 10000}";
                         m_txtOneBasedSystem.Text = $"{dataEntity.Address + 10001}";
                         break;
-                    case ModbusMemorySpace.InputRegister:
+                    case ModbusMemorySpace.InputRegisters:
                         m_txtZeroBasedSystem.Text = $"{dataEntity.Address + 40000}";
                         m_txtOneBasedSystem.Text = $"{dataEntity.Address + 40001}";
                         break;
-                    case ModbusMemorySpace.HoldingRegister:
+                    case ModbusMemorySpace.HoldingRegisters:
                         m_txtZeroBasedSystem.Text = $"{dataEntity.Address + 30000}";
                         m_txtOneBasedSystem.Text = $"{dataEntity.Address + 30001}";
                         break;
@@ -272,8 +272,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
                     default: throw new NotSupportedException();
                 }
             } else {
-                m_txtZeroBasedSystem.Text = Resources.EffectiveModbusAddress_OutOfRange;
-                m_txtOneBasedSystem.Text = Resources.EffectiveModbusAddress_OutOfRange;
+                m_txtZeroBasedSystem.Text = Properties.Resources.EffectiveModbusAddress_OutOfRange;
+                m_txtOneBasedSystem.Text = Properties.Resources.EffectiveModbusAddress_OutOfRange;
             }
         }
 

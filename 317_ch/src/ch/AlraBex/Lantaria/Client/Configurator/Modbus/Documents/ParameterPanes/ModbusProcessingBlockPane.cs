@@ -70,12 +70,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 		{
 			Type modelType = typeof(ModbusProcessingBlock);
 
-			base.ControlsManager.RegisterControl(this.m_txtName, "Name", modelType, BindingType.TwoWay, LantariaRole.Administrator);
-			base.ControlsManager.RegisterControl(this.m_txtDescription, "Description", modelType, BindingType.TwoWay, LantariaRole.Administrator);
+			base.ControlsManager.RegisterControl(this.m_txtName, "Name", modelType, BindingType.ReadWrite, LantariaRole.Admin);
+			base.ControlsManager.RegisterControl(this.m_txtDescription, "Description", modelType, BindingType.ReadWrite, LantariaRole.Admin);
 			// State can also be edited by engineers; all other fields need the administrator role.
-			base.ControlsManager.RegisterControl(this.m_edbState, "State", modelType, BindingType.TwoWay, LantariaRole.Administrator, LantariaRole.Engineer);
-			base.ControlsManager.RegisterControl(this.m_tmsUpdateRate, "UpdateRate", modelType, BindingType.TwoWay, LantariaRole.Administrator);
-			base.ControlsManager.RegisterControl(this.m_ckbRequestDataInBlock, "RequestDataInAllocatedBlock", modelType, BindingType.TwoWay, LantariaRole.Administrator);
+			base.ControlsManager.RegisterControl(this.m_edbState, "State", modelType, BindingType.ReadWrite, LantariaRole.Admin, LantariaRole.Installer);
+			base.ControlsManager.RegisterControl(this.m_tmsUpdateRate, "UpdateRate", modelType, BindingType.ReadWrite, LantariaRole.Admin);
+			base.ControlsManager.RegisterControl(this.m_ckbRequestDataInBlock, "RequestDataInAllocatedBlock", modelType, BindingType.ReadWrite, LantariaRole.Admin);
 		}
 
 		private void AddDataEntity(IHierarchicalTreeNode node)

@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // lantariaNumericTextBox1
             // 
-            this.lantariaNumericTextBox1.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Off;
+            this.lantariaNumericTextBox1.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this.lantariaNumericTextBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lantariaNumericTextBox1.Enabled = true;
             this.lantariaNumericTextBox1.FieldReadOnly = false;
@@ -350,7 +350,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             this.lantariaNumericTextBox1.Min = 0D;
             this.lantariaNumericTextBox1.Name = "lantariaNumericTextBox1";
             this.lantariaNumericTextBox1.NavigationName = null;
-            this.lantariaNumericTextBox1.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.lantariaNumericTextBox1.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.lantariaNumericTextBox1.ReadOnly = false;
             this.lantariaNumericTextBox1.ShowNavigation = false;
             this.lantariaNumericTextBox1.Size = new System.Drawing.Size(117, 96);
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             // lantariaNumericTextBox2
             // 
-            this.lantariaNumericTextBox2.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Off;
+            this.lantariaNumericTextBox2.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NoScientificNotation;
             this.lantariaNumericTextBox2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lantariaNumericTextBox2.Enabled = true;
             this.lantariaNumericTextBox2.FieldReadOnly = false;
@@ -400,7 +400,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             this.lantariaNumericTextBox2.Min = 0D;
             this.lantariaNumericTextBox2.Name = "lantariaNumericTextBox2";
             this.lantariaNumericTextBox2.NavigationName = null;
-            this.lantariaNumericTextBox2.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int;
+            this.lantariaNumericTextBox2.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.lantariaNumericTextBox2.ReadOnly = false;
             this.lantariaNumericTextBox2.ShowNavigation = false;
             this.lantariaNumericTextBox2.Size = new System.Drawing.Size(117, 96);

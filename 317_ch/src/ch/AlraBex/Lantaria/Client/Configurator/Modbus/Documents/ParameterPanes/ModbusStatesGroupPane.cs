@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 			// Polling rate is registered by the group's property name with an
 			// always-current-object binding, unlike the other editors, which register their
 			// EditValue.
-			ControlsManager.RegisterControl(m_timeSpanBoxPollingRate, nameof(ModbusStatesGroup.PollingRate), typeof(ModbusStatesGroup), BindingType.AlwaysCurrentObject, LantariaAccessRightsDefinitions.LantariaRole.Invariant);
+			ControlsManager.RegisterControl(m_timeSpanBoxPollingRate, nameof(ModbusStatesGroup.PollingRate), typeof(ModbusStatesGroup), BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any);
 			ControlsManager.RegisterControl(_checkBoxRequestDataInBlock, nameof(_checkBoxRequestDataInBlock.EditValue));
 		}
 

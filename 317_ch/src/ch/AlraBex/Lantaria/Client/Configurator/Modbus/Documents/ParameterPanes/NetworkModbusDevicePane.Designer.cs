@@ -423,7 +423,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // 
             resources.ApplyResources(m_labelControlHelp, StringTable.Get(311));
             m_labelControlHelp.Appearance.Options.UseImage = true;
-            m_labelControlHelp.ImageOptions.Image = Resources.img_help;
+            m_labelControlHelp.ImageOptions.Image = Properties.Resources.img_help;
             m_labelControlHelp.Name = StringTable.Get(311);
             // 
             // m_lblMode

@@ -85,22 +85,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, _NetworkModbusDevicePane_Register_9E99);
-            ControlsManager.RegisterControl(m_txtDescription, _NetworkModbusDevicePane_Register_0179);
-            ControlsManager.RegisterControl(m_txtUnitId, _NetworkModbusDevicePane_Register_0301);
+            ControlsManager.RegisterControl(m_txtName, StringTable.Get(0x9E99));
+            ControlsManager.RegisterControl(m_txtDescription, StringTable.Get(0x0179));
+            ControlsManager.RegisterControl(m_txtUnitId, StringTable.Get(0x0301));
             // The device state and the fallback state editors are limited to these two roles; the
             // other controls use the manager's default rights.
-            ControlsManager.RegisterControl(m_edbState, _NetworkModbusDevicePane_Register_0304, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.NobodyLoggedIn, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
-            ControlsManager.RegisterControl(_edbFallbackConnectionState, _NetworkModbusDevicePane_Register_0279, new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.NobodyLoggedIn, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
-            ControlsManager.RegisterControl(_txtPrimaryConnectionIpAddressOrHostName, _NetworkModbusDevicePane_Register_0271);
-            ControlsManager.RegisterControl(_txtPrimaryConnectionPort, _NetworkModbusDevicePane_Register_0264);
-            ControlsManager.RegisterControl(_txtFallbackConnectionIpAddressOrHostName, _NetworkModbusDevicePane_Register_0286);
-            ControlsManager.RegisterControl(_txtFallbackConnectionPort, _NetworkModbusDevicePane_Register_0283);
-            ControlsManager.RegisterControl(m_dbxReadWriteTimeout, _NetworkModbusDevicePane_Register_0300);
-            ControlsManager.RegisterControl(m_cbxMode, _NetworkModbusDevicePane_Register_0313);
+            ControlsManager.RegisterControl(m_edbState, StringTable.Get(0x0304), new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
+            ControlsManager.RegisterControl(_edbFallbackConnectionState, StringTable.Get(0x0279), new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
+            ControlsManager.RegisterControl(_txtPrimaryConnectionIpAddressOrHostName, StringTable.Get(0x0271));
+            ControlsManager.RegisterControl(_txtPrimaryConnectionPort, StringTable.Get(0x0264));
+            ControlsManager.RegisterControl(_txtFallbackConnectionIpAddressOrHostName, StringTable.Get(0x0286));
+            ControlsManager.RegisterControl(_txtFallbackConnectionPort, StringTable.Get(0x0283));
+            ControlsManager.RegisterControl(m_dbxReadWriteTimeout, StringTable.Get(0x0300));
+            ControlsManager.RegisterControl(m_cbxMode, StringTable.Get(0x0313));
             // Listens on the same binding key as m_cbxMode, so every mode change, including the
             // first bound value, re-runs the layout switch below.
-            ControlsManager.RegisterBindingConsumer(new BindingListener<ModbusDeviceMode>(OnModbusDeviceModeChanged), _NetworkModbusDevicePane_Register_0313);
+            ControlsManager.RegisterBindingConsumer(new BindingListener<ModbusDeviceMode>(OnModbusDeviceModeChanged), StringTable.Get(0x0313));
         }
 
         #endregion Base Class Overrides
@@ -131,15 +131,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
                 using (ModbusIpMaster.CreateIp(client))
                 {
                     LantariaMessageBox.ShowInformation(this,
-                                            Resources.TestModbusServerConnection_MessageBox_Title,
-                                            Resources.TestModbusServerConnection_MessageBox_Message_Succeeded);
+                                            Properties.Resources.TestModbusServerConnection_MessageBox_Title,
+                                            Properties.Resources.TestModbusServerConnection_MessageBox_Message_Succeeded);
                 }
             }
             catch (Exception)
             {
                 LantariaMessageBox.ShowInformation(this,
-                                            Resources.TestModbusServerConnection_MessageBox_Title,
-                                            Resources.TestModbusServerConnection_MessageBox_Message_Failed);
+                                            Properties.Resources.TestModbusServerConnection_MessageBox_Title,
+                                            Properties.Resources.TestModbusServerConnection_MessageBox_Message_Failed);
             }
         }
 
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         {
             // Only this property triggers a refresh of the link text; other property changes on
             // the interface are ignored.
-            if (e.PropertyName == _NetworkModbusDevicePane_OnNetworkModbusInterfacePropertyChanged_3BE8)
+            if (e.PropertyName == StringTable.Get(0x3BE8))
             {
                 UpdateNetworkInterfaceLinkText();
             }
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             public ProcessingBlockInfo(ModbusProcessingBlock processingBlock)
             {
                 // A null block fails here instead of when the grid first reads a cell.
-                _processingBlock = processingBlock ?? throw new ArgumentNullException(_NetworkModbusDevicePane_ProcessingBlockInfo_219E);
+                _processingBlock = processingBlock ?? throw new ArgumentNullException(StringTable.Get(0x219E));
             }
         }
 

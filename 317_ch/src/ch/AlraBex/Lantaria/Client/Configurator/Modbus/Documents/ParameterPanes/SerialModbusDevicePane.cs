@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             base.ControlsManager.RegisterControl(m_txtDescription, "Description");
             base.ControlsManager.RegisterControl(m_txtUnitId, "UnitId");
             // State is the only control given a role list: Administrator and Engineer.
-            base.ControlsManager.RegisterControl(m_edbState, "State", LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Engineer);
+            base.ControlsManager.RegisterControl(m_edbState, "State", LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Installer);
             base.ControlsManager.RegisterControl(m_cbxBaudRate, "BaudRate");
             base.ControlsManager.RegisterControl(m_cbxEncoding, "Encoding");
             base.ControlsManager.RegisterControl(m_cbxHandShake, "HandShake");

@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             ControlsManager.RegisterControl(m_txtName, "Name");
             ControlsManager.RegisterControl(m_txtDescription, "Description");
             ControlsManager.RegisterControl(m_txtUnitId, "UnitId");
-            ControlsManager.RegisterControl(m_edbState, "IsEnabled", new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Administrator, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
+            ControlsManager.RegisterControl(m_edbState, "IsEnabled", new LantariaAccessRightsDefinitions.LantariaRole[] { LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Configurator });
             ControlsManager.RegisterControl(m_cbxBaudRate, "BaudRate");
             ControlsManager.RegisterControl(m_cbxEncoding, "Encoding");
             ControlsManager.RegisterControl(m_cbxHandShake, "HandShake");

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
       this.ControlsManager.RegisterControl(this.m_txtUnitId, PropertyNames.UnitId);
       // Only the state control is registered with the Administrator and Expert roles; the other
       // controls pass no roles.
-      this.ControlsManager.RegisterControl(this.m_edbState, PropertyNames.State, LantariaRole.Administrator, LantariaRole.Expert);
+      this.ControlsManager.RegisterControl(this.m_edbState, PropertyNames.State, LantariaRole.Admin, LantariaRole.Service);
       this.ControlsManager.RegisterControl(this.m_txtIpAddressOrHostName, PropertyNames.IpAddressOrHostName);
       this.ControlsManager.RegisterControl(this.m_txtPort, PropertyNames.Port);
       this.ControlsManager.RegisterControl(this.m_dbxReadWriteTimeout, PropertyNames.ReadWriteTimeout);
@@ -130,14 +130,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         using (var client = new TcpClient(this.m_txtIpAddressOrHostName.Text, (int)this.m_txtPort.Value))
         using (ModbusIpMaster.CreateIp(client))
         {
-          LantariaMessageBox.ShowInformation(this, Resources.TestModbusServerConnection_MessageBox_Title,
-              Resources.TestModbusServerConnection_MessageBox_Message_Succeeded);
+          LantariaMessageBox.ShowInformation(this, Properties.Resources.TestModbusServerConnection_MessageBox_Title,
+              Properties.Resources.TestModbusServerConnection_MessageBox_Message_Succeeded);
         }
       }
       catch (Exception)
       {
-        LantariaMessageBox.ShowInformation(this, Resources.TestModbusServerConnection_MessageBox_Title,
-            Resources.TestModbusServerConnection_MessageBox_Message_Failed);
+        LantariaMessageBox.ShowInformation(this, Properties.Resources.TestModbusServerConnection_MessageBox_Title,
+            Properties.Resources.TestModbusServerConnection_MessageBox_Message_Failed);
       }
     }
 
