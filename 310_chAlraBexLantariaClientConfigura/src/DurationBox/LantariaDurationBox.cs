@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
 {
@@ -35,11 +36,27 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
 
         public bool UseDefaultLookAndFeel { get; set; }
 
+        public new RepositoryItemDurationBox Properties => (RepositoryItemDurationBox)base.Properties;
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public IBindingAdapter<Duration> BindingAdapter
+        {
+            get => m_bridge.Adapter;
+            set => m_bridge.Adapter = value;
+        }
+
 
         public LantariaDurationBox()
         {
             m_bridge = new BindingBridge<Duration>();
             m_bridge.ValueChanged += OnValueChanged;
+        }
+
+
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemDurationBox();
         }
 
 
@@ -67,5 +84,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
 
         private readonly BindingBridge<Duration> m_bridge;
         private Duration m_value;
+    }
+
+    public class RepositoryItemDurationBox : RepositoryItemTextEdit
+    {
+        public DurationUnit[] AvailableUnits { get; set; }
     }
 }

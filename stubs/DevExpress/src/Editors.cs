@@ -318,7 +318,7 @@ namespace DevExpress.XtraEditors
 		public bool AutoWidthInLayoutControl { get; set; }
 	}
 
-	public class GroupControl : GroupBox
+	public partial class GroupControl : GroupBox
 	{
 		public void BeginInit()
 		{

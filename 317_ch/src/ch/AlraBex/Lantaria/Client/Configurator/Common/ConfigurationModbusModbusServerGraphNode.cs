@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
             // This ties the IN_SERVICE property of the configuration node to REACH, so that a
             // change to the first is also reported for the second.
-            RegisterDependency(ConfigurationNode.IN_SERVICE, REACH);
+            RegisterDependency(IS_DISABLED, "Parent.IsDisabled");
         }
         #endregion
 

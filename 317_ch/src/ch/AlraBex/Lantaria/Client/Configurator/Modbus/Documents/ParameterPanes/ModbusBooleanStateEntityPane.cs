@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
@@ -48,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         {
             ControlsManager.RegisterControl(_txtName, nameof(IConfigurationNode.Name));
             ControlsManager.RegisterControl(_txtDescription, nameof(IConfigurationNode.Description));
-            ControlsManager.RegisterControl(_edbState, nameof(ModbusBooleanStateEntity.State));
+            ControlsManager.RegisterControl(_edbState, nameof(ModbusBooleanStateEntity.IsDisabled));
             ControlsManager.RegisterControl(_cbxMemorySpace, nameof(ModbusBooleanStateEntity.MemorySpace));
             ControlsManager.RegisterControl(_cbxBitIndex, nameof(ModbusBooleanStateEntity.BitIndex));
             // Only the Commissioning role is passed for the address box, which sets who may edit

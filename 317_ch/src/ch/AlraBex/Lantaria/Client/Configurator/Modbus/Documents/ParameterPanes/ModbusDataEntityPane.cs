@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Controls.Binding;
 using SystemUnitsProvider = ch.AlraBex.Lantaria.SystemUnitsProvider;
 using ch.AlraBex.Lantaria.Winform.Controls;
+using Nevron.UI.WinForm.Controls;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes {
     public partial class ModbusDataEntityPane : ParameterBasePane {
@@ -113,20 +114,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 
         protected override void RegisterControls() {
             Type dataEntityType = typeof(ModbusDataEntity);
-            ControlsManager.RegisterControl(m_txtName, nameof(ModbusDataEntity.DataEntityName), dataEntityType,
+            ControlsManager.RegisterControl(m_txtName, nameof(ModbusDataEntity.Name), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtDescription, nameof(ModbusDataEntity.Description), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
             // Unlike the other fields, the enabled state may also be changed by the Tech role.
-            ControlsManager.RegisterControl(m_edbState, nameof(ModbusDataEntity.IsEnabled), dataEntityType,
+            ControlsManager.RegisterControl(m_edbState, nameof(ModbusDataEntity.IsDisabled), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_cbxRectifier, nameof(ModbusDataEntity.RectifierId), dataEntityType,
+            ControlsManager.RegisterControl(m_cbxRectifier, nameof(ModbusDataEntity.Rectifier), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxMemorySpace, nameof(ModbusDataEntity.MemorySpace), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtAddress, nameof(ModbusDataEntity.Address), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxType, nameof(ModbusDataEntity.ValueType), dataEntityType,
+            ControlsManager.RegisterControl(m_cbxType, nameof(ModbusDataEntity.SourceType), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxSwapping, nameof(ModbusDataEntity.Swapping), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
@@ -134,17 +135,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
                                             dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_cbxUnit, nameof(ModbusDataEntity.Unit), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_chkEnableRangeEncoding, nameof(ModbusDataEntity.IsMeasurementRange),
+            ControlsManager.RegisterControl(m_chkEnableRangeEncoding, nameof(ModbusDataEntity.RangeEnabled),
                                             dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtMeasurementRangeScalingMin,
-                                            nameof(ModbusDataEntity.MeasurementRangeScalingMin), dataEntityType,
+                                            nameof(ModbusDataEntity.RangeFrom), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtMeasurementRangeScalingMax,
-                                            nameof(ModbusDataEntity.MeasurementRangeScalingMax), dataEntityType,
+                                            nameof(ModbusDataEntity.RangeTo), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_pvbMaxFullDisplay, nameof(ModbusDataEntity.MaximumValueLimit),
+            ControlsManager.RegisterControl(m_pvbMaxFullDisplay, nameof(ModbusDataEntity.MaxFullDisplayValue),
                                             dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_pvbMinFullDisplay, nameof(ModbusDataEntity.MinimumValueLimit),
+            ControlsManager.RegisterControl(m_pvbMinFullDisplay, nameof(ModbusDataEntity.MinFullDisplayValue),
                                             dataEntityType, BindingType.ReadWrite, LantariaRole.Admin);
             ControlsManager.RegisterControl(m_txtScaleFactor, nameof(ModbusDataEntity.ScaleFactor), dataEntityType,
                                             BindingType.ReadWrite, LantariaRole.Admin);

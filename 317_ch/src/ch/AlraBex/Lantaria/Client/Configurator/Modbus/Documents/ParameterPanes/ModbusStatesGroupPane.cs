@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 							// Detach the previous parameter's entities from their sub-items before
 							// the nodes are dropped, so those entities no longer hold bindings to
 							// rows that are gone.
-							Binder.Unbind(modbusTcpDeviceCfg, nameof(modbusTcpDeviceCfg.State), (LantariaTreeListNodeStringSubItem)subItem);
+							Binder.Unbind(modbusTcpDeviceCfg, nameof(modbusTcpDeviceCfg.IsDisabled), (LantariaTreeListNodeStringSubItem)subItem);
 						}
 					}
 				}

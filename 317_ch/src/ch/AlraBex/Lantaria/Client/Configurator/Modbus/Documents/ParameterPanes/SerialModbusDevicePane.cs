@@ -33,26 +33,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         {
             InitializeComponent();
 
-            m_cbxPort.Initialize(id => id.ToString());
+            m_cbxPort.Initialize<string>(id => id.ToString());
             // Port names are read once, when the pane is built. Ports attached later are listed
             // only in a pane created after that. With no ports present the list is empty.
             m_cbxPort.SetItems(SerialPort.GetPortNames());
-            m_cbxBaudRate.Initialize(id => id.ToString());
+            m_cbxBaudRate.Initialize<int>(id => id.ToString());
             // Baud rate and data bits can be picked only from the fixed lists on
             // SerialModbusConnection.
             m_cbxBaudRate.SetItems(SerialModbusConnection.PossibleBaudRates);
-            m_cbxDataBits.Initialize(id => id.ToString());
+            m_cbxDataBits.Initialize<int>(id => id.ToString());
             m_cbxDataBits.SetItems(SerialModbusConnection.PossibleDataBits);
             // The Encoding box lists SerialTransmissionMode values.
-            m_cbxEncoding.Initialize(id => id.ToLocalizedString());
+            m_cbxEncoding.Initialize<SerialTransmissionMode>(id => id.ToLocalizedString());
             m_cbxEncoding.SetItems(Enum.GetValues(typeof(SerialTransmissionMode)).Cast<SerialTransmissionMode>());
-            m_cbxHandShake.Initialize(id => id.ToLocalizedString());
+            m_cbxHandShake.Initialize<Handshake>(id => id.ToLocalizedString());
             m_cbxHandShake.SetItems(Enum.GetValues(typeof(Handshake)).Cast<Handshake>());
-            m_cbxParity.Initialize(id => id.ToLocalizedString());
+            m_cbxParity.Initialize<Parity>(id => id.ToLocalizedString());
             m_cbxParity.SetItems(Enum.GetValues(typeof(Parity)).Cast<Parity>());
-            m_cbxStopBits.Initialize(id => id.ToLocalizedString());
+            m_cbxStopBits.Initialize<StopBits>(id => id.ToLocalizedString());
             m_cbxStopBits.SetItems(Enum.GetValues(typeof(StopBits)).Cast<StopBits>());
-            m_cbxMode.Initialize(id => id.ToLocalizedString());
+            m_cbxMode.Initialize<ModbusDeviceMode>(id => id.ToLocalizedString());
             m_cbxMode.SetItems(Enum.GetValues(typeof(ModbusDeviceMode)).Cast<ModbusDeviceMode>());
 
             _processingBlockInfos = new BindingList<ProcessingBlockInfo>();

@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             base.BindParameters();
 
             var serialModbusServer = GetObject<SerialModbusServer>();
-            foreach (var processingBlock in serialModbusServer.ProcessingBlocks)
+            foreach (var processingBlock in serialModbusServer.ProcessingBlocks.ActiveElements)
             {
                 m_processingBlockInfos.Add(new ProcessingBlockInfo(processingBlock));
             }

@@ -16,6 +16,7 @@ using Modbus.Device;
 
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBTcp;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox;
@@ -93,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
       base.BindParameters();
 
       var server = this.GetObject<TcpModbusServer>();
-      foreach (var processingBlock in server.ProcessingBlocks)
+      foreach (var processingBlock in server.ProcessingBlocks.ActiveElements)
       {
         this.m_processingBlockInfos.Add(new ProcessingBlockInfo(processingBlock));
       }
@@ -109,15 +110,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 
     protected override void RegisterControls()
     {
-      this.ControlsManager.RegisterControl(this.m_txtName, PropertyNames.Name);
-      this.ControlsManager.RegisterControl(this.m_txtDescription, PropertyNames.Description);
-      this.ControlsManager.RegisterControl(this.m_txtUnitId, PropertyNames.UnitId);
+      this.ControlsManager.RegisterControl(this.m_txtName, nameof(TcpModbusServer.Name));
+      this.ControlsManager.RegisterControl(this.m_txtDescription, nameof(TcpModbusServer.Description));
+      this.ControlsManager.RegisterControl(this.m_txtUnitId, ConfigurationModbusTcpModbusServerGraphNode.UNIT_ID);
       // Only the state control is registered with the Administrator and Expert roles; the other
       // controls pass no roles.
-      this.ControlsManager.RegisterControl(this.m_edbState, PropertyNames.State, LantariaRole.Admin, LantariaRole.Service);
-      this.ControlsManager.RegisterControl(this.m_txtIpAddressOrHostName, PropertyNames.IpAddressOrHostName);
-      this.ControlsManager.RegisterControl(this.m_txtPort, PropertyNames.Port);
-      this.ControlsManager.RegisterControl(this.m_dbxReadWriteTimeout, PropertyNames.ReadWriteTimeout);
+      this.ControlsManager.RegisterControl(this.m_edbState, ConfigurationModbusTcpModbusServerGraphNode.IS_DISABLED, LantariaRole.Admin, LantariaRole.Service);
+      this.ControlsManager.RegisterControl(this.m_txtIpAddressOrHostName, ConfigurationModbusTcpModbusServerGraphNode.HOST_NAME_OR_ADDRESS);
+      this.ControlsManager.RegisterControl(this.m_txtPort, ConfigurationModbusTcpModbusServerGraphNode.PORT);
+      this.ControlsManager.RegisterControl(this.m_dbxReadWriteTimeout, ConfigurationModbusTcpModbusServerGraphNode.READ_WRITE_TIMEOUT);
     }
 
     private void OnTestConnectionClick(object sender, EventArgs e)
