@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
       this.SetItems((IEnumerable)items);
     }
 
-    public void SetItems<T>(System.Collections.Generic.IEnumerable<T> items)
+    public void SetItems<T>(params T[] items)
     {
       this.SetItems((IEnumerable)items);
     }

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Client.Configurator;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
-using SerialTransmissionMode = ch.AlraBex.Lantaria.Common.Configuration.Modbus.SerialTransmissionMode;
+using SerialTransmissionMode = ch.AlraBex.Lantaria.SerialTransmissionMode;
 
 /// <summary>
 /// Exposes a serial device's line settings; each is stored twice, once on the slave interface and

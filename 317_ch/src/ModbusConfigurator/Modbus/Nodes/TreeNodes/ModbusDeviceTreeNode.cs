@@ -14,6 +14,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
 using ch.AlraBex.Lantaria.Client.Configurator;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes;
+using ImportProcessingBlockTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportProcessingBlockTreeNodeAction;
+using ImportStatesGroupTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportStatesGroupTreeNodeAction;
+using Lantaria.Modbus.Configuration.ImportExport;
+using ModbusProcessingBlockTreeNode = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.ModbusProcessingBlockTreeNode;
+using ModbusProcessingBlockGraphNode = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.ModbusProcessingBlockGraphNode;
+using ModbusStatesGroupGraphNode = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.GraphNodes.ModbusStatesGroupGraphNode;
 
 namespace ModbusConfigurator.Modbus.Nodes.TreeNodes;
 
@@ -105,7 +111,7 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
             CreateNodeFromPasteStatesGroup
         ),
         // add existing ProcessingBlock
-        new ModbusAddExistingProcessingBlockTreeAction(new Guid("da18535b-afe0-45e0-85cf-b8fbf13ef72b"), false, AddProcessingBlockTreeNode,
+        new ImportProcessingBlockTreeNodeAction(new Guid("da18535b-afe0-45e0-85cf-b8fbf13ef72b"), false, AddProcessingBlockTreeNode,
             (processingBlock, dataEntity, factory) =>
             {
                 // A new data entity only gets a tree node here; the configuration is then flagged
@@ -114,9 +120,9 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
                 Helper.HasChanges = true;
             }, (ModbusDevice)Object),
         // remove ProcessingBlock
-        new ModbusRemoveProcessingBlockTreeAction(new Guid("9f9ff701-78dd-45e6-857c-bdb9d18dfc16"), false, (ModbusDevice)Object),
+        new ModbusProcessingBlockExportAction(new Guid("9f9ff701-78dd-45e6-857c-bdb9d18dfc16"), false, (ModbusDevice)Object),
         // add existing StatesGroup
-        new ModbusAddExistingStatesGroupTreeAction(new Guid("3387f7dd-b274-484f-b0b2-d3c02cc6ea81"), false,
+        new ImportStatesGroupTreeNodeAction(new Guid("3387f7dd-b274-484f-b0b2-d3c02cc6ea81"), false,
             AddStatesGroupTreeNode,
             (statesGroup, stateEntity, factory) =>
             {
@@ -129,7 +135,7 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
                 Helper.HasChanges = true;
             }, (ModbusDevice)Object),
         // remove existing StatesGroup
-        new ModbusRemoveStatesGroupTreeAction(new Guid("a31ce537-609a-4a28-8e4c-18533b418c90"), false, (ModbusDevice)Object)
+        new ModbusStatesGroupExportAction(new Guid("a31ce537-609a-4a28-8e4c-18533b418c90"), false, (ModbusDevice)Object)
     ];
 
     #endregion Actions

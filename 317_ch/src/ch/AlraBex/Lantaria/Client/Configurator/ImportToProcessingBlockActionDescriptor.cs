@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator {
             // rebuilt from the current encoding, delimiter and duplicate setting.
             base.InitializeImport(fileEncoding, delimiter, duplicatesExistingNodes);
             //we just create an instance of an import based on the ConfigurationCsvImporter
-            ConfigurationCsvImporter = new ModbusProcessingBlockCsvToProcessingBlockImporter(
+            ConfigurationCsvImporter = new ModbusConfigurationCsvToProcessingBlockImporter(
                                             Filename, 
                                             m_relatedModbusProcessingBlock,
                                             m_addDataEntityDelegate,

@@ -32,11 +32,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
             // The importer is built only after the base initialization and gets only the device's
             // active processing blocks, not its inactive ones.
             ConfigurationCsvImporter =
-                new ModbusProcessingBlockCsvToDeviceImporter(
+                new ModbusConfigurationCsvToDeviceImporter(
                     Filename,
                     _addProcessingBlockDelegate,
                     _addDataEntityDelegate,
                     _device.ProcessingBlocks.ActiveElements,
+                    new Lantaria.Common.Configuration.IdProvider(),
                     delimiter,
                     fileEncoding,
                     duplicatesExistingNodes);

@@ -9,6 +9,9 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Utils;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.GraphNodes;
+using Lantaria.Modbus.Configuration.ImportExport;
+using ImportProcessingBlockTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportProcessingBlockTreeNodeAction;
+using ImportStatesGroupTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportStatesGroupTreeNodeAction;
 using ModbusBooleanStateEntityTreeNode = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.ModbusBooleanStateEntityTreeNode;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
@@ -43,7 +46,7 @@ internal class ModbusStatesGroupTreeNode : HierarchicalTreeNode<ModbusStatesGrou
 		if (node is ModbusBooleanStateEntityTreeNode booleanStateEntityTreeNode)
 		{
 			_booleanStateEntityNodes.Remove(booleanStateEntityTreeNode);
-			((HierarchicalTreeNode)booleanStateEntityTreeNode).Parent = null;
+			booleanStateEntityTreeNode.Parent = null;
 			NotifyChildRemoved((ConfiguratorTreeNode)(object)booleanStateEntityTreeNode);
 		}
 	}
@@ -54,7 +57,7 @@ internal class ModbusStatesGroupTreeNode : HierarchicalTreeNode<ModbusStatesGrou
 		// builds a new graph node for the entity if needed.
 		ModbusBooleanStateEntityTreeNode booleanStateEntityTreeNode = new ModbusBooleanStateEntityTreeNode(ConfiguratorGraphFactory.GetNode<ModbusBooleanStateEntity, ModbusBooleanStateEntityGraphNode>(booleanStateEntity, (ModbusBooleanStateEntity e) => new ModbusBooleanStateEntityGraphNode(e)), factory);
 		_booleanStateEntityNodes.Add(booleanStateEntityTreeNode);
-		((HierarchicalTreeNode)booleanStateEntityTreeNode).Parent = this;
+		booleanStateEntityTreeNode.Parent = this;
 		NotifyChildAdded((ConfiguratorTreeNode)(object)booleanStateEntityTreeNode);
 		return booleanStateEntityTreeNode;
 	}
@@ -73,14 +76,14 @@ internal class ModbusStatesGroupTreeNode : HierarchicalTreeNode<ModbusStatesGrou
 	{
 		return new List<IConfiguratorTreeNodeAction>
 		{
-			(IConfiguratorTreeNodeAction)new NewChildTreeNodeAction(ModbusConfigurationNodeTypeProvider.ModbusBooleanStateEntity, new Guid(TextResource.nodemenu_actions_new + " " + TextResource.nodemenu_modbus_boolean), CreateNodeFromNewBooleanStateEntity, CreateNodeFromPastBooleanStateEntity),
-			(IConfiguratorTreeNodeAction)new ExistingStateEntityTreeNodeAction(new Guid(TextResource.nodemenu_actions_existing_new + " " + TextResource.nodemenu_modbus_boolean), false, base.Object, delegate(LantariaStateEntity stateEntity, IConfiguratorTreeFactory factory)
+			(IConfiguratorTreeNodeAction)new NewChildTreeNodeAction(ModbusConfigurationNodeTypeProvider.ModbusBooleanStateEntity, new Guid(ConfiguratorNodeActions.AddNewModbusBooleanStateEntityGuid), CreateNodeFromNewBooleanStateEntity, CreateNodeFromPastBooleanStateEntity),
+			(IConfiguratorTreeNodeAction)new ImportStatesGroupTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusBooleanStateEntityGuid), false, base.Object, delegate(LantariaStateEntity stateEntity, IConfiguratorTreeFactory factory)
 			{
 				// An existing state entity is only attached as a tree node; it is not added to
 				// ModbusStateEntities and the change flag is not set here.
 				CreateBooleanStateEntityTreeNode((ModbusBooleanStateEntity)(object)stateEntity, factory);
 			}),
-			(IConfiguratorTreeNodeAction)new UsedInStateEntityTreeNodeAction(new Guid(TextResource.nodemenu_actions_existing_used_in + " " + TextResource.nodemenu_modbus_boolean), false, base.Object)
+			(IConfiguratorTreeNodeAction)new ModbusStatesGroupExportAction(new Guid(ConfiguratorNodeActions.PasteModbusBooleanStateEntityGuid), false, base.Object)
 		}.ToArray();
 	}
 
@@ -90,7 +93,7 @@ internal class ModbusStatesGroupTreeNode : HierarchicalTreeNode<ModbusStatesGrou
 		// and the tree untouched.
 		if (!(configurationNode is ModbusBooleanStateEntity modbusBooleanStateEntity))
 		{
-			throw new ArgumentException(TextResource.nodemenu_actions_could_only_paste_value + " ModbusBooleanStateEntity", "configurationNode");
+			throw new ArgumentException(Properties.Resources.NewChildTreeNodeActions_Invalid_state_entity, "configurationNode");
 		}
 		// The entity is added to the group before its tree node is built; unlike the processing
 		// block, this path does not set the change flag.

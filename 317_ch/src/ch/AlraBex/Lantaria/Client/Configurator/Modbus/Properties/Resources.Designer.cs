@@ -341,5 +341,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Properties {
                 return ResourceManager.GetString("TestModbusServerConnection_MessageBox_Title", resourceCulture);
             }
         }
+
+        internal static string NewChildTreeNodeActions_Invalid_data_entity {
+            get {
+                return ResourceManager.GetString("NewChildTreeNodeActions_Invalid_data_entity", resourceCulture);
+            }
+        }
+
+        internal static string NewChildTreeNodeActions_Invalid_state_entity {
+            get {
+                return ResourceManager.GetString("NewChildTreeNodeActions_Invalid_state_entity", resourceCulture);
+            }
+        }
     }
 }

@@ -11,6 +11,8 @@ using ch.AlraBex.Lantaria.Modbus;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes
 {
+    using SerialTransmissionMode = ch.AlraBex.Lantaria.Common.Configuration.Modbus.SerialTransmissionMode;
+
     /// <summary>
     /// Settings pane for a serial Modbus device. The grid of processing blocks is filled on bind
     /// and emptied on unbind.

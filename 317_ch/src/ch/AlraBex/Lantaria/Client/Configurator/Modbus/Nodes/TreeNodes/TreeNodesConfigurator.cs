@@ -10,6 +10,10 @@ using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using Lantaria.Modbus.Configuration.ImportExport;
+using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.GraphNodes;
+using ImportProcessingBlockTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportProcessingBlockTreeNodeAction;
+using ImportStatesGroupTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportStatesGroupTreeNodeAction;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBTcp;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBSerial;
 
@@ -166,9 +170,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
             return new System.Collections.Generic.List<IConfiguratorTreeNodeAction>
             {
                 new NewChildTreeNodeAction(ModbusConfigurationNodeTypeProvider.ModbusDataEntity, new Guid(ConfiguratorNodeActions.AddNewModbusDataEntityGuid), CreateNodeFromNewDataEntity, CreateNodeFromPastDataEntity),
-                new ShowRelatedObjectConfiguratorTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusDataEntityGuid), false,
+                new ImportProcessingBlockTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusDataEntityGuid), false,
                     this.Object,CreateRelatedDataEntityTreeNode),
-                new PasteChildTreeNodeAction(new Guid(ConfiguratorNodeActions.PasteModbusDataEntityGuid), false, this.Object)
+                new ModbusProcessingBlockExportAction(new Guid(ConfiguratorNodeActions.PasteModbusDataEntityGuid), false, this.Object)
             }.ToArray();
         }
         #endregion
@@ -188,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
             // entities are never changed by a failed paste.
             if (!(configurationNode is ModbusDataEntity dd))
             {
-                throw new ArgumentException(Strings.NewChildTreeNodeActions_Invalid_data_entity, $"{nameof(configurationNode)}");
+                throw new ArgumentException(Properties.Resources.NewChildTreeNodeActions_Invalid_data_entity, $"{nameof(configurationNode)}");
             }
             // The entity is added to the configuration first and only then gets its tree node,
             // which keeps the configuration and the tree in the same order.
@@ -199,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
         {
             // The new entity takes its id from the root's id provider, so ids stay unique across
             // the whole configuration.
-            ModbusDataEntity dataEntity = new ModbusDataEntity(this.Object.Root.IdProvider);
+            ModbusDataEntity dataEntity = new ModbusDataEntity();
             this.Object.Entities.Add(dataEntity);
             // The name is set after the entity has been added to Entities, so the generated name
             // can take account of the entries that already exist.
