@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 			// Polling rate is registered by the group's property name with an
 			// always-current-object binding, unlike the other editors, which register their
 			// EditValue.
-			ControlsManager.RegisterControl(m_timeSpanBoxPollingRate, nameof(ModbusStatesGroup.PollingRate), typeof(ModbusStatesGroup), BindingType.AlwaysCurrentObject, LantariaAccessRightsDefinitions.LantariaRole.Invariant);
+			ControlsManager.RegisterControl(m_timeSpanBoxPollingRate, nameof(ModbusStatesGroup.PollingRate), typeof(ModbusStatesGroup), BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any);
 			ControlsManager.RegisterControl(_checkBoxRequestDataInBlock, nameof(_checkBoxRequestDataInBlock.EditValue));
 		}
 
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 							// Detach the previous parameter's entities from their sub-items before
 							// the nodes are dropped, so those entities no longer hold bindings to
 							// rows that are gone.
-							Binder.Unbind(modbusTcpDeviceCfg, nameof(modbusTcpDeviceCfg.State), (LantariaTreeListNodeStringSubItem)subItem);
+							Binder.Unbind(modbusTcpDeviceCfg, nameof(modbusTcpDeviceCfg.IsDisabled), (LantariaTreeListNodeStringSubItem)subItem);
 						}
 					}
 				}

@@ -5,19 +5,24 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeAct
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Standard.Dialogs;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Modbus;
+using Lantaria.Modbus.Configuration.ImportExport;
+using ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.GraphNodes;
+using ImportProcessingBlockTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportProcessingBlockTreeNodeAction;
+using ImportStatesGroupTreeNodeAction = ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNodeActions.ImportStatesGroupTreeNodeAction;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBTcp;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.LIBSerial;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
 {
     /// <summary>
     /// Class which configures the tree node Modbus TcpModbusServer.
     /// </summary>
-    internal class TcpModbusServerTreeNode : HardwareConfigurationTreeNode<TcpModbusServerGraphNode, TcpModbusServer>
+    internal class TcpModbusServerTreeNode : XmlChildHierarchicalTreeNode<ConfigurationModbusTcpModbusServerGraphNode, TcpModbusServer>
     {
         #region Constructors...
         /// <summary>
@@ -25,8 +30,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
         /// </summary>
         /// <param name="graphNode">The reference to the corresponding graph node.</param>
         /// <param name="factory">The reference to the shared factory to create sibling tree nodes.</param>
-        public TcpModbusServerTreeNode(TcpModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
-            base(graphNode, factory)
+        public TcpModbusServerTreeNode(ConfigurationModbusTcpModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
+            base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
         #endregion
@@ -42,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
     /// <summary>
     /// Class which configures the tree node Modbus SerialModbusServer.
     /// </summary>
-    internal class SerialModbusServerTreeNode : HardwareConfigurationTreeNode<SerialModbusServerGraphNode, SerialModbusServer>
+    internal class SerialModbusServerTreeNode : XmlChildHierarchicalTreeNode<ConfigurationModbusSerialModbusServerGraphNode, SerialModbusServer>
     {
         #region Constructors...
         /// <summary>
@@ -50,8 +55,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
         /// </summary>
         /// <param name="graphNode">The reference to the corresponding graph node.</param>
         /// <param name="factory">The reference to the shared factory to create sibling tree nodes.</param>
-        public SerialModbusServerTreeNode(SerialModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
-            base(graphNode, factory)
+        public SerialModbusServerTreeNode(ConfigurationModbusSerialModbusServerGraphNode graphNode, IConfiguratorTreeFactory factory) :
+            base(graphNode, ConfigurationView.Hardware, factory)
         {
         }
         #endregion
@@ -165,9 +170,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
             return new System.Collections.Generic.List<IConfiguratorTreeNodeAction>
             {
                 new NewChildTreeNodeAction(ModbusConfigurationNodeTypeProvider.ModbusDataEntity, new Guid(ConfiguratorNodeActions.AddNewModbusDataEntityGuid), CreateNodeFromNewDataEntity, CreateNodeFromPastDataEntity),
-                new ShowRelatedObjectConfiguratorTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusDataEntityGuid), false,
+                new ImportProcessingBlockTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusDataEntityGuid), false,
                     this.Object,CreateRelatedDataEntityTreeNode),
-                new PasteChildTreeNodeAction(new Guid(ConfiguratorNodeActions.PasteModbusDataEntityGuid), false, this.Object)
+                new ModbusProcessingBlockExportAction(new Guid(ConfiguratorNodeActions.PasteModbusDataEntityGuid), false, this.Object)
             }.ToArray();
         }
         #endregion
@@ -187,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
             // entities are never changed by a failed paste.
             if (!(configurationNode is ModbusDataEntity dd))
             {
-                throw new ArgumentException(Strings.NewChildTreeNodeActions_Invalid_data_entity, $"{nameof(configurationNode)}");
+                throw new ArgumentException(Properties.Resources.NewChildTreeNodeActions_Invalid_data_entity, $"{nameof(configurationNode)}");
             }
             // The entity is added to the configuration first and only then gets its tree node,
             // which keeps the configuration and the tree in the same order.
@@ -198,7 +203,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes
         {
             // The new entity takes its id from the root's id provider, so ids stay unique across
             // the whole configuration.
-            ModbusDataEntity dataEntity = new ModbusDataEntity(this.Object.Root.IdProvider);
+            ModbusDataEntity dataEntity = new ModbusDataEntity();
             this.Object.Entities.Add(dataEntity);
             // The name is set after the entity has been added to Entities, so the generated name
             // can take account of the entries that already exist.
