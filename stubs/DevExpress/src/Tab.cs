@@ -78,7 +78,7 @@ namespace DevExpress.XtraTab
 		}
 	}
 
-	public class XtraTabControl : TabControl, ISupportInitialize
+	public partial class XtraTabControl : TabControl, ISupportInitialize
 	{
 		public XtraTabControl()
 		{

@@ -21,7 +21,7 @@ public class CmDominantBasketPane : ParameterBasePane
     /// Holds one row per possible value of the bound parameter. It is empty while no parameter is
     /// bound.
     /// </summary>
-    private readonly BindingList<DominantBasketSpectrumInfo> m_spectraInfo = new();
+    private readonly BindingList<SpectrumDataEntityItem> m_spectraInfo = new();
 
     public CmDominantBasketPane()
     {
@@ -60,7 +60,7 @@ public class CmDominantBasketPane : ParameterBasePane
         // Rows are added in the parameter's order. The view re-sorts them by Id ascending.
         foreach (CmSpectrumDataEntityEntry spectrumDataEntityEntry in parameter.PossibleValues)
         {
-            m_spectraInfo.Add(new DominantBasketSpectrumInfo(spectrumDataEntityEntry));
+            m_spectraInfo.Add(new SpectrumDataEntityItem(spectrumDataEntityEntry));
         }
 
         m_alarmControl.BindAlarms(parameter);
@@ -347,7 +347,7 @@ public class CmDominantBasketPane : ParameterBasePane
             // m_gridValuesCol_Spectrum
             // 
             this.m_gridValuesCol_Spectrum.Caption = "Spectrum";
-            this.m_gridValuesCol_Spectrum.FieldName = "SpectrumText";
+            this.m_gridValuesCol_Spectrum.FieldName = "Name";
             this.m_gridValuesCol_Spectrum.Name = "m_gridValuesCol_Spectrum";
             this.m_gridValuesCol_Spectrum.OptionsColumn.AllowEdit = false;
             this.m_gridValuesCol_Spectrum.OptionsColumn.ReadOnly = true;

@@ -392,7 +392,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // 
             this.m_gridInputsCol_Id.Caption = "#";
             this.m_gridInputsCol_Id.ColumnEdit = this.m_spinEditInputId;
-            this.m_gridInputsCol_Id.FieldName = "#";
+            this.m_gridInputsCol_Id.FieldName = "Id";
             this.m_gridInputsCol_Id.Name = "m_gridInputsCol_Id";
             this.m_gridInputsCol_Id.Visible = true;
             this.m_gridInputsCol_Id.VisibleIndex = 0;
@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // 
             this.m_gridInputsCol_Name.Caption = "Name";
             this.m_gridInputsCol_Name.ColumnEdit = this.m_txtBtnInputDataEntity;
-            this.m_gridInputsCol_Name.FieldName = "Name";
+            this.m_gridInputsCol_Name.FieldName = "DataEntity";
             this.m_gridInputsCol_Name.Name = "m_gridInputsCol_Name";
             this.m_gridInputsCol_Name.Visible = true;
             this.m_gridInputsCol_Name.VisibleIndex = 2;
@@ -444,7 +444,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // m_gridInputsCol_State
             // 
             this.m_gridInputsCol_State.Caption = "Available";
-            this.m_gridInputsCol_State.FieldName = "Available";
+            this.m_gridInputsCol_State.FieldName = "State";
             this.m_gridInputsCol_State.Name = "m_gridInputsCol_State";
             this.m_gridInputsCol_State.OptionsColumn.AllowEdit = false;
             this.m_gridInputsCol_State.OptionsColumn.ReadOnly = true;
@@ -520,7 +520,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // m_gridContraintsCol_Id
             // 
             this.m_gridContraintsCol_Id.Caption = "#";
-            this.m_gridContraintsCol_Id.FieldName = "#";
+            this.m_gridContraintsCol_Id.FieldName = "Id";
             this.m_gridContraintsCol_Id.Name = "m_gridContraintsCol_Id";
             this.m_gridContraintsCol_Id.OptionsColumn.AllowEdit = false;
             this.m_gridContraintsCol_Id.OptionsColumn.ReadOnly = true;
@@ -542,7 +542,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // m_gridContraintsCol_SampingMode
             // 
             this.m_gridContraintsCol_SampingMode.Caption = "Sampling Mode";
-            this.m_gridContraintsCol_SampingMode.FieldName = "SampingMode";
+            this.m_gridContraintsCol_SampingMode.FieldName = "SamplingMode";
             this.m_gridContraintsCol_SampingMode.Name = "m_gridContraintsCol_SampingMode";
             this.m_gridContraintsCol_SampingMode.OptionsColumn.AllowEdit = false;
             this.m_gridContraintsCol_SampingMode.OptionsColumn.ReadOnly = true;
@@ -564,7 +564,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // m_gridContraintsCol_SpeedRef
             // 
             this.m_gridContraintsCol_SpeedRef.Caption = "SpeedRef";
-            this.m_gridContraintsCol_SpeedRef.FieldName = "SpeedRef";
+            this.m_gridContraintsCol_SpeedRef.FieldName = "SpeedReference";
             this.m_gridContraintsCol_SpeedRef.Name = "m_gridContraintsCol_SpeedRef";
             this.m_gridContraintsCol_SpeedRef.OptionsColumn.AllowEdit = false;
             this.m_gridContraintsCol_SpeedRef.OptionsColumn.ReadOnly = true;
@@ -575,7 +575,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // m_gridContraintsCol_PhysicalQty
             // 
             this.m_gridContraintsCol_PhysicalQty.Caption = "PhysicalQty";
-            this.m_gridContraintsCol_PhysicalQty.FieldName = "PhysicalQty";
+            this.m_gridContraintsCol_PhysicalQty.FieldName = "PhysicalQuantity";
             this.m_gridContraintsCol_PhysicalQty.Name = "m_gridContraintsCol_PhysicalQty";
             this.m_gridContraintsCol_PhysicalQty.OptionsColumn.AllowEdit = false;
             this.m_gridContraintsCol_PhysicalQty.OptionsColumn.ReadOnly = true;
@@ -586,7 +586,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // m_gridContraintsCol_Rectifier
             // 
             this.m_gridContraintsCol_Rectifier.Caption = "Rectifier";
-            this.m_gridContraintsCol_Rectifier.FieldName = "Recitifier";
+            this.m_gridContraintsCol_Rectifier.FieldName = "Rectifier";
             this.m_gridContraintsCol_Rectifier.Name = "m_gridContraintsCol_Rectifier";
             this.m_gridContraintsCol_Rectifier.OptionsColumn.AllowEdit = false;
             this.m_gridContraintsCol_Rectifier.OptionsColumn.ReadOnly = true;

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
 
         private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod());
         private readonly SelectionTreeListDialog m_inputSpectraMainDialog;
-        private readonly BindingList<SpectrumInfo> m_spectraInfo = new BindingList<SpectrumInfo>();
+        private readonly BindingList<SpectrumDataEntityItem> m_spectraInfo = new BindingList<SpectrumDataEntityItem>();
 
         #endregion
 
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // Rows are listed by UserId so the grid starts in the user's numbering order.
             foreach (var si in cpb.InputSpectra.OrderBy(x => x.UserId))
             {
-                m_spectraInfo.Add(new SpectrumInfo(si));
+                m_spectraInfo.Add(new SpectrumDataEntityItem(si));
             }
             PopulateSelectionTreeListDialog(cpb, m_inputSpectraMainDialog, null);
         }
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
                             // and the next gets Count + 1.
                             x.UserId = cpb.InputSpectra.Count + 1;
                             cpb.InputSpectra.Add(x);
-                            m_spectraInfo.Add(new SpectrumInfo(x));
+                            m_spectraInfo.Add(new SpectrumDataEntityItem(x));
                             // The dialog is repopulated after each add so the spectrum just added
                             // is no longer offered.
                             PopulateSelectionTreeListDialog(cpb, m_inputSpectraMainDialog, null);
