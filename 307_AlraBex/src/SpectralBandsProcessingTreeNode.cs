@@ -172,7 +172,7 @@ internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<CmSpectral
 	/// </summary>
 	private BandAggregationExtractionTreeNode CreateBandAggregationExtractionTreeNode(CmBandAggregationExtraction entity, IConfiguratorTreeFactory factory)
 	{
-		BandAggregationExtractionTreeNode treeNode = new BandAggregationExtractionTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmBandAggregationExtraction e) => new BandAggregationExtractionGraphNode(e)), factory);
+		BandAggregationExtractionTreeNode treeNode = new BandAggregationExtractionTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmBandAggregationExtraction e) => new CmBandAggregationExtractionGraphNode(e)), factory);
 		m_bandAggregationExtractionTreeNodes.Add(treeNode);
 		treeNode.Parent = this;
 		NotifyChildAdded(treeNode);
@@ -207,7 +207,7 @@ internal class SpectralBandsProcessingTreeNode : HierarchicalTreeNode<CmSpectral
 
 	private CompositeBandSpectrumDataEntityTreeNode CreateCompositeBandSpectrumDataEntityTreeNode(CmCompositeBandSpectrumDataEntity entity, IConfiguratorTreeFactory factory)
 	{
-		CompositeBandSpectrumDataEntityTreeNode treeNode = new CompositeBandSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeBandSpectrumDataEntity e) => new CompositeBandSpectrumGraphNode(e)), factory);
+		CompositeBandSpectrumDataEntityTreeNode treeNode = new CompositeBandSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeBandSpectrumDataEntity e) => new CmCompositeBandSpectrumDataEntityGraphNode(e)), factory);
 		m_compositeBandSpectrumDataEntityTreeNodes.Add(treeNode);
 		treeNode.Parent = this;
 		NotifyChildAdded(treeNode);

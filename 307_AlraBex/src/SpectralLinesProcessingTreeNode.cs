@@ -112,7 +112,7 @@ internal class SpectralLinesProcessingTreeNode : HierarchicalTreeNode<CmSpectral
 	{
 		// The graph factory may reuse a graph node it already has for this entity; the tree node
 		// is then registered as a child and the added notification is raised.
-		CompositeLineSpectrumDataEntityTreeNode treeNode = new CompositeLineSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeLineSpectrumDataEntity e) => new CompositeLineSpectrumGraphNode(e)), factory);
+		CompositeLineSpectrumDataEntityTreeNode treeNode = new CompositeLineSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (CmCompositeLineSpectrumDataEntity e) => new CmCompositeLineSpectrumDataEntityGraphNode(e)), factory);
 		m_compositeLineSpectrumDataEntityTreeNodes.Add(treeNode);
 		treeNode.Parent = this;
 		NotifyChildAdded(treeNode);

@@ -40,9 +40,9 @@ public class Loader : AbstractLoader
     /// </summary>
     public override void RegisterGraphNodeBuilders()
     {
-        ConfiguratorGraphFactory.RegisterBuilder<CmSpectralBandsProcessing>((a) => new CmSpectralBandProcessingsGroupGraphNode(a));
-        ConfiguratorGraphFactory.RegisterBuilder<CmSpectralLinesProcessing>((a) => new CmSpectralLinesProcessingsGroupGraphNode(a));
-        ConfiguratorGraphFactory.RegisterBuilder<CmPeakHoldProcessing>((a) => new CmPeakHoldProcessingsGroupGraphNode(a));
+        ConfiguratorGraphFactory.RegisterBuilder<CmSpectralBandsProcessing>((a) => new CmSpectralBandsProcessingGraphNode(a));
+        ConfiguratorGraphFactory.RegisterBuilder<CmSpectralLinesProcessing>((a) => new CmSpectralLinesProcessingGraphNode(a));
+        ConfiguratorGraphFactory.RegisterBuilder<CmPeakHoldProcessing>((a) => new CmPeakHoldProcessingGraphNode(a));
     }
 
     public override void Load()
@@ -67,12 +67,12 @@ public class Loader : AbstractLoader
             // The helper gets the processing as its parent before the processing is added to the
             // block, so the new spectrum node is built against that processing.
             cmSpectralBandsProcessing.CompositeBandSpectrumDataEntities.Add(
-                CmDescriptorsHelper.CreateNewSpectrumConfigurationNode(cmSpectralBandsProcessing, CmConfigurationNodeTypeProvider.CompositeBandSpectrum.Name)
+                LogicalView.CompositeBandSpectrumDataEntityTreeNode.CreateNewConfigurationNode(cmSpectralBandsProcessing, CmConfigurationNodeTypeProvider.CompositeBandSpectrum.Name)
             );
             // A band processing starts with both a composite band spectrum and a band aggregation
             // extraction.
             cmSpectralBandsProcessing.BandAggregationExtractions.Add(
-               CmDescriptorsHelper.CreateNewExtractionConfigurationNode(cmSpectralBandsProcessing, CmConfigurationNodeTypeProvider.BandAggregationExtraction.Name)
+               LogicalView.BandAggregationExtractionTreeNode.CreateNewConfigurationNode(cmSpectralBandsProcessing.BandAggregationExtractions, CmConfigurationNodeTypeProvider.BandAggregationExtraction.Name)
             );
 
             // Each processing is added before the next is named; the OfType filter keeps the
@@ -86,7 +86,7 @@ public class Loader : AbstractLoader
             };
 
             cmSpectralLinesProcessing.CompositeLineSpectrumDataEntities.Add(
-                CmSpectralLinesProcessingDescriptorsHelper.CreateNewConfigurationNode(cmSpectralLinesProcessing, CmConfigurationNodeTypeProvider.CompositeLineSpectrum.Name)
+                LogicalView.CompositeLineSpectrumDataEntityTreeNode.CreateNewConfigurationNode(cmSpectralLinesProcessing, CmConfigurationNodeTypeProvider.CompositeLineSpectrum.Name)
             );
 
             cmProcessingBlock.Processings.Add(cmSpectralLinesProcessing);
@@ -98,7 +98,7 @@ public class Loader : AbstractLoader
             };
 
             cmPeakHoldProcessing.PeakHoldSpectrumDataEntities.Add(
-                CmPeakHoldProcessingDescriptorsHelper.CreateNewConfigurationNode(cmPeakHoldProcessing, CmConfigurationNodeTypeProvider.PeakHoldSpectrum.Name)
+                LogicalView.PeakHoldSpectrumDataEntityTreeNode.CreateNewConfigurationNode(cmPeakHoldProcessing, CmConfigurationNodeTypeProvider.PeakHoldSpectrum.Name)
             );
 
             cmProcessingBlock.Processings.Add(cmPeakHoldProcessing);

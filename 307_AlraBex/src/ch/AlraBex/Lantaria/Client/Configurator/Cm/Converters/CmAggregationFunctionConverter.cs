@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
 
             if (pd == null)
             {
-                throw new NotSupportedException(Resources.PropertyDescriptorNotFound);
+                throw new NotSupportedException(Properties.Resources.PropertyDescriptorNotFound);
             }
 
             IEnumerable<MultiEditConfigurationNodeWrapper> wrappers = null;
@@ -76,11 +76,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
                     }
 
                     // Reached when the instance is neither a wrapper nor an array of wrappers.
-                    throw new NotSupportedException(Resources.TypeConverter_NotSupported_space);
+                    throw new NotSupportedException(Properties.Resources.TypeConverter_NotSupported_space);
                 }
             }
 
-            throw new NotSupportedException(Resources.CmBand_Converter_T);
+            throw new NotSupportedException(Properties.Resources.CmBand_Converter_T);
         }
 
         /// <inheritdoc/>
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
                 }
                 catch (ArgumentException)
                 {
-                    throw new NotSupportedException(Resources.CommandConverter_T);
+                    throw new NotSupportedException(Properties.Resources.CommandConverter_T);
                 }
             }
 

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
             var pd = context.PropertyDescriptor;
             if (pd == null)
             {
-                throw new NotSupportedException(Resources.TypeConverters_NotSupported_T);
+                throw new NotSupportedException(Properties.Resources.TypeConverters_NotSupported_T);
             }
 
             // If more than one instance selected, wrappers is an array, otherwise it is the wrapper
@@ -93,10 +93,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
                     return null;
                 }
 
-                throw new NotSupportedException(Resources.TypeConverter_NotSupported_space);
+                throw new NotSupportedException(Properties.Resources.TypeConverter_NotSupported_space);
             }
 
-            throw new NotSupportedException(Resources.CmBand_Converter_T);
+            throw new NotSupportedException(Properties.Resources.CmBand_Converter_T);
         }
 
         /// <inheritdoc/>
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
                 }
                 catch
                 {
-                    throw new ArgumentException(Resources.CoditionConverter_unkonwn + (string)value + Resources.CoditionConverterNotFound);
+                    throw new ArgumentException(Properties.Resources.CoditionConverter_unkonwn + (string)value + Properties.Resources.CoditionConverterNotFound);
                 }
             }
 

@@ -131,8 +131,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
                                                               IConfiguratorTreeFactory factory)
         {
             m_aggregatedScalarDataEntityTreeNode =
-                new CmAggregatedScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedScalarDataEntity, AggregatedScalarDataEntityNode>(entity,
-                                                                                                                                                    e => new AggregatedScalarDataEntityNode(e)),
+                new CmAggregatedScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedScalarDataEntity, CmAggregatedScalarDataEntityGraphNode>(entity,
+                                                                                                                                                    e => new CmAggregatedScalarDataEntityGraphNode(e)),
                                                        factory)
                 {Parent = this}; // add to tree
             NotifyChildAdded(m_aggregatedScalarDataEntityTreeNode);
@@ -142,8 +142,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
                                                                      IConfiguratorTreeFactory factory)
         {
             m_aggregatedFrequencyLineDataEntityTreeNode =
-                new CmAggregatedFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedFrequencyLineDataEntity, AggregatedFrequencyLineDataEntityNode>(entity,
-                                                                                                                                                                         e => new AggregatedFrequencyLineDataEntityNode(e)),
+                new CmAggregatedFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode<CmAggregatedFrequencyLineDataEntity, CmAggregatedFrequencyLineDataEntityGraphNode>(entity,
+                                                                                                                                                                         e => new CmAggregatedFrequencyLineDataEntityGraphNode(e)),
                                                               factory)
                 {Parent = this}; // add to tree
             NotifyChildAdded(m_aggregatedFrequencyLineDataEntityTreeNode);

@@ -404,5 +404,65 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Properties
                 return ResourceManager.GetString("Word_None", resourceCulture);
             }
         }
+        
+        internal static string CmBand_Converter_T {
+            get {
+                return ResourceManager.GetString("CmBand_Converter_T", resourceCulture);
+            }
+        }
+        
+        internal static string CoditionConverterNotFound {
+            get {
+                return ResourceManager.GetString("CoditionConverterNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string CoditionConverter_unkonwn {
+            get {
+                return ResourceManager.GetString("CoditionConverter_unkonwn", resourceCulture);
+            }
+        }
+        
+        internal static string CommandConverter_T {
+            get {
+                return ResourceManager.GetString("CommandConverter_T", resourceCulture);
+            }
+        }
+        
+        internal static string Pane_CmDominantBasket_StateBox {
+            get {
+                return ResourceManager.GetString("Pane_CmDominantBasket_StateBox", resourceCulture);
+            }
+        }
+        
+        internal static string Pane_Common_DescriptionBox {
+            get {
+                return ResourceManager.GetString("Pane_Common_DescriptionBox", resourceCulture);
+            }
+        }
+        
+        internal static string Pane_Common_NameBox {
+            get {
+                return ResourceManager.GetString("Pane_Common_NameBox", resourceCulture);
+            }
+        }
+        
+        internal static string PropertyDescriptorNotFound {
+            get {
+                return ResourceManager.GetString("PropertyDescriptorNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string TypeConverter_NotSupported_space {
+            get {
+                return ResourceManager.GetString("TypeConverter_NotSupported_space", resourceCulture);
+            }
+        }
+        
+        internal static string TypeConverters_NotSupported_T {
+            get {
+                return ResourceManager.GetString("TypeConverters_NotSupported_T", resourceCulture);
+            }
+        }
     }
 }

@@ -43,11 +43,11 @@ public class CmDominantBasketPane : ParameterBasePane
 
     protected override void RegisterControls()
     {
-        ControlsManager.RegisterControl(m_txtName, Resources.Pane_Common_NameBox);
-        ControlsManager.RegisterControl(m_txtDescription, Resources.Pane_Common_DescriptionBox);
+        ControlsManager.RegisterControl(m_txtName, Properties.Resources.Pane_Common_NameBox);
+        ControlsManager.RegisterControl(m_txtDescription, Properties.Resources.Pane_Common_DescriptionBox);
         // Unlike the name and description boxes, the state box is registered with the User and
         // Administrator roles.
-        ControlsManager.RegisterControl(m_edbState, Resources.Pane_CmDominantBasket_StateBox,
+        ControlsManager.RegisterControl(m_edbState, Properties.Resources.Pane_CmDominantBasket_StateBox,
             LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
     }
 

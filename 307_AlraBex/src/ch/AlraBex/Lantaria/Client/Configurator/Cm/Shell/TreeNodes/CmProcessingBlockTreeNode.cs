@@ -138,10 +138,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
             // A new spectral-bands processing starts with one band aggregation extraction and one
             // composite band spectrum, so the child node has content to show.
             newSpectralBandsProcessing.BandAggregationExtractions.Add(
-                CmBandAggregationExtractionTreeNode.CreateNewConfigurationNode(newSpectralBandsProcessing.BandAggregationExtractions,
+                BandAggregationExtractionTreeNode.CreateNewConfigurationNode(newSpectralBandsProcessing.BandAggregationExtractions,
                     CmConfigurationNodeTypeProvider.BandAggregationExtraction.Name));
             newSpectralBandsProcessing.CompositeBandSpectrumDataEntities.Add(
-                CmCompositeBandSpectrumTreeNode.CreateNewConfigurationNode(newSpectralBandsProcessing,
+                CompositeBandSpectrumDataEntityTreeNode.CreateNewConfigurationNode(newSpectralBandsProcessing,
                     CmConfigurationNodeTypeProvider.CompositeBandSpectrum.Name));
 
             // The processing is added before it is named, since GetCreatedObjectName receives this
@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
             var newPeakHoldProcessing = new CmPeakHoldProcessing();
             // A new peak-hold processing starts with one peak-hold spectrum entity.
             newPeakHoldProcessing.PeakHoldSpectrumDataEntities.Add(
-                CmPeakHoldSpectrumTreeNode.CreateNewConfigurationNode(newPeakHoldProcessing,
+                PeakHoldSpectrumDataEntityTreeNode.CreateNewConfigurationNode(newPeakHoldProcessing,
                     CmConfigurationNodeTypeProvider.PeakHoldSpectrum.Name));
 
             Object.Processings.Add(newPeakHoldProcessing);
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
             var newSpectralLinesProcessing = new CmSpectralLinesProcessing();
             // A new spectral-lines processing starts with one composite line spectrum entity.
             newSpectralLinesProcessing.CompositeLineSpectrumDataEntities.Add(
-                CmCompositeLineSpectrumTreeNode.CreateNewConfigurationNode(newSpectralLinesProcessing,
+                CompositeLineSpectrumDataEntityTreeNode.CreateNewConfigurationNode(newSpectralLinesProcessing,
                     CmConfigurationNodeTypeProvider.CompositeLineSpectrum.Name));
 
             Object.Processings.Add(newSpectralLinesProcessing);
