@@ -47,16 +47,16 @@ internal class CmAggregatedFrequencyLineDataEntityGraphNode : FrequencyLineDataE
         // A display unit change refreshes the maximum so it is shown in the new unit. The
         // dependent is named by the bindable property's class name, so renaming the class changes
         // this key.
-        RegisterDependency(nameof(DisplayUnit), nameof(MaxFullDisplayValueBindableProperty));
+        RegisterDependency("DisplayUnit", nameof(MaxFullDisplayValueBindableProperty));
         // The maximum is refreshed when editability changes, so its read-only state follows the
         // node.
-        RegisterDependency(nameof(IsEditable), nameof(MaxFullDisplayValueBindableProperty));
+        RegisterDependency("IsEditable", nameof(MaxFullDisplayValueBindableProperty));
         // A display unit change refreshes the minimum in the same way as the maximum. The key is
         // the class name here too.
-        RegisterDependency(nameof(DisplayUnit), nameof(MinFullDisplayValueBindableProperty));
+        RegisterDependency("DisplayUnit", nameof(MinFullDisplayValueBindableProperty));
         // The minimum is refreshed when editability changes, so its read-only state follows the
         // node.
-        RegisterDependency(nameof(IsEditable), nameof(MinFullDisplayValueBindableProperty));
+        RegisterDependency("IsEditable", nameof(MinFullDisplayValueBindableProperty));
     }
 
     #endregion Methods

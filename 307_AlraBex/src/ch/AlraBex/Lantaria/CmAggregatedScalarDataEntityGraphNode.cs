@@ -45,15 +45,15 @@ internal class CmAggregatedScalarDataEntityGraphNode : CmScalarDataEntityGraphNo
 
         // A display unit change refreshes the maximum. The key is the bindable property's class
         // name, so renaming the class changes it.
-        RegisterDependency(nameof(DisplayUnit), nameof(MaxFullDisplayValueBindableProperty));
+        RegisterDependency("DisplayUnit", nameof(MaxFullDisplayValueBindableProperty));
         // The maximum is refreshed when editability changes, so its read-only state follows the
         // node.
-        RegisterDependency(nameof(IsEditable), nameof(MaxFullDisplayValueBindableProperty));
+        RegisterDependency("IsEditable", nameof(MaxFullDisplayValueBindableProperty));
         // A display unit change refreshes the minimum. The key is the class name here too.
-        RegisterDependency(nameof(DisplayUnit), nameof(MinFullDisplayValueBindableProperty));
+        RegisterDependency("DisplayUnit", nameof(MinFullDisplayValueBindableProperty));
         // The minimum is refreshed when editability changes, so its read-only state follows the
         // node.
-        RegisterDependency(nameof(IsEditable), nameof(MinFullDisplayValueBindableProperty));
+        RegisterDependency("IsEditable", nameof(MinFullDisplayValueBindableProperty));
     }
 
     #endregion Methods

@@ -81,7 +81,7 @@ internal class CmBandAggregationExtractionGraphNode : ConfigurationNodeGraphNode
 
         // Changing the function refreshes the aggregation types, because the types on offer are
         // re-read from the extraction.
-        RegisterDependency(nameof(CmBandAggregationExtraction.Function), nameof(CmBandAggregationExtraction.AggregationTypes));
+        RegisterDependency(nameof(CmBandAggregationExtraction.Function), "AggregationTypes");
     }
 
     /// <summary>

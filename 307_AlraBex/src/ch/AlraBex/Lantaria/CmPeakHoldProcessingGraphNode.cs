@@ -57,7 +57,7 @@ internal class CmPeakHoldProcessingGraphNode : ConfigurationNodeGraphNode<CmPeak
 
         // When the set of available input spectra changes, the selected input is refreshed so the
         // editor shows the choices that are currently valid.
-        RegisterDependency(nameof(CmPeakHoldProcessing.AvailableInputSpectrumDataEntities), nameof(CmPeakHoldProcessing.PeakHoldInputSpectrum));
+        RegisterDependency("AvailableInputSpectrumDataEntities", nameof(CmPeakHoldProcessing.PeakHoldInputSpectrum));
     }
 
     #endregion Methods

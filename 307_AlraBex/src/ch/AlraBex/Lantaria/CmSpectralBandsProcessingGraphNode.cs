@@ -50,7 +50,7 @@ internal class CmSpectralBandsProcessingGraphNode : ConfigurationNodeGraphNode<C
 
         // Editing the band list refreshes the enabled extractions, because that set is derived
         // from the bands.
-        RegisterDependency(nameof(CmSpectralBandsProcessing.BandsArrayList), nameof(CmSpectralBandsProcessing.EnabledExtractions));
+        RegisterDependency(nameof(CmSpectralBandsProcessing.FrequencyBands), nameof(CmSpectralBandsProcessing.BandAggregationExtractions));
     }
 
     #endregion Methods

@@ -50,7 +50,7 @@ internal class CmSpectralLinesProcessingGraphNode : ConfigurationNodeGraphNode<C
 
         // Editing the line list refreshes the enabled extractions, because that set is derived
         // from the lines.
-        RegisterDependency(nameof(CmSpectralLinesProcessing.LinesArrayList), nameof(CmSpectralLinesProcessing.EnabledExtractions));
+        RegisterDependency("LinesArrayList", "EnabledExtractions");
     }
 
     #endregion Methods

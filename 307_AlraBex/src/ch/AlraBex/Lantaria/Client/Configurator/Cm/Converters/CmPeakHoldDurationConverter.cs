@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
 
             // Set TypeConverter for DurationUnit property
             var retValue = Common.Utils.ObjectPropertiesHelper.AddAttribute(properties,
-                nameof(Duration.DurationUnit), new TypeConverterAttribute(typeof(DurationUnitConverter)));
+                nameof(DurationUnit), new TypeConverterAttribute(typeof(DurationUnitConverter)));
             // If AddAttribute returns null, the unchanged properties are used and DurationUnit
             // keeps its default converter.
             return retValue ?? properties;
@@ -39,13 +39,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
         {
             // Both entries must be present with exactly float and DurationUnit types. Otherwise
             // the base is called, which returns null.
-            if (propertyValues.Contains(nameof(Duration.DurationUnit))
+            if (propertyValues.Contains(nameof(DurationUnit))
                 && propertyValues.Contains(nameof(Duration.Value))
-                && propertyValues[nameof(Duration.DurationUnit)] is DurationUnit
+                && propertyValues[nameof(DurationUnit)] is DurationUnit
                 && propertyValues[nameof(Duration.Value)] is float)
             {
                 return new Duration((float)propertyValues[nameof(Duration.Value)],
-                    (DurationUnit)propertyValues[nameof(Duration.DurationUnit)]);
+                    (DurationUnit)propertyValues[nameof(DurationUnit)]);
             }
             return base.CreateInstance(context, propertyValues);
         }

@@ -42,8 +42,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
 
             if (typeof(CmDataEntity).IsAssignableFrom(descriptor.ComponentType))
             {
-                if (descriptor.Name.Equals(nameof(CmDataEntity.CustomMaxFullDisplayValue)) ||
-                    descriptor.Name.Equals(nameof(CmDataEntity.CustomMinFullDisplayValue)))
+                if (descriptor.Name.Equals(nameof(CmSpectrumDataEntity.CustomMaxFullDisplayValue)) ||
+                    descriptor.Name.Equals(nameof(CmSpectrumDataEntity.CustomMinFullDisplayValue)))
                 {
                     // For a single selection the node is cast directly, so it must be a
                     // CmDataEntity.

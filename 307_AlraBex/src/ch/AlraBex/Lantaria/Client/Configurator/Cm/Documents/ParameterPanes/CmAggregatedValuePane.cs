@@ -48,14 +48,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
         #region Protected Methods
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, DataEntityConstants.Name);
-            ControlsManager.RegisterControl(m_txtDescription, DataEntityConstants.Description);
+            ControlsManager.RegisterControl(m_txtName, "Name");
+            ControlsManager.RegisterControl(m_txtDescription, "Description");
 
 
             // The role array lists Admin plus the enum default; only these roles may edit the
             // state, so ordinary users see it read-only.
             ControlsManager.RegisterControl(m_edbState,
-                DataEntityConstants.State,
+                "IsDisabled",
                 new[]
                 {
                     LantariaAccessRightsDefinitions.LantariaRole.Admin,
@@ -64,21 +64,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
 
             ControlsManager.RegisterBindingConsumer(
                 new BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged),
-                (DataEntityConstants.PhysicalQuantity));
+                ("PhysicalQuantity"));
 
             ControlsManager.RegisterControl(
                 m_ckbUseCustomFullDisplayRange,
-                DataEntityConstants.UseCustomFullDisplayRange);
+                "UseCustomFullDisplayValues");
 
             // Registered after the checkbox so the min and max boxes follow its bound value,
             // including the initial value on binding.
             ControlsManager.RegisterBindingConsumer(
                 new BindingListener<bool>(OnUseCustomFullDisplayRangeCheckedChanged),
-                DataEntityConstants.UseCustomFullDisplayRange);
+                "UseCustomFullDisplayValues");
 
-            ControlsManager.RegisterControl(m_pvbMinimumValue, DataEntityConstants.MinimumValue);
+            ControlsManager.RegisterControl(m_pvbMinimumValue, "MinFullDisplayValue");
 
-            ControlsManager.RegisterControl(m_pvbMaximumValue, DataEntityConstants.MaximumValue);
+            ControlsManager.RegisterControl(m_pvbMaximumValue, "MaxFullDisplayValue");
         }
 
         /// <summary>

@@ -36,8 +36,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_txtName, nameof(CmBandAggregationExtraction.Name));
             // Only the Expert and Admin roles are passed for the state box; the name, aggregation
             // and band controls are registered with no role list.
-            ControlsManager.RegisterControl(m_edbState, nameof(CmBandAggregationExtraction.State), LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxAggregation, nameof(CmBandAggregationExtraction.SpectrumFunction));
+            ControlsManager.RegisterControl(m_edbState, nameof(CmBandAggregationExtraction.IsDisabled), LantariaAccessRightsDefinitions.LantariaRole.Service, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxAggregation, nameof(CmBandAggregationExtraction.Function));
             ControlsManager.RegisterControl(m_cbxBand, nameof(CmBandAggregationExtraction.Band));
         }
 

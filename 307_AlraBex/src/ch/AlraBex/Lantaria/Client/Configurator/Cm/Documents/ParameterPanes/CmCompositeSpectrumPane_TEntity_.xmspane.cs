@@ -37,12 +37,12 @@ public partial class CmCompositeSpectrumPane<TEntity> : ParameterBasePane
 		ControlsManager.RegisterControl(m_txtDescription, "Description");
 		// Extra role arguments restrict who may edit the state; the other controls register
 		// without them.
-		ControlsManager.RegisterControl(m_edbState, "State", LantariaRole.Developer, default(LantariaRole));
+		ControlsManager.RegisterControl(m_edbState, "State", LantariaRole.Master, default(LantariaRole));
 		// Listeners are registered alongside the controls so unit and enable state follow the
 		// bound entity.
 		ControlsManager.RegisterBindingConsumer(new BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged), nameof(CmSpectrumDataEntity.PhysicalQuantity));
 		ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, "UseCustomFullDisplayRange");
-		ControlsManager.RegisterBindingConsumer(new BindingListener<bool>(OnUseCustomFullDisplayRangeCheckedChanged), nameof(CmSpectrumDataEntity.UseCustomFullDisplayRange));
+		ControlsManager.RegisterBindingConsumer(new BindingListener<bool>(OnUseCustomFullDisplayRangeCheckedChanged), nameof(CmSpectrumDataEntity.UseCustomFullDisplayValues));
 		// The aggregation combo and both range boxes share the same binding property name.
 		ControlsManager.RegisterControl(m_cbxSpectrumAggregation, "CompositeFunction");
 		ControlsManager.RegisterControl(m_pvbMinimumValue, "CompositeFunction");

@@ -30,11 +30,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
 
     protected override void RegisterControls()
     {
-      ControlsManager.RegisterControl(m_txtName, AccessLevel.GeneralSettings);
+      ControlsManager.RegisterControl(m_txtName, "Name");
       // The enabled state needs response-settings access and the Expert or Admin role; name and
       // input spectrum need general-settings access only.
-      ControlsManager.RegisterControl(m_edbState, AccessLevel.ResponseSettings, LantariaRole.Service, LantariaRole.Admin);
-      ControlsManager.RegisterControl(m_cbxInputSpectrum, AccessLevel.GeneralSettings);
+      ControlsManager.RegisterControl(m_edbState, "IsDisabled", LantariaRole.Service, LantariaRole.Admin);
+      ControlsManager.RegisterControl(m_cbxInputSpectrum, "PeakHoldInputSpectrum");
     }
 
     protected override void BindParameters()

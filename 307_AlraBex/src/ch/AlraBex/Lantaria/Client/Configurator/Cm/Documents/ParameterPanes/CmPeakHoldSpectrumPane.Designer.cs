@@ -61,14 +61,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
         {
             ControlsManager.RegisterControl(m_txtName, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmPeakHoldSpectrumDataEntity.Name));
             ControlsManager.RegisterControl(m_txtDescription, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmPeakHoldSpectrumDataEntity.Description));
-            ControlsManager.RegisterControl(m_edbState, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.IsEnabled), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.ConfigEngingeer, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin });
+            ControlsManager.RegisterControl(m_edbState, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.IsDisabled), new ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole[] { ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin });
             ControlsManager.RegisterBindingConsumer(new ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged), nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.PhysicalQuantity));
 
-            ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.UseCustomFullDisplayRangeValues));
-            ControlsManager.RegisterBindingConsumer(new ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.BindingListener<Boolean>(OnUseCustomFullDisplayRangeCheckedChanged), nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.UseCustomFullDisplayRangeValues));
-            ControlsManager.RegisterControl(m_cbxSpectrumAggregation, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.SpectrumFunction));
-            ControlsManager.RegisterControl(m_pvbMinimumValue, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.FullDisplayRangeMinimumValue));
-            ControlsManager.RegisterControl(m_pvbMaximumValue, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.FullDisplayRangeMaximumValue));
+            ControlsManager.RegisterControl(m_ckbUseCustomFullDisplayRange, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.UseCustomFullDisplayValues));
+            ControlsManager.RegisterBindingConsumer(new ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.BindingListener<Boolean>(OnUseCustomFullDisplayRangeCheckedChanged), nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.UseCustomFullDisplayValues));
+            ControlsManager.RegisterControl(m_cbxSpectrumAggregation, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.Function));
+            ControlsManager.RegisterControl(m_pvbMinimumValue, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.CustomMinFullDisplayValue));
+            ControlsManager.RegisterControl(m_pvbMaximumValue, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmSpectrumDataEntity.CustomMaxFullDisplayValue));
             ControlsManager.RegisterControl(m_dbxSpectrumDelay, nameof(ch.AlraBex.Lantaria.Configuration.Cm.CmPeakHoldSpectrumDataEntity.Duration));
 
         }

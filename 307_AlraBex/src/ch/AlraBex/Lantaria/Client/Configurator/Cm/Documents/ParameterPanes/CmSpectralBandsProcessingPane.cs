@@ -51,8 +51,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, LantariaDevicePropertyNames.ConfigurationNodeData.m_sName);
-            ControlsManager.RegisterControl(m_edbState, LantariaDevicePropertyNames.ConfigurationNodeData.m_sState,
+            ControlsManager.RegisterControl(m_txtName, "Name");
+            ControlsManager.RegisterControl(m_edbState, "IsDisabled",
                 LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Installer);
             ControlsManager.RegisterControl(m_gridBands);
             ControlsManager.RegisterControl(m_btnAddBand);

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
         protected override void RegisterControls()
         {
             this.ControlsManager.RegisterControl(this.m_txtName, "Name");
-            this.ControlsManager.RegisterControl(this.m_edbState, "State", LantariaRole.Machine, LantariaRole.OemMachineAdmin);
+            this.ControlsManager.RegisterControl(this.m_edbState, "State", LantariaRole.Service, LantariaRole.Admin);
         }
 
         /// <summary>
