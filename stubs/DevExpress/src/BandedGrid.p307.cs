@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid banded views and the XtraTab page change event: a banded view is a grid view whose bands hold its columns (a column added to a band is a column of the view), and the tab control raises its page change on the selected tab's change
+// Stand-in for DevExpress.XtraGrid banded views, the row of a base view, cell merging and incremental search options, and the XtraTab page change event and tool tip controller: a banded view is a grid view whose bands hold its columns (a column added to a band is a column of the view), and the tab control raises its page change on the selected tab's change
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -154,6 +154,33 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 	}
 }
 
+namespace DevExpress.XtraGrid.Views.Base
+{
+	public abstract partial class BaseView
+	{
+		public virtual object GetRow(int rowHandle)
+		{
+			return null;
+		}
+	}
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+	public partial class GridOptionsView
+	{
+		public bool AllowCellMerge { get; set; }
+	}
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+	public partial class OptionsColumn
+	{
+		public bool AllowIncrementalSearch { get; set; } = true;
+	}
+}
+
 namespace DevExpress.XtraTab
 {
 	public class TabPageChangedEventArgs : EventArgs
@@ -176,6 +203,8 @@ namespace DevExpress.XtraTab
 		private XtraTabPage m_previousPage;
 
 		public event TabPageChangedEventHandler SelectedPageChanged;
+
+		public ToolTipController ToolTipController { get; set; }
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{

@@ -519,6 +519,11 @@ namespace DevExpress.XtraEditors.Controls
 		{
 		}
 
+		public ImageComboBoxItem(object value, int imageIndex)
+			: this(value?.ToString(), value, imageIndex)
+		{
+		}
+
 		public ImageComboBoxItem(string description, object value, int imageIndex)
 		{
 			Description = description;

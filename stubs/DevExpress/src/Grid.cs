@@ -702,7 +702,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			set { ActiveFilterCriteria = CriteriaOperator.Parse(value); }
 		}
 
-		public object GetRow(int rowHandle)
+		public override object GetRow(int rowHandle)
 		{
 			return rowHandle >= 0 && rowHandle < m_rows.Count ? m_rows[rowHandle] : null;
 		}

@@ -32,7 +32,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			}
 			if (grid.Columns[columnIndex].Tag is GridColumn column)
 			{
-				CustomRowCellEditForEditing(this, new CustomRowCellEditEventArgs(rowIndex, column, column.ColumnEdit));
+				CustomRowCellEditForEditing(this, new CustomRowCellEditEventArgs(rowIndex, column, column.ColumnEdit, GetRowCellValue(rowIndex, column)));
 			}
 		}
 	}

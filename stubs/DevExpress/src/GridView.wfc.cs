@@ -27,11 +27,19 @@ namespace DevExpress.XtraGrid.Views.Grid
 			RepositoryItem = repositoryItem;
 		}
 
+		public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem, object cellValue)
+			: this(rowHandle, column, repositoryItem)
+		{
+			CellValue = cellValue;
+		}
+
 		public int RowHandle { get; }
 
 		public GridColumn Column { get; }
 
 		public RepositoryItem RepositoryItem { get; set; }
+
+		public object CellValue { get; }
 	}
 
 	public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);

@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 				{
 					return string.Empty;
 				}
-				double? bandwidthPhysicalValue = samplingSettings.BandwidthPhysicalValue;
+				PhysicalValue bandwidthPhysicalValue = samplingSettings.BandwidthPhysicalValue;
 				// A null bandwidth also shows as an empty cell.
 				return ((object)bandwidthPhysicalValue).ToStringIfNotNull(string.Empty);
 			}

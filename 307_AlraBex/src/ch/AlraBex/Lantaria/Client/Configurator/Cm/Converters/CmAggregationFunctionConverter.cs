@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
                         if (wrappers.Select(n => n.ConfigurationNode).OfType<CmPeakHoldSpectrumDataEntity>().Any())
                         {
                             return new StandardValuesCollection(
-                                new[] { CmSpectrumFunction.Rms, CmSpectrumFunction.Peak });
+                                new[] { CmSpectrumFunction.Avg, CmSpectrumFunction.Max });
                         }
 
                         if (wrappers != null)

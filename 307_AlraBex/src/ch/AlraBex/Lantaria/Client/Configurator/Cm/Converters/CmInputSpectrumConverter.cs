@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
             // Standard values exist only for the InputSpectrumDataEntity property of a
             // CmPeakHoldProcessing or a derived type.
             if (typeof(CmPeakHoldProcessing).IsAssignableFrom(descriptor.ComponentType)
-                && descriptor.Name.Equals(nameof(CmPeakHoldProcessing.InputSpectrumDataEntity)))
+                && descriptor.Name.Equals(nameof(CmPeakHoldProcessing.PeakHoldInputSpectrum)))
             {
                 // Standard values are only provided if all selected instances share the same processing block.
                 if (wrappers != null)

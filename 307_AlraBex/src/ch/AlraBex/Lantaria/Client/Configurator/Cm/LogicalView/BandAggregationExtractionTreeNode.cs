@@ -89,15 +89,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
 
             switch (Object.Function)
             {
-                case CmSpectrumFunction.SummationRms:
+                case CmSpectrumFunction.Avg:
                     // The double cast through object lets a concrete tree node be returned as the
                     // generic TChild. It throws InvalidCastException if TChild does not fit the
                     // node.
                     children.Add((TChild)(object)m_aggregatedScalarDataEntityTreeNode);
                     break;
 
-                case CmSpectrumFunction.Rms:
-                case CmSpectrumFunction.HighResolutionRms:
+                case CmSpectrumFunction.Max:
+                case CmSpectrumFunction.Min:
                     children.Add((TChild)(object)m_dominantBasketDataEntityTreeNode);
                     children.Add((TChild)(object)m_aggregatedFrequencyLineDataEntityTreeNode);
                     break;
@@ -159,8 +159,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
         {
             switch (newFunction)
             {
-                case CmSpectrumFunction.Rms:
-                case CmSpectrumFunction.HighResolutionRms:
+                case CmSpectrumFunction.Max:
+                case CmSpectrumFunction.Min:
                     if (pulseRemove)
                     {
                         // Only the scalar entity is removed here. This assumes the previous
@@ -171,14 +171,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.LogicalView
                     }
                     // Switching between Rms and HighResolutionRms keeps the same children, so they
                     // are not announced as added a second time.
-                    if (oldFunction != CmSpectrumFunction.HighResolutionRms && oldFunction != CmSpectrumFunction.Rms)
+                    if (oldFunction != CmSpectrumFunction.Min && oldFunction != CmSpectrumFunction.Max)
                     {
                         NotifyChildAdded(m_dominantBasketDataEntityTreeNode);
                         NotifyChildAdded(m_aggregatedFrequencyLineDataEntityTreeNode);
                     }
                     break;
 
-                case CmSpectrumFunction.SummationRms:
+                case CmSpectrumFunction.Avg:
                     if (pulseRemove)
                     {
                         NotifyChildRemoved(m_dominantBasketDataEntityTreeNode);

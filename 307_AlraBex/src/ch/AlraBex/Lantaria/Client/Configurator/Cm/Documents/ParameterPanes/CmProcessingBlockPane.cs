@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
             // Update rates are TimeSpan values shown as localized text, and only the supported
             // rates are offered.
             m_cbxUpdateRate.Initialize<TimeSpan>(timeSpan => timeSpan.ToLocalizedString());
-            m_cbxUpdateRate.SetItems<TimeSpan>(ServerProcessingBlock.SupportedUpdateRates);
+            m_cbxUpdateRate.SetItems(ServerProcessingBlock.SupportedUpdateRates);
         }
 
         #endregion
