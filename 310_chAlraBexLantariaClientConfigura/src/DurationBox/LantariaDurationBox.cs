@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
 {
@@ -35,6 +36,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
 
         public bool UseDefaultLookAndFeel { get; set; }
 
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public new RepositoryItemLantariaDurationBox Properties => (RepositoryItemLantariaDurationBox)base.Properties;
+
+        protected override RepositoryItem CreateRepositoryItem()
+        {
+            return new RepositoryItemLantariaDurationBox();
+        }
+
 
         public LantariaDurationBox()
         {
@@ -55,6 +64,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
             {
                 return;
             }
+            if (Properties?.AvailableUnits != null && Array.IndexOf(Properties.AvailableUnits, m_value.Unit) < 0)
+            {
+                return;
+            }
             m_bridge.Value = m_value;
         }
 
@@ -67,5 +80,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.DurationBox
 
         private readonly BindingBridge<Duration> m_bridge;
         private Duration m_value;
+    }
+
+    public class RepositoryItemLantariaDurationBox : RepositoryItemTextEdit
+    {
+        public DurationUnit[] AvailableUnits { get; set; }
     }
 }

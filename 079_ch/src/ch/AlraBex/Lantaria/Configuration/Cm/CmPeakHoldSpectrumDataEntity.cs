@@ -47,6 +47,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             }
         }
 
+        public static DurationUnit[] AvailableDurationUnits => new[] { DurationUnit.Second, DurationUnit.Minute, DurationUnit.Hour, DurationUnit.Day, DurationUnit.Week };
+
         /// <summary>
         /// Gets the minimum duration.
         /// </summary>
