@@ -6,15 +6,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Configuration.Helpers;
-using ch.AlraBex.Lantaria.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Controls.CustomControl;
 using ch.AlraBex.Lantaria.Forms;
-using ch.AlraBex.LantariaControls.Controls;
-using ch.AlraBex.LantariaControls.Controls.Configuration.Machinery.Geometry;
-using ch.AlraBex.LantariaControls.Controls.DevExpress.CustomControl;
-using ch.AlraBex.LantariaControls.Controls.Drawing;
-using ch.AlraBex.LantariaControls.Extensions;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
-using ch.AlraBex.Lantaria.Common.Configuration.Physics;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 using DevExpress.XtraEditors;

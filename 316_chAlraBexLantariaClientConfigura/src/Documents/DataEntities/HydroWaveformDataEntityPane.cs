@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Controls.TextBox;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Core.Documents;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 {

@@ -4,9 +4,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Configuration.Common;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.Configuration.MSP;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNodes
 {

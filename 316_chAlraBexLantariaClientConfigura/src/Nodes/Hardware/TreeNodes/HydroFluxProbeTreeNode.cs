@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.Builders;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNodes;
@@ -7,8 +6,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.TreeNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.Configuration.Machinery;
-using ch.AlraBex.Lantaria.GuiCommon.SmartControls.SmartGridControl.ConfigurationWindow;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -13,7 +13,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Machinery.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Properties;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.Configuration.Supervision;
 using ch.AlraBex.Lantaria.Common.Configuration;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.TreeNodes {

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.GuiCommon.SmartControls.SmartGridControl.ConfigurationWindow;
 using System;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.TreeNodes;

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.GuiCommon.SmartControls.SmartGridControl.ConfigurationWindow;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Machinery.GraphNodes;
 

@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Machinery.GraphNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.GuiCommon.SmartControls.SmartGridControl.ConfigurationWindow;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Machinery.TreeNodes;
 

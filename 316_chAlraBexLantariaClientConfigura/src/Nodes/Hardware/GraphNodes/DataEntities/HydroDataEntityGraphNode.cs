@@ -1,7 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.EngineeringUnit;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 

@@ -2,7 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
-using ch.AlraBex.Lantaria.Configuration.Channels;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNodes.DataEntities
