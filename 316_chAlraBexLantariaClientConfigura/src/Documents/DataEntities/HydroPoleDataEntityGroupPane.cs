@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Winform.Controls;
-using static LantariaLocalization;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 {

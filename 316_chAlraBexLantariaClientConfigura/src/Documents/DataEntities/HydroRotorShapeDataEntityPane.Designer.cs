@@ -13,20 +13,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
         private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelMain;
         private LabelControl m_labelControlName;
         private LabelControl m_labelControlState;
-        private Controls.ComboBox.LantariaEnabledDisabledBox m_lantariaEnabledDisabledBoxState;
+        private Configurator.Controls.ComboBox.LantariaEnabledDisabledBox m_lantariaEnabledDisabledBoxState;
         private LabelControl m_labelControlOutputId;
         private LabelControl m_labelControlDescription;
-        private Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
+        private Configurator.Controls.TextBox.LantariaMemoBox m_lantariaMemoBoxDescription;
         private System.Windows.Forms.GroupBox m_groupBoxFullDisplayRange;
         private System.Windows.Forms.TableLayoutPanel m_tableLayoutPanelFDR;
         private LabelControl m_labelControlCustomValues;
-        private Controls.CheckBox.LantariaCheckBox m_lantariaCheckBoxCustomValues;
+        private Configurator.Controls.CheckBox.LantariaCheckBox m_lantariaCheckBoxCustomValues;
         private LabelControl m_labelControlMaxValue;
         private LabelControl m_labelControlMinimumValue;
-        private Controls.PhysicalValueBox.LantariaPhysicalValueBox m_lantariaPhysicalValueBoxMaxFdr;
-        private Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
-        private Controls.TextBox.LantariaEnablableTextBox m_txtOutputId;
-        private Controls.PhysicalValueBox.LantariaPhysicalValueBox m_lantariaPhysicalValueBoxMinFdr;
+        private Configurator.Controls.PhysicalValueBox.LantariaPhysicalValueBox m_lantariaPhysicalValueBoxMaxFdr;
+        private Configurator.Controls.TextBox.LantariaTextBox m_lantariaTextBoxName;
+        private Configurator.Controls.TextBox.LantariaEnablableTextBox m_txtOutputId;
+        private Configurator.Controls.PhysicalValueBox.LantariaPhysicalValueBox m_lantariaPhysicalValueBoxMinFdr;
 
 		/// <summary> 
 		/// Clean up any resources being used.
