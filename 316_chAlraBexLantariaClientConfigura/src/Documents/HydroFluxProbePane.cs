@@ -60,11 +60,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
             base.ControlsManager.RegisterControl(this.m_lantariaTextBoxName,
                 ch.AlraBex.Lantaria.Client.Configurator.Hydro.Properties.Resources.Parameters_Name,
                 LantariaRole.Configurator);
-            // Unlike the other controls, the state box is registered with LantariaRole.None as well as
+            // Unlike the other controls, the state box is registered with LantariaRole.Any as well as
             // LantariaRole.Configurator.
             base.ControlsManager.RegisterControl(this.m_lantariaEnabledDisabledBoxState,
                 ch.AlraBex.Lantaria.Client.Configurator.Hydro.Properties.Resources.HydroFluxProbePane_State,
-                LantariaRole.None, LantariaRole.Configurator);
+                LantariaRole.Any, LantariaRole.Configurator);
             base.ControlsManager.RegisterControl(this.m_treeListBoxInputChannelSelection,
                 ch.AlraBex.Lantaria.Client.Configurator.Hydro.Properties.Resources.HydroFluxProbePane_InputChannel,
                 LantariaRole.Configurator);

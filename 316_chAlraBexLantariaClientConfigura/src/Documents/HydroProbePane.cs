@@ -70,24 +70,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
       {
          ControlsManager.RegisterControl(m_lantariaTextBoxName,
                                          nameof(OldHydroProbeParameter.Name),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState,
                                          nameof(OldHydroProbeParameter.State),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Supervisory,
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         LantariaAccessRightsDefinitions.LantariaRole.SystemOperator,
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_lantariaPhysicalValueSensorThickness,
                                          nameof(OldHydroProbeParameter.SensorThickness),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_treeListBoxInputChannelSelection,
                                          nameof(OldHydroProbeParameter.InputChannelTag),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_treeListBoxWaveformSelection,
                                          nameof(OldHydroProbeParameter.WaveformTag),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
       }
 
       protected override void BindParameters()

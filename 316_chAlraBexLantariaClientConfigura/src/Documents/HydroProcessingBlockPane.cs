@@ -70,29 +70,29 @@ public class HydroProcessingBlockPane : ParameterBasePane
     {
         base.ControlsManager.RegisterControl(_lantariaTextBoxName,
                                              nameof(OldHydroProcessingBlock.Name),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_cbxState,
                                              nameof(OldHydroProcessingBlock.IsActive),
                                              LantariaRole.Configurator,
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         // This control is bound to PolePairsCount even though its label reads "Poles:". The
         // listener on PolePairsCount below keeps the read-only pole-pair and speed boxes in step
         // with it.
         base.ControlsManager.RegisterControl(_lantariaComboBoxPoles,
                                              nameof(OldHydroProcessingBlock.PolePairsCount),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaComboBoxFrequency,
                                              nameof(OldHydroProcessingBlock.Frequency),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaPhysicalValueNominalAirgap,
                                              nameof(OldHydroProcessingBlock.NominalAirgap),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaPhysicalValueMaximalAirgap,
                                              nameof(OldHydroProcessingBlock.MaximalAirgap),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaPhysicalValueNominalMagneticFlux,
                                              nameof(OldHydroProcessingBlock.NominalMagneticFlux),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         // Two listeners are needed for the flux field. One fires when the probe's IsActive flag
         // flips, the other when the whole FluxProbe object is replaced or set to null. Dropping
         // either leaves the enabled state stale.
@@ -104,12 +104,12 @@ public class HydroProcessingBlockPane : ParameterBasePane
             nameof(OldHydroProcessingBlock.FluxProbe));
         base.ControlsManager.RegisterControl(_lantariaComboBoxNumerotationDirection,
                                              nameof(OldHydroProcessingBlock.PoleNumerotationDirection),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         // The notch box is registered for role-based access without a property path. Its three
         // inner parts are bound separately below to NotchPole.IsActive, Angle and AngularPosition.
         base.ControlsManager.RegisterControl(
             _lantariaEnablablePhysicalValueBoxNotchPole,
-            LantariaRole.Technologist);
+            LantariaRole.Configurator);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.EnabledBindableObj,
             $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.IsActive)}");
@@ -132,7 +132,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         base.ControlsManager.RegisterControl(_cbxUpdateRate,
                                              nameof(OldHydroProcessingBlock.UpdateRate),
                                              LantariaRole.Configurator,
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
     }
 
     private void HandlePoleCountChanged(int newValue)
@@ -168,7 +168,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
     {
         OldHydroProcessingBlock hydroProcessingBlock = GetObject<OldHydroProcessingBlock>();
 
-        _lantariaTextBoxNominalSpeed.Text = string.Format(Resources.NominalSpeedFormat,
+        _lantariaTextBoxNominalSpeed.Text = string.Format(Properties.Resources.NominalSpeedFormat,
                                                      hydroProcessingBlock.NominalSpeed);
     }
 
@@ -252,7 +252,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
     /// </summary>
     private string GetFrequencyTexts(float arg)
     {
-        return $"{arg} {Resources.FrequencyUnit}";
+        return $"{arg} {Properties.Resources.FrequencyUnit}";
     }
 
     private string GetIntText(int arg)

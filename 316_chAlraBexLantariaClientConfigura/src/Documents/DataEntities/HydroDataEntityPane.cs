@@ -27,22 +27,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
         /// </summary>
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(textBoxName, PropertyNames.CommonConfigurationName, LantariaAccessRightsDefinitions.LantariaRole.Power);
-            ControlsManager.RegisterControl(memoBoxDescription, PropertyNames.CommonConfigurationDescription, LantariaAccessRightsDefinitions.LantariaRole.Power);
+            ControlsManager.RegisterControl(textBoxName, PropertyNames.CommonConfigurationName, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(memoBoxDescription, PropertyNames.CommonConfigurationDescription, LantariaAccessRightsDefinitions.LantariaRole.Service);
             // State is the only field that the Local role may edit as well as Power.
-            ControlsManager.RegisterControl(enabledDisabledBoxState, PropertyNames.CommonConfigurationEnabledDisabledState, LantariaAccessRightsDefinitions.LantariaRole.Local, LantariaAccessRightsDefinitions.LantariaRole.Power);
+            ControlsManager.RegisterControl(enabledDisabledBoxState, PropertyNames.CommonConfigurationEnabledDisabledState, LantariaAccessRightsDefinitions.LantariaRole.Installer, LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             // The output ID box is registered only for access rights. Its data comes from three
             // binding consumers: whether it is enabled, the text shown when disabled (the name),
             // and the text shown when enabled (the identifiable number).
-            ControlsManager.RegisterControl(txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Power);
+            ControlsManager.RegisterControl(txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Service);
             ControlsManager.RegisterBindingConsumer(txtOutputId.EnabledBindableObj, PropertyNames.CommonConfigurationOutputId);
             ControlsManager.RegisterBindingConsumer(txtOutputId.DisabledTextBindableObj, PropertyNames.CommonConfigurationName);
             ControlsManager.RegisterBindingConsumer(txtOutputId.EnabledTextBindableObj, PropertyNames.CommonConfigurationIdentifiableNumber);
 
-            ControlsManager.RegisterControl(lantariaCheckBoxCustomValues, PropertyNames.CommonConfigurationCustomValues, LantariaAccessRightsDefinitions.LantariaRole.Power);
-            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMaxFdr, PropertyNames.AmplifierConfigurationMaxValue, LantariaAccessRightsDefinitions.LantariaRole.Power);
-            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMinFdr, PropertyNames.AmplifierConfigurationMinValue, LantariaAccessRightsDefinitions.LantariaRole.Power);
+            ControlsManager.RegisterControl(lantariaCheckBoxCustomValues, PropertyNames.CommonConfigurationCustomValues, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMaxFdr, PropertyNames.AmplifierConfigurationMaxValue, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMinFdr, PropertyNames.AmplifierConfigurationMinValue, LantariaAccessRightsDefinitions.LantariaRole.Service);
         }
 
         /// <summary>

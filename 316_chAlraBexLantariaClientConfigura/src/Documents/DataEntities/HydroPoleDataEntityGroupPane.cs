@@ -21,10 +21,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
         /// </summary>
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(HydroPoleGapGroup.Name), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(HydroPoleGapGroup.Description), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(HydroPoleGapGroup.State), LantariaRole.UserLevel, LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_txtOutputId, LantariaRole.ExpertLevel);
+            ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(HydroPoleGapGroup.Name), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(HydroPoleGapGroup.Description), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(HydroPoleGapGroup.State), LantariaRole.Any, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtOutputId, LantariaRole.Service);
             // The output id box has three binding sources: the enabled flag is bound to OutputId,
             // the text shown while disabled to the generated default, and the editable text to a
             // context key.
@@ -32,9 +32,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
             ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, nameof(HydroPoleGapGroup.DefaultGeneratedOutputId));
             ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, OBJECT_CONTEXT_KEY_OUTPUT_ID);
 
-            ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(HydroPoleGapGroup.EnableCustomFullDisplayRangeValues), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(HydroPoleGapGroup.MaximumCustomFullDisplayRange), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(HydroPoleGapGroup.MinimumCustomFullDisplayRange), LantariaRole.ExpertLevel);
+            ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(HydroPoleGapGroup.EnableCustomFullDisplayRangeValues), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(HydroPoleGapGroup.MaximumCustomFullDisplayRange), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(HydroPoleGapGroup.MinimumCustomFullDisplayRange), LantariaRole.Service);
         }
 
         protected override void BindParameters()

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 			ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, "Description", LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			// Unlike the other fields, State is registered with NoRole as well as Administrator.
-			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.NoRole, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "State", LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 			// The output ID box is registered with no property name. Its three bindable parts are
 			// wired one by one below, each to its own entity property.
 			ControlsManager.RegisterControl(m_txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Admin);

@@ -324,19 +324,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 
 		protected override void RegisterControls()
 		{
-			this.ControlsManager.RegisterControl(this.m_lantariaTextBoxName, EncryptedStrings.Get(17734), LantariaRole.Write);
-			this.ControlsManager.RegisterControl(this.m_lantariaMemoBoxDescription, EncryptedStrings.Get(17771), LantariaRole.Write);
+			this.ControlsManager.RegisterControl(this.m_lantariaTextBoxName, StringTable.Get(17734), LantariaRole.Configurator);
+			this.ControlsManager.RegisterControl(this.m_lantariaMemoBoxDescription, StringTable.Get(17771), LantariaRole.Configurator);
 			// State takes two roles, unlike the other registrations, which take one.
-			this.ControlsManager.RegisterControl(this.m_lantariaEnabledDisabledBoxState, EncryptedStrings.Get(17596), LantariaRole.None, LantariaRole.Write);
-			this.ControlsManager.RegisterControl(this.m_txtOutputId, LantariaRole.Write);
+			this.ControlsManager.RegisterControl(this.m_lantariaEnabledDisabledBoxState, StringTable.Get(17596), LantariaRole.Any, LantariaRole.Configurator);
+			this.ControlsManager.RegisterControl(this.m_txtOutputId, LantariaRole.Configurator);
 			// The output identifier control exposes three bindable parts, each bound by its own
 			// key apart from the control itself.
-			this.ControlsManager.RegisterBindingConsumer(this.m_txtOutputId.EnabledBindableObj, EncryptedStrings.Get(17575));
-			this.ControlsManager.RegisterBindingConsumer(this.m_txtOutputId.DisabledTextBindableObj, EncryptedStrings.Get(17619));
-			this.ControlsManager.RegisterBindingConsumer(this.m_txtOutputId.EnabledTextBindableObj, EncryptedStrings.Get(18843));
-			this.ControlsManager.RegisterControl(this.m_lantariaCheckBoxCustomValues, EncryptedStrings.Get(18860), LantariaRole.Write);
-			this.ControlsManager.RegisterControl(this.m_lantariaPhysicalValueBoxMaxFdr, EncryptedStrings.Get(18933), LantariaRole.Write);
-			this.ControlsManager.RegisterControl(this.m_lantariaPhysicalValueBoxMinFdr, EncryptedStrings.Get(18920), LantariaRole.Write);
+			this.ControlsManager.RegisterBindingConsumer(this.m_txtOutputId.EnabledBindableObj, StringTable.Get(17575));
+			this.ControlsManager.RegisterBindingConsumer(this.m_txtOutputId.DisabledTextBindableObj, StringTable.Get(17619));
+			this.ControlsManager.RegisterBindingConsumer(this.m_txtOutputId.EnabledTextBindableObj, StringTable.Get(18843));
+			this.ControlsManager.RegisterControl(this.m_lantariaCheckBoxCustomValues, StringTable.Get(18860), LantariaRole.Configurator);
+			this.ControlsManager.RegisterControl(this.m_lantariaPhysicalValueBoxMaxFdr, StringTable.Get(18933), LantariaRole.Configurator);
+			this.ControlsManager.RegisterControl(this.m_lantariaPhysicalValueBoxMinFdr, StringTable.Get(18920), LantariaRole.Configurator);
 		}
 
 		protected override void BindParameters()

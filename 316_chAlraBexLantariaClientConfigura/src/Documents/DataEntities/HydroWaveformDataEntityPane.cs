@@ -18,14 +18,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 
 		protected override void RegisterControls()
 		{
-			ControlsManager.RegisterControl(m_lantariaTextBoxName, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_Name, LantariaAccessRightsDefinitions.LantariaRole.LantariaConfigurator);
-			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_Description, LantariaAccessRightsDefinitions.LantariaRole.LantariaConfigurator);
+			ControlsManager.RegisterControl(m_lantariaTextBoxName, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_Name, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_Description, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			// State gets two roles, None and LantariaConfigurator, unlike the other fields, which are
 			// registered with the configurator role alone.
-			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_State, LantariaAccessRightsDefinitions.LantariaRole.None, LantariaAccessRightsDefinitions.LantariaRole.LantariaConfigurator);
+			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_State, LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			// Output ID is registered without a resource attribute; its value is supplied only
 			// through the binding consumers below.
-			ControlsManager.RegisterControl(m_txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.LantariaConfigurator);
+			ControlsManager.RegisterControl(m_txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			// Output-ID editability and the disabled/enabled texts arrive through three separate
 			// binding consumers, not through the control registration above, so each
 			// EditableProperties value must keep its own consumer.

@@ -29,15 +29,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
         protected override void RegisterProperties()
         {
 
-            RegisterProperty(new GenericProperty<OldHydroFluxProbe, string>(this, GENERIC_PROPERTY_NODE_NAME, (entity) => entity.Name,
+            RegisterProperty(new GenericProperty<OldHydroFluxProbe, string>(this, "Name", (entity) => entity.Name,
                 (entity, newValue) => entity.Name = newValue));
             RegisterProperty(new DescriptionProperty(this));
             RegisterProperty(new ActivationStateProperty(this));
-            RegisterProperty(new GenericProperty<OldHydroFluxProbe, bool>(this, GENERIC_PROPERTY_NODE_IS_DISABLED, (entity) => entity.IsDisabled,
+            RegisterProperty(new GenericProperty<OldHydroFluxProbe, bool>(this, "IsDisabled", (entity) => entity.IsDisabled,
                 (entity, newValue) => entity.IsDisabled = newValue));
-            RegisterProperty(new GenericProperty<OldHydroFluxProbe, IPoint>(this, GENERIC_PROPERTY_NODE_INPUT_CHANNEL, (entity) => entity.InputChannel,
+            RegisterProperty(new GenericProperty<OldHydroFluxProbe, IPoint>(this, "InputChannel", (entity) => entity.InputChannel,
                 (entity, newValue) => entity.InputChannel = newValue));
-            RegisterProperty(new GenericProperty<OldHydroFluxProbe, IWaveformDataEntity>(this, GENERIC_PROPERTY_NODE_WAVEFORM, (entity) => entity.Waveform,
+            RegisterProperty(new GenericProperty<OldHydroFluxProbe, IWaveformDataEntity>(this, "Waveform", (entity) => entity.Waveform,
                 (entity, newValue) => entity.Waveform = newValue));
         }
 
@@ -50,11 +50,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
 
             // Links the waveform to the input channel so the editor refreshes one when the other
             // changes.
-            RegisterDependency(GENERIC_PROPERTY_NODE_WAVEFORM, GENERIC_PROPERTY_NODE_INPUT_CHANNEL);
+            RegisterDependency("Waveform", "InputChannel");
 
             // Links the disabled flag to the input channel so toggling it refreshes the channel
             // setting.
-            RegisterDependency(GENERIC_PROPERTY_NODE_IS_DISABLED, GENERIC_PROPERTY_NODE_INPUT_CHANNEL);
+            RegisterDependency("IsDisabled", "InputChannel");
         }
     }
 }

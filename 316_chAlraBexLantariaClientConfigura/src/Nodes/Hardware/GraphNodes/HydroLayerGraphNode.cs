@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
         {
             base.RegisterProperties();
 
-            RegisterProperty(new GenericProperty<OldHydroLayer, bool>(this, GENERIC_PROPERTY_NODE_IS_DISABLED, (entity) => entity.IsDisabled,
+            RegisterProperty(new GenericProperty<OldHydroLayer, bool>(this, "IsDisabled", (entity) => entity.IsDisabled,
                 (entity, newValue) => entity.IsDisabled = newValue));
         }
 
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
         {
             base.RegisterDependencies();
 
-            RegisterDependency(GENERIC_PROPERTY_NODE_IS_DISABLED, GENERIC_PROPERTY_NODE_NAME);
+            RegisterDependency("IsDisabled", "Name");
         }
     }
 }

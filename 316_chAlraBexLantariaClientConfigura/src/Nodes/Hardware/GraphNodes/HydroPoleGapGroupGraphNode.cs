@@ -35,26 +35,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
         protected override void RegisterProperties()
         {
             base.RegisterProperties();
-            RegisterProperty(new GenericProperty<HydroPoleGapGroup, bool>(this, GENERIC_PROPERTY_NODE_IS_DISABLED, (entity) => entity.IsDisabled, (entity, newValue) => entity.IsDisabled = newValue));
+            RegisterProperty(new GenericProperty<HydroPoleGapGroup, bool>(this, "IsDisabled", (entity) => entity.IsDisabled, (entity, newValue) => entity.IsDisabled = newValue));
             
             // Bound to UseAutoUserId, which decides between the automatic and the custom output
             // ID.
-            RegisterProperty(new GenericProperty<HydroPoleGapGroup, bool>(this, GENERIC_PROPERTY_NODE_USE_AUTO_ID, (entity) => entity.UseAutoUserId, (entity, newValue) => entity.UseAutoUserId = newValue));
+            RegisterProperty(new GenericProperty<HydroPoleGapGroup, bool>(this, "UseAutoUserId", (entity) => entity.UseAutoUserId, (entity, newValue) => entity.UseAutoUserId = newValue));
 
-            RegisterProperty(new GenericProperty<HydroPoleGapGroup, string>(this, GENERIC_PROPERTY_NODE_CUSTOM_OUTPUT_ID, (entity) => entity.CustomUserId, (entity, newValue) => entity.CustomUserId = newValue));
+            RegisterProperty(new GenericProperty<HydroPoleGapGroup, string>(this, "CustomUserId", (entity) => entity.CustomUserId, (entity, newValue) => entity.CustomUserId = newValue));
 
             // Read-only because AutoOutputId is derived by the entity and has no setter here.
-            RegisterProperty(new ReadOnlyGenericProperty<HydroPoleGapGroup, string>(this, GENERIC_PROPERTY_NODE_AUTO_USER_ID, (entity) => entity.AutoOutputId));
+            RegisterProperty(new ReadOnlyGenericProperty<HydroPoleGapGroup, string>(this, "AutoOutputId", (entity) => entity.AutoOutputId));
 
-            RegisterProperty(new GenericProperty<HydroPoleGapGroup, bool>(this, GENERIC_PROPERTY_NODE_USE_CUSTOM_FULL_DISPLAY_VALUES, (entity) => entity.UseCustomFullDisplayValues, (entity, newValue) => entity.UseCustomFullDisplayValues = newValue));
+            RegisterProperty(new GenericProperty<HydroPoleGapGroup, bool>(this, "UseCustomFullDisplayValues", (entity) => entity.UseCustomFullDisplayValues, (entity, newValue) => entity.UseCustomFullDisplayValues = newValue));
 
             // Reads the effective MinFullDisplayValue but writes CustomMinFullDisplayValue, so an
             // edit sets the custom bound and the shown value is whatever the entity then reports.
-            RegisterProperty(new GenericProperty<HydroPoleGapGroup, PhysicalValue>(this, GENERIC_PROPERTY_NODE_MIN_FULL_DISPLAY_VALUE, (entity) => entity.MinFullDisplayValue, (entity, newValue) => entity.CustomMinFullDisplayValue = newValue));
+            RegisterProperty(new GenericProperty<HydroPoleGapGroup, PhysicalValue>(this, "MinFullDisplayValue", (entity) => entity.MinFullDisplayValue, (entity, newValue) => entity.CustomMinFullDisplayValue = newValue));
 
             // Same split as the minimum, reading MaxFullDisplayValue and writing
             // CustomMaxFullDisplayValue.
-            RegisterProperty(new GenericProperty<HydroPoleGapGroup, PhysicalValue>(this, GENERIC_PROPERTY_NODE_MAX_FULL_DISPLAY_VALUE, (entity) => entity.MaxFullDisplayValue, (entity, newValue) => entity.CustomMaxFullDisplayValue = newValue));
+            RegisterProperty(new GenericProperty<HydroPoleGapGroup, PhysicalValue>(this, "MaxFullDisplayValue", (entity) => entity.MaxFullDisplayValue, (entity, newValue) => entity.CustomMaxFullDisplayValue = newValue));
         }
 
         /// <summary>
@@ -65,12 +65,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
             base.RegisterDependencies();
 
             // Links the auto-ID switch to the disabled flag.
-            this.RegisterDependency(GENERIC_PROPERTY_NODE_USE_AUTO_ID, GENERIC_PROPERTY_NODE_IS_DISABLED);
+            this.RegisterDependency("UseAutoUserId", "IsDisabled");
 
             // Both the custom and the automatic output ID are linked to the auto-ID switch, so
             // flipping it refreshes both fields.
-            this.RegisterDependency(GENERIC_PROPERTY_NODE_CUSTOM_OUTPUT_ID, GENERIC_PROPERTY_NODE_USE_AUTO_ID);
-            this.RegisterDependency(GENERIC_PROPERTY_NODE_AUTO_USER_ID, GENERIC_PROPERTY_NODE_USE_AUTO_ID);
+            this.RegisterDependency("CustomUserId", "UseAutoUserId");
+            this.RegisterDependency("AutoOutputId", "UseAutoUserId");
         }
     }
 }

@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
             {
                 // The format string comes from Resources, so it must contain a placeholder for
                 // NominalSpeed or the value will not appear.
-                return string.Format(Resources.NominalSpeedFormat, node.NominalSpeed); 
+                return string.Format(Properties.Resources.NominalSpeedFormat, node.NominalSpeed); 
             }
 
             protected override void SetValue(OldHydroProcessingBlock node, string value)

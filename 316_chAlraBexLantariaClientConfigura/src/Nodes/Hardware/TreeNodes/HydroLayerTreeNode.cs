@@ -110,7 +110,7 @@ internal class HydroLayerTreeNode : HierarchicalTreeNode<HydroLayerGraphNode, Ol
         [
             new NewChildTreeNodeAction(
                 HydroConfigurationNodeTypeProvider.Probe,
-                new (Resources.HydroProbeActionDescriptionName),
+                new (Properties.Resources.HydroProbeActionDescriptionName),
                 CreateNewProbe,
                 PasteNewProbe)
         ];
