@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Controls
             m_txtAlarmHysteresis.Min = -3.4028234663852886E+38D;
             m_txtAlarmHysteresis.Name = "m_txtAlarmHysteresis";
             m_txtAlarmHysteresis.NavigationName = null;
-            m_txtAlarmHysteresis.NumericType = Lantaria.Controls.NumericType.Float;
+            m_txtAlarmHysteresis.NumericType = Lantaria.Controls.NumericType.Single;
             m_txtAlarmHysteresis.ReadOnly = false;
             m_txtAlarmHysteresis.ShowNavigation = false;
             m_txtAlarmHysteresis.Size = new System.Drawing.Size(150, 20);

@@ -56,11 +56,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Controls
         {
             var hydroFLAType = typeof(HydroFixedLimitAlarm); // shortcut for easy code reading
 
-            controlsManager.RegisterControl(m_tsbAlarmTimeDelay, UnsafeNativeMethods.GetStringFromStringManager(unchecked((int)2380256000U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_txtAlarmHysteresis, UnsafeNativeMethods.GetStringFromStringManager(unchecked((int)2380293896U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbxAlarmUnit, UnsafeNativeMethods.GetStringFromStringManager(unchecked((int)2380302422U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_edbState, UnsafeNativeMethods.GetStringFromStringManager(unchecked((int)2380312087U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_edbEventGenerationState, UnsafeNativeMethods.GetStringFromStringManager(unchecked((int)2380275030U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_tsbAlarmTimeDelay, StringTable.Get(unchecked((int)2380256000U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtAlarmHysteresis, StringTable.Get(unchecked((int)2380293896U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbxAlarmUnit, StringTable.Get(unchecked((int)2380302422U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_edbState, StringTable.Get(unchecked((int)2380312087U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_edbEventGenerationState, StringTable.Get(unchecked((int)2380275030U)), hydroFLAType, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
             m_dgvAlarmLimits.RegisterControls(controlsManager);
 

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
         protected override void RegisterControls()
         {
             // Edits to the name are limited to the ProtectionCreator role.
-            ControlsManager.RegisterControl(this.m_lantariaTextBoxName, ConfigurationNodeName.KeyName, LantariaAccessRightsDefinitions.LantariaRole.Master);
+            ControlsManager.RegisterControl(this.m_lantariaTextBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Master);
         }
 
         protected override void BindParameters()

@@ -69,24 +69,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
       protected override void RegisterControls()
       {
          ControlsManager.RegisterControl(m_lantariaTextBoxName,
-                                         nameof(OldHydroProbeParameter.Name),
+                                         "Name",
                                          LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState,
-                                         nameof(OldHydroProbeParameter.State),
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.IS_DISABLED,
                                          LantariaAccessRightsDefinitions.LantariaRole.SystemOperator,
                                          LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_lantariaPhysicalValueSensorThickness,
-                                         nameof(OldHydroProbeParameter.SensorThickness),
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.SENSOR_THICKNESS,
                                          LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_treeListBoxInputChannelSelection,
-                                         nameof(OldHydroProbeParameter.InputChannelTag),
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.INPUT_CHANNEL,
                                          LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_treeListBoxWaveformSelection,
-                                         nameof(OldHydroProbeParameter.WaveformTag),
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.WAVEFORM,
                                          LantariaAccessRightsDefinitions.LantariaRole.Service);
       }
 

@@ -103,7 +103,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
             new BindingListener<OldHydroFluxProbe>(HandleFluxProbeChanged),
             nameof(OldHydroProcessingBlock.FluxProbe));
         base.ControlsManager.RegisterControl(_lantariaComboBoxNumerotationDirection,
-                                             nameof(OldHydroProcessingBlock.PoleNumerotationDirection),
+                                             nameof(OldHydroProcessingBlock.NumerotationDirection),
                                              LantariaRole.Configurator);
         // The notch box is registered for role-based access without a property path. Its three
         // inner parts are bound separately below to NotchPole.IsActive, Angle and AngularPosition.
@@ -112,13 +112,13 @@ public class HydroProcessingBlockPane : ParameterBasePane
             LantariaRole.Configurator);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.EnabledBindableObj,
-            $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.IsActive)}");
+            Nodes.Hardware.GraphNodes.HydroProcessingBlockGraphNode.USE_AUTO_REFERENCE_TO_NOTCH_OFFSET);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.DisabledPhysicalValueBindableObj,
-            $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.Angle)}");
+            Nodes.Hardware.GraphNodes.HydroProcessingBlockGraphNode.AUTO_REFERENCE_TO_NOTCH_OFFSET);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.EnabledPhysicalValueBindableObj,
-            $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.AngularPosition)}");
+            Nodes.Hardware.GraphNodes.HydroProcessingBlockGraphNode.CUSTOM_REFERENCE_TO_NOTCH_OFFSET);
         // Nominal speed depends on both the pole setting and the frequency, so both changes
         // refresh it. Only the pole setting refreshes the pole-pair display.
         base.ControlsManager.RegisterBindingConsumer(
@@ -205,7 +205,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         //Initialize boxes then set items
 
         //Set poles
-        _lantariaComboBoxPoles.Initialize(GetIntText);
+        _lantariaComboBoxPoles.Initialize<int>(GetIntText);
         // Offers only even values from 2 to 270: Range(2, 136) yields 2..137 and the filter keeps
         // the 68 even ones. The list is bound to PolePairsCount, while the read-only pole-pair box
         // echoes that same property.
@@ -218,13 +218,13 @@ public class HydroProcessingBlockPane : ParameterBasePane
         _lantariaEnablablePhysicalValueBoxNotchPole.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Angle;
 
         //Set Frequency
-        _lantariaComboBoxFrequency.Initialize(GetFrequencyTexts);
+        _lantariaComboBoxFrequency.Initialize<float>(GetFrequencyTexts);
         // The third entry is the float literal 16.666666, not exactly 50/3. A stored frequency
         // that differs from it in the last bits will not match any item.
         _lantariaComboBoxFrequency.SetItems(new[] { 50f, 60f, 16.666666f });
 
         //Set NumerotationDirection
-        _lantariaComboBoxNumerotationDirection.Initialize(GetRotationTexts);
+        _lantariaComboBoxNumerotationDirection.Initialize<RotationDirection>(GetRotationTexts);
         _lantariaComboBoxNumerotationDirection.SetItems(
             OldHydroProcessingBlock.AVAILABLE_NUMEROTATION_DIRECTIONS);
 
@@ -237,7 +237,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         _lantariaPhysicalValueMaximalAirgap.Properties.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Airgap;
 
         //Set update rate
-        _cbxUpdateRate.Initialize(timeSpan => timeSpan.ToLocalizedString());
+        _cbxUpdateRate.Initialize<TimeSpan>(timeSpan => timeSpan.ToLocalizedString());
         _cbxUpdateRate.SetItems(OldHydroProcessingBlock.SupportedUpdateRates);
     }
 

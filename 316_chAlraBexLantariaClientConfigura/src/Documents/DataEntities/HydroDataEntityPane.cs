@@ -27,22 +27,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
         /// </summary>
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(textBoxName, PropertyNames.CommonConfigurationName, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            ControlsManager.RegisterControl(memoBoxDescription, PropertyNames.CommonConfigurationDescription, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(textBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(memoBoxDescription, "Description", LantariaAccessRightsDefinitions.LantariaRole.Service);
             // State is the only field that the Local role may edit as well as Power.
-            ControlsManager.RegisterControl(enabledDisabledBoxState, PropertyNames.CommonConfigurationEnabledDisabledState, LantariaAccessRightsDefinitions.LantariaRole.Installer, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(enabledDisabledBoxState, "IsDisabled", LantariaAccessRightsDefinitions.LantariaRole.Installer, LantariaAccessRightsDefinitions.LantariaRole.Service);
 
             // The output ID box is registered only for access rights. Its data comes from three
             // binding consumers: whether it is enabled, the text shown when disabled (the name),
             // and the text shown when enabled (the identifiable number).
             ControlsManager.RegisterControl(txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            ControlsManager.RegisterBindingConsumer(txtOutputId.EnabledBindableObj, PropertyNames.CommonConfigurationOutputId);
-            ControlsManager.RegisterBindingConsumer(txtOutputId.DisabledTextBindableObj, PropertyNames.CommonConfigurationName);
-            ControlsManager.RegisterBindingConsumer(txtOutputId.EnabledTextBindableObj, PropertyNames.CommonConfigurationIdentifiableNumber);
+            ControlsManager.RegisterBindingConsumer(txtOutputId.EnabledBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroDataEntityGraphNode.OUTPUT_AUTOID_ENABLED);
+            ControlsManager.RegisterBindingConsumer(txtOutputId.DisabledTextBindableObj, "Name");
+            ControlsManager.RegisterBindingConsumer(txtOutputId.EnabledTextBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroDataEntityGraphNode.CUSTOM_OUTPUT_ID);
 
-            ControlsManager.RegisterControl(lantariaCheckBoxCustomValues, PropertyNames.CommonConfigurationCustomValues, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMaxFdr, PropertyNames.AmplifierConfigurationMaxValue, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMinFdr, PropertyNames.AmplifierConfigurationMinValue, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(lantariaCheckBoxCustomValues, Nodes.Hardware.GraphNodes.DataEntities.HydroDataEntityGraphNode.USE_CUSTOM_FDR_VALUE, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMaxFdr, Nodes.Hardware.GraphNodes.DataEntities.HydroDataEntityGraphNode.MAX_FDR_VALUE, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(lantariaPhysicalValueBoxMinFdr, Nodes.Hardware.GraphNodes.DataEntities.HydroDataEntityGraphNode.MIN_FDR_VALUE, LantariaAccessRightsDefinitions.LantariaRole.Service);
         }
 
         /// <summary>

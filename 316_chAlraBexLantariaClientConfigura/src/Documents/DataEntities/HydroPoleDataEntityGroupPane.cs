@@ -23,18 +23,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
         {
             ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(HydroPoleGapGroup.Name), LantariaRole.Service);
             ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(HydroPoleGapGroup.Description), LantariaRole.Service);
-            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(HydroPoleGapGroup.State), LantariaRole.Any, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(HydroPoleGapGroup.IsDisabled), LantariaRole.Any, LantariaRole.Service);
             ControlsManager.RegisterControl(m_txtOutputId, LantariaRole.Service);
             // The output id box has three binding sources: the enabled flag is bound to OutputId,
             // the text shown while disabled to the generated default, and the editable text to a
             // context key.
             ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, nameof(HydroPoleGapGroup.OutputId));
-            ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, nameof(HydroPoleGapGroup.DefaultGeneratedOutputId));
-            ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, OBJECT_CONTEXT_KEY_OUTPUT_ID);
+            ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, nameof(HydroPoleGapGroup.AutoOutputId));
+            ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, nameof(HydroPoleGapGroup.CustomUserId));
 
-            ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(HydroPoleGapGroup.EnableCustomFullDisplayRangeValues), LantariaRole.Service);
-            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(HydroPoleGapGroup.MaximumCustomFullDisplayRange), LantariaRole.Service);
-            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(HydroPoleGapGroup.MinimumCustomFullDisplayRange), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(HydroPoleGapGroup.UseCustomFullDisplayValues), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(HydroPoleGapGroup.MaxFullDisplayValue), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(HydroPoleGapGroup.MinFullDisplayValue), LantariaRole.Service);
         }
 
         protected override void BindParameters()

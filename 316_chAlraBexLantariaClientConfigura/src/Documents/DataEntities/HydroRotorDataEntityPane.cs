@@ -55,20 +55,20 @@ public class HydroRotorDataEntityPane : ParameterBasePane
         ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.Name), Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
         ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.Description), Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
         // State is the only field that the Service role may edit as well as Administrator.
-        ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.State), Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "IsDisabled", Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
         // Registered without a property name; its binding comes from the consumers below.
         ControlsManager.RegisterControl(m_txtOutputId, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
         // The three binding consumers all read OutputId, so the enabled flag, the disabled text
         // and the editable text of the output box follow the same property.
-        ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.OutputId));
-        ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.OutputId));
-        ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.OutputId));
+        ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroRotorDataEntityGraphNode.OUTPUT_AUTOID_ENABLED);
+        ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroRotorDataEntityGraphNode.AUTO_OUTPUT_ID);
+        ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroRotorDataEntityGraphNode.CUSTOM_OUTPUT_ID);
 
-        ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.HasCustomDisplayRange), Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
-        ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.FullDisplayRange), Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
-        ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(Lantaria.Configuration.Hydro.HydroRotorDataEntity.FullDisplayRangeMin), Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, Nodes.Hardware.GraphNodes.DataEntities.HydroRotorDataEntityGraphNode.USE_CUSTOM_FDR_VALUE, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, Nodes.Hardware.GraphNodes.DataEntities.HydroRotorDataEntityGraphNode.MAX_FDR_VALUE, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, Nodes.Hardware.GraphNodes.DataEntities.HydroRotorDataEntityGraphNode.MIN_FDR_VALUE, Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Admin);
     }
 
     /// <summary>

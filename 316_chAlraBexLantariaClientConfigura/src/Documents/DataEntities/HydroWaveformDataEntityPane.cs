@@ -18,20 +18,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 
 		protected override void RegisterControls()
 		{
-			ControlsManager.RegisterControl(m_lantariaTextBoxName, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_Name, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_Description, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			ControlsManager.RegisterControl(m_lantariaTextBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, "Description", LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			// State gets two roles, None and LantariaConfigurator, unlike the other fields, which are
 			// registered with the configurator role alone.
-			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, LantariaConfiguratorSolutionResources.HydroWaveformDataEntity_Attribute_State, LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, "IsDisabled", LantariaAccessRightsDefinitions.LantariaRole.Any, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			// Output ID is registered without a resource attribute; its value is supplied only
 			// through the binding consumers below.
 			ControlsManager.RegisterControl(m_txtOutputId, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			// Output-ID editability and the disabled/enabled texts arrive through three separate
 			// binding consumers, not through the control registration above, so each
 			// EditableProperties value must keep its own consumer.
-			ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, EditableProperties.Editability);
-			ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, EditableProperties.DisplayedDisabledText);
-			ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, EditableProperties.DisplayedEnabledText);
+			ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroWaveformDataEntityGraphNode.OUTPUT_AUTOID_ENABLED);
+			ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroWaveformDataEntityGraphNode.AUTO_OUTPUT_ID);
+			ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, Nodes.Hardware.GraphNodes.DataEntities.HydroWaveformDataEntityGraphNode.CUSTOM_OUTPUT_ID);
 		}
 
 		#region Dispose

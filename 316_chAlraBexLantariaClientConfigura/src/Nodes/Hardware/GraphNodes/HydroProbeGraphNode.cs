@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
         protected override void RegisterProperties()
         {
             // The title is read from and written to ConfiguratorName on the probe.
-            RegisterProperty(new GenericProperty<OldHydroProbe, string>(this, Tags.TITLE, entity => entity.ConfiguratorName, (entity, newValue) => entity.ConfiguratorName = newValue));
+            RegisterProperty(new GenericProperty<OldHydroProbe, string>(this, "Name", entity => entity.ConfiguratorName, (entity, newValue) => entity.ConfiguratorName = newValue));
             RegisterProperty(new DescriptionProperty(this));
             RegisterProperty(new ActivationStateProperty(this));
             RegisterProperty(new GenericProperty<OldHydroProbe, PhysicalValue>(this, SENSOR_THICKNESS, entity => entity.SensorThickness, (entity, newValue) => entity.SensorThickness = newValue));

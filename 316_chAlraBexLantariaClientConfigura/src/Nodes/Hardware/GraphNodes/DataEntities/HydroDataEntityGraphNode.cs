@@ -86,8 +86,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
 
             // Re-evaluates the min/max behaviour whenever the custom-range switch or the node's
             // read-only state changes, so the range editors follow both.
-            this.RegisterDependency(USE_CUSTOM_FDR_VALUE, UseCustomFullDisplayValuesBehavior.MIN_MAX_FULLDISPLAY_VALUES);
-            this.RegisterDependency(ControlledNode.IS_READ_ONLY, UseCustomFullDisplayValuesBehavior.MIN_MAX_FULLDISPLAY_VALUES);
+            this.RegisterDependency(USE_CUSTOM_FDR_VALUE, "MinMaxFullDisplayValues");
+            this.RegisterDependency("IsReadOnly", "MinMaxFullDisplayValues");
         }
     }
 }

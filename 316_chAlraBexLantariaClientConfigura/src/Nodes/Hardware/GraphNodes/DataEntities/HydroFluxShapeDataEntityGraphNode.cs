@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNode
             // Here the custom-range switch and the read-only state are tied to the engineering
             // unit system property rather than to the min/max behaviour used by the general hydro
             // node.
-            this.RegisterDependency(USE_CUSTOM_FDR_VALUE, EngineeringUnitWidget.PROPERTY_ENGINEERING_UNIT_SYSTEM);
-            this.RegisterDependency(ControlledNode.IS_READ_ONLY, EngineeringUnitWidget.PROPERTY_ENGINEERING_UNIT_SYSTEM);
+            this.RegisterDependency(USE_CUSTOM_FDR_VALUE, "EngineeringUnitSystem");
+            this.RegisterDependency("IsReadOnly", "EngineeringUnitSystem");
         }        
     }
 }
