@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
 
             // The model lists candidates in both the hardware and machinery views.
             selectionDialog.Model = new ConfigurationSelectionTreeListModel<OldHydroProcessingBlock>(
-                selectionTreeListUI: selectionDialog,
+                userInterface: selectionDialog,
                 views: new ConfigurationView[]
                 {
                     ConfigurationView.Hardware,

@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
                                 ? HydroAdapter.GetCompatibleInputChannels(configuration).ToArray()
                                 : new IPoint[] { };
 
-         _inputChannelInputDialog.Model.Items = inputChannels;
+         ((ConfigurationSelectionTreeListModel<IPoint>)_inputChannelInputDialog.Model).Items = inputChannels;
       }
 
       private void PopulateWaveformSelectionTreeListDialog(
@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
                             ? HydroAdapter.GetCompatibleWaveforms(configuration, inputChannel).ToArray()
                             : new IWaveformDataEntity[] { };
 
-         _waveformInputDialog.Model.Items = waveforms;
+         ((ConfigurationSelectionTreeListModel<IWaveformDataEntity>)_waveformInputDialog.Model).Items = waveforms;
 
          // The thickness unit follows the waveform's physical quantity, so it is refreshed every
          // time the waveform list is rebuilt. Example: choosing a channel refills the waveforms

@@ -73,7 +73,7 @@ internal class HydroFluxProbeTreeNode : HierarchicalTreeNode<HydroFluxProbeGraph
     {
         // Throws when no builder exists for the entity type; a cast that fails adds null to the
         // list.
-        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, throwIfNotFound: true) as HierarchicalTreeNode;
+        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, useDefault: true) as HierarchicalTreeNode;
         _dataEntities.Add(node);
         NotifyChildAdded(node);
     }
@@ -82,7 +82,7 @@ internal class HydroFluxProbeTreeNode : HierarchicalTreeNode<HydroFluxProbeGraph
     {
         // A node that is not a HydroPoleGapGroupTreeNode leaves the field null and GetChildren
         // then skips it.
-        _poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, throwIfNotFound: true) as HydroPoleGapGroupTreeNode;
+        _poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, useDefault: true) as HydroPoleGapGroupTreeNode;
 
         NotifyChildAdded(_poleGapGroupNode);
     }

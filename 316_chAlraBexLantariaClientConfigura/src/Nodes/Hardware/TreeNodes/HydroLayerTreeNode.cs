@@ -149,14 +149,14 @@ internal class HydroLayerTreeNode : HierarchicalTreeNode<HydroLayerGraphNode, Ol
 
     private void CreateDataEntityTreeNode(HydroDataEntity hydroDataEntity)
     {
-        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, throwIfNotFound: true) as HierarchicalTreeNode;
+        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, useDefault: true) as HierarchicalTreeNode;
         m_dataEntities.Add(node);
         NotifyChildAdded(node);
     }
 
     private void CreatePoleGapGroupTreeNode(HydroPoleGapGroup poleGapGroup)
     {
-        m_poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, throwIfNotFound: true) as HydroPoleGapGroupTreeNode;
+        m_poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, useDefault: true) as HydroPoleGapGroupTreeNode;
         NotifyChildAdded(m_poleGapGroupNode);
     }
 
