@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
         protected override void RegisterControls()
         {
             // Edits to the name are limited to the ProtectionCreator role.
-            ControlsManager.RegisterControl(this.m_lantariaTextBoxName, ConfigurationNodeName.KeyName, LantariaAccessRightsDefinitions.LantariaRole.ProtectionCreator);
+            ControlsManager.RegisterControl(this.m_lantariaTextBoxName, "Name", LantariaAccessRightsDefinitions.LantariaRole.Master);
         }
 
         protected override void BindParameters()
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
 
             // The model lists candidates in both the hardware and machinery views.
             selectionDialog.Model = new ConfigurationSelectionTreeListModel<OldHydroProcessingBlock>(
-                selectionTreeListUI: selectionDialog,
+                userInterface: selectionDialog,
                 views: new ConfigurationView[]
                 {
                     ConfigurationView.Hardware,

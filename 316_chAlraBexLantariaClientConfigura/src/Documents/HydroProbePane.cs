@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Extension;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
@@ -70,25 +69,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
       protected override void RegisterControls()
       {
          ControlsManager.RegisterControl(m_lantariaTextBoxName,
-                                         nameof(OldHydroProbeParameter.Name),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         "Name",
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState,
-                                         nameof(OldHydroProbeParameter.State),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Supervisory,
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.IS_DISABLED,
+                                         LantariaAccessRightsDefinitions.LantariaRole.SystemOperator,
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_lantariaPhysicalValueSensorThickness,
-                                         nameof(OldHydroProbeParameter.SensorThickness),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.SENSOR_THICKNESS,
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_treeListBoxInputChannelSelection,
-                                         nameof(OldHydroProbeParameter.InputChannelTag),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.INPUT_CHANNEL,
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
 
          ControlsManager.RegisterControl(m_treeListBoxWaveformSelection,
-                                         nameof(OldHydroProbeParameter.WaveformTag),
-                                         LantariaAccessRightsDefinitions.LantariaRole.Servicing);
+                                         Nodes.Hardware.GraphNodes.HydroProbeGraphNode.WAVEFORM,
+                                         LantariaAccessRightsDefinitions.LantariaRole.Service);
       }
 
       protected override void BindParameters()
@@ -144,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
                                 ? HydroAdapter.GetCompatibleInputChannels(configuration).ToArray()
                                 : new IPoint[] { };
 
-         _inputChannelInputDialog.Model.Items = inputChannels;
+         ((ConfigurationSelectionTreeListModel<IPoint>)_inputChannelInputDialog.Model).Items = inputChannels;
       }
 
       private void PopulateWaveformSelectionTreeListDialog(
@@ -155,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
                             ? HydroAdapter.GetCompatibleWaveforms(configuration, inputChannel).ToArray()
                             : new IWaveformDataEntity[] { };
 
-         _waveformInputDialog.Model.Items = waveforms;
+         ((ConfigurationSelectionTreeListModel<IWaveformDataEntity>)_waveformInputDialog.Model).Items = waveforms;
 
          // The thickness unit follows the waveform's physical quantity, so it is refreshed every
          // time the waveform list is rebuilt. Example: choosing a channel refills the waveforms

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using ch.AlraBex.Toolbox.Controlling;
 using ch.AlraBex.Lantaria.AccessRights;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Binding;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
@@ -12,7 +11,6 @@ using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Extension;
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
-using DevExpress.Utils.Extensions;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ConfiguratorControls = ch.AlraBex.Lantaria.Client.Configurator.Controls;
 using LantariaControls = ch.AlraBex.Lantaria.Controls;
@@ -72,29 +70,29 @@ public class HydroProcessingBlockPane : ParameterBasePane
     {
         base.ControlsManager.RegisterControl(_lantariaTextBoxName,
                                              nameof(OldHydroProcessingBlock.Name),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_cbxState,
                                              nameof(OldHydroProcessingBlock.IsActive),
                                              LantariaRole.Configurator,
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         // This control is bound to PolePairsCount even though its label reads "Poles:". The
         // listener on PolePairsCount below keeps the read-only pole-pair and speed boxes in step
         // with it.
         base.ControlsManager.RegisterControl(_lantariaComboBoxPoles,
                                              nameof(OldHydroProcessingBlock.PolePairsCount),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaComboBoxFrequency,
                                              nameof(OldHydroProcessingBlock.Frequency),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaPhysicalValueNominalAirgap,
                                              nameof(OldHydroProcessingBlock.NominalAirgap),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaPhysicalValueMaximalAirgap,
                                              nameof(OldHydroProcessingBlock.MaximalAirgap),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         base.ControlsManager.RegisterControl(_lantariaPhysicalValueNominalMagneticFlux,
                                              nameof(OldHydroProcessingBlock.NominalMagneticFlux),
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
         // Two listeners are needed for the flux field. One fires when the probe's IsActive flag
         // flips, the other when the whole FluxProbe object is replaced or set to null. Dropping
         // either leaves the enabled state stale.
@@ -105,22 +103,22 @@ public class HydroProcessingBlockPane : ParameterBasePane
             new BindingListener<OldHydroFluxProbe>(HandleFluxProbeChanged),
             nameof(OldHydroProcessingBlock.FluxProbe));
         base.ControlsManager.RegisterControl(_lantariaComboBoxNumerotationDirection,
-                                             nameof(OldHydroProcessingBlock.PoleNumerotationDirection),
-                                             LantariaRole.Technologist);
+                                             nameof(OldHydroProcessingBlock.NumerotationDirection),
+                                             LantariaRole.Configurator);
         // The notch box is registered for role-based access without a property path. Its three
         // inner parts are bound separately below to NotchPole.IsActive, Angle and AngularPosition.
         base.ControlsManager.RegisterControl(
             _lantariaEnablablePhysicalValueBoxNotchPole,
-            LantariaRole.Technologist);
+            LantariaRole.Configurator);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.EnabledBindableObj,
-            $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.IsActive)}");
+            Nodes.Hardware.GraphNodes.HydroProcessingBlockGraphNode.USE_AUTO_REFERENCE_TO_NOTCH_OFFSET);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.DisabledPhysicalValueBindableObj,
-            $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.Angle)}");
+            Nodes.Hardware.GraphNodes.HydroProcessingBlockGraphNode.AUTO_REFERENCE_TO_NOTCH_OFFSET);
         base.ControlsManager.RegisterBindingConsumer(
             _lantariaEnablablePhysicalValueBoxNotchPole.EnabledPhysicalValueBindableObj,
-            $"{nameof(OldHydroProcessingBlock.NotchPole)}.{nameof(HydroSignal.AngularPosition)}");
+            Nodes.Hardware.GraphNodes.HydroProcessingBlockGraphNode.CUSTOM_REFERENCE_TO_NOTCH_OFFSET);
         // Nominal speed depends on both the pole setting and the frequency, so both changes
         // refresh it. Only the pole setting refreshes the pole-pair display.
         base.ControlsManager.RegisterBindingConsumer(
@@ -134,7 +132,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         base.ControlsManager.RegisterControl(_cbxUpdateRate,
                                              nameof(OldHydroProcessingBlock.UpdateRate),
                                              LantariaRole.Configurator,
-                                             LantariaRole.Technologist);
+                                             LantariaRole.Configurator);
     }
 
     private void HandlePoleCountChanged(int newValue)
@@ -170,7 +168,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
     {
         OldHydroProcessingBlock hydroProcessingBlock = GetObject<OldHydroProcessingBlock>();
 
-        _lantariaTextBoxNominalSpeed.Text = string.Format(Resources.NominalSpeedFormat,
+        _lantariaTextBoxNominalSpeed.Text = string.Format(Properties.Resources.NominalSpeedFormat,
                                                      hydroProcessingBlock.NominalSpeed);
     }
 
@@ -207,7 +205,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         //Initialize boxes then set items
 
         //Set poles
-        _lantariaComboBoxPoles.Initialize(GetIntText);
+        _lantariaComboBoxPoles.Initialize<int>(GetIntText);
         // Offers only even values from 2 to 270: Range(2, 136) yields 2..137 and the filter keeps
         // the 68 even ones. The list is bound to PolePairsCount, while the read-only pole-pair box
         // echoes that same property.
@@ -220,13 +218,13 @@ public class HydroProcessingBlockPane : ParameterBasePane
         _lantariaEnablablePhysicalValueBoxNotchPole.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Angle;
 
         //Set Frequency
-        _lantariaComboBoxFrequency.Initialize(GetFrequencyTexts);
+        _lantariaComboBoxFrequency.Initialize<float>(GetFrequencyTexts);
         // The third entry is the float literal 16.666666, not exactly 50/3. A stored frequency
         // that differs from it in the last bits will not match any item.
         _lantariaComboBoxFrequency.SetItems(new[] { 50f, 60f, 16.666666f });
 
         //Set NumerotationDirection
-        _lantariaComboBoxNumerotationDirection.Initialize(GetRotationTexts);
+        _lantariaComboBoxNumerotationDirection.Initialize<RotationDirection>(GetRotationTexts);
         _lantariaComboBoxNumerotationDirection.SetItems(
             OldHydroProcessingBlock.AVAILABLE_NUMEROTATION_DIRECTIONS);
 
@@ -239,7 +237,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
         _lantariaPhysicalValueMaximalAirgap.Properties.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Airgap;
 
         //Set update rate
-        _cbxUpdateRate.Initialize(timeSpan => timeSpan.ToLocalizedString());
+        _cbxUpdateRate.Initialize<TimeSpan>(timeSpan => timeSpan.ToLocalizedString());
         _cbxUpdateRate.SetItems(OldHydroProcessingBlock.SupportedUpdateRates);
     }
 
@@ -254,7 +252,7 @@ public class HydroProcessingBlockPane : ParameterBasePane
     /// </summary>
     private string GetFrequencyTexts(float arg)
     {
-        return $"{arg} {Resources.FrequencyUnit}";
+        return $"{arg} {Properties.Resources.FrequencyUnit}";
     }
 
     private string GetIntText(int arg)

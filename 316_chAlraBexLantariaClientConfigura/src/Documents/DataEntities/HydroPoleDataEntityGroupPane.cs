@@ -2,12 +2,10 @@ using System;
 using System.Windows.Forms;
 using static ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes;
-using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Licensing;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
 using ch.AlraBex.Lantaria.Winform.Controls;
-using static LantariaLocalization;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
 {
@@ -23,20 +21,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents.DataEntities
         /// </summary>
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(HydroPoleGapGroup.Name), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(HydroPoleGapGroup.Description), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(HydroPoleGapGroup.State), LantariaRole.UserLevel, LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_txtOutputId, LantariaRole.ExpertLevel);
+            ControlsManager.RegisterControl(m_lantariaTextBoxName, nameof(HydroPoleGapGroup.Name), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(HydroPoleGapGroup.Description), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaEnabledDisabledBoxState, nameof(HydroPoleGapGroup.IsDisabled), LantariaRole.Any, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtOutputId, LantariaRole.Service);
             // The output id box has three binding sources: the enabled flag is bound to OutputId,
             // the text shown while disabled to the generated default, and the editable text to a
             // context key.
             ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledBindableObj, nameof(HydroPoleGapGroup.OutputId));
-            ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, nameof(HydroPoleGapGroup.DefaultGeneratedOutputId));
-            ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, OBJECT_CONTEXT_KEY_OUTPUT_ID);
+            ControlsManager.RegisterBindingConsumer(m_txtOutputId.DisabledTextBindableObj, nameof(HydroPoleGapGroup.AutoOutputId));
+            ControlsManager.RegisterBindingConsumer(m_txtOutputId.EnabledTextBindableObj, nameof(HydroPoleGapGroup.CustomUserId));
 
-            ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(HydroPoleGapGroup.EnableCustomFullDisplayRangeValues), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(HydroPoleGapGroup.MaximumCustomFullDisplayRange), LantariaRole.ExpertLevel);
-            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(HydroPoleGapGroup.MinimumCustomFullDisplayRange), LantariaRole.ExpertLevel);
+            ControlsManager.RegisterControl(m_lantariaCheckBoxCustomValues, nameof(HydroPoleGapGroup.UseCustomFullDisplayValues), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMaxFdr, nameof(HydroPoleGapGroup.MaxFullDisplayValue), LantariaRole.Service);
+            ControlsManager.RegisterControl(m_lantariaPhysicalValueBoxMinFdr, nameof(HydroPoleGapGroup.MinFullDisplayValue), LantariaRole.Service);
         }
 
         protected override void BindParameters()

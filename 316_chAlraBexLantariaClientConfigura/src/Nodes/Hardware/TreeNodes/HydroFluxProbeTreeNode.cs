@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.Builders;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.GraphNodes;
@@ -7,8 +6,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Nodes.Hardware.TreeNodes;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Hydro;
-using ch.AlraBex.Lantaria.Configuration.Machinery;
-using ch.AlraBex.Lantaria.GuiCommon.SmartControls.SmartGridControl.ConfigurationWindow;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,7 +73,7 @@ internal class HydroFluxProbeTreeNode : HierarchicalTreeNode<HydroFluxProbeGraph
     {
         // Throws when no builder exists for the entity type; a cast that fails adds null to the
         // list.
-        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, throwIfNotFound: true) as HierarchicalTreeNode;
+        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, useDefault: true) as HierarchicalTreeNode;
         _dataEntities.Add(node);
         NotifyChildAdded(node);
     }
@@ -85,7 +82,7 @@ internal class HydroFluxProbeTreeNode : HierarchicalTreeNode<HydroFluxProbeGraph
     {
         // A node that is not a HydroPoleGapGroupTreeNode leaves the field null and GetChildren
         // then skips it.
-        _poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, throwIfNotFound: true) as HydroPoleGapGroupTreeNode;
+        _poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, useDefault: true) as HydroPoleGapGroupTreeNode;
 
         NotifyChildAdded(_poleGapGroupNode);
     }

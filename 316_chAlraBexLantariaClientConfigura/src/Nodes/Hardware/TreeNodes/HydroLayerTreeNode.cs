@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
-using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.Builders;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes.TreeNodeActions;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents;
@@ -111,7 +110,7 @@ internal class HydroLayerTreeNode : HierarchicalTreeNode<HydroLayerGraphNode, Ol
         [
             new NewChildTreeNodeAction(
                 HydroConfigurationNodeTypeProvider.Probe,
-                new (Resources.HydroProbeActionDescriptionName),
+                new (Properties.Resources.HydroProbeActionDescriptionName),
                 CreateNewProbe,
                 PasteNewProbe)
         ];
@@ -150,14 +149,14 @@ internal class HydroLayerTreeNode : HierarchicalTreeNode<HydroLayerGraphNode, Ol
 
     private void CreateDataEntityTreeNode(HydroDataEntity hydroDataEntity)
     {
-        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, throwIfNotFound: true) as HierarchicalTreeNode;
+        var node = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(hydroDataEntity, ConfigurationView.Hardware, useDefault: true) as HierarchicalTreeNode;
         m_dataEntities.Add(node);
         NotifyChildAdded(node);
     }
 
     private void CreatePoleGapGroupTreeNode(HydroPoleGapGroup poleGapGroup)
     {
-        m_poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, throwIfNotFound: true) as HydroPoleGapGroupTreeNode;
+        m_poleGapGroupNode = ConfiguratorTreeFactory.Instance.BuildHierarchicalNode(poleGapGroup, ConfigurationView.Hardware, useDefault: true) as HydroPoleGapGroupTreeNode;
         NotifyChildAdded(m_poleGapGroupNode);
     }
 
