@@ -1,32 +1,12 @@
 using System;
-using Lormenix.ErrorMessageFormatting;
 using System.Drawing;
-using Nevron.Presentation;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
-using ch.AlraBex.Documents.Mimic;
-using ch.AlraBex.Documents.Mimic.Component;
-using Nevron.Presentation.ApplicationModel;
-using ch.AlraBex.Lantaria.Services.Communication.Definition;
-using ch.AlraBex.Documents.Mimic.Fonts;
-using Nevron.System;
-using Nevron.System.Globalization;
-using Nevron.System.Windows;
-using ch.AlraBex.Lantaria.Client.Core.Settings;
 using ch.AlraBex.Lantaria.Settings;
 using System.Windows.Forms;
-using ch.AlraBex.Lantaria.Config;
-using ch.AlraBex.Lantaria.Plotting;
-using ch.AlraBex.ObvaFen.Plot;
 using ch.AlraBex.Lantaria.Client.Plot;
 using DevExpress.XtraEditors.Popup;
 using Point = System.Drawing.Point;
-using ch.AlraBex.Lantaria.Client.Mimic.Workspaces.MimicWorkspaces;
-using CommonProperties = ch.AlraBex.Lantaria.ApplicationServices.Create.Properties;
-using TextStyle = ch.AlraBex.Documents.Mimic.Component.TextStyle;
-using ch.AlraBex.Lantaria.EditorPictures;
-using ch.AlraBex.Lantaria.Client.Core.DataHandling;
 using System.ComponentModel.Design.Serialization;
-using ch.AlraBex.Lantaria.Client.Core.ApplicationServices.DataLogging;
 
 #pragma warning disable CS8632, IDE0055, IDE0070
 

@@ -16,7 +16,6 @@ using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Actions;
 using ch.AlraBex.Lantaria.Client.Core;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Gui.ProjectExplorer;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Core;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces.Descriptors;
-using ch.AlraBex.Lantaria.Client.Mimic.Core.Extensions;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic

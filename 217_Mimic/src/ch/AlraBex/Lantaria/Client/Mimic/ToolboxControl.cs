@@ -3,7 +3,6 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces.Descriptors;
-using ch.AlraBex.Lantaria.Client.Mimic.Core.Extensions;
 using Lormenix.FormDesigner;
 
 namespace ch.AlraBex.Lantaria.Client.Mimic
