@@ -310,6 +310,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			{
 				return false;
 			}
+			LoadDeferredControl(document);
 			if (document.IsFloating)
 			{
 				document.FloatForm?.Activate();

@@ -557,8 +557,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
 {
 	public partial class PopupMenuShowingEventArgs
 	{
-		private DevExpress.Utils.Menu.DXPopupMenu m_menu;
+		private BaseViewControllerMenu m_menu;
 
-		public DevExpress.Utils.Menu.DXPopupMenu Menu => m_menu ?? (m_menu = new DevExpress.Utils.Menu.DXPopupMenu());
+		public BaseViewControllerMenu Menu => m_menu ?? (m_menu = new BaseViewControllerMenu());
 	}
 }

@@ -256,7 +256,7 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
-		public bool Enabled
+		public virtual bool Enabled
 		{
 			get
 			{

@@ -1,6 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.Mimic {
     using System;
     using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
+    using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
 
     /// <summary>
     /// Base for mimic context-menu handlers; each instance creates its own VisionConnectionManager

@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator;
 using ch.AlraBex.Lantaria.Client.Mimic.Core;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
