@@ -138,8 +138,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // _invalidProjectFile is set only after TryPopulate returns, so a paint before that
             // point would show the no-pages text.
             var emptyText = _invalidProjectFile
-                ? Resources.InvalidProjectFile
-                : Resources.MimicPageImport_NoPagesToImport;
+                ? Properties.Resources.InvalidProjectFile
+                : Properties.Resources.MimicPageImport_NoPagesToImport;
 
             var stringFormat = new StringFormat
             {

@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         if (previousConfiguration == null || !previousConfiguration.Id.Equals(newConfiguration.Id) || previousConfiguration.Revision != newConfiguration.Revision)
         {
           // Revision and configuration id must match, otherwise mimic will not fit the configuration
-          m_alertControl.Show(this, Text, Resources.DataInterfaceConfigurationChanged, Resources.LantariaMimic);
+          m_alertControl.Show(this, Text, Properties.Resources.DataInterfaceConfigurationChanged, Properties.Resources.LantariaMimic);
         }
       }
 
@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         try
         {
           ProgressForm form = null;
-          this.InvokeIfRequired(() => form = new ProgressForm(Text, Resources.GettingConfiguration, false));
+          this.InvokeIfRequired(() => form = new ProgressForm(Text, Properties.Resources.GettingConfiguration, false));
           try
           {
             form.StartPosition = FormStartPosition.CenterParent;
@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
           _logger.Error(ex, "Getting configuration from data interface failed");
 
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(Resources.ErrorLoadingConfiguration));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(Properties.Resources.ErrorLoadingConfiguration));
 
           return null;
         }
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             {
               _coreManager.ClearDataInterfaces();
               _uiProjectManager.Dispose();
-              throw new ApplicationException(Resources.DataInterfaceConnectionFailed);
+              throw new ApplicationException(Properties.Resources.DataInterfaceConnectionFailed);
             }
 
             _uiProjectManager.CreateNew();
@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
           return;
         }
 
-        using (var openFileDialog = new OpenFileDialog { Filter = Resources.MimicProjectFileFilter })
+        using (var openFileDialog = new OpenFileDialog { Filter = Properties.Resources.MimicProjectFileFilter })
         {
           if (openFileDialog.ShowDialog() == DialogResult.OK)
           {
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (ArgumentException)
             {
-              LantariaMessageBox.ShowError(this, Resources.Error, Resources.InvalidProjectFile);
+              LantariaMessageBox.ShowError(this, Properties.Resources.Error, Properties.Resources.InvalidProjectFile);
             }
           }
         }
@@ -265,15 +265,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         }
         catch (ArgumentException ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.Error, CommonResources.InvalidFileVersion));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, CommonResources.InvalidFileVersion));
         }
         catch (FormatException ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.Error, string.Format(ClientResources.ErrorMessage_InvalidFileVersion, fileName)));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, string.Format(ClientResources.ErrorMessage_InvalidFileVersion, fileName)));
         }
         catch (Exception ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.Error, ClientResources.ErrorMessage_Open));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, ClientResources.ErrorMessage_Open));
         }
 
         _documentMenuController.ForceTotalRefresh();
@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         string readOnlyRequestedBy = null;
         if (UIProjectManager.IsReadOnly(fileName))
         {
-          if (LantariaMessageBox.ShowQuestionYesNo(this, Resources.OpenProjectFileReadOnlyTitle, string.Format(Resources.OpenProjectFileReadOnlyText, fileName)) != DialogResult.Yes)
+          if (LantariaMessageBox.ShowQuestionYesNo(this, Properties.Resources.OpenProjectFileReadOnlyTitle, string.Format(Properties.Resources.OpenProjectFileReadOnlyText, fileName)) != DialogResult.Yes)
           {
             return;
           }
@@ -395,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
       {
         if (_uiProjectManager == null)
         {
-          throw new InvalidOperationException(Resources.SaveProjectCalledWithoutOpenProject);
+          throw new InvalidOperationException(Properties.Resources.SaveProjectCalledWithoutOpenProject);
         }
 
         if (!HandleSaveProjectInFullScreenMode()) return false;
@@ -415,13 +415,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
           return false;
         }
 
-        using (var openFileDialog = new SaveFileDialog { Filter = Resources.MimicProjectFileFilter, AddExtension = true, DefaultExt = ProjectManager.ProjectFileExtension })
+        using (var openFileDialog = new SaveFileDialog { Filter = Properties.Resources.MimicProjectFileFilter, AddExtension = true, DefaultExt = ProjectManager.ProjectFileExtension })
         {
           if (openFileDialog.ShowDialog() != DialogResult.OK) return false;
 
           if (_uiProjectManager == null)
           {
-            throw new InvalidOperationException(Resources.SaveProjectAsCalledWithoutOpenProject);
+            throw new InvalidOperationException(Properties.Resources.SaveProjectAsCalledWithoutOpenProject);
           }
 
           UpdateGuiStates();
@@ -436,17 +436,17 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             ClientAccessHistory.Instance.TouchProject(new FileEntry(_uiProjectManager.FileName));
             RefreshRecentProjectsMenu();
 
-            LantariaMessageBox.ShowInformation(this, Resources.Information, Resources.ProjectSavedSuccessfully);
+            LantariaMessageBox.ShowInformation(this, Properties.Resources.Information, Properties.Resources.ProjectSavedSuccessfully);
           }
           catch (IOException ex)
           {
-            LantariaMessageBox.ShowError(Resources.Error, string.Format(Resources.ErrorMessage_Save, fileName));
+            LantariaMessageBox.ShowError(Properties.Resources.Error, string.Format(Properties.Resources.ErrorMessage_Save, fileName));
             _logger.Error(ex, "Save project failed. Disk error.");
             return false;
           }
           catch (UnauthorizedAccessException ex)
           {
-            LantariaMessageBox.ShowError(Resources.Error, string.Format(Resources.ErrorMessage_Save, fileName));
+            LantariaMessageBox.ShowError(Properties.Resources.Error, string.Format(Properties.Resources.ErrorMessage_Save, fileName));
             _logger.Error(ex, "Save project failed. Unauthorized access.");
             return false;
           }

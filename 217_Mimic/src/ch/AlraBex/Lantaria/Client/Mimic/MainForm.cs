@@ -223,15 +223,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                     else
                     {
                         LantariaMessageBox.ShowError(this,
-                                                Resources.Error,
-                                                string.Format(Resources.ErrorMessage_Load, _argumentProjectFile));
+                                                Properties.Resources.Error,
+                                                string.Format(Properties.Resources.ErrorMessage_Load, _argumentProjectFile));
                         _logger.Error("File isn't pass by args: " + _argumentProjectFile);
                     }
                 }
             }
             catch (ArgumentException)
             {
-                LantariaMessageBox.ShowError(this, Resources.Error, Resources.InvalidProjectFile);
+                LantariaMessageBox.ShowError(this, Properties.Resources.Error, Properties.Resources.InvalidProjectFile);
             }
         }
 
@@ -354,8 +354,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             if (project != null && project.IsModified)
             {
                 switch (LantariaMessageBox.ShowQuestionYesNoCancel(this,
-                                                              Resources.SaveProjectConfirmationTitle,
-                                                              Resources.SaveProjectConfirmationMessage))
+                                                              Properties.Resources.SaveProjectConfirmationTitle,
+                                                              Properties.Resources.SaveProjectConfirmationMessage))
                 {
                     case DialogResult.Yes:
                         // Yes returns the result of the save, so a save that fails or is cancelled
@@ -407,7 +407,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // save stop without writing anything.
             if (_fullScreenModeController.FullScreenMode)
             {
-                this.Execute(() => { LantariaMessageBox.ShowInformation(this, Resources.SaveProjectFullScreenMode); },
+                this.Execute(() => { LantariaMessageBox.ShowInformation(this, Properties.Resources.SaveProjectFullScreenMode); },
                     _logger);
                 return false;
             }
@@ -447,8 +447,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // Only OK allows the tab to close; the confirmation text uses the tab caption.
             return LantariaMessageBox.ShowQuestionOkCancel(
                                     this,
-                                    Resources.ProjectExplorer_DeleteTitle,
-                                    string.Format(Resources.ProjectExplorer_DeleteTextOne, document.Caption)) ==
+                                    Properties.Resources.ProjectExplorer_DeleteTitle,
+                                    string.Format(Properties.Resources.ProjectExplorer_DeleteTextOne, document.Caption)) ==
                    DialogResult.OK;
         }
 
@@ -534,7 +534,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 Text = string.IsNullOrEmpty(_coreManager.Project.Name)
                            ? _baseApplicationName
                            : (_uiProjectManager.ReadOnly
-                                  ? $"{_coreManager.Project.Name} -> {Resources.TitleReadOnlySuffix}"
+                                  ? $"{_coreManager.Project.Name} -> {Properties.Resources.TitleReadOnlySuffix}"
                                   : _coreManager.Project.Name) + " - " + _baseApplicationName;
             }
             else
@@ -545,7 +545,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // appears on the bare application name.
             if (_coreManager.Project?.IsModified == true)
             {
-                Text = Text + Resources.TitleUnsavedPrefix;
+                Text = Text + Properties.Resources.TitleUnsavedPrefix;
             }
         }
 
@@ -583,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
         private static void ShowAboutDialog()
         {
-            LantariaMessageBox.ShowDialogCentered(new AboutBox(Resources.AboutBox_ApplicationName, true));
+            LantariaMessageBox.ShowDialogCentered(new AboutBox(Properties.Resources.AboutBox_ApplicationName, true));
         }
 
         #endregion

@@ -427,16 +427,16 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 popup.ItemClicked += ContextMenuClick;
 
                 if (CanCopy && componentUnderMouse)
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Copy) { Tag = "Copy" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Copy) { Tag = "Copy" });
 
                 if (CanCut && componentUnderMouse)
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Cut) { Tag = "Cut" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Cut) { Tag = "Cut" });
 
                 if (CanPasteClipboardData())
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Paste) { Tag = "Paste" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Paste) { Tag = "Paste" });
 
                 if (componentUnderMouse)
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Delete) { Tag = "Delete" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Delete) { Tag = "Delete" });
 
 
 
@@ -1074,11 +1074,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (LantariaCommunicationException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             catch (SocketException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
         }
 
@@ -1255,11 +1255,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (LantariaCommunicationException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             catch (SocketException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
         }
 
@@ -1326,11 +1326,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (LantariaCommunicationException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             catch (SocketException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             finally
             {

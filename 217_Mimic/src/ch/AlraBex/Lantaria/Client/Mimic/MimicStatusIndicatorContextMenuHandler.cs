@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic {
                 if(m_ctxStatusIndicator==null) {
                     m_ctxStatusIndicator=new NContextMenu { MenuOptions={ColumnOnLeft=false} };
                     m_cmdOpenTarget=new NCommand();
-                    m_cmdOpenTarget.Properties.Text=string.Format(Resources.MimicStatusIndicator_ContextCommandOpenTarget, Resources.MimicDocument_NavigateTargetText);
+                    m_cmdOpenTarget.Properties.Text=string.Format(Properties.Resources.MimicStatusIndicator_ContextCommandOpenTarget, Properties.Resources.MimicDocument_NavigateTargetText);
                     m_ctxStatusIndicator.Commands.Add(m_cmdOpenTarget);
                     m_ctxStatusIndicator.CommandClick+=OnContextMenuCommandClick;
                 }

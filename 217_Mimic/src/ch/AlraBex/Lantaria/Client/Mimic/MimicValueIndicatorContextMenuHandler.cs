@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             new Duration(1.0, DurationUnit.Second);
 
         // The logger
-        private static readonly Logger _logger = LoggerProvider.GetLogger(KAQFVDUDOY.ASHPVBORQL(11920));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(StringTable.Get(11920));
 
         #endregion
 
@@ -193,19 +193,19 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // Each command stores the system name of its plot document type; the full spectrum
             // command uses the same name as the spectrum command, so both open the same document
             // type for different entities.
-            m_nCommandShowTrendPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowTrendPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(16159));
-            m_nCommandShowBodePlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowBodePlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(15578));
-            m_nCommandShowPolarPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowPolarPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(15498));
+            m_nCommandShowTrendPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowTrendPlot, AddSeriesToPlot, StringTable.Get(16159));
+            m_nCommandShowBodePlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowBodePlot, AddSeriesToPlot, StringTable.Get(15578));
+            m_nCommandShowPolarPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowPolarPlot, AddSeriesToPlot, StringTable.Get(15498));
             // BeginGroup draws a separator above waveform, orbit and shaft centerline, splitting
             // the menu into trend, waveform/spectrum, orbit and centerline groups.
-            m_nCommandShowWaveformPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowWaveformPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(15217), beginGroup: true);
-            m_nCommandShowSpectrumPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowSpectrumPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(14245));
-            m_nCommandShowWaterfallCascadePlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowWaterfallCascadePlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(13895));
-            m_nCommandShowSpectrogramPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowSpectrogramPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(14048));
-            m_nCommandShowOrbitPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowOrbitPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(14032), beginGroup: true);
-            m_nCommandShowCorbitPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowCorbitPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(14022));
-            m_nCommandShowFullSpectrumPlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowFullSpectrumPlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(14245));
-            m_nCommandShowShaftCenterlinePlot = CreateCommand(Resources.MimicValueIndicator_ContextCommandShowShaftCenterlinePlot, AddSeriesToPlot, KAQFVDUDOY.ASHPVBORQL(14011), beginGroup: true);
+            m_nCommandShowWaveformPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowWaveformPlot, AddSeriesToPlot, StringTable.Get(15217), beginGroup: true);
+            m_nCommandShowSpectrumPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowSpectrumPlot, AddSeriesToPlot, StringTable.Get(14245));
+            m_nCommandShowWaterfallCascadePlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowWaterfallCascadePlot, AddSeriesToPlot, StringTable.Get(13895));
+            m_nCommandShowSpectrogramPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowSpectrogramPlot, AddSeriesToPlot, StringTable.Get(14048));
+            m_nCommandShowOrbitPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowOrbitPlot, AddSeriesToPlot, StringTable.Get(14032), beginGroup: true);
+            m_nCommandShowCorbitPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowCorbitPlot, AddSeriesToPlot, StringTable.Get(14022));
+            m_nCommandShowFullSpectrumPlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowFullSpectrumPlot, AddSeriesToPlot, StringTable.Get(14245));
+            m_nCommandShowShaftCenterlinePlot = CreateCommand(Properties.Resources.MimicValueIndicator_ContextCommandShowShaftCenterlinePlot, AddSeriesToPlot, StringTable.Get(14011), beginGroup: true);
             // Initialize this flag at the end of the function so that the function is called only once.
             m_isContextMenuInitialized = true;
         }
@@ -371,12 +371,12 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // target entity and action from it.
             if (!(nCommand?.Properties?.Tag is MimicValueIndicatorContextMenuCommandData))
             {
-                throw new ArgumentException(KAQFVDUDOY.ASHPVBORQL(13991));
+                throw new ArgumentException(StringTable.Get(13991));
             }
 
             if (dataEntity == null)
             {
-                throw new ArgumentException(KAQFVDUDOY.ASHPVBORQL(13982));
+                throw new ArgumentException(StringTable.Get(13982));
             }
 
             ((MimicValueIndicatorContextMenuCommandData) nCommand.Properties.Tag).DataEntity = dataEntity;
@@ -414,7 +414,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             if (documentType == null)
             {
-                throw new InvalidOperationException(KAQFVDUDOY.ASHPVBORQL(13971) + documentTypeSystemName);
+                throw new InvalidOperationException(StringTable.Get(13971) + documentTypeSystemName);
             }
 
             // With a failed data-source connection no plot is opened and the user gets no message.
@@ -430,7 +430,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             if (model == null)
             {
-                throw new InvalidOperationException(KAQFVDUDOY.ASHPVBORQL(13574) + documentTypeSystemName);
+                throw new InvalidOperationException(StringTable.Get(13574) + documentTypeSystemName);
             }
 
             // Elapsed time is turned off because a live plot shows the running time axis.
@@ -448,7 +448,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var documentViewModel = DocumentFactoryManager.GetDocumentFactory(model.Type.Id).CreateInstance(plotDataManager, model, mimicCoreManager);
             if (documentViewModel == null)
             {
-                throw new InvalidOperationException(KAQFVDUDOY.ASHPVBORQL(11834));
+                throw new InvalidOperationException(StringTable.Get(11834));
             }
 
             documentViewModel.IsDisplayed = true;
@@ -489,7 +489,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             if (visionService == null)
             {
-                var errorMessage = Resources.ConnectionToVisionFailed;
+                var errorMessage = Properties.Resources.ConnectionToVisionFailed;
                 _logger.Error(errorMessage);
                 LantariaMessageBox.ShowError(errorMessage);
                 return;
@@ -525,9 +525,9 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 }
                 catch (Exception exception)
                 {
-                    _logger.Error(exception, KAQFVDUDOY.ASHPVBORQL(16225));
+                    _logger.Error(exception, StringTable.Get(16225));
                 }
-            }, KAQFVDUDOY.ASHPVBORQL(12003));
+            }, StringTable.Get(12003));
         }
         #endregion
 

@@ -60,13 +60,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var types = PropertyGrid.SelectedObjects.Select(o => o.GetType()).Distinct();
             if (types.Count() > 1)
             {
-                m_textBox.Text = Resources.PropertyGridEditBoxMultipleSelection;
+                m_textBox.Text = Properties.Resources.PropertyGridEditBoxMultipleSelection;
             }
             else if (types.Count() == 1)
             {
                 if (types.First() == typeof (MimicDocumentAreaTypeDescriptor))
                 {
-                    m_textBox.Text = Resources.PropertyGridEditBoxMimicDocument;
+                    m_textBox.Text = Properties.Resources.PropertyGridEditBoxMimicDocument;
                     return;
                 }
                 var obj = PropertyGrid.SelectedObjects.FirstOrDefault();

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
             // Searches only the top directory, not subfolders. Each loader found registers its
             // plot factories, and nothing is registered if none match.
-            var plotWinformLoaders = ComponentLoader.LoadComponents<IClientPlotWinformLoader>(KAQFVDUDOY.ASHPVBORQL(15862), SearchOption.TopDirectoryOnly);
+            var plotWinformLoaders = ComponentLoader.LoadComponents<IClientPlotWinformLoader>(StringTable.Get(15862), SearchOption.TopDirectoryOnly);
             foreach (IClientPlotWinformLoader plotWinformLoader in plotWinformLoaders) {
                 plotWinformLoader.RegisterPlotFactories();
             }

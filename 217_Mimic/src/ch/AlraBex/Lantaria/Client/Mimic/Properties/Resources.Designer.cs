@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(KAQFVDUDOY.ASHPVBORQL(15794), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringTable.Get(15794), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string AboutBox_ApplicationName {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14505), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14505), resourceCulture);
             }
         }
         
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Application_ProductName {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14465), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14465), resourceCulture);
             }
         }
         
@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap bring_to_front {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(14185), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(14185), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string CloseProjectConfirmationMessage {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14170), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14170), resourceCulture);
             }
         }
         
@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string CloseProjectConfirmationTitle {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14138), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14138), resourceCulture);
             }
         }
         
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap color_fill {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(14108), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(14108), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ConfigurationMatchingResultDescription {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14097), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14097), resourceCulture);
             }
         }
         
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ConfigurationMatchingResultDescriptionAllOK {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14314), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14314), resourceCulture);
             }
         }
         
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ConnectionToVisionFailed {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14270), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14270), resourceCulture);
             }
         }
         
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string DataInterfaceConfigurationChanged {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14232), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14232), resourceCulture);
             }
         }
         
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string DataInterfaceConnectionFailed {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(13942), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(13942), resourceCulture);
             }
         }
         
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap edit_mimic {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(13912), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(13912), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Error {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(13901), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(13901), resourceCulture);
             }
         }
         
@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ErrorMessage_Load {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(13874), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(13874), resourceCulture);
             }
         }
         
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ErrorMessage_Save {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(13856), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(13856), resourceCulture);
             }
         }
         
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string FailedToOpenFileFromMimic {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(13838), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(13838), resourceCulture);
             }
         }
         
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string HelpFileMenuCaption {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(14068), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(14068), resourceCulture);
             }
         }
         
@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string HelpFileName {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10999), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10999), resourceCulture);
             }
         }
         
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Information {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10986), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10986), resourceCulture);
             }
         }
         
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string InvalidProjectFile {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10937), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10937), resourceCulture);
             }
         }
         
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string LoadingConfigurationNoActiveConfiguration {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10918), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10918), resourceCulture);
             }
         }
         
@@ -246,7 +246,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string LoadingConfigurationTitle {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10620), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10620), resourceCulture);
             }
         }
         
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string LoadingConfigurationUnknownError {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10594), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10594), resourceCulture);
             }
         }
         
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string LoadingConfigurationWarningMessage {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10561), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10561), resourceCulture);
             }
         }
         
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MenuCommand_OpenItem {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10526), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10526), resourceCulture);
             }
         }
         
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Mimic_CmdRun_Text {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10505), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10505), resourceCulture);
             }
         }
         
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Mimic_CmdRun_TooltipText {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10743), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10743), resourceCulture);
             }
         }
         
@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Mimic_CmdStop_Text {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10718), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10718), resourceCulture);
             }
         }
         
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Mimic_CmdStop_TooltipText {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10699), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10699), resourceCulture);
             }
         }
         
@@ -321,7 +321,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Mimic_DefaultTextComponentContent {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10673), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10673), resourceCulture);
             }
         }
         
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocument_NavigateTargetText {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10639), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10639), resourceCulture);
             }
         }
         
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentArea_DesignerMouseDown_Copy {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10350), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10350), resourceCulture);
             }
         }
         
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentArea_DesignerMouseDown_Cut {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10309), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10309), resourceCulture);
             }
         }
         
@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentArea_DesignerMouseDown_Delete {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10269), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10269), resourceCulture);
             }
         }
         
@@ -366,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentArea_DesignerMouseDown_Paste {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10482), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10482), resourceCulture);
             }
         }
         
@@ -375,7 +375,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentContainerSourceFile {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10440), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10440), resourceCulture);
             }
         }
         
@@ -384,7 +384,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentContainerSourceServer {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10407), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10407), resourceCulture);
             }
         }
         
@@ -393,7 +393,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_not_applicable {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10372), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10372), resourceCulture);
             }
         }
         
@@ -402,7 +402,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_severity_0 {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10058), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10058), resourceCulture);
             }
         }
         
@@ -411,7 +411,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_severity_1 {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10004), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10004), resourceCulture);
             }
         }
         
@@ -420,7 +420,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_severity_2 {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10206), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10206), resourceCulture);
             }
         }
         
@@ -429,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_severity_3 {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(10152), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(10152), resourceCulture);
             }
         }
         
@@ -438,7 +438,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_severity_4 {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9842), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9842), resourceCulture);
             }
         }
         
@@ -447,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManager_SeverityLevelToString_unknown_severity {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9788), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9788), resourceCulture);
             }
         }
         
@@ -456,7 +456,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentManagerProcessNavigationMessageDocumentCannotBeOpened {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9728), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9728), resourceCulture);
             }
         }
         
@@ -465,7 +465,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicDocumentStateMimic {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9917), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9917), resourceCulture);
             }
         }
         
@@ -474,7 +474,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicPageImport_NoPagesToImport {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9893), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9893), resourceCulture);
             }
         }
         
@@ -483,7 +483,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicProjectFileFilter {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9861), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9861), resourceCulture);
             }
         }
         
@@ -492,7 +492,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicStatusIndicator_ContextCommandOpenEventViewer {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9582), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9582), resourceCulture);
             }
         }
         
@@ -501,7 +501,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicStatusIndicator_ContextCommandOpenTarget {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9531), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9531), resourceCulture);
             }
         }
         
@@ -510,7 +510,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_BaselineSelectorTooltipPrefix {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9485), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9485), resourceCulture);
             }
         }
         
@@ -519,7 +519,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandEditBaselines {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9691), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9691), resourceCulture);
             }
         }
         
@@ -528,7 +528,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowBarPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9643), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9643), resourceCulture);
             }
         }
         
@@ -537,7 +537,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowBodePlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9341), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9341), resourceCulture);
             }
         }
         
@@ -546,7 +546,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowCorbitPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9294), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9294), resourceCulture);
             }
         }
         
@@ -555,7 +555,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowFullSpectrumPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9245), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9245), resourceCulture);
             }
         }
         
@@ -564,7 +564,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowOrbitPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9446), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9446), resourceCulture);
             }
         }
         
@@ -573,7 +573,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowPolarPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9398), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9398), resourceCulture);
             }
         }
         
@@ -582,7 +582,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowShaftCenterlinePlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9187), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9187), resourceCulture);
             }
         }
         
@@ -591,7 +591,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowSpectrogramPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(9129), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(9129), resourceCulture);
             }
         }
         
@@ -600,7 +600,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowSpectrumPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8819), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8819), resourceCulture);
             }
         }
         
@@ -609,7 +609,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowTrendPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8768), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8768), resourceCulture);
             }
         }
         
@@ -618,7 +618,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowWaterfallCascadePlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8720), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8720), resourceCulture);
             }
         }
         
@@ -627,7 +627,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string MimicValueIndicator_ContextCommandShowWaveformPlot {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8917), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8917), resourceCulture);
             }
         }
         
@@ -636,7 +636,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap move_to_back {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(8866), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(8866), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -648,7 +648,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string OpenProjectFileReadOnlyText {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8853), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8853), resourceCulture);
             }
         }
         
@@ -657,7 +657,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string OpenProjectFileReadOnlyTitle {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8569), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8569), resourceCulture);
             }
         }
         
@@ -666,7 +666,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap palette {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(8540), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(8540), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -676,7 +676,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap PlayHS {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(8532), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(8532), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -686,7 +686,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ProjectExplorer_DeleteTextOne {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8525), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8525), resourceCulture);
             }
         }
         
@@ -695,7 +695,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ProjectExplorer_DeleteTitle {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8495), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8495), resourceCulture);
             }
         }
         
@@ -704,7 +704,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ProjectSavedSuccessfully {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8467), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8467), resourceCulture);
             }
         }
         
@@ -713,7 +713,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string PropertyGridEditBoxMimicDocument {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8698), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8698), resourceCulture);
             }
         }
         
@@ -722,7 +722,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string PropertyGridEditBoxMultipleSelection {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8665), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8665), resourceCulture);
             }
         }
         
@@ -731,7 +731,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string SaveProjectConfirmationMessage {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8628), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8628), resourceCulture);
             }
         }
         
@@ -740,7 +740,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string SaveProjectConfirmationTitle {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8597), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8597), resourceCulture);
             }
         }
         
@@ -749,7 +749,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string SaveProjectFullScreenMode {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8312), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8312), resourceCulture);
             }
         }
         
@@ -758,7 +758,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string ServerCommunicationError {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8286), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8286), resourceCulture);
             }
         }
         
@@ -767,7 +767,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap StopHS {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(8261), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(8261), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -777,7 +777,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string TabbedViewCloseMenuItem {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8254), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8254), resourceCulture);
             }
         }
         
@@ -786,7 +786,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string TabbedViewRenameMenuItem {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8230), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8230), resourceCulture);
             }
         }
         
@@ -795,7 +795,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string TitleReadOnlySuffix {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8205), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8205), resourceCulture);
             }
         }
         
@@ -804,7 +804,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string TitleUnsavedPrefix {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8441), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8441), resourceCulture);
             }
         }
         
@@ -813,7 +813,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Toolbar_StartMimic {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8422), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8422), resourceCulture);
             }
         }
         
@@ -822,7 +822,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Toolbar_StopMimic {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8403), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8403), resourceCulture);
             }
         }
         
@@ -833,7 +833,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string UnknownErrorDataSourceLinking {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8385), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8385), resourceCulture);
             }
         }
         
@@ -842,7 +842,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Unlicensed_Text {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8355), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8355), resourceCulture);
             }
         }
         
@@ -851,7 +851,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static string Unlicensed_Title {
             get {
-                return ResourceManager.GetString(KAQFVDUDOY.ASHPVBORQL(8339), resourceCulture);
+                return ResourceManager.GetString(StringTable.Get(8339), resourceCulture);
             }
         }
         
@@ -860,7 +860,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LantariaMimic {
             get {
-                object obj = ResourceManager.GetObject(KAQFVDUDOY.ASHPVBORQL(8026), resourceCulture);
+                object obj = ResourceManager.GetObject(StringTable.Get(8026), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
