@@ -79,6 +79,19 @@ public partial class CoreProject : CoreProjectBase
     public override void Serialize(XmlTextWriter writer)
     {
         base.Serialize(writer);
+        WriteMimicConfigurations(writer);
+    }
+
+    /// <inheritdoc />
+    public override void Deserialize(Stream stream, string projectPath)
+    {
+        using var buffer = new MemoryStream();
+        stream.CopyTo(buffer);
+        buffer.Position = 0;
+        base.Deserialize(buffer, projectPath);
+        buffer.Position = 0;
+        ReadMimicConfigurations(buffer);
+        IsModified = false;
     }
 
     /// <inheritdoc />

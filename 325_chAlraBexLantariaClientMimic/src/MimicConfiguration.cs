@@ -1,9 +1,0 @@
-using System;
-
-namespace ch.AlraBex.Lantaria.Client.Mimic
-{
-    public class MimicConfiguration
-    {
-        public Guid Id { get; set; }
-    }
-}
