@@ -66,5 +66,24 @@ namespace ch.AlraBex.Lantaria.Client.Winform {
                 return ResourceManager.GetString(global::StringTable.Get(38112), resourceCulture);
             }
         }
+    
+        
+        public static string GettingConfigurationResultWarningText {
+            get {
+                return ResourceManager.GetString("GettingConfigurationResultWarningText", resourceCulture);
+            }
+        }
+        
+        public static string GettingConfigurationResultWarningTitle {
+            get {
+                return ResourceManager.GetString("GettingConfigurationResultWarningTitle", resourceCulture);
+            }
+        }
+        
+        public static string InvalidFileVersion {
+            get {
+                return ResourceManager.GetString("InvalidFileVersion", resourceCulture);
+            }
+        }
     }
 }

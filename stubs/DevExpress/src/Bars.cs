@@ -172,7 +172,7 @@ namespace DevExpress.XtraBars
 
 		public BarItemPaintStyle PaintStyle { get; set; }
 
-		public object SuperTip { get; set; }
+		public DevExpress.Utils.SuperToolTip SuperTip { get; set; }
 
 		public Image Glyph
 		{
@@ -481,7 +481,7 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarItemLink
+	public partial class BarItemLink
 	{
 		public BarItemLink(BarItemLinkReadOnlyCollection links, BarItem item, object linkedObject)
 		{

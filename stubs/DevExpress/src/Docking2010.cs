@@ -149,7 +149,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
 	public delegate void DocumentCancelEventHandler(object sender, DocumentCancelEventArgs e);
 
-	public class BaseDocument : Component
+	public partial class BaseDocument : Component
 	{
 		public Control Control { get; internal set; }
 
@@ -466,7 +466,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 	{
 	}
 
-	public class DocumentGroup
+	public partial class DocumentGroup
 	{
 		public DocumentCollection Items { get; } = new DocumentCollection();
 
@@ -494,7 +494,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 
 		private readonly List<DocumentGroup> m_documentGroups = new List<DocumentGroup>();
 
-		public IEnumerable<DocumentGroup> DocumentGroups => m_documentGroups;
+		public IReadOnlyList<DocumentGroup> DocumentGroups => m_documentGroups;
 
 		protected override BaseDocument CreateDocument(Control control)
 		{

@@ -33,6 +33,7 @@ namespace DevExpress.XtraBars.Alerter
 			Size = new Size(300, 100);
 			Label label = new Label { Text = text, Dock = DockStyle.Fill, Image = image, ImageAlign = ContentAlignment.MiddleLeft };
 			label.Click += delegate { control.RaiseAlertClick(this); };
+			Load += delegate { control.RaiseFormLoad(this); };
 			Controls.Add(label);
 			m_closeTimer.Interval = Math.Max(1, control.AutoFormDelay);
 			m_closeTimer.Tick += delegate { Close(); };
@@ -81,7 +82,7 @@ namespace DevExpress.XtraBars.Alerter
 
 	public delegate void AlertClickEventHandler(object sender, AlertClickEventArgs e);
 
-	public class AlertControl : Component
+	public partial class AlertControl : Component
 	{
 		public AlertControl(IContainer container)
 		{

@@ -7,7 +7,7 @@ using DevExpress.XtraTreeList.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-	public class CustomDrawEventArgs : EventArgs
+	public partial class CustomDrawEventArgs : EventArgs
 	{
 		public CustomDrawEventArgs(Graphics graphics, Rectangle bounds)
 		{

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress WinForms (docking documents): the tabbed view's deferred document controls (a document
 // added by caption asks for its control when it is shown, and is told when its control is released) and the
 // view's document menu, as the Mimic's main form uses them
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils.Menu;
@@ -109,5 +110,148 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			ControlReleasing?.Invoke(this, e);
 			return !e.KeepControl;
 		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views
+{
+	public class DocumentPropertiesBase
+	{
+		public DevExpress.Utils.DefaultBoolean AllowClose { get; set; } = DevExpress.Utils.DefaultBoolean.Default;
+	}
+
+	public partial class BaseDocument
+	{
+		public DocumentPropertiesBase Properties { get; } = new DocumentPropertiesBase();
+
+		public void BeginUpdate()
+		{
+		}
+
+		public void EndUpdate()
+		{
+		}
+	}
+
+	public abstract partial class BaseView
+	{
+		public void RemoveDocument(Control control)
+		{
+			BaseDocument document = Documents.Concat(FloatDocuments).FirstOrDefault(d => d.Control == control);
+			if (document != null)
+			{
+				Controller.Close(document);
+			}
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
+{
+	public enum DocumentGroupPageHeaderMode
+	{
+		Auto,
+		Never,
+		Always
+	}
+
+	public partial class DocumentGroup
+	{
+		public DocumentGroupPageHeaderMode GroupPageHeaderMode { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars.Docking
+{
+	public class DockPanelOptions
+	{
+		public bool AllowDockAsTabbedDocument { get; set; } = true;
+	}
+
+	public partial class DockPanel
+	{
+		public DockPanelOptions Options { get; } = new DockPanelOptions();
+	}
+}
+
+namespace DevExpress.XtraBars
+{
+	public partial class BarSubItem
+	{
+		public void BeginUpdate()
+		{
+		}
+
+		public void EndUpdate()
+		{
+		}
+	}
+
+	public partial class BarItemLink
+	{
+		public bool Enabled
+		{
+			get
+			{
+				return Item.Enabled;
+			}
+			set
+			{
+				Item.Enabled = value;
+			}
+		}
+	}
+
+	public partial class Bar
+	{
+		public int Offset { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars.Alerter
+{
+	public class AlertFormLoadEventArgs : EventArgs
+	{
+		public AlertFormLoadEventArgs(AlertForm alertForm)
+		{
+			AlertForm = alertForm;
+		}
+
+		public AlertForm AlertForm { get; }
+	}
+
+	public delegate void AlertFormLoadEventHandler(object sender, AlertFormLoadEventArgs e);
+
+	public partial class AlertControl
+	{
+		public event AlertFormLoadEventHandler FormLoad;
+
+		internal void RaiseFormLoad(AlertForm alertForm)
+		{
+			FormLoad?.Invoke(this, new AlertFormLoadEventArgs(alertForm));
+		}
+	}
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+	public partial class CustomDrawEventArgs
+	{
+		public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+	}
+
+	public partial class ColumnViewOptionsSelection
+	{
+		public int CheckBoxSelectorColumnWidth { get; set; }
+
+		public DevExpress.Utils.DefaultBoolean ShowCheckBoxSelectorInColumnHeader { get; set; }
+	}
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+	public partial class GridView
+	{
+		public bool IsEmpty => RowCount == 0;
 	}
 }

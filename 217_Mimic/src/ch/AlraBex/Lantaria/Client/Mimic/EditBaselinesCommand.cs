@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic {
 
         public EditBaselinesCommand(IEnumerable<IDataEntity> dataEntities) {
             this.DataEntities=dataEntities;
-            this.Properties.Text=Properties.Resources.MimicValueIndicator_ContextCommandEditBaselines;
+            this.Properties.Text=global::ch.AlraBex.Lantaria.Client.Mimic.Properties.Resources.MimicValueIndicator_ContextCommandEditBaselines;
         }
 
     }

@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
           var resultInfos = configurationNodeMatchingInfos.Select(m => m.GetResultInfo());
 
-          if (resultInfos.Any(r => r.Result != Result.Success))
+          if (resultInfos.Any(r => r.Result != Result.Information))
           {
             this.InvokeIfRequired(() => Gate(_coreManager)());
           }
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             if (results.Any(r => r.Result == Result.Warning))
             {
               DialogResult dialogResult = DialogResult.Cancel;
-              this.InvokeIfRequired(() => dialogResult = LantariaMessageBox.ShowQuestionYesNo(this, CommonResources.GettingConfigurationResultWarningTitle, CommonResources.GettingConfigurationResultWarningText));
+              this.InvokeIfRequired(() => dialogResult = LantariaMessageBox.ShowQuestionYesNo(this, Winform.CommonResources.GettingConfigurationResultWarningTitle, Winform.CommonResources.GettingConfigurationResultWarningText));
 
               if (dialogResult != DialogResult.Yes) return null;
             }
@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             var createdInterfaces = wizard.CreatedDataInterfaces;
             _coreManager.AddRemoveDataInterfaces(createdInterfaces, Enumerable.Empty<IDataInterface>());
-            if (_coreManager.DataSources.ConnectionState == DataSourcesConnectionState.Failed)
+            if (_coreManager.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
             {
               _coreManager.ClearDataInterfaces();
               _uiProjectManager.Dispose();
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         }
         catch (ArgumentException ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, CommonResources.InvalidFileVersion));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, Winform.CommonResources.InvalidFileVersion));
         }
         catch (FormatException ex)
         {
@@ -482,7 +482,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
           if (dataInterfacesToAdd.Any(i => !i.IsLocal))
           {
-            LantariaMessageBox.ShowError(CommonResources.InvalidRemoteAccessPermissionTitle, CommonResources.InvalidRemoteAccessPermissionText);
+            LantariaMessageBox.ShowError(Winform.CommonResources.InvalidRemoteAccessPermissionTitle, Winform.CommonResources.InvalidRemoteAccessPermissionText);
             return;
           }
         }

@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var project = _coreManager.Project;
             // Auto-run only starts the mimics when the data sources are not disconnected.
             // Otherwise the project opens in its current mode.
-            if (project != null && project.IsAutoRunEnabled && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.Disconnected)
+            if (project != null && project.IsAutoRunEnabled && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.NotConnected)
             {
                 StartMimics();
             }
@@ -588,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             //Set start mimic
             m_btnStartStopMimic.Enabled = documentArea.IsRunning ||
-                                          (_coreManager != null && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.Disconnected);
+                                          (_coreManager != null && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.NotConnected);
             m_btnStartStopMimic.Glyph = documentArea.IsRunning ? Properties.Resources.StopHS : Properties.Resources.PlayHS;
             m_btnStartStopMimic.Caption = documentArea.IsRunning ? Properties.Resources.Toolbar_StopMimic : Properties.Resources.Toolbar_StartMimic;
 

@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
      }
      break;
     }
-    case MimicNavigationTargetType.ExternalFile :
+    case MimicNavigationTargetType.ExternalDocument :
     {
      MimicExternalFileNavigationTarget documentTarget = (MimicExternalFileNavigationTarget)message.Target;
      try

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         /// <value>
         /// The type of the context menu.
         /// </value>
-        public override MimicContextMenuType ContextMenuType => MimicContextMenuType.Action1;
+        public override MimicContextMenuType ContextMenuType => MimicContextMenuType.LeftClickContextMenu;
 
         /// <summary>
         /// Gets the type of the context menu handler.

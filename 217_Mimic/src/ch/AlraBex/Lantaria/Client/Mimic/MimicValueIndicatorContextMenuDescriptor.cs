@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         /// <summary>
         /// Individual means this element gets its own menu rather than a shared one.
         /// </summary>
-        public override MimicContextMenuType ContextMenuType => MimicContextMenuType.Individual;
+        public override MimicContextMenuType ContextMenuType => MimicContextMenuType.LeftClickContextMenu;
         public override Type ContextMenuHandlerType => typeof(MimicValueIndicatorContextMenuHandler);
     }
 }

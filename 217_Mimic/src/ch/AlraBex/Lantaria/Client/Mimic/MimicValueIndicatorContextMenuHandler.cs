@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             // Both link kinds are followed, so entities reached only through a shared speed
             // reference are offered too.
-            foreach (DataEntityLink linkType in new [] {DataEntityLink.ProcessingBlock, DataEntityLink.SpeedReference})
+            foreach (DataEntityLink linkType in new [] {DataEntityLink.SameNode, DataEntityLink.AssociateConfigurationEntities})
             {
                 foreach (var linkedDataEntity in dataEntity.GetLinkedDataEntities<IDataEntity>(linkType, (IDataEntity e) => true))
                 {
@@ -418,7 +418,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
 
             // With a failed data-source connection no plot is opened and the user gets no message.
-            if (MimicCoreManager.Instance.DataSources.ConnectionState == DataSourcesConnectionState.Failed)
+            if (MimicCoreManager.Instance.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
             {
                 return;
             }

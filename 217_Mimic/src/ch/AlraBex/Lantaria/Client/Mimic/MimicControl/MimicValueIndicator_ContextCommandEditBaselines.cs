@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.MimicControl
         {
             // Assigned through the property so the entities are copied before the command is used.
             this.DataEntities = dataEntities;
-            this.Properties.Text = Properties.Resources.MimicValueIndicator_ContextCommandEditBaselines;
+            this.Properties.Text = global::ch.AlraBex.Lantaria.Client.Mimic.Properties.Resources.MimicValueIndicator_ContextCommandEditBaselines;
         }
         #endregion // Construction
 

@@ -864,5 +864,36 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+    
+        
+        internal static string ErrorLoadingConfiguration {
+            get {
+                return ResourceManager.GetString("ErrorLoadingConfiguration", resourceCulture);
+            }
+        }
+        
+        internal static string GettingConfiguration {
+            get {
+                return ResourceManager.GetString("GettingConfiguration", resourceCulture);
+            }
+        }
+        
+        internal static string NewMimicDefaultName {
+            get {
+                return ResourceManager.GetString("NewMimicDefaultName", resourceCulture);
+            }
+        }
+        
+        internal static string SaveProjectAsCalledWithoutOpenProject {
+            get {
+                return ResourceManager.GetString("SaveProjectAsCalledWithoutOpenProject", resourceCulture);
+            }
+        }
+        
+        internal static string SaveProjectCalledWithoutOpenProject {
+            get {
+                return ResourceManager.GetString("SaveProjectCalledWithoutOpenProject", resourceCulture);
+            }
+        }
     }
 }
