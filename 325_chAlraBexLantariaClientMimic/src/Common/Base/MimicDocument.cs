@@ -6,10 +6,12 @@ using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
 namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base
 {
     [Serializable]
-    public class MimicDocument : BaseMimicComponent
+    public class MimicDocument : MimicGroup
     {
         private int m_updateRateValue = 1;
         private MimicTimeUnit m_updateRateUnit = MimicTimeUnit.Second;
+        private int m_timeoutValue;
+        private MimicTimeUnit m_timeoutUnit = MimicTimeUnit.Second;
 
         [MimicUserProperty(nameof(Mimic.Properties.Resources.UpdateRateValue))]
         [Category("Behavior")]
@@ -39,6 +41,41 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base
                     NotifyPropertyChange(nameof(UpdateRateUnit));
                 }
             }
+        }
+    
+        [Category("Behavior")]
+        public int TimeoutValue
+        {
+            get { return m_timeoutValue; }
+            set
+            {
+                if (m_timeoutValue != value)
+                {
+                    m_timeoutValue = value;
+                    NotifyPropertyChange(nameof(TimeoutValue));
+                }
+            }
+        }
+
+        [Category("Behavior")]
+        public MimicTimeUnit TimeoutUnit
+        {
+            get { return m_timeoutUnit; }
+            set
+            {
+                if (m_timeoutUnit != value)
+                {
+                    m_timeoutUnit = value;
+                    NotifyPropertyChange(nameof(TimeoutUnit));
+                }
+            }
+        }
+
+        [Browsable(false)]
+        public System.Drawing.Color BackgroundColor
+        {
+            get { return BackColor; }
+            set { BackColor = value; }
         }
     }
 }

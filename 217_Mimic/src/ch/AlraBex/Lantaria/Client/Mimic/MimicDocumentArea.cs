@@ -1100,7 +1100,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var runtimeComponents = GetAllControls(this).OfType<IMimicRuntimeComponent>();
             // The document's own update rate is the starting point. Only a group that contains a
             // MimicUpdateTimerControl can lower it.
-            var minUpdateRate = base.UpdateRateUnit.LifeTimeToTimespan(base.UpdateRateValue);
+            var minUpdateRate = MimicHelper.LifeTimeToTimespan(base.UpdateRateUnit, base.UpdateRateValue);
 
             foreach (var group in GetAllMimicGroups(runtimeComponents))
             {
@@ -1109,7 +1109,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 if (updateControl != null)
                 {
                     var model = (MimicUpdateTimerControlModel)updateControl.Model;
-                    var groupUpdateSpan = model.UpdateRate.Unit.LifeTimeToTimespan(model.UpdateRate.Value);
+                    var groupUpdateSpan = MimicHelper.LifeTimeToTimespan(model.UpdateRate.Unit, model.UpdateRate.Value);
 
                     if (groupUpdateSpan < minUpdateRate)
                     {
