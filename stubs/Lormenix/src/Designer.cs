@@ -1,6 +1,8 @@
 // Stand-in for the form designer component: designs a given form on a design surface (its host gives the selection,
-// component change and menu command services), keeps its layout as XML, copies, pastes and deletes the selected
-// controls, and keeps the designer's done and undone actions and steps back and forth through them
+// component change and menu command services), writes and reads the designed controls as XML (each control's type,
+// name and its properties that convert to text), copies and pastes the selected controls through the clipboard in the
+// same form, deletes them, hands drops of registered formats to their handlers, and keeps the designer's done and
+// undone actions and steps back and forth through them
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +10,9 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Windows.Forms;
 
 namespace Lormenix.FormDesigner
@@ -19,13 +23,21 @@ namespace Lormenix.FormDesigner
 
 		private readonly Stack<KeyValuePair<Action, Action>> m_redoActions = new Stack<KeyValuePair<Action, Action>>();
 
-		private readonly Dictionary<string, DragEventHandler> m_dragDropHandlers = new Dictionary<string, DragEventHandler>();
+		private const string XMLELEMENT_FORM = "Form";
+
+		private const string XMLELEMENT_OBJECT = "Object";
+
+		private const string XMLELEMENT_PROPERTY = "Property";
+
+		private const string XMLATTRIBUTE_TYPE = "type";
+
+		private const string XMLATTRIBUTE_NAME = "name";
+
+		private readonly Dictionary<string, DragDropHandler> m_dragDropHandlers = new Dictionary<string, DragDropHandler>();
 
 		private DesignSurface m_surface;
 
 		private bool m_active;
-
-		private List<Control> m_clipboard = new List<Control>();
 
 		public event MouseEventHandler MouseDown;
 
@@ -81,9 +93,27 @@ namespace Lormenix.FormDesigner
 
 		public string LogFile { get; set; }
 
-		public string LayoutXML { get; set; } = string.Empty;
+		public string LayoutXML
+		{
+			get
+			{
+				return DesignedForm == null ? string.Empty : WriteControls(DesignedForm.Controls.Cast<Control>(), false);
+			}
+			set
+			{
+				if (DesignedForm == null || string.IsNullOrEmpty(value))
+				{
+					return;
+				}
+				foreach (Control control in ReadControls(value))
+				{
+					DesignedForm.Controls.Add(control);
+					DesignerHost?.Container.Add(control);
+				}
+			}
+		}
 
-		public void RegisterDragAndDropHandler(string format, DragEventHandler handler)
+		public void RegisterDragAndDropHandler(string format, DragDropHandler handler)
 		{
 			m_dragDropHandlers[format] = handler;
 		}
@@ -95,21 +125,24 @@ namespace Lormenix.FormDesigner
 
 		public void CopyControlsToClipboard()
 		{
-			m_clipboard = SelectedControls().ToList();
+			List<Control> controls = SelectedControls().ToList();
+			if (controls.Count > 0)
+			{
+				Clipboard.SetText(WriteControls(controls, true));
+			}
 		}
 
 		public void PasteControlsFromClipboard()
 		{
-			if (DesignedForm == null)
+			if (DesignedForm == null || !Clipboard.ContainsText())
 			{
 				return;
 			}
-			foreach (Control control in m_clipboard)
+			foreach (Control control in ReadControls(Clipboard.GetText()))
 			{
-				Control copy = (Control)Activator.CreateInstance(control.GetType());
-				copy.Bounds = new Rectangle(control.Left + GridSize.Width, control.Top + GridSize.Height, control.Width, control.Height);
-				DesignedForm.Controls.Add(copy);
-				DesignerHost?.Container.Add(copy);
+				control.Location = new Point(control.Left + GridSize.Width, control.Top + GridSize.Height);
+				DesignedForm.Controls.Add(control);
+				DesignerHost?.Container.Add(control);
 			}
 		}
 
@@ -169,13 +202,89 @@ namespace Lormenix.FormDesigner
 
 		private void OnFormDragDrop(object sender, DragEventArgs e)
 		{
-			foreach (KeyValuePair<string, DragEventHandler> handler in m_dragDropHandlers)
+			foreach (KeyValuePair<string, DragDropHandler> handler in m_dragDropHandlers.ToList())
 			{
 				if (e.Data.GetDataPresent(handler.Key))
 				{
-					handler.Value(sender, e);
+					foreach (IComponent component in handler.Value(handler.Key, e.Data, DesignerHost) ?? new IComponent[0])
+					{
+						if (component is Control control)
+						{
+							DesignedForm.Controls.Add(control);
+						}
+						DesignerHost?.Container.Add(component);
+					}
 				}
 			}
+		}
+
+		private static string WriteControls(IEnumerable<Control> controls, bool withDeclaration)
+		{
+			StringWriter stringWriter = new StringWriter();
+			using (XmlWriter writer = XmlWriter.Create(stringWriter, new XmlWriterSettings { OmitXmlDeclaration = !withDeclaration, Indent = true, ConformanceLevel = withDeclaration ? ConformanceLevel.Document : ConformanceLevel.Fragment }))
+			{
+				if (withDeclaration)
+				{
+					writer.WriteStartElement(XMLELEMENT_FORM);
+					writer.WriteAttributeString(XMLATTRIBUTE_NAME, "Clipboard");
+				}
+				foreach (Control control in controls)
+				{
+					writer.WriteStartElement(XMLELEMENT_OBJECT);
+					writer.WriteAttributeString(XMLATTRIBUTE_TYPE, control.GetType().AssemblyQualifiedName);
+					writer.WriteAttributeString(XMLATTRIBUTE_NAME, control.Name ?? string.Empty);
+					foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(control).Cast<PropertyDescriptor>().Where(IsWritten))
+					{
+						object value = property.GetValue(control);
+						if (value != null && property.Converter.CanConvertTo(typeof(string)) && property.Converter.CanConvertFrom(typeof(string)))
+						{
+							writer.WriteStartElement(XMLELEMENT_PROPERTY);
+							writer.WriteAttributeString(XMLATTRIBUTE_NAME, property.Name);
+							writer.WriteString(property.Converter.ConvertToInvariantString(value));
+							writer.WriteEndElement();
+						}
+					}
+					writer.WriteEndElement();
+				}
+				if (withDeclaration)
+				{
+					writer.WriteEndElement();
+				}
+			}
+			return stringWriter.ToString();
+		}
+
+		private static IEnumerable<Control> ReadControls(string xml)
+		{
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(xml.StartsWith("<?xml") ? xml : "<" + XMLELEMENT_FORM + ">" + xml + "</" + XMLELEMENT_FORM + ">");
+			List<Control> controls = new List<Control>();
+			foreach (XmlElement element in document.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.Name == XMLELEMENT_OBJECT))
+			{
+				Type type = Type.GetType(element.GetAttribute(XMLATTRIBUTE_TYPE), false);
+				if (type == null || !typeof(Control).IsAssignableFrom(type))
+				{
+					continue;
+				}
+				Control control = (Control)Activator.CreateInstance(type);
+				control.Name = element.GetAttribute(XMLATTRIBUTE_NAME);
+				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(control);
+				foreach (XmlElement propertyElement in element.ChildNodes.OfType<XmlElement>())
+				{
+					PropertyDescriptor property = properties.Find(propertyElement.GetAttribute(XMLATTRIBUTE_NAME), false);
+					if (property != null && !property.IsReadOnly)
+					{
+						property.SetValue(control, property.Converter.ConvertFromInvariantString(propertyElement.InnerText));
+					}
+				}
+				controls.Add(control);
+			}
+			return controls;
+		}
+
+		private static bool IsWritten(PropertyDescriptor property)
+		{
+			return !property.IsReadOnly && property.IsBrowsable && property.SerializationVisibility == DesignerSerializationVisibility.Visible && property.Name != "Name";
 		}
 
 		private class FormLoader : BasicDesignerLoader

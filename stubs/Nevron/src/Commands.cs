@@ -213,7 +213,21 @@ namespace Nevron.UI.WinForm.Controls
 			properties.Owner = this;
 		}
 
-		public NCommandProperties Properties { get; }
+		private NCommandProperties m_properties;
+
+		public NCommandProperties Properties
+		{
+			get
+			{
+				return m_properties;
+			}
+			set
+			{
+				m_properties = value ?? new NCommandProperties();
+				m_properties.Owner = this;
+				UpdateNative();
+			}
+		}
 
 		private NCommandContext m_context;
 

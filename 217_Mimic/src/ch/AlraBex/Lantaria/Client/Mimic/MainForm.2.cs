@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
           if (resultInfos.Any(r => r.Result != Result.Information))
           {
-            this.InvokeIfRequired(() => Gate(_coreManager)());
+            this.InvokeIfRequired(() => LantariaMessageBox.ShowResult(this, resultInfos.All(r => r.Result == Result.Information) ? Properties.Resources.ConfigurationMatchingResultDescriptionAllOK : Properties.Resources.ConfigurationMatchingResultDescription, resultInfos));
           }
         }
 
@@ -133,16 +133,16 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
       {
         try
         {
-          ProgressForm form = null;
-          this.InvokeIfRequired(() => form = new ProgressForm(Text, Properties.Resources.GettingConfiguration, false));
+          DataInterfaces.Forms.LoadingConfigurationProgressForm form = null;
+          this.InvokeIfRequired(() => form = new DataInterfaces.Forms.LoadingConfigurationProgressForm());
           try
           {
             form.StartPosition = FormStartPosition.CenterParent;
 
             IEnumerable<ResultInfo> results = null;
-            ConfigurationProviderBase configurationProvider = _coreManager.ConfigurationProvider;
+            var configurationProvider = _coreManager.ConfigurationProvider;
 
-            form.Action = () => configurationProvider.GetConfiguration(out results);
+            form.Action = () => configurationProvider.GetActiveConfiguration(out results);
             form.Operations = configurationProvider.GettingConfigurationOperations.ToArray();
 
             this.InvokeIfRequired(() => form.ShowDialog(this));
@@ -415,7 +415,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
           return false;
         }
 
-        using (var openFileDialog = new SaveFileDialog { Filter = Properties.Resources.MimicProjectFileFilter, AddExtension = true, DefaultExt = ProjectManager.ProjectFileExtension })
+        using (var openFileDialog = new SaveFileDialog { Filter = Properties.Resources.MimicProjectFileFilter, AddExtension = true, DefaultExt = ProjectManager.PROJECT_EXTENSION })
         {
           if (openFileDialog.ShowDialog() != DialogResult.OK) return false;
 

@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             {
                 if (_coreManager.MimicDataManager.Started)
                 {
-                    _coreManager.MimicDataManager.Stop(force: false);
+                    _coreManager.MimicDataManager.Stop();
                 }
             }
             catch (Exception ex)

@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             NLicenseManager.Instance.SetLicense(nLicense);
             NLicenseManager.Instance.LockLicense = true;
 
-            ClientAccessHistory.Instance.ConfigureInstance(SmtpSettings.Instance.GetEnumAsString<SmtpRecipient>());
+            ClientAccessHistory.Instance.ConfigureInstance(HISTORY_FILENAME);
 
             // Every standard document factory is registered before the first MainForm exists, so
             // documents opened from the constructor or a project file can always find their
@@ -78,12 +78,12 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // The designer caption is captured after InitializeComponent so the base application
             // name is kept apart from any project or document suffix added to Text later.
             _baseApplicationName = base.Text;
-            m_barManager.Controller.RegisterCustomItems();
+            ItemRegistrationHelper.RegisterCustomItems(m_barManager.Controller);
 
             // Startup stops here when the Mimic product option is not licensed. Environment.Exit
             // ends the whole process after the error box, so nothing below runs and no core
             // manager or document state is ever created.
-            if (!LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, ProductOption.OpAlraBexMimic))
+            if (!global::ch.AlraBex.Lantaria.Licensing.LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.Mimics))
             {
                 LantariaMessageBox.ShowError(Properties.Resources.Unlicensed_Title, Properties.Resources.Unlicensed_Text);
                 Environment.Exit(0);
@@ -412,7 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             _helpActions = new List<HelpAction> {
                 new HelpAction {
                     Name = Properties.Resources.HelpFileName,
-                    FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.HelpMimic),
+                    FilePath = LantariaEnvironment.Instance.GetFilePath(LantariaEnvironment.SpecialFile.HelpFile),
                     IncludedInMenu = true,
                     CaptionMenu = Properties.Resources.HelpFileMenuCaption,
                     ShortcutKeys = Keys.F1

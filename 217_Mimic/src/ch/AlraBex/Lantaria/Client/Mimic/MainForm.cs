@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         private bool _isRunning;
         private bool _isInEditMode;
         private static readonly Func<IGuiDataInterfaceFactoryFactory, bool> _dataInterfaceFactoryFilter =
-            f => f.Context == DataInterfaceContext.MimicApplication;
+            f => f.IsLiveDataSupported;
 
         #endregion
 
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         private const int TOOLTIP_MAX_WIDTH = 1000;
 
         private readonly string _argumentProjectFile;
-        private static readonly Logger _logger = Logger.GetLogger(typeof(MainForm));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(MainForm));
 
         private readonly DocumentAndDockPanelManager _documentAndDockPanelManager;
         private UIProjectManager _uiProjectManager;

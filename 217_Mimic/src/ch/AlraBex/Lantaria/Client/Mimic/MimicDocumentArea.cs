@@ -1208,11 +1208,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 AddEventEntitiesToDataManager(_runtimeComponents);
                 AddStateEntitiesToDataManager(_runtimeComponents);
 
-                dataManager.UpdateFilters(
-                    updateDataFilter: false,
-                    updateEventFilterSettingsAndEntities: false,
-                    updateStateFilterSettingsAndEntities: true,
-                    updateAlarmEvents: false);
+                dataManager.UpdateFilters(timeRangeChanged: false);
 
                 // The reference counter is keyed by this document. StopRunning removes the same
                 // ids and frees only the entities that no other owner still counts.
@@ -1809,7 +1805,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             if (currentConfig != null)
             {
-                return currentConfig.FindAll(n => n.Id.Equals(id) && n.IsActive).FirstOrDefault();
+                return currentConfig.FindAll(n => n.Id.Equals(id) && n.IsActive, true, true).FirstOrDefault();
             }
 
             return null;

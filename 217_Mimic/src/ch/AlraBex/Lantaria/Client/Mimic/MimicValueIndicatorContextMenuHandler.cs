@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Client.Mimic.Core;
 using ch.AlraBex.Lantaria.Client.Mimic.Properties;
 using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition.Enumerations;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -443,9 +444,9 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             // The model must be registered with the plot data manager before a view model is
             // created on it and series are added.
-            plotDataManager.RegisterSeriesDocumentModel(model);
+            plotDataManager.RegisterSeriesDocumentModel(model, false);
 
-            var documentViewModel = DocumentFactoryManager.GetDocumentFactory(model.Type.Id).CreateInstance(plotDataManager, model, mimicCoreManager);
+            var documentViewModel = DocumentFactoryManager.GetDocumentFactory(model.Type.Id).CreateInstance(plotDataManager, model, mimicCoreManager, false, ChannelIdentificationDisplayModeDefinition.Auto);
             if (documentViewModel == null)
             {
                 throw new InvalidOperationException(StringTable.Get(11834));
@@ -503,7 +504,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 {
                     // An open plot of the same type in the active view is reused; otherwise a new
                     // one is added there.
-                    var visionDocuments = visionService.GetActiveViewDocuments();
+                    var visionDocuments = visionService.GetActiveViewDocuments()?.Documents;
                     if (visionDocuments != null)
                     {
                         foreach (var visionDocument in visionDocuments)
@@ -516,11 +517,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                         }
                     }
 
-                    var plotId = plotDocument?.Id ?? visionService.AddDocumentToActiveView(documentTypeSystemName);
-                    visionService.AddSeriesToDocument(plotId, dataEntity.Identifier);
+                    var plotId = plotDocument?.Id ?? visionService.AddDocumentToActiveView(new AddDocumentToActiveViewRequest(documentTypeSystemName)).DocumentId;
+                    visionService.AddSeriesToDocument(new AddSeriesToDocumentRequest(plotId, dataEntity.Identifier));
                     // The remote live time range is set on every call, overwriting any range
                     // chosen there.
-                    visionService.SetTimeRangeLiveDataAdvanced(m_durationVariables, m_durationOther, INTERVAL_VARIABLES, INTERVAL_OTHER);
+                    visionService.SetTimeRangeLiveDataAdvanced(new SetTimeRangeLiveDataAdvancedRequest(m_durationVariables, m_durationOther, INTERVAL_VARIABLES, INTERVAL_OTHER));
                     visionService.BringApplicationToFront();
                 }
                 catch (Exception exception)

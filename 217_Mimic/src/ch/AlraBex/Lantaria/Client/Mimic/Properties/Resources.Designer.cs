@@ -872,12 +872,6 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
             }
         }
         
-        internal static string GettingConfiguration {
-            get {
-                return ResourceManager.GetString("GettingConfiguration", resourceCulture);
-            }
-        }
-        
         internal static string NewMimicDefaultName {
             get {
                 return ResourceManager.GetString("NewMimicDefaultName", resourceCulture);
@@ -893,6 +887,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Properties {
         internal static string SaveProjectCalledWithoutOpenProject {
             get {
                 return ResourceManager.GetString("SaveProjectCalledWithoutOpenProject", resourceCulture);
+            }
+        }
+    
+        
+        internal static string OpenInVision {
+            get {
+                return ResourceManager.GetString("OpenInVision", resourceCulture);
             }
         }
     }
