@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.Mimic;
 using ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Settings;
+using AssembliesLoader = ch.AlraBex.Lantaria.Client.Vision.AssembliesLoader;
 
 internal static class Program
 {

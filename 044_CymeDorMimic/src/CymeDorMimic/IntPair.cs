@@ -1,10 +1,4 @@
 using System.Windows.Forms;
-using Lantaria.Data;
-using Lantaria.Mimic;
-using Lantaria.Mimic.Graph;
-using Lantaria.Mimic.Host;
-using Lantaria.Mimic.PropertyHandler;
-using RalroRen.Helpers.Common;
 
 namespace CymeDorMimic
 {
