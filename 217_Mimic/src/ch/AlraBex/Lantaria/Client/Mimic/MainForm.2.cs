@@ -13,11 +13,9 @@ using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Client.Winform.Properties;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Matching;
-using ch.AlraBex.Lantaria.Common.Mimic;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Licensing;
-using ch.AlraBex.Lantaria.Mimic.Nevron;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;
@@ -118,16 +116,16 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
           var resultInfos = configurationNodeMatchingInfos.Select(m => m.GetResultInfo());
 
-          if (resultInfos.Any(r => r.Result != Result.Success))
+          if (resultInfos.Any(r => r.Result != Result.Information))
           {
-            this.InvokeIfRequired(() => Gate(_coreManager)());
+            this.InvokeIfRequired(() => LantariaMessageBox.ShowResult(this, resultInfos.All(r => r.Result == Result.Information) ? Properties.Resources.ConfigurationMatchingResultDescriptionAllOK : Properties.Resources.ConfigurationMatchingResultDescription, resultInfos));
           }
         }
 
         if (previousConfiguration == null || !previousConfiguration.Id.Equals(newConfiguration.Id) || previousConfiguration.Revision != newConfiguration.Revision)
         {
           // Revision and configuration id must match, otherwise mimic will not fit the configuration
-          m_alertControl.Show(this, Text, Resources.DataInterfaceConfigurationChanged, Resources.LantariaMimic);
+          m_alertControl.Show(this, Text, Properties.Resources.DataInterfaceConfigurationChanged, Properties.Resources.LantariaMimic);
         }
       }
 
@@ -135,16 +133,16 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
       {
         try
         {
-          ProgressForm form = null;
-          this.InvokeIfRequired(() => form = new ProgressForm(Text, Resources.GettingConfiguration, false));
+          DataInterfaces.Forms.LoadingConfigurationProgressForm form = null;
+          this.InvokeIfRequired(() => form = new DataInterfaces.Forms.LoadingConfigurationProgressForm());
           try
           {
             form.StartPosition = FormStartPosition.CenterParent;
 
             IEnumerable<ResultInfo> results = null;
-            ConfigurationProviderBase configurationProvider = _coreManager.ConfigurationProvider;
+            var configurationProvider = _coreManager.ConfigurationProvider;
 
-            form.Action = () => configurationProvider.GetConfiguration(out results);
+            form.Action = () => configurationProvider.GetActiveConfiguration(out results);
             form.Operations = configurationProvider.GettingConfigurationOperations.ToArray();
 
             this.InvokeIfRequired(() => form.ShowDialog(this));
@@ -165,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             if (results.Any(r => r.Result == Result.Warning))
             {
               DialogResult dialogResult = DialogResult.Cancel;
-              this.InvokeIfRequired(() => dialogResult = LantariaMessageBox.ShowQuestionYesNo(this, CommonResources.GettingConfigurationResultWarningTitle, CommonResources.GettingConfigurationResultWarningText));
+              this.InvokeIfRequired(() => dialogResult = LantariaMessageBox.ShowQuestionYesNo(this, Winform.CommonResources.GettingConfigurationResultWarningTitle, Winform.CommonResources.GettingConfigurationResultWarningText));
 
               if (dialogResult != DialogResult.Yes) return null;
             }
@@ -181,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
           _logger.Error(ex, "Getting configuration from data interface failed");
 
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(Resources.ErrorLoadingConfiguration));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(Properties.Resources.ErrorLoadingConfiguration));
 
           return null;
         }
@@ -204,11 +202,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             var createdInterfaces = wizard.CreatedDataInterfaces;
             _coreManager.AddRemoveDataInterfaces(createdInterfaces, Enumerable.Empty<IDataInterface>());
-            if (_coreManager.DataSources.ConnectionState == DataSourcesConnectionState.Failed)
+            if (_coreManager.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
             {
               _coreManager.ClearDataInterfaces();
               _uiProjectManager.Dispose();
-              throw new ApplicationException(Resources.DataInterfaceConnectionFailed);
+              throw new ApplicationException(Properties.Resources.DataInterfaceConnectionFailed);
             }
 
             _uiProjectManager.CreateNew();
@@ -243,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
           return;
         }
 
-        using (var openFileDialog = new OpenFileDialog { Filter = Resources.MimicProjectFileFilter })
+        using (var openFileDialog = new OpenFileDialog { Filter = Properties.Resources.MimicProjectFileFilter })
         {
           if (openFileDialog.ShowDialog() == DialogResult.OK)
           {
@@ -253,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (ArgumentException)
             {
-              LantariaMessageBox.ShowError(this, Resources.Error, Resources.InvalidProjectFile);
+              LantariaMessageBox.ShowError(this, Properties.Resources.Error, Properties.Resources.InvalidProjectFile);
             }
           }
         }
@@ -267,15 +265,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         }
         catch (ArgumentException ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.Error, CommonResources.InvalidFileVersion));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, Winform.CommonResources.InvalidFileVersion));
         }
         catch (FormatException ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.Error, string.Format(ClientResources.ErrorMessage_InvalidFileVersion, fileName)));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, string.Format(ClientResources.ErrorMessage_InvalidFileVersion, fileName)));
         }
         catch (Exception ex)
         {
-          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Resources.Error, ClientResources.ErrorMessage_Open));
+          this.InvokeIfRequired(() => LantariaMessageBox.ShowError(this, Properties.Resources.Error, ClientResources.ErrorMessage_Open));
         }
 
         _documentMenuController.ForceTotalRefresh();
@@ -299,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         string readOnlyRequestedBy = null;
         if (UIProjectManager.IsReadOnly(fileName))
         {
-          if (LantariaMessageBox.ShowQuestionYesNo(this, Resources.OpenProjectFileReadOnlyTitle, string.Format(Resources.OpenProjectFileReadOnlyText, fileName)) != DialogResult.Yes)
+          if (LantariaMessageBox.ShowQuestionYesNo(this, Properties.Resources.OpenProjectFileReadOnlyTitle, string.Format(Properties.Resources.OpenProjectFileReadOnlyText, fileName)) != DialogResult.Yes)
           {
             return;
           }
@@ -397,7 +395,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
       {
         if (_uiProjectManager == null)
         {
-          throw new InvalidOperationException(Resources.SaveProjectCalledWithoutOpenProject);
+          throw new InvalidOperationException(Properties.Resources.SaveProjectCalledWithoutOpenProject);
         }
 
         if (!HandleSaveProjectInFullScreenMode()) return false;
@@ -417,13 +415,13 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
           return false;
         }
 
-        using (var openFileDialog = new SaveFileDialog { Filter = Resources.MimicProjectFileFilter, AddExtension = true, DefaultExt = ProjectManager.ProjectFileExtension })
+        using (var openFileDialog = new SaveFileDialog { Filter = Properties.Resources.MimicProjectFileFilter, AddExtension = true, DefaultExt = ProjectManager.PROJECT_EXTENSION })
         {
           if (openFileDialog.ShowDialog() != DialogResult.OK) return false;
 
           if (_uiProjectManager == null)
           {
-            throw new InvalidOperationException(Resources.SaveProjectAsCalledWithoutOpenProject);
+            throw new InvalidOperationException(Properties.Resources.SaveProjectAsCalledWithoutOpenProject);
           }
 
           UpdateGuiStates();
@@ -438,17 +436,17 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             ClientAccessHistory.Instance.TouchProject(new FileEntry(_uiProjectManager.FileName));
             RefreshRecentProjectsMenu();
 
-            LantariaMessageBox.ShowInformation(this, Resources.Information, Resources.ProjectSavedSuccessfully);
+            LantariaMessageBox.ShowInformation(this, Properties.Resources.Information, Properties.Resources.ProjectSavedSuccessfully);
           }
           catch (IOException ex)
           {
-            LantariaMessageBox.ShowError(Resources.Error, string.Format(Resources.ErrorMessage_Save, fileName));
+            LantariaMessageBox.ShowError(Properties.Resources.Error, string.Format(Properties.Resources.ErrorMessage_Save, fileName));
             _logger.Error(ex, "Save project failed. Disk error.");
             return false;
           }
           catch (UnauthorizedAccessException ex)
           {
-            LantariaMessageBox.ShowError(Resources.Error, string.Format(Resources.ErrorMessage_Save, fileName));
+            LantariaMessageBox.ShowError(Properties.Resources.Error, string.Format(Properties.Resources.ErrorMessage_Save, fileName));
             _logger.Error(ex, "Save project failed. Unauthorized access.");
             return false;
           }
@@ -484,7 +482,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         {
           if (dataInterfacesToAdd.Any(i => !i.IsLocal))
           {
-            LantariaMessageBox.ShowError(CommonResources.InvalidRemoteAccessPermissionTitle, CommonResources.InvalidRemoteAccessPermissionText);
+            LantariaMessageBox.ShowError(Winform.CommonResources.InvalidRemoteAccessPermissionTitle, Winform.CommonResources.InvalidRemoteAccessPermissionText);
             return;
           }
         }

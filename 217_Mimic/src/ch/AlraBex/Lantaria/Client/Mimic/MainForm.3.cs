@@ -6,34 +6,17 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
-using DevExpress.XtraBars.Docking2010.DragEngine;
 using DevExpress.XtraBars.Docking2010.Views;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client;
 using ch.AlraBex.Lantaria.Client.Core;
-using ch.AlraBex.Lantaria.Client.Core.ClientsAccess;
-using ch.AlraBex.Lantaria.Client.Core.ProjectsOpening;
-using ch.AlraBex.Lantaria.Client.Core.ProjectsSaving;
-using ch.AlraBex.Lantaria.Client.Core.ProjectsUpdate;
-using ch.AlraBex.Lantaria.Client.Core.StartupParameters;
 using ch.AlraBex.Lantaria.Client.DataHandling;
-using ch.AlraBex.Lantaria.Client.Mimic.Base;
-using ch.AlraBex.Lantaria.Client.Mimic.ColorPicking;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
-using ch.AlraBex.Lantaria.Client.Mimic.Configuration;
-using ch.AlraBex.Lantaria.Client.Mimic.DataExchange;
 using ch.AlraBex.Lantaria.Client.Mimic.DataHandling;
-using ch.AlraBex.Lantaria.Client.Mimic.Enums;
-using ch.AlraBex.Lantaria.Client.Mimic.ViewModels;
-using ch.AlraBex.Lantaria.Client.Mimic.Views;
 using ch.AlraBex.Lantaria.Client.Settings;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Logging;
-using ch.AlraBex.Lantaria.Logging.Interfaces;
-using ch.AlraBex.Lantaria.Mimic.UI.Controls;
-using ch.AlraBex.Lantaria.Project.Core;
-using ch.AlraBex.Lantaria.Project.Core.Mimics;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.TimeDisplay;
 using EventHandler = System.EventHandler;
@@ -130,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var project = _coreManager.Project;
             // Auto-run only starts the mimics when the data sources are not disconnected.
             // Otherwise the project opens in its current mode.
-            if (project != null && project.IsAutoRunEnabled && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.Disconnected)
+            if (project != null && project.IsAutoRunEnabled && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.NotConnected)
             {
                 StartMimics();
             }
@@ -453,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             {
                 if (_coreManager.MimicDataManager.Started)
                 {
-                    _coreManager.MimicDataManager.Stop(force: false);
+                    _coreManager.MimicDataManager.Stop();
                 }
             }
             catch (Exception ex)
@@ -605,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             //Set start mimic
             m_btnStartStopMimic.Enabled = documentArea.IsRunning ||
-                                          (_coreManager != null && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.Disconnected);
+                                          (_coreManager != null && _coreManager.DataSources.ConnectionState != ch.AlraBex.Lantaria.Client.DataHandling.DataSourcesConnectionState.NotConnected);
             m_btnStartStopMimic.Glyph = documentArea.IsRunning ? Properties.Resources.StopHS : Properties.Resources.PlayHS;
             m_btnStartStopMimic.Caption = documentArea.IsRunning ? Properties.Resources.Toolbar_StopMimic : Properties.Resources.Toolbar_StartMimic;
 

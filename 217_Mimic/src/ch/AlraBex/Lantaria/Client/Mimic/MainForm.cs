@@ -16,7 +16,6 @@ using DevExpress.XtraEditors;
 using ch.AlraBex.Lantaria.Actions;
 using ch.AlraBex.Lantaria.Client.Core;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
-using ch.AlraBex.Lantaria.Client.DataInterfaces.Gui.ProjectExplorer;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Core;
@@ -42,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         private bool _isRunning;
         private bool _isInEditMode;
         private static readonly Func<IGuiDataInterfaceFactoryFactory, bool> _dataInterfaceFactoryFilter =
-            f => f.Context == DataInterfaceContext.MimicApplication;
+            f => f.IsLiveDataSupported;
 
         #endregion
 
@@ -54,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
         private const int TOOLTIP_MAX_WIDTH = 1000;
 
         private readonly string _argumentProjectFile;
-        private static readonly Logger _logger = Logger.GetLogger(typeof(MainForm));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(MainForm));
 
         private readonly DocumentAndDockPanelManager _documentAndDockPanelManager;
         private UIProjectManager _uiProjectManager;
@@ -224,15 +223,15 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                     else
                     {
                         LantariaMessageBox.ShowError(this,
-                                                Resources.Error,
-                                                string.Format(Resources.ErrorMessage_Load, _argumentProjectFile));
+                                                Properties.Resources.Error,
+                                                string.Format(Properties.Resources.ErrorMessage_Load, _argumentProjectFile));
                         _logger.Error("File isn't pass by args: " + _argumentProjectFile);
                     }
                 }
             }
             catch (ArgumentException)
             {
-                LantariaMessageBox.ShowError(this, Resources.Error, Resources.InvalidProjectFile);
+                LantariaMessageBox.ShowError(this, Properties.Resources.Error, Properties.Resources.InvalidProjectFile);
             }
         }
 
@@ -355,8 +354,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             if (project != null && project.IsModified)
             {
                 switch (LantariaMessageBox.ShowQuestionYesNoCancel(this,
-                                                              Resources.SaveProjectConfirmationTitle,
-                                                              Resources.SaveProjectConfirmationMessage))
+                                                              Properties.Resources.SaveProjectConfirmationTitle,
+                                                              Properties.Resources.SaveProjectConfirmationMessage))
                 {
                     case DialogResult.Yes:
                         // Yes returns the result of the save, so a save that fails or is cancelled
@@ -408,7 +407,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // save stop without writing anything.
             if (_fullScreenModeController.FullScreenMode)
             {
-                this.Execute(() => { LantariaMessageBox.ShowInformation(this, Resources.SaveProjectFullScreenMode); },
+                this.Execute(() => { LantariaMessageBox.ShowInformation(this, Properties.Resources.SaveProjectFullScreenMode); },
                     _logger);
                 return false;
             }
@@ -448,8 +447,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // Only OK allows the tab to close; the confirmation text uses the tab caption.
             return LantariaMessageBox.ShowQuestionOkCancel(
                                     this,
-                                    Resources.ProjectExplorer_DeleteTitle,
-                                    string.Format(Resources.ProjectExplorer_DeleteTextOne, document.Caption)) ==
+                                    Properties.Resources.ProjectExplorer_DeleteTitle,
+                                    string.Format(Properties.Resources.ProjectExplorer_DeleteTextOne, document.Caption)) ==
                    DialogResult.OK;
         }
 
@@ -535,7 +534,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 Text = string.IsNullOrEmpty(_coreManager.Project.Name)
                            ? _baseApplicationName
                            : (_uiProjectManager.ReadOnly
-                                  ? $"{_coreManager.Project.Name} -> {Resources.TitleReadOnlySuffix}"
+                                  ? $"{_coreManager.Project.Name} -> {Properties.Resources.TitleReadOnlySuffix}"
                                   : _coreManager.Project.Name) + " - " + _baseApplicationName;
             }
             else
@@ -546,7 +545,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // appears on the bare application name.
             if (_coreManager.Project?.IsModified == true)
             {
-                Text = Text + Resources.TitleUnsavedPrefix;
+                Text = Text + Properties.Resources.TitleUnsavedPrefix;
             }
         }
 
@@ -584,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
         private static void ShowAboutDialog()
         {
-            LantariaMessageBox.ShowDialogCentered(new AboutBox(Resources.AboutBox_ApplicationName, true));
+            LantariaMessageBox.ShowDialogCentered(new AboutBox(Properties.Resources.AboutBox_ApplicationName, true));
         }
 
         #endregion

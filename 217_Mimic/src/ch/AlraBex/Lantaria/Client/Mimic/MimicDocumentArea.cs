@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Core;
 using ch.AlraBex.Lantaria.Client.DataHandling;
 using ch.AlraBex.Lantaria.Client.DataHandling.DataSet;
-using ch.AlraBex.Lantaria.Client.DataHandling.Filters;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Base;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
@@ -428,16 +427,16 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 popup.ItemClicked += ContextMenuClick;
 
                 if (CanCopy && componentUnderMouse)
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Copy) { Tag = "Copy" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Copy) { Tag = "Copy" });
 
                 if (CanCut && componentUnderMouse)
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Cut) { Tag = "Cut" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Cut) { Tag = "Cut" });
 
                 if (CanPasteClipboardData())
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Paste) { Tag = "Paste" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Paste) { Tag = "Paste" });
 
                 if (componentUnderMouse)
-                    popup.Items.Add(new ToolStripButton(Resources.MimicDocumentArea_DesignerMouseDown_Delete) { Tag = "Delete" });
+                    popup.Items.Add(new ToolStripButton(Properties.Resources.MimicDocumentArea_DesignerMouseDown_Delete) { Tag = "Delete" });
 
 
 
@@ -1075,11 +1074,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (LantariaCommunicationException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             catch (SocketException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
         }
 
@@ -1101,7 +1100,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var runtimeComponents = GetAllControls(this).OfType<IMimicRuntimeComponent>();
             // The document's own update rate is the starting point. Only a group that contains a
             // MimicUpdateTimerControl can lower it.
-            var minUpdateRate = base.UpdateRateUnit.LifeTimeToTimespan(base.UpdateRateValue);
+            var minUpdateRate = MimicHelper.LifeTimeToTimespan(base.UpdateRateUnit, base.UpdateRateValue);
 
             foreach (var group in GetAllMimicGroups(runtimeComponents))
             {
@@ -1110,7 +1109,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 if (updateControl != null)
                 {
                     var model = (MimicUpdateTimerControlModel)updateControl.Model;
-                    var groupUpdateSpan = model.UpdateRate.Unit.LifeTimeToTimespan(model.UpdateRate.Value);
+                    var groupUpdateSpan = MimicHelper.LifeTimeToTimespan(model.UpdateRate.Unit, model.UpdateRate.Value);
 
                     if (groupUpdateSpan < minUpdateRate)
                     {
@@ -1209,11 +1208,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 AddEventEntitiesToDataManager(_runtimeComponents);
                 AddStateEntitiesToDataManager(_runtimeComponents);
 
-                dataManager.UpdateFilters(
-                    updateDataFilter: false,
-                    updateEventFilterSettingsAndEntities: false,
-                    updateStateFilterSettingsAndEntities: true,
-                    updateAlarmEvents: false);
+                dataManager.UpdateFilters(timeRangeChanged: false);
 
                 // The reference counter is keyed by this document. StopRunning removes the same
                 // ids and frees only the entities that no other owner still counts.
@@ -1256,11 +1251,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (LantariaCommunicationException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             catch (SocketException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
         }
 
@@ -1327,11 +1322,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             }
             catch (LantariaCommunicationException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             catch (SocketException ex)
             {
-                throw new ApplicationException(Resources.ServerCommunicationError, ex);
+                throw new ApplicationException(Properties.Resources.ServerCommunicationError, ex);
             }
             finally
             {
@@ -1810,7 +1805,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
 
             if (currentConfig != null)
             {
-                return currentConfig.FindAll(n => n.Id.Equals(id) && n.IsActive).FirstOrDefault();
+                return currentConfig.FindAll(n => n.Id.Equals(id) && n.IsActive, true, true).FirstOrDefault();
             }
 
             return null;
