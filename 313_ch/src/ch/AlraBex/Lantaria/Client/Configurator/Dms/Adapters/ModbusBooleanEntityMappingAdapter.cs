@@ -18,6 +18,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
         public override ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem => base.CommunicationInterfaceMappableItem;
 
+
+        public override string ConfigurationNodeName => CommunicationInterfaceMappableItem == null ? string.Empty : CommunicationInterfaceMappableItem.Name;
+
         public override DigitalDataType DataType
         {
             get => DEFAULT_DATA_TYPE;

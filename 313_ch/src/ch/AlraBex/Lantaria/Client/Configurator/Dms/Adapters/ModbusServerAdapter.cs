@@ -92,6 +92,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
         public string Name => m_configuration.Name;
 
+        public IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusMemorySpace> AvailableMemorySpaces => new[] { ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusMemorySpace.HoldingRegisters };
+
         public Rectifier PhaseRectifier
         {
             get => m_configuration.DefaultPhaseRectifier;

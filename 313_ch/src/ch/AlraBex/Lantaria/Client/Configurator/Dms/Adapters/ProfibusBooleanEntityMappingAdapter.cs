@@ -17,6 +17,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters {
         /// </summary>
         private const ValueUnit DEFAULT_DATA_TYPE = ValueUnit.Single;
         public override Core.CommunicationInterfaceBase.ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem => base.CommunicationInterfaceMappableItem;
+
+        public override string ConfigurationNodeName => CommunicationInterfaceMappableItem == null ? string.Empty : CommunicationInterfaceMappableItem.Name;
         public override ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType DataType {
             //Data type is normally used for analog values
             //and not used for boolean entites

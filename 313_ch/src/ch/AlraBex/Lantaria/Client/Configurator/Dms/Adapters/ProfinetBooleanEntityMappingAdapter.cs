@@ -27,6 +27,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
     /// <inheritdoc />
     public override ICommunicationInterfaceMappableItem CommunicationInterfaceMappableItem => base.CommunicationInterfaceMappableItem;
 
+    public override string ConfigurationNodeName => CommunicationInterfaceMappableItem == null ? string.Empty : CommunicationInterfaceMappableItem.Name;
+
     #endregion
 
     #region Properties IProfinetMappingAdapter
