@@ -76,6 +76,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
       this.SetItems((IEnumerable)items);
     }
 
+    public void SetItems<T>(T[] items)
+    {
+      this.SetItems((IEnumerable)items);
+    }
+
+    public void SetItems<T>(System.Collections.Generic.IEnumerable<T> items)
+    {
+      this.SetItems((IEnumerable)items);
+    }
+
     public void SetItems(IEnumerable items)
     {
       foreach (object value in items)

@@ -2590,5 +2590,215 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("WrongTypeAssignedToCommunicationMappableItem", resourceCulture);
             }
         }
+        
+        public static string Common_AxialCutOffFrequency {
+            get {
+                return ResourceManager.GetString("Common_AxialCutOffFrequency", resourceCulture);
+            }
+        }
+        
+        public static string Common_AxialHighPassSlope {
+            get {
+                return ResourceManager.GetString("Common_AxialHighPassSlope", resourceCulture);
+            }
+        }
+        
+        public static string Common_AxialLimitFrequency {
+            get {
+                return ResourceManager.GetString("Common_AxialLimitFrequency", resourceCulture);
+            }
+        }
+        
+        public static string Common_FrequencyRange {
+            get {
+                return ResourceManager.GetString("Common_FrequencyRange", resourceCulture);
+            }
+        }
+        
+        public static string Common_RadialCutOffFrequency {
+            get {
+                return ResourceManager.GetString("Common_RadialCutOffFrequency", resourceCulture);
+            }
+        }
+        
+        public static string Common_RadialHighPassSlope {
+            get {
+                return ResourceManager.GetString("Common_RadialHighPassSlope", resourceCulture);
+            }
+        }
+        
+        public static string Common_RadialLimitFrequency {
+            get {
+                return ResourceManager.GetString("Common_RadialLimitFrequency", resourceCulture);
+            }
+        }
+        
+        public static string DmsCommunicationModuleXbbBase_WindowType {
+            get {
+                return ResourceManager.GetString("DmsCommunicationModuleXbbBase_WindowType", resourceCulture);
+            }
+        }
+        
+        public static string DmsCommunicationModuleXtranBase_PostTriggerPercentage {
+            get {
+                return ResourceManager.GetString("DmsCommunicationModuleXtranBase_PostTriggerPercentage", resourceCulture);
+            }
+        }
+        
+        public static string DmsCommunicationModuleXtranBase_TimeWaveformDataTransferMode {
+            get {
+                return ResourceManager.GetString("DmsCommunicationModuleXtranBase_TimeWaveformDataTransferMode", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_BandFiltering {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_BandFiltering", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_DataTransferMode {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_DataTransferMode", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_IsoCompatible {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_IsoCompatible", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_RawResolution {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_RawResolution", resourceCulture);
+            }
+        }
+        
+        public static string LantariaCommunicationModuleBase_Resolution {
+            get {
+                return ResourceManager.GetString("LantariaCommunicationModuleBase_Resolution", resourceCulture);
+            }
+        }
+        
+        public static string LantariaSelectionTreeListBox_Speed {
+            get {
+                return ResourceManager.GetString("LantariaSelectionTreeListBox_Speed", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_Description {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_Description", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_HighPassFilterFrequency {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_HighPassFilterFrequency", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_InputChannel {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_InputChannel", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_LowPassFilterFrequency {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_LowPassFilterFrequency", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_Name {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_Name", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_PdPathFftlineCount {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_PdPathFftlineCount", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_PdPathState {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_PdPathState", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SPLowPassFilterFrequency {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SPLowPassFilterFrequency", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SampleFrequencyFilterCenterFrequency {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SampleFrequencyFilterCenterFrequency", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SampleFrequencyFilterWidthPercents {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SampleFrequencyFilterWidthPercents", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SecondaryBandRejectionStart {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SecondaryBandRejectionStart", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SecondaryBandRejectionState {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SecondaryBandRejectionState", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SecondaryBandRejectionStop {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SecondaryBandRejectionStop", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SecondaryState {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SecondaryState", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_SpectrumState {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_SpectrumState", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_Spectrum_1 {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_Spectrum_1", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_Spectrum_2 {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_Spectrum_2", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_Spectrum_3 {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_Spectrum_3", resourceCulture);
+            }
+        }
+        
+        public static string ProcessingBlockPane_State {
+            get {
+                return ResourceManager.GetString("ProcessingBlockPane_State", resourceCulture);
+            }
+        }
     }
 }

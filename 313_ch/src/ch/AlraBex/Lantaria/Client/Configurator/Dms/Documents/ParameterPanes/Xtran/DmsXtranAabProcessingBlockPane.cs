@@ -80,14 +80,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             _lantariaSelectionTreeListBoxSpeedReference.Properties.Dialog = _speedReferenceSelectionTreeListDialog;
             _bandFilteringMainPath.Initialize(
                 DmsXtranBandFiltering.PossibleCutOffFrequencyAttenuation,
-                App_GlobalResources.Resources.LantariaCommunicationModuleBase_BandFiltering,
-                App_GlobalResources.Resources.LantariaCommunicationModuleBase_IsoCompatible,
-                App_GlobalResources.Resources.Common_AxialLimitFrequency,
-                App_GlobalResources.Resources.Common_AxialCutOffFrequency,
-                App_GlobalResources.Resources.Common_AxialHighPassSlope,
-                App_GlobalResources.Resources.Common_RadialLimitFrequency,
-                App_GlobalResources.Resources.Common_RadialCutOffFrequency,
-                App_GlobalResources.Resources.Common_RadialHighPassSlope);
+                Properties.Resources.LantariaCommunicationModuleBase_BandFiltering,
+                Properties.Resources.LantariaCommunicationModuleBase_IsoCompatible,
+                Properties.Resources.Common_AxialLimitFrequency,
+                Properties.Resources.Common_AxialCutOffFrequency,
+                Properties.Resources.Common_AxialHighPassSlope,
+                Properties.Resources.Common_RadialLimitFrequency,
+                Properties.Resources.Common_RadialCutOffFrequency,
+                Properties.Resources.Common_RadialHighPassSlope);
 
             // Frequencies are shown with the PhysicalValue ToString text.
             _cbxSecondaryPathLowPassFilterFrequency.Initialize<PhysicalValue>(v => v.ToString());
@@ -95,19 +95,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The waveform and spectrum setups share the secondary path's FFT line counts.
             _waveformDataEntitySetupSecondaryPath.Initialize(
                 DmsXtranAabProcessingBlockSecondaryPath.PossibleFftLineCount,
-                App_GlobalResources.Resources.LantariaCommunicationModuleBase_RawResolution,
-                App_GlobalResources.Resources.DmsCommunicationModuleXtranBase_PostTriggerPercentage,
-                App_GlobalResources.Resources.DmsCommunicationModuleXtranBase_TimeWaveformDataTransferMode);
+                Properties.Resources.LantariaCommunicationModuleBase_RawResolution,
+                Properties.Resources.DmsCommunicationModuleXtranBase_PostTriggerPercentage,
+                Properties.Resources.DmsCommunicationModuleXtranBase_TimeWaveformDataTransferMode);
 
             _spectrumDataEntitySetupSecondaryPath.Initialize(
                 DmsXtranAabProcessingBlockSecondaryPath.PossibleFftLineCount,
                 SetIntegrationCount,
-                App_GlobalResources.Resources.LantariaCommunicationModuleBase_DataTransferMode,
-                App_GlobalResources.Resources.DmsCommunicationModuleXbbBase_WindowType,
+                Properties.Resources.LantariaCommunicationModuleBase_DataTransferMode,
+                Properties.Resources.DmsCommunicationModuleXbbBase_WindowType,
                 "8",
                 "4",
                 false,
-                App_GlobalResources.Resources.Common_FrequencyRange,
+                Properties.Resources.Common_FrequencyRange,
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LantariaCommunicationModuleBase_FftResolution,
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsCommunicationModuleXtranBase_WindowType_Tooltip,
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LantariaCommunicationModuleBase_FrequencyRange_Tooltip);
@@ -117,10 +117,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             _demodulationSpectrumDataEntitySetupSecondaryPath.Initialize(
                 DmsXtranAabProcessingBlockSecondaryPath.PossibleDemodulationSpectrumSizes,
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ProcessingBlockPane_DemodulationSpectrumSettings_Tooltip,
-                App_GlobalResources.Resources.LantariaCommunicationModuleBase_DataTransferMode,
-                App_GlobalResources.Resources.DmsCommunicationModuleXbbBase_WindowType,
+                Properties.Resources.LantariaCommunicationModuleBase_DataTransferMode,
+                Properties.Resources.DmsCommunicationModuleXbbBase_WindowType,
                 string.Empty,
-                App_GlobalResources.Resources.LantariaCommunicationModuleBase_Resolution,
+                Properties.Resources.LantariaCommunicationModuleBase_Resolution,
                 string.Empty,
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsCommunicationModuleXtranBase_WindowType_Tooltip,
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.LantariaCommunicationModuleBase_DemodulationSpectrumResolution_Tooltip);

@@ -37,14 +37,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             // The dialog must exist before line 43 hands it to the speed-reference box.
             m_speedReferenceSelectionTreeListDialog = BuildSelectionTreeListDialog();
-            m_speedReferenceSelectionTreeListDialog.Text = Resources.ProcessingBlockPane_SpeedReferenceSelectionBoxTitle;
+            m_speedReferenceSelectionTreeListDialog.Text = Properties.Resources.ProcessingBlockPane_SpeedReferenceSelectionBoxTitle;
 
             // A null entity is shown as the "none" text, so an empty selection still displays a
             // readable label.
             m_lantariaSelectionTreeListBoxSpeedReference.Initialize<IDataEntity>(
                 el =>
                     el == null
-                        ? Resources.ProcessingBlockPane_None
+                        ? Properties.Resources.ProcessingBlockPane_None
                         : el.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _));
             m_lantariaSelectionTreeListBoxSpeedReference.Properties.Dialog = m_speedReferenceSelectionTreeListDialog;
 
@@ -53,8 +53,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_bandFilteringSetupMainPath.Initialize(
                 DmsXtranBandFiltering.PossibleCutOffFrequencyAttenuation, 
                 XtranStrings.MainPath,
-                Resources.ProcessingBlockPane_HighPassFilterFrequency,
-                Resources.ProcessingBlockPane_LowPassFilterFrequency,
+                Properties.Resources.ProcessingBlockPane_HighPassFilterFrequency,
+                Properties.Resources.ProcessingBlockPane_LowPassFilterFrequency,
                 DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockAttenuationIndex,
                 DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockAttenuationIndex,
                 DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockHighPassFilterFrequency,
@@ -63,8 +63,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 );
             m_notchSetupMainPath.Initialize(
                 DmsXtranBandFiltering.PossibleNotchFrequencies, 
-                Resources.ProcessingBlockPane_SampleFrequencyFilterCenterFrequency,
-                Resources.ProcessingBlockPane_SampleFrequencyFilterWidthPercents);
+                Properties.Resources.ProcessingBlockPane_SampleFrequencyFilterCenterFrequency,
+                Properties.Resources.ProcessingBlockPane_SampleFrequencyFilterWidthPercents);
 
             m_cbxSecondaryPathLowPassFilterFrequency.Initialize<PhysicalValue>(v => v.ToString());
 
@@ -75,17 +75,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             
             m_waveformDataEntitySetupSecondaryPath.Initialize(
                 DmsXtranBbpProcessingBlockSecondaryPath.PossibleFftLineCount,
-                Resources.ProcessingBlockPane_PdPathState,
-                Resources.ProcessingBlockPane_PdPathFftlineCount,
-                Resources.ProcessingBlockPane_PdPathFftlineCount);
+                Properties.Resources.ProcessingBlockPane_PdPathState,
+                Properties.Resources.ProcessingBlockPane_PdPathFftlineCount,
+                Properties.Resources.ProcessingBlockPane_PdPathFftlineCount);
 
             m_spectrumDataEntitySetupSecondaryPath.Initialize(
                 DmsXtranBbpProcessingBlockSecondaryPath.PossibleFftLineCount,
-                Resources.ProcessingBlockPane_Spectrum_1,
-                Resources.ProcessingBlockPane_PdPathFftlineCount, 
-                Resources.ProcessingBlockPane_SpectrumState,
-                Resources.ProcessingBlockPane_Spectrum_2,
-                Resources.ProcessingBlockPane_Spectrum_3);
+                Properties.Resources.ProcessingBlockPane_Spectrum_1,
+                Properties.Resources.ProcessingBlockPane_PdPathFftlineCount, 
+                Properties.Resources.ProcessingBlockPane_SpectrumState,
+                Properties.Resources.ProcessingBlockPane_Spectrum_2,
+                Properties.Resources.ProcessingBlockPane_Spectrum_3);
         }
 
         /// <summary>
@@ -110,28 +110,28 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, Resources.ProcessingBlockPane_Name);
-            ControlsManager.RegisterControl(m_txtDescription, Resources.ProcessingBlockPane_Description);
+            ControlsManager.RegisterControl(m_txtName, Properties.Resources.ProcessingBlockPane_Name);
+            ControlsManager.RegisterControl(m_txtDescription, Properties.Resources.ProcessingBlockPane_Description);
             // Only SuperUser and SuperAdministrator may change the block state. The secondary-path
             // and band-rejection states below carry the same restriction.
-            ControlsManager.RegisterControl(m_edbState, Resources.ProcessingBlockPane_State, 
+            ControlsManager.RegisterControl(m_edbState, Properties.Resources.ProcessingBlockPane_State, 
                 LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxInputChannel, Resources.ProcessingBlockPane_InputChannel);
-            ControlsManager.RegisterControl(m_lantariaSelectionTreeListBoxSpeedReference, Resources.LantariaSelectionTreeListBox_Speed);
+            ControlsManager.RegisterControl(m_cbxInputChannel, Properties.Resources.ProcessingBlockPane_InputChannel);
+            ControlsManager.RegisterControl(m_lantariaSelectionTreeListBoxSpeedReference, Properties.Resources.LantariaSelectionTreeListBox_Speed);
 
             // The composite setup controls register their inner editors themselves. Each one needs
             // this manager call, or its fields are not handled with the rest of the pane.
             m_bandFilteringSetupMainPath.RegisterControls(ControlsManager);
             m_notchSetupMainPath.RegisterControls(ControlsManager);
 
-            ControlsManager.RegisterControl(m_cbxSecondaryPathLowPassFilterFrequency, Resources.ProcessingBlockPane_SPLowPassFilterFrequency);
+            ControlsManager.RegisterControl(m_cbxSecondaryPathLowPassFilterFrequency, Properties.Resources.ProcessingBlockPane_SPLowPassFilterFrequency);
 
-            ControlsManager.RegisterControl(m_edbSecondaryPathState, Resources.ProcessingBlockPane_SecondaryState,
+            ControlsManager.RegisterControl(m_edbSecondaryPathState, Properties.Resources.ProcessingBlockPane_SecondaryState,
                 LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_edbSecondaryPathBandRejectionState, Resources.ProcessingBlockPane_SecondaryBandRejectionState,
+            ControlsManager.RegisterControl(m_edbSecondaryPathBandRejectionState, Properties.Resources.ProcessingBlockPane_SecondaryBandRejectionState,
                 LantariaAccessRightsDefinitions.LantariaRole.Master, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_pvbSecondaryPathBandRejectionBandStart, Resources.ProcessingBlockPane_SecondaryBandRejectionStart);
-            ControlsManager.RegisterControl(m_pvbSecondaryPathBandRejectionBandStop, Resources.ProcessingBlockPane_SecondaryBandRejectionStop);
+            ControlsManager.RegisterControl(m_pvbSecondaryPathBandRejectionBandStart, Properties.Resources.ProcessingBlockPane_SecondaryBandRejectionStart);
+            ControlsManager.RegisterControl(m_pvbSecondaryPathBandRejectionBandStop, Properties.Resources.ProcessingBlockPane_SecondaryBandRejectionStop);
 
             m_spectrumDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
             m_waveformDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);

@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                             {
                                 // The cast relies on AddProcessingBlock having created every name
                                 // cell as an LantariaTreeListNodeStringSubItem.
-                                Binder.Unbind(processingBlock, DmsProcessingBlock.EnumNameParameterName, (LantariaTreeListNodeStringSubItem)subItem);
+                                Binder.Unbind(processingBlock, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                             }
                         }
                     }
@@ -297,10 +297,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 Column = this.m_colProcessingBlockType
             };
 
-            Binder.Bind(processingBlock, DmsProcessingBlock.EnumNameParameterName, nameSubItem);
+            Binder.Bind(processingBlock, nameof(IConfigurationNode.Name), nameSubItem);
             // The type column is filled from the name parameter of the block's Type object, not of
             // the block itself.
-            Binder.Bind(processingBlock.Type, DmsProcessingBlock.EnumNameParameterName, typeSubItem);
+            Binder.Bind(processingBlock.Type, nameof(IConfigurationNode.Name), typeSubItem);
 
             treeListNode.SubItems.AddRange(new[] { nameSubItem, typeSubItem });
             this.m_tblAttachedProcessingBlocks.Nodes.Add(treeListNode);

@@ -115,21 +115,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // model.
             PopulateCbxHighPassAnalogFilter(inputChannel);
             
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.SignalTransmissionMode, m_bwSignalTransmissionMode, true);
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.PhysicalQuantity, m_bwPhysicalQuantity, true);
+            Binder.Bind(inputChannel, DmsXtranInputChannel.EnumSignalTransmissionModeParameterName, m_bwSignalTransmissionMode, true);
+            Binder.Bind(inputChannel, DmsXtranInputChannel.EnumPhysicalQuantityParameterName, m_bwPhysicalQuantity, true);
 
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.SensitivityElectricalValue, m_bwSensitivityElectricalValue, true);
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.SensitivityPhysicalUnit, m_bwSensitivityPhysicalUnit, true);
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.InputRange, m_bwInputRange, true);
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.Coupling, m_bwCoupling, true);
-            Binder.Bind(inputChannel, DmsXtranDynamicInputChannel.Properties.HighPassAnalogFilter, m_bwHighPassAnalogFilter, true);
+            Binder.Bind(inputChannel, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, m_bwSensitivityElectricalValue, true);
+            Binder.Bind(inputChannel, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, m_bwSensitivityPhysicalUnit, true);
+            Binder.Bind(inputChannel, DmsXtranInputChannel.EnumInputRangeParameterName, m_bwInputRange, true);
+            Binder.Bind(inputChannel, nameof(DmsXtranDynamicInputChannel.Coupling), m_bwCoupling, true);
+            Binder.Bind(inputChannel, nameof(DmsXtranDynamicInputChannel.HighPassAnalogFilter), m_bwHighPassAnalogFilter, true);
            
 
             m_sensorOkCheckSetup.Bind(inputChannel);
 
             // The orientation box takes its physical quantity from the property metadata, not from
             // a value of the channel.
-            m_pvxSensorOrientation.PhysicalQuantity = PhysicalQuantity.Get(DmsXtranDynamicInputChannel.Properties.SensorOrientation);
+            m_pvxSensorOrientation.PhysicalQuantity = PhysicalQuantity.Get(DmsXtranInputChannel.EnumSensorOrientationParameterName);
 
             var allProcessingBlocks = new System.Collections.Generic.List<DmsXtranProcessingBlock>();
 
@@ -165,14 +165,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             m_sensorOkCheckSetup.Unbind(inputChannel);
 
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.PhysicalQuantity, m_bwPhysicalQuantity);
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.SignalTransmissionMode, m_bwSignalTransmissionMode);
+            Binder.Unbind(inputChannel, DmsXtranInputChannel.EnumPhysicalQuantityParameterName, m_bwPhysicalQuantity);
+            Binder.Unbind(inputChannel, DmsXtranInputChannel.EnumSignalTransmissionModeParameterName, m_bwSignalTransmissionMode);
 
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.SensitivityElectricalValue, m_bwSensitivityElectricalValue);
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.SensitivityPhysicalUnit, m_bwSensitivityPhysicalUnit);
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.InputRange, m_bwInputRange);
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.Coupling, m_bwCoupling);
-            Binder.Unbind(inputChannel, DmsXtranDynamicInputChannel.Properties.HighPassAnalogFilter, m_bwHighPassAnalogFilter);
+            Binder.Unbind(inputChannel, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, m_bwSensitivityElectricalValue);
+            Binder.Unbind(inputChannel, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, m_bwSensitivityPhysicalUnit);
+            Binder.Unbind(inputChannel, DmsXtranInputChannel.EnumInputRangeParameterName, m_bwInputRange);
+            Binder.Unbind(inputChannel, nameof(DmsXtranDynamicInputChannel.Coupling), m_bwCoupling);
+            Binder.Unbind(inputChannel, nameof(DmsXtranDynamicInputChannel.HighPassAnalogFilter), m_bwHighPassAnalogFilter);
 
             // Only the name sub-items are unbound here, matching the name binding made in
             // AddProcessingBlock. Rows whose tag or object is not a processing block are skipped.
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                         continue;
                     }
 
-                    Binder.Unbind(activeDevice, DmsXtranProcessingBlock.Properties.Name, (LantariaTreeListNodeStringSubItem)treeItem);
+                    Binder.Unbind(activeDevice, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)treeItem);
 
                     
                 }
@@ -214,21 +214,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             Type objectType = typeof(DmsXtranDynamicInputChannel);
 
-            ControlsManager.RegisterControl(m_txtName, DmsXtranDynamicInputChannel.Properties.Name, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_txtDescription, DmsXtranDynamicInputChannel.Properties.Description, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtName, DmsXtranInputChannel.EnumNameParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_txtDescription, DmsXtranInputChannel.EnumDescriptionParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
             // State is the only field here also editable under the Maintenance role; all other
             // fields require Setup.
-            ControlsManager.RegisterControl(m_edbState, DmsXtranDynamicInputChannel.Properties.State, objectType, BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DmsXtranDynamicInputChannel.Properties.PhysicalQuantity, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_pvxSensorOrientation, DmsXtranDynamicInputChannel.Properties.SensorOrientation, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, DmsXtranDynamicInputChannel.Properties.SignalTransmissionMode, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxInputChannel, DmsXtranDynamicInputChannel.Properties.InputChannel, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDynamicInputChannel.Properties.SensorPowerSupply, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranDynamicInputChannel.Properties.SensitivityElectricalValue, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranDynamicInputChannel.Properties.SensitivityPhysicalUnit, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_cbxInputRange, DmsXtranDynamicInputChannel.Properties.InputRange, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_lantariaComboBoxCoupling, DmsXtranDynamicInputChannel.Properties.Coupling, objectType, BindingType.ReadWrite, LantariaRole.Installer);
-            ControlsManager.RegisterControl(m_lantariaComboBoxAnalogFilter, DmsXtranDynamicInputChannel.Properties.HighPassAnalogFilter, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_edbState, DmsXtranInputChannel.EnumStateParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxPhysicalQuantity, DmsXtranInputChannel.EnumPhysicalQuantityParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_pvxSensorOrientation, DmsXtranInputChannel.EnumSensorOrientationParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, DmsXtranInputChannel.EnumSignalTransmissionModeParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(DmsXtranDynamicInputChannel.InputId), objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxSensorPowerSupply, nameof(DmsXtranDynamicInputChannel.SensorPowerSupply), objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_cbxInputRange, DmsXtranInputChannel.EnumInputRangeParameterName, objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_lantariaComboBoxCoupling, nameof(DmsXtranDynamicInputChannel.Coupling), objectType, BindingType.ReadWrite, LantariaRole.Installer);
+            ControlsManager.RegisterControl(m_lantariaComboBoxAnalogFilter, nameof(DmsXtranDynamicInputChannel.HighPassAnalogFilter), objectType, BindingType.ReadWrite, LantariaRole.Installer);
             // Registers the sensor-OK controls under the same object type as this pane's own
             // controls.
             m_sensorOkCheckSetup.RegisterControls(ControlsManager, objectType);
@@ -387,10 +387,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             var nameItem = new LantariaTreeListNodeStringSubItem { Column = _colProcessingBlockName };
             var typeItem = new LantariaTreeListNodeStringSubItem { Column = _colProcessingBlockType };
 
-            Binder.Bind(activeDevice, DmsXtranProcessingBlock.Properties.Name, nameItem);
+            Binder.Bind(activeDevice, nameof(IConfigurationNode.Name), nameItem);
             // The type column shows the name of the block's type object, so renaming the type
             // updates the row.
-            Binder.Bind(activeDevice.Type, DmsProcessingBlock.Properties.Name, typeItem);
+            Binder.Bind(activeDevice.Type, nameof(IConfigurationNode.Name), typeItem);
 
             trItem.SubItems.AddRange(new NTreeListNodeSubItem[] { nameItem, typeItem });
 
@@ -479,7 +479,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             // Pulsing PhysicalQuantity reruns OnPhysicalQuantityChanged, so the sensitivity unit
             // list is rebuilt to match the new electrical quantity.
-            Binder.Pulse(inputChannel, DmsXtranDynamicInputChannel.Properties.PhysicalQuantity);
+            Binder.Pulse(inputChannel, DmsXtranInputChannel.EnumPhysicalQuantityParameterName);
         }
 
         private void OnInputRangeValueChanged(IBindable sender, BindableValueChangedArgs e)

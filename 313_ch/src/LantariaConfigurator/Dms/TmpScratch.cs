@@ -1,0 +1,1 @@
+namespace LantariaConfigurator.Dms { internal class ConfigTooltipMap {} internal class TooltipMapPaintEventArgs {} }
