@@ -54,7 +54,7 @@ namespace LantariaConfigurator.Dms
 
         #region BaseConfiguratorGraphNode<T>
 
-        public virtual IEnumerable<string> PropertyValueProviderProperties
+        public override IEnumerable<string> PropertyValueProviderProperties
         {
             // Appends the unit of the scale factor, written as "<ScaleFactor>.Unit", to the
             // property paths the base already supplies values for.
@@ -66,7 +66,7 @@ namespace LantariaConfigurator.Dms
             base.RegisterProperties();
         }
 
-        protected virtual void RegisterRelations()
+        protected override void RegisterRelations()
         {
             // The static threshold is linked twice, once in the tree and once in the data model,
             // so the assignment shows up in both views.
@@ -77,7 +77,7 @@ namespace LantariaConfigurator.Dms
             base.RegisterRelations();
         }
 
-        public virtual void FillTooltipConfig(ConfigTooltipMap map)
+        public override void FillTooltipConfig(ConfigTooltipMap map)
         {
             base.FillTooltipConfig(map);
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 
@@ -13,6 +15,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
         /// straight to DataEntityGraphNode.
         /// </summary>
         protected DmsXtranDataEntityNode(D entity) : base(entity)
+        {
+        }
+
+        public virtual IEnumerable<string> PropertyValueProviderProperties
+        {
+            get { return Enumerable.Empty<string>(); }
+        }
+
+        protected virtual void RegisterRelations()
+        {
+        }
+
+        public virtual void FillTooltipConfig(ConfigTooltipMap map)
         {
         }
     }

@@ -1,1 +1,0 @@
-namespace LantariaConfigurator.Dms { internal class ConfigTooltipMap {} internal class TooltipMapPaintEventArgs {} }
