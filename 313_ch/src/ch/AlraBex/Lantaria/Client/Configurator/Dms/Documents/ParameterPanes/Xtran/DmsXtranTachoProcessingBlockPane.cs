@@ -44,28 +44,28 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, ConfPaths.NAME, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_txtDescription, ConfPaths.DESCRIPTION, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtName, ConfigurationNodeGraphNode.NAME, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_txtDescription, ConfigurationNodeGraphNode.DESCRIPTION, LantariaRole.Service);
             // State can be edited by either role. The other fields need SERVICE only.
-            ControlsManager.RegisterControl(m_edbState, ConfPaths.STATE, LantariaRole.Service, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxTachoInputChannel, ConfPaths.INPUT_CHANNEL, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_ntxtGearBoxDivider, ConfPaths.GEARBOX_DIVIDER, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_ntxtGearBoxMultiplier, ConfPaths.GEARBOX_MULTIPLIER, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_edbState, nameof(DmsXtranTachoProcessingBlock.IsDisabled), LantariaRole.Service, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxTachoInputChannel, DmsXtranTachoProcessingBlockGraphNode.INPUT_CHANNEL, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtGearBoxDivider, DmsXtranTachoProcessingBlockGraphNode.TACHO_RATIO_DIVIDER, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_ntxtGearBoxMultiplier, DmsXtranTachoProcessingBlockGraphNode.TACHO_RATIO_MULTIPLIER, LantariaRole.Service);
 
             // Each change to the divider or multiplier refreshes the ratio and pulses display.
             ControlsManager.RegisterBindingConsumer(
                 new BindingListener<int>(OnTachoRatioDividerChanged),
-                ConfPaths.GEARBOX_DIVIDER
+                DmsXtranTachoProcessingBlockGraphNode.TACHO_RATIO_DIVIDER
                 );
 
             ControlsManager.RegisterBindingConsumer(
                 new BindingListener<int>(OnTachoRatioMultiplierChanged),
-                ConfPaths.GEARBOX_MULTIPLIER
+                DmsXtranTachoProcessingBlockGraphNode.TACHO_RATIO_MULTIPLIER
                 );
 
             ControlsManager.RegisterBindingConsumer(
                 new BindingListener<DmsXtranTachoInputChannel>(OnTachoInputChannelChanged),
-                ConfPaths.INPUT_CHANNEL
+                DmsXtranTachoProcessingBlockGraphNode.INPUT_CHANNEL
                 );
         }
 

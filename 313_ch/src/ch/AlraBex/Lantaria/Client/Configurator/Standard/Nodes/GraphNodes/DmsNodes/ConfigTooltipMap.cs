@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     internal class ConfigTooltipMap
     {
         public event EventHandler<TooltipMapPaintEventArgs> OnPaint;
-
     }
 
     internal class ConfigTooltipData
