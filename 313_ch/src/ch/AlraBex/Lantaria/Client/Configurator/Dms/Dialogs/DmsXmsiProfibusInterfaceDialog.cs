@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             // com port
             for (var i = 0; i <= 1; i++)
             {
-                m_comboBoxEditSerialPort.Properties.Items.Add(new ImageComboBoxItem(StringIdentifier.ID_SERIALINTERFACE + "_" + (i + 1), i));
+                m_comboBoxEditSerialPort.Properties.Items.Add(new ImageComboBoxItem(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_SERIALINTERFACE + "_" + (i + 1), i));
             }
 
             // Index equals port id because items get values 0 and 1 in that order, and sorting by
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             m_labelControlSerialPort.Name = "m_labelControlSerialPort";
             m_labelControlSerialPort.Size = new System.Drawing.Size(53, 13);
             m_labelControlSerialPort.TabIndex = 17;
-            m_labelControlSerialPort.Text = StringIdentifier.ID_SERIALPORT;
+            m_labelControlSerialPort.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_SERIALPORT;
             // 
             // m_labelControlBaudRate
             // 
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             m_labelControlBaudRate.Name = "m_labelControlBaudRate";
             m_labelControlBaudRate.Size = new System.Drawing.Size(54, 13);
             m_labelControlBaudRate.TabIndex = 18;
-            m_labelControlBaudRate.Text = StringIdentifier.ID_COMMONBAUDRATE;
+            m_labelControlBaudRate.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_COMMONBAUDRATE;
             // 
             // m_labelControlBusAddress
             // 
@@ -237,7 +237,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             m_labelControlBusAddress.Name = "m_labelControlSlaveAddress";
             m_labelControlBusAddress.Size = new System.Drawing.Size(63, 13);
             m_labelControlBusAddress.TabIndex = 19;
-            m_labelControlBusAddress.Text = StringIdentifier.ID_SNMPSLAVEADDRESS;
+            m_labelControlBusAddress.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_SNMPSLAVEADDRESS;
             // 
             // m_tableLayoutPanelButtons
             // 
@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             m_simpleButtonOk.Name = "m_simpleButtonOk";
             m_simpleButtonOk.Size = new System.Drawing.Size(75, 23);
             m_simpleButtonOk.TabIndex = 0;
-            m_simpleButtonOk.Text = StringIdentifier.ID_OK;
+            m_simpleButtonOk.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_OK;
             m_simpleButtonOk.Click += OnSimpleButtonOkClick;
             // 
             // m_simpleButtonCancel
@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             m_simpleButtonCancel.Name = "m_simpleButtonCancel";
             m_simpleButtonCancel.Size = new System.Drawing.Size(75, 23);
             m_simpleButtonCancel.TabIndex = 1;
-            m_simpleButtonCancel.Text = StringIdentifier.ID_CANCEL;
+            m_simpleButtonCancel.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_CANCEL;
             m_simpleButtonCancel.Click += OnSimpleButtonCancelClick;
             // 
             // DmsXmsiProfibusInterfaceDialog
@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             Controls.Add(m_tableLayoutPanelMain);
             MinimumSize = new System.Drawing.Size(342, 175);
             Name = "DmsXmsiProfibusInterfaceDialog";
-            Text = StringIdentifier.ID_OPTIONSPROFIBUSINTERFACE;
+            Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ID_OPTIONSPROFIBUSINTERFACE;
             m_tableLayoutPanelMain.ResumeLayout(false);
             m_tableLayoutPanelMain.PerformLayout();
             m_tableLayoutPanelParameters.ResumeLayout(false);

@@ -2800,5 +2800,47 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("ProcessingBlockPane_State", resourceCulture);
             }
         }
+        
+        public static string ID_CANCEL {
+            get {
+                return ResourceManager.GetString("ID_CANCEL", resourceCulture);
+            }
+        }
+        
+        public static string ID_COMMONBAUDRATE {
+            get {
+                return ResourceManager.GetString("ID_COMMONBAUDRATE", resourceCulture);
+            }
+        }
+        
+        public static string ID_OK {
+            get {
+                return ResourceManager.GetString("ID_OK", resourceCulture);
+            }
+        }
+        
+        public static string ID_OPTIONSPROFIBUSINTERFACE {
+            get {
+                return ResourceManager.GetString("ID_OPTIONSPROFIBUSINTERFACE", resourceCulture);
+            }
+        }
+        
+        public static string ID_SERIALINTERFACE {
+            get {
+                return ResourceManager.GetString("ID_SERIALINTERFACE", resourceCulture);
+            }
+        }
+        
+        public static string ID_SERIALPORT {
+            get {
+                return ResourceManager.GetString("ID_SERIALPORT", resourceCulture);
+            }
+        }
+        
+        public static string ID_SNMPSLAVEADDRESS {
+            get {
+                return ResourceManager.GetString("ID_SNMPSLAVEADDRESS", resourceCulture);
+            }
+        }
     }
 }

@@ -73,21 +73,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, Settings.Default.VaazChannelNameParameter);
-            ControlsManager.RegisterControl(m_txtDescription, Settings.Default.VaazModuleDescriptionParameter);
+            ControlsManager.RegisterControl(m_txtName, ConfigurationNodeGraphNode.NAME);
+            ControlsManager.RegisterControl(m_txtDescription, ConfigurationNodeGraphNode.DESCRIPTION);
             // Only the Admin and Expert roles are passed for the state control.
-            ControlsManager.RegisterControl(m_edbState, Settings.Default.VaazModuleStateParameter, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            ControlsManager.RegisterControl(m_cbxNodeId, Settings.Default.VaazModuleIpAddressParameter);
-            ControlsManager.RegisterControl(m_txtSerialNumber, Settings.Default.VaazModuleSerialNumberParameter);
+            ControlsManager.RegisterControl(m_edbState, NodePropertyNames.IS_DISABLED, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            ControlsManager.RegisterControl(m_cbxNodeId, NodePropertyNames.NODE_ID);
+            ControlsManager.RegisterControl(m_txtSerialNumber, DmsXmsiModuleGraphNode.SERIAL_NUMBER);
             ControlsManager.RegisterControl(m_txtHostNameOrIpAddress);
-            ControlsManager.RegisterControl(m_cbxConnectionMode, Settings.Default.VaazModuleConnectionTypeParameter);
-            ControlsManager.RegisterControl(m_cbRedundancyEnabled,Settings.Default.RedundancyEffectiveState);
-            ControlsManager.RegisterControl(m_cbxRedundancyPrimaryModule,Settings.Default.RedundancyPrimaryModuleParameter);
-            ControlsManager.RegisterControl(m_txtProfibusPort0BusAddress,Settings.Default.ProfibusPortBusAddress);
-            ControlsManager.RegisterControl(m_txtProfibusPort1BusAddress,Settings.Default.ProfibusPortBusAddress);
+            ControlsManager.RegisterControl(m_cbxConnectionMode, DmsXmsiModuleGraphNode.CONNECTION_MODE);
+            ControlsManager.RegisterControl(m_cbRedundancyEnabled,DmsXmsiModuleGraphNode.REDUNDANCY_ENABLED);
+            ControlsManager.RegisterControl(m_cbxRedundancyPrimaryModule,DmsXmsiModuleGraphNode.REDUNDANCY_PRIMARY_MODULE);
+            ControlsManager.RegisterControl(m_txtProfibusPort0BusAddress,DmsXmsiModuleGraphNode.REDUNDANCY_PRIMARY_MODULE_PROFIBUS_PORT0_BUS_ADDRESS);
+            ControlsManager.RegisterControl(m_txtProfibusPort1BusAddress,DmsXmsiModuleGraphNode.REDUNDANCY_PRIMARY_MODULE_PROFIBUS_PORT1_BUS_ADDRESS);
             // Changes to the bound connection mode are routed to OnConnectionModeChanged, which
             // switches the address box between manual entry and discovery.
-            ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), Settings.Default.VaazModuleConnectionTypeParameter);
+            ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), DmsXmsiModuleGraphNode.CONNECTION_MODE);
         }
 
         protected override void UnbindParameters()
