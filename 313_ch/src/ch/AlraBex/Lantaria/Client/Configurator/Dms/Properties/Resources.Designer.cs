@@ -2842,5 +2842,59 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("ID_SNMPSLAVEADDRESS", resourceCulture);
             }
         }
+        
+        public static string AngleQuantityName {
+            get {
+                return ResourceManager.GetString("AngleQuantityName", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationNodeBase_Description_DisplayedName {
+            get {
+                return ResourceManager.GetString("ConfigurationNodeBase_Description_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationNodeBase_Disabled_DisplayedName {
+            get {
+                return ResourceManager.GetString("ConfigurationNodeBase_Disabled_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string ConfigurationNodeBase_Name_DisplayedName {
+            get {
+                return ResourceManager.GetString("ConfigurationNodeBase_Name_DisplayedName", resourceCulture);
+            }
+        }
+        
+        public static string Dms_XMSiFloatConstantPane_Description_ToolTip_V01 {
+            get {
+                return ResourceManager.GetString("Dms_XMSiFloatConstantPane_Description_ToolTip_V01", resourceCulture);
+            }
+        }
+        
+        public static string Dms_XMSiFloatConstantPane_Name_ToolTip_V01 {
+            get {
+                return ResourceManager.GetString("Dms_XMSiFloatConstantPane_Name_ToolTip_V01", resourceCulture);
+            }
+        }
+        
+        public static string Dms_XMSiFloatConstantPane_PhysicalQuantity_ToolTip_V01 {
+            get {
+                return ResourceManager.GetString("Dms_XMSiFloatConstantPane_PhysicalQuantity_ToolTip_V01", resourceCulture);
+            }
+        }
+        
+        public static string Dms_XMSiFloatConstantPane_Rectifier_ToolTip_V01 {
+            get {
+                return ResourceManager.GetString("Dms_XMSiFloatConstantPane_Rectifier_ToolTip_V01", resourceCulture);
+            }
+        }
+        
+        public static string Dms_XMSiFloatConstantPane_Value_ToolTip_V01 {
+            get {
+                return ResourceManager.GetString("Dms_XMSiFloatConstantPane_Value_ToolTip_V01", resourceCulture);
+            }
+        }
     }
 }

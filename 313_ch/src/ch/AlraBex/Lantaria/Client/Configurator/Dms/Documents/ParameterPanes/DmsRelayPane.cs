@@ -47,10 +47,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, nameof(LantariaConfigurator.Properties.Resources.ConfigurationNodeBase_Name_DisplayedName));
-            ControlsManager.RegisterControl(m_txtDescription, nameof(LantariaConfigurator.Properties.Resources.ConfigurationNodeBase_Description_DisplayedName));
+            ControlsManager.RegisterControl(m_txtName, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationNodeBase_Name_DisplayedName));
+            ControlsManager.RegisterControl(m_txtDescription, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationNodeBase_Description_DisplayedName));
             // Only this control is registered with an explicit role, Admin.
-            ControlsManager.RegisterControl(m_edbState, nameof(LantariaConfigurator.Properties.Resources.ConfigurationNodeBase_Disabled_DisplayedName), AccessRightsDefinitions.LantariaRole.Admin, default(AccessRightsDefinitions.LantariaRole));
+            ControlsManager.RegisterControl(m_edbState, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationNodeBase_Disabled_DisplayedName), AccessRightsDefinitions.LantariaRole.Admin, default(AccessRightsDefinitions.LantariaRole));
             ControlsManager.RegisterControl(m_cbxRelayId, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_RelayId_DisplayedName));
             ControlsManager.RegisterControl(m_inputselInput, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_InputAlarm_DisplayedName));
             ControlsManager.RegisterControl(m_rdoNDE, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Relay_NormallyDeEnergized_DisplayedName));

@@ -56,11 +56,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
     protected override void RegisterControls()
     {
       // Each editor is paired with the resource key of its tooltip text.
-      base.ControlsManager.RegisterControl(this.m_lantariaTextBoxName, nameof(LantariaConfigurator.Dms_XMSiFloatConstantPane_Name_ToolTip_V01));
-      base.ControlsManager.RegisterControl(this.m_lantariaPhysicalQuantityComboBox, nameof(LantariaConfigurator.Dms_XMSiFloatConstantPane_PhysicalQuantity_ToolTip_V01));
-      base.ControlsManager.RegisterControl(this.m_lantariaPhyicalValueBox, nameof(LantariaConfigurator.Dms_XMSiFloatConstantPane_Value_ToolTip_V01));
-      base.ControlsManager.RegisterControl(this.m_lantariaMemoBoxDescription, nameof(LantariaConfigurator.Dms_XMSiFloatConstantPane_Description_ToolTip_V01));
-      base.ControlsManager.RegisterControl(this.m_lantariaRectifierComboBox, nameof(LantariaConfigurator.Dms_XMSiFloatConstantPane_Rectifier_ToolTip_V01));
+      base.ControlsManager.RegisterControl(this.m_lantariaTextBoxName, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Dms_XMSiFloatConstantPane_Name_ToolTip_V01));
+      base.ControlsManager.RegisterControl(this.m_lantariaPhysicalQuantityComboBox, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Dms_XMSiFloatConstantPane_PhysicalQuantity_ToolTip_V01));
+      base.ControlsManager.RegisterControl(this.m_lantariaPhyicalValueBox, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Dms_XMSiFloatConstantPane_Value_ToolTip_V01));
+      base.ControlsManager.RegisterControl(this.m_lantariaMemoBoxDescription, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Dms_XMSiFloatConstantPane_Description_ToolTip_V01));
+      base.ControlsManager.RegisterControl(this.m_lantariaRectifierComboBox, nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Dms_XMSiFloatConstantPane_Rectifier_ToolTip_V01));
     }
       
     /// <summary>
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                     // European convention, and the value is assigned before the quantity; every
                     // other quantity sets the quantity first and then a plain PhysicalValue, so
                     // keep the two orders as they are.
-                    if (selectedPhysicalQuantity == PhysicalQuantity.Get(nameof(LantariaConfigurator.AngleQuantityName)))
+                    if (selectedPhysicalQuantity == PhysicalQuantity.Get(nameof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AngleQuantityName)))
                     {
                         this.m_lantariaPhyicalValueBox.Value = new AngleValue(value, selectedPhysicalQuantity.DefaultUnit, SystemUnitsProvider.AngleConventions.European);
                         this.m_lantariaPhyicalValueBox.PhysicalQuantity = selectedPhysicalQuantity;

@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             {
                 switch (connectionMode)
                 {
-                    case ConnectionMode.Ip:
+                    case ConnectionMode.HostNameOrIpAddress:
                         m_txtHostNameOrIpAddress.Enabled = true;
                         // This guard avoids binding again when the mode is already IP.
                         if (!_isAddressBound)
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                         m_tlpMain.RowStyles[1].Height = 0f;
                         m_lblAutomaticDiscovery.Visible = false;
                         break;
-                    case ConnectionMode.Snmp:
+                    case ConnectionMode.BonjourDiscovery:
                         m_txtHostNameOrIpAddress.Enabled = false;
                         // In SNMP mode the address is not user data. The binding is dropped so
                         // discovered addresses can be shown without writing to the node.
