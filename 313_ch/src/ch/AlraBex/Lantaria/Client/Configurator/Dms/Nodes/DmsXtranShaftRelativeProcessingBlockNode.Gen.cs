@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for <see cref="DmsXtranShaftRelativeProcessingBlock"/> nodes.
 /// </summary>
-internal class DmsXtranShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent
+internal class DmsXtranShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<ShaftRelativeProcessingBlockGraphNode, DmsXtranShaftRelativeProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent, IDmsXtranProcessingBlockNode
 {
 /// <summary>
 /// A list which contains all extractions from the MainPath.

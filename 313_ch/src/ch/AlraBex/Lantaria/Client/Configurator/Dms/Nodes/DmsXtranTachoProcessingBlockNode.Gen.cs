@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 /// <summary>
 /// Node for <see cref="DmsXtranTachoProcessingBlock"/> nodes.
 /// </summary>
-internal class DmsXtranTachoProcessingBlockTreeNode : HierarchicalTreeNode<DmsXtranTachoProcessingBlockGraphNode, DmsXtranTachoProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent
+internal class DmsXtranTachoProcessingBlockTreeNode : HierarchicalTreeNode<DmsXtranTachoProcessingBlockGraphNode, DmsXtranTachoProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IExtractionTreeNodeParent, IDmsXtranProcessingBlockNode
 {
 /// <summary>
 /// The tachometer extraction for the block.

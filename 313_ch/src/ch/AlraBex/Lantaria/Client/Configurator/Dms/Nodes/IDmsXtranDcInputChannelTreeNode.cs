@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 {
-    internal interface IDmsXtranDcInputChannelTreeNode : IHierarchicalTreeNode
+    internal interface IDmsXtranDcInputChannelTreeNode : IDmsXtranInputChannelTreeNode
     {
     }
 }

@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
 {
-    internal interface IDmsXtranDualShaftRelativeProcessingBlockTreeNode : IHierarchicalTreeNode
+    internal interface IDmsXtranDualShaftRelativeProcessingBlockTreeNode : IDmsXtranProcessingBlockNode
     {
     }
 }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
     /// <summary>
     /// Provides a tree node for the dms xtran module nodes.
     /// </summary>
-    internal class DmsXtranModuleTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, HierarchicalTreeNode>, IAllowAdministrationTreeNode
+    internal class DmsXtranModuleTreeNode : HierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule, HierarchicalTreeNode>, IAllowAdministrationTreeNode, IDmsModuleNode
     {
         #region Member Variables
 

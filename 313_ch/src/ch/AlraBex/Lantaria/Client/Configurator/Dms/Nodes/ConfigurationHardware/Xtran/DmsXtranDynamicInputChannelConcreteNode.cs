@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.ConfigurationHardwar
 /// </summary>
 internal class DmsXtranDynamicInputChannelConcreteNode :
     HierarchicalTreeNode<XtranDynamicInputChannelGraphNode, DmsXtranDynamicInputChannel, DmsXtranInputChannelsTreeNode>,
-    ILayoutChildTreeNode
+    ILayoutChildTreeNode, IDmsXtranInputChannelTreeNode
 {
     protected override bool UseOldNameBinding => true;
 
