@@ -1283,7 +1283,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool AllowQuickHideColumns { get; set; } = true;
 	}
 
-	public class GridOptionsDetail
+	public partial class GridOptionsDetail
 	{
 		public bool EnableMasterViewMode { get; set; } = true;
 
@@ -1568,6 +1568,8 @@ namespace DevExpress.XtraGrid.Localization
 		MenuColumnFindFilterShow,
 		MenuColumnFindFilterHide,
 		MenuColumnFilter,
+		MenuColumnCopy,
+		MenuColumnFieldList,
 		MenuGroupPanelClearGrouping,
 		MenuColumnAutoFilterRow,
 		MenuGroupRemoveThisFixedColumn

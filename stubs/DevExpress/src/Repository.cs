@@ -333,7 +333,7 @@ namespace DevExpress.XtraEditors.Repository
 		}
 	}
 
-	public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+	public partial class RepositoryItemButtonEdit : RepositoryItemTextEdit
 	{
 		public RepositoryItemButtonEdit()
 		{
