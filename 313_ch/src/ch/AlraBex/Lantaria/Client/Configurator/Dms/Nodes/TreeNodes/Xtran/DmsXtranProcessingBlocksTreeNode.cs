@@ -335,9 +335,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             TreeNode_DmsXtranAabProcessingBlock procblockNode =
                 new TreeNode_DmsXtranAabProcessingBlock(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockGraphNode>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockEditor>(
                         processingBlock,
-                        e => new DmsXtranAabProcessingBlockGraphNode(e)), factory);
+                        e => new DmsXtranAabProcessingBlockEditor(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             // The parent is set before NotifyChildAdded, so handlers of the notification see a
@@ -454,9 +454,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             LRNTEKVCSA procblockNode =
                 new LRNTEKVCSA(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranNbProcessingBlock, DmsXtranNbProcessingBlockGraphNode>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranNbProcessingBlock, NbProcessingBlockGraphNode>(
                         processingBlock,
-                        e => new DmsXtranNbProcessingBlockGraphNode(e)), factory);
+                        e => new NbProcessingBlockGraphNode(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;
@@ -506,9 +506,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             DmsXtranBbpProcessingBlockNode procblockNode =
                 new DmsXtranBbpProcessingBlockNode(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranBbpProcessingBlock, DmsXtranBbpProcessingBlockGraphNode>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranBbpProcessingBlock, XtranBbpProcessingBlock>(
                         processingBlock,
-                        e => new DmsXtranBbpProcessingBlockGraphNode(e)), factory);
+                        e => new XtranBbpProcessingBlock(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;
@@ -634,9 +634,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             LRNTEKVCSB procblockNode =
                 new LRNTEKVCSB(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranPositionProcessingBlock, DmsXtranPositionProcessingBlockGraphNode>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranPositionProcessingBlock, PositionProcessingBlockGraphNode>(
                         processingBlock,
-                        e => new DmsXtranPositionProcessingBlockGraphNode(e)), factory);
+                        e => new PositionProcessingBlockGraphNode(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             procblockNode.Parent = this;
