@@ -34,19 +34,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // m_ntlOutputs
             // 
             ntermnlTreeListColumn1.Header.Name = null;
-            ntermnlTreeListColumn1.Header.Text = LocalizableMessages.GetMessage(
+            ntermnlTreeListColumn1.Header.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ResourceManager.GetString(
                 "DmsOutputsList_TreeListColumnHeaderName");
             ntermnlTreeListColumn1.Name = "colName";
             ntermnlTreeListColumn2.Header.Name = null;
-            ntermnlTreeListColumn2.Header.Text = LocalizableMessages.GetMessage(
+            ntermnlTreeListColumn2.Header.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ResourceManager.GetString(
                 "DmsOutputsList_TreeListColumnHeaderVariable");
             ntermnlTreeListColumn2.Name = "colVariable";
             ntermnlTreeListColumn3.Header.Name = "";
-            ntermnlTreeListColumn3.Header.Text = LocalizableMessages.GetMessage(
+            ntermnlTreeListColumn3.Header.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ResourceManager.GetString(
                 "DmsOutputsList_TreeListColumnHeaderDescripyion");
             ntermnlTreeListColumn3.Name = "colDescription";
             ntermnlTreeListColumn4.Header.Name = null;
-            ntermnlTreeListColumn4.Header.Text = LocalizableMessages.GetMessage(
+            ntermnlTreeListColumn4.Header.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ResourceManager.GetString(
                 "DmsOutputsList_TreeListColumnHeaderDiscretOutputs");
             ntermnlTreeListColumn4.Name = "colDiscretOutputs";
             m_ntlOutputs.Columns.AddRange(new Nevron.UI.WinForm.Controls.NTreeListColumn[]

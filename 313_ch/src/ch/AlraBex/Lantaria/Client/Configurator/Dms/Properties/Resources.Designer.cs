@@ -2896,5 +2896,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("Dms_XMSiFloatConstantPane_Value_ToolTip_V01", resourceCulture);
             }
         }
+        
+        public static string ReadOnlyParameters {
+            get {
+                return ResourceManager.GetString("ReadOnlyParameters", resourceCulture);
+            }
+        }
     }
 }

@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 			{
 				// A pasted object of the wrong constant type is refused before anything is added,
 				// so the module's list stays unchanged on failure.
-				throw new ArgumentException(Res.ReadOnlyParameters, nameof(configurationNode));
+				throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ReadOnlyParameters, nameof(configurationNode));
 			}
 			// The constant joins the configuration model before its tree node exists, so the node
 			// always wraps an object the module already owns.
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 			DmsXmsiIntegerConstant constant = configurationNode as DmsXmsiIntegerConstant;
 			if (constant == null)
 			{
-				throw new ArgumentException(Res.ReadOnlyParameters, nameof(configurationNode));
+				throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ReadOnlyParameters, nameof(configurationNode));
 			}
 			Object.Constants.Add(constant);
 			return CreateConstantTreeNode(factory, constant);
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xmsi
 			DmsXmsiFloatConstant constant = configurationNode as DmsXmsiFloatConstant;
 			if (constant == null)
 			{
-				throw new ArgumentException(Res.ReadOnlyParameters, nameof(configurationNode));
+				throw new ArgumentException(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ReadOnlyParameters, nameof(configurationNode));
 			}
 			Object.Constants.Add(constant);
 			return CreateConstantTreeNode(factory, constant);

@@ -112,20 +112,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         protected override void RegisterControls()
         {
-            ControlsManager.RegisterControl(m_txtName, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.Name);
-            ControlsManager.RegisterControl(m_txtDescription, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.Description);
-            ControlsManager.RegisterControl(m_edbState, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.State, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(m_cbxNodeId, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.NodeId);
-            ControlsManager.RegisterControl(m_txtSerialNumber, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.SerialNumber);
+            ControlsManager.RegisterControl(m_txtName, ConfigurationNodeGraphNode.NAME);
+            ControlsManager.RegisterControl(m_txtDescription, ConfigurationNodeGraphNode.DESCRIPTION);
+            ControlsManager.RegisterControl(m_edbState, NodePropertyNames.IS_DISABLED, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(m_cbxNodeId, NodePropertyNames.NODE_ID);
+            ControlsManager.RegisterControl(m_txtSerialNumber, XtranModuleGraphNode.SERIAL_NUMBER);
             // Registered without an access-rights key. Its bound property is set only while the
             // address is bound (see BindHostNameOrIpAddress).
             ControlsManager.RegisterControl(m_txtHostNameOrIpAddress);
-            ControlsManager.RegisterControl(m_cbxConnectionMode, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.ConnectionMode);
-            ControlsManager.RegisterControl(m_chkApplySafetyConstraints, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.ApplySafetyConstraints);
+            ControlsManager.RegisterControl(m_cbxConnectionMode, XtranModuleGraphNode.CONNECTION_MODE);
+            ControlsManager.RegisterControl(m_chkApplySafetyConstraints, XtranModuleGraphNode.APPLY_SAFETY_CONSTRAINTS);
             // The connection mode reaches the pane through this listener, not through a control
             // event. It toggles the address binding and the discovery row.
-            ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.ConnectionMode);
-            ControlsManager.RegisterControl(m_cbxUpdateRate, LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.UpdateRate, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterBindingConsumer(new BindingListener<ConnectionMode>(OnConnectionModeChanged), XtranModuleGraphNode.CONNECTION_MODE);
+            ControlsManager.RegisterControl(m_cbxUpdateRate, XtranModuleGraphNode.STANDARD_UPDATE_RATE, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         protected override void UnbindParameters()
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             if (bind)
             {
-                m_txtHostNameOrIpAddress.BindingPropertyName = LantariaAccessRightsDefinitions.LantariaAccessRightsDefinitionGroups.DmsXtran.Module.IPAddress;
+                m_txtHostNameOrIpAddress.BindingPropertyName = XtranModuleGraphNode.HOST_NAME_OR_ADDRESS;
                 m_txtHostNameOrIpAddress.BindingSource = Node.GraphNode;
                 m_isAddressBound = true;
             }
