@@ -29,7 +29,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
             var mbTreeListResult = new ConfigurationResult()
             {
                 ConfigurationNode = currentMeasurementBlock,
-                ConfigurationState = ConfigurationState.Successful
+                ConfigurationState = ConfigurationState.Configured
             };
             var errorCount = 0;
             DmsModule firstModuleWithError = null;
@@ -41,7 +41,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
 
                 // Successful, unchanged and partially failed do not count as errors; any other
                 // state does.
-                if ((result.ConfigurationState == ConfigurationState.Successful)
+                if ((result.ConfigurationState == ConfigurationState.Configured)
                     || (result.ConfigurationState == ConfigurationState.Unchanged)
                     || (result.ConfigurationState == ConfigurationState.PartiallyFailed))
                 {

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 {
     static class ConfigurationResultsHandler
     {
-        internal static bool CanBeRollback(ConfigurationResult activationResult)
+        internal static bool CanBeRollback(this ConfigurationResult activationResult)
         {
             var exception = activationResult.Exception as XnpException;
             var xnpEx = exception?.ErrorCode;

@@ -1124,7 +1124,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                     {
                                         ConfigurationNode = module,
                                         Exception = xnpEx,
-                                        ConfigurationState = ConfigurationState.ActivationError
+                                        ConfigurationState = ConfigurationState.ActivationFailed
                                     };
                                     _logger.Error(xnpEx, $"DmsPackageConfiguratorCore.ActivateDmsModuleConfiguration - Module \"{module.Name}\" configuration activation failed because of {xnpEx.ErrorCode} error, bypass is possibly still on this module");
                                 }
@@ -1146,7 +1146,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         {
                             ConfigurationNode = module,
                             AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError,
-                            ConfigurationState = ConfigurationState.ActivationError
+                            ConfigurationState = ConfigurationState.ActivationFailed
                         };
 
                         _logger.Error(ex, $"DmsPackageConfiguratorCore.ActivateDmsModuleConfiguration - Module \"{module.Name}\" configuration activation failed for an unknown reason, bypass is possibly still on this module");

@@ -27,12 +27,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         {
             controlsManager.RegisterControl(
                 m_pvbUpperLimit, "UpperLimit", type,
-                BindingType.PhysicalValueBox,
+                BindingType.ReadWrite,
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Master);
 
             controlsManager.RegisterControl(
                 m_pvbLowerLimit, "LowerLimit", type,
-                BindingType.PhysicalValueBox,
+                BindingType.ReadWrite,
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Master);
 
             controlsManager.RegisterControl(m_dbxDelay, "DelayBeforeChecking");

@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxRectifier, "Rectifier", type,
-            Common.ControlsManagement.BindingType.Auto,
+            Common.ControlsManagement.BindingType.ReadWrite,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_pvbHarmonicNumber, "HarmonicNumber", type,
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxPhysicalQuantity, "IntegratedPhysicalQuantity", type,
-            Common.ControlsManagement.BindingType.Auto,
+            Common.ControlsManagement.BindingType.ReadWrite,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 

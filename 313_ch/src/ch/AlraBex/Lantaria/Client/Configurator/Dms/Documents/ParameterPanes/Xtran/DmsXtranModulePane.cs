@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             {
                 switch (connectionMode)
                 {
-                    case ConnectionMode.ByHostNameOrIpAddress:
+                    case ConnectionMode.HostNameOrIpAddress:
                         {
                             m_txtHostNameOrIpAddress.Enabled = true;
 
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                             m_lblAutomaticDiscovery.Visible = false;
                         }
                         break;
-                    case ConnectionMode.ByAutomaticIpDiscovery:
+                    case ConnectionMode.BonjourDiscovery:
                         {
                             m_txtHostNameOrIpAddress.Enabled = false;
 

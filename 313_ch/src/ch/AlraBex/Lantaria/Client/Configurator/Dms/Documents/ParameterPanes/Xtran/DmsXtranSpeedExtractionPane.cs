@@ -65,10 +65,10 @@ public class DmsXtranSpeedExtractionPane : ParameterBasePane
     {
         var type = typeof(DmsXtranSpeedExtraction);
         // The name field is registered for the Administrator role only.
-        ControlsManager.RegisterControl(m_txtName, DmsXtranSpeedExtractionPaneResources.txtName, type, BindingType.Normal, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(m_txtName, DmsXtranSpeedExtractionPaneResources.txtName, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         // The on/off state is registered for both Administrator and Operator roles, so operators
         // can switch the extraction without renaming it.
-        ControlsManager.RegisterControl(m_edbState, DmsXtranSpeedExtractionPaneResources.txtState, type, BindingType.Normal, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+        ControlsManager.RegisterControl(m_edbState, DmsXtranSpeedExtractionPaneResources.txtState, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
     }
 
     protected override void Dispose(bool disposing)
