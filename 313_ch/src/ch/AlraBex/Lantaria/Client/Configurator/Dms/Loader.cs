@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<DmsXtranFrequencyDomainExtraction>(
                 ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<DmsXtranFrequencyDomainExtraction>(
-                    (n, f) => new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(n, a => new DmsXtranFrequencyDomainExtractionNode(n)), f)
+                    (n, f) => new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(n, a => new FrequencyDomainExtractionGraphNode(n)), f)
                     ));
 
         }

@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
       // The graph node comes from the shared factory, and the lambda builds one when it needs it.
       // The node is listed and parented before the added notification, so handlers see a fully
       // attached child.
-      DmsXtranScalarDataEntityTreeNode node = new DmsXtranScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new DmsXtranScalarDataEntityTreeNode0(e)), factory);
+      DmsXtranScalarDataEntityTreeNode node = new DmsXtranScalarDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new XtranScalarDataNode(e)), factory);
       this.m_entityNodes.Add(node);
       node.Parent = this;
       this.NotifyChildAdded(node);
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     protected DmsXtranVectorDataEntityTreeNode CreateVectorEntityTreeNode(DmsXtranVectorDataEntity entity, IConfiguratorTreeFactory factory)
     {
       // This follows the same order as the scalar case: build, list, parent, then notify.
-      DmsXtranVectorDataEntityTreeNode node = new DmsXtranVectorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new DmsXtranVectorDataEntityTreeNode0(e)), factory);
+      DmsXtranVectorDataEntityTreeNode node = new DmsXtranVectorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new VectorDataEntityGraphNode(e)), factory);
       this.m_entityNodes.Add(node);
       node.Parent = this;
       this.NotifyChildAdded(node);
@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
     protected DmsXtranPhasorDataEntityTreeNode CreatePhasorEntityTreeNode(DmsXtranPhasorDataEntity entity, IConfiguratorTreeFactory factory)
     {
-      DmsXtranPhasorDataEntityTreeNode node = new DmsXtranPhasorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new DmsXtranPhasorDataEntityTreeNode0(e)), factory);
+      DmsXtranPhasorDataEntityTreeNode node = new DmsXtranPhasorDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new XtranPhasorDataNode(e)), factory);
       this.m_entityNodes.Add(node);
       node.Parent = this;
       this.NotifyChildAdded(node);
@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
     protected DmsXtranFrequencyLineDataEntityTreeNode CreateFrequencyLineEntityTreeNode(DmsXtranFrequencyLineDataEntity entity, IConfiguratorTreeFactory factory)
     {
-      DmsXtranFrequencyLineDataEntityTreeNode node = new DmsXtranFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new DmsXtranFrequencyLineDataEntityTreeNode0(e)), factory);
+      DmsXtranFrequencyLineDataEntityTreeNode node = new DmsXtranFrequencyLineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(entity, (e) => new XtranFrequencyLineDataNode(e)), factory);
       this.m_entityNodes.Add(node);
       node.Parent = this;
       this.NotifyChildAdded(node);

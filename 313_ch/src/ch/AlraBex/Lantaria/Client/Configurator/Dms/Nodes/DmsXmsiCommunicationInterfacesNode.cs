@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
         private DmsXmsiGooseInterfaceTreeNode CreateGooseInterfaceTreeNode(DmsXmsiGooseInterface gooseInterface,
                                              IConfiguratorTreeFactory factory)
         {
-            var gooseInterfaceNode = new DmsXmsiGooseInterfaceTreeNode(ConfiguratorGraphFactory.GetNode(gooseInterface, e => new DmsXmsiGooseInterfaceGraphNode(e)),
+            var gooseInterfaceNode = new DmsXmsiGooseInterfaceTreeNode(ConfiguratorGraphFactory.GetNode(gooseInterface, e => new GraphGooseInterface(e)),
                                                      factory);
             _communicationInterfaceNodes.Add(gooseInterfaceNode);
             gooseInterfaceNode.Parent = this;

@@ -61,7 +61,7 @@ if (graphNode.ConfigurationObject.PositionExtraction != null)
 {
 // The graph factory hands back the graph node for this configuration object, building one through
 // the lambda when it has to.
-this.m_extractionTreeNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction, e => new DmsXtranPositionExtractionGraphNode(e)), factory)
+this.m_extractionTreeNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction, e => new XtranPositionExtractionGraphNode(e)), factory)
 {
 // The parent is set directly and no child-added notification is raised, unlike the path
 // extractions.

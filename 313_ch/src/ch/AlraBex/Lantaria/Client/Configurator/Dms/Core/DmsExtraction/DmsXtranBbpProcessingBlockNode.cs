@@ -122,7 +122,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpPro
         // ConfiguratorGraphFactory.GetNode is given a factory lambda for a
         // DmsXtranExtractionMasterNode. The same builder is used for the secondary time-domain
         // path; only the target list differs.
-        DmsXtranTimeDomainExtractionTreeNode dmsXtranExtractionNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new DmsXtranExtractionMasterNode(e)), factory);
+        DmsXtranTimeDomainExtractionTreeNode dmsXtranExtractionNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new XtranTimeDomainExtractionGraphNode(e)), factory);
         m_mainPathExtractionNodes.Add(dmsXtranExtractionNode);
         // The node is added to the list and linked to its parent before NotifyChildAdded, so
         // listeners that walk the children or the parent find it in place.
@@ -149,7 +149,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpPro
     }
     private DmsXtranTimeDomainExtractionTreeNode CreateSecondaryPathTimeDomainExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory)
     {
-        DmsXtranTimeDomainExtractionTreeNode dmsXtranExtractionNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new DmsXtranExtractionMasterNode(e)), factory);
+        DmsXtranTimeDomainExtractionTreeNode dmsXtranExtractionNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranTimeDomainExtraction e) => new XtranTimeDomainExtractionGraphNode(e)), factory);
         m_secondaryPathTimeDomainExtractionNodes.Add(dmsXtranExtractionNode);
         dmsXtranExtractionNode.Parent = this;
         NotifyChildAdded(dmsXtranExtractionNode);
@@ -176,7 +176,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpPro
     {
         // This is the only builder that fills the frequency-domain list. RemoveChildNode clears
         // these nodes through the DmsXtranFrequencyDomainExtractionTreeNode branch.
-        DmsXtranFrequencyDomainExtractionTreeNode dmsXtranOrderNode = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranFrequencyDomainExtraction e) => new DmsXtranOrderMasterNode(e)), factory);
+        DmsXtranFrequencyDomainExtractionTreeNode dmsXtranOrderNode = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, (DmsXtranFrequencyDomainExtraction e) => new FrequencyDomainExtractionGraphNode(e)), factory);
         m_secondaryPathFrequencyDomainExtractionNodes.Add(dmsXtranOrderNode);
         dmsXtranOrderNode.Parent = this;
         NotifyChildAdded(dmsXtranOrderNode);

@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         {
             // The graph node is requested from ConfiguratorGraphFactory, and the lambda is given
             // as the way to create one for this function.
-            var logicalFunctionTreeNode = new DmsXtranBasicLogFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new DmsXtranBasicLogicalFunctionGraphNode(e)), factory);
+            var logicalFunctionTreeNode = new DmsXtranBasicLogFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new XtranBasicLogicalFunctionGraphNode(e)), factory);
 
             m_basicNodes.Add(logicalFunctionTreeNode);
             logicalFunctionTreeNode.Parent = this;
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.LogicalTree.Xtran
         /// </summary>
         protected DmsXtranAdvLgFunctionTreeNode CreateAdvancedLogicalFunctionTreeNode(DmsXtranAdvancedLogicalFunction function, IConfiguratorTreeFactory factory)
         {
-            var logicalFunctionTreeNode = new DmsXtranAdvLgFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new DmsXtranAdvancedLogicalFunctionGraphNode(e)), factory);
+            var logicalFunctionTreeNode = new DmsXtranAdvLgFunctionTreeNode(ConfiguratorGraphFactory.GetNode(function, e => new XtranAdvancedLogicalFunctionGraphNode(e)), factory);
 
             m_advancedNodes.Add(logicalFunctionTreeNode);
             logicalFunctionTreeNode.Parent = this;

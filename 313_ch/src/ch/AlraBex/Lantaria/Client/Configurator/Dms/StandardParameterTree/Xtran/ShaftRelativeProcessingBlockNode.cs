@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		/// send the added notice the same way.
 		/// </summary>
 		DmsXtranTimeDomainExtractionTreeNode CreateMainPathExtractionTreeNode(DmsXtranTimeDomainExtraction extraction, IConfiguratorTreeFactory factory) {
-			var newChildNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, p => new TimedomainShaftRelativeExtractionGraphNode(p)), factory);
+			var newChildNode = new DmsXtranTimeDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, p => new XtranTimeDomainExtractionGraphNode(p)), factory);
 			m_mainPathExtractionNodes.Add(newChildNode);
 			newChildNode.Parent = this;
 			// Parent is set first, so listeners see a node that is already attached.
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		}
 
 		DmsXtranFrequencyDomainExtractionTreeNode CreateSecondaryPathExtractionTreeNode(DmsXtranFrequencyDomainExtraction extraction, IConfiguratorTreeFactory factory) {
-			var newChildNode = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, p => new FrequencydomainShaftRelativeExtractionGraphNode(p)), factory);
+			var newChildNode = new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(extraction, p => new FrequencyDomainExtractionGraphNode(p)), factory);
 			m_secondaryPathExtractionNodes.Add(newChildNode);
 			newChildNode.Parent = this;
 			this.NotifyChildAdded(newChildNode);

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 			if (graphNode.ConfigurationObject.Extraction != null) {
 				// Created only when the block has an extraction. The field is readonly, so the
 				// child cannot be added later through this node.
-				this._extractionNode = new DmsXtranSpeedExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, p => new SpeedExtractionNodeGraphNode(p)), factory) { Parent = this };
+				this._extractionNode = new DmsXtranSpeedExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.Extraction, p => new XtranSpeedExtractionGraphNode(p)), factory) { Parent = this };
 			}
 		}
 

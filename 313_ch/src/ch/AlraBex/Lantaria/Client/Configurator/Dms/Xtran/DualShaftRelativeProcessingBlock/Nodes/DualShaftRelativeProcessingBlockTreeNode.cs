@@ -202,7 +202,7 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
         // GetNode is given a factory lambda for the graph node of this entity. This lets the same
         // entity be looked up through the graph factory instead of always building a new graph
         // node.
-        var orbitDataEntityTreeNode = new DmsXtranOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new OrbitDataEntityGraphNode(e)), factory);
+        var orbitDataEntityTreeNode = new DmsXtranOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new XtranOrbitDataNode(e)), factory);
         _orbitTreeNodes.Add(orbitDataEntityTreeNode);
 
         orbitDataEntityTreeNode.Parent = this;
@@ -246,7 +246,7 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
 
     private DmsXtranFilteredOrbitDataEntityTreeNode CreateFilteredOrbitDataEntityTreeNode(DmsXtranFilteredOrbitDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var orbitDataEntityTreeNode = new DmsXtranFilteredOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new FilteredOrbitDataEntityGraphNode(e)), factory);
+        var orbitDataEntityTreeNode = new DmsXtranFilteredOrbitDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new XtranFilteredOrbitDataNode(e)), factory);
         _filteredOrbitTreeNodes.Add(orbitDataEntityTreeNode);
 
         orbitDataEntityTreeNode.Parent = this;
@@ -335,7 +335,7 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
     private DmsXtranShaftCenterlineDataEntityTreeNode CreateShaftCenterlineDataEntityTreeNode(DmsXtranShaftCenterlineDataEntity dataEntity,
         IConfiguratorTreeFactory factory)
     {
-        var shaftCenterlineNode = new DmsXtranShaftCenterlineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new ShaftCenterlineDataEntityGraphNode(e)), factory);
+        var shaftCenterlineNode = new DmsXtranShaftCenterlineDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new ShaftCenterlineDataNode(e)), factory);
         _shaftCenterlineTreeNodes.Add(shaftCenterlineNode);
 
         shaftCenterlineNode.Parent = this;
@@ -377,7 +377,7 @@ internal class DualShaftRelativeProcessingBlockTreeNode : HierarchicalTreeNode<D
 
     private DmsXtranFullSpectrumDataEntityTreeNode CreateFullSpectrumDataEntityTreeNode(DmsXtranFullSpectrumDataEntity dataEntity, IConfiguratorTreeFactory factory)
     {
-        var fullSpectrumNode = new DmsXtranFullSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new FullSpectrumDataEntityGraphNode(e)), factory);
+        var fullSpectrumNode = new DmsXtranFullSpectrumDataEntityTreeNode(ConfiguratorGraphFactory.GetNode(dataEntity, e => new XtranFullSpectrumDataNode(e)), factory);
         _fullSpectrumTreeNodes.Add(fullSpectrumNode);
 
         fullSpectrumNode.Parent = this;
