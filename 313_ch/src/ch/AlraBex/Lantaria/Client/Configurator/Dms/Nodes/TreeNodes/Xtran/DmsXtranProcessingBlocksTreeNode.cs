@@ -335,9 +335,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             TreeNode_DmsXtranAabProcessingBlock procblockNode =
                 new TreeNode_DmsXtranAabProcessingBlock(
-                    ConfiguratorGraphFactory.GetNode<DmsXtranAabProcessingBlock, DmsXtranAabProcessingBlockEditor>(
+                    ConfiguratorGraphFactory.GetNode<DmsXtranAabProcessingBlock, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.DmsXtranAabProcessingBlockEditor>(
                         processingBlock,
-                        e => new DmsXtranAabProcessingBlockEditor(e)), factory);
+                        e => new global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.DmsXtranAabProcessingBlockEditor(e)), factory);
 
             this.m_processingBlockNodes.Add(procblockNode);
             // The parent is set before NotifyChildAdded, so handlers of the notification see a
