@@ -91,7 +91,8 @@ namespace DevExpress.XtraEditors.Controls
 		SvgToggle1,
 		SvgStar1,
 		SvgFlag1,
-		SvgHeart1
+		SvgHeart1,
+		SvgRadioButton2
 	}
 
 	public class CheckBoxOptions

@@ -53,7 +53,9 @@ namespace DevExpress.XtraEditors.Controls
 		Standard,
 		Radio,
 		UserDefined,
-		Style16
+		Style16,
+		UnsortedRadio,
+		Inactive
 	}
 
 	public enum EditValueChangedFiringMode

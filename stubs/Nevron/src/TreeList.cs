@@ -819,7 +819,8 @@ namespace Nevron.UI
 		Etched,
 		BevelLowered,
 		Single,
-		Lowered
+		Lowered,
+		Sunken1
 	}
 }
 

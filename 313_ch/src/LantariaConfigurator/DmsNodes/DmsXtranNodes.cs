@@ -248,7 +248,7 @@ class DmsXtranInputChannelsTreeNode
 
     // Only Input_A and Input_B are ever chosen here: a module with no dynamic channel gets
     // Input_A, and one whose first dynamic channel is Input_A gets Input_B.
-    var firstFreeInputId = DmsXtranDynamicInputId.Input_A;
+    var firstFreeInputId = DmsXtranDynamicInputId.Channel1;
 
     // Despite the name, this takes the first dynamic channel in list order, not the highest id. If
     // that first channel uses Input_B, the new channel gets Input_A regardless of any other
@@ -256,8 +256,8 @@ class DmsXtranInputChannelsTreeNode
     var highestInputIdInUse = this.Object.InputChannels.OfType<DmsXtranDynamicInputChannel>().FirstOrDefault();
 
     // A first dynamic channel on any id other than Input_A leaves the default Input_A in place.
-    if (highestInputIdInUse is not null && highestInputIdInUse.InputId == DmsXtranDynamicInputId.Input_A)
-      firstFreeInputId = DmsXtranDynamicInputId.Input_B;
+    if (highestInputIdInUse is not null && highestInputIdInUse.InputId == DmsXtranDynamicInputId.Channel1)
+      firstFreeInputId = DmsXtranDynamicInputId.Channel2;
 
     var inputChannelConfigurationObject = new DmsXtranDynamicInputChannel
     {

@@ -1612,7 +1612,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     IXnpStatusDataParser statusDataParser = reconfiguredModules[module];
                     _logger.Debug($"DmsPackageConfiguratorCore.CheckModuleOperatingMode - {module.SerialNumber} connected");
                     IEnumerable<GetDataResponseMessage> responses = GetData.Execute(socket,
-                        DataClassId.SystemStatus, 0,
+                        DataClassId.Status, 0,
                         new List<XnpDateTime>() { XnpDateTime.MinValue }, module.SerialNumber);
 
                     // Only a final response with StatusId 1 is read; any other response leaves the
@@ -1695,7 +1695,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                                                         try
                                                                         {
                                                                             var configStr = GetConfigString(tmpModule);
-                                                                            var packetDescription = GetPacketDescription.Execute(socket, DataClassId.SystemStatus, tmpModule.Name);
+                                                                            var packetDescription = GetPacketDescription.Execute(socket, DataClassId.Status, tmpModule.Name);
                                                                             IXnpStatusDataParser statusDataParser;
                                                                             if (tmpModule is DmsXtranModule xtranModule)
                                                                             {

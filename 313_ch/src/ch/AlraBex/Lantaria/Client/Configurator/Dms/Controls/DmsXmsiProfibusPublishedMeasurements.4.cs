@@ -130,11 +130,11 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                         // type's limit. For example, a maximum of 70000 becomes the type's maximum
                         // when the type is narrowed. A bound already inside the limits is kept.
                         if (!adapter.MaxFieldbusValue.HasValue || adapter.MaxFieldbusValue > dataType.GetMaxValue()) {
-                            adapter.MaxFieldbusValue = dataType.GetMaxValue();
+                            adapter.MaxFieldbusValue = (decimal)dataType.GetMaxValue();
                         }
 
                         if (!adapter.MinFieldbusValue.HasValue || adapter.MinFieldbusValue < dataType.GetMinValue()) {
-                            adapter.MinFieldbusValue = dataType.GetMinValue();
+                            adapter.MinFieldbusValue = (decimal)dataType.GetMinValue();
                         }
                     }
 

@@ -211,8 +211,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     /// </summary>
     public void ApplyAccessRights()
     {
-      this.m_simpleButtonNewSlot.Enabled = this.IsAdmin();
-      if (!this.IsAdmin())
+      this.m_simpleButtonNewSlot.Enabled = IsAdmin();
+      if (!IsAdmin())
       {
         this.DisableAllButtons();
         return;

@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             if (bind)
             {
-                m_txtHostNameOrIpAddress.BindingPropertyName = Navigation.ReadableAttributeNames.HostNameOrIpAddress;
+                m_txtHostNameOrIpAddress.BindingPropertyName = DmsXmsiModuleGraphNode.HOST_NAME_OR_ADDRESS;
                 m_txtHostNameOrIpAddress.BindingSource = Node.GraphNode;
                 _isAddressBound = true;
             }

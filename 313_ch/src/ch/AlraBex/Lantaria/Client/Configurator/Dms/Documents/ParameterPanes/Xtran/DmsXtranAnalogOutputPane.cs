@@ -63,8 +63,8 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		m_lantariaSelectionTreeListBoxDcOutputSignal.Properties.Dialog = _extractedDataDialog;
 		m_lantariaRadioButtonAcOutputSignal.Initialize(DmsXtranAnalogOutputType.AcOutputSignal);
 		m_lantariaRadioButtonDcOutputSignal.Initialize(DmsXtranAnalogOutputType.DcOutputSignal);
-		m_lantariaRadioButtonMinimumMaximum.Initialize(DmsXtranOutputScalingMode.MinMax);
-		m_lantariaRadioButtonSlopeAndOffset.Initialize(DmsXtranOutputScalingMode.SlopeOffset);
+		m_lantariaRadioButtonMinimumMaximum.Initialize(DmsXtranOutputScalingMode.MinimumMaximum);
+		m_lantariaRadioButtonSlopeAndOffset.Initialize(DmsXtranOutputScalingMode.SensitivityOffset);
 	}
 
 	protected override void RegisterControls()
@@ -541,7 +541,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		{
 			switch (objectToDisplay.OutputScalingMode)
 			{
-			case DmsXtranOutputScalingMode.SlopeOffset:
+			case DmsXtranOutputScalingMode.SensitivityOffset:
 				if (objectToDisplay.OutputMinFullDisplayValue != null && objectToDisplay.OutputMaxFullDisplayValue != null && objectToDisplay.MinimumElectricalOutput != null && objectToDisplay.MaximumElectricalOutput != null)
 				{
 					float maxDisplayFullScaleElectricalOutputInReferenceUnit = objectToDisplay.MaximumElectricalOutput.ConvertToReference().Value;
@@ -562,7 +562,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 					((IBindingSource)base.Node.GraphNode)["Offset"].Value = new PhysicalValue(value, physicalQuantity.ReferenceUnit).ConvertTo(physicalQuantity.DefaultUnit);
 				}
 				break;
-			case DmsXtranOutputScalingMode.MinMax:
+			case DmsXtranOutputScalingMode.MinimumMaximum:
 				// Rewriting the full-scale display values through the binding source pushes them
 				// into the min/max boxes unchanged.
 				if (objectToDisplay.OutputMinFullDisplayValue != null && objectToDisplay.OutputMaxFullDisplayValue != null)

@@ -631,7 +631,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // m_pvbSecondaryPathBandRejectionBandStop
             // 
-            this.m_pvbSecondaryPathBandRejectionBandStop.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NotSet;
+            this.m_pvbSecondaryPathBandRejectionBandStop.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_pvbSecondaryPathBandRejectionBandStop.BindingPropertyName = null;
             this.m_pvbSecondaryPathBandRejectionBandStop.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_pvbSecondaryPathBandRejectionBandStop.HideAngleConventionPart = false;
@@ -646,7 +646,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // 
             // m_pvbSecondaryPathBandRejectionBandStart
             // 
-            this.m_pvbSecondaryPathBandRejectionBandStart.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.NotSet;
+            this.m_pvbSecondaryPathBandRejectionBandStart.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_pvbSecondaryPathBandRejectionBandStart.BindingPropertyName = null;
             this.m_pvbSecondaryPathBandRejectionBandStart.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_pvbSecondaryPathBandRejectionBandStart.HideAngleConventionPart = false;

@@ -796,7 +796,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           this.m_bandStartValue.Min = -2147483648D;
           this.m_bandStartValue.Name = "m_bandStartValue";
           this.m_bandStartValue.NavigationName = null;
-          this.m_bandStartValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+          this.m_bandStartValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
           this.m_bandStartValue.ReadOnly = false;
           this.m_bandStartValue.ShowNavigation = false;
           this.m_bandStartValue.Size = new System.Drawing.Size(79, 20);
@@ -819,7 +819,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           this.m_bandStopValue.Min = -2147483648D;
           this.m_bandStopValue.Name = "m_bandStopValue";
           this.m_bandStopValue.NavigationName = null;
-          this.m_bandStopValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+          this.m_bandStopValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
           this.m_bandStopValue.ReadOnly = false;
           this.m_bandStopValue.ShowNavigation = false;
           this.m_bandStopValue.Size = new System.Drawing.Size(79, 20);

@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             this.m_ntxtNumberOfTeeth.Min = -3.4028234663852886E+38D;
             this.m_ntxtNumberOfTeeth.Name = "m_ntxtNumberOfTeeth";
             this.m_ntxtNumberOfTeeth.NavigationName = null;
-            this.m_ntxtNumberOfTeeth.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Integer;
+            this.m_ntxtNumberOfTeeth.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Int32;
             this.m_ntxtNumberOfTeeth.ReadOnly = false;
             this.m_ntxtNumberOfTeeth.ShowNavigation = true;
             this.m_ntxtNumberOfTeeth.Size = new System.Drawing.Size(165, 20);
