@@ -129,11 +129,11 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                         // bound, or one outside what the new type can hold, is reset to that
                         // type's limit. For example, a maximum of 70000 becomes the type's maximum
                         // when the type is narrowed. A bound already inside the limits is kept.
-                        if (!adapter.MaxFieldbusValue.HasValue || adapter.MaxFieldbusValue > dataType.GetMaxValue()) {
+                        if (!adapter.MaxFieldbusValue.HasValue || adapter.MaxFieldbusValue > (decimal)dataType.GetMaxValue()) {
                             adapter.MaxFieldbusValue = (decimal)dataType.GetMaxValue();
                         }
 
-                        if (!adapter.MinFieldbusValue.HasValue || adapter.MinFieldbusValue < dataType.GetMinValue()) {
+                        if (!adapter.MinFieldbusValue.HasValue || adapter.MinFieldbusValue < (decimal)dataType.GetMinValue()) {
                             adapter.MinFieldbusValue = (decimal)dataType.GetMinValue();
                         }
                     }
