@@ -62,7 +62,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
             // The block row must exist before its modules are appended, so the modules are walked
             // a second time below.
             var measurementBlockTreeNode = AppendTreeListNode(mbTreeListResult, null,
-                ActivationHelper.CanBeRollback(mbTreeListResult));
+                ConfigurationResultsHandler.CanBeRollback(mbTreeListResult));
 
             if (errorCount > 0)
             {
@@ -79,7 +79,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
                 var result = configurationSetResults.First(r => r.ConfigurationNode == module);
 
                 var moduleTreeNode = AppendTreeListNode(result, measurementBlockTreeNode,
-                    ActivationHelper.CanBeRollback(result));
+                    ConfigurationResultsHandler.CanBeRollback(result));
 
                 // The first failing module in the block's order is selected.
                 if (module == firstModuleWithError)

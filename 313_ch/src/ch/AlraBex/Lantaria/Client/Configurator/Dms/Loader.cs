@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             // no node of its own in the graph view.
             ConfiguratorGraphFactory.RegisterBuilder((DmsXtranFixedLimitsAlarm a) => new DmsXtranFixedLimitsAlarmNode(a));
 
-            ConfiguratorGraphFactory.RegisterBuilder((DmsXtranAmplitudeFixedLimitsAlarm a) => new DmsXtranAmplitudeFixedLimitsAlarmNode(a));
+            ConfiguratorGraphFactory.RegisterBuilder((DmsXtranAmplitudeFixedLimitsAlarm a) => new DmsXtranAmplitudeFixedLimitsAlarmGraphNode(a));
 
             ConfiguratorGraphFactory.RegisterBuilder((DmsXtranPhaseFixedLimitsAlarm a) => new DmsXtranPhaseFixedLimitsAlarmNode(a));
 

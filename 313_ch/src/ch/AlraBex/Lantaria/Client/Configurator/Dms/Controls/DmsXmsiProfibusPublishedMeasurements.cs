@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
     #region Fields
 
     private const byte BITS_PER_BYTE = 8;
-    private static readonly Logger _logger = LoggerFactory.Instance.CreateLogger();
+    private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(DmsXmsiProfibusPublishedMeasurements).FullName);
     private static readonly Color _colorProfisafeAddressCellDisabled = Color.FromArgb(160, 160, 160);
 
     private IProfibusServerAdapter _adapter;

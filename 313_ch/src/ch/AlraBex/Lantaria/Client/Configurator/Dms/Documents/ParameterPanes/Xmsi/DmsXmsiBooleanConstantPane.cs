@@ -27,7 +27,7 @@ public partial class DmsXmsiBooleanConstantPane : ParameterBasePane
 
 	protected override void RegisterControls()
 	{
-		ConfigurationObjectBindingsManager controlsManager = ControlsManager;
+		global::ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.IControlsManager controlsManager = ControlsManager;
 		controlsManager.RegisterControl(m_lantariaTextBoxName, nameof(ConfigurationNodeBase.Name));
 		// Both radio buttons register on Value, so setting the constant through either one updates
 		// the other.
