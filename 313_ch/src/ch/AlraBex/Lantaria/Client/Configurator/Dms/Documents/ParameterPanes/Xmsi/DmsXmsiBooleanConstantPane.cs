@@ -31,8 +31,8 @@ public partial class DmsXmsiBooleanConstantPane : ParameterBasePane
 		controlsManager.RegisterControl(m_lantariaTextBoxName, nameof(ConfigurationNodeBase.Name));
 		// Both radio buttons register on Value, so setting the constant through either one updates
 		// the other.
-		controlsManager.RegisterControl(m_lantariaRadioButtonTrue, nameof(XmsiBooleanConstant.Value));
-		controlsManager.RegisterControl(m_lantariaRadioButtonFalse, nameof(XmsiBooleanConstant.Value));
+		controlsManager.RegisterControl(m_lantariaRadioButtonTrue, nameof(DmsXmsiBooleanConstant.Value));
+		controlsManager.RegisterControl(m_lantariaRadioButtonFalse, nameof(DmsXmsiBooleanConstant.Value));
 		controlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(ConfigurationNodeBase.Description));
 	}
 	#endregion
