@@ -190,7 +190,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
         {
             ExecuteOnDialog(delegate
             {
-                operationInfo.CurrentStatus = ((!isSuccess) ? OperationStatus.Failed : OperationStatus.Succeeded);
+                operationInfo.CurrentStatus = ((!isSuccess) ? OperationStatus.Error : OperationStatus.Finished);
             });
         }
     }

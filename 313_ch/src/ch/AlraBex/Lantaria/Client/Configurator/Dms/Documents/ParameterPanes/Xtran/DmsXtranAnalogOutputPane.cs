@@ -61,8 +61,8 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		m_lantariaSelectionTreeListBoxAcOutputSignal.Properties.Dialog = _processedWaveformsDialog;
 		m_lantariaSelectionTreeListBoxDcOutputSignal.Initialize<IDmsScalarComponent>(ToHierarchicalString);
 		m_lantariaSelectionTreeListBoxDcOutputSignal.Properties.Dialog = _extractedDataDialog;
-		m_lantariaRadioButtonAcOutputSignal.Initialize(DmsXtranAnalogOutputType.AcOutputSignal);
-		m_lantariaRadioButtonDcOutputSignal.Initialize(DmsXtranAnalogOutputType.DcOutputSignal);
+		m_lantariaRadioButtonAcOutputSignal.Initialize(DmsXtranAnalogOutputType.Ac);
+		m_lantariaRadioButtonDcOutputSignal.Initialize(DmsXtranAnalogOutputType.Dc);
 		m_lantariaRadioButtonMinimumMaximum.Initialize(DmsXtranOutputScalingMode.MinimumMaximum);
 		m_lantariaRadioButtonSlopeAndOffset.Initialize(DmsXtranOutputScalingMode.SensitivityOffset);
 	}

@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private void PopulateCbxInputChannel()
         {
             // Only the two dynamic inputs InputCh1 and InputCh2 are offered.
-            foreach (var inputChannel in new [] { DmsXtranDynamicInputId.InputCh1, DmsXtranDynamicInputId.InputCh2 })
+            foreach (var inputChannel in new [] { DmsXtranDynamicInputId.Channel1, DmsXtranDynamicInputId.Channel2 })
             {
                 var item = new NListBoxItem
                 {
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private void PopulateCbxSensorPowerSupply()
         {
             // The order here is the order shown in the combo, which is not sorted.
-            foreach (var powerSupply in new[] { DmsXtranDynamicInputSensorPowerSupply.Off, DmsXtranDynamicInputSensorPowerSupply.Constant18MilliAmper, DmsXtranDynamicInputSensorPowerSupply.Constant8mA8V, DmsXtranDynamicInputSensorPowerSupply.Constant4mA20V })
+            foreach (var powerSupply in new[] { DmsXtranDynamicInputSensorPowerSupply.Disabled, DmsXtranDynamicInputSensorPowerSupply.Constant18MilliAmper, DmsXtranDynamicInputSensorPowerSupply.Constant8mA8V, DmsXtranDynamicInputSensorPowerSupply.Constant4mA20V })
             {
                 var item = new NListBoxItem
                 {
@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 case SignalTransmissionMode.Voltage:
                     FillInputRange(DmsXtranInputChannel.AcdcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
                     break;
-                case SignalTransmissionMode.CurrentLoop:
+                case SignalTransmissionMode.Current:
                     FillInputRange(DmsXtranInputChannel.AcdcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
                     break;
                 default:

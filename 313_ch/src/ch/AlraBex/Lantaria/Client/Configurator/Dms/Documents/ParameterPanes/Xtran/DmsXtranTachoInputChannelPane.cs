@@ -203,8 +203,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Only these three supplies are offered, in this order. A channel value outside this
             // list has no matching item.
             var availableAuxiliaryInputSensorPowerSupplies = new[] {
-                DmsXtranAuxiliaryInputSensorPowerSupply.Off,
-                DmsXtranAuxiliaryInputSensorPowerSupply.VoltageSource_Plus_24_V,
+                DmsXtranAuxiliaryInputSensorPowerSupply.Disabled,
+                DmsXtranAuxiliaryInputSensorPowerSupply.VoltagePlus24V,
                 DmsXtranAuxiliaryInputSensorPowerSupply.VoltageSource_Plus_18_V
             };
 

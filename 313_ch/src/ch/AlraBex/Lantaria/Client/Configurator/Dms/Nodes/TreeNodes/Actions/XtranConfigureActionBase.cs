@@ -182,7 +182,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Actions
 			}
 			finally
 			{
-				this.ExecuteOnDialog((d) => {operationInfo.CurrentStatus = (isSuccess ? OperationStatus.Success : OperationStatus.Failed);});
+				this.ExecuteOnDialog((d) => {operationInfo.CurrentStatus = (isSuccess ? OperationStatus.Success : OperationStatus.Error);});
 			}
 		}
 
