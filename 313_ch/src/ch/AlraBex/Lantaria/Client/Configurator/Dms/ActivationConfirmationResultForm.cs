@@ -42,7 +42,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
                 // Successful, unchanged and partially failed do not count as errors; any other
                 // state does.
                 if ((result.ConfigurationState == ConfigurationState.Configured)
-                    || (result.ConfigurationState == ConfigurationState.Unchanged)
+                    || (result.ConfigurationState == ConfigurationState.AlreadyConfigured)
                     || (result.ConfigurationState == ConfigurationState.PartiallyFailed))
                 {
                     continue;
@@ -50,7 +50,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
                 else
                 {
                     errorCount++;
-                    mbTreeListResult.ConfigurationState = ConfigurationState.Failed;
+                    mbTreeListResult.ConfigurationState = ConfigurationState.ConfigurationFailed;
 
                     if (firstModuleWithError == null)
                     {

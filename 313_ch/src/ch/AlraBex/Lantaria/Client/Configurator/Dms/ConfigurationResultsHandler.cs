@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             if (activationResult.ConfigurationNode is DmsModule
                 && activationResult.ConfigurationState != ConfigurationState.TransmissionError)
             {
-                if (activationResult.ConfigurationState == ConfigurationState.NotResponding
+                if (activationResult.ConfigurationState == ConfigurationState.Unreachable
                     || activationResult.ConfigurationState == ConfigurationState.WriteFailure)
                 {
                     return true;

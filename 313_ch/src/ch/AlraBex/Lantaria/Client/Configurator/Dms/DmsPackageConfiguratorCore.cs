@@ -771,7 +771,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             {
                 switch (connectionModeGroup.Key)
                 {
-                    case ConnectionMode.IpAddress:
+                    case ConnectionMode.HostNameOrIpAddress:
                         foreach (var module in connectionModeGroup)
                         {
                             try
@@ -800,7 +800,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         }
 
                         break;
-                    case ConnectionMode.NetworkNodes:
+                    case ConnectionMode.BonjourDiscovery:
                         _logger.Trace("DmsPackageConfiguratorCore.GetConnectionEndPoints - Modules concerned: {0} (Connection mode: XCoDeR)",
                                       string.Join(",", connectionModeGroup));
 

@@ -125,7 +125,7 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 			// && binds tighter than ||, so a result counts when it is Succeeded, or NoChange with
 			// no AdditionalInfo. Example: one Succeeded and one NoChange with AdditionalInfo set
 			// keeps the warning text.
-			if (args.Data.All((ConfigurationResult r) => r.AdditionalInfo == null && r.ConfigurationState == ConfigurationState.NoChange || r.ConfigurationState == ConfigurationState.Configured))
+			if (args.Data.All((ConfigurationResult r) => r.AdditionalInfo == null && r.ConfigurationState == ConfigurationState.AlreadyConfigured || r.ConfigurationState == ConfigurationState.Configured))
 			{
 				// Every result is clean, so the warning dialog is reworded as a success message.
 				val.LabelIcon = SystemIcons.Information;

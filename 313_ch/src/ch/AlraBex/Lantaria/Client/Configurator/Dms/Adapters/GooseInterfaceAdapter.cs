@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         public AddressBaseType FieldbusAddressBaseType
         {
             // This interface always reports zero-based addressing, and assignments are ignored.
-            get => AddressBaseType.Zero;
+            get => AddressBaseType.ZeroBased;
             set
             {
             }

@@ -162,25 +162,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             {
                 switch (alarmEntity.Limit)
                 {
-                    case AlarmBooleanEntityLimit.DangerMinus:
+                    case AlarmBooleanEntityLimit.DangerMinusLimit:
                         if (!((DmsXtranFixedLimitsAlarmBase)alarmEntity.Alarm).DangerMinusLimit.IsDisabled)
                         {
                             items.Add(alarmEntity);
                         }
                         break;
-                    case AlarmBooleanEntityLimit.AlarmMinus:
+                    case AlarmBooleanEntityLimit.AlertMinusLimit:
                         if (!((DmsXtranFixedLimitsAlarmBase)alarmEntity.Alarm).AlarmMinusLimit.IsDisabled)
                         {
                             items.Add(alarmEntity);
                         }
                         break;
-                    case AlarmBooleanEntityLimit.AlarmPlus:
+                    case AlarmBooleanEntityLimit.AlertPlusLimit:
                         if (!((DmsXtranFixedLimitsAlarmBase)alarmEntity.Alarm).AlarmPlusLimit.IsDisabled)
                         {
                             items.Add(alarmEntity);
                         }
                         break;
-                    case AlarmBooleanEntityLimit.DangerPlus:
+                    case AlarmBooleanEntityLimit.DangerPlusLimit:
                         if (!((DmsXtranFixedLimitsAlarmBase)alarmEntity.Alarm).DangerPlusLimit.IsDisabled)
                         {
                             items.Add(alarmEntity);

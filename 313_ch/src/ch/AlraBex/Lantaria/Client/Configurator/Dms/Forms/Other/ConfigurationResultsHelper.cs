@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
         internal static bool CanBeRollback(ConfigurationResult activationResult)
         {
                 return activationResult.ConfigurationNode is DmsModule &&
-                       activationResult.ConfigurationState != ConfigurationState.Cancelled &&
+                       activationResult.ConfigurationState != ConfigurationState.ActivationCancelled &&
                        (activationResult.ConfigurationState == ConfigurationState.Configured ||
                         activationResult.ConfigurationState == ConfigurationState.NotApplicableState ||
                        (activationResult.ConfigurationState == ConfigurationState.ConfigurationFailed && 

@@ -255,7 +255,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
     {
         switch (Module.ConnectionMode)
         {
-            case ConnectionMode.ByNameOrAddress:
+            case ConnectionMode.HostNameOrIpAddress:
                 {
                     // Every resolved address is tried on the main service port, and the first one
                     // that answers is used. Null means none responded and becomes the "not
@@ -269,7 +269,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
                     }
                     return null;
                 }
-            case ConnectionMode.ByDiscovery:
+            case ConnectionMode.BonjourDiscovery:
                 {
                     ExecuteOnDialog(delegate(MultipleOperationProgressDialog d)
                     {
