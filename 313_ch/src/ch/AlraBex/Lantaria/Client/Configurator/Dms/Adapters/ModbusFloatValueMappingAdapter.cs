@@ -241,7 +241,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             DigitalDataType.Real32IEEE754_Intel,
             DigitalDataType.Real32MIL_STD_1750A_Motorola,
             DigitalDataType.Real32MIL_STD_1750A_Intel,
-            DigitalDataType.UInt8
+            DigitalDataType.Byte
         };
     }
 }

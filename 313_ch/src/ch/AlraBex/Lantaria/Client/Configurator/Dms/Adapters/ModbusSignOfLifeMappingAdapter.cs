@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         {
             return new List<DigitalDataType>()
             {
-                DigitalDataType.UnsignedInteger32
+                DigitalDataType.UInt32
             };
         }
 

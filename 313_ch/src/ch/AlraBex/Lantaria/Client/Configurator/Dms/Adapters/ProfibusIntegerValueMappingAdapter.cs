@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             DigitalDataType.Int16,
             DigitalDataType.UInt32,
             DigitalDataType.UInt16,
-            DigitalDataType.UInt8,
+            DigitalDataType.Byte,
         };
 
         /// <summary>

@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
     public override List<DigitalDataType> SupportedDataTypes()
     {
       // The heartbeat counter is carried only as a signed 16-bit integer.
-      return new List<DigitalDataType> { DigitalDataType.SignedInteger16 };
+      return new List<DigitalDataType> { DigitalDataType.Int16 };
     }
     #endregion
   }

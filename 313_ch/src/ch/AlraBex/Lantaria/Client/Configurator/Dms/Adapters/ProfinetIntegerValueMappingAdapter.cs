@@ -98,15 +98,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// </summary>
         private static readonly List<DigitalDataType> m_supportedDataTypesList = new List<DigitalDataType>()
         {
-            DigitalDataType.Int8,
+            DigitalDataType.SByte,
             DigitalDataType.Int16,
             DigitalDataType.Int24,
             DigitalDataType.Int32,
-            DigitalDataType.Uint8,
-            DigitalDataType.Uint16,
+            DigitalDataType.Byte,
+            DigitalDataType.UInt16,
             DigitalDataType.Uint24,
             DigitalDataType.UInt32,
-            DigitalDataType.Float32
+            DigitalDataType.Single
         };
 
         /// <inheritdoc />

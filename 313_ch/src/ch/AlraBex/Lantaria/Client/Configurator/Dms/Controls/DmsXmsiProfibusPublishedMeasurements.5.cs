@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           case "AddressBaseType":
             foreach (IProfibusMappingAdapter selectedRow in selectedRows)
             {
-              if (selectedRow != null && ((IFieldbusMappingAdapter) selectedRow).DataType != DigitalDataType.UINT16)
+              if (selectedRow != null && ((IFieldbusMappingAdapter) selectedRow).DataType != DigitalDataType.UInt16)
                 return false;
             }
             break;
