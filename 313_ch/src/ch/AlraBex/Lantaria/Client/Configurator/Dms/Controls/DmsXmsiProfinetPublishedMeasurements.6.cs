@@ -17,6 +17,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {
         /// Resource strings are read through the Resources class of this project's Properties
         /// namespace.
         /// </summary>
-        private static readonly System.Resources.ResourceManager _resourceManager = new System.Resources.ResourceManager(typeof(Resources));
+        private static readonly System.Resources.ResourceManager _resourceManager = new System.Resources.ResourceManager(typeof(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources));
     }
 }

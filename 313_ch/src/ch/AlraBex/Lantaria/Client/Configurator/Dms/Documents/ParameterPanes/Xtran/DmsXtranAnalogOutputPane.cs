@@ -244,7 +244,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		{
 			// The AC dialog lists every processed waveform of every processing block of the
 			// module, flattened into one list.
-			module.GetProcessingBlocks(processingBlocks);
+			processingBlocks.AddRange(module.GetProcessingBlocks<DmsXtranProcessingBlock>());
 			processedWaveforms.AddRange(processingBlocks.SelectMany((DmsXtranProcessingBlock p) => p.ProcessedWaveforms));
 		}
 		((ProcessedWaveformsSelectionTreeListModel<IDmsXtranProcessedWaveform>)_processedWaveformsDialog.Model).Items = processedWaveforms.ToArray();

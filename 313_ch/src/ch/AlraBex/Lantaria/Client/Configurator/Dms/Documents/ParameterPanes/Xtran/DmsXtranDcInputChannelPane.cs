@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_pvxSensorOrientation.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Angle;
 
             var processingBlocks = new List<DmsXtranProcessingBlock>();
-            module.GetProcessingBlocks(processingBlocks);
+            processingBlocks.AddRange(module.GetProcessingBlocks<DmsXtranProcessingBlock>());
 
             // Only blocks of this module whose InputChannel is this very channel object are
             // listed. The comparison is by reference, not by name.

@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           // A null type leaves the rectifier list empty.
           if (extractionType != null)
           {
-            Rectifier[] rectifiers = extractionType.Value.GetCompatibleRectifiers();
+            Rectifier[] rectifiers = extractionType.Value.GetCompatibleRectifiers().ToArray();
 
             foreach (Rectifier rectifier in rectifiers)
             {

@@ -177,7 +177,7 @@ public class DmsXtranNbProcessingBlockPane : ParameterBasePane
     {
         // The items are replaced on every bind so that the list only offers channels of the bound
         // block's module.
-        IReadOnlyList<DmsXtranDynamicInputChannel> inputChannels = processingBlock.Module.InputChannels.AsReadOnly();
+        IReadOnlyList<DmsXtranDynamicInputChannel> inputChannels = processingBlock.Module.InputChannels.AsReadOnly<DmsXtranDynamicInputChannel>();
         m_cbxInputChannel.SetItems(inputChannels);
     }
 
