@@ -22,17 +22,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		/// </summary>
 		private static readonly List<ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType> _supportedDataTypesList = new()
 		{
-			Common.Configuration.Modbus.DigitalDataType.Float,
-			Common.Configuration.Modbus.DigitalDataType.Float32Swapped,
-			Common.Configuration.Modbus.DigitalDataType.Int32,
-			Common.Configuration.Modbus.DigitalDataType.Int32Swapped,
-			Common.Configuration.Modbus.DigitalDataType.Int32SwappedAlt,
-			Common.Configuration.Modbus.DigitalDataType.Int32SwappedBytes,
-			Common.Configuration.Modbus.DigitalDataType.Int16,
-			Common.Configuration.Modbus.DigitalDataType.Int16SignedInverted,
-			Common.Configuration.Modbus.DigitalDataType.Int16UnsignedInverted,
-			Common.Configuration.Modbus.DigitalDataType.Int16Unsigned,
-			Common.Configuration.Modbus.DigitalDataType.Counter16SignedAnd15Bits,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Single,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Float32Swapped,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32Swapped,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32SwappedAlt,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32SwappedBytes,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int16,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int16SignedInverted,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int16UnsignedInverted,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.UInt16,
+			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Counter16SignedAnd15Bits,
 		};
 
 		/// <summary>
