@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             // The watcher follows the gap type property, so changing the gap type calls
             // OnGapTypeChanged and swaps the gap box's quantity.
-            Binder.Bind(obj, DmsConstants.DmsXtranPositionExtractionGapTypePropertyName, m_bwGapType, true);
+            Binder.Bind(obj, nameof(DmsXtranPositionExtraction.GapType), m_bwGapType, true);
 
             m_lstOutputs.Bind(obj);
         }
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_lstOutputs.Unbind(obj);
 
             // comboboxes need to be unbound before calling base unbind
-            Binder.Unbind(obj, DmsConstants.DmsXtranPositionExtractionGapTypePropertyName, m_bwGapType);
+            Binder.Unbind(obj, nameof(DmsXtranPositionExtraction.GapType), m_bwGapType);
 
             base.UnbindParameters();
             // Cleared only after the base unbind, so the gap box keeps no quantity of an object
@@ -86,24 +86,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             Type controlType = typeof(DmsXtranPositionExtraction);
 
-            ControlsManager.RegisterControl(m_txtName, DmsConstants.EntityNamePropertyName,
+            ControlsManager.RegisterControl(m_txtName, ConfigurationNodeGraphNode.NAME,
                 controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_edbState,
-                DmsConstants.DmsXtranPositionExtractionStatePropertyName,
+                NodePropertyNames.IS_DISABLED,
                 controlType, BindingType.ReadWrite,
                 LantariaRole.Installer, LantariaRole.SystemOperator);
 
             ControlsManager.RegisterControl(m_pvbGap,
-                DmsConstants.DmsXtranPositionExtractionGapPropertyName,
+                nameof(DmsXtranPositionExtraction.Gap),
                 controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxGapType,
-                DmsConstants.DmsXtranPositionExtractionGapTypePropertyName,
+                nameof(DmsXtranPositionExtraction.GapType),
                 controlType, BindingType.ReadWrite, LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_lantariaCheckBoxSignalInverted,
-                DmsConstants.DmsXtranPositionExtractionSignalInvertedPropertyName,
+                nameof(DmsXtranPositionExtraction.SignalInverted),
                 controlType, BindingType.ReadWrite, LantariaRole.Installer);
         }
 
