@@ -39,7 +39,7 @@ namespace LantariaConfigurator.Dms
         {
             base.RegisterDependencies();
             // When the output number changes, the scale-factor property is refreshed too.
-            RegisterDependency(ScaleFactor, DmsXtranScalarDataEntity.OutputNumberPropertyName);
+            RegisterDependency(ScaleFactor, OUTPUT_NUMBER);
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterBindingConsumer(_xGapListener, nameof(DmsXtranShaftCenterlineDataEntity.XGap));
             ControlsManager.RegisterControl(_txtName, nameof(DmsXtranShaftCenterlineDataEntity.Name));
 
-            ControlsManager.RegisterControl(_cbxState, nameof(DmsXtranShaftCenterlineDataEntity.State), LantariaRole.SystemOperator, default(LantariaRole));
+            ControlsManager.RegisterControl(_cbxState, nameof(DmsXtranShaftCenterlineDataEntity.IsDisabled), LantariaRole.SystemOperator, default(LantariaRole));
             ControlsManager.RegisterControl(_txtDescription, nameof(DmsXtranShaftCenterlineDataEntity.Description), LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(_lantariaTextBoxXProcessingBlock, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(_lantariaTextBoxYProcessingBlock, nameof(DmsXtranShaftCenterlineDataEntity.YGap), LantariaRole.SystemOperator);

@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Expert only.
             ControlsManager.RegisterControl(m_txtName, $"{nameof(DmsXtranExtraction.Name)}", domainExtractionType,
               BindingType.ReadWrite, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_edbState, $"{nameof(DmsXtranExtraction.Enabled)}", domainExtractionType,
+            ControlsManager.RegisterControl(m_edbState, $"{nameof(DmsXtranExtraction.IsDisabled)}", domainExtractionType,
               BindingType.ReadWrite, LantariaRole.Service, LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxExtractionType, $"{nameof(DmsXtranTimeDomainExtractionBase.ExtractionType)}", domainExtractionType,
               BindingType.ReadWrite, LantariaRole.Service);
