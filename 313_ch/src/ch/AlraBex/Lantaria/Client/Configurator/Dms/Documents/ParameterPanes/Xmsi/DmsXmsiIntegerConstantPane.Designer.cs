@@ -33,9 +33,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         protected override void RegisterControls()
         {
             // Name
-            this.ControlsManager.RegisterControl(this.m_lantariaTextBoxName, LocalMetadata.LantariaTextBoxName);
-            this.ControlsManager.RegisterControl(this.m_lantariaIntegerTextBoxValue, LocalMetadata.Value);
-            this.ControlsManager.RegisterControl(this.m_lantariaMemoBoxDescription, LocalMetadata.Description);
+            this.ControlsManager.RegisterControl(this.m_lantariaTextBoxName, ConfigurationNodeGraphNode.NAME);
+            this.ControlsManager.RegisterControl(this.m_lantariaIntegerTextBoxValue, nameof(DmsXmsiIntegerConstant.Value));
+            this.ControlsManager.RegisterControl(this.m_lantariaMemoBoxDescription, ConfigurationNodeGraphNode.DESCRIPTION);
         }
 
         protected override void Dispose(bool disposing)
