@@ -807,7 +807,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           // 
           // m_bandStopValue
           // 
-          this.m_bandStopValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Always;
+          this.m_bandStopValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllInScientificNotation;
           this.m_bandStopValue.Dock = System.Windows.Forms.DockStyle.Fill;
           this.m_bandStopValue.Enabled = true;
           this.m_bandStopValue.FieldReadOnly = false;
