@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<DmsMeasurementBlock>(
                 ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<DmsMeasurementBlock>(
-                    (n, f) => new DmsMeasurementBlockTreeNode(ConfiguratorGraphFactory.GetNode(n, a => new DmsMeasurementBlockNode(n)), f)
+                    (n, f) => new Nodes.Common.DmsMeasurementBlockNode(ConfiguratorGraphFactory.GetNode(n, a => new DmsMeasurementBlockGraphNode(n)), f)
                     ));
 
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<DmsXtranFrequencyDomainExtraction>(

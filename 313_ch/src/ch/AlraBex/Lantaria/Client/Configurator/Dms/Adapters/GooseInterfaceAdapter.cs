@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             var mapping = Configuration.Registers.First(x => x.Id.Equals(((Goose.GooseMappingAdapter)mappingAdapter).Configuration.Id));
 
             // Only scalar-component registers have a tree node to remove.
-            if (mapping is IDmsScalarComponentCommunicationInterfaceRegister scalarComponentMapping)
+            if (mapping is global::ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Registers.IDmsScalarComponentCommunicationInterfaceRegister scalarComponentMapping)
             {
                 _hardwareViewTreeNode.RemoveNodeFromGooseInterface(scalarComponentMapping);
             }
