@@ -821,7 +821,8 @@ namespace Nevron.UI
 		Single,
 		Lowered,
 		Inset,
-		Solid
+		Solid,
+		Sunken1
 	}
 }
 

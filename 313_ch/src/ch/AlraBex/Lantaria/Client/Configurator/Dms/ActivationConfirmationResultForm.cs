@@ -29,7 +29,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
             var mbTreeListResult = new ConfigurationResult()
             {
                 ConfigurationNode = currentMeasurementBlock,
-                ConfigurationState = ConfigurationState.Successful
+                ConfigurationState = ConfigurationState.Configured
             };
             var errorCount = 0;
             DmsModule firstModuleWithError = null;
@@ -41,8 +41,8 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
 
                 // Successful, unchanged and partially failed do not count as errors; any other
                 // state does.
-                if ((result.ConfigurationState == ConfigurationState.Successful)
-                    || (result.ConfigurationState == ConfigurationState.Unchanged)
+                if ((result.ConfigurationState == ConfigurationState.Configured)
+                    || (result.ConfigurationState == ConfigurationState.AlreadyConfigured)
                     || (result.ConfigurationState == ConfigurationState.PartiallyFailed))
                 {
                     continue;
@@ -50,7 +50,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
                 else
                 {
                     errorCount++;
-                    mbTreeListResult.ConfigurationState = ConfigurationState.Failed;
+                    mbTreeListResult.ConfigurationState = ConfigurationState.ConfigurationFailed;
 
                     if (firstModuleWithError == null)
                     {
@@ -62,7 +62,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
             // The block row must exist before its modules are appended, so the modules are walked
             // a second time below.
             var measurementBlockTreeNode = AppendTreeListNode(mbTreeListResult, null,
-                ActivationHelper.CanBeRollback(mbTreeListResult));
+                ConfigurationResultsHandler.CanBeRollback(mbTreeListResult));
 
             if (errorCount > 0)
             {
@@ -79,7 +79,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
                 var result = configurationSetResults.First(r => r.ConfigurationNode == module);
 
                 var moduleTreeNode = AppendTreeListNode(result, measurementBlockTreeNode,
-                    ActivationHelper.CanBeRollback(result));
+                    ConfigurationResultsHandler.CanBeRollback(result));
 
                 // The first failing module in the block's order is selected.
                 if (module == firstModuleWithError)

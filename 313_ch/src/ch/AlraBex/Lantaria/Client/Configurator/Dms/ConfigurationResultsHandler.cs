@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 {
     static class ConfigurationResultsHandler
     {
-        internal static bool CanBeRollback(ConfigurationResult activationResult)
+        internal static bool CanBeRollback(this ConfigurationResult activationResult)
         {
             var exception = activationResult.Exception as XnpException;
             var xnpEx = exception?.ErrorCode;
@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             if (activationResult.ConfigurationNode is DmsModule
                 && activationResult.ConfigurationState != ConfigurationState.TransmissionError)
             {
-                if (activationResult.ConfigurationState == ConfigurationState.NotResponding
+                if (activationResult.ConfigurationState == ConfigurationState.Unreachable
                     || activationResult.ConfigurationState == ConfigurationState.WriteFailure)
                 {
                     return true;

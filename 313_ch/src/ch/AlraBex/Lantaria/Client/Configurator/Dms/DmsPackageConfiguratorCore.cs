@@ -771,7 +771,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             {
                 switch (connectionModeGroup.Key)
                 {
-                    case ConnectionMode.IpAddress:
+                    case ConnectionMode.HostNameOrIpAddress:
                         foreach (var module in connectionModeGroup)
                         {
                             try
@@ -800,7 +800,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         }
 
                         break;
-                    case ConnectionMode.NetworkNodes:
+                    case ConnectionMode.BonjourDiscovery:
                         _logger.Trace("DmsPackageConfiguratorCore.GetConnectionEndPoints - Modules concerned: {0} (Connection mode: XCoDeR)",
                                       string.Join(",", connectionModeGroup));
 
@@ -1124,7 +1124,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                     {
                                         ConfigurationNode = module,
                                         Exception = xnpEx,
-                                        ConfigurationState = ConfigurationState.ActivationError
+                                        ConfigurationState = ConfigurationState.ActivationFailed
                                     };
                                     _logger.Error(xnpEx, $"DmsPackageConfiguratorCore.ActivateDmsModuleConfiguration - Module \"{module.Name}\" configuration activation failed because of {xnpEx.ErrorCode} error, bypass is possibly still on this module");
                                 }
@@ -1146,7 +1146,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         {
                             ConfigurationNode = module,
                             AdditionalInfo = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsPackageConfiguratorCore_UnknownError,
-                            ConfigurationState = ConfigurationState.ActivationError
+                            ConfigurationState = ConfigurationState.ActivationFailed
                         };
 
                         _logger.Error(ex, $"DmsPackageConfiguratorCore.ActivateDmsModuleConfiguration - Module \"{module.Name}\" configuration activation failed for an unknown reason, bypass is possibly still on this module");
@@ -1612,7 +1612,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     IXnpStatusDataParser statusDataParser = reconfiguredModules[module];
                     _logger.Debug($"DmsPackageConfiguratorCore.CheckModuleOperatingMode - {module.SerialNumber} connected");
                     IEnumerable<GetDataResponseMessage> responses = GetData.Execute(socket,
-                        DataClassId.SystemStatus, 0,
+                        DataClassId.Status, 0,
                         new List<XnpDateTime>() { XnpDateTime.MinValue }, module.SerialNumber);
 
                     // Only a final response with StatusId 1 is read; any other response leaves the
@@ -1695,7 +1695,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                                                         try
                                                                         {
                                                                             var configStr = GetConfigString(tmpModule);
-                                                                            var packetDescription = GetPacketDescription.Execute(socket, DataClassId.SystemStatus, tmpModule.Name);
+                                                                            var packetDescription = GetPacketDescription.Execute(socket, DataClassId.Status, tmpModule.Name);
                                                                             IXnpStatusDataParser statusDataParser;
                                                                             if (tmpModule is DmsXtranModule xtranModule)
                                                                             {

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             // no node of its own in the graph view.
             ConfiguratorGraphFactory.RegisterBuilder((DmsXtranFixedLimitsAlarm a) => new DmsXtranFixedLimitsAlarmNode(a));
 
-            ConfiguratorGraphFactory.RegisterBuilder((DmsXtranAmplitudeFixedLimitsAlarm a) => new DmsXtranAmplitudeFixedLimitsAlarmNode(a));
+            ConfiguratorGraphFactory.RegisterBuilder((DmsXtranAmplitudeFixedLimitsAlarm a) => new DmsXtranAmplitudeFixedLimitsAlarmGraphNode(a));
 
             ConfiguratorGraphFactory.RegisterBuilder((DmsXtranPhaseFixedLimitsAlarm a) => new DmsXtranPhaseFixedLimitsAlarmNode(a));
 
@@ -57,13 +57,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<DmsMeasurementBlock>(
                 ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<DmsMeasurementBlock>(
-                    (n, f) => new DmsMeasurementBlockTreeNode(ConfiguratorGraphFactory.GetNode(n, a => new DmsMeasurementBlockNode(n)), f)
+                    (n, f) => new Nodes.Common.DmsMeasurementBlockNode(ConfiguratorGraphFactory.GetNode(n, a => new DmsMeasurementBlockGraphNode(n)), f)
                     ));
 
             ConfiguratorTreeFactory.RegisterHierarchicalBuilder<DmsXtranFrequencyDomainExtraction>(
                 ConfigurationView.Hardware,
                 new ConfiguratorHierarchicalTreeBuilder<DmsXtranFrequencyDomainExtraction>(
-                    (n, f) => new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(n, a => new DmsXtranFrequencyDomainExtractionNode(n)), f)
+                    (n, f) => new DmsXtranFrequencyDomainExtractionTreeNode(ConfiguratorGraphFactory.GetNode(n, a => new FrequencyDomainExtractionGraphNode(n)), f)
                     ));
 
         }

@@ -27,12 +27,12 @@ public partial class DmsXmsiBooleanConstantPane : ParameterBasePane
 
 	protected override void RegisterControls()
 	{
-		ConfigurationObjectBindingsManager controlsManager = ControlsManager;
+		global::ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.IControlsManager controlsManager = ControlsManager;
 		controlsManager.RegisterControl(m_lantariaTextBoxName, nameof(ConfigurationNodeBase.Name));
 		// Both radio buttons register on Value, so setting the constant through either one updates
 		// the other.
-		controlsManager.RegisterControl(m_lantariaRadioButtonTrue, nameof(XmsiBooleanConstant.Value));
-		controlsManager.RegisterControl(m_lantariaRadioButtonFalse, nameof(XmsiBooleanConstant.Value));
+		controlsManager.RegisterControl(m_lantariaRadioButtonTrue, nameof(DmsXmsiBooleanConstant.Value));
+		controlsManager.RegisterControl(m_lantariaRadioButtonFalse, nameof(DmsXmsiBooleanConstant.Value));
 		controlsManager.RegisterControl(m_lantariaMemoBoxDescription, nameof(ConfigurationNodeBase.Description));
 	}
 	#endregion

@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_pvxSensorOrientation.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Angle;
 
             var processingBlocks = new List<DmsXtranProcessingBlock>();
-            module.GetProcessingBlocks(processingBlocks);
+            processingBlocks.AddRange(module.GetProcessingBlocks<DmsXtranProcessingBlock>());
 
             // Only blocks of this module whose InputChannel is this very channel object are
             // listed. The comparison is by reference, not by name.
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                             {
                                 // The cast relies on AddProcessingBlock having created every name
                                 // cell as an LantariaTreeListNodeStringSubItem.
-                                Binder.Unbind(processingBlock, DmsProcessingBlock.EnumNameParameterName, (LantariaTreeListNodeStringSubItem)subItem);
+                                Binder.Unbind(processingBlock, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                             }
                         }
                     }
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // Only these three supplies are offered, even if the enum has more members. The combo
             // is not sorted, so this array order is the display order.
-            var values = new[] { DmsXtranAuxiliaryInputSensorPowerSupply.None, DmsXtranAuxiliaryInputSensorPowerSupply.IEPE, DmsXtranAuxiliaryInputSensorPowerSupply.TwoWireSensor };
+            var values = new[] { DmsXtranAuxiliaryInputSensorPowerSupply.Disabled, DmsXtranAuxiliaryInputSensorPowerSupply.IEPE, DmsXtranAuxiliaryInputSensorPowerSupply.TwoWireSensor };
             foreach (var value in values)
             {
                 var listBoxItem = new NListBoxItem
@@ -297,10 +297,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 Column = this.m_colProcessingBlockType
             };
 
-            Binder.Bind(processingBlock, DmsProcessingBlock.EnumNameParameterName, nameSubItem);
+            Binder.Bind(processingBlock, nameof(IConfigurationNode.Name), nameSubItem);
             // The type column is filled from the name parameter of the block's Type object, not of
             // the block itself.
-            Binder.Bind(processingBlock.Type, DmsProcessingBlock.EnumNameParameterName, typeSubItem);
+            Binder.Bind(processingBlock.Type, nameof(IConfigurationNode.Name), typeSubItem);
 
             treeListNode.SubItems.AddRange(new[] { nameSubItem, typeSubItem });
             this.m_tblAttachedProcessingBlocks.Nodes.Add(treeListNode);

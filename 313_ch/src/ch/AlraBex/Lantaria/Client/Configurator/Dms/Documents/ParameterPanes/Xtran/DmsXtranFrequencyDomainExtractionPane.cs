@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxRectifier, "Rectifier", type,
-            Common.ControlsManagement.BindingType.Auto,
+            Common.ControlsManagement.BindingType.ReadWrite,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_pvbHarmonicNumber, "HarmonicNumber", type,
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
           ControlsManager.RegisterControl(m_cbxPhysicalQuantity, "IntegratedPhysicalQuantity", type,
-            Common.ControlsManagement.BindingType.Auto,
+            Common.ControlsManagement.BindingType.ReadWrite,
             Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
@@ -212,7 +212,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           // A null type leaves the rectifier list empty.
           if (extractionType != null)
           {
-            Rectifier[] rectifiers = extractionType.Value.GetCompatibleRectifiers();
+            Rectifier[] rectifiers = extractionType.Value.GetCompatibleRectifiers().ToArray();
 
             foreach (Rectifier rectifier in rectifiers)
             {
@@ -796,7 +796,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           this.m_bandStartValue.Min = -2147483648D;
           this.m_bandStartValue.Name = "m_bandStartValue";
           this.m_bandStartValue.NavigationName = null;
-          this.m_bandStartValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+          this.m_bandStartValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
           this.m_bandStartValue.ReadOnly = false;
           this.m_bandStartValue.ShowNavigation = false;
           this.m_bandStartValue.Size = new System.Drawing.Size(79, 20);
@@ -807,7 +807,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           // 
           // m_bandStopValue
           // 
-          this.m_bandStopValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Always;
+          this.m_bandStopValue.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.AllInScientificNotation;
           this.m_bandStopValue.Dock = System.Windows.Forms.DockStyle.Fill;
           this.m_bandStopValue.Enabled = true;
           this.m_bandStopValue.FieldReadOnly = false;
@@ -819,7 +819,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
           this.m_bandStopValue.Min = -2147483648D;
           this.m_bandStopValue.Name = "m_bandStopValue";
           this.m_bandStopValue.NavigationName = null;
-          this.m_bandStopValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Float;
+          this.m_bandStopValue.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
           this.m_bandStopValue.ReadOnly = false;
           this.m_bandStopValue.ShowNavigation = false;
           this.m_bandStopValue.Size = new System.Drawing.Size(79, 20);
