@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600
     /// <summary>
     /// Exposes discovered two-channel cards as Vm600Node entries under a Vm600TypeNode.
     /// </summary>
-    class VmProvider : ch.AlraBex.Lantaria.Client.SystemManager.Vm.Providers.VmProvider<Vm600Node, IMpc4g2NetworkNode>
+    class VmProvider : ch.AlraBex.Lantaria.Client.SystemManager.Vm.Providers.VmProvider<Mpc4g2.Common.Mpc4g2StandardNode, IMpc4g2NetworkNode>
     {
         private Mpc4g2StandardNetworkNodeProvider _networkNodeProvider;
 
@@ -17,8 +17,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600
         /// Class constructor
         /// </summary>
         public VmProvider()
-            : base(new Vm600TypeNode(), 
-            (networkNode, parentNode) => new Vm600Node(networkNode, parentNode))
+            : base(new Mpc4g2.Mpc4g2Standard.UI.Mpc4g2StandardNodeType(), 
+            (networkNode, parentNode) => new Mpc4g2.Common.Mpc4g2StandardNode(networkNode, parentNode))
         { }
 
         #endregion

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// <summary>
     /// Provider that creates Mpc4g2SilNetworkNode tree nodes from discovered network nodes.
     /// </summary>
-    internal class Mpc4g2SilProvider : VmProvider<Mpc4g2SilNetworkNode, IMpc4g2NetworkNode>
+    internal class Mpc4g2SilProvider : VmProvider<Sil.VMMon4g2Sil.VMMon4g2SilNode, IMpc4g2NetworkNode>
     {
         #region Private fields
 
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         /// Constructor
         /// </summary>
         public Mpc4g2SilProvider()
-            : base(new Mpc4g2SilNodeType(), (networkNode, parentNode) => new Mpc4g2SilNetworkNode(networkNode, parentNode))
+            : base(new Mpc4g2SilNodeType(), (networkNode, parentNode) => new Sil.VMMon4g2Sil.VMMon4g2SilNode(networkNode, parentNode))
         {
         }
 

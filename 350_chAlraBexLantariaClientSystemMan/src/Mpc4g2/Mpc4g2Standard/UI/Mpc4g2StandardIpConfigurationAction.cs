@@ -11,11 +11,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// its current address is unreachable.
     /// </summary>
     internal class Mpc4g2StandardIpConfigurationAction
-        : AbstractMpc4g2IpConfigurationAction<Mpc4g2StandardNetworkNode>
+        : AbstractMpc4g2IpConfigurationAction<Common.Mpc4g2StandardNode>
     {
         #region Construction and destruction
 
-        public Mpc4g2StandardIpConfigurationAction(Mpc4g2StandardNetworkNode node)
+        public Mpc4g2StandardIpConfigurationAction(Common.Mpc4g2StandardNode node)
             : base(node)
         {
         }
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
             using (var udpSocket = new XnpUdpSocket(GetXnpMessageFactory()) { IgnoreUnexpectedAnswer = true })
             {
                 // The serial number picks the card that answers; the port comes from the node.
-                return Mpc4g2StandardGetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Mpc4g2StandardNetworkNode)node), GetPort((Mpc4g2StandardNetworkNode)node));
+                return Mpc4g2StandardGetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Common.Mpc4g2StandardNode)node), GetPort((Common.Mpc4g2StandardNode)node));
             }
         }
 
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
             // Same socket setup as the read so both directions filter replies alike.
             using (var udpSocket = new XnpUdpSocket(GetXnpMessageFactory()) { IgnoreUnexpectedAnswer = true })
             {
-                Mpc4g2StandardSetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Mpc4g2StandardNetworkNode)node), configuration, GetPort((Mpc4g2StandardNetworkNode)node));
+                Mpc4g2StandardSetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Common.Mpc4g2StandardNode)node), configuration, GetPort((Common.Mpc4g2StandardNode)node));
             }
         }
 

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
         {
             // Non-Standard nodes throw InvalidCastException here.
-            return new Mpc4g2StandardIpConfigurationAction((Mpc4g2StandardNetworkNode)node);
+            return new Mpc4g2StandardIpConfigurationAction((Common.Mpc4g2StandardNode)node);
         }
 
         #endregion

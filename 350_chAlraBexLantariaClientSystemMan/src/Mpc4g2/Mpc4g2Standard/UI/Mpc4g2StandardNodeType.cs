@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// Tree node type for the MPC-4G2 Standard card; the base is built with a null node, so this
     /// instance describes the type rather than a device in the tree.
     /// </summary>
-    internal class Mpc4g2StandardNodeType : VmTypeNode<Mpc4g2StandardNetworkNode>
+    internal class Mpc4g2StandardNodeType : VmTypeNode<Common.Mpc4g2StandardNode>
     {
         #region Public properties
 

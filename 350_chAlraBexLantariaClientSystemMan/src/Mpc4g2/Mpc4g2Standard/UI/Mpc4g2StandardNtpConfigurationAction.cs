@@ -10,9 +10,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
 {
     /// <summary>
     /// NTP settings applied to several devices at once; every entry must be an
-    /// Mpc4g2StandardNetworkNode.
+    /// Common.Mpc4g2StandardNode.
     /// </summary>
-    internal class Mpc4g2StandardNtpConfigurationAction : AbstractMpc4g2NtpConfigurationAction
+    internal class Mpc4g2StandardNtpConfigurationAction : global::NtpConfigurationAction
     {
         #region Construction and destruction
 
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
             // A mixed selection fails here with InvalidCastException when that node is reached.
-            return ((Mpc4g2StandardNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            return ((Common.Mpc4g2StandardNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         /// <inheritdoc />

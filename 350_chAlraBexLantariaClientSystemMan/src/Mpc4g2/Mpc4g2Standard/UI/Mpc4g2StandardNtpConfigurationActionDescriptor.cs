@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
 
         #region Methods
 
-        protected override NtpConfigurationAction CreateAction(IEnumerable<ISystemManagerNode> nodes)
+        protected override Vm.Actions.NtpConfiguration.NtpConfigurationAction CreateAction(IEnumerable<ISystemManagerNode> nodes)
         {
             // Copies the sequence, so later changes to it do not reach the action.
             return new Mpc4g2StandardNtpConfigurationAction(nodes.ToArray());

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// Upgrades several Standard cards in parallel, finding them again by serial number after
     /// restart.
     /// </summary>
-    internal class Mpc4g2StandardParallelUpgradeFirmwareAction : AbstractMpc4g2ParallelUpgradeFirmwareAction<Mpc4g2StandardNetworkNode>
+    internal class Mpc4g2StandardParallelUpgradeFirmwareAction : AbstractMpc4g2ParallelUpgradeFirmwareAction<Common.Mpc4g2StandardNode>
     {
         #region Protected properties
 

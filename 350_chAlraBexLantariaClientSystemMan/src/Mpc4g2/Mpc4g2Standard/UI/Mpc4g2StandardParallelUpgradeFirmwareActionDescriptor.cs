@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         protected override Mpc4g2StandardParallelUpgradeFirmwareAction CreateAction(IEnumerable<ISystemManagerNode> nodes)
         {
             // OfType silently drops nodes of other types instead of throwing.
-            return new Mpc4g2StandardParallelUpgradeFirmwareAction(nodes.OfType<Mpc4g2StandardNetworkNode>());
+            return new Mpc4g2StandardParallelUpgradeFirmwareAction(nodes.OfType<Common.Mpc4g2StandardNode>());
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     {
         #region Construction and destruction
 
-        public Mpc4g2StandardSaveDiagnosticsInfoAction(Mpc4g2StandardNetworkNode device)
+        public Mpc4g2StandardSaveDiagnosticsInfoAction(Common.Mpc4g2StandardNode device)
             : base(device)
         {
         }

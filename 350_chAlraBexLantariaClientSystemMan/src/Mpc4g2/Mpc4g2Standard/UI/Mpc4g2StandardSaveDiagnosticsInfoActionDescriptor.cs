@@ -44,8 +44,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         /// <inheritdoc />
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
-            // Any node not an Mpc4g2StandardNetworkNode throws here.
-            return new Mpc4g2StandardSaveDiagnosticsInfoAction((Mpc4g2StandardNetworkNode)node);
+            // Any node not an Common.Mpc4g2StandardNode throws here.
+            return new Mpc4g2StandardSaveDiagnosticsInfoAction((Common.Mpc4g2StandardNode)node);
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     {
         #region Construction and destruction
 
-        public Mpc4g2StandardUpgradeFirmwareAction(Mpc4g2StandardNetworkNode device)
+        public Mpc4g2StandardUpgradeFirmwareAction(Common.Mpc4g2StandardNode device)
             : base(device)
         {
         }
@@ -27,8 +27,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
             // The cast throws InvalidCastException for any node that is not an
-            // Mpc4g2StandardNetworkNode; the descriptor only creates this action for such nodes.
-            return ((Mpc4g2StandardNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Common.Mpc4g2StandardNode; the descriptor only creates this action for such nodes.
+            return ((Common.Mpc4g2StandardNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         /// <inheritdoc />

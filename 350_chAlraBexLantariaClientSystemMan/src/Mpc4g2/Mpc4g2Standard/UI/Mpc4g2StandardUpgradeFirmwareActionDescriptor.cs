@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         protected override AbstractMpc4g2UpgradeFirmwareAction CreateAction(ISystemManagerNode node)
         {
             // A node of another type fails here with InvalidCastException.
-            return new Mpc4g2StandardUpgradeFirmwareAction((Mpc4g2StandardNetworkNode)node);
+            return new Mpc4g2StandardUpgradeFirmwareAction((Common.Mpc4g2StandardNode)node);
         }
 
         #endregion

@@ -10,6 +10,8 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetFirmwareVersion;
 using ch.AlraBex.Lantaria.Xnp;
 using System.Net;
+using System.Threading;
+using ch.AlraBex.Lantaria;
 
 namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
 {
