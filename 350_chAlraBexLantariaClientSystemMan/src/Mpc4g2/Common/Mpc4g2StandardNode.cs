@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
 {
-    class Mpc4g2StandardNode : ch.AlraBex.Lantaria.Client.SystemManager.Vm.Nodes.VmDeviceNode<IMpc4g2NetworkNode>, Nodes.IMpc4g2DeviceNode
+    class Mpc4g2StandardNode : Mpc4g2Node
     {
         /// <summary>
         /// Static, so every node of this kind returns the same type instance.

@@ -16,7 +16,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.Resta
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Sil.VMMon4g2Sil
 {
-    internal class VMMon4g2SilNode : ch.AlraBex.Lantaria.Client.SystemManager.Vm.Nodes.VmDeviceNode<IMpc4g2NetworkNode>, Common.Nodes.IMpc4g2DeviceNode
+    internal class VMMon4g2SilNode : Mpc4g2Node
     {
         private static readonly SystemManagerNodeType _nodeType = SystemManagerNodeType.VMMon4g2;
         public override IPaneDescriptor[] DisplayablePanes

@@ -4,11 +4,11 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using JetBrains.Annotations;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Nodes;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
-using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.SecurityService;
 using ch.AlraBex.Lantaria.Xnp;
 using Component = ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions.Component;
 
