@@ -4,9 +4,7 @@ using System.Linq;
 using System.Threading;
 
 using ch.AlraBex.Lantaria;
-using ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.SaveDeviceLicensingInfo;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Nodes;
-using ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.SystemManagerNodes.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;

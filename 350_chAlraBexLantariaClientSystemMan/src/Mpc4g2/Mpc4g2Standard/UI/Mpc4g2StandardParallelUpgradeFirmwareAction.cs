@@ -1,4 +1,3 @@
-using ch.AlraBex.Lantaria.Client.SystemManager.Actions.UpgradeFirmware;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Mpc4g2.Discovery;
@@ -12,8 +11,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// Upgrades several Standard cards in parallel, finding them again by serial number after
     /// restart.
     /// </summary>
-    internal class Mpc4g2StandardParallelUpgradeFirmwareAction : AbstractMpc4g2ParallelUpgradeFirmwareAction<Common.Mpc4g2StandardNode>
+    internal class Mpc4g2StandardParallelUpgradeFirmwareAction : global::Vm600.Mpc4g2.Actions.FirmwareUpgrade.FirmwareUpgradeManager<Common.Mpc4g2StandardNode>
     {
+        public Mpc4g2StandardParallelUpgradeFirmwareAction(System.Collections.Generic.IEnumerable<Common.Mpc4g2StandardNode> deviceNodes)
+            : base(deviceNodes, new[] { ch.AlraBex.Lantaria.Firmware.Mpc4g2DeviceType.Mpc4g2Standard, ch.AlraBex.Lantaria.Firmware.Mpc4g2DeviceType.Mpc4g2StandardRecovery }, Mpc4g2StandardNetworkNode.MainServiceType, LoggerProvider.GetLogger(nameof(Mpc4g2StandardParallelUpgradeFirmwareAction)))
+        {
+        }
+
         #region Protected properties
 
         /// <inheritdoc />

@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.SystemManager;
-using ch.AlraBex.Lantaria.Client.SystemManager.Actions.UpgradeFirmware;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.UI
 {
     /// <summary>
     /// Parallel upgrade descriptor; needs main service command set version 1.
     /// </summary>
-    internal class Mpc4g2StandardParallelUpgradeFirmwareActionDescriptor : AbstractMpc4g2ParallelUpgradeFirmwareActionDescriptor<Mpc4g2StandardParallelUpgradeFirmwareAction>
+    internal class Mpc4g2StandardParallelUpgradeFirmwareActionDescriptor : Common.Actions.FirmwareUpgrade.BaseFirmwareUpgradeActionDescriptor<Mpc4g2StandardParallelUpgradeFirmwareAction>
     {
         #region Protected properties
 

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// <summary>
     /// Diagnostics export for one Standard card.
     /// </summary>
-    internal class Mpc4g2StandardSaveDiagnosticsInfoAction : AbstractMpc4g2SaveDiagnosticsInfoAction
+    internal class Mpc4g2StandardSaveDiagnosticsInfoAction : Common.Actions.GetDiagnosticsInfo.GetMpc4g2DiagnosticsInfoAction
     {
         #region Construction and destruction
 

@@ -1,6 +1,5 @@
 using System.Net;
 using ch.AlraBex.Lantaria.Client.SystemManager;
-using ch.AlraBex.Lantaria.Client.SystemManager.Actions.UpgradeFirmware;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Xnp;

@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Client.SystemManager;
-using ch.AlraBex.Lantaria.Client.SystemManager.Actions.UpgradeFirmware;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.UI
 {

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
    /// Defines the base opening wizard for firmware upgrade.
    /// </summary>
    internal abstract class BaseFirmwareUpgradeActionDescriptor<TAction> : BaseActionDescriptor
-      where TAction : BaseFirmwareUpgradeAction
+      where TAction : IMpc4g2FirmwareUpgrader
    {
       private WizardDialog _wizardDialog;
 

@@ -20,7 +20,7 @@ namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
     /// upload and reboot, then wait for each module to come back. Connect, pair and upgrade share
     /// _socketByDevices, so they are meant to run in that order on one instance.
     /// </summary>
-    internal abstract class FirmwareUpgradeManager<TDeviceNode> : IFirmwareUpgradeManager where TDeviceNode : IMpc4g2DeviceNode
+    internal abstract class FirmwareUpgradeManager<TDeviceNode> : ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.IMpc4g2FirmwareUpgrader where TDeviceNode : IMpc4g2DeviceNode
     {
         private const byte NUMBER_OF_SECONDS_TO_WAIT_ON_REBOOT = 20;
         private const int NO_COMPONENT_VERSION_AVAILABLE = -1;

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
         /// </summary>
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FirmwareUpgradingPane));
 
-        private readonly FirmwareUpgradeAction _firmwareUpgradeAction;
+        private readonly IMpc4g2FirmwareUpgrader _firmwareUpgradeAction;
 
         private readonly OperationInfo _upradingDeviceOperationInfo;
 
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
 
         #region Constructors
 
-        public FirmwareUpgradingPane([NotNull] FirmwareUpgradeAction action)
+        public FirmwareUpgradingPane([NotNull] IMpc4g2FirmwareUpgrader action)
         {
             InitializeComponent();
 
