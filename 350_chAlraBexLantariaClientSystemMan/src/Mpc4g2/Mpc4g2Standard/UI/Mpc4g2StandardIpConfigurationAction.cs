@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
-using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.UdpSysConfigService;
 using ch.AlraBex.Lantaria.Xnp;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.UI
@@ -32,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
             using (var udpSocket = new XnpUdpSocket(GetXnpMessageFactory()) { IgnoreUnexpectedAnswer = true })
             {
                 // The serial number picks the card that answers; the port comes from the node.
-                return Mpc4g2StandardGetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Common.Mpc4g2StandardNode)node), GetPort((Common.Mpc4g2StandardNode)node));
+                return ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Common.Mpc4g2StandardNode)node), GetPort((Common.Mpc4g2StandardNode)node));
             }
         }
 
@@ -42,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
             // Same socket setup as the read so both directions filter replies alike.
             using (var udpSocket = new XnpUdpSocket(GetXnpMessageFactory()) { IgnoreUnexpectedAnswer = true })
             {
-                Mpc4g2StandardSetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Common.Mpc4g2StandardNode)node), configuration, GetPort((Common.Mpc4g2StandardNode)node));
+                ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration.Execute(udpSocket, GetDeviceSerialNumber((Common.Mpc4g2StandardNode)node), configuration, GetPort((Common.Mpc4g2StandardNode)node));
             }
         }
 
