@@ -46,7 +46,7 @@ internal sealed class ResourceStrings
 
         private StringTable()
         {
-            Stream stream = JVXWRTBNSY.TNMCLQLOTQ(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
+            Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(Decoder.Invoke(0)));
             long length = stream.Length;
             BinaryReader reader = new BinaryReader(stream);
             entries = new Dictionary<int, string>();

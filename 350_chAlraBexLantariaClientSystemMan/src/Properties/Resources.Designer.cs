@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(JVXWRTBNSQ.TNMCLQLOSC(12521), typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(ResourceStrings.Get(12521), typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Active {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(13793), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(13793), resourceCulture);
             }
         }
 
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap CpuModuleIcon {
             get {
-                object obj = ResourceManager.GetObject(JVXWRTBNSQ.TNMCLQLOSC(16330), resourceCulture);
+                object obj = ResourceManager.GetObject(ResourceStrings.Get(16330), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap CpuModulesIcon {
             get {
-                object obj = ResourceManager.GetObject(JVXWRTBNSQ.TNMCLQLOSC(16356), resourceCulture);
+                object obj = ResourceManager.GetObject(ResourceStrings.Get(16356), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string CpuNodeTypeText {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(9519), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(9519), resourceCulture);
             }
         }
         
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Disabled {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(9567), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(9567), resourceCulture);
             }
         }
 
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Inactive {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(9552), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(9552), resourceCulture);
             }
         }
         
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Locked {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(9545), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(9545), resourceCulture);
             }
         }
 
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Mpc4g2SilDeviceIcon {
             get {
-                object obj = ResourceManager.GetObject(JVXWRTBNSQ.TNMCLQLOSC(9536), resourceCulture);
+                object obj = ResourceManager.GetObject(ResourceStrings.Get(9536), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Mpc4g2SilNodeTypeText {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(9580), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(9580), resourceCulture);
             }
         }
         
@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Mpc4g2StandardDeviceIcon {
             get {
-                object obj = ResourceManager.GetObject(JVXWRTBNSQ.TNMCLQLOSC(11560), resourceCulture);
+                object obj = ResourceManager.GetObject(ResourceStrings.Get(11560), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Mpc4g2StandardNodeTypeText {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(11936), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(11936), resourceCulture);
             }
         }
         
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string No {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(11979), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(11979), resourceCulture);
             }
         }
         
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string NotAvailable {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(12003), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(12003), resourceCulture);
             }
         }
 
@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string ProtectionTest_NeverExecuted {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(12275), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(12275), resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Unlocked {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(4530), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(4530), resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string UpdateTime {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(4597), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(4597), resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string UpdateTimeNotUpdatedYet {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(4584), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(4584), resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         /// </summary>
         internal static string Yes {
             get {
-                return ResourceManager.GetString(JVXWRTBNSQ.TNMCLQLOSC(4368), resourceCulture);
+                return ResourceManager.GetString(ResourceStrings.Get(4368), resourceCulture);
             }
         }
     }

@@ -75,13 +75,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
                 {
                     memoryStream.Position = 0L;
                     MemoryStream memoryStream2 = new MemoryStream();
-                    JVXWRTBNSW.TNMCLQLOSY(memoryStream, memoryStream2);
+                    HiddenResourceStream.Unpack(memoryStream, memoryStream2);
                     memoryStream = memoryStream2;
                 }
             }
             else if (b == 1)
             {
-                JVXWRTBNSW.TNMCLQLOSY(binaryReader.BaseStream, memoryStream);
+                HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
             }
             else
             {

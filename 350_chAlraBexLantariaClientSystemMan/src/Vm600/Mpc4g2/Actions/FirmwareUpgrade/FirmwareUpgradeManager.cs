@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetFirmwareVersion;
 using ch.AlraBex.Lantaria.Xnp;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using ch.AlraBex.Lantaria;
 
 namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade

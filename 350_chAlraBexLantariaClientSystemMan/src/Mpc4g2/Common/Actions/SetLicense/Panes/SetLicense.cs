@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.S
 
         private void OnButtonLicenseFileClick(object sender, ButtonPressedEventArgs e)
         {
-            string path = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.ApplicationData).FullName;
+            string path = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.UserApplicationData).FullName;
             path = PathEx.EnsureFinalDirectorySeparatorChar(path);
 
             using (var dialog = new OpenFileDialog() { InitialDirectory = path, Filter = SetLicenseResources.LicenseFileFilter })
