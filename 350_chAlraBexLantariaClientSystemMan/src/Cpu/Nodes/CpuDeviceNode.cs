@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Cpu.Nodes
 
         public override Image Icon
         {
-            get { return Resources.CpuModuleIcon; }
+            get { return Properties.Resources.CpuModuleIcon; }
         }
 
         public override IPaneDescriptor[] DisplayablePanes

@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
       label.Text =
         devicesConfiguration.Components.Contains(componentId)
           ? devicesConfiguration.Components[componentId].Version
-          : Resources.NotAvailable;
+          : Properties.Resources.NotAvailable;
     }
 
     /// <summary>
@@ -254,24 +254,24 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
         _labelControlFirmwareCompatiblityValue.ImageOptions.Image = CompatibilityResultHelper.GetFirmwareCompatibilityIcon(status.IsFirmwareCompatible);
         // Mode text and lock state are joined, e.g. "<mode> | Unlocked". The tooltip appends the
         // lock and unlock procedure texts.
-        _labelControlOperatingModeValue.Text = Mpc4g2StandardDeviceStatusHelper.GetOperatingModeText(status.OperatingMode) + " | " + (status.UnlockButtonStatus ? Resources.Unlocked : Resources.Locked);
+        _labelControlOperatingModeValue.Text = Mpc4g2StandardDeviceStatusHelper.GetOperatingModeText(status.OperatingMode) + " | " + (status.UnlockButtonStatus ? Properties.Resources.Unlocked : Properties.Resources.Locked);
         _labelControlOperatingModeValue.ToolTip = DeviceStatusHelper.GetOperatingModeHelpText(status) + Environment.NewLine + Packages.Vm600.LockStatus.LockProcedureText + Environment.NewLine + Packages.Vm600.LockStatus.UnlockProcedureText;
         _labelControlMonitoringStatusValue.Text = status.MonitoringOperatingMode.GetLocalizedString();
         _labelControlSlotIdValue.Text = status.SlotId.ToString("0X");
         _labelControlLicensingStatusValue.Text = status.LicensingStatus.GetLocalizedString();
         _labelControlMachineryProtectionConfigurationValue.Text = GetMachineryProtectionConfigurationText(status);
         _labelControlNumberOfConnectionsValue.Text = status.NumberOfConnections.ToString(LantariaCultureInfo.CurrentCulture);
-        _labelControlMaximumConnectionsReachedValue.Text = status.MaxNumberOfConnectionsReached ? Resources.Yes : Resources.No;
-        _labelControlNtpSyncStatusValue.Text = status.NtpSynchronized ? Resources.Yes : Resources.No;
+        _labelControlMaximumConnectionsReachedValue.Text = status.MaxNumberOfConnectionsReached ? Properties.Resources.Yes : Properties.Resources.No;
+        _labelControlNtpSyncStatusValue.Text = status.NtpSynchronized ? Properties.Resources.Yes : Properties.Resources.No;
         _labelControlDiagnosticBitValue.Text = DeviceStatusHelper.GetMachineryProtectionDiagnosticsText(status);
         _labelControlMonitoringDiagnosticBitValue.Text = GetMonitoringDiagnosticMessage(status.MonitoringDiagnosticBit);
         // One decimal in the current culture, e.g. 12.345 becomes "12.3 %".
         _labelControlSivpCpuLoadValue.Text = status.SivpCpuLoad.ToString(@"0.0", LantariaCultureInfo.CurrentCulture) + @" %";
-        _labelControlProtectionTestButtonStatusValue.Text = status.ProtectionTestButtonStatus ? Resources.Active : Resources.Inactive;
+        _labelControlProtectionTestButtonStatusValue.Text = status.ProtectionTestButtonStatus ? Properties.Resources.Active : Properties.Resources.Inactive;
         _labelProtectionTestResults.Text = GetProtectionTestMessage(status.ProtectionTestTimeLastResult);
         // UInt32.MaxValue marks a test that never ran. Any other value is a count of seconds, e.g.
         // 3725 shows as "01:02:05" and 90061 as "1.01:01:01".
-        _labelControlProtectionTestResultTime.Text = Equals(status.ProtectionTestTimeSinceLastRun, UInt32.MaxValue) ? Resources.ProtectionTest_NeverExecuted : TimeSpan.FromSeconds(status.ProtectionTestTimeSinceLastRun).ToString();
+        _labelControlProtectionTestResultTime.Text = Equals(status.ProtectionTestTimeSinceLastRun, UInt32.MaxValue) ? Properties.Resources.ProtectionTest_NeverExecuted : TimeSpan.FromSeconds(status.ProtectionTestTimeSinceLastRun).ToString();
       });
     }
 
@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
     /// </summary>
     private void SetNtpConfiguration(NtpConfiguration ntpConfiguration)
     {
-      SetText(m_lblNtpServerValue, ntpConfiguration.NtpIpAddresses.IsNtpEnabled() ? ntpConfiguration.NtpIpAddressesString(true) : Resources.Disabled);
+      SetText(m_lblNtpServerValue, ntpConfiguration.NtpIpAddresses.IsNtpEnabled() ? ntpConfiguration.NtpIpAddressesString(true) : Properties.Resources.Disabled);
     }
 
     /// <summary>
@@ -325,35 +325,35 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
     {
       this.InvokeIfRequired(() =>
       {
-        _labelControlMpc4CardPnrValue.Text = Resources.NotAvailable;
-        _labelControlIocCardPnrValue.Text = Resources.NotAvailable;
-        _labelControlMpc4CardSerialNumberValue.Text = Resources.NotAvailable;
-        _labelControlIocCardSerialNumberValue.Text = Resources.NotAvailable;
-        _labelControlOperatingModeValue.Text = Resources.NotAvailable;
-        _labelControlOperatingModeValue.ToolTip = Resources.NotAvailable;
-        _labelControlMonitoringStatusValue.Text = Resources.NotAvailable;
-        _labelControlFirmwareCompatiblityValue.Text = Resources.NotAvailable;
+        _labelControlMpc4CardPnrValue.Text = Properties.Resources.NotAvailable;
+        _labelControlIocCardPnrValue.Text = Properties.Resources.NotAvailable;
+        _labelControlMpc4CardSerialNumberValue.Text = Properties.Resources.NotAvailable;
+        _labelControlIocCardSerialNumberValue.Text = Properties.Resources.NotAvailable;
+        _labelControlOperatingModeValue.Text = Properties.Resources.NotAvailable;
+        _labelControlOperatingModeValue.ToolTip = Properties.Resources.NotAvailable;
+        _labelControlMonitoringStatusValue.Text = Properties.Resources.NotAvailable;
+        _labelControlFirmwareCompatiblityValue.Text = Properties.Resources.NotAvailable;
         _labelControlFirmwareCompatiblityValue.ImageOptions.Image = null;
-        _labelControlSlotIdValue.Text = Resources.NotAvailable;
-        _labelControlLicensingStatusValue.Text = Resources.NotAvailable;
-        _labelControlMachineryProtectionConfigurationValue.Text = Resources.NotAvailable;
-        _labelControlNtpSyncStatusValue.Text = Resources.NotAvailable;
-        m_lblNtpServerValue.Text = Resources.NotAvailable;
-        _labelControlIpAddressValue.Text = Resources.NotAvailable;
-        _labelControlMacAddressValue.Text = Resources.NotAvailable;
-        _labelControlMaximumConnectionsReachedValue.Text = Resources.NotAvailable;
-        _labelControlNumberOfConnectionsValue.Text = Resources.NotAvailable;
-        _labelControlDiagnosticBitValue.Text = Resources.NotAvailable;
-        _labelControlSivpCpuLoadValue.Text = Resources.NotAvailable;
-        _labelControlProtectionTestButtonStatusValue.Text = Resources.NotAvailable;
-        _labelProtectionTestResults.Text = Resources.NotAvailable;
-        _labelControlProtectionTestResultTime.Text = Resources.NotAvailable;
-        _labelControlMonitoringDiagnosticBitValue.Text = Resources.NotAvailable;
-        _labelControlFirmwarePnrValue.Text = Resources.NotAvailable;
-        _labelControlRecoveryFirmwarePnr.Text = Resources.NotAvailable;
-        _labelControlFirmwareProtectionTest.Text = Resources.NotAvailable;
-        _labelControlMonitoringFirmwarePnrValue.Text = Resources.NotAvailable;
-        _simpleLabelItemUpdateTime.Text = Resources.UpdateTimeNotUpdatedYet;
+        _labelControlSlotIdValue.Text = Properties.Resources.NotAvailable;
+        _labelControlLicensingStatusValue.Text = Properties.Resources.NotAvailable;
+        _labelControlMachineryProtectionConfigurationValue.Text = Properties.Resources.NotAvailable;
+        _labelControlNtpSyncStatusValue.Text = Properties.Resources.NotAvailable;
+        m_lblNtpServerValue.Text = Properties.Resources.NotAvailable;
+        _labelControlIpAddressValue.Text = Properties.Resources.NotAvailable;
+        _labelControlMacAddressValue.Text = Properties.Resources.NotAvailable;
+        _labelControlMaximumConnectionsReachedValue.Text = Properties.Resources.NotAvailable;
+        _labelControlNumberOfConnectionsValue.Text = Properties.Resources.NotAvailable;
+        _labelControlDiagnosticBitValue.Text = Properties.Resources.NotAvailable;
+        _labelControlSivpCpuLoadValue.Text = Properties.Resources.NotAvailable;
+        _labelControlProtectionTestButtonStatusValue.Text = Properties.Resources.NotAvailable;
+        _labelProtectionTestResults.Text = Properties.Resources.NotAvailable;
+        _labelControlProtectionTestResultTime.Text = Properties.Resources.NotAvailable;
+        _labelControlMonitoringDiagnosticBitValue.Text = Properties.Resources.NotAvailable;
+        _labelControlFirmwarePnrValue.Text = Properties.Resources.NotAvailable;
+        _labelControlRecoveryFirmwarePnr.Text = Properties.Resources.NotAvailable;
+        _labelControlFirmwareProtectionTest.Text = Properties.Resources.NotAvailable;
+        _labelControlMonitoringFirmwarePnrValue.Text = Properties.Resources.NotAvailable;
+        _simpleLabelItemUpdateTime.Text = Properties.Resources.UpdateTimeNotUpdatedYet;
       });
     }
     #endregion
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
     /// </summary>
     private void OnUpdateTimeChanged(DeviceInfoGetter sender, ch.AlraBex.Lantaria.EventArgs<DateTime> args)
     {
-      this.InvokeIfRequired(() => _simpleLabelItemUpdateTime.Text = String.Format(Resources.UpdateTime, args.Data.ToLocalTime()));
+      this.InvokeIfRequired(() => _simpleLabelItemUpdateTime.Text = String.Format(Properties.Resources.UpdateTime, args.Data.ToLocalTime()));
     }
 
     #endregion

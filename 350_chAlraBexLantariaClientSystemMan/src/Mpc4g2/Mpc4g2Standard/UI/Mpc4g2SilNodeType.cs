@@ -9,12 +9,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     {
         public override string Text
         {
-            get { return Resources.Mpc4g2SilNodeTypeText; }
+            get { return Properties.Resources.Mpc4g2SilNodeTypeText; }
         }
 
         public override System.Drawing.Image Icon
         {
-            get { return Resources.Mpc4g2SilDeviceIcon; }
+            get { return Properties.Resources.Mpc4g2SilDeviceIcon; }
         }
 
         public override SystemManagerNodeType Type

@@ -15,13 +15,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         /// <inheritdoc />
         public override string Text
         {
-            get { return Resources.Mpc4g2StandardNodeTypeText; }
+            get { return Properties.Resources.Mpc4g2StandardNodeTypeText; }
         }
 
         /// <inheritdoc />
         public override System.Drawing.Image Icon
         {
-            get { return Resources.Mpc4g2StandardDeviceIcon; }
+            get { return Properties.Resources.Mpc4g2StandardDeviceIcon; }
         }
 
         /// <inheritdoc />

@@ -40,8 +40,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Sil.VMMon4g2Sil
                 {
                     // These eight actions all depend on the main service, so they are offered or
                     // withheld together, in this order.
-                    actionList.Add(ProtectionTestActionDescriptor.Instance);
-                    actionList.Add(ClearProtectionConfigurationActionDescriptor.Instance);
+                    actionList.Add(Singleton<ProtectionTestActionDescriptor>.Instance);
+                    actionList.Add(Singleton<ClearProtectionConfigurationActionDescriptor>.Instance);
                     actionList.Add(RestartGroupIdActionDescriptor.Instance);
                     actionList.Add(RestartSensorConfigurationActionDescriptor.Instance);
                     actionList.Add(RestartDeviceConfigurationActionDescriptor.Instance);

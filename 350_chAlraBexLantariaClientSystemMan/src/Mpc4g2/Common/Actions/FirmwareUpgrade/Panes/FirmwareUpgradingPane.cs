@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
         /// </summary>
         private bool UpgradeFirmware(out IEnumerable<Tuple<IMpc4g2DeviceNode, string>> modulesWhereUpgradingFirmwareFailed)
         {
-            ExecuteOnDialog(() => _upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Running);
+            ExecuteOnDialog(() => _upradingDeviceOperationInfo.CurrentStatus = OperationStatus.InProgress);
 
             // Back and Cancel are blocked while modules are being flashed and only Cancel is
             // re-enabled afterwards, so the user can never go back from this page.
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
             {
                 ExecuteOnDialog(() =>
                 {
-                    _upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Failed;
+                    _upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Error;
                     Dialog.SignalFatalError(this, string.Format(FirmwareUpgradeResources.UpgradeFirmwareMessage_ConnectionRefused, string.Join(", ", modulesWhereConnectionFailed.Select(m => m.Text))));
                 });
 
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
             {
                 ExecuteOnDialog(() =>
                 {
-                    _upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Failed;
+                    _upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Error;
                     Dialog.SignalFatalError(this, string.Format(FirmwareUpgradeResources.UpgradeFirmwareMessage_AlreadyPaired, Environment.NewLine + string.Join(Environment.NewLine, alreadyPairedModules.Select(m => string.Format(FirmwareUpgradeResources.UpgradeFirmwareMessage_ModuleAlreadyPairedWith, m.Item1.Text, m.Item2)))));
                 });
 
@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
 
             ExecuteOnDialog(() =>
             {
-                _upradingDeviceOperationInfo.CurrentStatus = allModulesUpgradedSuccessfully ? OperationStatus.Successful : OperationStatus.Failed;
+                _upradingDeviceOperationInfo.CurrentStatus = allModulesUpgradedSuccessfully ? OperationStatus.Finished : OperationStatus.Error;
 
                 AllowCancel = true;
             });
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
         {
             ExecuteOnDialog(() =>
             {
-                _waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Running;
+                _waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.InProgress;
 
                 _mopcProgress.CurrentOperationProperties.Text = FirmwareUpgradeResources.ProgessBar_WaitingOnDeviceReconnection;
             });
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
             {
                 _firmwareUpgradeAction.WaitOnDevicesReconnection(cancellationToken, out modulesNameWhereUnknownErrorOccured, out modulesUpgraded);
 
-                ExecuteOnDialog(() => _waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Successful);
+                ExecuteOnDialog(() => _waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Finished);
             }
 
             // Dialog can be null if the pane is no longer hosted; then no report is built.

@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.S
             this._mopcProgress.Dock = System.Windows.Forms.DockStyle.Fill;
             this._mopcProgress.Location = new System.Drawing.Point(0, 0);
             this._mopcProgress.Name = "_mopcProgress";
-            operationInfo1.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.Undefined;
+            operationInfo1.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.Waiting;
             this._mopcProgress.Operations = new ch.AlraBex.Lantaria.OperationInfo[] {
         operationInfo1};
             this._mopcProgress.Size = new System.Drawing.Size(540, 300);

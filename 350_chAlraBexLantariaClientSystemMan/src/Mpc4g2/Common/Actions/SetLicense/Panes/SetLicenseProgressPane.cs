@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.S
 
             if (_setLicenseAction.TrySetLicense(out error))
             {
-                ExecuteOnDialog(() => _licenseSettingOperationInfo.CurrentStatus = OperationStatus.Completed);
+                ExecuteOnDialog(() => _licenseSettingOperationInfo.CurrentStatus = OperationStatus.Finished);
 
             }
             else
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.S
                 {
                     wizardCompletionUserControl.FinishText = error;
 
-                    _licenseSettingOperationInfo.CurrentStatus = OperationStatus.Failed;
+                    _licenseSettingOperationInfo.CurrentStatus = OperationStatus.Error;
                 });
 
                 // Called directly from the worker thread, not through ExecuteOnDialog.
