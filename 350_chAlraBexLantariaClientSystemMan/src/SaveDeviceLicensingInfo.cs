@@ -69,10 +69,10 @@ internal class SaveDeviceLicensingInfo
 		// NotSupportedException, which Execute shows as an error.
 		switch (this.DeviceNode)
 		{
-			case Mpc4g2StandardNode _:
+			case ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Mpc4g2StandardNode _:
 				infoGetter = new Mpc4g2StandardDeviceInfoGetter(this.DeviceNode.NetworkNode.MainService.EndPoints, Mpc4g2MessageFactory.ResponseFactory, this.DeviceNode.NetworkNode.SerialNumber);
 				break;
-			case Mpc4g2SilNode _:
+			case ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Sil.VMMon4g2Sil.VMMon4g2SilNode _:
 				infoGetter = new Mpc4g2SilDeviceInfoGetter(this.DeviceNode.NetworkNode.MainService.EndPoints, Mpc4g2MessageFactory.ResponseFactory, this.DeviceNode.NetworkNode.SerialNumber);
                 break;
             default:

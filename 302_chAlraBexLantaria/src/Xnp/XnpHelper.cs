@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Xnp
 {
 	public static class XnpHelper
 	{
-		public static bool IsNtpEnabled(IEnumerable<IPAddress> ntpIpAddresses)
+		public static bool IsNtpEnabled(this IEnumerable<IPAddress> ntpIpAddresses)
 		{
 			if (ntpIpAddresses == null)
 			{

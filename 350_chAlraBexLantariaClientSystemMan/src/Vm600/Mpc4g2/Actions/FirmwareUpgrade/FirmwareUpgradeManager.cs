@@ -557,9 +557,9 @@ namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
                                     moduleUpgraded = true;
                                 }
                                 catch (XnpException xnpException)
-                                    when (xnpException.ErrorCode == XnpErrorCode.NoResponseAvailable ||
-                                          (xnpException.ErrorCode == XnpErrorCode.NodeBusyTryAgainLater) ||
-                                          (xnpException.ErrorCode == XnpErrorCode.ErrorRequestTimeout))
+                                    when (xnpException.ErrorCode == XnpErrorCode.DeviceCmNoRespond ||
+                                          (xnpException.ErrorCode == XnpErrorCode.XNP_E_DEVICE_BUSY) ||
+                                          (xnpException.ErrorCode == XnpErrorCode.RequestReceiveTimeout))
                                 {
                                     _logger.Debug(xnpException,
                                                       FirmwareUpgradeResources
