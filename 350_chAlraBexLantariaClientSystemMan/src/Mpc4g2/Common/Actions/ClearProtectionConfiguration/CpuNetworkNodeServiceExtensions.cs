@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.C
             // A null endpoint means no endpoint responded; failing here gives a readable message
             // instead of a failure inside Connect.
             if (ipEndPoint == null)
-                throw new ApplicationException(Cpu.ErrorMsg_CardCantBeConnected);
+                throw new ApplicationException(Localization.Clients.Configurators.Cpu.ErrorMsg_CardCantBeConnected);
 
             var socket = new XnpTcpSocket(GetMessageFactory(service));
             socket.Connect(ipEndPoint);
