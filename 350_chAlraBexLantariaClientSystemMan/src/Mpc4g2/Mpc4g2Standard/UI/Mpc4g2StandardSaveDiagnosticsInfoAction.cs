@@ -10,11 +10,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
     /// <summary>
     /// Diagnostics export for one Standard card.
     /// </summary>
-    internal class Mpc4g2StandardSaveDiagnosticsInfoAction : AbstractMpc4g2SaveDiagnosticsInfoAction
+    internal class Mpc4g2StandardSaveDiagnosticsInfoAction : Common.Actions.GetDiagnosticsInfo.GetMpc4g2DiagnosticsInfoAction
     {
         #region Construction and destruction
 
-        public Mpc4g2StandardSaveDiagnosticsInfoAction(Mpc4g2StandardNetworkNode device)
+        public Mpc4g2StandardSaveDiagnosticsInfoAction(Common.Mpc4g2StandardNode device)
             : base(device)
         {
         }

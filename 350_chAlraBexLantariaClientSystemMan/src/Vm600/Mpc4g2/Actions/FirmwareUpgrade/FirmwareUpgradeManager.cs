@@ -10,6 +10,9 @@ using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService;
 using ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService.GetFirmwareVersion;
 using ch.AlraBex.Lantaria.Xnp;
 using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using ch.AlraBex.Lantaria;
 
 namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
 {
@@ -18,7 +21,7 @@ namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
     /// upload and reboot, then wait for each module to come back. Connect, pair and upgrade share
     /// _socketByDevices, so they are meant to run in that order on one instance.
     /// </summary>
-    internal abstract class FirmwareUpgradeManager<TDeviceNode> : IFirmwareUpgradeManager where TDeviceNode : IMpc4g2DeviceNode
+    internal abstract class FirmwareUpgradeManager<TDeviceNode> : ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.IMpc4g2FirmwareUpgrader where TDeviceNode : IMpc4g2DeviceNode
     {
         private const byte NUMBER_OF_SECONDS_TO_WAIT_ON_REBOOT = 20;
         private const int NO_COMPONENT_VERSION_AVAILABLE = -1;
@@ -554,9 +557,9 @@ namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
                                     moduleUpgraded = true;
                                 }
                                 catch (XnpException xnpException)
-                                    when (xnpException.ErrorCode == XnpErrorCode.NoResponseAvailable ||
-                                          (xnpException.ErrorCode == XnpErrorCode.NodeBusyTryAgainLater) ||
-                                          (xnpException.ErrorCode == XnpErrorCode.ErrorRequestTimeout))
+                                    when (xnpException.ErrorCode == XnpErrorCode.DeviceCmNoRespond ||
+                                          (xnpException.ErrorCode == XnpErrorCode.XNP_E_DEVICE_BUSY) ||
+                                          (xnpException.ErrorCode == XnpErrorCode.RequestReceiveTimeout))
                                 {
                                     _logger.Debug(xnpException,
                                                       FirmwareUpgradeResources
