@@ -64,11 +64,6 @@ namespace DevExpress.XtraTreeList
 	public partial class TreeList
 	{
 		public event FilterPopupCheckedListBoxEventHandler ShowFilterPopupCheckedListBox;
-
-		protected internal void RaiseShowFilterPopupCheckedListBox(FilterPopupCheckedListBoxEventArgs e)
-		{
-			ShowFilterPopupCheckedListBox?.Invoke(this, e);
-		}
 	}
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress WinForms (docking documents): the tabbed view's deferred document controls (a document
-// added by caption asks for its control when it is shown, and is told when its control is released) and the
-// view's document menu, as the Mimic's main form uses them
+// added by caption asks for its control when it is shown) and the view's document menu, as the Mimic's main form
+// uses them
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -42,8 +42,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		public Control Control => Document.Control;
 
 		public bool KeepControl { get; set; } = true;
-
-		public bool DisposeControl { get; set; } = true;
 	}
 
 	public delegate void ControlReleasingEventHandler(object sender, ControlReleasingEventArgs e);
@@ -102,13 +100,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			document.Control = e.Control;
 			ShowDocument(document);
 			ControlShown?.Invoke(this, new DeferredControlLoadEventArgs(document));
-		}
-
-		public bool ReleaseDeferredLoadControl(BaseDocument document)
-		{
-			ControlReleasingEventArgs e = new ControlReleasingEventArgs(document);
-			ControlReleasing?.Invoke(this, e);
-			return !e.KeepControl;
 		}
 	}
 }

@@ -12,11 +12,6 @@ namespace DevExpress.Utils
 		{
 			m_allowHtmlText[control] = value;
 		}
-
-		public DefaultBoolean GetAllowHtmlText(Control control)
-		{
-			return m_allowHtmlText.TryGetValue(control, out DefaultBoolean value) ? value : DefaultBoolean.Default;
-		}
 	}
 
 	public partial class ToolTipController

@@ -67,14 +67,11 @@ namespace Nevron.GraphicsCore
 		{
 			Value = value;
 			Unit = unit;
-			IsRelative = true;
 		}
 
 		public float Value { get; }
 
 		public NRelativeUnit Unit { get; }
-
-		public bool IsRelative { get; }
 	}
 
 	public class NSizeL
