@@ -52,40 +52,6 @@ public class ParameterBasePane : UserControl
 		}
 	}
 
-	protected class BindingListener<T> : Binding.IBindingConsumer
-	{
-		private readonly Binding.BindingBridge<T> _bridge = new Binding.BindingBridge<T>();
-
-		public BindingListener(Action<T> valueChanged)
-		{
-			_bridge.ValueChanged += (sender, args) => valueChanged(args.Data);
-		}
-
-		public string BindingPropertyName
-		{
-			get
-			{
-				return _bridge.PropertyName;
-			}
-			set
-			{
-				_bridge.PropertyName = value;
-			}
-		}
-
-		public Binding.IBindingSource BindingSource
-		{
-			get
-			{
-				return _bridge.Source;
-			}
-			set
-			{
-				_bridge.Source = value;
-			}
-		}
-	}
-
 	private bool _areControlsRegistered;
 
 	private IHierarchicalTreeNode _node;
