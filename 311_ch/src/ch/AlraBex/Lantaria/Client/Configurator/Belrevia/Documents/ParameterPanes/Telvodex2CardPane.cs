@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia.Documents.ParameterPa
                         m_labelControlAutomaticDiscovery.Visible = false;
                         break;
 
-                    case ConnectionMode.Serial:
+                    case ConnectionMode.BonjourDiscovery:
                         m_lantariaTextBoxHostNameOrIpAddress.Enabled = false;
 
                         if (m_isAddressBound)
