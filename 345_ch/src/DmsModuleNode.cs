@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Discovery.Dms;
 /// <summary>
 /// Base tree node for a networked monitoring module, shared by the four device-family node types.
 /// </summary>
-internal abstract class DmsModuleNode : VmDeviceNode<DmsModuleNetworkNode>, FYDYVIQUIO
+internal abstract class DmsModuleNode : VmDeviceNode<DmsModuleNetworkNode>, RalvaNex.Dms.IDmsModuleNode
 {
     private readonly DmsModuleNetworkNode m_networkNode;
 
@@ -39,5 +39,5 @@ internal abstract class DmsModuleNode : VmDeviceNode<DmsModuleNetworkNode>, FYDY
     /// Explicit interface member exposing the base network node, so callers of the interface reach
     /// the same node the base class holds.
     /// </summary>
-    DmsModuleNetworkNode FYDYVIQUIO.NetworkNode => base.NetworkNode;
+    DmsModuleNetworkNode RalvaNex.Dms.IDmsModuleNode.NetworkNode => base.NetworkNode;
 }

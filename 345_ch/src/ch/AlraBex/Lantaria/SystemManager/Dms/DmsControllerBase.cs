@@ -14,9 +14,9 @@ namespace ch.AlraBex.Lantaria.SystemManager.Dms
     using Lantaria.Dms.Xnp.MainService.GetFirmwareVersion;
     using Lantaria.Dms.Xnp.MainService.GetPacketDescription;
     using Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfiguration;
-    using Lantaria.Melnotec;
-    using Lantaria.Melnotec.DeviceDriver;
-    using Lantaria.Melnotec.V2;
+    using Lantaria.Xnp;
+    using Lantaria.Xnp.DeviceDriver;
+    using Lantaria.Xnp.V2;
     using Lantaria.States.Dms;
 
     internal abstract class DmsControllerBase : IDisposable

@@ -14,7 +14,7 @@ internal class RedboxModuleProvider : VmProvider<RedboxModuleNode, DmsModuleNetw
 	private RedboxDmsModuleNetworkNodeProvider m_networkNodeProvider;
 
 	public RedboxModuleProvider()
-		: base(new RedboxModuleTypeNode(), (DmsModuleNetworkNode s, VmTypeNode<RedboxModuleNode> p) => new RedboxModuleNode(s, p))
+		: base(new RedboxModulesNode(), (DmsModuleNetworkNode s, VmTypeNode<RedboxModuleNode> p) => new RedboxModuleNode(s, p))
 	{
 	}
 

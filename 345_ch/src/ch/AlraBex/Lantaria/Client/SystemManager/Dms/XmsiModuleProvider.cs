@@ -14,7 +14,7 @@ internal class XmsiModuleProvider : VmProvider<XmsiModuleNode, DmsModuleNetworkN
 	private XmsiDmsModuleNetworkNodeProvider m_networkNodeProvider;
 
 	public XmsiModuleProvider()
-		: base(new XmsiModuleTypeNode(), (DmsModuleNetworkNode s, VmTypeNode<XmsiModuleNode> p) => new XmsiModuleNode(s, p))
+		: base(new XmsiModulesNode(), (DmsModuleNetworkNode s, VmTypeNode<XmsiModuleNode> p) => new XmsiModuleNode(s, p))
 	{
 	}
 

@@ -14,7 +14,7 @@ internal class XtranModuleProvider : VmProvider<XtranModuleNode, DmsModuleNetwor
 	private XtranDmsModuleNetworkNodeProvider m_networkNodeProvider;
 
 	public XtranModuleProvider()
-		: base(new XtranModuleTypeNode(), (DmsModuleNetworkNode s, VmTypeNode<XtranModuleNode> p) => new XtranModuleNode(s, p))
+		: base(new XtranModulesNode(), (DmsModuleNetworkNode s, VmTypeNode<XtranModuleNode> p) => new XtranModuleNode(s, p))
 	{
 	}
 

@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
 			if (selectedNodes.Count() == 1)
 				return true;
 
-			return selectedNodes.OfType<DmsNode>().All(n => n.NetworkNode.MainService is var dmsService && dmsService != null && !(dmsService.CommandSetVersion is null));
+			return selectedNodes.OfType<DmsModuleNode>().All(n => n.NetworkNode.MainService is var dmsService && dmsService != null && !(dmsService.CommandSetVersion is null));
 		}
 
 

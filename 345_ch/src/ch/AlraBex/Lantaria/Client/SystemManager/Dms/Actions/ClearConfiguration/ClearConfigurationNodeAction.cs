@@ -15,9 +15,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguratio
 	/// </summary>
 	internal abstract class ClearConfigurationNodeAction
     {
-        private readonly IEnumerable<DmsDeviceNode> _devices;
+        private readonly IEnumerable<DmsModuleNode> _devices;
 
-        protected ClearConfigurationNodeAction(IEnumerable<DmsDeviceNode> devices)
+        protected ClearConfigurationNodeAction(IEnumerable<DmsModuleNode> devices)
         {
             _devices = devices;
         }
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguratio
             ClearModuleConfiguration(_devices);
         }
 
-        private void ClearModuleConfiguration(IEnumerable<DmsDeviceNode> devices)
+        private void ClearModuleConfiguration(IEnumerable<DmsModuleNode> devices)
         {
             foreach (var device in devices) { ClearModuleConfiguration(device); }
         }
@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguratio
         /// <summary>
         /// The card must be reachable and paired with this client before the clear command is sent.
         /// </summary>
-        private void ClearModuleConfiguration(DmsDeviceNode device)
+        private void ClearModuleConfiguration(DmsModuleNode device)
         {
             if (!device.NetworkNode.MainService.IsReachable())
             {

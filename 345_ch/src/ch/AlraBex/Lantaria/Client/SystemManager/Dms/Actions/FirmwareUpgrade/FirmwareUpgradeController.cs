@@ -42,7 +42,7 @@ internal abstract class FirmwareUpgradeController
     protected abstract IPEndPoint GetEndPoint(ISystemManagerNode node);
 
     public DmsModuleFirmware Firmware { get; set; }
-    public IEnumerable<DmsModuleDeviceNode> DeviceNodes { get; }
+    public IEnumerable<DmsModuleNode> DeviceNodes { get; }
     /// <summary>
     /// Reads from the first node only, so it throws on an empty node list; all nodes are assumed to
     /// share the same filter and folder.
@@ -51,16 +51,16 @@ internal abstract class FirmwareUpgradeController
     public string FirmwareFolder => ((IFirmwareUpgradeNode)DeviceNodes.First()).FirmwareFolder;
 
 
-    private readonly Dictionary<DmsModuleDeviceNode, IPEndPoint> m_ipEndPointByDeviceNode = new();
+    private readonly Dictionary<DmsModuleNode, IPEndPoint> m_ipEndPointByDeviceNode = new();
     private readonly Dictionary<string, string> m_deviceNodeNameBySerialNumber = new();
     private readonly List<string> m_upgradedModuleSerialNumber = new();
-    private readonly Dictionary<DmsModuleDeviceNode, XnpTcpSocket> m_socketByDevices = new();
+    private readonly Dictionary<DmsModuleNode, XnpTcpSocket> m_socketByDevices = new();
 
     /// <summary>
     /// Throws on a duplicate node or a duplicate serial number, since both dictionaries reject
     /// repeated keys.
     /// </summary>
-    protected FirmwareUpgradeController(IEnumerable<DmsModuleDeviceNode> deviceNodes, DmsModuleType moduleType)
+    protected FirmwareUpgradeController(IEnumerable<DmsModuleNode> deviceNodes, DmsModuleType moduleType)
     {
         DeviceNodes = deviceNodes;
         m_moduleType = moduleType;
@@ -168,12 +168,12 @@ internal abstract class FirmwareUpgradeController
     /// Opens a short-lived socket per module in parallel; the shared result lists are locked
     /// because the tasks add to them concurrently.
     /// </summary>
-    public bool TryGetFirmwareVersions(out IEnumerable<Tuple<DmsModuleDeviceNode, XnpDeviceVersions>> deviceVersions, out IEnumerable<DmsModuleDeviceNode> modulesWhereGettingFirmwareVersionFailed)
+    public bool TryGetFirmwareVersions(out IEnumerable<Tuple<DmsModuleNode, XnpDeviceVersions>> deviceVersions, out IEnumerable<DmsModuleNode> modulesWhereGettingFirmwareVersionFailed)
     {
         var tasks = new List<Task>();
 
-        var deviceVesrionsByNode = new List<Tuple<DmsModuleDeviceNode, XnpDeviceVersions>>();
-        var moduleInErrors = new List<DmsModuleDeviceNode>();
+        var deviceVesrionsByNode = new List<Tuple<DmsModuleNode, XnpDeviceVersions>>();
+        var moduleInErrors = new List<DmsModuleNode>();
 
         foreach (var pair in m_ipEndPointByDeviceNode)
         {
@@ -188,7 +188,7 @@ internal abstract class FirmwareUpgradeController
                     var firmwareVersions = GetFirmwareVersion.Execute(socket);
                     lock (deviceVesrionsByNode)
                     {
-                        deviceVesrionsByNode.Add(new Tuple<DmsModuleDeviceNode, XnpDeviceVersions>(localPair.Key, firmwareVersions));
+                        deviceVesrionsByNode.Add(new Tuple<DmsModuleNode, XnpDeviceVersions>(localPair.Key, firmwareVersions));
                     }
                 }
                 catch (Exception ex)
@@ -219,10 +219,10 @@ internal abstract class FirmwareUpgradeController
     /// upgrade. On any failure every already opened socket is closed, so a partial set is never
     /// kept.
     /// </summary>
-    public bool TryConnectToModules(out IEnumerable<DmsModuleDeviceNode> modulesWhereConnectionFailed)
+    public bool TryConnectToModules(out IEnumerable<DmsModuleNode> modulesWhereConnectionFailed)
     {
         var success = true;
-        var moduleWhereConnectionFailed = new List<DmsModuleDeviceNode>();
+        var moduleWhereConnectionFailed = new List<DmsModuleNode>();
         modulesWhereConnectionFailed = moduleWhereConnectionFailed;
 
         foreach (var node in DeviceNodes)
@@ -264,11 +264,11 @@ internal abstract class FirmwareUpgradeController
     /// Only modules connected by TryConnectToModules are paired. A refused pairing and an exception
     /// both make the call fail and close all sockets.
     /// </summary>
-    public bool TryPairToModules(out IEnumerable<DmsModuleDeviceNode> modulesWherePairingFailed, out IEnumerable<Tuple<DmsModuleDeviceNode, string>> alreadyPairedModules)
+    public bool TryPairToModules(out IEnumerable<DmsModuleNode> modulesWherePairingFailed, out IEnumerable<Tuple<DmsModuleNode, string>> alreadyPairedModules)
     {
         var success = true;
-        var moduleWherePairingFailed = new List<DmsModuleDeviceNode>();
-        var mAlreadyPairedModules = new List<Tuple<DmsModuleDeviceNode, string>>();
+        var moduleWherePairingFailed = new List<DmsModuleNode>();
+        var mAlreadyPairedModules = new List<Tuple<DmsModuleNode, string>>();
 
         modulesWherePairingFailed = moduleWherePairingFailed;
         alreadyPairedModules = mAlreadyPairedModules;
@@ -284,7 +284,7 @@ internal abstract class FirmwareUpgradeController
                 if (!RequestPairing.Execute(socket, hostInfo, out var alreadyPaired))
                 {
                     _logger.Warning("Pairing to module {name} already paired with {alreadyPaired}.", node.Key.Text, alreadyPaired);
-                    mAlreadyPairedModules.Add(new Tuple<DmsModuleDeviceNode, string>(node.Key, alreadyPaired));
+                    mAlreadyPairedModules.Add(new Tuple<DmsModuleNode, string>(node.Key, alreadyPaired));
                     success = false;
                 }
 
@@ -311,9 +311,9 @@ internal abstract class FirmwareUpgradeController
     /// Sockets are always closed on exit, so a new connect and pair is needed before another
     /// upgrade.
     /// </summary>
-    public bool TryUpgradeModules(out IEnumerable<Tuple<DmsModuleDeviceNode, string?>> modulesWhereUpgradingFirmwareFailedAndErrorIfKnown)
+    public bool TryUpgradeModules(out IEnumerable<Tuple<DmsModuleNode, string?>> modulesWhereUpgradingFirmwareFailedAndErrorIfKnown)
     {
-        var moduleInErrors = new List<Tuple<DmsModuleDeviceNode, string?>>();
+        var moduleInErrors = new List<Tuple<DmsModuleNode, string?>>();
         modulesWhereUpgradingFirmwareFailedAndErrorIfKnown = moduleInErrors;
 
         try
@@ -343,7 +343,7 @@ internal abstract class FirmwareUpgradeController
                         {
                             errorExplaination = exception.Message;
                         }
-                        moduleInErrors.Add(new Tuple<DmsModuleDeviceNode, string?>(socketByDevice.Key, errorExplaination));
+                        moduleInErrors.Add(new Tuple<DmsModuleNode, string?>(socketByDevice.Key, errorExplaination));
                     }
                     return false;
                 }
@@ -384,7 +384,7 @@ internal abstract class FirmwareUpgradeController
                             {
                                 errorExplaination = exception.Message;
                             }
-                            moduleInErrors.Add(new Tuple<DmsModuleDeviceNode, string?>(localSocketByDevice.Key, errorExplaination));
+                            moduleInErrors.Add(new Tuple<DmsModuleNode, string?>(localSocketByDevice.Key, errorExplaination));
                             upgradedSuccessfully = false;
                         }
                     }
@@ -413,7 +413,7 @@ internal abstract class FirmwareUpgradeController
                         _logger.Error(exception, "Rebooting module {name} completed with error.", localSocketByDevice.Key.Text);
                         lock (moduleInErrors)
                         {
-                            moduleInErrors.Add(new Tuple<DmsModuleDeviceNode, string?>(localSocketByDevice.Key, "Failed to reboot the module."));
+                            moduleInErrors.Add(new Tuple<DmsModuleNode, string?>(localSocketByDevice.Key, "Failed to reboot the module."));
                             upgradedSuccessfully = false;
                         }
                     }

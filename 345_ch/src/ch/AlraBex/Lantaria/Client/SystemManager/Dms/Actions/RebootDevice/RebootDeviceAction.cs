@@ -19,9 +19,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
     /// </summary>
     internal abstract class RebootDeviceAction
     {
-        private readonly IEnumerable<DmsDeviceNode> _deviceNodes;
+        private readonly IEnumerable<DmsModuleNode> _deviceNodes;
 
-        public RebootDeviceAction(IEnumerable<DmsDeviceNode> deviceNodes)
+        public RebootDeviceAction(IEnumerable<DmsModuleNode> deviceNodes)
         {
             _deviceNodes = deviceNodes;
         }

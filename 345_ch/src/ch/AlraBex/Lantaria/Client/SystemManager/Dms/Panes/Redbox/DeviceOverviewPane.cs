@@ -40,8 +40,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         }
 
         public override IPaneDescriptor PaneType => DeviceOverviewPane.Descriptor.Instance;
-        private DMS_NODE? _deviceNode;
-        private DeviceInfoGetter? _deviceInfoGetter;
+        private DmsModuleNode? _deviceNode;
+        private RalvaNex.Vm.DmsModuleInformationProvider? _deviceInfoGetter;
 
         private IContainer? components;
         private LayoutControl _lctrlMainLayout;
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                             SetDevice(null);
                         }
                     }
-                    else if (value[0] is DMS_NODE node && !node.Equals(_deviceNode))
+                    else if (value[0] is DmsModuleNode node && !node.Equals(_deviceNode))
                     {
                         SetDevice(node);
                     }
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         /// Resets every value label first so nothing from the previous device stays visible;
         /// passing null only clears and unsubscribes.
         /// </summary>
-        private void SetDevice(DMS_NODE? deviceNode)
+        private void SetDevice(DmsModuleNode? deviceNode)
         {
             SetPnrsNotAvailable();
             SetStatusNotAvailable();
@@ -211,10 +211,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
 
             if (_deviceNode is not null)
             {
-                // Only REDBOX_DMS nodes are supported; any other DMS_NODE throws after the old
+                // Only RedboxModuleNode nodes are supported; any other DmsModuleNode throws after the old
                 // device has been released, leaving the pane with _deviceNode set but without a
                 // getter.
-                if (deviceNode is REDBOX_DMS) _deviceInfoGetter = new RedboxDeviceGetter(deviceNode!.NetworkNode);
+                if (deviceNode is RedboxModuleNode) _deviceInfoGetter = new RedboxDeviceInfoReader(deviceNode!.NetworkNode);
                 else
                 {
                     throw new NotSupportedException();
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             }
         }
 
-        private void OnTimeSynchronizationConfigurationReceived(DeviceInfoGetter sender,
+        private void OnTimeSynchronizationConfigurationReceived(RalvaNex.Vm.DmsModuleInformationProvider sender,
             EventArgs<TimeSynchronizationConfiguration> args)
         {
             SetTimeSynchronizationConfiguration(args.Data);
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             });
         }
 
-        private void OnStatusReceived(DeviceInfoGetter sender, EventArgs<RedboxDeviceStatus> args)
+        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<RedboxDeviceStatus> args)
         {
             SetStatus(args.Data);
         }
@@ -487,23 +487,23 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             label.Text = text;
         }
 
-        private void OnDeviceVersionsReceived(DeviceInfoGetter sender,
+        private void OnDeviceVersionsReceived(RalvaNex.Vm.DmsModuleInformationProvider sender,
             EventArgs<XnpDeviceVersions> args)
         {
             SetDevicesConfiguration(args.Data);
         }
 
-        private void OnCompatibilityResultReceived(DeviceInfoGetter sender,
+        private void OnCompatibilityResultReceived(RalvaNex.Vm.DmsModuleInformationProvider sender,
             EventArgs<CompatibilityResult> args)
         {
             SetText(_lblFirmwareCompatiblityValue, args.Data.ToLocalizedString());
         }
 
-        private void OnUpdateTimeChanged(DeviceInfoGetter sender, EventArgs<DateTime> args)
+        private void OnUpdateTimeChanged(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<DateTime> args)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<DeviceInfoGetter, EventArgs<DateTime>>(OnUpdateTimeChanged),
+                Invoke(new Action<RalvaNex.Vm.DmsModuleInformationProvider, EventArgs<DateTime>>(OnUpdateTimeChanged),
                     sender, args);
                 return;
             }

@@ -151,8 +151,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         private DevExpress.XtraLayout.LayoutControlItem _layoutControlItemInternalTimeSynchronization;
         private DevExpress.XtraLayout.LayoutControlItem _layoutControlItemInternalTimeSynchronizationMaster;
         private DevExpress.XtraLayout.EmptySpaceItem _emptySpaceItem7;
-        private InformationGetter _deviceNode;
-        private DeviceInformationGetter _deviceInfoGetter;
+        private XmsiModuleNode _deviceNode;
+        private RalvaNex.Vm.DmsModuleInformationProvider _deviceInfoGetter;
 
         public override IPaneDescriptor PaneType
         {
@@ -190,9 +190,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                     }
                     else
                     {
-                        var deviceNode = value[0] as InformationGetter;
+                        var deviceNode = value[0] as XmsiModuleNode;
                         // Reselecting the same node, or passing a node that is not an
-                        // InformationGetter, leaves the pane and its running acquisition
+                        // XmsiModuleNode, leaves the pane and its running acquisition
                         // untouched.
                         if (deviceNode != null && !deviceNode.Equals(_deviceNode))
                         {
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                 }
                 catch (Exception ex)
                 {
-                    _logger.Debug(ex, $"Error disposing {nameof(DeviceInformationGetter)}");
+                    _logger.Debug(ex, $"Error disposing {nameof(RalvaNex.Vm.DmsModuleInformationProvider)}");
                 }
             }
 
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             base.Dispose(disposing);
         }
 
-        private void SetDevice(InformationGetter deviceNode)
+        private void SetDevice(XmsiModuleNode deviceNode)
         {
             // All value labels are reset first so that nothing from the previous device stays
             // visible while the new one is queried, or when the selection is cleared with null.
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             _deviceNode = deviceNode;
             if (_deviceNode != null)
             {
-                _deviceInfoGetter = new DeviceInformationGetter(deviceNode.NetworkNode);
+                _deviceInfoGetter = new RalvaNex.Vm.XmsiDmsModuleInformationProvider(deviceNode.NetworkNode);
                 _lblSerialNumberValue.Text = deviceNode.NetworkNode.SerialNumber;
                 var endPoints = deviceNode.NetworkNode.MainService.EndPoints;
                 // Acquisition starts only when the main service already has an endpoint; if it has
@@ -415,21 +415,21 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                 _lblEthernetRightPortRxQualityValue.Text = status.EthernetRightPortRxQualityDiagnosticOk ? Resources.Ok : Resources.NotOk;
             }
         }
-        private void OnDeviceVersionsReceived(DeviceInformationGetter sender, EventArgs<XnpDeviceVersions> args)
+        private void OnDeviceVersionsReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<XnpDeviceVersions> args)
         {
             SetDevicesConfiguration(args.Data);
         }
 
-        private void OnCompatibilityResultReceived(DeviceInformationGetter sender, EventArgs<CompatibilityResult> args)
+        private void OnCompatibilityResultReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<CompatibilityResult> args)
         {
             SetText(_lblFirmwareCompatiblityValue, args.Data.ToLocalizedString());
         }
 
-        private void OnUpdateTimeChanged(DeviceInformationGetter sender, EventArgs<DateTime> args)
+        private void OnUpdateTimeChanged(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<DateTime> args)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<DeviceInformationGetter, EventArgs<DateTime>>(OnUpdateTimeChanged), sender, args);
+                Invoke(new Action<RalvaNex.Vm.DmsModuleInformationProvider, EventArgs<DateTime>>(OnUpdateTimeChanged), sender, args);
             }
             else
             {
@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             }
         }
 
-        private void OnStatusReceived(DeviceInformationGetter sender, EventArgs<DeviceStatus> args)
+        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<DeviceStatus> args)
         {
             SetStatus(args.Data);
         }
@@ -497,7 +497,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             }
         }
 
-        private void OnTimeSynchronizationConfigurationReceived(DeviceInformationGetter sender, EventArgs<TimeSynchronizationConfiguration> args)
+        private void OnTimeSynchronizationConfigurationReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<TimeSynchronizationConfiguration> args)
         {
             SetTimeSynchronizationConfiguration(args.Data);
         }

@@ -79,8 +79,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         private static readonly object _lock = new object();
         private static readonly ch.AlraBex.Lantaria.Logger _logger = LoggerProvider.GetLogger(nameof(DeviceOverviewPane));
 
-		private global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.Forest.Xtra.DeviceNode _deviceNode;
-        private ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter _deviceInfoGetter;
+		private XtranModuleNode _deviceNode;
+        private RalvaNex.Vm.DmsModuleInformationProvider _deviceInfoGetter;
 
         private System.ComponentModel.IContainer components;
         private LayoutControl _lctrlMainLayout;
@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
 					{
 						// An element that is not a DeviceNode yields null and is ignored, leaving
 						// the current device in place.
-						var newNode = value[0] as global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.Forest.Xtra.DeviceNode;
+						var newNode = value[0] as XtranModuleNode;
 						// Re-assigning the node already shown does nothing, so acquisition is not
 						// restarted for the same device.
 						if (newNode != null && !newNode.Equals(_deviceNode))
@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 24.09.2018
         /// </remarks>
-        private void SetDevice(DeviceNode deviceNode)
+        private void SetDevice(XtranModuleNode deviceNode)
 		{
             // Every label is reset before the switch, so values from the previously shown device
             // never remain visible for the new one.
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 // DeviceNode type throws NotSupportedException.
                 if (deviceNode is VmDeviceNode || deviceNode is NavigationServerNode)
                 {
-                    _deviceInfoGetter = new XtranDeviceInfoGetter(deviceNode.NetworkNode);
+                    _deviceInfoGetter = new RalvaNex.Vm.XtranDmsModuleInformationProvider(deviceNode.NetworkNode);
                 }
                 else
                 {
@@ -545,7 +545,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnDeviceVersionsReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions> args)
+        private void OnDeviceVersionsReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions> args)
         {
             this.SetDevicesConfiguration(args.Data);
         }
@@ -554,7 +554,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnCompatibilityResultReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.CompatibilityResult> args)
+        private void OnCompatibilityResultReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.CompatibilityResult> args)
         {
             // The compatibility result is written through SetText, which handles the thread switch
             // itself.
@@ -565,11 +565,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnUpdateTimeChanged(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime> args)
+        private void OnUpdateTimeChanged(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime> args)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime>>(this.OnUpdateTimeChanged), sender, args);
+                this.Invoke(new Action<RalvaNex.Vm.DmsModuleInformationProvider, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime>>(this.OnUpdateTimeChanged), sender, args);
             }
             else
             {
@@ -585,7 +585,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 17.09.2018
         /// </remarks>
-        private void OnStatusReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus> args)
+        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus> args)
         {
             this.SetStatus(args.Data);
         }
@@ -596,7 +596,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 24.09.2018
         /// </remarks>
-        private void OnTimeSynchronizationConfigurationReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationConfiguration> args)
+        private void OnTimeSynchronizationConfigurationReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationConfiguration> args)
         {
             this.SetTimeSynchronizationConfiguration(args.Data);
         }

@@ -10,11 +10,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
     /// </summary>
     internal class DownloadGsdFileAction
     {
-        private readonly DmsNode _device;
+        private readonly DmsModuleNode _device;
 
         public string FileName { get; set; }
 
-        public DownloadGsdFileAction(DmsNode device)
+        public DownloadGsdFileAction(DmsModuleNode device)
         {
             this._device = device;
         }
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
         {
             // Returns null when no endpoint responds; the caller turns that into
             // InvalidOperationException.
-            return ((NetworkNodeService)((DmsNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint();
+            return ((NetworkNodeService)((DmsModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected IXnpMessageFactory GetMessageFactory()

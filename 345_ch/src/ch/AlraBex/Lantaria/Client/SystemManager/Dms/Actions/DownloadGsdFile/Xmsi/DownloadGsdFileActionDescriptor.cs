@@ -74,8 +74,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
 
                     if (saveFileDialog.ShowDialog(owner) == DialogResult.OK)
                     {
-                        // The cast assumes the selected node is a DmsNode.
-                        var action = CreateAction((DmsNode)node);
+                        // The cast assumes the selected node is a DmsModuleNode.
+                        var action = CreateAction((DmsModuleNode)node);
                         action.FileName = saveFileDialog.FileName;
                         action.Execute();
 
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
             }
         }
 
-        private static DownloadGsdFileAction CreateAction(DmsNode node)
+        private static DownloadGsdFileAction CreateAction(DmsModuleNode node)
         {
             var action = new DownloadGsdFileAction(node);
 
