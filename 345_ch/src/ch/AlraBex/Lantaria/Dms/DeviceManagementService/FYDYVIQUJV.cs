@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
     /// </summary>
     internal class RedboxSaveDiagnosticsInfoAction : XnpSaveDiagnosticsInfoAction
     {
-        public RedboxSaveDiagnosticsInfoAction(RedboxNode device) : base(device) { }
+        public RedboxSaveDiagnosticsInfoAction(RedboxModuleNode device) : base(device) { }
 
         /// <summary>
         /// Uses the first auxiliary endpoint that responds. The call cannot be cancelled, so it
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         /// </summary>
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            return ((RedboxNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint(null, CancellationToken.None);
+            return ((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint(null, CancellationToken.None);
         }
         /// <summary>
         /// Redbox diagnostics messages are decoded with the response factory.
@@ -44,11 +44,11 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         public RedboxSaveDiagnosticsInfoActionDescriptor() : base(ProtectedStrings.Get(25751)) { }
 
         /// <summary>
-        /// The cast throws if the node is not a RedboxNode.
+        /// The cast throws if the node is not a RedboxModuleNode.
         /// </summary>
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
-            return new RedboxSaveDiagnosticsInfoAction((RedboxNode)node);
+            return new RedboxSaveDiagnosticsInfoAction((RedboxModuleNode)node);
         }
     }
 }

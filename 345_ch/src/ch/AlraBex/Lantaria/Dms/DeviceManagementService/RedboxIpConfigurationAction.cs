@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
     /// </summary>
     internal class RedboxIpConfigurationAction : UdpIpConfigurationAction
     {
-        public RedboxIpConfigurationAction(RedboxNode device) : base(device) { }
+        public RedboxIpConfigurationAction(RedboxModuleNode device) : base(device) { }
 
         protected override XnpDeviceIpConfiguration GetIpConfiguration(ISystemManagerNode node)
         {
@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
                 xnpUdpSocket.IgnoreUnexpectedAnswer = true;
 
                 // GetPort throws when the service is unreachable, before anything is sent.
-                return GetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DeviceNode)node), GetPort((DeviceNode)node));
+                return GetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DmsModuleNode)node), GetPort((DmsModuleNode)node));
             }
         }
 
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
 
                 // The configuration is sent unchanged, and the device is addressed by its serial
                 // number.
-                SetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DeviceNode)node), configuration, GetPort((DeviceNode)node));
+                SetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DmsModuleNode)node), configuration, GetPort((DmsModuleNode)node));
             }
         }
         protected override IXnpMessageFactory GetXnpMessageFactory()

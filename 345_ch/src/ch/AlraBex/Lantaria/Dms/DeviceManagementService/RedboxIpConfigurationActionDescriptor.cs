@@ -11,11 +11,11 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         public RedboxIpConfigurationActionDescriptor() : base(ProtectedStrings.Get(26388)) { }
 
         /// <summary>
-        /// The cast throws if the node is not a RedboxNode.
+        /// The cast throws if the node is not a RedboxModuleNode.
         /// </summary>
         protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
         {
-            return new RedboxIpConfigurationAction((RedboxNode)node);
+            return new RedboxIpConfigurationAction((RedboxModuleNode)node);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         /// Throws NotSupportedException when the service is unreachable. Otherwise it returns the
         /// port of the first listed endpoint.
         /// </summary>
-        protected virtual int GetPort(DeviceNode node)
+        protected virtual int GetPort(DmsModuleNode node)
         {
             if (!node.NetworkNode.SysConfigUdpService.IsReachable())
             {
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
             // First() throws if the endpoint list is empty.
             return node.NetworkNode.SysConfigUdpService.EndPoints.First().Port;
         }
-        protected virtual string GetDeviceSerialNumber(DeviceNode node)
+        protected virtual string GetDeviceSerialNumber(DmsModuleNode node)
         {
             return node.NetworkNode.SerialNumber;
         }

@@ -11,11 +11,11 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         public XmsiIpConfigurationActionDescriptor() : base(ProtectedStrings.Get(25656)) { }
 
         /// <summary>
-        /// The cast throws if the node is not an XmsiNode.
+        /// The cast throws if the node is not an XmsiModuleNode.
         /// </summary>
         protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
         {
-            return new XmsiIpConfigurationAction((XmsiNode)node);
+            return new XmsiIpConfigurationAction((XmsiModuleNode)node);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
                 xnpUdpSocket.IgnoreUnexpectedAnswer = true;
 
                 // GetPort throws when the service is unreachable, before anything is sent.
-                return GetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DeviceNode)node), GetPort((DeviceNode)node));
+                return GetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DmsModuleNode)node), GetPort((DmsModuleNode)node));
             }
         }
 
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
 
                 // Uses the same Xtran set command as XtranIpConfigurationAction, so both device
                 // kinds share one wire format.
-                SetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DeviceNode)node), configuration, GetPort((DeviceNode)node));
+                SetIpConfigurationCommand.Execute(xnpUdpSocket, GetDeviceSerialNumber((DmsModuleNode)node), configuration, GetPort((DmsModuleNode)node));
             }
         }
         protected override IXnpMessageFactory GetXnpMessageFactory()

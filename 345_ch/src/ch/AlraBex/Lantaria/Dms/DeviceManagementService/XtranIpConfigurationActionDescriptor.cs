@@ -11,11 +11,11 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         public XtranIpConfigurationActionDescriptor() : base(ProtectedStrings.Get(26043)) { }
 
         /// <summary>
-        /// The cast throws if the node is not an XtranNode.
+        /// The cast throws if the node is not an XtranModuleNode.
         /// </summary>
         protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
         {
-            return new XtranIpConfigurationAction((XtranNode)node);
+            return new XtranIpConfigurationAction((XtranModuleNode)node);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
 	#region Xtran
 
 	/// <summary>
-	/// Clear-configuration descriptor for XTran cards; only XTran4Node entries of the selection are
+	/// Clear-configuration descriptor for XTran cards; only XtranModuleNode entries of the selection are
 	/// cleared.
 	/// </summary>
 	internal class XTranClearConfigurationNodeActionDescriptor : ClearConfigurationNodeActionDescriptor
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
         public XTranClearConfigurationNodeActionDescriptor() : base("2666156e-48ae-411a-abcf-a8dacd776f3d") { }
 
         protected override ClearConfigurationNodeAction CreateClearConfigAction(IEnumerable<ISystemManagerNode> node) =>
-            new XTranClearConfigurationNodeAction(node.OfType<XTran4Node>());
+            new XTranClearConfigurationNodeAction(node.OfType<XtranModuleNode>());
     }
 
     #endregion
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
     #region Xmsi
 
     /// <summary>
-    /// Clear-configuration descriptor for Xmsi cards; only XmsiNode entries of the selection are
+    /// Clear-configuration descriptor for Xmsi cards; only XmsiModuleNode entries of the selection are
     /// cleared.
     /// </summary>
     internal class XmsiClearConfigurationNodeActionDescriptor : ClearConfigurationNodeActionDescriptor
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
         public XmsiClearConfigurationNodeActionDescriptor() : base("d6392e47-bd3b-4107-ab78-ad516a084f45") { }
 
         protected override ClearConfigurationNodeAction CreateClearConfigAction(IEnumerable<ISystemManagerNode> node) =>
-            new XmsiClearConfigurationNodeAction(node.OfType<XmsiNode>());
+            new XmsiClearConfigurationNodeAction(node.OfType<XmsiModuleNode>());
     }
 
     #endregion

@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
     #region Xmsi
 
     /// <summary>
-    /// Reboot descriptor for Xmsi cards; only XmsiNode entries of the selection reach the reboot
+    /// Reboot descriptor for Xmsi cards; only XmsiModuleNode entries of the selection reach the reboot
     /// action.
     /// </summary>
     internal class XmsiRebootDeviceActionDescriptor : RebootDeviceActionDescriptor
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
         public XmsiRebootDeviceActionDescriptor() : base("FCD47496-7D94-47dc-8B44-33E5A38C7EC3") { }
 
         protected override RebootDeviceAction CreateRebootAction(IEnumerable<ISystemManagerNode> node) =>
-            new XmsiRebootDeviceAction(node.OfType<XmsiNode>());
+            new XmsiRebootDeviceAction(node.OfType<XmsiModuleNode>());
 
         protected override SaveDiagnosticsInfoActionDescriptor CreateSaveDiagnosticActionDescriptor(ISystemManagerNode node) =>
             new XmsiSaveDiagnosticsInfoActionDescriptor();
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
     #region XTran
 
     /// <summary>
-    /// Reboot descriptor for XTran cards; only XTran4Node entries of the selection reach the reboot
+    /// Reboot descriptor for XTran cards; only XtranModuleNode entries of the selection reach the reboot
     /// action.
     /// </summary>
     internal class XTranRebootDeviceActionDescriptor : RebootDeviceActionDescriptor
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
         public XTranRebootDeviceActionDescriptor() : base("992C0A52-1B55-4331-9DC7-C0BBB69F0EA7") { }
 
         protected override RebootDeviceAction CreateRebootAction(IEnumerable<ISystemManagerNode> node) =>
-            new XTranRebootDeviceAction(node.OfType<XTran4Node>());
+            new XTranRebootDeviceAction(node.OfType<XtranModuleNode>());
 
         protected override SaveDiagnosticsInfoActionDescriptor CreateSaveDiagnosticActionDescriptor(ISystemManagerNode node) =>
             new XTranSaveDiagnosticsInfoActionDescriptor();

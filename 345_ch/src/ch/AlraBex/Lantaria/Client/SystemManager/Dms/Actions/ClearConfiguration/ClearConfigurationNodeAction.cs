@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using ch.AlraBex.Lantaria.Client.SystemManager.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Xnp;
 using XnpClearConfiguration = ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.ClearConfiguration.ClearConfiguration;

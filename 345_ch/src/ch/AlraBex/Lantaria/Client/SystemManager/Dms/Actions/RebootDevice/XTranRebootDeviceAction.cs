@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using ch.AlraBex.Lantaria.Client.SystemManager.Discovery;
 using ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService;
 using ch.AlraBex.Lantaria.Xnp;
 
@@ -14,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
     {
         protected override IXnpMessageFactory XnpMessageFactory => XtranMessageFactory.ResponseFactory;
 
-        public XTranRebootDeviceAction(IEnumerable<XTran4Node> deviceNodes) : base(deviceNodes)
+        public XTranRebootDeviceAction(IEnumerable<XtranModuleNode> deviceNodes) : base(deviceNodes)
         {
             // Rejects null here, although the base constructor has already stored the value.
             if (deviceNodes == null)
@@ -27,6 +26,6 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
         /// The cast holds because the constructor only accepts XTran4 nodes.
         /// </summary>
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node) =>
-            ((XTran4Node)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            ((XtranModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
     }
 }

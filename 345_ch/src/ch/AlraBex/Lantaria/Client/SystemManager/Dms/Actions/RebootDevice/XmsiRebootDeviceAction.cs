@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using ch.AlraBex.Lantaria.Client.SystemManager.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService;
 
@@ -14,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
     {
         protected override Xnp.IXnpMessageFactory XnpMessageFactory => XmsiMessageFactory.ResponseFactory;
 
-        public XmsiRebootDeviceAction(IEnumerable<XmsiNode> deviceNodes) : base(deviceNodes)
+        public XmsiRebootDeviceAction(IEnumerable<XmsiModuleNode> deviceNodes) : base(deviceNodes)
         {
             // Rejects null here, although the base constructor has already stored the value.
             if (deviceNodes == null)
@@ -27,6 +26,6 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
         /// The cast holds because the constructor only accepts Xmsi nodes.
         /// </summary>
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node) =>
-            ((XmsiNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            ((XmsiModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
     }
 }

@@ -15,15 +15,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
     /// </summary>
     internal class SaveDiagnosticsInfoDmsAction : SaveDiagnosticsInfoComponentsAction
     {
-        public SaveDiagnosticsInfoDmsAction(XtranNetworkNode device)
+        public SaveDiagnosticsInfoDmsAction(XtranModuleNode device)
             : base(device)
         { }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is an XtranNetworkNode. A null result is
+            // Throws InvalidCastException unless the node is an XtranModuleNode. A null result is
             // handled by the base class.
-            return ((XtranNetworkNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
+            return ((XtranModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
 
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
-            return new SaveDiagnosticsInfoDmsAction((XtranNetworkNode)node);
+            return new SaveDiagnosticsInfoDmsAction((XtranModuleNode)node);
         }
     }
 

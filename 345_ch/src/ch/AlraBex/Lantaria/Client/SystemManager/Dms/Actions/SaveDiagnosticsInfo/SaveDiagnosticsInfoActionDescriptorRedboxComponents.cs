@@ -14,15 +14,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
     /// </summary>
     internal class SaveDiagnosticsInfoRedboxAction : SaveDiagnosticsInfoComponentsAction
     {
-        public SaveDiagnosticsInfoRedboxAction(RedboxNetworkNode device)
+        public SaveDiagnosticsInfoRedboxAction(RedboxModuleNode device)
             : base(device)
         { }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a RedboxNetworkNode. A null endpoint
+            // Throws InvalidCastException unless the node is a RedboxModuleNode. A null endpoint
             // is reported by the base class.
-            return ((RedboxNetworkNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
+            return ((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
 
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
-            return new SaveDiagnosticsInfoRedboxAction((RedboxNetworkNode)node);
+            return new SaveDiagnosticsInfoRedboxAction((RedboxModuleNode)node);
         }
     }
 }

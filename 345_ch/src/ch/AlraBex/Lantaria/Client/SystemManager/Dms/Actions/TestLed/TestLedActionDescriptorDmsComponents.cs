@@ -19,15 +19,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
     /// </summary>
     internal class TestLedDmsAction : TestLedAction
     {
-        public TestLedDmsAction(XtranNetworkNode device)
+        public TestLedDmsAction(XtranModuleNode device)
             : base(device)
         {
         }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException for any node that is not an XtranNetworkNode.
-            return ((XtranNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException for any node that is not an XtranModuleNode.
+            return ((XtranModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
         {
             // The cast here has to agree with the cast in GetEndPoint, because both assume the
             // same node type.
-            return new TestLedDmsAction((XtranNetworkNode)node);
+            return new TestLedDmsAction((XtranModuleNode)node);
         }
     }
 }

@@ -19,15 +19,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
     /// </summary>
     internal class TestLedRedboxAction : TestLedAction
     {
-        public TestLedRedboxAction(RedboxNetworkNode device)
+        public TestLedRedboxAction(RedboxModuleNode device)
             : base(device)
         {
         }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a RedboxNetworkNode.
-            return ((RedboxNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a RedboxModuleNode.
+            return ((RedboxModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
         {
             // The descriptor identifier decides which nodes arrive here, so the cast relies on
             // that mapping.
-            return new TestLedRedboxAction((RedboxNetworkNode)node);
+            return new TestLedRedboxAction((RedboxModuleNode)node);
         }
     }
 }

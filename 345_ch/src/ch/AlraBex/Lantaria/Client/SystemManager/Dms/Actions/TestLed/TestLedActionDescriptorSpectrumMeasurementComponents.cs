@@ -19,15 +19,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
     /// </summary>
     internal class TestLedSpectrumMeasurementAction : TestLedAction
     {
-        public TestLedSpectrumMeasurementAction(SpectrumMeasurementNetworkNode device)
+        public TestLedSpectrumMeasurementAction(XstatModuleNode device)
             : base(device)
         {
         }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a SpectrumMeasurementNetworkNode.
-            return ((SpectrumMeasurementNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a XstatModuleNode.
+            return ((XstatModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
         {
             // The cast assumes the "SPM-Components" identifier only selects spectrum measurement
             // nodes.
-            return new TestLedSpectrumMeasurementAction((SpectrumMeasurementNetworkNode)node);
+            return new TestLedSpectrumMeasurementAction((XstatModuleNode)node);
         }
     }
 }

@@ -19,15 +19,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
     /// </summary>
     internal class TestLedXmsiDn2ssmAction : TestLedAction
     {
-        public TestLedXmsiDn2ssmAction(Dn2ssmNetworkNode device)
+        public TestLedXmsiDn2ssmAction(XmsiModuleNode device)
             : base(device)
         {
         }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a Dn2ssmNetworkNode.
-            return ((Dn2ssmNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a XmsiModuleNode.
+            return ((XmsiModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
         protected override TestLedAction CreateAction(ISystemManagerNode node)
         {
             // The cast must match the node type handled by GetEndPoint above.
-            return new TestLedXmsiDn2ssmAction((Dn2ssmNetworkNode)node);
+            return new TestLedXmsiDn2ssmAction((XmsiModuleNode)node);
         }
     }
 }

@@ -30,9 +30,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // The hard cast throws InvalidCastException if the node is not an XtranNetworkNode.
+            // The hard cast throws InvalidCastException if the node is not an XtranModuleNode.
             // The descriptor must only hand over nodes of that type.
-            return ((XtranNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            return ((XtranModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a RedboxNetworkNode.
-            return ((RedboxNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a RedboxModuleNode.
+            return ((RedboxModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -129,8 +129,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a SpectrumMeasurementNetworkNode.
-            return ((SpectrumMeasurementNetworkNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a XstatModuleNode.
+            return ((XstatModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
