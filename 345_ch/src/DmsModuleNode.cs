@@ -23,7 +23,7 @@ internal abstract class DmsModuleNode : VmDeviceNode<DmsModuleNetworkNode>, Ralv
                 // Null endpoints are dropped and addresses deduplicated, so a service that shares
                 // an address with another adds it only once.
                 var addressesAsString = TcpUtil.GetIpAddressesAsString(m_networkNode.NetworkNodeServices.SelectMany(n => n.EndPoints).Where(ep => ep != null).Select(ep => ep.Address).Distinct());
-                return string.Format(FYDYVIQULE.KXJGFXCYXC(26764), m_networkNode.SerialNumber, addressesAsString);
+                return string.Format(StringTable.Get(26764), m_networkNode.SerialNumber, addressesAsString);
             }
             return m_networkNode.SerialNumber;
         }

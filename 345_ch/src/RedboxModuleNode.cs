@@ -12,7 +12,7 @@ using ch.AlraBex.Lantaria.Discovery.Dms.Redbox;
 
 internal class RedboxModuleNode : DmsModuleNode
 {
-    private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27429));
+    private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType(StringTable.Get(27429));
 
     public override IPaneDescriptor[] DisplayablePanes => new IPaneDescriptor[] { DeviceOverviewPane.Descriptor.Instance };
 
@@ -25,19 +25,19 @@ internal class RedboxModuleNode : DmsModuleNode
             // services reachable offers only those actions.
             if (base.NetworkNode.MainService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKP>.Instance);
-                list.Add(Singleton<FYDYVIQUJD>.Instance);
-                list.Add(Singleton<FYDYVIQUJN>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.RedboxFirmwareUpgradeActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationRedboxActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed.TestLedRedboxActionDescriptor>.Instance);
             }
             // Actions here need the auxiliary TCP service, independent of whether the main service
             // answers.
             if (base.NetworkNode.AuxilaryTcpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUJW>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Dms.DeviceManagementService.RedboxSaveDiagnosticsInfoActionDescriptor>.Instance);
             }
             if (base.NetworkNode.SysConfigUdpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKF>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Dms.DeviceManagementService.RedboxIpConfigurationActionDescriptor>.Instance);
             }
             // With no service reachable the array is empty, not null.
             return list.ToArray();
@@ -57,7 +57,7 @@ internal class RedboxModuleNode : DmsModuleNode
         // another family throws ArgumentException.
         if (!(networkNode is RedboxDmsModuleNetworkNode))
         {
-            throw new ArgumentException(FYDYVIQULE.KXJGFXCYXC(26851), FYDYVIQULE.KXJGFXCYXC(27410));
+            throw new ArgumentException(StringTable.Get(26851), StringTable.Get(27410));
         }
     }
 }

@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Properties;
 /// </summary>
 internal class RedboxModulesNode : VmTypeNode<RedboxModuleNode>
 {
-    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27581));
+    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(StringTable.Get(27581));
 
     public override string Text => Resources.RedboxModulesText;
 

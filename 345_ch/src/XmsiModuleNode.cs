@@ -16,7 +16,7 @@ using ch.AlraBex.Lantaria.Discovery.Dms.Xmsi;
 /// </summary>
 internal class XmsiModuleNode : DmsModuleNode
 {
-    private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27160));
+    private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType(StringTable.Get(27160));
 
     public override IPaneDescriptor[] DisplayablePanes => new IPaneDescriptor[] { DeviceOverviewPane.Descriptor.Instance };
 
@@ -29,28 +29,28 @@ internal class XmsiModuleNode : DmsModuleNode
             // their display order.
             if (base.NetworkNode.MainService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKN>.Instance);
-                list.Add(Singleton<FYDYVIQUJB>.Instance);
-                list.Add(Singleton<FYDYVIQUJL>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.XmsiFirmwareUpgradeActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationSpectrumMeasurementActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed.TestLedXmsiDn2ssmActionDescriptor>.Instance);
                 int? commandSetVersion = base.NetworkNode.MainService.CommandSetVersion;
-                int minimumCommandSetVersion = FYDYVIQUKR.MinimumCommandSetVersion;
+                int minimumCommandSetVersion = ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.Xmsi.DownloadGsdFileActionDescriptor.MinimumCommandSetVersion;
                 // A lifted comparison on a nullable int: when the command set version is unknown
                 // (null) this is false, so the action is left out. The version must be strictly
                 // greater than the minimum; equal is not enough.
                 if (commandSetVersion > minimumCommandSetVersion)
                 {
-                    list.Add(Singleton<FYDYVIQUKR>.Instance);
+                    list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.Xmsi.DownloadGsdFileActionDescriptor>.Instance);
                 }
-                list.Add(Singleton<FYDYVIQUKZ>.Instance);
-                list.Add(Singleton<FYDYVIQUKX>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.XmsiRebootDeviceActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.XmsiClearConfigurationNodeActionDescriptor>.Instance);
             }
             if (base.NetworkNode.AuxilaryTcpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUJU>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsInfo.SaveDiagnosticsInfoRedboxActionDescriptor>.Instance);
             }
             if (base.NetworkNode.SysConfigUdpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKD>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Dms.DeviceManagementService.XmsiIpConfigurationActionDescriptor>.Instance);
             }
             return list.ToArray();
         }
@@ -69,7 +69,7 @@ internal class XmsiModuleNode : DmsModuleNode
         // node is used.
         if (!(networkNode is XmsiDmsModuleNetworkNode))
         {
-            throw new ArgumentException(FYDYVIQULE.KXJGFXCYXC(27616), FYDYVIQULE.KXJGFXCYXC(27148));
+            throw new ArgumentException(StringTable.Get(27616), StringTable.Get(27148));
         }
     }
 }

@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Properties;
 /// </summary>
 internal class XmsiModulesNode : VmTypeNode<XmsiModuleNode>
 {
-    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27203));
+    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(StringTable.Get(27203));
 
     public override string Text => Resources.XmsiModulesText;
 

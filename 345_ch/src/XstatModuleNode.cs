@@ -15,7 +15,7 @@ using ch.AlraBex.Lantaria.Discovery.Dms.Xstat;
 /// </summary>
 internal class XstatModuleNode : DmsModuleNode
 {
-    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27293));
+    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(StringTable.Get(27293));
 
     public override IPaneDescriptor[] DisplayablePanes => new IPaneDescriptor[] { DeviceOverviewPane.Descriptor.Instance };
 
@@ -27,16 +27,16 @@ internal class XstatModuleNode : DmsModuleNode
             // This family offers only two main-service actions, fewer than the other families.
             if (base.NetworkNode.MainService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKL>.Instance);
-                list.Add(Singleton<FYDYVIQUJJ>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.XstatFirmwareUpgradeActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed.TestLedSpectrumMeasurementActionDescriptor>.Instance);
             }
             if (base.NetworkNode.AuxilaryTcpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUJS>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsInfo.SaveDiagnosticsInfoSpectrumMeasurementActionDescriptor>.Instance);
             }
             if (base.NetworkNode.SysConfigUdpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKB>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Dms.DeviceManagementService.XtranCompatibleIpConfigurationActionDescriptor>.Instance);
             }
             return list.ToArray();
         }
@@ -54,7 +54,7 @@ internal class XstatModuleNode : DmsModuleNode
         // Rejects any network node that is not an Xstat node, throwing ArgumentException.
         if (!(networkNode is XstatDmsModuleNetworkNode))
         {
-            throw new ArgumentException(FYDYVIQULE.KXJGFXCYXC(27238), FYDYVIQULE.KXJGFXCYXC(27281));
+            throw new ArgumentException(StringTable.Get(27238), StringTable.Get(27281));
         }
     }
 }

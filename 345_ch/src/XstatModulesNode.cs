@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Properties;
 /// </summary>
 internal class XstatModulesNode : VmTypeNode<XstatModuleNode>
 {
-    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27328));
+    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(StringTable.Get(27328));
 
     public override string Text => Resources.XstatModulesText;
 

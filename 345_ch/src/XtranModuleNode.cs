@@ -15,7 +15,7 @@ using ch.AlraBex.Lantaria.Discovery.Dms.Xtran;
 /// </summary>
 internal class XtranModuleNode : DmsModuleNode
 {
-    private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27953));
+    private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType(StringTable.Get(27953));
 
     public override IPaneDescriptor[] DisplayablePanes => new IPaneDescriptor[] { DeviceOverviewPane.Descriptor.Instance };
 
@@ -28,19 +28,19 @@ internal class XtranModuleNode : DmsModuleNode
             // answering.
             if (base.NetworkNode.MainService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUKJ>.Instance);
-                list.Add(Singleton<FYDYVIQUIZ>.Instance);
-                list.Add(Singleton<FYDYVIQUJH>.Instance);
-                list.Add(Singleton<FYDYVIQUKW>.Instance);
-                list.Add(Singleton<FYDYVIQUKU>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.XtranFirmwareUpgradeActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationDn2ssmActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed.TestLedDmsActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.XTranRebootDeviceActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.XTranClearConfigurationNodeActionDescriptor>.Instance);
             }
             if (base.NetworkNode.AuxilaryTcpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUJQ>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsInfo.SaveDiagnosticsInfoDmsActionDescriptor>.Instance);
             }
             if (base.NetworkNode.SysConfigUdpService.IsReachable())
             {
-                list.Add(Singleton<FYDYVIQUJZ>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Dms.DeviceManagementService.XtranIpConfigurationActionDescriptor>.Instance);
             }
             return list.ToArray();
         }
@@ -58,7 +58,7 @@ internal class XtranModuleNode : DmsModuleNode
         // Rejects any network node that is not an Xtran node, throwing ArgumentException.
         if (!(networkNode is XtranDmsModuleNetworkNode))
         {
-            throw new ArgumentException(FYDYVIQULE.KXJGFXCYXC(27371), FYDYVIQULE.KXJGFXCYXC(27941));
+            throw new ArgumentException(StringTable.Get(27371), StringTable.Get(27941));
         }
     }
 }

@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Properties;
 /// </summary>
 internal class XtranModulesNode : VmTypeNode<XtranModuleNode>
 {
-    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(FYDYVIQULE.KXJGFXCYXC(27988));
+    private static readonly SystemManagerNodeType m_nodeType = new SystemManagerNodeType(StringTable.Get(27988));
 
     public override string Text => Resources.XtranModulesText;
 
