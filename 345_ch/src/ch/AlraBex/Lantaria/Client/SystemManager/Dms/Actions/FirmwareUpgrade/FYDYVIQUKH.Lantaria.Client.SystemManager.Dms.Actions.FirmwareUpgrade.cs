@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
             if (nodes != null && nodes.Any()) {
                 // Built once and shared by both wizard panes, so the state chosen on the selection
                 // pane carries over to the pane that runs the upgrade.
-                FirmwareUpgradeAction devicesToUpgrade = CreateAction(nodes);
+                FirmwareUpgradeController devicesToUpgrade = CreateAction(nodes);
 
                 // Execute Firmware Upgrade Dialog
                 using (WizardDialog = new WizardDialog() {
@@ -101,6 +101,6 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
         /// <summary>
         /// Receives the whole selection; implementations keep only the nodes of their own family.
         /// </summary>
-        protected abstract FirmwareUpgradeAction CreateAction(IEnumerable<ISystemManagerNode> node);
+        protected abstract FirmwareUpgradeController CreateAction(IEnumerable<ISystemManagerNode> node);
     }
 }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
     /// Firmware upgrade for Xtran modules, with Xtran-specific discovery, message parsing and
     /// endpoint lookup.
     /// </summary>
-    internal class XtranFirmwareUpgradeAction : FirmwareUpgradeAction {
+    internal class XtranFirmwareUpgradeAction : FirmwareUpgradeController {
         public XtranFirmwareUpgradeAction(IEnumerable<XtranModuleNode> devices)
             : base(devices, DmsModuleType.Xtran) {
             // This check runs after the base constructor has already received the sequence.

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
             }
         }
 
-        protected override FirmwareUpgradeAction CreateAction(IEnumerable<ISystemManagerNode> nodes) {
+        protected override FirmwareUpgradeController CreateAction(IEnumerable<ISystemManagerNode> nodes) {
             // Keeps only the Xtran nodes in the selection and drops any others.
             return new XtranFirmwareUpgradeAction(nodes.OfType<XtranModuleNode>());
         }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
             }
         }
 
-        protected override FirmwareUpgradeAction CreateAction(IEnumerable<ISystemManagerNode> nodes) {
+        protected override FirmwareUpgradeController CreateAction(IEnumerable<ISystemManagerNode> nodes) {
             // Keeps only the Xstat nodes in the selection.
             return new XstatFirmwareUpgradeAction(nodes.OfType<XstatModuleNode>());
         }

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
     /// Firmware upgrade for Redbox modules, using the Redbox message factory, discovery and node
     /// types.
     /// </summary>
-    internal class RedboxFirmwareUpgradeAction : FirmwareUpgradeAction {
+    internal class RedboxFirmwareUpgradeAction : FirmwareUpgradeController {
         public RedboxFirmwareUpgradeAction(IEnumerable<RedboxModuleNode> deviceNodes)
             : base(deviceNodes, DmsModuleType.Redbox) {
             if (deviceNodes == null) {

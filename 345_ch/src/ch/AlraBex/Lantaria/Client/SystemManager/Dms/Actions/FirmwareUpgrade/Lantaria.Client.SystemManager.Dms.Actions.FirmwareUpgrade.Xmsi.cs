@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
     /// <summary>
     /// Firmware upgrade for Xmsi modules, using the Xmsi message factory, discovery and node types.
     /// </summary>
-    internal class XmsiFirmwareUpgradeAction : FirmwareUpgradeAction {
+    internal class XmsiFirmwareUpgradeAction : FirmwareUpgradeController {
         public XmsiFirmwareUpgradeAction(IEnumerable<XmsiModuleNode> deviceNodes)
             : base(deviceNodes, DmsModuleType.Xmsi) {
             if (deviceNodes == null) {

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
     /// Firmware upgrade for Xstat modules. Discovery and node types are Xstat-specific, while reply
     /// parsing uses the Xtran message factory.
     /// </summary>
-    internal class XstatFirmwareUpgradeAction : FirmwareUpgradeAction {
+    internal class XstatFirmwareUpgradeAction : FirmwareUpgradeController {
         public XstatFirmwareUpgradeAction(IEnumerable<XstatModuleNode> deviceNodes)
             : base(deviceNodes, DmsModuleType.Xtran) {
             if (deviceNodes == null) {

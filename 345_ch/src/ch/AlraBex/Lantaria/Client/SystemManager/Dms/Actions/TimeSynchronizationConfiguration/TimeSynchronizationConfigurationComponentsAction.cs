@@ -26,6 +26,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected abstract IXnpMessageFactory GetMessageFactory();
 
+        protected abstract bool IsFirmwareCompatible(IXnpSocket socket, ISystemManagerNode device, out CompatibilityResult compatibilityResult);
+
         protected TimeSynchronizationConfigurationComponentsAction(ISystemManagerNode[] devices)
             : base(devices)
         {

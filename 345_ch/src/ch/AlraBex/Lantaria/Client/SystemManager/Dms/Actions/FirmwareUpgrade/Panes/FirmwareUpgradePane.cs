@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         private GridColumn _gridColumnModuleSerialNumber;
         private bool _gotFirmwareVersionSuccessfully;
         private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-        private readonly FirmwareUpgradeDmsModuleAction _firmwareUpgradeAction;
+        private readonly FirmwareUpgradeController _firmwareUpgradeAction;
         private IEnumerable<Tuple<DmsModule, XnpDeviceVersions>> _deviceVersions;
 
         #endregion Fields
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         /// Throws when action is null; Next stays disabled and the file editor stays disabled until
         /// the current versions have been read.
         /// </summary>
-        public FirmwareUpgradePane(FirmwareUpgradeDmsModuleAction action)
+        public FirmwareUpgradePane(FirmwareUpgradeController action)
         {
             InitializeComponent();
             if (action == null)

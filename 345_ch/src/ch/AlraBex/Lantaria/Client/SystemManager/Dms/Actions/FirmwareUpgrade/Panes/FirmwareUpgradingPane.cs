@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FirmwareUpgradingPane));
 
-        private readonly FirmwareUpgradeAction m_firmwareUpgradeAction;
+        private readonly FirmwareUpgradeController m_firmwareUpgradeAction;
 
         private readonly OperationInfo m_upradingDeviceOperationInfo;
         private readonly OperationInfo m_waitingOnDeviceOperationInfo;
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
         private IContainer components;
 
-        public FirmwareUpgradingPane(FirmwareUpgradeAction action)
+        public FirmwareUpgradingPane(FirmwareUpgradeController action)
         {
             InitializeComponent();
 
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
             {
                 // Waiting on reconnection happens only when connecting and pairing succeeded, even
                 // if some modules then failed to upgrade.
-                if (this.UpgradeFirmware(out IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> modulesWhereUpgradingFirmwareFailed))
+                if (this.UpgradeFirmware(out IEnumerable<Tuple<DmsModuleNode, string>> modulesWhereUpgradingFirmwareFailed))
                 {
                     // The token source is created only here, so a cancel before this point finds
                     // it null and does nothing.
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         /// Returns false only when connection or pairing fails; the failed-module output is then
         /// null, and a fatal error is shown. A partial upgrade failure still returns true.
         /// </summary>
-        private bool UpgradeFirmware(out IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> modulesWhereUpgradingFirmwareFailed)
+        private bool UpgradeFirmware(out IEnumerable<Tuple<DmsModuleNode, string>> modulesWhereUpgradingFirmwareFailed)
         {
             this.ExecuteOnDialog(() =>
             {
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 this.AllowBack = false;
             });
 
-            if (!this.m_firmwareUpgradeAction.TryConnectToModules(out IEnumerable<FirmwareUpgradeModuleInfo> modulesWhereConnectionFailed))
+            if (!this.m_firmwareUpgradeAction.TryConnectToModules(out IEnumerable<DmsModuleNode> modulesWhereConnectionFailed))
             {
                 this.ExecuteOnDialog(() =>
                 {
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 return false;
             }
 
-            if (!this.m_firmwareUpgradeAction.TryPairToModules(out IEnumerable<FirmwareUpgradeModuleInfo> notPairedModules, out IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> alreadyPairedModules))
+            if (!this.m_firmwareUpgradeAction.TryPairToModules(out IEnumerable<DmsModuleNode> notPairedModules, out IEnumerable<Tuple<DmsModuleNode, string>> alreadyPairedModules))
             {
                 this.ExecuteOnDialog(() =>
                 {
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
             return true;
         }
 
-        private void WaitOnDevicesReconnection(IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> modulesWhereUpgradingFirmwareFailed, CancellationToken cancellationToken)
+        private void WaitOnDevicesReconnection(IEnumerable<Tuple<DmsModuleNode, string>> modulesWhereUpgradingFirmwareFailed, CancellationToken cancellationToken)
         {
             this.ExecuteOnDialog(() =>
             {
