@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
     /// </summary>
     internal class XtranCompatibleIpConfigurationAction : UdpIpConfigurationAction
     {
-        public XtranCompatibleIpConfigurationAction(XtranCompatibleNode device) : base(device) { }
+        public XtranCompatibleIpConfigurationAction(XstatModuleNode device) : base(device) { }
 
         protected override XnpDeviceIpConfiguration GetIpConfiguration(ISystemManagerNode node)
         {

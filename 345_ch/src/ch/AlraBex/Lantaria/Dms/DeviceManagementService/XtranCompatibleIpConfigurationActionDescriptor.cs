@@ -11,11 +11,11 @@ namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
         public XtranCompatibleIpConfigurationActionDescriptor() : base(ProtectedStrings.Get(25603)) { }
 
         /// <summary>
-        /// The cast throws if the node is not an XtranCompatibleNode.
+        /// The cast throws if the node is not an XstatModuleNode.
         /// </summary>
         protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
         {
-            return new XtranCompatibleIpConfigurationAction((XtranCompatibleNode)node);
+            return new XtranCompatibleIpConfigurationAction((XstatModuleNode)node);
         }
     }
 }

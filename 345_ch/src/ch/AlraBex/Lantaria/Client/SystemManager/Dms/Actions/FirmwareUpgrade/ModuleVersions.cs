@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
     public static class ModuleVersions {
@@ -7,11 +8,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
         /// equals a defined member value also passes, because Enum.IsDefined accepts it. When the
         /// method returns false, componentId is set to null.
         /// </summary>
-        public static bool TryConvertToModuleVersion(string componentIdIdentifier, out ComponentId? componentId) {
+        public static bool TryConvertToModuleVersion(string componentIdIdentifier, out FirmwareComponentId? componentId) {
             // Throws ArgumentNullException when the identifier is null, instead of returning
             // false.
-            if (Enum.IsDefined(typeof(ComponentId), componentIdIdentifier)) {
-                componentId = (ComponentId)Enum.Parse(typeof(ComponentId), componentIdIdentifier);
+            if (Enum.IsDefined(typeof(FirmwareComponentId), componentIdIdentifier)) {
+                componentId = (FirmwareComponentId)Enum.Parse(typeof(FirmwareComponentId), componentIdIdentifier);
                 return true;
             }
             else {
@@ -24,41 +25,41 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
         /// Only the Applications component is shown to the user. The other components are still
         /// parsed and can be localized, but are not displayed.
         /// </summary>
-        public static bool IsDisplayed(this ComponentId value) {
-            return value == ComponentId.Applications;
+        public static bool IsDisplayed(this FirmwareComponentId value) {
+            return value == FirmwareComponentId.Applications;
         }
 
         /// <summary>
         /// Every named member needs its own case here; adding a member without a case makes this
         /// method throw for it.
         /// </summary>
-        public static string ToLocalizedString(this ComponentId value) {
+        public static string ToLocalizedString(this FirmwareComponentId value) {
             switch (value) {
-                case ComponentId.Applications:
+                case FirmwareComponentId.Applications:
                     return FirmwareUpgradeResources.ComponentId_Applications;
-                case ComponentId.MacAddress:
+                case FirmwareComponentId.MacAddress:
                     return FirmwareUpgradeResources.ComponentId_MacAddress;
-                case ComponentId.ModuleSerialNumber:
+                case FirmwareComponentId.ModuleSerialNumber:
                     return FirmwareUpgradeResources.ComponentId_ModuleSerialNumber;
-                case ComponentId.ModuleHardwarePnr:
+                case FirmwareComponentId.ModuleHardwarePnr:
                     return FirmwareUpgradeResources.ComponentId_ModuleHardwarePnr;
-                case ComponentId.ModuleFinishedGoodPnr:
+                case FirmwareComponentId.ModuleFinishedGoodPnr:
                     return FirmwareUpgradeResources.ComponentId_ModuleFinishedGoodPnr;
-                case ComponentId.BaseSerialNumber:
+                case FirmwareComponentId.BaseSerialNumber:
                     return FirmwareUpgradeResources.ComponentId_BaseSerialNumber;
-                case ComponentId.BaseHardwarePnr:
+                case FirmwareComponentId.BaseHardwarePnr:
                     return FirmwareUpgradeResources.ComponentId_BaseHardwarePnr;
-                case ComponentId.BaseFinishedGoodPnr:
+                case FirmwareComponentId.BaseFinishedGoodPnr:
                     return FirmwareUpgradeResources.ComponentId_BaseFinishedGoodPnr;
-                case ComponentId.PsuBoardIntVer:
+                case FirmwareComponentId.PsuBoardIntVer:
                     return FirmwareUpgradeResources.ComponentId_PsuBoardIntVer;
-                case ComponentId.InterfaceBoardIntVer:
+                case FirmwareComponentId.InterfaceBoardIntVer:
                     return FirmwareUpgradeResources.ComponentId_InterfaceBoardIntVer;
-                case ComponentId.DigitalBoardIntVer:
+                case FirmwareComponentId.DigitalBoardIntVer:
                     return FirmwareUpgradeResources.ComponentId_DigitalBoardIntVer;
-                case ComponentId.InterconnectBoardIntVer:
+                case FirmwareComponentId.InterconnectBoardIntVer:
                     return FirmwareUpgradeResources.ComponentId_InterconnectBoardIntVer;
-                case ComponentId.BaseBoardIntVer:
+                case FirmwareComponentId.BaseBoardIntVer:
                     return FirmwareUpgradeResources.ComponentId_BaseBoardIntVer;
                 default:
                     throw new NotSupportedException("The value of the enum member is invalid.");

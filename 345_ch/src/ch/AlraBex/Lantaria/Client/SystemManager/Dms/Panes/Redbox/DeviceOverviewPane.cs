@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             });
         }
 
-        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<RedboxDeviceStatus> args)
+        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<RalvaNex.Vm.DmsModuleStatus> args)
         {
             SetStatus(args.Data);
         }
@@ -284,11 +284,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         /// Status events may arrive on a worker thread; the call is marshalled to the UI thread
         /// before any label is touched.
         /// </summary>
-        private void SetStatus(RedboxDeviceStatus status)
+        private void SetStatus(RalvaNex.Vm.DmsModuleStatus status)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<RedboxDeviceStatus>(SetStatus), status);
+                Invoke(new Action<RalvaNex.Vm.DmsModuleStatus>(SetStatus), status);
                 return;
             }
 

@@ -371,11 +371,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         /// Runs on every status update; every status label is overwritten, so a value shown earlier
         /// never outlives the latest status.
         /// </summary>
-        private void SetStatus(DeviceStatus status)
+        private void SetStatus(RalvaNex.Vm.DmsModuleStatus status)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<DeviceStatus>(SetStatus), status);
+                Invoke(new Action<RalvaNex.Vm.DmsModuleStatus>(SetStatus), status);
             }
             else
             {
@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             }
         }
 
-        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<DeviceStatus> args)
+        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<RalvaNex.Vm.DmsModuleStatus> args)
         {
             SetStatus(args.Data);
         }

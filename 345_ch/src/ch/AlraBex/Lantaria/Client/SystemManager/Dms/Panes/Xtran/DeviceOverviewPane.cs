@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Forest.Xtra;
-using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xnp.Dms.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
@@ -164,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         private EmptySpaceItem _emptySpaceItem7;
 
 		/// <summary> Container of system nodes handled by the SystemManager. </summary>
-		public override ch.AlraBex.Lantaria.Client.SystemManager.Panes.ISystemManagerNode[] SystemManagerNodes
+		public override ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode[] SystemManagerNodes
 		{
 			get
 			{
@@ -499,13 +497,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <summary> Sets a status. </summary>
         /// <param name="status"> The status. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void SetStatus(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus status)
+        private void SetStatus(RalvaNex.Vm.DmsModuleStatus status)
         {
             // The status arrives from the getter's thread. Invoke marshals the whole update, so
             // all labels change together on the UI thread.
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus>(this.SetStatus), status);
+                this.Invoke(new Action<RalvaNex.Vm.DmsModuleStatus>(this.SetStatus), status);
             }
             else
             {
@@ -585,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 17.09.2018
         /// </remarks>
-        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus> args)
+        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<RalvaNex.Vm.DmsModuleStatus> args)
         {
             this.SetStatus(args.Data);
         }

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         private bool _gotFirmwareVersionSuccessfully;
         private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private readonly FirmwareUpgradeController _firmwareUpgradeAction;
-        private IEnumerable<Tuple<DmsModule, XnpDeviceVersions>> _deviceVersions;
+        private IEnumerable<Tuple<DmsModuleNode, XnpDeviceVersions>> _deviceVersions;
 
         #endregion Fields
 
