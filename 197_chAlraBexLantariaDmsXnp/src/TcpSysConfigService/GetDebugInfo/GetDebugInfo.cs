@@ -1,32 +1,22 @@
-using System.Linq;
+using System;
 using ch.AlraBex.Lantaria.Xnp;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo
 {
     public static class GetDebugInfo
     {
-        /// <summary>
-        /// Returns the archive bytes from the final response fragment; a failed status means the
-        /// device does not support the command.
-        /// </summary>
         public static byte[] Execute(XnpTcpSocket tcpSocket)
         {
-            var responses = tcpSocket.ExecuteRequestWithMultipleResponses<GetDebugInfoResponseMessage>(new GetDebugInfoRequestMessage());
-            // Only the last fragment's status decides the outcome; an empty response sequence
-            // makes Last throw.
-            var lastMessage = responses.Last();
+            var result =
+                tcpSocket.ExecuteRequest<GetDebugInfoResponseMessage>(new GetDebugInfoRequestMessage());
 
-            switch (lastMessage.StatusId)
+            if (result.StatusId != (ushort)DmsMessageStatus.Ok)
             {
-                case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS:
-                    return lastMessage.TagGzFile;
-
-                case global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.FAILED:
-                    throw new XnpException(XnpErrorCode.Unknown, Resources.CMD_DEBUG_INFO_NOT_SUPPORTED);
-
-                default:
-                    throw new XnpException(XnpErrorCode.UnexpectedAnswer, Resources.XNP_ERROR_INVALID_STATUS_ID);
+                throw new XnpException(XnpErrorCode.Unknown,
+                    String.Format("Could not get the debug information of the module. The last status received was {0}", result.StatusId));
             }
+
+            return result.TagGzFile;
         }
     }
 }

@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Dms.Xnp.Redbox.AuxiliaryService;
+using ch.AlraBex.Lantaria.Dms.Xnp.Xtran.AuxiliaryService;
 using ch.AlraBex.Lantaria.Xnp;
 using System.Net;
 using System.Threading;

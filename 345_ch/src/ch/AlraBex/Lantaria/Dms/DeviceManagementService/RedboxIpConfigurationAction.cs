@@ -1,8 +1,8 @@
 using ch.AlraBex.Lantaria.Client.SystemManager;
-using ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService;
+using ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.UdpSysConfigService;
 using ch.AlraBex.Lantaria.Xnp;
-using GetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration;
-using SetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration;
+using GetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration;
+using SetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration;
 
 namespace ch.AlraBex.Lantaria.Dms.DeviceManagementService
 {

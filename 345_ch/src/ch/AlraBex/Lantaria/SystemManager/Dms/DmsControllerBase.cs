@@ -4,7 +4,6 @@ using System.Text;
 using ch.AlraBex.Lantaria.Threading;
 using System.Collections.Generic;
 using System.Threading;
-using AlraBexLib.Localization;
 
 namespace ch.AlraBex.Lantaria.SystemManager.Dms
 {

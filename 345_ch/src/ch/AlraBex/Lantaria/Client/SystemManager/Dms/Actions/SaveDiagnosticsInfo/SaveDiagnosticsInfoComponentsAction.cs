@@ -3,7 +3,7 @@ using System.Net;
 
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo;
-using ch.AlraBex.Lantaria.Dms.Xnp.AuxiliaryService.GetDebugInfo;
+using ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo;
 using ch.AlraBex.Lantaria.Xnp;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsInfo

@@ -1,8 +1,8 @@
 using ch.AlraBex.Lantaria.Xnp;
 
-using GetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration;
-using SetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration;
-using UdpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.UdpSysConfigService;
+using GetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration;
+using SetIpConfigurationCommand = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration;
+using UdpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.UdpSysConfigService;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 {
