@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
    /// </summary>
    internal class DeviceIpConfigurationAction : XnpIpConfigurationAction
    {
-      public DeviceIpConfigurationAction(Device device) : base(device)
+      public DeviceIpConfigurationAction(XtranModuleNode device) : base(device)
       {
       }
 
@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
             socket.IgnoreUnexpectedAnswer = true;
             // The port lookup throws NotSupportedException when the service is unreachable, before
             // any request is sent.
-            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), GetPort((NetworkDevice)node));
+            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((DmsModuleNode)node), GetPort((DmsModuleNode)node));
          }
       }
 
@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
          {
             socket.IgnoreUnexpectedAnswer = true;
             // Same addressing as the read: the serial number plus the system configuration port.
-            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), configuration, GetPort((NetworkDevice)node));
+            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((DmsModuleNode)node), configuration, GetPort((DmsModuleNode)node));
          }
       }
 

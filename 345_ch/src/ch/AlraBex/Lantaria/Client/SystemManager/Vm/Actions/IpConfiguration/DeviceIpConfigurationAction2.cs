@@ -7,11 +7,11 @@ using UdpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Xtran.UdpSysConfigServic
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 {
    /// <summary>
-   /// DataAcquisitionUnit IP configuration, using the same Xtran commands as Device.
+   /// XstatModuleNode IP configuration, using the same Xtran commands as Device.
    /// </summary>
    internal class DeviceIpConfigurationAction2 : XnpIpConfigurationAction
    {
-      public DeviceIpConfigurationAction2(DataAcquisitionUnit device) : base(device)
+      public DeviceIpConfigurationAction2(XstatModuleNode device) : base(device)
       {
       }
 
@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
          {
             // Answers that do not match the request are skipped instead of failing the call.
             socket.IgnoreUnexpectedAnswer = true;
-            // The node must be a NetworkDevice; the serial number selects the unit.
-            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), GetPort((NetworkDevice)node));
+            // The node must be a DmsModuleNode; the serial number selects the unit.
+            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((DmsModuleNode)node), GetPort((DmsModuleNode)node));
          }
       }
 
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
             socket.IgnoreUnexpectedAnswer = true;
             // The new configuration is sent to the unit with this serial number on the system
             // configuration port.
-            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), configuration, GetPort((NetworkDevice)node));
+            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((DmsModuleNode)node), configuration, GetPort((DmsModuleNode)node));
          }
       }
 

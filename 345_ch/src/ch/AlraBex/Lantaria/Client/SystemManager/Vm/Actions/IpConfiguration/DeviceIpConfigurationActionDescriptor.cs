@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 
       protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
       {
-         return new DeviceIpConfigurationAction((Device)node);
+         return new DeviceIpConfigurationAction((XtranModuleNode)node);
       }
    }
 }

@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 {
    /// <summary>
-   /// IP configuration entry for DataAcquisitionUnit nodes.
+   /// IP configuration entry for XstatModuleNode nodes.
    /// </summary>
    internal class DeviceIpConfigurationActionDescriptor2 : IpConfigurationActionDescriptor
    {
@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 
       protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
       {
-         return new DeviceIpConfigurationAction2((DataAcquisitionUnit)node);
+         return new DeviceIpConfigurationAction2((XstatModuleNode)node);
       }
    }
 }

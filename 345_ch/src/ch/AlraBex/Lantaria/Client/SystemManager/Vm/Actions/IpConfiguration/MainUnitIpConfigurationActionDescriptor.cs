@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 {
    /// <summary>
-   /// IP configuration entry for MainUnit nodes.
+   /// IP configuration entry for XmsiModuleNode nodes.
    /// </summary>
    internal class MainUnitIpConfigurationActionDescriptor : IpConfigurationActionDescriptor
    {
@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 
       protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
       {
-         return new MainUnitIpConfigurationAction((MainUnit)node);
+         return new MainUnitIpConfigurationAction((XmsiModuleNode)node);
       }
    }
 }

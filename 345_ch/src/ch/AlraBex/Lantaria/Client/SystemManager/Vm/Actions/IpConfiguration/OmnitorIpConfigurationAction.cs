@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
    /// </summary>
    internal class OmnitorIpConfigurationAction : XnpIpConfigurationAction
    {
-      public OmnitorIpConfigurationAction(Omnitor device) : base(device)
+      public OmnitorIpConfigurationAction(RedboxModuleNode device) : base(device)
       {
       }
 
@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
             socket.IgnoreUnexpectedAnswer = true;
             // The port lookup throws when the service is unreachable; the serial number selects
             // the unit.
-            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), GetPort((NetworkDevice)node));
+            return GetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((DmsModuleNode)node), GetPort((DmsModuleNode)node));
          }
       }
 
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
          {
             socket.IgnoreUnexpectedAnswer = true;
             // Same addressing as the read: the serial number plus the system configuration port.
-            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((NetworkDevice)node), configuration, GetPort((NetworkDevice)node));
+            SetIpConfigurationCommand.Execute(socket, GetDeviceSerialNumber((DmsModuleNode)node), configuration, GetPort((DmsModuleNode)node));
          }
       }
 

@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 {
    /// <summary>
-   /// IP configuration entry for Omnitor nodes.
+   /// IP configuration entry for RedboxModuleNode nodes.
    /// </summary>
    internal class OmnitorIpConfigurationActionDescriptor : IpConfigurationActionDescriptor
    {
@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
 
       protected override IpConfigurationAction CreateAction(ISystemManagerNode node)
       {
-         return new OmnitorIpConfigurationAction((Omnitor)node);
+         return new OmnitorIpConfigurationAction((RedboxModuleNode)node);
       }
    }
 }

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
       /// Reachability is checked first, so an unreachable service fails with a clear message
       /// instead of a send with no answer.
       /// </summary>
-      protected virtual int GetPort(NetworkDevice device)
+      protected virtual int GetPort(DmsModuleNode device)
       {
          if (!((NetworkNodeService)device.NetworkNode.SysConfigUdpService).IsReachable())
          {
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
          return ((NetworkNodeService)device.NetworkNode.SysConfigUdpService).EndPoints.First().Port;
       }
 
-      protected virtual string GetDeviceSerialNumber(NetworkDevice device)
+      protected virtual string GetDeviceSerialNumber(DmsModuleNode device)
       {
          return device.NetworkNode.SerialNumber;
       }

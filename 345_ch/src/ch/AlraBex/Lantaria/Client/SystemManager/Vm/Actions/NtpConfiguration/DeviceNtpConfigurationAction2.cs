@@ -8,7 +8,7 @@ using MainService = ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService;
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 {
    /// <summary>
-   /// Same Xtran factory as the Device action, with casts to DataAcquisitionUnit.
+   /// Same Xtran factory as the Device action, with casts to XstatModuleNode.
    /// </summary>
    internal class DeviceNtpConfigurationAction2 : XnpNtpConfigurationAction
    {
@@ -18,8 +18,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
-         // Every node must be a DataAcquisitionUnit, or the cast throws.
-         return ((NetworkNodeService)((DataAcquisitionUnit)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         // Every node must be a XstatModuleNode, or the cast throws.
+         return ((NetworkNodeService)((XstatModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

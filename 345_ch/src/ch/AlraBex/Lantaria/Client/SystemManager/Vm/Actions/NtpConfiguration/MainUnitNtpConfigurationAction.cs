@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Every node must be a MainUnit, or the cast throws.
-         return ((NetworkNodeService)((MainUnit)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((NetworkNodeService)((XmsiModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

@@ -4,7 +4,7 @@ using System.Linq;
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 {
    /// <summary>
-   /// NTP entry for Omnitor nodes; the nodes are copied into an array.
+   /// NTP entry for RedboxModuleNode nodes; the nodes are copied into an array.
    /// </summary>
    internal class OmnitorNtpConfigurationActionDescriptor : NtpConfigurationActionDescriptor
    {

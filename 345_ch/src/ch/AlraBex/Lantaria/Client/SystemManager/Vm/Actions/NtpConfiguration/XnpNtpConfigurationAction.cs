@@ -1,11 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 
 using ch.AlraBex.Lantaria.Xnp;
 
-using GetNtpConfiguration = ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetNtpConfiguration.GetNtpConfiguration;
 using RequestPairing = ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing.RequestPairing;
-using SetNtpConfiguration = ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetNtpConfiguration.SetNtpConfiguration;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 {
@@ -23,19 +22,18 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 
       protected abstract IXnpMessageFactory GetMessageFactory();
 
-      protected override string GetNtpServerName(ISystemManagerNode node)
+      protected override Xnp.NtpConfiguration GetNtpConfiguration(ISystemManagerNode node)
       {
          using (var socket = new XnpTcpSocket(GetMessageFactory()))
          {
             // No null check here, unlike the diagnostics action, so a null endpoint goes straight
             // to Connect.
             socket.Connect(GetEndPoint(node));
-            Xnp.NtpConfiguration config = GetNtpConfiguration.Execute(socket);
-            return config.Server;
+            return ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetNtpConfiguration.GetNtpConfiguration.Execute(socket);
          }
       }
 
-      protected override void SetNtpServerName(ISystemManagerNode node, string serverName)
+      protected override void SetNtpConfiguration(ISystemManagerNode node, IEnumerable<IPAddress> ntpIpAddresses)
       {
          using (var socket = new XnpTcpSocket(GetMessageFactory()))
          {
@@ -50,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
                // message.
                throw new InvalidOperationException("Could not start communication: " + responseString);
             }
-            SetNtpConfiguration.Execute(socket, new Xnp.NtpConfiguration(serverName));
+            ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetNtpConfiguration.SetNtpConfiguration.Execute(socket, new Xnp.NtpConfiguration(ntpIpAddresses, false));
          }
       }
    }

@@ -13,14 +13,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
    /// </summary>
    internal class DeviceSaveDiagnosticsInfoAction : XnpSaveDiagnosticsInfoAction
    {
-      public DeviceSaveDiagnosticsInfoAction(Device device) : base(device)
+      public DeviceSaveDiagnosticsInfoAction(XtranModuleNode device) : base(device)
       {
       }
 
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Takes the first endpoint that answers; a null result is rejected by the base class.
-         return ((NetworkNodeService)((Device)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((NetworkNodeService)((XtranModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

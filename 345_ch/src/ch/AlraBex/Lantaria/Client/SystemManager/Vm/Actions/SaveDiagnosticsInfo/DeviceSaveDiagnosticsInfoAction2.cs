@@ -8,19 +8,19 @@ using TcpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Xtran.TcpSysConfigServic
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo
 {
    /// <summary>
-   /// Same Xtran protocol as the Device action, but the node is a DataAcquisitionUnit, so the casts
+   /// Same Xtran protocol as the Device action, but the node is a XstatModuleNode, so the casts
    /// differ.
    /// </summary>
    internal class DeviceSaveDiagnosticsInfoAction2 : XnpSaveDiagnosticsInfoAction
    {
-      public DeviceSaveDiagnosticsInfoAction2(DataAcquisitionUnit device) : base(device)
+      public DeviceSaveDiagnosticsInfoAction2(XstatModuleNode device) : base(device)
       {
       }
 
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // A cast that does not match the node type throws before anything is sent.
-         return ((NetworkNodeService)((DataAcquisitionUnit)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((NetworkNodeService)((XstatModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

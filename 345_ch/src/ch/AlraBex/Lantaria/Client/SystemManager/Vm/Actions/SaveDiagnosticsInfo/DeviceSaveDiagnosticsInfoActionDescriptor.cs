@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       /// </summary>
       protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
       {
-         return new DeviceSaveDiagnosticsInfoAction((Device)node);
+         return new DeviceSaveDiagnosticsInfoAction((XtranModuleNode)node);
       }
    }
 }

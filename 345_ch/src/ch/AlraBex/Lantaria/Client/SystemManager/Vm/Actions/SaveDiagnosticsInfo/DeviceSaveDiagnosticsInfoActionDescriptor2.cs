@@ -15,11 +15,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       protected override string FileFilter => "XMSi memory dump|*.xnb";
 
       /// <summary>
-      /// Here the node is cast to DataAcquisitionUnit, not Device.
+      /// Here the node is cast to XstatModuleNode, not Device.
       /// </summary>
       protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
       {
-         return new DeviceSaveDiagnosticsInfoAction2((DataAcquisitionUnit)node);
+         return new DeviceSaveDiagnosticsInfoAction2((XstatModuleNode)node);
       }
    }
 }

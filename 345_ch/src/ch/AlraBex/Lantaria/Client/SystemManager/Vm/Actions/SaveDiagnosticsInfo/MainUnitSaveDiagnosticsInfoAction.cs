@@ -8,18 +8,18 @@ using TcpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.TcpSysConfigService
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo
 {
    /// <summary>
-   /// MainUnit diagnostics use the Xmsi system configuration factory rather than the Xtran one.
+   /// XmsiModuleNode diagnostics use the Xmsi system configuration factory rather than the Xtran one.
    /// </summary>
    internal class MainUnitSaveDiagnosticsInfoAction : XnpSaveDiagnosticsInfoAction
    {
-      public MainUnitSaveDiagnosticsInfoAction(MainUnit device) : base(device)
+      public MainUnitSaveDiagnosticsInfoAction(XmsiModuleNode device) : base(device)
       {
       }
 
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Null when no endpoint answers, which the base class turns into an error.
-         return ((NetworkNodeService)((MainUnit)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((NetworkNodeService)((XmsiModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

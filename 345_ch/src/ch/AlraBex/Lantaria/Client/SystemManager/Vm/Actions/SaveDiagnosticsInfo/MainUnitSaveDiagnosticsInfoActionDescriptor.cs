@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo
 {
    /// <summary>
-   /// CPU dump entry for MainUnit nodes; the file gets the .cpu extension.
+   /// CPU dump entry for XmsiModuleNode nodes; the file gets the .cpu extension.
    /// </summary>
    internal class MainUnitSaveDiagnosticsInfoActionDescriptor : SaveDiagnosticsInfoActionDescriptor
    {
@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       /// </summary>
       protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
       {
-         return new MainUnitSaveDiagnosticsInfoAction((MainUnit)node);
+         return new MainUnitSaveDiagnosticsInfoAction((XmsiModuleNode)node);
       }
    }
 }

@@ -8,19 +8,19 @@ using TcpSysConfigService = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.TcpSysConfigServi
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo
 {
    /// <summary>
-   /// Omnitor diagnostics use the Redbox system configuration factory over the auxiliary TCP
+   /// RedboxModuleNode diagnostics use the Redbox system configuration factory over the auxiliary TCP
    /// service.
    /// </summary>
    internal class OmnitorSaveDiagnosticsInfoAction : XnpSaveDiagnosticsInfoAction
    {
-      public OmnitorSaveDiagnosticsInfoAction(Omnitor device) : base(device)
+      public OmnitorSaveDiagnosticsInfoAction(RedboxModuleNode device) : base(device)
       {
       }
 
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Null when no endpoint answers, which the base class rejects.
-         return ((NetworkNodeService)((Omnitor)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((NetworkNodeService)((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

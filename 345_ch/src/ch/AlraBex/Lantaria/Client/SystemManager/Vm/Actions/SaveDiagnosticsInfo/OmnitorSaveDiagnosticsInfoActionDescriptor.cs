@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo
 {
    /// <summary>
-   /// Omnitor diagnostics are saved as a .zip file.
+   /// RedboxModuleNode diagnostics are saved as a .zip file.
    /// </summary>
    internal class OmnitorSaveDiagnosticsInfoActionDescriptor : SaveDiagnosticsInfoActionDescriptor
    {
@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       /// </summary>
       protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
       {
-         return new OmnitorSaveDiagnosticsInfoAction((Omnitor)node);
+         return new OmnitorSaveDiagnosticsInfoAction((RedboxModuleNode)node);
       }
    }
 }
