@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Xnp;
 /// Reads device info from a Redbox module by handing the open socket to the Redbox-specific call,
 /// which fills in the compatibility result.
 /// </summary>
-internal class RedboxDeviceInfoReader : RalvaNex.Vm.DmsModuleInformationProvider
+internal class RedboxDeviceInfoReader : ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase
 {
     protected override IXnpMessageFactory MainServiceMessageFactory => RedboxMessageFactory.ResponseFactory;
 

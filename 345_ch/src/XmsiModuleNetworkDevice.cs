@@ -6,7 +6,7 @@ using ch.AlraBex.Lantaria.Xnp;
 /// Binds the base network device to the Xmsi protocol by supplying its message factory and
 /// device-info query.
 /// </summary>
-internal class XmsiModuleNetworkDevice(DmsModuleNetworkNode networkNode) : FYDYVIQUII(networkNode) {
+internal class XmsiModuleNetworkDevice(DmsModuleNetworkNode networkNode) : ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase(networkNode) {
     protected override IXnpMessageFactory MainServiceMessageFactory
         => XmsiMessageFactory.ResponseFactory;
     /// <summary>

@@ -9,7 +9,7 @@ namespace RalvaNex.Dms;
 /// Xtran variant of the module reader: supplies the Xtran response factory and delegates
 /// device-info retrieval to the Xtran main-service call.
 /// </summary>
-internal class XtranModuleDeviceInfoReader : ModuleDeviceInfoReaderBase
+internal class XtranModuleDeviceInfoReader : ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase
 {
     /// <summary>
     /// Responses on the main service are parsed with Xtran message definitions.

@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
 
         public override IPaneDescriptor PaneType => DeviceOverviewPane.Descriptor.Instance;
         private DmsModuleNode? _deviceNode;
-        private RalvaNex.Vm.DmsModuleInformationProvider? _deviceInfoGetter;
+        private ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase? _deviceInfoGetter;
 
         private IContainer? components;
         private LayoutControl _lctrlMainLayout;
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             }
         }
 
-        private void OnTimeSynchronizationConfigurationReceived(RalvaNex.Vm.DmsModuleInformationProvider sender,
+        private void OnTimeSynchronizationConfigurationReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender,
             EventArgs<TimeSynchronizationConfiguration> args)
         {
             SetTimeSynchronizationConfiguration(args.Data);
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             });
         }
 
-        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<RalvaNex.Vm.DmsModuleStatus> args)
+        private void OnStatusReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus> args)
         {
             SetStatus(args.Data);
         }
@@ -284,11 +284,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         /// Status events may arrive on a worker thread; the call is marshalled to the UI thread
         /// before any label is touched.
         /// </summary>
-        private void SetStatus(RalvaNex.Vm.DmsModuleStatus status)
+        private void SetStatus(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus status)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<RalvaNex.Vm.DmsModuleStatus>(SetStatus), status);
+                Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus>(SetStatus), status);
                 return;
             }
 
@@ -487,23 +487,23 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             label.Text = text;
         }
 
-        private void OnDeviceVersionsReceived(RalvaNex.Vm.DmsModuleInformationProvider sender,
+        private void OnDeviceVersionsReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender,
             EventArgs<XnpDeviceVersions> args)
         {
             SetDevicesConfiguration(args.Data);
         }
 
-        private void OnCompatibilityResultReceived(RalvaNex.Vm.DmsModuleInformationProvider sender,
+        private void OnCompatibilityResultReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender,
             EventArgs<CompatibilityResult> args)
         {
             SetText(_lblFirmwareCompatiblityValue, args.Data.ToLocalizedString());
         }
 
-        private void OnUpdateTimeChanged(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<DateTime> args)
+        private void OnUpdateTimeChanged(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<DateTime> args)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<RalvaNex.Vm.DmsModuleInformationProvider, EventArgs<DateTime>>(OnUpdateTimeChanged),
+                Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase, EventArgs<DateTime>>(OnUpdateTimeChanged),
                     sender, args);
                 return;
             }

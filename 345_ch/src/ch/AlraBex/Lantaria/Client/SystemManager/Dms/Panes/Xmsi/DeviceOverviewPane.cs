@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         private DevExpress.XtraLayout.LayoutControlItem _layoutControlItemInternalTimeSynchronizationMaster;
         private DevExpress.XtraLayout.EmptySpaceItem _emptySpaceItem7;
         private XmsiModuleNode _deviceNode;
-        private RalvaNex.Vm.DmsModuleInformationProvider _deviceInfoGetter;
+        private ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase _deviceInfoGetter;
 
         public override IPaneDescriptor PaneType
         {
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                 }
                 catch (Exception ex)
                 {
-                    _logger.Debug(ex, $"Error disposing {nameof(RalvaNex.Vm.DmsModuleInformationProvider)}");
+                    _logger.Debug(ex, $"Error disposing {nameof(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase)}");
                 }
             }
 
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             _deviceNode = deviceNode;
             if (_deviceNode != null)
             {
-                _deviceInfoGetter = new RalvaNex.Vm.XmsiDmsModuleInformationProvider(deviceNode.NetworkNode);
+                _deviceInfoGetter = new XmsiModuleNetworkDevice(deviceNode.NetworkNode);
                 _lblSerialNumberValue.Text = deviceNode.NetworkNode.SerialNumber;
                 var endPoints = deviceNode.NetworkNode.MainService.EndPoints;
                 // Acquisition starts only when the main service already has an endpoint; if it has
@@ -371,11 +371,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         /// Runs on every status update; every status label is overwritten, so a value shown earlier
         /// never outlives the latest status.
         /// </summary>
-        private void SetStatus(RalvaNex.Vm.DmsModuleStatus status)
+        private void SetStatus(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus status)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<RalvaNex.Vm.DmsModuleStatus>(SetStatus), status);
+                Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus>(SetStatus), status);
             }
             else
             {
@@ -415,21 +415,21 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                 _lblEthernetRightPortRxQualityValue.Text = status.EthernetRightPortRxQualityDiagnosticOk ? Resources.Ok : Resources.NotOk;
             }
         }
-        private void OnDeviceVersionsReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<XnpDeviceVersions> args)
+        private void OnDeviceVersionsReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<XnpDeviceVersions> args)
         {
             SetDevicesConfiguration(args.Data);
         }
 
-        private void OnCompatibilityResultReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<CompatibilityResult> args)
+        private void OnCompatibilityResultReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<CompatibilityResult> args)
         {
             SetText(_lblFirmwareCompatiblityValue, args.Data.ToLocalizedString());
         }
 
-        private void OnUpdateTimeChanged(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<DateTime> args)
+        private void OnUpdateTimeChanged(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<DateTime> args)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<RalvaNex.Vm.DmsModuleInformationProvider, EventArgs<DateTime>>(OnUpdateTimeChanged), sender, args);
+                Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase, EventArgs<DateTime>>(OnUpdateTimeChanged), sender, args);
             }
             else
             {
@@ -439,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             }
         }
 
-        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<RalvaNex.Vm.DmsModuleStatus> args)
+        private void OnStatusReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus> args)
         {
             SetStatus(args.Data);
         }
@@ -497,7 +497,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             }
         }
 
-        private void OnTimeSynchronizationConfigurationReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, EventArgs<TimeSynchronizationConfiguration> args)
+        private void OnTimeSynchronizationConfigurationReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<TimeSynchronizationConfiguration> args)
         {
             SetTimeSynchronizationConfiguration(args.Data);
         }

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         private static readonly ch.AlraBex.Lantaria.Logger _logger = LoggerProvider.GetLogger(nameof(DeviceOverviewPane));
 
 		private XtranModuleNode _deviceNode;
-        private RalvaNex.Vm.DmsModuleInformationProvider _deviceInfoGetter;
+        private ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase _deviceInfoGetter;
 
         private System.ComponentModel.IContainer components;
         private LayoutControl _lctrlMainLayout;
@@ -283,7 +283,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 // DeviceNode type throws NotSupportedException.
                 if (deviceNode is VmDeviceNode || deviceNode is NavigationServerNode)
                 {
-                    _deviceInfoGetter = new RalvaNex.Vm.XtranDmsModuleInformationProvider(deviceNode.NetworkNode);
+                    _deviceInfoGetter = new RalvaNex.Dms.XtranModuleDeviceInfoReader(deviceNode.NetworkNode);
                 }
                 else
                 {
@@ -497,13 +497,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <summary> Sets a status. </summary>
         /// <param name="status"> The status. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void SetStatus(RalvaNex.Vm.DmsModuleStatus status)
+        private void SetStatus(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus status)
         {
             // The status arrives from the getter's thread. Invoke marshals the whole update, so
             // all labels change together on the UI thread.
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<RalvaNex.Vm.DmsModuleStatus>(this.SetStatus), status);
+                this.Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus>(this.SetStatus), status);
             }
             else
             {
@@ -543,7 +543,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnDeviceVersionsReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions> args)
+        private void OnDeviceVersionsReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions> args)
         {
             this.SetDevicesConfiguration(args.Data);
         }
@@ -552,7 +552,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnCompatibilityResultReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.CompatibilityResult> args)
+        private void OnCompatibilityResultReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.CompatibilityResult> args)
         {
             // The compatibility result is written through SetText, which handles the thread switch
             // itself.
@@ -563,11 +563,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnUpdateTimeChanged(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime> args)
+        private void OnUpdateTimeChanged(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime> args)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<RalvaNex.Vm.DmsModuleInformationProvider, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime>>(this.OnUpdateTimeChanged), sender, args);
+                this.Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime>>(this.OnUpdateTimeChanged), sender, args);
             }
             else
             {
@@ -583,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 17.09.2018
         /// </remarks>
-        private void OnStatusReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<RalvaNex.Vm.DmsModuleStatus> args)
+        private void OnStatusReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus> args)
         {
             this.SetStatus(args.Data);
         }
@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 24.09.2018
         /// </remarks>
-        private void OnTimeSynchronizationConfigurationReceived(RalvaNex.Vm.DmsModuleInformationProvider sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationConfiguration> args)
+        private void OnTimeSynchronizationConfigurationReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationConfiguration> args)
         {
             this.SetTimeSynchronizationConfiguration(args.Data);
         }
