@@ -191,12 +191,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             SetPnrsNotAvailable();
             SetStatusNotAvailable();
-            _lblSerialNumberValue.Text = Resources.NotAvailable;
-            _lblOperatingModeValue.Text = Resources.NotAvailable;
-            _lblIpAddressValue.Text = Resources.NotAvailable;
-            _lblExternalTimeSynchronizationAddressValue.Text = Resources.NotAvailable;
-            _lblFirmwareCompatiblityValue.Text = Resources.NotAvailable;
-            _lblUpdateTime.Text = Resources.UpdateTimeNotUpdatedYet;
+            _lblSerialNumberValue.Text = Properties.Resources.NotAvailable;
+            _lblOperatingModeValue.Text = Properties.Resources.NotAvailable;
+            _lblIpAddressValue.Text = Properties.Resources.NotAvailable;
+            _lblExternalTimeSynchronizationAddressValue.Text = Properties.Resources.NotAvailable;
+            _lblFirmwareCompatiblityValue.Text = Properties.Resources.NotAvailable;
+            _lblUpdateTime.Text = Properties.Resources.UpdateTimeNotUpdatedYet;
 
             // The previous getter is disposed and its endpoint handler removed before _deviceNode
             // is overwritten; after the assignment the old node can no longer be reached to
@@ -256,22 +256,22 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             this.InvokeIfRequired(() =>
             {
-                _lblOperatingModeValue.Text = Resources.NotAvailable;
-                _lblExternalTimeStatusValue.Text = Resources.NotAvailable;
-                _lblExternalTimeSynchronizationAddressValue.Text = Resources.NotAvailable;
-                _lblExternalTimeSynchronizationValue.Text = Resources.NotAvailable;
-                _lblExternalTimePTPOffset.Text = Resources.NotAvailable;
-                _lblInternalTimeSynchronizationValue.Text = Resources.NotAvailable;
-                _lblInternalTimeSynchronizationMaster.Text = Resources.NotAvailable;
-                _lblMaximumConnectionsReachedValue.Text = Resources.NotAvailable;
-                _lblNumberOfConnectionsValue.Text = Resources.NotAvailable;
-                _lblEthernetGatewayPort.Text = Resources.NotAvailable;
-                _lblEthernetLeftPortValue.Text = Resources.NotAvailable;
-                _lblEthernetRightPortValue.Text = Resources.NotAvailable;
-                _lblPairedDeviceValue.Text = Resources.NotAvailable;
-                _lblDiagGatewayQuality.Text = Resources.NotAvailable;
-                _lblEthernetLeftPortRxQualityValue.Text = Resources.NotAvailable;
-                _lblEthernetRightPortRxQualityValue.Text = Resources.NotAvailable;
+                _lblOperatingModeValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeStatusValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeSynchronizationAddressValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeSynchronizationValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimePTPOffset.Text = Properties.Resources.NotAvailable;
+                _lblInternalTimeSynchronizationValue.Text = Properties.Resources.NotAvailable;
+                _lblInternalTimeSynchronizationMaster.Text = Properties.Resources.NotAvailable;
+                _lblMaximumConnectionsReachedValue.Text = Properties.Resources.NotAvailable;
+                _lblNumberOfConnectionsValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetGatewayPort.Text = Properties.Resources.NotAvailable;
+                _lblEthernetLeftPortValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetRightPortValue.Text = Properties.Resources.NotAvailable;
+                _lblPairedDeviceValue.Text = Properties.Resources.NotAvailable;
+                _lblDiagGatewayQuality.Text = Properties.Resources.NotAvailable;
+                _lblEthernetLeftPortRxQualityValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetRightPortRxQualityValue.Text = Properties.Resources.NotAvailable;
             });
         }
 
@@ -303,45 +303,45 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             // SetTimeSynchronizationConfiguration; while it is empty or still reads Disabled, the
             // sync state is left blank instead of showing a stale Synchronized or NotSynchronized.
             _lblExternalTimeSynchronizationValue.Text =
-                _lblExternalTimeSynchronizationAddressValue.Text != Resources.Disabled &&
+                _lblExternalTimeSynchronizationAddressValue.Text != Properties.Resources.Disabled &&
                 _lblExternalTimeSynchronizationAddressValue.Text != string.Empty
                     ? status.GlobalTimeSynchronized
-                        ? Resources.Synchronized
-                        : Resources.NotSynchronized
+                        ? Properties.Resources.Synchronized
+                        : Properties.Resources.NotSynchronized
                     : string.Empty;
             // PtpOffset is in seconds and is shown in microseconds, e.g. 0.0000025 s becomes 2.5.
             _lblExternalTimePTPOffset.Text =
-                string.Format(Resources.PtpOffsetFormat, status.PtpOffset * 1000000); //Conversion seconds to µs
+                string.Format(Properties.Resources.PtpOffsetFormat, status.PtpOffset * 1000000); //Conversion seconds to µs
             _lblInternalTimeSynchronizationValue.Text = status.InternalTimeSynchronized
-                ? Resources.Synchronized
-                : Resources.NotSynchronized;
+                ? Properties.Resources.Synchronized
+                : Properties.Resources.NotSynchronized;
             _lblInternalTimeSynchronizationMaster.Text =
-                status.InternalTimeMaster ? Resources.PtpMaster : Resources.PtpSlave;
+                status.InternalTimeMaster ? Properties.Resources.PtpMaster : Properties.Resources.PtpSlave;
             _lblMaximumConnectionsReachedValue.Text = status.MaxNumberOfConnectionsReached
-                ? Resources.Yes
-                : Resources.No;
+                ? Properties.Resources.Yes
+                : Properties.Resources.No;
             _lblNumberOfConnectionsValue.Text =
                 status.NumberOfConnections.ToString(LantariaCultureInfo.CurrentCulture);
             _lblEthernetLeftPortValue.Text =
-                status.EthernetLeftPortLinked ? Resources.Linked : Resources.NotLinked;
+                status.EthernetLeftPortLinked ? Properties.Resources.Linked : Properties.Resources.NotLinked;
             _lblEthernetRightPortValue.Text = status.EthernetRightPortLinked
-                ? Resources.Linked
-                : Resources.NotLinked;
+                ? Properties.Resources.Linked
+                : Properties.Resources.NotLinked;
             _lblEthernetGatewayPort.Text = status.EthernetGatewayPortLinked
-                ? Resources.Linked
-                : Resources.NotLinked;
+                ? Properties.Resources.Linked
+                : Properties.Resources.NotLinked;
             _lblPairedDeviceValue.Text = string.IsNullOrEmpty(status.PairedDevice)
-                ? Resources.NotPaired
+                ? Properties.Resources.NotPaired
                 : status.PairedDevice;
             _lblDiagGatewayQuality.Text = status.EthernetGatewayPortRxQualityDiagnosticOk
-                ? Resources.Ok
-                : Resources.NotOk;
+                ? Properties.Resources.Ok
+                : Properties.Resources.NotOk;
             _lblEthernetLeftPortRxQualityValue.Text = status.EthernetLeftPortRxQualityDiagnosticOk
-                ? Resources.Ok
-                : Resources.NotOk;
+                ? Properties.Resources.Ok
+                : Properties.Resources.NotOk;
             _lblEthernetRightPortRxQualityValue.Text = status.EthernetRightPortRxQualityDiagnosticOk
-                ? Resources.Ok
-                : Resources.NotOk;
+                ? Properties.Resources.Ok
+                : Properties.Resources.NotOk;
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             switch (timeSynchronizationConfiguration.ServerType)
             {
                 case TimeSynchronizationMode.None:
-                    SetText(_lblExternalTimeStatusValue, Resources.Disabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Disabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Never);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization,
@@ -363,7 +363,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                         LayoutVisibility.Never);
                     break;
                 case TimeSynchronizationMode.Ntp:
-                    SetText(_lblExternalTimeStatusValue, Resources.Enabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Always);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization,
@@ -371,14 +371,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                     SetLayoutVisibility(_layoutControlItemExternalTimePTPOffset,
                         LayoutVisibility.Never);
                     SetLayoutText(_layoutControlItemExternalTimeSynchronizationAddress,
-                        Resources.NTPServer);
+                        Properties.Resources.NTPServer);
                     SetText(_lblExternalTimeSynchronizationAddressValue,
                         timeSynchronizationConfiguration.NtpConfiguration.NtpIpAddressesString(true));
                     SetLayoutText(_layoutControlItemExternalTimeSynchronization,
-                        Resources.NTPSynchronization);
+                        Properties.Resources.NTPSynchronization);
                     break;
                 case TimeSynchronizationMode.Ptp:
-                    SetText(_lblExternalTimeStatusValue, Resources.Enabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Always);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization,
@@ -386,14 +386,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                     SetLayoutVisibility(_layoutControlItemExternalTimePTPOffset,
                         LayoutVisibility.Always);
                     SetLayoutText(_layoutControlItemExternalTimeSynchronizationAddress,
-                        Resources.PTPDomain);
+                        Properties.Resources.PTPDomain);
                     // The PTP domain is formatted with the invariant culture so the number looks
                     // the same in every UI language.
                     SetText(_lblExternalTimeSynchronizationAddressValue,
                         timeSynchronizationConfiguration.PtpConfiguration.Domain.ToString(CultureInfo
                             .InvariantCulture));
                     SetLayoutText(_layoutControlItemExternalTimeSynchronization,
-                        Resources.PTPSynchronization);
+                        Properties.Resources.PTPSynchronization);
                     break;
                 default:
                     // An unknown server type throws rather than leaving rows from the previous
@@ -430,11 +430,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             this.InvokeIfRequired(() =>
             {
-                _lblModulePnrApplicationsValue.Text = Resources.NotAvailable;
-                _lblModulePnrFinishedGoodPnrValue.Text = Resources.NotAvailable;
-                _lblModulePnrHardwarePnrValue.Text = Resources.NotAvailable;
-                _lblModulePnrMacAddressValue.Text = Resources.NotAvailable;
-                _lblModulePnrSerialNumberValue.Text = Resources.NotAvailable;
+                _lblModulePnrApplicationsValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrFinishedGoodPnrValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrHardwarePnrValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrMacAddressValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrSerialNumberValue.Text = Properties.Resources.NotAvailable;
             });
         }
 
@@ -473,7 +473,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             label.Text = devicesConfiguration.Components.Contains(componentId)
                 ? devicesConfiguration.Components[componentId].Version
-                : Resources.NotAvailable;
+                : Properties.Resources.NotAvailable;
         }
 
         private void SetText(System.Windows.Forms.Control label, string text)
@@ -509,7 +509,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             }
 
             // The update time is converted to local time before display.
-            _lblUpdateTime.Text = string.Format(Resources.UpdateTime, args.Data.ToLocalTime());
+            _lblUpdateTime.Text = string.Format(Properties.Resources.UpdateTime, args.Data.ToLocalTime());
         }
 
         private void OnDeviceMainServiceEndPointsChanged(INetworkNodeService sender,
@@ -563,7 +563,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                         _deviceInfoGetter.StopGettingInformation();
                     }
 
-                    _lblIpAddressValue.Text = Resources.NotAvailable;
+                    _lblIpAddressValue.Text = Properties.Resources.NotAvailable;
                     SetPnrsNotAvailable();
                     SetStatusNotAvailable();
                 }

@@ -234,11 +234,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             // visible while the new one is queried, or when the selection is cleared with null.
             SetStatusNotAvailable();
             SetPnrsNotAvailable();
-            _lblSerialNumberValue.Text = Resources.NotAvailable;
-            _lblIpAddressValue.Text = Resources.NotAvailable;
-            _lblExternalTimeSynchronizationAddressValue.Text = Resources.NotAvailable;
-            _lblFirmwareCompatiblityValue.Text = Resources.NotAvailable;
-            _lblUpdateTime.Text = Resources.UpdateTimeNotUpdatedYet;
+            _lblSerialNumberValue.Text = Properties.Resources.NotAvailable;
+            _lblIpAddressValue.Text = Properties.Resources.NotAvailable;
+            _lblExternalTimeSynchronizationAddressValue.Text = Properties.Resources.NotAvailable;
+            _lblFirmwareCompatiblityValue.Text = Properties.Resources.NotAvailable;
+            _lblUpdateTime.Text = Properties.Resources.UpdateTimeNotUpdatedYet;
             // The previous getter is disposed and the endpoint handler detached before _deviceNode
             // is replaced; otherwise the old device could keep writing into this pane.
             if (_deviceNode != null)
@@ -278,26 +278,26 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         {
             this.InvokeIfRequired(() =>
             {
-                _lblOperatingModeValue.Text = Resources.NotAvailable;
-                _lblLockStatusValue.Text = Resources.NotAvailable;
-                _lblExternalTimeStatusValue.Text = Resources.NotAvailable;
-                _lblExternalTimeSynchronizationAddressValue.Text = Resources.NotAvailable;
-                _lblExternalTimeSynchronizationValue.Text = Resources.NotAvailable;
-                _lblInternalTimeSynchronizationValue.Text = Resources.NotAvailable;
-                _lblInternalTimeSynchronizationMaster.Text = Resources.NotAvailable;
-                _lblMaximumConnectionsReachedValue.Text = Resources.NotAvailable;
-                _lblNumberOfConnectionsValue.Text = Resources.NotAvailable;
-                _lblEthernetLeftPortValue.Text = Resources.NotAvailable;
-                _lblEthernetRightPortValue.Text = Resources.NotAvailable;
-                _lblPairedDeviceValue.Text = Resources.NotAvailable;
-                _lblMemoryValue.Text = Resources.NotAvailable;
-                _lblAnalogChainValue.Text = Resources.NotAvailable;
-                _lblPowerSupplyValue.Text = Resources.NotAvailable;
-                _lblTemperatureValue.Text = Resources.NotAvailable;
-                _lblDspCpuLoadValue.Text = Resources.NotAvailable;
-                _lblRealTimeNetworkValue.Text = Resources.NotAvailable;
-                _lblEthernetLeftPortRxQualityValue.Text = Resources.NotAvailable;
-                _lblEthernetRightPortRxQualityValue.Text = Resources.NotAvailable;
+                _lblOperatingModeValue.Text = Properties.Resources.NotAvailable;
+                _lblLockStatusValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeStatusValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeSynchronizationAddressValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeSynchronizationValue.Text = Properties.Resources.NotAvailable;
+                _lblInternalTimeSynchronizationValue.Text = Properties.Resources.NotAvailable;
+                _lblInternalTimeSynchronizationMaster.Text = Properties.Resources.NotAvailable;
+                _lblMaximumConnectionsReachedValue.Text = Properties.Resources.NotAvailable;
+                _lblNumberOfConnectionsValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetLeftPortValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetRightPortValue.Text = Properties.Resources.NotAvailable;
+                _lblPairedDeviceValue.Text = Properties.Resources.NotAvailable;
+                _lblMemoryValue.Text = Properties.Resources.NotAvailable;
+                _lblAnalogChainValue.Text = Properties.Resources.NotAvailable;
+                _lblPowerSupplyValue.Text = Properties.Resources.NotAvailable;
+                _lblTemperatureValue.Text = Properties.Resources.NotAvailable;
+                _lblDspCpuLoadValue.Text = Properties.Resources.NotAvailable;
+                _lblRealTimeNetworkValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetLeftPortRxQualityValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetRightPortRxQualityValue.Text = Properties.Resources.NotAvailable;
             });
         }
 
@@ -305,17 +305,17 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         {
             this.InvokeIfRequired(() =>
             {
-                _lblModulePnrApplicationsValue.Text = Resources.NotAvailable;
-                _lblModulePnrFinishedGoodPnrValue.Text = Resources.NotAvailable;
-                _lblModulePnrHardwarePnrValue.Text = Resources.NotAvailable;
-                _lblModulePnrMacAddressValue.Text = Resources.NotAvailable;
-                _lblModulePnrMacAddressFieldbusValue.Text = Resources.NotAvailable;
-                _lblModulePnrMacAddressFieldbusPort1Value.Text = Resources.NotAvailable;
-                _lblModulePnrMacAddressFieldbusPort2Value.Text = Resources.NotAvailable;
-                _lblModulePnrSerialNumberValue.Text = Resources.NotAvailable;
-                _lblBasePnrFinishedGoodPnrValue.Text = Resources.NotAvailable;
-                _lblBasePnrHardwarePnrValue.Text = Resources.NotAvailable;
-                _lblBasePnrSerialNumberValue.Text = Resources.NotAvailable;
+                _lblModulePnrApplicationsValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrFinishedGoodPnrValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrHardwarePnrValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrMacAddressValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrMacAddressFieldbusValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrMacAddressFieldbusPort1Value.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrMacAddressFieldbusPort2Value.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrSerialNumberValue.Text = Properties.Resources.NotAvailable;
+                _lblBasePnrFinishedGoodPnrValue.Text = Properties.Resources.NotAvailable;
+                _lblBasePnrHardwarePnrValue.Text = Properties.Resources.NotAvailable;
+                _lblBasePnrSerialNumberValue.Text = Properties.Resources.NotAvailable;
             });
         }
 
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         {            
             label.Text = devicesConfiguration.Components.Contains(componentId) 
                     ? devicesConfiguration.Components[componentId].Version 
-                    : Resources.NotAvailable;
+                    : Properties.Resources.NotAvailable;
         }
 
         private void SetText(Control label, string text)
@@ -386,33 +386,33 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                                                     || status.Incompatibility == null 
                                     ? status.OperatingMode.ToLocalizedString() 
                                     : $"{status.OperatingMode.ToLocalizedString()} : {status.Incompatibility.GetMessage()}";
-                _lblLockStatusValue.Text = status.LockedStatus ? Resources.Locked : Resources.Unlocked;
+                _lblLockStatusValue.Text = status.LockedStatus ? Properties.Resources.Locked : Properties.Resources.Unlocked;
                 // The external sync line is derived from the address label's current text, so it
                 // depends on SetTimeSynchronizationConfiguration having run first; it is left
                 // blank when that label reads Disabled or is empty, and otherwise shows the live
                 // GlobalTimeSynchronized flag.
-                _lblExternalTimeSynchronizationValue.Text = _lblExternalTimeSynchronizationAddressValue.Text != Resources.Disabled &&
+                _lblExternalTimeSynchronizationValue.Text = _lblExternalTimeSynchronizationAddressValue.Text != Properties.Resources.Disabled &&
                                                                    _lblExternalTimeSynchronizationAddressValue.Text != string.Empty
                                                                         ? status.GlobalTimeSynchronized
-                                                                            ? Resources.Synchronized
-                                                                            : Resources.NotSynchronized
+                                                                            ? Properties.Resources.Synchronized
+                                                                            : Properties.Resources.NotSynchronized
                                                                         : string.Empty;
-                _lblInternalTimeSynchronizationValue.Text = status.InternalTimeSynchronized ? Resources.Synchronized : Resources.NotSynchronized;
-                _lblInternalTimeSynchronizationMaster.Text = status.InternalTimeMaster ? Resources.PtpMaster : Resources.PtpSlave;
-                _lblMaximumConnectionsReachedValue.Text = status.MaxNumberOfConnectionsReached ? Resources.Yes : Resources.No;
+                _lblInternalTimeSynchronizationValue.Text = status.InternalTimeSynchronized ? Properties.Resources.Synchronized : Properties.Resources.NotSynchronized;
+                _lblInternalTimeSynchronizationMaster.Text = status.InternalTimeMaster ? Properties.Resources.PtpMaster : Properties.Resources.PtpSlave;
+                _lblMaximumConnectionsReachedValue.Text = status.MaxNumberOfConnectionsReached ? Properties.Resources.Yes : Properties.Resources.No;
                 _lblNumberOfConnectionsValue.Text = status.NumberOfConnections.ToString(LantariaCultureInfo.CurrentCulture);
-                _lblEthernetLeftPortValue.Text = status.EthernetLeftPortLinked ? Resources.Linked : Resources.NotLinked;
-                _lblEthernetRightPortValue.Text = status.EthernetRightPortLinked ? Resources.Linked : Resources.NotLinked;
+                _lblEthernetLeftPortValue.Text = status.EthernetLeftPortLinked ? Properties.Resources.Linked : Properties.Resources.NotLinked;
+                _lblEthernetRightPortValue.Text = status.EthernetRightPortLinked ? Properties.Resources.Linked : Properties.Resources.NotLinked;
                 // An empty or null paired device name is shown as Not Paired.
-                _lblPairedDeviceValue.Text = string.IsNullOrEmpty(status.PairedDevice) ? Resources.NotPaired :  status.PairedDevice; 
-                _lblMemoryValue.Text = status.MemoryDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblAnalogChainValue.Text = status.AnalogChainDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblPowerSupplyValue.Text = status.PowerSupplyDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblTemperatureValue.Text = status.TemperatureDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblDspCpuLoadValue.Text = status.DspCpuLoadDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblRealTimeNetworkValue.Text = status.RealTimeNetworkDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblEthernetLeftPortRxQualityValue.Text = status.EthernetLeftPortRxQualityDiagnosticOk ? Resources.Ok : Resources.NotOk;
-                _lblEthernetRightPortRxQualityValue.Text = status.EthernetRightPortRxQualityDiagnosticOk ? Resources.Ok : Resources.NotOk;
+                _lblPairedDeviceValue.Text = string.IsNullOrEmpty(status.PairedDevice) ? Properties.Resources.NotPaired :  status.PairedDevice; 
+                _lblMemoryValue.Text = status.MemoryDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblAnalogChainValue.Text = status.AnalogChainDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblPowerSupplyValue.Text = status.PowerSupplyDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblTemperatureValue.Text = status.TemperatureDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblDspCpuLoadValue.Text = status.DspCpuLoadDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblRealTimeNetworkValue.Text = status.RealTimeNetworkDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblEthernetLeftPortRxQualityValue.Text = status.EthernetLeftPortRxQualityDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
+                _lblEthernetRightPortRxQualityValue.Text = status.EthernetRightPortRxQualityDiagnosticOk ? Properties.Resources.Ok : Properties.Resources.NotOk;
             }
         }
         private void OnDeviceVersionsReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<XnpDeviceVersions> args)
@@ -435,7 +435,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             {
                 // The update time is converted to local time before formatting into the UpdateTime
                 // resource.
-                _lblUpdateTime.Text = string.Format(Resources.UpdateTime, args.Data.ToLocalTime());
+                _lblUpdateTime.Text = string.Format(Properties.Resources.UpdateTime, args.Data.ToLocalTime());
             }
         }
 
@@ -489,7 +489,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                             _deviceInfoGetter.UpdateTimeChanged -= OnUpdateTimeChanged;
                             _deviceInfoGetter.StopGettingInformation();
                         }
-                        _lblIpAddressValue.Text = Resources.NotAvailable;
+                        _lblIpAddressValue.Text = Properties.Resources.NotAvailable;
                         SetStatusNotAvailable();
                         SetPnrsNotAvailable();
                     }
@@ -511,26 +511,26 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             switch (timeSynchronizationConfiguration.ServerType)
             {
                 case TimeSynchronizationMode.Disabled:
-                    SetText(_lblExternalTimeStatusValue, Resources.Disabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Disabled);
                     // In Disabled mode both the address and synchronization rows are hidden; in
                     // Master mode only the address is hidden, and in Ntp mode both are shown.
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress, DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization, DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
                     break;
                 case TimeSynchronizationMode.Master:
-                    SetText(_lblExternalTimeStatusValue, Resources.Enabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress, DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization, DevExpress.XtraLayout.Utils.LayoutVisibility.Always);
-                    SetLayoutText(_layoutControlItemExternalTimeSynchronization, Resources.RedboxSynchronization);
+                    SetLayoutText(_layoutControlItemExternalTimeSynchronization, Properties.Resources.RedboxSynchronization);
                     break;
                 case TimeSynchronizationMode.Ntp:
-                    SetText(_lblExternalTimeStatusValue, Resources.Enabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress, DevExpress.XtraLayout.Utils.LayoutVisibility.Always);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization, DevExpress.XtraLayout.Utils.LayoutVisibility.Always);
                     // Only the Ntp branch writes the address label, which SetStatus then reads to
                     // decide whether to show the global sync state.
                     SetText(_lblExternalTimeSynchronizationAddressValue, timeSynchronizationConfiguration.NtpConfiguration.NtpIpAddressesString(true));
-                    SetLayoutText(_layoutControlItemExternalTimeSynchronization, Resources.NTPSynchronization);
+                    SetLayoutText(_layoutControlItemExternalTimeSynchronization, Properties.Resources.NTPSynchronization);
                     break;
                 default:
                     // A server type outside the three handled modes throws, which stops the rest

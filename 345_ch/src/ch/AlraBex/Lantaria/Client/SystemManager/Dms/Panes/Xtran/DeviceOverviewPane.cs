@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 else
                 {
                     // The exception message comes from the TypeNotSupported resource.
-                    throw new NotSupportedException(Resources.Dms.Panes.DeviceOverviewPane.TypeNotSupported);
+                    throw new NotSupportedException(Properties.Resources.Dms.Panes.DeviceOverviewPane.TypeNotSupported);
                 }
                 // The serial number comes from the network node itself, so it is shown even when
                 // no endpoint is available yet.

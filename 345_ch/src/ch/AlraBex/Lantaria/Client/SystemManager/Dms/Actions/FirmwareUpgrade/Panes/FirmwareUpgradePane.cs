@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 if (!System.IO.File.Exists(filename))
                 {
                     _firmwareFileValid = false;
-                    _bttEdtFirmwareFile.ErrorText = Resources.InexistantFiremwareFile;
+                    _bttEdtFirmwareFile.ErrorText = Properties.Resources.InexistantFiremwareFile;
                 }
                 else
                 {
@@ -198,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                     {
                         _logger.Debug(ex, "Exception when validating Firmware.");
                         _firmwareFileValid = false;
-                        _bttEdtFirmwareFile.ErrorText = Resources.InvalidFirmwareFile;
+                        _bttEdtFirmwareFile.ErrorText = Properties.Resources.InvalidFirmwareFile;
                     }
                 }
                 CheckIfAllowNext();
