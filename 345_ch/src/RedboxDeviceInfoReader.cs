@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Xnp;
 /// </summary>
 internal class RedboxDeviceInfoReader : ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase
 {
-    protected override IXnpMessageFactory MainServiceMessageFactory => RedboxMessageFactory.ResponseFactory;
+    protected override IXnpMessageFactory MainServiceMessageFactory => ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService.XmsiMessageFactory.ResponseFactory;
 
     public RedboxDeviceInfoReader(DmsModuleNetworkNode networkNode)
         : base(networkNode) { }

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade {
 
         protected override IXnpMessageFactory XnpMessageFactory {
             get {
-                return RedboxMessageFactory.ResponseFactory;
+                return ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService.XmsiMessageFactory.ResponseFactory;
             }
         }
 

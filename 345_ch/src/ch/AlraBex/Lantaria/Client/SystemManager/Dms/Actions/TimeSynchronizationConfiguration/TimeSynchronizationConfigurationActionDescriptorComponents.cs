@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected override IXnpMessageFactory GetMessageFactory()
         {
-            return RedboxMessageFactory.ResponseFactory;
+            return ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService.XmsiMessageFactory.ResponseFactory;
         }
 
         protected override bool IsFirmwareCompatible(IXnpSocket socket, ISystemManagerNode device, out CompatibilityResult compatibilityResult)

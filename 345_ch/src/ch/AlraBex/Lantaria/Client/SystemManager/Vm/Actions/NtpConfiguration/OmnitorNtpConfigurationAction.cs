@@ -3,7 +3,7 @@ using System.Net;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Xnp;
 
-using MainService = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.MainService;
+using MainService = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 {
@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 
       protected override IXnpMessageFactory GetMessageFactory()
       {
-         return MainService.RedboxMessageFactory.ResponseFactory;
+         return MainService.XmsiMessageFactory.ResponseFactory;
       }
    }
 }
