@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
             new XmsiRebootDeviceAction(node.OfType<XmsiModuleNode>());
 
         protected override SaveDiagnosticsInfoActionDescriptor CreateSaveDiagnosticActionDescriptor(ISystemManagerNode node) =>
-            new XmsiSaveDiagnosticsInfoActionDescriptor();
+            new SaveDiagnosticsInfo.SaveDiagnosticsInfoRedboxActionDescriptor();
     }
 
     #endregion
@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
             new XTranRebootDeviceAction(node.OfType<XtranModuleNode>());
 
         protected override SaveDiagnosticsInfoActionDescriptor CreateSaveDiagnosticActionDescriptor(ISystemManagerNode node) =>
-            new XTranSaveDiagnosticsInfoActionDescriptor();
+            new SaveDiagnosticsInfo.SaveDiagnosticsInfoDmsActionDescriptor();
     }
 
     #endregion

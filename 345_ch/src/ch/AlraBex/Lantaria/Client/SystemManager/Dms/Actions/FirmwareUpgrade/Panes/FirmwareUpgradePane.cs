@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
                 ExecuteOnDialog(() =>
                 {
-                    ComponentId? componentId = null;
+                    FirmwareComponentId? componentId = null;
                     if (_gotFirmwareVersionSuccessfully)
                     {
                         foreach (var device in _deviceVersions)

@@ -199,12 +199,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                     var upgradeFirmwareSuccess = !modulesNameWhereUnknownErrorOccured.Any();
                     foreach (var moduleUpgraded in modulesUpgraded)
                     {
-                        XnpDeviceVersions.Component applicationVersion = moduleUpgraded.Item2.Components.FirstOrDefault(c => c.Id.Equals(ComponentId.Applications.ToString()));
+                        XnpDeviceVersions.Component applicationVersion = moduleUpgraded.Item2.Components.FirstOrDefault(c => c.Id.Equals(FirmwareComponentId.Applications.ToString()));
                         if (applicationVersion != null)
                         {
                             if (applicationVersion.Version != this.m_firmwareUpgradeAction.Firmware.Pnr)
                             {
-                                _logger.Warning("The application version before and after the firmware upgrade doesn't match for module {PublicName}. CompId={ComponentId} Version found={ApplicationVersion}, expected={FirmwarePnr}", moduleUpgraded.Item1, applicationVersion.Id, applicationVersion.Version, this.m_firmwareUpgradeAction.Firmware.Pnr);
+                                _logger.Warning("The application version before and after the firmware upgrade doesn't match for module {PublicName}. CompId={FirmwareComponentId} Version found={ApplicationVersion}, expected={FirmwarePnr}", moduleUpgraded.Item1, applicationVersion.Id, applicationVersion.Version, this.m_firmwareUpgradeAction.Firmware.Pnr);
                                 upgradeFirmwareSuccess = false;
                             }
                         }
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                         foreach (var moduleUpgraded in modulesUpgraded)
                         {
                             finishText.AppendLine(string.Format(FirmwareUpgradeResources.UpgradeFirmwareMessage_ComponentVersionIsWrong, moduleUpgraded.Item1));
-                            ComponentId? componentId = null;
+                            FirmwareComponentId? componentId = null;
                             // componentId is set as a side effect of the Where filter and read for
                             // each item yielded, so it holds the id of the current component.
                             foreach (var componentVersion in moduleUpgraded.Item2.Components.Where(c => ModuleVersions.TryConvertToModuleVersion(c.Id, out componentId)
