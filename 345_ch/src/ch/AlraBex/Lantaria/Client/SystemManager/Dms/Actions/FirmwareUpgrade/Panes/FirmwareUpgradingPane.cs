@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
