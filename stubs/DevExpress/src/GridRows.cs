@@ -37,7 +37,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-	public class GridGroupRowInfo : GridRowInfo
+	public partial class GridGroupRowInfo : GridRowInfo
 	{
 		public GridColumn Column { get; set; }
 

@@ -207,7 +207,7 @@ namespace DevExpress.XtraLayout
 		}
 	}
 
-	public class LayoutControlGroup : BaseLayoutItem
+	public partial class LayoutControlGroup : BaseLayoutItem
 	{
 		public LayoutControlGroup()
 		{

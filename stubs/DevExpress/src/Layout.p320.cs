@@ -32,7 +32,7 @@ namespace DevExpress.XtraLayout
 		public Image Image { get; set; }
 	}
 
-	public class LayoutOptionsView
+	public partial class LayoutOptionsView
 	{
 		public bool UseDefaultDragAndDropRendering { get; set; } = true;
 	}

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraLayout
 {
-	public class SimpleLabelItem : BaseLayoutItem
+	public partial class SimpleLabelItem : BaseLayoutItem
 	{
 		private readonly Label m_label = new Label { AutoEllipsis = true, TextAlign = ContentAlignment.MiddleLeft };
 
