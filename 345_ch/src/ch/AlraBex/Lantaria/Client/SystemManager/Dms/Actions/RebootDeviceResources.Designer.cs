@@ -1,0 +1,65 @@
+namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
+{
+    [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [System.Diagnostics.DebuggerNonUserCode]
+    internal class RebootDeviceResources
+    {
+        private static System.Resources.ResourceManager resourceMan;
+
+        private static System.Globalization.CultureInfo resourceCulture;
+
+        internal RebootDeviceResources()
+        {
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                {
+                    resourceMan = new System.Resources.ResourceManager(typeof(RebootDeviceResources).FullName, typeof(RebootDeviceResources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static System.Drawing.Bitmap DescriptorIcon
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject(nameof(DescriptorIcon), resourceCulture); }
+        }
+
+        internal static string DescriptorText
+        {
+            get { return ResourceManager.GetString(nameof(DescriptorText), resourceCulture); }
+        }
+
+        internal static string RebootError
+        {
+            get { return ResourceManager.GetString(nameof(RebootError), resourceCulture); }
+        }
+
+        internal static string SuccessMessage
+        {
+            get { return ResourceManager.GetString(nameof(SuccessMessage), resourceCulture); }
+        }
+
+        internal static string UnableToRetrieveLogParentMessage
+        {
+            get { return ResourceManager.GetString(nameof(UnableToRetrieveLogParentMessage), resourceCulture); }
+        }
+
+        internal static string WarningMsg
+        {
+            get { return ResourceManager.GetString(nameof(WarningMsg), resourceCulture); }
+        }
+    }
+}
