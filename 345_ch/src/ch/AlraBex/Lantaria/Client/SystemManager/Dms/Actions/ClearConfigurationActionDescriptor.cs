@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
                 // own message text.
                 switch (e.ErrorCode)
                 {
-                    case XnpErrorCode.Busy:
+                    case XnpErrorCode.ModuleLocked:
                         throw new ApplicationException(e.Message);
 
                     case XnpErrorCode.Timeout:

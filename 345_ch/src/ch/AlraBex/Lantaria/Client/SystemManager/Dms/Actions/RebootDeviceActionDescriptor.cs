@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
                 // other protocol error is rethrown unchanged with its stack.
                 switch (e.ErrorCode)
                 {
-                    case XnpErrorCode.Busy:
+                    case XnpErrorCode.ModuleLocked:
                         throw new ApplicationException(RebootDeviceResources.RebootError);
 
                     case XnpErrorCode.Timeout:

@@ -510,7 +510,7 @@ internal abstract class FirmwareUpgradeController
                                     // These codes are expected while the module is still
                                     // rebooting, so they are retried every two seconds rather than
                                     // reported.
-                                    if ((exception.ErrorCode == XnpErrorCode.InvalidState) || (exception.ErrorCode == XnpErrorCode.CallFailure) || (exception.ErrorCode == XnpErrorCode.NetworkFailure))
+                                    if ((exception.ErrorCode == XnpErrorCode.InhibitedForStateReason) || (exception.ErrorCode == XnpErrorCode.Failure) || (exception.ErrorCode == XnpErrorCode.SocketCommunicationError))
                                     {
                                         _logger.Debug(exception, "Getting module {name} device version failed with exception {ex}. Module may not be reachable during reboot.", m_deviceNodeNameBySerialNumber[localSerialNumber]);
                                         Thread.Sleep(m_timeBetweenGetFirmwareVersionsRequest);

@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
 
             // The incompatibility message is appended only in Incompatible mode and only when one
             // is present, e.g. the mode text followed by a space and the message.
-            _lblOperatingModeValue.Text = status.OperatingMode != OperatingMode.Incompatible ||
+            _lblOperatingModeValue.Text = status.OperatingMode != OperatingMode.Incompatibility ||
                                           status.Incompatibility == null
                 ? status.OperatingMode.ToLocalizedString()
                 : status.OperatingMode.ToLocalizedString() + " " + status.Incompatibility.GetMessage();

@@ -95,10 +95,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
                     _logger.Error(exception);
                     switch (exception.ErrorCode)
                     {
-                        case XnpErrorCode.RequestTimeout:
+                        case XnpErrorCode.RequestReceiveTimeout:
                             throw new ApplicationException(DownloadGsdFileResources.ErrorMsg_RequestTimeout);
 
-                        case XnpErrorCode.CardRefuseConnection:
+                        case XnpErrorCode.ConnectionRefused:
                             throw new ApplicationException(DownloadGsdFileResources.ErrorMsg_CardRefuseConnection);
 
                         // Any other XNP error code is rethrown unchanged, with its original stack

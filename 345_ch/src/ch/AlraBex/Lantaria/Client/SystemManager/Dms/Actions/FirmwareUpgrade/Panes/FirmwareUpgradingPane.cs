@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         {
             this.ExecuteOnDialog(() =>
             {
-                this.m_upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Running;
+                this.m_upradingDeviceOperationInfo.CurrentStatus = OperationStatus.InProgress;
             });
 
             this.ExecuteOnDialog(() =>
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
             this.ExecuteOnDialog(() =>
             {
-                this.m_upradingDeviceOperationInfo.CurrentStatus = allModulesUpgradedSucessfully ? OperationStatus.Success : OperationStatus.Error;
+                this.m_upradingDeviceOperationInfo.CurrentStatus = allModulesUpgradedSucessfully ? OperationStatus.Finished : OperationStatus.Error;
                 this.AllowCancel = true;
             });
 
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         {
             this.ExecuteOnDialog(() =>
             {
-                this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Running;
+                this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.InProgress;
                 this.m_mopcProgress.CurrentOperationProperties.Text = FirmwareUpgradeResources.ProgessBar_WaitingOnDeviceReconnection;
             });
 
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 this.m_firmwareUpgradeAction.WaitOnDevicesReconnection(cancellationToken, out modulesNameWhereUnknownErrorOccured, out modulesUpgraded);
                 this.ExecuteOnDialog(() =>
                 {
-                    this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Success;
+                    this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Finished;
                 });
             }
 
@@ -314,8 +314,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
             this.m_mopcProgress.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_mopcProgress.Location = new System.Drawing.Point(0, 0);
             this.m_mopcProgress.Name = "m_mopcProgress";
-            operationInfo1.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.NotStarted;
-            operationInfo2.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.NotStarted;
+            operationInfo1.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.Waiting;
+            operationInfo2.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.Waiting;
             this.m_mopcProgress.Operations = new ch.AlraBex.Lantaria.OperationInfo[] {
         operationInfo1,
         operationInfo2};
