@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
                 // device ends in an ApplicationException whose message carries the node text and
                 // the localized result in lower case.
                 if (!IsFirmwareCompatible(socket, node, out CompatibilityResult compatibilityResult))
-                    throw new ApplicationException(string.Format(Firmware.ThisActionCannotBePerformedBecauseOfTheModuleFirmareCompatibility, node.Text, compatibilityResult.ToLocalizedString().ToLower()));
+                    throw new ApplicationException(string.Format(ch.AlraBex.Lantaria.Localization.Packages.Dms.Firmware.ThisActionCannotBePerformedBecauseOfTheModuleFirmareCompatibility, node.Text, compatibilityResult.ToLocalizedString().ToLower()));
 
                 return ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetTimeSynchronizationConfiguration.GetTimeSynchronizationConfiguration.Execute(socket);
             }
