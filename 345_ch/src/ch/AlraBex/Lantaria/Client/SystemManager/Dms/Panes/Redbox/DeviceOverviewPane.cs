@@ -353,7 +353,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             switch (timeSynchronizationConfiguration.ServerType)
             {
-                case TimeSynchronizationMode.None:
+                case TimeSynchronizationMode.Disabled:
                     SetText(_lblExternalTimeStatusValue, Properties.Resources.Disabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Never);

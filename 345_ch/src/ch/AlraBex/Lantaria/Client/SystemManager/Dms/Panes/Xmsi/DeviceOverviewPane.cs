@@ -517,7 +517,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress, DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization, DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
                     break;
-                case TimeSynchronizationMode.Master:
+                case TimeSynchronizationMode.Redbox:
                     SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress, DevExpress.XtraLayout.Utils.LayoutVisibility.Never);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization, DevExpress.XtraLayout.Utils.LayoutVisibility.Always);

@@ -381,18 +381,18 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
             // With NtpClient, both the address row and the synchronization row are shown.
             switch (timeSynchronizationConfiguration.ServerType)
             {
-                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.None:
+                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Disabled:
                     this.SetText(this._lblExternalTimeStatusValue, Lantaria.Client.SystemManager.Dms.Properties.Resources.Disabled);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronizationAddress, LayoutVisibility.Never);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronization, LayoutVisibility.Never);
                     break;
-                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Local:
+                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Redbox:
                     this.SetText(this._lblExternalTimeStatusValue, Lantaria.Client.SystemManager.Dms.Properties.Resources.Enabled);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronizationAddress, LayoutVisibility.Never);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronization, LayoutVisibility.Always);
                     this.SetLayoutText(this._layoutControlItemExternalTimeSynchronization, Lantaria.Client.SystemManager.Dms.Properties.Resources.RedboxSynchronization);
                     break;
-                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.NtpClient:
+                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Ntp:
                     this.SetText(this._lblExternalTimeStatusValue, Lantaria.Client.SystemManager.Dms.Properties.Resources.Enabled);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronizationAddress, LayoutVisibility.Always);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronization, LayoutVisibility.Always);
