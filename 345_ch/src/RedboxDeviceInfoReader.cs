@@ -7,9 +7,9 @@ using ch.AlraBex.Lantaria.Xnp;
 /// Reads device info from a Redbox module by handing the open socket to the Redbox-specific call,
 /// which fills in the compatibility result.
 /// </summary>
-internal class RedboxDeviceInfoReader : FYDYVIQUII
+internal class RedboxDeviceInfoReader : ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase
 {
-    protected override IXnpMessageFactory MainServiceMessageFactory => RedboxMessageFactory.ResponseFactory;
+    protected override IXnpMessageFactory MainServiceMessageFactory => ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService.XmsiMessageFactory.ResponseFactory;
 
     public RedboxDeviceInfoReader(DmsModuleNetworkNode networkNode)
         : base(networkNode) { }

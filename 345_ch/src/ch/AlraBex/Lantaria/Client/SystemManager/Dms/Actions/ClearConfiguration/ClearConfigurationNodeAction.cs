@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using ch.AlraBex.Lantaria.Client.SystemManager.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Xnp;
 using XnpClearConfiguration = ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.ClearConfiguration.ClearConfiguration;
@@ -15,9 +14,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguratio
 	/// </summary>
 	internal abstract class ClearConfigurationNodeAction
     {
-        private readonly IEnumerable<DmsDeviceNode> _devices;
+        private readonly IEnumerable<DmsModuleNode> _devices;
 
-        protected ClearConfigurationNodeAction(IEnumerable<DmsDeviceNode> devices)
+        protected ClearConfigurationNodeAction(IEnumerable<DmsModuleNode> devices)
         {
             _devices = devices;
         }
@@ -31,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguratio
             ClearModuleConfiguration(_devices);
         }
 
-        private void ClearModuleConfiguration(IEnumerable<DmsDeviceNode> devices)
+        private void ClearModuleConfiguration(IEnumerable<DmsModuleNode> devices)
         {
             foreach (var device in devices) { ClearModuleConfiguration(device); }
         }
@@ -39,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.ClearConfiguratio
         /// <summary>
         /// The card must be reachable and paired with this client before the clear command is sent.
         /// </summary>
-        private void ClearModuleConfiguration(DmsDeviceNode device)
+        private void ClearModuleConfiguration(DmsModuleNode device)
         {
             if (!device.NetworkNode.MainService.IsReachable())
             {

@@ -3,8 +3,8 @@ using System.Net;
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInfo;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
-using ch.AlraBex.Lantaria.Dms.Xnp.AuxiliaryService.GetDebugInfo;
-using ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.AuxiliaryService;
+using ch.AlraBex.Lantaria.Dms.Xnp.TcpSysConfigService.GetDebugInfo;
+using ch.AlraBex.Lantaria.Dms.Xnp.Xtran.AuxiliaryService;
 using ch.AlraBex.Lantaria.Xnp;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsInfo
@@ -14,15 +14,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
     /// </summary>
     internal class SaveDiagnosticsInfoRedboxAction : SaveDiagnosticsInfoComponentsAction
     {
-        public SaveDiagnosticsInfoRedboxAction(RedboxNetworkNode device)
+        public SaveDiagnosticsInfoRedboxAction(RedboxModuleNode device)
             : base(device)
         { }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a RedboxNetworkNode. A null endpoint
+            // Throws InvalidCastException unless the node is a RedboxModuleNode. A null endpoint
             // is reported by the base class.
-            return ((RedboxNetworkNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
+            return ((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
 
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
-            return new SaveDiagnosticsInfoRedboxAction((RedboxNetworkNode)node);
+            return new SaveDiagnosticsInfoRedboxAction((RedboxModuleNode)node);
         }
     }
 }

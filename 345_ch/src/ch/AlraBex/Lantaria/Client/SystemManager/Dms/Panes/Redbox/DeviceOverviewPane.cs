@@ -40,8 +40,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         }
 
         public override IPaneDescriptor PaneType => DeviceOverviewPane.Descriptor.Instance;
-        private DMS_NODE? _deviceNode;
-        private DeviceInfoGetter? _deviceInfoGetter;
+        private DmsModuleNode? _deviceNode;
+        private ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase? _deviceInfoGetter;
 
         private IContainer? components;
         private LayoutControl _lctrlMainLayout;
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                             SetDevice(null);
                         }
                     }
-                    else if (value[0] is DMS_NODE node && !node.Equals(_deviceNode))
+                    else if (value[0] is DmsModuleNode node && !node.Equals(_deviceNode))
                     {
                         SetDevice(node);
                     }
@@ -187,16 +187,16 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         /// Resets every value label first so nothing from the previous device stays visible;
         /// passing null only clears and unsubscribes.
         /// </summary>
-        private void SetDevice(DMS_NODE? deviceNode)
+        private void SetDevice(DmsModuleNode? deviceNode)
         {
             SetPnrsNotAvailable();
             SetStatusNotAvailable();
-            _lblSerialNumberValue.Text = Resources.NotAvailable;
-            _lblOperatingModeValue.Text = Resources.NotAvailable;
-            _lblIpAddressValue.Text = Resources.NotAvailable;
-            _lblExternalTimeSynchronizationAddressValue.Text = Resources.NotAvailable;
-            _lblFirmwareCompatiblityValue.Text = Resources.NotAvailable;
-            _lblUpdateTime.Text = Resources.UpdateTimeNotUpdatedYet;
+            _lblSerialNumberValue.Text = Properties.Resources.NotAvailable;
+            _lblOperatingModeValue.Text = Properties.Resources.NotAvailable;
+            _lblIpAddressValue.Text = Properties.Resources.NotAvailable;
+            _lblExternalTimeSynchronizationAddressValue.Text = Properties.Resources.NotAvailable;
+            _lblFirmwareCompatiblityValue.Text = Properties.Resources.NotAvailable;
+            _lblUpdateTime.Text = Properties.Resources.UpdateTimeNotUpdatedYet;
 
             // The previous getter is disposed and its endpoint handler removed before _deviceNode
             // is overwritten; after the assignment the old node can no longer be reached to
@@ -211,10 +211,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
 
             if (_deviceNode is not null)
             {
-                // Only REDBOX_DMS nodes are supported; any other DMS_NODE throws after the old
+                // Only RedboxModuleNode nodes are supported; any other DmsModuleNode throws after the old
                 // device has been released, leaving the pane with _deviceNode set but without a
                 // getter.
-                if (deviceNode is REDBOX_DMS) _deviceInfoGetter = new RedboxDeviceGetter(deviceNode!.NetworkNode);
+                if (deviceNode is RedboxModuleNode) _deviceInfoGetter = new RedboxDeviceInfoReader(deviceNode!.NetworkNode);
                 else
                 {
                     throw new NotSupportedException();
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             }
         }
 
-        private void OnTimeSynchronizationConfigurationReceived(DeviceInfoGetter sender,
+        private void OnTimeSynchronizationConfigurationReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender,
             EventArgs<TimeSynchronizationConfiguration> args)
         {
             SetTimeSynchronizationConfiguration(args.Data);
@@ -256,26 +256,26 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             this.InvokeIfRequired(() =>
             {
-                _lblOperatingModeValue.Text = Resources.NotAvailable;
-                _lblExternalTimeStatusValue.Text = Resources.NotAvailable;
-                _lblExternalTimeSynchronizationAddressValue.Text = Resources.NotAvailable;
-                _lblExternalTimeSynchronizationValue.Text = Resources.NotAvailable;
-                _lblExternalTimePTPOffset.Text = Resources.NotAvailable;
-                _lblInternalTimeSynchronizationValue.Text = Resources.NotAvailable;
-                _lblInternalTimeSynchronizationMaster.Text = Resources.NotAvailable;
-                _lblMaximumConnectionsReachedValue.Text = Resources.NotAvailable;
-                _lblNumberOfConnectionsValue.Text = Resources.NotAvailable;
-                _lblEthernetGatewayPort.Text = Resources.NotAvailable;
-                _lblEthernetLeftPortValue.Text = Resources.NotAvailable;
-                _lblEthernetRightPortValue.Text = Resources.NotAvailable;
-                _lblPairedDeviceValue.Text = Resources.NotAvailable;
-                _lblDiagGatewayQuality.Text = Resources.NotAvailable;
-                _lblEthernetLeftPortRxQualityValue.Text = Resources.NotAvailable;
-                _lblEthernetRightPortRxQualityValue.Text = Resources.NotAvailable;
+                _lblOperatingModeValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeStatusValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeSynchronizationAddressValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimeSynchronizationValue.Text = Properties.Resources.NotAvailable;
+                _lblExternalTimePTPOffset.Text = Properties.Resources.NotAvailable;
+                _lblInternalTimeSynchronizationValue.Text = Properties.Resources.NotAvailable;
+                _lblInternalTimeSynchronizationMaster.Text = Properties.Resources.NotAvailable;
+                _lblMaximumConnectionsReachedValue.Text = Properties.Resources.NotAvailable;
+                _lblNumberOfConnectionsValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetGatewayPort.Text = Properties.Resources.NotAvailable;
+                _lblEthernetLeftPortValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetRightPortValue.Text = Properties.Resources.NotAvailable;
+                _lblPairedDeviceValue.Text = Properties.Resources.NotAvailable;
+                _lblDiagGatewayQuality.Text = Properties.Resources.NotAvailable;
+                _lblEthernetLeftPortRxQualityValue.Text = Properties.Resources.NotAvailable;
+                _lblEthernetRightPortRxQualityValue.Text = Properties.Resources.NotAvailable;
             });
         }
 
-        private void OnStatusReceived(DeviceInfoGetter sender, EventArgs<RedboxDeviceStatus> args)
+        private void OnStatusReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus> args)
         {
             SetStatus(args.Data);
         }
@@ -284,17 +284,17 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         /// Status events may arrive on a worker thread; the call is marshalled to the UI thread
         /// before any label is touched.
         /// </summary>
-        private void SetStatus(RedboxDeviceStatus status)
+        private void SetStatus(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus status)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<RedboxDeviceStatus>(SetStatus), status);
+                Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus>(SetStatus), status);
                 return;
             }
 
             // The incompatibility message is appended only in Incompatible mode and only when one
             // is present, e.g. the mode text followed by a space and the message.
-            _lblOperatingModeValue.Text = status.OperatingMode != OperatingMode.Incompatible ||
+            _lblOperatingModeValue.Text = status.OperatingMode != OperatingMode.Incompatibility ||
                                           status.Incompatibility == null
                 ? status.OperatingMode.ToLocalizedString()
                 : status.OperatingMode.ToLocalizedString() + " " + status.Incompatibility.GetMessage();
@@ -303,45 +303,45 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             // SetTimeSynchronizationConfiguration; while it is empty or still reads Disabled, the
             // sync state is left blank instead of showing a stale Synchronized or NotSynchronized.
             _lblExternalTimeSynchronizationValue.Text =
-                _lblExternalTimeSynchronizationAddressValue.Text != Resources.Disabled &&
+                _lblExternalTimeSynchronizationAddressValue.Text != Properties.Resources.Disabled &&
                 _lblExternalTimeSynchronizationAddressValue.Text != string.Empty
                     ? status.GlobalTimeSynchronized
-                        ? Resources.Synchronized
-                        : Resources.NotSynchronized
+                        ? Properties.Resources.Synchronized
+                        : Properties.Resources.NotSynchronized
                     : string.Empty;
             // PtpOffset is in seconds and is shown in microseconds, e.g. 0.0000025 s becomes 2.5.
             _lblExternalTimePTPOffset.Text =
-                string.Format(Resources.PtpOffsetFormat, status.PtpOffset * 1000000); //Conversion seconds to µs
+                string.Format(Properties.Resources.PtpOffsetFormat, status.PtpOffset * 1000000); //Conversion seconds to µs
             _lblInternalTimeSynchronizationValue.Text = status.InternalTimeSynchronized
-                ? Resources.Synchronized
-                : Resources.NotSynchronized;
+                ? Properties.Resources.Synchronized
+                : Properties.Resources.NotSynchronized;
             _lblInternalTimeSynchronizationMaster.Text =
-                status.InternalTimeMaster ? Resources.PtpMaster : Resources.PtpSlave;
+                status.InternalTimeMaster ? Properties.Resources.PtpMaster : Properties.Resources.PtpSlave;
             _lblMaximumConnectionsReachedValue.Text = status.MaxNumberOfConnectionsReached
-                ? Resources.Yes
-                : Resources.No;
+                ? Properties.Resources.Yes
+                : Properties.Resources.No;
             _lblNumberOfConnectionsValue.Text =
                 status.NumberOfConnections.ToString(LantariaCultureInfo.CurrentCulture);
             _lblEthernetLeftPortValue.Text =
-                status.EthernetLeftPortLinked ? Resources.Linked : Resources.NotLinked;
+                status.EthernetLeftPortLinked ? Properties.Resources.Linked : Properties.Resources.NotLinked;
             _lblEthernetRightPortValue.Text = status.EthernetRightPortLinked
-                ? Resources.Linked
-                : Resources.NotLinked;
+                ? Properties.Resources.Linked
+                : Properties.Resources.NotLinked;
             _lblEthernetGatewayPort.Text = status.EthernetGatewayPortLinked
-                ? Resources.Linked
-                : Resources.NotLinked;
+                ? Properties.Resources.Linked
+                : Properties.Resources.NotLinked;
             _lblPairedDeviceValue.Text = string.IsNullOrEmpty(status.PairedDevice)
-                ? Resources.NotPaired
+                ? Properties.Resources.NotPaired
                 : status.PairedDevice;
             _lblDiagGatewayQuality.Text = status.EthernetGatewayPortRxQualityDiagnosticOk
-                ? Resources.Ok
-                : Resources.NotOk;
+                ? Properties.Resources.Ok
+                : Properties.Resources.NotOk;
             _lblEthernetLeftPortRxQualityValue.Text = status.EthernetLeftPortRxQualityDiagnosticOk
-                ? Resources.Ok
-                : Resources.NotOk;
+                ? Properties.Resources.Ok
+                : Properties.Resources.NotOk;
             _lblEthernetRightPortRxQualityValue.Text = status.EthernetRightPortRxQualityDiagnosticOk
-                ? Resources.Ok
-                : Resources.NotOk;
+                ? Properties.Resources.Ok
+                : Properties.Resources.NotOk;
         }
 
         /// <summary>
@@ -353,8 +353,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             switch (timeSynchronizationConfiguration.ServerType)
             {
-                case TimeSynchronizationMode.None:
-                    SetText(_lblExternalTimeStatusValue, Resources.Disabled);
+                case TimeSynchronizationMode.Disabled:
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Disabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Never);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization,
@@ -363,7 +363,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                         LayoutVisibility.Never);
                     break;
                 case TimeSynchronizationMode.Ntp:
-                    SetText(_lblExternalTimeStatusValue, Resources.Enabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Always);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization,
@@ -371,14 +371,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                     SetLayoutVisibility(_layoutControlItemExternalTimePTPOffset,
                         LayoutVisibility.Never);
                     SetLayoutText(_layoutControlItemExternalTimeSynchronizationAddress,
-                        Resources.NTPServer);
+                        Properties.Resources.NTPServer);
                     SetText(_lblExternalTimeSynchronizationAddressValue,
                         timeSynchronizationConfiguration.NtpConfiguration.NtpIpAddressesString(true));
                     SetLayoutText(_layoutControlItemExternalTimeSynchronization,
-                        Resources.NTPSynchronization);
+                        Properties.Resources.NTPSynchronization);
                     break;
                 case TimeSynchronizationMode.Ptp:
-                    SetText(_lblExternalTimeStatusValue, Resources.Enabled);
+                    SetText(_lblExternalTimeStatusValue, Properties.Resources.Enabled);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronizationAddress,
                         LayoutVisibility.Always);
                     SetLayoutVisibility(_layoutControlItemExternalTimeSynchronization,
@@ -386,14 +386,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                     SetLayoutVisibility(_layoutControlItemExternalTimePTPOffset,
                         LayoutVisibility.Always);
                     SetLayoutText(_layoutControlItemExternalTimeSynchronizationAddress,
-                        Resources.PTPDomain);
+                        Properties.Resources.PTPDomain);
                     // The PTP domain is formatted with the invariant culture so the number looks
                     // the same in every UI language.
                     SetText(_lblExternalTimeSynchronizationAddressValue,
                         timeSynchronizationConfiguration.PtpConfiguration.Domain.ToString(CultureInfo
                             .InvariantCulture));
                     SetLayoutText(_layoutControlItemExternalTimeSynchronization,
-                        Resources.PTPSynchronization);
+                        Properties.Resources.PTPSynchronization);
                     break;
                 default:
                     // An unknown server type throws rather than leaving rows from the previous
@@ -430,11 +430,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             this.InvokeIfRequired(() =>
             {
-                _lblModulePnrApplicationsValue.Text = Resources.NotAvailable;
-                _lblModulePnrFinishedGoodPnrValue.Text = Resources.NotAvailable;
-                _lblModulePnrHardwarePnrValue.Text = Resources.NotAvailable;
-                _lblModulePnrMacAddressValue.Text = Resources.NotAvailable;
-                _lblModulePnrSerialNumberValue.Text = Resources.NotAvailable;
+                _lblModulePnrApplicationsValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrFinishedGoodPnrValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrHardwarePnrValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrMacAddressValue.Text = Properties.Resources.NotAvailable;
+                _lblModulePnrSerialNumberValue.Text = Properties.Resources.NotAvailable;
             });
         }
 
@@ -473,7 +473,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
         {
             label.Text = devicesConfiguration.Components.Contains(componentId)
                 ? devicesConfiguration.Components[componentId].Version
-                : Resources.NotAvailable;
+                : Properties.Resources.NotAvailable;
         }
 
         private void SetText(System.Windows.Forms.Control label, string text)
@@ -487,29 +487,29 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
             label.Text = text;
         }
 
-        private void OnDeviceVersionsReceived(DeviceInfoGetter sender,
+        private void OnDeviceVersionsReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender,
             EventArgs<XnpDeviceVersions> args)
         {
             SetDevicesConfiguration(args.Data);
         }
 
-        private void OnCompatibilityResultReceived(DeviceInfoGetter sender,
+        private void OnCompatibilityResultReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender,
             EventArgs<CompatibilityResult> args)
         {
             SetText(_lblFirmwareCompatiblityValue, args.Data.ToLocalizedString());
         }
 
-        private void OnUpdateTimeChanged(DeviceInfoGetter sender, EventArgs<DateTime> args)
+        private void OnUpdateTimeChanged(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, EventArgs<DateTime> args)
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<DeviceInfoGetter, EventArgs<DateTime>>(OnUpdateTimeChanged),
+                Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase, EventArgs<DateTime>>(OnUpdateTimeChanged),
                     sender, args);
                 return;
             }
 
             // The update time is converted to local time before display.
-            _lblUpdateTime.Text = string.Format(Resources.UpdateTime, args.Data.ToLocalTime());
+            _lblUpdateTime.Text = string.Format(Properties.Resources.UpdateTime, args.Data.ToLocalTime());
         }
 
         private void OnDeviceMainServiceEndPointsChanged(INetworkNodeService sender,
@@ -563,7 +563,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                         _deviceInfoGetter.StopGettingInformation();
                     }
 
-                    _lblIpAddressValue.Text = Resources.NotAvailable;
+                    _lblIpAddressValue.Text = Properties.Resources.NotAvailable;
                     SetPnrsNotAvailable();
                     SetStatusNotAvailable();
                 }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Forest.Xtra;
-using ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xnp.Dms.Panes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Panes;
 using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
@@ -79,8 +77,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         private static readonly object _lock = new object();
         private static readonly ch.AlraBex.Lantaria.Logger _logger = LoggerProvider.GetLogger(nameof(DeviceOverviewPane));
 
-		private global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.Forest.Xtra.DeviceNode _deviceNode;
-        private ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter _deviceInfoGetter;
+		private XtranModuleNode _deviceNode;
+        private ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase _deviceInfoGetter;
 
         private System.ComponentModel.IContainer components;
         private LayoutControl _lctrlMainLayout;
@@ -164,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         private EmptySpaceItem _emptySpaceItem7;
 
 		/// <summary> Container of system nodes handled by the SystemManager. </summary>
-		public override ch.AlraBex.Lantaria.Client.SystemManager.Panes.ISystemManagerNode[] SystemManagerNodes
+		public override ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode[] SystemManagerNodes
 		{
 			get
 			{
@@ -200,7 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
 					{
 						// An element that is not a DeviceNode yields null and is ignored, leaving
 						// the current device in place.
-						var newNode = value[0] as global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.Forest.Xtra.DeviceNode;
+						var newNode = value[0] as XtranModuleNode;
 						// Re-assigning the node already shown does nothing, so acquisition is not
 						// restarted for the same device.
 						if (newNode != null && !newNode.Equals(_deviceNode))
@@ -254,7 +252,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 24.09.2018
         /// </remarks>
-        private void SetDevice(DeviceNode deviceNode)
+        private void SetDevice(XtranModuleNode deviceNode)
 		{
             // Every label is reset before the switch, so values from the previously shown device
             // never remain visible for the new one.
@@ -285,12 +283,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 // DeviceNode type throws NotSupportedException.
                 if (deviceNode is VmDeviceNode || deviceNode is NavigationServerNode)
                 {
-                    _deviceInfoGetter = new XtranDeviceInfoGetter(deviceNode.NetworkNode);
+                    _deviceInfoGetter = new RalvaNex.Dms.XtranModuleDeviceInfoReader(deviceNode.NetworkNode);
                 }
                 else
                 {
                     // The exception message comes from the TypeNotSupported resource.
-                    throw new NotSupportedException(Resources.Dms.Panes.DeviceOverviewPane.TypeNotSupported);
+                    throw new NotSupportedException(Properties.Resources.Dms.Panes.DeviceOverviewPane.TypeNotSupported);
                 }
                 // The serial number comes from the network node itself, so it is shown even when
                 // no endpoint is available yet.
@@ -383,18 +381,18 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
             // With NtpClient, both the address row and the synchronization row are shown.
             switch (timeSynchronizationConfiguration.ServerType)
             {
-                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.None:
+                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Disabled:
                     this.SetText(this._lblExternalTimeStatusValue, Lantaria.Client.SystemManager.Dms.Properties.Resources.Disabled);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronizationAddress, LayoutVisibility.Never);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronization, LayoutVisibility.Never);
                     break;
-                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Local:
+                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Redbox:
                     this.SetText(this._lblExternalTimeStatusValue, Lantaria.Client.SystemManager.Dms.Properties.Resources.Enabled);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronizationAddress, LayoutVisibility.Never);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronization, LayoutVisibility.Always);
                     this.SetLayoutText(this._layoutControlItemExternalTimeSynchronization, Lantaria.Client.SystemManager.Dms.Properties.Resources.RedboxSynchronization);
                     break;
-                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.NtpClient:
+                case global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationMode.Ntp:
                     this.SetText(this._lblExternalTimeStatusValue, Lantaria.Client.SystemManager.Dms.Properties.Resources.Enabled);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronizationAddress, LayoutVisibility.Always);
                     this.SetLayoutVisibility(this._layoutControlItemExternalTimeSynchronization, LayoutVisibility.Always);
@@ -499,13 +497,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <summary> Sets a status. </summary>
         /// <param name="status"> The status. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void SetStatus(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus status)
+        private void SetStatus(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus status)
         {
             // The status arrives from the getter's thread. Invoke marshals the whole update, so
             // all labels change together on the UI thread.
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus>(this.SetStatus), status);
+                this.Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus>(this.SetStatus), status);
             }
             else
             {
@@ -545,7 +543,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnDeviceVersionsReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions> args)
+        private void OnDeviceVersionsReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions> args)
         {
             this.SetDevicesConfiguration(args.Data);
         }
@@ -554,7 +552,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnCompatibilityResultReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.CompatibilityResult> args)
+        private void OnCompatibilityResultReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.CompatibilityResult> args)
         {
             // The compatibility result is written through SetText, which handles the thread switch
             // itself.
@@ -565,11 +563,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <param name="sender"> Source of the event. </param>
         /// <param name="args">   Event information to send to registered event handlers. </param>
         /// <remarks> 24.09.2018. </remarks>
-        private void OnUpdateTimeChanged(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime> args)
+        private void OnUpdateTimeChanged(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime> args)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime>>(this.OnUpdateTimeChanged), sender, args);
+                this.Invoke(new Action<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase, global::ch.AlraBex.Lantaria.EventArgs<System.DateTime>>(this.OnUpdateTimeChanged), sender, args);
             }
             else
             {
@@ -585,7 +583,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 17.09.2018
         /// </remarks>
-        private void OnStatusReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.XnpDeviceStatus> args)
+        private void OnStatusReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerStatus> args)
         {
             this.SetStatus(args.Data);
         }
@@ -596,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
         /// <remarks>
         /// 24.09.2018
         /// </remarks>
-        private void OnTimeSynchronizationConfigurationReceived(global::ch.AlraBex.Lantaria.Client.SystemManager.Dms.IDeviceInfoGetter sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationConfiguration> args)
+        private void OnTimeSynchronizationConfigurationReceived(ch.AlraBex.Lantaria.SystemManager.Dms.DmsControllerBase sender, global::ch.AlraBex.Lantaria.EventArgs<global::ch.AlraBex.Lantaria.Xnp.TimeSynchronizationConfiguration> args)
         {
             this.SetTimeSynchronizationConfiguration(args.Data);
         }

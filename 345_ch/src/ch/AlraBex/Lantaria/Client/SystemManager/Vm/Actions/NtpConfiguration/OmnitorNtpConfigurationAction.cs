@@ -3,7 +3,7 @@ using System.Net;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Xnp;
 
-using MainService = ch.AlraBex.Lantaria.Dms.Xnp.Redbox.MainService;
+using MainService = ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 {
@@ -19,12 +19,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Every node must be an Omnitor, or the cast throws.
-         return ((NetworkNodeService)((Omnitor)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((NetworkNodeService)((RedboxModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()
       {
-         return MainService.RedboxMessageFactory.ResponseFactory;
+         return MainService.XmsiMessageFactory.ResponseFactory;
       }
    }
 }

@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
@@ -43,8 +44,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         private GridColumn _gridColumnModuleSerialNumber;
         private bool _gotFirmwareVersionSuccessfully;
         private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-        private readonly FirmwareUpgradeDmsModuleAction _firmwareUpgradeAction;
-        private IEnumerable<Tuple<DmsModule, XnpDeviceVersions>> _deviceVersions;
+        private readonly FirmwareUpgradeController _firmwareUpgradeAction;
+        private IEnumerable<Tuple<DmsModuleNode, XnpDeviceVersions>> _deviceVersions;
 
         #endregion Fields
 
@@ -54,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         /// Throws when action is null; Next stays disabled and the file editor stays disabled until
         /// the current versions have been read.
         /// </summary>
-        public FirmwareUpgradePane(FirmwareUpgradeDmsModuleAction action)
+        public FirmwareUpgradePane(FirmwareUpgradeController action)
         {
             InitializeComponent();
             if (action == null)
@@ -89,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
                 ExecuteOnDialog(() =>
                 {
-                    ComponentId? componentId = null;
+                    FirmwareComponentId? componentId = null;
                     if (_gotFirmwareVersionSuccessfully)
                     {
                         foreach (var device in _deviceVersions)
@@ -141,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 if (!System.IO.File.Exists(filename))
                 {
                     _firmwareFileValid = false;
-                    _bttEdtFirmwareFile.ErrorText = Resources.InexistantFiremwareFile;
+                    _bttEdtFirmwareFile.ErrorText = Properties.Resources.InexistantFiremwareFile;
                 }
                 else
                 {
@@ -198,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                     {
                         _logger.Debug(ex, "Exception when validating Firmware.");
                         _firmwareFileValid = false;
-                        _bttEdtFirmwareFile.ErrorText = Resources.InvalidFirmwareFile;
+                        _bttEdtFirmwareFile.ErrorText = Properties.Resources.InvalidFirmwareFile;
                     }
                 }
                 CheckIfAllowNext();

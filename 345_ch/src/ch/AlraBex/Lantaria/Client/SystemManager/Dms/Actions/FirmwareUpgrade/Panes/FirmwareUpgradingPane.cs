@@ -1,4 +1,5 @@
 using System;
+using ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -20,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(FirmwareUpgradingPane));
 
-        private readonly FirmwareUpgradeAction m_firmwareUpgradeAction;
+        private readonly FirmwareUpgradeController m_firmwareUpgradeAction;
 
         private readonly OperationInfo m_upradingDeviceOperationInfo;
         private readonly OperationInfo m_waitingOnDeviceOperationInfo;
@@ -32,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
         private IContainer components;
 
-        public FirmwareUpgradingPane(FirmwareUpgradeAction action)
+        public FirmwareUpgradingPane(FirmwareUpgradeController action)
         {
             InitializeComponent();
 
@@ -55,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
             {
                 // Waiting on reconnection happens only when connecting and pairing succeeded, even
                 // if some modules then failed to upgrade.
-                if (this.UpgradeFirmware(out IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> modulesWhereUpgradingFirmwareFailed))
+                if (this.UpgradeFirmware(out IEnumerable<Tuple<DmsModuleNode, string>> modulesWhereUpgradingFirmwareFailed))
                 {
                     // The token source is created only here, so a cancel before this point finds
                     // it null and does nothing.
@@ -92,11 +93,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
         /// Returns false only when connection or pairing fails; the failed-module output is then
         /// null, and a fatal error is shown. A partial upgrade failure still returns true.
         /// </summary>
-        private bool UpgradeFirmware(out IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> modulesWhereUpgradingFirmwareFailed)
+        private bool UpgradeFirmware(out IEnumerable<Tuple<DmsModuleNode, string>> modulesWhereUpgradingFirmwareFailed)
         {
             this.ExecuteOnDialog(() =>
             {
-                this.m_upradingDeviceOperationInfo.CurrentStatus = OperationStatus.Running;
+                this.m_upradingDeviceOperationInfo.CurrentStatus = OperationStatus.InProgress;
             });
 
             this.ExecuteOnDialog(() =>
@@ -107,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 this.AllowBack = false;
             });
 
-            if (!this.m_firmwareUpgradeAction.TryConnectToModules(out IEnumerable<FirmwareUpgradeModuleInfo> modulesWhereConnectionFailed))
+            if (!this.m_firmwareUpgradeAction.TryConnectToModules(out IEnumerable<DmsModuleNode> modulesWhereConnectionFailed))
             {
                 this.ExecuteOnDialog(() =>
                 {
@@ -123,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 return false;
             }
 
-            if (!this.m_firmwareUpgradeAction.TryPairToModules(out IEnumerable<FirmwareUpgradeModuleInfo> notPairedModules, out IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> alreadyPairedModules))
+            if (!this.m_firmwareUpgradeAction.TryPairToModules(out IEnumerable<DmsModuleNode> notPairedModules, out IEnumerable<Tuple<DmsModuleNode, string>> alreadyPairedModules))
             {
                 this.ExecuteOnDialog(() =>
                 {
@@ -148,18 +149,18 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
             this.ExecuteOnDialog(() =>
             {
-                this.m_upradingDeviceOperationInfo.CurrentStatus = allModulesUpgradedSucessfully ? OperationStatus.Success : OperationStatus.Error;
+                this.m_upradingDeviceOperationInfo.CurrentStatus = allModulesUpgradedSucessfully ? OperationStatus.Finished : OperationStatus.Error;
                 this.AllowCancel = true;
             });
 
             return true;
         }
 
-        private void WaitOnDevicesReconnection(IEnumerable<Tuple<FirmwareUpgradeModuleInfo, string>> modulesWhereUpgradingFirmwareFailed, CancellationToken cancellationToken)
+        private void WaitOnDevicesReconnection(IEnumerable<Tuple<DmsModuleNode, string>> modulesWhereUpgradingFirmwareFailed, CancellationToken cancellationToken)
         {
             this.ExecuteOnDialog(() =>
             {
-                this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Running;
+                this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.InProgress;
                 this.m_mopcProgress.CurrentOperationProperties.Text = FirmwareUpgradeResources.ProgessBar_WaitingOnDeviceReconnection;
             });
 
@@ -185,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 this.m_firmwareUpgradeAction.WaitOnDevicesReconnection(cancellationToken, out modulesNameWhereUnknownErrorOccured, out modulesUpgraded);
                 this.ExecuteOnDialog(() =>
                 {
-                    this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Success;
+                    this.m_waitingOnDeviceOperationInfo.CurrentStatus = OperationStatus.Finished;
                 });
             }
 
@@ -199,12 +200,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                     var upgradeFirmwareSuccess = !modulesNameWhereUnknownErrorOccured.Any();
                     foreach (var moduleUpgraded in modulesUpgraded)
                     {
-                        XnpDeviceVersions.Component applicationVersion = moduleUpgraded.Item2.Components.FirstOrDefault(c => c.Id.Equals(ComponentId.Applications.ToString()));
+                        XnpDeviceVersions.Component applicationVersion = moduleUpgraded.Item2.Components.FirstOrDefault(c => c.Id.Equals(FirmwareComponentId.Applications.ToString()));
                         if (applicationVersion != null)
                         {
                             if (applicationVersion.Version != this.m_firmwareUpgradeAction.Firmware.Pnr)
                             {
-                                _logger.Warning("The application version before and after the firmware upgrade doesn't match for module {PublicName}. CompId={ComponentId} Version found={ApplicationVersion}, expected={FirmwarePnr}", moduleUpgraded.Item1, applicationVersion.Id, applicationVersion.Version, this.m_firmwareUpgradeAction.Firmware.Pnr);
+                                _logger.Warning("The application version before and after the firmware upgrade doesn't match for module {PublicName}. CompId={FirmwareComponentId} Version found={ApplicationVersion}, expected={FirmwarePnr}", moduleUpgraded.Item1, applicationVersion.Id, applicationVersion.Version, this.m_firmwareUpgradeAction.Firmware.Pnr);
                                 upgradeFirmwareSuccess = false;
                             }
                         }
@@ -223,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                         foreach (var moduleUpgraded in modulesUpgraded)
                         {
                             finishText.AppendLine(string.Format(FirmwareUpgradeResources.UpgradeFirmwareMessage_ComponentVersionIsWrong, moduleUpgraded.Item1));
-                            ComponentId? componentId = null;
+                            FirmwareComponentId? componentId = null;
                             // componentId is set as a side effect of the Where filter and read for
                             // each item yielded, so it holds the id of the current component.
                             foreach (var componentVersion in moduleUpgraded.Item2.Components.Where(c => ModuleVersions.TryConvertToModuleVersion(c.Id, out componentId)
@@ -313,8 +314,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
             this.m_mopcProgress.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_mopcProgress.Location = new System.Drawing.Point(0, 0);
             this.m_mopcProgress.Name = "m_mopcProgress";
-            operationInfo1.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.NotStarted;
-            operationInfo2.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.NotStarted;
+            operationInfo1.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.Waiting;
+            operationInfo2.CurrentStatus = ch.AlraBex.Lantaria.OperationStatus.Waiting;
             this.m_mopcProgress.Operations = new ch.AlraBex.Lantaria.OperationInfo[] {
         operationInfo1,
         operationInfo2};
