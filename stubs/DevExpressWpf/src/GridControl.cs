@@ -211,6 +211,8 @@ namespace DevExpress.Xpf.Grid
 
 		public static readonly DependencyProperty ViewProperty = DependencyProperty.Register(nameof(View), typeof(TableView), typeof(GridControl), new PropertyMetadata(null, OnViewChanged));
 
+		public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(GridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
 		public ObservableCollection<GridColumn> Columns { get; } = new ObservableCollection<GridColumn>();
 
 		public MultiSelectMode SelectionMode { get; set; }
@@ -224,6 +226,12 @@ namespace DevExpress.Xpf.Grid
 		public bool EnableBandMoving { get; set; } = true;
 
 		public bool ShowGroupPanel { get; set; } = true;
+
+		public object SelectedItem
+		{
+			get => GetValue(SelectedItemProperty);
+			set => SetValue(SelectedItemProperty, value);
+		}
 
 		public TableView View
 		{
@@ -300,6 +308,7 @@ namespace DevExpress.Xpf.Grid
 			FrameworkElementFactory listView = new FrameworkElementFactory(typeof(ListView));
 			listView.SetValue(ItemsSourceProperty, new TemplateBindingExtension(ItemsSourceProperty));
 			listView.SetValue(ListView.ViewProperty, gridView);
+			listView.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(nameof(SelectedItem)) { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay });
 			listView.SetValue(ScrollViewer.VerticalScrollBarVisibilityProperty, view?.VerticalScrollbarVisibility ?? ScrollBarVisibility.Auto);
 			if (SelectionMode == MultiSelectMode.MultipleRow)
 			{
