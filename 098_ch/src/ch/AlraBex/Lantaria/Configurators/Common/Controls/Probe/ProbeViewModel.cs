@@ -1,3 +1,6 @@
+using System.Windows.Media;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.Probe;
 
 /// <summary>

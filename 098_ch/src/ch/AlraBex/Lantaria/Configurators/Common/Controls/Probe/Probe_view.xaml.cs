@@ -1,3 +1,7 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.Probe;
 
 /// <summary>

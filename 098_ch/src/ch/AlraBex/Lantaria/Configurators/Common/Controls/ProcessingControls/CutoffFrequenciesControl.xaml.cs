@@ -1,3 +1,7 @@
+using System.Windows;
+using System.Windows.Controls;
+using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
+
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ProcessingControls;
 
 /// <summary>

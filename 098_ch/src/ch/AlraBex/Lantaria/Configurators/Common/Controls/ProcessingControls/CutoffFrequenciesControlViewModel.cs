@@ -1,3 +1,8 @@
+using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
+using ch.AlraBex.Lantaria.Wpf.Commands;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ProcessingControls
 {
     public class CutoffFrequenciesControlViewModel : LantariaViewModel

@@ -1,3 +1,9 @@
+using System.Collections.ObjectModel;
+using System.Windows.Data;
+using System.Windows.Media.Imaging;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.SystemTreeControl
 {
     /// <summary>
