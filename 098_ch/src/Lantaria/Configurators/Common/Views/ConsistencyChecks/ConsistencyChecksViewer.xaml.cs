@@ -14,7 +14,6 @@ using DevExpress.Utils;
 using DevExpress.Xpf.Diagram;
 using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Grid;
-using ch.AlraBex.Lantaria.Common.Alarms;
 
 namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
 {

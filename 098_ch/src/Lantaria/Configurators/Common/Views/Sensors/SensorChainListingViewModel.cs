@@ -16,8 +16,6 @@ using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using ch.AlraBex.Lantaria.Xnp.Criteria;
-using ch.AlraBex.Lantaria.Services.Definitions.Communication;
 using ch.AlraBex.Lantaria.Services.Definitions.SensorChains;
 using Prism.Commands;
 

@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ServiceProvider = ch.AlraBex.Lantaria.Common.Windows.Service.PrismServiceProvider;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-using ch.AlraBex.Lantaria.Wpf.Common;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Common.Helpers;

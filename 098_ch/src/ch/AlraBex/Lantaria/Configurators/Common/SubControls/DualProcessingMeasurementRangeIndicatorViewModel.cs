@@ -2,13 +2,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 {
 	using System.Diagnostics.CodeAnalysis;
 
-	using ch.AlraBex.Lantaria.Common.Configuration.Controls;
 	using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 	using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 	using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 	using ch.AlraBex.Lantaria.Configurators.Common.MeasurementRange;
 	using ch.AlraBex.Lantaria.NotifyPropertyChange;
-	using ch.AlraBex.Lantaria.Wpf.LocalCaching;
 	using ch.AlraBex.Lantaria.Wpf.Structure;
 
 	/// <summary>

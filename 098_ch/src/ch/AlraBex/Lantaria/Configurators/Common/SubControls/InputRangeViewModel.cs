@@ -7,12 +7,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
     using System.Windows;
 
     using ch.AlraBex.Lantaria.Common.Configuration;
-    using ch.AlraBex.Lantaria.Common.Configuration.Controls;
     using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
     using ch.AlraBex.Lantaria.NotifyPropertyChange;
     using ch.AlraBex.Lantaria.TransferFunctions;
-    using ch.AlraBex.Lantaria.Wpf.LocalCaching;
     using ch.AlraBex.Lantaria.Wpf.Structure;
 
     /// <summary>

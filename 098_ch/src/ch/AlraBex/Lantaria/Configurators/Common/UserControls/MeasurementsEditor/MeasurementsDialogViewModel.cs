@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.EqualityComparers;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
-using ch.AlraBex.Lantaria.Configuration.NumberGenerators;
 using ch.AlraBex.Lantaria.Service;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
@@ -19,7 +18,6 @@ using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Localization.Clients.Common;
 using System.Collections.ObjectModel;
 using Prism.Commands;
-using SharpVectors.Converters;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 namespace ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
 

@@ -15,14 +15,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
    using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
    using ch.AlraBex.Lantaria.Common.Configuration.Validation;
    using ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework;
-   using ch.AlraBex.Lantaria.Common.Logging;
-   using ch.AlraBex.Lantaria.Common.Logging.Configuration;
-   using ch.AlraBex.Lantaria.Common.Localization;
    using ch.AlraBex.Lantaria.Common.Windows.Service;
    using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.AdaptiveMonitoringLimit;
    using ch.AlraBex.Lantaria.Localization.Packages.Common;
    using ch.AlraBex.Lantaria.NotifyPropertyChange;
-   using ch.AlraBex.Lantaria.SystemFlow;
    using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
    using ch.AlraBex.Lantaria.Wpf.Structure;
 

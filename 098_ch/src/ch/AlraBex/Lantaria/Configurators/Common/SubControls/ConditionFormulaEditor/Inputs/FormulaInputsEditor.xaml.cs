@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.SettingsType;
-using ch.AlraBex.Lantaria.Common.Windows.Markup;
 using System.Windows;
 using System.Windows.Controls;
 

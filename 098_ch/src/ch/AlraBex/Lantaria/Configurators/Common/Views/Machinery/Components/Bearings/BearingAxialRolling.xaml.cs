@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using DevExpress.Utils;
-using DevExpress.Xpf.Utils;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
-using ch.AlraBex.Lantaria.LanguageInformation;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Shafts
 {

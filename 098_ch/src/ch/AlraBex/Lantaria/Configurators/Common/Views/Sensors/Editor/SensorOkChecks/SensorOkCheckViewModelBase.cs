@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.Common.Configuration.Units;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using Prism.Commands;
 using System;

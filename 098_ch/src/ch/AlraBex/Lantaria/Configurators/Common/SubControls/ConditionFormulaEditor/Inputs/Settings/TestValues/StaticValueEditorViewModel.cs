@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.TestValues;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.TestValues.StaticData;
-using ch.AlraBex.Lantaria.Wpf.Bindings;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls.ConditionFormulaEditor.Inputs.Settings.TestValues;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
-using ch.AlraBex.Lantaria.Wpf.Utils;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Machines.ElectricMotors;
 

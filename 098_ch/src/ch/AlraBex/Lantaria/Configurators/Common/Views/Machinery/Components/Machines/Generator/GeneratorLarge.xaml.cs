@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents;
 using ch.AlraBex.Lantaria.Wpf.Controls.SensorOrientationEditor;
 using ch.AlraBex.Lantaria.Configurators.ProjectHandling.MachineBuilding.Controls;
-using ch.AlraBex.Lantaria.Wpf.Utils;
 
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Machines.Generator;
