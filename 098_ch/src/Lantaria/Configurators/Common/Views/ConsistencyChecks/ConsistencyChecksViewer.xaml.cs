@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using ch.AlraBex.Lantaria.Wpf.Controls;
-using ch.AlraBex.Lantaria.LantariaConfiguration.Support.Alarms;
 using DevExpress.Diagram.Core;
 using DevExpress.Utils;
 using DevExpress.Xpf.Diagram;

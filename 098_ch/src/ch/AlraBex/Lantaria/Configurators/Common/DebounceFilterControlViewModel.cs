@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.ObjectDefinition.Definitions.Service;
 using ch.AlraBex.Lantaria.Services.Definitions;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModels;
 using ch.AlraBex.Lantaria.Wpf.Structure;

@@ -1,6 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
-using ch.AlraBex.Lantaria.Localization.Clients.Common.ConfigurationDataEntities.ModelName;
 using ch.AlraBex.Lantaria.NotifyPropertyChange;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using JetBrains.Annotations;

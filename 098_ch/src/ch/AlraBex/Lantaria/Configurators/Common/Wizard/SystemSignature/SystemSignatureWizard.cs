@@ -1,5 +1,4 @@
 using System.Linq;
-using ch.AlraBex.Wizards.Foundation;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;

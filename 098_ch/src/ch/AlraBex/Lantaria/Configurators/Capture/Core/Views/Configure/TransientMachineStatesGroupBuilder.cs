@@ -5,8 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.States;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.SlotItemFactory;
-using ch.AlraBex.Lantaria.GUI.Configurators.Infrastructure.CommonSlotProperties.LogicFunctionalBlocks.Rectangle;
-using ch.AlraBex.Lantaria.GUI.Configurators.Infrastructure.CommonSlotProperties.StandardColors;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.UndoRedo;
 

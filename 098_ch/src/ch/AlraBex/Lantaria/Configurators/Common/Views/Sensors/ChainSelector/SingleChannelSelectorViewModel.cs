@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
-using ch.AlraBex.Lantaria.Configurators.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Configurators.Common.Shared.Localization;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Shafts

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
-using ch.AlraBex.Lantaria.Configurators.Common.Views.Shared.Layout;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Shafts
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Common.Utils;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Shafts

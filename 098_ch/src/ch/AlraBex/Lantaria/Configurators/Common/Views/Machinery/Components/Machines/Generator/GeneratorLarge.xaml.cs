@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.MachineComponents;
 using ch.AlraBex.Lantaria.Wpf.Controls.SensorOrientationEditor;
-using ch.AlraBex.Lantaria.Configurators.ProjectHandling.MachineBuilding.Controls;
 
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Machines.Generator;
