@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
+using Color = System.Drawing.Color;
 using System.Linq;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Collections;

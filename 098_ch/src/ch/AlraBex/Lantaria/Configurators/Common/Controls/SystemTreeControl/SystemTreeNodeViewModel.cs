@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;

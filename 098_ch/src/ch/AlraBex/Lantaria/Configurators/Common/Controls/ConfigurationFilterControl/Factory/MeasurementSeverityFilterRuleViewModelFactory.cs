@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         }
 
         /// <inheritdoc />
-        public FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
+        public FilterRuleViewModel.FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
         {
             // The selector is passed on so the view model can decide which configuration nodes a
             // severity rule may target.

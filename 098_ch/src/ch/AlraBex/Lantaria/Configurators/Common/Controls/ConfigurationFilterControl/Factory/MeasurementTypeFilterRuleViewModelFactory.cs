@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         }
 
         /// <inheritdoc />
-        public FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
+        public FilterRuleViewModel.FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
         {
             // No name lookup is passed, unlike the string-based factories.
             return new MeasurementTypeFilterRuleViewModel(configurationFilterRule, color);

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         }
 
         /// <inheritdoc />
-        public FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
+        public FilterRuleViewModel.FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
         {
             // Only the rule and its colour are passed; no name lookup or node selector is needed.
             return new PhysicalQuantityFilterRuleViewModel(configurationFilterRule, color);

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         }
 
         /// <inheritdoc />
-        public FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
+        public FilterRuleViewModel.FilterRuleViewModel CreateFilterRuleViewModel(ConfigurationFilterRule configurationFilterRule, Color color)
         {
             return new StringFilterRuleViewModel(configurationFilterRule, GetAvailableNames, color);
         }

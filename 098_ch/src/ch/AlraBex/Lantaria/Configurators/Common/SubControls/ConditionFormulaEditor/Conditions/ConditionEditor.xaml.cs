@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
+using Condition = ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Condition;
 using ch.AlraBex.Lantaria.Wpf.Extensions;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls.ConditionFormulaEditor.Conditions;

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
+using Condition = ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Condition;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls.ConditionFormulaEditor.Events;
 

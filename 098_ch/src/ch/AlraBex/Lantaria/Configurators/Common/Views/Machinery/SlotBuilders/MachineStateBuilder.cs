@@ -1,4 +1,5 @@
 using System.Drawing;
+using Color = System.Drawing.Color;
 using System.Linq;
 using ch.AlraBex.Lantaria.Colors;
 using ch.AlraBex.Lantaria.Common.Configuration;
