@@ -32,9 +32,14 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export
         /// <param name="definedObject">The <see cref="IDefinedObject"/> object to export.</param>
         /// <param name="configurationExportService">Another configuration export service, if pertinent.</param>
         /// <returns>an <see cref="ExportedNode"/> object.</returns>
-        public abstract ExportedNode Export(
+        public virtual ExportedNode Export(
             IDefinedObject definedObject,
-            IConfigurationExportService configurationExportService);
+            IConfigurationExportService configurationExportService)
+        {
+            var exportedNode = new ExportedNode(definedObject.GetType().Name);
+            ExportFromDefinitions(definedObject, configurationExportService, exportedNode);
+            return exportedNode;
+        }
 
         /// <summary>
         /// Allows to exclude a specific property from the generation of an <see cref="ExportedNode"/> object based on its definition.

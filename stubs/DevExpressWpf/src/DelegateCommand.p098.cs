@@ -1,10 +1,17 @@
-// Stand-in for DevExpress MVVM: the delegate commands (DevExpress.Mvvm), a plain WPF command over the caller's execute and can-execute methods.
+// Stand-in for DevExpress MVVM: the typed command contract and the delegate commands (DevExpress.Mvvm), a plain WPF command over the caller's execute and can-execute methods.
 using System;
 using System.Windows.Input;
 
 namespace DevExpress.Mvvm
 {
-	public class DelegateCommand<T> : ICommand
+	public interface ICommand<T> : ICommand
+	{
+		bool CanExecute(T param);
+
+		void Execute(T param);
+	}
+
+	public class DelegateCommand<T> : ICommand<T>
 	{
 		private readonly Action<T> m_execute;
 		private readonly Func<T, bool> m_canExecute;

@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
         /// NextEnabledLimitDefined is true, i.e. a next enabled limit exists.
         /// </summary>
         [ComparePhysicalValueValidation("NextEnabledLimitValue", ValueComparisonType.Less,
-            propertyNameOfCompareCondition: "NextEnabledLimitDefined")]
+            isApplicableProperty: "NextEnabledLimitDefined")]
         public PhysicalValue Limit
         {
             get { return GetValue<PhysicalValue>("Limit"); }
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
         /// IsEnabled is true.
         /// </summary>
         [PhysicalValueIsInRangeValidation("HysteresisMaxValue", "HysteresisMinValue", false, true,
-            propertyNameOfEnableCondition: "IsEnabled")]
+            isApplicableProperty: "IsEnabled")]
         public PhysicalValue Hysteresis
         {
             get { return GetValue<PhysicalValue>("Hysteresis"); }

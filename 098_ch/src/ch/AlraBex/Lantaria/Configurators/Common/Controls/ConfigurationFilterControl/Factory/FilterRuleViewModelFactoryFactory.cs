@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ConfigurationFilter = ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterControl.Factory
 {

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using SeverityLevel = ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.SeverityLevel;
+using SeverityLevel = ch.AlraBex.Lantaria.SeverityLevel;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls.ConditionFormulaEditor.Inputs.Settings;
