@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Common.Sensors;
 using ch.AlraBex.Lantaria.TransferFunctions;
-using TransferFunction = ch.AlraBex.Lantaria.TransferFunctions.TransferFunction;
 
 namespace Lantaria.Configurators.Common.Views.Sensors;
 

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemActivation;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client.Core.Services.Project;
 using ch.AlraBex.Lantaria.Common.Windows.Service;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemActivation;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemActivation;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
