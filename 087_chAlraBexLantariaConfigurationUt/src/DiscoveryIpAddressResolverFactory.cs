@@ -16,5 +16,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
 			}
 			_resolverFactories[nodeType] = resolverFactory ?? throw new ArgumentNullException(nameof(resolverFactory));
 		}
+
+		public static IDiscoveryIpAddressResolver<string> CreateDiscoveryIpAddressResolver(ConfigurationNodeType nodeType)
+		{
+			if (nodeType == null || !_resolverFactories.TryGetValue(nodeType, out Func<IDiscoveryIpAddressResolver<string>> resolverFactory))
+			{
+				return null;
+			}
+			return resolverFactory();
+		}
 	}
 }

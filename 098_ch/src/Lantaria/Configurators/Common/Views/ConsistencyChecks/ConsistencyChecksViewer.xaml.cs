@@ -8,10 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using ch.AlraBex.Lantaria.Wpf.Controls;
-using DevExpress.Diagram.Core;
-using DevExpress.Utils;
-using DevExpress.Xpf.Diagram;
-using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Grid;
 
 namespace Lantaria.Configurators.Common.Views.ConsistencyChecks

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
-using ch.AlraBex.Lantaria.Configuration.Utils.DiscoveryIpAddressResolver;
+using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;

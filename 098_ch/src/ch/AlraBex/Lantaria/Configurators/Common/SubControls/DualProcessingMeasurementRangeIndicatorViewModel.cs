@@ -5,7 +5,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 	using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 	using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 	using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-	using ch.AlraBex.Lantaria.Configurators.Common.MeasurementRange;
 	using ch.AlraBex.Lantaria.NotifyPropertyChange;
 	using ch.AlraBex.Lantaria.Wpf.Structure;
 

@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Gateways;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Configurators.Capture.Core.Views.Systems;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using HdaGatewayModel = ch.AlraBex.Lantaria.Common.Configuration.Gateways.HdaGateway;
