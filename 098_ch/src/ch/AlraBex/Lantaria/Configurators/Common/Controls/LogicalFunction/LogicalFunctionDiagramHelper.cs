@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions;
 using ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates;
 using ch.AlraBex.Lantaria.Common.Windows.Extension;
 using DevExpress.Diagram.Core;
-using DevExpress.Diagram.Core.Shapes;
 using DevExpress.Xpf.Diagram;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.LogicalFunction;
