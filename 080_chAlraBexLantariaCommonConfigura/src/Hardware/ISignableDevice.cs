@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
+{
+   public interface ISignableDevice : IConnectableDevice
+   {
+   }
+}
