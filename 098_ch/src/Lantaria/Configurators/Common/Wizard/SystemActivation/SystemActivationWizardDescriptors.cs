@@ -3,7 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Client.Core.Services.Project;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SelectSystem;
-using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemActivation.Views;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemStatus.Views;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard;

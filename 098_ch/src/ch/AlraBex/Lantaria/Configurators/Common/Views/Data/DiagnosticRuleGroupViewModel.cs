@@ -2,7 +2,6 @@ using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
-using ch.AlraBex.Lantaria.Configurators.Common.UserControls.ConfigurationNodeBrowser;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using Prism.Commands;

@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
-using Lantaria.Configurators.Common.Wizard.SystemSignature;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature
 {

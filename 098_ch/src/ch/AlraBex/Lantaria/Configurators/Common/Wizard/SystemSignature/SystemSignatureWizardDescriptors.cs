@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SelectSystem;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature.Views;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
-using Lantaria.Configurators.Common.Wizard.SystemSignature;
 using static ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard.SystemSignature;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature

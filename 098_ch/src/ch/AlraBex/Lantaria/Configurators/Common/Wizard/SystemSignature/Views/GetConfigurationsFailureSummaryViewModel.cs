@@ -1,5 +1,4 @@
 using ch.AlraBex.Lantaria.Wpf.Wizard;
-using Lantaria.Configurators.Common.Wizard.SystemSignature;
 using static ch.AlraBex.Lantaria.Localization.Clients.Common.Common;
 using static ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard.SystemSignature;
 
