@@ -82,13 +82,13 @@ internal class ResourceDecryptor
 				// The stream is rewound because decryption leaves the position at the end.
 				result.Position = 0L;
 				MemoryStream decompressed = new MemoryStream();
-				LKPRAJOOLR.SXKNDFGPFU(result, decompressed);
+				HiddenResourceStream.Unpack(result, decompressed);
 				result = decompressed;
 			}
 		}
 		else if (flags == 1)
 		{
-			LKPRAJOOLR.SXKNDFGPFU(inputReader.BaseStream, result);
+			HiddenResourceStream.Unpack(inputReader.BaseStream, result);
 		}
 		else
 		{
@@ -127,7 +127,7 @@ internal class ResourceDecryptor
 		{
 			throw new NotSupportedException(string.Format("Not supported encryption code {0}", algorithmCode));
 		}
-		return new LKPRAJOOLS();
+		return new CustomSymmetricAlgorithm();
 	}
 
 	/// <summary>

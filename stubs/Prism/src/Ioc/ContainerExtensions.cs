@@ -41,6 +41,11 @@ namespace Prism.Ioc
 			return registry.Register(typeof(TFrom), typeof(TTo));
 		}
 
+		public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry, string name) where TTo : TFrom
+		{
+			return registry.Register(typeof(TFrom), typeof(TTo), name);
+		}
+
 		public static bool IsRegistered<T>(this IContainerRegistry registry)
 		{
 			return registry.IsRegistered(typeof(T));

@@ -72,9 +72,15 @@ namespace Prism.Ioc
 
 		public IContainerRegistry Register(Type from, Type to)
 		{
+			return Register(from, to, null);
+		}
+
+		public IContainerRegistry Register(Type from, Type to, string name)
+		{
 			return Add(new Registration
 			{
 				From = from,
+				Name = name,
 				To = to
 			});
 		}

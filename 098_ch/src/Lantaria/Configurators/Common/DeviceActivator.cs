@@ -15,7 +15,7 @@ namespace Lantaria.Configurators.Common
 	/// </summary>
 	public class DeviceActivator : IDisposable
 	{
-		private static readonly Logger _logger = LoggerProvider.GetLogger(LKPRAJOOLL.SXKNDFGPFU(39444));
+		private static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(39444));
 
 		private readonly IDeviceConnector _deviceConnector;
 		/// <summary>
@@ -67,7 +67,7 @@ namespace Lantaria.Configurators.Common
 			// not reset.
 			if (HasError)
 			{
-				throw new InvalidOperationException(LKPRAJOOLL.SXKNDFGPFU(37506));
+				throw new InvalidOperationException(global::StringTable.Get(37506));
 			}
 
 			try
@@ -87,7 +87,7 @@ namespace Lantaria.Configurators.Common
 			}
 			catch (Exception ex)
 			{
-				_logger.Error(ex, LKPRAJOOLL.SXKNDFGPFU(37392));
+				_logger.Error(ex, global::StringTable.Get(37392));
 				_errorMessages.Add(SystemActivation.Error_SendingConfiguration);
 				HasError = true;
 			}
@@ -109,7 +109,7 @@ namespace Lantaria.Configurators.Common
 			}
 			catch (Exception ex)
 			{
-				_logger.Error(ex, LKPRAJOOLL.SXKNDFGPFU(37314) + Device.SerialNumber);
+				_logger.Error(ex, global::StringTable.Get(37314) + Device.SerialNumber);
 				_errorMessages.Add(SystemActivation.Error_ConnectingTheDevice);
 				HasError = true;
 			}
@@ -119,7 +119,7 @@ namespace Lantaria.Configurators.Common
 		{
 			if (HasError)
 			{
-				throw new InvalidOperationException(LKPRAJOOLL.SXKNDFGPFU(38813));
+				throw new InvalidOperationException(global::StringTable.Get(38813));
 			}
 			try
 			{
@@ -133,7 +133,7 @@ namespace Lantaria.Configurators.Common
 			}
 			catch (Exception e)
 			{
-				_logger.Error(e, LKPRAJOOLL.SXKNDFGPFU(38748));
+				_logger.Error(e, global::StringTable.Get(38748));
 				_errorMessages.Add(SystemActivation.WaitingActivationFailed);
 				HasError = true;
 			}

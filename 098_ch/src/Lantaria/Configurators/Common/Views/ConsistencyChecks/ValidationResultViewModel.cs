@@ -58,13 +58,13 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
                 // errors visually.
                 case ValidationResultLevel.ActivationError:
                 case ValidationResultLevel.UnchangeableError:
-                    IconUri = new Uri(LKPRAJOOLL.CCVCEZOIXT);
+                    IconUri = new Uri(global::StringTable.Get("CCVCEZOIXT"));
                     break;
                 case ValidationResultLevel.Warning:
-                    IconUri = new Uri(LKPRAJOOLL.CCJWKWFIYX);
+                    IconUri = new Uri(global::StringTable.Get("CCJWKWFIYX"));
                     break;
                 case ValidationResultLevel.Information:
-                    IconUri = new Uri(LKPRAJOOLL.CCZDLAMMLZ);
+                    IconUri = new Uri(global::StringTable.Get("CCZDLAMMLZ"));
                     break;
                 default:
                     // Any level outside Error, UnchangeableError, Warning and Info aborts
@@ -85,7 +85,7 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
                     // consistency-check set are filtered out of the path.
                     SourceText = validationSource.GetStringHierarchy(
                         ConfigurationView.Hardware,
-                        LKPRAJOOLL.CCRZNJALNK,
+                        global::StringTable.Get("CCRZNJALNK"),
                         true,
                         false,
                         false,

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Collections;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,6 +1,7 @@
 namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 {
 	using System.Diagnostics.CodeAnalysis;
+	using System.Windows;
 
 	using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 	using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;

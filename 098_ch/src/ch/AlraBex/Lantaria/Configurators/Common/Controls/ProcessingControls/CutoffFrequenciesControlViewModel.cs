@@ -1,3 +1,5 @@
+using ch.AlraBex.Lantaria.Common.Windows.Service;
+using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Windows.Service;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
