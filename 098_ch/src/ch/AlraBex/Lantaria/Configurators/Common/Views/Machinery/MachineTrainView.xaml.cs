@@ -590,12 +590,12 @@ public partial class MachineTrainView
             // Holding SHIFT adds a range of components to selection
             if (KeyboardHelper.IsShiftKeyPressed())
             {
-                selectionModifiers = SelectionModifier.Shift;
+                selectionModifiers = SelectionModifier.MultipleAdjacent;
             }
             // Holding CTRL toggles selection
             else if (KeyboardHelper.IsCtrlKeyPressed())
             {
-                selectionModifiers = SelectionModifier.Ctrl;
+                selectionModifiers = SelectionModifier.MultipleIndividual;
             }
             else
             {
