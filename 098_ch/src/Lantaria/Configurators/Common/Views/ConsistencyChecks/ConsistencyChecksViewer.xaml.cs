@@ -8,13 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using ch.AlraBex.Lantaria.Wpf.Controls;
-using ch.AlraBex.Lantaria.LantariaConfiguration.Support.Alarms;
-using DevExpress.Diagram.Core;
-using DevExpress.Utils;
-using DevExpress.Xpf.Diagram;
-using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Grid;
-using ch.AlraBex.Lantaria.Common.Alarms;
 
 namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using ch.AlraBex.Wizards.Foundation;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
@@ -7,7 +6,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Validation;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
-using Lantaria.Configurators.Common.Wizard.SystemSignature;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature
 {
