@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraLayout and DevExpress.XtraGrid members the DMS overview and firmware panes set: label caption appearance and text sizing, group text distance, hidden items, scrolling option, grid level tree and group value text (kept, not drawn)
+// Stand-in for DevExpress.XtraLayout and DevExpress.XtraGrid members the DMS overview and firmware panes set: label caption appearance and text sizing, group text distance, hidden items, scrolling option, group value text (kept, not drawn)
 using System.Collections.Generic;
 using DevExpress.Utils;
 
@@ -36,24 +36,6 @@ namespace DevExpress.XtraLayout
 	public partial class LayoutControl
 	{
 		public List<BaseLayoutItem> HiddenItems { get; } = new List<BaseLayoutItem>();
-	}
-}
-
-namespace DevExpress.XtraGrid
-{
-	public class GridLevelNode
-	{
-		public string RelationName { get; set; }
-	}
-
-	public class GridLevelTree
-	{
-		public List<GridLevelNode> Nodes { get; } = new List<GridLevelNode>();
-	}
-
-	public partial class GridControl
-	{
-		public GridLevelTree LevelTree { get; } = new GridLevelTree();
 	}
 }
 
