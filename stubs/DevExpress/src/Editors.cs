@@ -1427,7 +1427,7 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class SpinEdit : ButtonEdit
+	public partial class SpinEdit : ButtonEdit
 	{
 		public SpinEdit()
 		{

@@ -562,3 +562,41 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		public DevExpress.Utils.Menu.DXPopupMenu Menu => m_menu ?? (m_menu = new DevExpress.Utils.Menu.DXPopupMenu());
 	}
 }
+
+namespace DevExpress.Data.Filtering
+{
+	public class NotOperator : UnaryOperator
+	{
+		public NotOperator(CriteriaOperator operand)
+			: base(operand)
+		{
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors
+{
+	public partial class SimpleButton
+	{
+		private object m_imageList;
+
+		public new object ImageList
+		{
+			get { return m_imageList; }
+			set
+			{
+				m_imageList = value;
+				base.ImageList = value as System.Windows.Forms.ImageList ?? (value as DevExpress.Utils.ImageCollection)?.ImageList;
+			}
+		}
+	}
+
+	public partial class SpinEdit
+	{
+		public decimal NumericValue
+		{
+			get { return Value; }
+			set { Value = value; }
+		}
+	}
+}

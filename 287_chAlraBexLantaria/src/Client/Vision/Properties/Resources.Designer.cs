@@ -1367,5 +1367,107 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string ContextMenuRelatedDataEntities {
+            get {
+                return ResourceManager.GetString("ContextMenuRelatedDataEntities", resourceCulture);
+            }
+        }
+        
+        internal static string DataInterfaceConfigurationHaveBeenMatchedText {
+            get {
+                return ResourceManager.GetString("DataInterfaceConfigurationHaveBeenMatchedText", resourceCulture);
+            }
+        }
+        
+        internal static string DataInterfaceConfigurationHaveBeenMatchedTitle {
+            get {
+                return ResourceManager.GetString("DataInterfaceConfigurationHaveBeenMatchedTitle", resourceCulture);
+            }
+        }
+        
+        internal static string DataRelatedError {
+            get {
+                return ResourceManager.GetString("DataRelatedError", resourceCulture);
+            }
+        }
+        
+        internal static string DocumentControlNotFoundException {
+            get {
+                return ResourceManager.GetString("DocumentControlNotFoundException", resourceCulture);
+            }
+        }
+        
+        internal static string DocumentManagerNull {
+            get {
+                return ResourceManager.GetString("DocumentManagerNull", resourceCulture);
+            }
+        }
+        
+        internal static string DocumentNoControl {
+            get {
+                return ResourceManager.GetString("DocumentNoControl", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorListeningDataSources {
+            get {
+                return ResourceManager.GetString("ErrorListeningDataSources", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorLoadingConfigurationTextOne {
+            get {
+                return ResourceManager.GetString("ErrorLoadingConfigurationTextOne", resourceCulture);
+            }
+        }
+        
+        internal static string Error_Title {
+            get {
+                return ResourceManager.GetString("Error_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ExceptionTitle_DisplayOperationApplying {
+            get {
+                return ResourceManager.GetString("ExceptionTitle_DisplayOperationApplying", resourceCulture);
+            }
+        }
+        
+        internal static string ExceptionTitle_DisplayOperationCanceling {
+            get {
+                return ResourceManager.GetString("ExceptionTitle_DisplayOperationCanceling", resourceCulture);
+            }
+        }
+        
+        internal static string FormulaNotNullError {
+            get {
+                return ResourceManager.GetString("FormulaNotNullError", resourceCulture);
+            }
+        }
+        
+        internal static string GetConfigurationErrorsQuestion {
+            get {
+                return ResourceManager.GetString("GetConfigurationErrorsQuestion", resourceCulture);
+            }
+        }
+        
+        internal static string Question_Title {
+            get {
+                return ResourceManager.GetString("Question_Title", resourceCulture);
+            }
+        }
+        
+        internal static string TimeRangeUserControl_ErrorChangingTimeRangeMode {
+            get {
+                return ResourceManager.GetString("TimeRangeUserControl_ErrorChangingTimeRangeMode", resourceCulture);
+            }
+        }
+        
+        internal static string TimeRangeUserControl_ErrorPopulatingTimeRangeModes {
+            get {
+                return ResourceManager.GetString("TimeRangeUserControl_ErrorPopulatingTimeRangeModes", resourceCulture);
+            }
+        }
     }
 }

@@ -321,7 +321,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     public TimeRangeMode TimeRangeMode
     {
-        get => Model?.TimeRangeMode ?? TimeRangeMode.Manual;
+        get => Model?.TimeRangeMode ?? TimeRangeMode.HistoricalDataBasedOnAlarm;
 
         set
         {
@@ -403,7 +403,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
     {
         switch (period)
         {
-            case TimeRangePeriod.AfterNow:
+            case TimeRangePeriod.All:
             case TimeRangePeriod.Relative:
                 TimeRangePeriod = period;
                 break;
@@ -461,7 +461,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
     /// The default is AfterNow with no measurements, no point and no excluded severity; the
     /// selected machine and states are not considered.
     /// </summary>
-    public bool IsDefaultConfiguration() => TimeRangePeriod == TimeRangePeriod.AfterNow &&
+    public bool IsDefaultConfiguration() => TimeRangePeriod == TimeRangePeriod.All &&
                                             !Measurements.Any() &&
                                             Point == null &&
                                             !UnselectedSeverities.Any();

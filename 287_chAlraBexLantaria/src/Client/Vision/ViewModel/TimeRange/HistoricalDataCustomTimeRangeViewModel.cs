@@ -103,7 +103,7 @@ public class HistoricalDataCustomTimeRangeViewModel :  IDisposable
             {
                 return m_historicalDataCustomTimeRangeModel.TimeRangePeriod;
             }
-            return TimeRangePeriod.Custom;
+            return TimeRangePeriod.Relative;
         }
         // Throws a NullReferenceException when no model is set, unlike the getter, which falls
         // back to Custom.

@@ -227,7 +227,7 @@ public class HistoricalDataMachinesOperatingConditionsTimeRangeViewModel : IDisp
 
     public TimeRangeMode TimeRangeMode
     {
-        get => Model?.TimeRangeMode ?? TimeRangeMode.Manual;
+        get => Model?.TimeRangeMode ?? TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions;
 
         set
         {
@@ -307,7 +307,7 @@ public class HistoricalDataMachinesOperatingConditionsTimeRangeViewModel : IDisp
     {
         switch (period)
         {
-            case TimeRangePeriod.AfterNow:
+            case TimeRangePeriod.All:
             case TimeRangePeriod.Relative:
                 TimeRangePeriod = period;
                 break;

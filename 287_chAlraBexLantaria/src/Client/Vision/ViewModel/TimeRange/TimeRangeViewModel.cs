@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange
         {
             // Without a model the mode reads as Historical, but writing it throws
             // NotSupportedException.
-            get => TimeRangeModel?.TimeRangeMode ?? TimeRangeMode.Historical;
+            get => TimeRangeModel?.TimeRangeMode ?? TimeRangeMode.HistoricalDataBasedOnCustomConfiguration;
             set
             {
                 if (TimeRangeModel != null)

@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             if (Started)
                 throw new InvalidOperationException("Manager already started");
 
-            if (_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.AllConnectionsClosed)
+            if (_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
                 throw new InvalidOperationException("No active connections");
 
             Started = true;
@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             // it reports whether the original query has any items at all.
             if (stateItems.Any()) //loaded at least some values
             {
-                _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificTimeRanges;
+                _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                 // The counter asks for anything strictly older than the oldest loaded item.
                 // Subtracting one tick keeps that item out, so with an oldest begin of
                 // 10:00:00.0000000 the range ends at 09:59:59.9999999.
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             lock (_sync)
             {
-                _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificTimeRanges;
+                _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                 _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.NumberOfItemsToLoad = numberOfItemsToLoad;
                 _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = new[] { new TimeRange(DateTime.MinValue, item.TimeStampBegin.AddTicks(-1)) };
 
@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             _statesFilterTimeRangeCriterion = new TimeRangeCriterion
             {
                 Enabled = true,
-                TimeRangeSelectionMode = TimeRangeSelectionMode.Interval,
+                TimeRangeSelectionMode = TimeRangeSelectionMode.Historical,
             };
 
             alarmsFilter.TimeRangeCriteria.Add(_statesFilterTimeRangeCriterion);
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             _statesCounterFilterTimeRangeCriterion = new TimeRangeCriterion
             {
                 Enabled = true,
-                TimeRangeSelectionMode = TimeRangeSelectionMode.Interval,
+                TimeRangeSelectionMode = TimeRangeSelectionMode.Historical,
             };
 
             alarmsCounterFilter.TimeRangeCriteria.Add(_statesCounterFilterTimeRangeCriterion);
@@ -275,17 +275,17 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                 if (_timeRangeModel == null)
                     return false;
 
-                if (_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.AllConnectionsClosed)
+                if (_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
                     return false;
 
                 switch (_timeRangeModel.TimeRangeMode)
                 {
-                    case TimeRangeMode.NotSupported:
-                    case TimeRangeMode.Machine:
-                    case TimeRangeMode.Measurement:
+                    case TimeRangeMode.LiveData:
+                    case TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions:
+                    case TimeRangeMode.HistoricalDataBasedOnCustomConfiguration:
                         break;
                     case TimeRangeMode.HistoricalDataBasedOnAlarm:
-                        _statesFilterTimeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Interval;
+                        _statesFilterTimeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Historical;
                         // Old items and old targets are cleared before the new ones are added, so
                         // switching machine or point never mixes results.
                         _statesFilterController.ItemCollection.Clear();
@@ -335,20 +335,20 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
                             switch (_timeRangeModel.HistoricalDataAlarmsTimeRangeModel.TimeRangePeriod)
                             {
-                                case TimeRangePeriod.AllItems:
-                                    _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.AllItems;
-                                    _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.AllItems;
+                                case TimeRangePeriod.All:
+                                    _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.All;
+                                    _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.All;
                                     break;
-                                case TimeRangePeriod.RelativeToNow:
+                                case TimeRangePeriod.Relative:
                                     _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Duration;
                                     _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SelectedDuration = _timeRangeModel.HistoricalDataAlarmsTimeRangeModel.RelativeTime;
                                     _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Duration;
                                     _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SelectedDuration = _timeRangeModel.HistoricalDataAlarmsTimeRangeModel.RelativeTime;
                                     break;
-                                case TimeRangePeriod.SpecificPeriod:
-                                    _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificTimeRanges;
+                                case TimeRangePeriod.Absolute:
+                                    _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                                     _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = new TimeRange[] { new TimeRange(_timeRangeModel.HistoricalDataAlarmsTimeRangeModel.AbsoluteFromTime, _timeRangeModel.HistoricalDataAlarmsTimeRangeModel.AbsoluteToTime) };
-                                    _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificTimeRanges;
+                                    _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                                     _statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = new TimeRange[] { new TimeRange(_timeRangeModel.HistoricalDataAlarmsTimeRangeModel.AbsoluteFromTime, _timeRangeModel.HistoricalDataAlarmsTimeRangeModel.AbsoluteToTime) };
                                     break;
                                 default:
@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                             // The page size and buffer mode apply to the main filter only; the
                             // counter only needs to know whether any item exists.
                             _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.NumberOfItemsToLoad = _timeRangeModel.HistoricalDataAlarmsTimeRangeModel.NumberOfItemsToLoad;
-                            _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.All;
+                            _statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.BufferLimitationMode = BufferLimitationMode.ByItemCount;
                         }
                         break;
                     default:

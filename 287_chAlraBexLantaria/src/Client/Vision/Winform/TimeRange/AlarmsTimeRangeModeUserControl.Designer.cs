@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             m_checkButtonMoreOptions.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             m_checkButtonMoreOptions.ImageIndex = 1;
             m_checkButtonMoreOptions.ImageList = m_imageCollection;
-            m_checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleRight;
+            m_checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleRight;
             m_checkButtonMoreOptions.Location = new System.Drawing.Point(290, 3);
             m_checkButtonMoreOptions.Name = nameof(m_checkButtonMoreOptions);
             m_checkButtonMoreOptions.Size = new System.Drawing.Size(110, 20);

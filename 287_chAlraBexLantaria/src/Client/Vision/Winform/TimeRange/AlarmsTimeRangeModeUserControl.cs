@@ -627,7 +627,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     // sets the same period again.
                     switch (_viewModel.TimeRangePeriod)
                     {
-                        case Client.Vision.TimeRange.TimeRangePeriod.Last:
+                        case Client.Vision.TimeRange.TimeRangePeriod.All:
                             m_checkEditAllTime.Checked = true;
                             SetRelativeTimeFieldsVisibility(false);
                             SetAbsoluteTimeFieldsVisibility(false);
@@ -715,7 +715,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     // Builds NOT(SeverityLevel = name) for each hidden severity and joins them
                     // with AND. With Low and High hidden, only rows that match neither name stay
                     // visible.
-                    m_gridColumnName.View.ActiveFilterCriteria = DevExpress.Data.Filtering.CriteriaOperator.And(_viewModel.UnselectedSeverities.Select(n => new DevExpress.Data.Filtering.NotOperator(new DevExpress.Data.Filtering.BinaryOperator("SeverityLevel", n.GetName(returnDefaultForUnknown: false)))));
+                    m_gridColumnName.View.ActiveFilterCriteria = DevExpress.Data.Filtering.CriteriaOperator.And(_viewModel.UnselectedSeverities.Select(n => new DevExpress.Data.Filtering.NotOperator(new DevExpress.Data.Filtering.BinaryOperator("SeverityLevel", n.GetName(false)))));
                 }
             });
         }
@@ -887,7 +887,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                 // checked one sets the period, so each switch is applied once.
                 if (sender == m_checkEditAllTime && m_checkEditAllTime.Checked)
                 {
-                    _viewModel.SetTimeRangePeriod(Client.Vision.TimeRange.TimeRangePeriod.Last);
+                    _viewModel.SetTimeRangePeriod(Client.Vision.TimeRange.TimeRangePeriod.All);
                 }
                 else if (sender == m_checkEditRelativeTime && m_checkEditRelativeTime.Checked)
                 {
@@ -979,7 +979,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             if (stateItem != null)
             {
                 e.Menu.Items.Add(new DXMenuItem(Resources.TimeRangeModeUserControl_ConvertToCustomHistorical, OnConvertToCustomHistoricalPopupMenuItemClick) { BeginGroup = true });
-                SeverityLevel severityLevel = AlarmState.GetSeverityLevel(stateItem.StateValue);
+                SeverityLevel severityLevel = Common.Configuration.StatesDefinitionProvider.AlarmState.GetSeverityLevel(stateItem.StateValue);
                 e.Menu.Items.Add(new DXMenuItem(string.Format(Resources.TimeRangeModeUserControl_Hide, severityLevel.GetName(false)), OnHidePopupMenuItemClick) { Tag = severityLevel });
                 IsFirstItem = false;
             }

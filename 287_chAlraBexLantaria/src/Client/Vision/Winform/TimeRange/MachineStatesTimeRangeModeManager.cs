@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             {
                 throw new InvalidOperationException("Manager already started");
             }
-            if (m_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NoConnection)
+            if (m_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
             {
                 throw new InvalidOperationException("Cannot start states time range mode manager if no system is connected");
             }
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             IEnumerable<ILantariaStateItem> c = m_statesFilterController.ItemCollection.StateItems;
             if (c.Any())
             {
-                m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriods;
+                m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                 // Points the counter filter at everything strictly before the oldest loaded item.
                 // AddTicks(-1) leaves that item out: if the oldest begins at 10:00:00.0000000, the
                 // period ends at 09:59:59.9999999, so any hit is an older entry that has not been
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             // same criterion at the same time.
             lock (m_sync)
             {
-                m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriods;
+                m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                 m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.NumberOfItemsToLoad = numberOfItemsToLoad;
                 // Pages backwards from the given item. The period ends one tick before its begin,
                 // so the item itself is not loaded a second time. The main filter is switched to
@@ -250,14 +250,14 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             lock (m_sync)
             {
-                if (m_statesFilterTimeRangeCriterion == null || TimeRangeModel == null || m_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NoConnection)
+                if (m_statesFilterTimeRangeCriterion == null || TimeRangeModel == null || m_dataProvider.DataSources.ConnectionState == DataSourcesConnectionState.NotConnected)
                 {
                     return false;
                 }
 
                 switch (TimeRangeModel.TimeRangeMode)
                 {
-                    case TimeRangeMode.Current:
+                    case TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions:
                         m_statesFilterTimeRangeCriterion.TimeRangeSelectionMode = TimeRangeSelectionMode.Historical;
                         // Old items are dropped before the reload, so entries from a previous
                         // group or range are not mixed with the new ones.
@@ -286,20 +286,20 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
                             switch (TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.TimeRangePeriod)
                             {
-                                case TimeRangePeriod.Relative:
-                                    m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.CurrentTimeSpan;
-                                    m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.CurrentTimeSpan;
+                                case TimeRangePeriod.All:
+                                    m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.All;
+                                    m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.All;
                                     break;
-                                case TimeRangePeriod.RelativeToSpecificPeriods:
-                                    m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SelectedTimeSpan;
+                                case TimeRangePeriod.Relative:
+                                    m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Duration;
                                     m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SelectedDuration = TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.RelativeTime;
-                                    m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SelectedTimeSpan;
+                                    m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.Duration;
                                     m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SelectedDuration = TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.RelativeTime;
                                     break;
                                 case TimeRangePeriod.Absolute:
-                                    m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriods;
+                                    m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                                     m_statesFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = [new TimeRange(TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.AbsoluteFromTime, TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.AbsoluteToTime)];
-                                    m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriods;
+                                    m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.SpecificPeriod;
                                     m_statesCounterFilterTimeRangeCriterion.HistoricalTimeRangeCriterion.SpecificPeriods = [new TimeRange(TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.AbsoluteFromTime, TimeRangeModel.HistoricalDataMachineStatesTimeRangeModel.AbsoluteToTime)];
                                     break;
                                 default:
@@ -312,11 +312,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                         }
                         // Current mode only rebuilds the criteria. It then falls through to the
                         // shared branch, which applies both filters and raises LoadItemsStarted.
-                        goto case TimeRangeMode.Range;
+                        goto case TimeRangeMode.LiveData;
 
-                    case TimeRangeMode.Range:
-                    case TimeRangeMode.Sequential:
-                    case TimeRangeMode.CyclicMeasurement:
+                    case TimeRangeMode.LiveData:
+                    case TimeRangeMode.HistoricalDataBasedOnAlarm:
+                    case TimeRangeMode.HistoricalDataBasedOnCustomConfiguration:
                         NotifyLoadItemsStarted();
 
                         m_statesFilterController.UpdateFilter();

@@ -1371,7 +1371,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			this._checkButtonMoreOptions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this._checkButtonMoreOptions.ImageIndex = 1;
 			this._checkButtonMoreOptions.ImageList = this._imageCollection;
-			this._checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleRight;
+			this._checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleRight;
 			this._checkButtonMoreOptions.Location = new System.Drawing.Point(290, 3);
 			this._checkButtonMoreOptions.Name = "_checkButtonMoreOptions";
 			this._checkButtonMoreOptions.Size = new System.Drawing.Size(110, 20);

@@ -191,6 +191,32 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             this.ExecuteTask(this.OnTimeRangeModeChanged, _logger, Resources.TimeRangeUserControl_ErrorChangingTimeRangeMode);
         }
 
+        private void OnTimeRangeModeChanged()
+        {
+            if (!(this.m_comboBoxEditTimeRangeModes.SelectedItem is TimeRangeModeInfo timeRangeModeInfo))
+            {
+                return;
+            }
+            foreach (ITimeRangeModeUserControl userControl in this.m_panelControlTimeRangeMode.Controls.OfType<ITimeRangeModeUserControl>().ToArray())
+            {
+                if (userControl != timeRangeModeInfo.UserControl)
+                {
+                    userControl.Deactivate();
+                    this.m_panelControlTimeRangeMode.Controls.Remove(userControl.UserControl);
+                }
+            }
+            if (!this.m_panelControlTimeRangeMode.Controls.Contains(timeRangeModeInfo.UserControl.UserControl))
+            {
+                timeRangeModeInfo.UserControl.UserControl.Dock = DockStyle.Fill;
+                this.m_panelControlTimeRangeMode.Controls.Add(timeRangeModeInfo.UserControl.UserControl);
+                timeRangeModeInfo.UserControl.Activate();
+            }
+            if (this.ViewModel.TimeRangeModel != null && this.ViewModel.TimeRangeMode != timeRangeModeInfo.TimeRangeMode)
+            {
+                this.ViewModel.TimeRangeMode = timeRangeModeInfo.TimeRangeMode;
+            }
+        }
+
         private void OnTimeRangeModelTimeRangeChanged(TimeRangeViewModel sender, EventArgs args)
         {
             TimeRangeModeInfo modeInfo = null;
@@ -239,7 +265,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
             // If the LocalConnectionsOnly level is allowed, historical data is accepted for any
             // source. Otherwise at least one local source must itself allow historical data.
-            var globalIsLocal = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.LocalConnectionsOnly);
+            var globalIsLocal = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.RemoteAccess);
 
             // This is the default message for the one path that returns true. Every other path
             // overwrites it.
@@ -300,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             {
                 case DataSupport.Supported:
                     {
-                        var isLocal = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.LocalConnectionsOnly);
+                        var isLocal = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.RemoteAccess);
 
                         // The query is lazy and may be enumerated twice, once by Any and once by
                         // All. Each pass reads DataSources again.
@@ -310,8 +336,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                         // live-capable sources. The source's historical support is not considered.
                         if (isLocal || (liveDataSources.Any(s => s.IsLocal)))
                         {
-                            var clientRequestsSupported = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.ClientDynamicDataAndStaticData);
-                            var serverSupportsDynamicData = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LicensingLevel.ServerDynamicData);
+                            var clientRequestsSupported = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.StaticData);
+                            var serverSupportsDynamicData = LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.DynamicData);
 
                             // Possible outcomes with both licences: an empty message if any live
                             // source allows dynamic data, otherwise the static-only server

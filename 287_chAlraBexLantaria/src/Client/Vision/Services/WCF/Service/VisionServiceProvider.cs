@@ -40,17 +40,17 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Services.WCF.Service
 			{
 				switch (_visionCoreApi.TimeRangeMode)
 				{
-					case TimeRange.TimeRangeMode.LiveDataStandard:
-						return TimeRangeMode.LiveDataStandard;
+					case TimeRange.TimeRangeMode.LiveData:
+						return TimeRangeMode.LiveData;
 
-					case TimeRange.TimeRangeMode.LiveDataAdvanced:
-						return TimeRangeMode.LiveDataAdvanced;
+					case TimeRange.TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions:
+						return TimeRangeMode.HistoricalDataBasedOnMachineStates;
 
-					case TimeRange.TimeRangeMode.HistoricalDataRelative:
-						return TimeRangeMode.HistoricalDataRelative;
+					case TimeRange.TimeRangeMode.HistoricalDataBasedOnAlarm:
+						return TimeRangeMode.HistoricalDataBasedOnAlarm;
 
-					case TimeRange.TimeRangeMode.HistoricalDataAbsolute:
-						return TimeRangeMode.HistoricalDataAbsolute;
+					case TimeRange.TimeRangeMode.HistoricalDataBasedOnCustomConfiguration:
+						return TimeRangeMode.HistoricalDataBasedOnCustomConfiguration;
 
 
 					default:
@@ -63,20 +63,20 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Services.WCF.Service
 			{
 				switch (value)
 				{
-					case TimeRangeMode.LiveDataStandard:
-						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.LiveDataStandard;
+					case TimeRangeMode.LiveData:
+						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.LiveData;
 						break;
 
-					case TimeRangeMode.LiveDataAdvanced:
-						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.LiveDataAdvanced;
+					case TimeRangeMode.HistoricalDataBasedOnMachineStates:
+						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.HistoricalDataBasedOnMachineOperatingConditions;
 						break;
 
-					case TimeRangeMode.HistoricalDataRelative:
-						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.HistoricalDataRelative;
+					case TimeRangeMode.HistoricalDataBasedOnAlarm:
+						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.HistoricalDataBasedOnAlarm;
 						break;
 
-					case TimeRangeMode.HistoricalDataAbsolute:
-						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.HistoricalDataAbsolute;
+					case TimeRangeMode.HistoricalDataBasedOnCustomConfiguration:
+						_visionCoreApi.TimeRangeMode = TimeRange.TimeRangeMode.HistoricalDataBasedOnCustomConfiguration;
 						break;
 
 
