@@ -48,7 +48,7 @@ namespace DevExpress.Data
 
 namespace DevExpress.Data.Filtering
 {
-	public abstract class CriteriaOperator
+	public abstract partial class CriteriaOperator
 	{
 		public static CriteriaOperator Parse(string criteria)
 		{

@@ -536,7 +536,7 @@ namespace DevExpress.XtraEditors.Controls
 		}
 	}
 
-	public class ImageComboBoxItemCollection : ComboBoxItemCollection
+	public partial class ImageComboBoxItemCollection : ComboBoxItemCollection
 	{
 		public new ImageComboBoxItem this[int index]
 		{

@@ -600,3 +600,25 @@ namespace DevExpress.XtraEditors
 		}
 	}
 }
+
+namespace DevExpress.Data.Filtering
+{
+	public abstract partial class CriteriaOperator
+	{
+		public static CriteriaOperator And(IEnumerable<CriteriaOperator> operands)
+		{
+			return And(operands.ToArray());
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public partial class ImageComboBoxItemCollection : IEnumerable<ImageComboBoxItem>
+	{
+		IEnumerator<ImageComboBoxItem> IEnumerable<ImageComboBoxItem>.GetEnumerator()
+		{
+			return InnerList.OfType<ImageComboBoxItem>().GetEnumerator();
+		}
+	}
+}

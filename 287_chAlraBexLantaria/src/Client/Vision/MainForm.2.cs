@@ -95,34 +95,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         /// <param name="itemClickEventArgs">The <see cref="ItemClickEventArgs" /> instance containing the event data.</param>
         private void OnSelectRelatedItemsContextMenuItemClick(object sender, ItemClickEventArgs itemClickEventArgs)
         {
-            this.InvokeIfRequired(() =>
-                {
-                    // Items without a configuration reference in their tag are ignored.
-                    if (!(itemClickEventArgs.Item.Tag is ConfigurationReference configurationReference))
-                    {
-                        return;
-                    }
-            
-                    var barButtonItem = itemClickEventArgs.Item as BarButtonItem;
-            
-                    UserActionLogger.Log("OnSelectRelatedItemsContextMenuItemClick",
-                        @"[ConfigurationReference [{0}], SelectionMode:""{1}""]",
-                        configurationReference.ToString(),
-                        barButtonItem.Down
-                            ? ConfigurationTreeSelectionMode.Add
-                            : ConfigurationTreeSelectionMode.RemoveAll);
-            
-                    // The button's toggle state decides the action: pressed adds the related items
-                    // to the selection, released removes them.
-                    if (!barButtonItem.Down)
-                    {
-                        _treeMachineryView.RemoveSelections(configurationReference);
-                    }
-                    else
-                    {
-                        _treeMachineryView.AddSelections(configurationReference);
-                    }
-                });
+            RelatedItemsClickClosure relatedItemsClickClosure = new RelatedItemsClickClosure();
+            relatedItemsClickClosure.itemClickEventArgs = itemClickEventArgs;
+            relatedItemsClickClosure.owner = this;
+            this.InvokeIfRequired(relatedItemsClickClosure.SelectRelatedEntities);
         }
 
         #endregion

@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // enables both panes.
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.OrbitPlot, SingletonPaneFactory<CorbitPlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.SpectrumPlot, SingletonPaneFactory<SpectrumPlotSettingsPaneFactory>.Instance);
-            RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.WaterfallCascadePlot, SingletonPaneFactory<WaterfallCascadePlotSettingsPaneFactory>.Instance);
+            RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.WaterfallPlot, SingletonPaneFactory<WaterfallCascadePlotSettingsPaneFactory>.Instance);
             RegisterIfAllowed(LantariaProductInfoParser.LantariaFeature.SpectrogramPlot, SingletonPaneFactory<SpectrogramPlotSettingsPaneFactory>.Instance);
         }
 

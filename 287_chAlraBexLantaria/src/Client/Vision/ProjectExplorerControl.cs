@@ -1552,7 +1552,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             this.m_treeListColumnName.Name = "Column";
             this.m_treeListColumnName.OptionsColumn.AllowEdit = false;
             this.m_treeListColumnName.OptionsColumn.ReadOnly = true;
-            this.m_treeListColumnName.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.String;
+            this.m_treeListColumnName.UnboundType = DevExpress.Data.UnboundColumnType.String;
             this.m_treeListColumnName.Visible = true;
             this.m_treeListColumnName.VisibleIndex = 0;
             this.m_treeListColumnName.Width = 241;

@@ -59,6 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 if (m_filterText != value)
                 {
                     m_filterText = value;
+                    RootNode?.UpdateVisible(m_filterText);
                     FilterTextChanged?.Invoke(this, EventArgs.Empty);
                 }
             }

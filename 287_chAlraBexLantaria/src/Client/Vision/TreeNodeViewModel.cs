@@ -24,6 +24,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         public bool IsActive { get; protected set; }
 
+        public bool Visible { get; private set; } = true;
+
         public abstract TreeNodeViewModel ParentNode { get; }
 
         public abstract IEnumerable<TreeNodeViewModel> Children { get; }
@@ -59,6 +61,17 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         public virtual void Dispose()
         {
+        }
+
+        internal bool UpdateVisible(string filterText)
+        {
+            bool childVisible = false;
+            foreach (TreeNodeViewModel child in Children)
+            {
+                childVisible |= child.UpdateVisible(filterText);
+            }
+            Visible = string.IsNullOrEmpty(filterText) || childVisible || (Name?.IndexOf(filterText, StringComparison.CurrentCultureIgnoreCase) ?? -1) >= 0;
+            return Visible;
         }
 
         protected void NotifyPropertyChanged(string propertyName)

@@ -190,7 +190,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
                         // If ConfigurationView is null or no tree model belongs to it, this is
                         // skipped and the previous owners are announced again. Machines are listed
                         // before their trains.
-                        MachineStatesContainerOwners = machines.Concat(machinesTrains);
+                        MachineStatesContainerOwners = machines.Concat<IMachineStatesContainerOwner>(machinesTrains);
                     }
                 }
 

@@ -565,7 +565,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel
                 if (!TimeRangeViewModel.DataManager.CanLoadHistoricalData)
                 {
                     // A connected source that cannot load historical data forces real-time mode.
-                    TimeRangeViewModel.TimeRangeMode = TimeRangeMode.Real;
+                    TimeRangeViewModel.TimeRangeMode = TimeRangeMode.LiveData;
                 }
             }
 

@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Vision.Winform.Tools
 				}
 				output.Position = 0;
 				System.IO.MemoryStream decompressed = new System.IO.MemoryStream();
-				ITRYUJGWNQ.RESWBLEHEL(output, decompressed);
+				HiddenResourceStream.Unpack(output, decompressed);
 				output = decompressed;
 			}
 			else
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Vision.Winform.Tools
 				// other value is copied unchanged.
 				if (flags == 1)
 				{
-					ITRYUJGWNQ.RESWBLEHEL(reader.BaseStream, output);
+					HiddenResourceStream.Unpack(reader.BaseStream, output);
 				}
 				else
 				{

@@ -482,7 +482,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             // still show up.
             selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new MachineStateInfo(item)));
             //Remove the stateInfos that are neither loaded nor selected
-            ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems;
+            ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems.ToArray();
             // Iterate over a snapshot (ToArray) because the loop removes from the same
             // ObservableCollection it filters.
             _statesInfo.ToArray().Where(stateInfo => !stateItems.Any(stateInfo.Is) && !selectedStateItems.Any(stateInfo.Is)).ForEach(s => _statesInfo.Remove(s));

@@ -363,7 +363,7 @@ public class HistoricalDataMachinesOperatingConditionsTimeRangeViewModel : IDisp
             ILantariaStateItem[] selectedStateItems = GetSelectedStateItemsForCurrentMachine().ToArray();
 
             selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new MachineStateInfo(item)));
-            ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems;
+            ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems.ToArray();
             _statesInfo.ToArray().Where(stateInfo => !stateItems.Any(stateInfo.Is) && !selectedStateItems.Any(stateInfo.Is)).ForEach(s => _statesInfo.Remove(s));
         });
     }

@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			if (!(_viewModel.Model is null))
 			{
 				{
-					var machineUnits = _viewModel.ConfigurationTreeModelsMachinesProvider.MachineStatesContainerOwners.Where(m => (m is object) && m.IsActive).Distinct().OrderBy(mu => mu.Name);
+					IEnumerable<IMachineStatesContainerOwner> machineUnits = _viewModel.ConfigurationTreeModelsMachinesProvider.MachineStatesContainerOwners.Where(m => (m is object) && m.IsActive).Distinct().OrderBy(mu => mu.Name);
 
 					// With exactly one active machine, it is selected automatically, unless it is
 					// already the current one.

@@ -1,0 +1,11 @@
+using System;
+
+namespace ch.AlraBex.Lantaria.Client.Vision
+{
+	public class InvalidRemoteAccessPermissionException : Exception
+	{
+		public InvalidRemoteAccessPermissionException()
+		{
+		}
+	}
+}
