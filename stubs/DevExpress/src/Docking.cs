@@ -22,15 +22,23 @@ namespace DevExpress.XtraBars.Docking
 
 	public delegate void ActivePanelChangedEventHandler(object sender, ActivePanelChangedEventArgs e);
 
-	public class ActivePanelChangedEventArgs : EventArgs
+	public class DockPanelEventArgs : EventArgs
 	{
-		public ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
+		public DockPanelEventArgs(DockPanel panel)
 		{
 			Panel = panel;
-			OldPanel = oldPanel;
 		}
 
 		public DockPanel Panel { get; }
+	}
+
+	public class ActivePanelChangedEventArgs : DockPanelEventArgs
+	{
+		public ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
+			: base(panel)
+		{
+			OldPanel = oldPanel;
+		}
 
 		public DockPanel OldPanel { get; }
 	}

@@ -31,14 +31,34 @@ namespace DevExpress.XtraBars.Docking
 
 	public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
 
+	public enum SizingSide
+	{
+		Left,
+		Top,
+		Right,
+		Bottom
+	}
+
 	public class SizingEventArgs : CancelEventArgs
 	{
 		public SizingEventArgs(DockPanel panel)
 		{
 			Panel = panel;
+			NewSize = panel?.Size ?? Size.Empty;
+		}
+
+		public SizingEventArgs(DockPanel panel, SizingSide sizingSide, Size newSize)
+		{
+			Panel = panel;
+			SizingSide = sizingSide;
+			NewSize = newSize;
 		}
 
 		public DockPanel Panel { get; }
+
+		public SizingSide SizingSide { get; }
+
+		public Size NewSize { get; }
 	}
 
 	public delegate void SizingEventHandler(object sender, SizingEventArgs e);

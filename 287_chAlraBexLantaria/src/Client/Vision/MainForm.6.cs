@@ -308,59 +308,12 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         /// </summary>
         private void SetDataToActivePlot(IEnumerable<ILantariaEntity> entities, bool replace)
         {
-            if (!entities.Any())
-            {
-                return;
-            }
-
-            // Group Entities by the Plot they should be added to.
-            IEnumerable<IGrouping<SeriesDocumentModel, ILantariaEntity>> documentModelsForEntities = entities.GroupBy(e => _mainViewModel.GetSeriesDocumentModelToUse(e, false));
-
-            // Add Entities to a Plot where it can be added to without converting the Entities first. May add Entities to a wrong Plot. 
-            foreach (var modelForEntities in documentModelsForEntities.Where (e => e.Key != null))
-            {
-                SetDataToActivePlotByPlotModel(replace, modelForEntities);
-            }
-
-
-             
-            // Convert the remaining Entities and try adding them to a Plot.
-            var toBeConverted = documentModelsForEntities.Where(e => e.Key == null);
-            if (toBeConverted.Any())
-            {
-                // Only the null-keyed group is taken, since GroupBy yields at most one group per
-                // key. ToList materialises its entities before they are regrouped with conversion
-                // allowed.
-                foreach (var modelForEntities in toBeConverted.First().ToList ().GroupBy(e => _mainViewModel.GetSeriesDocumentModelToUse(e, true)))
-                {
-                    SetDataToActivePlotByPlotModel(replace, modelForEntities);                 
-                }
-            }
+            _mainViewModel.SetDataToActivePlot(entities, replace);
         }
 
-        /// <summary>
-        /// Finds the open SeriesDocument whose model matches the group key, compared by reference.
-        /// If none matches, the data is silently dropped.
-        /// </summary>
-        private void SetDataToActivePlotByPlotModel(bool replace, IGrouping<SeriesDocumentModel, ILantariaEntity> entitiesByPlotModel)
+        private void SetDataToActiveSeriesDocument(IEnumerable<Common.Configuration.IConfigurationNode> configurationNodes, Common.Configuration.ConfigurationView configurationView, bool replace)
         {
-            SeriesDocument document = _documentAndDockPanelManager.GetAllDocuments(null).FirstOrDefault(d =>
-            {
-                var seriesDocument = d.Control as  SeriesDocument;
-   
-                return seriesDocument != null && seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel == entitiesByPlotModel.Key;
-            }
-
-            )?.Control as  SeriesDocument;
-
-            // SetDataAsync runs through ExecuteTask, so errors are logged with this message rather
-            // than thrown.
-            document?.ExecuteTask (() => document.Plot.SetDataAsync(entitiesByPlotModel, replace, true), _logger ,"could not set document data");
-            
-            // Runs on the UI thread. It does nothing when no document was found.
-            this.InvokeIfRequired(() => document?.AfterSeriesDataIsAssigned());
-
-             
+            _mainViewModel.SetDataToActivePlot(configurationNodes.SelectMany(n => PlotDataManager.GetEntities(n, configurationView)).ToArray(), replace);
         }
 
         #endregion

@@ -31,21 +31,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 	{
 		private void OnDocumentAndDockPanelManagerActivePanelChanged(object sender, ActivePanelChangedEventArgs e)
 		{
-			UserActionLogger.Log("Analytics", "ActivePanelChanged", e.OldPanel?.Text, ((DockPanelEventArgs)e).Panel?.Text);
-			((Control)this).Execute((Action)delegate
-			{
-				// Both the new and the old panel state are 1 with no old panel, and a series
-				// document is active. In that case the active tabbed document is re-selected
-				// instead of re-running ActiveDocument.
-				if ((int)e.State == 1 && (int)e.OldPanelState == 1 && e.OldPanel == null && GetActiveSerieDocument() != null)
-				{
-					_documentAndDockPanelManager.SetActivePanel(base.GetActiveTabbedDocument(), false);
-				}
-				else
-				{
-					ActiveDocument();
-				}
-			}, _logger);
+			UserActionLogger.Log("Analytics", "ActivePanelChanged", e.OldPanel?.Text, e.Panel?.Text);
+			ActivePanelChangedClosure activePanelChangedClosure = new ActivePanelChangedClosure();
+			activePanelChangedClosure.owner = this;
+			activePanelChangedClosure.e = e;
+			((Control)this).Execute(activePanelChangedClosure.HandleChange, _logger);
 		}
 
 		private void OnDocumentAndDockPanelManagerDocumentRemoved(object sender, BaseDocumentRemovedEventArgs baseDocumentRemovedEventArgs)
@@ -55,40 +45,37 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnDocumentAndDockPanelManagerDocumentClosing(object sender, BaseDocumentClosingEventArgs e)
 		{
-			bool flag = ((Control)this).Execute(() => _documentAndDockPanelManager.BeforeDocumentClose(e.Document), _logger);
+			DocumentClosingClosure documentClosingClosure = new DocumentClosingClosure();
+			documentClosingClosure.owner = this;
+			documentClosingClosure.e = e;
+			bool flag = ((Control)this).Execute(documentClosingClosure.HandleClosing, _logger);
 			// The close is always cancelled here so the framework never removes the tab itself;
-			// removal happens only through OnDocumentCloseApproved, and only when
-			// BeforeDocumentClose returned true. Without this, a refused close would still drop
-			// the tab.
+			// removal happens only through HandleClosed, and only when HandleClosing returned
+			// true. Without this, a refused close would still drop the tab.
 			e.Cancel = true;
 			if (flag)
 			{
 				UserActionLogger.Log("Analytics", "Closing", e.Document.Caption);
-				((Control)e.Document.Control).ExecuteTask(() => _documentAndDockPanelManager.OnDocumentCloseApproved(e.Document), _logger, "Closing", true);
+				((Control)e.Document.Control).ExecuteTask(documentClosingClosure.HandleClosed, _logger, "Closing", true);
 			}
 		}
 
 		private void OnHomePageControlOpenProjectAsked(FileEntry obj)
 		{
 			UserActionLogger.Log("Analytics", "ProjectOpened", obj?.Name);
-			((Control)this).Execute((Action)delegate
-			{
-				// obj is dereferenced here, so a null entry throws inside Execute, where the error
-				// is logged, even though the analytics line above tolerates null.
-				Process.Start(new ProcessStartInfo(obj.Path)
-				{
-					UseShellExecute = true
-				});
-			}, _logger);
+			OpenProjectClosure openProjectClosure = new OpenProjectClosure();
+			openProjectClosure.owner = this;
+			openProjectClosure.obj = obj;
+			((Control)this).Execute(openProjectClosure.OpenProject, _logger);
 		}
 
 		private void OnHomePageControlConnectToDataSourceAsked(DataSourceEntry obj)
 		{
 			UserActionLogger.Log("Analytics", "ConnectedToDataSource", obj?.Name);
-			((Control)this).Execute((Action)delegate
-			{
-				OperatingSystemMethods.StartBrowser(obj.URL);
-			}, _logger);
+			ConnectToDataSourceClosure connectToDataSourceClosure = new ConnectToDataSourceClosure();
+			connectToDataSourceClosure.owner = this;
+			connectToDataSourceClosure.obj = obj;
+			((Control)this).Execute(connectToDataSourceClosure.ConnectToDataSource, _logger);
 		}
 
 		private void OnHomePageControlOnHelpActionAsked(HelpAction helpAction)
@@ -104,8 +91,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		{
 			((Control)this).Execute(delegate
 			{
-				UpdateCutDocumentCommand();
-				UpdateCutForTabbedDocumentMenuItem();
+				CutEnabledClosure cutEnabledClosure = new CutEnabledClosure();
+				cutEnabledClosure.owner = this;
+				cutEnabledClosure.clipboardController = clipboardController;
+				cutEnabledClosure.UpdateCutEnabled();
 			}, _logger);
 		}
 
@@ -113,8 +102,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		{
 			((Control)this).Execute(delegate
 			{
-				UpdateCopyDocumentCommand();
-				UpdateCopyForTabbedDocumentMenuItem();
+				CopyEnabledClosure copyEnabledClosure = new CopyEnabledClosure();
+				copyEnabledClosure.owner = this;
+				copyEnabledClosure.clipboardController = clipboardController;
+				copyEnabledClosure.UpdateCopyEnabled();
 			}, _logger);
 		}
 
@@ -122,8 +113,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		{
 			((Control)this).Execute(delegate
 			{
-				UpdatePasteDocumentCommand();
-				UpdatePasteForTabbedDocumentMenuItem();
+				PasteEnabledClosure pasteEnabledClosure = new PasteEnabledClosure();
+				pasteEnabledClosure.owner = this;
+				pasteEnabledClosure.clipboardController = clipboardController;
+				pasteEnabledClosure.UpdatePasteEnabled();
 			}, _logger);
 		}
 
@@ -134,7 +127,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplaySelectedEntities(altKey);
+				HardwareNodesToDocumentClosure hardwareNodesToDocumentClosure = new HardwareNodesToDocumentClosure();
+				hardwareNodesToDocumentClosure.owner = this;
+				hardwareNodesToDocumentClosure.altKey = altKey;
+				hardwareNodesToDocumentClosure.SetData();
 			}, _logger, "EnterKeyPressed");
 		}
 
@@ -143,7 +139,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplaySelectedEntitiesOnGrid(altKey);
+				HardwareEntitiesToPlotClosure hardwareEntitiesToPlotClosure = new HardwareEntitiesToPlotClosure();
+				hardwareEntitiesToPlotClosure.owner = this;
+				hardwareEntitiesToPlotClosure.altKey = altKey;
+				hardwareEntitiesToPlotClosure.SetData();
 			}, _logger, "EnterKeyPressed");
 		}
 
@@ -152,7 +151,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplaySelectedEntities(altKey);
+				MachineryNodesToDocumentClosure machineryNodesToDocumentClosure = new MachineryNodesToDocumentClosure();
+				machineryNodesToDocumentClosure.owner = this;
+				machineryNodesToDocumentClosure.altKey = altKey;
+				machineryNodesToDocumentClosure.SetData();
 			}, _logger, "EnterKeyPressed");
 		}
 
@@ -161,7 +163,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplaySelectedEntitiesOnGrid(altKey);
+				MachineryEntitiesToPlotClosure machineryEntitiesToPlotClosure = new MachineryEntitiesToPlotClosure();
+				machineryEntitiesToPlotClosure.owner = this;
+				machineryEntitiesToPlotClosure.altKey = altKey;
+				machineryEntitiesToPlotClosure.SetData();
 			}, _logger, "EnterKeyPressed");
 		}
 
@@ -170,7 +175,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplayEntity(args.ConfigurationTreeNode, altKey);
+				HardwareDoubleClickClosure hardwareDoubleClickClosure = new HardwareDoubleClickClosure();
+				hardwareDoubleClickClosure.owner = this;
+				hardwareDoubleClickClosure.altKey = altKey;
+				hardwareDoubleClickClosure.args = args;
+				hardwareDoubleClickClosure.SetData();
 			}, _logger, "TreeNodeDoubleClicked");
 		}
 
@@ -179,7 +188,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplayEntity(args.ConfigurationTreeNode, altKey);
+				MachineryDoubleClickClosure machineryDoubleClickClosure = new MachineryDoubleClickClosure();
+				machineryDoubleClickClosure.owner = this;
+				machineryDoubleClickClosure.altKey = altKey;
+				machineryDoubleClickClosure.args = args;
+				machineryDoubleClickClosure.SetData();
 			}, _logger, "TreeNodeDoubleClicked");
 		}
 
@@ -188,7 +201,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplaySelectedEntitiesOnGrid(altKey);
+				HardwareSelectionToPlotClosure hardwareSelectionToPlotClosure = new HardwareSelectionToPlotClosure();
+				hardwareSelectionToPlotClosure.owner = this;
+				hardwareSelectionToPlotClosure.altKey = altKey;
+				hardwareSelectionToPlotClosure.SetData();
 			}, _logger, "TreeNodeDataGridEntityNodeDoubleClicked");
 		}
 
@@ -197,7 +213,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
 			((Control)this).ExecuteTask(delegate
 			{
-				DisplaySelectedEntitiesOnGrid(altKey);
+				MachinerySelectionToPlotClosure machinerySelectionToPlotClosure = new MachinerySelectionToPlotClosure();
+				machinerySelectionToPlotClosure.owner = this;
+				machinerySelectionToPlotClosure.altKey = altKey;
+				machinerySelectionToPlotClosure.SetData();
 			}, _logger, "TreeNodeDataGridEntityNodeDoubleClicked");
 		}
 
@@ -245,54 +264,22 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnSeriesDocumentModelAddDataToExternalDocumentRequested(SeriesDocumentModel seriesDocumentModel, AddDataToExternalDocumentRequestedEventArgs args)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				// The target document is the one whose model is this exact SeriesDocumentModel
-				// instance, matched by reference rather than by equality. It is made active before
-				// data is collected so that the ActiveDocument call below refreshes menus for it.
-				_activeDocument = (IDocument)_documentAndDockPanelManager.GetAllDocuments().FirstOrDefault((BaseDocument item) => ReferenceEquals((item as IDocument).SeriesDocumentViewModel.SeriesDocumentModel, seriesDocumentModel));
-				((BaseDocument)_activeDocument).Active = true;
-				// Collection runs only when the request includes data type 1 or 33. Only items
-				// whose default value is still empty are added, and of those only items with no
-				// timestamp or one younger than the series duration. For example, with a 60 s
-				// duration an item stamped 90 s ago is skipped.
-				if (args.DataTypes.Any((DataType t) => (int)t == 1 || (int)t == 33))
-				{
-					// Elements and their data items are walked in OrderStamp order, so DataItems
-					// receives them in that order. The query is materialised with ToList before
-					// adding, so args.DataItems is never enumerated while it is being filled.
-					foreach (DataItem item in (from serie in seriesDocumentModel.SeriesCollection
-						from element in ((IAggregateDataModel)serie.DataModel).AggregateDataElementCollection.OrderBy(x => x.OrderStamp)
-						from dataItem in element.DataCollection.OrderBy(x => x.OrderStamp)
-						where dataItem.DefaultValue.Equals(DataValue.Empty) && (!((IRealtimeData)dataItem).Timestamp.HasValue || (DateTime.Now - ((IRealtimeData)dataItem).Timestamp.Value).TotalSeconds < serie.SeriesParameters.Duration.ToSeconds())
-						select dataItem).ToList())
-					{
-						args.DataItems.Add(item);
-					}
-					// Cached values are applied only for type 32 requests on the document named
-					// SeriesNaming.LiveDataDocumentName. ToDictionary throws on duplicate
-					// SerieIdentifierData keys, so two series sharing one identifier would fail
-					// here.
-					if (args.DataTypes.Any((DataType t) => (int)t == 32) && seriesDocumentModel.Name == SeriesNaming.LiveDataDocumentName)
-					{
-						new PlotSerializer(false).ApplyCachedItemValues(seriesDocumentModel.SeriesCollection.Select((Series serie) => new
-						{
-							serie = serie,
-							plotOperation = new ch.AlraBex.Lantaria.Server.Services.DataManipulation.PlotOperation((CompositeIdentifier)(object)serie.DataModel.DataNodeIdentifier, serie.SeriesParameters.DataIdentifier.DataType > (DataType)33, false, -1.0, 0.0m, null, serie.SeriesParameters.FilterOscillationFrequency, ch.AlraBex.Lantaria.Common.Configuration.FilterType.RemoveBelow)
-						}).ToDictionary(x => x.serie.SeriesParameters.DataIdentifier.SerieIdentifierData, x => x.plotOperation));
-					}
-				}
-				ActiveDocument();
-			}, _logger);
+			NewPlotClosure newPlotClosure = new NewPlotClosure();
+			newPlotClosure.owner = this;
+			newPlotClosure.seriesDocumentModel = seriesDocumentModel;
+			newPlotClosure.args = args;
+			((Control)this).Execute(newPlotClosure.SetDataToNewPlot, _logger);
 		}
 
 		private void OnSeriesDocumentModelAddingDataToExternalDocumentRequested(SeriesDocumentModel sender, AddingDataToExternalDocumentRequestedEventArgs args)
 		{
 			// Only documents whose UsageMode is 0 count as targets. The query is deferred, so it
 			// is evaluated when Any() is called.
-			IEnumerable<SeriesDocumentModel> seriesDocumentModels = from d in _documentAndDockPanelManager.GetAllDocuments().Select((BaseDocument d) => d.Control).OfType<SeriesDocument>()
-				where (int)d.SeriesDocumentViewModel.UsageMode == 0
+			PCYCFDPKCQ pCYCFDPKCQ = new PCYCFDPKCQ();
+			pCYCFDPKCQ.sender = sender;
+			IEnumerable<SeriesDocumentModel> seriesDocumentModels = from d in _documentAndDockPanelManager.GetAllDocuments().Select((BaseDocument d) => d.Control).OfType<SeriesDocument>().Where(pCYCFDPKCQ.IsNotSender)
 				select d.SeriesDocumentViewModel.SeriesDocumentModel;
+			pCYCFDPKCQ.seriesDocumentModels = seriesDocumentModels;
 			List<AddDataToExternalDocumentRequestType> list = new List<AddDataToExternalDocumentRequestType>();
 			if (seriesDocumentModels.Any())
 			{
@@ -321,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		{
 			((Control)this).Execute((Action)delegate
 			{
-				UpdateDocumentCaption((SeriesDocumentModel)documentModel);
+				UpdatePlotDocumentName((SeriesDocumentModel)documentModel);
 			}, _logger);
 		}
 
@@ -336,61 +323,12 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnSeriesDocumentDataAreaDragEnter(object sender, System.Windows.Forms.DragEventArgs args)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				Document draggedDocument = GetDraggedDocument(args);
-				if (draggedDocument != null)
-				{
-					// Each pass asks the server to fill entity numbers, and the loop ends once
-					// that returns null or any branch below accepts the drop. The first branch to
-					// accept wins.
-					for (DataIdentifier dataIdentifier = ((IDataIdentifierProvider)draggedDocument.Control).DataIdentifier; dataIdentifier != null; dataIdentifier = ((IDocument)draggedDocument).SeriesDocumentViewModel.SeriesDocumentModel.ServerSideCommands.FillSelectedEntityNumbers(dataIdentifier, refreshIfDataIncomplete: true))
-					{
-						DataEntity dataEntity = ((IDocument)draggedDocument).SeriesDocumentViewModel.SeriesDocumentModel.SeriesParameters.DataIdentifier.DataEntities.FirstOrDefault((DataEntity item) => item is Channel);
-						if (dataEntity != null)
-						{
-							List<DataEntity> list = AccessibleHelper.AccessibleEntitiesByType(ClientCacheManager.CacheData, Resolvers.DataEntityResolver, dataIdentifier, new List<DataEntity> { dataEntity }, null).ToList();
-							if (list.Any())
-							{
-								args.Effect = DragDropEffects.Copy;
-								break;
-							}
-						}
-						if (dataIdentifier.DataType.Equals((DataType)1) || dataIdentifier.DataType.Equals((DataType)33))
-						{
-							args.Effect = DragDropEffects.Copy;
-							break;
-						}
-						List<DataEntity> list2 = AccessibleHelper.AccessibleEntitiesByType(ClientCacheManager.CacheData, Resolvers.DataEntityResolver, dataIdentifier, null, new List<DataEntity> { (DataEntity)7 }).ToList();
-						// This branch sets Copy without breaking, so the loop may still go on to
-						// fill and test the next identifier.
-						if (list2.Count > 1 && !list2.Contains((DataEntity)3))
-						{
-							args.Effect = DragDropEffects.Copy;
-						}
-						if (dataIdentifier is MachineryDataIdentifier)
-						{
-							args.Effect = DragDropEffects.Copy;
-							break;
-						}
-					}
-				}
-				else
-				{
-					// Drops that are not documents start as None and are accepted only when they
-					// carry a DataItemSelection.
-					args.Effect = DragDropEffects.None;
-					if (args.Data.GetDataPresent(typeof(DataItemSelection)))
-					{
-						args.Effect = DragDropEffects.Copy;
-					}
-				}
-			}, _logger);
+			((Control)this).Execute(() => HandleSeriesDocumentDataAreaDragEnter(sender, args), _logger);
 		}
 
 		private void OnSeriesDocumentDataAreaDragDrop(object sender, System.Windows.Forms.DragEventArgs args)
 		{
-			((Control)this).ExecuteTask(() => UpdateSeriesBasedOnDragAndDrop(args), _logger, "DragDrop");
+			((Control)this).Execute(() => HandleSeriesDocumentDataAreaDragDrop(sender, args), _logger);
 		}
 
 		private void OnPlotMousePossibleActionsChanged(object sender, MousePossibleActionEventArgs args)
@@ -408,12 +346,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnTablePlotMouseEnterDataCell(TablePlot tablePlot, SeriesDataIdentifierEventArgs args)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				// Only the hovered cell's cloned series is highlighted. Earlier browser states are
-				// kept, and the simple configuration tree is left untouched.
-				UpdateHighlightEntities(_mainViewModel.VisionManager.SelectedDocument?.SeriesDocumentModel.SeriesCollection, null, null, new List<Series> { args.SerieIdentifier.ClonedSerieObject }, null, null, null, null, null, null, purgeOldBrowsersState: false, withSimpleConfigurationTree: false, CancellationToken.None);
-			}, _logger);
+			((Control)this).Execute(() => HandleTablePlotMouseEnterDataCell(tablePlot, args), _logger);
 		}
 
 		private void OnDataManagerDataAcquisitionStartedStopped(DataManager sender, EventArgs args)
@@ -431,7 +364,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnDataManagerLoadItemsFinished(DataManager sender, EventArgs args)
 		{
-			HandleDataManagerDataItemLoadingFinished();
+			((Control)this).ExecuteAsync((Action)delegate
+			{
+				UpdateLoadingDataCommand(isLoadingData: false);
+			}, _logger);
 		}
 
 		private void OnTimeRangeModelTimeRangeChanged(TimeRangeModel sender, EventArgs args)
@@ -441,14 +377,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnConfigurationTreeMouseEnteredConfigurationNode(object sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode> args)
 		{
-			((Control)this).Execute(delegate
-			{
-				// Hover highlighting is skipped for the computer and machinery root nodes.
-				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree && TypeExtension.IsEither<ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode, ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode>(args.Data, (ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode)(object)TreeNode.ComputerNode, (ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode)(object)TreeNode.MachineryNode))
-				{
-					UpdateHighlightConfigurationTreeNode(configurationTree, args.Data);
-				}
-			}, _logger);
+			((Control)this).Execute(() => HandleConfigurationTreeMouseEnteredConfigurationNode(sender, args), _logger);
 		}
 
 		private void OnConfigurationTreeMouseLeftConfigurationNode(object sender, EventArgs e)
@@ -458,13 +387,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnConfigurationTreeMouseEnteredDataEntitiesGridNode(object sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Controls.EntityGroupGridItem> args)
 		{
-			((Control)this).Execute(delegate
-			{
-				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree)
-				{
-					UpdateHighlightGridDataEntityItem(configurationTree, args.Data);
-				}
-			}, _logger);
+			((Control)this).Execute(() => HandleConfigurationTreeMouseEnteredDataEntitiesGridNode(sender, args), _logger);
 		}
 
 		private void OnConfigurationTreeMouseLeftDataEntitiesGridNode(object sender, EventArgs e)
@@ -474,23 +397,17 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnConfigurationTreeMouseMovesOverDataEntitiesGridNode(object sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Controls.EntityGroupGridItem> args)
 		{
-			((Control)this).Execute(delegate
-			{
-				if (sender is ch.AlraBex.Lantaria.Controls.IConfigurationTree configurationTree)
-				{
-					UpdateHighlightGridDataEntityItem(configurationTree, args.Data);
-				}
-			}, _logger);
+			((Control)this).Execute(() => HandleConfigurationTreeMouseMovesOverDataEntitiesGridNode(sender, args), _logger);
 		}
 
 		private void OnDockManagerActivePanelChanged(object sender, ActivePanelChangedEventArgs activePanelChangedEventArgs)
         {
             ch.AlraBex.Lantaria.Controls.ConfigurationTreeControl activeConfigurationTreeControl = null;
-            if (((DockPanelEventArgs)activePanelChangedEventArgs).Panel == m_dockPanelHardwareView)
+            if (activePanelChangedEventArgs.Panel == m_dockPanelHardwareView)
             {
                 activeConfigurationTreeControl = _treeHardwareView;
             }
-            else if (((DockPanelEventArgs)activePanelChangedEventArgs).Panel == m_dockPanelMachineryView)
+            else if (activePanelChangedEventArgs.Panel == m_dockPanelMachineryView)
             {
                 activeConfigurationTreeControl = _treeMachineryView;
             }
@@ -499,7 +416,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             {
                 ((Control)this).Execute((Action)delegate
                 {
-                    HandleActiveConfigurationTreeControl(activeConfigurationTreeControl);
+                    HandleActiveConfigurationTreeControlChanged(activeConfigurationTreeControl);
                 }, _logger);
             }
         }
@@ -540,7 +457,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			UserActionLogger.Log("Analytics", "TabbedViewPopupMenuShowing");
 			((Control)this).Execute((Action)delegate
 			{
-				AddSendToMenu(e);
+				HandleTabbedViewPopupMenuShowing(e.Menu);
 			}, _logger);
 		}
 
@@ -553,7 +470,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnDockManagerSizing(object sender, SizingEventArgs e)
 		{
 			UserActionLogger.Log("Analytics", "DockManagerSizing");
-			((Control)this).Execute((Func<bool>)(() => _mainViewModel.PreviewMode != ApplicationPreviewMode.Design), _logger);
+			((Control)this).Execute(() => HandleDockPanelStartResizing(sender, e), _logger);
 		}
 
 		private void OnDockManagerPopupMenuShowing(object sender, DevExpress.XtraBars.Docking.PopupMenuShowingEventArgs e)

@@ -610,7 +610,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 // there is no target for this node, so it is skipped.
                 var seriesDocumentModel = _mainViewModel.GetSeriesDocumentModelToUse(lantariaItem, false);
                 if (seriesDocumentModel != null &&
-                    PlotDataManager.CanAddData(seriesDocumentModel, new[] { (IConfigurationNode)lantariaItem }, _mainViewModel.ActiveConfigurationView)
+                    PlotDataManager.GetEntities((IConfigurationNode)lantariaItem, _mainViewModel.ActiveConfigurationView).Any(e => PlotDataManager.IsDataSupported(seriesDocumentModel, e))
                 )
                 {
                     canAddDataIntoAtLeastActiveSerieDocument = true;
