@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Appends the document's toolbar items in order, keeping each item's group break; existing
         /// links are not cleared.
         /// </summary>
-        public static void UpdatePlotToolbar(Bar bar, ISeriesDocument seriesDocument)
+        public static void UpdatePlotToolbar(this Bar bar, ISeriesDocument seriesDocument)
         {
             foreach (BarItemLink menuItem in seriesDocument.ToolbarMenuItems)
             {

@@ -17,7 +17,7 @@ namespace DevExpress.XtraBars
 
 	public delegate void ListItemClickEventHandler(object sender, ListItemClickEventArgs e);
 
-	public class BarListItem : BarItem
+	public partial class BarListItem : BarItem
 	{
 		public event ListItemClickEventHandler ListItemClick;
 

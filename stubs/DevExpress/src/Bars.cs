@@ -426,19 +426,29 @@ namespace DevExpress.XtraBars
 		internal override ToolStripItem CreateToolStripItem(BarItemLink link)
 		{
 			ToolStripDropDownButton button = new ToolStripDropDownButton(Caption, ImageOptions.Image) { Tag = link };
-			foreach (BarItemLink itemLink in ItemLinks)
+			void FillDropDownItems()
 			{
-				if (itemLink.Visible && itemLink.Item.Visibility != BarItemVisibility.Never)
+				button.DropDownItems.Clear();
+				foreach (BarItemLink itemLink in ItemLinks)
 				{
-					if (itemLink.BeginGroup && button.DropDownItems.Count > 0)
+					if (itemLink.Visible && itemLink.Item.Visibility != BarItemVisibility.Never)
 					{
-						button.DropDownItems.Add(new ToolStripSeparator());
+						if (itemLink.BeginGroup && button.DropDownItems.Count > 0)
+						{
+							button.DropDownItems.Add(new ToolStripSeparator());
+						}
+						ToolStripItem menuItem = itemLink.Item.CreateMenuItem(itemLink);
+						menuItem.Text = itemLink.Caption;
+						button.DropDownItems.Add(menuItem);
 					}
-					ToolStripItem menuItem = itemLink.Item.CreateMenuItem(itemLink);
-					menuItem.Text = itemLink.Caption;
-					button.DropDownItems.Add(menuItem);
 				}
 			}
+			FillDropDownItems();
+			button.DropDownOpening += delegate
+			{
+				RaiseGetItemData();
+				FillDropDownItems();
+			};
 			return button;
 		}
 	}

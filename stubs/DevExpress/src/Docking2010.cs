@@ -149,7 +149,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
 	public delegate void DocumentCancelEventHandler(object sender, DocumentCancelEventArgs e);
 
-	public class BaseDocument : Component
+	public partial class BaseDocument : Component
 	{
 		public Control Control { get; internal set; }
 
@@ -173,6 +173,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		bool Float(BaseDocument document);
 
 		bool Dock(BaseDocument document);
+
+		bool CloseAll();
 	}
 
 	public abstract partial class BaseView : Component
@@ -436,6 +438,16 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			{
 				return m_view.DockCore(document);
 			}
+
+			public bool CloseAll()
+			{
+				bool closed = true;
+				foreach (BaseDocument document in m_view.Documents.Concat(m_view.FloatDocuments).ToArray())
+				{
+					closed &= m_view.CloseCore(document);
+				}
+				return closed;
+			}
 		}
 	}
 }
@@ -447,7 +459,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 		public AppearanceObject Header { get; } = new AppearanceObject();
 	}
 
-	public class Document : BaseDocument
+	public partial class Document : BaseDocument
 	{
 		public event DocumentEventHandler ParentChanged;
 

@@ -81,7 +81,7 @@ namespace DevExpress.XtraBars.Alerter
 
 	public delegate void AlertClickEventHandler(object sender, AlertClickEventArgs e);
 
-	public class AlertControl : Component
+	public partial class AlertControl : Component
 	{
 		public AlertControl(IContainer container)
 		{
@@ -111,6 +111,7 @@ namespace DevExpress.XtraBars.Alerter
 			AlertForm form = new AlertForm(this, caption, text, image);
 			form.FormClosed += delegate { AlertFormList.Remove(form); };
 			BeforeFormShow?.Invoke(this, new AlertFormEventArgs(form));
+			form.Load += delegate { RaiseFormLoad(form); };
 			AlertFormList.Add(form);
 			form.Show(owner);
 		}

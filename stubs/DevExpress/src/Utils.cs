@@ -669,7 +669,7 @@ namespace DevExpress.Utils
 		}
 	}
 
-	public class SuperToolTip
+	public partial class SuperToolTip
 	{
 		public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
 

@@ -642,3 +642,138 @@ namespace DevExpress.XtraEditors.Controls
 		}
 	}
 }
+
+namespace DevExpress.XtraBars.Docking2010.Views
+{
+	public partial class BaseDocument
+	{
+		public System.Drawing.Image Image { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
+{
+	public partial class Document
+	{
+		public bool IsSelected => Page != null && Page.Parent is TabControl tabControl && tabControl.SelectedTab == Page;
+	}
+}
+
+namespace DevExpress.XtraBars.Alerter
+{
+	public class AlertFormLoadEventArgs : EventArgs
+	{
+		public AlertFormLoadEventArgs(AlertForm alertForm)
+		{
+			AlertForm = alertForm;
+		}
+
+		public AlertForm AlertForm { get; }
+	}
+
+	public delegate void AlertFormLoadEventHandler(object sender, AlertFormLoadEventArgs e);
+
+	public partial class AlertControl
+	{
+		public event AlertFormLoadEventHandler FormLoad;
+
+		internal void RaiseFormLoad(AlertForm form)
+		{
+			FormLoad?.Invoke(this, new AlertFormLoadEventArgs(form));
+		}
+	}
+}
+
+namespace DevExpress.Utils
+{
+	public partial class SuperToolTip
+	{
+		public bool AllowHtmlText { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars
+{
+	public partial class BarListItem
+	{
+		public int ItemIndex
+		{
+			get { return DataIndex; }
+			set { DataIndex = value; }
+		}
+	}
+
+	public static class BarListItemStringsExtensions
+	{
+		public static void AddRange(this List<string> strings, object[] items)
+		{
+			strings.AddRange(items.Select(i => i?.ToString()));
+		}
+	}
+
+	public partial class LinkPersistInfo
+	{
+		public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string keyTip, bool beginGroup, bool visible, bool mostRecentlyUsed, int width, string caption, BarItemPaintStyle paintStyle, string itemKeyTip, string itemToolTip)
+			: this(item, beginGroup)
+		{
+			UserDefine = userDefine;
+			PaintStyle = paintStyle;
+		}
+	}
+
+	public partial class BarEditItem
+	{
+		public int EditHeight { get; set; }
+	}
+
+	public partial class Bar
+	{
+		public int Offset { get; set; }
+	}
+
+	public partial class BarOptions
+	{
+		public bool AllowRename { get; set; }
+	}
+
+	public partial class BarSubItem
+	{
+		public event EventHandler GetItemData;
+
+		public IEnumerable<BarItem> GetItems()
+		{
+			return ItemLinks.Cast<BarItemLink>().Select(l => l.Item).ToArray();
+		}
+
+		public void BeginUpdate()
+		{
+		}
+
+		public void EndUpdate()
+		{
+		}
+
+		internal void RaiseGetItemData()
+		{
+			GetItemData?.Invoke(this, EventArgs.Empty);
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking
+{
+	public partial class DockManager
+	{
+		public int AutoHideSpeed { get; set; }
+
+		public int DockModeVS2005FadeFramesCount { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
+{
+	public partial class TabbedView
+	{
+		public bool EnableFreeLayoutMode { get; set; }
+	}
+}

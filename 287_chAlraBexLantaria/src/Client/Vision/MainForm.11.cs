@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                     // is printed or previewed for it.
                     if (ActiveDocumentLayout is IPrintableContainer printableContainer)
                     {
-                        PrintManager.Instance.Print(printableContainer, CheckSelection.Single, !print);
+                        PrintManager.Instance.Print(printableContainer, CheckSelection.ActivePlot, !print);
                     }
                 }
                 catch (Exception exception)
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             await ForcePlotsDrawing(true);
             // showPreview is passed through unchanged, so true means preview here while Print
             // passes the negation of its flag.
-            PrintManager.Instance.Print((IPrintableContainer)this.ActiveDocumentLayout, CheckSelection.Single, showPreview);
+            PrintManager.Instance.Print((IPrintableContainer)this.ActiveDocumentLayout, CheckSelection.ActivePlot, showPreview);
         }
         #endregion
 

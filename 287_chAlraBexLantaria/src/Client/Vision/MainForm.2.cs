@@ -406,10 +406,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                     {
                         // A partial connection keeps the project and only warns; at most five
                         // error messages are listed, with the remainder summarised.
-                        case DataSourcesConnectionState.SomeConnected:
+                        case DataSourcesConnectionState.PartiallyConnected:
                             LantariaMessageBox.ShowError(Resources.DataInterfaceConnectionFailedHeader + Environment.NewLine + Environment.NewLine + connectionResult.ErrorMessages.JoinWithNewLineXMore(5));
                             break;
-                        case DataSourcesConnectionState.NoneConnected:
+                        case DataSourcesConnectionState.NotConnected:
                             documentManager.Dispose();
                             // When no source connects, the exception goes to the catch below,
                             // which shows the home page again and closes the half-built project.

@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 // least one sample file, matched by exact extension comparison.
                 var containsValidFiles = args.Data.GetDataPresent(DataFormats.FileDrop) &&
                                   args.Data.GetData(DataFormats.FileDrop) is string[] files &&
-                                  (files.FirstOrDefault(f => Path.GetExtension(f) == ProjectManager.ProjectFilesExtension) != null ||
+                                  (files.FirstOrDefault(f => Path.GetExtension(f) == ProjectManager.PROJECT_EXTENSION) != null ||
                                    files.Where(f => Path.GetExtension(f) == ISampleLoader.FileExtension).Any());
                 
                 if (allSupportMultipleDataSources && containsValidFiles)
@@ -628,7 +628,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
             // Only the first project file is used, and any other files in the same drop are
             // ignored when a project file is present.
-            var project = files.FirstOrDefault(f => Path.GetExtension(f) == ProjectManager.ProjectFilesExtension);
+            var project = files.FirstOrDefault(f => Path.GetExtension(f) == ProjectManager.PROJECT_EXTENSION);
             var sampleFiles = files.Where(f => Path.GetExtension(f) == ISampleLoader.FileExtension);
 
             // A project file takes precedence; sample files are loaded only when the drop contains
@@ -808,7 +808,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // connection state is not Invalid.
             m_barButtonItemStartStop.Enabled = _uiProjectManager != null &&
                                                _mainViewModel.CoreManager.DataSources.ConnectionState !=
-                                               DataSourcesConnectionState.Invalid;
+                                               DataSourcesConnectionState.NotConnected;
 
             // The button is shown only in live time range mode; in other modes it is hidden even
             // when enabled.
@@ -855,7 +855,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             m_barListItemTimestampTimeZone.Visibility = _uiProjectManager == null ||
                                                         _mainViewModel.CoreManager.Project == null ||
                                                         _mainViewModel.CoreManager.DataSources.ConnectionState ==
-                                                        DataSourcesConnectionState.Invalid
+                                                        DataSourcesConnectionState.NotConnected
                 ? BarItemVisibility.Never
                 : BarItemVisibility.Always;
         }

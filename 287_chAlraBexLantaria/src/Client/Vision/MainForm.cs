@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private const int SLEEP_DELAY_AFTER_FORCE_PLOTS_DRAWING = 2000;
 
-        private static readonly Logger _logger = new Logger(typeof(MainForm));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(MainForm));
 
         private static readonly Guid _treeHardwareViewGuid = new Guid("B666C10D-33C7-4ef1-A136-81A065CBC590");
 
@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 case ToolWindowVisibleState.Hidden:
                     translatedVisibility = DockVisibility.Hidden;
                     break;
-                case ToolWindowVisibleState.Auto:
+                case ToolWindowVisibleState.Collapsed:
                     translatedVisibility = DockVisibility.AutoHide;
                     break;
                 case ToolWindowVisibleState.Visible:

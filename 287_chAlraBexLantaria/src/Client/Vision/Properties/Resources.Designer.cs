@@ -1469,5 +1469,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Properties {
                 return ResourceManager.GetString("TimeRangeUserControl_ErrorPopulatingTimeRangeModes", resourceCulture);
             }
         }
+        
+        internal static string ContextMenuRelatedEntities {
+            get {
+                return ResourceManager.GetString("ContextMenuRelatedEntities", resourceCulture);
+            }
+        }
     }
 }
