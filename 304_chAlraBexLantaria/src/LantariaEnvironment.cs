@@ -80,7 +80,9 @@ public partial class LantariaEnvironment
         /// </summary>
         HelpFile,
 
-        DataSheetPdf
+        DataSheetPdf,
+
+        VisionUserManualPdf
     }
 
     #endregion
@@ -92,6 +94,7 @@ public partial class LantariaEnvironment
     private const string ONLINE_HELP_SUB_FOLDER = "Online Help";
     private const string ONLINE_HELP_FILE = "CymeDor.chm";
     private const string DATA_SHEET_FILE = "DataSheet.pdf";
+    private const string VISION_USER_MANUAL_FILE = "VisionUserManual.pdf";
     private const string REGISTRY_KEY_FORMAT = @"SOFTWARE\Obvidor\CymeDor";
     private const string REGISTRY_INSTALL_GUID = "InstallGuid";
     private const string REGISTRY_CYMEDOR_DATA = "DataDir";
@@ -457,6 +460,13 @@ public partial class LantariaEnvironment
             if (dataSheetsFolder != null)
             {
                 result = new FileInfo(System.IO.Path.Combine(dataSheetsFolder.FullName, DATA_SHEET_FILE));
+            }
+            break;
+        case SpecialFile.VisionUserManualPdf:
+            var documentationFolder = GetFolder(SpecialFolder.DocumentationDataSheets)?.Parent;
+            if (documentationFolder != null)
+            {
+                result = new FileInfo(System.IO.Path.Combine(documentationFolder.FullName, VISION_USER_MANUAL_FILE));
             }
             break;
         default:

@@ -3,7 +3,7 @@ namespace ch.AlraBex.Lantaria.Validation;
 /// <summary>
 /// Pairs a regular expression with the message to show when a name fails it.
 /// </summary>
-public class NameValidator
+public partial class NameValidator
 {
     public string RegularExpression { get; set; } = null!;
 

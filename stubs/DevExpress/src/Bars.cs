@@ -406,10 +406,11 @@ namespace DevExpress.XtraBars
 			}
 		}
 
-		public void AddItem(BarItem item)
+		public BarItemLink AddItem(BarItem item)
 		{
 			LinksPersistInfo.Add(new LinkPersistInfo(item));
 			m_itemLinks?.Insert(m_itemLinks.Count, item);
+			return ItemLinks.Cast<BarItemLink>().Last((BarItemLink l) => l.Item == item);
 		}
 
 		public void RemoveLink(BarItemLink link)

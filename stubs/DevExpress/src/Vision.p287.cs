@@ -688,7 +688,7 @@ namespace DevExpress.Utils
 {
 	public partial class SuperToolTip
 	{
-		public bool AllowHtmlText { get; set; }
+		public DefaultBoolean AllowHtmlText { get; set; }
 	}
 }
 
@@ -774,6 +774,6 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 {
 	public partial class TabbedView
 	{
-		public bool EnableFreeLayoutMode { get; set; }
+		public DevExpress.Utils.DefaultBoolean EnableFreeLayoutMode { get; set; }
 	}
 }

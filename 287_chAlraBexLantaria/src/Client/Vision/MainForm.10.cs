@@ -379,7 +379,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                     // checked again here. Execution continues after CloseProject, so the file is
                     // still recorded in the history and recent menu.
                     if (!this._mainViewModel.CoreManager.AreConnectionsLocal &&
-                        !LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, LantariaFunctionality.RemoteAccessPermission))
+                        !LicenseManager.IsAllowed(LantariaProductInfoParser.Instance, (int)LantariaProductInfoParser.LantariaFeature.RemoteAccess))
                     {
                         LantariaMessageBox.ShowError(CommonResources.InvalidRemoteAccessPermissionTitle, CommonResources.InvalidRemoteAccessPermissionText);
                         this.CloseProject(false);

@@ -242,12 +242,12 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			if (configurationNodeMatchingInfos.Any())
 			{
 				var resultInfos = configurationNodeMatchingInfos.Select(m => m.GetResultInfo());
-				if (resultInfos.Any(r => r.Result != Result.Success))
+				if (resultInfos.Any(r => r.Result != Result.Information))
 				{
 					// The entries are numbered only among the failed results, starting at 1. With
 					// three matching infos of which the second and third fail, the text lists "1:
 					// …" and "2: …".
-					this.InvokeIfRequired(() => LantariaMessageBox.ShowInformation(this, Resources.DataInterfaceConfigurationHaveBeenMatchedTitle, string.Format(Resources.DataInterfaceConfigurationHaveBeenMatchedText, string.Join("\n", resultInfos.Where(i => i.Result != Result.Success).Select((i, index) => $"{index + 1}: {i.Message}")))));
+					this.InvokeIfRequired(() => LantariaMessageBox.ShowInformation(this, Resources.DataInterfaceConfigurationHaveBeenMatchedTitle, string.Format(Resources.DataInterfaceConfigurationHaveBeenMatchedText, string.Join("\n", resultInfos.Where(i => i.Result != Result.Information).Select((i, index) => $"{index + 1}: {i.Message}")))));
 				}
 			}
 			// Comparing both Id and Revision means a new revision of the same configuration also
@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		/// </summary>
 		private bool HandleDocumentClosing(BaseDocument document)
 		{
-			var documentModel = (document.Control as IDocument)?.ViewModel.Model;
+			var documentModel = (document.Control as IDocument)?.ViewModel.Model as DocumentModel;
 			if (documentModel == null)
 			{
 				return false;

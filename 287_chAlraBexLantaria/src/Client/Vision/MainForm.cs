@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
