@@ -57,18 +57,6 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             PrintManager.Instance.PrintToFile(this.ActiveDocumentLayout, projectName);
         }
 
-        private async Task PrintDocumentsInLayout(bool print)
-        {
-            // The lookup throws if the active layout's id was never registered through
-            // AddDocumentManager.
-            var documentManager = this._documentManagers[this.CurrentProject.ActiveDocumentsLayoutModel.Id];
-            // First() throws on an empty collection. The null-conditional only covers a null group
-            // or document. source is null when the first document's control is not a
-            // PrintLayoutPage.
-            PrintLayoutPage source = documentManager.View.DocumentGroups.First()?.Documents.First()?.Control as PrintLayoutPage;
-            await this.ActiveDocumentLayout.PrintAsync(print, source);
-        }
-
         /// <summary>
         /// Handles the series document data area drag enter.
         /// </summary>
@@ -462,7 +450,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // them.
             foreach (var layoutPair in this.m_documentLayouts)
             {
-                layoutPair.Value.Hide();
+                this._documentManagerContainers[layoutPair.Key].Hide();
             }
 
             foreach (var layoutPair in this._documentManagers)
@@ -508,7 +496,6 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             this.EnableIdlePolling();
             this._uiProjectManager.Close();
             ClearTitleText();
-            SetMachineryPropertyGridObject(null);
         }
     }
 }

@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             }
             // Documents are matched by layout id, so a model whose document is no longer in the
             // list yields false.
-            document = _seriesDocuments.FirstOrDefault(doc => doc.Layout.Id == model.DocumentId);
+            document = _seriesDocuments.FirstOrDefault(doc => doc.SeriesDocumentViewModel.SeriesDocumentModel == model);
             return document != null;
         }
 
@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         /// </summary>
         private void RefreshRecentProjectsMenu()
         {
-            this.Execute(RefreshRecentProjectsMenuAction, _logger);
+            this.Execute((Action)LoadRecentProjectsRibbonItems, _logger);
         }
         
         private void OnRecentProjectBarItemClick(object sender, ItemClickEventArgs e)

@@ -167,13 +167,13 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		{
 			try
 			{
-				GettingActiveConfigurationResultForm form = null;
+				DataInterfaces.Forms.LoadingConfigurationProgressForm form = null;
 				// The dialog is built through InvokeIfRequired so it belongs to the UI thread even
 				// when this method runs on a worker thread. The later Show and Hide calls marshal
 				// the same way.
 				this.InvokeIfRequired(() =>
 				{
-					form = new GettingActiveConfigurationResultForm();
+					form = new DataInterfaces.Forms.LoadingConfigurationProgressForm();
 				});
 				try
 				{
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 						// The action runs inside the dialog. It hands the per-source result list
 						// back through the callback. That list is read after the dialog closes, so
 						// the callback must have run by the time Configuration is non-null.
-						return configurationProvider.GetActiveConfigurationFromDataInterface(110000, r => results = r);
+						return configurationProvider.GetActiveConfiguration(out results);
 					};
 					form.Operations = configurationProvider.GettingConfigurationOperations.ToArray();
 					// This blocks until the dialog closes. Configuration and LoadingException are

@@ -65,9 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             {
                 var action = new Action(() =>
                 {
-                    seriesDocument.SeriesDocumentViewModel.Model.IsLoading = true;
-                    seriesDocument.SeriesDocumentViewModel.Model.LoadAllTrends();
-                    seriesDocument.SeriesDocumentViewModel.Model.IsLoading = false;
+                    _mainViewModel.CoreManager.PlotDataManager.UpdateSeries(seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel);
                 });
 
                 // All trends are loaded, with IsLoading set around the load, before the document's
@@ -256,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             {
                 return;
             }
-            Action updateName = () => document.UpdateDocumentNameText(seriesDocumentModel.Label, seriesDocumentModel.Name);
+            Action updateName = () => document.Caption = seriesDocumentModel.Name;
 
             // The model can raise its name change from another thread, so the caption update is
             // posted to the UI thread instead of running directly.

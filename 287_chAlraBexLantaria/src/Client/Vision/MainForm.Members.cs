@@ -7,7 +7,11 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Client.DataInterfaces;
+using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Forms;
+using ch.AlraBex.Lantaria.Print;
+using DevExpress.XtraBars.Docking2010;
 using ch.AlraBex.Lantaria.Utility;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;
@@ -72,6 +76,79 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnAlertControlFormLoad(object sender, AlertFormLoadEventArgs e)
 		{
 			e.AlertForm.Icon = Icon;
+		}
+
+		private void AddDocumentLayout(IDocumentLayout documentLayout)
+		{
+			Guid id = documentLayout.DocumentLayoutViewModel.Id;
+			m_documentLayouts[id] = documentLayout;
+			AddDocumentManager(id, documentLayout.Documents);
+			NotifyDocumentLayoutAdded(documentLayout);
+		}
+
+		private void CloseAllDocuments()
+		{
+			foreach (DocumentManager documentManager in _documentManagers.Values)
+			{
+				documentManager.View.Controller.CloseAll();
+			}
+			foreach (UserControl documentManagerContainer in _documentManagerContainers.Values)
+			{
+				Controls.Remove(documentManagerContainer);
+			}
+			_documentManagerContainers.Clear();
+			_documentManagers.Clear();
+			foreach (IDocumentLayout documentLayout in m_documentLayouts.Values.ToArray())
+			{
+				NotifyDocumentLayoutRemoved(documentLayout);
+				documentLayout.Dispose();
+			}
+			m_documentLayouts.Clear();
+			ActiveDocumentLayout = null;
+		}
+
+		private void EnableIdlePolling()
+		{
+			Application.Idle -= OnApplicationIdle;
+			Application.Idle += OnApplicationIdle;
+		}
+
+		private void DisableIdlePolling()
+		{
+			Application.Idle -= OnApplicationIdle;
+		}
+
+		private void OnApplicationIdle(object sender, EventArgs e)
+		{
+			this.Execute((Action)UpdateMainCommands, _logger);
+		}
+
+		private void ClearTitleText()
+		{
+			SetApplicationTitle();
+		}
+
+		private async Task HandleCreateReport()
+		{
+			await ForcePlotsDrawing(true);
+			PrintManager.Instance.PrintToFile(ActiveDocumentLayout, _mainViewModel.CoreManager?.Project?.Name ?? string.Empty);
+		}
+
+		private void LoadFiles(IEnumerable<string> files)
+		{
+			IDataInterface[] dataInterfaces = files.Select(DataInterfaces.Factory.DataInterfaceProvider.Create).Where(i => i != null).ToArray();
+			if (!dataInterfaces.Any())
+			{
+				return;
+			}
+			if (_uiProjectManager == null)
+			{
+				this.ExecuteTask(() => CreateNewProject(dataInterfaces), _logger, "Creating a project");
+			}
+			else
+			{
+				this.ExecuteTask(() => _mainViewModel.SetDataSources(_mainViewModel.CoreManager.DataInterfaces.Concat(dataInterfaces).ToArray()), _logger, "Adding data sources");
+			}
 		}
 
 		private IEnumerable<ISeriesDocument> GetAllSeriesDocumentsOfActiveDocumentLayout()

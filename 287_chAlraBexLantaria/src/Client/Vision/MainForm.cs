@@ -404,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // The result is whatever Execute returns for the NewProject call, so a failure inside
             // NewProject is reported through that return value and the logger, not as an
             // exception.
-            return this.Execute(() => NewProject(projectName, dataInterfaces), _logger);
+            return this.Execute(() => CreateNewProject(dataInterfaces, projectName), _logger);
         }
 
         /// <summary>

@@ -1,0 +1,7 @@
+namespace ch.AlraBex.Lantaria.Client.Vision
+{
+	public static class ISampleLoader
+	{
+		public const string FileExtension = ".vssample";
+	}
+}
