@@ -11,6 +11,8 @@ using ch.AlraBex.Lantaria.Configuration.DurationCounters;
 
 namespace ch.AlraBex.Lantaria.Client.Vision
 {
+    using Resources = ch.AlraBex.Lantaria.Client.Vision.DurationCounters.Properties.Resources;
+
     internal class __Vision_DurationCounters : IClientPostProcessingWinformLoader
     {
         public void Register() {
