@@ -7,6 +7,12 @@ using ch.AlraBex.Lantaria.Client.Plot;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Windows.Prism;
+using ch.AlraBex.Lantaria.Client.Vision.Settings;
+using ch.AlraBex.Lantaria.Client.Vision.ViewModel;
+using ch.AlraBex.Lantaria.Controls;
+using ch.AlraBex.Lantaria.Settings;
+using DevExpress.XtraBars.Docking;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Forms;
@@ -21,6 +27,63 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 {
 	public partial class MainForm
 	{
+		public MainForm()
+			: this(null)
+		{
+		}
+
+		public MainForm(string commandLineArgument)
+		{
+			_commandLineArgument = commandLineArgument;
+			_container = PrismContainer.CreateContainer();
+			_mainViewModel = new MainViewModel(this, _container);
+			m_projectExplorerControl = new ProjectExplorerControl(_mainViewModel.ProjectExplorerControlViewModel);
+			_treeHardwareView = new ConfigurationTreeControl(_mainViewModel.TreeHardwareControlViewModel);
+			_treeMachineryView = new ConfigurationTreeControl(_mainViewModel.TreeMachineryControlViewModel);
+			InitializeComponent();
+			_baseApplicationName = Text;
+			_treeHardwareView.Dock = DockStyle.Fill;
+			controlContainer1.Controls.Add(_treeHardwareView);
+			_treeMachineryView.Dock = DockStyle.Fill;
+			controlContainer2.Controls.Add(_treeMachineryView);
+		}
+
+		public void Initialize()
+		{
+			lock (_initializationLock)
+			{
+				if (_isInitialized)
+				{
+					return;
+				}
+				_mainViewModel.TimeRangeModeInitialized += OnMainViewModelTimeRangeModeInitialized;
+				_mainViewModel.DocumentLayoutViewModelAdded += OnDocumentLayoutViewModelAdded;
+				_mainViewModel.DocumentLayoutViewModelRemoved += OnDocumentLayoutViewModelRemoved;
+				_mainViewModel.DocumentLayoutsViewModelsInitialized += OnMainViewModelDocumentLayoutsViewModelsInitialized;
+				_mainViewModel.Initialize();
+				_mainViewModel.CoreManager.DataInterfaceActiveConfigurationLoader = LoadActiveConfigurationFromDataInterfaceWithProgressForm;
+				RegisterCoreManagerEvents();
+				RegisterDataManagerEvents();
+				_documentAndDockPanelManager = new DocumentAndDockPanelManager(m_dockManager);
+				RegisterDocumentAndDockPanelManagerEvents();
+				_clipboardController = new ClipboardController();
+				RegisterClipboardControllerEvents();
+				_viewMenuController = new ViewMenuController(m_barSubItemView, this);
+				_documentMenuController = new DocumentMenuController(m_barSubItemWindow, _documentAndDockPanelManager);
+				_fullScreenModeController = new FullScreenModeController(this, m_barManager, new DockPanel[] { m_dockPanelHardwareView, m_dockPanelMachineryView, m_dockPanelProjectExplorer, m_dockPanelTimeRange }, m_dockManager);
+				RegisterHardwareViewEvents();
+				RegisterMachineryViewEvents();
+				InitializeHardwareViewContextMenuItems();
+				InitializeMachineryViewContextMenuItems();
+				InitializePlottingCommands();
+				InitializeHelpActions();
+				InitializeHelpButtonItems();
+				LantariaSingletonSettingsBase<GraphicalSettings>.Instance.SettingChanged += OnGraphicalSettingsChanged;
+				_mainViewModel.StartVisionService();
+				_isInitialized = true;
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			DisposeClosure disposeClosure = new DisposeClosure();
@@ -134,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			PrintManager.Instance.PrintToFile(ActiveDocumentLayout, _mainViewModel.CoreManager?.Project?.Name ?? string.Empty);
 		}
 
-		private void LoadFiles(IEnumerable<string> files)
+		public void LoadFiles(IEnumerable<string> files)
 		{
 			IDataInterface[] dataInterfaces = files.Select(DataInterfaces.Factory.DataInterfaceProvider.Create).Where(i => i != null).ToArray();
 			if (!dataInterfaces.Any())
