@@ -406,10 +406,11 @@ namespace DevExpress.XtraBars
 			}
 		}
 
-		public void AddItem(BarItem item)
+		public BarItemLink AddItem(BarItem item)
 		{
 			LinksPersistInfo.Add(new LinkPersistInfo(item));
 			m_itemLinks?.Insert(m_itemLinks.Count, item);
+			return ItemLinks.Cast<BarItemLink>().Last((BarItemLink l) => l.Item == item);
 		}
 
 		public void RemoveLink(BarItemLink link)
@@ -426,19 +427,29 @@ namespace DevExpress.XtraBars
 		internal override ToolStripItem CreateToolStripItem(BarItemLink link)
 		{
 			ToolStripDropDownButton button = new ToolStripDropDownButton(Caption, ImageOptions.Image) { Tag = link };
-			foreach (BarItemLink itemLink in ItemLinks)
+			void FillDropDownItems()
 			{
-				if (itemLink.Visible && itemLink.Item.Visibility != BarItemVisibility.Never)
+				button.DropDownItems.Clear();
+				foreach (BarItemLink itemLink in ItemLinks)
 				{
-					if (itemLink.BeginGroup && button.DropDownItems.Count > 0)
+					if (itemLink.Visible && itemLink.Item.Visibility != BarItemVisibility.Never)
 					{
-						button.DropDownItems.Add(new ToolStripSeparator());
+						if (itemLink.BeginGroup && button.DropDownItems.Count > 0)
+						{
+							button.DropDownItems.Add(new ToolStripSeparator());
+						}
+						ToolStripItem menuItem = itemLink.Item.CreateMenuItem(itemLink);
+						menuItem.Text = itemLink.Caption;
+						button.DropDownItems.Add(menuItem);
 					}
-					ToolStripItem menuItem = itemLink.Item.CreateMenuItem(itemLink);
-					menuItem.Text = itemLink.Caption;
-					button.DropDownItems.Add(menuItem);
 				}
 			}
+			FillDropDownItems();
+			button.DropDownOpening += delegate
+			{
+				RaiseGetItemData();
+				FillDropDownItems();
+			};
 			return button;
 		}
 	}

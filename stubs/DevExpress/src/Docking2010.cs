@@ -173,6 +173,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		bool Float(BaseDocument document);
 
 		bool Dock(BaseDocument document);
+
+		bool CloseAll();
 	}
 
 	public abstract partial class BaseView : Component
@@ -437,6 +439,16 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			{
 				return m_view.DockCore(document);
 			}
+
+			public bool CloseAll()
+			{
+				bool closed = true;
+				foreach (BaseDocument document in m_view.Documents.Concat(m_view.FloatDocuments).ToArray())
+				{
+					closed &= m_view.CloseCore(document);
+				}
+				return closed;
+			}
 		}
 	}
 }
@@ -448,7 +460,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 		public AppearanceObject Header { get; } = new AppearanceObject();
 	}
 
-	public class Document : BaseDocument
+	public partial class Document : BaseDocument
 	{
 		public event DocumentEventHandler ParentChanged;
 

@@ -112,6 +112,7 @@ namespace DevExpress.XtraBars.Alerter
 			AlertForm form = new AlertForm(this, caption, text, image);
 			form.FormClosed += delegate { AlertFormList.Remove(form); };
 			BeforeFormShow?.Invoke(this, new AlertFormEventArgs(form));
+			form.Load += delegate { RaiseFormLoad(form); };
 			AlertFormList.Add(form);
 			form.Show(owner);
 		}

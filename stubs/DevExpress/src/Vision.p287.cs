@@ -31,14 +31,34 @@ namespace DevExpress.XtraBars.Docking
 
 	public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
 
+	public enum SizingSide
+	{
+		Left,
+		Top,
+		Right,
+		Bottom
+	}
+
 	public class SizingEventArgs : CancelEventArgs
 	{
 		public SizingEventArgs(DockPanel panel)
 		{
 			Panel = panel;
+			NewSize = panel?.Size ?? Size.Empty;
+		}
+
+		public SizingEventArgs(DockPanel panel, SizingSide sizingSide, Size newSize)
+		{
+			Panel = panel;
+			SizingSide = sizingSide;
+			NewSize = newSize;
 		}
 
 		public DockPanel Panel { get; }
+
+		public SizingSide SizingSide { get; }
+
+		public Size NewSize { get; }
 	}
 
 	public delegate void SizingEventHandler(object sender, SizingEventArgs e);
@@ -560,5 +580,162 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		private BaseViewControllerMenu m_menu;
 
 		public BaseViewControllerMenu Menu => m_menu ?? (m_menu = new BaseViewControllerMenu());
+	}
+}
+
+namespace DevExpress.Data.Filtering
+{
+	public class NotOperator : UnaryOperator
+	{
+		public NotOperator(CriteriaOperator operand)
+			: base(operand)
+		{
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors
+{
+	public partial class SimpleButton
+	{
+		private object m_imageList;
+
+		public new object ImageList
+		{
+			get { return m_imageList; }
+			set
+			{
+				m_imageList = value;
+				base.ImageList = value as System.Windows.Forms.ImageList ?? (value as DevExpress.Utils.ImageCollection)?.ImageList;
+			}
+		}
+	}
+
+	public partial class SpinEdit
+	{
+		public decimal NumericValue
+		{
+			get { return Value; }
+			set { Value = value; }
+		}
+	}
+}
+
+namespace DevExpress.Data.Filtering
+{
+	public abstract partial class CriteriaOperator
+	{
+		public static CriteriaOperator And(IEnumerable<CriteriaOperator> operands)
+		{
+			return And(operands.ToArray());
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public partial class ImageComboBoxItemCollection : IEnumerable<ImageComboBoxItem>
+	{
+		IEnumerator<ImageComboBoxItem> IEnumerable<ImageComboBoxItem>.GetEnumerator()
+		{
+			return InnerList.OfType<ImageComboBoxItem>().GetEnumerator();
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views
+{
+	public partial class BaseDocument
+	{
+		public System.Drawing.Image Image { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
+{
+	public partial class Document
+	{
+		public bool IsSelected => Page != null && Page.Parent is TabControl tabControl && tabControl.SelectedTab == Page;
+	}
+}
+
+namespace DevExpress.Utils
+{
+	public partial class SuperToolTip
+	{
+		public DefaultBoolean AllowHtmlText { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars
+{
+	public partial class BarListItem
+	{
+		public int ItemIndex
+		{
+			get { return DataIndex; }
+			set { DataIndex = value; }
+		}
+	}
+
+	public static class BarListItemStringsExtensions
+	{
+		public static void AddRange(this List<string> strings, object[] items)
+		{
+			strings.AddRange(items.Select(i => i?.ToString()));
+		}
+	}
+
+	public partial class LinkPersistInfo
+	{
+		public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string keyTip, bool beginGroup, bool visible, bool mostRecentlyUsed, int width, string caption, BarItemPaintStyle paintStyle, string itemKeyTip, string itemToolTip)
+			: this(item, beginGroup)
+		{
+			UserDefine = userDefine;
+			PaintStyle = paintStyle;
+		}
+	}
+
+	public partial class BarEditItem
+	{
+		public int EditHeight { get; set; }
+	}
+
+	public partial class BarOptions
+	{
+		public bool AllowRename { get; set; }
+	}
+
+	public partial class BarSubItem
+	{
+		public event EventHandler GetItemData;
+
+		public IEnumerable<BarItem> GetItems()
+		{
+			return ItemLinks.Cast<BarItemLink>().Select(l => l.Item).ToArray();
+		}
+
+		internal void RaiseGetItemData()
+		{
+			GetItemData?.Invoke(this, EventArgs.Empty);
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking
+{
+	public partial class DockManager
+	{
+		public int AutoHideSpeed { get; set; }
+
+		public int DockModeVS2005FadeFramesCount { get; set; }
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
+{
+	public partial class TabbedView
+	{
+		public DevExpress.Utils.DefaultBoolean EnableFreeLayoutMode { get; set; }
 	}
 }

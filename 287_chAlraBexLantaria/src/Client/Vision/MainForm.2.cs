@@ -95,34 +95,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         /// <param name="itemClickEventArgs">The <see cref="ItemClickEventArgs" /> instance containing the event data.</param>
         private void OnSelectRelatedItemsContextMenuItemClick(object sender, ItemClickEventArgs itemClickEventArgs)
         {
-            this.InvokeIfRequired(() =>
-                {
-                    // Items without a configuration reference in their tag are ignored.
-                    if (!(itemClickEventArgs.Item.Tag is ConfigurationReference configurationReference))
-                    {
-                        return;
-                    }
-            
-                    var barButtonItem = itemClickEventArgs.Item as BarButtonItem;
-            
-                    UserActionLogger.Log("OnSelectRelatedItemsContextMenuItemClick",
-                        @"[ConfigurationReference [{0}], SelectionMode:""{1}""]",
-                        configurationReference.ToString(),
-                        barButtonItem.Down
-                            ? ConfigurationTreeSelectionMode.Add
-                            : ConfigurationTreeSelectionMode.RemoveAll);
-            
-                    // The button's toggle state decides the action: pressed adds the related items
-                    // to the selection, released removes them.
-                    if (!barButtonItem.Down)
-                    {
-                        _treeMachineryView.RemoveSelections(configurationReference);
-                    }
-                    else
-                    {
-                        _treeMachineryView.AddSelections(configurationReference);
-                    }
-                });
+            RelatedItemsClickClosure relatedItemsClickClosure = new RelatedItemsClickClosure();
+            relatedItemsClickClosure.itemClickEventArgs = itemClickEventArgs;
+            relatedItemsClickClosure.owner = this;
+            this.InvokeIfRequired(relatedItemsClickClosure.SelectRelatedEntities);
         }
 
         #endregion
@@ -144,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             }
             // Documents are matched by layout id, so a model whose document is no longer in the
             // list yields false.
-            document = _seriesDocuments.FirstOrDefault(doc => doc.Layout.Id == model.DocumentId);
+            document = _seriesDocuments.FirstOrDefault(doc => doc.SeriesDocumentViewModel.SeriesDocumentModel == model);
             return document != null;
         }
 
@@ -363,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         /// </summary>
         private void RefreshRecentProjectsMenu()
         {
-            this.Execute(RefreshRecentProjectsMenuAction, _logger);
+            this.Execute((Action)LoadRecentProjectsRibbonItems, _logger);
         }
         
         private void OnRecentProjectBarItemClick(object sender, ItemClickEventArgs e)
@@ -430,10 +406,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                     {
                         // A partial connection keeps the project and only warns; at most five
                         // error messages are listed, with the remainder summarised.
-                        case DataSourcesConnectionState.SomeConnected:
+                        case DataSourcesConnectionState.PartiallyConnected:
                             LantariaMessageBox.ShowError(Resources.DataInterfaceConnectionFailedHeader + Environment.NewLine + Environment.NewLine + connectionResult.ErrorMessages.JoinWithNewLineXMore(5));
                             break;
-                        case DataSourcesConnectionState.NoneConnected:
+                        case DataSourcesConnectionState.NotConnected:
                             documentManager.Dispose();
                             // When no source connects, the exception goes to the catch below,
                             // which shows the home page again and closes the half-built project.

@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -118,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private const int SLEEP_DELAY_AFTER_FORCE_PLOTS_DRAWING = 2000;
 
-        private static readonly Logger _logger = new Logger(typeof(MainForm));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(typeof(MainForm));
 
         private static readonly Guid _treeHardwareViewGuid = new Guid("B666C10D-33C7-4ef1-A136-81A065CBC590");
 
@@ -403,7 +404,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // The result is whatever Execute returns for the NewProject call, so a failure inside
             // NewProject is reported through that return value and the logger, not as an
             // exception.
-            return this.Execute(() => NewProject(projectName, dataInterfaces), _logger);
+            return this.Execute(() => CreateNewProject(dataInterfaces, projectName), _logger);
         }
 
         /// <summary>
@@ -454,7 +455,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 case ToolWindowVisibleState.Hidden:
                     translatedVisibility = DockVisibility.Hidden;
                     break;
-                case ToolWindowVisibleState.Auto:
+                case ToolWindowVisibleState.Collapsed:
                     translatedVisibility = DockVisibility.AutoHide;
                     break;
                 case ToolWindowVisibleState.Visible:
@@ -610,7 +611,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 // there is no target for this node, so it is skipped.
                 var seriesDocumentModel = _mainViewModel.GetSeriesDocumentModelToUse(lantariaItem, false);
                 if (seriesDocumentModel != null &&
-                    PlotDataManager.CanAddData(seriesDocumentModel, new[] { (IConfigurationNode)lantariaItem }, _mainViewModel.ActiveConfigurationView)
+                    PlotDataManager.GetEntities((IConfigurationNode)lantariaItem, _mainViewModel.ActiveConfigurationView).Any(e => PlotDataManager.IsDataSupported(seriesDocumentModel, e))
                 )
                 {
                     canAddDataIntoAtLeastActiveSerieDocument = true;

@@ -321,7 +321,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
 
     public TimeRangeMode TimeRangeMode
     {
-        get => Model?.TimeRangeMode ?? TimeRangeMode.Manual;
+        get => Model?.TimeRangeMode ?? TimeRangeMode.HistoricalDataBasedOnAlarm;
 
         set
         {
@@ -403,7 +403,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
     {
         switch (period)
         {
-            case TimeRangePeriod.AfterNow:
+            case TimeRangePeriod.All:
             case TimeRangePeriod.Relative:
                 TimeRangePeriod = period;
                 break;
@@ -461,7 +461,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
     /// The default is AfterNow with no measurements, no point and no excluded severity; the
     /// selected machine and states are not considered.
     /// </summary>
-    public bool IsDefaultConfiguration() => TimeRangePeriod == TimeRangePeriod.AfterNow &&
+    public bool IsDefaultConfiguration() => TimeRangePeriod == TimeRangePeriod.All &&
                                             !Measurements.Any() &&
                                             Point == null &&
                                             !UnselectedSeverities.Any();
@@ -482,7 +482,7 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             // still show up.
             selectedStateItems.Where(item => !_statesInfo.Any(stateInfo => stateInfo.StateItem.Identifier.TimestampBegin.Equals(item.Identifier.TimestampBegin) && stateInfo.StateItem.Identifier.EntityIdentifier.Equals(item.Identifier.EntityIdentifier, true))).OrderByDescending(s => s.TimeStampBegin).ToArray().ForEach(item => _statesInfo.Add(new MachineStateInfo(item)));
             //Remove the stateInfos that are neither loaded nor selected
-            ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems;
+            ILantariaStateItem[] stateItems = StatesManagerItemCollection.StateItems.ToArray();
             // Iterate over a snapshot (ToArray) because the loop removes from the same
             // ObservableCollection it filters.
             _statesInfo.ToArray().Where(stateInfo => !stateItems.Any(stateInfo.Is) && !selectedStateItems.Any(stateInfo.Is)).ForEach(s => _statesInfo.Remove(s));

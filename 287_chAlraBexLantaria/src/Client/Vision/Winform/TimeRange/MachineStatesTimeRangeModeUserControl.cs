@@ -396,7 +396,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			if (!(_viewModel.Model is null))
 			{
 				{
-					var machineUnits = _viewModel.ConfigurationTreeModelsMachinesProvider.MachineStatesContainerOwners.Where(m => (m is object) && m.IsActive).Distinct().OrderBy(mu => mu.Name);
+					IEnumerable<IMachineStatesContainerOwner> machineUnits = _viewModel.ConfigurationTreeModelsMachinesProvider.MachineStatesContainerOwners.Where(m => (m is object) && m.IsActive).Distinct().OrderBy(mu => mu.Name);
 
 					// With exactly one active machine, it is selected automatically, unless it is
 					// already the current one.
@@ -1371,7 +1371,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			this._checkButtonMoreOptions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this._checkButtonMoreOptions.ImageIndex = 1;
 			this._checkButtonMoreOptions.ImageList = this._imageCollection;
-			this._checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.ImageLocation.MiddleRight;
+			this._checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleRight;
 			this._checkButtonMoreOptions.Location = new System.Drawing.Point(290, 3);
 			this._checkButtonMoreOptions.Name = "_checkButtonMoreOptions";
 			this._checkButtonMoreOptions.Size = new System.Drawing.Size(110, 20);
