@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using ch.AlraBex.Lantaria;
+using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes;
+using ch.AlraBex.Lantaria.ModbusServer;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+    public class ModbusServerPlugInTests
+    {
+        [Fact]
+        public void MonitoringPaneListsNewestEventFirstAndKeepsTwoHundredRows()
+        {
+            using (var pane = new ModbusServerCommunicationMonitoringPane())
+            {
+                for (var i = 0; i <= 200; i++)
+                {
+                    var pdu = new byte[] { 3, 0x00, (byte)i, 0x00, 4 };
+                    var monitoringEvent = new CommunicationMonitoringEvent("Interface " + i, DateTime.UtcNow, 3, pdu, pdu);
+                    pane.OnCommunicationMonitoringEventReceived(null, new EventArgs<CommunicationMonitoringEvent>(monitoringEvent));
+                }
+
+                var listView = FindListView(pane);
+                Assert.Equal(200, listView.Items.Count);
+                var newest = listView.Items[0];
+                Assert.Equal("Interface 200", newest.Text);
+                Assert.EndsWith("(3)", newest.SubItems[2].Text);
+                Assert.Equal("200", newest.SubItems[3].Text);
+                Assert.Equal("4", newest.SubItems[4].Text);
+                Assert.Equal("Interface 1", listView.Items[199].Text);
+            }
+        }
+
+        private static ListView FindListView(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                var found = child as ListView ?? FindListView(child);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+    }
+}
