@@ -22,23 +22,15 @@ namespace DevExpress.XtraBars.Docking
 
 	public delegate void ActivePanelChangedEventHandler(object sender, ActivePanelChangedEventArgs e);
 
-	public class DockPanelEventArgs : EventArgs
+	public class ActivePanelChangedEventArgs : EventArgs
 	{
-		public DockPanelEventArgs(DockPanel panel)
+		public ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
 		{
 			Panel = panel;
+			OldPanel = oldPanel;
 		}
 
 		public DockPanel Panel { get; }
-	}
-
-	public class ActivePanelChangedEventArgs : DockPanelEventArgs
-	{
-		public ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
-			: base(panel)
-		{
-			OldPanel = oldPanel;
-		}
 
 		public DockPanel OldPanel { get; }
 	}

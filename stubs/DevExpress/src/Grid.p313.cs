@@ -152,8 +152,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		Default,
 		AlwaysEnabled,
-		CheckAllDetails,
-		CheckDefaultDetail
+		CheckAllDetails
 	}
 
 	public partial class GridOptionsDetail

@@ -41,12 +41,6 @@ namespace DevExpress.XtraBars.Docking
 
 	public class SizingEventArgs : CancelEventArgs
 	{
-		public SizingEventArgs(DockPanel panel)
-		{
-			Panel = panel;
-			NewSize = panel?.Size ?? Size.Empty;
-		}
-
 		public SizingEventArgs(DockPanel panel, SizingSide sizingSide, Size newSize)
 		{
 			Panel = panel;
@@ -134,33 +128,19 @@ namespace DevExpress.XtraEditors.Controls
 	{
 		private readonly List<CheckedListBoxItem> m_items = new List<CheckedListBoxItem>();
 
-		public event EventHandler CollectionChanged;
-
 		public int Count => m_items.Count;
 
 		public CheckedListBoxItem this[int index] => m_items[index];
 
-		public int Add(object value, bool isChecked)
-		{
-			return Add(new CheckedListBoxItem(value, value?.ToString(), isChecked ? CheckState.Checked : CheckState.Unchecked));
-		}
-
-		public int Add(object value)
-		{
-			return Add(value, false);
-		}
-
 		public int Add(CheckedListBoxItem item)
 		{
 			m_items.Add(item);
-			CollectionChanged?.Invoke(this, EventArgs.Empty);
 			return m_items.Count - 1;
 		}
 
 		public void Clear()
 		{
 			m_items.Clear();
-			CollectionChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		public List<object> GetCheckedValues()

@@ -154,11 +154,6 @@ namespace DevExpress.Diagram.Core
 		{
 			_clearedCommands.Add(command);
 		}
-
-		public bool HasHotKeys(ICommand command)
-		{
-			return !_clearedCommands.Contains(command);
-		}
 	}
 
 	public class DiagramCommands
