@@ -132,6 +132,11 @@ namespace DevExpress.XtraEditors.Controls
 
 		public CheckedListBoxItem this[int index] => m_items[index];
 
+		public int Add(object value)
+		{
+			return Add(value, CheckState.Unchecked);
+		}
+
 		public int Add(CheckedListBoxItem item)
 		{
 			m_items.Add(item);
