@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase;
+using ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase;
 using ch.AlraBex.Lantaria.ModbusServer;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer

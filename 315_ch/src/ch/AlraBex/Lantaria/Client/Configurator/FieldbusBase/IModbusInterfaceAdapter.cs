@@ -1,6 +1,0 @@
-namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
-{
-    public interface IModbusInterfaceAdapter
-    {
-    }
-}
