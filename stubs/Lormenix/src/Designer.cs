@@ -1,8 +1,7 @@
 // Stand-in for the form designer component: designs a given form on a design surface (its host gives the selection,
 // component change and menu command services), writes and reads the designed controls as XML (each control's type,
 // name and its properties that convert to text), copies and pastes the selected controls through the clipboard in the
-// same form, deletes them, hands drops of registered formats to their handlers, and keeps the designer's done and
-// undone actions and steps back and forth through them
+// same form, deletes them and hands drops of registered formats to their handlers; undo and redo take no step
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,10 +18,6 @@ namespace Lormenix.FormDesigner
 {
 	public class Designer : Component
 	{
-		private readonly Stack<KeyValuePair<Action, Action>> m_undoActions = new Stack<KeyValuePair<Action, Action>>();
-
-		private readonly Stack<KeyValuePair<Action, Action>> m_redoActions = new Stack<KeyValuePair<Action, Action>>();
-
 		private const string XMLELEMENT_FORM = "Form";
 
 		private const string XMLELEMENT_OBJECT = "Object";
@@ -160,24 +155,10 @@ namespace Lormenix.FormDesigner
 
 		public void Undo()
 		{
-			if (m_undoActions.Count == 0)
-			{
-				return;
-			}
-			KeyValuePair<Action, Action> action = m_undoActions.Pop();
-			action.Value();
-			m_redoActions.Push(action);
 		}
 
 		public void Redo()
 		{
-			if (m_redoActions.Count == 0)
-			{
-				return;
-			}
-			KeyValuePair<Action, Action> action = m_redoActions.Pop();
-			action.Key();
-			m_undoActions.Push(action);
 		}
 
 		private IEnumerable<Control> SelectedControls()
