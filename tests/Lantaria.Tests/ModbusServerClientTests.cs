@@ -23,6 +23,7 @@ using Xunit;
 
 namespace Lantaria.Tests
 {
+	[Collection("HostService")]
 	public class ModbusServerClientTests
 	{
 		[Fact]
