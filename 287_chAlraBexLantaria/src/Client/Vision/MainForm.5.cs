@@ -592,7 +592,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 // least one sample file, matched by exact extension comparison.
                 var containsValidFiles = args.Data.GetDataPresent(DataFormats.FileDrop) &&
                                   args.Data.GetData(DataFormats.FileDrop) is string[] files &&
-                                  (files.FirstOrDefault(f => Path.GetExtension(f) == ProjectManager.PROJECT_EXTENSION) != null ||
+                                  (files.FirstOrDefault(f => Path.GetExtension(f).TrimStart('.') == ProjectManager.PROJECT_EXTENSION) != null ||
                                    files.Where(f => Path.GetExtension(f) == ISampleLoader.FileExtension).Any());
                 
                 if (allSupportMultipleDataSources && containsValidFiles)
@@ -626,7 +626,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
             // Only the first project file is used, and any other files in the same drop are
             // ignored when a project file is present.
-            var project = files.FirstOrDefault(f => Path.GetExtension(f) == ProjectManager.PROJECT_EXTENSION);
+            var project = files.FirstOrDefault(f => Path.GetExtension(f).TrimStart('.') == ProjectManager.PROJECT_EXTENSION);
             var sampleFiles = files.Where(f => Path.GetExtension(f) == ISampleLoader.FileExtension);
 
             // A project file takes precedence; sample files are loaded only when the drop contains
