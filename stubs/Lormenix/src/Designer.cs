@@ -133,12 +133,14 @@ namespace Lormenix.FormDesigner
 			{
 				return;
 			}
-			foreach (Control control in ReadControls(Clipboard.GetText()))
+			List<Control> pasted = ReadControls(Clipboard.GetText()).ToList();
+			foreach (Control control in pasted)
 			{
 				control.Location = new Point(control.Left + GridSize.Width, control.Top + GridSize.Height);
 				DesignedForm.Controls.Add(control);
 				DesignerHost?.Container.Add(control);
 			}
+			(DesignerHost?.GetService(typeof(ISelectionService)) as ISelectionService)?.SetSelectedComponents(pasted, SelectionTypes.Replace);
 		}
 
 		public void DeleteSelected()
