@@ -67,7 +67,9 @@ public partial class LantariaEnvironment
 
         DocumentsLANTARIAUser,
 
-        DataInterfaces
+        DataInterfaces,
+
+        Firmware
     }
 
     /// <summary>
@@ -107,6 +109,7 @@ public partial class LantariaEnvironment
     private const string CONFIGURATIONS_SUBFOLDER = "Configurations";
     private const string FILTER_OPTIONS_SUBFOLDER = "Filter Options";
     private const string DATA_INTERFACES_SUBFOLDER = "DataInterfaces";
+    private const string FIRMWARE_SUBFOLDER = "Firmware";
 
     public const string DEFAULT_CYMEDOR_DATA_PATH = @"C:\CymeDor Data\";
 
@@ -355,6 +358,13 @@ public partial class LantariaEnvironment
             if (binFolder2 != null)
             {
                 result = new(System.IO.Path.Combine(binFolder2.FullName, DATA_INTERFACES_SUBFOLDER));
+            }
+            break;
+        case SpecialFolder.Firmware:
+            var installationFolder2 = GetFolder(SpecialFolder.Installation);
+            if (installationFolder2 != null)
+            {
+                result = new(System.IO.Path.Combine(installationFolder2.FullName, FIRMWARE_SUBFOLDER));
             }
             break;
         case SpecialFolder.LocalUserApplicationData:

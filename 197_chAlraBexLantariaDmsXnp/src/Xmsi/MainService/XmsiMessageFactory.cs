@@ -42,6 +42,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService
                         _responseFactory.RegisterMessageBuilder(0x5002, Xnp.MainService.FirmwareUpgrade.FirmwareUpgradeResponseMessage.CreateMessage);
                         _responseFactory.RegisterMessageBuilder(0x5003, Xnp.MainService.FirmwareUpgradeWithoutReboot.FirmwareUpgradeWithoutRebootResponseMessage.CreateMessage);
                         _responseFactory.RegisterMessageBuilder(0x5004, Xnp.MainService.Reboot.RebootResponseMessage.CreateMessage);
+                        _responseFactory.RegisterMessageBuilder(0x5005, Xnp.MainService.GetGeneralStationDescription.GetGeneralStationDescriptionResponseMessage.CreateMessage);
 
                         // Codes 0x3003 and 0x3005 are bound the other way round from the Xtran
                         // factory. Each module type must use its own table.

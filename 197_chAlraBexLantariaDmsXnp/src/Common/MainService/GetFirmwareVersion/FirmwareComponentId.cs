@@ -60,5 +60,15 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion {
         /// Identifies the Base finished goods PNR (OMS)
         /// </summary>
         BaseFinishedGoodPnr = 0x000A,
+
+        PsuBoardIntVer = 0x000B,
+
+        InterfaceBoardIntVer = 0x000C,
+
+        DigitalBoardIntVer = 0x000D,
+
+        InterconnectBoardIntVer = 0x000E,
+
+        BaseBoardIntVer = 0x000F,
     }
 }

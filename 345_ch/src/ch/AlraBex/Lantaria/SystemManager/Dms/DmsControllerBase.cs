@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.SystemManager.Dms
                             using (var socket = ConnectMainServiceTcpSocket())
                             {
                                 var packetDescription = GetPacketDescription.Execute(
-                                    socket, DataClassId.DmsConfiguration, _networkNode.SerialNumber);
+                                    socket, DataClassId.Status, _networkNode.SerialNumber);
 
                                 Initialize(packetDescription);
                             }
@@ -354,12 +354,12 @@ namespace ch.AlraBex.Lantaria.SystemManager.Dms
                     new EventArgs<CompatibilityResult>(compatibilityResult));
             }
 
-            if (compatibilityResult == CompatibilityResult.IncompatibleSoftware)
+            if (compatibilityResult == CompatibilityResult.TooRecent)
             {
                 _logger.Warning(DmsLanguageResource.IncorrectSoftwareVersion, _networkNode.SerialNumber);
                 return false;
             }
-            else if (compatibilityResult == CompatibilityResult.IncompatibleDeviceDriver)
+            else if (compatibilityResult == CompatibilityResult.TooOld)
             {
                 _logger.Warning(DmsLanguageResource.IncorrectDeviceDriverVersion, _networkNode.SerialNumber);
                 return false;
@@ -377,7 +377,7 @@ namespace ch.AlraBex.Lantaria.SystemManager.Dms
         {
             var result = new DmsControllerStatus();
             var responses = GetData.Execute(
-                socket, DataClassId.DmsConfiguration, (byte)0, _statusDateTime, _networkNode.SerialNumber);
+                socket, DataClassId.Status, (byte)0, _statusDateTime, _networkNode.SerialNumber);
             if (responses.Any() && responses.Last().StatusId == 1)
             {
                 var data = responses.Last().Sections;

@@ -26,6 +26,7 @@ internal class RedboxModuleProvider : VmProvider<RedboxModuleNode, DmsModuleNetw
 		{
 			m_networkNodeProvider = new RedboxDmsModuleNetworkNodeProvider();
 			InitializeNetworkNodeProvider(m_networkNodeProvider);
+			SystemManagerDiscovery.Instance.Register(m_networkNodeProvider);
 		}
 	}
 
@@ -35,6 +36,7 @@ internal class RedboxModuleProvider : VmProvider<RedboxModuleNode, DmsModuleNetw
 		base.Dispose();
 		if (m_networkNodeProvider != null)
 		{
+			SystemManagerDiscovery.Instance.Unregister(m_networkNodeProvider);
 			m_networkNodeProvider.Dispose();
 		}
 	}

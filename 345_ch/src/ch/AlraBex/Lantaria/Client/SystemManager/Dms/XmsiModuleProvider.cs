@@ -26,6 +26,7 @@ internal class XmsiModuleProvider : VmProvider<XmsiModuleNode, DmsModuleNetworkN
 		{
 			m_networkNodeProvider = new XmsiDmsModuleNetworkNodeProvider();
 			InitializeNetworkNodeProvider(m_networkNodeProvider);
+			SystemManagerDiscovery.Instance.Register(m_networkNodeProvider);
 		}
 	}
 
@@ -35,6 +36,7 @@ internal class XmsiModuleProvider : VmProvider<XmsiModuleNode, DmsModuleNetworkN
 		base.Dispose();
 		if (m_networkNodeProvider != null)
 		{
+			SystemManagerDiscovery.Instance.Unregister(m_networkNodeProvider);
 			m_networkNodeProvider.Dispose();
 		}
 	}

@@ -26,6 +26,7 @@ internal class XtranModuleProvider : VmProvider<XtranModuleNode, DmsModuleNetwor
 		{
 			m_networkNodeProvider = new XtranDmsModuleNetworkNodeProvider();
 			InitializeNetworkNodeProvider(m_networkNodeProvider);
+			SystemManagerDiscovery.Instance.Register(m_networkNodeProvider);
 		}
 	}
 
@@ -35,6 +36,7 @@ internal class XtranModuleProvider : VmProvider<XtranModuleNode, DmsModuleNetwor
 		base.Dispose();
 		if (m_networkNodeProvider != null)
 		{
+			SystemManagerDiscovery.Instance.Unregister(m_networkNodeProvider);
 			m_networkNodeProvider.Dispose();
 		}
 	}

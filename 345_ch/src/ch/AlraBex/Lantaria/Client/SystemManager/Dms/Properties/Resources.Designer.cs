@@ -57,6 +57,10 @@ internal class Resources
 
 	internal static string InvalidFirmwareFile => ResourceManager.GetString(global::StringTable.Get(28299), resourceCulture);
 
+	internal static string OperatingModeIncompatible => ResourceManager.GetString("OperatingModeIncompatible", resourceCulture);
+
+	internal static string TypeNotSupported => ResourceManager.GetString("TypeNotSupported", resourceCulture);
+
 	internal static string Linked => ResourceManager.GetString(global::StringTable.Get(24847), resourceCulture);
 
 	internal static string Locked => ResourceManager.GetString(global::StringTable.Get(24884), resourceCulture);

@@ -19,6 +19,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
     /// </summary>
     internal abstract class RebootDeviceAction
     {
+        private const byte NUMBER_OF_SECONDS_TO_WAIT_ON_REBOOT = 20;
+
         private readonly IEnumerable<DmsModuleNode> _deviceNodes;
 
         public RebootDeviceAction(IEnumerable<DmsModuleNode> deviceNodes)
@@ -46,10 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.RebootDevice
                 xnpSocket = new XnpTcpSocket(XnpMessageFactory);
                 var endPoint = GetEndPoint(dNode);
                 xnpSocket.Connect(endPoint);
-                if (!XnpRebootDevice.RebootDevice(xnpSocket))
-                {
-                    throw new ApplicationException("Reboot of the cards has failed.");
-                }
+                Reboot.Execute(xnpSocket, NUMBER_OF_SECONDS_TO_WAIT_ON_REBOOT);
 
                 /**
                  * The rebooted devices will not answer for a while.

@@ -452,15 +452,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
                 devicesConfiguration);
             SetDeviceConfigurationText(this._lblModulePnrFinishedGoodPnrValue,
                 FirmwareComponentIdUtils.GetXmlComponentIdentifier(
-                    FirmwareComponentId.FinishedGoodPnr), devicesConfiguration);
+                    FirmwareComponentId.ModuleFinishedGoodPnr), devicesConfiguration);
             SetDeviceConfigurationText(this._lblModulePnrHardwarePnrValue,
-                FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.HardwarePnr),
+                FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.ModuleHardwarePnr),
                 devicesConfiguration);
             SetDeviceConfigurationText(this._lblModulePnrMacAddressValue,
                 FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddress),
                 devicesConfiguration);
             SetDeviceConfigurationText(this._lblModulePnrSerialNumberValue,
-                FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.SerialNumber),
+                FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.ModuleSerialNumber),
                 devicesConfiguration);
         }
 

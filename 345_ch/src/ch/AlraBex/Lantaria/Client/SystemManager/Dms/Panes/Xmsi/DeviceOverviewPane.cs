@@ -330,15 +330,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
             else
             {
                 SetDeviceConfigurationText(_lblModulePnrApplicationsValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.Applications),  devicesConfiguration);
-                SetDeviceConfigurationText(_lblModulePnrFinishedGoodPnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.Finish), devicesConfiguration);
-                SetDeviceConfigurationText(_lblModulePnrHardwarePnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.Hardware), devicesConfiguration);
+                SetDeviceConfigurationText(_lblModulePnrFinishedGoodPnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.ModuleFinishedGoodPnr), devicesConfiguration);
+                SetDeviceConfigurationText(_lblModulePnrHardwarePnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.ModuleHardwarePnr), devicesConfiguration);
                 SetDeviceConfigurationText(_lblModulePnrMacAddressValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddress), devicesConfiguration);
-                SetDeviceConfigurationText(_lblModulePnrMacAddressFieldbusValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddressFieldBus), devicesConfiguration);
-                SetDeviceConfigurationText(_lblModulePnrMacAddressFieldbusPort1Value, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddressFieldBusPort1), devicesConfiguration);
-                SetDeviceConfigurationText(_lblModulePnrMacAddressFieldbusPort2Value, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddressFieldBusPort2), devicesConfiguration);
-                SetDeviceConfigurationText(_lblModulePnrSerialNumberValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.SerialNumber), devicesConfiguration);
-                SetDeviceConfigurationText(_lblBasePnrFinishedGoodPnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.BaseFinish), devicesConfiguration);
-                SetDeviceConfigurationText(_lblBasePnrHardwarePnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.BaseHardware), devicesConfiguration);
+                SetDeviceConfigurationText(_lblModulePnrMacAddressFieldbusValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddressFieldbus), devicesConfiguration);
+                SetDeviceConfigurationText(_lblModulePnrMacAddressFieldbusPort1Value, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddressFieldbusPort1), devicesConfiguration);
+                SetDeviceConfigurationText(_lblModulePnrMacAddressFieldbusPort2Value, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.MacAddressFieldbusPort2), devicesConfiguration);
+                SetDeviceConfigurationText(_lblModulePnrSerialNumberValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.ModuleSerialNumber), devicesConfiguration);
+                SetDeviceConfigurationText(_lblBasePnrFinishedGoodPnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.BaseFinishedGoodPnr), devicesConfiguration);
+                SetDeviceConfigurationText(_lblBasePnrHardwarePnrValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.BaseHardwarePnr), devicesConfiguration);
                 SetDeviceConfigurationText(_lblBasePnrSerialNumberValue, FirmwareComponentIdUtils.GetXmlComponentIdentifier(FirmwareComponentId.BaseSerialNumber), devicesConfiguration);
             }
         }
@@ -382,7 +382,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                 // The incompatibility message is appended only when the mode is NotOperational and
                 // an incompatibility is present, e.g. "NotOperational : <message>"; every other
                 // combination shows the bare localized mode.
-                _lblOperatingModeValue.Text = status.OperatingMode != OperatingMode.NotOperational 
+                _lblOperatingModeValue.Text = status.OperatingMode != OperatingMode.Incompatibility 
                                                     || status.Incompatibility == null 
                                     ? status.OperatingMode.ToLocalizedString() 
                                     : $"{status.OperatingMode.ToLocalizedString()} : {status.Incompatibility.GetMessage()}";

@@ -281,14 +281,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
             {
                 // Only VmDeviceNode and NavigationServerNode get an info getter. Any other
                 // DeviceNode type throws NotSupportedException.
-                if (deviceNode is VmDeviceNode || deviceNode is NavigationServerNode)
+                if (deviceNode is Vm.Nodes.VmDeviceNode)
                 {
                     _deviceInfoGetter = new RalvaNex.Dms.XtranModuleDeviceInfoReader(deviceNode.NetworkNode);
                 }
                 else
                 {
                     // The exception message comes from the TypeNotSupported resource.
-                    throw new NotSupportedException(Properties.Resources.Dms.Panes.DeviceOverviewPane.TypeNotSupported);
+                    throw new NotSupportedException(Properties.Resources.TypeNotSupported);
                 }
                 // The serial number comes from the network node itself, so it is shown even when
                 // no endpoint is available yet.
@@ -421,14 +421,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
             }
             else
             {
-                SetDeviceConfigurationText(this._lblModulePnrApplicationsValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.VibrationApplication), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblModulePnrFinishedGoodPnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.FgInstrument), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblModulePnrHardwarePnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.HwInstrument), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblModulePnrMacAddressValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.InstrumentMac), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblModulePnrSerialNumberValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.InstrumentSerial), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblBasePnrFinishedGoodPnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.FgBase), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblBasePnrHardwarePnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.HwBase), devicesConfiguration);
-                SetDeviceConfigurationText(this._lblBasePnrSerialNumberValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.BaseSerial), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblModulePnrApplicationsValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.Applications), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblModulePnrFinishedGoodPnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.ModuleFinishedGoodPnr), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblModulePnrHardwarePnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.ModuleHardwarePnr), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblModulePnrMacAddressValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.MacAddress), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblModulePnrSerialNumberValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.ModuleSerialNumber), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblBasePnrFinishedGoodPnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.BaseFinishedGoodPnr), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblBasePnrHardwarePnrValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.BaseHardwarePnr), devicesConfiguration);
+                SetDeviceConfigurationText(this._lblBasePnrSerialNumberValue, global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentIdUtils.GetXmlComponentIdentifier(global::ch.AlraBex.Lantaria.Dms.Xnp.Common.MainService.GetFirmwareVersion.FirmwareComponentId.BaseSerialNumber), devicesConfiguration);
             }
         }
 
@@ -510,7 +510,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 // The incompatibility message is appended only when the mode is
                 // IncompatibleFirmware and an Incompatibility object is present. In every other
                 // case only the localized mode name is shown.
-                this._lblOperatingModeValue.Text = status.OperatingMode != Configuration.Dms.OperatingMode.IncompatibleFirmware || status.Incompatibility == null ? status.OperatingMode.ToLocalizedString() : string.Format(Lantaria.Client.SystemManager.Dms.Properties.Resources.OperatingModeIncompatible, status.OperatingMode.ToLocalizedString(), status.Incompatibility.GetMessage());
+                this._lblOperatingModeValue.Text = status.OperatingMode != Lantaria.Configuration.Dms.OperatingMode.Incompatibility || status.Incompatibility == null ? status.OperatingMode.ToLocalizedString() : string.Format(Lantaria.Client.SystemManager.Dms.Properties.Resources.OperatingModeIncompatible, status.OperatingMode.ToLocalizedString(), status.Incompatibility.GetMessage());
                 this._lblLockStatusValue.Text = status.LockedStatus ? Lantaria.Client.SystemManager.Dms.Properties.Resources.Locked : Lantaria.Client.SystemManager.Dms.Properties.Resources.Unlocked;
                 // This reads the address label, not the configuration. It relies on
                 // SetTimeSynchronizationConfiguration having already written that label. If the

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
         private static void DownloadFile(string fileName, byte[] fileContent)
         {
             // FileMode.Create overwrites an existing file.
-            using (var fs = new System.IO.SafeFinalizerFileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            using (var fs = new SafeFinalizerFileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
             {
                 fs.Write(fileContent, 0, fileContent.Length);
                 fs.Flush();

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                     this.WaitOnDevicesReconnection(modulesWhereUpgradingFirmwareFailed, this.m_waitOnDeviceCancellationTockenSource.Token);
                 }
                 _logger.Debug(nameof(FirmwareUpgradingPane) + ".UpdateThread thread is terminating.");
-            }), nameof(FirmwareUpgradingPane) + ".UpdateThread", scheduleForDisplay: false);
+            }), nameof(FirmwareUpgradingPane) + ".UpdateThread");
 
             this.m_workerThread.Thread.Start();
         }
@@ -303,8 +303,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
 
         private void InitializeComponent()
         {
-            var operationInfo1 = new OperationInfo("ProgressBar_StepMessage_FirmwareUpgrade", canBeRetried: true);
-            var operationInfo2 = new OperationInfo("ProgressBar_WaitingOnDeviceReconnection", canBeRetried: true);
+            var operationInfo1 = new OperationInfo("ProgressBar_StepMessage_FirmwareUpgrade");
+            var operationInfo2 = new OperationInfo("ProgressBar_WaitingOnDeviceReconnection");
             this.m_mopcProgress = new ch.AlraBex.Lantaria.Controls.MultipleOperationProgressControl();
             this.SuspendLayout();
             // 
