@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Discovery.Belrevia;
 using System;
+using ch.AlraBex.Lantaria;
 using System.Net;
 using System.Threading;
 using ch.AlraBex.Lantaria.Xnp;

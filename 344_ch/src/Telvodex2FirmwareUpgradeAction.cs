@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.FirmwareUpgrade;
 using ch.AlraBex.Lantaria.Xnp;
 using ch.AlraBex.Lantaria.Xnp.Belrevia.TcpSysConfigService;
 using System;
+using ch.AlraBex.Lantaria;
 using System.Net;
 
 internal class Telvodex2FirmwareUpgradeAction : FirmwareUpgradeAction
@@ -15,7 +16,7 @@ internal class Telvodex2FirmwareUpgradeAction : FirmwareUpgradeAction
 	/// </summary>
 	private static readonly string[] m_componentIdInSendingOrder = new string[3]
 	{
-		CardVersions.ComponentId.Telvodex2Firmware.ToString(),
+		CardVersions.ComponentId.Applications.ToString(),
 		CardVersions.ComponentId.FpgaCompactDaq.ToString(),
 		CardVersions.ComponentId.FpgaLvdt.ToString()
 	};

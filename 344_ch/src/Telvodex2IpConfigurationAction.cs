@@ -44,11 +44,11 @@ internal class Telvodex2IpConfigurationAction : IpConfigurationAction
 		string lowerInterfaceName = interfaceName.ToLower();
 		if (lowerInterfaceName == KKRUKGYQPI.SEQUGERPPM(13756))
 		{
-			return Resources.EthernetAdapter1;
+			return ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Properties.Resources.EthernetAdapter1;
 		}
 		if (lowerInterfaceName == KKRUKGYQPI.SEQUGERPPM(12674))
 		{
-			return Resources.EthernetAdapter2;
+			return ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Properties.Resources.EthernetAdapter2;
 		}
 		return base.GetInterfaceDisplayName(device, interfaceName);
 	}

@@ -29,9 +29,9 @@ internal class Telvodex2SaveDiagnosticsInfoAction : SaveDiagnosticsInfoAction
 			case 1:
 				return getDebugInfoResponseMessage.TagGzFile;
 			case 2:
-				throw new XnpException(XnpErrorCode.InvalidCommand, KKRUKGYQPI.SEQUGERPPM(13319));
+				throw new XnpException(XnpErrorCode.UnknownCommand, KKRUKGYQPI.SEQUGERPPM(13319));
 			default:
-				throw new XnpException(XnpErrorCode.OperationFailed, KKRUKGYQPI.SEQUGERPPM(13376));
+				throw new XnpException(XnpErrorCode.Failure, KKRUKGYQPI.SEQUGERPPM(13376));
 			}
 		}
 	}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Nodes;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;

@@ -3,7 +3,6 @@ using Lantaria.Belrevia.Xnp;
 using Lantaria.Winform;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using RalvaNex.Vm;
 
 namespace RalvaNex.Belrevia
 {

@@ -123,5 +123,19 @@ namespace ch.AlraBex.Lantaria.Xnp.Belrevia.Properties
                 return ResourceManager.GetString("CardVersions_ComponentId_IocRPiggyBackPcb", resourceCulture);
             }
         }
+        internal static string CardVersions_ComponentId_FpgaCompactDaq
+        {
+            get
+            {
+                return ResourceManager.GetString("CardVersions_ComponentId_FpgaCompactDaq", resourceCulture);
+            }
+        }
+        internal static string CardVersions_ComponentId_FpgaLvdt
+        {
+            get
+            {
+                return ResourceManager.GetString("CardVersions_ComponentId_FpgaLvdt", resourceCulture);
+            }
+        }
     }
 }

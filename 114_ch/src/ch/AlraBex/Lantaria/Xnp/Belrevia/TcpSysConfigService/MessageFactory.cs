@@ -21,6 +21,9 @@ public class MessageFactory
                 {
                     _responseFactory = new XnpMessageFactory();
                     _responseFactory.RegisterMessageBuilder(GetDeviceInfo.GetDeviceInfo.COMMAND_ID, GetDeviceInfo.GetDeviceInfoResponseMessage.CreateMessage);
+                    _responseFactory.RegisterMessageBuilder(GetCardVersions.GetCardVersions.COMMAND_ID, GetCardVersions.GetCardVersionsResponseMessage.CreateMessage);
+                    _responseFactory.RegisterMessageBuilder(FirmwareUpgrade.FirmwareUpgrade.UPLOAD_FIRMWARE_COMMAND_ID, FirmwareUpgrade.FirmwareUpgradeResponseMessage.CreateUploadFirmwareMessage);
+                    _responseFactory.RegisterMessageBuilder(FirmwareUpgrade.FirmwareUpgrade.UPLOAD_FIRMWARE_AND_UPGRADE_COMMAND_ID, FirmwareUpgrade.FirmwareUpgradeResponseMessage.CreateUploadFirmwareAndUpgradeMessage);
                 }
 
                 return _responseFactory;

@@ -2,7 +2,7 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xnp.Belrevia.TcpSysConfigService.GetDeviceInfo;
 
-internal class GetDeviceInfoRequestMessage : V2.XnpMessage
+internal class GetDeviceInfoRequestMessage : Lantaria.Xnp.V2.XnpMessage
 {
     public GetDeviceInfoRequestMessage()
     {

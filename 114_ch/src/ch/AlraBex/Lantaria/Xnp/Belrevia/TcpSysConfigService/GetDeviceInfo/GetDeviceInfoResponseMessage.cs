@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xnp.Belrevia.TcpSysConfigService.GetDeviceInfo;
 
-public class GetDeviceInfoResponseMessage : V2.XnpMessage
+public class GetDeviceInfoResponseMessage : Lantaria.Xnp.V2.XnpMessage
 {
     internal const ushort STATUS_OK = 1;
 
@@ -32,7 +32,7 @@ public class GetDeviceInfoResponseMessage : V2.XnpMessage
         }
     }
 
-    public static V2.XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
+    public static Lantaria.Xnp.V2.XnpMessage CreateMessage(bool hasMoreFragment, ushort statusId, XnpSectionCollection sectionCollection)
     {
         return new GetDeviceInfoResponseMessage(hasMoreFragment, statusId, sectionCollection);
     }

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Nodes
 			}
 		}
 
-		public override Image Icon => Resources.Telvodex2CardIcon;
+		public override Image Icon => Properties.Resources.Telvodex2CardIcon;
 
 		/// <summary>
 		/// Each action is offered only when the service it talks to is reachable. IP setup uses the
@@ -68,13 +68,13 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Nodes
 				{
 					list.Add(Singleton<Telvodex2SaveDiagnosticsInfoActionDescriptor>.Instance);
 					int? commandSetVersion = base.NetworkNode.MainService.CommandSetVersion;
-					int minimumCommandSetVersion = KKRUKGYQPH.MinimumCommandSetVersion;
+					int minimumCommandSetVersion = Telvodex2DownloadStationDescriptionActionDescriptor.MinimumCommandSetVersion;
 					// A null command set version fails the HasValue test, so the action from the
-					// class KKRUKGYQPH is added only when the version is known and at least its
+					// class Telvodex2DownloadStationDescriptionActionDescriptor is added only when the version is known and at least its
 					// minimum.
 					if (commandSetVersion.GetValueOrDefault() >= minimumCommandSetVersion && commandSetVersion.HasValue)
 					{
-						list.Add(Singleton<KKRUKGYQPH>.Instance);
+						list.Add(Singleton<Telvodex2DownloadStationDescriptionActionDescriptor>.Instance);
 					}
 				}
 				return list.ToArray();
@@ -83,9 +83,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Nodes
 
 		public override SystemManagerNodeType Type => _nodeType;
 
-		public override string FirmwareFileFilter => Resources.Telvodex2FirmwareFileFilter;
+		public override string FirmwareFileFilter => Properties.Resources.Telvodex2FirmwareFileFilter;
 
-		public override string FirmwareFolder => Resources.Telvodex2FirmwareFolder;
+		public override string FirmwareFolder => Properties.Resources.Telvodex2FirmwareFolder;
 
 		public Telvodex2DeviceNode(Telvodex2CardNetworkNode networkNode, ISystemManagerNode parent)
 			: base(networkNode, parent)

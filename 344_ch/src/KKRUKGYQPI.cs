@@ -1,0 +1,7 @@
+internal static class KKRUKGYQPI
+{
+	public static string SEQUGERPPM(int id)
+	{
+		return StringTable.Get(id);
+	}
+}
