@@ -110,6 +110,7 @@ public partial class LantariaEnvironment
     private const string FILTER_OPTIONS_SUBFOLDER = "Filter Options";
     private const string DATA_INTERFACES_SUBFOLDER = "DataInterfaces";
     private const string FIRMWARE_SUBFOLDER = "Firmware";
+    private const string FIRMWARE_CARDS_SUBFOLDER = "Cards";
 
     public const string DEFAULT_CYMEDOR_DATA_PATH = @"C:\CymeDor Data\";
 
@@ -364,7 +365,7 @@ public partial class LantariaEnvironment
             var installationFolder2 = GetFolder(SpecialFolder.Installation);
             if (installationFolder2 != null)
             {
-                result = new(System.IO.Path.Combine(installationFolder2.FullName, FIRMWARE_SUBFOLDER));
+                result = new(System.IO.Path.Combine(installationFolder2.FullName, FIRMWARE_SUBFOLDER, FIRMWARE_CARDS_SUBFOLDER));
             }
             break;
         case SpecialFolder.LocalUserApplicationData:
