@@ -70,6 +70,14 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
         MeasurementValue = 10,
         [LocalizedDisplayName(typeof(LogicalExpression), nameof(LogicalExpression.FilterRuleType_MeasurementSeverity))]
         MeasurementSeverity = 11,
+        ChannelProtectionState = 12,
+        State = 13,
+        Collection = 14,
+        Contains = 15,
+        StartsWith = 16,
+        EndsWith = 17,
+        Size = 18,
+        Equal = 19,
     }
 
     /// <summary>

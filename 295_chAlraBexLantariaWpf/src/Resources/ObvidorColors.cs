@@ -1,3 +1,6 @@
+using System.Windows;
+using System.Windows.Media;
+
 namespace ch.AlraBex.Lantaria.Wpf.Resources;
 
 public class ObvidorColors
@@ -6,6 +9,14 @@ public class ObvidorColors
 
     public string? ThemeName { get; private set; }
 
+    public SolidColorBrush ACCENT_COLOR => GetBrush("ACCENT_COLOR", Color.FromRgb(0x00, 0x7A, 0xCC));
+
+    public SolidColorBrush BUTTON_BACKGROUND_INACTIVE => GetBrush("BUTTON_BACKGROUND_INACTIVE", Color.FromRgb(0x80, 0x80, 0x80));
+
+    public SolidColorBrush CONTROL_BACKGROUND => GetBrush("CONTROL_BACKGROUND", Color.FromRgb(0xFF, 0xFF, 0xFF));
+
+    public SolidColorBrush PRIMARY_FOREGROUND_COLOR => GetBrush("PRIMARY_FOREGROUND_COLOR", Color.FromRgb(0x00, 0x00, 0x00));
+
     private ObvidorColors()
     {
     }
@@ -13,5 +24,10 @@ public class ObvidorColors
     public void SwitchTheme(string themeName)
     {
         ThemeName = themeName;
+    }
+
+    private static SolidColorBrush GetBrush(string key, Color defaultColor)
+    {
+        return Application.Current?.TryFindResource(key) as SolidColorBrush ?? new SolidColorBrush(defaultColor);
     }
 }

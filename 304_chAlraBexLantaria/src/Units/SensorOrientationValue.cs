@@ -32,6 +32,11 @@ namespace ch.AlraBex.Lantaria.Units
       MustBeTracked = mustBeTracked;
     }
 
+    public SensorOrientationValue(AngleValue angleValue)
+      : this(angleValue, false)
+    {
+    }
+
     public SensorOrientationValue(AngleValue angleValue, bool isAxial)
       : this(angleValue.Value, angleValue.Unit, angleValue.Convention, isAxial)
     {

@@ -885,5 +885,47 @@ namespace ch.AlraBex.Lantaria.Localization.Packages.Common {
                 return ResourceManager.GetString("WarningEditNotCurrentlySelectedMultiple", resourceCulture);
             }
         }
+        
+        public static string AddSensorChainToGlobalCatalog {
+            get {
+                return ResourceManager.GetString("AddSensorChainToGlobalCatalog", resourceCulture);
+            }
+        }
+        
+        public static string RemoveSensorChainFromGlobalCatalog {
+            get {
+                return ResourceManager.GetString("RemoveSensorChainFromGlobalCatalog", resourceCulture);
+            }
+        }
+        
+        public static string SensorOKCheckOffText {
+            get {
+                return ResourceManager.GetString("SensorOKCheckOffText", resourceCulture);
+            }
+        }
+        
+        public static string SupplyOnPmeasurementOnRangeText {
+            get {
+                return ResourceManager.GetString("SupplyOnPmeasurementOnRangeText", resourceCulture);
+            }
+        }
+        
+        public static string SupplyOnPmeasurementOnFrequencyText {
+            get {
+                return ResourceManager.GetString("SupplyOnPmeasurementOnFrequencyText", resourceCulture);
+            }
+        }
+        
+        public static string SupplyOnPmeasurementOnTempText {
+            get {
+                return ResourceManager.GetString("SupplyOnPmeasurementOnTempText", resourceCulture);
+            }
+        }
+        
+        public static string NoCertificationText {
+            get {
+                return ResourceManager.GetString("NoCertificationText", resourceCulture);
+            }
+        }
     }
 }

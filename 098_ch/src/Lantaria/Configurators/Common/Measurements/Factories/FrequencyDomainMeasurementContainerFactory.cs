@@ -70,7 +70,7 @@ namespace Lantaria.Configurators.Common.Measurements.Factories
                 var factory = service.GetFactory(defaultOutputType, parent);
 
                 // Default parameters use the absolute calculation method.
-                var fftParameters = owner.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.Absolute);
+                var fftParameters = owner.GetDefaultFrequencyDomainParameters(FrequencyDomainCalculationMethod.AbsoluteLinePeak);
 
                 // The created entity is marked for auto-naming so it gets a generated name.
                 dataEntity = factory.CreateDataEntity(fftParameters);

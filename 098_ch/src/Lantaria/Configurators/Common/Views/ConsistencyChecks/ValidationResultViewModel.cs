@@ -57,7 +57,7 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
                 // Both error levels share one icon; the list does not distinguish unchangeable
                 // errors visually.
                 case ValidationResultLevel.ActivationError:
-                case ValidationResultLevel.UnchangeableError:
+                case ValidationResultLevel.SavingError:
                     IconUri = new Uri(global::StringTable.Get("CCVCEZOIXT"));
                     break;
                 case ValidationResultLevel.Warning:

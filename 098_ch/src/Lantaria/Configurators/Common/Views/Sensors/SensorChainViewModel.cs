@@ -208,7 +208,7 @@ public class SensorChainViewModel : LantariaViewModel, IEquatable<SensorChainVie
         // isOutputVoltage, set by this call, controls how the electrical range is formatted below.
         // A null engineering range becomes an empty string, and a null electrical range becomes a
         // localized placeholder.
-        var outputRange = SensorChain.GetPhysicalValueRange(TransferFunctionCalculationMode.BestGuess, SensorChain.SensorSystemRange, out var isOutputVoltage);
+        var outputRange = SensorChain.GetPhysicalValueRange(TransferFunctionCalculationMode.Default, SensorChain.SensorSystemRange, out var isOutputVoltage);
         engineeringOutputRange = outputRange?.ToString(false, false, false) ?? string.Empty;
         electricalOutputRange = SensorChain.SensorSystemRange?.ToString(isOutputVoltage, false, false) ??
                                  ch.AlraBex.Lantaria.Localization.Packages.Common.SensorChains.SupplyOnPmeasurementOnRangeText;

@@ -88,7 +88,7 @@ namespace Lantaria.Configurators.Common.Views.SignalInputs
             typeof(SignalCoupling),
             typeof(SignalInputListing),
             new PropertyMetadata(
-            SignalCoupling.None,
+            SignalCoupling.NotApplicable,
             CouplingChangedCallback));
 
         public SignalCoupling Coupling

@@ -65,6 +65,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationImporter
             configurationImportResults = validationResults;
         }
 
-        private static readonly Logger _logger = LoggerProvider.GetLogger(MethodBaseProvider.GetCurrentDeclaringType());
+        private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod());
     }
 }

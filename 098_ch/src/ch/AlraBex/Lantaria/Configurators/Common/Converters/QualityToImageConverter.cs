@@ -23,7 +23,7 @@ public class QualityToImageConverter : IValueConverter
                     return new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/AlraBex.Lantaria.Configurators.PackageWithLoadProcedure;component/Resources/quality-good.png"));
                 case LantariaQuality.Bad:
                     return new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/AlraBex.Lantaria.Configurators.PackageWithLoadProcedure;component/Resources/quality-bad.png"));
-                case LantariaQuality.Suspect:
+                case LantariaQuality.Uncertain:
                     return new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/AlraBex.Lantaria.Configurators.PackageWithLoadProcedure;component/Resources/quality-suspect.png"));
                 default:
                     // Any LantariaQuality other than Good, Bad or Suspect throws rather than falling

@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helper
     {
         #region Private Fields
 
-        private static readonly ScalarComponentDimension[] _selectableScalarComponents = { ScalarComponentDimension.Unspecified, ScalarComponentDimension.Enveloped };
+        private static readonly ScalarComponentDimension[] _selectableScalarComponents = { ScalarComponentDimension.NotSpecified, ScalarComponentDimension.Filtered };
 
         #endregion Private Fields
 

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helper
 
             var mode = spectrumDataEntity.Sampling.Mode;
 
-            if (mode.Equals(SamplingMode.Time))
+            if (mode.Equals(SamplingMode.FixedFrequency))
             {
                 resolutionValue = spectrumDataEntity.Sampling.Bandwidth / spectrumDataEntity.LineCount;
                 resolutionUnit = SystemUnitsProvider.Units.Hertz;
@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helper
             }
 
             // Outside time mode the lower limit is always DC, whatever the high-pass setting.
-            if (!spectrumDataEntity.Sampling.Mode.Equals(SamplingMode.Time))
+            if (!spectrumDataEntity.Sampling.Mode.Equals(SamplingMode.FixedFrequency))
             {
                 return FrequencySpan.Dc;
             }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helper
 
             var mode = waveformDataEntitySampling.Mode;
 
-            if (mode.Equals(SamplingMode.Time))
+            if (mode.Equals(SamplingMode.FixedFrequency))
             {
                 var deviceWithMonitoring = waveformDataEntity.FindClosestParentOfType<IDeviceWithMonitoring>(ConfigurationView.Hardware);
                 if (deviceWithMonitoring == null)

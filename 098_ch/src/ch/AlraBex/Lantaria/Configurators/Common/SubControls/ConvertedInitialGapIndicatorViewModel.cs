@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 		private PhysicalValue ConvertToElectricalValue(PhysicalValue value)
 		{
 			var f = new List<TransferFunctionResultInfo>();
-			var result = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(value, Model, TransferFunctionCalculationMode.HighLimit, ref f);
+			var result = TransferFunctionExecutionEngine.Instance.CalculateOutputValue(value, Model, TransferFunctionCalculationMode.GapCalculation, ref f);
 			// Any entry reported by the engine means the conversion is not usable. A result
 			// outside the gap current and gap voltage groups also yields null.
 			if (f.Count == 0)
@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 		private PhysicalValue ConvertToEngineeringValue(PhysicalValue value)
 		{
 			var f = new List<TransferFunctionResultInfo>();
-			var result = TransferFunctionExecutionEngine.Instance.CalculateInputValue(value, Model, TransferFunctionCalculationMode.HighLimit, ref f);
+			var result = TransferFunctionExecutionEngine.Instance.CalculateInputValue(value, Model, TransferFunctionCalculationMode.GapCalculation, ref f);
 			return  f.Count == 0 ? result : null;
 		}
 

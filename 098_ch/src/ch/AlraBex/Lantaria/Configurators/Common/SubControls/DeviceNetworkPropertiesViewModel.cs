@@ -59,9 +59,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 		[DependsOnProperty(nameof(Model))]
 		public bool IsUsingDiscovery
 		{
-			get => Model?.ConnectionMode == ConnectionMode.DiscoveryOrNumeric;
+			get => Model?.ConnectionMode == ConnectionMode.BonjourDiscovery;
 			// This requires a Model. Only the getter tolerates null.
-			set => Model.ConnectionMode = value ? ConnectionMode.DiscoveryOrNumeric : ConnectionMode.Numeric;
+			set => Model.ConnectionMode = value ? ConnectionMode.BonjourDiscovery : ConnectionMode.HostNameOrIpAddress;
 		}
 
 		public AsyncDelegateCommand LocateCardCommand
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 					_discoveryIpAddressResolverManager?.Dispose();
 					if (Model != null)
 					{
-						if (Model.ConnectionMode == ConnectionMode.DiscoveryOrNumeric)
+						if (Model.ConnectionMode == ConnectionMode.BonjourDiscovery)
 						{
 							_discoveryIpAddressResolverManager = new DiscoveryIpAddressResolverManager(Model.Type, address => DiscoveryAddress = address);
 							HandleSerialNumberChanged();

@@ -69,8 +69,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 
 				// The returned ranges are discarded. These calls are made only for the out flag,
 				// which says whether each range is written with a plus-minus sign.
-				var _ = xSensorChain.GetPhysicalValueRange(TransferFunctions.TransferFunctionCalculationMode.InSensorSystemUnit, xSensorChain.SensorSystemRange, out var xIsUsingPlusMinusSymbol);
-				var __ = ySensorChain.GetPhysicalValueRange(TransferFunctions.TransferFunctionCalculationMode.InSensorSystemUnit, ySensorChain.SensorSystemRange, out var yIsUsingPlusMinusSymbol);
+				var _ = xSensorChain.GetPhysicalValueRange(TransferFunctions.TransferFunctionCalculationMode.RangeCalculation, xSensorChain.SensorSystemRange, out var xIsUsingPlusMinusSymbol);
+				var __ = ySensorChain.GetPhysicalValueRange(TransferFunctions.TransferFunctionCalculationMode.RangeCalculation, ySensorChain.SensorSystemRange, out var yIsUsingPlusMinusSymbol);
 
 				var xSensorSystemRange = xSensorChain.SensorSystemRange.ConvertToReference();
 				var ySensorSystemRange = ySensorChain.SensorSystemRange.ConvertToReference();
@@ -237,12 +237,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 				maximalValue *= -1;
 			}
 
-			var positionRange = new PhysicalValueRange
-			{
-				Unit = xPhysicalValueRange.Unit,
-				MinimumValue = minimalValue,
-				MaximumValue = maximalValue
-			};
+			var positionRange = new PhysicalValueRange(minimalValue, maximalValue, xPhysicalValueRange.Unit);
 
 			return positionRange;
 		}

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 
         public static readonly DependencyProperty CouplingProperty =
             DependencyProperty.Register(nameof(Coupling), typeof(SignalCoupling), typeof(InputRange),
-                new PropertyMetadata(SignalCoupling.Unknown, OnCouplingChanged));
+                new PropertyMetadata(SignalCoupling.NotApplicable, OnCouplingChanged));
 
         public SignalCoupling Coupling
         {

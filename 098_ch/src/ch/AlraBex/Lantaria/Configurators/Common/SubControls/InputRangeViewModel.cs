@@ -47,11 +47,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
             new SignalCouplingImage ("SignalCouplingPositiveDc.svg", SignalCoupling.Dc, false, true, true, true, false),
             new SignalCouplingImage ("SignalCouplingNegativeDc.svg", SignalCoupling.Dc, true, false, true, true, false),
             new SignalCouplingImage ("SignalCouplingNegativePositiveDc.svg", SignalCoupling.Dc, true, true, true, true, true),
-            new SignalCouplingImage ("SignalCouplingPulseCounting.svg", SignalCoupling.PulseCounting, null, null, false, true, true),
-            new SignalCouplingImage ("SignalCouplingDcVoltagePositive.svg", SignalCoupling.DcVoltage, false, true, true, false, false),
-            new SignalCouplingImage ("SignalCouplingDcVoltageNegative.svg", SignalCoupling.DcVoltage, true, false, true, false, false),
-            new SignalCouplingImage ("SignalCouplingDcVoltageNegativePositive.svg", SignalCoupling.DcVoltage, true, true, true, false, true),
-            new SignalCouplingImage ("SignalCouplingAcVoltage.svg", SignalCoupling.AcVoltage, null, null, false, false, true)
+            new SignalCouplingImage ("SignalCouplingPulseCounting.svg", SignalCoupling.Tacho, null, null, false, true, true),
+            new SignalCouplingImage ("SignalCouplingDcVoltagePositive.svg", SignalCoupling.Dc, false, true, true, false, false),
+            new SignalCouplingImage ("SignalCouplingDcVoltageNegative.svg", SignalCoupling.Dc, true, false, true, false, false),
+            new SignalCouplingImage ("SignalCouplingDcVoltageNegativePositive.svg", SignalCoupling.Dc, true, true, true, false, true),
+            new SignalCouplingImage ("SignalCouplingAcVoltage.svg", SignalCoupling.Ac, null, null, false, false, true)
         };
 
         [DependsOnProperty(nameof(Model))]
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
                     this.SignalCouplingImage.IsPositiveSignal.GetValueOrDefault(true) ? inputRange.Value : 0,
                     inputRange.Unit);
 
-                return GetRangeText(TransferFunctionCalculationMode.InSensorUnit, electricalValueRange, this.SensorChain, false);
+                return GetRangeText(TransferFunctionCalculationMode.RangeCalculation, electricalValueRange, this.SensorChain, false);
             }
         }
 
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
                     return string.Empty;
                 }
                 // This uses the sensor chain's own system range, not the channel's DC input range.
-                return GetRangeText(TransferFunctionCalculationMode.InSensorSystemUnit, this.SensorChain.SensorSystemRange, this.SensorChain, false);
+                return GetRangeText(TransferFunctionCalculationMode.RangeCalculation, this.SensorChain.SensorSystemRange, this.SensorChain, false);
             }
         }
 

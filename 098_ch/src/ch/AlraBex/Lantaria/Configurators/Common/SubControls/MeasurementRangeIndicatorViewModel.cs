@@ -72,7 +72,7 @@ public class MeasurementRangeIndicatorViewModel : LantariaViewModelWithDependenc
         return null;
       // The returned range is not used. The call is made for the flag that tells whether
       // uncertainty was applied, which then decides how the range is printed.
-      sensorChain.GetPhysicalValueRange(Lantaria.TransferFunctions.TransferFunctionCalculationMode.MinimumUncertainty, sensorChain.SensorSystemRange, out var hasUncertaintyBeenApplied);
+      sensorChain.GetPhysicalValueRange(Lantaria.TransferFunctions.TransferFunctionCalculationMode.RangeCalculation, sensorChain.SensorSystemRange, out var hasUncertaintyBeenApplied);
       return sensorChain.SensorSystemRange.ConvertToReference().ToString(hasUncertaintyBeenApplied);
     }
   }

@@ -62,9 +62,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Core.Wizard
 																					    model.CreateProperties);
                         choiceViewModel.Title = wizardTitle;
 						    return choiceViewModel;
-						    },
-                            null,
-                            null),
+						    }),
 							null,
 							i => NewConfigurationNodeWizardDescriptors.TryByPassConfigurationNodeTypeSelection(configurationNodeTypes, i)), new WizardOption()
 							{

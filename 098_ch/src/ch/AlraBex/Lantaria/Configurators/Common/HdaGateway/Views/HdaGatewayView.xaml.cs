@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.HdaGateway.Views
         /// nameof yields the literal "HdaGateway", so that text fills the {0} placeholder of the
         /// localized help string.
         /// </summary>
-        public string HdaInputDirectoryHelpText => string.Format(Base.HdaInputDirectoryHelp, nameof(Packages.Common.HdaGateway));
+        public string HdaInputDirectoryHelpText => string.Format(Base.HdaInputDirectoryHelp, nameof(HdaGateway));
 
         public IConfigurationNode SelectedNode { get; set; }
 

@@ -21,7 +21,7 @@ public class DcDomainMeasurementContainerFactory : IMeasurementNodeFactory
    public Boolean IsApplicableToDataEntity( IDataEntity? dataEntity )
    {
       // Only entities whose domain is Dc match; null and other domains give false.
-      return dataEntity is IDomainStaticDataEntity { DataEntityDomain : DataEntityDomain.Dc };
+      return dataEntity is IDomainStaticDataEntity { DataEntityDomain : DataEntityDomain.DcDomain };
    }
 
    public Boolean IsApplicableToMeasurementType( MeasurementTypeIdentifier measurementTypeIdentifier )
@@ -35,7 +35,7 @@ public class DcDomainMeasurementContainerFactory : IMeasurementNodeFactory
       // Otherwise nothing is created and the out value is null.
       if ( dataEntity == null )
       {
-         if ( !( parent is IDataEntityDcDomainOwner owner ) || !owner.TryGetDefaultOutputType( DataEntityDomain.Dc , out var outputType ) )
+         if ( !( parent is IDataEntityDcDomainOwner owner ) || !owner.TryGetDefaultOutputType( DataEntityDomain.DcDomain , out var outputType ) )
          {
             measurementContainer = null;
             return false;

@@ -114,10 +114,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
             {
                 switch (FixedLimitsAlarmLimit?.EntityLimitType)
                 {
-                    case AlarmBooleanEntityLimit.Upper:
-                    case AlarmBooleanEntityLimit.OutboardTemperatureUpper:
-                    case AlarmBooleanEntityLimit.ProximityDistanceHigh:
-                    case AlarmBooleanEntityLimit.ExtendedCounterUpper:
+                    case AlarmBooleanEntityLimit.AlertPlusLimit:
+                    case AlarmBooleanEntityLimit.DangerPlusLimit:
+                    case AlarmBooleanEntityLimit.OutOfRangePlusLimit:
+                    case AlarmBooleanEntityLimit.InformationPlusLimit:
                         return true;
                 }
 
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
                 {
                     var alarmLimit = FixedLimitsAlarmLimits[i];
                     if (!alarmLimit.IsDisabled &&
-                        alarmLimit.EntityLimitType != AlarmBooleanEntityLimit.Normal)
+                        alarmLimit.EntityLimitType != AlarmBooleanEntityLimit.NormalLimit)
                     {
                         NextEnabledLimitValue = alarmLimit.Limit;
                         return;
@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
                 {
                     var alarmLimit = FixedLimitsAlarmLimits[i];
                     if (!alarmLimit.IsDisabled &&
-                        alarmLimit.EntityLimitType != AlarmBooleanEntityLimit.Normal)
+                        alarmLimit.EntityLimitType != AlarmBooleanEntityLimit.NormalLimit)
                     {
                         PreviousEnabledLimitValue = alarmLimit.Limit;
                         return;

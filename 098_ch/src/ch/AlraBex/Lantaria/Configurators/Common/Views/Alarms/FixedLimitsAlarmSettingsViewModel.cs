@@ -483,7 +483,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
                case nameof(ITripMultiplierFixedLimitAlarm.TripMultiplier):
                   this.SetTripMultiplierFixedLimitAlarm();
                   break;
-               case nameof(IFixedLimitsAlarm.AdaptiveMonitoringDisabled):
+               case nameof(IAdaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringDisabled):
                case nameof(ITripMultiplierFixedLimitAlarm.TripMultiplierDisabled):
                   this.AdaptiveMonitoringMultiplierDescriptor = this.GetImage();
                   break;
@@ -491,7 +491,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
                case nameof(this.AdaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringInput):
                   this.AdaptiveMonitoringSource = this.AdaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringInput?.DataEntity;
                   break;
-               case nameof(Alarm.IsDisabled):
+               case nameof(IFixedLimitsAlarm.IsDisabled):
                   this.Enabled = !this.StaticDataEntity.AmplitudeFixedLimitsAlarm.IsDisabled;
                   break;
             }

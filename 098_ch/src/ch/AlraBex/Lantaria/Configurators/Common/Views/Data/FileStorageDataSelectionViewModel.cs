@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Data
             new List<FilterRuleType>
             {
                 FilterRuleType.Collection,
-                FilterRuleType.Equals,
+                FilterRuleType.Equal,
                 FilterRuleType.Contains,
                 FilterRuleType.StartsWith,
                 FilterRuleType.EndsWith,

@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Service;
 using ch.AlraBex.Lantaria.Wpf.Services;
 
+using Lantaria.Configurators.Common.Wizard.SystemActivation;
 namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemActivation;
 
 /// <summary>

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature
                     Title = SystemSignature_Title,
                     SelectedSystem = model.SelectedHardwareDevice,
                     AllSystems = model.AllHardwareDevices
-                }, null, null),
+                }),
             session => session.ModelToFill.AllHardwareDevices.Any(),
             session =>
                 {
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature
         private static WizardStepDescriptor<SystemSignatureInformation> ProcessGettingConfigurationsStepDescriptor => new StaticPageWizardStepDescriptor<SystemSignatureInformation>(
             new[] { SystemSignatureStatusStepDescriptor, GetConfigurationsFailureSummaryStepDescriptor },
             new WizardPageDescriptor<SystemSignatureInformation>((_, viewModel) =>
-                new ProcessGettingConfigurationsViewModel(viewModel), null, null),
+                new ProcessGettingConfigurationsViewModel(viewModel)),
             null,
             null);
 
@@ -67,14 +67,14 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature
         private static WizardStepDescriptor<SystemSignatureInformation> GetConfigurationsFailureSummaryStepDescriptor => new StaticPageWizardStepDescriptor<SystemSignatureInformation>(
             null,
             new WizardPageDescriptor<SystemSignatureInformation>((_, viewModel) =>
-                new GetConfigurationsFailureSummaryViewModel(viewModel), null, null),
+                new GetConfigurationsFailureSummaryViewModel(viewModel)),
             session => session.ModelToFill.ErrorMessages.Any(),
             null);
 
         private static WizardStepDescriptor<SystemSignatureInformation> SystemSignatureStatusStepDescriptor => new StaticPageWizardStepDescriptor<SystemSignatureInformation>(
             null,
             new WizardPageDescriptor<SystemSignatureInformation>((_, viewModel) =>
-                new SystemSignatureStatusViewModel(viewModel), null, null),
+                new SystemSignatureStatusViewModel(viewModel)),
             session => !session.ModelToFill.ErrorMessages.Any(),
             null);
     }

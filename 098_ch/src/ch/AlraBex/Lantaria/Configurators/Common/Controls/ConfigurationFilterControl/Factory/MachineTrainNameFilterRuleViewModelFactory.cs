@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         /// <inheritdoc />
         public bool IsApplicable(FilterRuleType filterRuleType)
         {
-            return filterRuleType.Equals(FilterRuleType.MachineTrain);
+            return filterRuleType.Equals(FilterRuleType.MachineTrainName);
         }
 
         /// <inheritdoc />

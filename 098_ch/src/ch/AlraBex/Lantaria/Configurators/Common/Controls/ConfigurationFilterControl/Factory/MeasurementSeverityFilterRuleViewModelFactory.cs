@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         /// <inheritdoc />
         public bool IsApplicable(FilterRuleType filterRuleType)
         {
-            return filterRuleType.Equals(FilterRuleType.MeasurementAlarmState);
+            return filterRuleType.Equals(FilterRuleType.MeasurementSeverity);
         }
 
         /// <inheritdoc />

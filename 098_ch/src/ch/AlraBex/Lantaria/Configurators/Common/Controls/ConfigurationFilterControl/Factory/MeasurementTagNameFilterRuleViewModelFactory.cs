@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         /// <inheritdoc />
         public bool IsApplicable(FilterRuleType filterRuleType)
         {
-            return filterRuleType.Equals(FilterRuleType.MeasurementName);
+            return filterRuleType.Equals(FilterRuleType.MeasurementTagName);
         }
 
         /// <inheritdoc />

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         /// <inheritdoc />
         public bool IsApplicable(FilterRuleType filterRuleType)
         {
-            return filterRuleType.Equals(FilterRuleType.MeasurementUnit);
+            return filterRuleType.Equals(FilterRuleType.PhysicalQuantity);
         }
 
         /// <inheritdoc />

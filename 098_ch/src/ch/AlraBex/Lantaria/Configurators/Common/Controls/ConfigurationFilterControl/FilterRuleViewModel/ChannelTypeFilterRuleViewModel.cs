@@ -18,9 +18,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
             // value.
             SupportedChannelTypes = new SortedList<ChannelType, string>
             {
-                { ChannelType.DynamicSignal, InputChannel.ChannelType_Dynamic },
-                { ChannelType.TachoSignal, InputChannel.ChannelType_Tacho },
-                { ChannelType.QuasiStaticSignal, InputChannel.ChannelType_QuasiStatic }
+                { ChannelType.Dynamic, InputChannel.ChannelType_Dynamic },
+                { ChannelType.Tacho, InputChannel.ChannelType_Tacho },
+                { ChannelType.QuasiStatic, InputChannel.ChannelType_QuasiStatic }
             };
         }
 

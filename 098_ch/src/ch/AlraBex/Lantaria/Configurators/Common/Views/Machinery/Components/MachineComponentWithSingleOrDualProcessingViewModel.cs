@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
         private void UpdatePartVisibility()
         {
             // Only measurement points count; other associated points never reach either part.
-            List<IPoint> list = ((MachineryConfigurationNode)MachineComponent).GetAssociatedPoints(FacilityPointFilter.OnlyMeasurement).Values.ToList<IPoint>();
+            List<IPoint> list = ((MachineryConfigurationNode)MachineComponent).GetAssociatedPoints(FacilityPointFilter.Local).Values.ToList<IPoint>();
             List<IPoint> allDualPoints = list.Where<IPoint>((Func<IPoint, bool>)(p => _topBottomDualProcessingTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>)(pt => ((IConfigurationNode)p).Type.Is(pt))))).ToList<IPoint>();
             IsDualProcessing = allDualPoints.Any<IPoint>();
             // When dual points are present, the single-processing types are ignored and both parts

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
     private void UpdateTopBottomPartVisibility()
     {
       // Only measurement points count; a point matching both type lists lands in both parts.
-      List<IPoint> list = ((IEnumerable<IPoint>) ((MachineryConfigurationNode) this.MachineComponent).GetAssociatedPoints(FacilityPointFilter.OnlyMeasurement).Values).ToList<IPoint>();
+      List<IPoint> list = ((IEnumerable<IPoint>) ((MachineryConfigurationNode) this.MachineComponent).GetAssociatedPoints(FacilityPointFilter.Local).Values).ToList<IPoint>();
       this.TopPoints = list.Where<IPoint>((Func<IPoint, bool>) (point => this._topProcessingsTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>) (pt => ((IConfigurationNode) point).Type.Is(pt))))).ToList<IPoint>();
       this.BottomPoints = list.Where<IPoint>((Func<IPoint, bool>) (point => this._bottomProcessingTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>) (pt => ((IConfigurationNode) point).Type.Is(pt))))).ToList<IPoint>();
       this.IsTopPartVisible = ((IEnumerable<IPoint>) this.TopPoints).Any<IPoint>();

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.MachineStates
             {
                 return new List<FilterRuleType>()
                 {
-                    FilterRuleType.MachineState,
+                    FilterRuleType.MachineStateActive,
                     FilterRuleType.ChannelProtectionState,
                     FilterRuleType.State
                 };
@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.MachineStates
             using (var transaction =
                    UndoRedoManager.Instance.StartTransaction($"{string.Format(Configurator.AddItem, LogicalExpression.FilterRule)}"))
             {
-                CustomMachineState.ConfigurationFilter.AddNewFilterRule(FilterRuleType.MachineState);
+                CustomMachineState.ConfigurationFilter.AddNewFilterRule(FilterRuleType.MachineStateActive);
 
                 transaction.Commit();
             }

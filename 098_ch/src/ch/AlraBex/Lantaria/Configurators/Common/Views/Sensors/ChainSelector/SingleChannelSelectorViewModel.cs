@@ -131,11 +131,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Sensors.ChainSelector
             {
                 switch (this.Model.InputChannelMode)
                 {
-                    case InputChannelMode.SensorChain:
+                    case InputChannelMode.OwnInputChannel:
                         this.SelectedTabIndex = TAB_INDEX_SENSOR_CHAIN;
                         break;
 
-                    case InputChannelMode.ExistingChannel:
+                    case InputChannelMode.ReferencedInputChannel:
                         this.SelectedTabIndex = TAB_INDEX_EXISTING_INPUT;
                         break;
 
@@ -171,11 +171,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Sensors.ChainSelector
             switch (selectedTabIndex)
             {
                 case TAB_INDEX_SENSOR_CHAIN:
-                    this.Model.InputChannelMode = InputChannelMode.SensorChain;
+                    this.Model.InputChannelMode = InputChannelMode.OwnInputChannel;
                     break;
 
                 case TAB_INDEX_EXISTING_INPUT:
-                    this.Model.InputChannelMode = InputChannelMode.ExistingChannel;
+                    this.Model.InputChannelMode = InputChannelMode.ReferencedInputChannel;
                     break;
 
                 default:

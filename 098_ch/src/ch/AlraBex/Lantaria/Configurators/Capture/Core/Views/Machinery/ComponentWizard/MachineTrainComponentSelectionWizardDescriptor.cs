@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Core.Views.Machinery.Compone
             {
                 return new WizardDescriptor<NewMachineComponentInformation>(MachineTrainComponentSelectionDescriptor, new WizardOption()
                     {
-                        Title = Machinery.MachineryComponents,
+                        Title = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery.MachineryComponents,
                         WindowHeight = WINDOW_HEIGHT,
                         WindowWidth = WINDOW_WIDTH
                     });
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Core.Views.Machinery.Compone
                             // stores it in model.SelectedComponent.
                             return new TreeCategorizedSelectionViewModel<NewMachineComponentInformation>(viewModel, model.Categories, v => model.SelectedComponent = v)
                             {
-                                Title = Machinery.MachineryComponents,
+                                Title = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Machinery.MachineryComponents,
                             }; ;
                         }));
             }

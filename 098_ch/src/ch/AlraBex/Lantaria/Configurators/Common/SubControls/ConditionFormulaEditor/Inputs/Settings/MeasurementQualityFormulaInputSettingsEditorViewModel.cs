@@ -79,8 +79,8 @@ public class MeasurementQualityFormulaInputSettingsEditorViewModel : LantariaVie
         Qualities = new List<LantariaQuality>
         {
             LantariaQuality.Good,
-            LantariaQuality.Outdated,
-            LantariaQuality.Invalid,
+            LantariaQuality.Uncertain,
+            LantariaQuality.Bad,
         };
 
         // Setting Model calls HandleAfterNewValueSet, which loads the owner's view and node types.

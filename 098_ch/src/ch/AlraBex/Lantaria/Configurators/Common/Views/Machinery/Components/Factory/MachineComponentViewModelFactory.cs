@@ -54,8 +54,8 @@ public class MachineComponentViewModelFactory<TVm> : IMachineComponentViewModelF
                 return true;
             }
 
-            // Only points passing ForwardOnlineState count as existing processings.
-            var machinePoints = machineComponent.GetAssociatedPoints(FacilityPointFilter.ForwardOnlineState)
+            // Only points passing the local and downward filter count as existing processings.
+            var machinePoints = machineComponent.GetAssociatedPoints(FacilityPointFilter.Local | FacilityPointFilter.Down)
                                                 .Values
                                                 .ToList();
 

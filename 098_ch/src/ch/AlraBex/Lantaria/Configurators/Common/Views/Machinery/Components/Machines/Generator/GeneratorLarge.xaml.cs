@@ -78,7 +78,7 @@ public class GeneratorLargeViewModel : MachineComponentViewModel
 
         // Collection handlers follow the model: they are detached from the old component and
         // attached to the new one, so the layer state tracks only the current component.
-        if (propertyName == nameof(IMachineComponentViewModel.MachineComponent))
+        if (propertyName == nameof(MachineComponentViewModel.MachineComponent))
         {
             if (previousValue is Lantaria.Common.Configuration.Machinery.GeneratorLarge generatorLarge)
             {
