@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.DataTypes;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
@@ -13,4 +14,6 @@ public interface IDataEntityTimeDomainOwner : IDataEntityDomainOwner, IStaticDat
     /// Default time domain parameters for entities created under this owner.
     /// </summary>
     TimeDomainParameters GetDefaultTimeDomainParameters();
+
+    bool TryGetDefaultOutputType(DataEntityDomain domain, out DataAndOutputType outputType);
 }

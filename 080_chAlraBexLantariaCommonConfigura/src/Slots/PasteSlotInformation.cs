@@ -9,5 +9,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Slots
         {
             Slot = slot;
         }
+
+        public PasteSlotInformation(ICopyableTarget<T> parent, ISlot slot)
+            : this(parent is T referenceOwnerRootNode ? referenceOwnerRootNode : default, parent as ICopyable<T>, slot)
+        {
+        }
     }
 }

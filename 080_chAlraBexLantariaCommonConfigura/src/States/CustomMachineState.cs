@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     /// instance after a round trip.
     /// </summary>
     [ProtoContract(AsReferenceDefault = true)]
-    public class CustomMachineState : MachineState, IMachineState, ISlotElement
+    public class CustomMachineState : MachineState, IMachineState, ISlotElement, IConfigurationNodeSlotElement
     {
         public static readonly PersistedElementDefinition<CustomMachineState> PersistanceDefinition;
 

@@ -22,6 +22,12 @@ public class AsyncDelegateCommand : DelegateCommandBase, IAsyncCommand
         _canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
     }
 
+    public AsyncDelegateCommand ObservesProperty<T>(System.Linq.Expressions.Expression<Func<T>> propertyExpression)
+    {
+        ObservesPropertyInternal(propertyExpression);
+        return this;
+    }
+
     public bool CanExecute()
     {
         return !_isExecuting && _canExecuteMethod();

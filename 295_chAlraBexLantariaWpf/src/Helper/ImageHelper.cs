@@ -4,9 +4,9 @@ using System.Windows.Media.Imaging;
 
 namespace ch.AlraBex.Lantaria.Wpf.Helper
 {
-	public class ImageHelper
+	public static class ImageHelper
 	{
-		public static BitmapImage ConvertImageAsBitmapImage(Image image)
+		public static BitmapImage ConvertImageAsBitmapImage(this Image image)
 		{
 			using MemoryStream ms = new MemoryStream();
 			// Re-encoded as JPEG, so transparency is lost.

@@ -35,6 +35,8 @@ public class LantariaWizardViewModel<T> : LantariaViewModel, ICustomDialogViewMo
 
     public T ModelToFill { get; }
 
+    public IWizardSession<T> WizardSession => _wizardSession;
+
     public string? Title
     {
         get => GetValue<string?>(nameof(Title));

@@ -189,6 +189,11 @@ namespace DevExpress.Xpf.Grid
 		public double LoadingDataRowMaxHeight { get; set; }
 
 		public double DataRowMaxHeight { get; set; }
+
+		public void BestFitColumns()
+		{
+			AutoWidth = false;
+		}
 	}
 
 	[ContentProperty(nameof(Columns))]

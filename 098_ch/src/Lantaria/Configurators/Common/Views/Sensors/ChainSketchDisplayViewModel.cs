@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ComponentConfiguration = ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComponentConfiguration;
 using ch.AlraBex.Lantaria.Common.Sensors;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
@@ -62,17 +63,17 @@ public ISensorChain SensorChain
 		{
 			WeakEventManager<ComponentConfiguration.TransducerConfiguration, EventArgs>.RemoveHandler(
 				source: chain.TransducerConfiguration,
-				eventName: nameof(ComposedSensorChain.TransducerConfiguration.Changed),
+				eventName: nameof(ComposedSensorChain.TransducerConfiguration.AllSensorComponentsChanged),
 				handler: OnSensorComponentChanged);
 
 			WeakEventManager<ComponentConfiguration.ConditionerConfiguration, EventArgs>.RemoveHandler(
 				source: chain.ConditionerConfiguration,
-				eventName: nameof(ComposedSensorChain.ConditionerConfiguration.Changed),
+				eventName: nameof(ComposedSensorChain.ConditionerConfiguration.AllSensorComponentsChanged),
 				handler: OnSensorComponentChanged);
 
 			WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.RemoveHandler(
 				source: chain.GalvanicSeparatorConfiguration,
-				eventName: nameof(ComposedSensorChain.GalvanicSeparatorConfiguration.Changed),
+				eventName: nameof(ComposedSensorChain.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
 				handler: OnSensorComponentChanged);
 		}
 
@@ -86,17 +87,17 @@ public ISensorChain SensorChain
 		{
 			WeakEventManager<ComponentConfiguration.TransducerConfiguration, EventArgs>.AddHandler(
 				source: composedChain.TransducerConfiguration,
-				eventName: nameof(ComposedSensorChain.TransducerConfiguration.Changed),
+				eventName: nameof(ComposedSensorChain.TransducerConfiguration.AllSensorComponentsChanged),
 				handler: OnSensorComponentChanged);
 
 			WeakEventManager<ComponentConfiguration.ConditionerConfiguration, EventArgs>.AddHandler(
 				source: composedChain.ConditionerConfiguration,
-				eventName: nameof(ComposedSensorChain.ConditionerConfiguration.Changed),
+				eventName: nameof(ComposedSensorChain.ConditionerConfiguration.AllSensorComponentsChanged),
 				handler: OnSensorComponentChanged);
 
 			WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.AddHandler(
 				source: composedChain.GalvanicSeparatorConfiguration,
-				eventName: nameof(ComposedSensorChain.GalvanicSeparatorConfiguration.Changed),
+				eventName: nameof(ComposedSensorChain.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
 				handler: OnSensorComponentChanged);
 		}
 	}
@@ -363,7 +364,7 @@ private void OpenDataSheet(string filePath)
 
 	try
 	{
-		var docsFolder = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Documents);
+		var docsFolder = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.DocumentsLANTARIAUser);
 
 		_logger.Debug($"Documents folder: {docsFolder}");
 

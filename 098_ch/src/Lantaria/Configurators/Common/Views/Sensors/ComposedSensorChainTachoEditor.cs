@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ch.AlraBex.Lantaria.Common.Sensors;
+using ComponentConfiguration = ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComponentConfiguration;
 using JetBrains.Annotations;
 using Prism;
 
@@ -56,7 +58,7 @@ public class TachoComposedSensorChainParametersViewModel : TachoSensorChainParam
             // No conditioner, or no option with a matching output unit, leaves the conditioner
             // unchanged.
             var conditionerOption = SensorChain.ConditionerConfiguration.Conditioner
-                ?.GetAvailableOptions(SensorChain)
+                ?.GetAvailableOptions(SensorChain, false)
                 .FirstOrDefault(o => Equals(o.DefaultParameters.OutputUnit, SelectedTransmission.Value?.OutputSensitivityUnit));
 
             if(conditionerOption != null)
@@ -70,7 +72,7 @@ public class TachoComposedSensorChainParametersViewModel : TachoSensorChainParam
     {
         WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.AddHandler(
             SensorChain.GalvanicSeparatorConfiguration,
-            nameof(ComponentConfiguration.GalvanicSeparatorConfiguration.GalvanicSeparatorChanged),
+            nameof(ComponentConfiguration.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
             OnGalvanicSeparatorConfigurationGalvanicSeparatorChanged);
     }
 
@@ -86,7 +88,7 @@ public class TachoComposedSensorChainParametersViewModel : TachoSensorChainParam
         // Null when the chain has no conditioner, which leaves the list empty. Only linear
         // converter defaults count, and only the first per unit group.
         var elements =  SensorChain.ConditionerConfiguration.Conditioner?
-            .GetAvailableOptions(SensorChain)
+            .GetAvailableOptions(SensorChain, false)
             .Select(o => o.DefaultParameters)
             .OfType<LinearSignalConverterDefaultParameters>()
             .GroupBy(p => p.Sensitivity?.OutputSensitivityUnit.UnitsGroup)

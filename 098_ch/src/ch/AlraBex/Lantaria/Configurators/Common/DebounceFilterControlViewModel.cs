@@ -138,7 +138,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common
             base.OnModelPropertyChanged(sender, e);
             // Any model change also raises IsActive, because that name has no dependency attribute
             // to raise it otherwise.
-            RaisePropertyChanged(nameof(IDebounceFilterTachoInputChannel.IsActive));
+            RaisePropertyChanged("IsActive");
         }
     }
 }

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Converters {
                 if (node == null) {
                     return null;
                 }
-                return _viewModelRegisterService.GetViewModel(vc, node);
+                return _viewModelRegisterService.GetViewModel(vc, node, null);
             }else if (parameter is ConfigurationNodeToViewModelParameter cnvmp) {
                 if (node == null) {
                     return null;

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Converters
                 // Only direct children of the node are searched, and only those the entity filter
                 // marks as speed entities.
                 var speedEntities = (values[2] as IConfigurationNode)
-                    .FindAllChildrenOfType<IScalarDataEntity>(isRecursiveSearch:false)
+                    .GetChildren().OfType<IScalarDataEntity>()
                     .Where(d => EntityFilterManager.Instance.IsSpeedEntity(d))
                     .ToArray();
 

@@ -28,11 +28,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Export
         private void InitializePropertiesToIgnore() {
             // These links to relays, providers and channels, and the entity type, are left out of
             // the exported state.
-            base.AddPropertyToIgnore(nameof(LantariaStateEntity.MonitoringRelay));
-            base.AddPropertyToIgnore(nameof(LantariaStateEntity.StateProvider));
-            base.AddPropertyToIgnore(nameof(LantariaStateEntity.SourceChannel));
-            base.AddPropertyToIgnore(nameof(LantariaStateEntity.IsSourceChannelAlwaysValid));
-            base.AddPropertyToIgnore(nameof(LantariaStateEntity.EntityType));
+            base.AddPropertyToIgnore("MonitoringRelay");
+            base.AddPropertyToIgnore("StateProvider");
+            base.AddPropertyToIgnore("SourceChannel");
+            base.AddPropertyToIgnore("IsSourceChannelAlwaysValid");
+            base.AddPropertyToIgnore("EntityType");
         }
     }
 

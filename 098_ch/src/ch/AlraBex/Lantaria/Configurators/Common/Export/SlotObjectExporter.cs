@@ -42,8 +42,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Export
         }
 
         private void InitializePropertiesToIgnore() {
-            base.AddPropertyToIgnore(nameof(ISlot.ProtocolId));
-            base.AddPropertyToIgnore(nameof(ISlot.HardwareReference));
+            base.AddPropertyToIgnore("ProtocolId");
+            base.AddPropertyToIgnore("HardwareReference");
             // These names are string literals, so a rename elsewhere is not caught by the
             // compiler.
             base.AddPropertyToIgnore("IsRelayCardSlot");

@@ -19,10 +19,10 @@ public class HdaGatewayFactory : ConfigurationNodeWizardStepPagesFactory
     /// <summary>
     /// The type descriptor ties this factory to the HdaGateway node type.
     /// </summary>
-    public HdaGatewayFactory(IProjectService projectService) : base(configurationNodeTypeDescriptor: new
-        ConfigurationNodeTypeDescriptor(type: ConfigurationNodeTypeProvider.HdaGateway,
-            name: Base.HdaGateway_Name,
-            icon: new Uri(uriString: "pack://application:,,,/Lantaria.Configurators.Common;component/Resources/hda_gateway_16.png")))
+    public HdaGatewayFactory(IProjectService projectService) : base(new
+        ConfigurationNodeTypeDescriptor(ConfigurationNodeTypeProvider.HdaGateway,
+            Base.HdaGateway_Name,
+            new Uri("pack://application:,,,/Lantaria.Configurators.Common;component/Resources/hda_gateway_16.png")))
     {
         _projectService = projectService;
     }
@@ -31,7 +31,7 @@ public class HdaGatewayFactory : ConfigurationNodeWizardStepPagesFactory
 
     public override ConfigurationNodeProperties CreateProperties()
     {
-        return new EmptyConfigurationNodeProperties(type: ConfigurationNodeTypeProvider.HdaGateway);
+        return new EmptyConfigurationNodeProperties(ConfigurationNodeTypeProvider.HdaGateway);
     }
 
     /// <summary>
@@ -51,32 +51,32 @@ public class HdaGatewayFactory : ConfigurationNodeWizardStepPagesFactory
         // Numbering counts only existing HDA gateways, and runs before the new one is added so it
         // does not count itself.
         string name =
-            ConfigurationNodeHelper.GetIncrementalDefaultName(configurationNodes: _projectService.Project.Configuration.GatewayGroup
-                                                                                                .Gateways.Where(predicate: s => s.Type
+            ConfigurationNodeHelper.GetIncrementalDefaultName(_projectService.Project.Configuration.GatewayGroup
+                                                                                                .Gateways.Where(s => s.Type
                                                                                                     .Equals(
-                                                                                                        obj: ConfigurationNodeTypeProvider.HdaGateway)),
-                                                              defaultName: ConfigurationNodeTypeProvider.HdaGateway.Name);
+                                                                                                        ConfigurationNodeTypeProvider.HdaGateway)),
+                                                              ConfigurationNodeTypeProvider.HdaGateway.Name);
 
         HdaGateway hdaGateway = new()
         {
             Name = name
         };
 
-        _projectService.Project.Configuration.GatewayGroup.AddChild(child: hdaGateway);
+        _projectService.Project.Configuration.GatewayGroup.AddChild(hdaGateway);
 
         // Root is only reachable after AddChild, so this check must follow the insert.
         if (hdaGateway.Root is not LantariaConfiguration configuration)
         {
-            throw new InvalidOperationException(message: "Unable to configure data logging. LANTARIA configuration not found.");
+            throw new InvalidOperationException("Unable to configure data logging. LANTARIA configuration not found.");
         }
 
         // The hidden group holds one rule that logs all data of this gateway.
         HiddenDataStorageGroup dataStorageGroup = new();
-        dataStorageGroup.Rules.Add(item: new LogAllGatewayDataLoggingRule
+        dataStorageGroup.Rules.Add(new LogAllGatewayDataLoggingRule
         {
             Gateway = hdaGateway
         });
-        configuration.DataLogging.HiddenDataGroups.Add(item: dataStorageGroup);
+        configuration.DataLogging.HiddenDataGroups.Add(dataStorageGroup);
 
         // The gateway keeps a reference to its group so removal can find and drop it.
         hdaGateway.DataStorageGroup = dataStorageGroup;
@@ -91,17 +91,17 @@ public class HdaGatewayFactory : ConfigurationNodeWizardStepPagesFactory
         {
             if (hdaGateway.Root is not LantariaConfiguration configuration)
             {
-                throw new InvalidOperationException(message: "Unable to configure data logging. LANTARIA configuration not found.");
+                throw new InvalidOperationException("Unable to configure data logging. LANTARIA configuration not found.");
             }
 
             // A gateway without a group needs no logging cleanup.
             if (hdaGateway.DataStorageGroup is not null)
             {
-                configuration.DataLogging.HiddenDataGroups.Remove(item: hdaGateway.DataStorageGroup);
+                configuration.DataLogging.HiddenDataGroups.Remove(hdaGateway.DataStorageGroup);
             }
 
             List<ConfigurationNode> toUpdate = [];
-            _projectService.Project.Configuration.GatewayGroup.RemoveReference(node: hdaGateway, toUpdate: toUpdate);
+            _projectService.Project.Configuration.GatewayGroup.RemoveReference(hdaGateway, toUpdate);
         }
     }
 

@@ -17,7 +17,7 @@ public class HdaGatewayModule : IModule
     {
         // The factory is registered by name so several IConfigurationNodeFactory implementations
         // can exist side by side.
-        containerRegistry.Register<IConfigurationNodeFactory, HdaGatewayFactory>(name: nameof(HdaGatewayFactory));
+        containerRegistry.Register<IConfigurationNodeFactory, HdaGatewayFactory>(nameof(HdaGatewayFactory));
     }
 
     public void OnInitialized(IContainerProvider containerProvider)
@@ -31,9 +31,9 @@ public class HdaGatewayModule : IModule
         // In the system main view, each HdaGateway node gets its own view model wrapping that
         // gateway.
         containerProvider.Resolve<IViewModelRegisterService>()
-            .Register(viewContext: ViewContextProvider.SystemMainView,
-                      canHandle: node => node is HdaGateway,
-                      handler: (node, _) => new HdaGatewayViewModel(hdaGateway: (HdaGateway)node),
+            .Register(ViewContextProvider.SystemMainView,
+                      node => node is HdaGateway,
+                      (node, _) => new HdaGatewayViewModel((HdaGateway)node),
                       1024);
     }
 }

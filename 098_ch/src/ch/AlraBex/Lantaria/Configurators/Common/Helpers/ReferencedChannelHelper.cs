@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helpers
         /// can no longer be referenced. The check does not depend on the loop variable, so it gives
         /// the same outcome for every channel.
         /// </summary>
-        public static void UpdateReferencingChannels<T>(IInputChannel inputChannel, IEnumerable<T> referencingChannels, SensorFamily oldSensorFamily, SignalCoupling oldCoupling, SignalCoupling processingBlockCoupling) where T : class, IChannel
+        public static void UpdateReferencingChannels<T>(IInputChannel inputChannel, IEnumerable<T> referencingChannels, SensorFamily oldSensorFamily, SignalCoupling oldCoupling, SignalCoupling processingBlockCoupling) where T : class, IChannel, IConfigurationNode, ISlotElement
         {
             foreach (var channel in referencingChannels)
             {
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helpers
         /// References to the channel are detached from the configuration root before the channel
         /// leaves its slot's owning collection.
         /// </summary>
-        private static void RemoveChannel<T>(T channel) where T : class, IChannel
+        private static void RemoveChannel<T>(T channel) where T : class, IChannel, IConfigurationNode, ISlotElement
         {
             var collection = ((Slot<T>)((ISlotElement)channel).Slot).OwningCollection;
 

@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 						        : LocalizedCommon.Error;
 
 				}, TIMEOUT_DELAY_IN_MILLISECONDS, cancellationTokenSource,
-					nameof(XnpDeviceLocateManager),throwExceptionOnTimeout: true).ConfigureAwait(true);
+					nameof(XnpDeviceLocateServiceManager),throwExceptionOnTimeout: true).ConfigureAwait(true);
 			}
 			catch (TimeoutException)
 			{

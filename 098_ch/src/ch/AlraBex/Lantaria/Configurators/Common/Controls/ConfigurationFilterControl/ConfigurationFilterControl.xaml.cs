@@ -158,7 +158,7 @@ public partial class ConfigurationFilterControl : UserControl
         if (FormulaEditor.Views != null)
         {
             FormulaEditor.Views.SimpleView.BackColor =
-                ColorExtension.ToDrawingColor(ObvidorColors.Instance.CONTROL_BACKGROUND.Color);
+                global::ch.AlraBex.Lantaria.Common.Windows.Extension.ColorExtension.ToDrawingColor(ObvidorColors.Instance.CONTROL_BACKGROUND.Color);
         }
 
         // Turning paragraphs off keeps the formula on a single paragraph.

@@ -774,14 +774,14 @@ public class LogicalFunctionDiagramDesignerControl : DiagramDesignerControl
 
                 break;
             }
-            case nameof(IInvertibleLogicalFunctionGate.Invert): {
+            case nameof(IInvertibleLogicalFunctionGate.Inverted): {
                 if (sender is IInvertibleLogicalFunctionGate gate && TryGetDiagramShape(gate, out var diagramShape)) {
                     diagramShape.Shape = LogicalFunctionDiagramHelper.GetShape(gate);
                 }
 
                 break;
             }
-            case nameof(LogicalFunctionVoteGate.Nominal): {
+            case nameof(LogicalFunctionVoteGate.VotingNumber): {
                 if (sender is LogicalFunctionVoteGate gate && TryGetDiagramShape(gate, out var diagramShape)) {
                     diagramShape.Content = gate.DisplayName;
                 }
@@ -844,7 +844,7 @@ public class LogicalFunctionDiagramDesignerControl : DiagramDesignerControl
 
     private void OnDevicePropertyChanged(object sender, PropertyChangedEventArgs e)
     {
-        if (e.PropertyName == nameof(IDevice.DisplayName)) {
+        if (e.PropertyName == nameof(IDevice.Name)) {
             foreach (var item in Items.OfType<DiagramShape>().Where(i => i.DataContext is LogicalFunctionInputGate)) {
                 item.Content = ((LogicalFunctionInputGate)item.DataContext).DisplayName;
             }

@@ -20,6 +20,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.LogicalFunction;
 /// </summary>
 public static class LogicalFunctionDiagramHelper
 {
+    public const string VOTING_INPUT_ID = LogicalFunctionConstants.SHAPE_INPUT_NAME;
+    public const string VOTING_OUTPUT_ID = LogicalFunctionConstants.SHAPE_OUTPUT_NAME;
+    public const string VOTING_AND_ID = LogicalFunctionConstants.SHAPE_AND_NAME;
+    public const string VOTING_OR_ID = LogicalFunctionConstants.SHAPE_OR_NAME;
+    public const string VOTING_NOT_ID = LogicalFunctionConstants.SHAPE_NOT_NAME;
+    public const string VOTEGATE_ID = "VoteGateSymbol";
     private const string STENCIL_ID = "CustomShapesId";
     private const string INVERTED_STENCIL_ID = "InvertedCustomShapesId";
     private const string STENCIL_NAME = "CustomShapes";

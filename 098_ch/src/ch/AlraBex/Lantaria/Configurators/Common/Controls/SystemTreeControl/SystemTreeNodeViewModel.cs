@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Wpf.Collections;
+using ch.AlraBex.Lantaria.Wpf.Helper;
+using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using System.Collections;
 using System.Collections.ObjectModel;

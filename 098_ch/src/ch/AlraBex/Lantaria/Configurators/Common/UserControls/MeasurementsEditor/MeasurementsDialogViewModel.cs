@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.ObjectCloner;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

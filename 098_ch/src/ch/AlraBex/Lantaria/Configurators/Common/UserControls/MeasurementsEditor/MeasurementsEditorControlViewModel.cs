@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEdit
                 {
                     // check previousPropertyValue is ILantariaObservable collection to remove the weak event handling
                     WeakEventManager<INotifyCollectionChanged, NotifyCollectionChangedEventArgs>.RemoveHandler(previousValueAsNodes, nameof(previousValueAsNodes.CollectionChanged), OnDataEntitiesCollectionChanged);
-                    WeakEventManager<ILantariaObservableCollection, PropertyChangedEventArgs>.RemoveHandler(previousValueAsNodes, nameof(ILantariaObservableCollection.ListItemPropertyChanged), OnDataEntitiesItemPropertyChanged);
+                    WeakEventManager<ILantariaObservableCollection, PropertyChangedEventArgs>.RemoveHandler(previousValueAsNodes, nameof(ILantariaObservableCollection.ItemPropertyChanged), OnDataEntitiesItemPropertyChanged);
                 }
 
                 // This runs even when the new value is null, so the text falls back to the
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEdit
                 if (newValue is LantariaObservableCollection<IDataEntity> newValueAsNodes)
                 {
                     WeakEventManager<INotifyCollectionChanged, NotifyCollectionChangedEventArgs>.AddHandler(newValueAsNodes, nameof(newValueAsNodes.CollectionChanged), OnDataEntitiesCollectionChanged);
-                    WeakEventManager<ILantariaObservableCollection, PropertyChangedEventArgs>.AddHandler(newValueAsNodes, nameof(ILantariaObservableCollection.ListItemPropertyChanged), OnDataEntitiesItemPropertyChanged);
+                    WeakEventManager<ILantariaObservableCollection, PropertyChangedEventArgs>.AddHandler(newValueAsNodes, nameof(ILantariaObservableCollection.ItemPropertyChanged), OnDataEntitiesItemPropertyChanged);
                 }
             }
             else if (propertyName == nameof(TextFilterMeasurementTypes))
@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEdit
         private async Task MeasurementOpen()
         {
             // Everything the dialog changes is grouped into one undo step named after the owner.
-            using (var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Measurements.MeasurementListModified, DataEntityOwnerName)))
+            using (var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(ch.AlraBex.Lantaria.Localization.Packages.Common.Measurements.MeasurementListModified, DataEntityOwnerName)))
             {
                 var measurementsDialogViewModel = new MeasurementsDialogViewModel(DataEntityOwner, DataEntities, ListFilterMeasurementTypes, IsNonEditable, HideTimeProperties, ShowMeasurementsOutputNumber);
 
@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEdit
             // An editable owner keeps the empty flag false and shows an invitation to add. Only a
             // read-only owner is reported as empty.
             IsMeasurementsCollectionEmpty = IsNonEditable;
-            MeasurementsText = IsNonEditable ? Measurements.NoMeasurements : Measurements.AddMeasurements;
+            MeasurementsText = IsNonEditable ? ch.AlraBex.Lantaria.Localization.Packages.Common.Measurements.NoMeasurements : ch.AlraBex.Lantaria.Localization.Packages.Common.Measurements.AddMeasurements;
         }
     }
 

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.CommonConfigurationNodeBrowser;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement;

@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery
         {
             // Only a coordinate change affects the tiles. Other property changes are ignored to
             // avoid needless rebuilds.
-            if (e.PropertyName == nameof(DescribedMachineComponent.MachineryCoordinates))
+            if (e.PropertyName == "MachineryCoordinates")
             {
                 UpdateViewModels();
             }

@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.NodeView
 
 			// Weak subscription so the copy/paste service does not keep this view model alive.
 			WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService,
-				nameof(_configurationCopyPasteService.ClipboardChanged), ClipboardChangedHandler);
+				nameof(_configurationCopyPasteService.ClipboardContentChanged), ClipboardChangedHandler);
 
 			RemoveCommand = new DelegateCommand(Remove, CanRemove);
 			// No CanExecute, so copying is always enabled.
@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.NodeView
 				// Runs only after a successful paste into this node's slot.
 				_configurationService.RemoveConfigurationNode(nodeToReplace);
 
-				transaction.UpdateDescription(string.Format(Localization.Common.UndoRedo.Transaction_Message_Pasting, pastedObject.Name));
+				transaction.UpdateDescription(string.Format(Localization.Common.UndoRedo.Transaction_Message_Pasting, (pastedObject as IConfigurationNode)?.Name));
 				transaction.Commit();
 			}
 		}

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Sensors.Editor.SensorOk
         {
             _sensorOkCheck = sensorOkCheck;
             // A weak subscription, so the check does not keep this view model alive.
-            System.Windows.WeakEventManager<ISensorOkCheck, EventArgs>.AddHandler(sensorOkCheck, nameof(ISensorOkCheck.SensorOkChanged), OnSensorOkChanged);
+            System.Windows.WeakEventManager<ISensorOkCheck, EventArgs>.AddHandler(sensorOkCheck, nameof(ISensorOkCheck.LimitsCalculated), OnSensorOkChanged);
         }
 
         #endregion
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Sensors.Editor.SensorOk
         private void OnSensorOkChanged(object sender, EventArgs args)
         {
             // Raised under the event's name, so bindings on that property name refresh.
-            this.RaisePropertyChanged(nameof(ISensorOkCheck.SensorOkChanged));
+            this.RaisePropertyChanged(nameof(ISensorOkCheck.LimitsCalculated));
         }
 
         #endregion

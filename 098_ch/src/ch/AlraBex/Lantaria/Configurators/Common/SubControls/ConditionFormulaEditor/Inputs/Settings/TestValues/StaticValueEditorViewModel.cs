@@ -47,6 +47,8 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
         set => SetValue<StaticDataTestValue>(value);
     }
 
+    private MeasurementValueFormulaInputSettings MeasurementValueSettings => Model?.Parent as MeasurementValueFormulaInputSettings;
+
     /// <summary>
     /// Gets the mask for current input.
     /// </summary>
@@ -93,7 +95,7 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
             if (previousValue.Parent?.Parent?.Parent != null)
             {
                 WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.RemoveHandler(
-                    previousValue.Parent?.Parent?.Parent, nameof(ConditionFormula.SourcesMode),
+                    previousValue.Parent?.Parent?.Parent, "SourcesMode",
                     OnConditionFormulaPropertyChanged);
             }
         }
@@ -104,7 +106,7 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
             // The formula three levels up is subscribed through the weak event manager, so that
             // subscription does not keep this view model alive.
             WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.AddHandler(
-                newValue.Parent?.Parent?.Parent, nameof(ConditionFormula.SourcesMode),
+                newValue.Parent?.Parent?.Parent, "SourcesMode",
                 OnConditionFormulaPropertyChanged);
         }
     }
@@ -149,7 +151,7 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
     /// </summary>
     private string BuildMask()
     {
-        if (Model == null || Model.Parent.MeasurementUnit == null)
+        if (Model == null || MeasurementValueSettings?.MeasurementUnit == null)
         {
             return null;
         }
@@ -160,21 +162,21 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
         {
             case PhasorData:
             {
-                return string.Format(PHASOR_REGEX, Model.Parent.MeasurementUnit.Symbol,
-                    Model.Parent.MeasurementQualifier?.Abbreviation ?? string.Empty,
+                return string.Format(PHASOR_REGEX, MeasurementValueSettings.MeasurementUnit.Symbol,
+                    MeasurementValueSettings.MeasurementQualifier?.Abbreviation ?? string.Empty,
                     Model.Parent.Parent.Parent.PhaseUnit.Symbol,
                     Model.Parent.Parent.Parent.FrequencyUnit.Symbol);
             }
             case VectorData:
             {
-                return string.Format(VECTOR_REGEX, Model.Parent.MeasurementUnit.Symbol,
-                    Model.Parent.MeasurementQualifier?.Abbreviation ?? string.Empty,
+                return string.Format(VECTOR_REGEX, MeasurementValueSettings.MeasurementUnit.Symbol,
+                    MeasurementValueSettings.MeasurementQualifier?.Abbreviation ?? string.Empty,
                     Model.Parent.Parent.Parent.PhaseUnit.Symbol);
             }
             case ScalarData:
             {
-                return string.Format(SCALAR_REGEX, Model.Parent.MeasurementUnit.Symbol,
-                    Model.Parent.MeasurementQualifier?.Abbreviation ?? string.Empty);
+                return string.Format(SCALAR_REGEX, MeasurementValueSettings.MeasurementUnit.Symbol,
+                    MeasurementValueSettings.MeasurementQualifier?.Abbreviation ?? string.Empty);
             }
             default:
             {
@@ -190,7 +192,7 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
     /// </summary>
     private string GetValueFromModel()
     {
-        if (Model == null || Model.Parent.MeasurementUnit == null)
+        if (Model == null || MeasurementValueSettings?.MeasurementUnit == null)
         {
             return null;
         }
@@ -200,17 +202,17 @@ public class StaticValueEditorViewModel : LantariaViewModelWithDependencies<Stat
             case PhasorData phasorData:
             {
                 return
-                    $"{phasorData.Amplitude} {Model.Parent.MeasurementUnit.Symbol} {Model.Parent.MeasurementQualifier?.Abbreviation ?? string.Empty} | {phasorData.Phase} {Model.Parent.Parent.Parent.PhaseUnit.Symbol} | {phasorData.Frequency} {Model.Parent.Parent.Parent.FrequencyUnit.Symbol}";
+                    $"{phasorData.Amplitude} {MeasurementValueSettings.MeasurementUnit.Symbol} {MeasurementValueSettings.MeasurementQualifier?.Abbreviation ?? string.Empty} | {phasorData.Phase} {Model.Parent.Parent.Parent.PhaseUnit.Symbol} | {phasorData.Frequency} {Model.Parent.Parent.Parent.FrequencyUnit.Symbol}";
             }
             case VectorData vectorData:
             {
                 return
-                    $"{vectorData.Amplitude} {Model.Parent.MeasurementUnit.Symbol} {Model.Parent.MeasurementQualifier?.Abbreviation ?? string.Empty} | {vectorData.Phase} {Model.Parent.Parent.Parent.PhaseUnit.Symbol}";
+                    $"{vectorData.Amplitude} {MeasurementValueSettings.MeasurementUnit.Symbol} {MeasurementValueSettings.MeasurementQualifier?.Abbreviation ?? string.Empty} | {vectorData.Phase} {Model.Parent.Parent.Parent.PhaseUnit.Symbol}";
             }
             case ScalarData scalarData:
             {
                 return
-                    $"{scalarData.Amplitude} {Model.Parent.MeasurementUnit.Symbol} {Model.Parent.MeasurementQualifier?.Abbreviation ?? string.Empty}";
+                    $"{scalarData.Amplitude} {MeasurementValueSettings.MeasurementUnit.Symbol} {MeasurementValueSettings.MeasurementQualifier?.Abbreviation ?? string.Empty}";
             }
             default:
             {
