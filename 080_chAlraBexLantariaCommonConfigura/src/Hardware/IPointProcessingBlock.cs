@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 
-public interface IPointProcessingBlock : IPoint
+public interface IPointProcessingBlock : IPoint, IProcessingBlock
 {
 	ProcessingBlockDescriptor ProcessingBlockDescriptor { get; }
 }

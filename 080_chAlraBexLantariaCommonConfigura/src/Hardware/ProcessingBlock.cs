@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Common.Configuration.Hardware
 {
-	public abstract partial class ProcessingBlock : ConfigurationNode
+	public abstract partial class ProcessingBlock : ConfigurationNode, IProcessingBlock
 	{
 		public static readonly PersistedElementDefinition<ProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<ProcessingBlock>("ProcessingBlock", CreatePropertyDefinitions(), ConfigurationNode.PersistanceDefinition, null);
 

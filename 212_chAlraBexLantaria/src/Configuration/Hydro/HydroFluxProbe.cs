@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro;
 /// <summary>
 ///     Hydro flux probe.
 /// </summary>
-public class HydroFluxProbe : HydroProbeBase, IHydroFluxProbe
+public class HydroFluxProbe : HydroProbeBase, IHydroFluxProbe, IMultiPoint
 {
     #region Events: event EventHandler SinglePointsChanged
 

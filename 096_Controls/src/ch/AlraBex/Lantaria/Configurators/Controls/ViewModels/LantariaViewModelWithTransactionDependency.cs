@@ -10,6 +10,15 @@ public abstract class LantariaViewModelWithTransactionDependency<TModel> : Lanta
 {
     private readonly IUndoRedoService _undoRedoService = PrismServiceProvider.Instance.GetService<IUndoRedoService>();
 
+    protected LantariaViewModelWithTransactionDependency()
+    {
+    }
+
+    protected LantariaViewModelWithTransactionDependency(IUndoRedoService undoRedoService)
+    {
+        _undoRedoService = undoRedoService;
+    }
+
     protected void WrapChangeInTransaction<T>(Action change, T oldValue, T newValue, [CallerMemberName] string propertyName = null)
     {
         if (Equals(oldValue, newValue))
