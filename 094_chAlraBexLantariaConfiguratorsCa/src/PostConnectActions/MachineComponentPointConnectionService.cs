@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Monitoring;
 using ch.AlraBex.Lantaria.Configuration.Utils.MachineComponentsPointLocation;
 using ch.AlraBex.Lantaria.Configurators.Capture.Services.Definitions.MachineComponentPointConnection;
 using Prism.Ioc;
-using LantariaBase.ConfigurationUtils;
 
 namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.PostConnectActions;
 

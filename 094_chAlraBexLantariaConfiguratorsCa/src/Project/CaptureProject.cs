@@ -3,7 +3,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using Lantaria.Configurators.Capture.Services.Definitions.Project;
 using ch.AlraBex.Lantaria.Configurators.Common.Shared;
-using LantariaBase.ConfigurationUtils;
 
 namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project;
 public class CaptureProject : Client.Core.Services.Project.Project, ICaptureProject
@@ -48,7 +47,7 @@ public class CaptureProject : Client.Core.Services.Project.Project, ICaptureProj
         var project = new CaptureProject
         {
             ConfigurationSource = projectConfigurationSource ?? throw new ArgumentNullException(nameof(projectConfigurationSource)),
-            Configuration = projectConfigurationSource.Open(ConfigurationStatus.Unspecified, out hasUnsavedConversion) as LantariaConfiguration,
+            Configuration = projectConfigurationSource.Open(ConfigurationStatus.Current, out hasUnsavedConversion) as LantariaConfiguration,
         };
 
         SelectDefaultProjectNode(project);

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 				_project = new CaptureProject();
 
 				//Create the active project
-				Status = ProjectStatus.Active;
+				Status = ProjectStatus.Modified;
 
 				UpdateIsPendingChangesToApplyToActiveConfiguration();
 
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 					out var hasBeenActivated);
 
 				//Update Project status
-				Status = hasBeenActivated ? ProjectStatus.Active : ProjectStatus.Idle;
+				Status = hasBeenActivated ? ProjectStatus.Modified : ProjectStatus.Opened;
 
 				UpdateIsPendingChangesToApplyToActiveConfiguration();
 
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 				if (!results.Any())
 				{
 					//Update Project status
-					Status = ProjectStatus.Idle;
+					Status = ProjectStatus.Opened;
 
 					UpdateIsPendingChangesToApplyToActiveConfiguration();
 
@@ -200,8 +200,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 				case ProjectStatus.Closed:
 					throw new InvalidOperationException(
 						$"{nameof(SaveAsAsync)} Cannot save a closed project");
-				case ProjectStatus.Idle:
-				case ProjectStatus.Active:
+				case ProjectStatus.Opened:
+				case ProjectStatus.Modified:
 					{
 						//Execute Save
 						await MonitoredTask.ExecuteTask(() =>
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 							_project.Save(projectConfigurationSource);
 
 							//Update Project status
-							Status = ProjectStatus.Idle;
+							Status = ProjectStatus.Opened;
 
 							UpdateIsPendingChangesToApplyToActiveConfiguration();
 
@@ -238,8 +238,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 				// Closing an already closed project does nothing.
 				case ProjectStatus.Closed:
 					break;
-				case ProjectStatus.Idle:
-				case ProjectStatus.Active:
+				case ProjectStatus.Opened:
+				case ProjectStatus.Modified:
 					await MonitoredTask.ExecuteTask(Close, nameof(CloseAsync));
 					break;
 				default:
@@ -263,8 +263,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 		{
 			// Applying is allowed for an Active project, or for an Idle one with pending changes.
 			// The project itself must also allow it.
-			return (Status == ProjectStatus.Active
-					|| (IsPendingChangesToApplyToActiveConfiguration && Status == ProjectStatus.Idle))
+			return (Status == ProjectStatus.Modified
+					|| (IsPendingChangesToApplyToActiveConfiguration && Status == ProjectStatus.Opened))
 					&& Project.CanApplyChanges();
 		}
 
@@ -283,8 +283,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 		public bool CanRevertToActiveConfiguration()
 		{
 			// This uses the same status rule as CanApplyChanges.
-			return (Status == ProjectStatus.Active
-					|| (IsPendingChangesToApplyToActiveConfiguration && Status == ProjectStatus.Idle))
+			return (Status == ProjectStatus.Modified
+					|| (IsPendingChangesToApplyToActiveConfiguration && Status == ProjectStatus.Opened))
 					&& Project.CanRevertToActiveConfiguration();
 		}
 
