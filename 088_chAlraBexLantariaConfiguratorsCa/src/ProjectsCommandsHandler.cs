@@ -18,7 +18,6 @@ using ch.AlraBex.Lantaria.Configurators.Capture.Core;
 using ch.AlraBex.Lantaria.Configurators.Capture.Core.Commands;
 using ch.AlraBex.Lantaria.Configurators.Capture.Core.Wizard.SaveAsServer;
 using ch.AlraBex.Lantaria.Configurators.Capture.Services.Definitions.Project;
-using ch.AlraBex.Lantaria.Configurators.Capture.Services.Definitions.Projects;
 using ch.AlraBex.Lantaria.Configurators.ClientBase;
 using ch.AlraBex.Lantaria.Configurators.Controls;
 using ch.AlraBex.Lantaria.Configurators.Infrastructure;
@@ -163,7 +162,7 @@ public class ProjectsCommandsHandler : ICommandHandler
     private bool CanCloseConfiguration()
     {
         // Closing is allowed in any state other than Empty.
-        return _captureProjectService.Status != ProjectStatus.Empty;
+        return _captureProjectService.Status != ProjectStatus.Closed;
     }
 
     private async Task OpenConfigurationFile()
@@ -176,7 +175,7 @@ public class ProjectsCommandsHandler : ICommandHandler
         var settings = new OpenFileDialogSettings
         {
             Filter = "Capture files (*.cmscfg)|*.cmscfg|All files (*.*)|*.*",
-            InitialDirectory = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserFilesFolder),
+            InitialDirectory = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.MyConfigurations),
         };
 
         if (_dialogService.ShowOpenFileDialog(settings) == true)
@@ -227,7 +226,7 @@ public class ProjectsCommandsHandler : ICommandHandler
     {
         try
         {
-            _waitIndicatorService.ShowWaitIndicator(ConnectingToCymeDorServer);
+            _waitIndicatorService.ShowWaitIndicator(ServerSaveAsStep_ConnectToServer);
             IEnumerable<ResultInfo> operationResults;
             // The wait indicator must be hidden before any message box below is shown, hence the
             // inner finally rather than hiding it at the end.
@@ -297,7 +296,7 @@ public class ProjectsCommandsHandler : ICommandHandler
             {
                 XmlException _ or XmlPersistanceParsingException _ => CaptureExceptionMessageProvider
                     .CreateServerConfigurationCorruptedExceptionMessage(),
-                InvalidVersionException { CompatibilityResult: CompatibilityResult.NewerMinorVersionFormat } =>
+                InvalidVersionException { CompatibilityResult: CompatibilityResult.TooRecent } =>
                     CaptureExceptionMessageProvider.CreateServerConfigurationTooRecentExceptionMessage(),
                 _ => CaptureExceptionMessageProvider.CreateUnexpectedExceptionErrorMessage(ex)
             };
@@ -337,7 +336,7 @@ public class ProjectsCommandsHandler : ICommandHandler
             {
                 XmlException _ or XmlPersistanceParsingException _ => CaptureExceptionMessageProvider
                     .CreateConfigurationCorruptedExceptionMessage(projectConfigurationSource.FileName),
-                InvalidVersionException { CompatibilityResult: CompatibilityResult.NewerMinorVersionFormat } =>
+                InvalidVersionException { CompatibilityResult: CompatibilityResult.TooRecent } =>
                     CaptureExceptionMessageProvider.CreateConfigurationFileTooRecentExceptionMessage(
                         projectConfigurationSource.FileName),
                 _ => CaptureExceptionMessageProvider.CreateUnexpectedExceptionErrorMessage(ex)
@@ -461,7 +460,7 @@ public class ProjectsCommandsHandler : ICommandHandler
             var settings = new SaveFileDialogSettings
             {
                 InitialDirectory =
-                    LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.UserFilesFolder),
+                    LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.MyConfigurations),
                 Filter = "Capture files (*.cmscfg)|*.cmscfg",
             };
 

@@ -178,6 +178,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Project
 			return results;
 		}
 
+		public Task<IEnumerable<ResultInfo>> OpenAsync(DataInterfaceProjectConfigurationSource projectConfigurationSource)
+		{
+			return OpenAsync(projectConfigurationSource, ConfigurationStatus.Current);
+		}
+
 		/// <inheritdoc/>
 		public override async Task SaveAsync()
 		{

@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Client.Core.Services.Project;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ICaptureProject = Lantaria.Configurators.Capture.Services.Definitions.Project.ICaptureProject;
 
 namespace ch.AlraBex.Lantaria.Configurators.Capture.Services.Definitions.Project;
@@ -10,6 +11,8 @@ public interface ICaptureProjectService : IProjectService
     new ICaptureProject Project { get; }
 
     bool IsPendingChangesToApplyToActiveConfiguration { get; }
+
+    Task<IEnumerable<ResultInfo>> OpenAsync(DataInterfaceProjectConfigurationSource projectConfigurationSource);
 
     Task ApplyChangesAsync();
 

@@ -10,5 +10,7 @@ namespace Prism.Regions
 		IRegionManager RegisterViewWithRegion(string regionName, Type viewType);
 
 		void RequestNavigate(string regionName, Uri source);
+
+		void RequestNavigate(string regionName, string source);
 	}
 }

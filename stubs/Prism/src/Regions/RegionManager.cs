@@ -65,6 +65,11 @@ namespace Prism.Regions
 			return this;
 		}
 
+		public void RequestNavigate(string regionName, string source)
+		{
+			RequestNavigate(regionName, new Uri(source, UriKind.Relative));
+		}
+
 		public void RequestNavigate(string regionName, Uri source)
 		{
 			string viewName = source.OriginalString;

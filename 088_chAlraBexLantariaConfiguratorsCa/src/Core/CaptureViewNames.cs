@@ -1,0 +1,9 @@
+namespace ch.AlraBex.Lantaria.Configurators.Capture.Core
+{
+	public static class CaptureViewNames
+	{
+		public const string MainSections = "MainSections";
+
+		public const string MachineryRoot = "MachineryRoot";
+	}
+}
