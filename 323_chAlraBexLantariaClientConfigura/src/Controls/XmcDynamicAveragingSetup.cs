@@ -71,8 +71,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                             m_rbnFrequencyDomain.Checked = true;
                             break;
                     }
-                    Binder.Bind(dynamicProcessing, DynamicProcessingXmlTags.AVERAGING_TYPE, m_cbxAveragingType);
-                    Binder.Bind(dynamicProcessing, DynamicProcessingXmlTags.AVERAGING_PARAMETER, m_txtAveragingParameter);
+                    Binder.Bind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.AveragingType), m_cbxAveragingType);
+                    Binder.Bind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.AveragingParameter), m_txtAveragingParameter);
                 }
             }
         }
@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         public void UnbindParameters(XmcDynamicProcessing dynamicProcessing)
         {
             // Unbound in the reverse order of BindParameters.
-            Binder.Unbind(dynamicProcessing, DynamicProcessingXmlTags.AVERAGING_PARAMETER, m_txtAveragingParameter);
-            Binder.Unbind(dynamicProcessing, DynamicProcessingXmlTags.AVERAGING_TYPE, m_cbxAveragingType);
+            Binder.Unbind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.AveragingParameter), m_txtAveragingParameter);
+            Binder.Unbind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.AveragingType), m_cbxAveragingType);
             m_dynamicProcessing = null;
         }
 
@@ -97,13 +97,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         /// <param name="prefix">common prefix for all controls</param>
         public void RegisterControls(IControlsManager controlsManager, Type type, string prefix)
         {
-            controlsManager.RegisterControl(m_cbxAveragingType, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
-            controlsManager.RegisterControl(m_txtAveragingParameter, prefix + DynamicProcessingXmlTags.AVERAGING_PARAMETER, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_cbxAveragingType, prefix + nameof(XmcPrincipalDynamicProcessing.AveragingType), type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_txtAveragingParameter, prefix + nameof(XmcPrincipalDynamicProcessing.AveragingParameter), type, BindingType.ReadWrite, LantariaRole.Configurator);
             // The radio buttons share the averaging type key with the combo, so role-based
             // enabling treats them as one setting.
-            controlsManager.RegisterControl(m_rbnNone, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
-            controlsManager.RegisterControl(m_rbnTimeDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
-            controlsManager.RegisterControl(m_rbnFrequencyDomain, prefix + DynamicProcessingXmlTags.AVERAGING_TYPE, type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnNone, prefix + nameof(XmcPrincipalDynamicProcessing.AveragingType), type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnTimeDomain, prefix + nameof(XmcPrincipalDynamicProcessing.AveragingType), type, BindingType.ReadWrite, LantariaRole.Configurator);
+            controlsManager.RegisterControl(m_rbnFrequencyDomain, prefix + nameof(XmcPrincipalDynamicProcessing.AveragingType), type, BindingType.ReadWrite, LantariaRole.Configurator);
         }
 
         private void OnRadioButtonCheckChanged(object sender, EventArgs e)

@@ -60,28 +60,28 @@ public class XmcSensorOkCheckSetup : UserControl
     {
         controlsManager.RegisterControl(
             m_ckbEnabled,
-            prefix + EcBpProperties.SensorOkCheckRequested,
+            prefix + nameof(XmcDynamicProcessingBlock.SensorOkCheckEnabled),
             type,
             BindingType.ReadWrite,
             LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_tsbTimeDelay,
-            prefix + EcBpProperties.SensorOkCheckStartTimeDelay,
+            prefix + nameof(XmcDynamicProcessingBlock.SensorOkCheckTimeDelay),
             type,
             BindingType.ReadWrite,
             LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_pvbUpperLimit,
-            prefix + EcBpProperties.SensorOkCheckUpperLimit,
+            prefix + nameof(XmcDynamicProcessingBlock.SensorOkCheckUpperLimit),
             type,
             BindingType.ReadWrite,
             LantariaRole.Any);
 
         controlsManager.RegisterControl(
             m_pvbLowerLimit,
-            prefix + EcBpProperties.SensorOkCheckLowerLimit,
+            prefix + nameof(XmcDynamicProcessingBlock.SensorOkCheckLowerLimit),
             type,
             BindingType.ReadWrite,
             LantariaRole.Any);
@@ -100,7 +100,7 @@ public class XmcSensorOkCheckSetup : UserControl
         {
             // Only dynamic and tacho blocks are watched; for any other block the limits keep the
             // unit set above until Unbind.
-            Binder.Bind(processingBlock, EcBpProperties.InputChannel, processingBlock.GetType(), m_inputChannelWatcher, true);
+            Binder.Bind(processingBlock, nameof(XmcDynamicProcessingBlock.InputChannel), processingBlock.GetType(), m_inputChannelWatcher, true);
         }
     }
 
@@ -111,7 +111,7 @@ public class XmcSensorOkCheckSetup : UserControl
         {
             // The watcher is detached before the field is cleared, so later channel changes no
             // longer reach this panel.
-            Binder.Unbind(processingBlock, EcBpProperties.InputChannel, processingBlock.GetType(), m_inputChannelWatcher);
+            Binder.Unbind(processingBlock, nameof(XmcDynamicProcessingBlock.InputChannel), processingBlock.GetType(), m_inputChannelWatcher);
         }
 
         m_pvbLowerLimit.PhysicalQuantity = null;

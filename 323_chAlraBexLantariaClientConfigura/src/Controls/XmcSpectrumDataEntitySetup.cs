@@ -129,6 +129,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
         #region Methods
 
+        private void PopulateWindowType()
+        {
+            m_cbxWindowType.ListBoxItems.Clear();
+            foreach (XmcDynamicProcessingWindowType windowType in Enum.GetValues(typeof(XmcDynamicProcessingWindowType)))
+            {
+                NListBoxItem nListBoxItem = new NListBoxItem();
+                nListBoxItem.Text = windowType.ToLocalizedString();
+                nListBoxItem.Tag = windowType;
+                m_cbxWindowType.ListBoxItems.Add(nListBoxItem);
+            }
+        }
+
         /// <summary>
         /// A null argument only clears the current reference and binds nothing.
         /// </summary>
@@ -137,25 +149,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             m_dynamicProcessing = dynamicProcessing;
             if (m_dynamicProcessing is not null)
             {
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.WindowType), m_cbxWindowType);
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.PhaseInverted), m_cbPhaseInverted);
+                Binder.Bind(m_dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.WindowType), m_cbxWindowType);
+                Binder.Bind(m_dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.PhaseInverted), m_cbPhaseInverted);
 
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.Size), m_txtSpectrumSize);
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.Enabled), m_edbSpectrumState);
+                Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.LineCount), m_txtSpectrumSize);
+                Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.IsDisabled), m_edbSpectrumState);
                 Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.Name), m_txtSpectrumOutputName);
 
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.OutputIdEnabled), m_txtOutputId.EnabledBindableObj);
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.OutputIdDisabledText), m_txtOutputId.DisabledTextBindableObj, true);
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.OutputIdEnabledText), m_txtOutputId.EnabledTextBindableObj);
+                Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+                Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.AutoUserId), m_txtOutputId.DisabledTextBindableObj, true);
+                Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
 
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.HasPhase), m_lantariaCheckBoxHasPhase);
+                Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.HasPhase), m_lantariaCheckBoxHasPhase);
 
                 // Only the principal processing has these two properties. Both feed one watcher,
                 // whose handler refreshes the display range from the spectrum's physical quantity.
                 if (m_dynamicProcessing is XmcPrincipalDynamicProcessing)
                 {
                     //DO NOT REMOVE : This allows to really have bidirectionnal binding, otherwise the computed label don't get right values
-                    Binder.Bind(m_dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.MaxLogarithmicUpdateRate), m_integrationCountWatcher, true);
+                    Binder.Bind(m_dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.UpdateRate), m_integrationCountWatcher, true);
                     Binder.Bind(m_dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.IntegrationCount), m_integrationCountWatcher, true);
                 }
 
@@ -163,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 // Bandwidth, Mode and Size on m_dynamicProcessing.
                 Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.ProcessingBlock.SamplingSettings.Bandwidth), m_bandwidthWatcher, true);
                 Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.ProcessingBlock.SamplingSettings.Mode), m_samplingModeChangedWatcher, true);
-                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.ProcessingBlock.Waveform.Size), m_waveformSizeWatcher, true);
+                Binder.Bind(m_dynamicProcessing, nameof(XmcDynamicProcessing.WaveformSize), m_waveformSizeWatcher, true);
 
                 // Spectrum is null unless the processing is principal or auxiliary. The
                 // full-display helpers dereference it without checks.
@@ -184,13 +196,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 UnbindSpectrumFullDisplayControls(false);
             }
 
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.ProcessingBlock.Waveform.Size), m_waveformSizeWatcher);
+            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.WaveformSize), m_waveformSizeWatcher);
             Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.ProcessingBlock.SamplingSettings.Mode), m_samplingModeChangedWatcher);
             Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.ProcessingBlock.SamplingSettings.Bandwidth), m_bandwidthWatcher);
 
             if (dynamicProcessing is XmcPrincipalDynamicProcessing)
             {
-                Binder.Unbind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.MaxLogarithmicUpdateRate), m_integrationCountWatcher);
+                Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.UpdateRate), m_integrationCountWatcher);
                 Binder.Unbind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.IntegrationCount), m_integrationCountWatcher);
             }
 
@@ -198,17 +210,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // Leaves the name box empty while nothing is bound.
             m_txtSpectrumOutputName.Text = string.Empty;
 
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.OutputIdEnabled), m_txtOutputId.EnabledBindableObj);
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.OutputIdDisabledText), m_txtOutputId.DisabledTextBindableObj);
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.OutputIdEnabledText), m_txtOutputId.EnabledTextBindableObj);
+            Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+            Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.AutoUserId), m_txtOutputId.DisabledTextBindableObj);
+            Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
 
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.HasPhase), m_lantariaCheckBoxHasPhase);
+            Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.HasPhase), m_lantariaCheckBoxHasPhase);
 
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.Enabled), m_edbSpectrumState);
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.Size), m_txtSpectrumSize);
+            Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.IsDisabled), m_edbSpectrumState);
+            Binder.Unbind(dynamicProcessing, "Spectrum." + nameof(XmcSpectrumDataEntity.LineCount), m_txtSpectrumSize);
 
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.PhaseInverted), m_cbPhaseInverted);
-            Binder.Unbind(dynamicProcessing, nameof(XmcDynamicProcessing.WindowType), m_cbxWindowType);
+            Binder.Unbind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.PhaseInverted), m_cbPhaseInverted);
+            Binder.Unbind(dynamicProcessing, nameof(XmcPrincipalDynamicProcessing.WindowType), m_cbxWindowType);
 
             // From here on Spectrum and IsOrderTracked return null, and the name box's Leave
             // handler no longer refills a default name.
@@ -219,18 +231,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         {
             // The prefix keeps control ids distinct when several instances register with one
             // manager.
-            controlsManager.RegisterControl(m_txtSpectrumOutputName, prefix + ControlsId.SpectrumNameTextBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_lantariaCheckBoxHasPhase, prefix + ControlsId.HasPhaseCheckBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_txtOutputId, prefix + ControlsId.OutputIdTextBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_cbPhaseInverted, prefix + ControlsId.PhaseInvertedCheckBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtSpectrumOutputName, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.Name), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_lantariaCheckBoxHasPhase, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.HasPhase), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_txtOutputId, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.CustomUserId), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_cbPhaseInverted, prefix + nameof(XmcPrincipalDynamicProcessing.PhaseInverted), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
-            controlsManager.RegisterControl(m_ckbSpectrumUseCustomFullDisplayRange, prefix + ControlsId.SpectrumUserCustomFullDisplayRangeCheckbox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_ckbSpectrumUseCustomFullDisplayRange, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.UseCustomFullDisplayValues), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
             // The enabled state is the only control here also open to the Service role.
-            controlsManager.RegisterControl(m_edbSpectrumState, prefix + ControlsId.SpectrumEnabledDisabledButton, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
-            controlsManager.RegisterControl(m_cbxWindowType, prefix + ControlsId.SpectrumWindowTypeCombobox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_edbSpectrumState, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.IsDisabled), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Service);
+            controlsManager.RegisterControl(m_cbxWindowType, prefix + nameof(XmcPrincipalDynamicProcessing.WindowType), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
 
-            controlsManager.RegisterControl(m_pvbSpectrumMinFullDisplay, prefix + ControlsId.SpectrumMinFullDisplayPhysicalValueBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
-            controlsManager.RegisterControl(m_pvbSpectrumMaxFullDisplay, prefix + ControlsId.SpectrumMaxFullDisplayPhysicalValueBox, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_pvbSpectrumMinFullDisplay, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.CustomMinFullDisplayValue), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+            controlsManager.RegisterControl(m_pvbSpectrumMaxFullDisplay, prefix + "Spectrum." + nameof(XmcSpectrumDataEntity.CustomMaxFullDisplayValue), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         }
 
         /// <summary>

@@ -403,8 +403,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 if (oldEntity != null)
                 {
                     m_staticDataEntitySetup.Unbind(oldEntity);
-                    Binder.Unbind(oldEntity, "Param", m_tabStrip.SelectedTab);
-                    m_tabStrip.SelectedTab.Param = null;
+                    Binder.Unbind(oldEntity, nameof(XmcMachineStaticDataEntity.Name), m_tabStrip.SelectedTab);
+                    m_tabStrip.SelectedTab.Tag = null;
                 }
 
                 if (oldEntity != null)
@@ -435,8 +435,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
                 // The selected tab's Param is pointed at the replacement, so later selection
                 // changes bind the new entity rather than the deleted one.
-                Binder.Bind(result, "Param", m_tabStrip.SelectedTab);
-                m_tabStrip.SelectedTab.Param = result;
+                Binder.Bind(result, nameof(XmcMachineStaticDataEntity.Name), m_tabStrip.SelectedTab);
+                m_tabStrip.SelectedTab.Tag = result;
             }
 
             return result;
@@ -549,18 +549,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
             // The handler is detached so that each removal does not rebind another entity through
             // RefreshPaneVisibility.
-            m_tabStrip.SelectedTabChanged -= OnSelectedTabChanged;
+            m_tabStrip.SelectedIndexChanged -= OnSelectedTabChanged;
             foreach (var tab in tabs)
             {
                 // Only entity tabs carry a Param, so the add tab stays in the strip.
-                if (tab.Param != null)
+                if (tab.Tag != null)
                 {
-                    Binder.Unbind(tab.Param, "Param", tab);
+                    Binder.Unbind(tab.Tag, nameof(XmcMachineStaticDataEntity.Name), tab);
                     m_tabStrip.Tabs.Remove(tab);
                 }
             }
             Unbind();
-            m_tabStrip.SelectedTabChanged += OnSelectedTabChanged;
+            m_tabStrip.SelectedIndexChanged += OnSelectedTabChanged;
 
             m_staticDataEntitySetup.ClearContext();
         }
@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
         /// </summary>
         private void AddTab(XmcMachineStaticDataEntity entity)
         {
-            var tab = new LantariaTab(string.Empty, null, -1) { Param = entity };
+            var tab = new LantariaTab(string.Empty, null, -1) { Tag = entity };
 
             // The tab caption follows the entity's Name.
             Binder.Bind(entity, "Name", tab);
@@ -658,7 +658,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
         private void OnCloseTabClick(object sender, EventArgs e)
         {
-            if (m_tabStrip.LantariaTabInDeletion.Param is XmcMachineStaticDataEntity entity)
+            if (m_tabStrip.LantariaTabInDeletion.Tag is XmcMachineStaticDataEntity entity)
             {
                 Helper.DeleteObject(entity);
                 Helper.HasChanges = true;
@@ -666,7 +666,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 // When the selected tab is left without an entity, the tab before the last one is
                 // selected. With the add tab last, that is the last entity tab; for example, A, B,
                 // + selects B.
-                if (m_tabStrip.SelectedTab.Param == null && m_tabStrip.Tabs.Count > 1)
+                if (m_tabStrip.SelectedTab.Tag == null && m_tabStrip.Tabs.Count > 1)
                 {
                     m_tabStrip.SelectedTab = m_tabStrip.Tabs[m_tabStrip.Tabs.Count - 2];
                 }
@@ -689,7 +689,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 // The previously bound entity is released before the selected tab's entity is
                 // bound; a tab without an entity leaves nothing bound.
                 this.Unbind();
-                Bind(tab.Param as XmcMachineStaticDataEntity);
+                Bind(tab.Tag as XmcMachineStaticDataEntity);
                 m_tabStrip.HasClose = m_isAddOrDeleteAllowed;
             }
             else
@@ -742,8 +742,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             this.m_tabStrip.Selectable = true;
             this.m_tabStrip.SelectedIndex = -1;
             this.m_tabStrip.SelectedTab = null;
-            this.m_tabStrip.SelectedTabChanged += new System.EventHandler(this.OnSelectedTabChanged);
-            this.m_tabStrip.CloseButtonClick += new System.EventHandler(this.OnCloseTabClick);
+            this.m_tabStrip.SelectedIndexChanged += new System.EventHandler(this.OnSelectedTabChanged);
+            this.m_tabStrip.ButtonCloseClicked += new Nevron.UI.WinForm.Controls.NTabEventHandler(this.OnCloseTabClick);
             this.m_tabStrip.Click += new System.EventHandler(this.OnTabStripClick);
             // 
             // XmcStaticDataEntitiesSetup

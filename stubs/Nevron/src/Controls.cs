@@ -149,7 +149,7 @@ namespace Nevron.UI.WinForm.Controls
 		public NPalette Palette { get; } = new NPalette();
 	}
 
-	public class NDataGridView : DataGridView
+	public partial class NDataGridView : DataGridView
 	{
 		public NPalette Palette { get; } = new NPalette();
 	}

@@ -166,7 +166,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 	}
 
-	public class NTabStrip : TabControl
+	public partial class NTabStrip : TabControl
 	{
 		public NTabStrip()
 		{

@@ -280,6 +280,7 @@ namespace Nevron.UI.WinForm.Controls
 			else
 			{
 				nTreeNode.OnLabelMouseDown(e);
+				RaiseItemNotify(new NLightUIItemNotifyData(nTreeNode, NTVNotifyCode.ItemMouseDown));
 			}
 		}
 

@@ -28,6 +28,7 @@ using ch.AlraBex.Lantaria.Controls.Binding;
 using ch.AlraBex.Lantaria.Controls.TreeList;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Xnp;
+using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Configuration.Utils;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
@@ -168,13 +169,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Unbind(card, nameof(XmcCard.ManagedByMode), _managedByModeBindingListener);
             // Passing null only empties the managing card list.
             PopulateManagedByCardComboBox(null);
-            Binder.Unbind(card, nameof(XmcCard.Slot), cardType, m_bwSlot);
+            Binder.Unbind(card, nameof(XmcCard.SlotNumber), cardType, m_bwSlot);
             Binder.Unbind(card, nameof(XmcCard.ConnectionMode), cardType, m_bwConnectionMode);
             Binder.Unbind(card, nameof(XmcCard.HostNameOrAddress), cardType, m_bwHostNameOrAddress);
             _standardUpdateRateBindingListener.ValueChangedPulsed -= OnStandardUpdateRateChanged;
             Binder.Unbind(card, nameof(XmcCard.StandardUpdateRate), _standardUpdateRateBindingListener);
             base.UnbindParameters();
-            Binder.Unbind(card, nameof(XmcCard.RackType), cardType, m_bwRackType);
+            Binder.Unbind(card, nameof(XmcCard.Rack) + "." + nameof(Vm600Rack.RackType), cardType, m_bwRackType);
 
             // Clears the address text boxes when they were bound, so the next card does not show
             // stale addresses.
@@ -235,14 +236,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_txtName, nameof(XmcCard.Name), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_txtDescription, nameof(XmcCard.Description), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_txtSerialNumber, nameof(XmcCard.SerialNumber), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_cbxSlot, nameof(XmcCard.RackType), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
+            ControlsManager.RegisterControl(m_cbxSlot, nameof(XmcCard.Rack) + "." + nameof(Vm600Rack.RackType), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_cbxConnectionMode, nameof(XmcCard.ConnectionMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress1, nameof(XmcCard.HostNameOrAddress), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             ControlsManager.RegisterControl(m_textBoxHostNameOrIpAddress2, nameof(XmcCard.HostNameOrAddress2), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             ControlsManager.RegisterControl(_comboBoxManagedByMode, nameof(XmcCard.ManagedByMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
             // Both managed-by combo boxes are registered against the same property name.
             ControlsManager.RegisterControl(_comboBoxManagedByCard, nameof(XmcCard.ManagedByMode), cardType, BindingType.ReadWrite, LantariaRole.Configurator);
-            ControlsManager.RegisterControl(m_edbState, nameof(XmcCard.IsEnabled), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcCard.IsDisabled), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
             ControlsManager.RegisterControl(m_cbxUpdateRate, nameof(XmcCard.StandardUpdateRate), cardType, BindingType.ReadWrite, LantariaRole.Configurator, LantariaRole.Service);
         }
         #endregion
@@ -365,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             try
             {
                 var card = GetObject<XmcCard>();
-                if (card.ConnectionMode == ConnectionMode.Ip)
+                if (card.ConnectionMode == ConnectionMode.HostNameOrIpAddress)
                 {
                     // Via IP
                     if (m_textBoxHostNameOrIpAddress1.Text.IsValidIpAddress())
@@ -554,7 +555,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         /// </summary>
         private void UpdateMangedByCardVisibility(XmcCard card)
         {
-            var visible = card is not null && card.ManagedByMode == Vm600ManagedByMode.Card;
+            var visible = card is not null && card.ManagedByMode == Vm600ManagedByMode.OtherCardInRack;
 
             _labelManagedByCard.Visible = visible;
             _comboBoxManagedByCard.Visible = visible;
@@ -663,7 +664,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // lets the user edit them and ignores discovery results.
             switch ((ConnectionMode)args.Value)
             {
-                case ConnectionMode.Ip:
+                case ConnectionMode.HostNameOrIpAddress:
                     m_textBoxHostNameOrIpAddress1.ReadOnly = false;
                     m_textBoxHostNameOrIpAddress2.ReadOnly = false;
 
@@ -672,7 +673,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         BindHostNameOrIpAddress(true);
                     }
                     break;
-                case ConnectionMode.Id:
+                case ConnectionMode.Serial:
                     m_textBoxHostNameOrIpAddress1.ReadOnly = true;
                     m_textBoxHostNameOrIpAddress2.ReadOnly = true;
 
@@ -719,7 +720,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 ValidationResultCollection validationResult = card.Validate();
                 // Export is refused while the card has any activation or saving error, so no file
                 // is produced from an inconsistent configuration.
-                if (validationResult.ActivationErrorCount > 0 || validationResult.SavingErrorCount > 0)
+                if (validationResult.ContainsBlockingErrorForActivation())
                 {
                     LantariaMessageBox.ShowError(this, Properties.Resources.ExportDeviceConfiguration_MessageBoxTitle, Properties.Resources.ExportDeviceConfiguration_ConsistencyError);
                     return;

@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             base.BindParameters();
 
             // Watch changes of the rectifier
-            Binder.Bind(currentObject, XmcItemTypeInfo.FrequencyDomainExtractionProperties.Rectifier, m_rectifierWatcher, true);
+            Binder.Bind(currentObject, nameof(XmcFrequencyDomainExtraction.Rectifier), m_rectifierWatcher, true);
 
             // This must come after base.BindParameters. It reads the rectifier selection that
             // binding has just established and may remove items from the list.
@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             // This mirrors the rectifier watcher binding made in BindParameters, using the same
             // object and property.
-            Binder.Unbind(GetObject<XmcFrequencyDomainExtraction>(), XmcItemTypeInfo.FrequencyDomainExtractionProperties.Rectifier, m_rectifierWatcher);
+            Binder.Unbind(GetObject<XmcFrequencyDomainExtraction>(), nameof(XmcFrequencyDomainExtraction.Rectifier), m_rectifierWatcher);
             base.UnbindParameters();
 
             m_samplingSettings.Unbind();
@@ -160,7 +160,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             var objType = typeof(XmcFrequencyDomainExtraction);
             ControlsManager.RegisterControl(
                                             m_txtName,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.Name,
+                                            nameof(XmcFrequencyDomainExtraction.Name),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // only.
             ControlsManager.RegisterControl(
                                             m_edbState,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.StateVariable,
+                                            nameof(XmcFrequencyDomainExtraction.IsDisabled),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer,
@@ -177,61 +177,61 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             ControlsManager.RegisterControl(
                                             m_cbxFrequencyLinesSelection,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.FrequencyLinesSelection,
+                                            nameof(XmcFrequencyDomainExtraction.FrequencyLinesSelection),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxRectifier,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.Rectifier,
+                                            nameof(XmcFrequencyDomainExtraction.Rectifier),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_txtBandStart,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStart,
+                                            nameof(XmcFrequencyDomainExtraction.BandStart),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_cbxBandStartUnit,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStartUnit,
+                                            nameof(XmcFrequencyDomainExtraction.BandUnit),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_txtBandStop,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStop,
+                                            nameof(XmcFrequencyDomainExtraction.BandStop),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_cbxBandStopUnit,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.BandStopUnit,
+                                            nameof(XmcFrequencyDomainExtraction.BandUnit),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_cbAddSideBands,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.AddSidebands,
+                                            nameof(XmcFrequencyDomainExtraction.AddSidebands),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(m_cbxResidualEnergy,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.ResidualEnergy,
+                                            nameof(XmcFrequencyDomainExtraction.Residual),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
 
             ControlsManager.RegisterControl(
                                             m_lantariaCheckBoxApplyQuality,
-                                            XmcItemTypeInfo.FrequencyDomainExtractionProperties.ApplyQuality,
+                                            nameof(XmcFrequencyDomainExtraction.ApplyQualityToBandInterpolatedPeak),
                                             objType,
                                             BindingType.ReadWrite,
                                             LantariaRole.Installer);
@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 // An object with no entities pulses nothing.
                 foreach(var medv in currentObject.Entities)
                 {
-                    Binder.Pulse(medv, XmcItemTypeInfo.MachineStaticDataEntityProperties.EntityUnit);
+                    Binder.Pulse(medv, nameof(XmcMachineStaticDataEntity.DefaultUnit));
                 }
             }
         }

@@ -170,7 +170,7 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
 
 
       m_sensorOkCheckSetup.RegisterControls(
-         ControlsManager, blockType);
+         ControlsManager, blockType, string.Empty);
    }
 
    #endregion
