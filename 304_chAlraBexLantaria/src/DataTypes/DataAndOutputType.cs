@@ -25,6 +25,7 @@ namespace ch.AlraBex.Lantaria.DataTypes
         G,
         Empty,
         Xy,
-        VectorUnfiltered
+        VectorUnfiltered,
+        SMaxUnfiltered
     }
 }

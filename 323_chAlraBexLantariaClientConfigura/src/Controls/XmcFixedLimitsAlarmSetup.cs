@@ -90,11 +90,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
       Type objectType = typeof(XmcFixedLimitAlarm);
       // The time delay, hysteresis and unit fields are editable from the ZenraLia role, while the
       // on/off switches need Administrator.
-      controlsManager.RegisterControl(m_tsbAlarmTimeDelay, nameof(XmcFixedLimitAlarm.TimeDelayTimeSpan), objectType, BindingType.ReadWrite, LantariaRole.ZenraLia);
-      controlsManager.RegisterControl(m_txtAlarmHysteresis, nameof(XmcFixedLimitAlarm.Hysteresis), objectType, BindingType.ReadWrite, LantariaRole.ZenraLia);
-      controlsManager.RegisterControl(m_cbxAlarmUnit, nameof(XmcFixedLimitAlarm.LimitsUnit), objectType, BindingType.ReadWrite, LantariaRole.ZenraLia);
-      controlsManager.RegisterControl(m_edbState, nameof(XmcFixedLimitAlarm.Enabled), objectType, BindingType.ReadWrite, LantariaRole.Admin);
-      controlsManager.RegisterControl(m_edbEventGenerationState, nameof(XmcFixedLimitAlarm.EventGenerationEnabled), objectType, BindingType.ReadWrite, LantariaRole.Admin);
+      controlsManager.RegisterControl(m_tsbAlarmTimeDelay, nameof(XmcFixedLimitAlarm.TimeDelay), objectType, BindingType.ReadWrite, LantariaRole.Installer);
+      controlsManager.RegisterControl(m_txtAlarmHysteresis, nameof(XmcFixedLimitAlarm.Hysteresis), objectType, BindingType.ReadWrite, LantariaRole.Installer);
+      controlsManager.RegisterControl(m_cbxAlarmUnit, nameof(XmcFixedLimitAlarm.LimitsUnit), objectType, BindingType.ReadWrite, LantariaRole.Installer);
+      controlsManager.RegisterControl(m_edbState, nameof(XmcFixedLimitAlarm.IsDisabled), objectType, BindingType.ReadWrite, LantariaRole.Admin);
+      controlsManager.RegisterControl(m_edbEventGenerationState, nameof(XmcFixedLimitAlarm.IsEventGenerationDisabled), objectType, BindingType.ReadWrite, LantariaRole.Admin);
 
       // The grid registers its own limit controls with the same manager.
       m_dgvAlarmLimits.RegisterControls(controlsManager);

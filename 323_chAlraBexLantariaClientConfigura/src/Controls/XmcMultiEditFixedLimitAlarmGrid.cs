@@ -73,8 +73,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             IEnumerable<Pair<SeverityLevel, string>> items =
                 new SeverityLevel[] { SeverityLevel.Severity4, SeverityLevel.Severity3, SeverityLevel.Severity2, SeverityLevel.Severity1, SeverityLevel.Severity0 }.Select(sl => new Pair<SeverityLevel, string>(sl, getText(sl)!));
 
-            m_severityLevelColumn.ValueMember = nameof(Pair<int, string>.First);
-            m_severityLevelColumn.DisplayMember = nameof(Pair<int, string>.Second);
+            m_severityLevelColumn.ValueMember = nameof(Pair<int, string>.Item1);
+            m_severityLevelColumn.DisplayMember = nameof(Pair<int, string>.Item2);
             m_severityLevelColumn.ValueType = typeof(SeverityLevel);
             m_severityLevelColumn.DataSource = items.ToArray();
         }

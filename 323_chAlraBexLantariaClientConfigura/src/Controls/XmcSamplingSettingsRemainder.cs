@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
             Binder.Bind(m_processingBlock, nameof(m_processingBlock.SamplingSettings.Mode), m_samplingModeWatcher, true);
             Binder.Bind(m_processingBlock, nameof(m_processingBlock.SamplingSettings.Bandwidth), m_bandwidthWatcher, true);
-            Binder.Bind(m_processingBlock, nameof(m_processingBlock.Frequency0Hz), m_txtReferenceSpeed, true);
+            Binder.Bind(m_processingBlock, nameof(XmcDynamicProcessingBlock.SpeedReference), m_txtReferenceSpeed, true);
             Binder.Bind(m_processingBlock, nameof(m_processingBlock.Resolution), m_txtResolution, true);
         }
 
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             if (m_processingBlock != null)
             {
                 Binder.Unbind(m_processingBlock, nameof(m_processingBlock.Resolution), m_txtResolution);
-                Binder.Unbind(m_processingBlock, nameof(m_processingBlock.Frequency0Hz), m_txtReferenceSpeed);
+                Binder.Unbind(m_processingBlock, nameof(XmcDynamicProcessingBlock.SpeedReference), m_txtReferenceSpeed);
                 Binder.Unbind(m_processingBlock, nameof(m_processingBlock.SamplingSettings.Bandwidth), m_bandwidthWatcher);
                 Binder.Unbind(m_processingBlock, nameof(m_processingBlock.SamplingSettings.Mode), m_samplingModeWatcher);
 
@@ -75,12 +75,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
             // HighOrderTracking. Any other mode throws NotSupportedException.
             switch (m_processingBlock.SamplingSettings.Mode)
             {
-                case SamplingMode.MediumResolution:
+                case SamplingMode.FixedFrequency:
                     m_txtBandwidth.Text = new PhysicalValue(m_processingBlock.SamplingSettings.Bandwidth, SystemUnitsProvider.Units.Hertz, true).ToString();
 
                     break;
 
-                case SamplingMode.HighOrderTracking:
+                case SamplingMode.OrderTracked:
                     m_txtBandwidth.Text = new PhysicalValue(m_processingBlock.SamplingSettings.Bandwidth, SystemUnitsProvider.Units.Orders, true).ToString();
 
                     break;

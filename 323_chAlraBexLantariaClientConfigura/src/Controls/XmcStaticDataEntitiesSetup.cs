@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                 {
                     case DataAndOutputType.ScalarAmplitude:
                     case DataAndOutputType.ScalarPhase:
-                    case DataAndOutputType.Frequency:
+                    case DataAndOutputType.ScalarFrequency:
                     {
                         var entity = CheckAndChangeType(ref m_currentEntity, () => new XmcMachineScalarDataEntity());
 
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                                     switch (averagingType)
                                     {
                                         case AveragingType.None:
-                                        case AveragingType.Exponential:
+                                        case AveragingType.Algebraic:
                                             CheckAndSetPhaseInput(entity, null);
                                             break;
                                         case AveragingType.Complex:
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                                     switch (averagingType)
                                     {
                                         case AveragingType.None:
-                                        case AveragingType.Exponential:
+                                        case AveragingType.Algebraic:
                                             CheckAndSetMagnitudeInput(entity, null);
                                             break;
                                         case AveragingType.Complex:
@@ -250,7 +250,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
                                     switch (averagingType)
                                     {
-                                        case AveragingType.Exponential:
+                                        case AveragingType.Algebraic:
                                         case AveragingType.None:
                                             CheckAndSetPhaseInput(entity, null);
                                             break;
@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                             }
                         }
                         else if (dataAndOutputType == DataAndOutputType.ScalarAmplitude
-                            && (averagingType == AveragingType.None || averagingType == AveragingType.Exponential))
+                            && (averagingType == AveragingType.None || averagingType == AveragingType.Algebraic))
                         {
                             // The first extraction output is used as magnitude, which requires at
                             // least one output.
@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
                         switch (averagingType)
                         {
                             case AveragingType.None:
-                            case AveragingType.Exponential:
+                            case AveragingType.Algebraic:
                                 // For a frequency line, Complex averaging is expressed by
                                 // ComplexAveraging rather than by inputs; all three averaging
                                 // types are accepted.

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 					m_cbxDataType.SelectedItem = _context.GetDataAndOutputType(entity);
 					m_cbxAveragingType.SelectedItem = averagingType;
 
-					Binder.Bind(entity, nameof(entity.Time), m_txtAveragingSetup);
+					Binder.Bind(entity, nameof(XmcMachineStaticDataEntity.AveragingParameter), m_txtAveragingSetup);
 					Helper.RegisterChangeNotification(m_txtAveragingSetup);
                 	m_txtAveragingSetup.Enabled = averagingType != AveragingType.None;
 
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 					Helper.RegisterChangeNotification(m_txtPhysicalQuantity);
 
 					Binder.Bind(entity, nameof(entity.Name), m_txtName);
-					Binder.Bind(entity, nameof(entity.Comment), m_txtDescription);
+					Binder.Bind(entity, nameof(entity.Description), m_txtDescription);
 					Helper.RegisterChangeNotification(m_txtName);
 
 					// An entity without a name gets the automatic name and counts as changed. This
@@ -119,10 +119,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 					Binder.Bind(entity, nameof(entity.IsAutoNamingEnabled), m_ckbAutoNaming);
 					m_txtName.ReadOnly = m_ckbAutoNaming.Checked;
 
-					Binder.Bind(entity, nameof(entity.IsOutputEnabled), m_txtOutputId.EnabledBindableObj);
-					Binder.Bind(entity, nameof(entity.OutputId), m_txtOutputId.DisabledTextBindableObj, true);
-					Binder.Bind(entity, nameof(entity.OutputId), m_txtOutputId.EnabledTextBindableObj);
-					Binder.Bind(entity, nameof(entity.IsOutputEnabled), m_edbOutputState);
+					Binder.Bind(entity, nameof(entity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+					Binder.Bind(entity, nameof(entity.AutoUserId), m_txtOutputId.DisabledTextBindableObj, true);
+					Binder.Bind(entity, nameof(entity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
+					Binder.Bind(entity, nameof(entity.IsDisabled), m_edbOutputState);
 
 					if (entity is ICustomFullDisplayRangeDataEntity dynamicDataEntity)
 					{
@@ -161,21 +161,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 					m_alarmControl.UnbindAlarms(entity);
 					_fullDisplayRangeControl.Unbind();
 
-					Binder.Unbind(entity, nameof(entity.IsOutputEnabled), m_edbOutputState);
-					Binder.Unbind(entity, nameof(entity.IsOutputEnabled), m_txtOutputId.EnabledBindableObj);
-					Binder.Unbind(entity, nameof(entity.OutputId), m_txtOutputId.DisabledTextBindableObj);
-					Binder.Unbind(entity, nameof(entity.OutputId), m_txtOutputId.EnabledTextBindableObj);
+					Binder.Unbind(entity, nameof(entity.IsDisabled), m_edbOutputState);
+					Binder.Unbind(entity, nameof(entity.UseAutoUserId), m_txtOutputId.EnabledBindableObj);
+					Binder.Unbind(entity, nameof(entity.AutoUserId), m_txtOutputId.DisabledTextBindableObj);
+					Binder.Unbind(entity, nameof(entity.CustomUserId), m_txtOutputId.EnabledTextBindableObj);
 					Binder.Unbind(entity, nameof(entity.IsAutoNamingEnabled), m_ckbAutoNaming);
 					// Reset so the name box is not left read-only while no entity is bound.
 					m_txtName.ReadOnly = false;
 
 					Helper.UnregisterChangeNotification(m_txtName);
 					Binder.Unbind(entity, nameof(entity.Name), m_txtName);
-					Binder.Unbind(entity, nameof(entity.Comment), m_txtDescription);
+					Binder.Unbind(entity, nameof(entity.Description), m_txtDescription);
 					Helper.UnregisterChangeNotification(m_txtPhysicalQuantity);
 					Binder.Unbind(entity, nameof(entity.PhysicalQuantity), m_txtPhysicalQuantity);
 					Helper.UnregisterChangeNotification(m_txtAveragingSetup);
-					Binder.Unbind(entity, nameof(entity.Time), m_txtAveragingSetup);
+					Binder.Unbind(entity, nameof(XmcMachineStaticDataEntity.AveragingParameter), m_txtAveragingSetup);
 					// Bind appends averaging items without clearing, so this clear keeps items
 					// from piling up across entities.
 					m_cbxAveragingType.ListBoxItems.Clear();
@@ -205,9 +205,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 			var type = typeof(XmcStaticDataEntity);
 			
 			controlsManager.RegisterControl(m_txtName, "Name", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_txtOutputId, "OutputId", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_txtOutputId, "CustomUserId", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			controlsManager.RegisterControl(m_cbxDataType, "DataType", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-			controlsManager.RegisterControl(m_edbOutputState, "IsOutputEnabled", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+			controlsManager.RegisterControl(m_edbOutputState, "IsDisabled", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			controlsManager.RegisterControl(m_cbxAveragingType, "AveragingType", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			controlsManager.RegisterControl(m_txtAveragingSetup, "Average", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
 			controlsManager.RegisterControl(m_txtDescription, "Comment", type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Configurator);
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 		{
 			if (_currentEntity != null)
 			{
-				m_txtPhysicalQuantity.Value = _currentEntity.PhysicalQuantity;
+				((IBindable)m_txtPhysicalQuantity).Value = _currentEntity.PhysicalQuantity;
 				if (m_ckbAutoNaming.Checked)
 				{
 					SetEntityName(_currentEntity, _context.BuildAutomaticName(_currentEntity));
@@ -580,7 +580,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 			// 
 			// m_txtAveragingSetup
 			// 
-			this.m_txtAveragingSetup.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.OverlimitValues;
+			this.m_txtAveragingSetup.AllowScientificNotationDisplay = ch.AlraBex.Lantaria.Winform.Controls.ScientificNotationOption.Default;
 			this.m_txtAveragingSetup.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_txtAveragingSetup.Enabled = true;
 			this.m_txtAveragingSetup.FieldReadOnly = false;
@@ -592,7 +592,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 			this.m_txtAveragingSetup.Min = -2147483648D;
 			this.m_txtAveragingSetup.Name = "m_txtAveragingSetup";
 			this.m_txtAveragingSetup.NavigationName = null;
-			this.m_txtAveragingSetup.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.UnsignedInteger;
+			this.m_txtAveragingSetup.NumericType = ch.AlraBex.Lantaria.Controls.NumericType.Single;
 			this.m_txtAveragingSetup.ReadOnly = false;
 			this.m_txtAveragingSetup.ShowNavigation = false;
 			this.m_txtAveragingSetup.Size = new System.Drawing.Size(203, 20);

@@ -29,8 +29,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
                 // offers no choices.
                 if (context.Instance is ICollection<MultiEditConfigurationNodeWrapper> collectionParent)
                 {
-                    if (collectionParent.CollectionObjectsTypeIsSame() &&
-                        collectionParent.PhysicalQuantitiesAreSame("PrincipalProcessing.IntegratedPhysicalQuantity"))
+                    if (ch.AlraBex.Lantaria.Client.Configurator.Common.Utils.Helper.CollectionObjectsTypeIsSame(collectionParent) &&
+                        ch.AlraBex.Lantaria.Client.Configurator.Common.Utils.Helper.PhysicalQuantitiesAreSame(collectionParent, "PrincipalProcessing.IntegratedPhysicalQuantity"))
                     {
                         // Because all items agree, the first item stands for the whole selection.
                         configurationNode = collectionParent.ElementAt(0).ConfigurationNode;

@@ -787,6 +787,42 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Properties {
         }
     
 
+        internal static string Relative {
+            get {
+                return ResourceManager.GetString("Relative", resourceCulture);
+            }
+        }
+
+        internal static string RawbusWarningMessageBox_Cancel {
+            get {
+                return ResourceManager.GetString("RawbusWarningMessageBox_Cancel", resourceCulture);
+            }
+        }
+
+        internal static string RawbusWarningMessageBox_DoNotShowAgain {
+            get {
+                return ResourceManager.GetString("RawbusWarningMessageBox_DoNotShowAgain", resourceCulture);
+            }
+        }
+
+        internal static string RawbusWarningMessageBox_Message {
+            get {
+                return ResourceManager.GetString("RawbusWarningMessageBox_Message", resourceCulture);
+            }
+        }
+
+        internal static string RawbusWarningMessageBox_Ok {
+            get {
+                return ResourceManager.GetString("RawbusWarningMessageBox_Ok", resourceCulture);
+            }
+        }
+
+        internal static string RawbusWarningMessageBox_Title {
+            get {
+                return ResourceManager.GetString("RawbusWarningMessageBox_Title", resourceCulture);
+            }
+        }
+
         internal static string DashWithSpaces {
             get {
                 return ResourceManager.GetString("DashWithSpaces", resourceCulture);

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             var defaultSpectrumOutputName = new System.Text.StringBuilder();
             defaultSpectrumOutputName.Append(pointName);
             // The relative unit text sits between the point name and the spectrum postfix.
-            defaultSpectrumOutputName.Append(UnitsResources.Relative);
+            defaultSpectrumOutputName.Append(Properties.Resources.Relative);
             defaultSpectrumOutputName.Append(Properties.Resources.DefaultNamePostfixSpectrum);
 
             return defaultSpectrumOutputName.ToString();
@@ -224,6 +224,29 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             }
         }
 
+        public static System.Collections.Generic.List<EnumerationItem<DataAndOutputType>> GetValidDataAndOutputTypes(XmcExtractionProcessing extraction)
+        {
+            DataAndOutputType[] dataAndOutputTypes;
+            if (extraction is XmcFrequencyDomainExtraction)
+            {
+                dataAndOutputTypes = new[]
+                {
+                    DataAndOutputType.ScalarAmplitude,
+                    DataAndOutputType.ScalarPhase,
+                    DataAndOutputType.ScalarFrequency,
+                    DataAndOutputType.VectorAmplitudePhase,
+                    DataAndOutputType.FrequencyLineAmplitudeFrequency,
+                    DataAndOutputType.PhasorAmplitudePhaseFrequency
+                };
+            }
+            else
+            {
+                dataAndOutputTypes = new[] { DataAndOutputType.ScalarAmplitude };
+            }
+
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(dataAndOutputTypes, t => new EnumerationItem<DataAndOutputType>(t)));
+        }
+
         /// <summary>
         /// Gets the type of the data and output.
         /// </summary>
@@ -244,9 +267,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             if (scalarEntity != null)
             {
                 var freqDomExtraction = entity.Extraction as XmcFrequencyDomainExtraction;
-                if (scalarEntity.OutputDataType == XmcStaticDataEntityOutputDataType.Time)
+                if (scalarEntity.OutputDataType == XmcStaticDataEntityOutputDataType.Phase)
                 {
-                    return DataAndOutputType.ScalarTime;
+                    return DataAndOutputType.ScalarPhase;
                 }
                 else if (freqDomExtraction != null && Equals(scalarEntity.MagnitudeInput, freqDomExtraction.OutputFrequency))
                 {
@@ -254,7 +277,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 }
                 else
                 {
-                    return DataAndOutputType.ScalarGeneric;
+                    return DataAndOutputType.ScalarAmplitude;
                 }
             }
 
@@ -291,8 +314,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             {
                 switch (dataAndOutputType)
                 {
-                    case DataAndOutputType.ScalarGeneric:
-                    case DataAndOutputType.ScalarTime:
+                    case DataAndOutputType.ScalarAmplitude:
+                    case DataAndOutputType.ScalarPhase:
                     case DataAndOutputType.FrequencyLineAmplitudeFrequency:
                         {
                             return new[] { AveragingType.None, AveragingType.Algebraic, AveragingType.Complex };
@@ -345,7 +368,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 var dataAndOutputType = GetDataAndOutputType(entity);
                 switch (dataAndOutputType)
                 {
-                    case DataAndOutputType.ScalarGeneric:
+                    case DataAndOutputType.ScalarAmplitude:
                         // A generic scalar with a phase input averages as complex; without one
                         // only amplitude is averaged.
                         if (scalarEntity.PhaseInput == null)
@@ -355,7 +378,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
 
                         return AveragingType.Complex;
 
-                    case DataAndOutputType.ScalarTime:
+                    case DataAndOutputType.ScalarPhase:
                         // For time scalars the magnitude input decides between amplitude and
                         // complex averaging.
                         if (scalarEntity.MagnitudeInput == null)
@@ -533,10 +556,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             string suffix;
             switch (GetDataAndOutputType(entity))
             {
-                case DataAndOutputType.ScalarGeneric:
+                case DataAndOutputType.ScalarAmplitude:
                     suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_ScalarAmplitude;
                     break;
-                case DataAndOutputType.ScalarTime:
+                case DataAndOutputType.ScalarPhase:
                     suffix = Properties.Resources.ExtractionEntityName_FrequencyDomain_ScalarPhase;
                     break;
                 case DataAndOutputType.ScalarFrequency:

@@ -21,7 +21,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 /// <summary>
 /// Describes an entity owned by an <see cref="IDemodulationProvider"/>.
 /// </summary>
-public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEntity
+public abstract class DemodulationDataEntity : DataEntity, IDemodulationDataEntity, ICustomFullDisplayRangeDataEntity
 {
     #region Public Fields
 

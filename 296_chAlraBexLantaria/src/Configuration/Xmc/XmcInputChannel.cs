@@ -29,6 +29,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		{
 		}
 
+		public static readonly SignalTransmissionMode[] AvailableSignalTransmissionModes = new SignalTransmissionMode[2]
+		{
+			SignalTransmissionMode.Voltage,
+			SignalTransmissionMode.Current
+		};
+
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
 		protected override ConfigurationNodeType NodeType => XmcConfigurationNodeTypeProvider.XmcInputChannel;

@@ -89,15 +89,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			this.m_spRelativeChannelSetup.SelectedProcessingBlockChanged += this.OnSelectedRelativeChannelChanged;
 			this.m_spAbsoluteChannelSetup.SelectedProcessingBlockChanged += this.OnSelectedAbsoluteChannelChanged;
 
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[0]);
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[1]);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData100MsBufferLength)}", this.m_staticDataBufferSetup.RowsBindables[0]);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData1SBufferLength)}", this.m_staticDataBufferSetup.RowsBindables[1]);
 
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.DynamicData100MsBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[0]);
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.DynamicData1SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[1]);
 			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.DynamicData10SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[2]);
 
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_firstStaticDataBufferLengthWatcher, true);
-			Lantaria.Controls.Binding.Binder.Bind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_secondStaticDataBufferLengthWatcher, true);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData100MsBufferLength)}", this.m_firstStaticDataBufferLengthWatcher, true);
+			Lantaria.Controls.Binding.Binder.Bind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData1SBufferLength)}", this.m_secondStaticDataBufferLengthWatcher, true);
 
 			base.BindParameters();
 
@@ -116,15 +116,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.AutoUserId), this.m_txtBlockId.DisabledTextBindableObj);
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.CustomUserId), this.m_txtBlockId.EnabledTextBindableObj);
 
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_secondStaticDataBufferLengthWatcher);
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_firstStaticDataBufferLengthWatcher);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData1SBufferLength)}", this.m_secondStaticDataBufferLengthWatcher);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData100MsBufferLength)}", this.m_firstStaticDataBufferLengthWatcher);
 
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.DynamicData10SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[2]);
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.DynamicData1SBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[1]);
 			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.DynamicData100MsBufferLength), this.m_dynamicDataBufferSetup.RowsBindables[0]);
 
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.SecondStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[1]);
-			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, nameof(processingBlock.FirstStaticProcessingBlockBufferLength), this.m_staticDataBufferSetup.RowsBindables[0]);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData1SBufferLength)}", this.m_staticDataBufferSetup.RowsBindables[1]);
+			Lantaria.Controls.Binding.Binder.Unbind(processingBlock, $"{nameof(processingBlock.Card)}.{nameof(Lantaria.Configuration.Xmc.XmcCard.StaticData100MsBufferLength)}", this.m_staticDataBufferSetup.RowsBindables[0]);
 
 			this.m_spRelativeChannelSetup.Unbind(processingBlock, nameof(this.m_spRelativeChannelSetup));
 			this.m_spAbsoluteChannelSetup.Unbind(processingBlock, nameof(this.m_spAbsoluteChannelSetup));
@@ -274,9 +274,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock processingBlock = GetObject<Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock>();
 			this.UpdateDynamicDataBufferHighRate(processingBlock);
 
-			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, nameof(processingBlock.RelativeProcessingBlockInputChannelType));
-			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, nameof(processingBlock.RelativeProcessingBlockObjectName));
-			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, nameof(processingBlock.RelativeSensitivity));
+			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, $"{nameof(processingBlock.RelativeProcessingBlock)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock.InputChannel)}.{nameof(Lantaria.Configuration.Xmc.XmcInputChannel.InputChannelType)}");
+			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, $"{nameof(processingBlock.RelativeProcessingBlock)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock.Name)}");
+			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, $"{nameof(processingBlock.RelativeProcessingBlock)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock.InputChannel)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicInputChannel.Sensitivity)}");
 		}
 
 		private void OnSelectedAbsoluteChannelChanged(object sender, EventArgs args)
@@ -286,9 +286,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock processingBlock = GetObject<Lantaria.Configuration.Xmc.XmcDualShaftAbsoluteProcessingBlock>();
 			this.UpdateDynamicDataBufferHighRate(processingBlock);
 
-			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, nameof(processingBlock.AbsoluteProcessingBlockInputChannelType));
-			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, nameof(processingBlock.AbsoluteProcessingBlockObjectName));
-			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, nameof(processingBlock.AbsoluteSensitivity));
+			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, $"{nameof(processingBlock.AbsoluteProcessingBlock)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock.InputChannel)}.{nameof(Lantaria.Configuration.Xmc.XmcInputChannel.InputChannelType)}");
+			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, $"{nameof(processingBlock.AbsoluteProcessingBlock)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock.Name)}");
+			Lantaria.Controls.Binding.Binder.Pulse(processingBlock, $"{nameof(processingBlock.AbsoluteProcessingBlock)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock.InputChannel)}.{nameof(Lantaria.Configuration.Xmc.XmcDynamicInputChannel.Sensitivity)}");
 		}
 
 		private void OnRelativeChannelIntegrationCountValueChanged(Lantaria.Controls.Binding.IBindable sender, Lantaria.Controls.Binding.BindableValueChangedArgs args)

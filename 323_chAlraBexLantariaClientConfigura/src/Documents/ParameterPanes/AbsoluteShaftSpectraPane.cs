@@ -183,11 +183,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			// m_txtDescription
 			// 
 			resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-			this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.@default;
+			this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.White;
 			this.m_txtDescription.IsCut = false;
 			this.m_txtDescription.Name = "m_txtDescription";
 			this.m_txtDescription.SelectionNumbered = false;
-			this.m_txtDescription.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.none;
+			this.m_txtDescription.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.Black;
 			this.m_txtDescription.Value = "";
 			// 
 			// nSplitter1
@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			this.m_tcMeasurementMode.Name = "m_tcMeasurementMode";
 			this.m_tcMeasurementMode.Selectable = true;
 			this.m_tcMeasurementMode.SelectedIndex = 0;
-			this.m_tcMeasurementMode.TabFitMode = Nevron.UI.WinForm.Controls.TabFitMode.Default;
+			this.m_tcMeasurementMode.TabFitMode = Nevron.UI.WinForm.Controls.TabFitMode.None;
 			// 
 			// m_tabPrincipal
 			// 

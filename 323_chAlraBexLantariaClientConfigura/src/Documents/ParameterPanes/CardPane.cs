@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             _standardUpdateRateBindingListener = new BindingListener();
             _managedByModeBindingListener = new BindingListener();
 
-            _comboBoxManagedByMode.Populate<Vm600ManagedByMode>(t => t.ToLocalizedString());
+            _comboBoxManagedByMode.Populate<Vm600ManagedByMode>(t => t.ConvertEnumValueToDisplayName());
         }
 
         public void GroupByInputChannels()

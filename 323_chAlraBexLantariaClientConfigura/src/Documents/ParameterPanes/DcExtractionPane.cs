@@ -19,12 +19,10 @@ public class DcExtractionPane : ParameterBasePane
 	/// <summary>
 	/// Fixed order of the modes offered in the combo box; each item keeps its mode in Tag.
 	/// </summary>
-	private static readonly XmcDcExtractionMode[] m_availableModes = new XmcDcExtractionMode[4]
+	private static readonly XmcDcExtractionMode[] m_availableModes = new XmcDcExtractionMode[2]
 	{
-		XmcDcExtractionMode.Low,
-		XmcDcExtractionMode.High,
-		XmcDcExtractionMode.Average,
-		XmcDcExtractionMode.AverageNotNull
+		XmcDcExtractionMode.ElectricalValue,
+		XmcDcExtractionMode.PhysicalValue
 	};
 
 	private IContainer components = null;

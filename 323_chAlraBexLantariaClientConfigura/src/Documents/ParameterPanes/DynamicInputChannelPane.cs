@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // Suppresses the interceptors' confirmation dialog while values are pushed into the
             // controls during binding.
             _isBinding = true;
-            m_pvxSensorOrientation.PhysicalQuantity = PhysicalQuantity.Get(XmcPhysicalQuantityKind.Angle);
+            m_pvxSensorOrientation.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Angle;
             XmcDynamicInputChannel inputChannel = GetObject<XmcDynamicInputChannel>();
 
             // Item lists are filled before the listeners are bound so that pulsed values find
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             {
                 NListBoxItem listBoxItem = new NListBoxItem
                 {
-                    Text = signalTransmissionMode.ToLocalizedString(),
+                    Text = signalTransmissionMode.ConvertEnumValueToDisplayName(),
                     Tag = signalTransmissionMode
                 };
 
@@ -285,11 +285,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             // Only these two couplings are offered; UpdateInputRange and UpdateInputRangeLabel
             // throw for any other value.
-            foreach (DynamicInputChannelCoupling coupling in new[] { DynamicInputChannelCoupling.AC, DynamicInputChannelCoupling.AcdcCurrent })
+            foreach (DynamicInputChannelCoupling coupling in new[] { DynamicInputChannelCoupling.AC, DynamicInputChannelCoupling.DC })
             {
                 NListBoxItem listBoxItem = new NListBoxItem
                 {
-                    Text = coupling.ToLocalizedString(),
+                    Text = coupling.ConvertEnumValueToDisplayName(),
                     Tag = coupling
                 };
 
@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         case DynamicInputChannelCoupling.AC:
                             FillInputRange(XmcConfiguratorConstants.AcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
                             break;
-                        case DynamicInputChannelCoupling.AcdcCurrent:
+                        case DynamicInputChannelCoupling.DC:
                             FillInputRange(XmcConfiguratorConstants.AcdcRangeVoltageMode, SystemUnitsProvider.Units.Volt);
                             break;
                         default:
@@ -333,7 +333,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                         case DynamicInputChannelCoupling.AC:
                             FillInputRange(XmcConfiguratorConstants.AcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
                             break;
-                        case DynamicInputChannelCoupling.AcdcCurrent:
+                        case DynamicInputChannelCoupling.DC:
                             FillInputRange(XmcConfiguratorConstants.AcdcRangeCurrentMode, SystemUnitsProvider.Units.Milliampere);
                             break;
                         default:
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 case DynamicInputChannelCoupling.AC:
                     m_lblInputRange.Text = Properties.Resources.InputRangeAC;
                     break;
-                case DynamicInputChannelCoupling.AcdcCurrent:
+                case DynamicInputChannelCoupling.DC:
                     m_lblInputRange.Text = Properties.Resources.InputRangeACDC;
                     break;
                 default:
@@ -474,7 +474,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         private void UpdateOffset(XmcDynamicInputChannel inputChannel)
         {
 
-            bool isOffsetVisible = inputChannel.Coupling == DynamicInputChannelCoupling.AcdcCurrent;
+            bool isOffsetVisible = inputChannel.Coupling == DynamicInputChannelCoupling.DC;
 
             m_labelOffset.Visible = isOffsetVisible;
             m_lantariaNumericTextBoxOffset.Visible = isOffsetVisible;

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // Row indexes are fixed: row 0 is the 100 ms rate bound to StaticDataHighRate and row
             // 1 is the 1 s rate bound to StaticDataLowRate.
-            m_staticDataBufferSetup.Initialize(rowCount: 2);
+            m_staticDataBufferSetup.Initialize(bufferRowsCount: 2);
             m_staticDataBufferSetup.SetRowUpdateRate(0, TimeSpan.FromMilliseconds(100.0));
             m_staticDataBufferSetup.SetRowUpdateRate(1, TimeSpan.FromSeconds(1.0));
             m_staticDataBufferSetup.SetRowText(0, Properties.Resources.XmcBuffer_Static_100ms_BufferLength);
@@ -148,8 +148,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // The row indexes must match those set up in the constructor and in
             // InitializeDynamicDataBufferSetup.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_staticDataBufferSetup.RowsBindables[0]);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_staticDataBufferSetup.RowsBindables[1]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData100MsBufferLength), m_staticDataBufferSetup.RowsBindables[0]);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData1SBufferLength), m_staticDataBufferSetup.RowsBindables[1]);
 
             Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData100MsBufferLength), m_dynamicDataBufferSetup.RowsBindables[0]);
             Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.DynamicData1SBufferLength), m_dynamicDataBufferSetup.RowsBindables[1]);
@@ -157,11 +157,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // The same properties are also bound one-way into watchers, in addition to the two-way
             // row bindings above.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher, readOnly: true);
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData100MsBufferLength), m_firstStaticDataBufferLengthWatcher, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData1SBufferLength), m_secondStaticDataBufferLengthWatcher, readOnly: true);
             // Watches the card's FFT continuous provider flag so that OnInputChannelChanged runs
             // when it changes.
-            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders), m_inputChannelWatcher, readOnly: true);
+            Binder.Bind(processing, nameof(XmcDynamicProcessingBlock.InputChannel), m_inputChannelWatcher, readOnly: true);
 
             m_sensorOkCheckSetup.Bind(processing);
 
@@ -187,16 +187,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             m_sensorOkCheckSetup.Unbind(processing);
             m_xmcDirectDataBufferSetup.Unbind();
 
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders), m_inputChannelWatcher);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_secondStaticDataBufferLengthWatcher);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_firstStaticDataBufferLengthWatcher);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.InputChannel), m_inputChannelWatcher);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData1SBufferLength), m_secondStaticDataBufferLengthWatcher);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData100MsBufferLength), m_firstStaticDataBufferLengthWatcher);
 
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData10SBufferLength), m_dynamicDataBufferSetup.RowsBindables[2]);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData1SBufferLength), m_dynamicDataBufferSetup.RowsBindables[1]);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.DynamicData100MsBufferLength), m_dynamicDataBufferSetup.RowsBindables[0]);
 
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataLowRate), m_staticDataBufferSetup.RowsBindables[1]);
-            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.StaticDataHighRate), m_staticDataBufferSetup.RowsBindables[0]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData1SBufferLength), m_staticDataBufferSetup.RowsBindables[1]);
+            Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.StaticData100MsBufferLength), m_staticDataBufferSetup.RowsBindables[0]);
 
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.UseAutoUserId), m_txtBlockId.EnabledBindableObj);
             Binder.Unbind(processing, nameof(XmcDynamicProcessingBlock.AutoUserId), m_txtBlockId.DisabledTextBindableObj);
@@ -259,10 +259,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // Items are sorted by name. Each item's text is bound to the channel's
             // StringHierarchy, and its Tag carries the channel itself.
-            foreach (var inputChannel in processingBlock.Card.InputChannels.AsReadOnly().OrderBy(i => i.Name))
+            foreach (var inputChannel in processingBlock.Card.InputChannels.ToList().AsReadOnly().OrderBy(i => i.Name))
             {
                 var item = new LantariaListBoxItem();
-                Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.StringHierarchy), item);
+                Binder.Bind(inputChannel, nameof(XmcDynamicInputChannel.Name), item);
                 item.Tag = inputChannel;
                 m_cbxInputChannel.ListBoxItems.Add(item);
             }
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 foreach (var speedDataEntity in speedDataEntities)
                 {
                     var item = new NListBoxItem();
-                    var stringHierarchy = speedDataEntity.GetStringHierarchy(ConfigurationView.Hardware, ignoreDevice: true, showSubsystemType: true, showWireType: false, showSlot: false);
+                    var stringHierarchy = speedDataEntity.GetStringHierarchy(ConfigurationView.Hardware);
                     item.Text = speedDataEntity.Name + " (" + stringHierarchy + ")";
                     item.Tag = speedDataEntity;
                     m_cbxReferenceSpeed.ListBoxItems.Add(item);
@@ -511,9 +511,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             var processing = GetObject<XmcDynamicProcessingBlock>();
             // A change of the card's FFT flag refreshes the card's dynamic and analysis entity
             // lists, so dependent views update.
-            Binder.Pulse(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.DynamicDataEntities));
-            Binder.Pulse(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.AnalysisDataEntities));
-            Binder.Pulse(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.HasFftContinuousDataProviders));
+            Binder.Pulse(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.ProcessingBlocks));
+            Binder.Pulse(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.ProcessingBlocks));
+            Binder.Pulse(processing, nameof(XmcDynamicProcessingBlock.Card) + "." + nameof(XmcCard.InputChannels));
         }
 
         private void OnSpeedValueChanged(IBindable _, BindableValueChangedArgs args)
@@ -521,7 +521,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             // A null or non-entity selection, such as the blank item, clears the tooltip.
             if (args.Value is IDataEntity speedDataEntity)
             {
-                var stringHierarchy = speedDataEntity.GetStringHierarchy(ConfigurationView.Hardware, ignoreDevice: true);
+                var stringHierarchy = speedDataEntity.GetStringHierarchy(ConfigurationView.Hardware);
                 SetToolTip(m_tooltip, m_cbxReferenceSpeed, stringHierarchy);
             }
             else

@@ -251,11 +251,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes {
 
             if(processingBlock != null) {
 
-                // Only entities in XmcMeasurementMode.Process are offered. Vectors come first,
+                // Only entities in XmcMeasurementMode.Principal are offered. Vectors come first,
                 // then phasors. Union drops any entity that appears in both sets under default
                 // equality, so no item is listed twice.
-                IEnumerable<XmcMachineStaticDataEntity> entities = processingBlock.GetEntities<XmcMachineVectorDataEntity>().Values.Where(w => w.MeasurementMode == XmcMeasurementMode.Process).Select(e => (XmcMachineStaticDataEntity)e).Union(
-                    processingBlock.GetEntities<XmcMachinePhasorDataEntity>().Values.Where(w => w.MeasurementMode == XmcMeasurementMode.Process).Select(e => (XmcMachineStaticDataEntity)e));
+                IEnumerable<XmcMachineStaticDataEntity> entities = processingBlock.GetEntities<XmcMachineVectorDataEntity>().Values.Where(w => w.MeasurementMode == XmcMeasurementMode.Principal).Select(e => (XmcMachineStaticDataEntity)e).Union(
+                    processingBlock.GetEntities<XmcMachinePhasorDataEntity>().Values.Where(w => w.MeasurementMode == XmcMeasurementMode.Principal).Select(e => (XmcMachineStaticDataEntity)e));
 
                 foreach(XmcMachineStaticDataEntity entity in entities) {
                     NListBoxItem nlbi = new NListBoxItem { Text = entity.Name, Tag = entity };

@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             {
                 // Only measurements in FFTSpectrum mode are offered; other modes never appear in
                 // the list.
-                var spectrumEntities = from d in processingBlock.GetEntities<XmcSpectrumDataEntity>().Values where d.MeasurementMode == XmcMeasurementMode.FFTSpectrum select d;
+                var spectrumEntities = from d in processingBlock.GetEntities<XmcSpectrumDataEntity>().Values where d.MeasurementMode == XmcMeasurementMode.Principal select d;
                 foreach (XmcSpectrumDataEntity m in spectrumEntities)
                 {
                     // Text shows the measurement name, and Tag keeps the entity itself for the

@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             Binder.Bind(inputChannel, "Position", noActiveErrorSubItem);
             // Only the AcceptorNotActive flag is tested; other activation flags leave the default
             // text fill.
-            if ((inputChannel.ActivationState & ActivationState.AcceptorNotActive) == ActivationState.AcceptorNotActive)
+            if ((inputChannel.ActivationState & ActivationState.NotActive) == ActivationState.NotActive)
             {
                 noActiveErrorSubItem.TextFillInfo = CardPane.NotActiveFillInfo;
             }

@@ -3,6 +3,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
   #region Using directives
   using Common;
   using Common.Documents.ParameterPanes;
+  using Common.ControlsManagement;
 
   using Lantaria.AccessRights;
   using Lantaria.Common.Configuration.Hardware;
@@ -46,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
       // it receives the bound input value.
       this.m_inputSetupDynamicChannelSetup.PopulateProcessingBlocks(dynamicProcessingBlocks);
 
-      this.m_inputSetupDynamicChannelSetup.Bind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameInput);
+      this.m_inputSetupDynamicChannelSetup.Bind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.DynamicProcessingBlock));
       // Subscribed after Bind; moving this above Bind would also run the handler for any selection
       // change that Bind itself makes.
       this.m_inputSetupDynamicChannelSetup.SelectedProcessingBlockChanged += this.OnSelectedProcessingBlockChanged;
@@ -55,11 +56,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
       // reverses this, undoing the base first.
       base.BindParameters();
       // State drives whether the block ID box shows its enabled or disabled form.
-      Binder.Bind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, this.m_blockIdEnablableTextBox.EnabledBindableObj);
+      Binder.Bind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.UseAutoUserId), this.m_blockIdEnablableTextBox.EnabledBindableObj);
       // The ID feeds the disabled text and the enabled ID feeds the enabled text, so the box shows
       // whichever matches the current state.
-      Binder.Bind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameID, this.m_blockIdEnablableTextBox.DisabledTextBindableObj, true);
-      Binder.Bind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameEnabledId, this.m_blockIdEnablableTextBox.EnabledTextBindableObj);
+      Binder.Bind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.AutoUserId), this.m_blockIdEnablableTextBox.DisabledTextBindableObj, true);
+      Binder.Bind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.CustomUserId), this.m_blockIdEnablableTextBox.EnabledTextBindableObj);
     }
 
     /// <inheritdoc />
@@ -70,11 +71,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
       XmcOneSecondSpectralDataAggregationProcessingBlock processingBlock = this.GetObject<XmcOneSecondSpectralDataAggregationProcessingBlock>();
 
-      Binder.Unbind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, this.m_blockIdEnablableTextBox.EnabledBindableObj);
-      Binder.Unbind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameID, this.m_blockIdEnablableTextBox.DisabledTextBindableObj);
-      Binder.Unbind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameEnabledId, this.m_blockIdEnablableTextBox.EnabledTextBindableObj);
+      Binder.Unbind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.UseAutoUserId), this.m_blockIdEnablableTextBox.EnabledBindableObj);
+      Binder.Unbind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.AutoUserId), this.m_blockIdEnablableTextBox.DisabledTextBindableObj);
+      Binder.Unbind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.CustomUserId), this.m_blockIdEnablableTextBox.EnabledTextBindableObj);
 
-      this.m_inputSetupDynamicChannelSetup.Unbind(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameInput);
+      this.m_inputSetupDynamicChannelSetup.Unbind(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.DynamicProcessingBlock));
       // Detached so that a later selection change cannot pulse a block that is no longer bound to
       // this pane.
       this.m_inputSetupDynamicChannelSetup.SelectedProcessingBlockChanged -= this.OnSelectedProcessingBlockChanged;
@@ -84,16 +85,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
     protected override void RegisterControls()
     {
       Type type = typeof(XmcDualShaftAbsoluteProcessingBlock);
-      this.ControlsManager.RegisterControl(this.m_nameLantariaTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameName, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
-      this.ControlsManager.RegisterControl(this.m_descriptionRichTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameDescription, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
+      this.ControlsManager.RegisterControl(this.m_nameLantariaTextBox, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.Name), type, BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
+      this.ControlsManager.RegisterControl(this.m_descriptionRichTextBox, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.Description), type, BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       // State is the only field the Viewer role is listed for; the others list only Administrator.
-      this.ControlsManager.RegisterControl(this.m_stateEnabledDisabledBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameState, type, ControlsManagement.BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Any]);
+      this.ControlsManager.RegisterControl(this.m_stateEnabledDisabledBox, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.IsDisabled), type, BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Any]);
       // The block ID is registered read-only, so it changes only through the bindings in
       // BindParameters.
-      this.ControlsManager.RegisterControl(this.m_blockIdEnablableTextBox, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameID, type, ControlsManagement.BindingType.ReadOnly, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
+      this.ControlsManager.RegisterControl(this.m_blockIdEnablableTextBox, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.CustomUserId), type, BindingType.ReadOnly, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       
       // The input control registers its own fields under the input property name.
-      this.m_inputSetupDynamicChannelSetup.RegisterControls(this.ControlsManager, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameInput);
+      this.m_inputSetupDynamicChannelSetup.RegisterControls(this.ControlsManager, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.DynamicProcessingBlock));
     }
 
     /// <summary>
@@ -103,9 +104,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
     private void OnSelectedProcessingBlockChanged(object sender, EventArgs args)
     {
       XmcOneSecondSpectralDataAggregationProcessingBlock processingBlock = GetObject<XmcOneSecondSpectralDataAggregationProcessingBlock>();
-      Binder.Pulse(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameResolutionMicroMeterPerDigit);
-      Binder.Pulse(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNamePhysicalUnit);
-      Binder.Pulse(processingBlock, XmcOneSecondSpectralDataAggregationProcessingBlock.PropNameLibraryVersion);
+      Binder.Pulse(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.SamplingSettings));
+      Binder.Pulse(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.ElectricalPhysicalQuantity));
+      Binder.Pulse(processingBlock, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.PrincipalSpectrum));
     }
     #endregion // Methods
 
@@ -344,14 +345,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
       // m_descriptionRichTextBox
       // 
       this.m_descriptionRichTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
-      this.m_descriptionRichTextBox.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.YellowColor;
+      this.m_descriptionRichTextBox.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.Yellow;
       this.m_descriptionRichTextBox.IsCut = false;
       this.m_descriptionRichTextBox.Location = new System.Drawing.Point(13, 23);
       this.m_descriptionRichTextBox.Name = "m_descriptionRichTextBox";
       this.m_descriptionRichTextBox.SelectionNumbered = false;
       this.m_descriptionRichTextBox.Size = new System.Drawing.Size(481, 94);
       this.m_descriptionRichTextBox.TabIndex = 2;
-      this.m_descriptionRichTextBox.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.BlackColor;
+      this.m_descriptionRichTextBox.TextColor = ch.AlraBex.Lantaria.Controls.RtfColor.Black;
       this.m_descriptionRichTextBox.Value = "";
       // 
       // m_splitter

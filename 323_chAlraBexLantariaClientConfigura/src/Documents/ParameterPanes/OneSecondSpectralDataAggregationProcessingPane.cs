@@ -39,19 +39,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         {
             Type analysisBlockType = typeof(XmcOneSecondSpectralDataAggregationProcessingBlock);
             base.ControlsManager.RegisterControl(m_outputNameLantariaTextBox, "Name", analysisBlockType,
-                BindingType.ReadWrite, LantariaRole.L2);
+                BindingType.ReadWrite, LantariaRole.Installer);
 
-            // State is the only control that also admits LantariaRole.L3; all other fields are limited
+            // State is the only control that also admits LantariaRole.SystemOperator; all other fields are limited
             // to L2.
             base.ControlsManager.RegisterControl(m_outputStateLantariaEnabledDisabledBox, "State", analysisBlockType,
-                BindingType.ReadWrite, LantariaRole.L2, LantariaRole.L3);
+                BindingType.ReadWrite, LantariaRole.Installer, LantariaRole.SystemOperator);
 
             // Registered as Read only, so the Id box displays the block's channels and buses but
             // never writes back to the block.
             base.ControlsManager.RegisterControl(m_outputIdLantariaEnablableTextBox, "ChannelsAndBuses", analysisBlockType, BindingType.ReadOnly,
-                LantariaRole.L2);
+                LantariaRole.Installer);
 
-            base.ControlsManager.RegisterControl(m_descriptionRichTextBox, "Description", analysisBlockType, BindingType.ReadWrite, LantariaRole.L2);
+            base.ControlsManager.RegisterControl(m_descriptionRichTextBox, "Description", analysisBlockType, BindingType.ReadWrite, LantariaRole.Installer);
         }
 
 

@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
                             if (block != null)
                             {
-                                Binder.Unbind(block, ApplicationParameterInfo.Name, (LantariaTreeListNodeStringSubItem)subItem);
+                                Binder.Unbind(block, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                             }
                         }
                     }
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
                             if (channel != null)
                             {
-                                Binder.Unbind(channel, ApplicationParameterInfo.Name, (LantariaTreeListNodeStringSubItem)subItem);
+                                Binder.Unbind(channel, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                             }
                         }
                     }
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
                             if (channel != null)
                             {
-                                Binder.Unbind(channel, ApplicationParameterInfo.Name, (LantariaTreeListNodeStringSubItem)subItem);
+                                Binder.Unbind(channel, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                             }
                         }
                     }
@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // The cell shows the abbreviated name and follows changes to it while bound;
             // UnbindParameters must release this binding.
-            Binder.Bind(block, ApplicationParameterInfo.AbbreviatedName, blockItem);
+            Binder.Bind(block, nameof(IConfigurationNode.Name), blockItem);
 
             // NotActive is tested as a flag, so the dimmed style applies whenever that bit is set,
             // regardless of other state bits.
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 // opens the channel in that same tree.
                 channelItem.Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode(channel, pointNode.View);
 
-                Binder.Bind(channel, ApplicationParameterInfo.AbbreviatedName, channelItem);
+                Binder.Bind(channel, nameof(IConfigurationNode.Name), channelItem);
                 if ((channel.ActivationState & ActivationState.NotActive) == ActivationState.NotActive)
                 {
                     channelItem.TextFillInfo = CardPane.NotActiveFillInfo;

@@ -59,8 +59,8 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
         // asked for.
         return new AveragingType[]
         {
-            AveragingType.Exponential,
-            AveragingType.ExponentialPlusAverage
+            AveragingType.None,
+            AveragingType.Algebraic
         };
     }
 
@@ -88,7 +88,7 @@ public partial class SMaxPane : ParameterBasePane, IXmcStaticDataEntitySetupCont
         XmcSElteToEntity entity = GetObject<XmcSElteToEntity>();
 
         // Enable/disable averaging
-        bool enableAveraging = averagingType != AveragingType.Exponential;
+        bool enableAveraging = averagingType != AveragingType.None;
 
         // Writing and flagging only on a real difference keeps a pane that is merely re-applied
         // from reporting unsaved changes.

@@ -83,8 +83,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             PopulateGapDataEntities(m_cbXGap, ShaftCenterline.DualShaftRelativeProcessingBlock.XProcessingBlock);
             PopulateGapDataEntities(m_cbYGap, ShaftCenterline.DualShaftRelativeProcessingBlock.YProcessingBlock);
 
-            m_dpsProcessingBlockSetup.BindProcessingBlock1Name(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.ReferenceChannel1RelativeRotationSpeed));
-            m_dpsProcessingBlockSetup.BindProcessingBlock2Name(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.ReferenceChannel2RelativeRotationSpeed));
+            m_dpsProcessingBlockSetup.BindProcessingBlock1Name(ShaftCenterline, $"{nameof(XmcShaftCenterlineDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock)}.{nameof(XmcDynamicProcessingBlock.Name)}");
+            m_dpsProcessingBlockSetup.BindProcessingBlock2Name(ShaftCenterline, $"{nameof(XmcShaftCenterlineDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock)}.{nameof(XmcDynamicProcessingBlock.Name)}");
 
             // Called with false because bearing clearance is not yet bound here; only the quantity
             // is set, ahead of base.BindParameters.
@@ -131,8 +131,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 _configurationSource.AnalysisParameterItemChanged -= OnAnalysisParameterItemChanged;
             }
 
-            m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.ReferenceChannel1RelativeRotationSpeed));
-            m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(ShaftCenterline, nameof(XmcShaftCenterlineDataEntity.ReferenceChannel2RelativeRotationSpeed));
+            m_dpsProcessingBlockSetup.UnbindProcessingBlock1Name(ShaftCenterline, $"{nameof(XmcShaftCenterlineDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.XProcessingBlock)}.{nameof(XmcDynamicProcessingBlock.Name)}");
+            m_dpsProcessingBlockSetup.UnbindProcessingBlock2Name(ShaftCenterline, $"{nameof(XmcShaftCenterlineDataEntity.DualShaftRelativeProcessingBlock)}.{nameof(XmcDualShaftRelativeProcessingBlock.YProcessingBlock)}.{nameof(XmcDynamicProcessingBlock.Name)}");
 
             //clear the controls that have to be repopulated each time a different measurement setup gets chosen
             m_cbXGap.ListBoxItems.Clear();
@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             ControlsManager.RegisterControl(m_txtDescription, nameof(XmcShaftCenterlineDataEntity.Description), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
 
             // Parameters
-            ControlsManager.RegisterControl(m_edbState, nameof(XmcShaftCenterlineDataEntity.IsEnabled), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer, LantariaRole.Admin });
+            ControlsManager.RegisterControl(m_edbState, nameof(XmcShaftCenterlineDataEntity.IsDisabled), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer, LantariaRole.Admin });
             ControlsManager.RegisterControl(m_pvBearingClearance, nameof(XmcShaftCenterlineDataEntity.BearingClearance), entityType, BindingType.ReadOnly, new[] { LantariaRole.Installer });
 
             // Processing Block

@@ -101,10 +101,10 @@ public partial class SpeedExtractionPane : ParameterBasePane
 		// Object type to be used.
 		Type objectType = typeof(XmcSpeedExtraction);
 
-		ControlsManager.RegisterControl(m_txtName, XmcSpeedExtraction.PROPERTYNAME_NAME, objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
+		ControlsManager.RegisterControl(m_txtName, nameof(XmcSpeedExtraction.Name), objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer });
 		// The enabled state may also be changed by administrators, whereas the name is limited to
 		// engineers.
-		ControlsManager.RegisterControl(m_edbState, XmcSpeedExtraction.PROPERTYNAME_STATE, objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer, LantariaRole.Admin });
+		ControlsManager.RegisterControl(m_edbState, nameof(XmcSpeedExtraction.IsDisabled), objectType, BindingType.ReadWrite, new[] { LantariaRole.Installer, LantariaRole.Admin });
 
 		// Register control of the variables' setup
 		m_variableSetup.RegisterControls(ControlsManager);

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 		{
 			// The quantity is set before the base binding so the angle value is read with its unit
 			// attached.
-			m_pvxSensorOrientation.PhysicalQuantity = PhysicalQuantity.Get(CommonConstants.AccelerationPhysicalQuantityKey);
+			m_pvxSensorOrientation.PhysicalQuantity = SystemUnitsProvider.PhysicalQuantities.Angle;
 			XmcTachoInputChannel xmcTachoInputChannel = GetObject<XmcTachoInputChannel>();
 			PopulateInputChannel();
 			PopulateTachoBusLine(m_cbxInputTachoBusLine);
@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			foreach (SignalTransmissionMode availableSignalTransmissionMode in XmcInputChannel.AvailableSignalTransmissionModes)
 			{
 				NListBoxItem nListBoxItem = new NListBoxItem();
-				nListBoxItem.Text = availableSignalTransmissionMode.ToLocalizedString();
+				nListBoxItem.Text = availableSignalTransmissionMode.ConvertEnumValueToDisplayName();
 				nListBoxItem.Tag = availableSignalTransmissionMode;
 				m_cbxSignalTransmissionMode.ListBoxItems.Add(nListBoxItem);
 			}
@@ -516,7 +516,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			resources.ApplyResources(this.label7, "label7");
 			this.label7.Name = "label7";
 			resources.ApplyResources(this.m_txtDescription, "m_txtDescription");
-			this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.LightYellow;
+			this.m_txtDescription.HiglightColor = ch.AlraBex.Lantaria.Controls.RtfColor.Yellow;
 			this.m_txtDescription.IsCut = false;
 			this.m_txtDescription.Name = "m_txtDescription";
 			this.m_txtDescription.SelectionNumbered = false;

@@ -60,26 +60,26 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes.S
             // The items must exist before binding, so the bound IntegrationCount can select one of
             // them.
             PopulateCbxIntegrationCount();
-            Binder.Bind(principalProcessing, _ => _.IntegrationCount, m_cbxIntegrationCount);
+            Binder.Bind(principalProcessing, nameof(XmcPrincipalDynamicProcessing.IntegrationCount), m_cbxIntegrationCount);
             // The watcher re-runs OnIntegrationCountValuedChanged whenever IntegrationCount
             // changes, keeping the physical-quantity list and its enabled state in step.
-            Binder.Bind(principalProcessing, _ => _.IntegrationCount, m_integrationCountWatcher, true);
+            Binder.Bind(principalProcessing, nameof(XmcPrincipalDynamicProcessing.IntegrationCount), m_integrationCountWatcher, true);
 
             // A null IntegratedPhysicalQuantity passes a null units group. The list is filled
             // before binding so the bound value can be selected.
             m_cbxPhysicalQuantity.PopulatePhysicalQuantities(principalProcessing.IntegratedPhysicalQuantity?.UnitsGroup);
-            Binder.Bind(principalProcessing, _ => _.IntegratedPhysicalQuantity, m_cbxPhysicalQuantity);
+            Binder.Bind(principalProcessing, nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity), m_cbxPhysicalQuantity);
         }
 
         public void UnbindParameters(XmcPrincipalDynamicProcessing principalProcessing)
         {
             // Unbinding runs in reverse order of BindParameters, and each binding is removed
             // before its combo items are cleared.
-            Binder.Unbind(principalProcessing, _ => _.IntegratedPhysicalQuantity, m_cbxPhysicalQuantity);
+            Binder.Unbind(principalProcessing, nameof(XmcPrincipalDynamicProcessing.IntegratedPhysicalQuantity), m_cbxPhysicalQuantity);
             m_cbxPhysicalQuantity.ListBoxItems.Clear();
 
-            Binder.Unbind(principalProcessing, _ => _.IntegrationCount, m_integrationCountWatcher);
-            Binder.Unbind(principalProcessing, _ => _.IntegrationCount, m_cbxIntegrationCount);
+            Binder.Unbind(principalProcessing, nameof(XmcPrincipalDynamicProcessing.IntegrationCount), m_integrationCountWatcher);
+            Binder.Unbind(principalProcessing, nameof(XmcPrincipalDynamicProcessing.IntegrationCount), m_cbxIntegrationCount);
             m_cbxIntegrationCount.ListBoxItems.Clear();
 
             m_grbSpectrumDataEntitySetup.UnbindParameters(principalProcessing);
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes.S
                 // Integration can only be chosen when the spectrum has a physical quantity and
                 // some integration beyond None is set.
                 m_cbxPhysicalQuantity.Enabled = _principalProcessing.Spectrum.PhysicalQuantity != null &&
-                                                _principalProcessing.IntegrationCount > XmcIntegrationCount.None;
+                                                _principalProcessing.IntegrationCount > (int)XmcIntegrationCount.None;
             }
         }
         #endregion
