@@ -6,6 +6,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2
 		GetProtectionConfiguration = 0x3008,
 		SetAndActivateProtectionConfiguration = 0x3009,
 		SignCard = 0x300A,
+		ClearProtectionConfiguration = 0x300B,
 		SetMonitoringConfiguration = 0x3101
 	}
 }

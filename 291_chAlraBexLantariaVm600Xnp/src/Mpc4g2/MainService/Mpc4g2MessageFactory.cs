@@ -69,6 +69,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 			// Reboot.Execute relies on this entry to read the reply it waits for; removing it
 			// would leave that reply without a builder.
 			_responseFactory.RegisterMessageBuilder((ushort)20484, RebootResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)EnumVm600MpcCommunicationId.UpdateModuleFirmware, GetFirmwareUpgradeResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)CommandId.ClearProtectionConfiguration, ClearProtectionConfigurationResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)0x6009, EraseCardLicenseResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)24583, Lantaria.Melnotec.Mpc4g2.ExpansionControlService.GetSelectedExternalEncoder.GetSelectedExternalEncoderResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)24584, Lantaria.Melnotec.Mpc4g2.ExpansionControlService.SetSelectedExternalEncoder.SetSelectedExternalEncoderResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)16390, GetDirectDataAvailabilityResponseMessage.CreateMessage);

@@ -4,6 +4,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Nodes
 {
 	public sealed class SystemManagerNodeType : IEquatable<SystemManagerNodeType>
 	{
+		public static readonly SystemManagerNodeType VMMon4g2 = new SystemManagerNodeType("VMMon4g2");
+
 		private readonly string m_name;
 
 		public string Name => m_name;
