@@ -128,6 +128,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Device overview.
+        /// </summary>
+        internal static string Mpc4g2SilDevicePaneDescription {
+            get {
+                return ResourceManager.GetString("Mpc4g2SilDevicePaneDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to MPC4 (2-Channel SIL).
         /// </summary>
         internal static string Mpc4g2SilNodeTypeText {

@@ -43,14 +43,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
         public override void GenerateIV()
         {
             byte[] array = new byte[16];
-            RandomNumberGenerator.Fill(array);
+            RandomNumberGenerator.Create().GetBytes(array);
             this.IV = array;
         }
 
         public override void GenerateKey()
         {
             byte[] array = new byte[16];
-            RandomNumberGenerator.Fill(array);
+            RandomNumberGenerator.Create().GetBytes(array);
             this.Key = array;
         }
 

@@ -287,28 +287,28 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Sil.Panes
         {
             this.InvokeIfRequired(() =>
             {
-                SetDeviceVersionText(_labelControlMpc4CardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.MpcPcbPnr), deviceVersions);
-                SetDeviceVersionText(_labelControlIocCardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.IocPcbPnr), deviceVersions);
+                SetDeviceVersionText(_labelControlMpc4CardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2Pnr), deviceVersions);
+                SetDeviceVersionText(_labelControlIocCardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.IocPnr), deviceVersions);
                 SetDeviceVersionCrcText(_labelControlSafetyProcessorFirmwareValue,
-                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.SafetyProcessorApplicationPnr),
-                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.SafetyProcessorApplicationComponentId), deviceVersions);
+                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.SvpPsPnr),
+                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.SvpPsCrc), deviceVersions);
                 // Despite its name, this label sits under the item captioned SilProgrammableLogic
                 // and shows the monitoring bootloader PNR and CRC.
                 SetDeviceVersionCrcText(_labelControlMpc4SILCardFPGAPnrCrcValue,
-                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.MonitoringBootloaderPnr),
-                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.MonitoringBootloaderCrc), deviceVersions);
+                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.SivpBootPnr),
+                    ModuleVersions.GetXmlComponentIdentifier(ComponentId.SivpBootCrc), deviceVersions);
                 // This label appears under the caption "Monitoring firmware PNR:".
-                SetDeviceVersionText(_labelControlFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.MonitoringApplicationPnr), deviceVersions);
-                SetDeviceVersionText(_labelControlRecoveryFirmwarePnr, ModuleVersions.GetXmlComponentIdentifier(ComponentId.MonitoringApplicationRecoveryPnr), deviceVersions);
+                SetDeviceVersionText(_labelControlFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2OperationalFwPnr), deviceVersions);
+                SetDeviceVersionText(_labelControlRecoveryFirmwarePnr, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2RecoveryFwPnr), deviceVersions);
                 // This label appears under the caption "Protection firmware PNR:" and shows the
                 // protection application PNR.
-                SetDeviceVersionText(_labelControlMonitoringFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.ProtectionApplicationPnr), deviceVersions);
-                SetDeviceVersionText(_labelControlFirmwareProtectionTest, ModuleVersions.GetXmlComponentIdentifier(ComponentId.ProtectionTestPnr), deviceVersions);
+                SetDeviceVersionText(_labelControlMonitoringFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.SivpPsPnr), deviceVersions);
+                SetDeviceVersionText(_labelControlFirmwareProtectionTest, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2ProtectionTestFwPnr), deviceVersions);
                 // The MAC address and both serial numbers come from the versions message, not from
                 // the status. They stay NotAvailable until that message arrives.
-                SetDeviceVersionText(_labelControlMacAddressValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.MacAddress), deviceVersions);
-                SetDeviceVersionText(_labelControlMpc4CardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4PcbSerialNumberPnr), deviceVersions);
-                SetDeviceVersionText(_labelControlIocCardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.IocPcbSerialNumberPnr), deviceVersions);
+                SetDeviceVersionText(_labelControlMacAddressValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2MacAddr), deviceVersions);
+                SetDeviceVersionText(_labelControlMpc4CardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2Snr), deviceVersions);
+                SetDeviceVersionText(_labelControlIocCardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.IocSnr), deviceVersions);
             });
         }
 

@@ -230,15 +230,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
     {
       this.InvokeIfRequired(() =>
       {
-        SetDeviceVersionText(_labelControlMpc4CardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600Mpc4Card), deviceVersions);
-        SetDeviceVersionText(_labelControlIocCardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600IocCard), deviceVersions);
-        SetDeviceVersionText(_labelControlFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600Firmware), deviceVersions);
-        SetDeviceVersionText(_labelControlRecoveryFirmwarePnr, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600RecoveryFirmware), deviceVersions);
-        SetDeviceVersionText(_labelControlMonitoringFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600MonitoringFirmware), deviceVersions);
-        SetDeviceVersionText(_labelControlFirmwareProtectionTest, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600ProtectionTestFirmware), deviceVersions);
-        SetDeviceVersionText(_labelControlMacAddressValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600MacAddress), deviceVersions);
-        SetDeviceVersionText(_labelControlMpc4CardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600Mpc4CardSerialNumber), deviceVersions);
-        SetDeviceVersionText(_labelControlIocCardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Vm600IocCardSerialNumber), deviceVersions);
+        SetDeviceVersionText(_labelControlMpc4CardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2Pnr), deviceVersions);
+        SetDeviceVersionText(_labelControlIocCardPnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.IocPnr), deviceVersions);
+        SetDeviceVersionText(_labelControlFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2OperationalFwPnr), deviceVersions);
+        SetDeviceVersionText(_labelControlRecoveryFirmwarePnr, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2RecoveryFwPnr), deviceVersions);
+        SetDeviceVersionText(_labelControlMonitoringFirmwarePnrValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2CondMonitoringFwPnr), deviceVersions);
+        SetDeviceVersionText(_labelControlFirmwareProtectionTest, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2ProtectionTestFwPnr), deviceVersions);
+        SetDeviceVersionText(_labelControlMacAddressValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2MacAddr), deviceVersions);
+        SetDeviceVersionText(_labelControlMpc4CardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.Mpc4g2Snr), deviceVersions);
+        SetDeviceVersionText(_labelControlIocCardSerialNumberValue, ModuleVersions.GetXmlComponentIdentifier(ComponentId.IocSnr), deviceVersions);
       });
     }
 

@@ -261,7 +261,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.C
             {
                 try
                 {
-                    p.Value.Disconnect();
+                    p.Value.Disconnect(false);
                 }
                 catch (Exception ex)
                 {

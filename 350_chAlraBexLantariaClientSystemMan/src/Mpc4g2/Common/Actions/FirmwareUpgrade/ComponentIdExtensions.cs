@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
                 case ComponentId.Mpc4g2Snr:
                     return FirmwareUpgradeResources.ComponentId_Mpc4g2Snr;
                 // Both CPLD serial-number identifiers share one display string.
-                case ComponentId.IocCpldSnr2:
+                case ComponentId.IocCpldPnr:
                     return FirmwareUpgradeResources.ComponentId_IocCpldSnr;
                 case ComponentId.SivpVmeCpldPnr:
                     return FirmwareUpgradeResources.ComponentId_SivpVmeCpldPnr;

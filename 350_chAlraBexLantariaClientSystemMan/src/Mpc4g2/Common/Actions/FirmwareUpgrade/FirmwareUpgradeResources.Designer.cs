@@ -746,5 +746,248 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.F
                 return ResourceManager.GetString("WizardDialogText", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The connection to the device {0} failed..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_ConnectionFail {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_ConnectionFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware versions of the device {0} could not be read..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_GetFirmwareVersions_Error_Module {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_GetFirmwareVersions_Error_Module", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware version of the upgraded device {0} could not be read..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_GettingFirmwareVersion {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_GettingFirmwareVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The pairing with the device {0} was rejected: {1}.
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_PairingFail {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_PairingFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The pairing with the device {0} failed..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_PairingFail_Generic {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_PairingFail_Generic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The reboot of the device {0} failed..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_PerformingFirmwareReboot {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_PerformingFirmwareReboot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware upload to the device {0} failed..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_PerformingFirmwareUpgradeWithoutReboot {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_PerformingFirmwareUpgradeWithoutReboot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware upgrade of the device {0} failed..
+        /// </summary>
+        public static string ErrorOccured_FirmwareUpgrade_UpgradingDevice {
+            get {
+                return ResourceManager.GetString("ErrorOccured_FirmwareUpgrade_UpgradingDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to the device {0}....
+        /// </summary>
+        public static string FirmwareUpgrade_ConnectionToDevice {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_ConnectionToDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connected to the device {0}..
+        /// </summary>
+        public static string FirmwareUpgrade_ConnectionToDevice_Success {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_ConnectionToDevice_Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pairing with the device {0}....
+        /// </summary>
+        public static string FirmwareUpgrade_PairingWithDevice {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_PairingWithDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Paired with the device {0}..
+        /// </summary>
+        public static string FirmwareUpgrade_PairingWithDevice_Success {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_PairingWithDevice_Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Rebooting the device {0}....
+        /// </summary>
+        public static string FirmwareUpgrade_PerformingFirmwareReboot {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_PerformingFirmwareReboot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device {0} reboots in {1} seconds..
+        /// </summary>
+        public static string FirmwareUpgrade_PerformingFirmwareReboot_Success {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_PerformingFirmwareReboot_Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Uploading the firmware to the device {0}....
+        /// </summary>
+        public static string FirmwareUpgrade_PerformingFirmwareUpgradeWithoutReboot {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_PerformingFirmwareUpgradeWithoutReboot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware was uploaded to the device {0}..
+        /// </summary>
+        public static string FirmwareUpgrade_PerformingFirmwareUpgradeWithoutReboot_Success {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_PerformingFirmwareUpgradeWithoutReboot_Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The reboot command could not be sent; reboot the device to finish the upgrade..
+        /// </summary>
+        public static string FirmwareUpgrade_UnableToSendWarning {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_UnableToSendWarning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The upgraded device {0} is inhibited or in standby; retrying....
+        /// </summary>
+        public static string FirmwareUpgrade_Upgraded_Module_Inhibited_OR_Standby_Retrying {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_Upgraded_Module_Inhibited_OR_Standby_Retrying", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The upgraded device {0} could not be read; retrying....
+        /// </summary>
+        public static string FirmwareUpgrade_Upgraded_Module_Inhibited_OR_Standby_Retrying_With_Exception {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_Upgraded_Module_Inhibited_OR_Standby_Retrying_With_Exception", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrading the firmware of the device {0}....
+        /// </summary>
+        public static string FirmwareUpgrade_UpgradingDevice {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_UpgradingDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware of the device {0} was upgraded..
+        /// </summary>
+        public static string FirmwareUpgrade_UpgradingDevice_Success {
+            get {
+                return ResourceManager.GetString("FirmwareUpgrade_UpgradingDevice_Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Waiting cancelled; the exception is ignored..
+        /// </summary>
+        public static string IgnoreExceptionArising {
+            get {
+                return ResourceManager.GetString("IgnoreExceptionArising", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not all selected devices have the same firmware type..
+        /// </summary>
+        public static string NotAllDeviceNodeFirmwareTypeAreStandard {
+            get {
+                return ResourceManager.GetString("NotAllDeviceNodeFirmwareTypeAreStandard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrading devices.
+        /// </summary>
+        public static string ProgessBar_UpgradingDevice {
+            get {
+                return ResourceManager.GetString("ProgessBar_UpgradingDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Waiting on reconnection.
+        /// </summary>
+        public static string ProgessBar_WaitingOnReconnection {
+            get {
+                return ResourceManager.GetString("ProgessBar_WaitingOnReconnection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The firmware of the selected devices is being upgraded. Do not switch off the devices..
+        /// </summary>
+        public static string UpgradingDeviceInformation {
+            get {
+                return ResourceManager.GetString("UpgradingDeviceInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrading firmware.
+        /// </summary>
+        public static string UpgradingDeviceTitle {
+            get {
+                return ResourceManager.GetString("UpgradingDeviceTitle", resourceCulture);
+            }
+        }
     }
 }

@@ -429,7 +429,7 @@ namespace Vm600.Mpc4g2.Actions.FirmwareUpgrade
 
                 // Modules of type Vm600MpcMCCC receive no reboot command after the upload, and no
                 // post-reboot wait is done for them.
-                if (Firmware.DeviceType != Mpc4g2DeviceType.Vm600MpcMCCC)
+                if (Firmware.DeviceType != Mpc4g2DeviceType.Mpc4g2Monitoring)
                 {
                     var rebootTask = new List<Task>();
                     // Reboot is sent only to modules whose upload did not fail.
