@@ -36,6 +36,18 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService
                             (byte)XnpGroupIdEnum.UdpSysConfigServiceCommands,
                             (byte)XnpOpCode.SetConfiguration_Response, (byte)XnpStatusIdEnum.Success,
                             SetIpConfiguration.Response.CreateMessage,true);
+
+                        // SetTag
+                        _responseFactory.RegisterMessageBuilder((byte)XnpCommandIdEnum.UdpSysConfigService,
+                            (byte)XnpGroupIdEnum.UdpSysConfigServiceCommands,
+                            (byte)XnpOpCode.SetTag_Response, (byte)XnpStatusIdEnum.Success,
+                            SetTag.Response.CreateMessage,true);
+
+                        // GetTripMap
+                        _responseFactory.RegisterMessageBuilder((byte)XnpCommandIdEnum.UdpSysConfigService,
+                            (byte)XnpGroupIdEnum.UdpSysConfigServiceCommands,
+                            (byte)XnpOpCode.GetTripMap_Response, (byte)XnpStatusIdEnum.Success,
+                            GetTripMap.Response.CreateMessage,true);
                     }
 
                     return _responseFactory;

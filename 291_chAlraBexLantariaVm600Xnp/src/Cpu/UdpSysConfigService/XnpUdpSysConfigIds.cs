@@ -13,7 +13,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.UdpSysConfigService
 	public enum XnpOpCode : ushort
 	{
 		GetConfiguration_Response = 0x0001,
-		SetConfiguration_Response = 0x0002
+		SetConfiguration_Response = 0x0002,
+		SetTag_Response = 0x0003,
+		GetTripMap_Response = 0x0004
 	}
 
 	public enum XnpSectionIdEnum

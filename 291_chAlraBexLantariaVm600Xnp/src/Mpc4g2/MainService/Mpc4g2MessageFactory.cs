@@ -72,6 +72,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 			_responseFactory.RegisterMessageBuilder((ushort)EnumVm600MpcCommunicationId.UpdateModuleFirmware, GetFirmwareUpgradeResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)CommandId.ClearProtectionConfiguration, ClearProtectionConfigurationResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)0x6009, EraseCardLicenseResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)CommandId.SetDeviceTime, SetDeviceTimeResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)CommandId.SetSerialNumber, SetSerialNumberResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)CommandId.SetModbusSlaveConfiguration, SetModbusSlaveConfigurationResponseMessage.CreateMessage);
+			_responseFactory.RegisterMessageBuilder((ushort)CommandId.SetXWebConfiguration, SetXWebConfigurationResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)24583, Lantaria.Melnotec.Mpc4g2.ExpansionControlService.GetSelectedExternalEncoder.GetSelectedExternalEncoderResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)24584, Lantaria.Melnotec.Mpc4g2.ExpansionControlService.SetSelectedExternalEncoder.SetSelectedExternalEncoderResponseMessage.CreateMessage);
 			_responseFactory.RegisterMessageBuilder((ushort)16390, GetDirectDataAvailabilityResponseMessage.CreateMessage);

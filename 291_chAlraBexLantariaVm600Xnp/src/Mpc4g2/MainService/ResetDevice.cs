@@ -1,0 +1,33 @@
+using System;
+using System.Linq;
+using ch.AlraBex.Lantaria.Xnp;
+using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
+
+namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
+{
+    public static class ResetDevice
+    {
+        public static void Execute(IXnpSocket tcpSocket)
+        {
+            global::ch.AlraBex.Lantaria.Melnotec.Mpc4g2.MainService.RestoreFactoryConfiguration.RestoreFactoryConfigurationResponseMessage response = tcpSocket.ExecuteRequestWithMultipleResponses<global::ch.AlraBex.Lantaria.Melnotec.Mpc4g2.MainService.RestoreFactoryConfiguration.RestoreFactoryConfigurationResponseMessage>(new ResetDeviceRequestMessage(), TimeSpan.Zero).Last();
+            switch (response.StatusId)
+            {
+                case (int)XnpSuccessStatus.SUCCESS:
+                    break;
+                case 0x1006:
+                    throw new XnpException(XnpErrorCode.Mpc4gMainServiceNoPrivilege, "No privilege to modify configuration.");
+                default:
+                    throw new XnpException(XnpErrorCode.UnexpectedAnswer, $"Error status ID {response.StatusId} received for command response 'global::ch.AlraBex.Lantaria.Melnotec.Mpc4g2.MainService.RestoreFactoryConfiguration.RestoreFactoryConfigurationResponseMessage'.");
+            }
+        }
+    }
+
+    class ResetDeviceRequestMessage : XnpMessage
+    {
+        public ResetDeviceRequestMessage()
+        {
+            CommandResponseId = 0x3002;
+            StatusId = 0;
+        }
+    }
+}
