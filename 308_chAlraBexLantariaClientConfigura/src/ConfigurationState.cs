@@ -32,6 +32,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 
         StatusNotAvailable,
 
-        ActivationCancelled
+        ActivationCancelled,
+
+        TransmissionError,
+
+        WriteFailure,
+
+        OperationFailed,
+
+        PartiallyFailed,
+
+        Rollbacked
     }
 }

@@ -34,11 +34,11 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 			//Fake as the GraphNode is not yet in the parent collection
 			switch (GraphNode.ConfigurationObject.ExtractionParent.ParentType)
 			{
-				case DmsXtranExtractionParentType.FilterPut:
+				case DmsXtranExtractionParentType.MainPath:
 					return 10;
-				case DmsXtranExtractionParentType.FilterSet:
+				case DmsXtranExtractionParentType.SecondaryPath:
 					return 20;
-				case DmsXtranExtractionParentType.AlarmSource:
+				case DmsXtranExtractionParentType.ProcessingBlock:
 					return 30;
 				default:
 					// Any other parent type has no place in the sort order and fails here rather

@@ -72,6 +72,20 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
 
         Half = 14,
 
-        AsciiString = 15
+        AsciiString = 15,
+
+        Real32MilStd1750A = 16,
+
+        FixedPoint32 = 17,
+
+        FixedPoint24_8 = 18,
+
+        FixedPoint16 = 19,
+
+        FixedPoint8_24 = 20,
+
+        Counter16SignedAnd15Bits = 21,
+
+        UInt24 = 22
     }
 }

@@ -19,7 +19,7 @@ sealed class ActivationConfirmationResultForm : ConfigurationResultsForm
         // lazy, so each Contains below reruns it and rereads ActivationState.
         IEnumerable<DmsModule> dmsModules =
             configurationSetResults.Select(r => r.ConfigurationNode).OfType<DmsModule>()
-                .Where(m => m.ActivationState == ActivationState.PendingActivation);
+                .Where(m => m.ActivationState == ActivationState.New);
 
         IEnumerable<DmsMeasurementBlock> allMeasurementBlocks = dmsModules.Select(m => m.MeasurementBlock).Distinct();
 

@@ -25,10 +25,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     // An operation failure can be rolled back unless the XNP error code is one of
                     // these four; a non-XNP exception gives a null code, which matches none of
                     // them, so rollback is allowed.
-                    if (!XnpErrorCode.XnpOptionValuesIncompatible.Equals(xnpEx)
-                        && !XnpErrorCode.XnpDmoRenamingTimeOut.Equals(xnpEx)
-                        && !XnpErrorCode.XnpOptionValuesTooLow.Equals(xnpEx)
-                        && !XnpErrorCode.XnpOptionValuesTooHigh.Equals(xnpEx))
+                    if (!XnpErrorCode.InvalidArgument.Equals(xnpEx)
+                        && !XnpErrorCode.Timeout.Equals(xnpEx)
+                        && !XnpErrorCode.InvalidArgument.Equals(xnpEx)
+                        && !XnpErrorCode.InvalidArgument.Equals(xnpEx))
                     {
                         return true;
                     }

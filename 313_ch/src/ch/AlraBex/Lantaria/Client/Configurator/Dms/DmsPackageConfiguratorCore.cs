@@ -740,7 +740,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             {
                 // Pairing fails when another client holds the module; the pairing name it returns
                 // is included in the message.
-                throw new XnpException(XnpErrorCode.NotPermitted, "Configuration is not available because already configured by user " + pairingNameOnDevice + ". Please wait and retry later");
+                throw new XnpException(XnpErrorCode.ModuleLocked, "Configuration is not available because already configured by user " + pairingNameOnDevice + ". Please wait and retry later");
             }
         }
 
@@ -1013,7 +1013,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 // Only an Xmsi module that rejects its continuous-interface range
                                 // gets a second attempt; any other error is rethrown to the outer
                                 // handlers.
-                                if (xnpException.ErrorCode == XnpErrorCode.UnknownCIConfigRange
+                                if (xnpException.ErrorCode == XnpErrorCode.ConfigurationError
                                     && module is DmsXmsiModule)
                                 {
                                     // Module has an external device with Continuous Sensor connector attached.

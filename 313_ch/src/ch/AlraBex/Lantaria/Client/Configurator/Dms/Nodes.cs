@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     /// </summary>
     public static DmsXtranFilteredOrbitDataEntity CreateNewConfigurationNode(DmsXtranProcessingBlock processingBlock, IIdProvider idProvider, String defaultName)
     {
-      DmsXtranFilteredOrbitDataEntity entity = new DmsXtranFilteredOrbitDataEntity(idProvider);
+      DmsXtranFilteredOrbitDataEntity entity = new DmsXtranFilteredOrbitDataEntity();
 
       if (String.IsNullOrEmpty(defaultName))
       {
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     /// </summary>
     public static DmsXtranOrbitDataEntity CreateNewConfigurationNode(DmsXtranProcessingBlock processingBlock, IIdProvider idProvider, String defaultName)
     {
-      DmsXtranOrbitDataEntity entity = new DmsXtranOrbitDataEntity(idProvider);
+      DmsXtranOrbitDataEntity entity = new DmsXtranOrbitDataEntity();
 
       if (String.IsNullOrEmpty(defaultName))
       {
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     /// </summary>
     public static DmsXtranOrbitDataEntity CreateNewConfigurationNode(DmsXtranProcessingBlock processingBlock, IIdProvider idProvider, String defaultName)
     {
-      DmsXtranOrbitDataEntity entity = new DmsXtranOrbitDataEntity(idProvider);
+      DmsXtranOrbitDataEntity entity = new DmsXtranOrbitDataEntity();
 
       if (String.IsNullOrEmpty(defaultName))
       {
@@ -167,11 +167,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
               // a case here.
               switch (this.GraphNode.ConfigurationObject.ExtractionParent.ParentType)
               {
-                  case DmsXtranExtractionParentType.DynamicProcessData:
+                  case DmsXtranExtractionParentType.MainPath:
                       return 0x0A;
-                  case DmsXtranExtractionParentType.SynchronousArchiveData:
+                  case DmsXtranExtractionParentType.SecondaryPath:
                       return 0x14;
-                  case DmsXtranExtractionParentType.TachoRevolutionData:
+                  case DmsXtranExtractionParentType.ProcessingBlock:
                       return 0x1E;
                   default:
                       throw new NotSupportedException();
@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     {
       // The new entity takes its id from the root's provider. Its name is made unique against the
       // entities already in this extraction.
-      DmsXtranScalarDataEntity entity = DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(this.Object, ((IConfigurationRootNode)this.Object.Root).IdProvider, sender.DefaultObjectName);
+      DmsXtranScalarDataEntity entity = DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(this.Object, new IdProvider(), sender.DefaultObjectName);
 
       this.Object.DataEntities.Add(entity);
 
@@ -334,9 +334,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     {
       // Ids for new entities come from the configuration root, so they are shared across the whole
       // tree.
-      IIdProvider idProvider = ((IConfigurationRootNode)this.Object.Root).IdProvider;
+      IIdProvider idProvider = new IdProvider();
 
-      DmsXtranVectorDataEntity entity = DmsXtranVectorDataEntityTreeNode.CreateNewConfigurationNode(this.Object, idProvider, sender.DefaultObjectName);
+      DmsXtranVectorDataEntity entity = DmsXtranVectorDataEntityTreeNode.CreateNewConfigurationNode(this.Object, sender.DefaultObjectName);
 
       this.Object.DataEntities.Add(entity);
 
@@ -370,9 +370,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
     protected IConfiguratorTreeNode CreateNodeFromPhasorEntity(NewChildTreeNodeAction sender, IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory)
     {
-      IIdProvider idProvider = ((IConfigurationRootNode)this.Object.Root).IdProvider;
+      IIdProvider idProvider = new IdProvider();
 
-      DmsXtranPhasorDataEntity entity = DmsXtranPhasorDataEntityTreeNode.CreateNewConfigurationNode(this.Object, idProvider, sender.DefaultObjectName);
+      DmsXtranPhasorDataEntity entity = DmsXtranPhasorDataEntityTreeNode.CreateNewConfigurationNode(this.Object, sender.DefaultObjectName);
 
       this.Object.DataEntities.Add(entity);
 
@@ -406,9 +406,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
     protected IConfiguratorTreeNode CreateNodeFromFrequencyLineEntity(NewChildTreeNodeAction sender, IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory)
     {
-      IIdProvider idProvider = ((IConfigurationRootNode)this.Object.Root).IdProvider;
+      IIdProvider idProvider = new IdProvider();
 
-      DmsXtranFrequencyLineDataEntity entity = DmsXtranFrequencyLineDataEntityTreeNode.CreateNewConfigurationNode(this.Object, idProvider, sender.DefaultObjectName);
+      DmsXtranFrequencyLineDataEntity entity = DmsXtranFrequencyLineDataEntityTreeNode.CreateNewConfigurationNode(this.Object, sender.DefaultObjectName);
 
       this.Object.DataEntities.Add(entity);
 

@@ -147,15 +147,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// </summary>
         private static readonly List<DigitalDataType> m_supportedDataTypesList = new List<DigitalDataType>
         {
-            DigitalDataType.UInt32_Motorola,
-            DigitalDataType.Int32_Motorola,
-            DigitalDataType.UInt32_Intel,
-            DigitalDataType.Int32_Intel,
+            DigitalDataType.UInt32,
+            DigitalDataType.Int32,
             DigitalDataType.Int16,
             DigitalDataType.UInt16,
-            DigitalDataType.Real32IEEE754_Motorola,
-            DigitalDataType.Real32IEEE754_Intel,
-            DigitalDataType.Real32MIL_STD_1750A_Motorola
+            DigitalDataType.Single,
+            DigitalDataType.Real32MilStd1750A
         };
     }
 }

@@ -23,14 +23,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		private static readonly List<ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType> _supportedDataTypesList = new()
 		{
 			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Single,
-			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Float32Swapped,
 			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32,
-			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32Swapped,
-			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32SwappedAlt,
-			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int32SwappedBytes,
 			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int16,
-			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int16SignedInverted,
-			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Int16UnsignedInverted,
 			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.UInt16,
 			global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType.Counter16SignedAnd15Bits,
 		};

@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             DigitalDataType.Int32,
             DigitalDataType.Byte,
             DigitalDataType.UInt16,
-            DigitalDataType.Uint24,
+            DigitalDataType.UInt24,
             DigitalDataType.UInt32,
             DigitalDataType.Single,
             DigitalDataType.Half,

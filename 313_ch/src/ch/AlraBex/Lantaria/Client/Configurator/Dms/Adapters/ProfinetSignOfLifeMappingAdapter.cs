@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// Only big-endian UInt32 is offered for the counter.
         /// </summary>
         public override List<DigitalDataType> SupportedDataTypes() =>
-            new List<DigitalDataType>() { DigitalDataType.UInt32_BE };
+            new List<DigitalDataType>() { DigitalDataType.UInt32 };
 
 
     }

@@ -395,7 +395,7 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
                         slot.SlotFormat.ToString(),
                         slot.SlotLength,
                         mapping.Address.ToString(),
-                        mapping.DataType == DigitalDataType.Bitmap ? mapping.DestinationBitNumber.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType == DigitalDataType.DigitalMask16 ? mapping.DestinationBitNumber.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.ConfigurationNodeName,
                         mapping.CommunicationInterfaceMappableItem != null ? mapping.UnitShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.Rectifier != null ? mapping.RectifierShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,

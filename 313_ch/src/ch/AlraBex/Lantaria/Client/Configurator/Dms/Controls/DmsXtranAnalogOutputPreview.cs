@@ -130,11 +130,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {
                     Unit displayedXUnit, displayedYUnit;
 
                     switch ( m_analogOutput.OutputScalingMode ) {
-                        case DmsXtranOutputScalingMode.Edge:
+                        case DmsXtranOutputScalingMode.SensitivityOffset:
                             displayedXUnit = m_analogOutput.SensitivityPhysicalUnit;
                             displayedYUnit = m_analogOutput.SensitivityElectricalValue.Unit;
                             break;
-                        case DmsXtranOutputScalingMode.FullScale:
+                        case DmsXtranOutputScalingMode.MinimumMaximum:
                             // Full scale labels each X in the unit of whichever of Minimum and
                             // Maximum is nearer.
                             displayedXUnit = Math.Abs( point.X.ConvertToReference().Value - m_analogOutput.Maximum.ConvertToReference().Value ) > Math.Abs( point.X.ConvertToReference().Value - m_analogOutput.Minimum.ConvertToReference().Value ) ? m_analogOutput.Minimum.Unit : m_analogOutput.Maximum.Unit;

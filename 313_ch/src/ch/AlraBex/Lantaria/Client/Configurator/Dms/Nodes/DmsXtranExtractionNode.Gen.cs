@@ -40,7 +40,7 @@ public DmsXtranSpeedExtractionTreeNode(XtranSpeedExtractionGraphNode graphNode, 
 public static DmsXtranSpeedExtraction CreateNewConfigurationNode(IEnumerable<DmsXtranExtraction> extractions, IIdProvider idprovider, string defaultName)
 {
 // The new object draws its id from the given provider before it is named.
-DmsXtranSpeedExtraction node = new DmsXtranSpeedExtraction(idprovider);
+DmsXtranSpeedExtraction node = new DmsXtranSpeedExtraction();
 // A null or empty name falls back to the type name of the new object.
 if (string.IsNullOrEmpty(defaultName))
 {
@@ -50,7 +50,7 @@ defaultName = node.Type.Name;
 node.Name = ConfigurationAutoNaming.GetCreatedObjectName(extractions, defaultName);
 // Every new speed extraction starts with one scalar data entity, named against the entities of
 // this new extraction.
-node.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(node, idprovider, null));
+node.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(node, null));
 return node;
 }
 #region GeneratedOverridedMethods
@@ -98,7 +98,7 @@ public DmsXtranTimeDomainExtractionTreeNode(XtranTimeDomainExtractionGraphNode g
 [SuppressMessage("Microsoft.StyleCop.CSharp.NamingRules", "SA1313:ParameterNamesMustBeginWithLowerCaseLetter", Justification = "Generated code.")]
 public static DmsXtranTimeDomainExtraction CreateNewConfigurationNode(IEnumerable<DmsXtranExtraction> extractions, IIdProvider idprovider, string defaultName)
 {
-DmsXtranTimeDomainExtraction node = new DmsXtranTimeDomainExtraction(idprovider);
+DmsXtranTimeDomainExtraction node = new DmsXtranTimeDomainExtraction();
 if (string.IsNullOrEmpty(defaultName))
 {
 defaultName = node.Type.Name;
@@ -106,7 +106,7 @@ defaultName = node.Type.Name;
 node.Name = ConfigurationAutoNaming.GetCreatedObjectName(extractions, defaultName);
 // As with the speed extraction, each new time domain extraction starts with one scalar data
 // entity.
-node.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(node, idprovider, null));
+node.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(node, null));
 return node;
 }
 #region GeneratedOverridedMethods

@@ -161,7 +161,7 @@ private IConfiguratorTreeNode CreateMainPathNodeFromNewExtraction(NewChildTreeNo
 {
 // The name is chosen against the existing main path extractions, so it is unique among them but
 // not among secondary path extractions.
-DmsXtranTimeDomainExtraction mainPathExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(this.Object.MainPath.Extractions, this.Object.Root.IdProvider, sender.DefaultObjectName);
+DmsXtranTimeDomainExtraction mainPathExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(this.Object.MainPath.Extractions, new IdProvider(), sender.DefaultObjectName);
 this.Object.MainPath.Extractions.Add(mainPathExtraction);
 return this.CreateMainPathExtractionTreeNode(mainPathExtraction, factory);
 }
@@ -215,7 +215,7 @@ return this.CreateSecondaryPathExtractionTreeNode(secondaryPathExtraction, facto
 private IConfiguratorTreeNode CreateSecondaryPathNodeFromNewExtraction(NewChildTreeNodeAction sender, IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory)
 {
 // The name is made unique only among the secondary path extractions.
-DmsXtranFrequencyDomainExtraction secondaryPathExtraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(this.Object.SecondaryPath.Extractions, this.Object.Root.IdProvider, sender.DefaultObjectName);
+DmsXtranFrequencyDomainExtraction secondaryPathExtraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(this.Object.SecondaryPath.Extractions, new IdProvider(), sender.DefaultObjectName);
 this.Object.SecondaryPath.Extractions.Add(secondaryPathExtraction);
 return this.CreateSecondaryPathExtractionTreeNode(secondaryPathExtraction, factory);
 }

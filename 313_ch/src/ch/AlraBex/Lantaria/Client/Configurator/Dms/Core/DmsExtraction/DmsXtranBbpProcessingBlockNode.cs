@@ -113,7 +113,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpPro
     {
         // The new extraction is created against the existing main-path collection, with the
         // action's default name, before it is added to that collection.
-        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.MainPath.Extractions, sender.DefaultObjectName);
+        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.MainPath.Extractions, new IdProvider(), sender.DefaultObjectName);
         base.Object.MainPath.Extractions.Add(dmsXtranTimeDomainExtraction);
         return CreateMainPathExtractionTreeNode(dmsXtranTimeDomainExtraction, factory);
     }
@@ -143,7 +143,7 @@ internal class DmsXtranBbpProcessingBlockNode : HierarchicalTreeNode<XtranBbpPro
     {
         // The new extraction is created against the secondary time-domain collection, not the main
         // path.
-        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.SecondaryPath.TimeDomainExtractions, sender.DefaultObjectName);
+        DmsXtranTimeDomainExtraction dmsXtranTimeDomainExtraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(base.Object.SecondaryPath.TimeDomainExtractions, new IdProvider(), sender.DefaultObjectName);
         base.Object.SecondaryPath.TimeDomainExtractions.Add(dmsXtranTimeDomainExtraction);
         return CreateSecondaryPathTimeDomainExtractionTreeNode(dmsXtranTimeDomainExtraction, factory);
     }

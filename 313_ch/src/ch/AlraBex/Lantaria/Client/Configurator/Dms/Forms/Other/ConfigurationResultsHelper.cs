@@ -17,10 +17,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
                 return activationResult.ConfigurationNode is DmsModule &&
                        activationResult.ConfigurationState != ConfigurationState.ActivationCancelled &&
                        (activationResult.ConfigurationState == ConfigurationState.Configured ||
-                        activationResult.ConfigurationState == ConfigurationState.NotApplicableState ||
+                        activationResult.ConfigurationState == ConfigurationState.StatusNotAvailable ||
                        (activationResult.ConfigurationState == ConfigurationState.ConfigurationFailed && 
-                        !(activationResult.AdditionalInfo).Equals(XnpErrorCode.DM1_MdaConfigurationError) &&
-                        !(activationResult.AdditionalInfo).Equals(XnpErrorCode.DM1_SMADeviceNotFound)));
+                        !(activationResult.AdditionalInfo).Equals(XnpErrorCode.ConfigurationError) &&
+                        !(activationResult.AdditionalInfo).Equals(XnpErrorCode.WrongDevice)));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Forms.Other
         {
             var dmsModules = from m in configurationSetResults.Select(r => r.ConfigurationNode)
                              .OfType<DmsModule>()
-                             where m.ActivationState == DmsModuleActivationState.Completed
+                             where m.ActivationState == ActivationState.Active
                              select m;
             // Distinct keeps a block with several completed modules from getting more than one
             // row.

@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 		IConfiguratorTreeNode CreateMainPathNodeFromNewExtraction(NewChildTreeNodeAction sender, System.Windows.Forms.IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory) {
 			// The existing extractions are passed in so the new one is created against them, using
 			// the action's default name.
-			var extraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(Object.MainPath.Extractions, sender.DefaultObjectName);
+			var extraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(Object.MainPath.Extractions, new IdProvider(), sender.DefaultObjectName);
 			Object.MainPath.Extractions.Add(extraction);
 			return CreateMainPathExtractionTreeNode(extraction, factory);
 		}

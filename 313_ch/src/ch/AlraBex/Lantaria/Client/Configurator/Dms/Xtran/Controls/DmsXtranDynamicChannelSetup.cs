@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Controls
             m_cbSamplingMode.Initialize<SamplingMode>(m => m.ToLocalizedString());
             // Only these two modes are offered. A block in any other mode shows nothing in this
             // field.
-            m_cbSamplingMode.SetItems(new[] { SamplingMode.StaticOutput, SamplingMode.Envelope });
+            m_cbSamplingMode.SetItems(new[] { SamplingMode.FixedFrequency, SamplingMode.OrderTracked });
         }
 
         internal void Bind(Func<DmsXtranProcessingBlock> getProcessingBlock, Action<DmsXtranProcessingBlock> setProcessingBlock)

@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
       // The new name is chosen against all data entities of the block, not only orbit ones, so
       // names stay distinct across the three kinds.
       DmsXtranOrbitDataEntity dataEntity =
-        new DmsXtranOrbitDataEntity(Object.Root.IdProvider)
+        new DmsXtranOrbitDataEntity()
           {
             Name =
               ConfigurationAutoNaming.GetCreatedObjectName
@@ -306,7 +306,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
       // Named against every data entity of the block so the default name does not collide with
       // orbit or S-max entries.
       DmsXtranFilteredOrbitDataEntity dataEntity =
-        new DmsXtranFilteredOrbitDataEntity(Object.Root.IdProvider)
+        new DmsXtranFilteredOrbitDataEntity()
           {
             Name =
               ConfigurationAutoNaming.GetCreatedObjectName
@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.TreeNodes
     {
       // The default name is made unique across all data entities of the block.
       DmsXtranSElteToEntity dataSElteToEntity =
-        new DmsXtranSElteToEntity(Object.Root.IdProvider)
+        new DmsXtranSElteToEntity()
           {
             Name =
               ConfigurationAutoNaming.GetCreatedObjectName

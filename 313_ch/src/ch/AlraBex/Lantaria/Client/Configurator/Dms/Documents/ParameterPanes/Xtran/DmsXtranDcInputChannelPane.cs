@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // Only these three supplies are offered, even if the enum has more members. The combo
             // is not sorted, so this array order is the display order.
-            var values = new[] { DmsXtranAuxiliaryInputSensorPowerSupply.Disabled, DmsXtranAuxiliaryInputSensorPowerSupply.IEPE, DmsXtranAuxiliaryInputSensorPowerSupply.TwoWireSensor };
+            var values = new[] { DmsXtranAuxiliaryInputSensorPowerSupply.Disabled, DmsXtranAuxiliaryInputSensorPowerSupply.VoltagePlus24V, DmsXtranAuxiliaryInputSensorPowerSupply.VoltageMinus24V };
             foreach (var value in values)
             {
                 var listBoxItem = new NListBoxItem

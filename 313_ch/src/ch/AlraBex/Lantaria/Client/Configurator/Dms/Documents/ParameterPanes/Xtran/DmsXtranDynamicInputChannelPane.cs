@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private void PopulateCbxSensorPowerSupply()
         {
             // The order here is the order shown in the combo, which is not sorted.
-            foreach (var powerSupply in new[] { DmsXtranDynamicInputSensorPowerSupply.Disabled, DmsXtranDynamicInputSensorPowerSupply.Constant18MilliAmper, DmsXtranDynamicInputSensorPowerSupply.Constant8mA8V, DmsXtranDynamicInputSensorPowerSupply.Constant4mA20V })
+            foreach (var powerSupply in new[] { DmsXtranDynamicInputSensorPowerSupply.Disabled, DmsXtranDynamicInputSensorPowerSupply.VoltagePlus24V, DmsXtranDynamicInputSensorPowerSupply.VoltageMinus24V, DmsXtranDynamicInputSensorPowerSupply.Current6mA })
             {
                 var item = new NListBoxItem
                 {

@@ -305,12 +305,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             switch (extraction.ExtractionType)
             {
-              case DmsXtranFrequencyDomainExtractionType.Rms:
-              case DmsXtranFrequencyDomainExtractionType.Average:
+              case DmsXtranFrequencyDomainExtractionType.BandEnergy:
+              case DmsXtranFrequencyDomainExtractionType.BandPeak:
                 bBandmostSettings = true;
                 break;
-              case DmsXtranFrequencyDomainExtractionType.Fixed:
-              case DmsXtranFrequencyDomainExtractionType.Tracked:
+              case DmsXtranFrequencyDomainExtractionType.Harmonics:
+              case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
                 bIsFrequencyDomain = true;
                 break;
             }

@@ -54,8 +54,8 @@ public partial class DmsXtranSelteToEntityPane : ParameterBasePane
         });
         // The list holds a single output type and the box is disabled in the designer, so the data
         // output is fixed to SMaxBlock.
-        m_cbxDataType.SetItems(new DataAndOutputType[1] { DataAndOutputType.SMaxBlock });
-        m_cbxDataType.EditValue = DataAndOutputType.SMaxBlock;
+        m_cbxDataType.SetItems(new DataAndOutputType[1] { DataAndOutputType.ScalarAmplitude });
+        m_cbxDataType.EditValue = DataAndOutputType.ScalarAmplitude;
         m_cbxMethod.Initialize((DmsXtranSMaxMethod t) => t.ToLocalizedString());
         m_cbxMethod.SetItems(Enum.GetValues(typeof(DmsXtranSMaxMethod)).Cast<DmsXtranSMaxMethod>());
         PopulatePreferedRectifierComboBox();

@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             var availableAuxiliaryInputSensorPowerSupplies = new[] {
                 DmsXtranAuxiliaryInputSensorPowerSupply.Disabled,
                 DmsXtranAuxiliaryInputSensorPowerSupply.VoltagePlus24V,
-                DmsXtranAuxiliaryInputSensorPowerSupply.VoltageSource_Plus_18_V
+                DmsXtranAuxiliaryInputSensorPowerSupply.VoltageMinus24V
             };
 
             foreach (var powerSupply in availableAuxiliaryInputSensorPowerSupplies)

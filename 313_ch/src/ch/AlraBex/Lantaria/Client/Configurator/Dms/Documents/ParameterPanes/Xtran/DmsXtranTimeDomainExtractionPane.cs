@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             {
                 switch (extractionBase.ExtractionType)
                 {
-                    case (DmsXtranTimeDomainExtractionType.Direct):
+                    case (DmsXtranTimeDomainExtractionType.Waveform):
                         // Direct extraction picks its parameter by rectifier family. RMS and
                         // average show the response time, while peak and peak-peak show the decay
                         // time. A rectifier outside these families throws.
@@ -239,17 +239,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                             throw new NotSupportedException();
                         }
                         break;
-                    case (DmsXtranTimeDomainExtractionType.Integrated):
-                    case (DmsXtranTimeDomainExtractionType.OnePerRotation):
-                    case (DmsXtranTimeDomainExtractionType.OnePerRotationHighPass):
-                    case (DmsXtranTimeDomainExtractionType.OnePerRotationNoGaps):
+                    case (DmsXtranTimeDomainExtractionType.MultipleRotationsAverage):
+                    case (DmsXtranTimeDomainExtractionType.AverageValuePerRotationSlice):
+                    case (DmsXtranTimeDomainExtractionType.TriggeredPeakPeak):
+                    case (DmsXtranTimeDomainExtractionType.TriggeredPeak):
                         showRotationCount = true;
                         parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionRotationCount;
                         break;
                     // Last-value types also show the trigger phase angle next to the rotation
                     // count.
-                    case (DmsXtranTimeDomainExtractionType.UnFilteredLastValue):
-                    case (DmsXtranTimeDomainExtractionType.FilteredLastValue):
+                    case (DmsXtranTimeDomainExtractionType.PhaseTriggeredValue):
+                    case (DmsXtranTimeDomainExtractionType.AveragedPhaseTriggeredValue):
                         showRotationCount = true;
                         parameterLabel = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Label_TimeDomainExtractionRotationCount;
 

@@ -390,7 +390,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
                 // The as cast yields null if the created configuration node is not a
                 // DmsXtranStaticDataEntity, and that null is what gets added.
-                extractingNode.DataEntities.Add(XtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
+                extractingNode.DataEntities.Add(XtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, new IdProvider(), null) as DmsXtranStaticDataEntity);
             }
 
             return this.CreateRsProcessingBlockTreeNode(creatednode, factory);

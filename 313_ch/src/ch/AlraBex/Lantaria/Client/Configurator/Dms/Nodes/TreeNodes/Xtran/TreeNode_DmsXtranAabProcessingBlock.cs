@@ -289,6 +289,7 @@ internal class TreeNode_DmsXtranAabProcessingBlock :
         // Create the child node
         var extraction = DmsXtranTimeDomainExtractionTreeNode.CreateNewConfigurationNode(
             Object.SecondaryPath.TimeDomainExtractions,
+            new IdProvider(),
             sender.DefaultObjectName);
 
         // Add the child node

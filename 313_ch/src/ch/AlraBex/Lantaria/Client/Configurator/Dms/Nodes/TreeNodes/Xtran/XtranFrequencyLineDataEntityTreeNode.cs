@@ -22,18 +22,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         {
             // The IDs come from the root's provider, so any alarm created here gets an ID from the
             // same source as the rest of the configuration.
-            var idProvider = Object.Root.IdProvider;
+            var idProvider = new IdProvider();
 
             // Each alarm is created only when null, so existing alarm settings are never replaced.
             // Opening the node can therefore change the configuration object.
             if (graphNode.ConfigurationObject.FrequencyFixedLimitsAlarm == null)
             {
-                graphNode.ConfigurationObject.FrequencyFixedLimitsAlarm = new DmsXtranFrequencyFixedLimitsAlarm(idProvider);
+                graphNode.ConfigurationObject.FrequencyFixedLimitsAlarm = new DmsXtranFrequencyFixedLimitsAlarm();
             }
 
             if (graphNode.ConfigurationObject.AmplitudeFixedLimitsAlarm == null)
             {
-                graphNode.ConfigurationObject.AmplitudeFixedLimitsAlarm = new DmsXtranAmplitudeFixedLimitsAlarm(idProvider);
+                graphNode.ConfigurationObject.AmplitudeFixedLimitsAlarm = new DmsXtranAmplitudeFixedLimitsAlarm();
             }
         }
 
@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// </summary>
         public static DmsXtranFrequencyLineDataEntity CreateNewConfigurationNode(DmsXtranExtraction extraction, IIdProvider idProvider, string defaultName)
         {
-            var dataEntity = new DmsXtranFrequencyLineDataEntity(idProvider);
+            var dataEntity = new DmsXtranFrequencyLineDataEntity();
 
             // A null or empty name falls back to the type name.
             if (string.IsNullOrEmpty(defaultName))

@@ -21,22 +21,22 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             : base(graphNode, ConfigurationView.Hardware, factory)
         {
             // The ID provider comes from the configuration root, so new alarms share its ID space.
-            IIdProvider idProvider = Object.Root.IdProvider;
+            IIdProvider idProvider = new IdProvider();
             // Each of the three alarms is filled in independently and only when missing. Existing
             // alarms keep their limits.
             if (graphNode.ConfigurationObject.FrequencyFixedLimitsAlarm == null)
             {
-                graphNode.ConfigurationObject.FrequencyFixedLimitsAlarm = new DmsXtranFrequencyFixedLimitsAlarm(idProvider);
+                graphNode.ConfigurationObject.FrequencyFixedLimitsAlarm = new DmsXtranFrequencyFixedLimitsAlarm();
             }
 
             if (graphNode.ConfigurationObject.AmplitudeFixedLimitsAlarm == null)
             {
-                graphNode.ConfigurationObject.AmplitudeFixedLimitsAlarm = new DmsXtranAmplitudeFixedLimitsAlarm(idProvider);
+                graphNode.ConfigurationObject.AmplitudeFixedLimitsAlarm = new DmsXtranAmplitudeFixedLimitsAlarm();
             }
 
             if (graphNode.ConfigurationObject.PhaseFixedLimitsAlarm == null)
             {
-                graphNode.ConfigurationObject.PhaseFixedLimitsAlarm = new DmsXtranPhaseFixedLimitsAlarm(idProvider);
+                graphNode.ConfigurationObject.PhaseFixedLimitsAlarm = new DmsXtranPhaseFixedLimitsAlarm();
             }
         }
 
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         /// </summary>
         public static DmsXtranPhasorDataEntity CreateNewConfigurationNode(DmsXtranExtraction extraction, IIdProvider idProvider, string defaultName)
         {
-            var dataEntity = new DmsXtranPhasorDataEntity(idProvider);
+            var dataEntity = new DmsXtranPhasorDataEntity();
 
             // A null or empty name falls back to the type name.
             if (string.IsNullOrEmpty(defaultName))

@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
         public static DmsXtranPositionExtraction CreateNewConfigurationNode(
             IEnumerable<DmsXtranExtraction> extractions, IIdProvider idprovider, string defaultName)
         {
-            var newExtraction = new DmsXtranPositionExtraction(idprovider);
+            var newExtraction = new DmsXtranPositionExtraction();
 
             if (string.IsNullOrEmpty(defaultName))
             {
