@@ -29,6 +29,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xmsi.MainService
                         _responseFactory = new XnpMessageFactory();
 
                         _responseFactory.RegisterMessageBuilder(0x1001, Xnp.MainService.RequestPairing.RequestPairingResponseMessage.CreateMessage);
+                        _responseFactory.RegisterMessageBuilder(0x1002, Xnp.MainService.ForcePairing.ForcePairingResponseMessage.CreateMessage);
 
                         _responseFactory.RegisterMessageBuilder(0x4002, Xnp.MainService.GetDataAvailability.GetDataAvailabilityResponseMessage.CreateMessage);
                         _responseFactory.RegisterMessageBuilder(0x4003, Xnp.MainService.GetData.GetDataResponseMessage.CreateMessage);

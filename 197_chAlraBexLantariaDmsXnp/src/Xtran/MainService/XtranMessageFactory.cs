@@ -34,6 +34,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService
                         // Every request command this client sends to an Xtran device needs its
                         // response code registered here, or the reply cannot be decoded.
                         _responseFactory.RegisterMessageBuilder(0x1001, Xnp.MainService.RequestPairing.RequestPairingResponseMessage.CreateMessage);
+                        _responseFactory.RegisterMessageBuilder(0x1002, Xnp.MainService.ForcePairing.ForcePairingResponseMessage.CreateMessage);
 
                         _responseFactory.RegisterMessageBuilder(0x4002, Xnp.MainService.GetDataAvailability.GetDataAvailabilityResponseMessage.CreateMessage);
                         _responseFactory.RegisterMessageBuilder(0x4003, Xnp.MainService.GetData.GetDataResponseMessage.CreateMessage);

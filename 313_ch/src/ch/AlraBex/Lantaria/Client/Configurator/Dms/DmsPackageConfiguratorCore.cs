@@ -37,6 +37,7 @@ using ch.AlraBex.Lantaria.Dms.Xnp.MainService.ActivateConfiguration;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.ActivateDsi;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetConfiguration;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription;
+using ch.AlraBex.Lantaria.Dms.Xnp.MainService.RollbackConfiguration;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData;
@@ -1295,7 +1296,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                     var currentConfigStr = module.GetSerializedXmlConfigurationString();
                     var comparisonResult =
                         ch.AlraBex.Lantaria.Common.Configuration.ConfigurationComparisonNodeToIgnore.ConfigurationComparisonManager.Instance.AreConfigurationEquals(
-                            currentConfigStr, configStr, module);
+                            currentConfigStr, configStr, module, ch.AlraBex.Lantaria.Common.Configuration.ConfigurationComparisonNodeToIgnore.ConfigurationType.Device, ch.AlraBex.Lantaria.Common.Configuration.ConfigurationComparisonNodeToIgnore.ConfigurationSection.Unknown);
                     if (!comparisonResult)
                     {
                         lock (_modulesToReconfigure)
@@ -1461,7 +1462,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                 // Putting the AlarmState DSI in bypass is recorded as
                                 // ConfigAlreadyOk with the bypass note; the later steps use that
                                 // state to find modules to release.
-                                ActivateDsi.Execute(socket, DsiCommandIdentifier.AlarmState, true);
+                                ActivateDsi.Execute(socket, DsiCommandIdentifier.AlarmBypass, true);
 
                                 result = new ConfigurationResult
                                 {
@@ -1529,7 +1530,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                         _logger.Information($"DmsPackageConfiguratorCore.ReleaseBypassOnModule - Module {module.Name} pairing performed");
 
                         _logger.Information($"DmsPackageConfiguratorCore.ReleaseBypassOnModule - Module \"{module.Name}\" releasing bypass on module ...");
-                        ActivateDsi.Execute(socket, DsiCommandIdentifier.AlarmState, false);
+                        ActivateDsi.Execute(socket, DsiCommandIdentifier.AlarmBypass, false);
 
                         result = new ConfigurationResult
                         {
@@ -1715,7 +1716,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
                                                                             statusDataParser.Initialize(packetDescription);
                                                                             var operatingModeController = statusDataParser.StateEntityControllers
                                                                                 .First(c => ((IStateEntityController)c).EntityIdentifier.DefinitionId == DmsStatesDefinitionProvider.OperatingMode.Definition.Id);
-                                                                            var consumerController = new StateDataConsumerEntityController(((IStateEntityController)operatingModeController).EntityIdentifier, this)
+                                                                            var consumerController = new DataConsumerStateEntityController(dmsModulesDataProvider, this, ((IStateEntityController)operatingModeController).EntityIdentifier)
                                                                             {
                                                                                 IsUsed = true
                                                                             };

@@ -2902,5 +2902,77 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("ReadOnlyParameters", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} Bd.
+        /// </summary>
+        public static string BaudRate_Format {
+            get {
+                return ResourceManager.GetString("BaudRate_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Auto.
+        /// </summary>
+        public static string BaudRate_Auto {
+            get {
+                return ResourceManager.GetString("BaudRate_Auto", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Serial.
+        /// </summary>
+        public static string XmsiPortType_Serial {
+            get {
+                return ResourceManager.GetString("XmsiPortType_Serial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ethernet.
+        /// </summary>
+        public static string XmsiPortType_Ethernet {
+            get {
+                return ResourceManager.GetString("XmsiPortType_Ethernet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Voltage.
+        /// </summary>
+        public static string SignalTransmissionMode_Voltage {
+            get {
+                return ResourceManager.GetString("SignalTransmissionMode_Voltage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Current.
+        /// </summary>
+        public static string SignalTransmissionMode_Current {
+            get {
+                return ResourceManager.GetString("SignalTransmissionMode_Current", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to AC.
+        /// </summary>
+        public static string DynamicInputChannelCoupling_AC {
+            get {
+                return ResourceManager.GetString("DynamicInputChannelCoupling_AC", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DC.
+        /// </summary>
+        public static string DynamicInputChannelCoupling_DC {
+            get {
+                return ResourceManager.GetString("DynamicInputChannelCoupling_DC", resourceCulture);
+            }
+        }
     }
 }

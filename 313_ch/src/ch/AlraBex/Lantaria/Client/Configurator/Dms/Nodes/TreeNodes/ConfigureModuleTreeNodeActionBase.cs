@@ -14,6 +14,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Discovery.Dms;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.ActivateConfiguration;
+using ch.AlraBex.Lantaria.Dms.Xnp.MainService.ForcePairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.RequestPairing;
 using ch.AlraBex.Lantaria.Dms.Xnp.MainService.SetConfiguration;
 using ch.AlraBex.Lantaria.Forms;
@@ -64,11 +65,11 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
     {
         Module = module;
         _provider = CreateNetworkNodeProvider();
-        _validationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Validation, canBeStopped: true);
-        _connectionOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Connection, canBeStopped: true);
-        _pairingOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Pairing, canBeStopped: true);
-        _configurationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Configuring, canBeStopped: true);
-        _activateConfigurationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_ActivateConfiguration, canBeStopped: true);
+        _validationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Validation);
+        _connectionOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Connection);
+        _pairingOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Pairing);
+        _configurationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_Configuring);
+        _activateConfigurationOperation = new OperationInfo(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigureModuleTreeNodeAction_ActivateConfiguration);
         _dialog = new MultipleOperationProgressDialog
         {
             Operations = new OperationInfo[5] { _validationOperation, _connectionOperation, _pairingOperation, _configurationOperation, _activateConfigurationOperation },
@@ -128,7 +129,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
                             {
                                 d.AllowOk = true;
                                 d.AllowCancel = false;
-                                d.CurrentOperationProperties.SetStopped(null, notifyToUser: true);
+                                d.CurrentOperationProperties.SetStopped(null, finished: true);
                             }
                         );
                     }
@@ -155,7 +156,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
                 {
                     // The current operation is marked stopped without notifying the user first, so
                     // the error box that follows is the only message shown.
-                    d.CurrentOperationProperties.SetStopped(null, notifyToUser: false);
+                    d.CurrentOperationProperties.SetStopped(null, finished: false);
                     LantariaMessageBox.ShowUnhandledError(_dialog, ex);
                     _dialog.Close();
                 });
