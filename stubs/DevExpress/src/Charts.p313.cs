@@ -293,7 +293,7 @@ namespace DevExpress.XtraCharts
 		public Range VisualRange { get; } = new Range();
 	}
 
-	public class Axis2D : AxisBase
+	public partial class Axis2D : AxisBase
 	{
 		public AxisTitle Title { get; } = new AxisTitle();
 

@@ -469,7 +469,7 @@ namespace DevExpress.LookAndFeel
 		Skin
 	}
 
-	public class UserLookAndFeel : DevExpress.Skins.ISkinProvider
+	public partial class UserLookAndFeel : DevExpress.Skins.ISkinProvider
 	{
 		public UserLookAndFeel(object owner)
 		{
@@ -540,7 +540,7 @@ namespace DevExpress.Skins
 		}
 	}
 
-	public class Skin
+	public partial class Skin
 	{
 		public SkinColors Colors { get; } = new SkinColors();
 	}

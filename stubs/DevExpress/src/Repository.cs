@@ -12,7 +12,7 @@ using DevExpress.XtraEditors.Registrator;
 
 namespace DevExpress.XtraEditors.Repository
 {
-	public class RepositoryItem : Component, ISupportInitialize
+	public partial class RepositoryItem : Component, ISupportInitialize
 	{
 		private int m_updateCount;
 		private bool m_changedInUpdate;
@@ -296,7 +296,7 @@ namespace DevExpress.XtraEditors.Repository
 
 		public CharacterCasing CharacterCasing { get; set; }
 
-		public HorzAlignment HideSelection { get; set; }
+		public bool HideSelection { get; set; }
 
 		public string NullValuePrompt { get; set; }
 

@@ -280,6 +280,10 @@ namespace Nevron.UI.WinForm.Controls
 			else
 			{
 				nTreeNode.OnLabelMouseDown(e);
+				if (e.Button == MouseButtons.Left)
+				{
+					RaiseItemNotify(new NLightUIItemNotifyData(nTreeNode, (int)NLightUINotifyCode.LeftMouseDown));
+				}
 			}
 		}
 

@@ -142,7 +142,7 @@ partial class ActivationConfirmationForm
             // 
             m_btnPrint.AutoHeight = false;
             m_btnPrint.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
-            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "", -1, true, true, true, DevExpress.XtraEditors.ImageLocation.MiddleCenter, ((System.Drawing.Image)(resources.GetObject("resource.Image"))), new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), buttonSerializableAppearanceObject5, "", null, null, true)});
+            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "", -1, true, true, true, DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter, ((System.Drawing.Image)(resources.GetObject("resource.Image"))), new DevExpress.XtraEditors.Controls.KeyShortcut(System.Windows.Forms.Keys.None), buttonSerializableAppearanceObject5, "", null, null, true)});
             m_btnPrint.HideSelection = false;
             m_btnPrint.Name = "m_btnPrint";
             m_btnPrint.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;

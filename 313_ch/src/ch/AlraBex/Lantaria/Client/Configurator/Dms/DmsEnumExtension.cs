@@ -1,5 +1,4 @@
 using System.Globalization;
-using ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties;
 using ch.AlraBex.Lantaria.Configuration.Dms.Xmsi;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
@@ -66,16 +65,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
         public static string ToLocalizedString(this DmsXmsiModbusPortBaudRate baudRate)
         {
-            return string.Format(CultureInfo.CurrentCulture, Resources.BaudRate_Format, baudRate.ToBaudRateValue());
+            return string.Format(CultureInfo.CurrentCulture, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.BaudRate_Format, baudRate.ToBaudRateValue());
         }
 
         public static string ToLocalizedString(this DmsXmsiProfibusPortBaudRate baudRate)
         {
             if (baudRate == DmsXmsiProfibusPortBaudRate.Auto)
             {
-                return Resources.BaudRate_Auto;
+                return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.BaudRate_Auto;
             }
-            return string.Format(CultureInfo.CurrentCulture, Resources.BaudRate_Format, baudRate.ToBaudRateValue());
+            return string.Format(CultureInfo.CurrentCulture, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.BaudRate_Format, baudRate.ToBaudRateValue());
         }
 
         public static string ToLocalizedString(this XmsiPortType portType)
@@ -83,9 +82,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             switch (portType)
             {
                 case XmsiPortType.Serial:
-                    return Resources.XmsiPortType_Serial;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiPortType_Serial;
                 case XmsiPortType.Ethernet:
-                    return Resources.XmsiPortType_Ethernet;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.XmsiPortType_Ethernet;
                 default:
                     throw new NotSupportedException();
             }
@@ -96,9 +95,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             switch (mode)
             {
                 case SignalTransmissionMode.Voltage:
-                    return Resources.SignalTransmissionMode_Voltage;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SignalTransmissionMode_Voltage;
                 case SignalTransmissionMode.Current:
-                    return Resources.SignalTransmissionMode_Current;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SignalTransmissionMode_Current;
                 default:
                     throw new NotSupportedException();
             }
@@ -109,9 +108,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             switch (coupling)
             {
                 case DynamicInputChannelCoupling.AC:
-                    return Resources.DynamicInputChannelCoupling_AC;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DynamicInputChannelCoupling_AC;
                 case DynamicInputChannelCoupling.DC:
-                    return Resources.DynamicInputChannelCoupling_DC;
+                    return global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DynamicInputChannelCoupling_DC;
                 default:
                     throw new NotSupportedException();
             }

@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
     {
       // The new entity takes its id from the root's provider. Its name is made unique against the
       // entities already in this extraction.
-      DmsXtranScalarDataEntity entity = DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(this.Object, new IdProvider(), sender.DefaultObjectName);
+      DmsXtranScalarDataEntity entity = DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(this.Object, sender.DefaultObjectName);
 
       this.Object.DataEntities.Add(entity);
 

@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		/// Looked up by system name on every access; if no quantity matches this is null and Unit
 		/// throws.
 		/// </summary>
-		public override PhysicalQuantity PhysicalQuantity => PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault(x => x.SystemName == PhysicalQuantity.ConstantValue);
+		public override PhysicalQuantity PhysicalQuantity => global::ch.AlraBex.Lantaria.PhysicalQuantity.AllPhysicalQuantities.FirstOrDefault(x => x.SystemName == StringTable.Get(106136));
 
 		internal ProfinetIntegerConstantMappingAdapter(IProfinetSlotAdapter server, ICommunicationInterfaceMappableItem mappableItem) : base(server)
 		{

@@ -76,13 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                     // Walks the hardware view up to and including the enclosing measurement block,
                     // then appends the component name, e.g. "Block/Sensor" + separator +
                     // "Vibration".
-                    scalarComponentName = ScalarComponent.DataEntity.GetStringHierarchy(
-                        view: View,
-                        separator: Constants.PathSeparator,
-                        yieldWhile: node => node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock),
-                        includeStopNode: true,
-                        yieldSamePath: out _,
-                        considerOnlyViews: new[] { ConfigurationView.Hardware });
+                    scalarComponentName = ScalarComponent.DataEntity.GetStringHierarchy(View, Constants.PathSeparator, false, false, false, null, false, out _, ScalarComponent.DataEntity.FindClosestParentOfType<DmsMeasurementBlock>(View), ConfigurationView.Hardware);
 
                     scalarComponentName += Constants.PathSeparator + ScalarComponent.Name;
                 }

@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             // number can repeat.
             var slot = new DmsXmsiProfinetSlot {
                                                                                  SlotNumber = Slots.Count+1,
-                                                                                 SlotType = XmsiProfinetSlotType.SlotType0
+                                                                                 SlotType = XmsiProfinetSlotType.Output
                                                                              };
             // The configuration and the binding list are always changed together, so their orders
             // match.

@@ -38,13 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 {
                     // Path of the slot within the hardware view up to the measurement block, then
                     // the item's name.
-                    signOfLifeName = Register.Slot.GetStringHierarchy(
-                       view: View,
-                       separator: Constants.PathSeparator,
-                       yieldWhile: node => node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock),
-                       includeStopNode: true,
-                       yieldSamePath: out _,
-                        considerOnlyViews: new[] { ConfigurationView.Hardware });
+                    signOfLifeName = Register.Slot.GetStringHierarchy(View, Constants.PathSeparator, false, false, false, null, false, out _, Register.Slot.FindClosestParentOfType<DmsMeasurementBlock>(View), ConfigurationView.Hardware);
 
                     signOfLifeName += Constants.PathSeparator + CommunicationInterfaceMappableItem.Name;
                 }

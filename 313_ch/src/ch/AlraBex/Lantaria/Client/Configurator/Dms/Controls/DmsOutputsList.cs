@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             };
             // Name and description are bound, so they follow edits. Type and output numbers are
             // set once as text and change only on the next Bind.
-            Binder.Bind(dmsXtranStaticDataEntity, s => s.Name, dmsCell_DataEntityCol);
+            Binder.Bind(dmsXtranStaticDataEntity, nameof(DmsXtranStaticDataEntity.Name), dmsCell_DataEntityCol);
 
             var dmsXtranStaticDataEntityType = new LantariaTreeListNodeStringSubItem
             {
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
                 Column = this.m_ntlOutputs.Columns[2]
             };
-            Binder.Bind(dmsXtranStaticDataEntity, s => s.Description, dmsCell_DescriptionCol);
+            Binder.Bind(dmsXtranStaticDataEntity, nameof(DmsXtranStaticDataEntity.Description), dmsCell_DescriptionCol);
 
             // Output number texts are joined with "; ". For example, "1" and "4" give "1; 4". No
             // used numbers give an empty cell.

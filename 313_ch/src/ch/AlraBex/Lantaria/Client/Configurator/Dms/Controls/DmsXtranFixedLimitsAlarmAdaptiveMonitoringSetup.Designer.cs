@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // 
             this.m_colAdaptiveMonitoringCoefficientBox.AutoHeight = false;
             this.m_colAdaptiveMonitoringCoefficientBox.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
-            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo, "", -1, true, false, false, DevExpress.XtraEditors.ImageLocation.MiddleCenter, null, new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), serializableAppearanceObject1, "", null, null, true)});
+            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo, "", -1, true, false, false, DevExpress.XtraEditors.Controls.ImageLocation.MiddleCenter, null, new DevExpress.XtraEditors.Controls.KeyShortcut(System.Windows.Forms.Keys.None), serializableAppearanceObject1, "", null, null, true)});
             this.m_colAdaptiveMonitoringCoefficientBox.Mask.EditMask = "N2";
             this.m_colAdaptiveMonitoringCoefficientBox.Name = "m_colAdaptiveMonitoringCoefficientBox";
             // 

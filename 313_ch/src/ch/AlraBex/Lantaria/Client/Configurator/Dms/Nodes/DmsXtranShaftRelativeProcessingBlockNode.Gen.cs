@@ -215,7 +215,7 @@ return this.CreateSecondaryPathExtractionTreeNode(secondaryPathExtraction, facto
 private IConfiguratorTreeNode CreateSecondaryPathNodeFromNewExtraction(NewChildTreeNodeAction sender, IWin32Window guiowner, IConfiguratorTreeNode parentnode, IConfiguratorTreeFactory factory)
 {
 // The name is made unique only among the secondary path extractions.
-DmsXtranFrequencyDomainExtraction secondaryPathExtraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(this.Object.SecondaryPath.Extractions, new IdProvider(), sender.DefaultObjectName);
+DmsXtranFrequencyDomainExtraction secondaryPathExtraction = DmsXtranFrequencyDomainExtractionTreeNode.CreateNewConfigurationNode(this.Object.SecondaryPath.Extractions, sender.DefaultObjectName);
 this.Object.SecondaryPath.Extractions.Add(secondaryPathExtraction);
 return this.CreateSecondaryPathExtractionTreeNode(secondaryPathExtraction, factory);
 }

@@ -83,7 +83,7 @@ internal abstract class ConfigureModuleTreeNodeActionBase<C> where C : DmsModule
     {
         // The worker is built here but not started. OnDialogShown starts it, so every
         // ExecuteOnDialog call finds a dialog whose handle already exists.
-        _worker = new MonitoredThread(delegate
+        _worker = new MonitoredThread((ThreadStart)delegate
         {
             try
             {

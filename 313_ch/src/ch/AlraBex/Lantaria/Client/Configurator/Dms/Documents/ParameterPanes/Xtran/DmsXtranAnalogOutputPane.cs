@@ -154,7 +154,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		{
 			return string.Empty;
 		}
-		return processedWaveform.ProcessingBlock.GetStringHierarchy(ConfigurationView.Hardware, andCurrentNode: true, false, false, out _) + " / " + processedWaveform.Name;
+		return processedWaveform.ProcessingBlock.GetStringHierarchy(ConfigurationView.Hardware, false, false, false, out _) + " / " + processedWaveform.Name;
 	}
 
 	private static string ToHierarchicalString(IDmsScalarComponent scalarComponent)
@@ -163,7 +163,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		{
 			return string.Empty;
 		}
-		return scalarComponent.DataEntity.GetStringHierarchy(ConfigurationView.Hardware, andCurrentNode: true, false, false, out _) + " / " + scalarComponent.Name;
+		return scalarComponent.DataEntity.GetStringHierarchy(ConfigurationView.Hardware, false, false, false, out _) + " / " + scalarComponent.Name;
 	}
 
 	/// <summary>

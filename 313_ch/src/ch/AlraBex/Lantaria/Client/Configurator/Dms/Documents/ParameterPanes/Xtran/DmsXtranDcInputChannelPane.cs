@@ -328,7 +328,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // Only a left click on a row with an IHierarchicalTreeNode in its Tag opens that
             // block. All other notifications are ignored.
-            if (data.NotifyCode == NLightUINotifyCode.LeftMouseClick)
+            if (data.NotifyCode == (int)NLightUINotifyCode.LeftMouseDown)
             {
                 var listNode = data.Sender as NTreeListNode;
                 if (listNode != null && (listNode.Tag as IHierarchicalTreeNode) != null)

@@ -447,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         private void OnItemNotify(object sender, NLightUIItemNotifyData data)
         {
-            if (data.NotifyCode != NLightUINotifyCode.Click)
+            if (data.NotifyCode != (int)NLightUINotifyCode.LeftMouseDown)
             {
                 return;
             }

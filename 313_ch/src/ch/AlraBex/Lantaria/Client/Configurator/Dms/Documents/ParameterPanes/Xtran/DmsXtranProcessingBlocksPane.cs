@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 		protected override void BindParameters()
 		{
 			DmsXtranModule objectNode = GetObject<DmsXtranModule>();
-			((CollectionBase)((NTreeViewEx)m_tblProcessingBlocks).Nodes).Clear();
+			((NTreeViewEx)m_tblProcessingBlocks).Nodes.Clear();
 			foreach (DmsXtranProcessingBlock userProcessingBlock in objectNode.UserProcessingBlocks)
 			{
 				IHierarchicalTreeNode mainHierarchicalNode = ConfiguratorTreeFactory.GetMainHierarchicalNode((IConfigurationNode)userProcessingBlock, ((IConfiguratorTreeNode)((ParameterBasePane)this).Node).View);
@@ -100,11 +100,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			m_tblProcessingBlocks.UngroupAll();
 			// Every binding made in AddProcessingBlock has to be released before the nodes are
 			// cleared, or the configuration objects keep updating detached cells.
-			foreach (NTreeListNode item in (CollectionBase)((NTreeViewEx)m_tblProcessingBlocks).Nodes)
+			foreach (NTreeListNode item in ((NTreeViewEx)m_tblProcessingBlocks).Nodes)
 			{
-				foreach (NTreeListNodeSubItem subItem in (CollectionBase)item.SubItems)
+				foreach (NTreeListNodeSubItem subItem in item.SubItems)
 				{
-					IHierarchicalTreeNode hierarchicalTreeNode = ((NLightUIObject)subItem).Tag as IHierarchicalTreeNode;
+					IHierarchicalTreeNode hierarchicalTreeNode = subItem.Tag as IHierarchicalTreeNode;
 					if ((object)subItem.Column == m_colProcessingBlock)
 					{
 						if (hierarchicalTreeNode != null && hierarchicalTreeNode.Object is DmsXtranProcessingBlock processingBlock)
@@ -159,15 +159,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			// and untagged.
 			if (obj.InputChannel != null)
 			{
-				((NLightUIObject)inputChannel).Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode((IConfigurationNode)obj.InputChannel, ((IConfiguratorTreeNode)node).View);
+				inputChannel.Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode((IConfigurationNode)obj.InputChannel, ((IConfiguratorTreeNode)node).View);
 				Binder.Bind(obj.InputChannel, "Text", inputChannel);
 				Binder.Bind(obj.InputChannel.Type, "Text", inputChannelType);
 				// NotActive is tested as a flag, so it still matches when other activation bits
 				// are set.
 				if ((obj.InputChannel.ActivationState & ActivationState.NotActive) == ActivationState.NotActive)
 				{
-					((NTreeListNodeTextSubItem)inputChannel).TextFillInfo = m_notActiveFillInfo;
-					((NTreeListNodeTextSubItem)inputChannelType).TextFillInfo = m_notActiveFillInfo;
+					inputChannel.TextFillInfo = m_notActiveFillInfo;
+					inputChannelType.TextFillInfo = m_notActiveFillInfo;
 				}
 			}
 			// Each cell finds its column through its Column reference, not through its position in
@@ -184,8 +184,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			Binder.Bind(obj.Type, "Text", processingBlockType);
 			if ((obj.ActivationState & ActivationState.NotActive) == ActivationState.NotActive)
 			{
-				((NTreeListNodeTextSubItem)processingBlock).TextFillInfo = m_notActiveFillInfo;
-				((NTreeListNodeTextSubItem)processingBlockType).TextFillInfo = m_notActiveFillInfo;
+				processingBlock.TextFillInfo = m_notActiveFillInfo;
+				processingBlockType.TextFillInfo = m_notActiveFillInfo;
 			}
 			// The row's Tag holds the block's tree node, which OnItemNotify uses to open that
 			// node.
@@ -201,7 +201,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 		{
 			// Only rows tagged with a tree node react to activation. Activating one opens the
 			// matching item in the configuration tree.
-			if (((NLightUINotifyData)data).NotifyCode == TNotifyCode.ActivateNode && (data.Sender is NTreeListNode treeListNode) && ((NLightUIObject)treeListNode).Tag is IHierarchicalTreeNode)
+			if (data.NotifyCode == (int)NLightUINotifyCode.LeftMouseDown && (data.Sender is NTreeListNode treeListNode) && ((NLightUIObject)treeListNode).Tag is IHierarchicalTreeNode)
 			{
 				((IConfiguratorTreeNode)(IHierarchicalTreeNode)((NLightUIObject)treeListNode).Tag).ActivateNode();
 			}
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			m_tblProcessingBlocks.Columns.AddRange(new NTreeListColumn[4] { processingBlockColumn, inputChannelColumn, processingBlockTypeColumn, inputChannelTypeColumn });
 			resources.ApplyResources(m_tblProcessingBlocks, "m_tblProcessingBlocks");
 			((Control)(object)m_tblProcessingBlocks).Name = "m_tblProcessingBlocks";
-			((NItemsControl)m_tblProcessingBlocks).ItemNotify += OnItemNotify;
+			m_tblProcessingBlocks.ItemNotify += OnItemNotify;
 			resources.ApplyResources(this, "$this");
 			base.AutoScaleMode = AutoScaleMode.Font;
 			((Control)(object)this).Controls.Add((Control)(object)nuiPanel1);

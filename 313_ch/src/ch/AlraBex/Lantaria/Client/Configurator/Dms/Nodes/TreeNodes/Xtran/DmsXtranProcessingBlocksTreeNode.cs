@@ -172,44 +172,37 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             if (node is TreeNode_DmsXtranAabProcessingBlock)
             {
                 this.m_processingBlockNodes.Remove(((TreeNode_DmsXtranAabProcessingBlock)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((TreeNode_DmsXtranAabProcessingBlock)node);
+                base.RemoveChildNode(node);
             }
             else if (node is DmsXtranShaftRelativeProcessingBlockTreeNode)
             {
                 this.m_processingBlockNodes.Remove(((DmsXtranShaftRelativeProcessingBlockTreeNode)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranShaftRelativeProcessingBlockTreeNode)node);
+                base.RemoveChildNode(node);
             }
             else if (node is DmsXtranTachoProcessingBlockTreeNode)
             {
                 this.m_processingBlockNodes.Remove(((DmsXtranTachoProcessingBlockTreeNode)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranTachoProcessingBlockTreeNode)node);
+                base.RemoveChildNode(node);
             }
             else if (node is LRNTEKVCSB)
             {
                 this.m_processingBlockNodes.Remove(((LRNTEKVCSB)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((LRNTEKVCSB)node);
+                base.RemoveChildNode(node);
             }
             else if (node is LRNTEKVCSA)
             {
                 this.m_processingBlockNodes.Remove(((LRNTEKVCSA)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((LRNTEKVCSA)node);
+                base.RemoveChildNode(node);
             }
             else if (node is DmsXtranBbpProcessingBlockNode)
             {
                 this.m_processingBlockNodes.Remove(((DmsXtranBbpProcessingBlockNode)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranBbpProcessingBlockNode)node);
+                base.RemoveChildNode(node);
             }
             else if (node is DmsXtranDualShaftRelativeProcessingBlockTreeNode)
             {
                 this.m_processingBlockNodes.Remove(((DmsXtranDualShaftRelativeProcessingBlockTreeNode)node));
-                node.Parent = null;
-                this.NotifyChildRemoved((DmsXtranDualShaftRelativeProcessingBlockTreeNode)node);
+                base.RemoveChildNode(node);
             }
         }
 
@@ -390,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
                 // The as cast yields null if the created configuration node is not a
                 // DmsXtranStaticDataEntity, and that null is what gets added.
-                extractingNode.DataEntities.Add(XtranPositionExtractionTreeNode.CreateNewConfigurationNode(extractingNode, new IdProvider(), null) as DmsXtranStaticDataEntity);
+                extractingNode.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
             }
 
             return this.CreateRsProcessingBlockTreeNode(creatednode, factory);

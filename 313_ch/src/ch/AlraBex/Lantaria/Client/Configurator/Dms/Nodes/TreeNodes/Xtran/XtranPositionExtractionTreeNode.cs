@@ -56,9 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
             // Naming comes first, because the entity is named against this extraction's
             // DataEntities.
-            newExtraction.DataEntities.Add(XtranScalarDataEntityTreeNode.CreateNewConfigurationNode(newExtraction,
-                                                                                                    idprovider,
-                                                                                                    null));
+            newExtraction.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(newExtraction, null));
             return newExtraction;
         }
 
