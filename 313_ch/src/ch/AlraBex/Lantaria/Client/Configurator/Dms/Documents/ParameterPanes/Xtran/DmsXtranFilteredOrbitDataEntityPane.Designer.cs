@@ -55,36 +55,30 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             ControlsManager.RegisterControl(
                 m_txtName,
-                Configuration.Xnp.NotifyDataElementIdentifierDms
-                    .FilteredOrbitDataEntityNameDmsNotifyDataElement);
+                StringTable.Get(15387));
             ControlsManager.RegisterControl(m_cbxState,
-                Configuration.Xnp.NotifyDataElementIdentifierDms.FilteredOrbitDataEntityStatusDmsNotifyDataElement,
+                StringTable.Get(15440),
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator,
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(
                 m_txtDescription,
-                Configuration.Xnp.NotifyDataElementIdentifierDms
-                    .FilteredOrbitDataEntityDescriptionDmsNotifyDataElement,
+                StringTable.Get(15435),
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(
                 m_lantariaTextBoxXProcessingBlock,
-                Configuration.Xnp.NotifyDataElementIdentifierDms
-                    .FilteredOrbitDataEntityXProcessingBlockPortDmsNotifyDataElement,
+                StringTable.Get(15431),
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(
                 m_lantariaTextBoxYProcessingBlock,
-                Configuration.Xnp.NotifyDataElementIdentifierDms
-                    .FilteredOrbitDataEntityYProcessingBlockPortDmsNotifyDataElement,
+                StringTable.Get(15532),
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(
                 m_cbxXVector,
-                Configuration.Xnp.NotifyDataElementIdentifierDms
-                    .FilteredOrbitDataEntityXVectorDmsNotifyDataElement,
+                nameof(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranFilteredOrbitDataEntity.XVector),
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             ControlsManager.RegisterControl(
                 m_cbxYVector,
-                Configuration.Xnp.NotifyDataElementIdentifierDms
-                    .FilteredOrbitDataEntityYVectorDmsNotifyDataElement,
+                nameof(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranFilteredOrbitDataEntity.YVector),
                 AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
         }
 

@@ -118,9 +118,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
               domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             ControlsManager.RegisterControl(m_tsbResponseTime, $"{nameof(DmsXtranTimeDomainExtractionBase.ResponseTime)}",
               domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_txtRotationCount, $"{nameof(DmsXtranRotationLock.RotationCount)}",
+            ControlsManager.RegisterControl(m_txtRotationCount, $"{nameof(DmsXtranTimeDomainExtractionBase.RotationCount)}",
               domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
-            ControlsManager.RegisterControl(m_pvbTriggerPhaseAngle, $"{nameof(DmsXtranRotationLock.TriggerPhaseAngle)}",
+            ControlsManager.RegisterControl(m_pvbTriggerPhaseAngle, $"{nameof(DmsXtranTimeDomainExtractionBase.TriggerPhaseAngle)}",
               domainExtractionType, BindingType.ReadWrite, LantariaRole.Service);
             // The physical quantity uses the default binding type because
             // OnPhysicalQuantityValueChanged writes the count and quantity itself.

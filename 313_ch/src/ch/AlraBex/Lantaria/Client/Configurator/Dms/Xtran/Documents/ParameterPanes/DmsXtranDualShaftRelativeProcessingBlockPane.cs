@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Xtran.Documents.ParameterP
       {
          DmsXtranDualShaftRelativeProcessingBlock xDualShaftRelativeProcessingBlock = GetObject<DmsXtranDualShaftRelativeProcessingBlock>();
          List<DmsXtranProcessingBlock> allProcessingBlocks = new List<DmsXtranProcessingBlock>();
-         xDualShaftRelativeProcessingBlock.Module.GetProcessingBlocks<DmsXtranProcessingBlock>(allProcessingBlocks);
+         xDualShaftRelativeProcessingBlock.Module.GetProcessingBlocks<DmsXtranProcessingBlock>(allProcessingBlocks, null);
          // Only blocks implementing IDmsXtranDualShaftRelativeCompatibleProcessingBlock are
          // offered, and both axes get the same list, so X and Y may name the same block.
          List<DmsXtranProcessingBlock> processingBlocks = allProcessingBlocks.OfType<IDmsXtranDualShaftRelativeCompatibleProcessingBlock>().Cast<DmsXtranProcessingBlock>().ToList();
