@@ -81,7 +81,7 @@ internal class ResourceStreamDecryptor
                 {
                     memoryStream.Position = 0;
                     var secondStream = new MemoryStream();
-                    LRNTEKVCWD.VDGRVXICJU(memoryStream, secondStream);
+                    HiddenResourceStream.Unpack(memoryStream, secondStream);
                     memoryStream = secondStream;
                 }
             }
@@ -92,7 +92,7 @@ internal class ResourceStreamDecryptor
             // other value is copied through raw.
             if (header == 0x01)
             {
-                LRNTEKVCWD.VDGRVXICJU(reader.BaseStream, memoryStream);
+                HiddenResourceStream.Unpack(reader.BaseStream, memoryStream);
             }
             else
             {

@@ -13,6 +13,7 @@ namespace LantariaConfigurator.Dms
     /// and renaming one changes the key that bindings and dependencies use, not just this constant.
     /// </summary>
     public const string INPUT_CHANNEL = "InputChannel";
+    public const string DEVICE_STATE = "ActivationState";
     /// <summary>
     /// The constant is named SPEED_REFERENCE but its key is "ReferenceSpeed", and the bound member
     /// is SpeedReference. Code that looks this property up by string must use "ReferenceSpeed".

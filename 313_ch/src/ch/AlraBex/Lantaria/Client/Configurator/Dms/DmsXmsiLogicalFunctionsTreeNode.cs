@@ -98,14 +98,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 			{
 				new NewChildTreeNodeAction(
 					nodeType: DmsConfigurationNodeTypeProvider.DmsXmsiBasicLogicalFunction,
-					imageResourceKey: new Guid(DmsImageResourceKeys.DmsXmsiBasicLogicalFunctionsTreeNode),
-					newChildHandler: CreateNodeFromNewBasicLogicalFunction,
-					pasteChildHandler: CreateNodeFromPastBasicLogicalFunction),
+					guid: new Guid(DmsImageResourceKeys.DmsXmsiBasicLogicalFunctionsTreeNode),
+					newHandler: CreateNodeFromNewBasicLogicalFunction,
+					pasteHandler: CreateNodeFromPastBasicLogicalFunction),
 				new NewChildTreeNodeAction(
 					nodeType: DmsConfigurationNodeTypeProvider.DmsXmsiAdvancedLogicalFunction,
-					imageResourceKey: new Guid(DmsImageResourceKeys.DmsXmsiAdvancedLogicalFunctionsTreeNode),
-					newChildHandler: CreateNodeFromNewAdvancedLogicalFunction,
-					pasteChildHandler: CreateNodeFromPastAdvancedLogicalFunction),
+					guid: new Guid(DmsImageResourceKeys.DmsXmsiAdvancedLogicalFunctionsTreeNode),
+					newHandler: CreateNodeFromNewAdvancedLogicalFunction,
+					pasteHandler: CreateNodeFromPastAdvancedLogicalFunction),
 			};
 		}
 
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 			{
 				// The message names the DmsXmsiFunctionMonitor node type, although the check here
 				// is for DmsXmsiAdvancedLogicalFunction.
-				throw new ArgumentException($"Cannot paste node of this type. This node only supports {DmsConfigurationNodeTypeProvider.DmsXmsiFunctionMonitor}.");
+				throw new ArgumentException($"Cannot paste node of this type. This node only supports {DmsConfigurationNodeTypeProvider.DmsXmsiAdvancedLogicalFunction}.");
 			}
 
 			Object.LogicalFunctions.Add(cutFunction);

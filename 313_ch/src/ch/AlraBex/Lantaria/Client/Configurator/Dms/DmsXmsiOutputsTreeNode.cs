@@ -72,9 +72,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
             {
                 new NewChildTreeNodeAction(
                     nodeType: DmsConfigurationNodeTypeProvider.DmsXmsiRelay,
-                    imageResourceKey: new Guid(DmsImageResourceKeys.DmsXmsiOutputRelayTreeNode),
-                    newChildHandler: CreateNodeFromNewRelay,
-                    pasteChildHandler: CreateNodeFromPastRelay),
+                    guid: new Guid(DmsImageResourceKeys.DmsXmsiOutputRelayTreeNode),
+                    newHandler: CreateNodeFromNewRelay,
+                    pasteHandler: CreateNodeFromPastRelay),
             };
         }
 

@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                         }
                         break;
                     //Profibus
-                    case nameof(ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter.BitNumber):
+                    case "BitNumber":
                         m_repositoryItemComboBoxBitNumber.Items.Clear();
                         var firstAdapter = (IProfibusMappingAdapter)selectedRows.FirstOrDefault();
                         // Bit numbers are offered only when every selected row has the same bits

@@ -234,7 +234,7 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                 // text as the caption. Any other failure falls through to the outer handler, which
                 // logs it and shows an unhandled-error box.
                 try {
-                    CsvDataTableExporter.GenerateCsvToFile(dt, saveDlg.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator);
+                    CsvDataTableExporter.GenerateCsvToFile(dt, saveDlg.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator, false);
                 }
                 catch (SecurityException exception) {
                     LantariaMessageBox.ShowError(this, m_simpleButtonExportToCsv.Text, exception.Message);

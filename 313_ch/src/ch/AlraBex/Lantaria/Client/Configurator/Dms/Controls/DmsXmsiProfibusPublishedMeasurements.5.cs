@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           uint addressModifier = AddressBaseTypeExtension.ToAddressModifier(_adapter.FieldbusAddressBaseType);
           // Read from the adapter's current base type on every iteration, so a settings change
           // applies to the next edit.
-          uint maxAddress = ushort.MaxValue + AddressBaseTypeExtension.ToAddressModifier(_adapter.FieldbusAddressBaseType);
+          uint maxAddress = (uint)(ushort.MaxValue + AddressBaseTypeExtension.ToAddressModifier(_adapter.FieldbusAddressBaseType));
           if (uiAddress >= addressModifier && uiAddress <= maxAddress)
           {
             selectedRow.Address = uiAddress;

@@ -561,8 +561,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
       var fieldName = view.FocusedColumn.FieldName;
       switch (fieldName)
       {
-        case nameof(IProfibusSlotAdapter.IsProfisafeString):
-        case nameof(IProfibusSlotAdapter.Address):
+        case "IsProfisafeString":
+        case "Address":
           {
             var isProfiSafe = slot.IsProfiSafe;
             if (isProfiSafe)
@@ -577,7 +577,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           break;
         // Clicking this column flips the ProfiSafe flag directly and cancels nothing, so no editor
         // is needed to act as a toggle.
-        case nameof(IProfibusSlotAdapter.IsAddressBiggerThanMemoryMapSize):
+        case "IsAddressBiggerThanMemoryMapSize":
           {
             slot.IsProfiSafe = !slot.IsProfiSafe;
             this.m_gridViewSlot.RefreshData();
@@ -585,11 +585,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           }
         // Clicking the enabled column toggles the slot at once instead of waiting for an edit to
         // be committed.
-        case nameof(IProfibusSlotAdapter.IsEnabledString):
+        case "IsEnabledString":
           slot.IsEnabled = !slot.IsEnabled;
           this.m_gridViewSlot.RefreshData();
           break;
-        case nameof(IProfibusSlotAdapter.ProfisafeAddress):
+        case "ProfisafeAddress":
         {
           // The F-address is editable only for ProfiSafe slots.
           if (!slot.IsProfiSafe)

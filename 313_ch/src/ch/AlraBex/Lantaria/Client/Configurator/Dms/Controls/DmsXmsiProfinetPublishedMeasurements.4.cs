@@ -333,7 +333,7 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
                 // reaches the outer handler and is logged as unhandled.
                 try
                 {
-                    table.GenerateCsvToFile(saveFileDialog.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator);
+                    CsvDataTableExporter.GenerateCsvToFile(table, saveFileDialog.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator, false);
                 }
                 catch (SecurityException ex)
                 {

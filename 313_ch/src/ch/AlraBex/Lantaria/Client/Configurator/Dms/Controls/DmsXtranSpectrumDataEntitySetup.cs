@@ -166,7 +166,7 @@ public class DmsXtranSpectrumDataEntitySetup : UserControl
 		// The items are filled before binding, so the watcher's first value already has a matching
 		// entry in the combo box.
 		PopulatePhysicalQuantityComboBox();
-		Binder.Bind(processingBlock, m_spectrumIntegratedPhysicalQuantityPath, m_bindingWatcherPhysicalQuantity, explicitBinding: true);
+		Binder.Bind(processingBlock, m_spectrumIntegratedPhysicalQuantityPath, m_bindingWatcherPhysicalQuantity);
 	}
 
 	public void Unbind()

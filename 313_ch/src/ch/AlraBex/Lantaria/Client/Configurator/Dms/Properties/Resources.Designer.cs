@@ -2974,5 +2974,41 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("DynamicInputChannelCoupling_DC", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Basic logical functions.
+        /// </summary>
+        public static string LogicalFunctionType_BasicLogicalFunctions {
+            get {
+                return ResourceManager.GetString("LogicalFunctionType_BasicLogicalFunctions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Advanced logical functions.
+        /// </summary>
+        public static string LogicalFunctionType_AdvancedLogicalFunctions {
+            get {
+                return ResourceManager.GetString("LogicalFunctionType_AdvancedLogicalFunctions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to  (source: .
+        /// </summary>
+        public static string DmsXtranSpeedExtractionPane_GroupHeadSource {
+            get {
+                return ResourceManager.GetString("DmsXtranSpeedExtractionPane_GroupHeadSource", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ).
+        /// </summary>
+        public static string DmsXtranSpeedExtractionPane_GroupHeadClose {
+            get {
+                return ResourceManager.GetString("DmsXtranSpeedExtractionPane_GroupHeadClose", resourceCulture);
+            }
+        }
     }
 }

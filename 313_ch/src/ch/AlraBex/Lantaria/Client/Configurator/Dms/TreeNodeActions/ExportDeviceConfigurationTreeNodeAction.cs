@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
                     // Checked only after the user confirms a file, so nothing is written when the
                     // module has saving or activation errors.
                     var validationResult = ((IConfigurationValidable)moduleNode.GraphNode.ConfigurationObject).Validate();
-                    if (validationResult.SavingErrorCount <= 0 && validationResult.ActivationErrorCount <= 0) {
+                    if (!validationResult.ContainsBlockingErrorForSaving() && !validationResult.ContainsBlockingErrorForActivation()) {
                         IEnumerable<string> result;
 
                         // The using block closes the stream before the file is reopened, so the

@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             /// Shown one-based: FunctionId 0 is displayed as 1.
             /// </summary>
             public int Id => m_function.FunctionId + 1;
-            public string Summary => m_function.Summary;
+            public string Summary => m_function.Description;
 
 
             public DmsLogicalFunction Function => m_function;

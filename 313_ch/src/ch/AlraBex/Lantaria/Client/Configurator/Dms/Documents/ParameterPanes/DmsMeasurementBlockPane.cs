@@ -62,11 +62,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes
             // use the default access rights.
             ControlsManager.RegisterControl(m_edbState, nameof(DmsMeasurementBlock.IsDisabled),
                 LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.Master);
-            ControlsManager.RegisterControl(m_cbxBlockId, nameof(DmsMeasurementBlock.BlockId));
+            ControlsManager.RegisterControl(m_cbxBlockId, nameof(DmsMeasurementBlock.MeasurementBlockId));
             ControlsManager.RegisterControl(m_txtPhysicalLocation, nameof(DmsMeasurementBlock.PhysicalLocation));
             ControlsManager.RegisterControl(m_cbDsiMasterModuleEnabled, nameof(DmsMeasurementBlock.DsiMasterModuleEnabled));
-            ControlsManager.RegisterControl(m_cbxDsiMasterModule, nameof(DmsMeasurementBlock.DsiHeadMasterModule));
-            ControlsManager.RegisterControl(m_lantariaCheckBoxHasRedbox, nameof(DmsMeasurementBlock.HasRedbox));
+            ControlsManager.RegisterControl(m_cbxDsiMasterModule, nameof(DmsMeasurementBlock.DsiMasterModule));
+            ControlsManager.RegisterControl(m_lantariaCheckBoxHasRedbox, nameof(DmsMeasurementBlock.HasRedboxModule));
             // Keeps the master module combo box enabled only while DsiMasterModuleEnabled is true,
             // following every change of the bound value.
             ControlsManager.RegisterBindingConsumer(new BindingListener<Boolean>(OnDsiMasterModuleEnabledChanged), nameof(DmsMeasurementBlock.DsiMasterModuleEnabled));

@@ -18,6 +18,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
 
         public const string INPUT_CHANNEL = "InputChannel";
 
+        public const string SAMPLING_DELAY = "SamplingDelay";
+
+        public const string MIN_SAMPLING_DELAY = "MinSamplingDelay";
+
         #endregion Public Constants
 
         #region Construction

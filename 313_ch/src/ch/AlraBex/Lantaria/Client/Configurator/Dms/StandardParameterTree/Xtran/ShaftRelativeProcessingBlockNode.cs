@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.StandardParameterTree.Xtra
 				// Graph nodes come from the factory by configuration object, so the lambda only
 				// runs when no graph node exists for this extraction yet.
 				this.m_extractionTreeNode = new XtranPositionExtractionTreeNode(ConfiguratorGraphFactory.GetNode(graphNode.ConfigurationObject.PositionExtraction,
-					                        p => new PositionExtractionNodeGraphNode(p)), factory) { Parent = this };
+					                        p => new XtranPositionExtractionGraphNode(p)), factory) { Parent = this };
 			}
 		}
 

@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             this.m_lantariaIntegerTextBoxValue.Name = "m_lantariaIntegerTextBoxValue";
             this.m_lantariaIntegerTextBoxValue.NotAllowedKeys = null;
             this.m_lantariaIntegerTextBoxValue.ReadOnly = false;
-            this.m_lantariaIntegerTextBoxValue.ScientificNotationDisplayOption = Lantaria.Winform.Controls.ScientificNotationOption.NumbersGreaterThanOrEqualTo1E15;
+            this.m_lantariaIntegerTextBoxValue.ScientificNotationDisplayOption = Lantaria.Winform.Controls.ScientificNotationOption.Default;
             this.m_lantariaIntegerTextBoxValue.Size = new System.Drawing.Size(237, 20);
             this.m_lantariaIntegerTextBoxValue.TabIndex = 2;
             this.m_lantariaIntegerTextBoxValue.UseDefaultLookAndFeel = true;

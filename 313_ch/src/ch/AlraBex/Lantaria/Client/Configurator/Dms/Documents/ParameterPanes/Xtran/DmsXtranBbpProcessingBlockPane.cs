@@ -51,15 +51,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The same default attenuation index is passed in several positions. Check each
             // parameter position in DmsXtranBandFiltering.Initialize before changing one of them.
             m_bandFilteringSetupMainPath.Initialize(
-                DmsXtranBandFiltering.PossibleCutOffFrequencyAttenuation, 
-                XtranStrings.MainPath,
-                Properties.Resources.ProcessingBlockPane_HighPassFilterFrequency,
-                Properties.Resources.ProcessingBlockPane_LowPassFilterFrequency,
-                DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockAttenuationIndex,
-                DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockAttenuationIndex,
-                DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockHighPassFilterFrequency,
-                DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockLowPassFilterFrequency,
-                DmsXtranBandFiltering.DefaultXtranBbpProcessingBlockAttenuationIndex
+                DmsXtranBandFiltering.PossibleCutOffFrequencyAttenuation,
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.HighPassEnabled)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.HighPassCutOffFrequency)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.HighPassTransitionBandwidthSlope)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.HighPassCutOffFrequencyAttenuation)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.LowPassEnabled)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.LowPassCutOffFrequency)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.LowPassTransitionBandwidthSlope)}",
+                $"{nameof(DmsXtranBbpProcessingBlock.MainPath)}.{nameof(DmsXtranBbpProcessingBlockMainPath.LowPassCutOffFrequencyAttenuation)}"
                 );
             m_notchSetupMainPath.Initialize(
                 DmsXtranBandFiltering.PossibleNotchFrequencies, 

@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             this.ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
             this.ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDcInputChannel.EnumSensorPowerSupplyParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_cbxSensorPowerSupply, nameof(DmsXtranAuxiliaryInputChannel.SensorPowerSupply), objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
 
             // The sensor check controls register against the same channel type, so their access
             // rules follow this pane's object type.

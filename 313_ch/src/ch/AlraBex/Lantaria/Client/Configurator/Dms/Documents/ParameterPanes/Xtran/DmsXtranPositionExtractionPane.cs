@@ -117,6 +117,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             m_pvbGap.PhysicalQuantity = obj?.GapPhysicalQuantity;
         }
 
+        private void PopulateGapTypeComboBox()
+        {
+            m_cbxGapType.Populate<DmsXtranPositionExtractionGapType>(gapType => gapType.ToLocalizedString());
+        }
+
         #endregion Protected Methods
 
         #region Dispose

@@ -132,7 +132,7 @@ public partial class DmsXtranSelteToEntityPane : ParameterBasePane
     private void PopulatePreferedRectifierComboBox()
     {
         m_cbPreferedQualifier.Initialize((Rectifier r) => ((object)r).ToString());
-        RepositoryItemImageComboBox properties = m_cbPreferedQualifier.Properties;
+        RepositoryItemComboBox properties = m_cbPreferedQualifier.Properties;
         properties.Items.Clear();
         Rectifier[] supportedRectifiers = DmsXtranSElteToEntity.SupportedRectifiers;
         foreach (Rectifier value in supportedRectifiers)

@@ -55,8 +55,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             
             ControlsManager.RegisterControl(_cbxXGap, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(_cbxYGap, nameof(DmsXtranShaftCenterlineDataEntity.YGap), LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_checkEditXGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.IsXGapInverted), LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_checkEditYGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.IsYGapInverted), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_checkEditXGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.XGapInverted), LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_checkEditYGapInverted, nameof(DmsXtranShaftCenterlineDataEntity.YGapInverted), LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(_pvbBearingClearance, nameof(DmsXtranShaftCenterlineDataEntity.XGap), LantariaRole.SystemOperator);
         }
         protected override void BindParameters() {

@@ -56,11 +56,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Waveform and spectrum both take their FFT line count choices from
             // PossibleFftLineCount.
             m_waveformDataEntitySetupSecondaryPath.Initialize(DmsXtranShaftRelativeProcessingBlockSecondaryPath.PossibleFftLineCount,
-                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.WaveformSetup_Waveform_Label, DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCountCharacteristicType,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.WaveformSetup_Waveform_Label, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCount),
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.WaveformSetup_FftLineCount_Label);
 
             m_spectrumDataEntitySetupSecondaryPath.Initialize(DmsXtranShaftRelativeProcessingBlockSecondaryPath.PossibleFftLineCount,
-                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Spectrum_Label, DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCountCharacteristicType,
+                global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Spectrum_Label, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.FftLineCount),
                 global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Format_Label, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_FrequencyRange_Label, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.SpectrumSetup_Frequency_Label);
 
         }
@@ -96,15 +96,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             ControlsManager.RegisterControl(m_txtDescription, nameof(DmsXtranShaftRelativeProcessingBlock.Description));
             // State and secondary path state are registered with the RestrictedUser and
             // Administrator roles, unlike the other fields.
-            ControlsManager.RegisterControl(m_edbState, nameof(DmsXtranShaftRelativeProcessingBlock.State), LantariaRole.Any, LantariaRole.Admin);
-            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(DmsXtranShaftRelativeProcessingBlock.DynamicInputChannel));
+            ControlsManager.RegisterControl(m_edbState, nameof(DmsXtranShaftRelativeProcessingBlock.IsDisabled), LantariaRole.Any, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_cbxInputChannel, nameof(DmsXtranShaftRelativeProcessingBlock.InputChannel));
             ControlsManager.RegisterControl(m_lantariaSelectionTreeListBoxSpeedReference, nameof(DmsXtranShaftRelativeProcessingBlock.SpeedReference));
             // The band filtering, spectrum and waveform controls register their own fields on the
             // same manager.
             m_bandFilteringSetupMainPath.RegisterControls(ControlsManager);
             // Secondary path members are bound by a dotted path of the form SecondaryPath.Member.
             ControlsManager.RegisterControl(m_cbxSecondaryPathLowPassFilterFrequency, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.LowPassFilterFrequency));
-            ControlsManager.RegisterControl(m_edbSecondaryPathState, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.State), LantariaRole.Any, LantariaRole.Admin);
+            ControlsManager.RegisterControl(m_edbSecondaryPathState, nameof(DmsXtranShaftRelativeProcessingBlock.SecondaryPath) + "." + nameof(DmsXtranShaftRelativeProcessingBlockSecondaryPath.IsDisabled), LantariaRole.Any, LantariaRole.Admin);
             m_spectrumDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
             m_waveformDataEntitySetupSecondaryPath.RegisterControls(ControlsManager);
         }

@@ -46,7 +46,7 @@ public class DmsXtranSpeedExtractionPane : ParameterBasePane
         var extraction = GetObject<DmsXtranSpeedExtraction>();
         // The title becomes base title, source-open text, parent name, close text, so the group
         // shows which extraction parent this item comes from.
-        m_grpExtraction.Text = m_extractionBaseTitle + DmsXtranSpeedExtractionPaneResources.txtGroupHeadSource + extraction.ExtractionParent.Name + DmsXtranSpeedExtractionPaneResources.txtGroupHeadClose;
+        m_grpExtraction.Text = m_extractionBaseTitle + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSpeedExtractionPane_GroupHeadSource + extraction.ExtractionParent.Name + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DmsXtranSpeedExtractionPane_GroupHeadClose;
 
         // The outputs list is bound to the same extraction object that UnbindParameters later
         // passes to Unbind.
@@ -65,10 +65,10 @@ public class DmsXtranSpeedExtractionPane : ParameterBasePane
     {
         var type = typeof(DmsXtranSpeedExtraction);
         // The name field is registered for the Administrator role only.
-        ControlsManager.RegisterControl(m_txtName, DmsXtranSpeedExtractionPaneResources.txtName, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
+        ControlsManager.RegisterControl(m_txtName, nameof(DmsXtranSpeedExtraction.Name), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin);
         // The on/off state is registered for both Administrator and Operator roles, so operators
         // can switch the extraction without renaming it.
-        ControlsManager.RegisterControl(m_edbState, DmsXtranSpeedExtractionPaneResources.txtState, type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+        ControlsManager.RegisterControl(m_edbState, nameof(DmsXtranSpeedExtraction.IsDisabled), type, BindingType.ReadWrite, LantariaAccessRightsDefinitions.LantariaRole.Admin, LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
     }
 
     protected override void Dispose(bool disposing)

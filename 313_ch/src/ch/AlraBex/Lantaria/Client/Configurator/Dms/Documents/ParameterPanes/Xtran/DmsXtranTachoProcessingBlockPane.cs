@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Each item is shown as parent name, separator, channel name, so channels with the
             // same name on different modules stay distinct.
             m_cbxTachoInputChannel.Initialize<DmsXtranTachoInputChannel>(
-                c => { return c.Parent.Name + LantariaFormatting.DEFAULT_SEPARATOR + c.Name; });
+                c => { return c.Parent.Name + global::ch.AlraBex.Lantaria.Constants.PathSeparator + c.Name; });
         }
 
         #endregion
@@ -114,11 +114,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             }
             catch (DivideByZeroException)
             {
-                m_ntxtTachoRatioResult.Text = LantariaInfoMessages.INVALID;
+                m_ntxtTachoRatioResult.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InvalidInput;
             }
             catch (ArgumentOutOfRangeException)
             {
-                m_ntxtTachoRatioResult.Text = LantariaInfoMessages.INVALID;
+                m_ntxtTachoRatioResult.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InvalidInput;
             }
         }
 
