@@ -129,29 +129,29 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         protected override void RegisterControls()
         {
             ControlsManager.RegisterBindingConsumer(_physicalQuantityListener, nameof(DemodulationDataEntity.PhysicalQuantity));
-            ControlsManager.RegisterBindingConsumer(_useCustomFullDisplayRangeListener, nameof(DemodulationDataEntity.UseCustomFullDisplayRange));
+            ControlsManager.RegisterBindingConsumer(_useCustomFullDisplayRangeListener, nameof(DemodulationDataEntity.UseCustomFullDisplayValues));
             // This listener reacts to rectifier changes, alongside the rectifier combo registered
             // below.
-            ControlsManager.RegisterBindingConsumer(_rectifierListener, nameof(DemodulationExtractionScalarDataEntity.ExtractionHarmonicsRectifier));
+            ControlsManager.RegisterBindingConsumer(_rectifierListener, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(IDomainParameters.Rectifier));
 
 
             ControlsManager.RegisterControl(_txtName, nameof(DemodulationDataEntity.Name));
             // The state box is the only control that also accepts the Factory role. The name box
             // is registered with no role list.
-            ControlsManager.RegisterControl(_edbState, nameof(DemodulationExtractionScalarDataEntity.IsEnabled),
+            ControlsManager.RegisterControl(_edbState, nameof(DemodulationExtractionScalarDataEntity.IsDisabled),
                 LantariaAccessRightsDefinitions.LantariaRole.SystemOperator, LantariaAccessRightsDefinitions.LantariaRole.Installer);
-            ControlsManager.RegisterControl(_cbxRectifier, nameof(DemodulationExtractionScalarDataEntity.ExtractionHarmonicsRectifier), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_txtMainFrequency, nameof(DemodulationExtractionScalarDataEntity.Center), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, nameof(DemodulationExtractionScalarDataEntity.CenterUnit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_txtSideBandsAt, nameof(DemodulationExtractionScalarDataEntity.SideBand), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, nameof(DemodulationExtractionScalarDataEntity.SideBandUnit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_txtHarmonics, nameof(DemodulationExtractionScalarDataEntity.Harmonics), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_txtSideBands, nameof(DemodulationExtractionScalarDataEntity.SideBands), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_ckbUseCustomFullDisplayRange, nameof(DemodulationDataEntity.UseCustomFullDisplayRange), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxRectifier, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(IDomainParameters.Rectifier), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtMainFrequency, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.MainFrequency), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxMainFrequencyUnit, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.MainFrequency) + "." + nameof(PhysicalValue.Unit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtSideBandsAt, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.SideBandsAt), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_cbxSideBandsAtUnit, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.SideBandsAt) + "." + nameof(PhysicalValue.Unit), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtHarmonics, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.Harmonics), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_txtSideBands, nameof(DemodulationExtractionScalarDataEntity.DomainParameters) + "." + nameof(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.SideBands), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_ckbUseCustomFullDisplayRange, nameof(DemodulationDataEntity.UseCustomFullDisplayValues), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
             ControlsManager.RegisterControl(_txtDescription, nameof(DemodulationExtractionScalarDataEntity.Description), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
 
-            ControlsManager.RegisterControl(_pvxFullDisplayMin, nameof(DemodulationDataEntity.FullDisplayMin), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
-            ControlsManager.RegisterControl(_pvxFullDisplayMax, nameof(DemodulationDataEntity.FullDisplayMax), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_pvxFullDisplayMin, nameof(DemodulationDataEntity.MinFullDisplayValue), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
+            ControlsManager.RegisterControl(_pvxFullDisplayMax, nameof(DemodulationDataEntity.MaxFullDisplayValue), LantariaAccessRightsDefinitions.LantariaRole.SystemOperator);
         }
 
         #endregion
@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Clearing first keeps items from doubling if BindParameters runs again without an
             // unbind between.
             comboBox.Properties.Items.Clear();
-            comboBox.SetItems(DomainParameters.FrequencyDomainHarmonicsParameters.SupportedFrequencyUnit);
+            comboBox.SetItems(global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters.FrequencyDomainHarmonicsParameters.SupportedFrequencyUnit);
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // The listener can fire while no entity is bound. In that case nothing is pulsed.
             if (demodulationExtractionScalarDataEntity != null)
             {
-                Binder.Pulse(demodulationExtractionScalarDataEntity, nameof(DemodulationExtractionScalarDataEntity.HarmonicsControlFrequencyFactor));
+                Binder.Pulse(demodulationExtractionScalarDataEntity, nameof(DemodulationExtractionScalarDataEntity.DomainParameters));
             }
         }
 

@@ -18,7 +18,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.Demo
         public const string
             MIN_FULL_DISPLAY_VALUE = "MinFullDisplayValue",
             MAX_FULL_DISPLAY_VALUE = "MaxFullDisplayValue",
-            USE_CUSTOM_FULL_DISPLAY_VALUES = "UseCustomFullDisplayValues";
+            USE_CUSTOM_FULL_DISPLAY_VALUES = "UseCustomFullDisplayValues",
+            CONFIGURATION_LOWPASS_FILTER = "ConfigurationLowpassFilter",
+            CONFIGURATION_INTEGRATION_FACTOR = "ConfigurationIntegrationFactor",
+            DISPLAY_VALUE = "DisplayValue",
+            MAGNITUDE = "Magnitude";
 
         #endregion Constants
 
@@ -41,23 +45,23 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.Demo
             base.RegisterDependencies();
             // A change to the lowpass filter or integration factor alters the derived display
             // value, so it must be refreshed.
-            RegisterDependency(Constants.CONFIGURATION_LOWPASS_FILTER, Constants.DISPLAY_VALUE);
-            RegisterDependency(Constants.CONFIGURATION_INTEGRATION_FACTOR, Constants.DISPLAY_VALUE);
+            RegisterDependency(CONFIGURATION_LOWPASS_FILTER, DISPLAY_VALUE);
+            RegisterDependency(CONFIGURATION_INTEGRATION_FACTOR, DISPLAY_VALUE);
             // The magnitude derives from the same two settings and is refreshed on the same
             // triggers.
-            RegisterDependency(Constants.CONFIGURATION_LOWPASS_FILTER, Constants.MAGNITUDE);
-            RegisterDependency(Constants.CONFIGURATION_INTEGRATION_FACTOR, Constants.MAGNITUDE);
+            RegisterDependency(CONFIGURATION_LOWPASS_FILTER, MAGNITUDE);
+            RegisterDependency(CONFIGURATION_INTEGRATION_FACTOR, MAGNITUDE);
         }
         protected override void RegisterProperties()
         {
             // Base properties come first; the three below add the custom display-range settings.
             base.RegisterProperties();
 
-            RegisterProperty( new GenericProperty<DemodulationCrestFactorDataEntity, bool>( this, Constants.USE_CUSTOM_SCALING, entity => entity.UseCustomFullDisplayValues, (entity, newValue) => entity.UseCustomFullDisplayValues = newValue));
+            RegisterProperty( new GenericProperty<DemodulationCrestFactorDataEntity, bool>( this, USE_CUSTOM_FULL_DISPLAY_VALUES, entity => entity.UseCustomFullDisplayValues, (entity, newValue) => entity.UseCustomFullDisplayValues = newValue));
             // Reads return the effective range, while edits write only the custom bound, which
             // applies once custom scaling is switched on.
-            RegisterProperty( new GenericProperty<DemodulationCrestFactorDataEntity, PhysicalValue>(  this, Constants.MIN_FULL_DISPLAY_VALUE, entity => entity.MinFullDisplayValue , (entity, newValue) => entity.CustomMinFullDisplayValue = newValue));
-            RegisterProperty( new GenericProperty<DemodulationCrestFactorDataEntity, PhysicalValue>(  this, Constants.MAX_FULL_DISPLAY_VALUE, entity => entity.MaxFullDisplayValue , (entity, newValue) => entity.CustomMaxFullDisplayValue = newValue));
+            RegisterProperty( new GenericProperty<DemodulationCrestFactorDataEntity, PhysicalValue>(  this, MIN_FULL_DISPLAY_VALUE, entity => entity.MinFullDisplayValue , (entity, newValue) => entity.CustomMinFullDisplayValue = newValue));
+            RegisterProperty( new GenericProperty<DemodulationCrestFactorDataEntity, PhysicalValue>(  this, MAX_FULL_DISPLAY_VALUE, entity => entity.MaxFullDisplayValue , (entity, newValue) => entity.CustomMaxFullDisplayValue = newValue));
         }
         #endregion
     }
