@@ -41,6 +41,8 @@ namespace LantariaConfigurator.Dms
         /// </summary>
         public const string ProcessingBlock = "ProcessingBlockName";
 
+        public const string ScaleFactor = "ScaleFactor";
+
         #endregion Static
 
         #region Construction
@@ -58,7 +60,7 @@ namespace LantariaConfigurator.Dms
         {
             // Appends the unit of the scale factor, written as "<ScaleFactor>.Unit", to the
             // property paths the base already supplies values for.
-            get { return base.PropertyValueProviderProperties.Concat(new[] { $"{ScaleFactor}.{nameof(Scalable.ScaleFactor.Unit)}" }); }
+            get { return base.PropertyValueProviderProperties.Concat(new[] { $"{ScaleFactor}.{nameof(global::ch.AlraBex.Lantaria.PhysicalValue.Unit)}" }); }
         }
 
         protected override void RegisterProperties()
@@ -70,8 +72,8 @@ namespace LantariaConfigurator.Dms
         {
             // The static threshold is linked twice, once in the tree and once in the data model,
             // so the assignment shows up in both views.
-            RegisterRelation(new PropertyBasedTreeRelation<T, IDmsDataEntity>(TreeRelationType.Assignment, this, o => o.StaticThreshold));
-            RegisterRelation(new PropertyBasedDataModelRelation<T, IDmsDataEntity>(TreeRelationType.Assignment, this, o => o.StaticThreshold));
+            RegisterRelation(new PropertyBasedTreeRelation<T, IEnumerable<IBooleanEntity>>(TreeRelationType.Assignment, this, o => o.BooleanEntities));
+            RegisterRelation(new PropertyBasedDataModelRelation<T, IEnumerable<IBooleanEntity>>(TreeRelationType.Assignment, this, o => o.BooleanEntities));
 
             // Base relations are registered after this node's own.
             base.RegisterRelations();
@@ -90,7 +92,7 @@ namespace LantariaConfigurator.Dms
         {
             // Only the base processing-block row is changed; it shows the model name instead of
             // the default text.
-            if (e.PropertyName == BaseProcessingBlockBase.BaseObjectName)
+            if (e.PropertyName == ProcessingBlock)
             {
                 e.ConfigTooltipData.Text = e.Model.Name;
             }

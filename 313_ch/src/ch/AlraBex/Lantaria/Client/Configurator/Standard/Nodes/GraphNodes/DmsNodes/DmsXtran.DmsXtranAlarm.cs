@@ -23,8 +23,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
             get { return Enumerable.Empty<string>(); }
         }
 
+        private readonly List<TreeRelation> _relations = new List<TreeRelation>();
+
+        public IEnumerable<TreeRelation> Relations
+        {
+            get { return _relations; }
+        }
+
         protected virtual void RegisterRelations()
         {
+        }
+
+        protected void RegisterRelation(TreeRelation relation)
+        {
+            _relations.Add(relation);
         }
 
         public virtual void FillTooltipConfig(ConfigTooltipMap map)

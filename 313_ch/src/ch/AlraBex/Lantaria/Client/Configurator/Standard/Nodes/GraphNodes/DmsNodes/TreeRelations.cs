@@ -1,0 +1,48 @@
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.GraphNodes;
+
+namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsNodes
+{
+    internal enum TreeRelationType
+    {
+        Assignment
+    }
+
+    internal abstract class TreeRelation
+    {
+        public TreeRelationType RelationType { get; }
+
+        public IConfiguratorGraphNode Node { get; }
+
+        protected TreeRelation(TreeRelationType relationType, IConfiguratorGraphNode node)
+        {
+            RelationType = relationType;
+            Node = node;
+        }
+
+        public abstract object GetTarget(object source);
+    }
+
+    internal class PropertyBasedTreeRelation<TSource, TTarget> : TreeRelation
+    {
+        private readonly Func<TSource, TTarget> _property;
+
+        public PropertyBasedTreeRelation(TreeRelationType relationType, IConfiguratorGraphNode node, Func<TSource, TTarget> property)
+            : base(relationType, node)
+        {
+            _property = property;
+        }
+
+        public override object GetTarget(object source)
+        {
+            return source is TSource typedSource ? _property(typedSource) : default(TTarget);
+        }
+    }
+
+    internal class PropertyBasedDataModelRelation<TSource, TTarget> : PropertyBasedTreeRelation<TSource, TTarget>
+    {
+        public PropertyBasedDataModelRelation(TreeRelationType relationType, IConfiguratorGraphNode node, Func<TSource, TTarget> property)
+            : base(relationType, node, property)
+        {
+        }
+    }
+}
