@@ -258,6 +258,8 @@ public static class EnumExtension
             case DigitalDataType.SByte:
             case DigitalDataType.Bit:
             case DigitalDataType.Int16Mpc4:
+            case DigitalDataType.FixedPoint16:
+            case DigitalDataType.Counter16SignedAnd15Bits:
                 // For the short types, BigEndian is shown as no swapping and LittleEndian as
                 // reversing the bytes.
                 switch (byteOrder)
@@ -274,6 +276,10 @@ public static class EnumExtension
             case DigitalDataType.Single:
             case DigitalDataType.UInt32:
             case DigitalDataType.Int32:
+            case DigitalDataType.Real32MilStd1750A:
+            case DigitalDataType.FixedPoint32:
+            case DigitalDataType.FixedPoint24_8:
+            case DigitalDataType.FixedPoint8_24:
                 switch (byteOrder)
                 {
                     case ByteOrder.BigEndian:
@@ -324,6 +330,8 @@ public static class EnumExtension
             case DigitalDataType.SByte:
             case DigitalDataType.Bit:
             case DigitalDataType.Int16Mpc4:
+            case DigitalDataType.FixedPoint16:
+            case DigitalDataType.Counter16SignedAnd15Bits:
                 switch (byteOrder)
                 {
                     case ByteOrder.BigEndian:
@@ -336,6 +344,10 @@ public static class EnumExtension
             case DigitalDataType.Single:
             case DigitalDataType.UInt32:
             case DigitalDataType.Int32:
+            case DigitalDataType.Real32MilStd1750A:
+            case DigitalDataType.FixedPoint32:
+            case DigitalDataType.FixedPoint24_8:
+            case DigitalDataType.FixedPoint8_24:
                 switch (byteOrder)
                 {
                     case ByteOrder.BigEndian:

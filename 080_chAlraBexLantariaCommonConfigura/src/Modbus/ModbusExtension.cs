@@ -207,6 +207,28 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
                     return Resources.DigitalDataType_Bit;
                 case DigitalDataType.Int16Mpc4:
                     return Resources.DigitalDataType_Int16Mpc4;
+                case DigitalDataType.DigitalMask16:
+                    return Resources.DigitalDataType_DigitalMask16;
+                case DigitalDataType.Int24:
+                    return Resources.DigitalDataType_Int24;
+                case DigitalDataType.Half:
+                    return Resources.DigitalDataType_Half;
+                case DigitalDataType.AsciiString:
+                    return Resources.DigitalDataType_AsciiString;
+                case DigitalDataType.Real32MilStd1750A:
+                    return Resources.DigitalDataType_Real32MilStd1750A;
+                case DigitalDataType.FixedPoint32:
+                    return Resources.DigitalDataType_FixedPoint32;
+                case DigitalDataType.FixedPoint24_8:
+                    return Resources.DigitalDataType_FixedPoint24_8;
+                case DigitalDataType.FixedPoint16:
+                    return Resources.DigitalDataType_FixedPoint16;
+                case DigitalDataType.FixedPoint8_24:
+                    return Resources.DigitalDataType_FixedPoint8_24;
+                case DigitalDataType.Counter16SignedAnd15Bits:
+                    return Resources.DigitalDataType_Counter16SignedAnd15Bits;
+                case DigitalDataType.UInt24:
+                    return Resources.DigitalDataType_UInt24;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(digitalDataType), digitalDataType, null);
             }

@@ -34,6 +34,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             m_validsModbusTypeByteOrdering.Add(DigitalDataType.Int24, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
             m_validsModbusTypeByteOrdering.Add(DigitalDataType.Half, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
             m_validsModbusTypeByteOrdering.Add(DigitalDataType.AsciiString, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.Real32MilStd1750A, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.SwapBytes, ByteOrder.SwapWords, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint32, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.SwapBytes, ByteOrder.SwapWords, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint24_8, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.SwapBytes, ByteOrder.SwapWords, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint16, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint8_24, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.SwapBytes, ByteOrder.SwapWords, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.Counter16SignedAnd15Bits, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
+            m_validsModbusTypeByteOrdering.Add(DigitalDataType.UInt24, new List<ByteOrder> { ByteOrder.BigEndian, ByteOrder.LittleEndian });
 
             // Every type defaults to BigEndian, which GetCorrespondingSwapping maps to no
             // swapping.
@@ -53,6 +60,13 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Int24, ByteOrder.BigEndian);
             m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Half, ByteOrder.BigEndian);
             m_defaultModbusTypeByteOrdering.Add(DigitalDataType.AsciiString, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Real32MilStd1750A, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint32, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint24_8, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint16, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.FixedPoint8_24, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.Counter16SignedAnd15Bits, ByteOrder.BigEndian);
+            m_defaultModbusTypeByteOrdering.Add(DigitalDataType.UInt24, ByteOrder.BigEndian);
         }
 
         /// <summary>

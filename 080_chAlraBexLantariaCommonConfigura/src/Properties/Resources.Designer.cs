@@ -303,6 +303,72 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Properties {
             }
         }
         
+        internal static string DigitalDataType_DigitalMask16 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_DigitalMask16", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_Int24 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_Int24", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_Half {
+            get {
+                return ResourceManager.GetString("DigitalDataType_Half", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_AsciiString {
+            get {
+                return ResourceManager.GetString("DigitalDataType_AsciiString", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_Real32MilStd1750A {
+            get {
+                return ResourceManager.GetString("DigitalDataType_Real32MilStd1750A", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_FixedPoint32 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_FixedPoint32", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_FixedPoint24_8 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_FixedPoint24_8", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_FixedPoint16 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_FixedPoint16", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_FixedPoint8_24 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_FixedPoint8_24", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_Counter16SignedAnd15Bits {
+            get {
+                return ResourceManager.GetString("DigitalDataType_Counter16SignedAnd15Bits", resourceCulture);
+            }
+        }
+        
+        internal static string DigitalDataType_UInt24 {
+            get {
+                return ResourceManager.GetString("DigitalDataType_UInt24", resourceCulture);
+            }
+        }
+        
         internal static string DigitalDataType_Int32 {
             get {
                 return ResourceManager.GetString("DigitalDataType_Int32", resourceCulture);
