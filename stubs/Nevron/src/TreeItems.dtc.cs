@@ -281,6 +281,10 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				nTreeNode.OnLabelMouseDown(e);
 				RaiseItemNotify(new NLightUIItemNotifyData(nTreeNode, NTVNotifyCode.ItemMouseDown));
+				if (e.Button == MouseButtons.Left)
+				{
+					RaiseItemNotify(new NLightUIItemNotifyData(nTreeNode, (int)NLightUINotifyCode.LeftMouseDown));
+				}
 			}
 		}
 

@@ -38,13 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 {
                     // Path of the slot within the hardware view up to the measurement block, then
                     // the item's name.
-                    signOfLifeName = Register.Slot.GetStringHierarchy(
-                       view: View,
-                       separator: Constants.PathSeparator,
-                       yieldWhile: node => node.Type.Equals(DmsConfigurationNodeTypeProvider.DmsMeasurementBlock),
-                       includeStopNode: true,
-                       yieldSamePath: out _,
-                        considerOnlyViews: new[] { ConfigurationView.Hardware });
+                    signOfLifeName = Register.Slot.GetStringHierarchy(View, Constants.PathSeparator, false, false, false, null, false, out _, Register.Slot.FindClosestParentOfType<DmsMeasurementBlock>(View), ConfigurationView.Hardware);
 
                     signOfLifeName += Constants.PathSeparator + CommunicationInterfaceMappableItem.Name;
                 }
@@ -121,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// Only big-endian UInt32 is offered for the counter.
         /// </summary>
         public override List<DigitalDataType> SupportedDataTypes() =>
-            new List<DigitalDataType>() { DigitalDataType.UInt32_BE };
+            new List<DigitalDataType>() { DigitalDataType.UInt32 };
 
 
     }

@@ -333,7 +333,7 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
                 // reaches the outer handler and is logged as unhandled.
                 try
                 {
-                    table.GenerateCsvToFile(saveFileDialog.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator);
+                    CsvDataTableExporter.GenerateCsvToFile(table, saveFileDialog.FileName, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.CsvSeparator, false);
                 }
                 catch (SecurityException ex)
                 {
@@ -395,7 +395,7 @@ public partial class DmsXmsiProfinetPublishedMeasurements : UserControl
                         slot.SlotFormat.ToString(),
                         slot.SlotLength,
                         mapping.Address.ToString(),
-                        mapping.DataType == DigitalDataType.Bitmap ? mapping.DestinationBitNumber.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
+                        mapping.DataType == DigitalDataType.DigitalMask16 ? mapping.DestinationBitNumber.ToString() : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.ConfigurationNodeName,
                         mapping.CommunicationInterfaceMappableItem != null ? mapping.UnitShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,
                         mapping.Rectifier != null ? mapping.RectifierShortName : global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NotApplicable,

@@ -2902,5 +2902,113 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties {
                 return ResourceManager.GetString("ReadOnlyParameters", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} Bd.
+        /// </summary>
+        public static string BaudRate_Format {
+            get {
+                return ResourceManager.GetString("BaudRate_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Auto.
+        /// </summary>
+        public static string BaudRate_Auto {
+            get {
+                return ResourceManager.GetString("BaudRate_Auto", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Serial.
+        /// </summary>
+        public static string XmsiPortType_Serial {
+            get {
+                return ResourceManager.GetString("XmsiPortType_Serial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ethernet.
+        /// </summary>
+        public static string XmsiPortType_Ethernet {
+            get {
+                return ResourceManager.GetString("XmsiPortType_Ethernet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Voltage.
+        /// </summary>
+        public static string SignalTransmissionMode_Voltage {
+            get {
+                return ResourceManager.GetString("SignalTransmissionMode_Voltage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Current.
+        /// </summary>
+        public static string SignalTransmissionMode_Current {
+            get {
+                return ResourceManager.GetString("SignalTransmissionMode_Current", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to AC.
+        /// </summary>
+        public static string DynamicInputChannelCoupling_AC {
+            get {
+                return ResourceManager.GetString("DynamicInputChannelCoupling_AC", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DC.
+        /// </summary>
+        public static string DynamicInputChannelCoupling_DC {
+            get {
+                return ResourceManager.GetString("DynamicInputChannelCoupling_DC", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Basic logical functions.
+        /// </summary>
+        public static string LogicalFunctionType_BasicLogicalFunctions {
+            get {
+                return ResourceManager.GetString("LogicalFunctionType_BasicLogicalFunctions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Advanced logical functions.
+        /// </summary>
+        public static string LogicalFunctionType_AdvancedLogicalFunctions {
+            get {
+                return ResourceManager.GetString("LogicalFunctionType_AdvancedLogicalFunctions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to  (source: .
+        /// </summary>
+        public static string DmsXtranSpeedExtractionPane_GroupHeadSource {
+            get {
+                return ResourceManager.GetString("DmsXtranSpeedExtractionPane_GroupHeadSource", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ).
+        /// </summary>
+        public static string DmsXtranSpeedExtractionPane_GroupHeadClose {
+            get {
+                return ResourceManager.GetString("DmsXtranSpeedExtractionPane_GroupHeadClose", resourceCulture);
+            }
+        }
     }
 }

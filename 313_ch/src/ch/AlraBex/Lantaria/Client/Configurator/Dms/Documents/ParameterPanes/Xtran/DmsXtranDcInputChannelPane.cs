@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             this.ControlsManager.RegisterControl(m_pvbSensitivityElectricalValue, DmsXtranInputChannel.EnumSensitivityElectricalValueParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
             this.ControlsManager.RegisterControl(m_cbxSensitivityPhysicalUnit, DmsXtranInputChannel.EnumSensitivityElectricalUnitParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
-            this.ControlsManager.RegisterControl(m_cbxSensorPowerSupply, DmsXtranDcInputChannel.EnumSensorPowerSupplyParameterName, objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
+            this.ControlsManager.RegisterControl(m_cbxSensorPowerSupply, nameof(DmsXtranAuxiliaryInputChannel.SensorPowerSupply), objectType, BindingType.ReadOnly | BindingType.ReadWrite, LantariaRole.Installer);
 
             // The sensor check controls register against the same channel type, so their access
             // rules follow this pane's object type.
@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // Only these three supplies are offered, even if the enum has more members. The combo
             // is not sorted, so this array order is the display order.
-            var values = new[] { DmsXtranAuxiliaryInputSensorPowerSupply.Disabled, DmsXtranAuxiliaryInputSensorPowerSupply.IEPE, DmsXtranAuxiliaryInputSensorPowerSupply.TwoWireSensor };
+            var values = new[] { DmsXtranAuxiliaryInputSensorPowerSupply.Disabled, DmsXtranAuxiliaryInputSensorPowerSupply.VoltagePlus24V, DmsXtranAuxiliaryInputSensorPowerSupply.VoltageMinus24V };
             foreach (var value in values)
             {
                 var listBoxItem = new NListBoxItem
@@ -328,7 +328,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         {
             // Only a left click on a row with an IHierarchicalTreeNode in its Tag opens that
             // block. All other notifications are ignored.
-            if (data.NotifyCode == NLightUINotifyCode.LeftMouseClick)
+            if (data.NotifyCode == (int)NLightUINotifyCode.LeftMouseDown)
             {
                 var listNode = data.Sender as NTreeListNode;
                 if (listNode != null && (listNode.Tag as IHierarchicalTreeNode) != null)

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             var allProcessingBlocks = new System.Collections.Generic.List<DmsXtranProcessingBlock>();
 
-            ((DmsXtranInputChannel)inputChannel).Module.GetProcessingBlocks(allProcessingBlocks);
+            ((DmsXtranInputChannel)inputChannel).Module.GetProcessingBlocks<DmsXtranProcessingBlock>(allProcessingBlocks, null);
 
             // Lists only the processing blocks whose InputChannel is this very channel object, out
             // of all blocks of the module.
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private void PopulateCbxSensorPowerSupply()
         {
             // The order here is the order shown in the combo, which is not sorted.
-            foreach (var powerSupply in new[] { DmsXtranDynamicInputSensorPowerSupply.Disabled, DmsXtranDynamicInputSensorPowerSupply.Constant18MilliAmper, DmsXtranDynamicInputSensorPowerSupply.Constant8mA8V, DmsXtranDynamicInputSensorPowerSupply.Constant4mA20V })
+            foreach (var powerSupply in new[] { DmsXtranDynamicInputSensorPowerSupply.Disabled, DmsXtranDynamicInputSensorPowerSupply.VoltagePlus24V, DmsXtranDynamicInputSensorPowerSupply.VoltageMinus24V, DmsXtranDynamicInputSensorPowerSupply.Current6mA })
             {
                 var item = new NListBoxItem
                 {
@@ -447,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
         private void OnItemNotify(object sender, NLightUIItemNotifyData data)
         {
-            if (data.NotifyCode != NLightUINotifyCode.Click)
+            if (data.NotifyCode != (int)NLightUINotifyCode.LeftMouseDown)
             {
                 return;
             }
