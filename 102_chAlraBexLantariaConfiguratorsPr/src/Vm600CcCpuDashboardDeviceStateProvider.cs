@@ -106,7 +106,7 @@ internal class Vm600CcCpuDashboardDeviceStateProvider : DashboardDeviceStateProv
         switch (_deviceSubDataInterface.FirmwareCompatibilityStatus)
         {
             case CompatibilityResult.Unknown:
-            case CompatibilityResult.PartialMode:
+            case CompatibilityResult.OnlyProtectionCompatible:
             {
                 return DashboardDeviceState.NotCompatible;
             }
@@ -117,7 +117,7 @@ internal class Vm600CcCpuDashboardDeviceStateProvider : DashboardDeviceStateProv
             return DashboardDeviceState.Loading;
         }
 
-        if (!_deviceSubDataInterface.IsConnected || (_deviceSubDataInterface.ConfigurationReadStatus == ConfigurationReadStatus.NotRequested))
+        if (!_deviceSubDataInterface.IsConnected || (_deviceSubDataInterface.ConfigurationReadStatus == ConfigurationReadStatus.NotRead))
         {
             return DashboardDeviceState.Disconnected;
         }
@@ -136,7 +136,7 @@ internal class Vm600CcCpuDashboardDeviceStateProvider : DashboardDeviceStateProv
             return DashboardDeviceState.NotConfigured;
         }
 
-        if (_deviceSubDataInterface.ConfigurationReadStatus != ConfigurationReadStatus.ReadSuccess)
+        if (_deviceSubDataInterface.ConfigurationReadStatus != ConfigurationReadStatus.ReadFromRemoteDevice)
         {
             return DashboardDeviceState.Disconnected;
         }

@@ -8,6 +8,7 @@ namespace ch.AlraBex.Lantaria.Common.Driver {
         NotRead,
         FailedToRead,
         ReadFromLocalConfiguration,
-        ReadFromRemoteDevice
+        ReadFromRemoteDevice,
+        Reading
     }
 }
