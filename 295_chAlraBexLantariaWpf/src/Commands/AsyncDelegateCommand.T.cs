@@ -1,3 +1,4 @@
+using System.Linq.Expressions;
 using Prism.Commands;
 
 namespace ch.AlraBex.Lantaria.Wpf.Commands;
@@ -6,7 +7,7 @@ public class AsyncDelegateCommand<T> : DelegateCommandBase, IAsyncCommand
 {
     private readonly Func<T, Task> _executeMethod;
 
-    private readonly Func<T, bool> _canExecuteMethod;
+    private Func<T, bool> _canExecuteMethod;
 
     private bool _isExecuting;
 
@@ -19,6 +20,14 @@ public class AsyncDelegateCommand<T> : DelegateCommandBase, IAsyncCommand
     {
         _executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
         _canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
+    }
+
+    public AsyncDelegateCommand<T> ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
+    {
+        Func<bool> canExecuteMethod = canExecuteExpression.Compile();
+        _canExecuteMethod = _ => canExecuteMethod();
+        ObservesPropertyInternal(canExecuteExpression);
+        return this;
     }
 
     public bool CanExecute(T parameter)

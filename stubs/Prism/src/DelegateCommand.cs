@@ -1,5 +1,7 @@
 // Stand-in for Prism: the delegate commands (Prism.Commands).
 using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
 using System.Windows.Input;
 
 namespace Prism.Commands
@@ -11,6 +13,22 @@ namespace Prism.Commands
 		public void RaiseCanExecuteChanged()
 		{
 			CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		protected internal void ObservesPropertyInternal<T>(Expression<Func<T>> propertyExpression)
+		{
+			if (propertyExpression.Body is MemberExpression memberExpression && memberExpression.Expression != null &&
+				Expression.Lambda(memberExpression.Expression).Compile().DynamicInvoke() is INotifyPropertyChanged owner)
+			{
+				string propertyName = memberExpression.Member.Name;
+				owner.PropertyChanged += (sender, e) =>
+				{
+					if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == propertyName)
+					{
+						RaiseCanExecuteChanged();
+					}
+				};
+			}
 		}
 
 		bool ICommand.CanExecute(object parameter)
