@@ -1,4 +1,3 @@
-using ch.AlraBex.Simplex.Lantaria.Configurators.Protect.Services.Definitions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configurators.Protect.Services.Definitions.Project;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.HardwareDeviceRegister;

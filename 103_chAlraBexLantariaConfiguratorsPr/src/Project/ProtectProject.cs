@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Client.Core.Services.Project;
 using ch.AlraBex.Lantaria.Configurators.Protect.Services.Definitions.Project;
 using ch.AlraBex.Lantaria.Configurators.Common.Shared;
+using ch.AlraBex.Lantaria.ObjectDefinition.Commands;
 
 namespace ch.AlraBex.Lantaria.Configurators.Protect.Services.Project;
 
@@ -22,7 +23,7 @@ public class ProtectProject : ch.AlraBex.Lantaria.Client.Core.Services.Project.P
         var project = new ProtectProject
         {
             ConfigurationSource = projectConfigurationSource ?? throw new ArgumentNullException(nameof(projectConfigurationSource)),
-            Configuration = projectConfigurationSource.Open(ConfigurationStatus.Runtime, out results) as LantariaConfiguration
+            Configuration = projectConfigurationSource.Open(ConfigurationStatus.Active, out results) as LantariaConfiguration
         };
 
         SelectDefaultProjectNode(project);
@@ -39,7 +40,7 @@ public class ProtectProject : ch.AlraBex.Lantaria.Client.Core.Services.Project.P
         var project = new ProtectProject
         {
             ConfigurationSource = projectConfigurationSource ?? throw new ArgumentNullException(nameof(projectConfigurationSource)),
-            Configuration = projectConfigurationSource.Open(ConfigurationStatus.Runtime, out hasUnsavedConversion) as LantariaConfiguration
+            Configuration = projectConfigurationSource.Open(ConfigurationStatus.Active, out hasUnsavedConversion) as LantariaConfiguration
         };
 
         SelectDefaultProjectNode(project);
@@ -56,7 +57,7 @@ public class ProtectProject : ch.AlraBex.Lantaria.Client.Core.Services.Project.P
         var project = new ProtectProject
         {
             Configuration = projectConfigurationSource
-                .Open(ConfigurationStatus.Runtime, out _)
+                .Open(ConfigurationStatus.Active, out _)
                 .CreateCopy() as LantariaConfiguration
         };
 

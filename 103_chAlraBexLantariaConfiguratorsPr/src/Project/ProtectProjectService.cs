@@ -10,7 +10,6 @@ using ch.AlraBex.Lantaria.Configurators.Services.Core.Project;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.UndoRedo;
 using ch.AlraBex.Lantaria.UndoRedo;
-using ch.AlraBex.Lantaria.Crypto;
 using ch.AlraBex.Lantaria.Localization.Common;
 using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Wpf.Dialogs.FileEncryption;
@@ -46,7 +45,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
                 }
 
                 _project = new ProtectProject();
-                Status = ProjectStatus.Empty;
+                Status = ProjectStatus.New;
 
                 ConfigurationCreatedGlobalEvent.Instance.Publish();
 
@@ -76,7 +75,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
                 _project = ProtectProject.Load(projectConfigurationSource, out bool hasUnsavedConversion);
                 // A converted file is marked Empty, not OpenedProject, so it is treated as unsaved
                 // until written back.
-                Status = hasUnsavedConversion ? ProjectStatus.Empty : ProjectStatus.OpenedProject;
+                Status = hasUnsavedConversion ? ProjectStatus.New : ProjectStatus.Opened;
 
                 ConfigurationOpenedGlobalEvent.Instance.Publish();
 
@@ -103,7 +102,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
 
                 _project = ProtectProject.Duplicate(projectConfigurationSource);
                 // A copy has no file behind it yet, so it counts as Empty.
-                Status = ProjectStatus.Empty;
+                Status = ProjectStatus.New;
 
                 ConfigurationCreatedGlobalEvent.Instance.Publish();
 
@@ -123,7 +122,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
         }
 
         // Only runtime configurations can be opened from the data interface.
-        if (configurationStatus != ConfigurationStatus.Runtime)
+        if (configurationStatus != ConfigurationStatus.Active)
         {
             throw new NotSupportedException();
         }
@@ -138,7 +137,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
                 }
 
                 _project = ProtectProject.Load(projectConfigurationSource, out results);
-                Status = ProjectStatus.OpenedProject;
+                Status = ProjectStatus.Opened;
 
                 ConfigurationOpenedGlobalEvent.Instance.Publish();
 
@@ -165,10 +164,10 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
         switch (Status)
         {
             // There is nothing to save when no project is open.
-            case ProjectStatus.NotSet:
+            case ProjectStatus.Closed:
                 throw new InvalidOperationException();
-            case ProjectStatus.OpenedProject:
-            case ProjectStatus.Empty:
+            case ProjectStatus.Opened:
+            case ProjectStatus.New:
                 await MonitoredTask.ExecuteTask(() =>
                     {
                         // The saving event comes before the write and the saved event after it, so
@@ -177,7 +176,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
 
                         _project!.Save(projectConfigurationSource);
                         // After any successful save the project counts as opened from a file.
-                        Status = ProjectStatus.OpenedProject;
+                        Status = ProjectStatus.Opened;
 
                         ConfigurationSavedGlobalEvent.Instance.Publish();
                     },
@@ -193,10 +192,10 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
         switch (Status)
         {
             // Closing when nothing is open does nothing.
-            case ProjectStatus.NotSet:
+            case ProjectStatus.Closed:
                 break;
-            case ProjectStatus.OpenedProject:
-            case ProjectStatus.Empty:
+            case ProjectStatus.Opened:
+            case ProjectStatus.New:
                 await MonitoredTask.ExecuteTask(Close,
                     GetType().FullName!);
                 break;
@@ -281,7 +280,7 @@ public class ProtectProjectService : ProjectService<ProtectProject>, IProtectPro
 
         _project!.Close();
 
-        Status = ProjectStatus.NotSet;
+        Status = ProjectStatus.Closed;
 
         // The closed event fires while _project is still set, and it is cleared afterwards.
         ConfigurationClosedGlobalEvent.Instance.Publish();

@@ -26,6 +26,11 @@ namespace Prism.Ioc
 			return registry.RegisterInstance(typeof(TInterface), instance, name);
 		}
 
+		public static IContainerRegistry RegisterSingleton<T>(this IContainerRegistry registry)
+		{
+			return registry.RegisterSingleton(typeof(T), typeof(T));
+		}
+
 		public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
 		{
 			return registry.RegisterSingleton(typeof(TFrom), typeof(TTo));

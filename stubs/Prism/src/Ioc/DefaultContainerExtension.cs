@@ -164,7 +164,8 @@ namespace Prism.Ioc
 			}
 			if (!registration.IsSingleton)
 			{
-				return Build(registration.To);
+				Registration target = registration.To != registration.From ? Find(registration.To, null) : null;
+				return target != null ? Get(target) : Build(registration.To);
 			}
 			registration.Instance = Build(registration.To);
 			registration.HasInstance = true;
