@@ -28,7 +28,7 @@ public class DemodulationExtractionScalarDataEntityFactory : IDataEntityFactory
     {
         // Only output entities whose owner provides demodulation get this factory. Any other
         // owner, or any other data and output type, is left to other registered factories.
-        return (parent is IDataEntityDomainOwnerDemodulationProvider) && dataAndOutputType.Equals(DataAndOutputType.Output);
+        return (parent is IDataEntityDomainOwnerDemodulationProvider) && dataAndOutputType.Equals(DataAndOutputType.ScalarAmplitude);
     }
 
     #endregion

@@ -30,7 +30,7 @@ public class DemodulationProviderControlViewModel : LantariaViewModelWithTransac
     /// </summary>
     public IEnumerable<DemodulationMethod> AvailableDemodulationMethods => new[]
     {
-        DemodulationMethod.MovingRms, DemodulationMethod.ComplexEnvelope
+        DemodulationMethod.MovingRms, DemodulationMethod.HilbertTransform
     };
 
     /// <summary>
@@ -41,7 +41,7 @@ public class DemodulationProviderControlViewModel : LantariaViewModelWithTransac
     public DemodulationMethod DemodulationMethod
     {
         // With no model this reports None, which the dropdown list does not offer.
-        get => Model?.DemodulationMethod ?? DemodulationMethod.None;
+        get => Model?.DemodulationMethod ?? DemodulationMethod.Undefined;
         set
         {
             // Without a model a selection is ignored and nothing is recorded.

@@ -174,5 +174,5 @@ public class DemodulationSpectrumControlViewModel : LantariaViewModel
     [DependsOnProperty(nameof(DemodulationProvider))]
     public IEnumerable<MeasurementTypeIdentifier> ListFilterMeasurementTypes =>
         DemodulationProvider?.Domains.Select(dataEntityDomain =>
-            dataEntityDomain.DataEntityDomainToMeasurementTypeIdentifier());
+            MeasurementTypeIdentifierHelper.DataEntityDomainToMeasurementTypeIdentifier(dataEntityDomain));
 }

@@ -67,8 +67,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Demodulation.Controls
         {
             // Only sampling and sample-count changes alter the summary, so other property changes
             // are ignored.
-            if (e.PropertyName == nameof(ISampleableWaveformDataEntity.Sampling) ||
-                e.PropertyName == nameof(ISampleableWaveformDataEntity.WaveformSampleCount))
+            if (e.PropertyName == nameof(IWaveformDataEntity.Sampling) ||
+                e.PropertyName == nameof(IWaveformDataEntity.PointCount))
             {
                 UpdateLabels();
             }

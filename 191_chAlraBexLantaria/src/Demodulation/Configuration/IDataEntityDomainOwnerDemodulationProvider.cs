@@ -24,5 +24,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 
         /// <summary> Gets the processing block. </summary>
         new ProcessingBlock ProcessingBlock { get; }
+
+        IEnumerable<DataEntityDomain> Domains { get; }
     }
 }
