@@ -22,7 +22,7 @@ internal sealed class BIOKSWLYSQ
 
 		private StringTable()
 		{
-			Stream stream = BIOKSWLYSY.LWXYVXEFXY(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
+			Stream stream = HiddenResourceStream.Open(Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceNameDecoder(0)));
 			long length = stream.Length;
 			BinaryReader binaryReader = new BinaryReader(stream);
 			strings = new Dictionary<int, string>();

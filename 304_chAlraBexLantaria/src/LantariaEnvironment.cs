@@ -69,7 +69,9 @@ public partial class LantariaEnvironment
 
         DataInterfaces,
 
-        Firmware
+        Firmware,
+
+        Desktop
     }
 
     /// <summary>
@@ -406,6 +408,9 @@ public partial class LantariaEnvironment
                     _logger.Error(ex);
                 }
             }
+            break;
+        case SpecialFolder.Desktop:
+            result = new(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             break;
         default:
             // Any SpecialFolder added to the enum must get a case here, or callers get

@@ -44,26 +44,6 @@ namespace Prism.Commands
 		protected abstract bool CanExecute(object parameter);
 
 		protected abstract void Execute(object parameter);
-
-		protected internal void ObservesPropertyInternal<T>(System.Linq.Expressions.Expression<Func<T>> propertyExpression)
-		{
-			if (!(propertyExpression.Body is System.Linq.Expressions.MemberExpression memberExpression))
-			{
-				throw new ArgumentException("The expression must name a property.", nameof(propertyExpression));
-			}
-			object owner = System.Linq.Expressions.Expression.Lambda(memberExpression.Expression).Compile().DynamicInvoke();
-			if (owner is System.ComponentModel.INotifyPropertyChanged notifyPropertyChanged)
-			{
-				string propertyName = memberExpression.Member.Name;
-				notifyPropertyChanged.PropertyChanged += (sender, e) =>
-				{
-					if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == propertyName)
-					{
-						RaiseCanExecuteChanged();
-					}
-				};
-			}
-		}
 	}
 
 	public class DelegateCommand : DelegateCommandBase

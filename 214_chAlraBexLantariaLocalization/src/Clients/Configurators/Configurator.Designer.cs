@@ -242,6 +242,12 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators {
             }
         }
         
+        public static string DefaultFileExtension {
+            get {
+                return ResourceManager.GetString("DefaultFileExtension", resourceCulture);
+            }
+        }
+        
         public static string DeletingChannel {
             get {
                 return ResourceManager.GetString(StringTable.Get(64122), resourceCulture);
@@ -293,6 +299,12 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators {
         public static string Family_Text {
             get {
                 return ResourceManager.GetString(StringTable.Get(63657), resourceCulture);
+            }
+        }
+        
+        public static string Files {
+            get {
+                return ResourceManager.GetString("Files", resourceCulture);
             }
         }
         
@@ -581,6 +593,12 @@ namespace ch.AlraBex.Lantaria.Localization.Clients.Configurators {
         public static string SaveAsFailed {
             get {
                 return ResourceManager.GetString(StringTable.Get(67147), resourceCulture);
+            }
+        }
+        
+        public static string SaveChangePrompt {
+            get {
+                return ResourceManager.GetString("SaveChangePrompt", resourceCulture);
             }
         }
         

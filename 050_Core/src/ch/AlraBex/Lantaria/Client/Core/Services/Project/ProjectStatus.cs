@@ -32,6 +32,8 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
         /// A project has been loaded or saved but has been modifed since.
         /// </summary>
         Modified,
+
+        Opening,
     }
 
     /// <summary>

@@ -9,7 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Exception;
 using ch.AlraBex.Lantaria.Configurators.Common.Export.Wizard;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.ConfigurationConflict;
 using ch.AlraBex.Lantaria.Configurators.Controls;
@@ -20,6 +19,7 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.HardwareDevice
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.HardwareDeviceSelectorWizardService;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.UndoRedo;
 using Lantaria.Configurators.Protect.Services.Definitions.HardwareDeviceGeneratorService;
+using ch.AlraBex.Lantaria.Configurators.Protect.Core;
 using ch.AlraBex.Lantaria.Configurators.Protect.Services.Definitions.Project;
 using ch.AlraBex.Lantaria.Localization.Clients.Common;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands
             }
 
             await _protectProjectService.CloseAsync();
-            _regionManager.RequestNavigate(RegionNames.MainRegion, ViewNames.NoProjectOpenedView);
+            _regionManager.RequestNavigate(ProtectRegions.Main, ProtectViewNames.NoProjectOpenedView);
         }
 
         /// <summary>
@@ -317,7 +317,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands
 
         private async Task ConnectToRecentSystem(DevicesDataInterfaceIdentifier devicesDataInterfaceIdentifier)
         {
-            await ConnectToSystem(new DeviceDataInterfaceProjectConfigurationSource(new DevicesDataInterface(devicesDataInterfaceIdentifier)));
+            await ConnectToSystem(new DeviceDataInterfaceProjectConfigurationSource(new DevicesDataInterface(devicesDataInterfaceIdentifier, true)));
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands
             IEnumerable<ResultInfo> openResultInfos;
             try
             {
-                openResultInfos = await _protectProjectService.OpenAsync(projectConfigurationSource, ConfigurationStatus.Released);
+                openResultInfos = await _protectProjectService.OpenAsync(projectConfigurationSource, ConfigurationStatus.Active);
             }
             finally
             {
@@ -456,7 +456,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands
                 var (messageBoxText, caption) = exception switch
                 {
                     XmlException or XmlPersistanceParsingException => (ProtectExceptionMessageProvider.CreateConfigurationCorruptedExceptionMessage(projectConfigurationSource.FileName)),
-                    InvalidVersionException { CompatibilityResult: CompatibilityResult.IncompatibleFileFormatTooRecent } =>
+                    InvalidVersionException { CompatibilityResult: CompatibilityResult.TooRecent } =>
                         (ProtectExceptionMessageProvider.CreateConfigurationFileTooRecentExceptionMessage(projectConfigurationSource.FileName)),
                     ZipException => (ProtectExceptionMessageProvider.CreateConfigurationZipFiledExceptionMessage(projectConfigurationSource.FileName)),
                     _ => (ProtectExceptionMessageProvider.CreateUnexpectedExceptionErrorMessage(exception))
@@ -592,11 +592,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands
             }
             catch (InvalidOperationException exception)
             {
-                _dialogService.ShowErrorBox(exception.Message, Configurator.Error);
+                _dialogService.ShowErrorBox(exception.Message, Localization.Clients.Common.Common.Error);
             }
             catch (Exception)
             {
-                _dialogService.ShowErrorBox(Configurator.SaveFailed, Configurator.Error);
+                _dialogService.ShowErrorBox(Configurator.SaveFailed, Localization.Clients.Common.Common.Error);
             }
 
             return false;
@@ -740,8 +740,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands
         /// </summary>
         private void HandleNewConfigurationOpened()
         {
-            _regionManager.RequestNavigate(RegionNames.MainRegion, ProtectViewNames.MainSections);
-            _regionManager.RequestNavigate(RegionNames.MainSectionRegion, ProtectViewNames.LayoutRoot);
+            _regionManager.RequestNavigate(ProtectRegions.Main, ProtectViewNames.MainSections);
+            _regionManager.RequestNavigate(ProtectRegions.MainSections, ProtectViewNames.LayoutRoot);
         }
 
         #endregion
