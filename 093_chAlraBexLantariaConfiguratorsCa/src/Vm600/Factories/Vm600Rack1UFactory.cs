@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Vm600.Vm600.Factories
         public override int DisplayPriority => 997;
 
         public Vm600Rack1UFactory(IProjectService projectService)
-            : base(new ConfigurationNodeTypeDescriptor(Descriptor.ConfigurationNodeType, Descriptor.Name, Descriptor.Image))
+            : base(new ConfigurationNodeTypeDescriptor(Vm600Rack1U.Descriptor.ConfigurationNodeType, Vm600Rack1U.Descriptor.Name, Vm600Rack1U.Descriptor.Image))
         {
             _projectService = projectService;
         }

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntitiesOwner;
 using ch.AlraBex.Lantaria.Common.Configuration.Monitoring;
 
@@ -16,4 +17,6 @@ public interface IXmxMonitoringSpectrumDataEntityOwner : IXmxSpectrumDataEntityO
     bool LineCountAvailable { get; }
 
     bool WindowTypeAvailable { get; }
+
+    IEnumerable<DataEntityDomain> Domains { get; }
 }

@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Vm600.Vm600.Views.DetailView
                 // FrequencySpanParameters. A null owner clears Model, so the getters then return
                 // null or false and the setters do nothing.
                 _ = SetValue(value);
-                Model = value?.FrequencySpanParameters;
+                Model = (value as IMonitoringFrequencySpanParametersOwner)?.FrequencySpanParameters;
             }
         }
 

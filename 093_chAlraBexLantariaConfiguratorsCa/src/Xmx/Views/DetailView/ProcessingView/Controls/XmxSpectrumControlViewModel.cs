@@ -278,12 +278,12 @@ public class XmxSpectrumControlViewModel : LantariaViewModel
     private void UpdateResolutionText()
     {
         // Requires a non-null owner with a Spectrum; callers invoke it only after an owner is set.
-        ResolutionText = MonitoringSpectrumDataEntityOwner.Spectrum.GetResolutionText();
+        ResolutionText = SpectrumHelper.GetResolutionText(MonitoringSpectrumDataEntityOwner.Spectrum);
     }
 
     private void UpdateBottomLeftSchemaText()
     {
-        BottomLeftSchemaText = MonitoringSpectrumDataEntityOwner.Spectrum.GetsLowFrequencyText(MonitoringSpectrumDataEntityOwner.FrequencySpanParameters.HighPassEnabled, MonitoringSpectrumDataEntityOwner.FrequencySpanParameters.HighPassCutOffFrequency);
+        BottomLeftSchemaText = SpectrumHelper.GetsLowFrequencyText(MonitoringSpectrumDataEntityOwner.Spectrum, MonitoringSpectrumDataEntityOwner.FrequencySpanParameters.HighPassEnabled, MonitoringSpectrumDataEntityOwner.FrequencySpanParameters.HighPassCutOffFrequency);
     }
 
     private void UpdateBottomRightSchemaText()
@@ -357,8 +357,8 @@ public class XmxSpectrumControlViewModel : LantariaViewModel
         {
             // A change of the maximum or the low frequency affects all three labels, so the band
             // end, resolution and low-frequency texts are all rebuilt.
-            case nameof(FrequencySpanParameters.MaximumPhysicalValue):
-            case nameof(FrequencySpanParameters.LowFrequency):
+            case nameof(MonitoringFrequencySpanParameters.UpperLimit):
+            case nameof(MonitoringFrequencySpanParameters.LowerLimit):
                 UpdateBottomRightSchemaText();
                 UpdateResolutionText();
                 UpdateBottomLeftSchemaText();
