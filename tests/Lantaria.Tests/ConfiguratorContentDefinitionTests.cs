@@ -1,0 +1,29 @@
+using System.Linq;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
+using ch.AlraBex.Lantaria.Client.Configurator.Standard;
+using ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using Xunit;
+
+namespace Lantaria.Tests
+{
+    public class ConfiguratorContentDefinitionTests
+    {
+        [Fact]
+        public void StandardContentDefinitionDescribesConfigurationRoot()
+        {
+            ConfigurationView.RegisterProvider();
+            if (DescriptorProvider.GetClassDescriptor(typeof(LantariaConfiguration)) == null)
+            {
+                DescriptorProvider.LoadContentDefinitionDocument(new Loader().GetContentDefinition());
+            }
+
+            ClassDescriptor root = DescriptorProvider.GetClassDescriptor(typeof(LantariaConfiguration));
+            Assert.Equal(new[] { typeof(RootPane) }, root.PaneTypes);
+            Assert.Contains(root.GetChildren(ConfigurationView.Hardware), c => ((ClassDescriptor)c.Base).Type == typeof(Server));
+            Assert.False(root.AllowCreationFromParent);
+        }
+    }
+}
