@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -22,7 +21,7 @@ namespace Lantaria.Tests
 
             ClassDescriptor root = DescriptorProvider.GetClassDescriptor(typeof(LantariaConfiguration));
             Assert.Equal(new[] { typeof(RootPane) }, root.PaneTypes);
-            Assert.Contains(root.GetChildren(ConfigurationView.Hardware), c => ((ClassDescriptor)c.Base).Type == typeof(Server));
+            Assert.Contains(root.GetChildren(ConfigurationView.Hardware), c => ((ClassDescriptor)c.Base).Type == typeof(ch.AlraBex.Lantaria.Common.Configuration.Hardware.Server));
             Assert.False(root.AllowCreationFromParent);
         }
     }
