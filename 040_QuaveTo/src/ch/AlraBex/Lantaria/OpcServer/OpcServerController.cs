@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Threading;
 using ch.AlraBex.Lantaria.Licensing;
 using ch.AlraBex.Lantaria.Opc.Licensing;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Machinery.OpcServer.Swiss;
 
 
 namespace ch.AlraBex.Lantaria.OpcServer
@@ -48,7 +49,7 @@ namespace ch.AlraBex.Lantaria.OpcServer
 
         private IOpcServerConfigurationReader _configurationReader;
 
-        private LantariaServerController _lantariaServerController;
+        private LantariaLiveDataController _lantariaServerController;
         private bool _lantariaServerInitialConnectionDone;
 
         private readonly ReaderWriterLockSlim _configurationLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
@@ -263,7 +264,7 @@ namespace ch.AlraBex.Lantaria.OpcServer
             {
                 if (_lantariaServerController == null)
                 {
-                    _lantariaServerController = new LantariaServerController(_serverConfiguration.ServerIdentifier) { UpdateRate = _serverConfiguration.UpdateRate };
+                    _lantariaServerController = new LantariaLiveDataController(_serverConfiguration.ServerIdentifier) { UpdateRate = _serverConfiguration.UpdateRate };
                     _lantariaServerController.ConnectionLost += OnLantariaServerConnectionLost;
                     _lantariaServerController.ConnectionRecovered += OnLantariaServerConnectionRecovered;
                     _lantariaServerController.ConfigurationChanged += OnLantariaConfigurationChanged;
@@ -337,7 +338,7 @@ namespace ch.AlraBex.Lantaria.OpcServer
         }
 
 
-        private void OnDataReceived(LantariaServerController sender, EventArgs<IEnumerable<ILantariaDataItem>> e)
+        private void OnDataReceived(LantariaLiveDataController sender, EventArgs<IEnumerable<ILantariaDataItem>> e)
         {
             lock (_dataItemsCache)
             {

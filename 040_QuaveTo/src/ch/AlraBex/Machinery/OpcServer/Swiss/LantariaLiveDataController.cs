@@ -16,7 +16,7 @@ namespace ch.AlraBex.Machinery.OpcServer.Swiss
     /// Keeps one live data group per connection and republishes its callback data as a flat
     /// sequence of data items through DataReceived.
     /// </summary>
-    internal class LantariaLiveDataController : LantariaServerControllerBase
+    public class LantariaLiveDataController : LantariaServerControllerBase
     {
         /// <summary> The group identifier for the internal live data group. </summary>
         private Guid _liveDataGroupId;
