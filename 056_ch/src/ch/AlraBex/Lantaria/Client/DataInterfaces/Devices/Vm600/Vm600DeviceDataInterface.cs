@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
             {
                 if (!deviceInformation.TryExtractConfiguration(out var configTooOld) || deviceInformation.CymeDorDeviceConfiguration == null)
                 {
-                    Fail(deviceInformation, configTooOld ? "The configuration of {0} is too old to be read." : "The configuration of {0} is not valid.");
+                    Fail(deviceInformation, configTooOld ? Properties.Resources.ReaderResult_ConfigurationTooOld : Properties.Resources.ReaderResult_ConfigurationNotValid);
                     return;
                 }
 
@@ -46,14 +46,14 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
                 var readbackElement = deviceInformation.CymeDorDeviceConfiguration.Descendants().FirstOrDefault(e => e.Name.LocalName == readbackElementName);
                 if (readbackElement == null)
                 {
-                    Fail(deviceInformation, "The configuration of {0} is not valid.");
+                    Fail(deviceInformation, Properties.Resources.ReaderResult_ConfigurationNotValid);
                     return;
                 }
 
                 var readback = ConfigurationPersistanceManager.Instance.Load<Vm600DeviceReadbackConfiguration>(new XDocument(readbackElement), out _, out _, true, false);
                 if (readback?.Device == null || readback.Vm600Rack == null)
                 {
-                    Fail(deviceInformation, "The configuration of {0} is not valid.");
+                    Fail(deviceInformation, Properties.Resources.ReaderResult_ConfigurationNotValid);
                     return;
                 }
 
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
             catch (Exception exception)
             {
                 _logger.Warning(exception);
-                Fail(deviceInformation, "The configuration of {0} is not valid.");
+                Fail(deviceInformation, Properties.Resources.ReaderResult_ConfigurationNotValid);
             }
         }
 

@@ -91,5 +91,17 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Properties {
                 return ResourceManager.GetString("Exception_InvalidTag", resourceCulture);
             }
         }
+        
+        internal static string ReaderResult_ConfigurationNotValid {
+            get {
+                return ResourceManager.GetString("ReaderResult_ConfigurationNotValid", resourceCulture);
+            }
+        }
+        
+        internal static string ReaderResult_ConfigurationTooOld {
+            get {
+                return ResourceManager.GetString("ReaderResult_ConfigurationTooOld", resourceCulture);
+            }
+        }
     }
 }
