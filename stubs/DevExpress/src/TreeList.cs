@@ -1399,9 +1399,9 @@ namespace DevExpress.XtraTreeList
 			return result;
 		}
 
-		private static void CollectNodes(TreeListNodes nodes, List<TreeListNode> result, bool visibleOnly)
+		private void CollectNodes(TreeListNodes nodes, List<TreeListNode> result, bool visibleOnly)
 		{
-			foreach (TreeListNode node in nodes)
+			foreach (TreeListNode node in visibleOnly ? GetSortedNodes(nodes) : nodes.ToList())
 			{
 				if (visibleOnly && !node.Visible)
 				{
@@ -1413,6 +1413,37 @@ namespace DevExpress.XtraTreeList
 					CollectNodes(node.Nodes, result, visibleOnly);
 				}
 			}
+		}
+
+		private List<TreeListNode> GetSortedNodes(TreeListNodes nodes)
+		{
+			List<TreeListNode> list = nodes.ToList();
+			List<TreeListColumn> sorted = Columns.Where(c => c.SortOrder != SortOrder.None).OrderBy(c => c.SortIndex < 0 ? int.MaxValue : c.SortIndex).ToList();
+			if (sorted.Count == 0 || list.Count < 2)
+			{
+				return list;
+			}
+			List<int> order = Enumerable.Range(0, list.Count).ToList();
+			order.Sort(delegate(int x, int y)
+			{
+				foreach (TreeListColumn column in sorted)
+				{
+					object value1 = list[x].GetValue(column);
+					object value2 = list[y].GetValue(column);
+					CompareNodeValuesEventArgs args = new CompareNodeValuesEventArgs(list[x], list[y], value1, value2, column, column.SortOrder);
+					args.Result = Comparer.Default.Compare(value1, value2);
+					if (CompareNodeValues != null && column.SortMode == XtraGrid.ColumnSortMode.Custom)
+					{
+						CompareNodeValues(this, args);
+					}
+					if (args.Result != 0)
+					{
+						return column.SortOrder == SortOrder.Descending ? -args.Result : args.Result;
+					}
+				}
+				return x.CompareTo(y);
+			});
+			return order.Select(i => list[i]).ToList();
 		}
 
 		internal TreeListNode CreateNode(int id, TreeListNodes owner, object tag)
@@ -1728,7 +1759,7 @@ namespace DevExpress.XtraTreeList
 
 		private void AddViewNodes(TreeListNodes nodes, TreeNodeCollection target)
 		{
-			foreach (TreeListNode node in nodes)
+			foreach (TreeListNode node in GetSortedNodes(nodes))
 			{
 				if (!node.Visible)
 				{
@@ -2584,7 +2615,20 @@ namespace DevExpress.XtraTreeList.Columns
 
 		public Data.UnboundColumnType UnboundType { get; set; }
 
-		public SortOrder SortOrder { get; set; }
+		private SortOrder m_sortOrder;
+
+		public SortOrder SortOrder
+		{
+			get
+			{
+				return m_sortOrder;
+			}
+			set
+			{
+				m_sortOrder = value;
+				TreeList?.RebuildView();
+			}
+		}
 
 		public int SortIndex { get; set; } = -1;
 
