@@ -798,7 +798,20 @@ namespace DevExpress.XtraTreeList
 			}
 		}
 
-		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+		private CustomDrawNodeCellEventHandler m_customDrawNodeCell;
+
+		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell
+		{
+			add
+			{
+				m_customDrawNodeCell += value;
+				DrawMode = TreeViewDrawMode.OwnerDrawText;
+			}
+			remove
+			{
+				m_customDrawNodeCell -= value;
+			}
+		}
 
 		public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
 
@@ -1711,8 +1724,7 @@ namespace DevExpress.XtraTreeList
 			List<string> parts = new List<string>();
 			foreach (TreeListColumn column in Columns.VisibleColumns)
 			{
-				object value = node.GetValue(column);
-				string text = column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : (value == null ? string.Empty : (string.IsNullOrEmpty(column.Format.FormatString) ? value.ToString() : column.Format.GetDisplayText(value)));
+				string text = GetCellText(node, column);
 				if (!string.IsNullOrEmpty(text))
 				{
 					parts.Add(text);
@@ -1727,6 +1739,52 @@ namespace DevExpress.XtraTreeList
 				}
 			}
 			return string.Join("    ", parts);
+		}
+
+		private static string GetCellText(TreeListNode node, TreeListColumn column)
+		{
+			object value = node.GetValue(column);
+			return column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : (value == null ? string.Empty : (string.IsNullOrEmpty(column.Format.FormatString) ? value.ToString() : column.Format.GetDisplayText(value)));
+		}
+
+		protected override void OnDrawNode(DrawTreeNodeEventArgs e)
+		{
+			base.OnDrawNode(e);
+			TreeListNode node = FindModelNode(e.Node);
+			if (m_customDrawNodeCell == null || node == null || e.Bounds.Width <= 0 || e.Bounds.Height <= 0)
+			{
+				e.DrawDefault = true;
+				return;
+			}
+			bool selected = (e.State & TreeNodeStates.Selected) != 0;
+			Font font = e.Node.NodeFont ?? Font;
+			Color backColor = selected ? SystemColors.Highlight : (e.Node.BackColor.IsEmpty ? BackColor : e.Node.BackColor);
+			Color foreColor = selected ? SystemColors.HighlightText : (e.Node.ForeColor.IsEmpty ? ForeColor : e.Node.ForeColor);
+			using (SolidBrush brush = new SolidBrush(backColor))
+			{
+				e.Graphics.FillRectangle(brush, e.Bounds);
+			}
+			using (GraphicsCache cache = new GraphicsCache(e.Graphics))
+			{
+				int x = e.Bounds.X;
+				foreach (TreeListColumn column in Columns.VisibleColumns)
+				{
+					string text = GetCellText(node, column);
+					int width = TextRenderer.MeasureText(e.Graphics, (text ?? string.Empty) + "    ", font).Width;
+					Rectangle bounds = new Rectangle(x, e.Bounds.Y, width, e.Bounds.Height);
+					RepositoryItem item = column.ColumnEdit ?? new RepositoryItemTextEdit();
+					BaseEditViewInfo viewInfo = item is RepositoryItemCheckEdit ? new CheckEditViewInfo(item, bounds) : new BaseEditViewInfo(item) { Bounds = bounds };
+					viewInfo.EditValue = node.GetValue(column);
+					AppearanceObject appearance = new AppearanceObject { Font = font, ForeColor = foreColor, BackColor = backColor };
+					CustomDrawNodeCellEventArgs args = new CustomDrawNodeCellEventArgs(cache, bounds, appearance, node, column, viewInfo, new BaseEditPainter()) { CellText = text };
+					m_customDrawNodeCell(this, args);
+					if (!args.Handled)
+					{
+						TextRenderer.DrawText(e.Graphics, args.CellText, appearance.Font ?? font, bounds, appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix);
+					}
+					x += width;
+				}
+			}
 		}
 
 		internal void RebuildView()
