@@ -354,9 +354,16 @@ namespace DevExpress.XtraBars.Docking2010.Views
 				floatForm.Controls.Clear();
 				floatForm.Dispose();
 			}
+			bool keepControl = ReleaseDeferredControl(document);
 			HideDocument(document);
 			Documents.Remove(document);
 			FloatDocuments.Remove(document);
+			if (!keepControl)
+			{
+				Control control = document.Control;
+				document.Control = null;
+				control.Dispose();
+			}
 			if (ActiveDocument == document)
 			{
 				ActiveDocument = Documents.LastOrDefault();

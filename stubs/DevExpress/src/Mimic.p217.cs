@@ -75,6 +75,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
 		{
 			BaseDocument document = CreateDocument(null);
 			document.Caption = caption;
+			document.IsDeferredLoad = true;
 			Documents.Add(document);
 			DocumentAdded?.Invoke(this, new DocumentEventArgs(document));
 			Control host = Manager?.Host;
@@ -101,6 +102,17 @@ namespace DevExpress.XtraBars.Docking2010.Views
 			ShowDocument(document);
 			ControlShown?.Invoke(this, new DeferredControlLoadEventArgs(document));
 		}
+
+		internal bool ReleaseDeferredControl(BaseDocument document)
+		{
+			if (!document.IsDeferredLoad || document.Control == null)
+			{
+				return true;
+			}
+			ControlReleasingEventArgs e = new ControlReleasingEventArgs(document);
+			ControlReleasing?.Invoke(this, e);
+			return e.KeepControl;
+		}
 	}
 }
 
@@ -114,6 +126,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
 	public partial class BaseDocument
 	{
 		public DocumentPropertiesBase Properties { get; } = new DocumentPropertiesBase();
+
+		internal bool IsDeferredLoad { get; set; }
 
 		public void BeginUpdate()
 		{
