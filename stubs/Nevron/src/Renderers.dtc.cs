@@ -1,4 +1,4 @@
-// Stand-in for Nevron UI renderers: menu, combo box list and tab renderers holding their settings, text drawn with plain GDI, skinning always off
+// Stand-in for Nevron UI renderers: menu, combo box list and tab renderers holding their settings, text drawn with plain GDI, skins without entries (GetEntry gives none)
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
