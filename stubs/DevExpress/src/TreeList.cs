@@ -798,7 +798,20 @@ namespace DevExpress.XtraTreeList
 			}
 		}
 
-		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+		private CustomDrawNodeCellEventHandler m_customDrawNodeCell;
+
+		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell
+		{
+			add
+			{
+				m_customDrawNodeCell += value;
+				DrawMode = TreeViewDrawMode.OwnerDrawText;
+			}
+			remove
+			{
+				m_customDrawNodeCell -= value;
+			}
+		}
 
 		public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
 
@@ -1399,9 +1412,9 @@ namespace DevExpress.XtraTreeList
 			return result;
 		}
 
-		private static void CollectNodes(TreeListNodes nodes, List<TreeListNode> result, bool visibleOnly)
+		private void CollectNodes(TreeListNodes nodes, List<TreeListNode> result, bool visibleOnly)
 		{
-			foreach (TreeListNode node in nodes)
+			foreach (TreeListNode node in visibleOnly ? GetSortedNodes(nodes) : nodes.ToList())
 			{
 				if (visibleOnly && !node.Visible)
 				{
@@ -1413,6 +1426,37 @@ namespace DevExpress.XtraTreeList
 					CollectNodes(node.Nodes, result, visibleOnly);
 				}
 			}
+		}
+
+		private List<TreeListNode> GetSortedNodes(TreeListNodes nodes)
+		{
+			List<TreeListNode> list = nodes.ToList();
+			List<TreeListColumn> sorted = Columns.Where(c => c.SortOrder != SortOrder.None).OrderBy(c => c.SortIndex < 0 ? int.MaxValue : c.SortIndex).ToList();
+			if (sorted.Count == 0 || list.Count < 2)
+			{
+				return list;
+			}
+			List<int> order = Enumerable.Range(0, list.Count).ToList();
+			order.Sort(delegate(int x, int y)
+			{
+				foreach (TreeListColumn column in sorted)
+				{
+					object value1 = list[x].GetValue(column);
+					object value2 = list[y].GetValue(column);
+					CompareNodeValuesEventArgs args = new CompareNodeValuesEventArgs(list[x], list[y], value1, value2, column, column.SortOrder);
+					args.Result = Comparer.Default.Compare(value1, value2);
+					if (CompareNodeValues != null && column.SortMode == XtraGrid.ColumnSortMode.Custom)
+					{
+						CompareNodeValues(this, args);
+					}
+					if (args.Result != 0)
+					{
+						return column.SortOrder == SortOrder.Descending ? -args.Result : args.Result;
+					}
+				}
+				return x.CompareTo(y);
+			});
+			return order.Select(i => list[i]).ToList();
 		}
 
 		internal TreeListNode CreateNode(int id, TreeListNodes owner, object tag)
@@ -1680,8 +1724,7 @@ namespace DevExpress.XtraTreeList
 			List<string> parts = new List<string>();
 			foreach (TreeListColumn column in Columns.VisibleColumns)
 			{
-				object value = node.GetValue(column);
-				string text = column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : (value == null ? string.Empty : (string.IsNullOrEmpty(column.Format.FormatString) ? value.ToString() : column.Format.GetDisplayText(value)));
+				string text = GetCellText(node, column);
 				if (!string.IsNullOrEmpty(text))
 				{
 					parts.Add(text);
@@ -1696,6 +1739,52 @@ namespace DevExpress.XtraTreeList
 				}
 			}
 			return string.Join("    ", parts);
+		}
+
+		private static string GetCellText(TreeListNode node, TreeListColumn column)
+		{
+			object value = node.GetValue(column);
+			return column.ColumnEdit != null ? column.ColumnEdit.GetDisplayText(value) : (value == null ? string.Empty : (string.IsNullOrEmpty(column.Format.FormatString) ? value.ToString() : column.Format.GetDisplayText(value)));
+		}
+
+		protected override void OnDrawNode(DrawTreeNodeEventArgs e)
+		{
+			base.OnDrawNode(e);
+			TreeListNode node = FindModelNode(e.Node);
+			if (m_customDrawNodeCell == null || node == null || e.Bounds.Width <= 0 || e.Bounds.Height <= 0)
+			{
+				e.DrawDefault = true;
+				return;
+			}
+			bool selected = (e.State & TreeNodeStates.Selected) != 0;
+			Font font = e.Node.NodeFont ?? Font;
+			Color backColor = selected ? SystemColors.Highlight : (e.Node.BackColor.IsEmpty ? BackColor : e.Node.BackColor);
+			Color foreColor = selected ? SystemColors.HighlightText : (e.Node.ForeColor.IsEmpty ? ForeColor : e.Node.ForeColor);
+			using (SolidBrush brush = new SolidBrush(backColor))
+			{
+				e.Graphics.FillRectangle(brush, e.Bounds);
+			}
+			using (GraphicsCache cache = new GraphicsCache(e.Graphics))
+			{
+				int x = e.Bounds.X;
+				foreach (TreeListColumn column in Columns.VisibleColumns)
+				{
+					string text = GetCellText(node, column);
+					int width = TextRenderer.MeasureText(e.Graphics, (text ?? string.Empty) + "    ", font).Width;
+					Rectangle bounds = new Rectangle(x, e.Bounds.Y, width, e.Bounds.Height);
+					RepositoryItem item = column.ColumnEdit ?? new RepositoryItemTextEdit();
+					BaseEditViewInfo viewInfo = item is RepositoryItemCheckEdit ? new CheckEditViewInfo(item, bounds) : new BaseEditViewInfo(item) { Bounds = bounds };
+					viewInfo.EditValue = node.GetValue(column);
+					AppearanceObject appearance = new AppearanceObject { Font = font, ForeColor = foreColor, BackColor = backColor };
+					CustomDrawNodeCellEventArgs args = new CustomDrawNodeCellEventArgs(cache, bounds, appearance, node, column, viewInfo, new BaseEditPainter()) { CellText = text };
+					m_customDrawNodeCell(this, args);
+					if (!args.Handled)
+					{
+						TextRenderer.DrawText(e.Graphics, args.CellText, appearance.Font ?? font, bounds, appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.NoPrefix);
+					}
+					x += width;
+				}
+			}
 		}
 
 		internal void RebuildView()
@@ -1728,7 +1817,7 @@ namespace DevExpress.XtraTreeList
 
 		private void AddViewNodes(TreeListNodes nodes, TreeNodeCollection target)
 		{
-			foreach (TreeListNode node in nodes)
+			foreach (TreeListNode node in GetSortedNodes(nodes))
 			{
 				if (!node.Visible)
 				{
@@ -2584,7 +2673,20 @@ namespace DevExpress.XtraTreeList.Columns
 
 		public Data.UnboundColumnType UnboundType { get; set; }
 
-		public SortOrder SortOrder { get; set; }
+		private SortOrder m_sortOrder;
+
+		public SortOrder SortOrder
+		{
+			get
+			{
+				return m_sortOrder;
+			}
+			set
+			{
+				m_sortOrder = value;
+				TreeList?.RebuildView();
+			}
+		}
 
 		public int SortIndex { get; set; } = -1;
 
