@@ -19,5 +19,15 @@ namespace ch.AlraBex.Lantaria
 			string lantariaName = lantariaAssembly.GetName().Name;
 			return assembly.GetReferencedAssemblies().Any(a => a.Name == lantariaName);
 		}
+
+		public static string GetTitle(this Assembly assembly)
+		{
+			AssemblyTitleAttribute customAttribute = assembly.GetCustomAttribute<AssemblyTitleAttribute>();
+			if (customAttribute == null || string.IsNullOrEmpty(customAttribute.Title))
+			{
+				return assembly.GetName().Name;
+			}
+			return customAttribute.Title;
+		}
 	}
 }
