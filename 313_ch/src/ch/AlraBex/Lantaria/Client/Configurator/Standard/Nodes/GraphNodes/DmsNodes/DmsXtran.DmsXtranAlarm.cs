@@ -25,11 +25,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
 
         private readonly List<TreeRelation> _relations = new List<TreeRelation>();
 
-        public IEnumerable<TreeRelation> Relations
-        {
-            get { return _relations; }
-        }
-
         protected virtual void RegisterRelations()
         {
         }

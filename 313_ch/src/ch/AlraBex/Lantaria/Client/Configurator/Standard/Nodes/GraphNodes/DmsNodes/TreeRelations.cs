@@ -18,8 +18,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
             RelationType = relationType;
             Node = node;
         }
-
-        public abstract object GetTarget(object source);
     }
 
     internal class PropertyBasedTreeRelation<TSource, TTarget> : TreeRelation
@@ -30,11 +28,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
             : base(relationType, node)
         {
             _property = property;
-        }
-
-        public override object GetTarget(object source)
-        {
-            return source is TSource typedSource ? _property(typedSource) : default(TTarget);
         }
     }
 
