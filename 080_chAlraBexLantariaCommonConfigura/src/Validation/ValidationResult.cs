@@ -10,8 +10,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation
 
         public ValidationResultSource ValueSource { get; }
 
-        public bool IsOnActiveNode => ValidationSource?.Node?.IsActive ?? false;
-
         public ValidationResult(ValidationResultLevel level, IValidationResultMessage message, ValidationResultSource validationSource, ValidationResultSource valueSource)
         {
             Level = level;
