@@ -4,9 +4,6 @@ using XnpMessage = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 
 namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.ForcePairing
 {
-    /// <summary>
-    /// Response to a configuration rollback; it keeps the status and sections exactly as received.
-    /// </summary>
     internal class ForcePairingResponseMessage : DmsMessage
     {
         public ForcePairingResponseMessage(bool hasMoreFragment, ushort statusId,
