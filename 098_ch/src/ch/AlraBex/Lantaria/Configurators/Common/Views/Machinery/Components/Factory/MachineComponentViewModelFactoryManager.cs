@@ -8,11 +8,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Fa
     {
         private static readonly List<IMachineComponentViewModelFactory> _factories = new List<IMachineComponentViewModelFactory>();
 
-        public static void RegisterFactory(IMachineComponentViewModelFactory factory)
-        {
-            _factories.Add(factory);
-        }
-
         public static bool TryGetFactory(DescribedMachineComponent machineComponent, bool displayExistingProcessings, out IMachineComponentViewModelFactory factory)
         {
             factory = _factories.Where(f => f.IsApplicable(machineComponent, displayExistingProcessings)).OrderByDescending(f => f.Priority).FirstOrDefault();
