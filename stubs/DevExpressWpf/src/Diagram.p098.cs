@@ -507,7 +507,7 @@ namespace DevExpress.Xpf.Diagram
 		public DiagramConnector Connector { get; set; }
 	}
 
-	public class DiagramControl : Control
+	public partial class DiagramControl : Control
 	{
 		private readonly ObservableCollection<DiagramItem> _items = new ObservableCollection<DiagramItem>();
 
@@ -547,6 +547,7 @@ namespace DevExpress.Xpf.Diagram
 
 		protected virtual void OnItemsDeleting(DiagramItemsDeletingEventArgs e)
 		{
+			ItemsDeleting?.Invoke(this, e);
 		}
 
 		protected virtual void OnItemsMoving(DiagramItemsMovingEventArgs e)
