@@ -22,7 +22,7 @@ using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelFactory.SingleChannelFactor
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Channel;
 using ch.AlraBex.Lantaria.Configurators.Vm600.ConfigurationImporter.ReferencesSolver;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views;
-using Lantaria.Vm600.Xmx;
+using ch.AlraBex.Lantaria.Vm600.Xmx;
 using IConfigurationNodeImporter = global::Lantaria.Configurators.Common.IConfigurationNodeImporter;
 using XmxProcessingBlockCreationWizardFactory = ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel.XmxProcessingBlockCreationWizardFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories;

@@ -6,24 +6,24 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
 
-using Service = Lantaria.Common.Windows.Service;
+using Service = ch.AlraBex.Lantaria.Common.Windows.Service;
 
 using Lantaria.Common.Configuration.Bus.Query;
-using Lantaria.Configuration;
-using Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Configuration;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using Lantaria.Configuration.Mpc4g2.Query;
 using Configuration = Lantaria.Common.Configuration;
 
-using Lantaria.Wpf.Services;
-using Lantaria.Wpf.Services.Dialogs;
-using Lantaria.Wpf.Structure;
-using Lantaria.UndoRedo;
-using Lantaria.Vm600.Bus;
-using Lantaria.Vm600.Configuration;
-using Lantaria.Vm600.Mpc4g2.Configuration;
-using Lantaria.Vm600.Rlc16.Configuration.Relays;
+using ch.AlraBex.Lantaria.Wpf.Services;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+using ch.AlraBex.Lantaria.UndoRedo;
+using ch.AlraBex.Lantaria.Vm600.Bus;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 using Lantaria.Vm600.Rlc16.Query;
-using Lantaria.Mpc4g2.Configuration.Global;
+using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
 
 public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
 {

@@ -1,14 +1,14 @@
 using System.Windows.Controls;
 using System.ComponentModel;
-using Lantaria.NotifyPropertyChange;
+using ch.AlraBex.Lantaria.NotifyPropertyChange;
 using System.Windows;
-using Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using Lantaria.Configurators.Controls.ViewModelCreatorParameters;
-using Lantaria.Localization.Packages.Vm600;
-using Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
-using Lantaria.UndoRedo;
+using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
+using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
+using ch.AlraBex.Lantaria.UndoRedo;
 
-namespace Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView
 {
     public class Mpc4g2QuasiStaticTemperatureProcessingViewModel : Mpc4g2ProtectionSectionViewModel
     {
