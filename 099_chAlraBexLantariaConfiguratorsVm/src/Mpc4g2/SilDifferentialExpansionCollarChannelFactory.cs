@@ -1,7 +1,7 @@
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 {
-    using Common.Configuration.Hardware.Descriptor;
-    using Common.Configuration.Sensors;
+    using Lantaria.Common.Configuration.Hardware.Descriptor;
+    using Lantaria.Common.Configuration.Sensors;
     using Configuration.Mpc4g2;
     using Lantaria.Vm600.Mpc4g2.Configuration;
 

@@ -1,10 +1,10 @@
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 {
     using System;
-    using Common.Configuration;
-    using Common.Configuration.Hardware;
-    using Common.Configuration.Hardware.Descriptor;
-    using Common.Configuration.Slots;
+    using Lantaria.Common.Configuration;
+    using Lantaria.Common.Configuration.Hardware;
+    using Lantaria.Common.Configuration.Hardware.Descriptor;
+    using Lantaria.Common.Configuration.Slots;
     using Configuration.Mpc4g2;
     using Services.Definitions.Core;
     using Lantaria.Vm600.Mpc4g2.Configuration;

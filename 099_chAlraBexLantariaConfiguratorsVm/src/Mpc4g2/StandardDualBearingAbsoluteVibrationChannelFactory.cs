@@ -5,7 +5,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
-using ch.AlraBex.Lantaria.Configuration.Devices;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;

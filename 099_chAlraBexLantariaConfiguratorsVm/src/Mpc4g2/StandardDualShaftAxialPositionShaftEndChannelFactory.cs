@@ -1,4 +1,3 @@
-using ch.AlraBex.Common.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;

@@ -1,6 +1,4 @@
 using System;
-using ch.AlraBex.Common.Abstractions.Cloning;
-using ch.AlraBex.Common.Resources;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;

@@ -1,8 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Connectors.Vm600;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Magnets;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.RotorExpansionCollar;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2

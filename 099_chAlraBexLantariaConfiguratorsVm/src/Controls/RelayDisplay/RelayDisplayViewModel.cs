@@ -2,8 +2,6 @@ using System;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Common.Configuration.Relays;
-using ch.AlraBex.Lantaria.Configurators.Packages.Common.Widgets.WidgetPalette.Main.WidgetFilter;
-using ch.AlraBex.Lantaria.Configurators.Packages.Common.Widgets.WidgetPalette.Main.WidgetGroups;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
 using ch.AlraBex.Lantaria.Vm600.States;

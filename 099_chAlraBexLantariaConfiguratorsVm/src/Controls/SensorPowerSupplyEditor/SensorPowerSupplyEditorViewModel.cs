@@ -1,7 +1,5 @@
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using ch.AlraBex.Lantaria.Configurators.Packages.Common;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Mpc4g2.Vm600InputChannels;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Controls.SensorPowerSupplyEditor
 {

@@ -1,9 +1,5 @@
-using ch.AlraBex.Lantaria.Client.Core.ConfigurationClient;
-using ch.AlraBex.Lantaria.Client.Core.NotificationCenter;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Rxm12;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
-using ch.AlraBex.Lantaria.Common.Managers;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.SlotItemFactory;
 using ch.AlraBex.Lantaria.UndoRedo;

@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
 		/// </summary>
 		private bool _isToggling;
 
-		public Common.Configuration.Hardware.IDevice Device => ParentViewModel.ModelToFill.Device;
+		public Lantaria.Common.Configuration.Hardware.IDevice Device => ParentViewModel.ModelToFill.Device;
 
 		[ChildErrorAware]
 		public QuadChannelProperties? QuadChannelProperties

@@ -5,7 +5,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
@@ -20,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.InputChannelReferenceProvi
 
 public class XmxInputChannelReferenceProvider : IDeviceInputChannelReferenceProvider
 {
-   public bool IsApplicable(IDevice device, Common.Configuration.Sensors.SensorFamily sensorFamily)
+   public bool IsApplicable(IDevice device, Lantaria.Common.Configuration.Sensors.SensorFamily sensorFamily)
    {
       return device is XmxDevice;
    }

@@ -8,10 +8,8 @@ using System.Windows.Threading;
 
 using Service = ch.AlraBex.Lantaria.Common.Windows.Service;
 
-using Lantaria.Common.Configuration.Bus.Query;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using Lantaria.Configuration.Mpc4g2.Query;
 using Configuration = Lantaria.Common.Configuration;
 
 using ch.AlraBex.Lantaria.Wpf.Services;
@@ -22,7 +20,6 @@ using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
-using Lantaria.Vm600.Rlc16.Query;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global;
 
 public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel

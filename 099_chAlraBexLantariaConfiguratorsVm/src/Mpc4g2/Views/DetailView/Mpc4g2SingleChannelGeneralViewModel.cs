@@ -9,8 +9,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.Sensors.Catalog;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.GeneralBottomView;
-using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.UndoRedo;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using ch.AlraBex.Lantaria.Threading;

@@ -4,7 +4,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Collections;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
-using ch.AlraBex.Lantaria.Common.Utils.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;

@@ -19,13 +19,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 	{
 		#region prop
 
-		public override Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
+		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
 			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		/// <summary>
 		/// Fixed at construction from the second family of the selected dual processing family.
 		/// </summary>
-		public override Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
+		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
 		    => _ySensorFamily;
 
 		public string YProbeText { get; }
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 
 		#region data
 
-		private readonly Common.Configuration.Sensors.SensorFamily _ySensorFamily;
+		private readonly Lantaria.Common.Configuration.Sensors.SensorFamily _ySensorFamily;
 
 		/// <summary>
 		/// Both sensors default to 0°, so they start at the same angle.
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		/// <summary>
 		/// Must hold every second family the constructor accepts, or the indexer throws.
 		/// </summary>
-		private static readonly Dictionary<Common.Configuration.Sensors.SensorFamily, string> _ySensorTextBySensorFamily = new()
+		private static readonly Dictionary<Lantaria.Common.Configuration.Sensors.SensorFamily, string> _ySensorTextBySensorFamily = new()
 		{
 			{ Common.Configuration.Sensors.SensorFamilies.Accelerometers, Accelerometer },
 			{ Common.Configuration.Sensors.SensorFamilies.VelocitySensors, VelocitySensor }

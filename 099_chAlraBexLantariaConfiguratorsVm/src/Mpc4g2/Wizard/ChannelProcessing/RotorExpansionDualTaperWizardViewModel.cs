@@ -12,10 +12,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 	{
 		#region prop
 
-		public override Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
+		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
 			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
-		public override Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
+		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
 			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		#endregion prop

@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Common.Windows.Extension;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configuration.Rlc16;
 using ch.AlraBex.Lantaria.Configurators.Common.Controls.LogicalFunction;
-using ch.AlraBex.Lantaria.Configurators.Common.UserControls.ConfigurationNodeBrowser;
 using ch.AlraBex.Lantaria.Localization.Clients;
 using ch.AlraBex.Lantaria.Localization.Packages.Common;
 using ch.AlraBex.Lantaria.Service;

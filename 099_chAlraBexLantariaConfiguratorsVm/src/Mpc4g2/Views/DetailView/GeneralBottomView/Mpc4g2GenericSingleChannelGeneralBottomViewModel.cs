@@ -1,17 +1,11 @@
 using System.Collections.Generic;
-using ch.AlraBex.Lantaria.Client.Core.ConfigurationClient;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
-using ch.AlraBex.Lantaria.Common.Managers;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Rxm12;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
-using ch.AlraBex.Lantaria.Wpf.ChannelStructure;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using ch.AlraBex.Lantaria.LantariaCommon.Extensions;
-using ch.AlraBex.Lantaria.Configuration.Rxm12.ChannelStructure;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.GeneralBottomView
 {

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 		/// The single channel slots.
 		/// </value>
 		[DependsOnProperty(nameof(Channel))]
-		public IEnumerable<Common.Configuration.Slots.Slot<Mpc4g2Channel>> SingleChannelSlots
+		public IEnumerable<Lantaria.Common.Configuration.Slots.Slot<Mpc4g2Channel>> SingleChannelSlots
 		{
 			// With no channel the slots are an empty sequence, so a binding never receives null
 			// here.

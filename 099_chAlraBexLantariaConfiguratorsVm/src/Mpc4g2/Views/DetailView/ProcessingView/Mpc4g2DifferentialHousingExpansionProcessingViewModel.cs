@@ -1,3 +1,10 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
+using ch.AlraBex.Lantaria.NotifyPropertyChange;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView;
 
 /// <summary>

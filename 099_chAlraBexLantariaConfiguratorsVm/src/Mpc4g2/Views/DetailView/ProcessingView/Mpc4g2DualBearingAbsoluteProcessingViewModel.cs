@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Wpf.Commands;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Service;
 using Lantaria.Configurators.Common.Views.FrequencySpan;

@@ -94,11 +94,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         }
 
         [DependsOnModelProperty(nameof(XSingleChannelSlot))]
-        public Common.Configuration.DataEntities.DcDomainParameters XDcDomainParameters =>
+        public Lantaria.Common.Configuration.DataEntities.DcDomainParameters XDcDomainParameters =>
             ProtectionSection.XDcDomainParameters;
 
         [DependsOnModelProperty(nameof(YSingleChannelSlot))]
-        public Common.Configuration.DataEntities.DcDomainParameters YDcDomainParameters =>
+        public Lantaria.Common.Configuration.DataEntities.DcDomainParameters YDcDomainParameters =>
             ProtectionSection.YDcDomainParameters;
 
         /// <summary>

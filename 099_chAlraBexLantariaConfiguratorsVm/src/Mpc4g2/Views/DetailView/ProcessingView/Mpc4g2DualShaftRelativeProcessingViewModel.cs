@@ -11,7 +11,6 @@ using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Utils.DS;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
-using PhysicalQuantities;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView;
 

@@ -2,7 +2,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 {
     using System.Collections.Generic;
     using System.Linq;
-    using Common.Configuration.Slots;
+    using Lantaria.Common.Configuration.Slots;
     using Configuration;
     using Prism.Commands;
     using Wpf.Services.Dialogs;

@@ -7,7 +7,6 @@ using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.NotifyPropertyChange;
 using ch.AlraBex.Lantaria.UndoRedo;
-using PhysicalQuantities;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView;
 

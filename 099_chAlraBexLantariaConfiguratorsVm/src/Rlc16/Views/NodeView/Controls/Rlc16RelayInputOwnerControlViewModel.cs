@@ -16,7 +16,6 @@ using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 using ch.AlraBex.Lantaria.Vm600.Rlc16;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
-using ch.AlraBex.Lantaria.Wpf.Structure.DependencyValidation;
 using ch.AlraBex.Lantaria.Localization.Clients.Common;
 using PackageRelays = ch.AlraBex.Lantaria.Localization.Packages.Common.Relays;
 using ConfiguratorRelays = ch.AlraBex.Lantaria.Localization.Clients.Configurators.Relays;
