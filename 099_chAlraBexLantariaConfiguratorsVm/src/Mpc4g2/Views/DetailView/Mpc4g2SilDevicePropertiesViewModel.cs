@@ -43,7 +43,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
         set => SetValue(value);
     }
 
-    [LocalizedDisplayName(typeof(Localization.Packages.Vm600.Bus), nameof(Localization.Packages.Vm600.Bus.WatchRLC16SILRelayStatus))]
+    [LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus), nameof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.WatchRLC16SILRelayStatus))]
     public bool WatchRlc16RelayStatus
     {
         get => GetValue<bool>();
@@ -81,7 +81,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
                 if (SilDevice != null && SilDevice.RequireRedLineAndStatusLine != WatchRlc16RelayStatus)
                 {
                     using (var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Localization.Common.UndoRedo.PropertyChangeFromToMessage,
-                                                                                                     Localization.Packages.Vm600.Bus.WatchRLC16RelayStatus,
+                                                                                                     ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.WatchRLC16RelayStatus,
                                                                                                      previousValue,
                                                                                                      newValue)))
                     {
@@ -167,9 +167,9 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
 
     private void TreatErrorCannotWatchRlc16RelayStatus(Mpc4g2LogicalFunctionBooleanEntity inputBooleanEntity, Rlc16Relay rlc16Relay)
     {
-        _dialogService.ShowErrorBox(string.Format(Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusMessage,
+        _dialogService.ShowErrorBox(string.Format(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusMessage,
                                                   inputBooleanEntity.Device.SlotNumber, rlc16Relay.Device.SlotNumber),
-                                    Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusTitleMessage);
+                                    ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusTitleMessage);
 
         // Reset is posted at background priority so it runs after the current setter and
         // transaction have finished; setting the property here would re-enter

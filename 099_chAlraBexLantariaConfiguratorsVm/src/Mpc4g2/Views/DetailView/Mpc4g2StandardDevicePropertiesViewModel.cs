@@ -21,7 +21,7 @@ using ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Standard.Configuration.BooleanEntitie
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using LocalizedDisplayNameAttribute = Lantaria.Localization.LocalizedDisplayNameAttribute;
+using LocalizedDisplayNameAttribute = ch.AlraBex.Lantaria.LocalizedDisplayNameAttribute;
 
 public class Mpc4g2StandardDevicePropertiesViewModel : LantariaViewModel
 {
