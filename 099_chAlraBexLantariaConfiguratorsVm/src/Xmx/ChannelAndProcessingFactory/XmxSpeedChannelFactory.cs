@@ -1,6 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
+using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
@@ -26,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     /// Speed auxiliary channels take pulse input, so they get a tacho input channel instead of the
     /// default quasi-static one.
     /// </summary>
-    protected override IXmxInputChannel BuildAuxiliaryChannel(
+    protected override IInputChannel BuildAuxiliaryChannel(
       SingleChannelProperties singleChannelProperties)
     {
       XmxTachoInputChannel xmxTachoInputChannel = new XmxTachoInputChannel(singleChannelProperties.OwnSensorChain);
@@ -38,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     /// The referenced input channel must implement IVm600TachoInputChannel; otherwise this cast
     /// throws InvalidCastException.
     /// </summary>
-    protected override IXmxInputChannel BuildAuxiliaryChannelReference(
+    protected override IInputChannel BuildAuxiliaryChannelReference(
       SingleChannelProperties singleChannelProperties)
     {
       return (IXmxInputChannel) new XmxTachoInputChannelReference((IVm600TachoInputChannel) singleChannelProperties.ReferencedInputChannel);

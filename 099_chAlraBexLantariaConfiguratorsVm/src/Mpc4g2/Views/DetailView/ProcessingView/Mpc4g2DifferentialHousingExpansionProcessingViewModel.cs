@@ -46,7 +46,7 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
         }
     }
 
-    [DependsOnModelProperty(nameof(XSingleChannelSlot))]
+    [DependsOnModelProperty(nameof(Mpc4g2DualChannel.XSingleChannelSlot))]
     [LocalizedDisplayName(typeof(ProcessingBlocks), nameof(ProcessingBlocks.InitialExpansion))]
     public PhysicalValue XInitialExpansion
     {
@@ -71,7 +71,7 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
         }
     }
 
-    [DependsOnModelProperty(nameof(YSingleChannelSlot))]
+    [DependsOnModelProperty(nameof(Mpc4g2DualChannel.YSingleChannelSlot))]
     [LocalizedDisplayName(typeof(ProcessingBlocks), nameof(ProcessingBlocks.InitialExpansion))]
     public PhysicalValue YInitialExpansion
     {
@@ -92,7 +92,7 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
         }
     }
 
-    [DependsOnModelProperty(nameof(XSingleChannelSlot))]
+    [DependsOnModelProperty(nameof(Mpc4g2DualChannel.XSingleChannelSlot))]
 	public DcDomainParameters XDcDomainParameters
 	{
 		get
@@ -103,7 +103,7 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
 		}
 	}
 
-	[DependsOnModelProperty(nameof(YSingleChannelSlot))]
+	[DependsOnModelProperty(nameof(Mpc4g2DualChannel.YSingleChannelSlot))]
 	public DcDomainParameters YDcDomainParameters
 	{
 		get

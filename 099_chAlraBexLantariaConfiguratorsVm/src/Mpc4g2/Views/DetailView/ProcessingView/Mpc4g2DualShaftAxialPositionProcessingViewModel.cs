@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             : Model.GetSingleChannelSlots();
 
 
-        [DependsOnModelProperty(nameof(XSingleChannelSlot))]
+        [DependsOnModelProperty(nameof(Mpc4g2DualChannel.XSingleChannelSlot))]
         [LocalizedDisplayName(typeof(ProcessingBlocks), nameof(ProcessingBlocks.InitialExpansion))]
         public PhysicalValue XInitialExpansion
         {
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             }
         }
 
-        [DependsOnModelProperty(nameof(YSingleChannelSlot))]
+        [DependsOnModelProperty(nameof(Mpc4g2DualChannel.YSingleChannelSlot))]
         [LocalizedDisplayName(typeof(ProcessingBlocks), nameof(ProcessingBlocks.InitialExpansion))]
         public PhysicalValue YInitialExpansion 
         { 
@@ -93,11 +93,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             }
         }
 
-        [DependsOnModelProperty(nameof(XSingleChannelSlot))]
+        [DependsOnModelProperty(nameof(Mpc4g2DualChannel.XSingleChannelSlot))]
         public Lantaria.Common.Configuration.DataEntities.DcDomainParameters XDcDomainParameters =>
             ProtectionSection.XDcDomainParameters;
 
-        [DependsOnModelProperty(nameof(YSingleChannelSlot))]
+        [DependsOnModelProperty(nameof(Mpc4g2DualChannel.YSingleChannelSlot))]
         public Lantaria.Common.Configuration.DataEntities.DcDomainParameters YDcDomainParameters =>
             ProtectionSection.YDcDomainParameters;
 
