@@ -4,6 +4,7 @@ using System.Linq;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.Channel;
 using ch.AlraBex.Lantaria.Units;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
@@ -16,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
     /// </summary>
     public abstract class DualChannelWithSensorChainsSelectionWizardViewModel<TChannel, TNewChannelInformation> 
         : DualChannelWizardViewModel<TChannel, TNewChannelInformation>
-        where TChannel : class, IChannel
+        where TChannel : class, IChannel, ISlotElement
         where TNewChannelInformation : NewChannelInformation<TChannel>
     {
         #region Constructor

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
     /// </summary>
     public abstract class DualChannelWizardViewModel<TChannel, TNewChannelInformation>
         : LantariaWizardPageViewModel<TNewChannelInformation>
-        where TChannel : class, IChannel
+        where TChannel : class, IChannel, ISlotElement
         where TNewChannelInformation : NewChannelInformation<TChannel>
     {
         protected DualChannelWizardViewModel(LantariaWizardViewModel<TNewChannelInformation> parentViewModel)

@@ -5,6 +5,7 @@ using System.Linq;
 
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.Channel;
 using ch.AlraBex.Lantaria.Units;
@@ -18,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
     /// </summary>
     public abstract class QuadChannelWithSensorChainsSelectionWizardViewModel<TChannel, TNewChannelInformation> 
         : QuadChannelWizardViewModel<TChannel, TNewChannelInformation>
-        where TChannel : class, IChannel
+        where TChannel : class, IChannel, ISlotElement
         where TNewChannelInformation : NewChannelInformation<TChannel>
     {
 

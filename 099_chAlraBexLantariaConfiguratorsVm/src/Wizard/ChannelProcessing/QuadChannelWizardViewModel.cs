@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
 	/// </summary>
 	public abstract class QuadChannelWizardViewModel<TChannel, TNewChannelInformation>
 		: LantariaWizardPageViewModel<TNewChannelInformation>
-		where TChannel : class, IChannel
+		where TChannel : class, IChannel, ISlotElement
 		where TNewChannelInformation : NewChannelInformation<TChannel>
 	{
 		/// <summary>
