@@ -54,6 +54,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
       return slot.Descriptor.NodeType.Is(XmxConfigurationNodeTypeProvider.XmxSingleChannel) && this.IsSensorOutputTypeCompatible(slot);
     }
 
+    protected abstract XmxProcessingBlock BuildProcessing();
+
+    protected override void AssignProcessing(ISingleChannel channel)
+    {
+      ((XmxChannel) channel).ProcessingBlock = this.BuildProcessing();
+    }
+
     /// <summary>
     /// Default auxiliary input is quasi-static; subclasses may build a different kind, as the speed
     /// factory does.
