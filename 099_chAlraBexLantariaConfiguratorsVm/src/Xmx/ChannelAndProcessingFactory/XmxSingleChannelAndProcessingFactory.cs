@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Common.Helpers;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelAndProcessingFactory;
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactory
