@@ -119,6 +119,18 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan
         {
         }
 
+        public void CopyFrom(MonitoringFrequencySpanParameters source)
+        {
+            if (source == null || ReferenceEquals(source, this))
+            {
+                return;
+            }
+
+            HighPassEnabled = source.HighPassEnabled;
+            HighPassCutOffFrequency = source.HighPassCutOffFrequency?.Clone();
+            Bandwidth = source.Bandwidth?.Clone();
+        }
+
         public bool Equals(MonitoringFrequencySpanParameters other)
         {
             // The cutoff is compared only when the high-pass is enabled, so two disabled instances

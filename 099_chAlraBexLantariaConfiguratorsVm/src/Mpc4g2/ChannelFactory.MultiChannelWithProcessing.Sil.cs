@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             }
 
             _ySensorFamily = ySensorFamily;
-            Descriptor = Mpc4g2DualShaftAbsoluteProcessingBlock.DescriptorsByYSensorFamily[ySensorFamily];
+            Descriptor = Mpc4g2DualShaftAbsoluteProcessingBlock.DescriptorsBySensorFamily[ySensorFamily];
         }
 
         public override void BuildAndAssignChannel(ISlot slot, ChannelProperties channelProperties)

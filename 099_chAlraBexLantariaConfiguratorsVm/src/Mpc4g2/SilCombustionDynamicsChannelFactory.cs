@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             }
             _sensorFamily = sensorFamily;
             // Descriptor is chosen per sensor family and stays fixed for the factory's lifetime.
-            Descriptor = Mpc4g2CombustionDynamicsProcessingBlock.DescriptorsBySensorFamily[sensorFamily];
+            Descriptor = Mpc4g2CombustionDynamicsProcessingBlock.Descriptor;
         }
 
         protected override Mpc4g2ProcessingBlock BuildProcessing()

@@ -1,5 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
@@ -40,7 +41,7 @@ public class StandardDualShaftAbsoluteVibrationChannelFactory : StandardMultiCha
         _ySensorFamily = ySensorFamily;
         // The descriptor depends on the Y family, so two factories built with different Y families
         // report different descriptors.
-        Descriptor = Mpc4g2DualShaftAbsoluteProcessingBlock.DescriptorsByYSensorFamily[ySensorFamily];
+        Descriptor = Mpc4g2DualShaftAbsoluteProcessingBlock.DescriptorsBySensorFamily[ySensorFamily];
     }
 
     public override void BuildAndAssignChannel(ISlot slot, ChannelProperties channelProperties)
@@ -78,7 +79,7 @@ public class StandardDualShaftAbsoluteVibrationChannelFactory : StandardMultiCha
             (Slot<Mpc4g2Channel>) shaftAbsoluteDualChannelProperties.ChannelItemY.Slot;
         // The dual channel is added to the slot's owner before the spans are aligned. The
         // alignment only touches the single channels' blocks, so this order does not affect it.
-        slot.OwningCollection.Owner.AddSlotElement(slot, dualChannel);
+        ((IConfigurationNodeWithSlots)slot.OwningCollection.Owner).AddSlotElement(slot, dualChannel);
 
         CheckAndUpdateFrequencySpanParameters(xChannel, yChannel);
     }

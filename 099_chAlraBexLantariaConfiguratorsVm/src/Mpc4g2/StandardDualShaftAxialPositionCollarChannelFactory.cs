@@ -1,4 +1,5 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
@@ -42,6 +43,6 @@ public class StandardDualShaftAxialPositionCollarChannelFactory : StandardMultiC
         dualChannel.ProcessingBlock = new Mpc4g2StandardDualShaftAxialPositionCollarProcessingBlock();
         dualChannel.XSingleChannelSlot = (Slot<Mpc4g2Channel>)dualChannelProperties.ChannelItemX.Slot;
         dualChannel.YSingleChannelSlot = (Slot<Mpc4g2Channel>)dualChannelProperties.ChannelItemY.Slot;
-        slot.OwningCollection.Owner.AddSlotElement(slot, dualChannel);
+        ((IConfigurationNodeWithSlots)slot.OwningCollection.Owner).AddSlotElement(slot, dualChannel);
     }
 }

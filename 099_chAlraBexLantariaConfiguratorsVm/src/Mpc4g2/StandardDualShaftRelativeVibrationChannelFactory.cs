@@ -1,5 +1,6 @@
 using System;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
@@ -52,7 +53,7 @@ public class StandardDualShaftRelativeVibrationChannelFactory : StandardMultiCha
             (Slot<Mpc4g2Channel>) shaftRelativeDualChannelProperties.ChannelItemX.Slot;
         dualChannel.YSingleChannelSlot =
             (Slot<Mpc4g2Channel>) shaftRelativeDualChannelProperties.ChannelItemY.Slot;
-        slot.OwningCollection.Owner.AddSlotElement(slot, dualChannel);
+        ((IConfigurationNodeWithSlots)slot.OwningCollection.Owner).AddSlotElement(slot, dualChannel);
 
         // The span is aligned last, after the dual channel is in the owner.
         CheckAndUpdateFrequencySpanParameters(xChannel, yChannel);

@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             {
                 _ when sensorFamily.Equals(SensorFamilies.VelocitySensors) => new
                     XmxBearingAbsoluteVibrationChannelFactory(),
-                _ => throw new NotSupportedException($"{sensorFamily.NumericFamilyCode} is not supported for a dual bearing absolute vibration channel when building the sub channels.")
+                _ => throw new NotSupportedException($"{sensorFamily.Name} is not supported for a dual bearing absolute vibration channel when building the sub channels.")
             };
         }
 
