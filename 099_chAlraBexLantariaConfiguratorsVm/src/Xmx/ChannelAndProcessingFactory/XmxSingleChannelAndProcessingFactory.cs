@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Common.Helpers;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelAndProcessingFactory;
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactory
@@ -52,6 +53,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
       // Both conditions must hold: a single-channel node type, and at least one output type shared
       // between the node and this factory's descriptor.
       return slot.Descriptor.NodeType.Is(XmxConfigurationNodeTypeProvider.XmxSingleChannel) && this.IsSensorOutputTypeCompatible(slot);
+    }
+
+    protected abstract XmxProcessingBlock BuildProcessing();
+
+    protected override void AssignProcessing(ISingleChannel channel)
+    {
+      ((XmxChannel) channel).ProcessingBlock = this.BuildProcessing();
     }
 
     /// <summary>
