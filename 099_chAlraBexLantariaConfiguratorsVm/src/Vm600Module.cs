@@ -15,6 +15,7 @@ using ch.AlraBex.Lantaria.Configurators.Common;
 using ch.AlraBex.Lantaria.Configurators.Common.Measurements;
 using ch.AlraBex.Lantaria.Configurators.Common.Measurements.Factories;
 using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
 using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;

@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
 using ch.AlraBex.Lantaria.Configurators.Common;
 using ch.AlraBex.Lantaria.Configurators.Common.DeviceConnectionResolver;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView
 {

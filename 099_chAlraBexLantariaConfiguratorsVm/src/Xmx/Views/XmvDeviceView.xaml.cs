@@ -79,16 +79,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views
         /// <returns>The URI to the device.</returns>
         public Uri? GetImagePath()
         {
-            // Each view type maps to one fixed image. NoInteraction returns null, so no image is
+            // Each view type maps to one fixed image. Normal returns null, so no image is
             // shown. Any other enum value throws, so a new SystemLayoutViewType member needs its
             // own case here.
             switch (ViewType)
             {
-                case SystemLayoutViewType.NoInteraction:
+                case SystemLayoutViewType.Normal:
                     return null;
-                case SystemLayoutViewType.FrontView:
+                case SystemLayoutViewType.Front:
                     return FRONT_IMAGE_PATH;
-                case SystemLayoutViewType.BackView:
+                case SystemLayoutViewType.Back:
                     return BACK_IMAGE_PATH;
                 default:
                     throw new ArgumentOutOfRangeException();

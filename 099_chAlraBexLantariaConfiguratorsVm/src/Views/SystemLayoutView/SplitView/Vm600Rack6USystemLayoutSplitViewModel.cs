@@ -5,6 +5,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView.SplitVi
     using ch.AlraBex.Lantaria.Collections;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
+    using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
     using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView.SystemLayoutLightView;
 
     /// <summary>

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 

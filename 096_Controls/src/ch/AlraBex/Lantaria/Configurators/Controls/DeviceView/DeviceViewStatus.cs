@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configurators.Controls.DeviceView
+{
+    public class DeviceViewStatus
+    {
+    }
+}
