@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -7,7 +8,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public abstract class Mpc4g2DualChannel : Mpc4g2Channel
+	public abstract class Mpc4g2DualChannel : Mpc4g2Channel, IDualChannel
 	{
 		public new static readonly PersistedElementDefinition<Mpc4g2DualChannel> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2DualChannel>(nameof(Mpc4g2DualChannel), new IPropertyDefinition<Mpc4g2DualChannel>[]
 		{
@@ -39,6 +40,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			get => GetValue<Slot<Mpc4g2Channel>>(nameof(YSingleChannelSlot));
 			set => SetValue(value, nameof(YSingleChannelSlot));
 		}
+
+		public IEnumerable<IChannel> RelatedChannels => new[] { XSingleChannelSlot, YSingleChannelSlot }.Select(slot => slot?.Object).Where(channel => channel != null);
+
+		public IEnumerable<ISingleChannel> RelatedSingleChannels => RelatedChannels.OfType<ISingleChannel>();
 
 		public override bool IsUsingInputChannel(Mpc4g2InputChannel inputChannel)
 		{

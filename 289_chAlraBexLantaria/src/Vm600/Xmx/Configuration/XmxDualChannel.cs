@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
@@ -7,7 +8,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public abstract class XmxDualChannel : XmxChannel
+	public abstract class XmxDualChannel : XmxChannel, IXmxMultiChannel, IDualChannel
 	{
 		public new static readonly PersistedElementDefinition<XmxDualChannel> PersistanceDefinition = new PersistedElementDefinition<XmxDualChannel>(nameof(XmxDualChannel), new IPropertyDefinition<XmxDualChannel>[]
 		{
@@ -39,6 +40,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			get => GetValue<Slot<XmxChannel>>(nameof(YSingleChannelSlot));
 			set => SetValue(value, nameof(YSingleChannelSlot));
 		}
+
+		public IEnumerable<IChannel> RelatedChannels => new[] { XSingleChannelSlot, YSingleChannelSlot }.Select(slot => slot?.Object).Where(channel => channel != null);
+
+		public IEnumerable<ISingleChannel> RelatedSingleChannels => RelatedChannels.OfType<ISingleChannel>();
 
 		public override bool IsUsingInputChannel(XmxInputChannel inputChannel)
 		{

@@ -8,7 +8,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public abstract class XmxQuadChannel : XmxChannel
+	public abstract class XmxQuadChannel : XmxChannel, IXmxMultiChannel, IQuadChannel
 	{
 		public new static readonly PersistedElementDefinition<XmxQuadChannel> PersistanceDefinition = new PersistedElementDefinition<XmxQuadChannel>(nameof(XmxQuadChannel), new IPropertyDefinition<XmxQuadChannel>[]
 		{
@@ -84,6 +84,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		}
 
 		public IEnumerable<XmxChannel> RelatedChannels => new[] { SingleChannelSlotA, SingleChannelSlotB, SingleChannelSlotC, SingleChannelSlotD, DualChannelSlotA, DualChannelSlotB, DualChannelSlotC, DualChannelSlotD }.Select(slot => slot?.Object).Where(channel => channel != null);
+
+		IEnumerable<IChannel> IMultiChannel.RelatedChannels => RelatedChannels;
+
+		public IEnumerable<ISingleChannel> RelatedSingleChannels => RelatedChannels.OfType<ISingleChannel>();
 
 		public override bool IsUsingInputChannel(XmxInputChannel inputChannel)
 		{

@@ -75,8 +75,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 		/// Initializes a new instance of the <see cref="Mpc4g2DeltaQuasiStaticTemperatureProcessingViewModel"/> class.
 		/// </summary>
 		/// <param name="channel">Measurement Channel datastructure.</param>
-		/// <param name="parameters">The <see cref="Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters"/>.</param>
-		public Mpc4g2DeltaQuasiStaticTemperatureProcessingViewModel(Mpc4g2DualChannel channel, Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters parameters):base(parameters.IsNonEditable)
+		/// <param name="parameters">The <see cref="ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters"/>.</param>
+		public Mpc4g2DeltaQuasiStaticTemperatureProcessingViewModel(Mpc4g2DualChannel channel, ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters parameters):base(parameters.IsNonEditable)
 		{
 			// The base constructor runs first and receives only the read-only flag. The channel is
 			// assigned afterwards through the property setter.

@@ -64,8 +64,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 		/// Initializes a new instance of the <see cref="Mpc4g2DifferentialExpansionCollarProcessingViewModel"/> class.
 		/// </summary>
 		/// <param name="channel">Measurement Channel datastructure.</param>
-		/// <param name="parameters">The <see cref="Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters"/>.</param>
-		public Mpc4g2DifferentialExpansionCollarProcessingViewModel(Mpc4g2SingleChannel channel, Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters parameters):base(parameters.IsNonEditable)
+		/// <param name="parameters">The <see cref="ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters"/>.</param>
+		public Mpc4g2DifferentialExpansionCollarProcessingViewModel(Mpc4g2SingleChannel channel, ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters.IsNonEditableViewModelCreatorParameters parameters):base(parameters.IsNonEditable)
 		{
 			// The base constructor gets only the read-only flag, and the channel follows. A null
 			// channel is accepted and leaves both derived properties null. DcDomainParameters is
