@@ -17,9 +17,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.DualShaftRelative;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.QuadJournalBearingVibration;
-    using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.XmxControlProperties.BiasCurrentSetting;
-    using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.XmxControlProperties.Common;
-    using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.XmxControlProperties.GapSetting;
 
     #endregion
 
