@@ -3,12 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Controls;
 using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
-using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView.Extensions;
-using ch.AlraBex.Lantaria.Configurators.Controls.Menu;
 using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
-using ch.AlraBex.Lantaria.Configurators.Services.Menu;
-using ch.AlraBex.Lantaria.Navigation.Tabs;
-using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Rlc16Standard;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.DeviceView
 {
