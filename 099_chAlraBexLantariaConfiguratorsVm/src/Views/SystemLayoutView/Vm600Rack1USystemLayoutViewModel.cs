@@ -1,5 +1,6 @@
 using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
@@ -14,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView
         /// <summary>
         /// Always reports the register's layout view context, whatever rack it holds.
         /// </summary>
-        public override ViewContext ViewContext => ViewModelRegister.ViewContextProvider.LayoutView;
+        public override ViewContext ViewContext => ViewContextProvider.LayoutView;
 
         #endregion
         #region Ctor
