@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Extensions;
 using ch.AlraBex.Lantaria.Configurators.Common.StatusObserver;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.DeviceStatusService;
 using ch.AlraBex.Lantaria.Logging;

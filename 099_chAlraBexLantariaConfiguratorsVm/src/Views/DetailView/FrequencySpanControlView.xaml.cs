@@ -2,11 +2,9 @@ using System.Threading.Tasks;
 
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
-using ch.AlraBex.Lantaria.Communication.MeasurementSequenceCompatibilisers;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Localization.Clients;
 using ch.AlraBex.Lantaria.UndoRedo;
-using ch.AlraBex.Lantaria.UndoRedo.Definitions;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Wpf.EventManagers;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.DetailView
 {

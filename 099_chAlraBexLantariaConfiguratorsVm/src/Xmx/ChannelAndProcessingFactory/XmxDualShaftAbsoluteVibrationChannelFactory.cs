@@ -8,7 +8,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
     using ch.AlraBex.Lantaria.Common.Configuration.Slots;
-    using ch.AlraBex.Lantaria.Common.Configuration.Utilities;
     using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
     using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
     using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;

@@ -14,7 +14,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.DualShaftRelative;
     using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.ShaftRelative;
-    using Utilities = ch.AlraBex.Lantaria.Common.Configuration.Utilities;
 
     #endregion
 

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
 using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
-using ch.AlraBex.Lantaria.Configurators.Packages.Common;
 using ch.AlraBex.Lantaria.Vm600;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views

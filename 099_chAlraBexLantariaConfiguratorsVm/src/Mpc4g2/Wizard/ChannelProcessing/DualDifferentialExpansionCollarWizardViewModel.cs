@@ -8,7 +8,6 @@ using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
-using ch.AlraBex.Lantaria.Xnp.Description.Units;
 using System;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessing

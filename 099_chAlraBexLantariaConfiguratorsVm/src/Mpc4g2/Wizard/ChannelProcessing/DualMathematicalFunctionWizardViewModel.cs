@@ -6,7 +6,6 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessing.ProcessingProperties;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
-using ch.AlraBex.Lantaria.Configurators.Vm600.SensorChainSelector;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Wpf.Wizard;

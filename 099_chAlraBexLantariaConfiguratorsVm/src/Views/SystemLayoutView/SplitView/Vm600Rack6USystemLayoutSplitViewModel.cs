@@ -6,7 +6,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView.SplitVi
     using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
     using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
     using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
-    using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView.SystemLayoutLightView;
 
     /// <summary>
     /// The SplitView view model used for a <see cref="ch.AlraBex.Lantaria.Common.Configuration.Hardware.Vm600Rack6U" /> in the SystemTree.

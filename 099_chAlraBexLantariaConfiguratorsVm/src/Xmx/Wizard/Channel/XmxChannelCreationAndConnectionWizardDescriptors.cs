@@ -3,8 +3,6 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Machinery.Descriptor;
-using ch.AlraBex.Lantaria.Configurators.Packages.Common.Wizard.ChannelCreationAndConnection;
-using ch.AlraBex.Lantaria.Configurators.Packages.Common.Wizard.ChannelCreationAndConnection.Shared;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelSignalInput;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.ChannelSelection.NextPagesFactory;
@@ -13,7 +11,6 @@ using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Shared;
-using ch.AlraBex.Lantaria.Wpf.Wizard.Shared.CategorizedSelection;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Shared.OneChoice;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel;

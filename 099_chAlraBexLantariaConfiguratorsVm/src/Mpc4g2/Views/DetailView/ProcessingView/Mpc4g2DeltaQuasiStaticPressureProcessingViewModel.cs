@@ -3,11 +3,8 @@ using System.Linq;
 
 using ch.AlraBex.Lantaria.Configurators.Controls;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Services.Definitions;
-using ch.AlraBex.Lantaria.Configurators.Vm600.ProtectionSectionService;
 
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Vm600;
 
 
 #pragma warning disable IDE1006 // Naming Styles

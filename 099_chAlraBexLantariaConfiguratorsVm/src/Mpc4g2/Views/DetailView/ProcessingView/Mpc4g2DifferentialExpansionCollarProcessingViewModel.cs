@@ -1,11 +1,6 @@
 using ch.AlraBex.Lantaria.Configurators.Controls;
-using ch.AlraBex.Lantaria.Configurators.Controls.ValueConverters;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Services.Definitions;
-using ch.AlraBex.Lantaria.Configurators.Vm600.ProtectionSectionService;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Utils;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Vm600;
 using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configuration.Packages.Common.ProcessingView;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
 using ch.AlraBex.Lantaria.UndoRedo;

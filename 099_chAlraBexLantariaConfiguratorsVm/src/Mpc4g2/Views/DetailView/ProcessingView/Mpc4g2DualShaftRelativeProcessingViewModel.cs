@@ -3,12 +3,10 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using Lantaria.Configurators.Common.Views.FrequencySpan;
-using ch.AlraBex.Lantaria.Configurators.Controls.PropertyAttributes;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using static ch.AlraBex.Lantaria.Localization.Clients.Configurators.FrequencySpan;
 using static ch.AlraBex.Lantaria.Localization.Packages.Vm600.Mpc4g2;
 using ch.AlraBex.Lantaria.UndoRedo;
-using ch.AlraBex.Lantaria.Utils.DS;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 

@@ -4,7 +4,6 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Controls;
-using ch.AlraBex.Lantaria.Configurators.Controls.DetailView;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Client;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
-using ch.AlraBex.Lantaria.Configuration.Interfaces;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;

@@ -1,8 +1,5 @@
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
-using ch.AlraBex.Lantaria.Services.Internal.Localization;
-using ch.AlraBex.Lantaria.Xnp.Mpc4g2.Enum;
-using ch.AlraBex.Lantaria.Xnp.Mpc4g2.ExtensionMethods;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView;
 

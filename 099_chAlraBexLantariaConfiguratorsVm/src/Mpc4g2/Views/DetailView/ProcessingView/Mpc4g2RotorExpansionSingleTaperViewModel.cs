@@ -1,6 +1,4 @@
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configurators.ViewModel;
-using ch.AlraBex.Lantaria.DataModel.Snapshot.Extension;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using Prism.Commands;
 

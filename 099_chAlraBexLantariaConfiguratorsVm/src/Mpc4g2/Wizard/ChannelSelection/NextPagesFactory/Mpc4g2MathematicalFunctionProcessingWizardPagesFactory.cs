@@ -3,24 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
-using ch.AlraBex.Lantaria.Common.Configuration.Relation;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
-using ch.AlraBex.Lantaria.Configurators.ProcessingFactory.Common;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessing.Common;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessing.Factory;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing.Common;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelSignalInput;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard;
 using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
-using ch.AlraBex.Lantaria.Wpf.Wizard.Shared.CategorizedSelection;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelSelection.NextPagesFactory
 {
