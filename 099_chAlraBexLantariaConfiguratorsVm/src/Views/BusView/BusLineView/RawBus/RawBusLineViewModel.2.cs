@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Vm600.Bus;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Wpf.Helper.GridCustomColumns;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using ch.AlraBex.Lantaria.Localization.Packages.Vm600;
