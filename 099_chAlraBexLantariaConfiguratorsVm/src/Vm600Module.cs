@@ -20,6 +20,7 @@ using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.HardwareDeviceRegister;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemStatus;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
@@ -110,73 +111,79 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 containerProvider.Resolve<Lazy<ITimeDomainRectifiersGroupDefinitionProviderService>>();
 
             // Wizards
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Mpc4g2SilDevice>>(
+            viewModelRegisterService.Register(
+                ViewContextProvider.DeviceSignatureView,
+                node => node is Mpc4g2SilDevice mpc4g2SilDevice && mpc4g2SilDevice.IsActive,
                 (node, parameters) =>
-                    new Mpc4g2SilDeviceSignatureViewModel((DeviceSignatureViewModelParameters)parameters, dialogService, waitIndicatorService),
-                node => node is Mpc4g2SilDevice mpc4g2SilDevice && mpc4g2SilDevice.IsActive);
+                    new Mpc4g2SilDeviceSignatureViewModel((DeviceSignatureViewModelParameters)parameters, dialogService, waitIndicatorService));
 
             // System system status
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>>(
+            viewModelRegisterService.Register(
+                ViewContextProvider.SystemStatusView,
+                node => node is Vm600Rack1U,
                 (a, parameters) =>
-                    new Vm600Rack1USystemStatusViewModel((SystemStatusViewModelParameters)parameters),
-                node => node is Vm600Rack1U);
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>>(
+                    new Vm600Rack1USystemStatusViewModel((SystemStatusViewModelParameters)parameters));
+            viewModelRegisterService.Register(
+                ViewContextProvider.SystemStatusView,
+                node => node is Vm600Rack6U,
                 (a, parameters) =>
-                    new Vm600Rack6USystemStatusViewModel((SystemStatusViewModelParameters)parameters),
-                node => node is Vm600Rack6U);
+                    new Vm600Rack6USystemStatusViewModel((SystemStatusViewModelParameters)parameters));
 
             // Empty slot
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Slot<Vm600Card>>>(
-                (slot, parameters) => new EmptySlotDeviceViewModel((Slot<Vm600Card>)slot, (DeviceViewModelCreatorParameters)parameters),
-                node => node is Slot<Vm600Card> { IsSlotEmpty: true });
+            viewModelRegisterService.Register(
+                ViewContextProvider.LayoutView,
+                node => node is Slot<Vm600Card> { IsSlotEmpty: true },
+                (slot, parameters) => new EmptySlotDeviceViewModel((Slot<Vm600Card>)slot, (DeviceViewModelCreatorParameters)parameters));
 
             // Properties
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack>>(
+            viewModelRegisterService.Register(
+                ViewContextProvider.PropertiesView,
+                node => ((IConfigurationNode)node)?.FindClosestParentOfType<Vm600Rack>(ConfigurationView.Hardware) != null,
                 (node, a) => new Vm600ViewModel(
-                    ((IConfigurationNode)node)?.FindClosestParentOfType<Vm600Rack>(ConfigurationView.Hardware)),
-                node => ((IConfigurationNode)node)?.FindClosestParentOfType<Vm600Rack>(ConfigurationView.Hardware) != null);
+                    ((IConfigurationNode)node)?.FindClosestParentOfType<Vm600Rack>(ConfigurationView.Hardware)));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>>(
+            viewModelRegisterService.Register(
+                ViewContextProvider.LayoutView,
+                node => node is Vm600Rack6U,
                 (node, parameters) =>
                     new Vm600Rack6USystemLayoutViewModel((Vm600Rack6U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService,
-                        dialogService, hardwareDeviceRegisterService),
-                node => node is Vm600Rack6U);
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>>(
+                        dialogService, hardwareDeviceRegisterService));
+            viewModelRegisterService.Register(
+                ViewContextProvider.LayoutView,
+                node => node is Vm600Rack1U,
                 (node, parameters) =>
-                    new Vm600Rack1USystemLayoutViewModel((Vm600Rack1U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService),
-                node => node is Vm600Rack1U);
+                    new Vm600Rack1USystemLayoutViewModel((Vm600Rack1U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService));
 
             // This overload also names the view model type, which keeps the split view apart from
             // the layout and bus view models registered for the same rack type.
-            viewModelRegisterService
-                .AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>, Vm600Rack6USystemLayoutSplitViewModel>(
-                    (node, parameters) => new Vm600Rack6USystemLayoutSplitViewModel((Vm600Rack6U)node,
-                        parameters as SplitViewModelCreatorParameters),
-                    node => node is Vm600Rack6U);
+            viewModelRegisterService.Register(
+                ViewContextProvider.ReducedLayoutView,
+                node => node is Vm600Rack6U,
+                (node, parameters) => new Vm600Rack6USystemLayoutSplitViewModel((Vm600Rack6U)node,
+                        parameters as SplitViewModelCreatorParameters));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>,
-                Vm600Rack1USystemLayoutSplitViewModel>(
+            viewModelRegisterService.Register(
+                ViewContextProvider.ReducedLayoutView,
+                node => node is Vm600Rack1U,
                 (node, parameters) =>
-                    new Vm600Rack1USystemLayoutSplitViewModel((Vm600Rack1U)node, parameters as SplitViewModelCreatorParameters),
-                node => node is Vm600Rack1U);
+                    new Vm600Rack1USystemLayoutSplitViewModel((Vm600Rack1U)node, parameters as SplitViewModelCreatorParameters));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack6U>>(
+            viewModelRegisterService.Register(
+                ViewContextProvider.BusView,
+                node => node is Vm600Rack6U,
                 (node, parameters) =>
                     new Vm600Rack6USystemBusViewModel((Vm600Rack6U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService,
-                        dialogService, hardwareDeviceRegisterService, viewModelRegisterService),
-                node => node is Vm600Rack6U);
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<Vm600Rack1U>>(
+                        dialogService, hardwareDeviceRegisterService, viewModelRegisterService));
+            viewModelRegisterService.Register(
+                ViewContextProvider.BusView,
+                node => node is Vm600Rack1U,
                 (node, parameters) =>
                     new Vm600Rack1USystemBusViewModel((Vm600Rack1U)node, (SystemLayoutViewModelCreatorParameters)parameters, applicationEnvironmentService,
-                        dialogService, viewModelRegisterService),
-                node => node is Vm600Rack1U);
+                        dialogService, viewModelRegisterService));
 
-            // Unlike the raw and tacho line creators below, this one is keyed on
-            // IConfigurationNode rather than LantariaViewModelCreatorParameters<SystemBusUsage>. The
-            // predicate still narrows it to OC bus usages.
-            viewModelRegisterService.AddViewModelCreator<IConfigurationNode>(
-                (node, parameters) => new OcBusLineViewModel((SystemBusUsage)node, dialogService,
-                    ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode),
+            // The predicate narrows this line creator to OC bus usages.
+            viewModelRegisterService.Register(
+                ViewContextProvider.LineView,
                 node =>
                 {
                     if (node is SystemBusUsage busUsage)
@@ -185,13 +192,14 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                     }
 
                     return false;
-                });
+                },
+                (node, parameters) => new OcBusLineViewModel((SystemBusUsage)node, dialogService,
+                    ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode));
 
             // Each bus line creator tests a different BusType, so a given usage gets at most one
             // of the OC, raw-spectrum or tacho editors. Other bus types get none from this module.
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<SystemBusUsage>>(
-                (node, parameters) => new RawBusLineViewModel((SystemBusUsage)node, dialogService,
-                    ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode),
+            viewModelRegisterService.Register(
+                ViewContextProvider.LineView,
                 node =>
                 {
                     if (node is SystemBusUsage busUsage)
@@ -200,10 +208,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                     }
 
                     return false;
-                });
+                },
+                (node, parameters) => new RawBusLineViewModel((SystemBusUsage)node, dialogService,
+                    ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<SystemBusUsage>>(
-                (node, parameters) => new TachoBusLineViewModel((SystemBusUsage)node, ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode),
+            viewModelRegisterService.Register(
+                ViewContextProvider.LineView,
                 node =>
                 {
                     if (node is SystemBusUsage busUsage)
@@ -212,67 +222,70 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                     }
 
                     return false;
-                });
+                },
+                (node, parameters) => new TachoBusLineViewModel((SystemBusUsage)node, ((LineViewModelCreatorParameter)parameters).IsMonitoringOnlyMode));
 
             // The lazy wrapper defers creating the rectifier group provider until a time-domain
             // view model is actually built; .Value then resolves it once as a singleton, as
             // registered in RegisterTypes.
-            viewModelRegisterService
-                .AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>, TimeDomainViewModel>(
-                    (node, parameters) =>
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
+                node => node is MeasurementContainer measurementContainer &&
+                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.TimeDomainIdentifier.Identifier),
+                (node, parameters) =>
                         new TimeDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters,
-                            timeDomainRectifiersGroupDefinitionProviderServiceLazy.Value),
-                    node => node is MeasurementContainer measurementContainer &&
-                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.TimeDomainIdentifier.Identifier));
+                            timeDomainRectifiersGroupDefinitionProviderServiceLazy.Value));
 
-            viewModelRegisterService
-                .AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>, FrequencyDomainViewModel>(
-                    (node, parameters) => new FrequencyDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters),
-                    node => node is MeasurementContainer measurementContainer &&
-                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.FrequencyDomainIdentifier.Identifier));
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
+                node => node is MeasurementContainer measurementContainer &&
+                            measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.FrequencyDomainIdentifier.Identifier),
+                (node, parameters) => new FrequencyDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters));
 
             // Besides the DC identifier, the parent must own a DC domain and the data entity must
             // carry DcDomainParameters. A DC container that fails either check gets no editor from
             // this creator.
-            viewModelRegisterService
-                .AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>, DcDomainViewModel>(
-                    (node, parameters) => new DcDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters,
-                        viewModelRegisterService),
-                    node => node is MeasurementContainer measurementContainer &&
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
+                node => node is MeasurementContainer measurementContainer &&
                             measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(MeasurementTypeIdentifierProvider.DcDomainIdentifier.Identifier) &&
                             measurementContainer.Parent is IDataEntityDcDomainOwner &&
-                            measurementContainer.DataEntity is IDomainStaticDataEntity { DomainParameters: DcDomainParameters });
+                            measurementContainer.DataEntity is IDomainStaticDataEntity { DomainParameters: DcDomainParameters },
+                (node, parameters) => new DcDomainViewModel((MeasurementContainer)node, (MeasurementViewModelParameters)parameters,
+                        viewModelRegisterService));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<DcDomainParameters>>(
-                (node, parameters) => new DcDomainWithOffsetViewModel((DcDomainParameters)node, (MeasurementViewModelParameters)parameters),
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
                 node => node is DcDomainParameters dcDomainParameters &&
                         dcDomainParameters is not DcDomainWithMidRangeParameters &&
                         dcDomainParameters.Parent is IDomainStaticDataEntityWithInputProvider domainStaticDataEntity &&
                         ((IConfigurationNode)domainStaticDataEntity)
                             .FindClosestParentOwnerOfType<IProcessingBlockWithDifferentAcDcPhysicalQuantities>() == null &&
-                        dcDomainParameters.PhysicalQuantity.Equals(domainStaticDataEntity.InputProvider.InputChannel.PhysicalQuantity));
+                        dcDomainParameters.PhysicalQuantity.Equals(domainStaticDataEntity.InputProvider.InputChannel.PhysicalQuantity),
+                (node, parameters) => new DcDomainWithOffsetViewModel((DcDomainParameters)node, (MeasurementViewModelParameters)parameters));
 
             // Only the mid-range variant measured as gap gets this editor. Mid-range parameters
             // with any other physical quantity match neither this creator nor the offset one
             // above.
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<DcDomainWithMidRangeParameters>>(
-                (node, parameters) => new DcDomainWithMidRangeViewModel((DcDomainWithMidRangeParameters)node, (MeasurementViewModelParameters)parameters),
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
                 node => node is DcDomainWithMidRangeParameters dcDomainWithMidRangeParameters &&
-                        SystemUnitsProvider.PhysicalQuantities.Gap.Equals(dcDomainWithMidRangeParameters.PhysicalQuantity));
+                        SystemUnitsProvider.PhysicalQuantities.Gap.Equals(dcDomainWithMidRangeParameters.PhysicalQuantity),
+                (node, parameters) => new DcDomainWithMidRangeViewModel((DcDomainWithMidRangeParameters)node, (MeasurementViewModelParameters)parameters));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>,
-                FilteredOrbitViewModel>(
-                (node, a) => new FilteredOrbitViewModel((MeasurementContainer)node),
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
                 node => node is MeasurementContainer measurementContainer &&
                         measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(
-                            MeasurementTypeIdentifierProvider.FilteredOrbitMeasurementIdentifier.Identifier));
+                            MeasurementTypeIdentifierProvider.FilteredOrbitMeasurementIdentifier.Identifier),
+                (node, a) => new FilteredOrbitViewModel((MeasurementContainer)node));
 
-            viewModelRegisterService.AddViewModelCreator<LantariaViewModelCreatorParameters<MeasurementContainer>,
-                UnfilteredOrbitViewModel>(
-                (node, a) => new UnfilteredOrbitViewModel((MeasurementContainer)node),
+            viewModelRegisterService.Register(
+                ViewContextProvider.DetailsView,
                 node => node is MeasurementContainer measurementContainer &&
                         measurementContainer.MeasurementTypeIdentifier.Identifier.Equals(
-                            MeasurementTypeIdentifierProvider.UnfilteredOrbitMeasurementIdentifier.Identifier));
+                            MeasurementTypeIdentifierProvider.UnfilteredOrbitMeasurementIdentifier.Identifier),
+                (node, a) => new UnfilteredOrbitViewModel((MeasurementContainer)node));
         }
 #pragma warning restore AvoidLongMethod
     }

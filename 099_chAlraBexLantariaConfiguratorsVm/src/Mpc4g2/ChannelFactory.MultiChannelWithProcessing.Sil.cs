@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             // node type throws only after the single channels are already in place.
             if (!DualChannelFactoryManager.TryGetFactory(slot.Descriptor.NodeType, out IDualChannelFactory dualChannelFactory))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(60581));
+                throw new NotSupportedException(global::StringTable.Get(60581));
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             if (!DualChannelFactoryManager.TryGetFactory(slot.Descriptor.NodeType, out IDualChannelFactory dualChannelFactory))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(60269));
+                throw new NotSupportedException(global::StringTable.Get(60269));
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             if (!DualChannelFactoryManager.TryGetFactory(slot.Descriptor.NodeType, out IDualChannelFactory dualChannelFactory))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(60365));
+                throw new NotSupportedException(global::StringTable.Get(60365));
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             // the dictionary lookup.
             if (!SensorFamilies.Accelerometers.Equals(ySensorFamily) && !SensorFamilies.VelocitySensors.Equals(ySensorFamily))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(60320));
+                throw new NotSupportedException(global::StringTable.Get(60320));
             }
 
             _ySensorFamily = ySensorFamily;
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             if (!DualChannelFactoryManager.TryGetFactory(slot.Descriptor.NodeType, out IDualChannelFactory dualChannelFactory))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(59984));
+                throw new NotSupportedException(global::StringTable.Get(59984));
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             // Reached for any family other than proximity probes, accelerometers or velocity
             // sensors. In that case the X or Y single channel is never built.
-            throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(59758));
+            throw new NotSupportedException(global::StringTable.Get(59758));
         }
 
         private void CheckAndUpdateFrequencySpanParameters(Mpc4g2DynamicChannel xChannel, Mpc4g2DynamicChannel yChannel)
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             if (!DualChannelFactoryManager.TryGetFactory(slot.Descriptor.NodeType, out IDualChannelFactory dualChannelFactory))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(59667));
+                throw new NotSupportedException(global::StringTable.Get(59667));
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             if (!DualChannelFactoryManager.TryGetFactory(slot.Descriptor.NodeType, out IDualChannelFactory dualChannelFactory))
             {
-                throw new NotSupportedException(CSHWODSSNB.DYNCTMQBIJ(59867));
+                throw new NotSupportedException(global::StringTable.Get(59867));
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();

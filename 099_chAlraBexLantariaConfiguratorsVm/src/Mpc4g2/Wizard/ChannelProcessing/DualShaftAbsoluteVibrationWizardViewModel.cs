@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		#region prop
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		/// <summary>
 		/// Fixed at construction from the second family of the selected dual processing family.
@@ -48,12 +48,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 
 			// Throws InvalidCastException if the selected family is not a
 			// DualProcessingBlockFamily.
-			var dualProcessingDescriptor = (Common.Configuration.Hardware.Descriptor.DualProcessingBlockFamily)processingDescriptor;
+			var dualProcessingDescriptor = (Lantaria.Common.Configuration.Hardware.Descriptor.DualProcessingBlockFamily)processingDescriptor;
 
 			// Only the two mixed families get past this check. The lookups below are keyed by
 			// their second family, and a key that is not present throws KeyNotFoundException.
-			if (!Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.ProximityProbeAndAccelerometer.Equals(dualProcessingDescriptor) &&
-				!Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.ProximityProbeAndVelocitySensor.Equals(dualProcessingDescriptor))
+			if (!Lantaria.Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.ProximityProbeAndAccelerometer.Equals(dualProcessingDescriptor) &&
+				!Lantaria.Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.ProximityProbeAndVelocitySensor.Equals(dualProcessingDescriptor))
 			{
 				throw new System.InvalidOperationException();
 			}
@@ -120,11 +120,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		private void InitializeSensorOrientations()
 		{
 			var singleChannelProperties = DualChannelProperties.ChannelItemX.Properties.Clone();
-			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemX.Slot?.Object as Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _xDefaultSensorOrientationValue;
+			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemX.Slot?.Object as Lantaria.Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _xDefaultSensorOrientationValue;
 			DualChannelProperties.ChannelItemX.Properties = singleChannelProperties;
 
 			singleChannelProperties = DualChannelProperties.ChannelItemY.Properties.Clone();
-			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemY.Slot?.Object as Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _yDefaultSensorOrientationValue;
+			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemY.Slot?.Object as Lantaria.Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _yDefaultSensorOrientationValue;
 			DualChannelProperties.ChannelItemY.Properties = singleChannelProperties;
 		}
 
@@ -145,8 +145,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		/// </summary>
 		private static readonly Dictionary<Lantaria.Common.Configuration.Sensors.SensorFamily, string> _ySensorTextBySensorFamily = new()
 		{
-			{ Common.Configuration.Sensors.SensorFamilies.Accelerometers, Accelerometer },
-			{ Common.Configuration.Sensors.SensorFamilies.VelocitySensors, VelocitySensor }
+			{ Lantaria.Common.Configuration.Sensors.SensorFamilies.Accelerometers, Accelerometer },
+			{ Lantaria.Common.Configuration.Sensors.SensorFamilies.VelocitySensors, VelocitySensor }
 		};
 
 		#endregion data

@@ -14,10 +14,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		#region prop
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		#endregion prop
 

@@ -18,10 +18,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		#region prop
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		[CustomValidation(typeof(DualShaftRelativeVibrationWizardViewModel), nameof(ValidateSensorOrientationDeltaInDegrees))]
 		public float SensorOrientationDeltaInDegrees
@@ -35,11 +35,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		{
 			var processingDescriptor = parentViewModel.ModelToFill.SelectedProcessing.Family;
 
-			var dualProcessingDescriptor = (Common.Configuration.Hardware.Descriptor.DualProcessingBlockFamily)processingDescriptor;
+			var dualProcessingDescriptor = (Lantaria.Common.Configuration.Hardware.Descriptor.DualProcessingBlockFamily)processingDescriptor;
 
 			// Only the two-proximity-probe family is accepted. Any other dual family throws, and a
 			// family that is not dual already fails the cast above.
-			if (!Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.TwoProximityProbes.Equals(dualProcessingDescriptor))
+			if (!Lantaria.Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.TwoProximityProbes.Equals(dualProcessingDescriptor))
 			{
 				throw new System.InvalidOperationException();
 			}
@@ -105,11 +105,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		private void InitializeSensorOrientations()
 		{
 			var singleChannelProperties = DualChannelProperties.ChannelItemX.Properties.Clone();
-			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemX.Slot?.Object as Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _xDefaultSensorOrientationValue;
+			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemX.Slot?.Object as Lantaria.Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _xDefaultSensorOrientationValue;
 			DualChannelProperties.ChannelItemX.Properties = singleChannelProperties;
 
 			singleChannelProperties = DualChannelProperties.ChannelItemY.Properties.Clone();
-			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemY.Slot?.Object as Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _yDefaultSensorOrientationValue;
+			singleChannelProperties.SensorOrientation = (DualChannelProperties.ChannelItemY.Slot?.Object as Lantaria.Common.Configuration.ISingleChannel)?.InputChannel.SensorOrientation ?? _yDefaultSensorOrientationValue;
 			DualChannelProperties.ChannelItemY.Properties = singleChannelProperties;
 		}
 

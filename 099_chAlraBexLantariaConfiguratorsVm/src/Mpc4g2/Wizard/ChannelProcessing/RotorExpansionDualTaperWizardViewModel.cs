@@ -13,10 +13,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		#region prop
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelXSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		public override Lantaria.Common.Configuration.Sensors.SensorFamily ChannelYSensorFamily
-			=> Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
+			=> Lantaria.Common.Configuration.Sensors.SensorFamilies.ProximityProbes;
 
 		#endregion prop
 
@@ -26,11 +26,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 		{
 			var processingDescriptor = parentViewModel.ModelToFill.SelectedProcessing.Family;
 
-			var dualProcessingDescriptor = (Common.Configuration.Hardware.Descriptor.DualProcessingBlockFamily)processingDescriptor;
+			var dualProcessingDescriptor = (Lantaria.Common.Configuration.Hardware.Descriptor.DualProcessingBlockFamily)processingDescriptor;
 
 			// Only the two-proximity-probe family is accepted. Any other dual family throws, and a
 			// family that is not dual fails the cast above.
-			if (!Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.TwoProximityProbes.Equals(dualProcessingDescriptor))
+			if (!Lantaria.Common.Configuration.Hardware.Descriptor.ProcessingBlockFamilies.TwoProximityProbes.Equals(dualProcessingDescriptor))
 			{
 				throw new System.InvalidOperationException();
 			}

@@ -31,7 +31,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
          ChannelTypeDescriptor,
          new WizardOption
          {
-             Title = Clients.Configurators.Wizard.NewProcessing.Wizard_Title,
+             Title = Localization.Clients.Configurators.Wizard.NewProcessing.Wizard_Title,
              WindowHeight = WINDOW_HEIGHT,
              WindowWidth = WINDOW_WIDTH
          }
@@ -57,7 +57,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                                      XmxNewChannelInformation,
                                                                                      ProcessingBlockDescriptor>(
                                                                                      viewModel,
-                                                                                     Clients.Configurators.Wizard.NewProcessing.SensorFamily,
+                                                                                     Localization.Clients.Configurators.Wizard.NewProcessing.SensorFamily,
                                                                                      model.GetAvailableProcessing(),
                                                                                      (
                                                                                          v) =>
@@ -72,7 +72,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                                              v;
                                                                                          model.ChannelProperties
                                                                                              .ResetSensorChainParameters();
-                                                                                     }) { Title = Clients.Configurators.Wizard.NewProcessing.ProcessingChoice_Title };
+                                                                                     }) { Title = Localization.Clients.Configurators.Wizard.NewProcessing.ProcessingChoice_Title };
                                                                          }),
                                                                      s
                                                                          => s.ModelToFill.ChannelProperties is not null &&
@@ -95,7 +95,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                                      XmxNewChannelInformation,
                                                                                      ProcessingBlockDescriptor>(
                                                                                      viewModel,
-                                                                                     Clients.Configurators.Wizard.NewProcessing.SensorFamily,
+                                                                                     Localization.Clients.Configurators.Wizard.NewProcessing.SensorFamily,
                                                                                      model.GetAvailableProcessing(),
                                                                                      (
                                                                                          v) =>
@@ -105,7 +105,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                                              v;
                                                                                          model.ChannelProperties
                                                                                              .ResetSensorChainParameters();
-                                                                                     }) { Title = Clients.Configurators.Wizard.NewProcessing.ProcessingChoice_Title };
+                                                                                     }) { Title = Localization.Clients.Configurators.Wizard.NewProcessing.ProcessingChoice_Title };
                                                                          }),
                                                                      s
                                                                          => s.ModelToFill.ChannelProperties is not null &&
@@ -125,7 +125,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                               CategorizedSelectionViewModel<
                                                                                   XmxNewChannelInformation,
                                                                                   ProcessingBlockDescriptor>(wvm,
-                                                                                                               Clients.Configurators.Wizard.NewProcessing.SensorFamily,
+                                                                                                               Localization.Clients.Configurators.Wizard.NewProcessing.SensorFamily,
                                                                                                                m.GetAvailableProcessing(),
                                                                                                                v =>
                                                                                                                {
@@ -134,7 +134,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                                                                    m.ChannelProperties.ResetSensorChainParameters();
                                                                                                                })
                                                                          {
-                                                                             Title = Clients.Configurators.Wizard.NewProcessing.ProcessingChoice_Title
+                                                                             Title = Localization.Clients.Configurators.Wizard.NewProcessing.ProcessingChoice_Title
                                                                          }),
                                                                      s
                                                                          => s.ModelToFill.ChannelProperties is not null &&
@@ -174,7 +174,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                               type => m.ChannelProperties =
                                                                                   ChannelPropertiesFactory
                                                                                      .ChannelPropertiesFactoryManager
-                                                                                     .CreateChannelProperties(type)) { Title = Clients.Configurators.Wizard.NewProcessing.ProcessingBlockType_Title }),
+                                                                                     .CreateChannelProperties(type)) { Title = Localization.Clients.Configurators.Wizard.NewProcessing.ProcessingBlockType_Title }),
                                                                      null,
                                                                      TryByPassChannelTypeSelection);
 

@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 		{
 			// With no channel the slots are an empty sequence, so a binding never receives null
 			// here.
-			get { return Channel == null ? Enumerable.Empty<Common.Configuration.Slots.Slot<Mpc4g2Channel>>() : Channel.GetSingleChannelSlots(); }
+			get { return Channel == null ? Enumerable.Empty<Lantaria.Common.Configuration.Slots.Slot<Mpc4g2Channel>>() : Channel.GetSingleChannelSlots(); }
 		}
 
 	    /// <summary>

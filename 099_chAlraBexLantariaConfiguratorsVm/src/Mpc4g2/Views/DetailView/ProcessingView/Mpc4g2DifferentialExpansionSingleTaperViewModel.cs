@@ -14,8 +14,8 @@ public class Mpc4g2DifferentialExpansionSingleTaperViewModel : Mpc4g2ProtectionS
 
     public Mpc4g2DualChannel Channel
     {
-        get => GetValue<Mpc4g2DualChannel>(global::CSHWODSSNB.DYNCTMQBIJ(17991));
-        set => SetValue(value, global::CSHWODSSNB.DYNCTMQBIJ(17999));
+        get => GetValue<Mpc4g2DualChannel>(global::StringTable.Get(17991));
+        set => SetValue(value, global::StringTable.Get(17999));
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public class Mpc4g2DifferentialExpansionSingleTaperViewModel : Mpc4g2ProtectionS
     /// </summary>
     public Mpc4g2DifferentialExpansionSingleTaperProcessingBlockProtectionSection
         ProcessingBlockProtectionSection => ProcessingBlock?.Protection;
-    public DelegateCommand OpenInitialGapCalculatorCommand { get => GetValue<DelegateCommand>(global::CSHWODSSNB.DYNCTMQBIJ(18007)); set => SetValue(value, global::CSHWODSSNB.DYNCTMQBIJ(18039)); }
+    public DelegateCommand OpenInitialGapCalculatorCommand { get => GetValue<DelegateCommand>(global::StringTable.Get(18007)); set => SetValue(value, global::StringTable.Get(18039)); }
 
     public Mpc4g2DifferentialExpansionSingleTaperViewModel(
         Mpc4g2DualChannel channel,

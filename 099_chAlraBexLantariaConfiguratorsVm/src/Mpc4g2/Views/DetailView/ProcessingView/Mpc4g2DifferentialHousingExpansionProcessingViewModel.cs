@@ -1,3 +1,7 @@
+using System.ComponentModel;
+using System.Windows;
+using ch.AlraBex.Lantaria.UndoRedo;
+using ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.QuasiStatic;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;

@@ -1,3 +1,6 @@
+using ch.AlraBex.Lantaria.Common.Windows.Service;
+using ch.AlraBex.Lantaria.UndoRedo;
+using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Wpf.Commands;

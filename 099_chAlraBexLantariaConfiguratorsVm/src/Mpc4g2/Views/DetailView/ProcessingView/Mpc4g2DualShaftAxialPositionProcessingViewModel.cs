@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         {
             // Change arguments of any other type are ignored.
             if (args.ChangedEventArgs is not System.ComponentModel.PropertyChangedEventArgs eventArgs) return;
-            if (eventArgs.PropertyName == nameof(Common.Configuration.DataEntities.DcDomainParameters.Gap))
+            if (eventArgs.PropertyName == nameof(Lantaria.Common.Configuration.DataEntities.DcDomainParameters.Gap))
             {
                 RaisePropertyChanged(nameof(XSingleProcessingBlock));
             }
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private void OnYDcDomainParametersWatcherObjectChanged(object sender, NotifyPropertyChange.ObjectChangedEventArgs args)
         {
             if (args.ChangedEventArgs is not System.ComponentModel.PropertyChangedEventArgs eventArgs) return;
-            if (eventArgs.PropertyName == nameof(Common.Configuration.DataEntities.DcDomainParameters.Gap))
+            if (eventArgs.PropertyName == nameof(Lantaria.Common.Configuration.DataEntities.DcDomainParameters.Gap))
             {
                 RaisePropertyChanged(nameof(YSingleProcessingBlock));
             }

@@ -16,8 +16,8 @@ public class Mpc4g2RotorExpansionSingleTaperViewModel : Mpc4g2ProtectionSectionV
 
     public Mpc4g2DualChannel Channel
     {
-        get => GetValue<Mpc4g2DualChannel>(global::CSHWODSSNB.DYNCTMQBIJ(21887));
-        set => SetValue(value, global::CSHWODSSNB.DYNCTMQBIJ(21767));
+        get => GetValue<Mpc4g2DualChannel>(global::StringTable.Get(21887));
+        set => SetValue(value, global::StringTable.Get(21767));
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public class Mpc4g2RotorExpansionSingleTaperViewModel : Mpc4g2ProtectionSectionV
     public Mpc4g2RotorExpansionSingleTaperProcessingBlockProtectionSection ProcessingBlockProtectionSection =>
         ProcessingBlock?.Protection;
 
-    public DelegateCommand OpenInitialGapCalculatorCommand { get => GetValue<DelegateCommand>(global::CSHWODSSNB.DYNCTMQBIJ(21796)); set => SetValue(value, global::CSHWODSSNB.DYNCTMQBIJ(22006)); }
+    public DelegateCommand OpenInitialGapCalculatorCommand { get => GetValue<DelegateCommand>(global::StringTable.Get(21796)); set => SetValue(value, global::StringTable.Get(22006)); }
 
     #endregion
 

@@ -154,7 +154,7 @@ public class Rlc16RelayInputOwnerControlViewModel : LantariaViewModelWithTransac
                 {
                     RelayInput = previousValue as IBooleanEntity;
                     _dialogService.ShowErrorBox(
-                        ConfiguratorRelays.ErrorCannotAssignInput, Common.Error);
+                        ConfiguratorRelays.ErrorCannotAssignInput, Lantaria.Common.Error);
                 }, DispatcherPriority.Background);
             }
         }
