@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.CommonConfigurationNodeBrowser;
 using System;
 using System.Collections.Generic;
 using System.Linq;

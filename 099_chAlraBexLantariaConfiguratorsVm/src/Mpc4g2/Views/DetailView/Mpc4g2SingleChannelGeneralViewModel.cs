@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.CommonConfigurationNodeBrowser;
 using System.Windows.Controls;
 using System.Windows.Input;
 using ch.AlraBex.Lantaria.Common.Configuration;

@@ -154,7 +154,7 @@ public class Rlc16RelayInputOwnerControlViewModel : LantariaViewModelWithTransac
                 {
                     RelayInput = previousValue as IBooleanEntity;
                     _dialogService.ShowErrorBox(
-                        ConfiguratorRelays.ErrorCannotAssignInput, Lantaria.Common.Error);
+                        ConfiguratorRelays.ErrorCannotAssignInput, Localization.Clients.Common.Common.Error);
                 }, DispatcherPriority.Background);
             }
         }
