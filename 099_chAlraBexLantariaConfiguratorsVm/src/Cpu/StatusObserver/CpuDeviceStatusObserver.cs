@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Cpu.StatusObserver
             // must be a CpuDeviceConnector or the cast throws.
             if(!DeviceConnectorFactoryManager.TryGetFactory(Device, out var deviceConnectorFactory))
             {
-                throw new NotSupportedException(Wizard.SystemActivation.Error_UnsupportedDevice);
+                throw new NotSupportedException(Localization.Clients.Configurators.Wizard.SystemActivation.Error_UnsupportedDevice);
             }
 
             _deviceConnector = (CpuDeviceConnector)deviceConnectorFactory.CreateDeviceConnector();

@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.DetailView
             // owner.
             return ProtectionSpectrumDataEntityOwner is null
                 ? string.Empty
-                : string.Format(Configurators.FrequencySpan.FrequencySpanFixFreqTooltip, ProtectionSpectrumDataEntityOwner.Sampling.Rate, ProtectionSpectrumDataEntityOwner.Spectrum.LineCount, ProtectionSpectrumDataEntityOwner.Sampling.Bandwidth);
+                : string.Format(Localization.Clients.Configurators.FrequencySpan.FrequencySpanFixFreqTooltip, ProtectionSpectrumDataEntityOwner.Sampling.Rate, ProtectionSpectrumDataEntityOwner.Spectrum.LineCount, ProtectionSpectrumDataEntityOwner.Sampling.Bandwidth);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.DetailView
                 null,
                 IsNonEditable);
 
-            using (Transaction transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Configurators.FrequencySpan.FrequencySpanParametersModified, ProtectionSpectrumDataEntityOwner.ProcessingBlock.Name)))
+            using (Transaction transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Localization.Clients.Configurators.FrequencySpan.FrequencySpanParametersModified, ProtectionSpectrumDataEntityOwner.ProcessingBlock.Name)))
             {
                 // Only a confirmed dialog commits. On cancel or close, the transaction is disposed
                 // without Commit.

@@ -13,9 +13,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView.AnalogOu
 public class AnalogOutputStatusToSolidBrushConverter : IValueConverter
 {
     private static readonly SolidColorBrush _notOperationalModuleBrush = ObvidorColors.Instance.GREY_OVER_DARK;
-    private static readonly SolidColorBrush _goodDataQualityBrush = new SolidColorBrush(Colors.LimeGreen);
-    private static readonly SolidColorBrush _clippedOutputBrush = new SolidColorBrush(Colors.Orange);
-    private static readonly SolidColorBrush _badDataQualityBrush = new SolidColorBrush(Colors.Red);
+    private static readonly SolidColorBrush _goodDataQualityBrush = new SolidColorBrush(System.Windows.Media.Colors.LimeGreen);
+    private static readonly SolidColorBrush _clippedOutputBrush = new SolidColorBrush(System.Windows.Media.Colors.Orange);
+    private static readonly SolidColorBrush _badDataQualityBrush = new SolidColorBrush(System.Windows.Media.Colors.Red);
 
     public object Convert(object value, Type targetType, object? parameter, CultureInfo culture)
     {
