@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.ObjectCloner;
 using System.Threading.Tasks;
 
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.ObjectCloner;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;

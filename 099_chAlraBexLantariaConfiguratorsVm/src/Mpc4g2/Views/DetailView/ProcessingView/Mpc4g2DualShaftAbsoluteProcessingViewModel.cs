@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.ObjectCloner;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan;
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;

@@ -1,3 +1,4 @@
+using ch.AlraBex.Lantaria.ObjectDefinition.ObjectCloner;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
