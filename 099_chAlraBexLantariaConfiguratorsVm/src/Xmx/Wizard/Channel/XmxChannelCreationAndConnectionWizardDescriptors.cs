@@ -254,7 +254,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                              e)) ??
                               Array.Empty<WizardOneChoice<MachineComponentPointLocationDescriptor>>(),
                               locationDescriptor => m.SelectedMachinePointLocation =
-                                  locationDescriptor) { Title = Clients.Configurators.Connect.SelectLocation }),
+                                  locationDescriptor) { Title = Localization.Clients.Configurators.Connect.SelectLocation }),
              null, TryByPassMachineComponentLocation);
 
     #endregion

@@ -134,8 +134,8 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
 		// those objects from keeping this view model alive.
 		ObjectWatcher domainWatcher = new ObjectWatcher(XDcDomainParameters);
 		ObjectWatcher yDomainWatcher = new ObjectWatcher(YDcDomainParameters);
-        WeakEventManager<ObjectWatcher, ObjectChangedEventArgs>.AddHandler(domainWatcher, Events.ObjectChanged, OnXDcDomainParametersWatcherObjectChanged);
-        WeakEventManager<ObjectWatcher, ObjectChangedEventArgs>.AddHandler(yDomainWatcher, Events.ObjectChanged, OnYDcDomainParametersWatcherObjectChanged);
+        WeakEventManager<ObjectWatcher, ObjectChangedEventArgs>.AddHandler(domainWatcher, nameof(ObjectWatcher.ObjectChanged), OnXDcDomainParametersWatcherObjectChanged);
+        WeakEventManager<ObjectWatcher, ObjectChangedEventArgs>.AddHandler(yDomainWatcher, nameof(ObjectWatcher.ObjectChanged), OnYDcDomainParametersWatcherObjectChanged);
     }
 
 	private void OnXDcDomainParametersWatcherObjectChanged(object sender, ObjectChangedEventArgs args)
