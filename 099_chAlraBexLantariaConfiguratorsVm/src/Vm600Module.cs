@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 {
                     if (node is SystemBusUsage busUsage)
                     {
-                        return busUsage.Descriptor.BusType == BusType.Oc;
+                        return busUsage.Descriptor.BusType == BusType.OcBus;
                     }
 
                     return false;

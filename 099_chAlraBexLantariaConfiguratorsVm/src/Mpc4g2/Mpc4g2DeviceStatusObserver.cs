@@ -44,8 +44,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
         {
             // No status is kept here, and both the activation and signature states ask for
             // reconnection.
-            return new Mpc4g2DeviceStates(null, DeviceOperationStatus.NeedsReconnection,
-                DeviceOperationStatus.NeedsReconnection);
+            return new Mpc4g2DeviceStates(null, DeviceOperationStatus.Disconnected,
+                DeviceOperationStatus.Disconnected);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
         /// </summary>
         protected virtual DeviceOperationStatus GetSignatureDeviceStatus()
         {
-            return DeviceOperationStatus.Unsupported;
+            return DeviceOperationStatus.NotSupported;
         }
 
         protected override void StartNotifications()
@@ -97,25 +97,25 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
         {
             if (DeviceStatus == null)
             {
-                return DeviceOperationStatus.Pending;
+                return DeviceOperationStatus.Initializing;
             }
 
             // The first failing check decides the result, so firmware outside the supported range
             // outranks every check below.
-            if (DeviceStatus.IsFirmwareCompatible is CompatibilityResult.OlderThanMinimum or CompatibilityResult.NewerThanMaximum)
+            if (DeviceStatus.IsFirmwareCompatible is CompatibilityResult.TooOld or CompatibilityResult.TooRecent)
             {
-                return DeviceOperationStatus.FirmwareMismatch;
+                return DeviceOperationStatus.UpdateRequired;
             }
 
             // Configuration was not activated or invalid
-            if (DeviceStatus.OperatingMode != Mpc4g2OperatingMode.Normal && DeviceStatus.OperatingMode != Mpc4g2OperatingMode.Commissioning)
+            if (DeviceStatus.OperatingMode != Mpc4g2OperatingMode.SafeOperational && DeviceStatus.OperatingMode != Mpc4g2OperatingMode.Maintenance)
             {
-                return DeviceOperationStatus.ConfigurationInvalid;
+                return DeviceOperationStatus.LimitedByOperationMode;
             }
 
             if (DeviceStatus.ProtectionConfigurationStatus == Mpc4g2ConfigurationStatus.Partial)
             {
-                return DeviceOperationStatus.ProtectionConfigurationPartial;
+                return DeviceOperationStatus.Warning;
             }
 
             // Get the slot number
@@ -124,17 +124,17 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             // SlotId is cast to long so it can be compared against the configured SlotNumber.
             if ((long)slotId != slotNumber)
             {
-                return DeviceOperationStatus.UnexpectedSlotNumber;
+                return DeviceOperationStatus.Critical;
             }
 
             if (!IsMpc4SerialNumberIdentical(Device, DeviceStatus.Mpc4SerialNumber))
             {
-                return DeviceOperationStatus.UnexpectedMainModuleSerialNumber;
+                return DeviceOperationStatus.Critical;
             }
 
             if (!IsIoc4SerialNumberIdentical(Device, DeviceStatus.Ioc4SerialNumber))
             {
-                return DeviceOperationStatus.UnexpectedIocSerialNumber;
+                return DeviceOperationStatus.Critical;
             }
 
             // The expected configuration is built for the ConfigId the card reports, so the CRC
@@ -148,19 +148,19 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
                 // Running needs both to match.
                 if (DeviceStatus.CymeDorConfigHash == cymedorConfigurationHash)
                 {
-                    return DeviceOperationStatus.Running;
+                    return DeviceOperationStatus.Ok;
                 }
 
-                return DeviceOperationStatus.ConfigurationMismatch;
+                return DeviceOperationStatus.ChangeRequest;
             }
 
             // Reached when the protection configuration is not fully applied or its CRC differs.
-            if (DeviceStatus.OperatingMode == Mpc4g2OperatingMode.Commissioning)
+            if (DeviceStatus.OperatingMode == Mpc4g2OperatingMode.Maintenance)
             {
-                return DeviceOperationStatus.ReadyForCommissioning;
+                return DeviceOperationStatus.Informative;
             }
 
-            return DeviceOperationStatus.Valid;
+            return DeviceOperationStatus.Ok;
         }
 
         private void OnStatusDriverStatesReceived(XnpStandaloneStatusDriver sender, EventArgs<IDeviceStatus> args)

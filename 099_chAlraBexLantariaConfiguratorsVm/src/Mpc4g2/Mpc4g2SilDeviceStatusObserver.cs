@@ -25,14 +25,14 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
         {
             if (DeviceStatus == null)
             {
-                return DeviceOperationStatus.Pending;
+                return DeviceOperationStatus.Initializing;
             }
 
             // The Pending and firmware checks mirror the activation status, so both states report
             // the same reason first.
-            if (DeviceStatus.IsFirmwareCompatible is CompatibilityResult.OlderThanMinimum or CompatibilityResult.NewerThanMaximum)
+            if (DeviceStatus.IsFirmwareCompatible is CompatibilityResult.TooOld or CompatibilityResult.TooRecent)
             {
-                return DeviceOperationStatus.FirmwareMismatch;
+                return DeviceOperationStatus.UpdateRequired;
             }
 
             // The SIL driver is expected to deliver Mpc4g2SilDeviceStatus, and any other status
@@ -45,22 +45,22 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             // While the unlock button is not pressed, the signature state is reported as Valid.
             if (!status.UnlockButtonStatus)
             {
-                return DeviceOperationStatus.Valid;
+                return DeviceOperationStatus.Ok;
             }
 
             // With the unlock button pressed, the card must be in Commissioning mode or the state
             // is ConfigurationInvalid.
-            if (status.OperatingMode != Mpc4g2OperatingMode.Commissioning)
+            if (status.OperatingMode != Mpc4g2OperatingMode.Maintenance)
             {
-                return DeviceOperationStatus.ConfigurationInvalid;
+                return DeviceOperationStatus.LimitedByOperationMode;
             }
 
             if (status.ConfigurationSignatureValidity)
             {
-                return DeviceOperationStatus.SignatureTracked;
+                return DeviceOperationStatus.Ok;
             }
 
-            return DeviceOperationStatus.SignatureNotTracked;
+            return DeviceOperationStatus.Warning;
         }
 
         protected override Mpc4g2XnpStandaloneStatusDriver CreateStatusDriver(Mpc4g2Device module,

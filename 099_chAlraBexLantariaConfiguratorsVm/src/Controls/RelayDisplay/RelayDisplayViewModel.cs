@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Controls.RelayDisplay
                             return new Uri("/Widgets/Icons/Raw/relay_inverted_energized.png", UriKind.Relative);
                         }
                         return new Uri("/Widgets/Icons/Raw/relay_inverted_de_energized.png", UriKind.Relative);
-                    case RelayNormalMode.NotDefined:
+                    case RelayNormalMode.Unknown:
                         return new Uri("/Widgets/Icons/Raw/relay_de_energized.png", UriKind.Relative);
                     // A RelayNormalMode value not listed here fails loudly rather than showing a
                     // wrong icon.
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Controls.RelayDisplay
 
             // Assumes Model is set whenever InputState is set; there is no null check before this
             // access.
-            if (Model.RelayNormalMode == RelayNormalMode.NotDefined)
+            if (Model.RelayNormalMode == RelayNormalMode.Unknown)
                 return string.Empty;
 
             // Latched is appended only when the relay is latched and its state matches the normal

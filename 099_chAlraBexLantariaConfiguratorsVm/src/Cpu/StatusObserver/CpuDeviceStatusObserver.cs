@@ -70,15 +70,15 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Cpu.StatusObserver
             // Reports a connection error until the worker first resolves the device.
             if(!_isDeviceResolved)
             {
-                return new CpuDeviceStates(DeviceOperationStatus.ConnectionError, DeviceOperationStatus.NotConfigured);
+                return new CpuDeviceStates(DeviceOperationStatus.CommunicationLost, DeviceOperationStatus.Unknown);
             }
 
-            return new CpuDeviceStates(DeviceOperationStatus.Ok, DeviceOperationStatus.NotConfigured);
+            return new CpuDeviceStates(DeviceOperationStatus.Ok, DeviceOperationStatus.Unknown);
         }
 
         protected override IDeviceStates GetInactiveDeviceStates()
         {
-            return new CpuDeviceStates(DeviceOperationStatus.Inactive, DeviceOperationStatus.Inactive);
+            return new CpuDeviceStates(DeviceOperationStatus.Unknown, DeviceOperationStatus.Unknown);
         }
 
         protected override void StartNotifications()

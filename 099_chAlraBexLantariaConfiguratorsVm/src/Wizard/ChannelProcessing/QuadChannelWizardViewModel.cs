@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
 
 		private void InitializeChannelSlots(NewChannelInformation<TChannel> newChannelInformation)
 		{
-			QuadChannelSlot = newChannelInformation.TargetSlots[Common.Configuration.Hardware.Descriptor.ChannelType.QuadChannel];
+			QuadChannelSlot = newChannelInformation.TargetSlots[Common.Configuration.Hardware.Descriptor.ChannelType.Quad];
 
 			// Resolves the single slots that share this quad slot's group and stores them as an
 			// array, so later enumeration does not query the collection again.

@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
         [DependsOnModelProperty(nameof(SingleChannelProperties.InputChannelMode))]
         [DependsOnModelProperty(nameof(SingleChannelProperties.OwnSensorChain))]
         [DependsOnModelProperty(nameof(SingleChannelProperties.ReferencedInputChannel))]
-        public bool IsEmpty => Model != null && Model.InputChannelMode != InputChannelMode.Own ? Model.ReferencedInputChannel == null : Model?.OwnSensorChain == null;
+        public bool IsEmpty => Model != null && Model.InputChannelMode != InputChannelMode.OwnInputChannel ? Model.ReferencedInputChannel == null : Model?.OwnSensorChain == null;
 
         public AsyncDelegateCommand AddCommand { get; }
 
@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
             var currentModel = Model.Clone();
             // Copying always switches to Own mode. A null channel or input channel leaves an empty
             // own chain.
-            currentModel.InputChannelMode = InputChannelMode.Own;
+            currentModel.InputChannelMode = InputChannelMode.OwnInputChannel;
             currentModel.OwnSensorChain = singleChannel?.InputChannel?.SensorChain;
             Model = currentModel;
         }
@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
             var currentModel = Model.Clone();
             // Only the field the current mode reads is cleared. The other field keeps its value
             // for a later mode switch.
-            if (currentModel.InputChannelMode == InputChannelMode.Own)
+            if (currentModel.InputChannelMode == InputChannelMode.OwnInputChannel)
                 currentModel.OwnSensorChain = null;
             else
                 currentModel.ReferencedInputChannel = null;

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
         {
             // Both checks must hold, so a FrequencyLine request under a non-Xmx owner is left to
             // other factories.
-            return dataEntityOwner is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.FrequencyLine);
+            return dataEntityOwner is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.FrequencyLineAmplitudeFrequency);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
         {
             // Both checks must hold, so a Phasor request under a non-Xmx owner is left to other
             // factories.
-            return parent is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.Phasor);
+            return parent is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.PhasorAmplitudePhaseFrequency);
         }
     }
 }

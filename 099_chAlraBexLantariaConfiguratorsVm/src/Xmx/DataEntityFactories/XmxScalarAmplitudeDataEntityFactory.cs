@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
         public IDataEntity CreateDataEntity(IDomainParameters domainParameters)
         {
             // The output type is set here to Scalar, the same value IsApplicable checks for.
-            return new XmxScalarDomainDataEntity(domainParameters) { OutputType = DataAndOutputType.Scalar };
+            return new XmxScalarDomainDataEntity(domainParameters) { OutputType = DataAndOutputType.ScalarAmplitude };
         }
 
         /// <inheritdoc />
@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
         {
             // Both checks must hold, so a Scalar request under a non-Xmx owner is left to other
             // factories.
-            return parent is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.Scalar);
+            return parent is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.ScalarAmplitude);
         }
     }
 }

@@ -29,8 +29,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
         /// <inheritdoc />
         public bool IsApplicable(DataAndOutputType dataAndOutputType, IDataEntityOwner dataEntityOwner)
         {
-            // Matches DataAndOutputType.Orbit, not a separate unfiltered type.
-            return dataEntityOwner is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.Orbit);
+            // Matches DataAndOutputType.UnfilteredOrbit, not a separate unfiltered type.
+            return dataEntityOwner is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.UnfilteredOrbit);
         }
     }
 }

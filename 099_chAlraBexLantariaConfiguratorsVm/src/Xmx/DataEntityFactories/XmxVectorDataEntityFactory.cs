@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories
         /// <inheritdoc />
         public bool IsApplicable(DataAndOutputType dataAndOutputType, IDataEntityOwner parent)
         {
-            return parent is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.Vector);
+            return parent is IXmxDataEntityOwner && dataAndOutputType.Equals(DataAndOutputType.VectorAmplitudePhase);
         }
     }
 }

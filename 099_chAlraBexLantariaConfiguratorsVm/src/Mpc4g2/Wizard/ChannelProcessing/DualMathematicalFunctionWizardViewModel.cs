@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 			InitializeSingleChannels();
 
 			//Default values:
-			Function = MathematicalFunction.SUM;
+			Function = MathematicalFunction.Sum;
 		}
 
 		private void InitializeSingleChannels()

@@ -77,7 +77,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                      s
                                                                          => s.ModelToFill.ChannelProperties is not null &&
                                                                             s.ModelToFill.ChannelProperties
-                                                                             .ChannelType == global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ChannelType.SingleChannel);
+                                                                             .ChannelType == global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ChannelType.Single);
 
     /// <summary>
     /// Same processing choice as the single path, but gated on DualChannel and followed by the
@@ -110,7 +110,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                      s
                                                                          => s.ModelToFill.ChannelProperties is not null &&
                                                                             s.ModelToFill.ChannelProperties
-                                                                             .ChannelType == global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ChannelType.DualChannel);
+                                                                             .ChannelType == global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ChannelType.Dual);
 
     /// <summary>
     /// Same processing choice again, gated on QuadChannel and followed by the dynamic quad-channel
@@ -139,7 +139,7 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                      s
                                                                          => s.ModelToFill.ChannelProperties is not null &&
                                                                             s.ModelToFill.ChannelProperties
-                                                                             .ChannelType == global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ChannelType.QuadChannel);
+                                                                             .ChannelType == global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ChannelType.Quad);
 
 
     /// <summary>

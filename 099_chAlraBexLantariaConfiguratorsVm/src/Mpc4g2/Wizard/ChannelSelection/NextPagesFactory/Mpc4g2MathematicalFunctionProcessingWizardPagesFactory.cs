@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelSelection
             // Only single-channel families are kept, grouped by family. Each family becomes one
             // category on the selection page.
             var processingsList = newChannelInformation.ChannelAndProcessingFactoryService.GetFactories()
-                                                       .Where(f => f.IsCompatible(singleChannelSlot) && f.Descriptor.Family.ChannelType == ChannelType.SingleChannel)
+                                                       .Where(f => f.IsCompatible(singleChannelSlot) && f.Descriptor.Family.ChannelType == ChannelType.Single)
                                                        .Select(f => f.Descriptor)
                                                        .GroupBy(d => d.Family)
                                                        .ToDictionary(e => e.Key, e => e.ToList());
@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelSelection
         {
             // This checks the declared ChannelType, not the concrete type. The casts elsewhere can
             // still fail if the two disagree.
-            if (newChannelInformation.ChannelProperties == null || newChannelInformation.ChannelProperties.ChannelType != ChannelType.DualChannel)
+            if (newChannelInformation.ChannelProperties == null || newChannelInformation.ChannelProperties.ChannelType != ChannelType.Dual)
             {
                 throw new InvalidOperationException("Channel properties are missing or have a wrong type !");
             }
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelSelection
             // Filtering on A's family leaves at most one group, so channel B is offered only
             // calculations of that family. If none fits B's slot, the selection is empty.
             var processingsList = newChannelInformation.ChannelAndProcessingFactoryService.GetFactories()
-                                               .Where(f => f.Descriptor.Family.Equals(processingBlockFamily) && f.IsCompatible(singleChannelSlot) && f.Descriptor.Family.ChannelType == ChannelType.SingleChannel)
+                                               .Where(f => f.Descriptor.Family.Equals(processingBlockFamily) && f.IsCompatible(singleChannelSlot) && f.Descriptor.Family.ChannelType == ChannelType.Single)
                                                .Select(f => f.Descriptor)
                                                .GroupBy(d => d.Family)
                                                .ToDictionary(e => e.Key, e => e.ToList());

@@ -104,16 +104,16 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 			};
 			switch (rawBusLineEntry.SelectedConnectionUsage.ConnectionType)
 			{
-			case ConnectionType.DataSharing:
+			case ConnectionType.Data:
 				UpdateDataSharingRow(rawBusLineEntry, rawBusLineEntry.SlotInfo);
 				break;
 			case ConnectionType.Relay:
 				UpdateRelayRow(rawBusLineEntry, rawBusLineEntry.SlotInfo);
 				break;
-			case ConnectionType.Redline:
+			case ConnectionType.RedLine:
 				UpdateRedlineRow(rawBusLineEntry, rawBusLineEntry.SlotInfo);
 				break;
-			case ConnectionType.StatusLine:
+			case ConnectionType.Status:
 				UpdateStatuslineRow(rawBusLineEntry, rawBusLineEntry.SlotInfo);
 				break;
 			default:
@@ -228,7 +228,7 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 			return;
 		}
 		SystemUsage systemUsage = busLineEntry.SelectedConnectionUsage.SystemBusLineUsage.SystemBusUsage.SystemUsage;
-		IEnumerable<Dictionary<IDevice, ConnectionUsage>> possibleConnectionsSet = Vm600BusAgent.GetAvailableRelayConnections(systemUsage, rlc16Relay, relatedLogicalFunctions, busLineEntry.SelectedConnectionUsage.SystemBusLineUsage.Connections, BusType.Raw);
+		IEnumerable<Dictionary<IDevice, ConnectionUsage>> possibleConnectionsSet = Vm600BusAgent.GetAvailableRelayConnections(systemUsage, rlc16Relay, relatedLogicalFunctions, busLineEntry.SelectedConnectionUsage.SystemBusLineUsage.Connections, BusType.RawBus);
 		busLineEntry.SetAvailableConnections(possibleConnectionsSet.Select((Dictionary<IDevice, ConnectionUsage> c) => c.Values.First()));
 		busLineEntry.CanBeRoutedToOcBus = true;
 		// The indexer throws KeyNotFoundException if the relay's slot is not among the rack
@@ -314,7 +314,7 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 			if (relatedLogicalFunctions.Count() > 1)
 			{
 				Vm600BusAgent.RemoveLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, removeDeviceIfNecessary: false);
-				if (Vm600BusAgent.TryAddLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, addDeviceIfNecessary: false, out var _, BusType.Oc))
+				if (Vm600BusAgent.TryAddLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, addDeviceIfNecessary: false, out var _, BusType.OcBus))
 				{
 					transaction.Commit();
 					// Only this row is dropped, since the line now sits on the OC bus. The other
@@ -330,7 +330,7 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 			{
 				Mpc4g2LogicalFunction logicalFunction = relatedLogicalFunctions.Single();
 				Vm600BusAgent.RemoveRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, removeDevicesIfNecessary: false);
-				if (Vm600BusAgent.TryConnectRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, connectDevicesIfNecessary: false, out var _, BusType.Oc))
+				if (Vm600BusAgent.TryConnectRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, connectDevicesIfNecessary: false, out var _, BusType.OcBus))
 				{
 					transaction.Commit();
 					Lines.Remove(entry);
