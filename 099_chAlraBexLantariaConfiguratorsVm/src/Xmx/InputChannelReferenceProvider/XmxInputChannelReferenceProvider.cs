@@ -39,7 +39,7 @@ public class XmxInputChannelReferenceProvider : IDeviceInputChannelReferenceProv
          result.AddRange(device.GetInputChannels<IXmxDynamicInputChannel>());
       }
 
-      var rack = device.FindClosestParentOfType<Vm600Rack>();
+      var rack = device.FindClosestParentOfType<Vm600Rack>(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware);
       // A card outside a Vm600 rack has no shared bus, so only its own channels are offered.
       if (rack is not null)
       {

@@ -31,7 +31,7 @@ public class XmxTachoInputChannelReferenceProvider : IDeviceInputChannelReferenc
       // destination slot's type.
       result.AddRange(device.GetInputChannels<XmxTachoInputChannel>());
 
-      var rack = device.FindClosestParentOfType<Vm600Rack>();
+      var rack = device.FindClosestParentOfType<Vm600Rack>(global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationView.Hardware);
       if (rack is not null)
       {
          //on the same rack: get all injectable input channels

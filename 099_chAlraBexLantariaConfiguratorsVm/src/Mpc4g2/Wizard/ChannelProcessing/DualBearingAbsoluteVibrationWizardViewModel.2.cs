@@ -34,10 +34,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
         /// orientation from.
         /// </summary>
         private static readonly SensorOrientationValue _xDefaultSensorOrientationValue =
-            new SensorOrientationValue(new AngleValue(0, SystemUnitsProvider.Units.Degree));
+            new SensorOrientationValue(new AngleValue(0, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention));
 
         private static readonly SensorOrientationValue _yDefaultSensorOrientationValue =
-            new SensorOrientationValue(new AngleValue(90, SystemUnitsProvider.Units.Degree));
+            new SensorOrientationValue(new AngleValue(90, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention));
 
         /// <summary>
         /// The constructor indexes this table by both sensor families, so a family with no entry

@@ -170,7 +170,8 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                                                             c.ToLocalizedString(),
                                                                                             c
                                                                                                .GetImage(),
-                                                                                            c)),
+                                                                                            c,
+                                                                                            1)),
                                                                               type => m.ChannelProperties =
                                                                                   ChannelPropertiesFactory
                                                                                      .ChannelPropertiesFactoryManager
@@ -251,7 +252,8 @@ public static class XmxChannelCreationAndConnectionWizardDescriptors
                                                 .Name,
                                              e
                                                 .Image,
-                                             e)) ??
+                                             e,
+                                             1)) ??
                               Array.Empty<WizardOneChoice<MachineComponentPointLocationDescriptor>>(),
                               locationDescriptor => m.SelectedMachinePointLocation =
                                   locationDescriptor) { Title = Clients.Configurators.Connect.SelectLocation }),

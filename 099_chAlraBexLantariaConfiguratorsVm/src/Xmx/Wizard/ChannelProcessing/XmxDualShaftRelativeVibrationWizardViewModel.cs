@@ -26,9 +26,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.ChannelProcessing
     /// which the check below accepts. They are used only when a slot holds no existing single
     /// channel.
     /// </summary>
-    private static readonly SensorOrientationValue _xDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(90, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, isUserDependent: true), isCustomValue: false);
+    private static readonly SensorOrientationValue _xDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(90, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, mustBeTracked: true));
 
-    private static readonly SensorOrientationValue _yDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(0, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, isUserDependent: true), isCustomValue: false);
+    private static readonly SensorOrientationValue _yDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(0, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, mustBeTracked: true));
 
     public override SensorFamily ChannelXSensorFamily => SensorFamilies.ProximityProbes;
 

@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.ChannelProcessing
     /// Unlike the dual page, X is 0° and Y is 90° here. A and B take the X default, and C and D
     /// take the Y default.
     /// </summary>
-    private static readonly SensorOrientationValue _xDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(0, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, isUserDependent: true), isCustomValue: false);
+    private static readonly SensorOrientationValue _xDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(0, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, mustBeTracked: true));
 
-    private static readonly SensorOrientationValue _yDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(90, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, isUserDependent: true), isCustomValue: false);
+    private static readonly SensorOrientationValue _yDefaultSensorOrientationValue = new SensorOrientationValue(new AngleValue(90, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention, mustBeTracked: true));
 
     /// <summary>
     /// Only these two families have labels. Any other bearing family makes the constructor throw at

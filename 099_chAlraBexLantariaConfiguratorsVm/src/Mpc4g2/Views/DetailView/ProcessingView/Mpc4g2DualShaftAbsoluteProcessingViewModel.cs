@@ -88,6 +88,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
                 ProcessingBlock.Protection.XProcessingBlock.Protection.FrequencySpanNotchFilterAvailable,
                 ProcessingBlock.Protection.XProcessingBlock.Protection.FrequencySpanHighPassAvailable,
                 Mpc4g2BandFiltering.PossibleCutOffFrequencyAttenuation,
+                null,
                 isNonEditable: IsNonEditable);
 
             // The transaction opens before the dialog, so the change is recorded as one undoable

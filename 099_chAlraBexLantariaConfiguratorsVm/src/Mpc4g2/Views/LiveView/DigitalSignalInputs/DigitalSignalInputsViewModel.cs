@@ -384,7 +384,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView.DigitalS
                 newDevicesDataInterface.StatesProvider.LiveStatesReceived += OnLiveStatesReceived;
                 // The handler is attached before the group starts so that the first notifications
                 // are not missed.
-                newDevicesDataInterface.StatesProvider.TryStartLiveGroup(_liveStatesGroupId, complete: true);
+                newDevicesDataInterface.StatesProvider.TryStartLiveGroup(_liveStatesGroupId, notifyCurrentStates: true);
 
                 _statusWatcherRunning = true;
             }

@@ -37,9 +37,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelSelection
                                  return ChannelProcessingWizardViewModelFactoryManager
                                         .GetFactory(model)
                                         .CreateViewModel(viewModel);
-                             },
-                             null,
-                             null
+                             }
                          );
         }
 

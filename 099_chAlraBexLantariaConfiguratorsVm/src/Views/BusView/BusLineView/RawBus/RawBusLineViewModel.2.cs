@@ -313,8 +313,8 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 			// disposed without Commit.
 			if (relatedLogicalFunctions.Count() > 1)
 			{
-				Vm600BusAgent.RemoveLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, removeDeviceIfNecessary: false);
-				if (Vm600BusAgent.TryAddLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, addDeviceIfNecessary: false, out var _, BusType.OcBus))
+				Vm600BusAgent.RemoveLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, removeRedlineStatusLine: false);
+				if (Vm600BusAgent.TryAddLogicalFunction(SystemBusUsage.SystemUsage, rlc16Relay, relatedLogicalFunctions, includeRedlineStatusLine: false, out var _, BusType.OcBus))
 				{
 					transaction.Commit();
 					// Only this row is dropped, since the line now sits on the OC bus. The other
@@ -329,8 +329,8 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 			else if (relatedLogicalFunctions.Count() == 1)
 			{
 				Mpc4g2LogicalFunction logicalFunction = relatedLogicalFunctions.Single();
-				Vm600BusAgent.RemoveRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, removeDevicesIfNecessary: false);
-				if (Vm600BusAgent.TryConnectRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, connectDevicesIfNecessary: false, out var _, BusType.OcBus))
+				Vm600BusAgent.RemoveRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, removeRedlineStatusLine: false);
+				if (Vm600BusAgent.TryConnectRlcRelay(SystemBusUsage.SystemUsage, rlc16Relay, logicalFunction, includeRedlineStatusLine: false, out var _, BusType.OcBus))
 				{
 					transaction.Commit();
 					Lines.Remove(entry);
