@@ -44,11 +44,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Export
 
         private void InitializePropertiesToIgnore()
         {
-            // These three are left out of the generic export. The node shows the text from
+            // These four are left out of the generic export. The node shows the text from
             // GetExpression in their place.
-            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.AssignOutputs));
-            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.AssignedInputs));
-            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.Outputs));
+            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.Gates));
+            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.InputBooleanEntities));
+            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.OutputBooleanEntity));
+            base.AddPropertyToIgnore(nameof(Rlc16LogicalFunction.Connectors));
         }
     }
 }

@@ -35,7 +35,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
     /// <summary>
     /// Choices for the monitoring update rate, taken from the set the device type allows.
     /// </summary>
-    public IEnumerable<TimeSpan> MonitoringUpdateRates => ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2Device.ALLOWED_MONITORING_UPDATE_RATES;
+    public IEnumerable<TimeSpan> MonitoringUpdateRates => global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Mpc4g2SilDevice.SupportedUpdateRates;
 
     public Mpc4g2SilDevice? SilDevice
     {

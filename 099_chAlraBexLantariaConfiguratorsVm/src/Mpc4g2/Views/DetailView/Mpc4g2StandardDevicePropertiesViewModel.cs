@@ -37,7 +37,7 @@ public class Mpc4g2StandardDevicePropertiesViewModel : LantariaViewModel
     /// <summary>
     /// The allowed values come from Mpc4g2Device, so the list is the same for every instance.
     /// </summary>
-    public IEnumerable<TimeSpan> MonitoringUpdateRates => Mpc4g2Device.ALLOWED_MONITORING_UPDATE_RATES;
+    public IEnumerable<TimeSpan> MonitoringUpdateRates => global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Mpc4g2StandardDevice.SupportedUpdateRates;
 
     public Mpc4g2StandardDevice? StandardDevice
     {

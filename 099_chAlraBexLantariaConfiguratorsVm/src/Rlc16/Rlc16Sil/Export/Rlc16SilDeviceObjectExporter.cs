@@ -53,25 +53,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Sil.Export
         {
             // nameof keeps these entries in step with renames on Rlc16SilDevice. A rename that
             // drops a property from this list is no longer placed in this section.
-            base.AddSectionDescriptor(Localization.Packages.Vm600.Export.CardProperties
-                                    , new List<string>
-                                        {
-                                        nameof(Rlc16SilDevice.Scaling),
-                                        nameof(Rlc16SilDevice.Bypassed),
-                                        nameof(Rlc16SilDevice.ExternalSensorCircuitsMode),
-                                        nameof(Rlc16SilDevice.ReLCFilterMode),
-                                        }
-                                    );
             base.AddSectionDescriptor(Localization.Packages.Vm600.Export.LogicalFunctions
                                     , new List<string>
                                           {
-                                          nameof(Rlc16SilDevice.LogicalFunction),
+                                          nameof(Rlc16SilDevice.LogicalFunctions),
                                           }
                                     );
             base.AddSectionDescriptor(Localization.Packages.Vm600.Export.Relays
                                     , new List<string>
                                         {
-                                        nameof(Rlc16SilDevice.Relay),
+                                        nameof(Rlc16SilDevice.Relays),
                                         }
                                     );
         }

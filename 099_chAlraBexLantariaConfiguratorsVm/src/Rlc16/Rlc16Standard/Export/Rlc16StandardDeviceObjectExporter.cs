@@ -54,25 +54,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Standard.Export
         {
             // nameof keeps these entries in step with renames on Rlc16StandardDevice. A rename
             // that drops a property from this list is no longer placed in this section.
-            base.AddSectionDescriptor(Localization.Packages.Vm600.Export.CardProperties
-                                    , new List<string>
-                                        {
-                                        nameof(Rlc16StandardDevice.Scaling),
-                                        nameof(Rlc16StandardDevice.Bypassed),
-                                        nameof(Rlc16StandardDevice.ExternalSensorCircuitsMode),
-                                        nameof(Rlc16StandardDevice.ReLCFilterMode),
-                                        }
-                                    );
             base.AddSectionDescriptor(Localization.Packages.Vm600.Export.LogicalFunctions
                                     , new List<string>
                                           {
-                                          nameof(Rlc16StandardDevice.LogicalFunction),
+                                          nameof(Rlc16StandardDevice.LogicalFunctions),
                                           }
                                     );
             base.AddSectionDescriptor(Localization.Packages.Vm600.Export.Relays
                                     , new List<string>
                                         {
-                                        nameof(Rlc16StandardDevice.Relay),
+                                        nameof(Rlc16StandardDevice.Relays),
                                         }
                                     );
         }

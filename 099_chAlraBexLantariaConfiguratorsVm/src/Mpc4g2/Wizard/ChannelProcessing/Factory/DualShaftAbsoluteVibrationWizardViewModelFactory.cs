@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
     /// </summary>
     public bool IsApplicable(Mpc4g2NewChannelInformation newChannelInformation)
     {
-      return Mpc4g2DualShaftAbsoluteProcessingBlock.DescriptorsByYSensorFamily.Values.Contains(newChannelInformation.SelectedProcessing);
+      return Mpc4g2DualShaftAbsoluteProcessingBlock.DescriptorsBySensorFamily.Values.Contains(newChannelInformation.SelectedProcessing);
     }
 
     public LantariaWizardPageViewModel<Mpc4g2NewChannelInformation> CreateViewModel(LantariaWizardViewModel<Mpc4g2NewChannelInformation> parentViewModel)
