@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
       // After generation, vote shapes get the gate's display name as content, the same text
       // UpdateShapeContent sets after an edit.
       foreach (var diagramShape in e.GeneratedItems.OfType<DiagramShape>()
-                 .Where(i => i.Shape.Id.Equals(Mpc4g2BooleanEntity.VoteShapeId)))
+                 .Where(i => i.Shape.Id.Equals(global::ch.AlraBex.Lantaria.Configurators.Common.Controls.LogicalFunction.LogicalFunctionDiagramHelper.VOTEGATE_ID)))
       {
         diagramShape.Content = ((LogicalFunctionVoteGate)diagramShape.DataContext).DisplayName;
       }

@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
 
       // An input gate asks for its boolean entity at once; if the dialog is cancelled the gate is
       // still added.
-      if (Equals(gateId, Mpc4g2BooleanEntity.ShapeId))
+      if (Equals(gateId, global::ch.AlraBex.Lantaria.Configurators.Common.Controls.LogicalFunction.LogicalFunctionDiagramHelper.VOTING_INPUT_ID))
       {
         //  Open BooleanEntity selector
         SelectBooleanEntity((LogicalFunctionInputGate)gate);

@@ -169,7 +169,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
     {
         _dialogService.ShowErrorBox(string.Format(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusMessage,
                                                   inputBooleanEntity.Device.SlotNumber, rlc16Relay.Device.SlotNumber),
-                                    ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusTitleMessage);
+                                    ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.WatchRLC16RelayStatus);
 
         // Reset is posted at background priority so it runs after the current setter and
         // transaction have finished; setting the property here would re-enter

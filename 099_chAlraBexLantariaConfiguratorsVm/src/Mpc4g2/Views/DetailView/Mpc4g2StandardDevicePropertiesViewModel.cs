@@ -192,7 +192,7 @@ public class Mpc4g2StandardDevicePropertiesViewModel : LantariaViewModel
     {
         _dialogService!.ShowErrorBox(
             string.Format(Bus.CantWatchRLC16RelayStatusMessage, inputBooleanEntity.Device.SlotNumber, rlc16Relay.Device.SlotNumber),
-            MessageBox.CaptionError);
+            "ERROR");
 
         // The reset is queued at Background priority so it runs after the current set and the
         // failed transaction have finished. Setting it inline would re-enter this handler while

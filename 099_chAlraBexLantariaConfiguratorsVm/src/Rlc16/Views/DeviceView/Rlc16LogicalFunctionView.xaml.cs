@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.DeviceView
             // This assigns a static localizer, so it applies to every DevExpress diagram in the
             // process, not just this one.
             DiagramControlLocalizer.Active = new LogicalFunctionDiagramDesignerControlLocalizerEx();
-            LogicalFunctionDiagramHelper.RegisterVisibleShapes(Diagram, _logicalFunctionShapeOwnerId, LogicalFunctionShape.And, LogicalFunctionShape.Or);
+            LogicalFunctionDiagramHelper.RegisterVisibleShapes(Diagram, _logicalFunctionShapeOwnerId, new[] { LogicalFunctionShape.And, LogicalFunctionShape.Or });
         }
 
         private void OnDiagramPreviewMouseMove(object sender, MouseEventArgs e)

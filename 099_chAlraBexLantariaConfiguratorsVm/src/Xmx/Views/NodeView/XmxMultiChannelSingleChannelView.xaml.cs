@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views.NodeView
                 EventArgs>.AddHandler(
                     _configurationCopyPasteService,
                     nameof(
-                      IConfigurationCopyPasteService.ClipboardChanged),
+                      IConfigurationCopyPasteService.ClipboardContentChanged),
                            ClipboardChangedHandler);
 
             RemoveCommand = new DelegateCommand(Remove);

@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views.NodeView
                 EventArgs>.AddHandler(
                         _configurationCopyPasteService,
                         nameof(
-                            IConfigurationCopyPasteService.ClipboardChanged),
+                            IConfigurationCopyPasteService.ClipboardContentChanged),
                         ClipboardChangedHandler);
 
             // Setting MultiChannel goes through HandleAfterNewValueSet. That sets SelectedSlot to

@@ -43,7 +43,7 @@ public class XmxSingleChannelViewModel : SlotViewModel
     {
         _configurationCopyPasteService = configurationCopyPasteService;
         // Subscribed weakly so the copy-paste service's event does not keep this view model alive.
-        WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(IConfigurationCopyPasteService.ClipboardChanged), ClipboardChangedHandler);
+        WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(IConfigurationCopyPasteService.ClipboardContentChanged), ClipboardChangedHandler);
         // Channel is set before the commands exist because CanCopy and CanPaste read it.
         Channel = singleChannel;
         RemoveCommand = new DelegateCommand(Remove);
