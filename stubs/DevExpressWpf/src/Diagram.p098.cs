@@ -193,6 +193,14 @@ namespace DevExpress.Diagram.Core.Localization
 
 	public class DiagramControlLocalizer : DevExpress.Utils.Localization.XtraLocalizer<DiagramControlStringId>
 	{
+		private static DiagramControlLocalizer _active;
+
+		/// <summary>The localizer every diagram control reads its texts from; a default one until set.</summary>
+		public static DiagramControlLocalizer Active
+		{
+			get => _active ??= new DiagramControlLocalizer();
+			set => _active = value;
+		}
 	}
 }
 

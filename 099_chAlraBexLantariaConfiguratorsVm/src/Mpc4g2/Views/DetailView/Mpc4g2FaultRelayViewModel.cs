@@ -13,13 +13,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
       set => SetValue(value);
     }
     /// <summary>
-    /// Only Healthy and Unhealthy are offered, and a new array is built on every read.
+    /// Only the two defined input types are offered (not NotDefined), and a new array is built on every read.
     /// </summary>
     public IEnumerable<Mpc4g2FaultRelayInputType> AvailableInputTypes =>
       new[]
       {
-        Mpc4g2FaultRelayInputType.Healthy,
-        Mpc4g2FaultRelayInputType.Unhealthy,
+        Mpc4g2FaultRelayInputType.CardOrPowerSupplyFailure,
+        Mpc4g2FaultRelayInputType.CardOrSensorChainOrPowerSupplyFailure,
       };
 
     public Mpc4g2FaultRelayViewModel(Mpc4g2FaultRelay faultRelay, IViewModelCreatorParameters parameters)

@@ -48,8 +48,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Genera
 
                 // This reads the input channel's coupling, not this view model's Coupling
                 // property, and accepts only the two AC couplings.
-                var isAcCoupling = Model.InputChannel.Coupling == SignalCoupling.AC100uA ||
-                                   Model.InputChannel.Coupling == SignalCoupling.AC4mA;
+                var isAcCoupling = Model.InputChannel.Coupling == SignalCoupling.ACVelocity ||
+                                   Model.InputChannel.Coupling == SignalCoupling.ACAccelerationCustomDynamics;
                 return isAcCoupling;
             }
         }
