@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.ConfigurationImporter.Referenc
                                   mergedProcessingBlock.InputChannel.Channel.Name,
                                   string.Join(CultureInfo.CurrentUICulture.TextInfo.ListSeparator, previousConnectionUsage.GetUsedLines()),
                                   string.Join(CultureInfo.CurrentUICulture.TextInfo.ListSeparator, availableConnections.First().GetUsedLines())),
-                    mergedProcessingBlock.Device,
+                    (global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice)mergedProcessingBlock.Device,
                     mergedProcessingBlock);
 
                 return true;
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.ConfigurationImporter.Referenc
                         XmxImport_LineUnavailableNoReplacements,
                         mergedProcessingBlock.Device.Name,
                         mergedProcessingBlock.InputChannel.Channel.Name),
-                    mergedProcessingBlock.Device,
+                    (global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice)mergedProcessingBlock.Device,
                     mergedProcessingBlock);
 
                 return true;

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.ConfigurationImporter.Referenc
 
             result = new ConfigurationImportResult(
                 string.Format(XmxImport_ReferenceChannelNotSharedAnymore, previouslyReferencedChannel.Device.Name, previouslyReferencedChannel.Name, mergedProcessingBlock.Device.Name, mergedProcessingBlock.InputChannel.Channel.Name),
-                mergedProcessingBlock.Device,
+                (global::ch.AlraBex.Lantaria.Common.Configuration.Hardware.IDevice)mergedProcessingBlock.Device,
                 mergedProcessingBlock);
 
             return true;
