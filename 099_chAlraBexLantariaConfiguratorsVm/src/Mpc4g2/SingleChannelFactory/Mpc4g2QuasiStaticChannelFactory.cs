@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.SingleChannelFactory
             // Processing that is not a single-channel descriptor falls through to the node type
             // check.
             if (channel != null && 
-                (channel.Coupling & SensorSignalCoupling.OneWire) == SensorSignalCoupling.OneWire)
+                (channel.Coupling & global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Dc) == global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Dc)
             {
                return true;
             }

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.SingleChannelFactory
             // This is a flag test, so a coupling that also carries one-wire matches here and in
             // the quasi-static factory. Other processing falls through to the node type check.
             if (channel != null && 
-                (channel.Coupling & SensorSignalCoupling.Tacho) == SensorSignalCoupling.Tacho)
+                (channel.Coupling & global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Tacho) == global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Tacho)
             {
                return true;
             }

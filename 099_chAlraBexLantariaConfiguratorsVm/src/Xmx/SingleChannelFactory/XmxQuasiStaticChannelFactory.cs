@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.SingleChannelFactory
         {
             // An auxiliary slot also counts as quasi-static when the selected processing has the
             // ICP coupling flag. The mask test still passes if other flags are set alongside it.
-            if (configurationNodeType.Is(XmxConfigurationNodeTypeProvider.XmxAuxiliaryChannel)  && singleChannelProperties.SelectedProcessing is SingleChannelProcessingBlockDescriptor channel && (channel.Coupling & ChannelCoupling.ICP) == ChannelCoupling.ICP)
+            if (configurationNodeType.Is(XmxConfigurationNodeTypeProvider.XmxAuxiliaryChannel)  && singleChannelProperties.SelectedProcessing is SingleChannelProcessingBlockDescriptor channel && (channel.Coupling & global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Ccld) == global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Ccld)
             {
                 return true;
             }

@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.SingleChannelFactory
         {
             // An auxiliary slot also counts as speed when the selected processing has the Tacho
             // flag. If ICP is set too, the quasi-static factory applies as well.
-            if (configurationNodeType.Is(XmxConfigurationNodeTypeProvider.XmxAuxiliaryChannel)  && singleChannelProperties.SelectedProcessing is SingleChannelProcessingBlockDescriptor channel && (channel.Coupling & ChannelCoupling.Tacho) == ChannelCoupling.Tacho)
+            if (configurationNodeType.Is(XmxConfigurationNodeTypeProvider.XmxAuxiliaryChannel)  && singleChannelProperties.SelectedProcessing is SingleChannelProcessingBlockDescriptor channel && (channel.Coupling & global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Tacho) == global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling.Tacho)
             {
                 return true;
             }

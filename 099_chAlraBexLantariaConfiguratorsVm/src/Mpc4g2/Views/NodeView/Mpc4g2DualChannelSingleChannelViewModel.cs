@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.NodeView
           _configurationCopyPasteService = PrismServiceProvider.Instance.GetService<IConfigurationCopyPasteService>(); 
          // With a weak subscription the service does not keep this view model alive, so no
          // unsubscribe is needed.
-         WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(_configurationCopyPasteService.ClipboardChanged), ClipboardChangedHandler);
+         WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(_configurationCopyPasteService.ClipboardContentChanged), ClipboardChangedHandler);
 
          RemoveCommand = new DelegateCommand(Remove);
          CopyCommand = new DelegateCommand(Copy);

@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.NodeView
           _configurationCopyPasteService = configurationCopyPasteService; 
          // With a weak subscription the service does not keep this view model alive, so no
          // unsubscribe is needed.
-         WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(_configurationCopyPasteService.ClipboardChanged), ClipboardChangedHandler);
+         WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(_configurationCopyPasteService.ClipboardContentChanged), ClipboardChangedHandler);
 
          DualChannel = dualChannel;
          RemoveCommand = new DelegateCommand(Remove);
