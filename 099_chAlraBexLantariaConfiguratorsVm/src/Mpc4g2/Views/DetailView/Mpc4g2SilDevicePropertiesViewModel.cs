@@ -35,7 +35,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
     /// <summary>
     /// Choices for the monitoring update rate, taken from the set the device type allows.
     /// </summary>
-    public IEnumerable<TimeSpan> MonitoringUpdateRates => ch.AlraBex.Lantaria.Configuration.Mpc4g2.Mpc4g2Device.ALLOWED_MONITORING_UPDATE_RATES;
+    public IEnumerable<TimeSpan> MonitoringUpdateRates => global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Mpc4g2SilDevice.SupportedUpdateRates;
 
     public Mpc4g2SilDevice? SilDevice
     {
@@ -169,7 +169,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
     {
         _dialogService.ShowErrorBox(string.Format(ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusMessage,
                                                   inputBooleanEntity.Device.SlotNumber, rlc16Relay.Device.SlotNumber),
-                                    ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.CantWatchRLC16RelayStatusTitleMessage);
+                                    ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.WatchRLC16RelayStatus);
 
         // Reset is posted at background priority so it runs after the current setter and
         // transaction have finished; setting the property here would re-enter

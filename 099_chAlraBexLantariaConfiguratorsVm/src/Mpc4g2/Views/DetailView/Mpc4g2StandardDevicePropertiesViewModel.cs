@@ -37,7 +37,7 @@ public class Mpc4g2StandardDevicePropertiesViewModel : LantariaViewModel
     /// <summary>
     /// The allowed values come from Mpc4g2Device, so the list is the same for every instance.
     /// </summary>
-    public IEnumerable<TimeSpan> MonitoringUpdateRates => Mpc4g2Device.ALLOWED_MONITORING_UPDATE_RATES;
+    public IEnumerable<TimeSpan> MonitoringUpdateRates => global::ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Mpc4g2StandardDevice.SupportedUpdateRates;
 
     public Mpc4g2StandardDevice? StandardDevice
     {
@@ -192,7 +192,7 @@ public class Mpc4g2StandardDevicePropertiesViewModel : LantariaViewModel
     {
         _dialogService!.ShowErrorBox(
             string.Format(Bus.CantWatchRLC16RelayStatusMessage, inputBooleanEntity.Device.SlotNumber, rlc16Relay.Device.SlotNumber),
-            MessageBox.CaptionError);
+            "ERROR");
 
         // The reset is queued at Background priority so it runs after the current set and the
         // failed transaction have finished. Setting it inline would re-enter this handler while
