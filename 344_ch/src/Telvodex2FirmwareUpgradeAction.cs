@@ -16,7 +16,7 @@ internal class Telvodex2FirmwareUpgradeAction : FirmwareUpgradeAction
 	/// </summary>
 	private static readonly string[] m_componentIdInSendingOrder = new string[3]
 	{
-		CardVersions.ComponentId.Applications.ToString(),
+		CardVersions.ComponentId.Telvodex2Firmware.ToString(),
 		CardVersions.ComponentId.FpgaCompactDaq.ToString(),
 		CardVersions.ComponentId.FpgaLvdt.ToString()
 	};

@@ -46,11 +46,11 @@ namespace ch.AlraBex.Lantaria.Xnp.Belrevia.Properties
                 return ResourceManager.GetString("CardVersions_ComponentId_AddOn", resourceCulture);
             }
         }
-        internal static string CardVersions_ComponentId_Applications
+        internal static string CardVersions_ComponentId_Telvodex2Firmware
         {
             get
             {
-                return ResourceManager.GetString("CardVersions_ComponentId_Applications", resourceCulture);
+                return ResourceManager.GetString("CardVersions_ComponentId_Telvodex2Firmware", resourceCulture);
             }
         }
         internal static string CardVersions_ComponentId_BaseSystem

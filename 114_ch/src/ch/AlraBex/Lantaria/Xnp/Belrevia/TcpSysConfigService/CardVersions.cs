@@ -8,7 +8,7 @@ public static class CardVersions
     public enum ComponentId
     {
         AddOn,
-        Applications,
+        Telvodex2Firmware,
         BaseSystem,
         BootLoader,
         TelvodexHardware,
@@ -30,8 +30,8 @@ public static class CardVersions
         {
             case ComponentId.AddOn:
                 return Properties.Resources.CardVersions_ComponentId_AddOn;
-            case ComponentId.Applications:
-                return Properties.Resources.CardVersions_ComponentId_Applications;
+            case ComponentId.Telvodex2Firmware:
+                return Properties.Resources.CardVersions_ComponentId_Telvodex2Firmware;
             case ComponentId.BaseSystem:
                 return Properties.Resources.CardVersions_ComponentId_BaseSystem;
             case ComponentId.BootLoader:
@@ -67,7 +67,7 @@ public static class CardVersions
         switch (value)
         {
             case ComponentId.AddOn:
-            case ComponentId.Applications:
+            case ComponentId.Telvodex2Firmware:
             case ComponentId.BaseSystem:
             case ComponentId.TelvodexHardware:
             case ComponentId.TelvodexBoardPcb:
