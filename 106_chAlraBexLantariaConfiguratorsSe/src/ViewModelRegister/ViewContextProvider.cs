@@ -10,8 +10,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelR
     {
         /// <summary>
         /// Each context is identified by a fixed GUID, so a changed or duplicated GUID gives
-        /// registrations a different or shared context. A GUID string that fails to parse throws on
-        /// first use of this class, making every field unavailable.
+        /// registrations a different or shared context.
         /// </summary>
         public static readonly ViewContext VerticalList = new ViewContext(new Guid("2A3B42A5-ACAC-42EF-A0F6-15B7E16F0B39"));
         public static readonly ViewContext LayoutView = new ViewContext(new Guid("25FDAC1A-7DC6-48F0-B445-0F880BB082B4"));
@@ -27,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelR
         public static readonly ViewContext SystemStatusView = new ViewContext(new Guid("4235E3B0-A83D-4E03-A1B8-FAE200DDE676"));
         public static readonly ViewContext DeviceSignatureView = new ViewContext(new Guid("CB18D399-DE17-49A1-94F8-D634962CCF2F"));
         public static readonly ViewContext ReducedLayoutView = new ViewContext(new Guid("36DB5203-6743-4F23-9388-62B4EB1E1D42"));
-        public static readonly ViewContext LiveView = new ViewContext(new Guid("96DECF9F-E503-4x69-9105-4E6F13052803"));
+        public static readonly ViewContext LiveView = new ViewContext(new Guid("96DECF9F-E503-4069-9105-4E6F13052803"));
         public static readonly ViewContext BusView = new ViewContext(new Guid("7D974806-F4A4-4C9A-87A1-F871BB9EA9F5"));
         public static readonly ViewContext LineView = new ViewContext(new Guid("F343C0BC-9350-43A2-8E5E-E9B925F68B85"));
         public static readonly ViewContext SystemConnectionView = new ViewContext(new Guid("C5C9A91F-682D-406D-A927-50CCF36999A1"));
