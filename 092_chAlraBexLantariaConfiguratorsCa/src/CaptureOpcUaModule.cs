@@ -12,15 +12,11 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConfigurationNodeComponents;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.SlotItemFactory;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using ch.AlraBex.Lantaria.Localization.Manager;
-using ch.AlraBex.Lantaria.Localization.Manager.Core.Wpf;
 using ch.AlraBex.Lantaria.Configuration.OpcUa;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.NodeView;
-using ch.AlraBex.Lantaria.Configurators.Common.ViewModelCreatorParameters;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration;
-using ch.AlraBex.Lantaria.Localization.Manager.Core;
 using System.Diagnostics.CodeAnalysis;
 using ch.AlraBex.Lantaria.Configurators.Capture.Core.Views.SystemConnector;
 using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
@@ -110,14 +106,14 @@ public class CaptureOpcUaModule : IModule
         // The boolean state entity is named by its full namespace here while the other node types
         // come through using directives.
         viewModelRegisterService.Register(
-            viewContextName: ViewContextProvider.SystemView,
-            viewModelConditionalCreator: node => node is Lantaria.OpcUa.Client.Configuration.StateEntities.OpcUaBooleanStateEntity,
-            viewModelCreator: (node, _) => new Views.StateEntity.OpcUaBooleanStateEntityViewModel((Lantaria.OpcUa.Client.Configuration.StateEntities.OpcUaBooleanStateEntity)node));
+            viewContext: ViewContextProvider.SystemView,
+            isApplicable: node => node is Lantaria.OpcUa.Client.Configuration.StateEntities.OpcUaBooleanStateEntity,
+            creator: (node, _) => new Views.StateEntity.OpcUaBooleanStateEntityViewModel((Lantaria.OpcUa.Client.Configuration.StateEntities.OpcUaBooleanStateEntity)node));
 
         viewModelRegisterService.Register(
-            viewContextName: ViewContextProvider.VerticalList,
-            viewModelConditionalCreator: node => node is OpcUaStatesGroup,
-            viewModelCreator: (node, _) => new ConfigurationNodeViewModel<OpcUaStatesGroup>(
+            viewContext: ViewContextProvider.VerticalList,
+            isApplicable: node => node is OpcUaStatesGroup,
+            creator: (node, _) => new ConfigurationNodeViewModel<OpcUaStatesGroup>(
                 (OpcUaStatesGroup)node,
                 containerProvider.Resolve<IConfigurationService>(),
                 containerProvider.Resolve<IConfigurationCopyPasteService>()));
@@ -125,8 +121,8 @@ public class CaptureOpcUaModule : IModule
         // The same OpcUaDevice type is registered in several view contexts; each context name
         // selects its own creator, so they do not compete.
         viewModelRegisterService.Register(
-            viewContextName: ViewContextProvider.SystemConnectionView,
-            viewModelConditionalCreator: node => node is OpcUaDevice,
-            viewModelCreator: (node, parameters) => new SystemWithProcessingSlotCollectionConnectorViewModel((OpcUaDevice)node, (SelectionViewModelParameters)parameters));
+            viewContext: ViewContextProvider.SystemConnectionView,
+            isApplicable: node => node is OpcUaDevice,
+            creator: (node, parameters) => new SystemWithProcessingSlotCollectionConnectorViewModel((OpcUaDevice)node, (SelectionViewModelParameters)parameters));
     }
 }

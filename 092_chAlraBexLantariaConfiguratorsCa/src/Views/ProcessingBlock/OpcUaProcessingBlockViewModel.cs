@@ -1,0 +1,25 @@
+using ch.AlraBex.Lantaria.Configuration.OpcUa;
+using ch.AlraBex.Lantaria.Configurators.Controls.ViewModels;
+using ch.AlraBex.Lantaria.Wpf.Services;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+
+namespace ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Views.ProcessingBlock;
+
+public class OpcUaProcessingBlockViewModel : LantariaViewModelWithTransactionDependency<OpcUaProcessingBlock>
+{
+    private readonly IDialogService _dialogService;
+    private readonly IWizardService _wizardService;
+
+    public sealed override OpcUaProcessingBlock Model
+    {
+        get => GetValue<OpcUaProcessingBlock>();
+        set => SetValue(value);
+    }
+
+    public OpcUaProcessingBlockViewModel(OpcUaProcessingBlock opcUaProcessingBlock, IDialogService dialogService, IWizardService wizardService)
+    {
+        Model = opcUaProcessingBlock;
+        _dialogService = dialogService;
+        _wizardService = wizardService;
+    }
+}
