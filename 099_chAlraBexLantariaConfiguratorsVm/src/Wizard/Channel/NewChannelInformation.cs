@@ -7,11 +7,12 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelSignalInput;
 using ch.AlraBex.Lantaria.Model;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.Channel
 {
-    public abstract class NewChannelInformation<TChannel> where TChannel : class, IConfigurationNode, ISlotElement
+    public abstract class NewChannelInformation<TChannel> : IChannelViewModel where TChannel : class, IConfigurationNode, ISlotElement
     {
         protected NewChannelInformation(Dictionary<ChannelType, Slot<TChannel>> targetSlots, IChannelAndProcessingFactoryService channelAndProcessingFactoryService)
         {
@@ -33,6 +34,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.Channel
         {
             slot = null;
             return ChannelProperties != null && TargetSlots.TryGetValue(ChannelProperties.ChannelType, out slot);
+        }
+
+        bool IChannelViewModel.TryGetSlot(out ISlot slot)
+        {
+            var result = TryGetSlot(out var channelSlot);
+            slot = channelSlot;
+            return result;
         }
 
         public IEnumerable<ChannelType> GetAvailableChannelTypes()

@@ -16,6 +16,7 @@ using ch.AlraBex.Lantaria.Model;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
+using ch.AlraBex.Lantaria.Wpf.Wizard.Shared.CategorizedSelection;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelSelection.NextPagesFactory
 {
