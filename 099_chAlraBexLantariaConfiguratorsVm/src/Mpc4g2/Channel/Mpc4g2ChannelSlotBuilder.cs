@@ -4,6 +4,7 @@ using System.Linq;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.SlotItemFactory;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Helpers;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
