@@ -77,7 +77,7 @@ public class LogicalFunctionBuilder : ISlotItemBuilder
                                               .StartTransaction(string.Format(Configurator.AddItem, slot.Name));
         // Adding the slot inside the same transaction keeps it with the item creation under one
         // undo entry.
-        _ = slot.OwningCollection.Add(slot);
+        slot.OwningCollection.Add(slot);
         BuildSlot(slot);
         transaction.Commit();
     }

@@ -128,10 +128,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
                     break;
                 // Trigger rate settings are handled like a channel change so that dependent
                 // bindings are refreshed.
-                case nameof(DualChannelProperties.UseMulTrigRates):
-                case nameof(DualChannelProperties.MulTrigRatePreset):
-                case nameof(DualChannelProperties.MulTrigRate):
-                case nameof(DualChannelProperties.MulTrig1Rate):
+                case "UseMulTrigRates":
+                case "MulTrigRatePreset":
+                case "MulTrigRate":
+                case "MulTrig1Rate":
                     HandleChannelChanged();
                     break;
             }

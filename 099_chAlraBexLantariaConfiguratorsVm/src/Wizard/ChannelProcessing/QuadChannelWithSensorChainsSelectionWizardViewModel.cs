@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
             RaisePropertyChanged(nameof(ThirdSlotSensorFamily));
             RaisePropertyChanged(nameof(FourthSlotSensorFamily));
             // This flag depends on the channel assignment and must be refreshed with the families.
-            RaisePropertyChanged(nameof(ShowXProximityProbeYVelocityOrAccelerometerMenu));
+            RaisePropertyChanged("ShowXProximityProbeYVelocityOrAccelerometerMenu");
         }
 
         private SensorFamily GetChannelFamily(SingleChannelItem slotChannelItem)

@@ -74,4 +74,5 @@ public class DeviceStatus : IDeviceStatus
     public CompatibilityResult IsFirmwareCompatible { get; set; }
     public uint ConfigurationSignatureCrc { get; set; }
     public DateTime ConfigurationSignatureTime { get; set; }
+    public Type DeviceStatusType => GetType();
 }
