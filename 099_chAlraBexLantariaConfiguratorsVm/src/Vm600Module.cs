@@ -25,6 +25,7 @@ using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemStatus;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.PropertiesView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView.RawBus;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView.TachoBus;
@@ -204,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 {
                     if (node is SystemBusUsage busUsage)
                     {
-                        return busUsage.Descriptor.BusType == BusType.RawSpectrum;
+                        return busUsage.Descriptor.BusType == BusType.RawBus;
                     }
 
                     return false;
@@ -218,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 {
                     if (node is SystemBusUsage busUsage)
                     {
-                        return busUsage.Descriptor.BusType == BusType.TachoEvents;
+                        return busUsage.Descriptor.BusType == BusType.TachoDataBus;
                     }
 
                     return false;

@@ -68,13 +68,16 @@ namespace DevExpress.Diagram.Core
 
 	public class ShapeDescription
 	{
-		public ShapeDescription(string id, Size defaultSize)
+		public ShapeDescription(string id, string name, Size defaultSize)
 		{
 			Id = id;
+			Name = name;
 			DefaultSize = defaultSize;
 		}
 
 		public string Id { get; }
+
+		public string Name { get; }
 
 		public Size DefaultSize { get; }
 	}
@@ -99,7 +102,7 @@ namespace DevExpress.Diagram.Core
 
 		public static DiagramStencil Create(string id, string name, IDictionary<ShapeKey, ShapeTemplate> shapes, Func<string, string> getShapeName, bool isVisible)
 		{
-			return new DiagramStencil(id, name, shapes.ToDictionary(s => s.Key.Name, s => new ShapeDescription(getShapeName(s.Key.Name), s.Value.DefaultSize)), isVisible);
+			return new DiagramStencil(id, name, shapes.ToDictionary(s => s.Key.Name, s => new ShapeDescription(s.Key.Name, getShapeName(s.Key.Name), s.Value.DefaultSize)), isVisible);
 		}
 
 		public ShapeDescription GetShape(string shapeName)

@@ -31,18 +31,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views
         /// <summary>
         /// The URI to the device front-view image.
         /// </summary>
-        private readonly Uri FRONT_IMAGE_PATH = new(VersionConstants
-            .GetResourceUriForSlot1Inside(
-                      PackageConstants.Instance.PackageName,
-                      @"04_Overview\Xmv.png").ToString());
+        private readonly Uri FRONT_IMAGE_PATH = new("pack://application:,,,/Lantaria.Configurators.Packages.Vm600;Component/Images/Xmv.png");
 
         /// <summary>
         /// The URI to the device back-view image.
         /// </summary>
-        private readonly Uri BACK_IMAGE_PATH = new(VersionConstants
-            .GetResourceUriForSlot1Inside(
-                      PackageConstants.Instance.PackageName,
-                      @"04_Overview\Xmx.png").ToString());
+        private readonly Uri BACK_IMAGE_PATH = new("pack://application:,,,/Lantaria.Configurators.Packages.Vm600;Component/Images/Xmx.png");
 
         /// <summary>
         /// Initializes a new instance of the <see cref="XmvDeviceViewModel"/>

@@ -31,18 +31,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views
         /// <summary>
         /// The URI to the device front-view image.
         /// </summary>
-        private readonly Uri FRONT_IMAGE_PATH = new(VersionConstants
-            .GetResourceUriForSlot1Inside(
-                      PackageConstants.Instance.PackageName,
-                      @"04_Overview\XmvsFront.png").ToString());
+        private readonly Uri FRONT_IMAGE_PATH = new("pack://application:,,,/Lantaria.Configurators.Packages.Vm600;Component/Images/XmvsFront.png");
 
         /// <summary>
         /// The URI to the device back-view image.
         /// </summary>
-        private readonly Uri BACK_IMAGE_PATH = new(VersionConstants
-            .GetResourceUriForSlot1Inside(
-                      PackageConstants.Instance.PackageName,
-                      @"04_Overview\XmxBack.png").ToString());
+        private readonly Uri BACK_IMAGE_PATH = new("pack://application:,,,/Lantaria.Configurators.Packages.Vm600;Component/Images/XmxBack.png");
 
         /// <summary>
         /// Initializes a new instance of the <see cref="XmvsDeviceViewModel"/>

@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.DeviceView
 
                 // A new input gate opens the input browser at once, before the gate becomes the
                 // shape's data item.
-                if (id == LogicalFunctionGateIdProvider.LogicalFunctionInputGateId)
+                if (id == LogicalFunctionDiagramHelper.VOTING_INPUT_ID)
                 {
                     SelectBooleanEntity((LogicalFunctionInputGate)gate);
                 }

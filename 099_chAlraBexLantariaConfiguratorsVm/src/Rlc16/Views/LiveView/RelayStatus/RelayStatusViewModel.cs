@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.LiveView.RelayStat
                     // 1. Verwendung von logische Funktionen
                     case Mpc4g2LogicalFunction lf: {
                         // Der Status von der logischen Funktion für das Relais herausfinden
-                        var lfStateEntity = lf.StateEntities
+                        var lfStateEntity = lf.GetStateEntities()
                             .SingleOrDefault(e => e.DefinitionId.Equals(Vm600StatesDefinitionProvider
                                 .LogicalFunctionStatus.Definition.Id));
                         if (lfStateEntity != null) {
@@ -164,7 +164,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.LiveView.RelayStat
                         // Inputs without one are left out.
                         stateEntityIdentifiersToSubscribe.AddRange(rlc16StandardLogicalFunction
                             .InputBooleanEntities
-                            .Select(b => b.LogicalFunction.StateEntities.SingleOrDefault(e =>
+                            .Select(b => b.LogicalFunction.GetStateEntities().SingleOrDefault(e =>
                                 e.DefinitionId.Equals(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Definition
                                     .Id)))
                             .Where(lf => lf != null)

@@ -1,0 +1,27 @@
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
+
+namespace ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+
+public class DcDomainViewModel : LantariaViewModel
+{
+   public MeasurementContainer MeasurementContainer { get; }
+
+   public LantariaViewModel DomainParametersViewModel { get; }
+
+   public bool IsNonEditable { get; }
+
+   public bool HideTimeProperties { get; }
+
+   public DcDomainViewModel( MeasurementContainer measurementContainer, MeasurementViewModelParameters parameters, IViewModelRegisterService viewModelRegisterService )
+   {
+      this.MeasurementContainer = measurementContainer;
+      this.IsNonEditable = parameters.IsNonEditable;
+      this.HideTimeProperties = parameters.HideTimeProperties;
+      this.DomainParametersViewModel = viewModelRegisterService.GetViewModel( ViewContextProvider.DetailsView, ( (IDomainStaticDataEntity)measurementContainer.DataEntity ).DomainParameters, parameters );
+   }
+}

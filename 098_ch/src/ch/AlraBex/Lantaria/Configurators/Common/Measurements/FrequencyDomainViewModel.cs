@@ -1,0 +1,21 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
+namespace ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+
+public class FrequencyDomainViewModel : LantariaViewModel
+{
+   public MeasurementContainer MeasurementContainer { get; }
+
+   public bool IsNonEditable { get; }
+
+   public bool HideTimeProperties { get; }
+
+   public FrequencyDomainViewModel( MeasurementContainer measurementContainer, MeasurementViewModelParameters parameters )
+   {
+      this.MeasurementContainer = measurementContainer;
+      this.IsNonEditable = parameters.IsNonEditable;
+      this.HideTimeProperties = parameters.HideTimeProperties;
+   }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
+using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
+using ch.AlraBex.Lantaria.Rectifiers;
+using ch.AlraBex.Lantaria.Wpf.Structure;
+
+namespace ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+
+public class TimeDomainViewModel : LantariaViewModel
+{
+   public MeasurementContainer MeasurementContainer { get; }
+
+   public IEnumerable<RectifierGroupDefinition> RectifierGroups { get; }
+
+   public bool IsNonEditable { get; }
+
+   public bool HideTimeProperties { get; }
+
+   public TimeDomainViewModel( MeasurementContainer measurementContainer, MeasurementViewModelParameters parameters, ITimeDomainRectifiersGroupDefinitionProviderService timeDomainRectifiersGroupDefinitionProviderService )
+   {
+      this.MeasurementContainer = measurementContainer;
+      this.RectifierGroups = timeDomainRectifiersGroupDefinitionProviderService.GetProvider( measurementContainer.Parent )?.GetRectifierGroups();
+      this.IsNonEditable = parameters.IsNonEditable;
+      this.HideTimeProperties = parameters.HideTimeProperties;
+   }
+}
