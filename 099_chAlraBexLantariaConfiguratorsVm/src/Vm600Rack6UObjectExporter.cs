@@ -13,8 +13,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
 
         public Vm600Rack6UObjectExporter()
         {
-            base.AddPropertyToIgnore(nameof(Vm600Rack.SystemBusUsage));
-            base.AddSectionDescriptor(Vm600Export.SystemProperties, new List<string> { nameof(Vm600Rack.PhysicalLocation) });
+            base.AddSectionDescriptor(Vm600Export.SystemProperties, new List<string> { nameof(Vm600Rack.Name) });
             base.AddSectionDescriptor(Vm600Export.SystemLayout, new List<string> { nameof(Vm600Rack.Cards) });
         }
 
