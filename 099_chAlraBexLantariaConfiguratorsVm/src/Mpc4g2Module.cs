@@ -24,6 +24,7 @@ using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelFactory.DualChannelFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelFactory.SingleChannelFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Channel;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.DataEntityFactories;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Export;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.InputChannelReferenceProvider;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.SingleChannelFactory;
@@ -199,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             viewModelRegisterService.Register(ViewContextProvider.GeneralBottomView,
                 node => node is Mpc4g2SingleChannel,
                 (node, parameters) => new Mpc4g2GenericSingleChannelGeneralBottomViewModel((Mpc4g2SingleChannel)node, ((IsNonEditableViewModelCreatorParameters)parameters).IsNonEditable),
-                priority: 100);
+                viewModelPriority: 100);
             viewModelRegisterService.Register(ViewContextProvider.GeneralBottomView,
                 node => node is Mpc4g2TachoChannel,
                 (node, parameters) => new Mpc4g2TachoChannelGeneralBottomViewModel((Mpc4g2TachoChannel)node, ((IsNonEditableViewModelCreatorParameters)parameters).IsNonEditable));
@@ -233,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2Channel,
                 (_, _) => new DefaultProcessingViewModel(),
-                priority: 1);
+                viewModelPriority: 1);
             // Jumper settings are edited per device, not per channel.
             viewModelRegisterService.Register(ViewContextProvider.JumperView,
                 node => node is Mpc4g2Device,
@@ -350,7 +351,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             // These dual collar and bearing sections pass the section object directly.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DualDifferentialExpansionCollarProcessingViewModel((Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection)node, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DualDifferentialExpansionCollarViewModel((Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection)node, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DualRotorExpansionCollarProcessingBlockProtectionSection,
                 (node, parameters) => new Mpc4g2DualRotorExpansionCollarViewModel((Mpc4g2DualRotorExpansionCollarProcessingBlockProtectionSection)node, (IsNonEditableViewModelCreatorParameters)parameters));

@@ -15,7 +15,11 @@ public class ObvidorColors
 
     public SolidColorBrush CONTROL_BACKGROUND => GetBrush("CONTROL_BACKGROUND", Color.FromRgb(0xFF, 0xFF, 0xFF));
 
+    public SolidColorBrush GREY_OVER_DARK => GetBrush("GREY_OVER_DARK", Color.FromRgb(0x80, 0x80, 0x80));
+
     public SolidColorBrush PRIMARY_FOREGROUND_COLOR => GetBrush("PRIMARY_FOREGROUND_COLOR", Color.FromRgb(0x00, 0x00, 0x00));
+
+    public SolidColorBrush WHITE_FOREGROUND => GetBrush("WHITE_FOREGROUND", Color.FromRgb(0xFF, 0xFF, 0xFF));
 
     private ObvidorColors()
     {

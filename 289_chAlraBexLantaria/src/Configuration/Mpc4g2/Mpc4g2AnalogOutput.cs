@@ -99,6 +99,33 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			}
 		}
 
+		public Mpc4g2StaticDataEntity InputDataEntity => DcInput?.DataEntity;
+
+		public Mpc4g2DeviceScalarDataEntity StateDataEntity
+		{
+			get
+			{
+				var processingBlock = Device?.VoltagesTemperaturesProcessingBlock;
+				if (processingBlock == null)
+				{
+					return null;
+				}
+				switch (OutputId)
+				{
+					case 0:
+						return processingBlock.AnalogOutput1State;
+					case 1:
+						return processingBlock.AnalogOutput2State;
+					case 2:
+						return processingBlock.AnalogOutput3State;
+					case 3:
+						return processingBlock.AnalogOutput4State;
+					default:
+						return null;
+				}
+			}
+		}
+
 		public Mpc4g2AnalogOutput()
 		{
 			SignalTransmissionMode = SignalTransmissionMode.Current;

@@ -196,8 +196,8 @@ public class AnalogOutputsViewModel : LantariaViewModelWithDependencies<Mpc4g2An
 
         switch (e.PropertyName)
         {
-            case nameof(Model.RangeMinimumElectricalOutput):
-            case nameof(Model.RangeMaximumElectricalOutput):
+            case nameof(Model.MinimumElectricalOutput):
+            case nameof(Model.MaximumElectricalOutput):
                 // Either range bound changing alters the gauge span, so the scale and interval
                 // count are recomputed.
                 ConfigureGauge();
@@ -211,8 +211,8 @@ public class AnalogOutputsViewModel : LantariaViewModelWithDependencies<Mpc4g2An
     private void ConfigureGauge()
     {
         // The range bounds are truncated to whole numbers for the gauge, so 4.9 becomes 4.
-        GaugeMinValue = (int)Model.RangeMinimumElectricalOutput.Value;
-        GaugeMaxValue = (int)Model.RangeMaximumElectricalOutput.Value;
+        GaugeMinValue = (int)Model.MinimumElectricalOutput.Value;
+        GaugeMaxValue = (int)Model.MaximumElectricalOutput.Value;
         // Must follow the two bound assignments, because the interval count is derived from their
         // difference.
         MajorIntervalCount = GetOptimalIntervalCount();
@@ -345,11 +345,11 @@ public class AnalogOutputsViewModel : LantariaViewModelWithDependencies<Mpc4g2An
                     // value is converted from the reference unit into the unit of the range
                     // maximum.
                     if (staticDataItem is ILantariaScalarDataItem scalarDataItem &&
-                        Model?.RangeMaximumElectricalOutput?.Unit != null)
+                        Model?.MaximumElectricalOutput?.Unit != null)
                     {
-                        OutputValue = Model.RangeMaximumElectricalOutput.Unit.ConvertFromReference(scalarDataItem.Value);
+                        OutputValue = Model.MaximumElectricalOutput.Unit.ConvertFromReference(scalarDataItem.Value);
                         OutputValueDisplayText = scalarDataItem.GetTextRepresentation(
-                            Model.RangeMaximumElectricalOutput.Unit);
+                            Model.MaximumElectricalOutput.Unit);
                     }
                 }
 

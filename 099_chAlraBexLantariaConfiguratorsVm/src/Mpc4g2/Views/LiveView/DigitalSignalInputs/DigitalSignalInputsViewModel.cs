@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView.DigitalS
     public class DigitalSignalInputsViewModel : LantariaViewModel
     {
         private readonly IDialogService _dialogService = ((ch.AlraBex.Lantaria.Service.IServiceProvider)ch.AlraBex.Lantaria.Common.Windows.Service.PrismServiceProvider.Instance).GetService<IDialogService>();
-        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Mpc4g2ConfiguratorPlugin));
+        private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Mpc4g2Module));
 
         public DevicesDataInterface DevicesDataInterface
         {
@@ -437,13 +437,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView.DigitalS
             // contribute; the others are skipped silently.
             list.AddRange(module.Channels.ActiveElements.OfType<Mpc4g2SingleChannel>().Select(c => c.InputChannel).Where(c => c != null).Select(c => c.GetStateEntity(Mpc4g2StatesDefinitionProvider.DsiStatus.DangerBypassDefinition.Id)).Where(se => se != null).Select(e => e.Identifier));
 
-            var tripMultiplyStateEntity = module.StateEntities.SingleOrDefault(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.DsiStatus.TripMultiplyDefinition.Id));
+            var tripMultiplyStateEntity = module.GetStateEntity(Mpc4g2StatesDefinitionProvider.DsiStatus.TripMultiplyDefinition.Id);
             if (tripMultiplyStateEntity is not null)
             {
                 list.Add(tripMultiplyStateEntity.Identifier);
             }
 
-            var unlockButtonStateEntity = module.StateEntities.SingleOrDefault(e => e.DefinitionId.Equals(Mpc4g2StatesDefinitionProvider.ButtonStatus.UnlockButtonDefinition.Id));
+            var unlockButtonStateEntity = module.GetStateEntity(Mpc4g2StatesDefinitionProvider.ButtonStatus.UnlockButtonDefinition.Id);
             if (unlockButtonStateEntity is not null)
             {
                 list.Add(unlockButtonStateEntity.Identifier);

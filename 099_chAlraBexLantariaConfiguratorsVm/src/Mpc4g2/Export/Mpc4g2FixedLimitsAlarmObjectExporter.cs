@@ -1,0 +1,39 @@
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export.Nodes;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Export
+{
+    public class Mpc4g2FixedLimitsAlarmObjectExporter : ObjectExporter
+    {
+        public override int Priority => 100;
+
+        public Mpc4g2FixedLimitsAlarmObjectExporter()
+        {
+            InitializePropertiesToIgnore();
+        }
+
+        public override bool IsApplicable(IDefinedObject definedObject)
+        {
+            return definedObject is Mpc4g2FixedLimitsAlarm;
+        }
+
+        public override ExportedNode Export(IDefinedObject definedObject, IConfigurationExportService configurationExportService)
+        {
+            var exportedNode = new ExportedNode(((Mpc4g2FixedLimitsAlarm)definedObject).Name) { UseTitle = false };
+
+            ExportFromDefinitions(definedObject, configurationExportService, exportedNode);
+
+            return exportedNode;
+        }
+
+        private void InitializePropertiesToIgnore()
+        {
+            AddPropertyToIgnore(nameof(ConfigurationNode.Id));
+            AddPropertyToIgnore(nameof(ConfigurationNode.Name));
+            AddPropertyToIgnore("Type");
+        }
+    }
+}

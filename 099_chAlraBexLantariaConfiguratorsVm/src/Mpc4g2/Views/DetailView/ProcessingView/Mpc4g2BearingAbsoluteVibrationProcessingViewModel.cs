@@ -1,0 +1,22 @@
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Configurators.Controls.ViewModelCreatorParameters;
+
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView;
+
+public class Mpc4g2BearingAbsoluteVibrationProcessingViewModel : Mpc4g2ProtectionSectionViewModel
+{
+    public Mpc4g2SingleChannel Channel
+    {
+        get => GetValue<Mpc4g2SingleChannel>();
+        set => SetValue(value);
+    }
+
+    [DependsOnProperty(nameof(Channel))]
+    public Mpc4g2BearingAbsoluteVibrationProcessingBlock? ProcessingBlock => Channel?.ProcessingBlock as Mpc4g2BearingAbsoluteVibrationProcessingBlock;
+
+    public Mpc4g2BearingAbsoluteVibrationProcessingViewModel(Mpc4g2SingleChannel channel, IsNonEditableViewModelCreatorParameters parameters)
+        : base(parameters.IsNonEditable)
+    {
+        Channel = channel;
+    }
+}
