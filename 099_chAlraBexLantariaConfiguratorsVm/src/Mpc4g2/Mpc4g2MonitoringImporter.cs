@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
                 protectionProcessingBlock.AssociatedMachineryNode = monitoringProcessingBlock.AssociatedMachineryNode;
                 if (monitoringProcessingBlock.Monitoring != null)
                 {
-                    protectionProcessingBlock.Monitoring = monitoringProcessingBlock.Monitoring.CloneUsingDefinitions(protectionProcessingBlock);
+                    protectionProcessingBlock.Monitoring = monitoringProcessingBlock.Monitoring.CloneUsingDefinitions(protectionDevice, monitoringDevice.Root);
                 }
             }
 
