@@ -13,6 +13,8 @@ public abstract class Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSec
 
 	protected override ConfigurationNodeType NodeType => Mpc4g2ConfigurationNodeTypeProvider.Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection;
 
+	public override bool FrequencySpanIso2954CompatibleAvailable => true;
+
 	protected Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection(Rectifier spectrumDefaultPreferredRectifier)
 		: base(spectrumDefaultPreferredRectifier)
 	{

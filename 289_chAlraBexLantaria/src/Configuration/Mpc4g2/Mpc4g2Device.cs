@@ -133,6 +133,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			return Channels?.ActiveElements.OfType<T>() ?? Enumerable.Empty<T>();
 		}
 
+		public bool IsChannelInDualChannel(Mpc4g2Channel channel)
+		{
+			return Channels?.ActiveElements.OfType<Mpc4g2DualChannel>().Any(dualChannel => dualChannel.RelatedChannels.Contains(channel)) ?? false;
+		}
+
 		public void ClearChannel<T>(T channel) where T : IChannel
 		{
 			ISlot slot = Channels?.Cast<ISlot>().FirstOrDefault(s => ReferenceEquals(s.Object, channel));

@@ -41,6 +41,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			set => SetValue(value, nameof(YSingleChannelSlot));
 		}
 
+		public IEnumerable<Slot<Mpc4g2Channel>> GetSingleChannelSlots()
+		{
+			return new[] { XSingleChannelSlot, YSingleChannelSlot };
+		}
+
 		public IEnumerable<IChannel> RelatedChannels => new[] { XSingleChannelSlot, YSingleChannelSlot }.Select(slot => slot?.Object).Where(channel => channel != null);
 
 		public IEnumerable<ISingleChannel> RelatedSingleChannels => RelatedChannels.OfType<ISingleChannel>();

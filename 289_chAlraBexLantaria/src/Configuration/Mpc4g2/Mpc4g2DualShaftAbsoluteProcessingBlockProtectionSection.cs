@@ -43,6 +43,8 @@ public abstract class Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection : 
 
 	public IMpc4g2ScalarDataEntity SpeedReference => XProcessingBlock?.Protection?.SpeedReference ?? YProcessingBlock?.Protection?.SpeedReference;
 
+	public IEnumerable<DataEntityDomain> Domains => XProcessingBlock?.Protection?.Domains ?? Enumerable.Empty<DataEntityDomain>();
+
 	public override LantariaObservableCollection<IDataEntity> StaticDataEntities
 	{
 		get => new LantariaObservableCollection<IDataEntity>();
@@ -59,6 +61,12 @@ public abstract class Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection : 
 	protected Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection(Guid id)
 		: base(id)
 	{
+	}
+
+	public void SetFrequencySpanParametersToSingleChannels(Common.Configuration.FrequencySpan.FrequencySpanParameters frequencySpanParameters)
+	{
+		XProcessingBlock.Protection.FrequencySpanParameters.CopyFrom(frequencySpanParameters);
+		YProcessingBlock.Protection.FrequencySpanParameters.CopyFrom(frequencySpanParameters);
 	}
 
 	public override PhysicalQuantity GetDefaultPhysicalQuantity(ScalarComponentDimension dimension, IMpc4g2StaticDataEntity dataEntity)

@@ -121,6 +121,14 @@ public abstract class Mpc4g2DynamicProcessingBlockProtectionSection : Mpc4g2Stat
 		set => SetValue(value, nameof(WaveformAverageNumber));
 	}
 
+	public virtual IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.TimeDomain, DataEntityDomain.FrequencyDomain };
+
+	public virtual bool FrequencySpanIso2954CompatibleAvailable => false;
+
+	public virtual bool FrequencySpanNotchFilterAvailable => false;
+
+	public virtual bool FrequencySpanHighPassAvailable => true;
+
 	public IEnumerable<float> OrderTrackedAvailablePointsPerRotationValues => Mpc4g2SamplingSettings.ORDER_TRACKED_AVAILABLE_POINTS_PER_ROTATION_VALUES;
 
 	public override PhysicalValue HighPassCutOffFrequency => FrequencySpanParameters != null && FrequencySpanParameters.HighPassEnabled ? FrequencySpanParameters.HighPassCutOffFrequency : null;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors;
 using ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.PowerConsumption;
@@ -59,6 +60,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
 		}
 
 		public abstract Vm600RackType RackType { get; }
+
+		public bool SupportRedLineAndStatusLine => SystemBusUsage?.Descriptor?.Bus.Any(bus => bus.BusType == BusType.OcBus) ?? false;
 
 		public abstract int MaxCpuDevicesSupported { get; }
 

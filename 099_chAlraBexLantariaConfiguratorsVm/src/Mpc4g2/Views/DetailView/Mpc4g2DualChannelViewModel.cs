@@ -30,9 +30,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
     {
       get
       {
-        // Entities in the Custom and Trend domains are left out, so only other domains set this
+        // Entities in the Time and Frequency domains are left out, so only other domains set this
         // flag.
-        return _dataEntities?.OfType<ICustomFullDisplayRangeDataEntity>().Any(de => de.DataDomain is not (DataDomain.Custom or DataDomain.Trend)) == true;
+        return _dataEntities?.OfType<ICustomFullDisplayRangeDataEntity>().Any(de => de.DataDomain is not (DataDomain.Time or DataDomain.Frequency)) == true;
       }
     }
 

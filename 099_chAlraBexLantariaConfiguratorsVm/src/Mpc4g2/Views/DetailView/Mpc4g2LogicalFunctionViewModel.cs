@@ -11,6 +11,7 @@ using ch.AlraBex.Lantaria.Common.Windows.Extension;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Common.Controls.LogicalFunction;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Dialogs;
 using LogicalFunction_Localization = ch.AlraBex.Lantaria.Localization.Clients.Configurators.LogicalFunction;
 using CommonLogicalFunction_Localization = ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction;
 using ch.AlraBex.Lantaria.UndoRedo;
@@ -45,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
     /// <summary>
     /// Only boolean entities that are supported as inputs can be picked in the browser.
     /// </summary>
-    public static Func<IConfigurationNode, Boolean> TargetNodeSelector => (node) => (node as IBooleanEntity).IsSupportedForInput();
+    public static Func<IConfigurationNode, Boolean> TargetNodeSelector => (node) => Mpc4g2LogicalFunctionHelper.IsSupportedForInput(node as IBooleanEntity);
     /// <summary>
     /// The data-entity level node types plus boolean entities, so boolean entities appear in the
     /// browser.

@@ -80,7 +80,7 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
                 // transaction starts.
                 if (SilDevice != null && SilDevice.RequireRedLineAndStatusLine != WatchRlc16RelayStatus)
                 {
-                    using (var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Localization.Common.UndoRedo.PropertyChangeFromToMessage,
+                    using (var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(ch.AlraBex.Lantaria.Localization.Common.UndoRedo.PropertyChangeFromToMessage,
                                                                                                      ch.AlraBex.Lantaria.Localization.Packages.Vm600.Bus.WatchRLC16RelayStatus,
                                                                                                      previousValue,
                                                                                                      newValue)))

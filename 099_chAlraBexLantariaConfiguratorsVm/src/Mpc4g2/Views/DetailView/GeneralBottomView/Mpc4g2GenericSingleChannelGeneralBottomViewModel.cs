@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
@@ -30,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Genera
 
         [DependsOnProperty("Model")]
         [DependsOnModelProperty("ProcessingBlock")]
-        public bool HasPosition => Model?.ProcessingBlock.PossibleSensorPositionOptions != SensorLocationOptions.Unknown;
+        public bool HasPosition => Model?.ProcessingBlock.PossibleSensorPositionOptions != SensorPositionOption.None;
 
         [DependsOnProperty("Model")]
         [DependsOnProperty("Coupling")]
@@ -56,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Genera
 
         [DependsOnProperty("Model")]
         [DependsOnModelProperty("ProcessingBlock")]
-        public bool AllowAxial => (Model?.ProcessingBlock.PossibleSensorPositionOptions & SensorLocationOptions.Axial) == SensorLocationOptions.Axial;
+        public bool AllowAxial => (Model?.ProcessingBlock.PossibleSensorPositionOptions & SensorPositionOption.Axial) == SensorPositionOption.Axial;
 
         [DependsOnProperty("Model")]
         [DependsOnProperty("IsNonEditable")]
@@ -120,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Genera
         {
             if (dynamicMultiSignalCouplingProcessingBlock.SelectedCoupling != newCoupling)
             {
-                using (Transaction transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Localization.Packages.Vm600.ProcessingBlocks.SignalCouplingModified, dynamicMultiSignalCouplingProcessingBlock.Name, previousCoupling.ToLocalizedString(), newCoupling.ToLocalizedString())))
+                using (Transaction transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Localization.Packages.Vm600.ProcessingBlocks.SignalCouplingModified, dynamicMultiSignalCouplingProcessingBlock.Name, previousCoupling.ConvertEnumValueToDisplayName(), newCoupling.ConvertEnumValueToDisplayName())))
                 {
                     dynamicMultiSignalCouplingProcessingBlock.SelectedCoupling = newCoupling;
                     transaction.Commit();

@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         {
             // The dialog service comes from the static provider because construction from XAML
             // leaves no way to inject it.
-            _dialogService = ((IServiceProvider)PrismServiceProvider.Instance).GetService<IDialogService>();
+            _dialogService = ((ch.AlraBex.Lantaria.Service.IServiceProvider)PrismServiceProvider.Instance).GetService<IDialogService>();
 
             OpenInitialGapCalculatorCommand = new DelegateCommand(OpenInitialGapCalculator);
         }
