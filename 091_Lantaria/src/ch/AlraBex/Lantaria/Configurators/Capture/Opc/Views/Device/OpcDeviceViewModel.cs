@@ -1,0 +1,23 @@
+using ch.AlraBex.Lantaria.Configuration.Opc;
+using ch.AlraBex.Lantaria.Configurators.Controls.ViewModels;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+
+namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Views.Device
+{
+    public class OpcDeviceViewModel : LantariaViewModelWithTransactionDependency<OpcDevice>
+    {
+        private readonly IDialogService _dialogService;
+
+        public sealed override OpcDevice Model
+        {
+            get => GetValue<OpcDevice>();
+            set => SetValue(value);
+        }
+
+        public OpcDeviceViewModel(OpcDevice opcDevice, IDialogService dialogService)
+        {
+            Model = opcDevice;
+            _dialogService = dialogService;
+        }
+    }
+}
