@@ -12,8 +12,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Factories
     {
         private readonly IProjectService _projectService;
 
+        public override int DisplayPriority => 998;
+
         public OpcDeviceFactory(IProjectService projectService)
-            : base(new ConfigurationNodeTypeDescriptor(OpcConfigurationNodeTypeProvider.OpcDevice, Localization.Packages.Opc.Opc.OpcDevice_Name, null))
+            : base(new ConfigurationNodeTypeDescriptor(OpcConfigurationNodeTypeProvider.OpcDevice, Localization.Packages.Opc.Opc.OpcDevice_Name, new Uri(@"/Configuration.Opc.Server;component/Images/Icons_Opc_16x16.png", UriKind.Relative)))
         {
             _projectService = projectService;
         }
