@@ -1,0 +1,6 @@
+namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Service.OpcBrowserService
+{
+    public class OpcBrowserService : IOpcBrowserService
+    {
+    }
+}
