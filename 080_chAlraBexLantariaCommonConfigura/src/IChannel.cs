@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Common.Configuration
 {
-    public interface IChannel : IConfigurationNode
+    public interface IChannel : IConfigurationNode, Slots.ISlotElement
     {
         IConfigurationNode ProcessingBlock { get; }
     }

@@ -4,5 +4,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
 {
     public interface ICopyableObject : IIdentifiableDefinedObject
     {
+        string Name { get; }
     }
 }

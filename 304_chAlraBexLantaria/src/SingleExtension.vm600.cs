@@ -8,4 +8,9 @@ public static partial class SingleExtension
     {
         return (int)Math.Round(value);
     }
+
+    public static AngleValue Degrees(this float value)
+    {
+        return new AngleValue(value, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention);
+    }
 }

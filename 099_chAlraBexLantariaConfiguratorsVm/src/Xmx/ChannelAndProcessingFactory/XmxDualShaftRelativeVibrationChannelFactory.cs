@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             {
                 throw new NotSupportedException(
                     "Cannot build the channels for this XMx device because the needed node factory for the MultiChannel slot was not found."
-                    + Environment.NewLine + "Expected node type: " + Descriptor.NodeType + Environment.NewLine
+                    + Environment.NewLine + "Expected node type: " + Descriptor.ProcessingBlockNodeType + Environment.NewLine
                     + "Registered devices: " + DualChannelFactoryManager.FactoryNodes);
             }
 

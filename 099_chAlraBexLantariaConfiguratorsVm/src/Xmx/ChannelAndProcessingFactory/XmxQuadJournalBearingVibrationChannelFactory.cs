@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             {
                 throw new NotSupportedException(
                     "Cannot build the channel for this XMx device because the needed node factory for the QuadChannel slot was not found."
-                    + Environment.NewLine + "Expected node type: " + this.Descriptor.NodeType + Environment.NewLine
+                    + Environment.NewLine + "Expected node type: " + this.Descriptor.ProcessingBlockNodeType + Environment.NewLine
                     + "Registered devices: " + QuadChannelFactoryManager.FactoryNodes);
             }
 
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             {
                 throw new NotSupportedException(
                     "Cannot build the channels for this XMx device because the needed node factory for the MultiChannel slot was not found."
-                    + Environment.NewLine + "Expected node type: " + Descriptor.NodeType + Environment.NewLine
+                    + Environment.NewLine + "Expected node type: " + Descriptor.ProcessingBlockNodeType + Environment.NewLine
                     + "Registered devices: " + DualChannelFactoryManager.FactoryNodes);
             }
 
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             {
                 throw new NotSupportedException(
                     "Cannot build the channels for this XMx device because the needed node factory for the MultiChannel slot was not found."
-                    + Environment.NewLine + "Expected node type: " + Descriptor.NodeType + Environment.NewLine
+                    + Environment.NewLine + "Expected node type: " + Descriptor.ProcessingBlockNodeType + Environment.NewLine
                     + "Registered devices: " + DualChannelFactoryManager.FactoryNodes);
             }
 
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             {
                 throw new NotSupportedException(
                     "Cannot build the channels for this XMx device because the needed node factory for the MultiChannel slot was not found."
-                    + Environment.NewLine + "Expected node type: " + Descriptor.NodeType + Environment.NewLine
+                    + Environment.NewLine + "Expected node type: " + Descriptor.ProcessingBlockNodeType + Environment.NewLine
                     + "Registered devices: " + DualChannelFactoryManager.FactoryNodes);
             }
 

@@ -99,6 +99,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
 		{
 		}
 
+		public bool AddDevice(int slotNumber, IDevice device)
+		{
+			if (Cards == null || slotNumber < 0 || slotNumber >= Cards.Count || device is not Vm600Card card)
+			{
+				return false;
+			}
+			Cards.InsertObject(slotNumber, card);
+			return true;
+		}
+
 		public void AddSlotElement(ISlot slot, IConfigurationNodeSlotElement slotElement)
 		{
 			slot.Object = (IConfigurationNode)slotElement;

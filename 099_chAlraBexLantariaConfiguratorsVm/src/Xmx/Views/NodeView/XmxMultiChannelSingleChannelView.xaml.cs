@@ -360,6 +360,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views.NodeView
         /// </summary>
         private static readonly Logger _logger =
             LoggerProvider.GetLogger(nameof(
-                                        IXmxChannelTemperatureViewModel));
+                                        XmxMultiChannelSingleChannelViewModel));
     }
 }

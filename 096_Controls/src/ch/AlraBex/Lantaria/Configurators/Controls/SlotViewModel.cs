@@ -10,4 +10,10 @@ public abstract class SlotViewModel : LantariaViewModel
         get => GetValue<ISlot>();
         set => SetValue(value);
     }
+
+    public bool IsNonEditable
+    {
+        get => GetValue<bool>();
+        set => SetValue(value);
+    }
 }
