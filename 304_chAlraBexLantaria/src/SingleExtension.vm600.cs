@@ -13,4 +13,9 @@ public static partial class SingleExtension
     {
         return new AngleValue(value, SystemUnitsProvider.Units.Degree, AngleConvention.DefaultConvention);
     }
+
+    public static AngleValue Deg(this float value)
+    {
+        return value.Degrees();
+    }
 }

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Machinery;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ProcessingBlockCreationWizardFactory;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Helpers;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Wpf.Services;

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.SlotItemFactory;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Helpers;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel;
 using ch.AlraBex.Lantaria.Localization.Clients.Configurators;
 using ch.AlraBex.Lantaria.UndoRedo;

@@ -12,6 +12,7 @@ using ch.AlraBex.Lantaria.Wpf.Wizard;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Descriptors;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Shared;
 using ch.AlraBex.Lantaria.Wpf.Wizard.Shared.OneChoice;
+using ch.AlraBex.Lantaria.Wpf.Wizard.Shared.CategorizedSelection;
 using ChannelPropertiesFactory = ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelPropertiesFactory;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel;
