@@ -8,7 +8,13 @@ using ch.AlraBex.Lantaria.Configurators.Services.Core.ActionBar;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ActionBar;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConfigurationNodeComponents;
 using ch.AlraBex.Lantaria.Wpf.Commands;
+using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
+using ch.AlraBex.Lantaria.Configurators.Capture.Opc.Service.OpcBrowserService;
+using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Device;
+using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Services.OpcUaBrowserService;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using Prism.Ioc;
+using Prism.Modularity;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -112,6 +118,26 @@ namespace Lantaria.Tests
 			Assert.False(service.TryGetFactory(ConfigurationNodeTypeProvider.ProcessingBlock, out found));
 			Assert.False(service.TryGetFactory(null, out found));
 			Assert.Throws<ArgumentException>(() => new ConfigurationNodeFactoryService(new IConfigurationNodeFactory[] { serverFactory, new NodeFactory(ConfigurationNodeTypeProvider.Server) }));
+		}
+
+		[Fact]
+		public void CaptureOpcModulesRegisterTheirSharedBrowserAndTheirViewModels()
+		{
+			var modules = new IModule[] { new global::Lantaria.Configurators.Capture.Opc.CaptureOpcModule(), new CaptureOpcUaModule() };
+			var browsers = new[] { typeof(IOpcBrowserService), typeof(IOpcUaBrowserService) };
+			for (int i = 0; i < modules.Length; i++)
+			{
+				var container = new DefaultContainerExtension();
+				container.RegisterSingleton<IViewModelRegisterService, ViewModelRegisterService>();
+				modules[i].RegisterTypes(container);
+				modules[i].OnInitialized(container);
+				Assert.Same(container.Resolve(browsers[i]), container.Resolve(browsers[i]));
+				var register = container.Resolve<IViewModelRegisterService>();
+				foreach (var viewContext in new[] { ViewContextProvider.SystemMainView, ViewContextProvider.SystemView, ViewContextProvider.VerticalList, ViewContextProvider.SystemConnectionView })
+				{
+					Assert.Null(register.GetViewModel(viewContext, new object(), null));
+				}
+			}
 		}
 	}
 }
