@@ -24,6 +24,7 @@ using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelFactory.DualChannelFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelFactory.SingleChannelFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Channel;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.CopyPaste;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.DataEntityFactories;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Export;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.InputChannelReferenceProvider;

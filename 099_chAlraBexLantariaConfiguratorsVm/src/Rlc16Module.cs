@@ -9,6 +9,7 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.DeviceConfigur
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.SlotItemFactory;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.CopyPaste;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Export;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Sil.Export;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Sil.SlotBuilders;

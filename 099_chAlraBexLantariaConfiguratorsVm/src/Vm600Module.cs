@@ -24,11 +24,16 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegis
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature;
 using ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemStatus;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
+using ch.AlraBex.Lantaria.Configurators.Vm600.SystemTreeNodeProvider;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Export;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.PropertiesView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView.RawBus;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.BusView.BusLineView.TachoBus;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.FilteredOrbit;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.UnfilteredOrbit;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Views.SystemLayoutView.SplitView;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.SystemStatus;

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
                 var protectionProcessingBlock = protectionDevice.UserProcessingBlocks.FirstOrDefault(p => p.Id.Equals(monitoringProcessingBlock.Id));
                 if (protectionProcessingBlock == null || protectionProcessingBlock.GetType() != monitoringProcessingBlock.GetType())
                 {
-                    _logger.Debug($"Mpc4g2 import: {monitoringProcessingBlock.Name} has no processing of the same type in {protectionDevice.Name}, its monitoring is not imported");
+                    _logger.Debug($"{monitoringProcessingBlock.Name} has no processing of the same type in {protectionDevice.Name}, its monitoring is not imported");
                     continue;
                 }
 

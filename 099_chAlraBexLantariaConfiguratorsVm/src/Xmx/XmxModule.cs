@@ -24,6 +24,7 @@ using ch.AlraBex.Lantaria.Configurators.Vm600.ConfigurationImporter.ReferencesSo
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Views;
 using ch.AlraBex.Lantaria.Vm600.Xmx;
 using IConfigurationNodeImporter = global::Lantaria.Configurators.Common.IConfigurationNodeImporter;
+using XmxProcessingBlockCreationWizardFactory = ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel.XmxProcessingBlockCreationWizardFactory;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.DataEntityFactories;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.InputChannelReference;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.InputChannelReferenceProvider;

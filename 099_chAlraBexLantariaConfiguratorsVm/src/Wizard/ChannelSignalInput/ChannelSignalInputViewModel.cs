@@ -30,8 +30,6 @@ public class ChannelSignalInputViewModel<TModel> : LantariaWizardPageViewModel<T
 
     public ISlot TargetSlot { get; }
 
-    public SensorFamily SensorFamilyFilter => (Model?.SelectedProcessing?.Family as SingleProcessingBlockFamily)?.Family;
-
     [SingleChannelValidation]
     public SingleChannelProperties Model
     {
@@ -41,7 +39,6 @@ public class ChannelSignalInputViewModel<TModel> : LantariaWizardPageViewModel<T
             if (SetValue(value) && value != null)
             {
                 _channelPropertiesGetter(ParentViewModel.ModelToFill).CopyFrom(value);
-                RaisePropertyChanged(nameof(SensorFamilyFilter));
             }
         }
     }

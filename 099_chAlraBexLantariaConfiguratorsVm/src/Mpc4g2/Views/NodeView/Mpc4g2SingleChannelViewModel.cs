@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Prism.Commands;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Controls;
@@ -36,13 +37,18 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.NodeView
             WeakEventManager<IConfigurationCopyPasteService, EventArgs>.AddHandler(_configurationCopyPasteService, nameof(IConfigurationCopyPasteService.ClipboardContentChanged), ClipboardChangedHandler);
             Channel = singleChannel;
             RemoveCommand = new DelegateCommand(Remove);
-            CopyCommand = new DelegateCommand(Copy);
+            CopyCommand = new DelegateCommand(Copy, CanCopy);
             PasteCommand = new DelegateCommand(Paste, CanPaste);
         }
 
         private void Copy()
         {
             _configurationCopyPasteService.Copy(Channel.Type.Id.ToString(), Channel);
+        }
+
+        private bool CanCopy()
+        {
+            return !IsNonEditable && Channel.InputChannel is not IInputChannelReference;
         }
 
         private void Paste()

@@ -88,7 +88,18 @@ public class OcBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 				SelectedConnectionUsage = selectedConnectionUsage,
 				SlotInfo = Rack.Devices.ToDictionary((IDevice c) => c.SlotNumber.Value, (IDevice _) => new RawBusLineSlotEntry())
 			};
-			UpdateRelayRow(rawBusLineEntry, rawBusLineEntry.SlotInfo);
+			switch (rawBusLineEntry.SelectedConnectionUsage.ConnectionType)
+			{
+			case ConnectionType.Relay:
+				UpdateRelayRow(rawBusLineEntry, rawBusLineEntry.SlotInfo);
+				break;
+			case ConnectionType.RedLine:
+				RawBusLineViewModel.UpdateLineUsage(rawBusLineEntry, rawBusLineEntry.SlotInfo, Bus.Redline);
+				break;
+			case ConnectionType.Status:
+				RawBusLineViewModel.UpdateLineUsage(rawBusLineEntry, rawBusLineEntry.SlotInfo, Bus.StatusLine);
+				break;
+			}
 			Lines.Add(rawBusLineEntry);
 		}
 	}
@@ -118,6 +129,10 @@ public class OcBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 
 	private void OnRouteToRawBus(RawBusLineEntry entry)
 	{
+		if (entry.SelectedConnectionUsage.ConnectionType != ConnectionType.Relay)
+		{
+			return;
+		}
 		if (!Vm600BusAgent.TryFindRelaySource(entry.SelectedConnectionUsage, out var rlc16Relay, out var relatedLogicalFunctions))
 		{
 			throw new ArgumentOutOfRangeException("entry.SelectedConnectionUsage", "Cannot find connected Rlc16 relay");

@@ -198,6 +198,7 @@ public class AnalogOutputsViewModel : LantariaViewModelWithDependencies<Mpc4g2An
         {
             case nameof(Model.MinimumElectricalOutput):
             case nameof(Model.MaximumElectricalOutput):
+            case nameof(Model.SignalTransmissionMode):
                 // Either range bound changing alters the gauge span, so the scale and interval
                 // count are recomputed.
                 ConfigureGauge();

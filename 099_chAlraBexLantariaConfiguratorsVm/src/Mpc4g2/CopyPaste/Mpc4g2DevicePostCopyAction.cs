@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.CopyPaste;
 
-namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.CopyPaste
 {
     public class Mpc4g2DevicePostCopyAction : IPostCopyAction
     {

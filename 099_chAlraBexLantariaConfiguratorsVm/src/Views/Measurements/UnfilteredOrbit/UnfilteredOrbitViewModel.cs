@@ -1,7 +1,7 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Measurements;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 
-namespace ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.UnfilteredOrbit;
 
 public class UnfilteredOrbitViewModel : LantariaViewModel
 {

@@ -10,7 +10,7 @@ using ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 using ch.AlraBex.Lantaria.Wpf.Services;
 
-namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.Channel
 {
     public class XmxProcessingBlockCreationWizardFactory : IProcessingBlockCreationWizardFactory
     {

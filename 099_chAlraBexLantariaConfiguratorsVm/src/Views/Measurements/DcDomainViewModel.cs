@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegis
 using ch.AlraBex.Lantaria.Wpf.Structure;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 
-namespace ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
 
 public class DcDomainViewModel : LantariaViewModel
 {

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using Vm600Export = ch.AlraBex.Lantaria.Localization.Packages.Vm600.Export;
 
-namespace ch.AlraBex.Lantaria.Configurators.Vm600
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Export
 {
     public class Vm600RackObjectExporter<TRack> : ObjectExporter where TRack : Vm600Rack
     {

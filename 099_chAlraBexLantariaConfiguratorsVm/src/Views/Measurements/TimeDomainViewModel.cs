@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
 using ch.AlraBex.Lantaria.Rectifiers;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 
-namespace ch.AlraBex.Lantaria.Configurators.Common.Measurements;
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
 
 public class TimeDomainViewModel : LantariaViewModel
 {

@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 
-namespace ch.AlraBex.Lantaria.Configurators.Vm600
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.SystemTreeNodeProvider
 {
     public class Vm600SystemTreeNodeProvider : ISystemTreeNodeProvider
     {

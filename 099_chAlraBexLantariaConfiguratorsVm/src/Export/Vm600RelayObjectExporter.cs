@@ -3,7 +3,7 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export.Nodes;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Vm600.Configuration.Relay;
 
-namespace ch.AlraBex.Lantaria.Configurators.Vm600
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Export
 {
     public class Vm600RelayObjectExporter : ObjectExporter
     {

@@ -5,7 +5,7 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.CopyPaste;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays;
 
-namespace ch.AlraBex.Lantaria.Configurators.Vm600
+namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.CopyPaste
 {
     public class Rlc16DevicePostCopyAction : IPostCopyAction
     {
