@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.ShaftRelative;
+using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactory
 {

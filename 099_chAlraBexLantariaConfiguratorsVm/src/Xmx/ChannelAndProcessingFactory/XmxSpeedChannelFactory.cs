@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
 using ch.AlraBex.Lantaria.Common.Configuration.InputChannels;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed;
+using ch.AlraBex.Lantaria.Configurators.Vm600.ChannelAndProcessingFactory;
 using ch.AlraBex.Lantaria.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Vm600.Configuration;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;

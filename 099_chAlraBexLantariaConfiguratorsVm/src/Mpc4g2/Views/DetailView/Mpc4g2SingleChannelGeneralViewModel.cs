@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Dialogs;
 using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.GeneralBottomView;
-using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.Channel;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.UndoRedo;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using ch.AlraBex.Lantaria.Threading;

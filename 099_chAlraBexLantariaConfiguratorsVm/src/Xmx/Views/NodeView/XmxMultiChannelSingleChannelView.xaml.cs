@@ -10,6 +10,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Common.Windows.Service;
 using ch.AlraBex.Lantaria.Configurators.Controls;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Views.NodeView;
 using ch.AlraBex.Lantaria.UndoRedo;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration;
 
