@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Factories
     {
         private readonly IProjectService _projectService;
 
-        public override int DisplayPriority => 996;
+        public override int DisplayPriority => 993;
 
         public OpcUaServerFactory(IProjectService projectService)
             : base(new ConfigurationNodeTypeDescriptor(OpcUaConfigurationNodeTypeProvider.OpcUaServer, OpcUaTexts.OpcUaServer_Name, null))

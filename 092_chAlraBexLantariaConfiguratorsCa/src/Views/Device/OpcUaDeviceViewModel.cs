@@ -6,8 +6,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Views.Device;
 
 public class OpcUaDeviceViewModel : LantariaViewModelWithTransactionDependency<OpcUaDevice>
 {
-    private readonly IDialogService _dialogService;
-
     public sealed override OpcUaDevice Model
     {
         get => GetValue<OpcUaDevice>();
@@ -17,6 +15,5 @@ public class OpcUaDeviceViewModel : LantariaViewModelWithTransactionDependency<O
     public OpcUaDeviceViewModel(OpcUaDevice opcUaDevice, IDialogService dialogService)
     {
         Model = opcUaDevice;
-        _dialogService = dialogService;
     }
 }

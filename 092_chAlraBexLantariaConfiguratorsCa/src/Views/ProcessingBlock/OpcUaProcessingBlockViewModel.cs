@@ -7,9 +7,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Views.ProcessingBlock;
 
 public class OpcUaProcessingBlockViewModel : LantariaViewModelWithTransactionDependency<OpcUaProcessingBlock>
 {
-    private readonly IDialogService _dialogService;
-    private readonly IWizardService _wizardService;
-
     public sealed override OpcUaProcessingBlock Model
     {
         get => GetValue<OpcUaProcessingBlock>();
@@ -19,7 +16,5 @@ public class OpcUaProcessingBlockViewModel : LantariaViewModelWithTransactionDep
     public OpcUaProcessingBlockViewModel(OpcUaProcessingBlock opcUaProcessingBlock, IDialogService dialogService, IWizardService wizardService)
     {
         Model = opcUaProcessingBlock;
-        _dialogService = dialogService;
-        _wizardService = wizardService;
     }
 }

@@ -7,9 +7,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Views.StatesGroup;
 
 public class OpcUaStatesGroupViewModel : LantariaViewModelWithTransactionDependency<OpcUaStatesGroup>
 {
-    private readonly IDialogService _dialogService;
-    private readonly IWizardService _wizardService;
-
     public sealed override OpcUaStatesGroup Model
     {
         get => GetValue<OpcUaStatesGroup>();
@@ -19,7 +16,5 @@ public class OpcUaStatesGroupViewModel : LantariaViewModelWithTransactionDepende
     public OpcUaStatesGroupViewModel(OpcUaStatesGroup opcUaStatesGroup, IDialogService dialogService, IWizardService wizardService)
     {
         Model = opcUaStatesGroup;
-        _dialogService = dialogService;
-        _wizardService = wizardService;
     }
 }

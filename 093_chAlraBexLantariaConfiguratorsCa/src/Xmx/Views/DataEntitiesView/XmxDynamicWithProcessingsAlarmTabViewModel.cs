@@ -11,38 +11,8 @@ public class XmxDynamicWithProcessingsAlarmTabViewModel : LantariaViewModelWithT
         set => SetValue(value);
     }
 
-    public XmxStaticDataEntityOwnerAlarmTabViewModel StandardProcessingAlarmTabViewModel
-    {
-        get => GetValue<XmxStaticDataEntityOwnerAlarmTabViewModel>();
-        set => SetValue(value);
-    }
-
-    public XmxStaticDataEntityOwnerAlarmTabViewModel AuxiliaryProcessingAlarmTabViewModel
-    {
-        get => GetValue<XmxStaticDataEntityOwnerAlarmTabViewModel>();
-        set => SetValue(value);
-    }
-
     public XmxDynamicWithProcessingsAlarmTabViewModel(XmxDynamicWithProcessingsProcessingBlock processingBlock)
     {
         Model = processingBlock;
-        RefreshProcessingAlarmTabs();
-    }
-
-    protected override void OnModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
-    {
-        base.OnModelPropertyChanged(sender, e);
-
-        if (e.PropertyName == nameof(XmxDynamicWithProcessingsProcessingBlock.Monitoring))
-        {
-            RefreshProcessingAlarmTabs();
-        }
-    }
-
-    private void RefreshProcessingAlarmTabs()
-    {
-        var monitoring = Model?.Monitoring;
-        StandardProcessingAlarmTabViewModel = monitoring?.StandardProcessing != null ? new XmxStaticDataEntityOwnerAlarmTabViewModel(monitoring.StandardProcessing) : null;
-        AuxiliaryProcessingAlarmTabViewModel = monitoring?.AuxiliaryProcessing != null ? new XmxStaticDataEntityOwnerAlarmTabViewModel(monitoring.AuxiliaryProcessing) : null;
     }
 }

@@ -6,8 +6,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Views.Device
 {
     public class OpcDeviceViewModel : LantariaViewModelWithTransactionDependency<OpcDevice>
     {
-        private readonly IDialogService _dialogService;
-
         public sealed override OpcDevice Model
         {
             get => GetValue<OpcDevice>();
@@ -17,7 +15,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Views.Device
         public OpcDeviceViewModel(OpcDevice opcDevice, IDialogService dialogService)
         {
             Model = opcDevice;
-            _dialogService = dialogService;
         }
     }
 }

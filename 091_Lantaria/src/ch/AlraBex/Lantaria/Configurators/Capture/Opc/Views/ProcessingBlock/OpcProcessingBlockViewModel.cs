@@ -7,10 +7,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Views.ProcessingBlock
 {
     public class OpcProcessingBlockViewModel : LantariaViewModelWithTransactionDependency<OpcProcessingBlock>
     {
-        private readonly IDialogService _dialogService;
-
-        private readonly IWizardService _wizardService;
-
         public sealed override OpcProcessingBlock Model
         {
             get => GetValue<OpcProcessingBlock>();
@@ -20,8 +16,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Opc.Views.ProcessingBlock
         public OpcProcessingBlockViewModel(OpcProcessingBlock opcProcessingBlock, IDialogService dialogService, IWizardService wizardService)
         {
             Model = opcProcessingBlock;
-            _dialogService = dialogService;
-            _wizardService = wizardService;
         }
     }
 }

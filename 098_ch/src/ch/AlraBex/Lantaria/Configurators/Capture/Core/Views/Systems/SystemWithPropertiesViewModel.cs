@@ -10,13 +10,8 @@ public class SystemWithPropertiesViewModel : LantariaViewModel, ISystemViewModel
 {
     public SystemWithPropertiesViewModel(IConfigurationNode selectedNode, ProjectSharedCommand projectSharedCommand)
     {
-        SelectedNode = selectedNode;
-        ProjectSharedCommand = projectSharedCommand;
+        System = selectedNode?.FindClosestParentOfType<ISystem>(ConfigurationView.Hardware);
     }
 
-    public IConfigurationNode SelectedNode { get; }
-
-    public ProjectSharedCommand ProjectSharedCommand { get; }
-
-    public ISystem System => SelectedNode?.FindClosestParentOfType<ISystem>(ConfigurationView.Hardware);
+    public ISystem System { get; }
 }

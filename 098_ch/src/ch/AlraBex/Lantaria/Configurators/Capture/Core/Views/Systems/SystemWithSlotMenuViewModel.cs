@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Extensions;
 using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Wpf.Structure;
 
 namespace ch.AlraBex.Lantaria.Configurators.Capture.Core.Views.Systems;
@@ -10,17 +9,8 @@ public class SystemWithSlotMenuViewModel : LantariaViewModel, ISystemViewModel
 {
     public SystemWithSlotMenuViewModel(IConfigurationNode node)
     {
-        SelectedNode = node;
         System = node.FindClosestParentOfType<ISystem>(ConfigurationView.Hardware);
     }
 
     public ISystem System { get; }
-
-    public IConfigurationNode SelectedNode
-    {
-        get => GetValue<IConfigurationNode>();
-        set => SetValue(value);
-    }
-
-    public IReadOnlyList<ISlotCollection> SlotCollections => (System as ISlotCollectionsOwner)?.SlotCollections ?? Array.Empty<ISlotCollection>();
 }
