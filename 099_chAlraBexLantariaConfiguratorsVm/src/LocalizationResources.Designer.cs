@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Resources;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600
@@ -6,8 +5,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
     internal class LocalizationResources
     {
         private static ResourceManager resourceMan;
-
-        private static CultureInfo resourceCulture;
 
         internal static ResourceManager ResourceManager
         {
@@ -21,15 +18,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             }
         }
 
-        internal static CultureInfo Culture
-        {
-            get { return resourceCulture; }
-            set { resourceCulture = value; }
-        }
-
         internal static string InvalidValueFound
         {
-            get { return ResourceManager.GetString("InvalidValueFound", resourceCulture); }
+            get { return ResourceManager.GetString("InvalidValueFound"); }
         }
     }
 }

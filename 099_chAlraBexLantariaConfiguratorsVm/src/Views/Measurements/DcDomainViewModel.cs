@@ -9,19 +9,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
 
 public class DcDomainViewModel : LantariaViewModel
 {
-   public MeasurementContainer MeasurementContainer { get; }
-
    public LantariaViewModel DomainParametersViewModel { get; }
-
-   public bool IsNonEditable { get; }
-
-   public bool HideTimeProperties { get; }
 
    public DcDomainViewModel( MeasurementContainer measurementContainer, MeasurementViewModelParameters parameters, IViewModelRegisterService viewModelRegisterService )
    {
-      this.MeasurementContainer = measurementContainer;
-      this.IsNonEditable = parameters.IsNonEditable;
-      this.HideTimeProperties = parameters.HideTimeProperties;
       this.DomainParametersViewModel = viewModelRegisterService.GetViewModel( ViewContextProvider.DetailsView, ( (IDomainStaticDataEntity)measurementContainer.DataEntity ).DomainParameters, parameters );
    }
 }

@@ -6,16 +6,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
 
 public class FrequencyDomainViewModel : LantariaViewModel
 {
-   public MeasurementContainer MeasurementContainer { get; }
-
-   public bool IsNonEditable { get; }
-
-   public bool HideTimeProperties { get; }
-
    public FrequencyDomainViewModel( MeasurementContainer measurementContainer, MeasurementViewModelParameters parameters )
    {
-      this.MeasurementContainer = measurementContainer;
-      this.IsNonEditable = parameters.IsNonEditable;
-      this.HideTimeProperties = parameters.HideTimeProperties;
    }
 }

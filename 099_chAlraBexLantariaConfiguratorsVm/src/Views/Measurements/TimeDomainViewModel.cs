@@ -8,19 +8,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements;
 
 public class TimeDomainViewModel : LantariaViewModel
 {
-   public MeasurementContainer MeasurementContainer { get; }
-
    public IEnumerable<RectifierGroupDefinition> RectifierGroups { get; }
-
-   public bool IsNonEditable { get; }
-
-   public bool HideTimeProperties { get; }
 
    public TimeDomainViewModel( MeasurementContainer measurementContainer, MeasurementViewModelParameters parameters, ITimeDomainRectifiersGroupDefinitionProviderService timeDomainRectifiersGroupDefinitionProviderService )
    {
-      this.MeasurementContainer = measurementContainer;
       this.RectifierGroups = timeDomainRectifiersGroupDefinitionProviderService.GetProvider( measurementContainer.Parent )?.GetRectifierGroups();
-      this.IsNonEditable = parameters.IsNonEditable;
-      this.HideTimeProperties = parameters.HideTimeProperties;
    }
 }

@@ -1,6 +1,4 @@
 using System;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor;
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
@@ -17,18 +15,8 @@ public class ChannelSignalInputViewModel<TModel> : LantariaWizardPageViewModel<T
         : base(parentViewModel)
     {
         _channelPropertiesGetter = channelPropertiesGetter;
-        Device = parentViewModel.ModelToFill.Device;
-        if (targetSlot == null)
-        {
-            parentViewModel.ModelToFill.TryGetSlot(out targetSlot);
-        }
-        TargetSlot = targetSlot;
         Model = channelPropertiesGetter(parentViewModel.ModelToFill);
     }
-
-    public IDevice Device { get; }
-
-    public ISlot TargetSlot { get; }
 
     [SingleChannelValidation]
     public SingleChannelProperties Model

@@ -5,15 +5,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
 {
     public class Mpc4g2AnalogOutputViewModel : LantariaViewModel
     {
-        public Mpc4g2AnalogOutput AnalogOutput
-        {
-            get => GetValue<Mpc4g2AnalogOutput>();
-            private set => SetValue(value);
-        }
-
         public Mpc4g2AnalogOutputViewModel(Mpc4g2AnalogOutput analogOutput)
         {
-            AnalogOutput = analogOutput;
         }
     }
 }

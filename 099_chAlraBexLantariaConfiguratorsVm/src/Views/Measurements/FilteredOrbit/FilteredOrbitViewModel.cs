@@ -5,10 +5,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.FilteredOrb
 
 public class FilteredOrbitViewModel : LantariaViewModel
 {
-   public MeasurementContainer MeasurementContainer { get; }
-
    public FilteredOrbitViewModel( MeasurementContainer measurementContainer )
    {
-      this.MeasurementContainer = measurementContainer;
    }
 }

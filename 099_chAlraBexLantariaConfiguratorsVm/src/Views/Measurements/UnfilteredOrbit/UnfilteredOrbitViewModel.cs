@@ -5,10 +5,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Views.Measurements.UnfilteredO
 
 public class UnfilteredOrbitViewModel : LantariaViewModel
 {
-   public MeasurementContainer MeasurementContainer { get; }
-
    public UnfilteredOrbitViewModel( MeasurementContainer measurementContainer )
    {
-      this.MeasurementContainer = measurementContainer;
    }
 }

@@ -9,7 +9,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
     {
         public Mpc4g2CollarInitialGapCalculatorViewModel(Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase protectionSection)
         {
-            ProtectionSection = protectionSection;
             OkCommand = new DelegateCommand(() => DialogResult = true);
             CancelCommand = new DelegateCommand(() => DialogResult = false);
             if (protectionSection != null)
@@ -19,8 +18,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
                 NominalGap2 = nominalGap2;
             }
         }
-
-        public Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase ProtectionSection { get; }
 
         public PhysicalValue NominalGap1 { get; }
 

@@ -5,18 +5,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 
 public class Mpc4g2CombustionDynamicsProcessingViewModel : Mpc4g2ProtectionSectionViewModel
 {
-    public Mpc4g2SingleChannel Channel
-    {
-        get => GetValue<Mpc4g2SingleChannel>();
-        set => SetValue(value);
-    }
-
-    [DependsOnProperty(nameof(Channel))]
-    public Mpc4g2CombustionDynamicsProcessingBlock? ProcessingBlock => Channel?.ProcessingBlock as Mpc4g2CombustionDynamicsProcessingBlock;
-
     public Mpc4g2CombustionDynamicsProcessingViewModel(Mpc4g2SingleChannel channel, IsNonEditableViewModelCreatorParameters parameters)
         : base(parameters.IsNonEditable)
     {
-        Channel = channel;
     }
 }

@@ -1,7 +1,6 @@
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Structure;
-using Prism.Commands;
 
 namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.ProcessingView
 {
@@ -10,8 +9,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         public Mpc4g2InitialGapCalculatorViewModel(Mpc4g2ExpansionTaperProcessingBlockProtectionSection protectionSection)
         {
             ProtectionSection = protectionSection;
-            OkCommand = new DelegateCommand(() => DialogResult = true);
-            CancelCommand = new DelegateCommand(() => DialogResult = false);
             ExpansionRange = protectionSection?.ExpansionRange;
         }
 
@@ -52,10 +49,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             get => GetValue<bool?>(nameof(DialogResult));
             set => SetValue(value, nameof(DialogResult));
         }
-
-        public DelegateCommand OkCommand { get; }
-
-        public DelegateCommand CancelCommand { get; }
 
         protected override void HandleAfterNewValueSet<T>(string propertyName, T previousValue, T newValue)
         {

@@ -5,18 +5,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 
 public class Mpc4g2SpeedProcessingViewModel : Mpc4g2ProtectionSectionViewModel
 {
-    public Mpc4g2TachoChannel Channel
-    {
-        get => GetValue<Mpc4g2TachoChannel>();
-        set => SetValue(value);
-    }
-
-    [DependsOnProperty(nameof(Channel))]
-    public Mpc4g2SpeedProcessingBlock? ProcessingBlock => Channel?.ProcessingBlock as Mpc4g2SpeedProcessingBlock;
-
     public Mpc4g2SpeedProcessingViewModel(Mpc4g2TachoChannel channel, IsNonEditableViewModelCreatorParameters parameters)
         : base(parameters.IsNonEditable)
     {
-        Channel = channel;
     }
 }

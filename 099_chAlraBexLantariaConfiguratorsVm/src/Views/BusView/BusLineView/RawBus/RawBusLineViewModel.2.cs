@@ -177,7 +177,7 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 		}
 	}
 
-	internal static void UpdateLineUsage(RawBusLineEntry busLineEntry, Dictionary<int, RawBusLineSlotEntry> rawBusLineSlotEntries, string usedSlotName)
+	private static void UpdateLineUsage(RawBusLineEntry busLineEntry, Dictionary<int, RawBusLineSlotEntry> rawBusLineSlotEntries, string usedSlotName)
 	{
 		// Throws in ActivateConnectedSlots if no device is connected, because Min/Max need at
 		// least one slot.
