@@ -48,8 +48,8 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp
         /// </summary>
         public static GetDeviceInformation GetDeviceInformationCommand(this DmsModule module)
         {
-            if (module is DmsXtranModule) return Xtran.TcpSysConfigService.GetDeviceInfo.GetDeviceInfo.Execute;
-            if (module is DmsXmsiModule) return Xmsi.TcpSysConfigService.GetDeviceInfo.GetDeviceInfo.Execute;
+            if (module is DmsXtranModule) return XtranGetDeviceInfo.Execute;
+            if (module is DmsXmsiModule) return XmsiGetDeviceInfo.Execute;
             throw new NotSupportedException();
         }
 
