@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private IXnpSocket _socket;
-        private readonly EventsParser _eventsParser;
+        private readonly EventHandler _eventsParser;
         private readonly IDevice _device;
         private readonly IPerformanceCounter _eventsDataItemWrittenPerSecond;
         /// <summary>
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.Readers
             : base(eventPollingRate)
         {
             _device = device;
-            _eventsParser = new EventsParser(device, dataProviderEntityControllersProvider);
+            _eventsParser = new EventHandler(device, dataProviderEntityControllersProvider);
 
             InitializeEntityControllerEvents();
 
