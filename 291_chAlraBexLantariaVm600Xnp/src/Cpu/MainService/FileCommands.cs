@@ -1,7 +1,5 @@
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
 {
@@ -57,22 +55,22 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
 
   internal class ReadFileOperation : CpuCommunicator<ReadFileResponse>
   {
-    private const string COMMAND_NAME = "readFile";
+    private const string COMMAND_NAME_PATTERN = "readFile:{0}";
 
-    private readonly byte[] _fileName;
+    private readonly string _fileName;
 
-    protected override string CommandName => COMMAND_NAME;
+    protected override string CommandName => string.Format(COMMAND_NAME_PATTERN, _fileName);
 
-    protected override int DataSize => _fileName.Length;
+    protected override int DataSize => 0;
 
     public ReadFileOperation(string fileName)
     {
-      _fileName = Encoding.ASCII.GetBytes(fileName + "\0");
+      _fileName = fileName;
     }
 
     protected override void SendData(Socket connectedSocket)
     {
-      connectedSocket.Send(_fileName);
+      connectedSocket.Send(new byte[0]);
     }
 
     protected override ReadFileResponse CreateResponse(byte[] data, CommandStatus status)
@@ -94,17 +92,20 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Cpu.MainService
 
   internal class WriteFileOperation : CpuCommunicator<WriteFileResponse>
   {
-    private const string COMMAND_NAME = "writeFile";
+    private const string COMMAND_NAME_PATTERN = "writeFile:{0}";
+
+    private readonly string _fileName;
 
     private readonly byte[] _data;
 
-    protected override string CommandName => COMMAND_NAME;
+    protected override string CommandName => string.Format(COMMAND_NAME_PATTERN, _fileName);
 
     protected override int DataSize => _data.Length;
 
     public WriteFileOperation(string fileName, byte[] fileContent)
     {
-      _data = Encoding.ASCII.GetBytes(fileName + "\0").Concat(fileContent ?? new byte[0]).ToArray();
+      _fileName = fileName;
+      _data = fileContent ?? new byte[0];
     }
 
     protected override void SendData(Socket connectedSocket)
