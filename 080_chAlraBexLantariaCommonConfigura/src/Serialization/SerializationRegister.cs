@@ -50,6 +50,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.TimeRangeOptionsBase.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.ConditionalServerAlarm.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.FixedLimitsAlarmLimit.PersistanceDefinition);
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.FixedLimitsServerAlarm.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.RingSectorAcceptanceRegionServerAlarm.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.ServerAlarm.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.ServerFixedLimitsAlarm.PersistanceDefinition);
@@ -69,6 +70,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.FormulaInputSettings.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.MachineStateFormulaInputSettings.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.MeasurementQualityFormulaInputSettings.PersistanceDefinition);
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.MeasurementSeverityFormulaInputSettings.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.MeasurementValueFormulaInputSettings.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.TestValues.BooleanTestValue.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula.Settings.TestValues.StaticDataTestValue.PersistanceDefinition);
@@ -162,6 +164,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.LantariaAlarmEventEntity.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.LantariaEventEntity.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.LantariaPersistedEventEntity.PersistanceDefinition);
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.LantariaSystemGeneratedEventEntity.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.LantariaUserGeneratedEventEntity.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition.DataDiagnosticEventDefinition.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Items.States.LantariaAlarmStateEntity.PersistanceDefinition);
@@ -200,6 +203,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.StandardSamplingSettings.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComposedSensorChain.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Sensors.CustomComposedSensorChain.PersistanceDefinition);
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Sensors.CustomGenericTransducerSensorChain.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Sensors.GenericSensorOkCheck.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Sensors.Ipc707SilSensorOkCheck.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Configuration.Sensors.SensorChain.PersistanceDefinition);
@@ -226,6 +230,44 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Sensors.GainConverterInputParameters.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Sensors.LinearSignalConverterInputParameters.PersistanceDefinition);
 			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(global::ch.AlraBex.Lantaria.Common.Sensors.SensorComponentSignalConverterParameters.PersistanceDefinition);
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Alarms.AlarmBooleanEntityLimit>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors.ConnectionType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Conditions.LantariaDataCondition.ConditionOperator>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Conditions.LantariaGroupCondition.ConditionOperator>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Conditions.LantariaStateCondition.ConditionOperator>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.ChannelType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.ComparisonOperator>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.FilterRuleType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter.MeasurementType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationStatus>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DirectDataQueryMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataEntities.ScalarComponentDimension>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.AlarmEventLoggingRuleDurationMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage.GenericLoggingRule.GenericLoggingRuleScope>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorage.GenericLoggingRule.LoggingTriggerMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.LoggingRuleScope>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.DynamicInputChannelCoupling>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.EdgeOfDetection>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Items.Events.LantariaEventLevel>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Items.LantariaQuality>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineUnitType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Measurements.FrequencyDomainCalculationMethod>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.ByteOrder>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.DigitalDataType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusMemorySpace>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Relays.RelayNormalMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.RotationDirection>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.SamplingMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ShaftOrientation>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ShaftReversibleUnitBase>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ShaftRotationDirectionMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.SignalCoupling>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.SignalTransmissionMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.ViewDirection>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Vm600.Vm600ManagedByMode>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.Vm600.Vm600RackType>();
+			ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterEnum<global::ch.AlraBex.Lantaria.Common.Configuration.VotingLogicMethod>();
 		}
 	}
 }
