@@ -18,6 +18,9 @@ public static partial class SerializationRegister
 {
     public static void RegisterDefinitions()
     {
+        ConfigurationPersistanceManager.Instance.UpgradeManager.RegisterPackageUpgrade(Standard.Vm600.GlobalProvider.PackageId, SerializationVersionConversions.SerializationVersionConversions.GetPackagesUpgrades());
+        ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Configuration.Vm600Rack1U.PersistanceDefinition);
+        ConfigurationPersistanceManager.Instance.ElementDefinitionRegistry.RegisterDefinition(Configuration.Vm600Rack6U.PersistanceDefinition);
         RegisterMpc4g2Definitions();
         RegisterMpc4g2StandardDefinitions();
         RegisterMpc4g2SilDefinitions();
