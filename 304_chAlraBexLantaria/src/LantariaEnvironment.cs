@@ -67,8 +67,6 @@ public partial class LantariaEnvironment
 
         DocumentsLANTARIAUser,
 
-        DataInterfaces,
-
         Firmware,
 
         Desktop
@@ -110,7 +108,6 @@ public partial class LantariaEnvironment
     private const string PROJECTS_SUBFOLDER = "Projects";
     private const string CONFIGURATIONS_SUBFOLDER = "Configurations";
     private const string FILTER_OPTIONS_SUBFOLDER = "Filter Options";
-    private const string DATA_INTERFACES_SUBFOLDER = "DataInterfaces";
     private const string FIRMWARE_SUBFOLDER = "Firmware";
     private const string FIRMWARE_CARDS_SUBFOLDER = "Cards";
 
@@ -354,13 +351,6 @@ public partial class LantariaEnvironment
                 {
                     _logger.Error(ex);
                 }
-            }
-            break;
-        case SpecialFolder.DataInterfaces:
-            var binFolder2 = GetFolder(SpecialFolder.Bin);
-            if (binFolder2 != null)
-            {
-                result = new(System.IO.Path.Combine(binFolder2.FullName, DATA_INTERFACES_SUBFOLDER));
             }
             break;
         case SpecialFolder.Firmware:

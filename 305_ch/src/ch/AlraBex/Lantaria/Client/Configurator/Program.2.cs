@@ -70,9 +70,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
 
     public static void LoadAssemblies()
     {
-      // Every data interface component found in the folder or any of its subfolders is
+      // Every data interface component found in the bin folder or any of its subfolders is
       // initialized, in the order the loader returns them.
-      foreach (IDataInterfaceComponentLoader componentLoader in ComponentLoader.LoadComponents<IDataInterfaceComponentLoader>(LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.DataInterfaces).FullName, SearchOption.AllDirectories))
+      foreach (IDataInterfaceComponentLoader componentLoader in ComponentLoader.LoadComponents<IDataInterfaceComponentLoader>(LantariaEnvironment.DLL_FILTER_DATA_INTERFACES, SearchOption.AllDirectories))
         componentLoader.Initialize();
     }
   }
