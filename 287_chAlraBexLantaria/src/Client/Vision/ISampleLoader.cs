@@ -2,6 +2,6 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 {
 	public static class ISampleLoader
 	{
-		public const string FileExtension = ".vssample";
+		public const string FileExtension = ".vshda";
 	}
 }
