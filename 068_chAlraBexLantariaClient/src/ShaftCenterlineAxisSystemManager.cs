@@ -9,11 +9,11 @@ using ch.AlraBex.Lantaria.Client.Series;
 
 #endregion
 
-internal class ShaftCenterlineAxisSystemManager : Cartesian2DAxisSystemManager
+internal class ShaftCenterlineSeparatedAxisSystemManager : SeparatedCartesian2DPlotAxisSystemManager
 {
     readonly ShaftCenterlinePlotModel m_shaftCenterlinePlotModel;
 
-    public ShaftCenterlineAxisSystemManager(ShaftCenterlinePlotModel shaftCenterlinePlotModel) : base(shaftCenterlinePlotModel)
+    public ShaftCenterlineSeparatedAxisSystemManager(ShaftCenterlinePlotModel shaftCenterlinePlotModel) : base(shaftCenterlinePlotModel)
     {
         if (shaftCenterlinePlotModel == null)
         {
@@ -113,7 +113,7 @@ internal class ShaftCenterlineAxisSystemManager : Cartesian2DAxisSystemManager
             .OfType<Cartesian2DAxisSystem>()
             .FirstOrDefault(a =>
                 a.SubAreaComponentType == SubAreaComponentType.ShaftCenterlineMain &&
-                a.HasAxisSystemDataDescriptor(series.Id, SeriesDimensionType.VerticalGap));
+                a.HasAxisSystemDataDescriptor(series.Id, new[] { SeriesDimensionType.VerticalGap }));
 
         if (axisSystem == null)
         {
