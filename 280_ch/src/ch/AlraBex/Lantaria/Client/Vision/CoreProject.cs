@@ -21,7 +21,14 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 {
     public class CoreProject : CoreProjectBase
     {
-        private const string XMLELEMENT_PROJECT = "VisionProject";
+        private const string XMLELEMENT_PROJECT = "LantariaProject";
+        private const string XMLELEMENT_APPLICATIONS = "Applications";
+        private const string XMLELEMENT_APPLICATION = "Application";
+        private const string XMLELEMENT_PROPERTIES = "Properties";
+        private const string XMLATTRIBUTE_TYPE = "type";
+        private const string XMLATTRIBUTE_VERSION = "version";
+        private const string APPLICATION_TYPE = "TEST";
+        private const string APPLICATION_PROPERTIES_VERSION = "1.0.0";
         private const string XMLELEMENT_DATAINTERFACES = "DataInterfaces";
         private const string XMLELEMENT_ITEM = "Item";
         private const string XMLELEMENT_DISPLAYED_SERVER_NAME = "DisplayedServerName";
@@ -162,6 +169,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             {
                 xmlWriter.WriteStartDocument();
                 xmlWriter.WriteStartElement(XMLELEMENT_PROJECT);
+                xmlWriter.WriteStartElement(XMLELEMENT_APPLICATIONS);
+                xmlWriter.WriteStartElement(XMLELEMENT_APPLICATION);
+                xmlWriter.WriteAttributeString(XMLATTRIBUTE_TYPE, APPLICATION_TYPE);
+                xmlWriter.WriteStartElement(XMLELEMENT_PROPERTIES);
+                xmlWriter.WriteAttributeString(XMLATTRIBUTE_VERSION, APPLICATION_PROPERTIES_VERSION);
 
                 xmlWriter.WriteStartElement(XMLELEMENT_DATAINTERFACES);
                 foreach (var dataInterface in DataInterfaces ?? Enumerable.Empty<IDataInterface>())
@@ -203,6 +215,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 xmlWriter.WriteEndElement();
 
                 xmlWriter.WriteEndElement();
+                xmlWriter.WriteEndElement();
+                xmlWriter.WriteEndElement();
+                xmlWriter.WriteEndElement();
                 xmlWriter.WriteEndDocument();
             }
 
@@ -227,7 +242,13 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                     throw new ArgumentException(string.Format("Xml root element is expected to be {0}", XMLELEMENT_PROJECT));
                 }
 
-                while (xmlReader.Read())
+                if (!ReadToApplicationProperties(xmlReader))
+                {
+                    throw new ArgumentException(string.Format("Xml element {0}/{1}/{2} of type {3} is expected", XMLELEMENT_APPLICATIONS, XMLELEMENT_APPLICATION, XMLELEMENT_PROPERTIES, APPLICATION_TYPE));
+                }
+
+                var propertiesDepth = xmlReader.Depth;
+                while (xmlReader.Read() && xmlReader.Depth > propertiesDepth)
                 {
                     if (xmlReader.NodeType != XmlNodeType.Element)
                     {
@@ -320,6 +341,19 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 ? new PerformanceLoadManager(_activeDocumentsLayoutModel, _visionDataManager)
                 : null;
             _performanceLoadManager?.TryUpdatePerformanceMode(LantariaSingletonSettingsBase<PerformanceSettings>.Instance.Mode);
+        }
+
+        private static bool ReadToApplicationProperties(XmlReader xmlReader)
+        {
+            while (xmlReader.Read())
+            {
+                if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.LocalName == XMLELEMENT_APPLICATION && xmlReader.GetAttribute(XMLATTRIBUTE_TYPE) == APPLICATION_TYPE)
+                {
+                    return xmlReader.ReadToDescendant(XMLELEMENT_PROPERTIES);
+                }
+            }
+
+            return false;
         }
 
         private static IEnumerable<XmlReader> ReadItems(XmlReader xmlReader)
