@@ -39,11 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
     {
         public static DmsSubDataInterfaceFactoryFactory Instance = new DmsSubDataInterfaceFactoryFactory();
 
-        /// <summary>
-        /// The name comes from DmsDataInterface, not from this class, so saved XML must carry that
-        /// class name to be routed here.
-        /// </summary>
-        public string DevicesSubDataInterfaceSerializationName => nameof(DmsDataInterface);
+        public string DevicesSubDataInterfaceSerializationName => "network-deviceconnections";
 
         private DmsSubDataInterfaceFactoryFactory()
         {

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
             {
                 // Built fresh on each read from the connector configurations of the drivers
                 // currently managed.
-                return new DeviceSubDataInterfaceIdentifier("Devices that are managed through Network",ManagedDataInterfaceDrivers.Select(c => c.ConnectorConfiguration));
+                return new DeviceSubDataInterfaceIdentifier("network-deviceconnections",ManagedDataInterfaceDrivers.Select(c => c.ConnectorConfiguration));
             }
         }
 

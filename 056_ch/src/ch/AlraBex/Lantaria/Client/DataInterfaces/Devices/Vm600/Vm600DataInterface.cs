@@ -43,8 +43,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		#region constructor
 
 		internal Vm600DataInterface(IEnumerable<Vm600DataInterfaceConnectorConfiguration> connectorConfigurations, string clientName)
-			: base(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
-				   SerializationDefinitions.NAMESPACE,
+			: base(SerializationDefinitions.NAMESPACE,
+				   SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
 				   connectorConfigurations)
 		{
 			_clientName = clientName;
@@ -55,8 +55,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 		/// </summary>
 		/// <param name="reader">The reader used to read the configuration snippet of the VM600 rack.</param>
 		internal Vm600DataInterface(XmlReader reader)
-			: base(SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
-				   SerializationDefinitions.NAMESPACE,
+			: base(SerializationDefinitions.NAMESPACE,
+				   SerializationDefinitions.SUB_DATA_INTERFACE_ELEMENT_NAME,
 				   reader)
 		{
 		}

@@ -42,13 +42,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         #endregion
 
         internal XmcDataInterface(IEnumerable<IConnectorConfiguration> connectorConfigurations, string clientName) :
-            base("XmcCardSubDataInterface", "ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Serialization", connectorConfigurations)
+            base("ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Serialization", "XmcCardSubDataInterface", connectorConfigurations)
         {
             _clientName = clientName;
         }
 
         internal XmcDataInterface(XmlReader reader) :
-            base("ConcreteSubDataInterface", "AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Serialization", reader)
+            base("ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc.Serialization", "XmcCardSubDataInterface", reader)
         {
         }
         public override event EventHandler<ISubSystemDevicesDataInterface, ch.AlraBex.Lantaria.Client.DataInterfaces.Configuration.Conflict.ConfigurationConflictEventArgs> ConfigurationConflict;

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Xmc
         /// This name is used when serializing; changing it can stop previously saved settings from
         /// resolving to this factory.
         /// </summary>
-        public string DevicesSubDataInterfaceSerializationName => "XMCDeviceDataInterfacesProviderFactoryFactory";
+        public string DevicesSubDataInterfaceSerializationName => "XmcCardSubDataInterface";
 
         /// <summary>
         /// Applies only to the three XMC card kinds; the check relies on the list's equality
