@@ -557,7 +557,7 @@ public partial class ProjectManager : IDisposable
         if (ZipFileVersionManager != null)
         {
             using ZipArchive zipArchive = new ZipArchive(fileName, ArchiveOpenMode.Open);
-            ZipFileVersionManager.ConvertToLatestVersion(zipArchive, VERSIONS_FILENAME, PROJECT_TYPE);
+            ZipFileVersionManager.ConvertToLatestVersion(zipArchive, CORE_PROJECT_FILENAME, VERSIONS_FILENAME);
         }
     }
 
