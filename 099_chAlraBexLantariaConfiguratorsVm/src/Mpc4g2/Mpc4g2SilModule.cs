@@ -1,5 +1,14 @@
 using ch.AlraBex.Lantaria.Common.Configuration.Sensors;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configurators.Common.LiveView;
+using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ChannelAndProcessingFactory;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DeviceView;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView;
+using ch.AlraBex.Lantaria.Vm600.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
+using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using Prism.Ioc;
 using Prism.Modularity;
 
@@ -13,7 +22,25 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
         public void OnInitialized(IContainerProvider containerProvider)
         {
+            RegisterViewModels(containerProvider);
             RegisterChannelAndProcessingFactories(containerProvider);
+        }
+
+        private static void RegisterViewModels(IContainerProvider containerProvider)
+        {
+            var viewModelRegisterService = containerProvider.Resolve<IViewModelRegisterService>();
+            viewModelRegisterService.Register(
+                ViewContextProvider.LayoutView,
+                slot => slot is Slot<Vm600Card> {Object: Mpc4g2SilDevice},
+                (slot, parameters) => new Mpc4g2SilDeviceViewModel(
+                    (Slot<Vm600Card>) slot,
+                    (DeviceViewModelCreatorParameters) parameters));
+            viewModelRegisterService.Register(
+                ViewContextProvider.LiveView,
+                node => node is Mpc4g2SilDevice,
+                (node, parameters) => new Mpc4g2SilLiveViewModel(
+                    (Mpc4g2SilDevice) node,
+                    ((LiveViewModelParameters) parameters).DevicesDataInterface));
         }
 
         private static void RegisterChannelAndProcessingFactories(IContainerProvider containerProvider)

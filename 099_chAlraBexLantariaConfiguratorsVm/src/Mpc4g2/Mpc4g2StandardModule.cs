@@ -19,6 +19,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
         private static void RegisterChannelAndProcessingFactories(IContainerProvider containerProvider)
         {
             var channelAndProcessingFactoryService = containerProvider.Resolve<IChannelAndProcessingFactoryService>();
+            channelAndProcessingFactoryService.RegisterFactory(new StandardBearingAbsoluteVibrationChannelFactory(SensorFamilies.Accelerometers));
+            channelAndProcessingFactoryService.RegisterFactory(new StandardBearingAbsoluteVibrationChannelFactory(SensorFamilies.VelocitySensors));
             channelAndProcessingFactoryService.RegisterFactory(new StandardDifferentialExpansionSingleTaperChannelFactory());
             channelAndProcessingFactoryService.RegisterFactory(new StandardDifferentialHousingExpansionProcessingBlockFactory());
             channelAndProcessingFactoryService.RegisterFactory(new StandardDualBearingAbsoluteVibrationChannelFactory(SensorFamilies.Accelerometers));
