@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using ch.AlraBex.Lantaria.Common.Configuration.Hardware;
-using ch.AlraBex.Lantaria.Configurators.Common.DeviceConfigurationsGetter;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
+using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Wpf.Wizard;
 using static ch.AlraBex.Lantaria.Localization.Clients.Configurators.Wizard.SystemSignature;
+using ServiceProvider = ch.AlraBex.Lantaria.Common.Windows.Service.PrismServiceProvider;
 
 namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature.Views
 {
@@ -15,10 +16,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature.Views
             ShowBack = false;
             EnforceShowBack = false;
             AllowFinish = true;
-            DeviceConfigurations = parentViewModel.ModelToFill.DeviceConfigurations?.ToList()
-                ?? new List<KeyValuePair<ISignableDevice, DeviceSignerConfigurationInformation>>();
+            var viewModelRegisterService = ServiceProvider.Instance.GetService<IViewModelRegisterService>();
+            DeviceSignatureViewModels = parentViewModel.ModelToFill.DeviceConfigurations?
+                .Select(pair => viewModelRegisterService.GetViewModel(
+                    ViewContextProvider.DeviceSignatureView,
+                    pair.Key,
+                    new DeviceSignatureViewModelParameters(pair.Key, pair.Value)))
+                .OfType<DeviceSignatureViewModel>().ToList()
+                ?? new List<DeviceSignatureViewModel>();
         }
 
-        public IReadOnlyList<KeyValuePair<ISignableDevice, DeviceSignerConfigurationInformation>> DeviceConfigurations { get; }
+        public IReadOnlyList<DeviceSignatureViewModel> DeviceSignatureViewModels { get; }
     }
 }
