@@ -1,15 +1,29 @@
 using System.Collections.Generic;
-using System.Net;
-
 using Lantaria.Discovery.Bonjour.Discover;
 
 namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
 {
-    internal abstract class TelvodexCardXnpBonjourService : BonjourService
-    {
-        protected TelvodexCardXnpBonjourService(string serviceName, string domain, string serialNumber, IEnumerable<IPEndPoint> endpoints, Dictionary<string, string> parameters)
-            : base(new TelvodexCardNetworkNodeIdentifier(serialNumber), serviceName, domain, endpoints, parameters)
-        {
-        }
-    }
+	public abstract class TelvodexCardXnpBonjourService : BonjourService
+	{
+
+		private const string SERVICE_NAME_FORMAT = @"VM TELVODEX [{0}]";
+
+		protected  TelvodexCardXnpBonjourService(string serviceName, string domain, string serialNumber,
+            IEnumerable<System.Net.IPEndPoint> endpoints,
+            Dictionary<string, string> parameters)
+			:base (new TelvodexCardNetworkNodeIdentifier(serialNumber), serviceName, domain, endpoints, parameters)
+		{
+		}
+
+		public static string CreateServiceName(TelvodexCardNetworkNodeIdentifier identifier)
+		{
+			return string.Format(SERVICE_NAME_FORMAT, identifier.SerialNumber);
+		}
+
+		public static string CreateServiceName(string serviceIdentifier)
+		{
+			return string.Format(SERVICE_NAME_FORMAT, serviceIdentifier);
+		}
+
+	}
 }

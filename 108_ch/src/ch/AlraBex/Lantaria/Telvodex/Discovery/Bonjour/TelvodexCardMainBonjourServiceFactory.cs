@@ -12,20 +12,20 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
 
         public override string ServiceType
         {
-            get { return TelvodexCardMainXnpBonjourService.SERVICE_TYPE; }
+            get { return TelvodexCardXnpMainBonjourService.SERVICE_TYPE; }
         }
 
         public override bool TryCreate(string serviceName, IEnumerable<System.Net.IPEndPoint> endPoints, string hostName,
             Dictionary<string, string> parameters, uint interfaceIndex, out BonjourService networkService)
         {
-            if (Regex.IsMatch(serviceName, TelvodexCardXnpBonjourService.REGEX_SERVICE_NAME))
+            if (Regex.IsMatch(serviceName, TelvodexCardXnpMainBonjourService.REGEX_SERVICE_NAME))
             {
                 Match match = Regex.Match(serviceName, REGEX_SERIAL_MATCH);
                 if (match.Success)
                 {
                     var serialNumber = match.Value.Substring(1, match.Value.Length - 2);
 
-                    networkService = new TelvodexCardMainXnpBonjourService(Domain, serialNumber, endPoints, parameters);
+                    networkService = new TelvodexCardXnpMainBonjourService(Domain, serialNumber, endPoints, parameters);
                     return true;
                 }
             }

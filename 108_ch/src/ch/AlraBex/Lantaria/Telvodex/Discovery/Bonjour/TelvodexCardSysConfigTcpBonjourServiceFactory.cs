@@ -4,29 +4,28 @@ using Lantaria.Discovery.Bonjour.Discover;
 
 namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
 {
-    internal class TelvodexCardSysConfigUdpBonjourServiceFactory : BonjourServiceFactory
+    public class TelvodexCardSysConfigTcpBonjourServiceFactory : BonjourServiceFactory
     {
         private const string REGEX_SERIAL_MATCH = @"\[(.+)\]";
 
-        public static TelvodexCardSysConfigUdpBonjourServiceFactory Instance { get; } =
-            new TelvodexCardSysConfigUdpBonjourServiceFactory();
+        public static TelvodexCardSysConfigTcpBonjourServiceFactory Instance { get; } = new TelvodexCardSysConfigTcpBonjourServiceFactory();
 
         public override string ServiceType
         {
-            get { return TelvodexCardSysConfigUdpXnpBonjourService.SERVICE_TYPE; }
+            get { return TelvodexCardXnpSysConfigTcpBonjourService.SERVICE_TYPE; }
         }
 
         public override bool TryCreate(string serviceName, IEnumerable<System.Net.IPEndPoint> endPoints, string hostName,
             Dictionary<string, string> parameters, uint interfaceIndex, out BonjourService networkService)
         {
-            if (Regex.IsMatch(serviceName, TelvodexCardSysConfigUdpXnpBonjourService.REGEX_SERVICE_NAME))
+            if (Regex.IsMatch(serviceName, TelvodexCardXnpSysConfigTcpBonjourService.REGEX_SERVICE_NAME))
             {
                 Match match = Regex.Match(serviceName, REGEX_SERIAL_MATCH);
                 if (match.Success)
                 {
                     var serialNumber = match.Value.Substring(1, match.Value.Length - 2);
 
-                    networkService = new TelvodexCardSysConfigUdpXnpBonjourService(Domain, serialNumber, endPoints, parameters);
+                    networkService = new TelvodexCardXnpSysConfigTcpBonjourService(Domain, serialNumber, endPoints, parameters);
                     return true;
                 }
             }
@@ -35,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
             return false;
         }
 
-        private TelvodexCardSysConfigUdpBonjourServiceFactory()
+        private TelvodexCardSysConfigTcpBonjourServiceFactory()
         {
         }
 

@@ -41,13 +41,13 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery
 
             switch (service)
             {
-                case TelvodexCardSysConfigTcpXnpBonjourService _:
+                case TelvodexCardXnpSysConfigTcpBonjourService _:
                     SysConfigTcpService.AddService(service);
                     break;
-                case TelvodexCardSysConfigUdpXnpBonjourService _:
+                case TelvodexCardXnpSysConfigUdpBonjourService _:
                     SysConfigUdpService.AddService(service);
                     break;
-                case TelvodexCardMainXnpBonjourService _:
+                case TelvodexCardXnpMainBonjourService _:
                     MainService.AddService(service);
                     break;
                 default:
@@ -68,13 +68,13 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery
 
             switch (service)
             {
-                case TelvodexCardSysConfigTcpXnpBonjourService _:
+                case TelvodexCardXnpSysConfigTcpBonjourService _:
                     SysConfigTcpService.RemoveService(service);
                     break;
-                case TelvodexCardSysConfigUdpXnpBonjourService _:
+                case TelvodexCardXnpSysConfigUdpBonjourService _:
                     SysConfigUdpService.RemoveService(service);
                     break;
-                case TelvodexCardMainXnpBonjourService _:
+                case TelvodexCardXnpMainBonjourService _:
                     MainService.RemoveService(service);
                     break;
                 default:

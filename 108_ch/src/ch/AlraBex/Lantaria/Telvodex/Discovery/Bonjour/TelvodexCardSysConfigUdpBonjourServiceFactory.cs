@@ -4,28 +4,29 @@ using Lantaria.Discovery.Bonjour.Discover;
 
 namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
 {
-    public class TelvodexCardSysConfigTcpBonjourServiceFactory : BonjourServiceFactory
+    internal class TelvodexCardSysConfigUdpBonjourServiceFactory : BonjourServiceFactory
     {
         private const string REGEX_SERIAL_MATCH = @"\[(.+)\]";
 
-        public static TelvodexCardSysConfigTcpBonjourServiceFactory Instance { get; } = new TelvodexCardSysConfigTcpBonjourServiceFactory();
+        public static TelvodexCardSysConfigUdpBonjourServiceFactory Instance { get; } =
+            new TelvodexCardSysConfigUdpBonjourServiceFactory();
 
         public override string ServiceType
         {
-            get { return TelvodexCardSysConfigTcpXnpBonjourService.SERVICE_TYPE; }
+            get { return TelvodexCardXnpSysConfigUdpBonjourService.SERVICE_TYPE; }
         }
 
         public override bool TryCreate(string serviceName, IEnumerable<System.Net.IPEndPoint> endPoints, string hostName,
             Dictionary<string, string> parameters, uint interfaceIndex, out BonjourService networkService)
         {
-            if (Regex.IsMatch(serviceName, TelvodexCardSysConfigTcpXnpBonjourService.REGEX_SERVICE_NAME))
+            if (Regex.IsMatch(serviceName, TelvodexCardXnpSysConfigUdpBonjourService.REGEX_SERVICE_NAME))
             {
                 Match match = Regex.Match(serviceName, REGEX_SERIAL_MATCH);
                 if (match.Success)
                 {
                     var serialNumber = match.Value.Substring(1, match.Value.Length - 2);
 
-                    networkService = new TelvodexCardSysConfigTcpXnpBonjourService(Domain, serialNumber, endPoints, parameters);
+                    networkService = new TelvodexCardXnpSysConfigUdpBonjourService(Domain, serialNumber, endPoints, parameters);
                     return true;
                 }
             }
@@ -34,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
             return false;
         }
 
-        private TelvodexCardSysConfigTcpBonjourServiceFactory()
+        private TelvodexCardSysConfigUdpBonjourServiceFactory()
         {
         }
 
