@@ -26,7 +26,7 @@ internal class RedboxModuleNode : DmsModuleNode
             if (base.NetworkNode.MainService.IsReachable())
             {
                 list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.RedboxFirmwareUpgradeActionDescriptor>.Instance);
-                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationRedboxActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationSpectrumMeasurementActionDescriptor>.Instance);
                 list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed.TestLedRedboxActionDescriptor>.Instance);
             }
             // Actions here need the auxiliary TCP service, independent of whether the main service

@@ -30,7 +30,7 @@ internal class XmsiModuleNode : DmsModuleNode
             if (base.NetworkNode.MainService.IsReachable())
             {
                 list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.XmsiFirmwareUpgradeActionDescriptor>.Instance);
-                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationSpectrumMeasurementActionDescriptor>.Instance);
+                list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizationConfiguration.TimeSynchronizationConfigurationRedboxActionDescriptor>.Instance);
                 list.Add(Singleton<ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed.TestLedXmsiDn2ssmActionDescriptor>.Instance);
                 int? commandSetVersion = base.NetworkNode.MainService.CommandSetVersion;
                 int minimumCommandSetVersion = ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.Xmsi.DownloadGsdFileActionDescriptor.MinimumCommandSetVersion;

@@ -14,15 +14,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
     /// </summary>
     internal class SaveDiagnosticsInfoRedboxAction : SaveDiagnosticsInfoComponentsAction
     {
-        public SaveDiagnosticsInfoRedboxAction(RedboxModuleNode device)
+        public SaveDiagnosticsInfoRedboxAction(XmsiModuleNode device)
             : base(device)
         { }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a RedboxModuleNode. A null endpoint
+            // Throws InvalidCastException unless the node is an XmsiModuleNode. A null endpoint
             // is reported by the base class.
-            return ((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
+            return ((XmsiModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
 
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
-            return new SaveDiagnosticsInfoRedboxAction((RedboxModuleNode)node);
+            return new SaveDiagnosticsInfoRedboxAction((XmsiModuleNode)node);
         }
     }
 }

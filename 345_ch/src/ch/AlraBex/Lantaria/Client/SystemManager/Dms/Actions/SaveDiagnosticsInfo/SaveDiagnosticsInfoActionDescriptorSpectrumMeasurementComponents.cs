@@ -10,19 +10,19 @@ using ch.AlraBex.Lantaria.Xnp;
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsInfo
 {
     /// <summary>
-    /// Diagnostics for the "SPM-Components" descriptor. Its casts expect XmsiModuleNode
+    /// Diagnostics for the "SPM-Components" descriptor. Its casts expect XstatModuleNode
     /// instances.
     /// </summary>
     internal class SaveDiagnosticsInfoSpectrumMeasurementAction : SaveDiagnosticsInfoComponentsAction
     {
-        public SaveDiagnosticsInfoSpectrumMeasurementAction(XmsiModuleNode device)
+        public SaveDiagnosticsInfoSpectrumMeasurementAction(XstatModuleNode device)
             : base(device)
         { }
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException for any node that is not a XmsiModuleNode.
-            return ((XmsiModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException for any node that is not a XstatModuleNode.
+            return ((XstatModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -51,8 +51,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.SaveDiagnosticsIn
         protected override SaveDiagnosticsInfoAction CreateAction(ISystemManagerNode node)
         {
             // The cast must agree with the cast in GetEndPoint, because both assume
-            // XmsiModuleNode.
-            return new SaveDiagnosticsInfoSpectrumMeasurementAction((XmsiModuleNode)node);
+            // XstatModuleNode.
+            return new SaveDiagnosticsInfoSpectrumMeasurementAction((XstatModuleNode)node);
         }
     }
 }

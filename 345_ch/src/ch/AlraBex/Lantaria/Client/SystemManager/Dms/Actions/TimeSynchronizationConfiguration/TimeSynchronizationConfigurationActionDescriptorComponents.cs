@@ -84,8 +84,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a RedboxModuleNode.
-            return ((RedboxModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a XmsiModuleNode.
+            return ((XmsiModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
@@ -129,8 +129,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TimeSynchronizati
 
         protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
         {
-            // Throws InvalidCastException unless the node is a XstatModuleNode.
-            return ((XstatModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
+            // Throws InvalidCastException unless the node is a RedboxModuleNode.
+            return ((RedboxModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected override IXnpMessageFactory GetMessageFactory()
