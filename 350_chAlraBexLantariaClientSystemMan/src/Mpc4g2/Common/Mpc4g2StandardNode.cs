@@ -49,14 +49,20 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
                     result.Add(Singleton<SetSerialNumberActionDescriptor>.Instance);
                     result.Add(Singleton<ClearDeviceTagActionDescriptor>.Instance);
                     result.Add(Singleton<SetDeviceTagActionDescriptor>.Instance);
+                    result.Add(Singleton<Mpc4g2Standard.UI.Mpc4g2StandardNtpConfigurationActionDescriptor>.Instance);
+                    result.Add(Singleton<Mpc4g2Standard.UI.Mpc4g2StandardParallelUpgradeFirmwareActionDescriptor>.Instance);
+                    result.Add(Singleton<Actions.SetLicense.SetLicenseActionDescriptor>.Instance);
+                    result.Add(Singleton<SaveDeviceLicensingInfoActionDescriptor>.Instance);
                 }
                 if (NetworkNode.AuxiliaryTcpService.IsReachable())
                 {
                     result.Add(Singleton<RestartDeviceActionDescriptor>.Instance);
+                    result.Add(Singleton<Mpc4g2Standard.UI.Mpc4g2StandardSaveDiagnosticsInfoActionDescriptor>.Instance);
                 }
                 if (NetworkNode.SysConfigUdpService.IsReachable())
                 {
                     result.Add(Singleton<SetTagActionDescriptor>.Instance);
+                    result.Add(Singleton<Mpc4g2Standard.UI.Mpc4g2StandardIpConfigurationActionDescriptor>.Instance);
                 }
 
                 return result.ToArray();
