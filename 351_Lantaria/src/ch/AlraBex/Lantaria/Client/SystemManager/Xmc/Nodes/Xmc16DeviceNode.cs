@@ -1,29 +1,44 @@
-using System;
+using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Vm.Nodes;
+using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 
 namespace ch.AlraBex.Lantaria.Client.SystemManager.Xmc.Nodes
 {
-	public abstract class Xmc16DeviceNode : SystemManagerBaseNode, IFirmwareUpgradeNode
+	public abstract class Xmc16DeviceNode : VmDeviceNode<XmxDeviceNetworkNode>
 	{
-		private readonly XmxDeviceNetworkNode _networkNode;
+		private static readonly SystemManagerNodeType _nodeType = new SystemManagerNodeType("XMC16");
 
-		public XmxDeviceNetworkNode NetworkNode => _networkNode;
+		public override string Text => NetworkNode.SerialNumber;
 
-		public override string Text => _networkNode.SerialNumber;
-
-		public string FirmwareFileFilter => Properties.Resources.Xmc16FirmwareFileFilter;
-
-		public string FirmwareFolder => Properties.Resources.Xmc16FirmwareFolder;
-
-		protected Xmc16DeviceNode(XmxDeviceNetworkNode networkNode)
+		public override IActionDescriptor[] AvailableActions
 		{
-			if (networkNode == null)
+			get
 			{
-				throw new ArgumentNullException("networkNode");
+				List<IActionDescriptor> list = new List<IActionDescriptor>();
+				if (NetworkNode.SysConfigTcpService.IsReachable())
+				{
+					list.Add(Singleton<Xmc16FirmwareUpgradeActionDescriptor>.Instance);
+				}
+				if (NetworkNode.SysConfigUdpService.IsReachable())
+				{
+					list.Add(Singleton<Xmc16IpConfigurationActionDescriptor>.Instance);
+				}
+				return list.ToArray();
 			}
-			_networkNode = networkNode;
+		}
+
+		public override SystemManagerNodeType Type => _nodeType;
+
+		public override string FirmwareFileFilter => Properties.Resources.Xmc16FirmwareFileFilter;
+
+		public override string FirmwareFolder => Properties.Resources.Xmc16FirmwareFolder;
+
+		protected Xmc16DeviceNode(XmxDeviceNetworkNode networkNode, ISystemManagerNode parent)
+			: base(networkNode, parent)
+		{
 		}
 	}
 }

@@ -4,8 +4,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Xmc.Nodes
 {
 	public class Xmcc16DeviceNode : Xmc16DeviceNode
 	{
-		public Xmcc16DeviceNode(XmcDeviceNetworkNode networkNode)
-			: base(networkNode)
+		public Xmcc16DeviceNode(XmcDeviceNetworkNode networkNode, ISystemManagerNode parent)
+			: base(networkNode, parent)
 		{
 		}
 	}

@@ -4,8 +4,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Xmc.Nodes
 {
 	public class Xmcv16DeviceNode : Xmc16DeviceNode
 	{
-		public Xmcv16DeviceNode(XmvDeviceNetworkNode networkNode)
-			: base(networkNode)
+		public Xmcv16DeviceNode(XmvDeviceNetworkNode networkNode, ISystemManagerNode parent)
+			: base(networkNode, parent)
 		{
 		}
 	}

@@ -4,8 +4,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Xmc.Nodes
 {
 	public class Xmcvs16DeviceNode : Xmc16DeviceNode
 	{
-		public Xmcvs16DeviceNode(XmvsDeviceNetworkNode networkNode)
-			: base(networkNode)
+		public Xmcvs16DeviceNode(XmvsDeviceNetworkNode networkNode, ISystemManagerNode parent)
+			: base(networkNode, parent)
 		{
 		}
 	}
