@@ -6,6 +6,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 	{
 		public IFilesArchive GetArchive(IHdDataRepositoryIdentifier dataRepositoryIdentifier, FileAccess fileAccess, FileShare fileShare, DataRepositoryOptions repositoryOptions, bool createNewArchive)
 		{
+			if (Directory.Exists(dataRepositoryIdentifier.GetArchivePath()))
+			{
+				return new NotPackedFilesArchive(dataRepositoryIdentifier.GetArchivePath(), createNewArchive);
+			}
 			return new RebexZipFilesArchive(dataRepositoryIdentifier.GetArchivePath(), Path.GetTempPath(), fileAccess, fileShare, repositoryOptions?.FileCompressed ?? true, createNewArchive);
 		}
 
