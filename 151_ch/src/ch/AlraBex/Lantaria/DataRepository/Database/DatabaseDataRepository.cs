@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
 		public IDatabaseConfigurationAccess ConfigurationAccess => m_configurationAccess ?? (m_configurationAccess = new DatabaseConfigurationAccess(m_connection));
 
-		public IDatabaseDataAccess DataAccess => m_dataAccess ?? (m_dataAccess = new DatabaseDataAccess(m_lazyConnection, m_dataEntityCache, m_deviceDatabaseAccesses));
+		public IDatabaseDataAccess DataAccess => m_dataAccess ?? (m_dataAccess = new DatabaseDataAccess(m_lazyConnection, m_dataEntityCache, m_deviceDatabaseAccesses ?? ComponentLoader.LoadComponents<IDeviceDatabaseAccess>(SearchOption.TopDirectoryOnly, m_connection, m_dataEntityCache)));
 
 		public IDatabaseStatesAccess StatesAccess => m_statesAccess ?? (m_statesAccess = new DatabaseStatesAccess(m_lazyConnection, m_stateEntityCache));
 
@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 				throw new ArgumentNullException(nameof(connectionInformation));
 			}
 			Identifier = identifier;
-			m_deviceDatabaseAccesses = (deviceDatabaseAccesses ?? Enumerable.Empty<IDeviceDatabaseAccess>()).ToList();
+			m_deviceDatabaseAccesses = deviceDatabaseAccesses?.ToList();
 			m_connection = new SAConnection(connectionInformation.GetConnectionString(identifier));
 			try
 			{
