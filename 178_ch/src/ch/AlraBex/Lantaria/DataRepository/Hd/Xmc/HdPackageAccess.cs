@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.DataRepository.Hd.DataAccess;
 using ch.AlraBex.Lantaria.DataRepository.Xmc;
@@ -67,6 +66,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 
 		public override Dictionary<DataType, IEnumerable<IHdDataFileDefinition>> AvailableDataFilesDefinitionByDataType { get; }
 
-		public override IEnumerable<IHdDataRepositoryUpdater> Updaters { get; } = Enumerable.Empty<IHdDataRepositoryUpdater>();
+		public override IEnumerable<IHdDataRepositoryUpdater> Updaters { get; } = new IHdDataRepositoryUpdater[]
+		{
+			new XmcWaveformRemoveUnsedTimestampsColumnUpdater(),
+			new XmcWaveformStorageImprovementUpdater(),
+			new XmcWaveformV3ToV4Updater(),
+			new XmcWaveformV4ToV5Updater(),
+			new XmcSpectrumDataFileHeaderInformationAddFormatUpdater()
+		};
 	}
 }

@@ -12,7 +12,7 @@ public static class XmcSpectrumDataFile
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger("RawConditionData");
     
-    public static readonly Version FileVersion = new Version(1, 0);
+    public static readonly Version FileVersion = new Version(2, 0);
     public static readonly int RowSize = 86; 
 
     public static bool TryParseRow(byte[] rowBytesWithoutTimestamp, out int sourceWaveformSize , out bool hasSpeed,
