@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
       // The dynamic fields come first in the row, so they are parsed before the orbit-specific
       // ones.
-      if (!HdaDynamicAnalysisParametersFileRowReader.TryParseRow(binaryReader, out positionInVariableSizeDataStream, out samplingSettings, out synchronizationIndex, out speedValue))
+      if (!HdSpeedAndSsiAnalysisParametersFile.TryParseRow(binaryReader, out positionInVariableSizeDataStream, out samplingSettings, out synchronizationIndex, out speedValue))
       {
         _logger.Error(StringTable.Get(36990));
         return false;
@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
       // Seeks to this row's side data. The dynamic parser reads the speed unit and rectifier from
       // there before the orbit strings.
       variableSizeDataBinaryReader.BaseStream.Position = positionInVariableSizeDataStream;
-      if (HdaDynamicAnalysisParametersFileRowReader.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out speedUnit, out speedRectifier))
+      if (HdSpeedAndSsiAnalysisParametersFile.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out speedUnit, out speedRectifier))
       {
         // After the speed strings come the xy unit, the xy rectifier, then the X and Y float
         // arrays, each stored with its length.

@@ -21,7 +21,7 @@ static class HdaSpectrumAnalysisParametersFileRowReader
     /// Total bytes consumed by TryParseRow; the caller adds this to its file position, so it must
     /// grow whenever a field is added to the row.
     /// </summary>
-    public const int PARSE_ROW_NUMBER_OF_BYTES_READ = HdaDynamicAnalysisParametersFileRowReader.PARSE_ROW_NUMBER_OF_BYTES_READ + PARSE_ROW_NUMBER_OF_BYTES_READ_LOCALLY;
+    public const int PARSE_ROW_NUMBER_OF_BYTES_READ = HdSpeedAndSsiAnalysisParametersFile.PARSE_ROW_NUMBER_OF_BYTES_READ + PARSE_ROW_NUMBER_OF_BYTES_READ_LOCALLY;
 
 
     private const int INITIAL_FREQUENCY_VALUE_SIZE = sizeof(float);
@@ -51,7 +51,7 @@ static class HdaSpectrumAnalysisParametersFileRowReader
         isFullSpectrum = false;
 
         // Common data part.
-        if (!HdaDynamicAnalysisParametersFileRowReader.TryParseRow(binaryReader, out positionInVariableSizeDataStream, out samplingSettings,
+        if (!HdSpeedAndSsiAnalysisParametersFile.TryParseRow(binaryReader, out positionInVariableSizeDataStream, out samplingSettings,
             out synchronizationIndex, out speedValue))
         {
             _logger.Error("Cannot parse spectrum analysis ca. data row.");
@@ -93,7 +93,7 @@ static class HdaSpectrumAnalysisParametersFileRowReader
         // rows can be read in any order.
         variableSizeDataBinaryReader.BaseStream.Position = positionInVariableSizeDataStream;
 
-        if (HdaDynamicAnalysisParametersFileRowReader.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out speedUnit, out speedRectifier) &&
+        if (HdSpeedAndSsiAnalysisParametersFile.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out speedUnit, out speedRectifier) &&
             HdHelper.TryDeserializeString(variableSizeDataBinaryReader, out var amplitudeUnitSystemName) &&
             HdHelper.TryDeserializeString(variableSizeDataBinaryReader, out var amplitudeRectifierSystemName) &&
             HdHelper.TryDeserializeFloatArrayAndLength(variableSizeDataBinaryReader, out amplitudeValues) &&

@@ -17,7 +17,7 @@ internal static class OrderTrackedWaveformParameterArchiveItemParser
     /// order-tracked x-values), hence the 8 extra bytes.
     /// </summary>
     public static readonly int RowSize = HdaDynamicAnalysisParametersFileRowWriter.RowSize + PARSE_ROW_NUMBER_OF_BYTES_READ_LOCALY;
-    public static readonly int ParseRowNumberOfBytesRead = HdaDynamicAnalysisParametersFileRowReader.PARSE_ROW_NUMBER_OF_BYTES_READ + PARSE_ROW_NUMBER_OF_BYTES_READ_LOCALY;
+    public static readonly int ParseRowNumberOfBytesRead = HdSpeedAndSsiAnalysisParametersFile.PARSE_ROW_NUMBER_OF_BYTES_READ + PARSE_ROW_NUMBER_OF_BYTES_READ_LOCALY;
     public static readonly Version FileVersion = new Version(2, 0);
 
     /// <summary>
@@ -32,7 +32,7 @@ internal static class OrderTrackedWaveformParameterArchiveItemParser
     {
         initialFixedFrequencyXValue = float.NaN;
         initialOrderTrackedXValue = float.NaN;
-        if (!HdaDynamicAnalysisParametersFileRowReader.TryParseRow(binaryReader, out positionInVariableSizeDataStream,
+        if (!HdSpeedAndSsiAnalysisParametersFile.TryParseRow(binaryReader, out positionInVariableSizeDataStream,
                 out samplingSettings, out synchronizationIndex, out speedValue))
         {
             _logger.Error("TryParseRow :: Could not parse common row part");
@@ -66,7 +66,7 @@ internal static class OrderTrackedWaveformParameterArchiveItemParser
         // The offset is also passed to the helper below, which may set the position again; the
         // amplitude fields are read wherever it leaves the stream.
         variableSizeDataBinaryReader.BaseStream.Position = positionInVariableSizeDataStream;
-        if (HdaDynamicAnalysisParametersFileRowReader.TryParseVariableSizeDataRow(variableSizeDataBinaryReader,
+        if (HdSpeedAndSsiAnalysisParametersFile.TryParseVariableSizeDataRow(variableSizeDataBinaryReader,
                 positionInVariableSizeDataStream, out speedUnit, out speedRectifier) &&
             HdHelper.TryDeserializeString(variableSizeDataBinaryReader, out var amplitudeUnitName) &&
             HdHelper.TryDeserializeString(variableSizeDataBinaryReader, out var amplitudeRectifierName) &&
