@@ -4,6 +4,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.DataManagement;
 using ch.AlraBex.Lantaria.DataManagement.Common;
+using ch.AlraBex.Lantaria.Initialization;
 using ch.AlraBex.Lantaria.Server.Client.Core;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Common.Utils;
@@ -18,6 +19,7 @@ using ch.AlraBex.Lantaria.Server.Core.Gateways;
 using ch.AlraBex.Lantaria.Server.Core.HistoricalData;
 using ch.AlraBex.Lantaria.Server.Core.LiveData;
 using ch.AlraBex.Lantaria.Server.Core.Storage;
+using ch.AlraBex.Lantaria.Server.DataServers.OpcUa;
 using ch.AlraBex.Lantaria.Server.Driver.Dms;
 using ch.AlraBex.Lantaria.Server.Driver.Modbus;
 using ch.AlraBex.Lantaria.Server.Driver.Opc;
@@ -35,13 +37,22 @@ using Prism.Ioc;
 
 namespace Lantaria.Server.BootStrapper
 {
-    public class Boot : IServerBootstrapper
+    public class Boot : IServerBootstrapper, IServerBootstrapperOptions
     {
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(Boot));
 
-        private readonly IContainerExtension _container = new DefaultContainerExtension();
+        private readonly IContainerExtension _container;
 
-        public static Boot Default { get; } = new Boot();
+        public static Boot Default { get; } = new Boot(new DefaultContainerExtension());
+
+        public Boot(IContainerExtension container)
+        {
+            _container = container;
+        }
+
+        public string UnityConfigurationFileName => null;
+
+        public bool InitializeAssemblies => true;
 
         public ICoreManager CoreManager { get; private set; }
 
@@ -97,6 +108,10 @@ namespace Lantaria.Server.BootStrapper
 
         public void Initialize(string hdfFileName)
         {
+            if (InitializeAssemblies)
+            {
+                AssemblyInitialization.Enable();
+            }
             _container.RegisterSingleton<IPerformanceMonitoringService, PerformanceMonitoringService>();
             _container.RegisterSingleton<IStorageManager, StorageManager>();
             _container.Resolve<IStorageManager>().Initialize(hdfFileName);
@@ -135,7 +150,6 @@ namespace Lantaria.Server.BootStrapper
                 _container.Resolve<CsvServerGateway>(),
                 _container.Resolve<HdaServerGateway>()
             });
-            _container.RegisterInstance<IServerDataServer[]>(new IServerDataServer[0]);
             _container.RegisterSingleton(typeof(IDataManager), Type.GetType("ch.AlraBex.Lantaria.Server.Core.Data.DataManager, ch.AlraBex.Lantaria.Server.Core.Data", true));
             _container.RegisterSingleton<IEventsManager, EventsManager>();
             _container.RegisterSingleton<IDataLoggingManager, DataLoggingManager>();
@@ -145,6 +159,10 @@ namespace Lantaria.Server.BootStrapper
             _container.RegisterSingleton<ILiveStatesManager, LiveStatesManager>();
             _container.RegisterSingleton<ITimeManager, TimeManager>();
             _container.RegisterSingleton<IDataManagementManager, DataManagementManager>();
+            _container.RegisterInstance<IServerDataServer[]>(new IServerDataServer[]
+            {
+                _container.Resolve<OpcUaServerDataServer>()
+            });
             _container.RegisterSingleton<ICoreManager, CoreManager>();
             _container.RegisterSingleton<ICoreComponentsWatcher, CoreComponentsWatcher>();
         }

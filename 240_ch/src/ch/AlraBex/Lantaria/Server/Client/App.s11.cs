@@ -3,6 +3,7 @@ using ch.AlraBex.Lantaria.Server.Client.View;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
+using Lantaria.Server.BootStrapper;
 using Prism.Ioc;
 using Prism.Regions;
 
@@ -17,7 +18,7 @@ public partial class App
         containerRegistry.RegisterSingleton<IViewService, ViewService>();
         containerRegistry.RegisterSingleton<IApplicationSettingsService, ApplicationSettingsService>();
         containerRegistry.RegisterSingleton<IHdfStartFileLocator, HdfStartFileLocator>();
-        containerRegistry.RegisterInstance<IServerBootstrapper>(PrismServiceProvider.Instance.GetService<IServerBootstrapper>());
+        containerRegistry.RegisterSingleton<IServerBootstrapper, Boot>();
         RegionManager.RegisterNavigationView(nameof(LoadingView), typeof(LoadingView));
         RegionManager.RegisterNavigationView(nameof(ServerView), typeof(ServerView));
     }
