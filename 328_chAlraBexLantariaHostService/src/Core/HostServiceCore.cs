@@ -4,11 +4,15 @@ using System.IO;
 using System.Net;
 using ch.AlraBex.Lantaria.Common.Windows.Prism;
 using ch.AlraBex.Lantaria.Communication.Host;
+using ch.AlraBex.Lantaria.Discovery;
+using ch.AlraBex.Lantaria.Discovery.CustomBonjour;
 using ch.AlraBex.Lantaria.HostService.Services.Licensing;
 using ch.AlraBex.Lantaria.HostService.Services.Main;
 using ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.OpcServerManagement;
 using ch.AlraBex.Lantaria.HostService.Services.ServerManagement;
+using ch.AlraBex.Lantaria.Server.Common;
+using Lantaria.Discovery.Bonjour.Discover;
 using Prism.Ioc;
 
 namespace ch.AlraBex.Lantaria.HostService.Core
@@ -31,6 +35,8 @@ namespace ch.AlraBex.Lantaria.HostService.Core
 		private readonly ushort _port;
 
 		private ServiceHost _serviceHost;
+
+		private BonjourService _bonjourService;
 
 		public string InformationalVersion => LantariaEnvironment.Instance.InformationalVersion;
 
@@ -63,12 +69,18 @@ namespace ch.AlraBex.Lantaria.HostService.Core
 				_serviceHost = null;
 				throw new IOException($"Unable to use the TCP/IP port {_port}. Maybe another instance of the host service is already running?");
 			}
+			_bonjourService = new BonjourService(new CustomBonjourHostServiceNodeIdentifier(TemporaryUtils.InstallNumber), CustomBonjourHostServiceFactory.Instance.ServiceType, CustomBonjourHostServiceFactory.Instance.Domain, _port);
+			_bonjourService.Parameters.Add(LanneNoNetworkNodeService.SW_VERSION_KEY, InformationalVersion);
+			_bonjourService.Parameters.Add(LanneNoNetworkNodeService.INTERFACE_VERSION_KEY, CommunicationConstants.CurrentHostServiceVersion.ToString());
+			_bonjourService.Register();
 			_logger.Information("The host services are published");
 		}
 
 		public void Stop()
 		{
 			_logger.Information("Unpublishing the host services");
+			_bonjourService?.Unregister();
+			_bonjourService = null;
 			_serviceHost?.Dispose();
 			_serviceHost = null;
 			foreach (var serviceImplementation in _servicesToHost)
