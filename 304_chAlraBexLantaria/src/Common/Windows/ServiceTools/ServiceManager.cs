@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Common.Windows.ServiceTools
 			string binaryPathName = "\"" + serviceFilePath + "\"";
 			if (!string.IsNullOrEmpty(arguments))
 			{
-				binaryPathName += " \"" + arguments + "\"";
+				binaryPathName += " " + arguments;
 			}
 			IntPtr scManager = OpenSCManagerOrThrow();
 			try
