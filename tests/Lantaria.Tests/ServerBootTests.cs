@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Lantaria.Server.BootStrapper;
 using Lantaria.Server.WindowsService;
+using Prism.Ioc;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -13,7 +14,7 @@ namespace Lantaria.Tests
 		{
 			string startFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".vshdf");
 			File.WriteAllText(startFile, string.Empty);
-			var boot = new Boot();
+			var boot = new Boot(new DefaultContainerExtension());
 			var service = new App();
 			var environment = new Server.WindowsService.Abstractions.Environment(service, service, service, service);
 			try

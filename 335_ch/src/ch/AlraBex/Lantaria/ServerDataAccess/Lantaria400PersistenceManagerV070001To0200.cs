@@ -357,7 +357,7 @@ namespace ch.AlraBex.Lantaria.ServerDataAccess
             return true;
         }
 
-        private static void UpdateDatabase(SQLiteConnection connection)
+        internal static void UpdateDatabase(SQLiteConnection connection)
         {
             // Drop the old tables.
             using (var commandRemoveOldTable = connection.CreateCommand())

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.DataAccess
       new List<Tuple<Version, Version, Action<SQLiteConnection>>>
       {
         new Tuple<Version, Version, Action<SQLiteConnection>>(new Version(1, 0), new Version(2, 0),
-          ServerDataAccess.Lantaria400PersistenceManagerV070001To0200.Update0100To0200),
+          DatabaseUpdater.Update0100To0200),
       };
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ModbusServerDatabase));
