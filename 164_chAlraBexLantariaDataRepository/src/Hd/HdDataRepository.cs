@@ -108,10 +108,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			new GenericHdRepositoryUpdaterForAnalysisParametersFilesV2ToV3(HdOrbitAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier),
 			new GenericHdRepositoryUpdaterForAnalysisParametersFilesV2ToV3(HdWaveformAnalysisParametersFileDefinition.FileDefinition.FileContentIdentifier),
 
-			new HdDataRepositoryUpdaterV10ToV11(),                             // 1.0 -> 1.1
-			new StructuralUpdaterV11ToV20(),                                   // 1.1 -> 2.0
-			new HdUpdater_V1_1_To_V2_0_Group(),                                // 1.1 -> 2.0 GrM
-			new HdRepository6to7UpdaterXMSHD3100(),                            // 2.1 -> 2.2
+			new HdDataRepositoryUpdaterV10ToV11(),
+			new StructuralUpdaterV11ToV20(),
+			new HdUpdater_V1_1_To_V2_0_Group(),
+			new HdRepository6to7UpdaterXMSHD3100(),
 		};
 
 		/// <summary>

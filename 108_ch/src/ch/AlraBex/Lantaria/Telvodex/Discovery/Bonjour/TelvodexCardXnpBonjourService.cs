@@ -20,10 +20,5 @@ namespace ch.AlraBex.Lantaria.Telvodex.Discovery.Bonjour
 			return string.Format(SERVICE_NAME_FORMAT, identifier.SerialNumber);
 		}
 
-		public static string CreateServiceName(string serviceIdentifier)
-		{
-			return string.Format(SERVICE_NAME_FORMAT, serviceIdentifier);
-		}
-
 	}
 }
