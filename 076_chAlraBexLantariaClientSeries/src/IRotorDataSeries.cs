@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.Series
 {
-	public interface IRotorDataSeries : IDynamicDataSeries
+	public interface IRotorDataSeries : IWaveformSeries, IStepSeries
 	{
 	}
 }

@@ -5,6 +5,7 @@ using ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.ReferenceClock;
 using ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.SiteTime;
 using ch.AlraBex.Lantaria.Server.Client.UI.ApplicationSettings.UserInterface;
 using ch.AlraBex.Lantaria.Server.Client.UI.Properties;
+using ch.AlraBex.Lantaria.Timing.Common;
 using ch.AlraBex.Lantaria.Wpf.Services;
 using Prism.Ioc;
 
@@ -22,6 +23,7 @@ public partial class ServerUIModule
         _regionManager.RegisterViewWithRegion(RegionNames.MainTabRegionName, typeof(OpenedStreamView));
 
         PrismServiceProvider.Instance.RegisterSingleton<ApplicationDialogService>();
+        PrismServiceProvider.Instance.RegisterSingleton<ISoftwareTimeGenerator, SoftwareTimeGenerator>();
 
         var applicationSettingsService = containerProvider.Resolve<IApplicationSettingsService>();
         applicationSettingsService.RegisterMainSettings(ENVIRONMENT_SETTINGS_GUID, Properties.Resources.ApplicationSettingsEnvironment, ENVIRONMENT_SORT_INDEX);

@@ -1,9 +1,9 @@
 using System;
-using ch.AlraBex.Lantaria.DataRepository.Hd;
+using ch.AlraBex.Lantaria.DataRepository.Hd.GeneralInformation;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hda
 {
-	public partial interface IHdaGeneralInformationsAccess : IGeneralInformationsAccess
+	public partial interface IHdaGeneralInformationsAccess : IHdGeneralInformationsAccess
 	{
 		DateTime CreationTime { get; set; }
 	}

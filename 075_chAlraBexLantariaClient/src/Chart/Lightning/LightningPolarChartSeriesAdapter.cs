@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
-    public class LightningPolarChartSeriesAdapter : LightningCircular2DChartSeriesAdapter
+    public class LightningPolarChartSeriesAdapter : LightningCircular2DChartSeriesAdapter, IPolarChartSeriesAdapter
     {
         public LightningPolarChartSeriesAdapter(PolarChartSeries polarChartSeries)
             : base(polarChartSeries)

@@ -2,7 +2,7 @@ using System;
 
 namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 {
-    public class LightningPolarWaveformChartSeriesAdapter : LightningCircular2DChartSeriesAdapter
+    public class LightningPolarWaveformChartSeriesAdapter : LightningCircular2DChartSeriesAdapter, IPolarWaveformChartSeriesAdapter
     {
         public LightningPolarWaveformChartSeriesAdapter(PolarWaveformChartSeries polarWaveformChartSeries)
             : base(polarWaveformChartSeries)

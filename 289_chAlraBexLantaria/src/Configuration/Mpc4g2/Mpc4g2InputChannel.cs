@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Units;
 
 namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 {
-	public abstract class Mpc4g2InputChannel : ConfigurationNode, IMpc4g2InputChannel
+	public abstract class Mpc4g2InputChannel : ConfigurationNode, IMpc4g2InputChannel, ISensorChainOwner
 	{
 		public static readonly PersistedElementDefinition<Mpc4g2InputChannel> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2InputChannel>(nameof(Mpc4g2InputChannel), new IPropertyDefinition<Mpc4g2InputChannel>[]
 		{

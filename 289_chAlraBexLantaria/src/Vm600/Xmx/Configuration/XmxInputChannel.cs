@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Units;
 
 namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 {
-	public abstract class XmxInputChannel : ConfigurationNode, IXmxInputChannel
+	public abstract class XmxInputChannel : ConfigurationNode, IXmxInputChannel, ISensorChainOwner
 	{
 		public static readonly PersistedElementDefinition<XmxInputChannel> PersistanceDefinition = new PersistedElementDefinition<XmxInputChannel>(nameof(XmxInputChannel), new IPropertyDefinition<XmxInputChannel>[]
 		{

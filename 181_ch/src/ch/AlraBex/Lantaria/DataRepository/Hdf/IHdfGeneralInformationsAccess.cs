@@ -1,9 +1,9 @@
 using System;
-using ch.AlraBex.Lantaria.DataRepository.Hd;
+using ch.AlraBex.Lantaria.DataRepository.Hd.GeneralInformation;
 
 namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 {
-	public interface IHdfGeneralInformationsAccess : IGeneralInformationsAccess
+	public interface IHdfGeneralInformationsAccess : IHdGeneralInformationsAccess
 	{
 		DateTime LastKnownServerTime { get; set; }
 	}

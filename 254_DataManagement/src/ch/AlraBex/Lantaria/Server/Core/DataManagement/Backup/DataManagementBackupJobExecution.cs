@@ -1,9 +1,10 @@
+using ch.AlraBex.Lantaria.DataManagement;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataRepository;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Backup
 {
-    public class DataManagementBackupJobExecution : DataManagementWorkerJobExecution
+    public class DataManagementBackupJobExecution : DataManagementWorkerJobExecution, IDataManagementBackupJobExecution
     {
         private readonly ILantariaDataManagementService _dataManagementService;
 
@@ -19,6 +20,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Backup
         }
 
         public override IDataManagementJob DataManagementJob => _backupJob;
+
+        IDataManagementBackupJob IDataManagementBackupJobExecution.DataManagementJob => _backupJob;
 
         public override int JobExecutionOccurenceNumber => 0;
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using ch.AlraBex.Lantaria.Common.Configuration.Range;
+using ch.AlraBex.Lantaria.DataManagement;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Common.Copy;
 using ch.AlraBex.Lantaria.DataRepository;
@@ -7,7 +9,7 @@ using ch.AlraBex.Lantaria.FileRollManagement;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Copy
 {
-    public class DataManagementCopyJobExecution : DataManagementWorkerJobExecution
+    public class DataManagementCopyJobExecution : DataManagementWorkerJobExecution, IDataManagementCopyJobExecution
     {
         private readonly ILantariaDataManagementService _dataManagementService;
 
@@ -29,9 +31,16 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Copy
             _headerLines = headerLines;
             _sourceDataRepository = sourceDataRepository;
             _fileRollManager = fileRollManager;
+            CopyTimeRange = copyJob.DataCopyOptions.CopyDefinition.TimeRangeOptions.GetExportRange(sourceDataRepository, copyJob.DataCopyOptions.ExecutionTime, copyJob.DataCopyOptions.CopyDefinition.IncrementalCopy, jobExecutionOccurenceNumber, copyJob.DataCopyOptions.CopyDefinition.IncrementalCopyPeriod);
         }
 
         public override IDataManagementJob DataManagementJob => _copyJob;
+
+        IDataManagementCopyJob IDataManagementCopyJobExecution.DataManagementJob => _copyJob;
+
+        public bool AlarmDetectedInFile { get; private set; }
+
+        public TimeRange CopyTimeRange { get; }
 
         public override int JobExecutionOccurenceNumber => _jobExecutionOccurenceNumber;
 
@@ -44,7 +53,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Copy
         {
             if (jobWorker is IDataManagementCopyJobWorker copyJobWorker)
             {
-                if (copyJobWorker.AlarmDetectedInFile)
+                AlarmDetectedInFile = copyJobWorker.AlarmDetectedInFile;
+                if (AlarmDetectedInFile)
                 {
                     _copyJob.AlarmDetectedInCreatedFile = true;
                 }

@@ -1,9 +1,11 @@
+using ch.AlraBex.Lantaria.Common.Configuration.Range;
+using ch.AlraBex.Lantaria.DataManagement;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataRepository;
 
 namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Purge
 {
-    public class DataManagementPurgeJobExecution : DataManagementWorkerJobExecution
+    public class DataManagementPurgeJobExecution : DataManagementWorkerJobExecution, IDataManagementPurgeJobExecution
     {
         private readonly ILantariaDataManagementService _dataManagementService;
 
@@ -16,9 +18,14 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement.Purge
             _dataManagementService = dataManagementService ?? throw new System.ArgumentNullException(nameof(dataManagementService));
             _purgeJob = purgeJob ?? throw new System.ArgumentNullException(nameof(purgeJob));
             _sourceDataRepository = sourceDataRepository;
+            PurgeTimeRange = DataManagementHelper.CalculateAbsoluteUtcTimeRange(purgeJob.DataPurgeOptions.TimeRangeOptions, purgeJob.DataPurgeOptions.ExecutionTime);
         }
 
         public override IDataManagementJob DataManagementJob => _purgeJob;
+
+        IDataManagementPurgeJob IDataManagementPurgeJobExecution.DataManagementJob => _purgeJob;
+
+        public TimeRange PurgeTimeRange { get; }
 
         public override int JobExecutionOccurenceNumber => 0;
 
