@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
             RegisterFormats();
 
             // Register Plugins
-            foreach (IDataManagementPluginFactory pluginFactory in ComponentLoader.LoadComponents<IDataManagementPluginFactory>("DataManagementPlugins", searchOption:System.IO.SearchOption.AllDirectories))
+            foreach (IDataManagementPluginFactory pluginFactory in ComponentLoader.LoadComponents<IDataManagementPluginFactory>(LantariaEnvironment.DLL_FILTER_DATA_MANAGEMENT, searchOption:System.IO.SearchOption.AllDirectories))
             {
                 _plugins.Add(pluginFactory.CreatePlugin());
             }

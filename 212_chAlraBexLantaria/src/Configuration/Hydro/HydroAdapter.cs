@@ -103,7 +103,7 @@ public static class HydroAdapter
 
     private static IEnumerable<IHydroAdapter> LoadAdapters()
     {
-        // Searches all subdirectories from an empty base path for IHydroAdapter implementations.
-        return ComponentLoader.LoadComponents<IHydroAdapter>(string.Empty, SearchOption.AllDirectories);
+        // Searches the bin folder and all its subdirectories for IHydroAdapter implementations.
+        return ComponentLoader.LoadComponents<IHydroAdapter>(LantariaEnvironment.DLL_FILTER_TO_HYDRO_ADAPTER, SearchOption.AllDirectories);
     }
 }

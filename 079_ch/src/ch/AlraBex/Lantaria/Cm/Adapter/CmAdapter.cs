@@ -297,8 +297,8 @@ public static class CmAdapter
     [SuppressMessage("Sonar Code Smell", "S1075:URIs should not be hardcoded", Justification = "This can not be changed without changing all current setups of LANTARIA systems!")]
     private static IEnumerable<ICmAdapter> LoadAdapters()
     {
-        // The folder name is relative and searched with all subdirectories, so every loadable
+        // The bin folder is searched with all subdirectories, so every loadable
         // ICmAdapter below it is registered.
-        return ComponentLoader.LoadComponents<ICmAdapter>("Plugins", SearchOption.AllDirectories);
+        return ComponentLoader.LoadComponents<ICmAdapter>(LantariaEnvironment.DLL_FILTER_TO_CM_ADAPTER, SearchOption.AllDirectories);
     }
 }

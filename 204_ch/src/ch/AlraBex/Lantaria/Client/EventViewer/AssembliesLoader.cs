@@ -9,15 +9,15 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
     {
         /// <summary>
         /// Loads and initializes data interface components, then data repository components, each
-        /// from its folder's top level only, and sets up local resources last.
+        /// from the bin folder's top level only, and sets up local resources last.
         /// </summary>
         public static void Load()
         {
-            foreach (var dataInterfaceComponentLoader in ComponentLoader.LoadComponents<IDataInterfaceComponentLoader>("DataInterfaces", SearchOption.TopDirectoryOnly))
+            foreach (var dataInterfaceComponentLoader in ComponentLoader.LoadComponents<IDataInterfaceComponentLoader>(LantariaEnvironment.DLL_FILTER_DATA_INTERFACES, SearchOption.TopDirectoryOnly))
             {
                 dataInterfaceComponentLoader.Initialize();
             }
-            foreach(var dataRepositoryComponentLoader in ComponentLoader.LoadComponents<IDataRepositoryComponentLoader>("DataRepositories", SearchOption.TopDirectoryOnly))
+            foreach(var dataRepositoryComponentLoader in ComponentLoader.LoadComponents<IDataRepositoryComponentLoader>(LantariaEnvironment.DLL_FILTER_DATA_REPOSITORIES, SearchOption.TopDirectoryOnly))
             {
                 dataRepositoryComponentLoader.Initialize();
             }

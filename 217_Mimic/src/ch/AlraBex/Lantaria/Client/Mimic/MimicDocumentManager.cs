@@ -139,8 +139,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
  
   private void DiscoverAvailableTools()
   {
-   // Tool descriptors are loaded from the Tools folder and all of its subfolders.
-   _availableTools = ComponentLoader.LoadComponents<IMimicToolDescriptor>("Tools", SearchOption.AllDirectories);
+   // Tool descriptors are loaded from the bin folder and all of its subfolders.
+   _availableTools = ComponentLoader.LoadComponents<IMimicToolDescriptor>(LantariaEnvironment.DLL_FILTER_MIMIC, SearchOption.AllDirectories);
   }
  
   private static MimicDocumentArea FindRootDocument(Control control)

@@ -16,10 +16,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // Both plug-in sets are fully loaded before any Initialize call runs, so an
             // interface's Initialize can already find repository modules loaded from disk.
             var dataInterfaceLoaders = ComponentLoader.LoadComponents<IDataInterfaceComponentLoader>(
-                "LoadModules.DataInterfaces.json", SearchOption.TopDirectoryOnly);
+                LantariaEnvironment.DLL_FILTER_DATA_INTERFACES, SearchOption.TopDirectoryOnly);
 
             var dataRepositoryLoaders = ComponentLoader.LoadComponents<IDataRepositoryComponentLoader>(
-                "LoadModules.DataRepositories.json", SearchOption.TopDirectoryOnly);
+                LantariaEnvironment.DLL_FILTER_DATA_REPOSITORIES, SearchOption.TopDirectoryOnly);
 
             // Initialize data interfaces
             foreach (var itf in dataInterfaceLoaders)
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
             // Update available plot types
             var clientPlotLoaders = ComponentLoader.LoadComponents<IClientPlotLoader>(
-                    "LoadModules.JSON", SearchOption.TopDirectoryOnly);
+                    LantariaEnvironment.DLL_FILTER_PLOTS, SearchOption.TopDirectoryOnly);
             // For each loader, factories are registered before its additional plot types.
             foreach (var loader in clientPlotLoaders)
             {

@@ -437,7 +437,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
         {
             if (!m_assembliesLoaded)
             {
-                foreach (var componentLoader in ComponentLoader.LoadComponents<IDataRepositoryComponentLoader>("Assemblies", SearchOption.TopDirectoryOnly))
+                foreach (var componentLoader in ComponentLoader.LoadComponents<IDataRepositoryComponentLoader>(LantariaEnvironment.DLL_FILTER_DATA_REPOSITORIES, SearchOption.TopDirectoryOnly))
                 {
                     componentLoader.Initialize();
                 }
