@@ -57,6 +57,7 @@ public sealed class GenericServiceProvider : IServiceProvider
 	public void RegisterInstance<T>(T instance, string name)
 	{
 		Add(typeof(T), name, () => instance);
+		_container?.RegisterInstance(typeof(T), instance, name);
 	}
 
 	public void RegisterSingleton<TFrom, TTo>() where TTo : TFrom

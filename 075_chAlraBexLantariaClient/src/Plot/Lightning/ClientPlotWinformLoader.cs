@@ -57,6 +57,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning
                 LightningBearingTemperatureChartSeriesAdapterFactory());
             ChartSeriesAdapterFactoryManager.Instance.RegisterFactory(new
                 LightningCartesian2DStateChartSeriesDateTimeAdapterFactory());
+            ChartSeriesAdapterFactoryManager.Instance.RegisterFactory(new
+                LightningCartesian2DStateChartSeriesFloatAdapterFactory());
         }
 
         /// <summary>
@@ -141,6 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning
             ChartGroupFactoryManager.Instance.RegisterFactory(new LightningShaftCenterlineChartGroupFactory());
             ChartGroupFactoryManager.Instance.RegisterFactory(
                 new LightningCartesian3DTrendSpectrumChartGroupSpectrogramFactory());
+            ChartGroupFactoryManager.Instance.RegisterFactory(new LightningWaterfallCascadeChartGroupFactory());
             ChartGroupFactoryManager.Instance.RegisterFactory(new LightningBearingTemperatureChartGroupFactory());
         }
 

@@ -1,4 +1,4 @@
-// Stands in for a Prism container extension: registers types, instances and singletons, by name or not, and resolves them with constructor injection.
+// Stands in for a Prism container extension: registers types, instances and singletons, by name or not, and resolves them with constructor injection; an array parameter gets every registration of its element type.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -212,7 +212,7 @@ namespace Prism.Ioc
 
 		private bool CanSupply(ParameterInfo parameter)
 		{
-			return Find(parameter.ParameterType, null) != null || parameter.HasDefaultValue || (CanBuild(parameter.ParameterType) && !_building.Contains(parameter.ParameterType));
+			return Find(parameter.ParameterType, null) != null || parameter.HasDefaultValue || parameter.ParameterType.IsArray || (CanBuild(parameter.ParameterType) && !_building.Contains(parameter.ParameterType));
 		}
 
 		private object Supply(ParameterInfo parameter)
@@ -225,6 +225,14 @@ namespace Prism.Ioc
 			if (parameter.HasDefaultValue)
 			{
 				return parameter.DefaultValue;
+			}
+			if (parameter.ParameterType.IsArray)
+			{
+				Type elementType = parameter.ParameterType.GetElementType();
+				object[] items = _registrations.Where((Registration r) => r.From == elementType).ToList().Select(Get).ToArray();
+				Array array = Array.CreateInstance(elementType, items.Length);
+				Array.Copy(items, array, items.Length);
+				return array;
 			}
 			return Build(parameter.ParameterType);
 		}

@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Configuration.Utils.Alarms;
 using ch.AlraBex.Lantaria.DataManagement;
 using ch.AlraBex.Lantaria.DataManagement.Common;
+using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.Initialization;
 using ch.AlraBex.Lantaria.Server.Client.Core;
 using ch.AlraBex.Lantaria.Server.Common;
@@ -112,6 +114,10 @@ namespace Lantaria.Server.BootStrapper
             {
                 AssemblyInitialization.Enable();
             }
+            foreach (var dataRepositoryComponentLoader in ComponentLoader.LoadComponents<IDataRepositoryComponentLoader>(LantariaEnvironment.DLL_FILTER_DATA_REPOSITORIES, SearchOption.TopDirectoryOnly))
+            {
+                dataRepositoryComponentLoader.Initialize();
+            }
             _container.RegisterSingleton<IPerformanceMonitoringService, PerformanceMonitoringService>();
             _container.RegisterSingleton<IStorageManager, StorageManager>();
             _container.Resolve<IStorageManager>().Initialize(hdfFileName);
@@ -137,7 +143,8 @@ namespace Lantaria.Server.BootStrapper
                 _container.Resolve<BasicMathServerPostProcessing>(),
                 _container.Resolve<CmServerPostProcessing>(),
                 Resolve<IServerPostProcessing>("ch.AlraBex.Lantaria.Server.PostProcessing.DurationCounters.DurationCountersServerPostProcessing, ch.AlraBex.Lantaria.Server.PostProcessing.DurationCounters"),
-                _container.Resolve<HydroServerPostProcessing>()
+                _container.Resolve<HydroServerPostProcessing>(),
+                Resolve<IServerPostProcessing>("ch.AlraBex.Lantaria.Server.Core.Data.MachineAlarmStates.MachineAlarmStatesServerPostProcessing, ch.AlraBex.Lantaria.Server.Core.Data")
             });
             _container.RegisterInstance<ISynchronousPostProcessing[]>(new[]
             {

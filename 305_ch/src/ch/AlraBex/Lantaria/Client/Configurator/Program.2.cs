@@ -3,10 +3,13 @@ using System.IO;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Configurator.Properties;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
+using ch.AlraBex.Lantaria.Common.Windows.Prism;
 using ch.AlraBex.Lantaria.Configuration.Utils.Settings;
 using ch.AlraBex.Lantaria.Controls.SettingsPanes;
 using ch.AlraBex.Lantaria.Forms;
 using ch.AlraBex.Lantaria.Resources;
+using ch.AlraBex.Lantaria.Service;
+using ch.AlraBex.Lantaria.Services;
 using ch.AlraBex.Lantaria.Settings;
 using ch.AlraBex.Lantaria.Threading;
 using Nevron.UI.WinForm.Controls;
@@ -74,6 +77,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       // initialized, in the order the loader returns them.
       foreach (IDataInterfaceComponentLoader componentLoader in ComponentLoader.LoadComponents<IDataInterfaceComponentLoader>(LantariaEnvironment.DLL_FILTER_DATA_INTERFACES, SearchOption.AllDirectories))
         componentLoader.Initialize();
+      var container = PrismContainer.CreateContainer();
+      new CommonServicesModule().RegisterTypes(container);
+      GenericServiceProvider.Instance.RegisterServiceContainer(container);
     }
   }
 }

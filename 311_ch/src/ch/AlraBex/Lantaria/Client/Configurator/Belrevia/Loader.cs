@@ -1,9 +1,11 @@
 using System.Xml;
 using ch.AlraBex.Lantaria.Belrevia;
+using ch.AlraBex.Lantaria.Belrevia.Driver;
 using ch.AlraBex.Lantaria.Client.Configurator.Common;
 using ch.AlraBex.Lantaria.Configuration.Belrevia;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Windows.Service;
 
 namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
 {
@@ -41,11 +43,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
                 );
         }
 
-        /// <summary>
-        /// This package has nothing to load.
-        /// </summary>
         public override void Load()
         {
+            PrismServiceProvider.Instance.RegisterSingleton<Communicator>();
         }
 
         public override IPackageConfiguratorCore CreatePackageConfiguratorCore()

@@ -17,6 +17,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Vm600.SerializationForDevice;
 using ch.AlraBex.Lantaria.Configuration.Belrevia;
 using ch.AlraBex.Lantaria.Configuration.Utils.DataHandling;
 using ch.AlraBex.Lantaria.Discovery.Belrevia;
+using ch.AlraBex.Lantaria.Service;
 using ProtoBuf.Meta;
 
 namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
@@ -57,6 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
             DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(
                 Telvodex2DiscoveredConnectorConfigurationFactory.Instance);
             ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2ManualConnectorConfigurationFactory.Instance);
+            GenericServiceProvider.Instance.RegisterSingleton<Belrevia.Driver.Communicator>();
 
             // Protobuf subtypes must be registered before any connector of these types is
             // serialized or deserialized.
