@@ -1,6 +1,9 @@
 using System.Windows;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.UserInterface.SlotCollection;
+using ch.AlraBex.Lantaria.Wpf.Services;
+using ch.AlraBex.Lantaria.Wpf.Services.Dialogs;
 using ch.AlraBex.Lantaria.Wpf.Services.Theme;
+using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.UserInterface.Focus;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -17,6 +20,12 @@ public class UserInterfaceServicesModule : IModule
         containerRegistry.RegisterSingleton<IUserInterfaceThemeService, UserInterfaceThemeService>();
         containerRegistry.RegisterSingleton<IConfigurationFocusService, ConfigurationFocusService>();
         containerRegistry.RegisterSingleton<IUserInterfaceSlotCollectionFiltering, UserInterfaceSlotCollectionFiltering>();
+        containerRegistry.RegisterSingleton<IViewModelRegisterService, ViewModelRegisterService>();
+        containerRegistry.RegisterSingleton<IViewService, ViewService>();
+        containerRegistry.RegisterSingleton<IDialogService, DialogService>();
+        containerRegistry.RegisterSingleton<IWizardService, WizardService>();
+        containerRegistry.RegisterSingleton<IWaitIndicatorService, WaitIndicatorService>();
+        containerRegistry.RegisterSingleton<IApplicationEnvironmentService, ApplicationEnvironmentService>();
     }
 
     /// <summary>

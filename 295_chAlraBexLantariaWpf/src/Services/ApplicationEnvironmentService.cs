@@ -3,7 +3,7 @@ using System.Windows.Threading;
 
 namespace ch.AlraBex.Lantaria.Wpf.Services;
 
-internal class ApplicationEnvironmentService : IApplicationEnvironmentService
+public class ApplicationEnvironmentService : IApplicationEnvironmentService
 {
     /// <inheritdoc />
     public void CloseMainWindow()

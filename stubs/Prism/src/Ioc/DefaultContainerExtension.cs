@@ -1,4 +1,4 @@
-// Stands in for a Prism container extension: registers types, instances and singletons, by name or not, and resolves them with constructor injection.
+// Stands in for a Prism container extension: registers types, instances and singletons, by name or not, and resolves them with constructor injection; arrays and enumerables of a type get all its named registrations, a Lazy resolves on first use.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,6 +107,10 @@ namespace Prism.Ioc
 				{
 					return Get(registration);
 				}
+				if (name == null && IsCollection(type))
+				{
+					return Collect(type);
+				}
 				if (name != null || !CanBuild(type))
 				{
 					throw new InvalidOperationException($"The type {type.FullName}{((name == null) ? string.Empty : (" named " + name))} is not registered in the container.");
@@ -210,9 +214,32 @@ namespace Prism.Ioc
 			}
 		}
 
+		private static bool IsCollection(Type type)
+		{
+			return type.IsArray || (type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(IEnumerable<>) || type.GetGenericTypeDefinition() == typeof(Lazy<>)));
+		}
+
+		private object Collect(Type type)
+		{
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Lazy<>))
+			{
+				return typeof(DefaultContainerExtension).GetMethod(nameof(CreateLazy), BindingFlags.Instance | BindingFlags.NonPublic).MakeGenericMethod(type.GetGenericArguments()).Invoke(this, null);
+			}
+			Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+			object[] items = ResolveAll(element).ToArray();
+			Array array = Array.CreateInstance(element, items.Length);
+			Array.Copy(items, array, items.Length);
+			return array;
+		}
+
+		private Lazy<T> CreateLazy<T>()
+		{
+			return new Lazy<T>(() => (T)Resolve(typeof(T)));
+		}
+
 		private bool CanSupply(ParameterInfo parameter)
 		{
-			return Find(parameter.ParameterType, null) != null || parameter.HasDefaultValue || (CanBuild(parameter.ParameterType) && !_building.Contains(parameter.ParameterType));
+			return Find(parameter.ParameterType, null) != null || IsCollection(parameter.ParameterType) || parameter.HasDefaultValue || (CanBuild(parameter.ParameterType) && !_building.Contains(parameter.ParameterType));
 		}
 
 		private object Supply(ParameterInfo parameter)
@@ -221,6 +248,10 @@ namespace Prism.Ioc
 			if (registration != null)
 			{
 				return Get(registration);
+			}
+			if (IsCollection(parameter.ParameterType))
+			{
+				return Collect(parameter.ParameterType);
 			}
 			if (parameter.HasDefaultValue)
 			{
