@@ -18,6 +18,8 @@ using ch.AlraBex.Lantaria.Configurators.Common.UserControls.MeasurementsEditor;
 using ch.AlraBex.Lantaria.Configurators.Controls.DeviceView;
 using ch.AlraBex.Lantaria.Configurators.Controls.SystemLayoutView;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.DataEntityFactory;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.DeviceConfigurationComparer;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.HardwareDeviceRegister;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
@@ -77,6 +79,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             RegisterViewModels(containerProvider);
             RegisterMeasurementNodeFactories(containerProvider);
             RegisterConfigurationNodeImporters(containerProvider);
+            containerProvider.Resolve<IDeviceStatusObserverFactoryService>().RegisterFactory(new Cpu.StatusObserver.CpuDeviceStatusObserverFactory());
+            containerProvider.Resolve<IDeviceConfigurationComparerService>().RegisterFactory(new CpuDeviceConfigurationComparerFactory());
         }
 
         /// <summary>

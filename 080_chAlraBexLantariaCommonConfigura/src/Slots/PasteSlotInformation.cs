@@ -4,6 +4,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Slots
     {
         public ISlot Slot { get; }
 
+        public ICopyableTarget<T> Target { get; }
+
         public PasteSlotInformation(T referenceOwnerRootNode, ICopyable<T> parent, ISlot slot)
             : base(referenceOwnerRootNode, parent)
         {
@@ -13,6 +15,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Slots
         public PasteSlotInformation(ICopyableTarget<T> parent, ISlot slot)
             : this(parent is T referenceOwnerRootNode ? referenceOwnerRootNode : default, parent as ICopyable<T>, slot)
         {
+            Target = parent;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
     /// <summary>
     /// The machine states container.
     /// </summary>
-    public class MachineStatesContainer : StatesGroup, IConfigurationNodeWithSlots
+    public class MachineStatesContainer : StatesGroup, IConfigurationNodeWithSlots, ICopyableTarget<ICopyableObject>
     {
         /// <summary>
         /// The logger.

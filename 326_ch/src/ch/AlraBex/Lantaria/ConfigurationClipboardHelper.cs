@@ -4,6 +4,7 @@ using System.Text;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Serialization;
 using ch.AlraBex.Lantaria.Common.Windows;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 
 namespace ch.AlraBex.Lantaria
@@ -15,6 +16,11 @@ namespace ch.AlraBex.Lantaria
 	public static class ConfigurationClipboardHelper
 	{
 		public static void CopyConfigurationNodeToClipboard(IConfigurationNode configurationNode)
+		{
+			CopyToClipboard(configurationNode.Type.Id.ToString(), configurationNode);
+		}
+
+		public static void CopyToClipboard<T>(string formatName, T configurationNode) where T : IDefinedObject
 		{
 			string serializedXml;
 			using (var memoryStream = new Aethon.IO.SmallBlockMemoryStream())
@@ -33,11 +39,16 @@ namespace ch.AlraBex.Lantaria
 					serializedXml = sr.ReadToEnd();
 				}
 			}
-			// The type id is the clipboard format name, so pasting has to ask for that same id.
-			ClipboardHelper.CopySerializedXmlToClipboard(serializedXml, configurationNode.Type.Id.ToString(), configurationNode.GetType().FullName);
+			// Pasting has to ask for the same format name.
+			ClipboardHelper.CopySerializedXmlToClipboard(serializedXml, formatName, configurationNode.GetType().FullName);
 		}
 
 		public static bool TryGetConfigurationNodeFromClipboard(string formatName, out IConfigurationNode configurationNode, out System.Collections.Generic.IEnumerable<ReferencingRequest> unresolvedReferencingRequests)
+		{
+			return TryGetFromClipboard(formatName, out configurationNode, out unresolvedReferencingRequests);
+		}
+
+		public static bool TryGetFromClipboard<T>(string formatName, out T configurationNode, out System.Collections.Generic.IEnumerable<ReferencingRequest> unresolvedReferencingRequests) where T : class, IDefinedObject
 		{
 			string serializedXml;
 			// When nothing is found, both out values get defaults: a null node and an empty
@@ -54,7 +65,7 @@ namespace ch.AlraBex.Lantaria
 			{
 				var persistanceManager = ConfigurationPersistanceManager.Instance;
 				bool requestReloadOfAssembly;
-				configurationNode = persistanceManager.Load<IConfigurationNode>(memoryStream, out requestReloadOfAssembly, out unresolvedReferencingRequests, true, true);
+				configurationNode = persistanceManager.Load<T>(memoryStream, out requestReloadOfAssembly, out unresolvedReferencingRequests, true, true);
 			}
 			// A load that yields null reports failure, even though clipboard data was present.
 			return configurationNode != null;
