@@ -2,10 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Slots;
+using ch.AlraBex.Lantaria.Configurators.Services.Core;
 using ch.AlraBex.Lantaria.Configurators.Infrastructure;
 using ch.AlraBex.Lantaria.Configurators.Services.Core.ActionBar;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ActionBar;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.CopyPaste;
+using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConfigurationNodeComponents;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
@@ -80,6 +87,62 @@ namespace Lantaria.Tests
 			public override void RemoveConfigurationNode(IConfigurationNode configurationNode)
 			{
 			}
+		}
+
+		private sealed class Copied : ICopyableObject, IRenewIdAble
+		{
+			public Guid Id { get; private set; } = Guid.NewGuid();
+
+			public string Name { get; set; } = "Copied";
+
+			public IElementDefinition ElementDefinition => null;
+
+			public void RenewIds() => Id = Guid.NewGuid();
+		}
+
+		private sealed class Target : ICopyableTarget<ICopyableObject>
+		{
+			public readonly List<string> Pasted = new List<string>();
+
+			public bool CanPaste(ICopyableObject objectToPaste, PasteTargetInformation<ICopyableObject> pasteTargetInformation) => objectToPaste is Copied;
+
+			public void Paste(ICopyableObject objectToPaste, PasteTargetInformation<ICopyableObject> pasteTargetInformation) => Pasted.Add(objectToPaste.Name);
+		}
+
+		private sealed class RenameAction : IPostCopyAction
+		{
+			public void ExecuteAction(ICopyableObject copiedObject) => ((Copied)copiedObject).Name += ":Renamed";
+		}
+
+		[Fact]
+		public void CoreServicesResolveFromTheNamedRegistrationsOfTheirElementType()
+		{
+			var category = Guid.NewGuid();
+			var action = new SelectionAction(category, false);
+			var container = new DefaultContainerExtension();
+			container.RegisterInstance<IAction>(action, "first");
+			container.RegisterInstance<IAction>(new SelectionAction(category, true), "second");
+			new CoreServicesModule().RegisterTypes(container);
+			Assert.Equal(new IAction[] { action }, container.Resolve<IActionService>().GetCompatibleActions(category, new IConfigurationNode[0]));
+			Assert.Same(container.Resolve<IConfigurationCopyPasteService>(), container.Resolve<IConfigurationCopyPasteService>());
+		}
+
+		[Fact]
+		public void CopyPasteServicePastesIntoTheSlotTargetAfterThePostCopyActions()
+		{
+			var container = new DefaultContainerExtension();
+			new CoreServicesModule().RegisterTypes(container);
+			var service = container.Resolve<IConfigurationCopyPasteService>();
+			container.Register<IPostCopyAction, RenameAction>(nameof(RenameAction));
+			var target = new Target();
+			var info = new PasteSlotInformation<ICopyableObject>(target, null);
+			Assert.False(service.HasClipboardValidDataForTarget(info, out _));
+			var copied = new Copied();
+			var id = copied.Id;
+			Assert.True(service.TryPaste<ICopyableObject>(copied, Enumerable.Empty<ReferencingRequest>(), info));
+			Assert.NotEqual(id, copied.Id);
+			Assert.Equal(new[] { "Copied:Renamed" }, target.Pasted);
+			Assert.False(service.TryPaste<ICopyableObject>(copied, Enumerable.Empty<ReferencingRequest>(), new PasteTargetInformation<ICopyableObject>(null, null)));
 		}
 
 		[Fact]
