@@ -1,4 +1,4 @@
-// Stands in for Prism's Unity application (Prism.Unity): the WPF application that builds the container, the regions and the modules, then shows the shell.
+// Stands in for Prism's Unity application (Prism.Unity): the WPF application that builds the container, the regions and the modules, then shows the shell once it is initialized.
 using System;
 using System.Windows;
 using Prism.Events;
@@ -10,7 +10,7 @@ namespace Prism.Unity
 {
 	public abstract class PrismApplication : Application
 	{
-		private readonly IModuleCatalog _moduleCatalog = new ModuleCatalog();
+		private IModuleCatalog _moduleCatalog;
 
 		public IContainerProvider Container => ContainerExtension;
 
@@ -20,6 +20,7 @@ namespace Prism.Unity
 		{
 			base.OnStartup(e);
 			ContainerExtension = CreateContainerExtension();
+			_moduleCatalog = CreateModuleCatalog();
 			ContainerExtension.RegisterInstance(typeof(IContainerExtension), ContainerExtension);
 			ContainerExtension.RegisterInstance(typeof(IContainerProvider), ContainerExtension);
 			ContainerExtension.RegisterInstance(typeof(IModuleCatalog), _moduleCatalog);
@@ -42,13 +43,23 @@ namespace Prism.Unity
 			if (shell != null)
 			{
 				MainWindow = shell;
-				shell.Show();
 			}
+			OnInitialized();
+		}
+
+		protected virtual void OnInitialized()
+		{
+			MainWindow?.Show();
 		}
 
 		protected virtual IContainerExtension CreateContainerExtension()
 		{
 			return new DefaultContainerExtension();
+		}
+
+		protected virtual IModuleCatalog CreateModuleCatalog()
+		{
+			return new ModuleCatalog();
 		}
 
 		protected abstract void RegisterTypes(IContainerRegistry containerRegistry);
