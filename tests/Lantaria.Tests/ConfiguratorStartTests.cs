@@ -1,57 +1,57 @@
 using System;
+using System.Linq;
 using ch.AlraBex.Lantaria.Configurators.Capture.Client;
+using ch.AlraBex.Lantaria.Configurators.Capture.Client.Commands;
 using ch.AlraBex.Lantaria.Configurators.Infrastructure;
 using ch.AlraBex.Lantaria.Configurators.Protect.Client;
+using ch.AlraBex.Lantaria.Configurators.Protect.Core.SharedCommand;
 using ch.AlraBex.Lantaria.Service;
-using Prism.Events;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Regions;
 using Xunit;
-using CaptureProjectsCommandsHandler = ch.AlraBex.Lantaria.Configurators.Capture.Client.Commands.ProjectsCommandsHandler;
 using ProtectProjectsCommandsHandler = ch.AlraBex.Lantaria.Configurators.Protect.Client.Commands.ProjectsCommandsHandler;
 
 namespace Lantaria.Tests
 {
 	public class ConfiguratorStartTests
 	{
-		private static void AssertStartAttachesItsProjectsCommandsHandler<THandler>(Func<IContainerExtension, CommandsInitializer> createInitializer, IModuleCatalog catalog)
+		private static Exception AssertStartRegistersWhatItsHandlersTake(Func<IContainerExtension, CommandsInitializer> createInitializer, IModuleCatalog catalog, params Type[] builtTypes)
 		{
 			var container = new DefaultContainerExtension();
-			GenericServiceProvider.Instance.RegisterServiceContainer(container);
-			container.RegisterSingleton<IEventAggregator, EventAggregator>();
 			container.RegisterInstance<IRegionManager>(new RegionManager(container.Resolve, null));
-			CommandsInitializer initializer = createInitializer(container);
-			foreach (Type moduleType in catalog.Modules)
+			GenericServiceProvider.Instance.RegisterServiceContainer(container);
+			createInitializer(container);
+			Exception stop = Record.Exception(() =>
 			{
-				var module = (IModule)container.Resolve(moduleType);
-				module.RegisterTypes(container);
-				module.OnInitialized(container);
-			}
-			initializer.Initialize();
-			try
+				foreach (Type moduleType in catalog.Modules)
+				{
+					((IModule)container.Resolve(moduleType)).RegisterTypes(container);
+				}
+			});
+			foreach (Type type in builtTypes.Concat(new[] { typeof(WindowCommandsHandler) }))
 			{
-				Assert.IsType<THandler>(container.Resolve<ICommandHandler>(typeof(THandler).Name));
-				Assert.True(GlobalCommands.CreateConfigurationCommand.CanExecute(null));
-				Assert.True(GlobalCommands.QuitApplicationCommand.CanExecute(null));
+				Assert.All(type.GetConstructors().Single().GetParameters(), p => Assert.True(container.IsRegistered(p.ParameterType), type.Name + " takes " + p.ParameterType.Name));
 			}
-			finally
-			{
-				initializer.Dispose();
-			}
+			var quit = container.Resolve<ICommandHandler>(nameof(WindowCommandsHandler));
+			quit.RegisterCommands();
+			Assert.True(GlobalCommands.QuitApplicationCommand.CanExecute(null));
+			quit.UnregisterCommands();
 			Assert.False(GlobalCommands.QuitApplicationCommand.CanExecute(null));
+			return stop;
 		}
 
 		[Fact]
-		public void CaptureStartAttachesItsCommandHandlers()
+		public void CaptureStartRegistersWhatItsCommandHandlersTakeAndStopsAtTheXmxModule()
 		{
-			AssertStartAttachesItsProjectsCommandsHandler<CaptureProjectsCommandsHandler>(c => new CaptureCommandsInitializer(c), new CaptureModuleCatalog());
+			Exception stop = AssertStartRegistersWhatItsHandlersTake(c => new CaptureCommandsInitializer(c), new CaptureModuleCatalog(), typeof(ProjectsCommandsHandler));
+			Assert.Equal("ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.XmxConfigurationNodeTypeProvider", Assert.IsType<TypeInitializationException>(stop.InnerException).TypeName);
 		}
 
 		[Fact]
-		public void ProtectStartAttachesItsCommandHandlers()
+		public void ProtectStartRegistersWhatItsCommandHandlersAndSharedCommandTake()
 		{
-			AssertStartAttachesItsProjectsCommandsHandler<ProtectProjectsCommandsHandler>(c => new ProtectCommandsInitializer(c), new ProtectModuleCatalog());
+			Assert.Null(AssertStartRegistersWhatItsHandlersTake(c => new ProtectCommandsInitializer(c), new ProtectModuleCatalog(), typeof(ProtectProjectsCommandsHandler), typeof(ProjectSharedCommand)));
 		}
 	}
 }

@@ -83,8 +83,8 @@ namespace Lantaria.Configurators.Common
         private static void InitializeResources(IContainerProvider container)
         {
             var viewService = container.Resolve<IViewService>();
-            viewService.RegisterResourceDictionary(new System.Windows.ResourceDictionary { Source = new Uri("Lantaria.Configurators.Packages.Common;component/Resources/DataTemplates.xaml", UriKind.RelativeOrAbsolute) });
-            viewService.RegisterResourceDictionary(new System.Windows.ResourceDictionary { Source = new Uri("Lantaria.Configurators.Packages.Common;component/Resources/Common.xaml", UriKind.RelativeOrAbsolute) });
+            viewService.RegisterResourceDictionary(new System.Windows.ResourceDictionary { Source = new Uri("Lantaria.Configurators.Common;component/Resources/DataTemplates.xaml", UriKind.RelativeOrAbsolute) });
+            viewService.RegisterResourceDictionary(new System.Windows.ResourceDictionary { Source = new Uri("Lantaria.Configurators.Common;component/Resources/Common.xaml", UriKind.RelativeOrAbsolute) });
         }
         
         /// <summary>
