@@ -17,7 +17,7 @@ namespace DevExpress.AspNetCore.Reporting.ReportDesigner.Native.Services {
         /// matches, with the value limited to the listed letter, digit and dash characters. Nested
         /// objects or extra properties never match.
         /// </summary>
-        protected override string CutParametersKeyRegex => @"^{""(?<key>.+)"":""(?<value>[\da-zA-Z-_]+)""}$";
+        protected override string CutParametersKeyRegex => @"^{""(?<key>[^""]+)"":""(?<value>[\da-zA-Z-_]+)""}$";
         public CoreReportDataSourceSerializationService(ISecureDataConverter secureDataConverter, IDataSourceWizardConnectionStringsProvider dataSourceWizardConnectionStringsProvider,
             IConnectionProviderFactory connectionProviderFactory) : base(secureDataConverter, dataSourceWizardConnectionStringsProvider, connectionProviderFactory) {
         }
