@@ -52,6 +52,8 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
             if(!result) {
                 LoadCore(FileName);
                 OnModelChanged();
+            } else {
+                backupObsolete = true;
             }
             return result;
         }
@@ -88,10 +90,11 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
         string RenameObjectModel(string modelXml, string oldClassName, string newClassName) {
             XmlDocument document = new XmlDocument();
             document.LoadXml(modelXml);
-            // Throws when the differences have no entry for the old class, since the node is used
-            // without a null check.
+            // When the differences have no entry for the old class, only the views are renamed.
             XmlNode modelBusinessObjectNode = document.SelectSingleNode(string.Format("/Application/BOModel/Class[@Name='{0}']", oldClassName));
-            modelBusinessObjectNode.Attributes["Name"].Value = newClassName;
+            if(modelBusinessObjectNode != null) {
+                modelBusinessObjectNode.Attributes["Name"].Value = newClassName;
+            }
             XmlNodeList views = document.SelectNodes(string.Format("/Application/Views/*[@ClassName='{0}']", oldClassName));
             foreach(XmlNode view in views) {
                 view.Attributes["ClassName"].Value = newClassName;
@@ -135,6 +138,7 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
         }
         void objectModel_ModelChanged(object sender, ModelChangedEventArgs e) {
             if(IsModelChanged(e)) {
+                backupObsolete = true;
                 DynamicTypesManager.RefreshTypesInfo();
             }
         }
@@ -149,6 +153,7 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
                 objectModelFullName = codeFile.ObjectModel.FullName;
                 SetIsDirty();
             }
+            objectModelFullName = codeFile.ObjectModel.FullName;
             CreateModelLayers();
             if (!String.IsNullOrEmpty(diff)) {
                 reader.ReadFromString(differencesLayer, "", diff);
@@ -337,7 +342,7 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
         public override string FileDescription { get { return Resources.Resources.ModelFileDescription; } }
         public override string FileExtension { get { return ".bo"; } }
         /// <summary>
-        /// Stays obsolete until the first successful backup and is never set back afterwards.
+        /// Obsolete until a successful backup, and again after each later change.
         /// </summary>
         bool backupObsolete = true;
 
