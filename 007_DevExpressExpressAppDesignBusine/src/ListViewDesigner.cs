@@ -212,10 +212,15 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
             return new MouseEventArgs(MouseButtons.Left, 0, gridPoint.X, gridPoint.Y, 0);
         }
         private void Grid_DragEnter(object sender, System.Windows.Forms.DragEventArgs e) {
+            string propertyName = e.Data.GetData(typeof(string)) as string;
+            if (propertyName == null) {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
             e.Effect = DragDropEffects.Copy;
             // The drag data must be a property name string. If no column has that name yet,
             // GetGridColumn adds one to the model, so the dragged header can be shown.
-            GridColumn column = GetGridColumn((string)e.Data.GetData(typeof(string)));
+            GridColumn column = GetGridColumn(propertyName);
             Bitmap image = ((XafGridView)GridListEditor.GridView).GetColumnBitmap(column);   
             Point gridPoint = GridListEditor.Grid.PointToClient(new Point(e.X, e.Y));
             GridDragStartArgs dragStartArgs = new GridDragStartArgs(new GridHitInfo(), column, image, gridPoint, DragDropEffects.Copy);
