@@ -87,9 +87,11 @@ namespace DevExpress.ExpressApp.Design.BusinessObjectEditorUI {
             // suppresses the matching selection events until the list is complete.
             isLoading = true;
             Items.Clear();
-            foreach(PropertyInfo info in ((Type)ObjectModel).GetProperties(BindingFlags.Instance | BindingFlags.Public)) {
-                if(ShouldShowProperty(info)) {
-                    AddPropertyModel(info);
+            if(ObjectModel != null) {
+                foreach(PropertyInfo info in ((Type)ObjectModel).GetProperties(BindingFlags.Instance | BindingFlags.Public)) {
+                    if(ShouldShowProperty(info)) {
+                        AddPropertyModel(info);
+                    }
                 }
             }
             isLoading = false;
