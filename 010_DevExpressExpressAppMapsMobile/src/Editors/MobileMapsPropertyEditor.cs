@@ -28,7 +28,7 @@ namespace DevExpress.ExpressApp.Maps.Mobile.Editors {
         protected override void ReadEditModeValueCore() {
             // Edit mode reads its value through the view-mode path, so both modes bind the same
             // way.
-            base.ReadViewModeValueCore();
+            ReadViewModeValueCore();
         }
 
         protected virtual void AssignOnInitialized(Map map) {
