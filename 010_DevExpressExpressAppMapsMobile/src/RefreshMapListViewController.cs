@@ -19,10 +19,10 @@ namespace DevExpress.ExpressApp.Maps.Mobile {
             // The selection is cleared first and the data source is reset to page 0 before
             // reloading, so no stale selection or page survives the refresh.
             this.RefreshMapListViewAction.RegisterClientScriptOnExecute("RefreshMap",
-                @"if($model.listViewDataSource) { \r\n
-                            $model.SelectedItems =[];  \r\n
-                            $model.listViewDataSource.pageIndex(0); \r\n
-                            $model.listViewDataSource.reload();  \r\n
+                @"if($model.listViewDataSource) {
+                            $model.SelectedItems =[];
+                            $model.listViewDataSource.pageIndex(0);
+                            $model.listViewDataSource.reload();
                        }");
         }
 
