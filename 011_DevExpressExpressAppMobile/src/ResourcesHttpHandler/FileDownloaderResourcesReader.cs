@@ -95,7 +95,7 @@ namespace DevExpress.ExpressApp.Mobile.ResourcesHttpHandler {
 			contents = null;
 			string fullPathInCache = GetFullPathInCache(resourceName);
 			FileInfo fi = new FileInfo(fullPathInCache);
-			if(fi.Exists) {
+			if(fi.Exists && IsPathInCache(fullPathInCache)) {
 				contents = File.ReadAllBytes(fullPathInCache);
 				// An empty cached file counts as a miss and leads to a fresh download.
 				return contents.LongLength > 0;
@@ -104,6 +104,9 @@ namespace DevExpress.ExpressApp.Mobile.ResourcesHttpHandler {
 		}
 		protected virtual void SaveResourceToCache(string resourceName, byte[] contents) {
 			string fullPathInCache = GetFullPathInCache(resourceName);
+			if(!IsPathInCache(fullPathInCache)) {
+				return;
+			}
 			FileInfo fi = new FileInfo(fullPathInCache);
 			string directory = fi.DirectoryName;
 			try {
@@ -124,6 +127,10 @@ namespace DevExpress.ExpressApp.Mobile.ResourcesHttpHandler {
 			string cacheDirectory = MobileCacheLocationDirectoryPath();
 			// Forward slashes become backslashes to form a Windows path.
 			return Path.Combine(cacheDirectory, fileName).Replace("/", "\\");
+		}
+		private bool IsPathInCache(string fullPath) {
+			string cacheDirectory = Path.GetFullPath(MobileCacheLocationDirectoryPath()).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
+			return Path.GetFullPath(fullPath).StartsWith(cacheDirectory, StringComparison.OrdinalIgnoreCase);
 		}
 		/// <summary>
 		/// Runs the check once: the first call tries to create the cache folder and records the
