@@ -24,7 +24,7 @@ namespace DevExpress.ExpressApp.Mobile.ResourcesHttpHandler {
 					FileInfo fileInfo = new FileInfo(file);
 					// The resolved full path must stay under the configured folder; otherwise the
 					// file is skipped.
-					if(fileInfo.Exists && fileInfo.FullName.StartsWith(additionalStaticDirectoryFullPath)) {
+					if(fileInfo.Exists && fileInfo.FullName.StartsWith(additionalStaticDirectoryFullPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar)) {
 						contents = File.ReadAllBytes(file);
 						return true;
 					}
