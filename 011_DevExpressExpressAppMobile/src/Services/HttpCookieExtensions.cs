@@ -15,8 +15,9 @@ namespace DevExpress.ExpressApp.Mobile.Services {
 					if(cookieItems.Length == 2) {
 						var name = cookieItems[0].Trim(new char[]{' '});
 						var value = cookieItems[1].Trim(new char[]{' '});
-						// A repeated cookie name makes Add throw ArgumentException.
-						cookies.Add(name, new HttpCookie(name, value));
+						// A repeated cookie name keeps its first value.
+						if(!cookies.ContainsKey(name))
+							cookies.Add(name, new HttpCookie(name, value));
 					}
 				}
 			}
