@@ -14,7 +14,7 @@ namespace DevExpress.ExpressApp.Mobile.SystemModule {
 		/// <summary>
 		/// When the client view model is restored, the lock field value sent back by the client is
 		/// written into the server object. This lets the save compare it against the stored
-		/// version. FindMember can return null here, unlike in the commit handler.
+		/// version. As in the commit handler, nothing is written when FindMember returns null.
 		/// </summary>
 		private void ViewModelManager_ViewModelRestored(object sender, EventArgs e) {
 			if(View.CurrentObject != null) {
@@ -22,7 +22,9 @@ namespace DevExpress.ExpressApp.Mobile.SystemModule {
 				if(values != null && values.ContainsKey(OptimisticLockFieldInDataLayerField)) {
 					object optimisticLockingValue = values[OptimisticLockFieldInDataLayerField];
 					IMemberInfo optimisticLockFieldMember = View.ObjectTypeInfo.FindMember(OptimisticLockFieldInDataLayerField);
-					optimisticLockFieldMember.SetValue(View.CurrentObject, optimisticLockingValue);
+					if(optimisticLockFieldMember != null) {
+						optimisticLockFieldMember.SetValue(View.CurrentObject, optimisticLockingValue);
+					}
 				}
 			}
 		}
