@@ -132,7 +132,7 @@ namespace DevExpress.ExpressApp.Security {
                     // Rewrites property names in the linked type's filter into paths through this
                     // member. Collections become an aggregate "Member[...]", single references
                     // become "Member.Prop".
-                    PermissionVisitor pv = new PermissionVisitor(associatedMemberName, memberInfo.IsList);
+                    PermissionVisitor pv = new PermissionVisitor(memberName, memberInfo.IsList);
                     result2 = pv.Visit(result2);
                     // When this member is granted directly, the linked filter can only narrow it
                     // with And. Otherwise it widens it with Or, and the deny filters for members
