@@ -23,10 +23,14 @@ namespace DevExpress.ExpressApp.Security {
             return null;
         }
         /// <summary>
-        /// Only the collection property of an aggregate is rewritten. Its condition stays relative
+        /// For a reference owner only the collection property of an aggregate is rewritten; for a list
+        /// owner the aggregate is nested in the owner collection. Its condition stays relative
         /// to the collection element.
         /// </summary>
         protected override CriteriaOperator Visit(AggregateOperand theOperand, bool processCollectionProperty) {
+            if (isList) {
+                return new AggregateOperand(new OperandProperty(propertyName), null, Aggregate.Exists, theOperand);
+            }
             theOperand.CollectionProperty = (OperandProperty)Visit(theOperand.CollectionProperty);
             return theOperand;
         }
