@@ -327,12 +327,12 @@ namespace DevExpress.Web.ASPxScheduler {
 			return style;
 		}
 		/// <summary>
-		/// Like the other defaults, this returns a new instance. Here, though, the skin lookup uses
-		/// the ResourceCell constant itself rather than a separate "...Style" string.
+		/// Like the other defaults, this returns a new instance, and the skin lookup uses the
+		/// prefixed "...Style" string rather than the ResourceCell constant.
 		/// </summary>
 		protected internal virtual AgendaAppointmentCellStyle GetDefaultResourceCellStyle() {
 			AgendaAppointmentCellStyle style = new AgendaAppointmentCellStyle();
-			style.CopyFrom(CreateStyleByName(ResourceCellStyleName));
+			style.CopyFrom(CreateStyleByName("AppointmentResourceCellStyle"));
 			return style;
 		}
 		#endregion
