@@ -65,9 +65,9 @@ namespace DevExpress.Web.ASPxScheduler {
 		public AgendaViewStyles Styles { get { return (AgendaViewStyles)InnerStyles; } }
 		/// <summary>
 		/// Initialize and Reset set the field to DefaultHeaderOrientation, which is Auto, so the
-		/// declared default here does not match the runtime starting value.
+		/// declared default here matches the runtime starting value.
 		/// </summary>
-		[DefaultValue(AgendaDayHeaderOrientation.Vertical), DevExpressWebASPxSchedulerLocalizedDescription("AgendaViewDayHeaderOrientation"), AutoFormatEnable, XtraSerializableProperty, NotifyParentProperty(true)]
+		[DefaultValue(DefaultHeaderOrientation), DevExpressWebASPxSchedulerLocalizedDescription("AgendaViewDayHeaderOrientation"), AutoFormatEnable, XtraSerializableProperty, NotifyParentProperty(true)]
 		public AgendaDayHeaderOrientation DayHeaderOrientation {
 			get { return headerOrientation; }
 			set {
