@@ -74,9 +74,9 @@ namespace DevExpress.Web.ASPxScheduler.Commands.Dialogs {
         }
         protected internal override void FinalizeExecute() {
             base.FinalizeExecute();
-            // The source appointment becomes editable again only when changes were actually
-            // applied.
-            if (CanApplyChanges)
+            // The source appointment becomes editable again only when changes were not
+            // applied and it was not lost, so the form that stays open keeps it.
+            if (!CanApplyChanges && !IsLostAppointmentDetected)
                 Control.SetEditableAppointment(Controller.SourceAppointment);
         }
         protected internal override bool CanContinueExecute() {
