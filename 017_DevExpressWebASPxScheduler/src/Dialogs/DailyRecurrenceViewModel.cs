@@ -12,14 +12,13 @@ namespace DevExpress.Web.ASPxScheduler.Dialogs {
         [SchedulerDialogFieldViewSettings(HelpTextStringId = ASPxSchedulerStringId.Caption_Days, ShowHelpTextInsideEditor = true)]
         public int Periodicity { get; set; }
         public override void Load(AppointmentFormController appointmentController) {
-            // Any stored value other than EveryDay, not only WorkDays, loads as the "every
-            // weekday" option.
-            IsEveryWeekDay = GetWeekDays(appointmentController) != WeekDays.EveryDay;
+            // Only a stored value of WorkDays loads as the "every weekday" option.
+            IsEveryWeekDay = GetWeekDays(appointmentController) == WeekDays.WorkDays;
             Periodicity = GetPeriodicity(appointmentController);
         }
         public override void Save(IRecurrenceInfo recurrenceInfo) {
             // Only two values can be written back, so a custom day set from the stored pattern
-            // becomes WorkDays when saved.
+            // becomes EveryDay when saved.
             recurrenceInfo.WeekDays = IsEveryWeekDay ? WeekDays.WorkDays : WeekDays.EveryDay;
             recurrenceInfo.Periodicity = Periodicity;
         }
