@@ -19,8 +19,8 @@ namespace DevExpress.Web.ASPxScheduler.Internal {
 				// fields, so the selection becomes an empty interval on the "null" resource id.
 				string[] values = parameters.Split(',');
 				interval = SchedulerWebUtils.ToTimeInterval(values[0], values[1]);
-				// Only Start is converted to client time; End stays as parsed.
-				interval.Start = Control.InnerControl.TimeZoneHelper.ToClientTime(interval.Start);
+				// Both Start and End are converted to client time.
+				interval = new TimeInterval(Control.InnerControl.TimeZoneHelper.ToClientTime(interval.Start), Control.InnerControl.TimeZoneHelper.ToClientTime(interval.End));
 				resourceId = values[2];
 			} catch {
 				interval = TimeInterval.Empty;
