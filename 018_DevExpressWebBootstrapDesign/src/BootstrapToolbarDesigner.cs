@@ -49,8 +49,8 @@ namespace DevExpress.Web.Bootstrap.Design {
         #endregion
 
         protected override void FillItemTypes() {
-            AddItemType(typeof(NavBarGroup), "Item", String.Empty);
-            AddItemType(typeof(NavBarItem), "Menu Item", String.Empty);
+            AddItemType(typeof(BootstrapToolbarItem), "Item", String.Empty);
+            AddItemType(typeof(BootstrapToolbarMenuItem), "Menu Item", String.Empty);
         }
 
         /// <summary>
