@@ -148,6 +148,7 @@ namespace DevExpress.Xpf.Core.Design.Wizards.ScaffoldingWizard {
                     AllowNext = true;
                     entities = t.Result;
                     if(DevExpress.Design.Mvvm.Wizards.Log.HasErrors()) {
+                        AllowNext = false;
                         contextErrorPageViewModel.ShowFatalError();
                         return;
                     }
@@ -193,9 +194,10 @@ namespace DevExpress.Xpf.Core.Design.Wizards.ScaffoldingWizard {
         public void Back() {
             if(SelectedPage == selectEntitiesPageViewModel)
                 SelectedPage = selectContextPageViewModel;
-            else if(SelectedPage == contextErrorPageViewModel)
+            else if(SelectedPage == contextErrorPageViewModel) {
                 SelectedPage = selectContextPageViewModel;
-            else if(SelectedPage == generationLogPageViewModel)
+                AllowNext = selectContextPageViewModel.AllowNext;
+            } else if(SelectedPage == generationLogPageViewModel)
                 SelectedPage = selectEntitiesPageViewModel;
         }
         public void Cancel() {
