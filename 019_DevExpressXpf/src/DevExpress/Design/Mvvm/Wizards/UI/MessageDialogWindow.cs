@@ -21,7 +21,7 @@ namespace DevExpress.Design.Mvvm.Wizards.UI {
         public static readonly DependencyProperty DocumentProperty = DependencyProperty.RegisterAttached("Document",
             typeof(FlowDocument), typeof(RichTextBoxUtils), new PropertyMetadata(null, OnDocumentChanged));
         public FlowDocument GetDocument(DependencyObject obj) { return (FlowDocument)obj.GetValue(DocumentProperty); }
-        public static void SetDocument(DependencyObject obj, string value) { obj.SetValue(DocumentProperty, value); }
+        public static void SetDocument(DependencyObject obj, FlowDocument value) { obj.SetValue(DocumentProperty, value); }
         static void OnDocumentChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e) {
             RichTextBox rtb = sender as RichTextBox;
             // A null value, or anything that is not a FlowDocument, gives the box a new empty
