@@ -11,9 +11,11 @@ namespace DevExpress.Xpf.Scheduling.Design {
 			return "Remove Data Source";
 		}
 		protected override void OnCommandExecute(object param) {
-			// The model item here is the data source; its parent is the scheduler that owns the
-			// DataSource property.
+			// The model item here is the data source or one of its mappings objects; the scheduler that
+			// owns the DataSource property is the nearest SchedulerControl above it.
 			IModelItem scheduler = this.modelItem.Parent;
+			while(!(scheduler.GetCurrentValue() is SchedulerControl))
+				scheduler = scheduler.Parent;
 			IModelProperty dataSourceProperty = scheduler.Properties["DataSource"];
 			// Clears only when set; the scheduler is selected in either case.
 			if(dataSourceProperty != null && dataSourceProperty.IsSet) {
