@@ -108,13 +108,20 @@ namespace DevExpress.Xpf.Scheduling.Design {
 				.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 			foreach (PropertyInfo property in properties) {
 				if (property.Name != path) continue;
-				// Fields come from the declared public instance properties of the property's own
-				// type, as that type exists at design time.
-				var collectionProperties = property.PropertyType
+				// Fields come from the declared public instance properties of the collection's
+				// item type, as that type exists at design time.
+				var collectionProperties = GetItemType(property.PropertyType)
 					.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 				return CreateFieldsCore(collectionProperties);
 			}
 			return null;
+		}
+		static Type GetItemType(Type collectionType) {
+			if (collectionType.IsArray) return collectionType.GetElementType();
+			Type enumerableType = collectionType.IsGenericType && collectionType.GetGenericTypeDefinition() == typeof(IEnumerable<>)
+				? collectionType
+				: collectionType.GetInterfaces().FirstOrDefault(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+			return enumerableType != null ? enumerableType.GetGenericArguments()[0] : collectionType;
 		}
 		FieldInfoCollection TryCreateFieldsCore(IEnumerableDataSource source) {
 			var design = source as SimpleDataSourceBase;
