@@ -27,12 +27,12 @@ namespace DevExpress.Xpf.Scheduling.Design {
             };
         }
         /// <summary>
-        /// Each item holds its own view instance, so that same object is added to the collection
-        /// when the item runs.
+        /// Each item holds a template view instance; a new view of the same type is added to the
+        /// collection each time the item runs.
         /// </summary>
         private MenuItemInfo CreateMenuItemInfo(ViewBase view) {
             return new MenuItemInfo() {
-                Command = new DevExpress.Mvvm.DelegateCommand(() => AddViewCore(view)),
+                Command = new DevExpress.Mvvm.DelegateCommand(() => AddViewCore((ViewBase)System.Activator.CreateInstance(view.GetType()))),
                 Caption = CreateViewName(view.GetType().Name, string.Empty)
             };
         }
