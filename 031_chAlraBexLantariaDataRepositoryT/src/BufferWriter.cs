@@ -64,7 +64,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Tools
                 Delete(m_fileNames.Dequeue());
             }
             // Static data File
-            m_fileNames.Enqueue(m_baseFileName + DateTime.Now.ToString(FILE_SUFFIX)); // TimeStamp to clear buffer
+            var newFileName = m_baseFileName + DateTime.Now.ToString(FILE_SUFFIX);
+            // A pair with the same second is still on disk, so wait for the next second.
+            while (m_fileNames.Contains(newFileName))
+            {
+                System.Threading.Thread.Sleep(100);
+                newFileName = m_baseFileName + DateTime.Now.ToString(FILE_SUFFIX);
+            }
+            m_fileNames.Enqueue(newFileName); // TimeStamp to clear buffer
             // The ".tmp" suffix marks a pair still being written; Dispose renames it once it is
             // closed.
             BinaryWriter = new BinaryWriter(new SafeFinalizerFileStream(m_fileNames.Last() + ".bin.tmp", FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite));
