@@ -16,7 +16,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Tools
 
         public static void ClearWriters()
         {
-            // Drops cached writers without disposing them.
+            // Disposes cached writers, so their pairs are closed and renamed, then drops them.
+            foreach (var writer in m_bufferWriterByFileName.Values)
+            {
+                writer.Dispose();
+            }
             m_bufferWriterByFileName.Clear();
         }
 
