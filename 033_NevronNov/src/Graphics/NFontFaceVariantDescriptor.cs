@@ -134,7 +134,7 @@ namespace Nevron.Nov.Graphics
         {
             // Pixels per point at the given resolution; for example 72 gives 96 / 72 and 96 gives
             // 128 / 72.
-            double num = resolution / 72.0 * (double)96f;
+            double num = resolution / 72.0 * ((double)96f / 72.0);
             // Rounds the size to a whole number of pixels, then converts back to points.
             double num2 = System.Math.Round((double)this.嚀 * num) / num;
             if (num2 == this.嚀)
@@ -156,9 +156,12 @@ namespace Nevron.Nov.Graphics
         /// <returns>true if the object are equal; otherwise false</returns>
         public override bool Equals(object obj)
         {
-            // A direct cast: a null argument throws NullReferenceException and an object of
-            // another type throws InvalidCastException, rather than returning false.
-            NFontFaceVariantDescriptor fontFaceVariant = (NFontFaceVariantDescriptor)obj;
+            // A null argument or an object of another type is not equal to this one.
+            NFontFaceVariantDescriptor fontFaceVariant = obj as NFontFaceVariantDescriptor;
+            if (fontFaceVariant == null)
+            {
+                return false;
+            }
 
             return this.힅 == fontFaceVariant.힅 &&
                 this.嚀 == fontFaceVariant.嚀 &&
