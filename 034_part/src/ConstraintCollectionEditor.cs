@@ -150,10 +150,11 @@ internal class ConstraintCollectionEditor : FSOTVLYILE
                     UniqueConstraint newUConstraint = new UniqueConstraint( uConstraint.ConstraintName, uConstraint.Columns, false );
 
                     dataTable.PrimaryKey = new DataColumn[] { };
-                    // The copy has the old name, so this Add can fail on a duplicate name if
-                    // clearing the key left the old constraint in the collection; the catch below
-                    // would then report it.
-                    constraints.Add( newUConstraint );
+                    // The copy has the old name, so it is added only when clearing the key took the
+                    // old constraint out of the collection; otherwise the old one stays as a plain
+                    // unique constraint.
+                    if ( !constraints.Contains( uConstraint.ConstraintName ) )
+                        constraints.Add( newUConstraint );
                 }
             }
 
@@ -177,6 +178,7 @@ internal class ConstraintCollectionEditor : FSOTVLYILE
     {
         IComponentChangeService changeService = (IComponentChangeService)dataTable.Site.GetService( typeof( IComponentChangeService ) );
         System.ComponentModel.MemberDescriptor constraintsProperty = TypeDescriptor.GetProperties( dataTable )[FSOTVLYILI.CFUWIWDCBL( 34794 )];
+        bool wasPrimaryKey = constraint is UniqueConstraint && ( (UniqueConstraint)constraint ).IsPrimaryKey;
 
         try
         {
@@ -199,6 +201,12 @@ internal class ConstraintCollectionEditor : FSOTVLYILE
         }
         catch ( Exception ex )
         {
+            if ( constraints.IndexOf( newConstraint ) < 0 && constraints.IndexOf( constraint ) < 0 )
+            {
+                constraints.Add( constraint );
+                if ( wasPrimaryKey )
+                    dataTable.PrimaryKey = ( (UniqueConstraint)constraint ).Columns;
+            }
             MessageBox.Show( ex.Message );
         }
     }
@@ -275,7 +283,8 @@ internal class ConstraintCollectionEditor : FSOTVLYILE
                 ( (ConstraintCollectionEditor)editor ).ReplaceConstraint( constraint, newConstraint, isPrimaryKey );
                 // The list entry is pointed at the new object so it shows the replacement and not
                 // the removed constraint.
-                item.Value = newConstraint;
+                if ( ( (ConstraintCollectionEditor)editor ).constraints.IndexOf( newConstraint ) >= 0 )
+                    item.Value = newConstraint;
                 RefreshContent();
             }
         }
