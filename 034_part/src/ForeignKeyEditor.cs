@@ -65,6 +65,7 @@ class ForeignKeyEditor : Form {
 		// Any change to a column list also clears the grid, because existing cell values may not
 		// be among the new items.
 		columns.Rows.Clear();
+		ok.Enabled = false;
 		items.Clear();
 		// The leading empty entry lets the user clear a cell. An empty cell is treated the same as
 		// null.
