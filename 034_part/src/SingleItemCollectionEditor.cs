@@ -37,6 +37,7 @@ internal abstract class SingleItemCollectionEditor : System.ComponentModel.Desig
     {
         private readonly FSOTVLYIKZ curObject;
         private bool readOnlyProperties;
+        private readonly System.Collections.ArrayList removedItems = new System.Collections.ArrayList();
 
         protected SingleItemCollectionEditor editor;
         protected System.Windows.Forms.PropertyGrid propertyGrid;
@@ -147,9 +148,9 @@ internal abstract class SingleItemCollectionEditor : System.ComponentModel.Desig
             if (!this.editor.CanRemoveInstance(value))
                 return;
 
-            // The instance is destroyed before its entry leaves the list, so a refusal from
-            // CanRemoveInstance leaves both untouched.
-            this.editor.DestroyInstance(value);
+            // The instance is destroyed only when the dialog is accepted, so a refusal from
+            // CanRemoveInstance or a cancel leaves it untouched.
+            this.removedItems.Add(value);
             this.members.Items.RemoveAt(index);
 
             if (this.members.SelectedIndex < 0)
@@ -160,6 +161,15 @@ internal abstract class SingleItemCollectionEditor : System.ComponentModel.Desig
                     this.members.SelectedIndex = index;
             }
 
+        }
+
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
+        {
+            if (this.DialogResult == System.Windows.Forms.DialogResult.OK)
+                foreach (object value in this.removedItems)
+                    this.editor.DestroyInstance(value);
+            this.removedItems.Clear();
+            base.OnFormClosed(e);
         }
 
         private void AddItem()
