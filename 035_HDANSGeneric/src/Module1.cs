@@ -774,12 +774,15 @@ internal partial class Module1
 		-2147467263;
 	internal static unsafe IClassFactory* AsClassFactory(IClassFactory* c) => 
 		c;
+	private static readonly object serverCountLock = new object();
 	/// <summary>
 	/// Adding uint.MaxValue to a uint wraps around, so this is a decrement by one: an objectCount
 	/// of 3 becomes 2. The unload check runs after every destroyed server object.
 	/// </summary>
 	internal static void ServerDestroyed() {
-		objectCount = objectCount + uint.MaxValue;
+		lock (serverCountLock) {
+			objectCount = objectCount + uint.MaxValue;
+		}
 		OPCHDAServerUnload();
 	}
 	/// <summary>
@@ -787,15 +790,17 @@ internal partial class Module1
 	/// unlock calls never wrap lockCount around to uint.MaxValue. Always returns S_OK.
 	/// </summary>
 	internal static unsafe int LockServer(OPCHDAClassFactory* c, int fLock) {
-		if (fLock != 0) {
-			lockCount = lockCount + 1u;
-		}
-		else {
-			if (lockCount > 0u) {
-				// Decrement by wraparound: 1 + uint.MaxValue is 0 in unsigned arithmetic.
-				lockCount = lockCount + uint.MaxValue;
+		lock (serverCountLock) {
+			if (fLock != 0) {
+				lockCount = lockCount + 1u;
 			}
-		};
+			else {
+				if (lockCount > 0u) {
+					// Decrement by wraparound: 1 + uint.MaxValue is 0 in unsigned arithmetic.
+					lockCount = lockCount + uint.MaxValue;
+				}
+			};
+		}
 		return 0;
 	}
 	/// <summary>
