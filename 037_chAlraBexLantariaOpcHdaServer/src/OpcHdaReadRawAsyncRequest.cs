@@ -87,7 +87,8 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
         }
 
         /// <summary>
-        /// Trims each entity to RequestedItemsCount by removing the latest timestamps and flags the
+        /// Trims each entity to RequestedItemsCount by removing the last timestamps in read order
+        /// (the oldest when MostRecentFirst) and flags the
         /// entity as having more data; a count of 0 means no limit. The server is asked for one
         /// extra item, so an overflow by one shows more data exists.
         /// </summary>
@@ -99,7 +100,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                     continue;
                 
                 while (keyValuePair.Value.Count > RequestedItemsCount)
-                    keyValuePair.Value.RemoveAt(keyValuePair.Value.Count - 1);
+                    keyValuePair.Value.RemoveAt(MostRecentFirst ? 0 : keyValuePair.Value.Count - 1);
                     
                 HasMoreData[keyValuePair.Key] = true;
             }
