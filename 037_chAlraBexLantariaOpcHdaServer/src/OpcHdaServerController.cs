@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 var clsidApp = $"{ApplicationId:B}";
 
                 var serverFolder = LantariaEnvironment.Instance.GetFolder(LantariaEnvironment.SpecialFolder.Installation).FullName;
-                var receivedString = Path.Combine(serverFolder, OPC_HDA_SERVER_FILE);
+                var receivedString = $"\"{Path.Combine(serverFolder, OPC_HDA_SERVER_FILE)}\"";
                 // The server executable gets this plug-in's GUID on its command line, so each
                 // registered instance starts with its own identity.
                 receivedString += $" -guid:{ApplicationId:D}";
@@ -1046,6 +1046,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 if (_lantariaServerController.TryConnect())
                 {
                     _lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
+                    UpdateOpcTree();
                 }
             }
         }
