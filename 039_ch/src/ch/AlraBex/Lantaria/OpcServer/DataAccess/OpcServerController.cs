@@ -433,15 +433,24 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 		{
 			_logger.Information("Connection with the LANTARIA server recovered.");
 
-			if (!_lantariaServerInitialConnectionDone)
+			_configurationLock.EnterWriteLock();
+
+			try
 			{
-				// Completes the setup skipped in UpdateOpcServerConfiguration when the first
-				// connection failed.
-				_lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
-				UpdateOpcTree();
-				_lantariaServerController.UpdateSubscriptions(_dataEntityControllers.Keys);
-				_lantariaServerController.InitializeConnection();
-				_lantariaServerInitialConnectionDone = true;
+				if (!_lantariaServerInitialConnectionDone)
+				{
+					// Completes the setup skipped in UpdateOpcServerConfiguration when the first
+					// connection failed.
+					_lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
+					UpdateOpcTree();
+					_lantariaServerController.UpdateSubscriptions(_dataEntityControllers.Keys);
+					_lantariaServerController.InitializeConnection();
+					_lantariaServerInitialConnectionDone = true;
+				}
+			}
+			finally
+			{
+				_configurationLock.ExitWriteLock();
 			}
 
 			_lantariaServerController.StartAcquisition();
@@ -529,6 +538,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 						dataItems.ForEach(v => _dataItemsCache[v.Configuration.Id] = null);
 					}
 
+					_configurationLock.EnterReadLock();
 					try
 					{
 						foreach (var dataItem in dataItems)
@@ -562,6 +572,10 @@ namespace ch.AlraBex.Lantaria.OpcServer.DataAccess
 					catch (Exception e)
 					{
 						_logger.Error(e, "An error occured while updating OPC items with last received data [Thread: {0}].", Thread.CurrentThread.Name);
+					}
+					finally
+					{
+						_configurationLock.ExitReadLock();
 					}
 
 					// The list is reused on each pass and must be empty before the next batch.
