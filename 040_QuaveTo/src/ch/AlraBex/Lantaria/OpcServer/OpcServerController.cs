@@ -256,9 +256,6 @@ namespace ch.AlraBex.Lantaria.OpcServer
                 }
             }
 
-            // Update the OPC Tree.
-            UpdateOpcTree();
-
             // Rebuild the new Lantaria configuration when there is one.
             if (_serverConfiguration != null)
             {
@@ -285,6 +282,9 @@ namespace ch.AlraBex.Lantaria.OpcServer
                     _lantariaServerController.UpdateRate = _serverConfiguration.UpdateRate;
                 }
             }
+
+            // Update the OPC Tree.
+            UpdateOpcTree();
 
             if (_lantariaServerController != null && _lantariaServerInitialConnectionDone)
             {
@@ -474,6 +474,7 @@ namespace ch.AlraBex.Lantaria.OpcServer
                         dataItems.ForEach(v => { _dataItemsCache[v.Configuration.Id] = null; });
                     }
 
+                    _configurationLock.EnterReadLock();
                     try
                     {
                         foreach (var dataItem in dataItems)
@@ -498,6 +499,10 @@ namespace ch.AlraBex.Lantaria.OpcServer
                         _logger.Error(e, "Unknown error in {0} thread. Exception not re-thrown, execution will continue.", Thread.CurrentThread.Name);
                     }
                     #endregion
+                    finally
+                    {
+                        _configurationLock.ExitReadLock();
+                    }
 
                     dataItems.Clear();
                 }
