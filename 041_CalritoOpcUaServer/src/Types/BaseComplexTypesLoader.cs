@@ -141,7 +141,7 @@ namespace Calrito.Opc.Ua.Server.Types
                     {
                         visitedNodes[parentNodeId] = true;
 
-                        references = Browse(parentNodeId, ReferenceTypeIds.HasSubtype);
+                        references = Browse(parentNodeId, ReferenceTypeIds.HasSubtype) ?? new ReferenceDescriptionCollection();
                         if (references != null)
                         {
                             subTypes.AddRange(references);
