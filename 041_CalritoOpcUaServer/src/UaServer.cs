@@ -249,7 +249,7 @@ namespace Calrito.Opc.Ua.Server
                     StoreType = CertificateStoreType.Directory,
                     StorePath = $"{DefaultToolkitFilesLocation}\\pki\\trustedUser"
                 },
-                AutoAcceptUntrustedCertificates = true
+                AutoAcceptUntrustedCertificates = false
             };
 
             // Start Internal
@@ -1209,13 +1209,19 @@ namespace Calrito.Opc.Ua.Server
                     .Where(a => a == session.SessionDiagnostics.ClientDescription.ApplicationUri)
                     .Count() > 0)
                 {
-                    // session is from specified application so we should grant access if
-                    // exclude is false
-                    return !roleState.ApplicationsExclude.Value;
+                    // session is from specified application so we should deny access if
+                    // exclude is true
+                    if (roleState.ApplicationsExclude.Value)
+                    {
+                        return false;
+                    }
                 }
-                // session is from a different application so we should grant access if
-                // exclude is true
-                return roleState.ApplicationsExclude.Value;
+                // session is from a different application so we should deny access if
+                // exclude is false
+                else if (!roleState.ApplicationsExclude.Value)
+                {
+                    return false;
+                }
             }
 
             // if endpoints is specified then we must check if session are connected trough specified endpoint
@@ -1322,7 +1328,7 @@ namespace Calrito.Opc.Ua.Server
         /// </summary>
         protected virtual bool ValidateUserPassword(string userName, string password)
         {
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -1444,7 +1450,7 @@ namespace Calrito.Opc.Ua.Server
         {
             lock (m_reverseConnections)
             {
-                foreach (var reverseConnection in m_reverseConnections)
+                foreach (var reverseConnection in m_reverseConnections.ToList())
                 {
                     if (reverseConnection.Value.IsConfigurationEntry)
                     {
@@ -1555,8 +1561,8 @@ namespace Calrito.Opc.Ua.Server
                         }
 
                         // handle connect
-                        if ((reverseConnectDetails.Enabled && reverseConnectDetails.MaxSessionCount != 1)
-                            || (reverseConnectDetails.MaxSessionCount == 1 && reverseConnectDetails.LastState == ReverseConnectStatus.Closed))
+                        if (reverseConnectDetails.Enabled && (reverseConnectDetails.MaxSessionCount != 1
+                            || (reverseConnectDetails.MaxSessionCount == 1 && reverseConnectDetails.LastState == ReverseConnectStatus.Closed)))
                         {
                             try
                             {
