@@ -868,6 +868,8 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 							_coreManager.EventViewerDataManager.Stop();
 						}
 
+						// The document's items leave the tools menu while the document is still open.
+						RemoveActiveDocumentMenuItems();
 						CloseEventListDocument();
 					}
 					catch (Exception e)
@@ -1475,6 +1477,7 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 			if (e.Document.Control is EventListDocument doc)
 			{
 				// Add the document's menu items to the tools menu
+				RemoveActiveDocumentMenuItems();
 				_activeDocument = doc;
 				foreach (BarItemLink link in _activeDocument.PopupMenuItems)
 				{
@@ -1486,6 +1489,29 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
 				}
 			}
 
+		}
+
+		/// <summary>
+		/// Removes the active document's menu items from the tools menu.
+		/// </summary>
+		private void RemoveActiveDocumentMenuItems()
+		{
+			var document = _activeDocument;
+			if (document == null)
+			{
+				return;
+			}
+
+			this.InvokeIfRequired(() =>
+				{
+					foreach (BarItemLink link in document.PopupMenuItems)
+					{
+						foreach (var toolLink in m_mnuTools.ItemLinks.Cast<BarItemLink>().Where(l => l.Item == link.Item).ToArray())
+						{
+							m_mnuTools.ItemLinks.Remove(toolLink);
+						}
+					}
+				});
 		}
 
 		/// <summary>
