@@ -71,16 +71,19 @@ namespace ch.AlraBex.Lantaria.Client.EventViewer
             // follows the trimming above.
             while (tries++ < ADD_TRIES)
             {
-                // When more than POPUP_LIMIT operations are waiting, the oldest surplus is
-                // cancelled by queueing a Remove for each of their events. With 14 queued, the
-                // first 4 get Remove entries, which occupy queue slots too.
+                // When more than POPUP_LIMIT operations are waiting, the popups of the oldest
+                // surplus are cancelled. With 14 queued, the first 4 no longer show a popup but
+                // their events are still processed.
                 if (_eventChangeQueue.Count > POPUP_LIMIT)
                 {
                     int nbEventsToRemove = _eventChangeQueue.Count - POPUP_LIMIT;
-                    // The snapshot may hold Remove operations as well as Adds; their events are
-                    // also queued for removal.
-                    var operationsToCancel = _eventChangeQueue.ToArray().Take(nbEventsToRemove).Where(i => i != null);
-                    TryRemoveEvents(operationsToCancel.Select(e => e.TrayEvent));
+                    // The snapshot may hold Remove operations as well as Adds; only Adds carry
+                    // a popup.
+                    var operationsToCancel = _eventChangeQueue.ToArray().Take(nbEventsToRemove).Where(i => i != null && i.OperationType == OperationType.Add);
+                    foreach (var operation in operationsToCancel)
+                    {
+                        operation.MustDisplayPopup = false;
+                    }
                 }
 
                 if (_eventChangeQueue.TryAdd(obj))
