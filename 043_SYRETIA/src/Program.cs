@@ -364,6 +364,7 @@ internal class Program
 
         private static void SignXml(XmlNode rootObjectNode, XmlAttribute signatureAttribute)
         {
+            signatureAttribute.Value = string.Empty;
             using (var signStream = new Aethon.IO.SmallBlockMemoryStream())
             {
                 var xmlSaveSettings = new XmlWriterSettings { OmitXmlDeclaration = true, Indent = false};
@@ -376,8 +377,8 @@ internal class Program
                 using (SHA256 mySHA256 = new SHA256Managed())
                 {
                     // The hash covers the root element as written with no XML declaration and no
-                    // indentation, after the Signature attribute still holds its previous value,
-                    // so it includes the old signature text; any reader verifying it must
+                    // indentation, with the Signature attribute emptied beforehand, so it
+                    // excludes any old signature text; any reader verifying it must
                     // serialize the same way.
                     signatureAttribute.Value = Convert.ToBase64String(mySHA256.ComputeHash(signStream));
                 }
