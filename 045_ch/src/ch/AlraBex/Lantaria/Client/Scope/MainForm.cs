@@ -596,6 +596,18 @@ namespace ch.AlraBex.Lantaria.Client.Scope
                             {
                                 m_coreManager.CloseProject();
                             }
+                            else
+                            {
+                                // Update configuration view
+                                m_configurationView.SetConfiguration(configuration);
+
+                                // Update configuration view layout
+                                ConfigurationViewControlLayout failLayout;
+                                if (m_uiProjectManager.TryGetGuiObject(m_configurationView.LayoutIdentifier, out failLayout))
+                                {
+                                    this.InvokeIfRequired(() => m_configurationView.RestoreLayout(failLayout));
+                                }
+                            }
                         }
                         else
                         {
