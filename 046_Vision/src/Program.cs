@@ -178,7 +178,7 @@ static class Program
 
 			//reseting pipe server for processing multiple messages
 			m_pipeServer.Dispose();
-			m_pipeServer = new NamedPipeServerStream( "CymeDor-StartPipeServer-8f5017fb-09fb-4928-9cbd-2e3cf11ffe8a", PipeDirection.InOut, 254, PipeTransmissionMode.Byte, PipeOptions.Asynchronous );
+			m_pipeServer = new NamedPipeServerStream( PIPE_NAME, PipeDirection.InOut, 254, PipeTransmissionMode.Byte, PipeOptions.Asynchronous );
 			m_pipeServer.BeginWaitForConnection( ConnectCallback, m_pipeServer );
 		}
 		catch
