@@ -44,10 +44,9 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath
 			{
 				foreach (System.Xml.XmlNode variable in variables)
 				{
-					// The parent axis only matches when the variable's parent is a packages
-					// element, which the query above never selects, so this is normally null and
-					// the quality name becomes just ".ValidFlag".
-					var parentalPackage = variable.SelectSingleNode(@"parent::packages/package");
+					// The nearest enclosing package element; when there is none the quality name
+					// becomes just ".ValidFlag".
+					var parentalPackage = variable.SelectSingleNode(@"ancestor::package[1]");
 					var status = variable.SelectSingleNode("status");
 					// Variables that already have a status are left untouched, so running the step
 					// twice adds no second status.
@@ -114,9 +113,9 @@ namespace ch.AlraBex.Lantaria.Configuration.BasicMath
 					if (status != null)
 					{
 						// Inserts ".Quality" in front of the matched suffix, so "Pump1.ValidFlag"
-						// becomes "Pump1.Quality..ValidFlag" because $0 keeps the leading dot;
+						// becomes "Pump1.Quality.ValidFlag";
 						// AliveFlag and InToleranceFlag change the same way.
-						status.Value = System.Text.RegularExpressions.Regex.Replace(status.Value, @"\.(Valid|Alive|InTolerance)", @"\.Quality.$0", System.Text.RegularExpressions.RegexOptions.Compiled);
+						status.Value = System.Text.RegularExpressions.Regex.Replace(status.Value, @"\.(Valid|Alive|InTolerance)", @".Quality.$1", System.Text.RegularExpressions.RegexOptions.Compiled);
 					}
 				}
 			}
