@@ -39,6 +39,7 @@ namespace ch.AlraBex.Lantaria.Data.BasicMath
             {
                 valueCache = AppendNewValueCache(delay, cacheId);
                 ComputingAdditionalFlags = DataFlags.NotEnoughDataToBeComputed;
+                param.Res.DefineDouble();
                 param.Res.DoubleValue = 0.0;
             }
             else
