@@ -269,9 +269,10 @@ namespace ch.AlraBex.Lantaria.BasicMath.PostProcessing
 
             List<DataEntity> inputDataEntities = this.GetInputDataEntities(this._controller.DataProvider.PackageIdentity);
 
-            // The new subscriber does not get OnConfigurationDataChanged attached here, so only
-            // the subscriber from SetDataProviderController raises configuration changes.
+            // The new subscriber gets OnConfigurationDataChanged attached here, so later
+            // configuration changes are raised as well.
             this._subscriber = ConfigurationSubscriberProvider.GetSubscriber(inputDataEntities);
+            this._subscriber.DataChanged += this.OnConfigurationDataChanged;
 
             LantariaDataEntityIdentifierCollection inputDataEntityIdentifiers = LantariaDataEntityIdentifierCollection.Create(inputDataEntities.Select(entity => entity.Identifier));
             this._lantariaDataChangedEventSubscriber = this._realtimeDataPublisher.Subscribe(new DataEntityIdentifierBasedCriteria(inputDataEntityIdentifiers), DataDelegate.CreateSynchronousDataDelegate(this.OnInputDataChanged));
