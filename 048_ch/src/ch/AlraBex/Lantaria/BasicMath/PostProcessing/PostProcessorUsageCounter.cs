@@ -47,25 +47,25 @@ internal class PostProcessorUsageCounter : IDisposable
                 throw new ArgumentException("Processor already registered.", nameof(postProcessor));
 
             m_usageDictionary.Add(postProcessor, 0);
-        }
 
-        // The counter is created only by the first registration; later instance names and services
-        // are ignored until all processors unregister.
-        if (!m_initialized)
-        {
-            m_performanceMonitoringService = performanceMonitoringService;
+            // The counter is created only by the first registration; later instance names and
+            // services are ignored until all processors unregister.
+            if (!m_initialized)
+            {
+                m_performanceMonitoringService = performanceMonitoringService;
 
-            var desc = new LantariaPerformanceCounterDescriptionCollection();
-            desc.Add(USAGE, PerformanceCounterType.NumberOfItems32);
-            desc.Add(QUEUE_LENGTH, PerformanceCounterType.NumberOfItems32);
-            var postProcessorCounterCategory =
-                new LantariaPerformanceCounterCategory(CATEGORY_BASE_NAME, desc);
-            m_postProcessorUsageCounter = postProcessorCounterCategory.CreateCounterInstance(USAGE, clientApplicationInstanceName, 0, 100,
-                DalneTorWorkingMode.CloudAnalysis.ToString(), LantariaOperationMode.Configuration.ToString());
-            m_postProcessorUsagePerformanceValueGetter = new PerformanceCounterValueGetter(m_postProcessorUsageCounter);
-            m_performanceMonitoringService.RegisterPerformanceValueGetter(m_postProcessorUsagePerformanceValueGetter);
+                var desc = new LantariaPerformanceCounterDescriptionCollection();
+                desc.Add(USAGE, PerformanceCounterType.NumberOfItems32);
+                desc.Add(QUEUE_LENGTH, PerformanceCounterType.NumberOfItems32);
+                var postProcessorCounterCategory =
+                    new LantariaPerformanceCounterCategory(CATEGORY_BASE_NAME, desc);
+                m_postProcessorUsageCounter = postProcessorCounterCategory.CreateCounterInstance(USAGE, clientApplicationInstanceName, 0, 100,
+                    DalneTorWorkingMode.CloudAnalysis.ToString(), LantariaOperationMode.Configuration.ToString());
+                m_postProcessorUsagePerformanceValueGetter = new PerformanceCounterValueGetter(m_postProcessorUsageCounter);
+                m_performanceMonitoringService.RegisterPerformanceValueGetter(m_postProcessorUsagePerformanceValueGetter);
 
-            m_initialized = true;
+                m_initialized = true;
+            }
         }
     }
 
@@ -137,7 +137,7 @@ internal class PostProcessorUsageCounter : IDisposable
     public void Dispose()
     {
         m_performanceMonitoringService?.UnregisterPerformanceValueGetter(m_postProcessorUsagePerformanceValueGetter);
-        m_postProcessorUsagePerformanceValueGetter.Dispose();
+        m_postProcessorUsagePerformanceValueGetter?.Dispose();
     }
 
     private BasicMathProcessingBlockPostProcessing GetPostProcessorWithMaxUsage()
