@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Configuration {
             XmlNodeList newConvertNodeList = xmlDocument.SelectNodes("//conv:data.universal.lantaria.alrabex.ch/conv:convert.new");
 
             // convert old to new convert
-            foreach (XmlNode oldConvert in newConvertNodeList) {
+            foreach (XmlNode oldConvert in newConvertNodeList.Cast<XmlNode>().ToList()) {
                 XmlNode convertParentNode = oldConvert.ParentNode;
                 // Throws if a convert.new element has no objectid attribute, which aborts the
                 // whole conversion. The value is Base64-encoded XML.
