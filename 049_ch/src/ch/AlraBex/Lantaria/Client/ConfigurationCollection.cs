@@ -33,7 +33,20 @@ namespace ch.AlraBex.Lantaria.Client
                 new DictionaryDefinition<ConfigurationCollection, IDataInterfaceIdentifier, DataInterfaceConfigurationCollection>(
                     "Configurations",
                     s => s.Configurations,
-                    (m, k, v) => m.Configurations.Add(k, v),
+                    (m, k, v) =>
+                    {
+                        m._configurationsLock.EnterWriteLock();
+                        try
+                        {
+                            m.Configurations.Add(k, v);
+                        }
+                        finally
+                        {
+                            m._configurationsLock.ExitWriteLock();
+                        }
+
+                        m.RebuildCacheAsync();
+                    },
                     (n, k) => n.Configurations.Remove(k)),
             ],
             () => new());
@@ -181,9 +194,9 @@ namespace ch.AlraBex.Lantaria.Client
             {
                 if (this.Configurations.TryGetValue(dataInterfaceIdentifier, out var dataInterfaceConfigurations))
                 {
-                    // Select is lazy. The returned sequence reads the interface's collection when
-                    // the caller enumerates it, not here.
-                    configurations = dataInterfaceConfigurations.Select(s => s.Value);
+                    // ToArray materializes the sequence while the read lock is held, so the caller
+                    // enumerates a snapshot.
+                    configurations = dataInterfaceConfigurations.Select(s => s.Value).ToArray();
                     return true;
                 }
 
