@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.Connection {
         /// <returns>An enumerator of TInstances.</returns>
         IEnumerator<TInstance> IEnumerable<TInstance>.GetEnumerator() {
             lock (_instancesLock) {
-                return _instances.Values.GetEnumerator();
+                return _instances.Values.ToList().GetEnumerator();
             }
         }
 
@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Connection {
         /// <returns>An enumerator that can be used to iterate through the collection.</returns>
         IEnumerator IEnumerable.GetEnumerator() {
             lock (_instancesLock) {
-                return _instances.Values.GetEnumerator();
+                return _instances.Values.ToList().GetEnumerator();
             }
         }
 
