@@ -125,8 +125,8 @@ namespace ch.AlraBex.Lantaria.Client
 		/// <filterpriority>2</filterpriority>
 		public override int GetHashCode()
 		{
-			// A null identifier hashes to 0.
-			return DataInterfaceIdentifier?.GetHashCode() ?? 0;
+			// Hashes the name ignoring case, matching Equals; a null name hashes to 0.
+			return Name is null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name);
 		}
 
 		public static bool operator ==(DataSourceEntry left, DataSourceEntry right)
