@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Core.Project;
 public abstract class ProjectService<T> : IProjectService, IUndoRedoServiceCallback
     where T : class, IProject
 {
-    private ProjectStatus _status = ProjectStatus.New;
+    private ProjectStatus _status = ProjectStatus.Closed;
 
     protected ProjectService(IUndoRedoService undoRedoService)
     {

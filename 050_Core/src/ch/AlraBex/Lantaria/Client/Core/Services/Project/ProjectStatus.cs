@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
         public static bool CanSave(this ProjectStatus projectStatus)
         {
             // Save is allowed only with unsaved changes; a New project has to use Save As first,
-            // and Save As is also refused in New here.
+            // and Save As accepts New here.
             return (projectStatus == ProjectStatus.Modified);
         }
 
@@ -87,7 +87,8 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
         /// </summary>    
         public static bool CanSaveAs(this ProjectStatus projectStatus)
         {
-            return (projectStatus == ProjectStatus.Opened)
+            return (projectStatus == ProjectStatus.New)
+                || (projectStatus == ProjectStatus.Opened)
                 || (projectStatus == ProjectStatus.Modified);
         }
 
@@ -96,8 +97,9 @@ namespace ch.AlraBex.Lantaria.Client.Core.Services.Project
         /// </summary>    
         public static bool CanClose(this ProjectStatus projectStatus)
         {
-            // Close is refused for Closed and also for New.
-            return (projectStatus == ProjectStatus.Opened)
+            // Close is refused only for Closed.
+            return (projectStatus == ProjectStatus.New)
+                || (projectStatus == ProjectStatus.Opened)
                 || (projectStatus == ProjectStatus.Modified);
         }
     }
