@@ -361,9 +361,12 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
 		{
 			if (loadItemsFinishedInformation != null && loadItemsFinishedInformation.HasDecimationInformation)
 			{
-				foreach (var decimationInformation in loadItemsFinishedInformation.DecimationInformation)
+				lock (SyncLock)
 				{
-					m_decimationInformation[decimationInformation.DataEntityIdentifier] = decimationInformation;
+					foreach (var decimationInformation in loadItemsFinishedInformation.DecimationInformation)
+					{
+						m_decimationInformation[decimationInformation.DataEntityIdentifier] = decimationInformation;
+					}
 				}
 			}
 
