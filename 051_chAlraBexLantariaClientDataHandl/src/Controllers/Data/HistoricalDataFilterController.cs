@@ -114,6 +114,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
               catch
               {
                 this._requestIds.Remove(requestId);
+                foreach (IDataEntity dataEntity in entitiesToAsk)
+                  this._alreadyAskedEntities.Remove(dataEntity.Identifier);
+                throw;
               }
             }
           }
@@ -124,10 +127,11 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       }
       if (!flag)
         return;
-      // Runs outside _syncLock, so the lookups can race with OnDataItemSetEntitiesRemoved. An
-      // entity dropped from _alreadyAskedEntities in between makes the indexer throw
-      // KeyNotFoundException. Null entries (no decimation reported yet) are filtered out.
-      IEnumerable<DecimationInformation> source = distinctEntities.Select<IDataEntity, DecimationInformation>((Func<IDataEntity, DecimationInformation>) (e => this._alreadyAskedEntities[e.Identifier])).Where<DecimationInformation>((Func<DecimationInformation, bool>) (i => i != null));
+      // Runs under _syncLock again; an entity dropped from _alreadyAskedEntities in between is
+      // skipped. Null entries (no decimation reported yet) are filtered out.
+      IEnumerable<DecimationInformation> source;
+      lock (this._syncLock)
+        source = distinctEntities.Select<IDataEntity, DecimationInformation>((Func<IDataEntity, DecimationInformation>) (e => this._alreadyAskedEntities.TryGetValue(e.Identifier, out DecimationInformation info) ? info : (DecimationInformation) null)).Where<DecimationInformation>((Func<DecimationInformation, bool>) (i => i != null)).ToArray<DecimationInformation>();
       this._loadItemsFinishedCallback(new LoadItemsFinishedInformation((IEnumerable<DecimationInformation>) source));
     }
 
@@ -173,6 +177,8 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
           catch
           {
             this._requestIds.Remove(requestId);
+            this._isLoadingItemsAsync = false;
+            throw;
           }
         }
       }
@@ -284,9 +290,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       IDataItemSet sender,
       DataEntityItemCollectionEventArgs args)
     {
-      // Runs on the data set's event without _syncLock, so removed entities are asked for again on
+      // Runs on the data set's event under _syncLock, so removed entities are asked for again on
       // the next SetFilter.
-      args.Entities.ForEach((Action<IDataEntityItemCollection>) (e => 
+      lock (this._syncLock)
+        args.Entities.ForEach((Action<IDataEntityItemCollection>) (e => 
         this._alreadyAskedEntities.Remove(e.ActiveEntity.Identifier)));
     }
 
@@ -329,13 +336,14 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       }
       if (!flag)
         return;
+      lock (this._syncLock)
       if (args.DecimationInformation != null)
       {
         foreach (DecimationInformation decimationInfo in args.DecimationInformation)
         {
           // The match ignores the revision, so info for another revision of an asked entity is
           // still stored. SingleOrDefault throws if two keys differ only by revision. The
-          // dictionary is read without _syncLock.
+          // dictionary is read under _syncLock.
           ILantariaDataEntityIdentifier key = this._alreadyAskedEntities.Keys.SingleOrDefault<ILantariaDataEntityIdentifier>((Func<ILantariaDataEntityIdentifier, bool>) (i => DataEntityIdentifierWithoutRevisionComparer.Instance.Equals(i, decimationInfo.DataEntityIdentifier)));
           if (key != null)
           {
