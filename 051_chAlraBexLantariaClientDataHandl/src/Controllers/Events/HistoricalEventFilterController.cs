@@ -157,18 +157,20 @@ public class HistoricalEventFilterController : ISubEventFilterController
                     _requestIds.Add(guid);
                     try
                     {
-                        // This re-query uses the raw filter without the most-recent constraint
-                        // that StartLoadItemsAsync adds, so it is not limited to MAX_BUFFER_SIZE.
+                        // This re-query uses the same most-recent constraint that StartLoadItemsAsync
+                        // adds, so it is limited to MAX_BUFFER_SIZE.
                         _eventsProvider.GetEvents(guid,
-                            _filter.ExtractFilter(),
+                            GetMostRecentConstraintFilter(_filter),
                             OnEventsReceived);
                     }
 
-                    catch
+                    catch (Exception ex)
                     {
                         // If the provider throws while starting the request, the id is removed so
-                        // it never waits for a completion, and the exception is swallowed.
+                        // it never waits for a completion, and the error callback is invoked.
+                        _logger.Error(ex);
                         _requestIds.Remove(guid);
+                        _loadItemsErrorCallback?.Invoke();
                     }
                 }
             }
@@ -229,9 +231,12 @@ public class HistoricalEventFilterController : ISubEventFilterController
                             this.OnEventsReceived);
                     }
 
-                    catch
+                    catch (Exception ex)
                     {
+                        _logger.Error(ex);
                         _requestIds.Remove(guid);
+                        _isLoadingItemsAsync = false;
+                        _loadItemsErrorCallback?.Invoke();
                     }
                 }
             }
@@ -267,7 +272,8 @@ public class HistoricalEventFilterController : ISubEventFilterController
             CheckFilter();
 
             _isCountingItemsAsync = true;
-            _countItemsCancellationTokenSource = new CancellationTokenSource();
+            var cancellationTokenSource = new CancellationTokenSource();
+            _countItemsCancellationTokenSource = cancellationTokenSource;
 
             // Runs on a background task. The flags are reset under the lock before the finished
             // callback, so the callback may start a new count.
@@ -278,7 +284,7 @@ public class HistoricalEventFilterController : ISubEventFilterController
                     var count =
                             _eventsProvider.GetEventsCount(
                                 _filter.ExtractFilter(),
-                                _countItemsCancellationTokenSource.Token);
+                                cancellationTokenSource.Token);
                     lock (_syncLock)
                     {
                         _isCountingItemsAsync = false;
@@ -295,14 +301,22 @@ public class HistoricalEventFilterController : ISubEventFilterController
                     // A cancellation also lands here and calls the error callback, although
                     // StopCountItemsAsync has already reported a count of zero.
                     _logger.Error(ex);
+                    lock (_syncLock)
+                    {
+                        if (_countItemsCancellationTokenSource == cancellationTokenSource)
+                        {
+                            _isCountingItemsAsync = false;
+                            _eventCountingAction = null;
+                        }
+                    }
+
                     _countItemsErrorCallback?.Invoke();
                 }
 
                 finally
                 {
-                    // Disposes the source captured in the field at run time; a newer count that
-                    // replaced the field would get its source disposed here.
-                    _countItemsCancellationTokenSource.Dispose();
+                    // Disposes the source created for this count only.
+                    cancellationTokenSource.Dispose();
                 }
             };
 
