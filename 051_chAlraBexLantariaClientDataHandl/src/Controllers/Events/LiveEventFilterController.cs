@@ -47,9 +47,9 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
 
 				if (m_liveEventsGroup != null)
 				{
-					// Snapshot the subscribed identifiers before clearing them, so they can be
+					// Snapshot the stored identifiers before clearing the group, so they can be
 					// matched against the new configuration's entities.
-					var eventEntityIdentifiers = m_liveEventsGroup.Identifiers.ToArray();
+					var eventEntityIdentifiers = (m_eventEntityIdentifiers ?? Enumerable.Empty<ILantariaEventEntityIdentifier>()).ToArray();
 					m_liveEventsGroup.ClearEntityIdentifiers();
 
 					m_eventEntityIdentifiers = Enumerable.Empty<ILantariaEventEntityIdentifier>();
