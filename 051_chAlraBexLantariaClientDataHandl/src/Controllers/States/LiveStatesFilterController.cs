@@ -243,20 +243,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.States
                                 break;
                             case LantariaItemNotificationType.Deletion:
                                 {
-                                    List<ILantariaStateItemIdentifier> deletedIdentifiers;
-                                    // Deletes use the value filter too; removing an item that is
-                                    // not present has no effect.
-                                    if (m_statesFilter.StateValuesCriterion.StateValues.Any())
-                                    {
-                                        deletedIdentifiers = (from n in item
-                                                              where m_statesFilter.StateValuesCriterion.StateValues.Contains(n.Item.StateValue)
-                                                              select n.Item.Identifier).ToList();
-                                    }
-                                    else
-                                    {
-                                        deletedIdentifiers = (from n in item
-                                                              select n.Item.Identifier).ToList();
-                                    }
+                                    // Deletes ignore the value filter, since an updated item may no
+                                    // longer match it; removing an item that is not present has no effect.
+                                    List<ILantariaStateItemIdentifier> deletedIdentifiers = (from n in item
+                                                                                           select n.Item.Identifier).ToList();
 
                                     m_stateItemCollection.RemoveAll((ILantariaStateItem e) => deletedIdentifiers.Contains(e.Identifier));
                                     break;
