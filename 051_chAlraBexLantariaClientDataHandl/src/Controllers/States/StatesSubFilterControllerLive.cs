@@ -160,11 +160,14 @@ internal class StatesSubFilterControllerLive : ISubStatesFilterController {
                     case LantariaItemNotificationType.Update:
                     case LantariaItemNotificationType.Addition:
                         // An empty value list means no filtering by value. Otherwise only items
-                        // whose StateValue is listed are set or removed. Removals for unlisted
-                        // values are ignored.
+                        // whose StateValue is listed are set, and a changed item whose StateValue
+                        // is not listed is removed. Removals for unlisted values are ignored.
                         if (_statesFilter.StateValuesCriterion.StateValues.Any()) {
                             if (_statesFilter.StateValuesCriterion.StateValues.Contains(stateNotification.Item.StateValue)) {
                                 _stateItemCollection.Set(stateNotification.Item, EventType.Live);
+                            }
+                            else if (stateNotification.NotificationInformation.NotificationType == LantariaItemNotificationType.Update) {
+                                _stateItemCollection.Remove(stateNotification.Item);
                             }
                         }
                         else {
