@@ -168,12 +168,13 @@ internal class StatesSubFilterControllerLiveHistorical : ISubStatesFilterControl
             CheckFilter();
             _isCountingItemsAsync = true;
             _countItemsCancellationTokenSource = new CancellationTokenSource();
+            var tokenSource = _countItemsCancellationTokenSource;
 
             // The lambda clears the counting state under the lock before invoking the callback, so
             // a handler may start a new count right away.
             _statesCountingAction = () => {
                 try {
-                    var count = _statesProvider.GetStatesCount(_filter.ExtractFilter(), _countItemsCancellationTokenSource.Token);
+                    var count = _statesProvider.GetStatesCount(_filter.ExtractFilter(), tokenSource.Token);
 
                     lock (_syncLock) {
                         _isCountingItemsAsync = false;
@@ -183,13 +184,20 @@ internal class StatesSubFilterControllerLiveHistorical : ISubStatesFilterControl
                     _countItemsFinishedCallback?.Invoke(count);
                 }
                 catch (Exception ex) {
+                    lock (_syncLock) {
+                        if (_countItemsCancellationTokenSource == tokenSource) {
+                            _isCountingItemsAsync = false;
+                            _statesCountingAction = null;
+                        }
+                    }
+
                     _logger.Error(ex);
                     _countItemsErrorCallback?.Invoke();
                 }
                 finally {
-                    // The token source is read from the field when this runs, so a newer count
-                    // started after a stop could dispose the wrong source.
-                    _countItemsCancellationTokenSource.Dispose();
+                    // The token source captured for this count is disposed, so a newer count
+                    // started after a stop keeps its own source.
+                    tokenSource.Dispose();
                 }
             };
 
@@ -282,8 +290,13 @@ internal class StatesSubFilterControllerLiveHistorical : ISubStatesFilterControl
 
     private void OnHistoricalStatesReceived(Guid requestId, IEnumerable<ILantariaStateItem> stateItems) {
         try {
-            // Null and empty batches are skipped. Results that arrive after cancellation are still
-            // added, because this handler does not check the request id.
+            // Null and empty batches are skipped. Results for ids no longer tracked are ignored.
+            lock (_requestIds) {
+                if (!_requestIds.Contains(requestId)) {
+                    return;
+                }
+            }
+
             if (stateItems != null && stateItems.Any()) {
                 _statesCollection.SetRange(stateItems, EventType.Historical);
             }
