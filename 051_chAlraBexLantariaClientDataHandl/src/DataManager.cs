@@ -711,7 +711,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
                         // while the upgradeable lock is held, which works because upgradeable
                         // holders may enter write mode.
                         if (dataItemSet.EntityCount == 0)
+                        {
                             RemoveDataFilterController(dataFilterControllerIdentifier);
+                            break;
+                        }
                     }
             }
             finally
@@ -759,6 +762,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             try
             {
                 _dataFilterControllersByIdLock.EnterWriteLock();
+                Dictionary<SmartLoader, DataFilterController> entries;
+                if (_dataFilterControllersById.TryGetValue(dataFilterControllerIdentifier, out entries))
+                    foreach (var dfc in entries.Values)
+                    {
+                        dfc.ItemsLoadingFinished -= OnItemsLoadingFinished;
+                        dfc.Dispose();
+                    }
                 _dataFilterControllersById.Remove(dataFilterControllerIdentifier);
             }
             finally
@@ -783,8 +793,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling
             }
 
             DataFilterController controller;
-            if (_dataFilterControllersById.TryGetValue(dataFilterControllerIdentifier, out entries)
-                && entries.TryGetValue(smartLoader, out controller))
+            if (entries.TryGetValue(smartLoader, out controller))
             {
                 // Existing items are only flagged here. They are flushed in OnItemsLoadingFinished
                 // once the new load completes, so the view keeps showing data while it reloads.
