@@ -273,8 +273,16 @@ internal partial class DataItemSet
 
         public void FlagForDeletion()
         {
-            // This snapshot is taken without m_itemsLock, unlike other reads of m_items.
-            m_itemsKeyWaitedToBeDeleted = new HashSet<DateTime>(m_items.Keys);
+            // This snapshot is taken under m_itemsLock, like other reads of m_items.
+            m_itemsLock.EnterWriteLock();
+            try
+            {
+                m_itemsKeyWaitedToBeDeleted = new HashSet<DateTime>(m_items.Keys);
+            }
+            finally
+            {
+                m_itemsLock.ExitWriteLock();
+            }
         }
 
         public void SetRange(IEnumerable<ILantariaDataItem> items, bool doUpdates = false)
@@ -353,8 +361,19 @@ internal partial class DataItemSet
 
         IEnumerator<ILantariaDataItem> IEnumerable<ILantariaDataItem>.GetEnumerator()
         {
-            // This enumerates the live list without taking the lock.
-            return m_items.Values.GetEnumerator();
+            // This enumerates a copy taken under the lock.
+            ILantariaDataItem[] snapshot;
+            m_itemsLock.EnterReadLock();
+            try
+            {
+                snapshot = m_items.Values.ToArray();
+            }
+            finally
+            {
+                m_itemsLock.ExitReadLock();
+            }
+
+            return ((IEnumerable<ILantariaDataItem>)snapshot).GetEnumerator();
         }
 
         public bool CanConsumersAcceptMoreChanges()
