@@ -143,8 +143,9 @@ internal class DataSetItemHandler
             {
                 // While a drop is in progress, each entry that was queued when the drop started is
                 // discarded without being checked again.
-                if (m_elementToSkip-- > 0)
+                if (m_elementToSkip > 0)
                 {
+                    m_elementToSkip--;
                     continue;
                 }
 
