@@ -288,8 +288,8 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
         {
             // If the new item was removed by the cleanup itself, it was never visible to
             // listeners. It is dropped from the removed list, and the added event is raised only
-            // in that case.
-            if (removedItems.RemoveAll(i => Equals(i.Identifier, item.Identifier)) > 0)
+            // when the new item was not removed.
+            if (removedItems.RemoveAll(i => Equals(i.Identifier, item.Identifier)) == 0)
             {
                 this.NotifyItemsAdded([item], eventType);
             }
@@ -485,9 +485,9 @@ public class EventItemCollection : IEnumerable<ILantariaEventItem>
         {
             this.m_itemsLock.EnterReadLock();
 
-            // The lock is released as soon as the enumerator is returned, so iterating it is not
-            // protected against concurrent changes. Items returns a snapshot instead.
-            return this.m_items.Values.GetEnumerator();
+            // The enumerator runs over a snapshot taken under the lock, so iterating it is not
+            // affected by concurrent changes.
+            return ((IEnumerable<ILantariaEventItem>)this.m_items.Values.ToArray()).GetEnumerator();
         }
         finally
         {
