@@ -448,7 +448,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.DataSet
             _itemsLock.EnterReadLock();
             try
             {
-                return _items.Values.GetEnumerator();
+                return _items.Values.ToList().GetEnumerator();
             }
             finally
             {
