@@ -55,8 +55,12 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
         {
             // ReadXml consumes the start and end of the empty element, so the reader stays in step
             // with WriteXml.
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.ReadStartElement();
-            reader.ReadEndElement();
+            if (!isEmptyElement)
+            {
+                reader.ReadEndElement();
+            }
         }
 
         public void WriteXml(XmlWriter writer)
