@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
     }
 
     /// <summary>
-    /// Unlike the Entities setter, this assumes a live data provider exists; duplicates are not
+    /// Like the Entities setter, this only logs when no live data provider exists; duplicates are not
     /// filtered. The sequence is enumerated three times.
     /// </summary>
     public void AddEntities(IEnumerable<IDataEntity> dataEntities)
@@ -155,10 +155,17 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
       m_entities.AddRange(dataEntities);
       m_dataItemSet.AddEntities(dataEntities);
 
-      m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
-        m_liveDataGroupId,
-        dataEntities.Select(e => e.Identifier).ToArray()
-        );
+      if (m_dataInterface.LiveDataProvider != null)
+      {
+        m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
+          m_liveDataGroupId,
+          dataEntities.Select(e => e.Identifier).ToArray()
+          );
+      }
+      else
+      {
+        _logger.Error("No live data available from server");
+      }
     }
 
     /// <summary>
