@@ -156,12 +156,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Cache.Backends
 			{
 				elementCount = count;
 				var dataSet = new DataSet("RequestDataSet");
-				using (var sqLiteCommand = CreateCommand("SELECT LAST_REQUEST_AGE FROM " + CacheTableName + " ORDER BY LAST_REQUEST_AGE ASC"))
+				using (var sqLiteCommand = CreateCommand("SELECT requestAge FROM " + CacheTableName + " ORDER BY requestAge ASC"))
 				{
 					new SQLiteDataAdapter(sqLiteCommand).Fill(dataSet, "RequestDataSet");
 				}
 				var thresholdValue = (long)dataSet.Tables["RequestDataSet"].Rows[count - 1][0];
-				using (var sqLiteCommand2 = CreateCommand(string.Format("DELETE FROM {0} WHERE lastRequestAge<= {1}", CacheTableName, thresholdValue)))
+				using (var sqLiteCommand2 = CreateCommand(string.Format("DELETE FROM {0} WHERE requestAge<= {1}", CacheTableName, thresholdValue)))
 				{
 					try
 					{
