@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Cache.Backends
 					new SQLiteDataAdapter(sqLiteCommand).Fill(dataSet, "RequestDataSet");
 				}
 				var thresholdValue = (long)dataSet.Tables["RequestDataSet"].Rows[count - 1][0];
-				using (var sqLiteCommand2 = CreateCommand(string.Format("DELETE FROM {0} WHERE lastRequestAge<= {1}", CacheTableName, thresholdValue)))
+				using (var sqLiteCommand2 = CreateCommand(string.Format("DELETE FROM {0} WHERE LAST_REQUEST_AGE<= {1}", CacheTableName, thresholdValue)))
 				{
 					try
 					{
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Cache.Backends
 
 		protected override string BuildWhereClause(TC key)
 		{
-			return string.Format("dataItemId='{0}' AND dataItemConfigurationRevision={1} AND dataItemAge={2}", EscapeSqlLiteral(key.EntityIdentifier.Id), key.EntityIdentifier.ConfigurationRevision, key.TimeStamp.Ticks);
+			return string.Format("DATA_ITEM_ID='{0}' AND DATA_ITEM_CONFIGURATION_REVISION={1} AND DATA_ITEM_AGE={2}", EscapeSqlLiteral(key.EntityIdentifier.Id), key.EntityIdentifier.ConfigurationRevision, key.TimeStamp.Ticks);
 		}
 
 		protected override string BuildWhereClause(ICollection<TC> keys)
@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Cache.Backends
 			stringBuilder.Append("WHERE ");
 			foreach (var tc in keys)
 			{
-				stringBuilder.AppendFormat("(dataItemId='{0}' AND dataItemConfigurationRevision={1} AND dataItemAge={2}) OR ", EscapeSqlLiteral(tc.EntityIdentifier.Id), tc.EntityIdentifier.ConfigurationRevision, tc.TimeStamp.Ticks);
+				stringBuilder.AppendFormat("(DATA_ITEM_ID='{0}' AND DATA_ITEM_CONFIGURATION_REVISION={1} AND DATA_ITEM_AGE={2}) OR ", EscapeSqlLiteral(tc.EntityIdentifier.Id), tc.EntityIdentifier.ConfigurationRevision, tc.TimeStamp.Ticks);
 			}
 			stringBuilder.Remove(stringBuilder.Length - 4, 4);
 			return stringBuilder.ToString();
