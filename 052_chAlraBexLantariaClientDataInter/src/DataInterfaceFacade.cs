@@ -196,6 +196,11 @@ public class DataInterfaceFacade : IDisposable
                                               !validDataInterfaces.Contains(d))
             .ForEach(d => d.Disconnect());
 
+        IDataInterface[] validReconnectedDataInterfaces = validDataInterfaces.Where(di => di.IsConnected).ToArray();
+        SetProviders(validReconnectedDataInterfaces);
+        validReconnectedDataInterfaces.ForEach(ConfigurationFacade.HandleConnectionRecovered);
+        if (validReconnectedDataInterfaces.Any()) NotifyConnectionsChanged();
+
         dataInterfacesNotConnected.ForEach(RegisterDataInterfaceEvents);
     }
 
