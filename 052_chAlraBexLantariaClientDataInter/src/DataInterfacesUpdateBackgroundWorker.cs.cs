@@ -128,6 +128,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
                 // worker not yet started cannot report.
                 foreach (var worker in m_dataInterfacesUpdaterWorkers.Values.ToList())
                 {
+                    if (CancellationPending)
+                    {
+                        IsBusy = false;
+                        NotifyRunWorkerCompleted(true);
+                        break;
+                    }
+
                     RegisterWorkerEvents(worker);
                     await worker.RunAsync();
                 }
