@@ -141,6 +141,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 			
 			public void SetRequestAsTerminated()
 			{
+				// A state that ends without its final packet has no data left to hand over.
+				if(!RequestTerminated)
+				{
+					RequestDataHasBeenProcessed = true;
+				}
+				
 				RequestTerminated = true;
 			}
 			
@@ -1152,7 +1158,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 			
 			lock(_requestsLock)
 			{
-				foreach(var requestPair in _requestInfos)
+				foreach(var requestPair in _requestInfos.ToArray())
 				{
 					var requestId = requestPair.Key;
 					var requestInfo = requestPair.Value;
@@ -1160,9 +1166,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 					
 					if(requestInfo.ProviderRequestStates.All(r => r.RequestTerminated))
 					{
-						// FinalizeRequest removes from _requestInfos while this loop enumerates
-						// it. Finalizing a second request in the same pass makes the enumeration
-						// throw InvalidOperationException.
+						// FinalizeRequest removes from _requestInfos, so this loop enumerates a
+						// snapshot of it.
 						FinalizeRequest(requestId, requestInfo);
 						requestEntriesToCompleteOnDisconnect.Add(requestId, requestInfo.DecimationsInformations);
 					}
