@@ -556,7 +556,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
                         {
                             requestInfo.Callback.Invoke(requestId, pendingItems.ToArray());
                             pendingItems.Clear();
-                            sw.Reset();
+                            sw.Restart();
                         }
                         
                         // The limit is checked only when a timestamp group is finished, so the
@@ -647,9 +647,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         
         private bool TryGetRequestInfo(Guid requestId, out RequestInfo requestInfo)
         {
-            // This lock is on the dictionary itself, not on _requestsLock, so it does not exclude
-            // GetStates or CancelAllPendingRequests.
-            lock (_requestInfos)
+            // This lock is _requestsLock, so it excludes GetStates and CancelAllPendingRequests.
+            lock (_requestsLock)
             {
                 return _requestInfos.TryGetValue(requestId, out requestInfo);
             }
@@ -657,7 +656,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         private void RemoveRequestInfo(Guid requestId)
         {
-            lock (_requestInfos)
+            lock (_requestsLock)
             {
                 _requestInfos.Remove(requestId);
             }
