@@ -75,35 +75,41 @@ public class LiveDataFacadeGroup(ConfigurationFacade configurationFacade) : IDis
 
     internal void AddLiveDataProvider(IDataInterfaceIdentifier dataInterfaceIdentifier, ILiveDataProvider liveDataProvider)
     {
-        // A data interface that is already registered is ignored, so a provider never gets a
-        // second group or a second subscription.
-        if (_liveDataGroups.ContainsKey(dataInterfaceIdentifier))
+        lock (_lock)
         {
-            return;
-        }
+            // A data interface that is already registered is ignored, so a provider never gets a
+            // second group or a second subscription.
+            if (_liveDataGroups.ContainsKey(dataInterfaceIdentifier))
+            {
+                return;
+            }
 
-        // If the provider is null or AddGroup throws, nothing is registered and no handler is
-        // attached.
-        if (TryCreateLiveDataGroup(liveDataProvider, out var liveGroupId))
-        {
-            _liveDataGroups.Add(dataInterfaceIdentifier, (liveDataProvider, liveGroupId));
-            liveDataProvider.LiveDataReceived += OnLiveDataReceived;
+            // If the provider is null or AddGroup throws, nothing is registered and no handler is
+            // attached.
+            if (TryCreateLiveDataGroup(liveDataProvider, out var liveGroupId))
+            {
+                _liveDataGroups.Add(dataInterfaceIdentifier, (liveDataProvider, liveGroupId));
+                liveDataProvider.LiveDataReceived += OnLiveDataReceived;
+            }
         }
     }
 
     internal bool RemoveLiveDataProvider(IDataInterfaceIdentifier dataInterfaceIdentifier)
     {
-        if (!_liveDataGroups.TryGetValue(dataInterfaceIdentifier, out var value))
+        lock (_lock)
         {
-            return false;
-        }
+            if (!_liveDataGroups.TryGetValue(dataInterfaceIdentifier, out var value))
+            {
+                return false;
+            }
 
-        // The group is stopped before the handler is detached and the group is removed from the
-        // provider.
-        StopLiveDataGroup(value.Item1, value.Item2);
-        value.Item1.LiveDataReceived -= OnLiveDataReceived;
-        value.Item1.RemoveGroup(value.Item2);
-        return _liveDataGroups.Remove(dataInterfaceIdentifier);
+            // The group is stopped before the handler is detached and the group is removed from the
+            // provider.
+            StopLiveDataGroup(value.Item1, value.Item2);
+            value.Item1.LiveDataReceived -= OnLiveDataReceived;
+            value.Item1.RemoveGroup(value.Item2);
+            return _liveDataGroups.Remove(dataInterfaceIdentifier);
+        }
     }
 
     public void SetEntityIdentifiers(IEnumerable<ILantariaDataEntityIdentifier> entityIdentifiers)
@@ -236,7 +242,7 @@ public class LiveDataFacadeGroup(ConfigurationFacade configurationFacade) : IDis
         _liveDataGroups.Values.ForEach((value) =>
         {
             value.Item1.LiveDataReceived -= OnLiveDataReceived;
-            value.Item1.Clear();
+            value.Item1.RemoveGroup(value.Item2);
         });
 
         _liveDataGroups.Clear();
