@@ -383,13 +383,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
                 }
             }
 
-            // This runs outside the lock. ClearLiveGroups removes every live group on each
-            // provider, not only the groups created here.
+            // This runs outside the lock. Only the live groups created here are removed from
+            // each provider.
+            _liveEventsGroups.Values.ForEach(group => group.Item1.RemoveLiveGroup(group.Item2));
             _liveEventsGroups.Clear();
             _eventsProviders.Values.ForEach(provider =>
             {
                 provider.LiveEventsReceived -= OnLiveEventsReceived;
-                provider.ClearLiveGroups();
             });
             _eventsProviders.Clear();
         }
