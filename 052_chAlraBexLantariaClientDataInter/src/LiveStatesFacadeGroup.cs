@@ -233,13 +233,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
                Stop();
             }
 
+            // Only the live groups this group created are removed from their providers.
+            _liveStatesGroups.Values.ForEach(group => group.Item1.RemoveLiveGroup(group.Item2));
             _liveStatesGroups.Clear();
 
             _statesProviders.Values.ForEach(provider =>
             {
                provider.LiveStatesReceived -= OnLiveStatesReceived;
-               // Clears every live group on the provider, not only the one this group created.
-               provider.ClearLiveGroups();
             });
             _statesProviders.Clear();
          }
