@@ -495,10 +495,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
         private SQLiteCommand CreateParameterizedInsertCommand()
         {
-            // INSERT OR REPLACE only replaces a row when a unique constraint conflicts. The table
-            // created here declares no key, so a repeated resource id and version adds another
-            // row. The single-value reads return the first matching row.
-            string commandText = "INSERT OR REPLACE INTO " + CacheTableName + " (ResourceId, Timestamp, Data, CachedTimestamp) VALUES (@ResourceId, @Timestamp, @Data, @CachedTimestamp)";
+            // INSERT OR REPLACE only replaces a row when a unique constraint conflicts, and the
+            // table declares no key, so the row of a repeated resource id and version is deleted
+            // first.
+            string commandText = "DELETE FROM " + CacheTableName + " WHERE ResourceId = @ResourceId AND Timestamp = @Timestamp; INSERT OR REPLACE INTO " + CacheTableName + " (ResourceId, Timestamp, Data, CachedTimestamp) VALUES (@ResourceId, @Timestamp, @Data, @CachedTimestamp)";
 
             return CreateCommand(commandText);
         }
