@@ -205,11 +205,19 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
         private void ReloadConfiguration(CancellationToken cancellationToken)
         {
             // The first call always reads, because _configuration starts null.
-            if(_configuration != null && !_configurationModified)
+            if(_configuration != null && !Volatile.Read(ref _configurationModified))
             {
                 return;
             }
-            ReadConfiguration(out _resultMessages, out _deviceConfigurationSourceMetadata, cancellationToken);
+            try
+            {
+                ReadConfiguration(out _resultMessages, out _deviceConfigurationSourceMetadata, cancellationToken);
+            }
+            catch
+            {
+                Volatile.Write(ref _configurationModified, true);
+                throw;
+            }
             // Handlers run while the caller still holds _lock.
             NotifyConfigurationLoaded(_configuration);
         }
@@ -219,6 +227,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
         {
             // A fresh configuration, stamped with the current revision, replaces the cached one
             // before reading. The sub-interfaces fill it concurrently.
+            // Cleared before the read, so a change reported during the read marks it stale again.
+            Volatile.Write(ref _configurationModified, false);
             _configuration = LantariaConfigurationHelper.GetNewDefaultConfiguration(_configurationRevision);
 
             _logger.Information("Reading whole device configuration");
@@ -284,8 +294,6 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
 
             // Set only after a read completes without throwing.
             ConfigurationRead = true;
-            // Cleared after the read, so the next call returns the cached configuration.
-            _configurationModified = false;
             results = messages;
             configurationSourceMetadata = new DeviceConfigurationSourceMetadata
             {
@@ -303,11 +311,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Configuration
             // revision number.
             if(_incrementConfigurationRevision)
             {
-                _configurationRevision++;
+                Interlocked.Increment(ref _configurationRevision);
             }
             _logger.Information("Xmc configuration changed; Configuration revision is now {configurationRevision}", _configurationRevision);
 
-            _configurationModified = true;
+            Volatile.Write(ref _configurationModified, true);
             _versionInfo = new LantariaConfigurationVersionInfo(_configurationRevision, DateTime.UtcNow);
 
             // Both events carry the same version info, matching the shared active and current
