@@ -172,8 +172,10 @@ internal class DevicesEventsProvider : BaseProvider,
                 // remove event handler
                 groupValue.EventsReceived -= OnLiveEventsGroupEventsReceived;
                 // The handler is detached before the entry is dropped, so this provider no longer
-                // forwards anything the group raises. The group itself is neither stopped nor
-                // disposed here.
+                // forwards anything the group raises. An active group is disposed here, as in
+                // ClearLiveGroups.
+                if (groupValue.Active)
+                    groupValue.Dispose();
                 _liveEventsGroups.Remove(groupId);
             }
         }
