@@ -41,9 +41,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
         {
             DeviceRegistry.TryGetDeviceInformation(networkNodeProvider.NetworkNodeProviderIdentifier,
                                                    out IEnumerable<DeviceTypeInformation> deviceInformation);
-            // Single throws unless the registry yields exactly one entry for this provider
+            // Null is returned unless the registry yields exactly one entry for this provider
             // identifier.
-            return deviceInformation.Single();
+            return SingleOrNull(deviceInformation);
         }
 
         public DeviceTypeInformation GetDeviceTypeInformation(INetworkNode networkNode)
@@ -51,14 +51,24 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
             DeviceRegistry.TryGetDeviceInformation(networkNode.Identifier.NetworkNodeType,
                                                    out IEnumerable<DeviceTypeInformation> deviceInformation);
             // Same rule, keyed by the node's type.
-            return deviceInformation.Single();
+            return SingleOrNull(deviceInformation);
         }
 
         public DeviceTypeInformation GetDeviceTypeInformation(IDevice device, Guid networkNodeIdentifier)
         {
             DeviceRegistry.TryGetDeviceInformation(networkNodeIdentifier,
                                                    out IEnumerable<DeviceTypeInformation> deviceInformation);
-            return deviceInformation.Single();
+            return SingleOrNull(deviceInformation);
+        }
+
+        private static DeviceTypeInformation SingleOrNull(IEnumerable<DeviceTypeInformation> deviceInformation)
+        {
+            if (deviceInformation == null)
+            {
+                return null;
+            }
+            List<DeviceTypeInformation> items = deviceInformation.Take(2).ToList();
+            return items.Count == 1 ? items[0] : null;
         }
     }
 
