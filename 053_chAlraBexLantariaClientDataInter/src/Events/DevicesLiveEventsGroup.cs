@@ -248,21 +248,25 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 		/// </summary>
 		public void Stop()
 		{
+			MonitoredThread notifierThread = null;
 			lock (_controllersByEventEntityIdentifier)
 			{
 				if (Active)
 				{
 					// The queue is drained, and later items are ignored, before it is disposed.
 					_queue.WaitEmptyQueueAndIgnoreIncomingItems();
-					_queue.Dispose();
-					_queue = null;
+					lock (_sync)
+					{
+						_queue.Dispose();
+						_queue = null;
+					}
 
 					_notifierThreadCancellationTokenSource.Cancel();
 
 					Active = false;
 
-					// This blocks until NotifyEvents returns, while the lock is still held.
-					_notifierThread?.Thread.Join();
+					// The thread is joined once the lock has been released.
+					notifierThread = _notifierThread;
 					_notifierThread = null;
 
 					// The depth is reset so that a later Start() without an argument applies no
@@ -270,6 +274,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 					_depthInPast = _defaultDepthInPast;
 				}
 			}
+
+			// This blocks until NotifyEvents returns.
+			notifierThread?.Thread.Join();
 		}
 
 		#endregion
@@ -485,7 +492,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 			lock (_sync)
 			{
 				// A zero depth disables this check.
-				return _depthInPast == TimeSpan.Zero || eventItem.TimeStamp - DateTime.UtcNow <= _depthInPast;
+				return _depthInPast == TimeSpan.Zero || DateTime.UtcNow - eventItem.TimeStamp <= _depthInPast;
 			}
 		}
 
@@ -518,9 +525,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 		/// </summary>
 		private void NotifyEvents()
 		{
+			CancellationTokenSource cancellationTokenSource = _notifierThreadCancellationTokenSource;
+			LimitedSizeBlockingQueue<EventItemNotification> queue = _queue;
 			try
 			{
-				while (!_notifierThreadCancellationTokenSource.IsCancellationRequested)
+				while (!cancellationTokenSource.IsCancellationRequested)
 				{
 					try
 					{
@@ -531,7 +540,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 
 						// A batch closes at 200 items, after one second, or on cancellation,
 						// whichever comes first.
-						while (eventItemNotifications.Count < 200 && loopStopwatch.ElapsedMilliseconds < 1000 && !_notifierThreadCancellationTokenSource.IsCancellationRequested)
+						while (eventItemNotifications.Count < 200 && loopStopwatch.ElapsedMilliseconds < 1000 && !cancellationTokenSource.IsCancellationRequested)
 						{
 							// This is the time left in the one-second batch window. For example,
 							// after 350 ms the dequeue waits at most 650 ms. The value can go
@@ -539,7 +548,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 							// is clamped to 0.
 							int timeout = (int)(1000 - loopStopwatch.ElapsedMilliseconds);
 
-							if (_queue.TryDequeue(timeout > 0 ? timeout : 0, out EventItemNotification eventItemNotification, _notifierThreadCancellationTokenSource.Token))
+							if (queue.TryDequeue(timeout > 0 ? timeout : 0, out EventItemNotification eventItemNotification, cancellationTokenSource.Token))
 							{
 								bool eventOk = false;
 								// Items older than the look-back window are dropped before any
@@ -593,9 +602,14 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 							// The counter is kept with Interlocked around the subscriber call, so
 							// the check above sees deliveries still in progress.
 							Interlocked.Increment(ref _pendingCallbacks);
-							EventsReceived?.Invoke(this, new LiveEventsReceivedEventArgs(GroupId, eventItemNotifications));
-
-							Interlocked.Decrement(ref _pendingCallbacks);
+							try
+							{
+								EventsReceived?.Invoke(this, new LiveEventsReceivedEventArgs(GroupId, eventItemNotifications));
+							}
+							finally
+							{
+								Interlocked.Decrement(ref _pendingCallbacks);
+							}
 						}
 					}
 					catch (ThreadInterruptedException)
