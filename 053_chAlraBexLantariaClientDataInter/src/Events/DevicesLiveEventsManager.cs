@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
         /// <summary>
         /// Data controllers, based on destination(<see cref="ILantariaEntity"/>).
         /// </summary>
-        private readonly DataConsumerEntityControllers _dataConsumerEntityControllers;
+        private DataConsumerEntityControllers _dataConsumerEntityControllers;
 
         /// <summary>
         /// The subdata interfaces, where the events are extracted, when <see cref="ISubSystemDevicesDataInterface.ConfigurationLoaded"/> event is raised.
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
 
         /// <summary>
         /// Unsubscribes from every sub-system and drops the collected event entities under the
-        /// lock. The entity controllers are not released here.
+        /// lock. The entity controllers are released as well.
         /// </summary>
         public void Dispose()
         {
@@ -152,6 +152,28 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Events
                 foreach (var requestDataInterface in _subDataInterfaces)
                 {
                     requestDataInterface.ConfigurationLoaded -= OnConfigurationLoaded;
+                    requestDataInterface.UnregisterDataConsumer(this);
+                }
+
+                if (_dataProviderEntityControllers != null)
+                {
+                    foreach (var consumer in _dataProviderEntityControllers.Consumers.ToList())
+                    {
+                        _dataProviderEntityControllers.UnregisterDataConsumer(consumer);
+                    }
+
+                    _dataProviderEntityControllers.Dispose();
+                    _dataProviderEntityControllers = null;
+                }
+
+                if (_dataConsumerEntityControllers != null)
+                {
+                    foreach (var provider in _dataConsumerEntityControllers.RegisteredDataProviders.ToList())
+                    {
+                        _dataConsumerEntityControllers.UnregisterDataProvider(provider);
+                    }
+
+                    _dataConsumerEntityControllers = null;
                 }
 
                 _eventEntitiesByDeviceSubDataInterface.Clear();
