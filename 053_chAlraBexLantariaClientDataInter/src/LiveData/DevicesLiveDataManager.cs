@@ -92,8 +92,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             lock (m_sync) {
                 foreach (ISubSystemDevicesDataInterface subDataInterface in m_subDataInterfaces) {
                     subDataInterface.ConfigurationLoaded -= OnConfigurationLoaded;
+                    ((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider)subDataInterface).UnregisterDataConsumer((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumer)this);
                 }
                 m_dataEntitiesByDeviceSubDataInterface.Clear();
+                m_dataProviderEntityControllers.Dispose();
             }
         }
         private System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerEntityController> GetSourceDataControllers(ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity lantariaEntity) {
