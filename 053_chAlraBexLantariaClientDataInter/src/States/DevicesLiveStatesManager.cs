@@ -109,8 +109,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.States
                 foreach (var subDataInterface in m_subDataInterfaces)
                 {
                     subDataInterface.ConfigurationLoaded -= OnConfigurationLoaded;
+                    subDataInterface.UnregisterDataConsumer(this);
                 }
 
+                m_dataProviderEntityControllers.Dispose();
                 m_stateEntitiesByDeviceSubDataInterface.Clear();
             }
         }
