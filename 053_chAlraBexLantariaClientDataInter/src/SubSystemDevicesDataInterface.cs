@@ -212,8 +212,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
                     "Unexpected element name - expected: " + _elementName, nameof(reader));
             }
 
+            bool isEmptyElement = reader.IsEmptyElement;
+
             // Steps past the start tag so that the loop sees the first child element.
             reader.Read();
+
+            if (isEmptyElement)
+                return;
 
             while (ConnectorConfigurationsProvider.TryGetConnectorConfiguration(reader, out IConnectorConfiguration connectorConfiguration))
                 _connectorConfigurations.Add(connectorConfiguration);
@@ -342,6 +347,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
             // stay index-aligned with the new device list.
             _connectorConfigurations = newDriversAndConnectorConfigurations.Select(c => c.ConnectorConfiguration).ToList();
             _dataInterfaceDrivers = newDriversAndConnectorConfigurations.Select(c => c.Driver).ToList();
+
+            _readingOperationsByDataInterfaceDriver.Clear();
+            foreach (var dataInterfaceDriver in _dataInterfaceDrivers)
+                _readingOperationsByDataInterfaceDriver.Add(dataInterfaceDriver,
+                        new OperationInfo(string.Format(Resources.ReadOperationText,
+                            dataInterfaceDriver.DeviceName)));
             
             // Each driver receives its read configuration only after it has been installed in the
             // managed list.
