@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
 
         public override void WriteXml(XmlWriter writer)
         {
-            writer.WriteStartElement("Connector", BasicTags.Mpc4g2.NameSpaceMpc4g2);
+            writer.WriteStartElement(CONNECTOR_TYPE, BasicTags.Mpc4g2.NameSpaceMpc4g2);
             writer.WriteAttributeString("SerialNumber", this.SerialNumber);
             writer.WriteEndElement();
         }
