@@ -213,6 +213,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 					var metadata = new ConfigurationMetadata(deviceInformation.DeviceSerializationVersion, deviceInformation.ReadSystem.Id, deviceInformation.ReadSystem.Name,
 															 deviceInformation.ActivationDateTime, deviceInformation.CymeDorConfiguration, deviceInformation.SensorChains);
 					metadata.AddDevice(deviceInformation.ReadDevice);
+					deviceMetadata.Add(new DeviceMetadata(deviceInformation.ReadDevice, deviceInformation.DeviceSerializationVersion,
+														  ((Vm600DeviceSubDataInterface) deviceInformation.Source).GetDeviceSerializationVersionForReadback()));
 					metadataList.Add(metadata);
 
 					// Starts at 1 because the first card already seeded the list; ElementAt and
@@ -226,9 +228,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 							if (vm600Metadata.ConfigurationActivateDateTime == nextDeviceInformation.ActivationDateTime &&
 								vm600Metadata.SystemId == nextDeviceInformation.ReadSystem.Id)
 							{
-								// A card's DeviceMetadata is added only when it joins an existing
+								// A card's DeviceMetadata is added here when it joins an existing
 								// entry; a card that opens a new entry, including the first, adds
-								// none here.
+								// it where that entry is created.
 								currentDeviceMetaData = new DeviceMetadata(nextDeviceInformation.ReadDevice, nextDeviceInformation.DeviceSerializationVersion,
 																		   ((Vm600DeviceSubDataInterface) nextDeviceInformation.Source).GetDeviceSerializationVersionForReadback());
 								deviceMetadata.Add(currentDeviceMetaData);
@@ -242,6 +244,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 							var vmMetadata = new ConfigurationMetadata(nextDeviceInformation.DeviceSerializationVersion, nextDeviceInformation.ReadSystem.Id, nextDeviceInformation.ReadSystem.Name, nextDeviceInformation.ActivationDateTime,
 																	   nextDeviceInformation.CymeDorConfiguration, nextDeviceInformation.SensorChains);
 							vmMetadata.AddDevice(nextDeviceInformation.ReadDevice);
+							deviceMetadata.Add(new DeviceMetadata(nextDeviceInformation.ReadDevice, nextDeviceInformation.DeviceSerializationVersion,
+																  ((Vm600DeviceSubDataInterface) nextDeviceInformation.Source).GetDeviceSerializationVersionForReadback()));
 							metadataList.Add(vmMetadata);
 						}
 					}
