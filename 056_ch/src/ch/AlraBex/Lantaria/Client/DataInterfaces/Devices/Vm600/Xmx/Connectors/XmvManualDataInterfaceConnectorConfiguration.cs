@@ -54,8 +54,8 @@ public class XmvManualDataInterfaceConnectorConfiguration : XmxManualDataInterfa
 
     public override void WriteXml(XmlWriter writer)
     {
-        // Writes the prefixed node name, while ReadXml compares against the unprefixed local name.
-        writer.WriteStartElement(XmxPersistanceNames.XmvManualDataInterfaceConnectorConfigurationPrefixedNodeName, XmxPersistanceNames.AlraBexXmlNamespace);
+        // Writes the unprefixed local node name that ReadXml compares against.
+        writer.WriteStartElement(XmxPersistanceNames.XmvManualDataInterfaceConnectorConfigurationNodeName, XmxPersistanceNames.AlraBexXmlNamespace);
         this.WriteAttributes(writer);
         writer.WriteEndElement();
     }
