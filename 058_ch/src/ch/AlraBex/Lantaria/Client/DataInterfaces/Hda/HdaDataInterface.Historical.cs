@@ -35,15 +35,26 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         }
 
         /// <summary>
-        /// Does not check the connection first, unlike the count and read methods.
+        /// Checks the connection first, like the count and read methods.
         /// </summary>
         public IEnumerable<DataAvailabilityInfo> GetDataAvailability(DataFilter dataFilter)
         {
+            CheckIsConnected();
+
             return ((IHdDataAccess)_dataAccess).GetDataAvailability(dataFilter);
         }
 
+        /// <summary>
+        /// A disconnected file has no range: it returns false, so callers can sort it last.
+        /// </summary>
         public bool TryGetDataRange(out TimeRange dataRange)
         {
+            if (!IsConnected)
+            {
+                dataRange = null;
+                return false;
+            }
+
             return ((IHdDataAccess)_dataAccess).TryGetDataRange(out dataRange);
         }
 
