@@ -629,6 +629,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 		{
 			try
 			{
+				CloseFile();
 				DataRepository = HdaDataRepository.GetHdaDataRepository(
 					new HdaDataRepositoryIdentifier(_identifier.FilePath), null);
 
