@@ -40,6 +40,7 @@ class LiveDataGroup : IDisposable
     /// </summary>
     private readonly object _syncLock = new();
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(LiveDataGroup));
+    private static readonly AsyncLocal<bool> _onReaderTask = new();
 
     public Guid GroupId { get; }
     public HashSet<ILantariaDataEntityIdentifier> LiveIdentifiers { get; } = new();
@@ -169,6 +170,7 @@ class LiveDataGroup : IDisposable
     {
         return MonitoredTask.ExecuteTask(async () =>
         {
+            _onReaderTask.Value = true;
             try
             {
                 await foreach (var dataItem in dataAsync.WithCancellation(token))
@@ -178,12 +180,13 @@ class LiveDataGroup : IDisposable
                     dataItem.Data?.ForEach(i => i.Configuration = _configurationProvider.GetDataEntity(i.EntityIdentifier));
                     _dataReceived(dataItem.GroupId, dataItem.Data);
                 }
+                DisposeGroup();
             }
             catch (Exception ex)
             {
                 // Cancelled is the expected result of DisposeGroup cancelling the call, so only
-                // other RPC failures are logged.
-                if (ex is RpcException rpcEx && rpcEx.StatusCode != StatusCode.Cancelled)
+                // other failures are logged.
+                if (ex is not OperationCanceledException && !(ex is RpcException rpcEx && rpcEx.StatusCode == StatusCode.Cancelled))
                 {
                     _logger.Error(ex);
                 }
@@ -247,7 +250,7 @@ class LiveDataGroup : IDisposable
                     _dataRetrievalTask = null;
                     // Waits at most 10 seconds; a reader that does not finish in time is logged
                     // and abandoned.
-                    if (dataRetrievalTask is not null && !dataRetrievalTask.Wait(TimeSpan.FromSeconds(10)))
+                    if (dataRetrievalTask is not null && !_onReaderTask.Value && !dataRetrievalTask.Wait(TimeSpan.FromSeconds(10)))
                     {
                         _logger.Error("Timeout waiting for death of data reader thread.");
                     }
