@@ -274,14 +274,14 @@ internal class ServerEventsProvider : BaseProvider<IEventsService, IServerInform
     LiveEventGroupInfo liveEventGroupInfo;
     if (!this._liveEventGroupInfos.TryGetValue(groupId, out liveEventGroupInfo))
       return false;
-    // Same rebuild path as TryStartLiveGroup, but the retry starts the rebuilt group without the
-    // past depth.
+    // Same rebuild path as TryStartLiveGroup, and the retry starts the rebuilt group with the
+    // same past depth.
     if (this.Service.TryStartLiveGroupWithDepthInPast(liveEventGroupInfo.RemoteId, depthInPast))
       return true;
     liveEventGroupInfo.RemoteId = this.Service.AddLiveGroup();
     this.Service.AddLiveIdentifiers(liveEventGroupInfo.RemoteId, (IEnumerable<ILantariaEventEntityIdentifier>) liveEventGroupInfo.LiveIdentifiers);
     this.Service.AddLiveConstraints(liveEventGroupInfo.RemoteId, (IEnumerable<BaseFilterConstraint>) liveEventGroupInfo.LiveConstraints.Cast<BaseFilterConstraint>().ToList<BaseFilterConstraint>());
-    return this.Service.TryStartLiveGroup(liveEventGroupInfo.RemoteId);
+    return this.Service.TryStartLiveGroupWithDepthInPast(liveEventGroupInfo.RemoteId, depthInPast);
   }
 
   public bool TryStopLiveGroup(Guid groupId)
