@@ -242,12 +242,14 @@ internal class LiveEventsGroup : IDisposable
     public void RemoveLiveIdentifiers(
         IEnumerable<ILantariaEventEntityIdentifier> identifiers)
     {
-        // Removal uses the caller's identifiers as given, without the source-identifier resolution
-        // that AddLiveIdentifiers applies.
-        identifiers.ForEach(i => LiveIdentifiers.Remove(i));
+        // Removal applies the same source-identifier resolution as AddLiveIdentifiers, keeping the
+        // caller's identifier when it cannot be resolved.
+        var lstIdentifiers = identifiers
+            .Select(i => _configurationProvider.GetSourceEventEntityIdentifier(i) ?? i).ToList();
+        lstIdentifiers.ForEach(i => LiveIdentifiers.Remove(i));
 
         if (_groupCreated)
-            _eventsService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, identifiers));
+            _eventsService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, lstIdentifiers));
     }
 
     /// <summary>
@@ -340,7 +342,14 @@ internal class LiveEventsGroup : IDisposable
                 if (e is RpcException rpcException && rpcException.StatusCode != StatusCode.Cancelled)
                     _logger.Error(e);
 
-                DisposeGroup();
+                _ = Task.Run(() =>
+                {
+                    lock (_syncLock)
+                    {
+                        if (!token.IsCancellationRequested)
+                            DisposeGroup();
+                    }
+                });
             }
         }, nameof(DisposeGroup));
     }
@@ -366,11 +375,15 @@ internal class LiveEventsGroup : IDisposable
             _eventsRetrievalTask =
                 GetEventsAsync(DataStream, _eventsRetrievalCancellationTokenSource.Token);
 
-            // Only identifiers are replayed here. LiveConstraints are not sent again on
+            // Identifiers and constraints are replayed here on
             // re-creation.
             if (LiveIdentifiers.Any())
                 _eventsService.AddLiveIdentifiers(
                     new AddLiveIdentifiersRequest(GroupId, LiveIdentifiers));
+
+            if (LiveConstraints.Any())
+                _eventsService.AddLiveConstraints(
+                    new AddLiveConstraintsRequest(GroupId, LiveConstraints.OfType<BaseFilterConstraint>()));
 
             // The flag is set last, so if AddLiveGroup throws, the next call tries the creation
             // again.
@@ -410,9 +423,8 @@ internal class LiveEventsGroup : IDisposable
                 var eventsRetrievalTask = _eventsRetrievalTask;
                 _eventsRetrievalTask = null;
 
-                // The wait is bounded at 10 seconds. The receive task may itself call DisposeGroup
-                // on cancellation, but it then finds _groupCreated false and returns without
-                // blocking on the lock it is waiting for.
+                // The wait is bounded at 10 seconds. The receive task hands its own DisposeGroup
+                // call to another task, so it never blocks on the lock held while waiting for it.
                 if (eventsRetrievalTask?.Wait(TimeSpan.FromSeconds(10)) == false)
                 {
                     _logger.Error("Failed to stop Live Events group");
