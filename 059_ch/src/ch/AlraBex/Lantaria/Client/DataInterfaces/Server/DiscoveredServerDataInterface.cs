@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		/// <inheritdoc />
 		public override sealed void ReadXml (XmlReader reader)
 		{
-			if(reader.LocalName != "Server")
+			if(reader.LocalName != XmlServerDataInterfaceConstants.DISCOVERED_DATA_INTERFACE_ELEMENT_NAME)
 			{
 				throw new ArgumentException("The current element was unexpected.", nameof(reader));
 			}
@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		/// <inheritdoc />
 		public override void WriteXml (XmlWriter writer, string projectPath)
 		{
-			writer.WriteStartElement("DataInterface", "Server");
+			writer.WriteStartElement(XmlServerDataInterfaceConstants.DISCOVERED_DATA_INTERFACE_ELEMENT_NAME, XmlServerDataInterfaceConstants.NAMESPACE);
 
 			writer.WriteAttributeString("Identifier", _identifier.ToString());
 
