@@ -86,9 +86,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.HistoricalData
         /// <param name="dataFilter">The request filters of the historical items.</param>
         public void GetData(Guid requestId, DataFilter dataFilter)
         {
-            // Each streamed request is cancelled after one minute, even while data is still
-            // arriving. The token source is never disposed.
-            var token = new CancellationTokenSource(TimeSpan.FromMinutes(1)).Token;
+            // Streamed requests run until all data has arrived or the request is cancelled.
+            var token = CancellationToken.None;
             var options = new CallOptions(cancellationToken: token);
             var context = new CallContext(options);
             var dataStream = Service.GetDataAsync(new GetDataAsyncRequest(requestId, dataFilter), context);
@@ -163,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.HistoricalData
                 }
                 catch (Exception exception)
                 {
-                    // Cancellations, including the one-minute timeout, are swallowed silently, and
+                    // Cancellations are swallowed silently, and
                     // only other RPC failures are logged. Exceptions that are not RPC exceptions
                     // are dropped without any log.
                     if (exception is RpcException { StatusCode: not StatusCode.Cancelled })
