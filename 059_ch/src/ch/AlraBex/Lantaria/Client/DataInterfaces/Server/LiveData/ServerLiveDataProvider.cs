@@ -142,8 +142,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.LiveData
 			{
 				// Removes locally before asking the server; the result reflects only the server's
 				// answer.
-				liveDataGroupInfo.RemoveLiveIdentifiers(identifiers);
-				return base.Service.RemoveLiveIdentifiers(liveDataGroupInfo.RemoteId, identifiers);
+				List<ILantariaDataEntityIdentifier> list = identifiers.Select((ILantariaDataEntityIdentifier i) => this._configurationProvider.GetSourceDataEntityIdentifier(i) ?? i).ToList<ILantariaDataEntityIdentifier>();
+				liveDataGroupInfo.RemoveLiveIdentifiers(list);
+				return base.Service.RemoveLiveIdentifiers(liveDataGroupInfo.RemoteId, list);
 			}
 			return false;
 		}
