@@ -147,11 +147,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
 
         public void RemoveLiveIdentifiers(IEnumerable<ILantariaStateEntityIdentifier> identifiers)
         {
-            // Removal uses the identifiers as passed, with no local-to-remote mapping, unlike
-            // AddLiveIdentifiers.
-            identifiers.ForEach(i => LiveIdentifiers.Remove(i));
+            // Removal maps local identifiers to remote ones, like AddLiveIdentifiers; identifiers
+            // without a remote counterpart are skipped.
+            var remoteIdentifiers = identifiers
+                .Select(i => _configurationProvider.GetSourceStateEntityIdentifier(i))
+                .Where(i => i != null)
+                .ToList();
+            remoteIdentifiers.ForEach(i => LiveIdentifiers.Remove(i));
             if (_groupCreated)
-                _statesService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, identifiers));
+                _statesService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, remoteIdentifiers));
         }
 
         public void ClearLiveIdentifiers()
@@ -192,9 +196,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                         {
                             _logger.Error(exception);
                         }
-                        // Any stream end by exception tears the group down; only a later
-                        // Established event recreates it.
-                        DisposeGroup();
+                        // Any stream end by exception not caused by DisposeGroup tears the group
+                        // down; only a later Established event recreates it.
+                        if (!token.IsCancellationRequested)
+                            DisposeGroup();
                     }
                 },
                 Properties.Resources.GetLiveStates);
@@ -245,13 +250,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
 
                     try
                     {
-                        // Cancelling ends the await loop; the task's catch then calls DisposeGroup
-                        // again, which returns at once since the flag is already false.
+                        // Cancelling ends the await loop; the task's catch then skips DisposeGroup,
+                        // since the group is already being torn down here.
                         _statesRetrievalCancellationTokenSource?.Cancel();
                         _statesRetrievalCancellationTokenSource = null;
 
-                        // Waiting inside the lock is bounded, because the task's own DisposeGroup
-                        // call needs the same lock.
+                        // Waiting inside the lock is bounded, in case the task ends by another
+                        // error and its own DisposeGroup call needs the same lock.
                         var task = _statesRetrievalTask;
                         _statesRetrievalTask = null;
 
