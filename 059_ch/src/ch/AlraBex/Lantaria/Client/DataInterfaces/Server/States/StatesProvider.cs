@@ -319,6 +319,14 @@ public class StatesProvider : BaseProvider<IStatesService, IServerInformationSer
                     _logger.Error(exception);
                 }
             }
+            catch (OperationCanceledException)
+            {
+                _logger.Debug("Historical states request cancelled");
+            }
+            catch (Exception exception)
+            {
+                _logger.Error(exception, "Exception occurred while receiving historical states.");
+            }
         }
 
         return MonitoredTask.ExecuteTask(OnHistoricalItemReceived, nameof(GetHistoricalStatesAsync));
