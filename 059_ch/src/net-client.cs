@@ -198,10 +198,17 @@ internal class ServerStatesProvider : ch.AlraBex.Lantaria.WCF.Client.BaseProvide
     public bool RemoveLiveIdentifiers(System.Guid groupId, System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier> identifiers) {
         ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States.LiveStateGroupInfo groupInfo;
         if (_liveStateGroupInfos.TryGetValue(groupId, out groupInfo)) {
-            groupInfo.RemoveLiveIdentifiers(identifiers);
+            System.Collections.Generic.List<ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier> sourceIdentifiers = new System.Collections.Generic.List<ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier>();
+            foreach (ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier identifier in identifiers) {
+                ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier sourceIdentifier = _configurationProvider.GetSourceStateEntityIdentifier(identifier);
+                if ((object)sourceIdentifier != null) {
+                    sourceIdentifiers.Add(sourceIdentifier);
+                }
+            }
+            groupInfo.RemoveLiveIdentifiers((System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier>)sourceIdentifiers);
             // The local set is updated first. When disconnected the call reports success because
             // only local state changed; when connected the result comes from the server.
-            return !base.IsConnected || base.Service.RemoveLiveIdentifiers(groupInfo.RemoteId, identifiers);
+            return !base.IsConnected || base.Service.RemoveLiveIdentifiers(groupInfo.RemoteId, (System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.States.ILantariaStateEntityIdentifier>)sourceIdentifiers);
         }
         return false;
     }
