@@ -133,6 +133,12 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         {
             var result = m_wizardDialog.ShowDialog(owner);
             
+            // Without a factory nothing was created, so finishing counts as cancelling.
+            if (result == DialogResult.OK && m_selectedFactory is null)
+            {
+                return DialogResult.Cancel;
+            }
+
             if (result == DialogResult.OK)
             {
                 m_selectedFactory.HandleWizardSucceeded();
@@ -189,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
                     args.UserControl = UpdateDataInterfaceWizardControls(SelectedFactory);
                 }
             }
-            else if (args.UserControl == m_dataInterfaceTypeSelectionControl && !m_wizardDialog.UserControls.Contains(m_completionControl))
+            else if (m_completionControl is not null && args.UserControl == m_dataInterfaceTypeSelectionControl && !m_wizardDialog.UserControls.Contains(m_completionControl))
             {
                 m_wizardDialog.UserControls.Insert(m_wizardDialog.UserControls.Count, m_completionControl);
             }
