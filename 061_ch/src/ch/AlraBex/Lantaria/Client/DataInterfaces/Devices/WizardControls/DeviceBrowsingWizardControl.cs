@@ -194,10 +194,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
         }
 
         /// <summary>
-        /// Each found node is added to _networkNodeProvidersByIdentifier with Add, which throws on
-        /// a duplicate key, so a provider that reports the same identifier twice makes this handler
-        /// fail. Entries are never removed on loss, so a node that comes back later hits the same
-        /// duplicate.
+        /// Each found node is recorded in _networkNodeProvidersByIdentifier by its identifier,
+        /// replacing any earlier entry, so a provider that reports the same identifier twice keeps
+        /// the latest provider. Entries are never removed on loss, so a node that comes back later
+        /// overwrites its old entry.
         /// </summary>
         private void OnNetworkNodeFound(object o, EventArgs<INetworkNode> networkNodeEventArgs)
         {
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
 
             lock (_networkNodeProvidersByIdentifierLock)
             {
-                _networkNodeProvidersByIdentifier.Add(networkNodeEventArgs.Data.Identifier, provider);
+                _networkNodeProvidersByIdentifier[networkNodeEventArgs.Data.Identifier] = provider;
             }
 
             networkNodeEventArgs.Data.ServiceAvailabilityChanged += OnNetworkNodeServiceAvailabilityChanged;
