@@ -366,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 
 		/// <summary>
 		/// Durations and periods are copied into new lists; Item and SelectedDuration are shared
-		/// with the source, and BufferSize and BufferLimitationMode are not copied.
+		/// with the source, and BufferSize and BufferLimitationMode are copied as values.
 		/// </summary>
 		public HistoricalTimeRangeCriterion Clone()
 		{
@@ -386,7 +386,9 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 			       		NumberOfItemsToLoadUsingDecimation = NumberOfItemsToLoadUsingDecimation,
 			       		NumberOfItemsToLoadUsingPriorization = NumberOfItemsToLoadUsingPriorization,
 			       		LoadMinsUsingPriorization = LoadMinsUsingPriorization,
-			       		LoadMaxsUsingPriorization = LoadMaxsUsingPriorization
+			       		LoadMaxsUsingPriorization = LoadMaxsUsingPriorization,
+			       		BufferSize = BufferSize,
+			       		BufferLimitationMode = BufferLimitationMode
 			       	};
 		}
 
