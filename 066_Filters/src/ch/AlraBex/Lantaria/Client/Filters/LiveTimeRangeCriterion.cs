@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 		#region ICloneable<LiveTimeRangeCriterion> Members
 
 		/// <summary>
-		/// IsStartWithEmptyBuffer is not copied, so a clone starts with false.
+		/// IsStartWithEmptyBuffer is copied along with the other settings.
 		/// </summary>
 		public LiveTimeRangeCriterion Clone()
 		{
@@ -101,6 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
 			       		BufferDuration = BufferDuration,
 			       		BufferLimitationMode = BufferLimitationMode,
 			       		BufferSize = BufferSize,
+			       		IsStartWithEmptyBuffer = IsStartWithEmptyBuffer,
 			       		UpdateRate = UpdateRate
 			       	};
 		}
