@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Events {
         /// <param name="reader">The source <see cref="XmlReader" />.</param>
         protected override void OnReadXml(XmlReader reader) {
             while (reader.Read()) {
-                if (reader.Name == XML_ACKNOWLEDGEMENT_CRITERION) {
+                if (reader.Name == XML_ACKNOWLEDGEMENT_CRITERION && reader.NodeType == XmlNodeType.Element) {
                     Acknowledged = reader.TryGetAttribute(XML_ACKNOWLEDGED, true);
                     NotAcknowledged = reader.TryGetAttribute(XML_NOT_ACKNOWLEDGED, true);
                 } else {
