@@ -538,14 +538,14 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
         {
             var result = true;
 
-            if (string.IsNullOrEmpty(duration) || (Convert.ToInt16(duration) <= 0))
+            if (string.IsNullOrEmpty(duration) || (TryConvert(duration) <= 0))
             {
                 result = false;
                 selectedTextEdit.ErrorText = Resources.InvalidDuration;
             }
             else
             {
-                if (Convert.ToInt16(selectedTextEdit.Text) <= 0)
+                if (TryConvert(selectedTextEdit.Text) <= 0)
                 {
                     selectedTextEdit.Text = DEFAULT_DURATION;
                     selectedTextEdit.ErrorText = string.Empty;
