@@ -196,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             m_txtBufferDuration.MinimumSize = new Size(50, 20);
             m_txtBufferDuration.Name = "m_txtBufferDuration";
             m_txtBufferDuration.Properties.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
-            m_txtBufferDuration.Properties.Mask.EditMask = "d";
+            m_txtBufferDuration.Properties.Mask.EditMask = "\\d+";
             m_txtBufferDuration.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
             m_txtBufferDuration.Properties.MaxLength = 5;
             m_txtBufferDuration.Properties.Tag = 30;
