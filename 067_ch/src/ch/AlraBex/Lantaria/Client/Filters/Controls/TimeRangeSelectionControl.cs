@@ -172,11 +172,11 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
         private void OnRemoveTimeRangeControlClick(object sender, EventArgs e)
         {
             // The control is disposed before subscribers run, so handlers must not use its state.
-            // The sender passed on is the clicked menu item.
+            // The sender passed on is this control.
             Dispose();
             if (OnTimerangeRemoveClick != null)
             {
-                OnTimerangeRemoveClick(sender, e);
+                OnTimerangeRemoveClick(this, e);
             }
         }
 
