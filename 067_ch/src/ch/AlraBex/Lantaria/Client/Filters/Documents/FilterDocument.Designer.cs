@@ -130,7 +130,9 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Documents
     {
       var newTimerangeControl = new TimeRangeSelectionControl
                                 {
-                                  BorderStyle = BorderStyle.FixedSingle
+                                  BorderStyle = BorderStyle.FixedSingle,
+                                  SupportsHistoricalEvents = SupportsHistoricalEvents,
+                                  SupportsLiveEvents = SupportsLiveEvents
                                 };
 
       m_scrlTimeRangeControl.VerticalScroll.Value = 0;
