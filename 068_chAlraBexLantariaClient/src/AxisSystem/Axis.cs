@@ -218,9 +218,10 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 		protected SeriesDimensionType GetSeriesDimensionTypeFromDimensions()
 		{
 			// Returns the default value when the dimensions have no type or more than one distinct
-			// type; SingleOrDefault never throws here because Distinct leaves no duplicates.
-			return (from d in Dimensions.Select((IDimension d) => d.SeriesDimensionType).Distinct()
-				select d).SingleOrDefault();
+			// type; only a single distinct type is returned as such.
+			SeriesDimensionType[] array = (from d in Dimensions.Select((IDimension d) => d.SeriesDimensionType).Distinct()
+				select d).Take(2).ToArray();
+			return (array.Length == 1) ? array[0] : default(SeriesDimensionType);
 		}
 
 		protected virtual void SetMinScaleMode(ScaleMode scaleMode)
