@@ -143,6 +143,36 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 				RemoveCurve((Curve)axisSystemData);
 				return;
 			}
+
+			var surface = axisSystemData as Surface;
+			if (surface == null)
+			{
+				return;
+			}
+
+			m_surfacesReaderWriterLock.EnterUpgradeableReadLock();
+			try
+			{
+				bool removed;
+				m_surfacesReaderWriterLock.EnterWriteLock();
+				try
+				{
+					removed = m_surfaces.Remove(surface);
+				}
+				finally
+				{
+					m_surfacesReaderWriterLock.ExitWriteLock();
+				}
+
+				if (removed)
+				{
+					NotifySurfacesRemoved(new[] { surface });
+				}
+			}
+			finally
+			{
+				m_surfacesReaderWriterLock.ExitUpgradeableReadLock();
+			}
 		}
 
 		public override void Dispose()
@@ -199,8 +229,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			// The new curve starts active only when this system is active.
 			var curve = new Curve(adapterFactory.CreateAdapter(series, constantIndex, constantIndexNumber), this, new List<CurveDimension> { xCurveDimension, yCurveDimension, zCurveDimension }, BaselineMode.Off, false, Active);
 
-			// The Y dimension gets no axis here; only X and Z are bound.
+			// Each dimension is bound to its matching axis.
 			SetDimensionAxis(xCurveDimension, XAxis);
+			SetDimensionAxis(yCurveDimension, YAxis);
 			SetDimensionAxis(zCurveDimension, ZAxis);
 
 			return curve;
