@@ -57,6 +57,10 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			{
 				m_radialAxes.Remove((ValueAxis)axis);
 			}
+			else if (axisId.Equals(AxisId.PolarAngle) && ReferenceEquals(m_angularAxis, axis))
+			{
+				m_angularAxis = null;
+			}
 		}
 
 		/// <summary>
