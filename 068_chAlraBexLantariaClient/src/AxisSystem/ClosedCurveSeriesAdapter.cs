@@ -288,8 +288,8 @@ public class ClosedCurveSeriesAdapter : InterpolatedCurveSeriesAdapter
 
             int closestIndex = seriesIndex + 1;
 
-            double closestIndexAsDouble = (double)m_poleIndexMap[seriesIndex];
-            double closestIndexAsDoubleClosest = (double)m_poleIndexMap[closestIndex];
+            double closestIndexAsDouble = (double)m_poleIndexMap[seriesIndex % m_poleIndexMap.Count];
+            double closestIndexAsDoubleClosest = (double)m_poleIndexMap[closestIndex % m_poleIndexMap.Count];
 
             curveIndex =
                 LantariaMath.Interpolate(poleIndex, seriesIndex, closestIndex,
