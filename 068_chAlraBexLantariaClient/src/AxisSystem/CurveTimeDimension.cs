@@ -375,6 +375,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			var removedPointsMinValue = removedPoints.Any() ? removedPoints.Min() : DateTime.MaxValue;
 			var removedPointsMaxValue = removedPoints.Any() ? removedPoints.Max() : DateTime.MinValue;
 
+			// default(DateTime) marks a missing value, so it is left out of the bounds as in ComputeRange.
+			addedPoints = addedPoints.Where(v => v != default);
 			var addedPointsMinValue = addedPoints.Any() ? addedPoints.Min() : DateTime.MaxValue;
 			var addedPointsMaxValue = addedPoints.Any() ? addedPoints.Max() : DateTime.MinValue;
 
