@@ -661,6 +661,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					this.SeriesDimensionFloat.DecimalPlaces = this._decimalPlaces;
 					this.SeriesDimensionFloat.UseDecibelsAutoReferenceLevel = this._useDecibelsAutoReferenceLevel;
 					this.SeriesDimensionFloat.DecibelsManualReferenceLevel = this._decibelsManualReferenceLevel;
+					this.SeriesDimensionFloat.UseDecibelValues = this._valueMode == ValueMode.Decibels || this._valueMode == ValueMode.DecibelsFsd;
 				}
 
 				base.HandleAxisSystemDataActiveStateChanged();
@@ -876,7 +877,10 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						var newPointX = newPointY;
 
 						newPointY = this.GetCurveBaselineValue(index, out value) ? value : float.NaN;
-						this._baselineValues.Insert(index, newPointY);
+						if (index <= this._baselineValues.Count)
+						{
+							this._baselineValues.Insert(index, newPointY);
+						}
 
 						return new[] { newPointX, newPointY };
 					}
@@ -884,7 +888,10 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					case BaselineMode.Deviation:
 					{
 						var newPointY = this.GetCurveBaselineDeviationValue(index, out var value) ? value : float.NaN;
-						this._baselineDeviationValues.Insert(index, newPointY);
+						if (index <= this._baselineDeviationValues.Count)
+						{
+							this._baselineDeviationValues.Insert(index, newPointY);
+						}
 
 						return new[] { newPointY };
 					}
@@ -974,11 +981,15 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						return false;
 					}
 
-					// The compensated value is taken as is; unlike GetCurveValues, it is not
-					// converted to FSD here.
+					// The compensated value is converted to FSD in FSD mode, as in GetCurveValues.
 					value = this.SeriesDimensionFloat.DimensionType.Equals(SeriesDimensionType.Amplitude)
 								? amplitudeCompensatedValue
 								: phaseCompensatedValue;
+
+					if (this._valueMode == ValueMode.Fsd)
+					{
+						value = SeriesHelper.ComputeFsdValue(value, this.SeriesDimensionFloat.FullDisplayRange.Min, this.SeriesDimensionFloat.FullDisplayRange.Max);
+					}
 				}
 				else
 				{
