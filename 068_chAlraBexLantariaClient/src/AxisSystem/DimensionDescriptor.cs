@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 {
     public class DimensionDescriptor : IXmlSerializable
     {
-        private const string XML_ELEMENT_ROOT = "CurveDimension";
+        private const string XML_ELEMENT_ROOT = "Dimension";
 
         public const string XML_ELEMENT_DIMENSIONTYPE = "DimensionType";
 
@@ -94,9 +94,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
         public void WriteXml(XmlWriter writer)
         {
-            // The element names written here are literals, separate from the constants used by
-            // ReadXml.
-            writer.WriteStartElement("Dimension");
+            // The root element name is the constant matched by ReadXml; the other names written
+            // here are literals.
+            writer.WriteStartElement(XML_ELEMENT_ROOT);
             writer.WriteAttributeString("AxisIdentifier", AxisIdentifier);
             writer.WriteStartElement("DimensionType");
             writer.WriteAttributeString("Id", DimensionType.Id);
