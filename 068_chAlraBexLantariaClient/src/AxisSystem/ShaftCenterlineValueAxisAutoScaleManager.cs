@@ -284,12 +284,10 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 						UnregisterValueAxisEvents(valueAxis);
 						// The factor is the ratio of the new span to the current span. For
 						// example, a zoom span of 5 against a view span of 20 calls ZoomIn(0.25).
-						// If the current span is 0, this division by zero yields an infinite
-						// factor.
 						valueAxis.ZoomIn(zoomRangeSpan / viewRangeSpan);
 						RegisterValueAxisEvents(valueAxis);
 					}
-					else if (spanDifference < 0.0)
+					else if (spanDifference < 0.0 && viewRangeSpan != 0)
 					{
 						// View range is smaller -> zoom out.
 						UnregisterValueAxisEvents(valueAxis);
