@@ -149,6 +149,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                         // Handlers must be removed from the old data before the reference is
                         // replaced, or it would keep calling this dimension.
                         UnregisterBarDataEvents();
+                        UnregisterPlotMeasurementEvents();
+                        UnregisterPlotMeasurementDimensionEvents();
                     }
 
                     base.AxisSystemData = value;
