@@ -49,6 +49,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 return Double.NaN;
 
             var index = base.GetCurveIndex(seriesIndex);
+            if (!Series.IsDimensionAvailable(SeriesDimensionType.Pole) || m_poleIndexMap == null)
+                return index;
             double poleIndex;
             // Converts the unordered curve position to its position in pole order. Returns NaN if
             // the position has no pole slot.
@@ -66,7 +68,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             }
             // Turns the pole-order position back into the unordered curve position before mapping
             // it to the series.
-            if (!TryConvertCurvePoleIndexToCurveIndex(curveIndex, out curveIndex))
+            if (Series.IsDimensionAvailable(SeriesDimensionType.Pole) && m_emptyPoleIndexMap != null && m_poleIndexMap != null &&
+                !TryConvertCurvePoleIndexToCurveIndex(curveIndex, out curveIndex))
             {
                 seriesIndex = Double.NaN;
                 return false;
