@@ -160,9 +160,9 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 m_lock.AcquireWriterLock(LOCK_TIMEOUT);
 
                 DateTime min, max;
-                // Surface must not be null here, but InitializeValues calls this when the surface
-                // is set to null.
-                if (Surface.GetValueRange(m_seriesDimension, out min, out max))
+                // Surface is null when InitializeValues calls this after the surface is set to
+                // null; that is handled as no data.
+                if (Surface != null && Surface.GetValueRange(m_seriesDimension, out min, out max))
                 {
                     lock (m_range)
                     {
