@@ -584,7 +584,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 _customLabelsLock.EnterReadLock();
                 try
                 {
-                    return _customLabels.Values;
+                    return _customLabels.Values.ToArray();
                 }
                 finally
                 {
