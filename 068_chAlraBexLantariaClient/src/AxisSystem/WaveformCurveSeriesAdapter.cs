@@ -52,8 +52,14 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 return false;
             }
 
-            // In pole mode this reads m_poleIndexMap directly. It throws if no values have been
+            // In pole mode this reads m_poleIndexMap directly. It returns false if no values have been
             // read yet or if the index is out of range.
+            if (m_xSeriesDimensionType.Equals(SeriesDimensionType.Pole) &&
+                (m_poleIndexMap == null || (Int32)curveIndex < 0 || (Int32)curveIndex >= m_poleIndexMap.Count))
+            {
+                seriesIndex = Double.NaN;
+                return false;
+            }
             var index = m_xSeriesDimensionType.Equals(SeriesDimensionType.Pole) ? m_poleIndexMap[(Int32)curveIndex] : curveIndex;
 
             return base.TryGetSeriesIndex(index, out seriesIndex);
