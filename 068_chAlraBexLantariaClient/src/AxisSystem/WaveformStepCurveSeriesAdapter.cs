@@ -183,9 +183,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                         }
                         else
                         {
-                            // The copy length is capped at the array length but not by MinIndex. A
-                            // window that runs past the end makes Array.Copy throw.
-                            var answerLength = Math.Min(DataLimitation.PointCount, allValues.Length);
+                            // The copy length is capped at the elements remaining after MinIndex.
+                            var answerLength = Math.Min(DataLimitation.PointCount, allValues.Length - DataLimitation.MinIndex);
                             allLimitedValues = new T[answerLength];
                             Array.Copy(allValues, DataLimitation.MinIndex, allLimitedValues, 0, answerLength);
                         }
