@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     if (axisSystem.XAxis.FullyDisplayed)
                     {
-                        break;
+                        continue;
                     }
                     foreach (var yAxis in axisSystem.YAxes)
                     {
