@@ -140,7 +140,7 @@ public sealed class CorbitPlotModel : Cartesian3DPlotModel
             var timeAxis = (GetSharedAxis(AxisId.CartesianZ, SubAreaComponentType.Main, AxisType.TimeAxis) as TimeAxis);
             if (timeAxis != null)
             {
-                dimensionRanges.Add(GetDimensionRange(timeAxis, XDimensionType));
+                dimensionRanges.Add(GetDimensionRange(timeAxis, ZDimensionType));
             }
         }
         else
@@ -148,7 +148,7 @@ public sealed class CorbitPlotModel : Cartesian3DPlotModel
             var valueAxis = (GetSharedAxis(AxisId.CartesianZ, SubAreaComponentType.Main, AxisType.ValueAxis) as ValueAxis);
             if (valueAxis != null)
             {
-                dimensionRanges.Add(GetDimensionRange(valueAxis, XDimensionType));
+                dimensionRanges.Add(GetDimensionRange(valueAxis, ZDimensionType));
             }
         }
 
