@@ -614,8 +614,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             writer.WriteStartElement(XML_ELEMENT_TREND_X_DIMENSION_TYPE);
             writer.WriteAttributeString(XML_ATTRIBUTE_TREND_X_DIMENSION_TYPE_ID, _trendXDimensionType.Id);
-            // The slow-roll flag is written on the trend dimension element, but ReadXml reads it
-            // from the root element.
+            // The slow-roll flag is written on the trend dimension element, where ReadXml also
+            // reads it.
             writer.WriteAttributeString(XML_ATTRIBUTE_APPLY_SLOW_ROLL_COMPENSATION, _applySlowRollCompensation.ToString());
             writer.WriteEndElement();
 
@@ -669,6 +669,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         // Setting the property rather than the field rebuilds the axis systems,
                         // because the trend X dimension decides which axes exist.
                         TrendXDimensionType = SeriesDimensionType.GetSeriesDimensionType(new Guid(trendXDimensionTypeId));
+                        var applySlowRoll = reader.GetAttribute(XML_ATTRIBUTE_APPLY_SLOW_ROLL_COMPENSATION);
+                        if (!string.IsNullOrEmpty(applySlowRoll))
+                        {
+                            _applySlowRollCompensation = bool.Parse(applySlowRoll);
+                        }
                         break;
 
                     case XML_ELEMENT_BASE:
@@ -753,14 +758,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     newYCorrelationSeries.Color = oldXCorrelationDescriptor.Color;
 
-                    // Single throws unless exactly one old X descriptor matches the current X id
-                    // and the filters of the new Y series. At this point XSeriesDataIdentifierId
-                    // must still hold the previous X channel's id.
+                    // Single throws unless exactly one old X descriptor matches the old X channel's
+                    // id and the filters of the new Y series.
                     var xCorrelationDescriptor = oldSeriesDescriptors.Single((d) =>
                     {
                         var xCorrelationSeriesDataIdentifier = d.DataIdentifier as XCorrelationSeriesDataIdentifier;
                         return xCorrelationSeriesDataIdentifier != null
-                               && xCorrelationSeriesDataIdentifier.Id == XSeriesDataIdentifierId
+                               && xCorrelationSeriesDataIdentifier.Id == ((XCorrelationSeriesDataIdentifier)oldXCorrelationDescriptor.DataIdentifier).Id
                                && xCorrelationSeriesDataIdentifier.FiltersDescriptors.Equals(
                                    newYCorrelationSeries.DataIdentifier.FiltersDescriptors);
                     });
