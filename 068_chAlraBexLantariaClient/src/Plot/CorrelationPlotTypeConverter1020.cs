@@ -84,11 +84,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 								xyPlotModelYNode.AppendChild(node.Clone());
 							}
 
-							var plotControlSettingsNode = modelNode.SelectSingleNode("PlotControlSettings");
-							// Removal happens only when PlotControlSettings exists and is the
-							// direct parent of axisNode, which is found directly under the model
-							// node.
-							plotControlSettingsNode?.RemoveChild(axisNode);
+							// axisNode is removed from the model node, under which it is found
+							// directly.
+							modelNode.RemoveChild(axisNode);
 
 							var graphicalLimitsNode = modelMainNode.SelectSingleNode(@"Limits");
 							if (graphicalLimitsNode?.Attributes != null)
