@@ -436,7 +436,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                     ISeries1IndexDataLimitation dataLimitationForSeries2 = m_owner.GetDataLimitationForSeries(m_series);
                     // When a data limitation is active and does not exceed the series, B is capped
                     // at the last point of the limitation instead of the last point of the series.
-                    if (dataLimitationForSeries2 != null && m_series.PointCount >= dataLimitationForSeries2.PointCount)
+                    if (dataLimitationForSeries2 != null && dataLimitationForSeries2.PointCount <= 0)
+                    {
+                        if (m_singleDataCursorB.IndexMode != IndexMode.OnDataPoint)
+                        {
+                            m_singleDataCursorB.SetOutOfRange(false);
+                        }
+                    }
+                    else if (dataLimitationForSeries2 != null && m_series.PointCount >= dataLimitationForSeries2.PointCount)
                     {
                         MoveBToIndex(dataLimitationForSeries2.PointCount - 1, false, false, false);
                     }
