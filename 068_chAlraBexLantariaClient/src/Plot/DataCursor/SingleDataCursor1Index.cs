@@ -973,9 +973,9 @@ public class SingleDataCursor1Index : SingleDataCursor
     }
 
     /// <summary>
-    /// Swaps the series and sets the index without raising any notification. It returns true only
-    /// when the cursor was bound to the end and the move to the end succeeded. The caller raises
-    /// the notifications once the lock is released.
+    /// Swaps the series and sets the index without raising any notification. It returns true when
+    /// the index moved on the same series, or when the cursor was bound to the end and the move to
+    /// the end succeeded. The caller raises the notifications once the lock is released.
     /// </summary>
     private bool SetSeriesAttachedToCursor(ISeries1Index series, double index, bool propagateSync, bool useCursorSmartLoader)
     {
@@ -988,17 +988,15 @@ public class SingleDataCursor1Index : SingleDataCursor
         _lock.EnterUpgradeableReadLock();
         try
         {
-            // For the same series only the index is moved. Note that the positional arguments land
-            // on the updateDataCursorReferenceDimension and propagateSync parameters. This path
-            // notifies through MoveToIndex and returns false, so the caller does not notify a
-            // second time.
+            // For the same series only the index is moved. This path does not notify; it returns
+            // whether the position changed, so the caller notifies once the lock is released.
             if (series.Equals(_series))
             {
                 if (_index != index)
                 {
-                    MoveToIndex(index, propagateSync, useCursorSmartLoader);
+                    positionChanged = MoveToIndexWithoutNotification(index, true, propagateSync);
                 }
-                return false;
+                return positionChanged;
             }
 
             _lock.EnterWriteLock();
@@ -1184,108 +1182,109 @@ public class SingleDataCursor1Index : SingleDataCursor
                 && _series.PointCount > 0)
             {
                 positionChanged = MoveToEndWithoutNotification(false);
-                // The return still runs the finally and the positionChanged check after it, so the
-                // move to the end is notified.
-                return;
-            }
-
-            double index = double.NaN;
-            IndexMode indexMode = IndexMode.OutOfRange;
-            ISeries1Index seriesWhereToSearch = _series;
-            // When the attached series has been emptied, the cursor value is looked up in the
-            // first other cursor series that still has points. index stays NaN and indexMode stays
-            // None until that lookup succeeds.
-            if (_series.PointCount == 0)
-            {
-                ISeries1Index seriesToSet = Owner.DataCursorSeries.OfType<ISeries1Index>().FirstOrDefault(s => s.Equals(_series) == false && s.PointCount > 0);
-                if (seriesToSet != null)
-                {
-                    seriesWhereToSearch = seriesToSet;
-                }
+                // The search below is skipped, and the positionChanged check after the lock
+                // notifies the move to the end.
             }
             else
             {
-                // The current index and mode are kept as the fallback for when there is no cursor
-                // value to search with.
-                index = _index;
-                indexMode = _indexMode;
-            }
-
-            // The index is recomputed from the stored cursor value and not kept as a raw number,
-            // so the cursor stays on the same data value when points shift within the series.
-            if (_cursorDataPointValues != null
-                && seriesWhereToSearch.PointCount > 0)
-            {
-                switch (_cursorDataPointValues.ReferenceDimension.ValuesType)
+                double index = double.NaN;
+                IndexMode indexMode = IndexMode.OutOfRange;
+                ISeries1Index seriesWhereToSearch = _series;
+                // When the attached series has been emptied, the cursor value is looked up in the
+                // first other cursor series that still has points. index stays NaN and indexMode stays
+                // None until that lookup succeeds.
+                if (_series.PointCount == 0)
                 {
-                    case SeriesDimensionValuesType.Float:
-                        // The type check guards the cast below. A value of the wrong type leaves
-                        // the fallback index unchanged.
-                        if (_cursorDataPointValues.CursorValueForReferenceDimension is float)
-                        {
-                            ISeries1IndexDataLimitation dataLimitation = Owner.GetDataLimitationForSeries(seriesWhereToSearch);
-                            // The offset is added back because the stored value had it subtracted
-                            // in GetCurrentCursorDataPointValuesForDimensionType. For example, a
-                            // stored 10 with an offset of 2 is searched as 12.
-                            float offset = seriesWhereToSearch.GetValueOffset((ISeriesDimensionFloat)_cursorDataPointValues.ReferenceDimension);
-                            CursorDataPointValues cursorDataPointValues = _cursorDataPointValues.Clone();
-                            cursorDataPointValues.CursorValueForReferenceDimension = (float)cursorDataPointValues.CursorValueForReferenceDimension + offset;
-                            indexMode = dataLimitation == null
-                                ? seriesWhereToSearch.GetIndex(cursorDataPointValues, out index)
-                                : seriesWhereToSearch.GetIndex(cursorDataPointValues, dataLimitation.MinIndex, dataLimitation.MaxIndex, out index);
-                        }
-                        break;
-                    case SeriesDimensionValuesType.DateTime:
-                        if (_cursorDataPointValues.CursorValueForReferenceDimension is DateTime)
-                        {
-                            indexMode = seriesWhereToSearch.GetIndex(_cursorDataPointValues, out index);
-                        }
-                        break;
-                    default:
-                        throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, _cursorDataPointValues.ReferenceDimension.ValuesType));
-                }
-            }
-
-            // Switching series reattaches the cursor. A failed lookup falls back to index 0
-            // instead of NaN.
-            if (seriesWhereToSearch != _series)
-            {
-                oldSeries = _series;
-                positionChanged = SetSeriesAttachedToCursor(seriesWhereToSearch, indexMode == IndexMode.OutOfRange ? 0 : index, false, false);
-            }
-            else
-            {
-                if (indexMode != IndexMode.OutOfRange)
-                {
-                    positionChanged = MoveToIndexWithoutNotification(index, false);
+                    ISeries1Index seriesToSet = Owner.DataCursorSeries.OfType<ISeries1Index>().FirstOrDefault(s => s.Equals(_series) == false && s.PointCount > 0);
+                    if (seriesToSet != null)
+                    {
+                        seriesWhereToSearch = seriesToSet;
+                    }
                 }
                 else
                 {
-                    // The value could not be found in a non-empty series, so the cursor snaps to
-                    // the first point.
-                    if (_series.PointCount > 0)
+                    // The current index and mode are kept as the fallback for when there is no cursor
+                    // value to search with.
+                    index = _index;
+                    indexMode = _indexMode;
+                }
+
+                // The index is recomputed from the stored cursor value and not kept as a raw number,
+                // so the cursor stays on the same data value when points shift within the series.
+                if (_cursorDataPointValues != null
+                    && seriesWhereToSearch.PointCount > 0)
+                {
+                    switch (_cursorDataPointValues.ReferenceDimension.ValuesType)
                     {
-                        positionChanged = MoveToIndexWithoutNotification(0, false);
+                        case SeriesDimensionValuesType.Float:
+                            // The type check guards the cast below. A value of the wrong type leaves
+                            // the fallback index unchanged.
+                            if (_cursorDataPointValues.CursorValueForReferenceDimension is float)
+                            {
+                                ISeries1IndexDataLimitation dataLimitation = Owner.GetDataLimitationForSeries(seriesWhereToSearch);
+                                // The offset is added back because the stored value had it subtracted
+                                // in GetCurrentCursorDataPointValuesForDimensionType. For example, a
+                                // stored 10 with an offset of 2 is searched as 12.
+                                float offset = seriesWhereToSearch.GetValueOffset((ISeriesDimensionFloat)_cursorDataPointValues.ReferenceDimension);
+                                CursorDataPointValues cursorDataPointValues = _cursorDataPointValues.Clone();
+                                cursorDataPointValues.CursorValueForReferenceDimension = (float)cursorDataPointValues.CursorValueForReferenceDimension + offset;
+                                indexMode = dataLimitation == null
+                                    ? seriesWhereToSearch.GetIndex(cursorDataPointValues, out index)
+                                    : seriesWhereToSearch.GetIndex(cursorDataPointValues, dataLimitation.MinIndex, dataLimitation.MaxIndex, out index);
+                            }
+                            break;
+                        case SeriesDimensionValuesType.DateTime:
+                            if (_cursorDataPointValues.CursorValueForReferenceDimension is DateTime)
+                            {
+                                indexMode = seriesWhereToSearch.GetIndex(_cursorDataPointValues, out index);
+                            }
+                            break;
+                        default:
+                            throw new NotSupportedException(string.Format(Properties.Resources.Chart_Exception_DimensionValueTypeNotSupported, _cursorDataPointValues.ReferenceDimension.ValuesType));
+                    }
+                }
+
+                // Switching series reattaches the cursor. A failed lookup falls back to index 0
+                // instead of NaN.
+                if (seriesWhereToSearch != _series)
+                {
+                    oldSeries = _series;
+                    positionChanged = SetSeriesAttachedToCursor(seriesWhereToSearch, indexMode == IndexMode.OutOfRange ? 0 : index, false, false);
+                }
+                else
+                {
+                    if (indexMode != IndexMode.OutOfRange)
+                    {
+                        positionChanged = MoveToIndexWithoutNotification(index, false);
                     }
                     else
                     {
-                        // The series is empty and no other series has points. The cursor is
-                        // cleared once, and only a real change from a valid position is reported.
-                        if (_indexMode != IndexMode.OutOfRange)
+                        // The value could not be found in a non-empty series, so the cursor snaps to
+                        // the first point.
+                        if (_series.PointCount > 0)
                         {
-                            _lock.EnterWriteLock();
-                            try
+                            positionChanged = MoveToIndexWithoutNotification(0, false);
+                        }
+                        else
+                        {
+                            // The series is empty and no other series has points. The cursor is
+                            // cleared once, and only a real change from a valid position is reported.
+                            if (_indexMode != IndexMode.OutOfRange)
                             {
-                                _indexMode = IndexMode.OutOfRange;
-                                _index = double.NaN;
-                                // With false and no propagateSync, the reference dimension is left
-                                // as it is. Only the cached values are refreshed, and they become
-                                // null while the mode is None.
-                                UpdateIndexValue(false);
-                            }
-                            finally { _lock.ExitWriteLock(); }
+                                _lock.EnterWriteLock();
+                                try
+                                {
+                                    _indexMode = IndexMode.OutOfRange;
+                                    _index = double.NaN;
+                                    // With false and no propagateSync, the reference dimension is left
+                                    // as it is. Only the cached values are refreshed, and they become
+                                    // null while the mode is None.
+                                    UpdateIndexValue(false);
+                                }
+                                finally { _lock.ExitWriteLock(); }
 
-                            positionChanged = true;
+                                positionChanged = true;
+                            }
                         }
                     }
                 }
