@@ -84,10 +84,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 								xyPlotModelYNode.AppendChild(node.Clone());
 							}
 
-							var plotControlSettingsNode = modelNode.SelectSingleNode("PlotControlSettings");
-							// The removal only succeeds when axisNode is a direct child of
-							// PlotControlSettings.
-							plotControlSettingsNode?.RemoveChild(axisNode);
+							// axisNode is a direct child of the model node, so it is removed
+							// from there.
+							modelNode.RemoveChild(axisNode);
 
 							var graphicalLimitsNode = modelMainNode.SelectSingleNode(@"Limits");
 							if (graphicalLimitsNode?.Attributes != null)
