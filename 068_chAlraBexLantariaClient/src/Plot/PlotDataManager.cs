@@ -1162,12 +1162,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 lock (_entitiesLock)
                 {
-                    // The id-to-entity lookup here is deferred and runs later, outside the
-                    // entities lock. Any id missing from the current configuration throws
-                    // KeyNotFoundException at that point.
+                    // The id-to-entity lookup runs here, inside the entities lock. Ids missing
+                    // from the current configuration are skipped.
                     entityIdentifiers = model.Series.Select(s => s.DataIdentifier)
                         .OfType<IEntitySeriesDataIdentifier>().SelectMany(i => i.Ids)
-                        .Distinct().Select(id => _entities[id].Identifier);
+                        .Distinct().Where(id => _entities.ContainsKey(id)).Select(id => _entities[id].Identifier).ToArray();
                 }
 
                 IEnumerable<ISeriesDataIdentifier> seriesDataIdentifiersToAdd =
