@@ -48,12 +48,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 m_lock.EnterReadLock();
                 try
                 {
-                    return m_physicalQuantityInfos.AsReadOnly();
+                    return m_physicalQuantityInfos.ToList().AsReadOnly();
                 }
                 finally
                 {
-                    // PhysicalQuantityInfos hands out a read-only view of the live list, not a
-                    // copy, so enumerating it after the read lock is released can race with
+                    // PhysicalQuantityInfos hands out a read-only view of a snapshot copy, so
+                    // enumerating it after the read lock is released does not race with
                     // writers.
                     m_lock.ExitReadLock();
                 }
@@ -156,9 +156,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         for (var i=0; i<removedSeriesDimension.Length; i++)
                         {
                             var seriesDimension = removedSeriesDimension[i];
-                            // Dimensions are matched to their shared info by physical quantity,
-                            // the same key GetPhysicalQuantityInfo uses when registering them.
-                            var physicalQuantity = m_physicalQuantityInfos.FirstOrDefault(i => i.PhysicalQuantity == seriesDimension.PhysicalQuantity);
+                            // Dimensions are matched to the info they were registered with by
+                            // GetPhysicalQuantityInfo.
+                            var physicalQuantity = m_physicalQuantityInfos.FirstOrDefault(i => i.SeriesDimensions.Contains(seriesDimension));
                             if (physicalQuantity != null)
                             {
                                 physicalQuantity.SeriesDimensions.Remove(seriesDimension);
@@ -289,6 +289,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // rectifier keeps none.
                     if (!physicalQuantityInfo.IsNoConversion &&
                         seriesDimension.Rectifier != null &&
+                        physicalQuantityInfo.SeriesDimensions.Any(d => d.Rectifier != null) &&
                         physicalQuantityInfo.PhysicalQuantity != SystemUnitsProvider.PhysicalQuantities.Phase)
                     {
                         // keep same rectifier family for same physical quantity type
