@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     continue;
                 // The rectifier and unit of the first matching series become the reference for the
                 // whole conversion; later series do not change them.
-                if (refRec == null)
+                if (compatibleBaseUnit == null)
                 {
                     refRec = dimension.Rectifier;
                 }
