@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _overlaidAxisSystemElementsLock.EnterReadLock();
                     try
                     {
-                        return _overlaidAxisSystemElements[yAxisMode];
+                        return _overlaidAxisSystemElements[yAxisMode].ToList();
                     }
                     finally
                     {
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     _separatedAxisSystemElementsLock.EnterReadLock();
                     try
                     {
-                        return _separatedAxisSystemElements[yAxisMode];
+                        return _separatedAxisSystemElements[yAxisMode].ToList();
                     }
                     finally
                     {
