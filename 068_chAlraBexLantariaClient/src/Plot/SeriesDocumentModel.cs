@@ -113,6 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private System.Timers.Timer _commandTimer;
         private bool _commandTimerEnableWhenEnteringPause;
+        private int _commandTimerPauseDepth;
 
         #endregion
 
@@ -715,7 +716,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // ResumeDataCommandProcessing restarts the timer only if it was running. This
                 // happens before the executer-thread check, so the timer is stopped even when the
                 // executer thread itself pauses.
-                _commandTimerEnableWhenEnteringPause = _commandTimer?.Enabled ?? false;
+                if (_commandTimerPauseDepth++ == 0)
+                {
+                    _commandTimerEnableWhenEnteringPause = _commandTimer?.Enabled ?? false;
+                }
+
                 _commandTimer?.Stop();
             }
 
@@ -754,7 +759,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // ReSume command timer for thread applying command
             lock (_commandTimerLock)
             {
-                if (_commandTimerEnableWhenEnteringPause)
+                if ((--_commandTimerPauseDepth == 0) && _commandTimerEnableWhenEnteringPause)
                 {
                     _commandTimer?.Start();
                 }
@@ -956,10 +961,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             ISeries[] seriesToRemove;
             try
             {
-                // With nothing to remove, this returns without NotifyModelChanged, leaving the
-                // NotifyModelChanging above unbalanced.
+                // With nothing to remove, this returns early after NotifyModelChanged, balancing
+                // the NotifyModelChanging above.
                 if ((_seriesList.Count == 0) && (SeriesDescriptors.Count == 0))
                 {
+                    NotifyModelChanged();
                     return;
                 }
 
