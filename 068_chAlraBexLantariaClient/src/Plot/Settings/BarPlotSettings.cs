@@ -52,9 +52,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         }
 
         /// <summary>
-        /// The copy holds only the three display flags and takes them from the shared Instance, not
-        /// from this object; DisplayLabels, ColorMode and CustomBarColor keep their initial
-        /// property values.
+        /// The copy holds all display options and takes them from the shared Instance, not
+        /// from this object.
         /// </summary>
         public override BarPlotSettings Clone()
         {
@@ -62,7 +61,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
                         {
                             DisplayAmplitude = BarPlotSettings.Instance.DisplayAmplitude,
                             DisplayPhase = BarPlotSettings.Instance.DisplayPhase,
-                            DisplayFrequency = BarPlotSettings.Instance.DisplayFrequency
+                            DisplayFrequency = BarPlotSettings.Instance.DisplayFrequency,
+                            DisplayLabels = BarPlotSettings.Instance.DisplayLabels,
+                            ColorMode = BarPlotSettings.Instance.ColorMode,
+                            CustomBarColor = BarPlotSettings.Instance.CustomBarColor
                         };
         }
     }
