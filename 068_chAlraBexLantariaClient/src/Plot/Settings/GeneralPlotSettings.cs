@@ -128,6 +128,7 @@ public class GeneralPlotSettings : LantariaSingletonSettingsBase<GeneralPlotSett
         {
             AxisRangeScaleMode = Instance.AxisRangeScaleMode,
             BaselineMode = Instance.BaselineMode,
+            DataQualityFilter = Instance.DataQualityFilter,
             DisplayAlarmLimits = Instance.DisplayAlarmLimits,
             DisplayLegend = Instance.DisplayLegend,
             DisplayMainCursor = Instance.DisplayMainCursor,
