@@ -94,13 +94,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
         /// </summary>
         public override TrendPlotSettings Clone()
         {
-            // Copies from the shared Instance. DisplayMachineStates is not copied, so a clone
-            // keeps that property's own default instead of the current value.
+            // Copies from the shared Instance.
             return new TrendPlotSettings()
             {
                 DisplayAmplitude = Instance.DisplayAmplitude,
                 DisplayPhase = Instance.DisplayPhase,
                 DisplayFrequency = Instance.DisplayFrequency,
+                DisplayMachineStates = Instance.DisplayMachineStates,
                 XAxisDimensionType = Instance.XAxisDimensionType,
                 CurveFrequencyFormat = Instance.CurveFrequencyFormat
             };
