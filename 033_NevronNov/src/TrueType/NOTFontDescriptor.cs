@@ -16,7 +16,11 @@ namespace Nevron.Nov.TrueType
 		#region Overrdies
 		public override bool Equals(object obj)
 		{
-			// Casting a non-descriptor or null object throws instead of returning false.
+			// A null argument or an object of another type is not equal to this one.
+			if (!(obj is NOTFontDescriptor))
+			{
+				return false;
+			}
 			NOTFontDescriptor cmp = (NOTFontDescriptor)obj;
 			return m_FamilyName == cmp.m_FamilyName && m_FontVariant == cmp.m_FontVariant;
 		}
