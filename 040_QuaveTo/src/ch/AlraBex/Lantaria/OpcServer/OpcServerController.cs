@@ -396,15 +396,23 @@ namespace ch.AlraBex.Lantaria.OpcServer
         {
             _logger.Information("The connection to the LANTARIA server has been recovered.");
 
-            // Runs the setup skipped when TryConnect failed at configuration time; later
-            // recoveries only restart acquisition.
-            if (!_lantariaServerInitialConnectionDone)
+            _configurationLock.EnterWriteLock();
+            try
             {
-                _lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
-                UpdateOpcTree();
-                _lantariaServerController.UpdateSubscriptions(_dataEntityControllers.Keys);
-                _lantariaServerController.InitializeConnection();
-                _lantariaServerInitialConnectionDone = true;
+                // Runs the setup skipped when TryConnect failed at configuration time; later
+                // recoveries only restart acquisition.
+                if (!_lantariaServerInitialConnectionDone)
+                {
+                    _lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
+                    UpdateOpcTree();
+                    _lantariaServerController.UpdateSubscriptions(_dataEntityControllers.Keys);
+                    _lantariaServerController.InitializeConnection();
+                    _lantariaServerInitialConnectionDone = true;
+                }
+            }
+            finally
+            {
+                _configurationLock.ExitWriteLock();
             }
 
             _lantariaServerController.StartAcquisition();
