@@ -208,7 +208,7 @@ namespace Calrito.Opc.Ua.Server.Types
 
                             // Only DefaultBinary and DefaultXml encodings are recorded; any other
                             // encoding reference is ignored.
-                            references = Browse(ExpandedNodeId.ToNodeId(child, NamespaceUris), ReferenceTypeIds.HasEncoding);
+                            references = Browse(ExpandedNodeId.ToNodeId(child, NamespaceUris), ReferenceTypeIds.HasEncoding) ?? new ReferenceDescriptionCollection();
                             foreach (ReferenceDescription encodingReference in references)
                             {
                                 if (!encodingReference.NodeId.IsAbsolute)
