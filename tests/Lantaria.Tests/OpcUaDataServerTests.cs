@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Security.Cryptography.X509Certificates;
+using Calrito.Opc.Ua.Server;
 using Calrito.Opc.Ua.Server.Types;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.OpcUa.DataServer;
@@ -36,6 +37,14 @@ namespace Lantaria.Tests
 			{
 				IMethodCallMessage call = (IMethodCallMessage)message;
 				return new ReturnMessage(_answer(call.MethodName), null, 0, call.LogicalCallContext, call);
+			}
+		}
+
+		private class ReverseConnectServer : UaServer
+		{
+			public void Update(ApplicationConfiguration configuration)
+			{
+				OnUpdateConfiguration(configuration);
 			}
 		}
 
@@ -71,6 +80,19 @@ namespace Lantaria.Tests
 				ServiceResultException refused = Assert.Throws<ServiceResultException>(() => server.Read(new RequestHeader(), 0, TimestampsToReturn.Both, new ReadValueIdCollection { new ReadValueId { NodeId = new NodeId("Hardware", namespaceIndex), AttributeId = Attributes.BrowseName } }, out DataValueCollection _, out DiagnosticInfoCollection _));
 				Assert.Equal(StatusCodes.BadLicenseExpired, refused.StatusCode);
 			}
+		}
+
+		[Fact]
+		public void AConfiguredReverseConnectionIsKeptOnceWhenTheConfigurationIsUpdatedAgain()
+		{
+			ApplicationConfiguration configuration = new ApplicationConfiguration { ServerConfiguration = new ServerConfiguration { ReverseConnect = new ReverseConnectServerConfiguration() } };
+			configuration.ServerConfiguration.ReverseConnect.Clients.Add(new ReverseConnectClient { EndpointUrl = "opc.tcp://localhost:4841" });
+			ReverseConnectServer server = new ReverseConnectServer();
+
+			server.Update(configuration);
+			server.Update(configuration);
+
+			Assert.Equal(new Uri("opc.tcp://localhost:4841"), server.GetReverseConnections().Keys.Single());
 		}
 	}
 }
