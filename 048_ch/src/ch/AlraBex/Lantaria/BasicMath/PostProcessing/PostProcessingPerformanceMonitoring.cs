@@ -91,27 +91,27 @@ namespace ch.AlraBex.Lantaria.BasicMath.PostProcessing
                 }
 
                 this.m_usageDictionary.Add(postProcessor, 0);
-            }
 
-            // The shared counter is created by the first registration. This check runs outside the
-            // lock, so registrations from two threads could both create it.
-            if (!this.m_initialized)
-            {
-                this.m_performanceMonitoringService = performanceMonitoringService;
+                // The shared counter is created by the first registration, inside the lock, so
+                // registrations from two threads create it once.
+                if (!this.m_initialized)
+                {
+                    this.m_performanceMonitoringService = performanceMonitoringService;
 
-                var counters = new LantariaPerformanceCounterDescriptionCollection();
-                counters.Add(USAGE, PerformanceCounterType.NumberOfItems32);
-                counters.Add(QUEUE_LENGTH, PerformanceCounterType.NumberOfItems32);
+                    var counters = new LantariaPerformanceCounterDescriptionCollection();
+                    counters.Add(USAGE, PerformanceCounterType.NumberOfItems32);
+                    counters.Add(QUEUE_LENGTH, PerformanceCounterType.NumberOfItems32);
 
-                LantariaPerformanceCounterCategory postProcessorUsageCategory = new LantariaPerformanceCounterCategory(CATEGORY_BASE_NAME, counters);
+                    LantariaPerformanceCounterCategory postProcessorUsageCategory = new LantariaPerformanceCounterCategory(CATEGORY_BASE_NAME, counters);
 
-                // Usage is a percentage, so the counter range is set to 0 to 100.
-                this.m_postProcessorUsageCounter = postProcessorUsageCategory.CreateCounterInstance(USAGE, clientApplicationInstanceName, 0.0, 100.0);
+                    // Usage is a percentage, so the counter range is set to 0 to 100.
+                    this.m_postProcessorUsageCounter = postProcessorUsageCategory.CreateCounterInstance(USAGE, clientApplicationInstanceName, 0.0, 100.0);
 
-                this.m_postProcessorUsagePerformanceValueGetter = new PerformanceCounterValueGetter(this.m_postProcessorUsageCounter);
-                this.m_performanceMonitoringService.RegisterPerformanceValueGetter(this.m_postProcessorUsagePerformanceValueGetter);
+                    this.m_postProcessorUsagePerformanceValueGetter = new PerformanceCounterValueGetter(this.m_postProcessorUsageCounter);
+                    this.m_performanceMonitoringService.RegisterPerformanceValueGetter(this.m_postProcessorUsagePerformanceValueGetter);
 
-                this.m_initialized = true;
+                    this.m_initialized = true;
+                }
             }
         }
 
