@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Xmx.Connectors
 
         public const string SerialNumberAttribute = "SerialNumber";
 
-        public const string XmvDeviceConnectorNodeName = "XmvDeviceConnector";
+        public const string XmvDeviceConnectorNodeName = "XmvDiscoveredDataInterfaceConnectorConfiguration";
 
         public const string XmvManualDataInterfaceConnectorConfigurationNodeName = "XmvManualDataInterfaceConnectorConfiguration";
 
