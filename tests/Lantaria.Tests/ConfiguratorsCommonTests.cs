@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria;
+using ch.AlraBex.Lantaria.Client.Core.Services.Project;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.Slots;
 using ch.AlraBex.Lantaria.Configurators.Services.Core;
 using ch.AlraBex.Lantaria.Configurators.Infrastructure;
 using ch.AlraBex.Lantaria.Configurators.Services.Core.ActionBar;
+using ch.AlraBex.Lantaria.Configurators.Services.Core.Project;
+using ch.AlraBex.Lantaria.Configurators.Services.Core.UndoRedo;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ActionBar;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.CopyPaste;
@@ -114,6 +117,31 @@ namespace Lantaria.Tests
 			public void ExecuteAction(ICopyableObject copiedObject) => ((Copied)copiedObject).Name += ":Renamed";
 		}
 
+		private sealed class NewProjectService : ProjectService<IProject>
+		{
+			public NewProjectService() : base(new UndoRedoService())
+			{
+			}
+
+			public override IProject Project => null;
+
+			public override Task CreateAsync()
+			{
+				Status = ProjectStatus.New;
+				return Task.CompletedTask;
+			}
+
+			public override Task<bool> OpenAsync(FileProjectConfigurationSource projectConfigurationSource) => throw new NotSupportedException();
+
+			public override Task<IEnumerable<ResultInfo>> OpenAsync(DataInterfaceProjectConfigurationSource projectConfigurationSource, ConfigurationStatus configurationStatus) => throw new NotSupportedException();
+
+			public override Task SaveAsync() => throw new NotSupportedException();
+
+			public override Task SaveAsAsync(IProjectConfigurationSource projectConfigurationSource) => throw new NotSupportedException();
+
+			public override Task CloseAsync() => throw new NotSupportedException();
+		}
+
 		[Fact]
 		public void CoreServicesResolveFromTheNamedRegistrationsOfTheirElementType()
 		{
@@ -201,6 +229,19 @@ namespace Lantaria.Tests
 					Assert.Null(register.GetViewModel(viewContext, new object(), null));
 				}
 			}
+		}
+
+		[Fact]
+		public async Task ANewProjectCanBeSavedAsAndClosedButNothingIsClosedBeforeOneExists()
+		{
+			var service = new NewProjectService();
+			Assert.True(service.CanCreate());
+			Assert.False(service.CanClose());
+			Assert.False(service.CanSaveAs());
+
+			await service.CreateAsync();
+			Assert.True(service.CanSaveAs());
+			Assert.True(service.CanClose());
 		}
 	}
 }
