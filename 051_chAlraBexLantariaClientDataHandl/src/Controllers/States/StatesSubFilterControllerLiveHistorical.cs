@@ -90,8 +90,10 @@ internal class StatesSubFilterControllerLiveHistorical : ISubStatesFilterControl
                     try {
                         _statesProvider.GetStates(requestId, _filter.ExtractFilter(), OnHistoricalStatesReceived);
                     }
-                    catch {
+                    catch (Exception ex) {
+                        _logger.Error(ex);
                         _requestIds.Remove(requestId);
+                        _loadItemsErrorCallback?.Invoke();
                     }
                 }
             }
@@ -142,8 +144,11 @@ internal class StatesSubFilterControllerLiveHistorical : ISubStatesFilterControl
                     try {
                         _statesProvider.GetStates(requestId, _filter.ExtractFilter(), OnHistoricalStatesReceived);
                     }
-                    catch {
+                    catch (Exception ex) {
+                        _logger.Error(ex);
                         _requestIds.Remove(requestId);
+                        _isLoadingItemsAsync = false;
+                        _loadItemsErrorCallback?.Invoke();
                     }
                 }
             }
