@@ -446,6 +446,15 @@ public class HistoricalEventFilterController : ISubEventFilterController
     {
         try
         {
+            // Results for ids no longer tracked belong to a cancelled request and are ignored.
+            lock (_requestIds)
+            {
+                if (!_requestIds.Contains(requestId))
+                {
+                    return;
+                }
+            }
+
             if (eventItems != null && eventItems.Any())
             {
                 _eventCollection.SetRange(eventItems, EventType.Historical);
