@@ -307,8 +307,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
         {
           (object) requestId
         });
-        // Null or empty batches are ignored. Errors from SetRange are logged and not rethrown back
-        // into the provider.
+        // Null or empty batches and results for ids no longer tracked are ignored. Errors from
+        // SetRange are logged and not rethrown back into the provider.
+        lock (this._requestIds)
+        {
+          if (!this._requestIds.Contains(requestId))
+            return;
+        }
         if (data == null || !data.Any<ILantariaDataItem>())
           return;
         this._dataItemSet.SetRange(data);
