@@ -608,7 +608,7 @@ internal partial class DataItemSet : IDataItemSet, IItemCollection<ILantariaData
         _entitiesLock.EnterReadLock();
         try
         {
-            return _entities.Values.Cast<IDataEntityItemCollection>().GetEnumerator();
+            return _entities.Values.Cast<IDataEntityItemCollection>().ToList().GetEnumerator();
         }
         finally
         {
