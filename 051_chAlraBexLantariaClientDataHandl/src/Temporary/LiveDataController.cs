@@ -169,17 +169,25 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
     }
 
     /// <summary>
-    /// Assumes a live data provider exists; adding the same entity twice adds it twice to the list.
+    /// Like AddEntities, this only logs when no live data provider exists; adding the same entity
+    /// twice adds it twice to the list.
     /// </summary>
     public void AddEntity(IDataEntity dataEntity)
     {
       m_entities.Add(dataEntity);
       m_dataItemSet.AddEntity(dataEntity);
 
-      m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
-        m_liveDataGroupId,
-        new[] { dataEntity.Identifier }
-        );
+      if (m_dataInterface.LiveDataProvider != null)
+      {
+        m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
+          m_liveDataGroupId,
+          new[] { dataEntity.Identifier }
+          );
+      }
+      else
+      {
+        _logger.Error("No live data available from server");
+      }
     }
 
     public void RemoveEntity(IDataEntity dataEntity)
