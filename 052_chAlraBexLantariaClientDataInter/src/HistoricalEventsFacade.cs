@@ -565,7 +565,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
 		private bool TryGetRequestInfo(Guid requestId, out RequestInfo requestInfo)
 		{
-			lock (_requestInfos)
+			lock (_requestsLock)
 			{
 				return _requestInfos.TryGetValue(requestId, out requestInfo);
 			}
@@ -573,7 +573,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
 
 		private void RemoveRequestInfo(Guid requestId)
 		{
-			lock (_requestInfos)
+			lock (_requestsLock)
 			{
 				_requestInfos.Remove(requestId);
 			}
