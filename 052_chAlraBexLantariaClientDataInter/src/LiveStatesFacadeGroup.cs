@@ -52,42 +52,48 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
       }
       internal void AddStatesProvider(IDataInterfaceIdentifier dataInterfaceIdentifier, IStatesProvider statesProvider)
       {
-         if (_statesProviders.ContainsKey(dataInterfaceIdentifier))
+         lock (_syncLock)
          {
-            return;
-         }
+            if (_statesProviders.ContainsKey(dataInterfaceIdentifier))
+            {
+               return;
+            }
 
-         _statesProviders.Add(dataInterfaceIdentifier, statesProvider);
-         // The provider is kept and subscribed even when creating its live group fails, so it
-         // remains removable.
-         if (TryCreateLiveStatesGroup(statesProvider, out Guid groupId))
-         {
-            _liveStatesGroups.Add(dataInterfaceIdentifier, (statesProvider, groupId));
+            _statesProviders.Add(dataInterfaceIdentifier, statesProvider);
+            // The provider is kept and subscribed even when creating its live group fails, so it
+            // remains removable.
+            if (TryCreateLiveStatesGroup(statesProvider, out Guid groupId))
+            {
+               _liveStatesGroups.Add(dataInterfaceIdentifier, (statesProvider, groupId));
+            }
+            statesProvider.LiveStatesReceived += OnLiveStatesReceived;
          }
-         statesProvider.LiveStatesReceived += OnLiveStatesReceived;
       }
 
       internal bool RemoveStatesProvider(IDataInterfaceIdentifier dataInterfaceIdentifier)
       {
-         if (!_statesProviders.TryGetValue(dataInterfaceIdentifier, out IStatesProvider? provider))
+         lock (_syncLock)
          {
-            return false;
+            if (!_statesProviders.TryGetValue(dataInterfaceIdentifier, out IStatesProvider? provider))
+            {
+               return false;
+            }
+
+            // Only providers that have a live group need it stopped and removed. Event unsubscribing
+            // below still happens for all of them.
+            if (_liveStatesGroups.TryGetValue(dataInterfaceIdentifier, out (IStatesProvider, Guid) group))
+            {
+               TryStopLiveStatesGroup(group.Item1, group.Item2);
+               _liveStatesGroups.Remove(dataInterfaceIdentifier);
+
+               // critical call, while this stateProvider is not add a new LiveStatesFacadeGroup the StateProvider will be in an inconsistent state
+               group.Item1.RemoveLiveGroup(group.Item2);
+            }
+
+            provider.LiveStatesReceived -= OnLiveStatesReceived;
+
+            return _statesProviders.Remove(dataInterfaceIdentifier);
          }
-
-         // Only providers that have a live group need it stopped and removed. Event unsubscribing
-         // below still happens for all of them.
-         if (_liveStatesGroups.TryGetValue(dataInterfaceIdentifier, out (IStatesProvider, Guid) group))
-         {
-            TryStopLiveStatesGroup(group.Item1, group.Item2);
-            _liveStatesGroups.Remove(dataInterfaceIdentifier);
-
-            // critical call, while this stateProvider is not add a new LiveStatesFacadeGroup the StateProvider will be in an inconsistent state
-            group.Item1.RemoveLiveGroup(group.Item2);
-         }
-
-         provider.LiveStatesReceived -= OnLiveStatesReceived;
-
-         return _statesProviders.Remove(dataInterfaceIdentifier);
       }
 
       public void SetEntityIdentifiers(IEnumerable<ILantariaStateEntityIdentifier> entityIdentifiers)
