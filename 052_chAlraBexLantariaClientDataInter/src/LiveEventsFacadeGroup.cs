@@ -56,19 +56,22 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         /// </summary>
         internal void AddEventsProvider(IDataInterfaceIdentifier dataInterfaceIdentifier, IEventsProvider eventsProvider)
         {
-            if (_eventsProviders.ContainsKey(dataInterfaceIdentifier))
+            lock (_lock)
             {
-                return;
+                if (_eventsProviders.ContainsKey(dataInterfaceIdentifier))
+                {
+                    return;
+                }
+
+                _eventsProviders.Add(dataInterfaceIdentifier, eventsProvider);
+
+                if (TryCreateLiveEventsGroup(eventsProvider, out var groupId))
+                {
+                    _liveEventsGroups.Add(dataInterfaceIdentifier, (eventsProvider, groupId));
+                }
+
+                eventsProvider.LiveEventsReceived += OnLiveEventsReceived;
             }
-
-            _eventsProviders.Add(dataInterfaceIdentifier, eventsProvider);
-
-            if (TryCreateLiveEventsGroup(eventsProvider, out var groupId))
-            {
-                _liveEventsGroups.Add(dataInterfaceIdentifier, (eventsProvider, groupId));
-            }
-
-            eventsProvider.LiveEventsReceived += OnLiveEventsReceived;
         }
 
         /// <summary>
@@ -77,21 +80,24 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces
         /// </summary>
         internal bool RemoveEventsProvider(IDataInterfaceIdentifier dataInterfaceIdentifier)
         {
-            if (!_eventsProviders.TryGetValue(dataInterfaceIdentifier, out var eventsProvider))
+            lock (_lock)
             {
-                return false;
+                if (!_eventsProviders.TryGetValue(dataInterfaceIdentifier, out var eventsProvider))
+                {
+                    return false;
+                }
+
+                if (_liveEventsGroups.TryGetValue(dataInterfaceIdentifier, out var liveEventsGroup))
+                {
+                    TryStopLiveEventsGroup(liveEventsGroup.Item1, liveEventsGroup.Item2);
+                    _liveEventsGroups.Remove(dataInterfaceIdentifier);
+                    liveEventsGroup.Item1.RemoveLiveGroup(liveEventsGroup.Item2);
+                }
+
+                eventsProvider.LiveEventsReceived -= OnLiveEventsReceived;
+
+                return _eventsProviders.Remove(dataInterfaceIdentifier);
             }
-
-            if (_liveEventsGroups.TryGetValue(dataInterfaceIdentifier, out var liveEventsGroup))
-            {
-                TryStopLiveEventsGroup(liveEventsGroup.Item1, liveEventsGroup.Item2);
-                _liveEventsGroups.Remove(dataInterfaceIdentifier);
-                liveEventsGroup.Item1.RemoveLiveGroup(liveEventsGroup.Item2);
-            }
-
-            eventsProvider.LiveEventsReceived -= OnLiveEventsReceived;
-
-            return _eventsProviders.Remove(dataInterfaceIdentifier);
         }
 
         /// <summary>
