@@ -188,9 +188,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
                 return false;
             }
 
-            // The chosen provider's result is returned as success without a null check.
+            // A null result of the chosen provider counts as not found.
             deviceTypeInformation = provider.GetDeviceTypeInformation(networkNodeProvider);
-            return true;
+            return deviceTypeInformation != null;
         }
 
         public static bool TryGetDeviceTypeInformation(Common.Configuration.Hardware.IDevice device, Guid networkNodeIdentifier, out DeviceTypeInformation deviceTypeInformation)
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
             }
 
             deviceTypeInformation = provider.GetDeviceTypeInformation(device, networkNodeIdentifier);
-            return true;
+            return deviceTypeInformation != null;
         }
     }
 }
