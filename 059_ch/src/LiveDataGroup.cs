@@ -180,7 +180,10 @@ class LiveDataGroup : IDisposable
                     dataItem.Data?.ForEach(i => i.Configuration = _configurationProvider.GetDataEntity(i.EntityIdentifier));
                     _dataReceived(dataItem.GroupId, dataItem.Data);
                 }
-                DisposeGroup();
+                if (!token.IsCancellationRequested)
+                {
+                    DisposeGroup();
+                }
             }
             catch (Exception ex)
             {
@@ -191,9 +194,12 @@ class LiveDataGroup : IDisposable
                     _logger.Error(ex);
                 }
 
-                // Any end of the stream removes the group; it is rebuilt only when the connection
-                // reports Connected again.
-                DisposeGroup();
+                // Any end of the stream not caused by DisposeGroup removes the group; it is rebuilt
+                // only when the connection reports Connected again.
+                if (!token.IsCancellationRequested)
+                {
+                    DisposeGroup();
+                }
             }
         }, $"{nameof(GetDataAsync)} worker thread");
     }
