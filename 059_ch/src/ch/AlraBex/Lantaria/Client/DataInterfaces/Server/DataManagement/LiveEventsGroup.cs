@@ -315,8 +315,8 @@ internal class LiveEventsGroup : IDisposable
 
     /// <summary>
     /// Reads the stream until it ends or is cancelled. Each notification's Configuration is filled
-    /// from the local configuration before the callback runs. Any failure disposes the group, so
-    /// the next Connected event re-creates it.
+    /// from the local configuration before the callback runs. Any end not caused by DisposeGroup
+    /// disposes the group, so the next Connected event re-creates it.
     /// </summary>
     private Task GetEventsAsync(
         IAsyncEnumerable<LiveEventsReply> dataAsync, CancellationToken token)
@@ -336,21 +336,20 @@ internal class LiveEventsGroup : IDisposable
             }
             catch (Exception e)
             {
-                // Cancelled is the expected status when DisposeGroup cancels the token, so only
-                // other RPC failures are logged. Non-RPC exceptions are not logged but still
-                // dispose the group.
-                if (e is RpcException rpcException && rpcException.StatusCode != StatusCode.Cancelled)
+                // Cancellation is the expected end when DisposeGroup cancels the token, so only
+                // other failures are logged.
+                if (e is not OperationCanceledException && e is not RpcException { StatusCode: StatusCode.Cancelled })
                     _logger.Error(e);
-
-                _ = Task.Run(() =>
-                {
-                    lock (_syncLock)
-                    {
-                        if (!token.IsCancellationRequested)
-                            DisposeGroup();
-                    }
-                });
             }
+
+            _ = Task.Run(() =>
+            {
+                lock (_syncLock)
+                {
+                    if (!token.IsCancellationRequested)
+                        DisposeGroup();
+                }
+            });
         }, nameof(DisposeGroup));
     }
 
