@@ -131,10 +131,12 @@ internal class LiveStatesGroup : IDisposable
 
     public void RemoveLiveIdentifiers(IEnumerable<ILantariaStateEntityIdentifier> identifiers)
     {
-        identifiers.ForEach(i => LiveIdentifiers.Remove(i));
+        var lstIdentifiers = identifiers
+            .Select(i => _configurationProvider.GetSourceStateEntityIdentifier(i) ?? i).ToList();
+        lstIdentifiers.ForEach(i => LiveIdentifiers.Remove(i));
 
         if (_groupCreated)
-            _statesService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, identifiers));
+            _statesService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, lstIdentifiers));
     }
 
     public void ClearLiveIdentifiers()
@@ -167,11 +169,20 @@ internal class LiveStatesGroup : IDisposable
             }
             catch (Exception e)
             {
-                if (e is RpcException rpcException && rpcException.StatusCode != StatusCode.Cancelled)
+                if (e is not OperationCanceledException && e is not RpcException { StatusCode: StatusCode.Cancelled })
                     _logger.Error(e);
-
-                DisposeGroup();
             }
+
+            // DisposeGroup waits for this task, so it runs on another one, and not after a
+            // DisposeGroup that already cancelled this stream.
+            _ = Task.Run(() =>
+            {
+                lock (_syncLock)
+                {
+                    if (!token.IsCancellationRequested)
+                        DisposeGroup();
+                }
+            });
         }, nameof(GetStatesAsync));
     }
 
