@@ -190,17 +190,25 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                     catch (Exception exception)
                     {
                         // Cancellation from DisposeGroup is expected and not logged; other
-                        // exceptions are not logged either.
-                        if (exception is Grpc.Core.RpcException rpcException &&
-                            rpcException.StatusCode != Grpc.Core.StatusCode.Cancelled)
+                        // exceptions are.
+                        if (exception is not OperationCanceledException &&
+                            exception is not Grpc.Core.RpcException { StatusCode: Grpc.Core.StatusCode.Cancelled })
                         {
                             _logger.Error(exception);
                         }
-                        // Any stream end by exception not caused by DisposeGroup tears the group
-                        // down; only a later Established event recreates it.
-                        if (!token.IsCancellationRequested)
-                            DisposeGroup();
                     }
+
+                    // Any stream end not caused by DisposeGroup tears the group down; only a later
+                    // Established event recreates it. DisposeGroup waits for this task, so it runs
+                    // on another one.
+                    _ = Task.Run(() =>
+                    {
+                        lock (_syncLock)
+                        {
+                            if (!token.IsCancellationRequested)
+                                DisposeGroup();
+                        }
+                    });
                 },
                 Properties.Resources.GetLiveStates);
         }
@@ -250,13 +258,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
 
                     try
                     {
-                        // Cancelling ends the await loop; the task's catch then skips DisposeGroup,
+                        // Cancelling ends the await loop; the task then skips DisposeGroup,
                         // since the group is already being torn down here.
                         _statesRetrievalCancellationTokenSource?.Cancel();
                         _statesRetrievalCancellationTokenSource = null;
 
-                        // Waiting inside the lock is bounded, in case the task ends by another
-                        // error and its own DisposeGroup call needs the same lock.
+                        // Waiting inside the lock is bounded; the task hands its own DisposeGroup
+                        // call to another task, so it never needs this lock to end.
                         var task = _statesRetrievalTask;
                         _statesRetrievalTask = null;
 
