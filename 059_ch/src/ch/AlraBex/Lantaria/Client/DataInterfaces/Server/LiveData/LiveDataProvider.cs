@@ -155,11 +155,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.LiveData
         /// <param name="identifiers">The identifier to remove.</param>
         public void RemoveLiveIdentifiers(Guid groupId, IEnumerable<ILantariaDataEntityIdentifier> identifiers)
         {
-            // A null or empty collection is ignored, and unlike in AddLiveIdentifiers, these
-            // identifiers are passed to the group without being resolved to their sources.
+            // A null or empty collection is ignored; as in AddLiveIdentifiers, the identifiers are
+            // resolved to their sources, and one without a source is passed on as given.
             if (_liveDataGroups.TryGetValue(groupId, out var group) && identifiers != null && identifiers.Any())
             {
-                group.RemoveLiveIdentifiers(identifiers);
+                group.RemoveLiveIdentifiers(identifiers.Select(i => _configurationProvider.GetSourceDataEntityIdentifier(i) ?? i).ToList());
             }
         }
 
