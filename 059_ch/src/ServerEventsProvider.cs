@@ -228,8 +228,9 @@ internal class ServerEventsProvider : BaseProvider<IEventsService, IServerInform
     LiveEventGroupInfo liveEventGroupInfo;
     if (!this._liveEventGroupInfos.TryGetValue(groupId, out liveEventGroupInfo))
       return false;
-    liveEventGroupInfo.RemoveLiveIdentifiers(identifiers);
-    return !this.IsConnected || this.Service.RemoveLiveIdentifiers(liveEventGroupInfo.RemoteId, identifiers);
+    List<ILantariaEventEntityIdentifier> sourceIdentifiers = identifiers.Select<ILantariaEventEntityIdentifier, ILantariaEventEntityIdentifier>(i => this._configurationProvider.GetSourceEventEntityIdentifier(i) ?? i).ToList<ILantariaEventEntityIdentifier>();
+    liveEventGroupInfo.RemoveLiveIdentifiers((IEnumerable<ILantariaEventEntityIdentifier>) sourceIdentifiers);
+    return !this.IsConnected || this.Service.RemoveLiveIdentifiers(liveEventGroupInfo.RemoteId, (IEnumerable<ILantariaEventEntityIdentifier>) sourceIdentifiers);
   }
 
   public void ClearLiveIdentifiers(Guid groupId)
