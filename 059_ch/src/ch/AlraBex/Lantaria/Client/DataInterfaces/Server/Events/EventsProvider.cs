@@ -76,10 +76,8 @@ public class EventsProvider : BaseProvider<IEventsService, IServerInformationSer
    /// </summary>
    public void GetEventsAsync( Guid requestId, EventFilter filter )
    {
-      // Bounds the whole stream: after one minute enumeration is cancelled whether or not all
-      // packets have arrived.
-      var tokenSource = new CancellationTokenSource(TimeSpan.FromMinutes(1));
-      var ct = tokenSource.Token;
+      // The stream is read until all packets have arrived.
+      var ct = CancellationToken.None;
       var dataAsync = Service.GetEventsAsync( new GetEventsAsyncRequest( filter, requestId ) );
       GetHistoricalEventsAsync( dataAsync, ct );
    }
