@@ -89,14 +89,13 @@ public class StatesProvider : BaseProvider<IStatesService, IServerInformationSer
     }
 
     /// <summary>
-    /// Fire-and-forget: results arrive through HistoricalItemReceived tagged with requestId, and
-    /// the call is cancelled after one minute whether or not the stream has finished.
+    /// Fire-and-forget: results arrive through HistoricalItemReceived tagged with requestId, until
+    /// the stream has finished.
     /// </summary>
     public void GetStatesAsync(Guid requestId,
                                StatesFilter filter)
     {
-        var cancellationToken = new CancellationTokenSource(TimeSpan.FromMinutes(1));
-        var callOptions = new CallOptions(cancellationToken: cancellationToken.Token);
+        var callOptions = new CallOptions(cancellationToken: CancellationToken.None);
         var callContext = new CallContext(callOptions);
         var dataAsync = Service.GetStatesAsync(new GetStatesAsyncRequest(filter,
                                                                          requestId),
@@ -312,8 +311,8 @@ public class StatesProvider : BaseProvider<IStatesService, IServerInformationSer
             }
             catch(RpcException exception)
             {
-                // Cancellation is the normal end of a one-minute or cancelled request and is not
-                // logged as an error.
+                // Cancellation is the normal end of a cancelled request and is not logged as an
+                // error.
                 if (exception.StatusCode != Grpc.Core.StatusCode.Cancelled)
                 {
                     _logger.Error(exception);
