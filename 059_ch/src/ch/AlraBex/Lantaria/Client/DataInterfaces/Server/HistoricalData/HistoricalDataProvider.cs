@@ -162,10 +162,8 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.HistoricalData
                 }
                 catch (Exception exception)
                 {
-                    // Cancellations are swallowed silently, and
-                    // only other RPC failures are logged. Exceptions that are not RPC exceptions
-                    // are dropped without any log.
-                    if (exception is RpcException { StatusCode: not StatusCode.Cancelled })
+                    // Cancellations are swallowed silently, and other failures are logged.
+                    if (exception is not OperationCanceledException && exception is not RpcException { StatusCode: StatusCode.Cancelled })
                     {
                         _logger.Error(exception);
                     }
