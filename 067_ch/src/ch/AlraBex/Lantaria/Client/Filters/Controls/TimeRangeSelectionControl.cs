@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
         {
             if (OnTimeRangeAddNewClick != null)
             {
-                OnTimeRangeAddNewClick(sender, e);
+                OnTimeRangeAddNewClick(this, e);
             }
         }
 
