@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Client.Filters;
+using ch.AlraBex.Lantaria.Common.Configuration.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using Xunit;
 using ClientDataFilter = ch.AlraBex.Lantaria.Client.Filters.Data.DataFilter;
@@ -35,6 +36,19 @@ namespace Lantaria.Tests
             serializer.Serialize(xml, filter);
             var loaded = (ClientDataFilter)serializer.Deserialize(new StringReader(xml.ToString()));
             Assert.Equal(Apply(filter, series), Apply(loaded, series));
+        }
+
+        [Fact]
+        public void ClonedBufferSizeCriterionStillLoadsTheMostRecentItems()
+        {
+            var criterion = new TimeRangeCriterion { Enabled = true, TimeRangeSelectionMode = TimeRangeSelectionMode.Historical };
+            criterion.HistoricalTimeRangeCriterion.HistoricalMode = HistoricalTimeRangeCriterionMode.BufferSize;
+            criterion.HistoricalTimeRangeCriterion.BufferSize = 250;
+            var filter = new ClientDataFilter();
+            filter.TimeRangeCriteria.Add(criterion.Clone());
+
+            var extracted = (CommonDataFilter)filter.ExtractFilter();
+            Assert.Equal(250, Assert.Single(extracted.Constraints.OfType<MostRecentConstraint>()).Count);
         }
 
         private static IEnumerable<DateTime> Apply(ClientDataFilter filter, IEnumerable<DateTime> series)
