@@ -1032,6 +1032,11 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 					value = this.SeriesDimensionFloat.DimensionType.Equals(SeriesDimensionType.Amplitude)
 								? amplitudeCompensatedValue
 								: phaseCompensatedValue;
+
+					if (this._valueMode == ValueMode.Fsd)
+					{
+						value = SeriesHelper.ComputeFsdValue(value, this.SeriesDimensionFloat.FullDisplayRange.Min, this.SeriesDimensionFloat.FullDisplayRange.Max);
+					}
 				}
 				else
 				{
