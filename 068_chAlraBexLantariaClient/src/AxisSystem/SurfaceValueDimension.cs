@@ -603,6 +603,17 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 // A timeout of -1 waits indefinitely for the writer lock.
                 m_lock.AcquireWriterLock(LOCK_TIMEOUT);
                 float minimum, maximum;
+                // Surface is null when InitializeValues calls this after the surface is set to
+                // null; that is handled as no data, the NaN range of the constructor.
+                if (Surface == null)
+                {
+                    lock (Range)
+                    {
+                        Range.SetRange(float.NaN, float.NaN, true);
+                    }
+                    return;
+                }
+
                 // Each value mode asks the surface for its own range, so a new ValueMode member
                 // needs a case here or this throws.
                 switch (ValueMode)
