@@ -143,8 +143,10 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                         values = new T[0];
                     else
                     {
-                        values = new T[DataLimitation.PointCount];
-                        Array.Copy(allValues, DataLimitation.MinIndex, values, 0, DataLimitation.PointCount);
+                        // The copy length is capped at the elements remaining after MinIndex.
+                        var answerLength = Math.Min(DataLimitation.PointCount, allValues.Length - DataLimitation.MinIndex);
+                        values = new T[answerLength];
+                        Array.Copy(allValues, DataLimitation.MinIndex, values, 0, answerLength);
                     }
                     // Repeats each amplitude value 5 times to line up with the 5 step points built
                     // for the other dimensions.
