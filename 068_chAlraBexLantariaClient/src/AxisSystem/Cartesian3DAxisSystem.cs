@@ -136,6 +136,25 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 			YDimensionType = yDimensionType;
 		}
 
+		public override void RemoveAxis(AxisId axisId, Axis axis)
+		{
+			base.RemoveAxis(axisId, axis);
+
+			// The axis reference held here is cleared, so a replacement axis can be added.
+			switch (axisId)
+			{
+				case AxisId.CartesianX:
+					XAxis = null;
+					break;
+				case AxisId.CartesianY:
+					YAxis = null;
+					break;
+				case AxisId.CartesianZ:
+					ZAxis = null;
+					break;
+			}
+		}
+
 		public override void RemoveAxisSystemData(AxisSystemData axisSystemData)
 		{
 			if (axisSystemData is Curve)
