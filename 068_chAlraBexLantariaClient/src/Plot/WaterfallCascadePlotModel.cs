@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				var zAxis = GetSharedAxis(AxisId.CartesianZ, SubAreaComponentType.WaterfallCascadeMain, AxisType.TimeAxis) as TimeAxis;
 				if (zAxis != null)
 				{
-					dimensionRanges.Add(GetDimensionRange(zAxis, XDimensionType));
+					dimensionRanges.Add(GetDimensionRange(zAxis, ZDimensionType));
 				}
 			}
 			else
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				var zAxis = GetSharedAxis(AxisId.CartesianZ, SubAreaComponentType.WaterfallCascadeMain, AxisType.ValueAxis) as ValueAxis;
 				if (zAxis != null)
 				{
-					dimensionRanges.Add(GetDimensionRange(zAxis, XDimensionType));
+					dimensionRanges.Add(GetDimensionRange(zAxis, ZDimensionType));
 				}
 			}
 
