@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                         baseElementNode.AppendChild(node.Clone());
                                     }
 
-                                    var globalConfigurationsNode = seriesNode.SelectSingleNode("globalConfigurations");
+                                    var globalConfigurationsNode = seriesNode.SelectSingleNode(nodeXPathBaseElement);
                                     // The configuration is removed only after its references and
                                     // derivations have been copied, because removing it first
                                     // would make them unreachable.
