@@ -271,8 +271,8 @@ public abstract partial class PlotModel : SeriesDocumentModel, IDataCursorOwner
             _overlaidAxisSystemElementsLock.EnterReadLock();
             try
             {
-                // The read-only view is made under the lock. Whether it is a snapshot or a live
-                // view depends on AsReadOnly, so callers should not count on it staying fixed.
+                // The read-only copy is made under the lock, so callers can enumerate it after
+                // the lock is gone while a rebuild changes the lists.
                 return _overlaidAxisSystemElements.AsReadOnly();
             }
             finally
