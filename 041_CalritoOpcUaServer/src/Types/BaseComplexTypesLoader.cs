@@ -141,7 +141,7 @@ namespace Calrito.Opc.Ua.Server.Types
                     {
                         visitedNodes[parentNodeId] = true;
 
-                        references = Browse(parentNodeId, ReferenceTypeIds.HasSubtype);
+                        references = Browse(parentNodeId, ReferenceTypeIds.HasSubtype) ?? new ReferenceDescriptionCollection();
                         if (references != null)
                         {
                             subTypes.AddRange(references);
@@ -208,7 +208,7 @@ namespace Calrito.Opc.Ua.Server.Types
 
                             // Only DefaultBinary and DefaultXml encodings are recorded; any other
                             // encoding reference is ignored.
-                            references = Browse(ExpandedNodeId.ToNodeId(child, NamespaceUris), ReferenceTypeIds.HasEncoding);
+                            references = Browse(ExpandedNodeId.ToNodeId(child, NamespaceUris), ReferenceTypeIds.HasEncoding) ?? new ReferenceDescriptionCollection();
                             foreach (ReferenceDescription encodingReference in references)
                             {
                                 if (!encodingReference.NodeId.IsAbsolute)

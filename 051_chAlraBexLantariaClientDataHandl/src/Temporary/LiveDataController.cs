@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
     }
 
     /// <summary>
-    /// Unlike the Entities setter, this assumes a live data provider exists; duplicates are not
+    /// Like the Entities setter, this only logs when no live data provider exists; duplicates are not
     /// filtered. The sequence is enumerated three times.
     /// </summary>
     public void AddEntities(IEnumerable<IDataEntity> dataEntities)
@@ -155,24 +155,39 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Temporary
       m_entities.AddRange(dataEntities);
       m_dataItemSet.AddEntities(dataEntities);
 
-      m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
-        m_liveDataGroupId,
-        dataEntities.Select(e => e.Identifier).ToArray()
-        );
+      if (m_dataInterface.LiveDataProvider != null)
+      {
+        m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
+          m_liveDataGroupId,
+          dataEntities.Select(e => e.Identifier).ToArray()
+          );
+      }
+      else
+      {
+        _logger.Error("No live data available from server");
+      }
     }
 
     /// <summary>
-    /// Assumes a live data provider exists; adding the same entity twice adds it twice to the list.
+    /// Like AddEntities, this only logs when no live data provider exists; adding the same entity
+    /// twice adds it twice to the list.
     /// </summary>
     public void AddEntity(IDataEntity dataEntity)
     {
       m_entities.Add(dataEntity);
       m_dataItemSet.AddEntity(dataEntity);
 
-      m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
-        m_liveDataGroupId,
-        new[] { dataEntity.Identifier }
-        );
+      if (m_dataInterface.LiveDataProvider != null)
+      {
+        m_dataInterface.LiveDataProvider.AddLiveIdentifiers(
+          m_liveDataGroupId,
+          new[] { dataEntity.Identifier }
+          );
+      }
+      else
+      {
+        _logger.Error("No live data available from server");
+      }
     }
 
     public void RemoveEntity(IDataEntity dataEntity)

@@ -256,9 +256,6 @@ namespace ch.AlraBex.Lantaria.OpcServer
                 }
             }
 
-            // Update the OPC Tree.
-            UpdateOpcTree();
-
             // Rebuild the new Lantaria configuration when there is one.
             if (_serverConfiguration != null)
             {
@@ -285,6 +282,9 @@ namespace ch.AlraBex.Lantaria.OpcServer
                     _lantariaServerController.UpdateRate = _serverConfiguration.UpdateRate;
                 }
             }
+
+            // Update the OPC Tree.
+            UpdateOpcTree();
 
             if (_lantariaServerController != null && _lantariaServerInitialConnectionDone)
             {
@@ -396,15 +396,23 @@ namespace ch.AlraBex.Lantaria.OpcServer
         {
             _logger.Information("The connection to the LANTARIA server has been recovered.");
 
-            // Runs the setup skipped when TryConnect failed at configuration time; later
-            // recoveries only restart acquisition.
-            if (!_lantariaServerInitialConnectionDone)
+            _configurationLock.EnterWriteLock();
+            try
             {
-                _lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
-                UpdateOpcTree();
-                _lantariaServerController.UpdateSubscriptions(_dataEntityControllers.Keys);
-                _lantariaServerController.InitializeConnection();
-                _lantariaServerInitialConnectionDone = true;
+                // Runs the setup skipped when TryConnect failed at configuration time; later
+                // recoveries only restart acquisition.
+                if (!_lantariaServerInitialConnectionDone)
+                {
+                    _lantariaServerConfiguration = _lantariaServerController.GetActiveConfiguration();
+                    UpdateOpcTree();
+                    _lantariaServerController.UpdateSubscriptions(_dataEntityControllers.Keys);
+                    _lantariaServerController.InitializeConnection();
+                    _lantariaServerInitialConnectionDone = true;
+                }
+            }
+            finally
+            {
+                _configurationLock.ExitWriteLock();
             }
 
             _lantariaServerController.StartAcquisition();
@@ -474,6 +482,7 @@ namespace ch.AlraBex.Lantaria.OpcServer
                         dataItems.ForEach(v => { _dataItemsCache[v.Configuration.Id] = null; });
                     }
 
+                    _configurationLock.EnterReadLock();
                     try
                     {
                         foreach (var dataItem in dataItems)
@@ -498,6 +507,10 @@ namespace ch.AlraBex.Lantaria.OpcServer
                         _logger.Error(e, "Unknown error in {0} thread. Exception not re-thrown, execution will continue.", Thread.CurrentThread.Name);
                     }
                     #endregion
+                    finally
+                    {
+                        _configurationLock.ExitReadLock();
+                    }
 
                     dataItems.Clear();
                 }

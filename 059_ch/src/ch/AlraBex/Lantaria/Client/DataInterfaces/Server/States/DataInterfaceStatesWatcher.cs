@@ -147,11 +147,15 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
 
         public void RemoveLiveIdentifiers(IEnumerable<ILantariaStateEntityIdentifier> identifiers)
         {
-            // Removal uses the identifiers as passed, with no local-to-remote mapping, unlike
-            // AddLiveIdentifiers.
-            identifiers.ForEach(i => LiveIdentifiers.Remove(i));
+            // Removal maps local identifiers to remote ones, like AddLiveIdentifiers; identifiers
+            // without a remote counterpart are skipped.
+            var remoteIdentifiers = identifiers
+                .Select(i => _configurationProvider.GetSourceStateEntityIdentifier(i))
+                .Where(i => i != null)
+                .ToList();
+            remoteIdentifiers.ForEach(i => LiveIdentifiers.Remove(i));
             if (_groupCreated)
-                _statesService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, identifiers));
+                _statesService.RemoveLiveIdentifiers(new RemoveLiveIdentifiersRequest(GroupId, remoteIdentifiers));
         }
 
         public void ClearLiveIdentifiers()
@@ -186,16 +190,25 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
                     catch (Exception exception)
                     {
                         // Cancellation from DisposeGroup is expected and not logged; other
-                        // exceptions are not logged either.
-                        if (exception is Grpc.Core.RpcException rpcException &&
-                            rpcException.StatusCode != Grpc.Core.StatusCode.Cancelled)
+                        // exceptions are.
+                        if (exception is not OperationCanceledException &&
+                            exception is not Grpc.Core.RpcException { StatusCode: Grpc.Core.StatusCode.Cancelled })
                         {
                             _logger.Error(exception);
                         }
-                        // Any stream end by exception tears the group down; only a later
-                        // Established event recreates it.
-                        DisposeGroup();
                     }
+
+                    // Any stream end not caused by DisposeGroup tears the group down; only a later
+                    // Established event recreates it. DisposeGroup waits for this task, so it runs
+                    // on another one.
+                    _ = Task.Run(() =>
+                    {
+                        lock (_syncLock)
+                        {
+                            if (!token.IsCancellationRequested)
+                                DisposeGroup();
+                        }
+                    });
                 },
                 Properties.Resources.GetLiveStates);
         }
@@ -245,13 +258,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.States
 
                     try
                     {
-                        // Cancelling ends the await loop; the task's catch then calls DisposeGroup
-                        // again, which returns at once since the flag is already false.
+                        // Cancelling ends the await loop; the task then skips DisposeGroup,
+                        // since the group is already being torn down here.
                         _statesRetrievalCancellationTokenSource?.Cancel();
                         _statesRetrievalCancellationTokenSource = null;
 
-                        // Waiting inside the lock is bounded, because the task's own DisposeGroup
-                        // call needs the same lock.
+                        // Waiting inside the lock is bounded; the task hands its own DisposeGroup
+                        // call to another task, so it never needs this lock to end.
                         var task = _statesRetrievalTask;
                         _statesRetrievalTask = null;
 
