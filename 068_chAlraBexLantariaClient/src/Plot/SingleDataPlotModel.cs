@@ -185,10 +185,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 				HandleApplySlowRollCompensationChanged();
 
-				// A change here affects CanShowAlarmLimits, but ShowAlarmLimits is not recomputed
-				// in this setter.
+				// A change here affects CanShowAlarmLimits, so ShowAlarmLimits is recomputed
+				// after the change notifications.
 				NotifyApplySlowRollCompensationChanged();
 				NotifyModelChanged();
+
+				ShowAlarmLimits = CanShowAlarmLimits();
 			}
 		}
 
@@ -219,6 +221,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 				NotifyBaselineModeChanged();
 				NotifyModelChanged();
+
+				ShowAlarmLimits = CanShowAlarmLimits();
 			}
 		}
 
@@ -230,7 +234,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			get { return m_supportsBaseline; }
 
 			// This setter does not call NotifyModelChanging or NotifyModelChanged; only the
-			// SingleData update and the SupportsBaselineChanged event follow a change.
+			// SingleData update, the SupportsBaselineChanged event and the ShowAlarmLimits
+			// recompute follow a change.
 			protected set
 			{
 				if (m_supportsBaseline == value)
@@ -239,6 +244,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				m_supportsBaseline = value;
 				HandleBaselineSettingsChanged();
 				NotifySupportsBaselineChanged();
+
+				ShowAlarmLimits = CanShowAlarmLimits();
 			}
 		}
 
