@@ -59,11 +59,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 var baselineSeries = concernedSeries.OfType<IBaselineSeries>().Where(s => s.HasData).ToList();
                 if (baselineSeries.Count > 0)
                 {
-                    // Only Off and Deviation are handled here; Overlaid or any other mode throws
-                    // NotSupportedException.
+                    // Off and Overlaid need no baseline error; Deviation is checked below and any
+                    // other mode throws NotSupportedException.
                     switch (m_singleDataPlotModel.BaselineMode)
                     {
                         case BaselineMode.Off:
+                        case BaselineMode.Overlaid:
                             break;
                         case BaselineMode.Deviation:
                             baselineSeries.Where(s => !s.IsBaselineDefined)
