@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <inheritdoc />
         public override IEnumerable<IDataSeries> GetAxisSystemElementSeries(IAxisSystemElement axisSystemElement, YAxisMode yAxisMode)
         {
-            var series = ((SpectrogramPlotSeparatedAxisSystemManager)SeparatedAxisSystemManager).GetAxisSystemSeries(axisSystemElement, YAxisMode);
+            var series = ((SpectrogramPlotSeparatedAxisSystemManager)SeparatedAxisSystemManager).GetAxisSystemSeries(axisSystemElement, yAxisMode);
             return series != null ? new[] { series } : new IDataSeries[0];
         }
 
