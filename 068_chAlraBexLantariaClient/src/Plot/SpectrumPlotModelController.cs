@@ -113,9 +113,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Add an axis to store amplitude data
                 curve.ChartPositionIndex = chartIndex;
                 var curveValueDimension = (CurveValueDimension)curve[ySeriesDimensionType];
-                // Phase curves also get a decibel value axis here, since the axis type does not
-                // depend on the dimension.
-                curveValueDimension.ValueAxis = AxisSystemManagerBase.GetValueAxis( axisSystem, yAxisMode, curveValueDimension, subAreaComponentType, AxisId.CartesianY, AxisType.DecibelValueAxis );
+                // Phase curves get a plain value axis; other curves get a decibel value axis.
+                curveValueDimension.ValueAxis = AxisSystemManagerBase.GetValueAxis( axisSystem, yAxisMode, curveValueDimension, subAreaComponentType, AxisId.CartesianY, ySeriesDimensionType == SeriesDimensionType.Phase ? AxisType.ValueAxis : AxisType.DecibelValueAxis );
                 axisSystem.AddAxisIfNotExist( AxisId.CartesianY, curveValueDimension.ValueAxis );
 
                 axisSystem.AddCurve( curve );
