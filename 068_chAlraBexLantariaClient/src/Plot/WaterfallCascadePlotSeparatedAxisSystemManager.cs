@@ -539,7 +539,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     }
                 }
 
-                _axisSystems[_plotModel.YAxisMode].TryGetValue(series.Id, out var axisSystemInfo);
+                if (_axisSystems[_plotModel.YAxisMode].TryGetValue(series.Id, out var axisSystemInfo))
+                    RebuildProjections(axisSystemInfo, true);
             }
         }
 
