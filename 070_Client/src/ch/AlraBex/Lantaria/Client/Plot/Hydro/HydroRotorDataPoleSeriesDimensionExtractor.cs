@@ -118,6 +118,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
         /// <returns>Index mode</returns>
         public override IndexMode GetIndex<T>(T value, out double index)
         {
+            if (Values.Length == 0)
+            {
+                index = double.NaN;
+                return IndexMode.OutOfRange;
+            }
+
             // The circular bounds extend half a step past the outer poles. For example, poles
             // 1..12 give 0.5..12.5, so every pole owns a full unit width and the wrap point falls
             // between the last and first pole.
@@ -191,6 +197,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Hydro
         /// <param name="value">Value</param>
         public override bool GetValue<T>(double index, out T value)
         {
+            if (Values.Length == 0)
+            {
+                value = (T)(object)float.NaN;
+                return false;
+            }
+
             float outValue;
             var state = SeriesHelper.GetValueFromCircularIndex(index, Values,
                 AreValuesIncreasing(),
