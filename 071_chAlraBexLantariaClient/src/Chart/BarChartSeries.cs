@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     /// <summary>
     /// Rebuilds the alarm bands from the fixed-limits alarm in the current unit and value mode.
     /// With no alarm, existing bands are left as they are. It runs again on unit, rectifier,
-    /// angle-convention and axis-range changes.
+    /// angle-convention, value-mode and axis-range changes.
     /// </summary>
     private void InitializeFixedLimitsAlarm()
     {
@@ -288,6 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     private void OnSingleDataDimensionValueModeChanged(object sender, EventArgs eventArgs)
     {
       SetYValueAndLabelText();
+      InitializeFixedLimitsAlarm();
     }
 
     private void OnSingleDataVisibleStateChanged(object sender, EventArgs eventArgs)
