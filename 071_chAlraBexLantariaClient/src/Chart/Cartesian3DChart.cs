@@ -77,10 +77,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 {
                     m_chartSurfacesLock.EnterReadLock();
 
-                    // The read lock covers only building the lazy query; enumeration happens after
-                    // the lock is released, so callers must not enumerate while surfaces are added
-                    // or removed on another thread.
-                    return m_chartSurfaces.Values.SelectMany(v => v.Values);
+                    // The surfaces are copied under the read lock, so callers enumerate a snapshot
+                    // rather than the live dictionaries.
+                    return m_chartSurfaces.Values.SelectMany(v => v.Values).ToList();
                 }
                 finally
                 {
@@ -429,9 +428,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         protected override void HandleSelfOrParentAtachingToLayout()
         {
-            // The upgradeable lock keeps the pending list to one flusher, while event handlers
-            // that only append to the list hold read locks.
-            m_pendingCurvesLock.EnterUpgradeableReadLock();
+            // The write lock keeps the pending list to one flusher and holds off event handlers,
+            // which append to the list under read locks.
+            m_pendingCurvesLock.EnterWriteLock();
 
             try
             {
@@ -458,7 +457,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             }
             finally
             {
-                m_pendingCurvesLock.ExitUpgradeableReadLock();
+                m_pendingCurvesLock.ExitWriteLock();
             }
         }
 
@@ -729,11 +728,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 m_chartSurfacesLock.EnterReadLock();
 
-                // Returns the live value collection of the inner dictionary, not a copy, once the
-                // lock is already released; callers that remove surfaces while iterating must
-                // snapshot it first, as HandleSurfaceRemoved does with ToList.
+                // The values of the inner dictionary are copied under the lock, so the caller
+                // reads a snapshot.
                 return m_chartSurfaces.TryGetValue(surface, out Dictionary<ChartSeriesBaselineMode, ChartSurface> chartSeriesByBaselineMode)
-                            ? chartSeriesByBaselineMode.Values
+                            ? chartSeriesByBaselineMode.Values.ToList()
                             : new ChartSurface[] { };
             }
             finally
