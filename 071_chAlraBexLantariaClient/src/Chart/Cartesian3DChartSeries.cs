@@ -124,6 +124,24 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             }
         }
 
+        /// Gets the value of a given index of a value dimension, following the baseline mode.
+        protected bool GetValue(CurveValueDimension dimension, int index, out float value)
+        {
+            switch (BaselineMode)
+            {
+                case ChartSeriesBaselineMode.Measure:
+                    return dimension.GetValue(index, out value);
+
+                case ChartSeriesBaselineMode.Baseline:
+                    return dimension.GetBaselineValue(index, out value);
+
+                case ChartSeriesBaselineMode.Deviation:
+                    return dimension.GetBaselineDeviationValue(index, out value);
+                default:
+                    throw new NotSupportedException("Baseline mode " + BaselineMode + " not supported.");
+            }
+        }
+
         protected float[] GetYValues()
         {
             switch (BaselineMode)
@@ -610,7 +628,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         protected override void HandlePointUpdated(int index)
         {
-            XCurveDimension.GetValue(index, out var xValue);
+            GetValue(XCurveDimension, index, out var xValue);
 
             // The found flags are ignored, so a missing point is written with whatever value the
             // lookups return.
@@ -646,7 +664,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         void InsertValuePair(int index)
         {
-            XCurveDimension.GetValue(index, out var xValue);
+            GetValue(XCurveDimension, index, out var xValue);
 
             GetYValue(index, out var yValue);
             ZCurveDimension.GetValue(index, out var zValue);
@@ -660,10 +678,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         void SetAllValues()
         {
-            // X is taken with GetValues regardless of the baseline mode, whereas ReloadXValues
-            // goes through GetXValues, which follows the mode; after a rebuild X therefore shows
-            // plain values until an X dimension setting changes.
-            var xValues = XCurveDimension.GetValues();
+            // X goes through GetXValues, which follows the baseline mode, just as ReloadXValues
+            // does.
+            var xValues = GetXValues();
             var yValues = GetYValues();
             var zValues = ZCurveDimension.GetValues();
 
