@@ -41,8 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
       // Set the values directly.
       lock (m_lock)
       {
-        // SetAllValues takes raw values for X and Z, whatever the baseline mode, while GetXValues
-        // and GetZValues follow BaselineMode.
+        // SetAllValues takes X and Z from GetXValues and GetZValues, which follow BaselineMode.
         SetAllValues();
       }
 
@@ -100,11 +99,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     /// </summary>
     protected override void HandlePointUpdated(int index)
     {
-      // The return value of GetValue is ignored here, so the raw value is always used for X and Z
-      // even when BaselineMode is not None.
-      XCurveDimension.GetValue(index, out var xValue);
+      // The found flags are ignored; X and Z follow BaselineMode as Y does.
+      GetValue(XCurveDimension, index, out var xValue);
       GetYValue(index, out var yValue);
-      ZCurveDimension.GetValue(index, out var zValue);
+      GetValue(ZCurveDimension, index, out var zValue);
       UpdateValuePair(index, xValue, yValue, zValue);
     }
 
@@ -124,17 +122,17 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
     private void InsertValuePair(int index)
     {
-      XCurveDimension.GetValue(index, out var xValue);
+      GetValue(XCurveDimension, index, out var xValue);
       GetYValue(index, out var yValue);
-      ZCurveDimension.GetValue(index, out var zValue);
+      GetValue(ZCurveDimension, index, out var zValue);
       InsertValuePair(index, xValue, yValue, zValue);
     }
 
     private void SetAllValues()
     {
-      var xValues = XCurveDimension.GetValues();
+      var xValues = GetXValues();
       var yValues = GetYValues();
-      var zValues = ZCurveDimension.GetValues();
+      var zValues = GetZValues();
       Adapter.SetAllValues(xValues, yValues, zValues);
     }
 
