@@ -89,13 +89,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             get
             {
-                // The read lock covers only the creation of the query, not its enumeration;
-                // SelectMany is lazy, so callers enumerate the live dictionaries after the lock
-                // has been released.
+                // The series are copied under the read lock, so callers enumerate a snapshot
+                // rather than the live dictionaries.
                 _chartSeriesLock.EnterReadLock();
                 try
                 {
-                    return _chartSeries.Values.SelectMany(v => v.Values);
+                    return _chartSeries.Values.SelectMany(v => v.Values).ToList();
                 }
                 finally
                 {
@@ -317,9 +316,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 if (_chartSeries.TryGetValue(axisSystemData, out var dict))
                 {
-                    // The returned values view belongs to the inner dictionary and is read after
-                    // the lock has been released.
-                    return dict.Values;
+                    // The values of the inner dictionary are copied under the lock, so the caller
+                    // reads a snapshot.
+                    return dict.Values.ToList();
                 }
                 return Enumerable.Empty<ChartSeries>();
             }
