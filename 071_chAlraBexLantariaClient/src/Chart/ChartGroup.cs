@@ -25,9 +25,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
                 try
                 {
-                    // The read-only wrapper is returned after the read lock is released, so
-                    // callers enumerate the live list without the lock.
-                    return _charts.AsReadOnly();
+                    // A copy is taken under the read lock, so callers enumerate a snapshot
+                    // that later changes to the list do not affect.
+                    return _charts.ToArray();
                 }
                 finally { Lock.ExitReadLock(); }
             }
@@ -77,28 +77,27 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         public void AddChart(Chart chart)
         {
-            // Duplicates are rejected before taking the lock, so the same chart is never
-            // subscribed twice.
-            if (_charts.Contains(chart))
-            {
-                throw new ArgumentException($"The chart '{chart}' is already added to this '{this}'.");
-            }
-
-            if (ChartOwner == null)
-            {
-                SetChartOwner(chart.Owner);
-            }
-            else if (chart.Owner != ChartOwner)
-            {
-                throw new InvalidOperationException("Charts with different owners cannot be added to the same chart group.");
-            }
-
-            // The upgradeable read lock is held across layout and header updates so no other
-            // writer can change the list between the add and those updates.
+            // The upgradeable read lock is held across the duplicate and owner checks and the
+            // layout and header updates so no other writer can change the list in between, and
+            // the same chart is never subscribed twice.
             Lock.EnterUpgradeableReadLock();
 
             try
             {
+                if (_charts.Contains(chart))
+                {
+                    throw new ArgumentException($"The chart '{chart}' is already added to this '{this}'.");
+                }
+
+                if (ChartOwner == null)
+                {
+                    SetChartOwner(chart.Owner);
+                }
+                else if (chart.Owner != ChartOwner)
+                {
+                    throw new InvalidOperationException("Charts with different owners cannot be added to the same chart group.");
+                }
+
                 // Avoid redirections of series elsewhere while adding the chart
                 Lock.EnterWriteLock();
 
