@@ -542,10 +542,17 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         }
 
         //Adjust row count to the computed minimum one to display all elements.
-        var elementsCount = this.Elements.Count();
-        // Shrinks rows to the minimum that holds all elements, e.g. 7 elements in 3 columns gives
-        // 3 rows. This relies on recursive locking, because RowCount takes the write lock again.
-        this.RowCount = elementsCount % this._columnCount == 0 ? elementsCount / this._columnCount : (elementsCount / this._columnCount + 1);
+        var usedRowCount = 0;
+        for (int r = 0; r < this._elements.Count; r++)
+        {
+          if (this._elements[r].Any(e => e != null))
+          {
+            usedRowCount = r + 1;
+          }
+        }
+        // Shrinks rows to the last row that still holds an element, so no element is dropped.
+        // This relies on recursive locking, because RowCount takes the write lock again.
+        this.RowCount = usedRowCount;
 
         movedElements.ForEach((e) => this._chartControl.UpdateElementHeader(e));
       }
