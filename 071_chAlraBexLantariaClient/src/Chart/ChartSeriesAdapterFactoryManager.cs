@@ -20,8 +20,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         public T CreateChartSeriesAdapter<T>(IDataSeries series, ChartSeries baseSeries,
             params object[] additionalConstructorArgs) where T : IChartSeriesAdapter
         {
-            // Only baseSeries is checked; series may be null for the lookup, but the warning below
-            // dereferences it.
+            // Only baseSeries is checked; series may be null for the lookup, and the warning below
+            // handles it.
             if (baseSeries == null)
             {
                 throw new ArgumentNullException("baseSeries");
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 _logger.Warning(
                     "No chart series adapter factory supports the given series {0} and base chart series {1}",
-                    series.GetType().FullName, baseSeries.GetType().FullName);
+                    series == null ? "null" : series.GetType().FullName, baseSeries.GetType().FullName);
             }
             // Callers must handle the null, or default, result that follows either warning.
             return default(T);
