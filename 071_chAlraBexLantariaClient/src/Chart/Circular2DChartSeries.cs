@@ -288,14 +288,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     }
 
     /// <summary>
-    /// Always loads the raw values, whatever the baseline mode, unlike SetAllValues, which follows
-    /// BaselineMode.
+    /// Loads the values for the current baseline mode, as SetAllValues does.
     /// </summary>
     private void HandleAngularCurveDimensionUnitChanged()
     {
       lock (m_lock)
       {
-        Adapter.SetAngularValues(m_angularCurveDimension.GetValues());
+        Adapter.SetAngularValues(GetAngularValues());
       }
     }
 
@@ -303,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
     {
       lock (m_lock)
       {
-        Adapter.SetRadialValues(m_radialCurveDimension.GetValues());
+        Adapter.SetRadialValues(GetRadialValues());
       }
     }
 
