@@ -258,10 +258,13 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 // Each entity is emptied before being disposed; the dictionary is then cleared
                 // under the lock so the layout that follows sees no entities and yields zero
                 // lines.
-                _stateEntitiesDictionary.Values.ForEach(machineStateEntityChartSeries => { machineStateEntityChartSeries.ClearStateItems();
-                    machineStateEntityChartSeries
-                        .Dispose(); });
-                _stateEntitiesDictionary.Clear();
+                _machineryChart.ChartControl?.Invoke(() =>
+                {
+                    _stateEntitiesDictionary.Values.ForEach(machineStateEntityChartSeries => { machineStateEntityChartSeries.ClearStateItems();
+                        machineStateEntityChartSeries
+                            .Dispose(); });
+                    _stateEntitiesDictionary.Clear();
+                });
             }
 
             HandleItemsModified();
@@ -374,7 +377,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
         private void HandleItemsModified()
         {
-            SetLineIndexOfStatesEntities();
+            lock (_lock)
+            {
+                SetLineIndexOfStatesEntities();
+            }
         }
 
         /// <summary>
