@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public AngleValue TachoOrientation { get; private set; }
         
-        public bool OriginAtProbeLocation { get; }
+        public bool OriginAtProbeLocation { get; private set; }
 
         private RotationDirection _rotationDirection;
         public RotationDirection RotationDirection => _rotationDirection;
@@ -58,8 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         public override AxisPropertiesItem Clone()
         {
             AngularValueAxisPropertiesItem angularValueAxisPropertiesItem = new AngularValueAxisPropertiesItem();
-            // OriginAtProbeLocation has no setter, so CopyFrom does not carry it over and the
-            // clone keeps the default false.
+            // CopyFrom carries over all angular settings, including OriginAtProbeLocation.
             angularValueAxisPropertiesItem.CopyFrom(this);
             return angularValueAxisPropertiesItem;
         }
@@ -109,6 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 this.ProbeOrientation = angularValueAxisPropertiesItem.ProbeOrientation;
                 this._rotationDirection = angularValueAxisPropertiesItem.RotationDirection;
                 this.TachoOrientation = angularValueAxisPropertiesItem.TachoOrientation;
+                this.OriginAtProbeLocation = angularValueAxisPropertiesItem.OriginAtProbeLocation;
             }
             else
             {
