@@ -163,7 +163,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         #region Protected Methods
 
         /// <summary>
-        /// MinMaxLinked is not copied, so a clone keeps its own value of that flag.
+        /// MinMaxLinked is copied, so a clone keeps the source's value of that flag.
         /// </summary>
         protected virtual void CopyFrom( AxisPropertiesItem axisPropertiesItem )
         {
@@ -173,6 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             AxisPositionGroup = axisPropertiesItem.AxisPositionGroup;
             MinScaleMode = axisPropertiesItem.MinScaleMode;
             MaxScaleMode = axisPropertiesItem.MaxScaleMode;
+            MinMaxLinked = axisPropertiesItem.MinMaxLinked;
             // The id list is copied, so editing the clone's list does not touch the source.
             SeriesIds = axisPropertiesItem.SeriesIds.ToList();
             SeriesDimensionType = axisPropertiesItem.SeriesDimensionType;
