@@ -89,6 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             base.Dispose(disposing);
             UnregisterTimestampTimeZoneReferenceManagerEvents();
             UnregisterPlotModelEvents();
+            UnregisterDataCursorEvents();
         }
 
         #endregion
