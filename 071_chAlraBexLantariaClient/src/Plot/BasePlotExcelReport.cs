@@ -172,14 +172,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         protected static string GetHeaderString(IDataSeries series, SeriesDimensionType seriesDimensionType, ISeriesDimensionFloat seriesDimension)
         {
-            // Only the even format indices are used, so the result has five levels, each followed
-            // by the separator. For example, a series with Id 7 and no unit gives
-            // "<DataType>\7\<dimension>\<quantity>\NA\".
+            // Only the even format indices are used, so the result has six levels, each followed
+            // by the separator. For example, a series with Id 7, no unit and no rectifier gives
+            // "<DataType>\7\<dimension>\<quantity>\NA\NA\".
             string result = String.Format("{0}" + COLUMNHEADER_SEPARATOR +
                                           "{2}" + COLUMNHEADER_SEPARATOR +
                                           "{4}" + COLUMNHEADER_SEPARATOR +
                                           "{6}" + COLUMNHEADER_SEPARATOR +
-                                          "{8}" + COLUMNHEADER_SEPARATOR,
+                                          "{8}" + COLUMNHEADER_SEPARATOR +
+                                          "{10}" + COLUMNHEADER_SEPARATOR,
                                           series.DataType, COLUMNHEADER_SEPARATOR,
                 series.Id, COLUMNHEADER_SEPARATOR,
                 seriesDimensionType.SystemName, COLUMNHEADER_SEPARATOR,
