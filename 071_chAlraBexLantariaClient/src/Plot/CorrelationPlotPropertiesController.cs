@@ -309,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 .Cast<ValueAxisPropertiesItem>()
                 .ToList();
 
-            var trendXAxisPropertiesItem = _trendXAxisTab.AxisPanes
+            var trendXAxisPropertiesItem = _trendXAxisTab?.AxisPanes
                 .Select(p => p.Controller)
                 .SelectMany(c => c.AxisPropertiesItems)
                 .SingleOrDefault();
@@ -432,9 +432,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 newXAxisPropertiesItem.PhysicalQuantity = newXAxisPropertiesItem.SeriesIds.Select(GetSingleChannelPhysicalQuantity).Where(q => q != null).Distinct().Single();
                 newXAxisPropertiesItem.AvailableRectifierFamilies = GetSingleChannelAvailableRectifierFamilies(newXAxisPropertiesItem.SeriesIds);
                 newXAxisPropertiesItem.Unit = newXAxisPropertiesItem.SeriesIds.Select(GetSingleChannelUnit).Where(u => u != null).Distinct().Single();
-                // The first non-null rectifier family is used. SingleOrDefault throws if the X
-                // series disagree on the family.
-                newXAxisPropertiesItem.RectifierFamily = newXAxisPropertiesItem.SeriesIds.Select(GetSingleChannelRectifierFamily).Distinct().SingleOrDefault(f => f != null);
+                // The first non-null rectifier family is used.
+                newXAxisPropertiesItem.RectifierFamily = newXAxisPropertiesItem.SeriesIds.Select(GetSingleChannelRectifierFamily).Distinct().FirstOrDefault(f => f != null);
                 newXAxisPropertiesItem.ValueMode = ValueMode.EngineeringUnits;
             }
         }
