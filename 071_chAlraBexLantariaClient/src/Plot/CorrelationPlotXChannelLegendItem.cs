@@ -261,8 +261,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 }
 
                 // Distinct stops the same error from being listed once for each series. The query
-                // is returned lazily, so it is enumerated after the lock has been released.
-                return m_seriesList.SelectMany(GetQualityErrors).Distinct();
+                // is materialized while the lock is held, so callers get a stable snapshot.
+                return m_seriesList.SelectMany(GetQualityErrors).Distinct().ToArray();
             }
             finally
             {
