@@ -161,6 +161,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
         /// </summary>
         public virtual void Dispose()
         {
+            Lock.EnterWriteLock();
+
             try
             {
                 UnregisterSeriesEvents();
@@ -178,6 +180,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
             catch (Exception e)
             {
                 _logger.Error(e);
+            }
+            finally
+            {
+                Lock.ExitWriteLock();
             }
         }
         #endregion
