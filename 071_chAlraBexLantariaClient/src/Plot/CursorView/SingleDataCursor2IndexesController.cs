@@ -110,6 +110,8 @@ public class SingleDataCursor2IndexesController : IDataCursorController
 			throw new InvalidOperationException();
 		if (isControlPressed)
 		{
+			if (((SingleDataCursor2Indexes)plotModel.DataCursor).Series == null)
+				return;
 			MoveToLeftMost(plotModel);
 		}
 		else if (isShiftPressed)
@@ -137,6 +139,8 @@ public class SingleDataCursor2IndexesController : IDataCursorController
 			throw new InvalidOperationException();
 		if (isControlPressed)
 		{
+			if (((SingleDataCursor2Indexes)plotModel.DataCursor).Series == null)
+				return;
 			MoveToRightMost(plotModel);
 		}
 		else if (isShiftPressed)
@@ -376,7 +380,7 @@ public class SingleDataCursor2IndexesController : IDataCursorController
 		var owner = (IDataCursorOwner2BaseDimensions)plotModel;
 		var isIndex1 = owner.IsHorizontalDimensionOnIndex1;
 		// When the horizontal axis is on index 1, the search still runs along index 2, using the
-		// BaseDimensionType2 values at the current Index2; otherwise it uses the horizontal
+		// BaseDimensionType2 values at the current Index; otherwise it uses the horizontal
 		// dimension at the current Index.
 		var dimensionType = isIndex1 ? owner.BaseDimensionType2 : owner.HorizontalDimension;
 		var dimension = series[dimensionType];
@@ -386,14 +390,14 @@ public class SingleDataCursor2IndexesController : IDataCursorController
 			case SeriesDimensionValuesType.Float:
 			{
 				if (plotModel.TryGetRange(series, dimensionType, out float minimum, out float maximum))
-					MoveToBeginningOfRange(minimum, maximum, dataCursor2I, series, dimensionType, isIndex1 ? dataCursor2I.Index2 : dataCursor2I.Index);
+					MoveToBeginningOfRange(minimum, maximum, dataCursor2I, series, dimensionType, dataCursor2I.Index);
 			}
 			break;
 
 			case SeriesDimensionValuesType.DateTime:
 			{
 				if (plotModel.TryGetRange(series, dimensionType, out DateTime minimum, out DateTime maximum))
-					MoveToBeginningOfRange(minimum, maximum, dataCursor2I, series, dimensionType, isIndex1 ? dataCursor2I.Index2 : dataCursor2I.Index);
+					MoveToBeginningOfRange(minimum, maximum, dataCursor2I, series, dimensionType, dataCursor2I.Index);
 			}
 			break;
 
