@@ -174,7 +174,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 					// CurveFormatChanged would run ApplyChanges and write the value straight back.
 					// The finally block re-attaches it even if the write throws.
 					UnegisterPaneEvents();
-					m_pane.CurveFormat = propertiesItem.CurveFormat;
+					if (propertiesItem != null)
+						m_pane.CurveFormat = propertiesItem.CurveFormat;
 				}
 				finally
 				{
