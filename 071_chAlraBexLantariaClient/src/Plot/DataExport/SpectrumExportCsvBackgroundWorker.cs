@@ -85,7 +85,7 @@ public class SpectrumExportCsvBackgroundWorker : BaseExportCsvBackgroundWorker
                     NotifyProgressChanged(
                         string.Format(Resources.Csv_ExportProgress, spectrumExportDataInfo.NameWithPath,
                             filePath), false);
-                    using var stream = new SafeFinalizerFileStream(filePath, FileMode.OpenOrCreate);
+                    using var stream = new SafeFinalizerFileStream(filePath, FileMode.Create);
 
                     WriteHeader(stream, spectrumExportDataInfo, separator);
 
