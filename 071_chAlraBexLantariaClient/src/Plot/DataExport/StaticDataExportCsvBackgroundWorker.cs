@@ -63,6 +63,7 @@ if (TryGetDataReader(timeRanges, ExportDataInfos, out lantariaDataReaderWithProg
 
         var currentExportDataInfo = 0;
         var lineIsComplete = false;
+        object? lineTimeStamp = null;
         while (lantariaDataReaderWithProgress.TryRead(out var dataItem))
         {
             if (CancellationTokenSource.IsCancellationRequested)
@@ -71,11 +72,21 @@ if (TryGetDataReader(timeRanges, ExportDataInfos, out lantariaDataReaderWithProg
                 return;
             }
 
+            // A new timestamp closes the current partial line, padding the remaining items
+            if (currentExportDataInfo != 0 && !Equals(lineTimeStamp, dataItem.TimeStamp))
+            {
+                _ = WriteLineUntilItemWritten(currentExportDataInfo, seriesDimensionsCount, null, stream, separator, out _);
+                WriteEndOfLine(stream);
+                lineIsComplete = true;
+                currentExportDataInfo = 0;
+            }
+
             // Open a new line
             if (currentExportDataInfo == 0)
             {
                 WriteDateTimeValue(stream, dataItem.TimeStamp, ExportConfiguration.TimestampTimeZone);
                 lineIsComplete = false;
+                lineTimeStamp = dataItem.TimeStamp;
             }
 
             // write all the empty spaces until for the current export data we have the data item
@@ -237,23 +248,27 @@ WriteTextToStream(stream, separator);
 var amplitude = exportDataInfo[DimensionIdentifier.Amplitude].ConvertReferenceValue(dataItem.GetAmplitude(),
 dataItem.Configuration.MeasuredDataRectifier);
 WriteFloatValue(stream, amplitude);
-// Phase is written only when the item is a vector item and phase is configured. Otherwise the
-// column stays short, while the header still counts it.
-if (dataItem is ILantariaVectorDataItem vectorDataItem &&
-exportDataInfo[DimensionIdentifier.Phase] is { } phaseDimensionInfo)
+// Each configured dimension gets its column, as in the header; its value only when the item
+// carries it.
+if (exportDataInfo[DimensionIdentifier.Phase] is { } phaseDimensionInfo)
 {
 WriteTextToStream(stream, separator);
+if (dataItem is ILantariaVectorDataItem vectorDataItem)
+{
 var phase = phaseDimensionInfo.ConvertReferenceValue(vectorDataItem.Value.Phase,
 vectorDataItem.Configuration.PhaseMeasuredDataRectifier);
 WriteFloatValue(stream, phase);
 }
+}
 
-if (dataItem is ILantariaFrequencyLineDataItem frequencyItem &&
-exportDataInfo[DimensionIdentifier.Frequency] is { } frequencyDimensionInfo)
+if (exportDataInfo[DimensionIdentifier.Frequency] is { } frequencyDimensionInfo)
 {
 WriteTextToStream(stream, separator);
+if (dataItem is ILantariaFrequencyLineDataItem frequencyItem)
+{
 var frequency = frequencyDimensionInfo.ConvertReferenceValue(frequencyItem.Value.Frequency, null);
 WriteFloatValue(stream, frequency);
+}
 }
 }
 
