@@ -96,6 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
 
                     object[] row = new object[columnsNumber];
                     bool lineAdded = false;
+                    DateTime lineTimeStamp = default;
                     // Rows are built by walking ExportDataInfos in order while items arrive. This
                     // relies on the reader returning items sorted by timestamp first, then in the
                     // same entity order as ExportDataInfos.
@@ -108,6 +109,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
                             return;
                         }
 
+                        // A new timestamp closes the current partial row
+                        if (currentExportDataInfo != 0 && lineTimeStamp != dataItem.TimeStamp)
+                        {
+                            excelReport.AddDataRow(row);
+                            lineAdded = true;
+
+                            row = new object[columnsNumber];
+                            lineCount++;
+                            currentExportDataInfo = 0;
+                        }
+
                         // Once the limit is reached, the loop stops and the rows gathered so far
                         // are still exported. The user only gets a progress warning, not an error.
                         if (lineCount >= MAX_LINES)
@@ -117,12 +129,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
                         }
 
                         // The timestamp cell is set only when a new row starts. Every later cell
-                        // in that row takes this first item's timestamp, even if its own timestamp
-                        // differs.
+                        // in that row has the same timestamp.
                         if (currentExportDataInfo == 0)
                         {
                             row[0] = GetDateTimeValue(dataItem.TimeStamp, ExportConfiguration.TimestampTimeZone);
                             lineAdded = false;
+                            lineTimeStamp = dataItem.TimeStamp;
                         }
 
                         // Searches forward from the current entity. If a match is found, the
@@ -346,13 +358,18 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport
             if (vectorDataItem != null && phaseDimension != null)
             {
                 // we write the phase value in the second column
-                row[columnIndex++] = phaseDimension.ConvertReferenceValue(vectorDataItem.Value.Phase, vectorDataItem.Configuration.PhaseMeasuredDataRectifier);
+                row[columnIndex] = phaseDimension.ConvertReferenceValue(vectorDataItem.Value.Phase, vectorDataItem.Configuration.PhaseMeasuredDataRectifier);
+            }
+
+            if (phaseDimension != null)
+            {
+                columnIndex++;
             }
 
             ILantariaFrequencyLineDataItem frequencyLineDataItem = dataItem as ILantariaFrequencyLineDataItem;
             ExportDataDimensionInfo frequencyDimension = exportDataInfo[DimensionIdentifier.Frequency];
-            // If a phase column exists but this item had no phase, columnIndex still points at
-            // that phase column, so the frequency value lands there.
+            // If a phase column exists, columnIndex has moved past it even when this item had no
+            // phase, so the frequency value lands in the frequency column.
             if (frequencyLineDataItem != null && frequencyDimension != null)
             {
                 // we write the frequency value in the next column
