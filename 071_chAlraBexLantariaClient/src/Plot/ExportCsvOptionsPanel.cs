@@ -649,6 +649,7 @@ public class ExportCsvOptionsPanel : XtraUserControl
     m_checkBoxInterpolateData.TabIndex = 3;
     m_checkBoxInterpolateData.Text = "Interpolate data for continuous time range";
     m_checkBoxInterpolateData.UseVisualStyleBackColor = true;
+    m_checkBoxInterpolateData.CheckedChanged += this.OnCheckBoxInterpolateDataCheckedChanged;
     // 
     // m_groupBoxData
     // 
