@@ -221,7 +221,7 @@ public class ExportImagePanel : XtraUserControl
 
 	private void UpdateWidthValue()
 	{
-		if (_keepImageAspectRatio)
+		if (_keepImageAspectRatio && _imageAspectRatio != 0)
 		{
 			// The cast truncates toward zero, so each conversion can lose up to one pixel.
 			m_spinEditWidth!.Value = (int)(m_spinEditHeight!.Value / _imageAspectRatio);
