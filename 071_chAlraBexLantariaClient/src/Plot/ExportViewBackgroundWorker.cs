@@ -299,24 +299,16 @@ public class
         }
         
         IsBusy = false;
-        // Only the error from the last worker to finish is passed on; errors from earlier workers
-        // appear only in their progress messages.
-        NotifyRunWorkerCompleted(_hasCanceledWorker, runWorkerCompletedEventArgs.ErrorMessage);
+        // Only the error from the last worker to finish, or else any standard action error, is
+        // passed on; errors from earlier workers appear only in their progress messages.
+        NotifyRunWorkerCompleted(_hasCanceledWorker,
+            runWorkerCompletedEventArgs.ErrorMessage ?? GetStandardActionErrorMessage());
     }
 
     private void OnTaskFinished(string taskName, AggregateException exception)
     {
         var progressPercentage = GetPercentage(out var finished);
 
-        NotifyProgressChanged(progressPercentage, taskName,
-            $"{taskName}: " + Properties.Resources.ExportTask_Completed);
-
-        if (!finished)
-        {
-            return;
-        }
-        
-        IsBusy = false;
         var exceptionMessage = (string)null;
         // All inner exception messages are joined with spaces into one error message; Handle
         // returning true marks each as handled so nothing is rethrown.
@@ -325,7 +317,33 @@ public class
             exceptionMessage = (exceptionMessage != null ? exceptionMessage + " " : "") + ex.Message;
             return true;
         });
-        NotifyRunWorkerCompleted(_hasCanceledWorker, exceptionMessage);
+        NotifyProgressChanged(progressPercentage, taskName,
+            $"{taskName}: " + (exceptionMessage != null
+                ? string.Format(Properties.Resources.ExportTask_Error, exceptionMessage)
+                : Properties.Resources.ExportTask_Completed));
+
+        if (!finished)
+        {
+            return;
+        }
+        
+        IsBusy = false;
+        NotifyRunWorkerCompleted(_hasCanceledWorker, GetStandardActionErrorMessage());
+    }
+
+    private string GetStandardActionErrorMessage()
+    {
+        _lock.EnterReadLock();
+        try
+        {
+            var messages = _standardActionTasks.Where(t => t != null && t.Exception != null)
+                .SelectMany(t => t.Exception.InnerExceptions).Select(ex => ex.Message).ToList();
+            return messages.Count > 0 ? string.Join(" ", messages) : null;
+        }
+        finally
+        {
+            _lock.ExitReadLock();
+        }
     }
 
     private void ExportAllViewTask()
@@ -342,15 +360,26 @@ public class
         CancellationPending = false;
         _cancellationTokenSource = new CancellationTokenSource();
 
-        _lock.EnterReadLock();
+        // The warnings are raised before the write lock is taken, as their handlers may wait for
+        // the UI thread.
+        foreach (var warningMessage in _exportWarningMessages)
+        {
+            NotifyProgressChanged(0, "Information generated", warningMessage);
+        }
+
+        _lock.EnterWriteLock();
         try
         {
-            foreach (var warningMessage in _exportWarningMessages)
+            // Progress and task list left from a prior run start over.
+            foreach (var previousWorker in _fullExportBackgroundWorkers.Keys.ToList())
             {
-                NotifyProgressChanged(0, "Information generated", warningMessage);
+                _fullExportBackgroundWorkers[previousWorker] = 0;
             }
+            _standardActionTasks.Clear();
+            _hasCanceledWorker = false;
             foreach (var worker in _fullExportBackgroundWorkers.Keys)
             {
+                UnregisterWorkerEvents(worker);
                 RegisterWorkerEvents(worker);
                 worker.RunAsync();
             }
@@ -359,8 +388,8 @@ public class
             {
                 var task = MonitoredTask.ExecuteTask(pair.Value, _cancellationTokenSource.Token,
                     pair.Key);
-                // Tasks are added under the read lock; GetPercentage enumerates this list
-                // concurrently while only readers are present.
+                // Tasks are added under the write lock; GetPercentage enumerates this list
+                // under the read lock once the launch is done.
                 _standardActionTasks.Add(task);
                 // The continuation runs on success, failure and cancellation alike, so every
                 // action gets counted as completed.
@@ -374,7 +403,7 @@ public class
         }
         finally
         {
-            _lock.ExitReadLock();
+            _lock.ExitWriteLock();
         }
     }
 
