@@ -130,6 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Runs on both the disposing and finalizer paths, so the model keeps no handler
             // pointing at this control.
             UnregisterModelEvents();
+            UnregisterDataCursorEvents();
             base.Dispose(disposing);
         }
 
