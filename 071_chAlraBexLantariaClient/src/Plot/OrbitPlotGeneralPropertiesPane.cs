@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         private readonly OrbitPlotGeneralPropertiesController m_controller;
 
-        private bool m_supportsSlowRollCompensation = true;
+        private bool m_supportsSlowRollCompensation = false;
         private bool m_supportsBaseline = true;
 
         public OrbitPlotGeneralPropertiesPane()
