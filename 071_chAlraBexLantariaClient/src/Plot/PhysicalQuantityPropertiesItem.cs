@@ -102,13 +102,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             _physicalQuantityInfo.SeriesDimensions.ForEach( s =>
             {
                 // With no conversion every dimension goes back to its preferred rectifier. Name is
-                // read from both rectifiers while logging, so when they differ, both must be
-                // non-null.
+                // read from both rectifiers while logging, and either of them may be null.
                 if ( IsNoConversion )
                 {
                     if ( s.PreferredRectifier != s.Rectifier )
                     {
-                        rectArgs.Add( $"{s.Rectifier.Name}->{s.PreferredRectifier.Name}" );
+                        rectArgs.Add( $"{s.Rectifier?.Name}->{s.PreferredRectifier?.Name}" );
                     }
 
                     s.Rectifier = s.PreferredRectifier;
