@@ -244,7 +244,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // lifts the pause. The loop then polls every 100 ms until the model reports
                     // active, so the rendered bitmap holds current data. The loop never times out.
                     if (!PlotViewModel.IsDisplayed) {
-                        IsDisplayed = true;
+                        PlotViewModel.IsDisplayed = true;
+                        UpdateChartRefresh();
                         wasDisplayed = true;
                         while (!PlotViewModel.PlotModel.Active) {
                             System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(100));
@@ -259,7 +260,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     // plot on. The plot is then switched off again, so a hidden plot keeps its
                     // refresh paused after the capture.
                     if (wasDisplayed) {
-                        IsDisplayed = false;
+                        PlotViewModel.IsDisplayed = false;
+                        UpdateChartRefresh();
                     }
                 }
             }
@@ -1854,7 +1856,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
             else if (plotLegendItem != null)
             {
-                if (plotLegendItem.SeriesList.Count() > 2)
+                if (plotLegendItem.SeriesList.Count() > 1)
                 {
                     plotLegendItem.RemoveSeries(series);
                 }
