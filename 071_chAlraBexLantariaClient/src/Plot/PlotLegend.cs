@@ -55,6 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private readonly object _rowHandleToUpdateLock = new object();
         private readonly HashSet<int> _rowHandleToUpdate = new HashSet<int>();
         private readonly XPaint _paint = new XPaint();
+        private readonly Dictionary<Font, Font> _regularFonts = new Dictionary<Font, Font>();
 
         private Plot _plot;
         private readonly PlotLegendItemBindingList _items;
@@ -553,7 +554,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             using (Stream streamImage = new MemoryStream())
             {
                 gridControlLegendImage.ExportToImage(streamImage, new ImageExportOptions(ImageFormat.MemoryBmp));
-                legendImage = Image.FromStream(streamImage);
+                using (Image streamedImage = Image.FromStream(streamImage))
+                {
+                    legendImage = new Bitmap(streamedImage);
+                }
             }
 
             if (_gridColumnVisible != null)
@@ -642,6 +646,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             if (disposing)
             {
                 components?.Dispose();
+                foreach (Font regularFont in _regularFonts.Values)
+                {
+                    regularFont.Dispose();
+                }
+
+                _regularFonts.Clear();
             }
 
             base.Dispose(disposing);
@@ -777,9 +787,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // When the drop is on the last row, no rank is reserved for the moved item. Otherwise
             // its new rank is skipped during renumbering.
             int skipRank = targetRowIndex == _items.Count - 1 ? int.MinValue : moveLegendItemNewRank;
+            int visibleRankAfterSource = _items.Where(i => i.Rank <= sourceRowIndex).Select(i => i.VisibleRank).Max() + 1;
             // Notification is suppressed here. The moved item's entry is fixed up first, and the
             // combined map is sent once at the end.
             IDictionary<int, int> modifiedRanks = RefreshRanks(false, refreshStartIndex, firstRank, firstVisibleRank, skipRank);
+            if (sourceRowIndex > targetRowIndex)
+            {
+                // Moving up, rows below the moved item's old position are set back to their
+                // previous ranks, and their entries drop out of the map.
+                foreach (int restoredRank in RefreshRanks(false, sourceRowIndex + 1, sourceRowIndex + 1, visibleRankAfterSource).Values)
+                {
+                    modifiedRanks.Remove(restoredRank);
+                }
+            }
 
             // Set move legend item ranks
             movedPlotLegendItem.Rank = moveLegendItemNewRank;
@@ -1059,7 +1079,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     ? Color.Black
                     : _defaultLegendItemForeColor;
 
-                e.Appearance.Font = new Font(e.Appearance.GetFont(), FontStyle.Regular);
+                Font cellFont = e.Appearance.GetFont();
+                if (!_regularFonts.TryGetValue(cellFont, out Font regularFont))
+                {
+                    regularFont = new Font(cellFont, FontStyle.Regular);
+                    _regularFonts.Add(cellFont, regularFont);
+                }
+
+                e.Appearance.Font = regularFont;
                 SetCellBackgroundColor(e.Appearance, e.Column, e.RowHandle);
             }
         }
@@ -1298,15 +1325,15 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             try
             {
                 index = _items.IndexOf(plotLegendItem);
-
-                if (index != -1)
-                {
-                    this.InvokeIfRequired(() => _gridViewMain.RefreshRow(_gridViewMain.GetRowHandle(index)));
-                }
             }
             finally
             {
                 _itemsReaderWriterLock.ReleaseReaderLock();
+            }
+
+            if (index != -1)
+            {
+                this.InvokeIfRequired(() => _gridViewMain.RefreshRow(_gridViewMain.GetRowHandle(index)));
             }
         }
         #endregion
@@ -1318,17 +1345,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void OnHierarchicalNameManagerPathsChanged(object sender, bool commonPathChanged)
         {
             UpdateCommonName();
+            PlotLegendItem[] items;
             _itemsReaderWriterLock.AcquireReaderLock(Timeout.Infinite);
             try
             {
-                foreach (var item in _items)
-                {
-                    item.NotifyPropertyChanged();
-                }
+                items = _items.ToArray();
             }
             finally
             {
                 _itemsReaderWriterLock.ReleaseReaderLock();
+            }
+
+            foreach (var item in items)
+            {
+                item.NotifyPropertyChanged();
             }
         }
 
