@@ -109,6 +109,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     try
                     {
+                        _series.ForEach(UnregisterSeriesEvents);
                         _series.Clear();
                         _timestamps.Clear();
                     }
