@@ -458,6 +458,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             UnregisterModelEvents();
+            UnregisterDataCursorEvents();
 
             PolarPlotViewModel.ZoomReset -= OnPolarPlotViewModelZoomReset;
 
