@@ -136,8 +136,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                         if (yDateTime != null && yDateTime.IsValidOrEmpty)
                         {
-                            // Here the range end is passed on without conversion to UTC.
-                            DateTime endDateTime = yDateTime.Max;
+                            // The range end is in display time, so it is turned into UTC before
+                            // searching the time dimension.
+                            DateTime endDateTime = TimestampTimeZoneReferenceManager.Instance.ConvertToUniversalTime(yDateTime.Max);
 
                             foreach (var series in staticSeries)
                             {
