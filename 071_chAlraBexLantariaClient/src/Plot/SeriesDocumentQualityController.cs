@@ -121,6 +121,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             m_seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel.SeriesRemoved -= OnSeriesDocumentModelSeriesRemoved;
             m_seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel.AllSeriesRemoved -= OnSeriesDocumentModelAllSeriesRemoved;
             m_seriesDocument.SeriesDocumentViewModel.QualityErrorsUpdateNeeded -= OnSeriesDocumentQualityErrorsUpdateNeeded;
+
+            foreach (IDataSeries dataSeries in m_seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel.DataSeries)
+            {
+                UnregisterSeriesEvents(dataSeries);
+            }
         }
 
         private void RegisterSeriesEvents(IDataSeries series)
