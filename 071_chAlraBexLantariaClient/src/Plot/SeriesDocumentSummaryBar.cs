@@ -318,7 +318,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // The view model is asked to refresh the errors just before the menu opens, which
             // refills the menu through QualityErrors.
-            _controller.SeriesDocument.SeriesDocumentViewModel.UpdateQualityErrors();
+            _controller?.SeriesDocument?.SeriesDocumentViewModel?.UpdateQualityErrors();
         }
 
         [SuppressMessage("ReSharper", "UnusedMember.Local")]
