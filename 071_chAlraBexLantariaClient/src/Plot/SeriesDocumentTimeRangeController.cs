@@ -47,9 +47,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         }
 
         /// <summary>
-        /// Per-series SeriesModified handlers are not detached here. Series that stay in the model
-        /// keep calling OnSeriesModified, which still updates the view model after deactivation,
-        /// and a later Activate attaches them again.
+        /// Per-series SeriesModified handlers are detached here as well, and a later Activate
+        /// attaches them again.
         /// </summary>
         public void Deactivate()
         {
@@ -58,6 +57,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             UnregisterSeriesDocumentModelEvents();
             UnregisterTimestampTimeZoneReferenceManagerEvents();
+
+            foreach (IDataSeries series in m_seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel.Series.OfType<IDataSeries>())
+            {
+                UnregisterSeriesEvents(series);
+            }
 
             m_isActive = false;
         }
