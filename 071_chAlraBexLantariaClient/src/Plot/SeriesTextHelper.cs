@@ -150,11 +150,11 @@ public static partial class SeriesTextHelper
         string resultText;
         if (displayUnit && unit != null)
         {
-            // Angles are written by the angle convention in the series unit with zero decimals, so
+            // Angles are written by the angle convention in the given unit with zero decimals, so
             // they bypass valueText and decimals.
             if (dimension.DimensionType.Equals(SeriesDimensionType.Angle))
             {
-                resultText = dimension.AngleConvention.ToString(seriesUnit,
+                resultText = dimension.AngleConvention.ToString(unit,
                     value, true, false, ValueTextHelper.GetFloatFormat(0));
             }
             else
@@ -200,10 +200,10 @@ public static partial class SeriesTextHelper
         if (totalSeconds >= MINIMUM_SECONDS_FOR_BIG_FORMAT)
         {
             // Rounding to one decimal first keeps the text consistent with the ".f" format. For
-            // example, 1.96 s becomes 2.0 s and prints "0:00:02.0". The "h" specifier shows only
-            // the hours component, so whole days do not appear in the text.
-            valueText = TimeSpan.FromSeconds(Math.Round(totalSeconds, TIMESPAN_MILLISECOND_DIGITS))
-                .ToString("h\\:mm\\:ss\\.f");
+            // example, 1.96 s becomes 2.0 s and prints "0:00:02.0". The hours part is the total
+            // number of whole hours, so whole days are included in it.
+            var roundedSpan = TimeSpan.FromSeconds(Math.Round(totalSeconds, TIMESPAN_MILLISECOND_DIGITS));
+            valueText = (int)roundedSpan.TotalHours + roundedSpan.ToString("\\:mm\\:ss\\.f");
         }
         else
         {
