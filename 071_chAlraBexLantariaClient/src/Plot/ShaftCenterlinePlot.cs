@@ -610,12 +610,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         }
 
         /// <summary>
-        /// This refreshes only the baseline command, although the DC gap reference command also
-        /// checks SupportsBaseline.
+        /// This refreshes the baseline command and the DC gap reference command, since both
+        /// check SupportsBaseline.
         /// </summary>
         private void OnPlotModelSupportsBaselineChanged(object sender, EventArgs eventArgs)
         {
             this.UpdateBaselineCommandState();
+            this.UpdateDcGapReferenceCommandState();
         }
 
         private void OnPlotModelBaselineModeChanged(object sender, EventArgs args)
