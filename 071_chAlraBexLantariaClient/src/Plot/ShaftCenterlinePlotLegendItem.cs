@@ -404,8 +404,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
             // The position is made relative to the bearing centre, and the angle is measured
             // around that centre.
-            x = x - centreX;
-            y = y - centreY;
+            x = dimensionH.Unit.ConvertToReference(x) - m_series.ShaftCenterlineSeriesConfiguration.BearingClearance.Unit.ConvertToReference(centreX);
+            y = dimensionV.Unit.ConvertToReference(y) - m_series.ShaftCenterlineSeriesConfiguration.BearingClearance.Unit.ConvertToReference(centreY);
 
             var point = new LantariaCartesianValue(x, y);
             var vectors = Common.Configuration.Helpers.LantariaMath.CalculateVectors(new[] { point });
