@@ -112,7 +112,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // Model events are removed whether or not disposing is true, so the models do not keep
-            // a reference to this disposed control. Data cursor handlers are not removed here.
+            // a reference to this disposed control. Data cursor handlers are removed here as well.
+            UnregisterDataCursorEvents();
             UnregisterSpectrumPlotModelEvents();
             base.Dispose(disposing);
         }
