@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         #region Public Methods & Operators
         /// <summary>
-        /// Orders rows put frequency first, then orders, then all other types alphabetically,
+        /// Orders rows put lines first, then frequency, then orders, then all other types alphabetically,
         /// ignoring case. This fixes the column order and keeps shared frequency at column 1 and
         /// orders at column 2.
         /// </summary>
@@ -29,6 +29,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 if (object.Equals(x, y))
                 {
                     return 0;
+                }
+                if (object.Equals(x, SeriesDimensionType.Lines))
+                {
+                    return -1;
+                }
+                if (object.Equals(y, SeriesDimensionType.Lines))
+                {
+                    return 1;
                 }
                 if (object.Equals(x, SeriesDimensionType.Frequency) && object.Equals(y, SeriesDimensionType.Orders))
                 {
