@@ -26,11 +26,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private DevExpress.XtraEditors.CheckEdit _checkEditAmplitude;
         private DevExpress.XtraEditors.CheckEdit _checkEditPhase;
         /// <summary>
-        /// Both flags start true. The setters below change visibility only when the value actually
-        /// changes, so assigning true at the start leaves the controls as the designer set them.
-        /// The compensation check box starts hidden.
+        /// Each flag starts matching its controls as the designer set them. The setters below change
+        /// visibility only when the value actually changes.
+        /// The compensation check box starts hidden, so its flag starts false.
         /// </summary>
-        private bool _supportsSlowRollCompensation = true;
+        private bool _supportsSlowRollCompensation = false;
         private bool _supportsBaseline = true;
         #endregion
 
