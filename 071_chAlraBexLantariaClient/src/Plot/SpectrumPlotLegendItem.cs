@@ -366,6 +366,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // Max, Min and Average each throw on an empty sequence. An empty list arises when
                 // every read fails or when the left index exceeds the right.
+                if (values.Count == 0)
+                    return Resources.PlotLegend_NotAvailable;
+
                 sb.Append(SeriesTextHelper.GetFloatValueText(operation.Invoke(values), primaryValueDimension.Unit, primaryValueDimension, indexModeLeft.GetCombinedIndexMode(indexModeRight), true, true, false, AxisDisplayScale.Linear));
 
                 return sb.ToString();
