@@ -344,9 +344,9 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 						if (treatDeviation && ((IDataSeries)series1Index) is IBaselineSeries baselineSeries2)
 						{
 							ISeriesDimensionFloat valueDimension = ((IDataSeries)baselineSeries2)[columnConfiguration.SeriesDimensionType] as ISeriesDimensionFloat;
-							// The deviation is read against the Time dimension even when the
-							// report uses elapsed time.
-							ISeriesDimension timeDimension = ((IDataSeries)baselineSeries2)[SeriesDimensionType.Time];
+							// The deviation is read against the same reference dimension as the
+							// stored points, elapsed time or time.
+							ISeriesDimension timeDimension = ((IDataSeries)baselineSeries2)[isElapsedTimeDimensionTypeSelected ? SeriesDimensionType.ElapsedTime : SeriesDimensionType.Time];
 							baselineSeries2.GetBaselineDeviationValue(outputValue, valueDimension, timeDimension, out value);
 						}
 						else
