@@ -1213,6 +1213,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                 args.Graphics.DrawImage(iconBitmap, horizontalPosition, verticalPosition, width, height);
                             }
                             args.Graphics.DrawString(args.DisplayText, fontToUse, foreBrush, horizontalPositionSource, verticalRowPosition);
+                            if (fontToUse != args.Appearance.Font)
+                                fontToUse.Dispose();
                             // Handled stops the grid from painting the default text over the
                             // custom drawing.
                             args.Handled = true;
