@@ -116,10 +116,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		private void OnTablePlotDisplayModeChanged(object sender, EventArgs eventArgs)
 		{
 			// Skips the refresh when the model now holds the mode this control set on the last
-			// click, so the menu is not re-checked for its own change. The field is set only by a
-			// click, so changes made elsewhere always reach ApplyModelToView.
+			// click, so the menu is not re-checked for its own change. The field also follows
+			// changes made elsewhere, so those always reach ApplyModelToView.
 			if (!TablePlotDisplayMode.Equals(this.m_currentlySelectedTablePlotDisplayMode))
 			{
+				this.m_currentlySelectedTablePlotDisplayMode = TablePlotDisplayMode;
 				this.ApplyModelToView();
 			}
 		}
