@@ -115,9 +115,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 if (_tablePlotMeasurementsByColumn.TryGetValue(column, out var measurements))
                 {
-                    // The returned view wraps the live list, so later adds and removes show
-                    // through without the lock.
-                    return measurements.AsReadOnly();
+                    // A copy is returned so that callers can enumerate it after the read lock is
+                    // released.
+                    return measurements.ToArray();
                 }
 
                 return Array.Empty<SingleDataPlotMeasurements>();
@@ -229,7 +229,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Empties all three maps under the write lock, then does the teardown outside it. It
         /// disposes the updaters and detaches from them, announces and disposes each column, and
         /// removes the rows from the bound list on the UI thread. Measurement event handlers are
-        /// not detached here.
+        /// detached under the write lock.
         /// </summary>
         protected void Clear()
         {
@@ -244,6 +244,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 tablePlotMeasurementsValuesUpdaters =
                     _valuesUpdatersByTablePlotMeasurements.Select(kvp => kvp.Value).ToArray();
                 tablePlotColumns = _tablePlotMeasurementsByColumn.Keys.ToArray();
+                foreach (var measurements in _valuesUpdatersByTablePlotMeasurements.Keys)
+                {
+                    UnregisterMeasurementEvents(measurements);
+                }
+
                 _tablePlotMeasurementsByColumn.Clear();
                 _valuesUpdatersByTablePlotMeasurements.Clear();
                 _tablePlotRowsByTablePlotMeasurements.Clear();
@@ -325,8 +330,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 _tablesLock.ExitUpgradeableReadLock();
             }
 
-            // This runs outside the lock because caption updates read the column map without
-            // locking and raise UI-facing changes.
+            // This runs outside the lock because caption updates take the read lock only for the
+            // column map and raise UI-facing changes.
             columns.ForEach(UpdateDisplayUnitAndRectifierInColumnCaption);
             updater.UpdateAllRowValues();
         }
@@ -349,12 +354,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 _tablesLock.EnterUpgradeableReadLock();
                 try
                 {
-                    measurements.PlotMeasurementDimensionRectifierChanged -=
-                        OnMeasurementPlotMeasurementDimensionRectifierChanged;
-                    measurements.PlotMeasurementDimensionUnitChanged -=
-                        OnMeasurementPlotMeasurementDimensionUnitChanged;
-                    measurements.PlotMeasurementDimensionPhysicalQuantityInfoIsInFullDisplayRangeChanged -=
-                        OnMeasurementPlotMeasurementDimensionPhysicalQuantityInfoIsInFullDisplayRangeChanged;
+                    UnregisterMeasurementEvents(measurements);
 
                     // Index access throws KeyNotFoundException for an unknown measurement. By then
                     // its event handlers have already been detached.
@@ -448,6 +448,16 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     rowsToRemove.ForEach(r => { _tablePlotRows.Remove(r); });
                 },
                 _logger);
+        }
+
+        private void UnregisterMeasurementEvents(SingleDataPlotMeasurements measurements)
+        {
+            measurements.PlotMeasurementDimensionRectifierChanged -=
+                OnMeasurementPlotMeasurementDimensionRectifierChanged;
+            measurements.PlotMeasurementDimensionUnitChanged -=
+                OnMeasurementPlotMeasurementDimensionUnitChanged;
+            measurements.PlotMeasurementDimensionPhysicalQuantityInfoIsInFullDisplayRangeChanged -=
+                OnMeasurementPlotMeasurementDimensionPhysicalQuantityInfoIsInFullDisplayRangeChanged;
         }
 
         /// <summary>
@@ -651,15 +661,25 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// <summary>
         /// Finds the one column whose data type matches the dimension and which holds a measurement
         /// owning it. Single throws if no column or more than one column matches. This runs from
-        /// measurement events without taking the tables lock.
+        /// measurement events and takes the tables read lock for the lookup.
         /// </summary>
         private void UpdateDisplayUnitAndRectifierInColumnCaption(
             SingleDataPlotMeasurementDimension singleDataPlotMeasurementDimension)
         {
-            var column = _tablePlotMeasurementsByColumn.Single(kvp =>
-                kvp.Key.DataType == singleDataPlotMeasurementDimension.MeasurementDataType &&
-                kvp.Value.Any(m =>
-                    m.PlotMeasurementDimensions.Contains(singleDataPlotMeasurementDimension))).Key;
+            TablePlotColumn column;
+            _tablesLock.EnterReadLock();
+            try
+            {
+                column = _tablePlotMeasurementsByColumn.Single(kvp =>
+                    kvp.Key.DataType == singleDataPlotMeasurementDimension.MeasurementDataType &&
+                    kvp.Value.Any(m =>
+                        m.PlotMeasurementDimensions.Contains(singleDataPlotMeasurementDimension))).Key;
+            }
+            finally
+            {
+                _tablesLock.ExitReadLock();
+            }
+
             UpdateDisplayUnitAndRectifierInColumnCaption(column);
         }
 
@@ -673,10 +693,19 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private void UpdateDisplayUnitAndRectifierInColumnCaption(TablePlotColumn tablePlotColumn)
         {
-            IEnumerable<SingleDataPlotMeasurementDimension> dataDimensions =
-                _tablePlotMeasurementsByColumn[tablePlotColumn].Select(
+            IEnumerable<SingleDataPlotMeasurementDimension> dataDimensions;
+            _tablesLock.EnterReadLock();
+            try
+            {
+                dataDimensions = _tablePlotMeasurementsByColumn[tablePlotColumn].Select(
                     m => m.PlotMeasurementDimensions.Single(d =>
                         d.MeasurementDataType == tablePlotColumn.DataType)).ToArray();
+            }
+            finally
+            {
+                _tablesLock.ExitReadLock();
+            }
+
             bool captionUpdated = false;
             // Any() on an empty set is false, so an empty column reaches the distinct checks.
             // There the counts are zero, not one, and the caption is cleared.
