@@ -417,9 +417,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // still show the old text.
             Action action = () =>
             {
-                // The full-scale text shows only when there is no quantity. Otherwise the quantity
-                // name wins even in full-scale mode.
-                if (IsInFullDisplayRange && _physicalQuantity == null)
+                // The full-scale text shows in full-scale mode when there is a quantity. Otherwise
+                // the quantity name, or an empty text, is shown.
+                if (IsInFullDisplayRange && _physicalQuantity != null)
                 {
                     m_labelControlQuantityValue.Text = Lantaria.Client.Plot.Properties.Resources.QuantityFSD;
                 }
