@@ -257,7 +257,24 @@ public class TablePlotRow : INotifyPropertyChanged
 
         // Unsubscribe first so the disposed column no longer holds a handler pointing at this row.
         column.Disposed -= OnColumnDisposed;
-        _valueByColumnHandle.Remove(column);
-        _severityByColumnHandle.Remove(column);
+        _valueByColumnLock.EnterWriteLock();
+        try
+        {
+            _valueByColumnHandle.Remove(column);
+        }
+        finally
+        {
+            _valueByColumnLock.ExitWriteLock();
+        }
+
+        _severityByColumnLock.EnterWriteLock();
+        try
+        {
+            _severityByColumnHandle.Remove(column);
+        }
+        finally
+        {
+            _severityByColumnLock.ExitWriteLock();
+        }
     }
 }
