@@ -132,7 +132,8 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     // Picks the only time axis that carries every series in SeriesIds; none, or more than one
     // match, yields null. With an empty SeriesIds every axis matches, so two or more candidate
     // axes give null.
-    timeAxis = timeAxes.SingleOrDefault<TimeAxis>((Func<TimeAxis, bool>) (a => this.SeriesIds.All<Guid>((Func<Guid, bool>) (id => a.Dimensions.Select<IDimension, Guid>((Func<IDimension, Guid>) (d => d.AxisSystemData.Series.Id)).Contains<Guid>(id)))));
+    TimeAxis[] matches = timeAxes.Where<TimeAxis>((Func<TimeAxis, bool>) (a => this.SeriesIds.All<Guid>((Func<Guid, bool>) (id => a.Dimensions.Select<IDimension, Guid>((Func<IDimension, Guid>) (d => d.AxisSystemData.Series.Id)).Contains<Guid>(id))))).Take<TimeAxis>(2).ToArray<TimeAxis>();
+    timeAxis = matches.Length == 1 ? matches[0] : null;
     return timeAxis != null;
   }
 }
