@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// later edits apply to all items.
 			m_selectedPropertyItem = m_axisPropertiesItems.OfType<DecibelValueAxisPropertiesItem>().FirstOrDefault(i => i.SeriesIds.Contains(series.Id));
 
-			UpdateGuiFromPropertiesItem(m_selectedPropertyItem);
+			UpdateGui();
 		}
 
 		void UpdatePropertiesItemFromGui(DecibelValueAxisPropertiesItem propertiesItem)
