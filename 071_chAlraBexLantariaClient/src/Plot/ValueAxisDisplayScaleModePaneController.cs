@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		{
 			m_selectedPropertyItem = m_axisPropertiesItems.OfType<ValueAxisPropertiesItem>().FirstOrDefault(i => i.SeriesIds.Contains(series.Id));
 
-			UpdateGuiFromPropertiesItem(m_selectedPropertyItem);
+			UpdateGui();
 		}
 
 		void UpdatePropertiesItemFromGui(ValueAxisPropertiesItem propertiesItem)
