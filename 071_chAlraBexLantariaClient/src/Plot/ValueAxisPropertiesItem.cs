@@ -61,8 +61,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
          CalculateAndUpdateFullDisplayRange();
 
          // if no full display range could be calculated => use range from axis
-         if (m_fullDisplayRange == null)
-            m_fullDisplayRange = new FloatRange(axis.FullDisplayRange.Min, axis.FullDisplayRange.Max);
+         if (float.IsNaN(m_fullDisplayRange.Min) || float.IsNaN(m_fullDisplayRange.Max))
+            m_fullDisplayRange.SetRange(axis.FullDisplayRange.Min, axis.FullDisplayRange.Max);
       }
 
       /// <summary>
@@ -257,11 +257,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
          base.CopyFrom(axisPropertiesItem);
 
-         // This reads the public ManualRange of the source. Its value depends on the source's
-         // ValueMode, and in physical modes it may fill a NaN range from the plot model.
-         m_manualRange.CopyFrom(valueAxisPropertiesItem.ManualRange);
+         // This reads the source's backing ranges directly, so the copy does not depend on the
+         // source's ValueMode.
+         m_manualRange.CopyFrom(valueAxisPropertiesItem.m_manualRange);
          m_fsdManualRange.CopyFrom(valueAxisPropertiesItem.m_fsdManualRange);
-         m_fullDisplayRange.CopyFrom(valueAxisPropertiesItem.FullDisplayRange);
+         m_fullDisplayRange.CopyFrom(valueAxisPropertiesItem.m_fullDisplayRange);
 
          m_availableRectifierFamilies = valueAxisPropertiesItem.AvailableRectifierFamilies?.ToArray();
 
