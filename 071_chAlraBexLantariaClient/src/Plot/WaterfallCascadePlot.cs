@@ -402,6 +402,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// Runs regardless of disposing, so the model's event no longer holds a reference to
 			// this control.
 			UnregisterModelEvents();
+			WaterfallCascadePlotViewModel.ZoomReset -= OnZoomReset;
 
 			base.Dispose(disposing);
 		}
