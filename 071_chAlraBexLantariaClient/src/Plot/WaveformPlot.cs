@@ -160,10 +160,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             base.Dispose(disposing);
 
             // The model events are unsubscribed after the base dispose. The handlers attached to
-            // the current data cursor are not removed here.
+            // the current data cursor are removed as well.
             if (PlotViewModel.PlotModel != null)
             {
                 UnregisterPlotModelEvents();
+                UnregisterDataCursorEvents();
             }
         }
 
