@@ -333,11 +333,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // Get amplitude values
                 var amplitudeValues = new List<float>();
-                // Walks indices from main to delta inclusive, so it assumes the main cursor sits
-                // at or before the delta cursor; if main is greater, the loop runs zero times and
-                // the operation sees an empty list. Any single missing value aborts the whole
+                // Walks indices from the lower to the higher cursor index inclusive, whichever
+                // cursor sits first. Any single missing value aborts the whole
                 // result with an empty string rather than computing over a partial range.
-                for (var i = mainCursorIndex; i <= deltaCursorIndex; i++)
+                for (var i = Math.Min(mainCursorIndex, deltaCursorIndex); i <= Math.Max(mainCursorIndex, deltaCursorIndex); i++)
                 {
                     if (!_series.GetValueForBaselineMode(i, amplitudeDimension,
                             baseDimension, baselineMode, waveformPlotModel.ApplySlowRollCompensation, out var t))
