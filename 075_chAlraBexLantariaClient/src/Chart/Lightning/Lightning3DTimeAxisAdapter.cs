@@ -214,6 +214,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             LightningAxis3DBase.RangeChanged -= OnLightningAxis3DBaseRangeChanged;
 
             LightningAxis3DBase.RangeChanged -= m_delayedRangeChangedEventHandler;
+
+            LightningAxis3DBase.RangeChanged -= OnLightningAxis3DBaseRangeChangedSetViewRange;
         }
 
         private void RegisterTimestampTimeZoneReferenceManagerEvents()
