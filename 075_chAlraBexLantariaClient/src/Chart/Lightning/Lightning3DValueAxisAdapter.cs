@@ -54,6 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             try
             {
                 UnregisterAxisEvents();
+                UnregisterLightningAxis3DBaseRangeChangedEvents();
                 base.Dispose();
             }
             catch (Exception exception)
