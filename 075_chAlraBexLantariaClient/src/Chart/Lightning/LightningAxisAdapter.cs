@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// </summary>
         protected string GetCustomNumericLabelFormat(int decimalPlaces, bool showAllDigits)
         {
-            string labelFormat = 0.0f.ToString("0." + Math.Max(0, decimalPlaces), System.Globalization.CultureInfo.InvariantCulture);
+            string labelFormat = 0.0f.ToString("0." + new string('0', Math.Max(0, decimalPlaces)), System.Globalization.CultureInfo.InvariantCulture);
             return showAllDigits ? labelFormat : labelFormat.Replace('0', '#');
         }
 
