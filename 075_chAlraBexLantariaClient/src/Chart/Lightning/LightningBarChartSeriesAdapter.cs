@@ -475,11 +475,17 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         void RegisterLightningChartEvents()
         {
+            if (m_yChartAxis == null)
+                return;
+
             ((LightningBarChartAdapter)m_yChartAxis.Chart.ChartAdapter).LightningChart.AfterRendering += OnLightningChartAfterRendering;
         }
 
         void UnregisterLightningChartEvents()
         {
+            if (m_yChartAxis == null)
+                return;
+
             ((LightningBarChartAdapter)m_yChartAxis.Chart.ChartAdapter).LightningChart.AfterRendering -= OnLightningChartAfterRendering;
         }
 
