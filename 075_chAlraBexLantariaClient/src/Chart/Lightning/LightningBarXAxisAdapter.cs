@@ -59,9 +59,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
         public void RemoveCustomLabel(ValueAxisCustomLabel valueAxisCustomLabel)
         {
-            // Removes by position, taking the label's value as the tick index; this only matches
-            // when labels were added in order with values 0, 1, 2 and so on.
-            LightningAxisXy.CustomTicks.RemoveAt((int)valueAxisCustomLabel.Value);
+            // Removes the first tick whose axis value matches the label's value.
+            for (int i = 0; i < LightningAxisXy.CustomTicks.Count; i++)
+            {
+                if (LightningAxisXy.CustomTicks[i].AxisValue == valueAxisCustomLabel.Value)
+                {
+                    LightningAxisXy.CustomTicks.RemoveAt(i);
+                    break;
+                }
+            }
         }
 
         public void ClearCustomLabels()
