@@ -271,8 +271,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             distance = double.MaxValue;
             nearestPointIndex = -1;
 
-            // Single throws unless exactly one Y chart axis matches this series' axis.
-            var yAxis = (AxisY)((LightningYValueAxisAdapter)CartesianChart.YChartAxes.Single(yChartAxis => yChartAxis.Axis.Equals(_yAxis)).AxisAdapter).LightningAxisXy;
+            // Single throws unless exactly one Y chart axis matches this series' axis and, in a
+            // segmented chart, the series' chart position.
+            var yAxis = (AxisY)((LightningYValueAxisAdapter)CartesianChart.YChartAxes.Single(yChartAxis => yChartAxis.Axis.Equals(_yAxis) &&
+                                                                                                        (!CartesianChart.IsSegmented || BaseSeries.Curve.ChartPositionIndex < 0 || yChartAxis.ChartPositionIndex == BaseSeries.Curve.ChartPositionIndex)).AxisAdapter).LightningAxisXy;
             // Hidden Y axes, and axes outside the active segment in a segmented chart, never
             // report a nearest point.
             if (!yAxis.Visible ||
