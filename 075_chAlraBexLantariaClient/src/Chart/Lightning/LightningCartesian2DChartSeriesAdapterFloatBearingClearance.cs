@@ -32,8 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         private readonly ValueAxis m_shaftCenterlineYAxis;
 
         /// <summary>
-        /// Starts at the enum default and is only updated by the origin-changed event, so the first
-        /// draw uses that default until the event fires.
+        /// Read from the series at construction and afterwards updated by the origin-changed event.
         /// </summary>
         private ShaftCenterlinePlotOrigin m_shaftCenterlinePlotOrigin;
 
@@ -41,6 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             : base(chartSeries, chartControl)
         {
             this.m_shaftCenterlineChartSeries = chartSeries;
+            this.m_shaftCenterlinePlotOrigin = chartSeries.ShaftCenterlinePlotOrigin;
             this.m_bearingClearanceCircleDiameter = ((IShaftCenterlineSeries)((CurveBasedChartSeries)chartSeries).Curve.Series).ShaftCenterlineSeriesConfiguration.BearingClearance;
 
             // The overlay series must exist before DrawBearingCircle runs, because drawing assigns
