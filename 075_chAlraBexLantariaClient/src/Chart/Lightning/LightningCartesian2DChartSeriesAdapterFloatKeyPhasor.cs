@@ -276,8 +276,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 // Fetched again for every key phasor; setting a Y to NaN further down only affects
                 // the main series if this call returns its own point array.
                 var xyPoints = this.GetPointLineSeriesPoints();
-                // Indexes past the displayed data are skipped, leaving unused default entries at
-                // the end of both arrays.
+                // Indexes past the displayed data are skipped; both arrays are trimmed to the
+                // written entries afterwards.
                 if (keyphasorIndex < xyPoints.Length)
                 {
                     connectingLinePoints[connectingLineIndex++] = new SeriesPoint(xyPoints[keyphasorIndex].X, xyPoints[keyphasorIndex].Y);
@@ -310,6 +310,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                     xyPoints[keyphasorIndex].Y = double.NaN;
                 }
             }
+
+            Array.Resize(ref keyPhasorPoints, pointSeriesIndex);
+            Array.Resize(ref connectingLinePoints, connectingLineIndex);
 
             // All three series are invalidated together so markers, connectors and the NaN gaps in
             // the main series show up in the same refresh.
