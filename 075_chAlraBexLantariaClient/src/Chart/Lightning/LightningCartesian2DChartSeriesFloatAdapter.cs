@@ -192,11 +192,14 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         /// <param name="labelValues"></param>
         public void SetAllLabelValues(IEnumerable<string> labelValues)
         {
-            // A null labelValues leaves the list empty, and in that case no marker rebuild runs
-            // here.
+            // A null labelValues leaves the list empty, and the rebuild then only removes the old
+            // markers.
             _labels.Clear();
             if (labelValues == null)
+            {
+                UpdateLabelMarkers();
                 return;
+            }
 
             foreach (var labelValue in labelValues)
             {
@@ -287,9 +290,9 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 {
                     var seriesPoints = GetPointLineSeriesPoints();
                     // Labels are placed in point order, so when two points are too close, the one
-                    // with the lower index keeps its label. Requires _labels to hold at least
-                    // PointCount entries.
-                    for (var i = 0; i < LightningSeries.PointCount; i++)
+                    // with the lower index keeps its label. Points beyond the end of _labels get
+                    // no label.
+                    for (var i = 0; i < LightningSeries.PointCount && i < _labels.Count; i++)
                     {
                         var point = seriesPoints[i];
                         AddLabelMarkerIfNeeded(i, _labels[i], point.X, point.Y);
