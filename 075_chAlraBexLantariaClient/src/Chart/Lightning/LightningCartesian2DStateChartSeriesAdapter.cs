@@ -97,15 +97,17 @@ public abstract class LightningCartesian2DStateChartSeriesAdapter<TX> : Lightnin
         distance = double.MaxValue;
         nearestPointIndex = -1;
 
-        // Single throws unless exactly one Y chart axis wraps this series' state axis.
-        var yAxis = (AxisY)((LightningStateAxisAdapter)this.CartesianChart.YChartAxes.Single(yChartAxis => yChartAxis.Axis.Equals(this._yAxis)).AxisAdapter).LightningAxisXy;
-
-        if (!yAxis.Visible || (this.CartesianChart.IsSegmented && ((LightningCartesian2DChartAdapter)this.CartesianChart.ChartAdapter).ActiveSegment != yAxis.SegmentIndex))
+        if (this.LightningSeries == null)
         {
             return false;
         }
 
-        if (this.LightningSeries == null)
+        // Single throws unless exactly one Y chart axis wraps this series' state axis and, in a
+        // segmented chart, the series' chart position.
+        var yAxis = (AxisY)((LightningStateAxisAdapter)this.CartesianChart.YChartAxes.Single(yChartAxis => yChartAxis.Axis.Equals(this._yAxis) &&
+                                                                                                          (!this.CartesianChart.IsSegmented || this.BaseSeries.Curve.ChartPositionIndex < 0 || yChartAxis.ChartPositionIndex == this.BaseSeries.Curve.ChartPositionIndex)).AxisAdapter).LightningAxisXy;
+
+        if (!yAxis.Visible || (this.CartesianChart.IsSegmented && ((LightningCartesian2DChartAdapter)this.CartesianChart.ChartAdapter).ActiveSegment != yAxis.SegmentIndex))
         {
             return false;
         }
