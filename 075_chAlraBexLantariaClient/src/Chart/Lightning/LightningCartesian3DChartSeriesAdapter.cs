@@ -379,17 +379,16 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             float[] xValuesArray = xValues.ToArray();
             float[] yValuesArray = yValues.ToArray();
             var points = new SeriesPoint3D[xValuesArray.Length];
-            // Every point gets the same Z, taken from the first date only; with an empty zValues
-            // the default DateTime is used. The Z value comes from the axis conversion, not from
-            // ToOADate as in the other methods.
-            double zValue = ChartAdapter.LightningChart.View3D.ZAxisPrimary3D.DateTimeToAxisValue(zValues.FirstOrDefault());
+            // Each point gets its own Z from zValues, converted with ToOADate as in the other
+            // methods.
+            DateTime[] zValuesArray = zValues.ToArray();
             for (var i = 0; i < xValuesArray.Length; ++i)
             {
                 points[i].X = xValuesArray[i];
                 // yValues must have at least as many entries as xValues, or this throws outside
                 // the wrapper and reaches the caller.
                 points[i].Y = yValuesArray[i];
-                points[i].Z = zValue;
+                points[i].Z = zValuesArray[i].ToOADate();
             }
             InvokeInChartControlWithBeginEndUpdate(() =>
             {
