@@ -324,6 +324,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
                         _lightningSeries.InvalidateData();
 
                         ClearLabels();
+                        _labels.Clear();
                     }
                     catch (Exception exception)
                     {
@@ -535,7 +536,7 @@ using ch.AlraBex.Lantaria.Common.Configuration.Helpers;
                         // The loop runs to PointCount and not to the array length, for the same
                         // reason as in GetSeriesPointsList. Each label is looked up at the same
                         // position as its point.
-                        for (var i = 0; i < _lightningSeries.PointCount; i++)
+                        for (var i = 0; i < _lightningSeries.PointCount && i < _labels.Count; i++)
                         {
                             var polarPoint = polarPoints[i];
                             // Labels are placed greedily in point order. A point is labeled only
