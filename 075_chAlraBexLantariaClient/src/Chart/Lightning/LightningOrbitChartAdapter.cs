@@ -237,11 +237,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning {
     /// Returns the distance from the centre to the edge of a square whose half-side is radius,
     /// along the given angle. The angle is folded into 0 to 90 degrees, then measured from the
     /// nearer axis. For example, 30 degrees gives radius / cos(30°) ≈ 1.155 × radius. A negative
-    /// angle gives a negative remainder in C#, and cosine is even, so the result is still radius /
-    /// cos(angle) for angles down to -45 degrees.
+    /// angle gives a negative remainder in C#, so its absolute value is used, which is valid since
+    /// the square is symmetric about both axes.
     /// </summary>
     private static double ComputeAmplitude(float orientationInRadian, double radius) {
-      var orientationIn90DegreeSectors = orientationInRadian % (0.5 * Math.PI);
+      var orientationIn90DegreeSectors = Math.Abs(orientationInRadian % (0.5 * Math.PI));
       if (orientationIn90DegreeSectors <= 0.25 * Math.PI) {
         return radius / Math.Cos(orientationIn90DegreeSectors);
       } else {
