@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 v = -v;
             }
 
-            supplyCustomAmplitudeStringEventArgs.ValueAsString = v.ToString("0." + Math.Max(0, ValueAxis.DecimalPlaces), CultureInfo.InvariantCulture);
+            supplyCustomAmplitudeStringEventArgs.ValueAsString = v.ToString("0." + new string('0', Math.Max(0, ValueAxis.DecimalPlaces)), CultureInfo.InvariantCulture);
 
         }
 
