@@ -213,8 +213,9 @@ public class LightningPolarAmplitudeSpiderAxisAdapter : LightningPolarAmplitudeA
         InvokeInChartControlWithBeginEndUpdate(() =>
         {
             var axesCount = _spiderChart.SpiderChartAxes.Count();
-            // If the spider chart has no axes, this divides by zero and yields infinity. Unlike
-            // RefreshAxisAngleAtOrigin, this path has no check for an empty axis list.
+            // If the spider chart has no axes, the label angles are left as they are, like in
+            // RefreshAxisAngleAtOrigin.
+            if (axesCount == 0) return;
             var angleStep = 360.0 / axesCount;
 
             // With the origin at 90 this gives 270. It is read after RefreshAxisAngleAtOrigin has
@@ -239,10 +240,10 @@ public class LightningPolarAmplitudeSpiderAxisAdapter : LightningPolarAmplitudeA
 
             InvokeInChartControlWithBeginEndUpdate(() =>
             {
-                // The origin moves by twice the even step per index, while the label angle moves
-                // by one step. Example: with 4 axes the step is 90, so index 1 gets an origin of
-                // 90 - 180 = -90 and index 2 gets -270.
-                LightningAxisPolar.AngleOrigin = ANGLE_ORIGIN - (2 * AxisIndex * angleStep);
+                // The origin moves by one even step per index, like the label angle. Example:
+                // with 4 axes the step is 90, so index 1 gets an origin of 90 - 90 = 0 and
+                // index 2 gets -90.
+                LightningAxisPolar.AngleOrigin = ANGLE_ORIGIN - (AxisIndex * angleStep);
                 
                 _logger.Debug($"RefreshAngles: {Title}: New LightningAxisPoloar.AngleOrigin:{LightningAxisPolar.AngleOrigin}, AxisIndex:{AxisIndex} of AxesCount:{axesCount}, AngleStep:{angleStep}");
             });
