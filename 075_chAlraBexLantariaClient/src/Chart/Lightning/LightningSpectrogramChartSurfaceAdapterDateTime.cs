@@ -243,7 +243,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
 			//Compute optimal resolution for all measuremnt timestamps between fisrt and last tiemstamp 
 			TimeSpan resolution = ComputeXResolution(allMeasuredSpectraTimeValues, firstTimestamp, lastTimestamp);
-			int count = (int)((lastTimestamp - firstTimestamp).Ticks / resolution.Ticks);
+			int count = (int)Math.Min((lastTimestamp - firstTimestamp).Ticks / resolution.Ticks, int.MaxValue);
 
 			// The point budget is shared across all spectrum lines, so spectra with more lines get
 			// fewer time rows; the constant must be at least the line count or this becomes zero.
@@ -274,12 +274,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
 			// We need a valuesData dimension of : Row = Number of Spectra for all time range,
 			//                                     Column = Spectrum lines
-			double[][] valuesData = new double[count][];
+			double[][] valuesData = new double[count + 1][];
 			Point3D<DateTime, float, float>[] currentMeasurement = allValues.First(s => s.First().XValue >= firstTimestamp);
 			int currentMeasurementIndex = allValues.FindIndex(currentMeasurement.Equals);
 			double[] currentSpectrum = new double[numberOfLines];
 			DateTime currentTimestamp = firstTimestamp;
-			for (int row = 0; row < count; row++)
+			for (int row = 0; row <= count; row++)
 			{
 				bool updateSpectrumColumn;
 
@@ -287,6 +287,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 				if (allValues.Length > currentMeasurementIndex + 1 && currentTimestamp >= allValues.ElementAt(currentMeasurementIndex + 1).First().XValue)
 				{
 					++currentMeasurementIndex;
+					while (allValues.Length > currentMeasurementIndex + 1 && currentTimestamp >= allValues.ElementAt(currentMeasurementIndex + 1).First().XValue)
+					{
+						++currentMeasurementIndex;
+					}
 					currentMeasurement = allValues.ElementAt(currentMeasurementIndex);
 
 					updateSpectrumColumn = true;
@@ -346,12 +350,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 					$"! Cannot compute a resolution because the timestamps list contains 0 elements inside the current time range");
 			}
 
-			// Folding GCD over the raw ticks gives the largest step that lands on every
-			// measurement time exactly, so each spectrum starts on a row boundary; for times
-			// 10:00, 10:10 and 10:25 the step is five minutes.
+			// Folding GCD over the tick offsets from the first timestamp gives the largest step that
+			// lands on every measurement time exactly, so each spectrum starts on a row boundary;
+			// for times 10:00, 10:10 and 10:25 the step is five minutes.
 			return
-				TimeSpan.FromTicks(
-					timestamps2.Select(ts => ts.Ticks).Aggregate((x, y) => GreatestCommonDivisor(x, y)));
+				TimeSpan.FromTicks(Math.Max(1,
+					timestamps2.Select(ts => ts.Ticks - minTimestamp.Ticks).Aggregate((x, y) => GreatestCommonDivisor(x, y))));
 		}
 
 		private static long GreatestCommonDivisor(long x, long y)
