@@ -149,15 +149,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var floatRange = _spectrogramChartSurfaceFloat.XSurfaceDimension.ValueAxis.ZoomRange.IsValid ? _spectrogramChartSurfaceFloat.XSurfaceDimension.ValueAxis.ZoomRange : _spectrogramChartSurfaceFloat.XSurfaceDimension.ValueAxis.Range;
             // The bounds widen to the nearest measured speeds at or outside the view range, so
             // partly visible spectra at the edges are still drawn.
-            var xMinZoomed = allMeasuredSpectraSpeedValues.Where(t => t <= floatRange.Min).Max();
-            var xMaxZoomed = allMeasuredSpectraSpeedValues.Where(t => floatRange.Max <= t).Min();
+            var xMinZoomed = allMeasuredSpectraSpeedValues.Where(t => t <= floatRange.Min).DefaultIfEmpty(allMeasuredSpectraSpeedValues.Min()).Max();
+            var xMaxZoomed = allMeasuredSpectraSpeedValues.Where(t => floatRange.Max <= t).DefaultIfEmpty(allMeasuredSpectraSpeedValues.Max()).Min();
 
             // The column step is the common divisor of all speeds, so every measured speed falls
             // on a column. For example, speeds 10, 15 and 25 give a step of 5.
             var xRes = ComputeXResolution(allMeasuredSpectraSpeedValues);
 
             // Limit the number of spectrograms
-            var xCount = (int)((xMaxZoomed - xMinZoomed) / xRes);
+            var xCount = (int)Math.Round((xMaxZoomed - xMinZoomed) / xRes) + 1;
 
             // Divides the MAX_NUMBER_OF_POINTS_IN_SPECTROGRAM by the height (the number of values in all band measurements)
             // Tells the maximum number of spectrograms that are displayed so that the display is responsive 
@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             if (xCount > maxNrOfSpectrograms)
             {
                 // Changes the Resolution so that the number whole Spectrogram area is displayed even if xCount would be above the maximum number that can be displayed
-                var newXresoultion = (xMaxZoomed - xMinZoomed) / maxNrOfSpectrograms;
+                var newXresoultion = (xMaxZoomed - xMinZoomed) / (maxNrOfSpectrograms - 1);
                 _logger.Debug($"xCount: {maxNrOfSpectrograms}, xres: {newXresoultion}, xCount: {xCount}, xres: {xRes}");
                 xCount = maxNrOfSpectrograms;
                 xRes = newXresoultion;
@@ -191,11 +191,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
             var valuesData = new double[xCount][];
 
-            var indexMeasurements = allValues.First();
-            var measurementIndex = 0;
+            var measurementIndex = Math.Max(0, allMeasuredSpectraSpeedValues.IndexOf(xMinZoomed));
+            var indexMeasurements = allValues.ElementAt(measurementIndex);
             var yValues = new double[yCount];
 
-            var xFloat = allValues.First().Select(s => s.XValue).First();
+            var xFloat = xMinZoomed;
 
             // The loop walks the columns at step xRes. A column reuses the current spectrum's
             // array until xFloat reaches the next measured speed, so several columns can share one
@@ -208,6 +208,10 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 if (allValues.Count > measurementIndex + 1 && xFloat >= allValues.ElementAt(measurementIndex + 1).First().XValue)
                 {
                     measurementIndex++;
+                    while (allValues.Count > measurementIndex + 1 && xFloat >= allValues.ElementAt(measurementIndex + 1).First().XValue)
+                    {
+                        measurementIndex++;
+                    }
                     indexMeasurements = allValues.ElementAt(measurementIndex);
                     isNewIndex = true;
                     // A new array is allocated for each new spectrum, so columns already filled
