@@ -259,6 +259,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                         // The axis is removed only after all handlers are detached, so no events
                         // reach the adapter while it is being taken apart.
                         LightningChart.ViewXY.XAxes.Remove(_lightningXAxis);
+                        LightningChart.HorizontalScrollBars.Remove(_horizontalScrollBar);
+                        LightningChart.ViewXY.Annotations.Remove(_scrollResetZoomAnnotation);
                     }
                     finally
                     {
@@ -670,16 +672,15 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 if (max > range.Max)
                 {
                     var delta = zoomRange.Max - zoomRange.Min;
-                    // The span is measured from the axis's current maximum before the pan, not
-                    // from the pan's new maximum.
-                    min = LightningAxisXy.MaximumDateTime - delta;
+                    // The span is measured back from the end of the data range.
+                    min = range.Max - delta;
                     max = range.Max;
                 }
                 else if (min < range.Min)
                 {
                     var delta = zoomRange.Max - zoomRange.Min;
                     min = range.Min;
-                    max = LightningAxisXy.MinimumDateTime + delta;
+                    max = range.Min + delta;
                 }
 
                 ChartTimeAxis.TimeAxis.SetViewRange(min, max, true);
