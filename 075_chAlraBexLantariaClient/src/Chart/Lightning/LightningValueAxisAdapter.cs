@@ -406,12 +406,12 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
 				// If the pan passes the upper limit, the window keeps its zoom length and is
 				// pinned to the top. With a range of 0..100 and a zoom length of 20, the window
-				// becomes 80..100 when the control maximum is 100.
+				// becomes 80..100.
 				if (newMax > axisRange.Max)
 				{
 					// attempt to zoom beyond the upper limit
 					var zoomRangeLength = zoomRange.Max - zoomRange.Min;
-					newMin = LightningAxisXy.Maximum - zoomRangeLength;
+					newMin = axisRange.Max - zoomRangeLength;
 					newMax = axisRange.Max;
 				}
 				else if (newMin < axisRange.Min)
@@ -419,7 +419,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 					// attempt to zoom beyond the lower limit
 					var zoomRangeLength = zoomRange.Max - zoomRange.Min;
 					newMin = axisRange.Min;
-					newMax = LightningAxisXy.Minimum + zoomRangeLength;
+					newMax = axisRange.Min + zoomRangeLength;
 				}
 
 				// Values are narrowed to float for the range API, so very large or very precise
