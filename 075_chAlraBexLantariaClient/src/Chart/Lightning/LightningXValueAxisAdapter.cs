@@ -154,6 +154,8 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                     try
                     {
+                        LightningChart.HorizontalScrollBars.Remove(_horizontalScrollBar);
+                        LightningChart.ViewXY.Annotations.Remove(_scrollResetZoomAnnotation);
                         LightningChart.ViewXY.XAxes.Remove(_lightningXAxis);
                     }
                     finally
