@@ -156,9 +156,9 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
                     adapter.AddAxisToSegments(_lightningYAxis, position);
                 }
 
-                RefreshAlarmLimits();
-
                 LightningChart.ViewXY.YAxes.Add(_lightningYAxis);
+
+                RefreshAlarmLimits();
 
                 InitializeVerticalScrollBar();
 
@@ -210,6 +210,8 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
                 {
                     RemoveAlarmLimits();
                     LightningChart.ViewXY.YAxes.Remove(_lightningYAxis);
+                    LightningChart.VerticalScrollBars.Remove(_verticalScrollBar);
+                    LightningChart.ViewXY.Annotations.Remove(_scrollResetZoomAnnotation);
 
                     if (ChartAxis.Chart.IsSegmented && ChartValueAxis.ChartPositionIndex >= 0)
                     {
@@ -449,8 +451,8 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
             };
             constantLine.AllowMoveByUser = false;
             constantLine.LimitYToStackSegment = true;
-            // Line is bound to this axis's index in YAxes; the axis is added to YAxes after
-            // RefreshAlarmLimits in Initialize, so at that point the index is not yet this axis's.
+            // Line is bound to this axis's index in YAxes; the axis is added to YAxes before
+            // RefreshAlarmLimits in Initialize, so at that point the index is this axis's.
             constantLine.AssignYAxisIndex = LightningChart.ViewXY.YAxes.IndexOf(_lightningYAxis);
             _alarmLimitsConstantLines.Add(constantLine);
 
@@ -490,10 +492,11 @@ public class LightningYValueAxisAdapter : LightningValueAxisAdapter, IAlarmLimit
                 : LightningChart.ViewXY.PointLineSeries.AsEnumerable<PointLineSeriesBase>();
             var series = pointSeries.FirstOrDefault();
             // The axis palette takes its colours from a series; with no point-line series nothing
-            // is drawn and _alarmLimitsVisible stays false, although the lines were already
-            // collected.
+            // is drawn and _alarmLimitsVisible stays false, so the collected lines are
+            // discarded.
             if (series == null)
             {
+                _alarmLimitsConstantLines.Clear();
                 return;
             }
 
