@@ -44,6 +44,7 @@ internal sealed class WaterfallCascadeLightningChartAdapter : LightningCartesian
         // writes to LightningChart.View3D.
         RegisterLightningChartEvents();
         RegisterChartOwnerEvents();
+        ApplyPlotAction();
     }
 
     /// <inheritdoc/>
