@@ -65,10 +65,9 @@ namespace Lantaria.Client.Chart
                 var top = Row            *heightInPercent;
 
                 var trendChart = charts.OfType<TrendChart>().SingleOrDefault();
-                // Single is safe here only because the count check above guarantees one polar
-                // chart; if the polar chart is hidden, the visible set holds just the trend chart
-                // and this throws.
-                var polarChart = charts.OfType<PolarChart>().Single();
+                // If the polar chart is hidden, the visible set holds just the trend chart and
+                // the right half of the cell stays empty.
+                var polarChart = charts.OfType<PolarChart>().SingleOrDefault();
 
                 var hasTrendChart = trendChart != null;
                 if (hasTrendChart)
@@ -83,6 +82,11 @@ namespace Lantaria.Client.Chart
                     // absolute size while the total height grows with pages.
                     trendChart.Margins = Margins.CreateRelativeMargins(OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount,
                         OUTER_MARGIN, OUTER_MARGIN / ChartPageLayout.PageCount);
+                }
+
+                if (polarChart == null)
+                {
+                    return;
                 }
 
                 polarChart.WidthInPercent = hasTrendChart ? widthInPercent/2 : widthInPercent;
