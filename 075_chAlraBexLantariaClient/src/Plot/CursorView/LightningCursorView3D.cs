@@ -46,22 +46,24 @@ public abstract class LightningCursorView3D : LightningCursorView
 
             try
             {
-                // The write lock is held while the series is removed on the UI thread, so a color
+                // The write lock is taken on the UI thread while the series is removed, so a color
                 // change cannot touch the series during removal.
-                Lock.EnterWriteLock();
-
                 InvokeInChartControlWithBeginEndUpdate(() =>
                 {
-                    lightningChart.View3D.PointLineSeries3D.Remove(PointLineSeries3D);
+                    Lock.EnterWriteLock();
+                    try
+                    {
+                        lightningChart.View3D.PointLineSeries3D.Remove(PointLineSeries3D);
+                    }
+                    finally
+                    {
+                        Lock.ExitWriteLock();
+                    }
                 });
             }
             catch (Exception exc)
             {
                 _logger.Error(exc);
-            }
-            finally
-            {
-                Lock.ExitWriteLock();
             }
         }
 
