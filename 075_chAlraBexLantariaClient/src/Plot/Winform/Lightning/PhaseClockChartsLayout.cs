@@ -48,8 +48,8 @@ internal class PhaseClockChartsLayout : LayoutChartGroup
             float topLocation = Row * height;
 
             var trendChart = visibleCharts.OfType<TrendChart>().SingleOrDefault();
-            // Single throws when the polar chart is hidden but the trend is visible.
-            var polarChart = visibleCharts.OfType<PolarChart>().Single();
+            // The polar chart is null when it is hidden, even while the trend is visible.
+            var polarChart = visibleCharts.OfType<PolarChart>().SingleOrDefault();
 
             var hasTrendChart = trendChart != null;
             if (hasTrendChart)
@@ -67,6 +67,8 @@ internal class PhaseClockChartsLayout : LayoutChartGroup
                     OUTER_MARGIN,
                     OUTER_MARGIN / ChartPageLayout.PageCount);
             }
+
+            if (polarChart == null) return;
 
             polarChart.WidthInPercent = hasTrendChart ? (width / 2) : width;
             polarChart.HeightInPercent = height;
