@@ -48,9 +48,8 @@ internal class VerticalOrderChartsLayout : LayoutChartGroup
 
             var waveformChart = visibleCharts.OfType<WaveformChart>().SingleOrDefault();
 
-            // Single throws when no visible orbit chart exists, so a hidden orbit with a visible
-            // waveform fails here.
-            var orbitChart = visibleCharts.OfType<OrbitChart>().Single();
+            // A hidden orbit chart leaves this null, so only the waveform is placed.
+            var orbitChart = visibleCharts.OfType<OrbitChart>().SingleOrDefault();
 
             var hasWaveformChart = waveformChart != null;
             if (hasWaveformChart)
@@ -68,6 +67,8 @@ internal class VerticalOrderChartsLayout : LayoutChartGroup
                     OUTER_MARGIN,
                     OUTER_MARGIN / ChartPageLayout.PageCount);
             }
+
+            if (orbitChart == null) return;
 
             // Without a waveform the orbit takes the whole cell width instead of the right half.
             orbitChart.WidthInPercent = hasWaveformChart ? (width / 2) : width;
