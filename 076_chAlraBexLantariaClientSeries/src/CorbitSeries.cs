@@ -152,11 +152,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 						return false;
 					}
 				}
-				if (dimension.DimensionType.Equals(SeriesDimensionType.Lines))
+				if (dimension.DimensionType.Equals(SeriesDimensionType.Points))
 				{
-					// Points are counted from 1 up to the largest point count of any orbit.
-					minValue = (T) (object) 1f;
-					maxValue = (T) (object) (float) m_orbitInfos.Values.Max(o => o.PointCount);
+					// Points are counted from 0 up to one less than the largest point count of any orbit.
+					minValue = (T) (object) 0f;
+					maxValue = (T) (object) (float) (m_orbitInfos.Values.Max(o => o.PointCount) - 1);
 					return true;
 				}
 				if (dimension.DimensionType.Equals(SeriesDimensionType.Time))
@@ -167,9 +167,16 @@ namespace ch.AlraBex.Lantaria.Client.Series
 				}
 				if (dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
 				{
-					// NaN entries for missing speeds take part in Min and Max.
-					minValue = (T)(object)m_rotationSpeedValues.Min();
-					maxValue = (T)(object)m_rotationSpeedValues.Max();
+					// NaN entries for missing speeds do not take part in Min and Max.
+					var availableSpeeds = m_rotationSpeedValues.Where(v => !float.IsNaN(v)).ToList();
+					if (!availableSpeeds.Any())
+					{
+						minValue = default(T);
+						maxValue = default(T);
+						return false;
+					}
+					minValue = (T)(object)availableSpeeds.Min();
+					maxValue = (T)(object)availableSpeeds.Max();
 
 					return true;
 				}
@@ -1137,8 +1144,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				Lock.EnterWriteLock();
 
-				// Called again on every rebuild, so the collection handlers are added once more
-				// each time the quality filter changes.
+				// Called again on every rebuild, so the collection handlers are removed first and
+				// then added once more each time the quality filter changes.
+				UnregisterItemCollectionEvents();
 				RegisterItemCollectionEvents();
 
 				if (m_unfilteredOrbitDataItems == null)
@@ -1784,9 +1792,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
 				Lock.EnterWriteLock();
 				foreach (var orbitItem in itemsWithValidQuality.OfType<ILantariaOrbitDataItem>())
 				{
-					// IndexOf returns -1 if the timestamp is not among the filtered orbits; that
-					// value is then used to index the speed list.
+					// IndexOf returns -1 if the timestamp is not among the filtered orbits; such
+					// an item is skipped so both lists stay aligned.
 					var index = m_orbitInfos.Keys.IndexOf(orbitItem.TimeStamp);
+					if (index == -1)
+					{
+						continue;
+					}
 					tempIndexes.Add(index);
 					m_orbitInfos[orbitItem.TimeStamp] = new SOrbitInfo(orbitItem, xDimension, yDimension);
 
