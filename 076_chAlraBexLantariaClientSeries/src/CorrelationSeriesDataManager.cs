@@ -1086,7 +1086,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 return !_dualChannelInfoDictionary.TryGetValue(dualChannelIdentifier, out dualChannelInfo)
                     ? new string[0]
-                    : dualChannelInfo.CorrelatedValuePairs.Values.SelectMany(v => v.QualityErrors).Distinct();
+                    : dualChannelInfo.CorrelatedValuePairs.Values.SelectMany(v => v.QualityErrors).Distinct().ToArray();
             }
             finally
             {
@@ -2831,9 +2831,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
                                 // for correlation over a filtered dataset : not already inserted in series data
                             {
                                 singleIndexes.Add(new KeyValuePair<DataEntitySeriesDataIdentifier, int>(seriesDataIdentifier, singleChannelIndex));
+                                DecrementQuality(dataItem, singleChannelInfo);
                             }
-
-                            DecrementQuality(dataItem, singleChannelInfo);
                         }
                     }
                 }
@@ -2980,7 +2979,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         }
 
         /// <summary>
-        /// The point must be stored. Pairs are checked only when they use this entity, and each
+        /// A point that is not stored is not removed from the channel. Pairs are checked only when they use this entity, and each
         /// pair index is read before its RemoveAt so the reported value is the old position.
         /// </summary>
         private void RemoveDataItem(ILantariaStaticDataItem dataItem, SingleChannelInfo singleChannelInfo, out int singleChannelIndex, out Dictionary<CorrelationSeriesDataIdentifier, int> dualChannelIndexes)
@@ -2988,7 +2987,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
             // Find index of removed item
             singleChannelIndex = singleChannelInfo.GetCorrelatedTimestampIndex(dataItem.TimeStamp);
 
-            singleChannelInfo.RemoveCorrelatedValueAtIndex(singleChannelIndex);
+            if (singleChannelIndex != -1)
+            {
+                singleChannelInfo.RemoveCorrelatedValueAtIndex(singleChannelIndex);
+            }
 
             // Update dual channels
             dualChannelIndexes = new Dictionary<CorrelationSeriesDataIdentifier, int>();
