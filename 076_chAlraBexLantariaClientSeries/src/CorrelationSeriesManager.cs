@@ -447,10 +447,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             switch (series)
             {
-                case XChannelCorrelationSeries _:
-                    // Changing an X series' visibility sets the visibility of every combined
-                    // series, not only those with a matching XId.
-                    _yCorrelationSeriesDictionary.Select(d => d.Value.XySeries).Where(s => s != null).ForEach(s => s.Visible = series.Visible);
+                case XChannelCorrelationSeries xs:
+                    // Changing an X series' visibility sets the visibility of the combined
+                    // series with a matching XId and filters.
+                    GetDualChannelSeries((XCorrelationSeriesDataIdentifier)xs.DataEntitySeriesDataIdentifier).ForEach(s => s.Visible = series.Visible);
                     break;
 
                 case YChannelCorrelationSeries ys:
