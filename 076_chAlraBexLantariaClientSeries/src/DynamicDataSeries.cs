@@ -514,9 +514,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
             Lock.EnterReadLock();
             try
             {
-                // The unit check runs first, and CanDisplayBaselineDeviation only runs when the
-                // units groups are equal.
-                return AreBaselineUnitsGroupAndDataEntityUnitsGroupEqual() && CanDisplayBaselineDeviation(displayMode);
+                // CanDisplayBaselineDeviation runs first, and the unit check only runs when the
+                // deviation can be displayed.
+                return CanDisplayBaselineDeviation(displayMode) && AreBaselineUnitsGroupAndDataEntityUnitsGroupEqual();
             }
             finally
             {
