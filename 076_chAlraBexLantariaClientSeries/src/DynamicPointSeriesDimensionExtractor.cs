@@ -75,10 +75,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         public bool GetValueRange<T>(out T minValue, out T maxValue)
         {
-            // The range is 1 to PointCount, while GetValue and GetValues return 0-based indexes,
-            // so the range is one above the values.
-            minValue = (T)(object)1f;
-            maxValue = (T)(object)(float)this._series.PointCount;
+            // The range is 0 to PointCount - 1, matching the 0-based indexes returned by GetValue
+            // and GetValues.
+            minValue = (T)(object)0f;
+            maxValue = (T)(object)(float)(this._series.PointCount - 1);
             return true;
         }
 
