@@ -650,7 +650,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					}
 					// The first element is the topmost distinguishing node; GetDifferentiationPart
 					// formats from the naming node up to it.
-					this._differentiationPart.Add( configurationNodeList[i].NodeToUseForNaming, differentiationPath.First() );
+					this._differentiationPart[configurationNodeList[i].NodeToUseForNaming] = differentiationPath.First();
 				}
 			}
 		}
