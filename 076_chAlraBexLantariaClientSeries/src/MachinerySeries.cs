@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		/// True only when some state of this machine currently has the True machine-state value; a
 		/// missing states group counts as no match.
 		/// </summary>
-		public override bool HasData => _machineUnitStateItemCollection.StateItems.Any((ILantariaStateItem i) => (StateGroupOwner.GetStatesGroup()?.GetStateEntities().Any((ILantariaStateEntity e) => e.Identifier.Equals(i.Identifier.EntityIdentifier, true)) ?? false) && object.Equals(i.StateValue, StatesDefinitionProvider.MachineState.True));
+		public override bool HasData => _machineUnitStateItemCollection != null && _machineUnitStateItemCollection.StateItems.Any((ILantariaStateItem i) => (StateGroupOwner.GetStatesGroup()?.GetStateEntities().Any((ILantariaStateEntity e) => e.Identifier.Equals(i.Identifier.EntityIdentifier, true)) ?? false) && object.Equals(i.StateValue, StatesDefinitionProvider.MachineState.True));
 
 		public event ch.AlraBex.Lantaria.EventHandler<StateItemCollection, ItemsEventArgs<ILantariaStateItem>> StateItemsAdded;
 
@@ -46,8 +46,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		{
 			StateGroupOwner = stateGroupOwner;
 			_machineUnitStateItemCollection = machineUnitStateItemCollection;
-			// The collection may be null, in which case nothing is subscribed; HasData and
-			// GetAllStateItemsForSpecificMachine still read the collection directly.
+			// The collection may be null, in which case nothing is subscribed; HasData is then
+			// false and GetAllStateItemsForSpecificMachine returns no items.
 			if (_machineUnitStateItemCollection != null)
 			{
 				RegisterMachineUnitStateItemCollection();
@@ -66,6 +66,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
 		public IEnumerable<ILantariaStateItem> GetAllStateItemsForSpecificMachine()
 		{
+			if (_machineUnitStateItemCollection == null)
+			{
+				return Enumerable.Empty<ILantariaStateItem>();
+			}
 			return FilterStateItemsForSpecificMachine(_machineUnitStateItemCollection.StateItems);
 		}
 
