@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         private bool _isUpdatingColor;
 
         /// <summary>
-        /// Recursion is allowed because handlers take the read lock and can run while this thread
+        /// Recursion is allowed because handlers take the lock and can run while this thread
         /// already holds the write lock.
         /// </summary>
         private readonly ReaderWriterLockSlim _lock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     throw new ArgumentException("Element not found");
                 }
 
-                UnregisterMainSeriesEvent(mainSeries);
+                UnregisterMainSeriesEvent(secondarySeries);
                 RestoreSeriesColors(mainSeries);
 
                 _seriesPair.Remove(link);
@@ -80,10 +80,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
             try
             {
-                //secondary series event is not needed to remove explicitly because it's removed from tracks first, with performing a SwitchSeries
                 foreach (var seriesPair in _seriesPair)
                 {
-                    UnregisterMainSeriesEvent(seriesPair.Item1);
+                    UnregisterMainSeriesEvent(seriesPair.Item2);
                 }
 
                 // Copy the keys first, because RestoreSeriesColors removes each entry from the
@@ -137,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         private void SeriesOnColorChanged(IDataSeries sender, EventArgs args)
         {
-            _lock.EnterReadLock();
+            _lock.EnterWriteLock();
 
             try
             {
@@ -158,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             }
             finally
             {
-                _lock.ExitReadLock();
+                _lock.ExitWriteLock();
             }
         }
 
