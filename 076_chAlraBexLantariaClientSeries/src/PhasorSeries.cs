@@ -1151,6 +1151,12 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 _phaseBaselineFsdValues.RemoveAt(index);
                 _frequencyBaselineValues.RemoveAt(index);
                 _frequencyBaselineFsdValues.RemoveAt(index);
+                _amplitudeBaselineDeviationValues.RemoveAt(index);
+                _amplitudeBaselineDeviationFsdValues.RemoveAt(index);
+                _phaseBaselineDeviationValues.RemoveAt(index);
+                _phaseBaselineDeviationFsdValues.RemoveAt(index);
+                _frequencyBaselineDeviationValues.RemoveAt(index);
+                _frequencyBaselineDeviationFsdValues.RemoveAt(index);
             }
         }
 
@@ -1164,6 +1170,12 @@ namespace ch.AlraBex.Lantaria.Client.Series
             _phaseBaselineFsdValues.Clear();
             _frequencyBaselineValues.Clear();
             _frequencyBaselineFsdValues.Clear();
+            _amplitudeBaselineDeviationValues.Clear();
+            _amplitudeBaselineDeviationFsdValues.Clear();
+            _phaseBaselineDeviationValues.Clear();
+            _phaseBaselineDeviationFsdValues.Clear();
+            _frequencyBaselineDeviationValues.Clear();
+            _frequencyBaselineDeviationFsdValues.Clear();
         }
 
         /// <summary>
