@@ -197,9 +197,9 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             using (new EnterReadLockSlimSafe(Lock))
             {
-                // PoleValues is dereferenced without a null check here, unlike PointCount, so a
-                // data item with a null pole array throws NullReferenceException.
-                if (DataItem == null || DataItem.PoleValues.Length == 0 || IsDimensionSupported(dimension.DimensionType) == false)
+                // As in PointCount, a data item with a null pole array counts as empty and
+                // returns false.
+                if (DataItem == null || DataItem.PoleValues == null || DataItem.PoleValues.Length == 0 || IsDimensionSupported(dimension.DimensionType) == false)
                 {
                     minValue = default(T);
                     maxValue = default(T);
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             {
                 // Same empty and unsupported handling as GetValueRange, but the out values are NaN
                 // instead of default.
-                if (DataItem == null || DataItem.PoleValues.Length == 0 || IsDimensionSupported(dimension.DimensionType) == false)
+                if (DataItem == null || DataItem.PoleValues == null || DataItem.PoleValues.Length == 0 || IsDimensionSupported(dimension.DimensionType) == false)
                 {
                     minValue = float.NaN;
                     maxValue = float.NaN;
