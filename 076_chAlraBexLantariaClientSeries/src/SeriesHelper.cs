@@ -994,10 +994,15 @@ namespace ch.AlraBex.Lantaria.Client.Series
             values = dimension.ConvertValues(dataItemValues, preferredRectifier);
             var valueCount = dataItemValues.Length;
             fsdValues = new float[valueCount];
+            if (valueCount == 0)
+            {
+                return;
+            }
+
             unsafe
             {
-                // Taking the address of element 0 throws on an empty array, so at least one value
-                // is required.
+                // Taking the address of element 0 throws on an empty array, so empty input returns
+                // before this block.
                 fixed (float* valuesRaw = &dataItemValues[0])
                 {
                     fixed (float* fsdValuesRaw = &fsdValues[0])
