@@ -533,7 +533,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         /// <summary>
         /// Stores the displayed gap values at the given index as the baseline. If zero gap is on,
-        /// these values already have the reference removed.
+        /// the reference is added back before storing, since rebuilds subtract it again.
         /// </summary>
         public override void SetBaseline(double index)
         {
@@ -558,6 +558,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 if (!GetValue(index, horizontalGapDimension, out float horizontalGapValue) || !GetValue(index, verticalGapDimension, out float verticalGapValue))
                 {
                     throw new InvalidOperationException("Cannot set baseline since referenced value is not a number.");
+                }
+
+                var dcGapReferenceItem = _dcGapReferenceItem;
+                if (ZeroGap && dcGapReferenceItem != null)
+                {
+                    GetHorizontalAndVerticalDcGapReferenceValues(dcGapReferenceItem, out var horizontalDcGapReference, out _, out var verticalDcGapReference, out _);
+                    horizontalGapValue += horizontalDcGapReference;
+                    verticalGapValue += verticalDcGapReference;
                 }
 
                 // because the Set method from the API expects to receive the value in the entity rectifier, we do the conversion manually
@@ -1236,8 +1244,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         /// <summary>
         /// Computes the zero-gap reference in two forms for each axis. The first is display unit
-        /// and rectifier, which is subtracted from the display baseline. The second is an FSD value
-        /// built from the reference unit and measured rectifier, which is subtracted from the raw
+        /// and rectifier, which is subtracted from the display baseline. The second is a raw value
+        /// in the reference unit and measured rectifier, which is subtracted from the raw
         /// baseline before its FSD is computed. If either axis amplitude cannot be obtained, both
         /// axes of that form become NaN.
         /// </summary>
@@ -1274,10 +1282,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
             }
 
             horizontalDcGapReference = dcGapReferenceCartesianEntityRectifierValue.X;
-            horizontalFsdDcGapReference = horizontalGapDimension.ComputeFsdValueFromRawValue(dcGapReferenceCartesianGapFsdValue.X);
+            horizontalFsdDcGapReference = dcGapReferenceCartesianGapFsdValue.X;
 
             verticalDcGapReference = dcGapReferenceCartesianEntityRectifierValue.Y;
-            verticalFsdDcGapReference = verticalGapDimension.ComputeFsdValueFromRawValue(dcGapReferenceCartesianGapFsdValue.Y);
+            verticalFsdDcGapReference = dcGapReferenceCartesianGapFsdValue.Y;
         }
 
         /// <summary>
