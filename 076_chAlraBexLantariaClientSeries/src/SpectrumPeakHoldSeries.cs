@@ -267,9 +267,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 SpectrumSeriesHelper.GetAmplitudeValues(DataItem, amplitudeDimension, out amplitudeValues, out amplitudeFsdValues);
 
-                // The first valid spectrum after a reset is stored as received and becomes the
-                // base for later merges.
-                if (!AmplitudeValues.Any())
+                // The first valid spectrum after a reset, or one whose number of bins differs from
+                // the stored peak hold, is stored as received and becomes the base for later
+                // merges.
+                if (!AmplitudeValues.Any() || AmplitudeValues.Length != amplitudeValues.Length)
                 {
                     AmplitudeValues = amplitudeValues;
                     AmplitudeFsdValues = amplitudeFsdValues;
