@@ -31,8 +31,8 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
     private float[] _fixedFrequencyBaselineValues;
 
     /// <summary>
-    /// Phase arrays stay null until InitializePhaseValues finds phase data. They keep their
-    /// previous contents when a later data item has no phase.
+    /// Phase arrays stay null until InitializePhaseValues first runs. They become empty arrays
+    /// when a data item has no phase.
     /// </summary>
     private float[] _phaseValues;
     private float[] _phaseFsdValues;
@@ -421,7 +421,14 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
             if (dimension.DimensionType.Equals(SeriesDimensionType.Phase))
             {
                 // Min and Max on the phase array need InitializePhaseValues to have filled it. A
-                // series without phase never takes this branch, because the dimension is absent.
+                // data item without phase values reports no range.
+                if (this._phaseValues == null || this._phaseValues.Length == 0)
+                {
+                    minValue = default;
+                    maxValue = default;
+                    return false;
+                }
+
                 minValue = (T)(object)this._phaseValues.Min();
                 maxValue = (T)(object)this._phaseValues.Max();
                 return true;
@@ -450,6 +457,13 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
 
             if (dimension.DimensionType.Equals(SeriesDimensionType.Phase))
             {
+                if (this._phaseFsdValues == null || this._phaseFsdValues.Length == 0)
+                {
+                    minValue = float.NaN;
+                    maxValue = float.NaN;
+                    return false;
+                }
+
                 minValue = this._phaseFsdValues.Min();
                 maxValue = this._phaseFsdValues.Max();
                 return true;
@@ -1681,11 +1695,13 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
 
         try
         {
-            // All four conditions must hold. Otherwise the method returns early and leaves the
-            // phase arrays untouched.
+            // All four conditions must hold. Otherwise the method returns early with empty
+            // phase arrays.
             if (this.DataItem == null || !this.DataItem.HasPhase || !this.DataItem.HasMeasurement ||
                 !this.DataEntity.HasPhase)
             {
+                this._phaseValues = new float[0];
+                this._phaseFsdValues = new float[0];
                 return;
             }
 
@@ -1709,7 +1725,7 @@ public class SpectrumSeries : SpectrumBaseSeries, IDecibelBaselineSeries
     /// </summary>
     private void InitializeBaselinePhaseValues()
     {
-        if (this.BaselineItem == null || !this.SeriesDimensions.TryGetValue(
+        if (this.BaselineItem == null || this.BaselineItem.PhaseValues == null || this.BaselineItem.PhaseValues.Length == 0 || !this.SeriesDimensions.TryGetValue(
                 SeriesDimensionType.Phase,
                 out ISeriesDimension seriesDimension))
         {
