@@ -103,7 +103,7 @@ public static class SpectrumSeriesHelper
         }
         unsafe
         {
-            fixed (float* value = &array[0])
+            fixed (float* value = &phaseValues[0])
             {
                 fixed (float* ptr = &phaseFsdValues[0])
                 {
