@@ -1517,9 +1517,17 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                 if (dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
                 {
-                    // This includes NaN speeds. Min of floats returns NaN if any element is NaN.
-                    minValue = (T)(object)_rotationSpeedValues.Min();
-                    maxValue = (T)(object)_rotationSpeedValues.Max();
+                    // NaN speeds are left out, because Min of floats returns NaN if any element is NaN.
+                    List<float> knownSpeeds = _rotationSpeedValues.Where(v => !float.IsNaN(v)).ToList();
+                    if (knownSpeeds.Count == 0)
+                    {
+                        minValue = default(T);
+                        maxValue = default(T);
+                        return false;
+                    }
+
+                    minValue = (T)(object)knownSpeeds.Min();
+                    maxValue = (T)(object)knownSpeeds.Max();
                     return true;
                 }
 
@@ -1781,8 +1789,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             if (Equals(seriesDimension.DimensionType, SeriesDimensionType.Amplitude))
             {
-                // For amplitude this returns the distinct fixed frequencies, not amplitudes.
-                return _spectra.Values.SelectMany(s => s.FixedFrequencyValues).Distinct().Cast<T>().ToArray();
+                // For amplitude this returns the distinct amplitudes of all spectra.
+                return _spectra.Values.SelectMany(s => s.AmplitudeValues ?? Array.Empty<float>()).Distinct().Cast<T>().ToArray();
             }
 
             if (Equals(seriesDimension.DimensionType, SeriesDimensionType.Time))
@@ -2533,12 +2541,12 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     }
 
                     speedPointsSubArray = new Point3D<float, float, float>[frequenciesValues.Count()];
+                    int spectrumIndex = _spectra.IndexOfValue(speedGroup.First());
                     for (int i = 0; i < frequenciesValues.Count(); i++)
                     {
-                        // ySpeedIndex counts positions in grouping order, not positions in
-                        // _spectra. It matches the spectrum being drawn only while the groups keep
-                        // _spectra's order with no spectra left out.
-                        GetValue(xSpeedIndex, ySpeedIndex, getValueDelegate, out float buffer, true);
+                        // Values are read at the spectrum's own position in _spectra, because the
+                        // grouping order can differ from it.
+                        GetValue(xSpeedIndex, spectrumIndex, getValueDelegate, out float buffer, true);
                         speedPointsSubArray[xSpeedIndex] =
                             new Point3D<float, float, float>(speed, buffer, frequenciesValues.ElementAt(i));
                         xSpeedIndex++;
@@ -2568,9 +2576,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
                         Point3D<float, float, float>[] speedPointsSubArray2 =
                             new Point3D<float, float, float>[frequenciesValues.Count()];
+                        int spectrumIndex = _spectra.IndexOfValue(spectrum);
                         for (int i = 0; i < frequenciesValues.Count(); i++)
                         {
-                            GetValue(xSpeedIndex, ySpeedIndex, getValueDelegate, out float buffer, true);
+                            GetValue(xSpeedIndex, spectrumIndex, getValueDelegate, out float buffer, true);
                             speedPointsSubArray2[xSpeedIndex] =
                                 new Point3D<float, float, float>(speed, buffer, frequenciesValues.ElementAt(i));
                             xSpeedIndex++;
@@ -2590,19 +2599,17 @@ namespace ch.AlraBex.Lantaria.Client.Series
                             // Within a speed group, points at the same speed and axis value are
                             // merged, keeping the larger amplitude. This uses a linear search per
                             // point, so cost grows with the square of the points in the group.
-                            Point3D<float, float, float> foundPoint =
-                                speedPointsFinal.FirstOrDefault(p =>
+                            int foundIndex =
+                                speedPointsFinal.FindIndex(p =>
                                     p.XValue.Equals(point.XValue) && p.ZValue.Equals(point.ZValue));
-                            // A not-found result is detected by comparison with the default point,
-                            // so a genuine point whose fields equal the defaults would be treated
-                            // as not found.
-                            if (foundPoint.Equals(default(Point3D<float, float, float>)))
+                            // A not-found result is reported as a negative index.
+                            if (foundIndex < 0)
                             {
                                 speedPointsFinal.Add(point);
                             }
-                            else if (foundPoint.YValue < point.YValue)
+                            else if (speedPointsFinal[foundIndex].YValue < point.YValue)
                             {
-                                foundPoint.YValue = point.YValue;
+                                speedPointsFinal[foundIndex] = point;
                             }
                         }
                     }
@@ -3229,9 +3236,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 foreach (ILantariaSpectrumDataItem di in itemsToHandle.OfType<ILantariaSpectrumDataItem>())
                 {
                     // An update looks the item up by timestamp, so it must replace an existing
-                    // spectrum. A new timestamp would give index -1. The item is rebuilt on the
-                    // current shared grid, not a recomputed one.
+                    // spectrum. A timestamp not held gives index -1 and the item is skipped, so
+                    // spectra and speeds stay aligned. The item is rebuilt on the current shared
+                    // grid, not a recomputed one.
                     int index = _spectra.Keys.IndexOf(di.TimeStamp);
+                    if (index == -1)
+                    {
+                        continue;
+                    }
                     indexes.Add(index);
                     _spectra[di.TimeStamp] =
                         new WaterfallCascadeSeriesItem(di, frequencyDimension,
