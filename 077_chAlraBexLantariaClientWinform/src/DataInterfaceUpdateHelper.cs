@@ -92,8 +92,8 @@ namespace ch.AlraBex.Lantaria.Client.Winform
             // Backup data interface databases
             foreach (IDataInterface dataInterface in dataInterfaces)
             {
-                // A failed copy is logged and the loop goes on, so one bad file does not stop the
-                // other backups.
+                // A failed copy is logged and reported to the user and the loop goes on, so one
+                // bad file does not stop the other backups.
                 try
                 {
                     string targetFolderPath = folderBrowserDialog.SelectedPath;
@@ -125,7 +125,8 @@ namespace ch.AlraBex.Lantaria.Client.Winform
                 }
                 catch (Exception ex)
                 {
-                    _logger.Error(ex, "Unable to backup the data file of {DataInterface} due to {Exception}");
+                    _logger.Error(ex, "Unable to backup the data file of {DataInterface} due to {Exception}", dataInterface.DisplayName, ex.Message);
+                    LantariaMessageBox.ShowWarning(window, $"The data file of {dataInterface.DisplayName} could not be backed up: {ex.Message}");
                 }
             }
         }
