@@ -160,8 +160,15 @@ namespace ch.AlraBex.Lantaria.Client.Winform
     /// </summary>
     private void OnTimerElapsed(object sender, EventArgs e)
     {
-      Glyph = _isShowingPlaceholder ? Resources.connection_placeholder : Resources.connection_recovering;
-      _isShowingPlaceholder = !_isShowingPlaceholder;
+      var manager = Manager;
+      if (manager == null) { return; }
+      manager.Form.BeginInvokeInMainThread(() =>
+      {
+        // A tick queued before the timer was stopped must not overwrite the current icon.
+        if (!_timer.Enabled) { return; }
+        Glyph = _isShowingPlaceholder ? Resources.connection_placeholder : Resources.connection_recovering;
+        _isShowingPlaceholder = !_isShowingPlaceholder;
+      });
     }
   }
 }
