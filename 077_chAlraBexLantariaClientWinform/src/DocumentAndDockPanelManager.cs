@@ -157,8 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
                 }
 
                 // Switching to Guid.Empty detaches every handler from the view before it is
-                // removed. ChangeActiveView returns early unless Guid.Empty is a registered key,
-                // so it depends on that key existing.
+                // removed.
                 if (guid == _currentView)
                     ChangeActiveView(Guid.Empty);
 
@@ -195,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.Winform
             lock (_lock)
             {
                 // Unknown ids leave the current view and its handlers unchanged.
-                if (!_views.ContainsKey(guid))
+                if (guid != Guid.Empty && !_views.ContainsKey(guid))
                 {
                     return;
                 }
@@ -377,8 +376,8 @@ namespace ch.AlraBex.Lantaria.Client.Winform
             }
 
             var view = viewId != null ? _views[viewId.Value] : _views[_currentView];
-            // This indexer throws when the view has never had an active document recorded.
-            var currentDocument = viewId != null ? _activeDocuments[viewId.Value] : _activeDocuments[_currentView];
+            // Null when the view has never had an active document recorded.
+            _activeDocuments.TryGetValue(viewId ?? _currentView, out BaseDocument currentDocument);
 
             var tabbedView = view as TabbedView;
             // Only a document that is currently shown in a group hands its selection to a
@@ -564,14 +563,17 @@ namespace ch.AlraBex.Lantaria.Client.Winform
             // DocumentClosing, DocumentRemoving and DocumentRemoved from
             // OnTabbedViewDocumentClosing; the finally block re-attaches it even when Close
             // throws. It uses the current view even when view is another one.
-            _views[_currentView].DocumentClosing -= OnTabbedViewDocumentClosing;
+            var handlerView = IsCurrentIdValid() ? _views[_currentView] : null;
+            if (handlerView != null)
+                handlerView.DocumentClosing -= OnTabbedViewDocumentClosing;
             try
             {
                 view.Controller.Close(document);
             }
             finally
             {
-                _views[_currentView].DocumentClosing += OnTabbedViewDocumentClosing;
+                if (handlerView != null)
+                    handlerView.DocumentClosing += OnTabbedViewDocumentClosing;
             }
             UpdateDisplayedDocuments();
             NotifyDocumentRemoved(document);
