@@ -62,9 +62,11 @@ namespace ch.AlraBex.Lantaria.Client.Winform
 			{
 				UnregisterDocument(baseDocument);
 			}
-			// Also clears links that were not document buttons, including ones present before
-			// construction.
-			m_barSubItem.ItemLinks.Clear();
+			// Also clears any remaining document buttons; links present before construction are kept.
+			foreach (BarItemLink barItemLink in m_barSubItem.ItemLinks.OfType<BarItemLink>().Where(l => l.Item.Tag is BaseDocument).ToArray<BarItemLink>())
+			{
+				m_barSubItem.RemoveLink(barItemLink);
+			}
 			m_documents.Clear();
 		}
 
@@ -143,10 +145,10 @@ namespace ch.AlraBex.Lantaria.Client.Winform
 
 		private IEnumerable<BarItemLink> GetMatchingBarItemLinks(BaseDocument baseDocument)
 		{
-			// Matches by view model id, so documents without an IDocument control never match and
-			// their buttons are not removed here.
+			// Matches the button of the same document, or by view model id for documents with an
+			// IDocument control.
 			return (from i in m_barSubItem.ItemLinks.OfType<BarItemLink>()
-					 where i.Item.Tag is BaseDocument && ((BaseDocument)i.Item.Tag).Control is IDocument && baseDocument.Control is IDocument && ((IDocument)((BaseDocument)i.Item.Tag).Control).ViewModel.Id == ((IDocument)baseDocument.Control).ViewModel.Id
+					 where i.Item.Tag is BaseDocument && (i.Item.Tag == baseDocument || (((BaseDocument)i.Item.Tag).Control is IDocument && baseDocument.Control is IDocument && ((IDocument)((BaseDocument)i.Item.Tag).Control).ViewModel.Id == ((IDocument)baseDocument.Control).ViewModel.Id))
 					 select i).ToArray<BarItemLink>();
 		}
 
