@@ -415,6 +415,9 @@ public partial class ProjectManager : IDisposable
             {
                 Archive?.Close();
             }
+
+            PackageFileStream?.Dispose();
+            PackageFileStream = null;
         }
         catch (Exception ex)
         {
