@@ -107,8 +107,8 @@ namespace LantariaCmPostProcessing
                 flags |= DataFlags.SamplingSettingsNotEqualsOnInputData;
             }
 
-            // A nullable comparison: a stored null speed differs from any input speed.
-            if (Speed != inputSpectrum.Speed)
+            // A nullable comparison: an unavailable input speed is compared as null.
+            if (Speed != (inputSpectrum.IsSpeedAvailable ? (float?)inputSpectrum.Speed : null))
             {
                 flags |= DataFlags.SpeedNotEqualsOnInputData;
             }
