@@ -73,6 +73,10 @@ namespace LantariaCmPostProcessing
             {
                 result = GetResult();
                 UpdateNextTimeStamp();
+                while (spectrum.TimeStamp.CompareTo(m_nextTimeStamp) > 0)
+                {
+                    m_nextTimeStamp = m_nextTimeStamp.Add(m_entity.Duration);
+                }
                 UpdateNextDataItem(spectrum);
             }
 
