@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Cm.PostProcessing.SpectralLines
         /// GetOutputItems. Rms with Occurence yields nothing.
         /// </summary>
         public int OutputCount => m_processing.SpectralLinesOutputs
-            .Where(e => e.IsActive).Sum(e => e.AmplitudeFunction != LantariaSpectrumAmplitudeFunction.Rms ? 1 : e.FrequencyFunction != LantariaSpectrumFrequencyFunction.Occurence ? 1 : 0);
+            .Where(e => e.IsActive).Sum(e => (e.AmplitudeFunction != LantariaSpectrumAmplitudeFunction.Rms ? 1 : 0) + (e.FrequencyFunction != LantariaSpectrumFrequencyFunction.Occurence ? 1 : 0));
         /// <summary>
         /// The same index as spectral bands, so their relative order after sorting is not fixed.
         /// </summary>
