@@ -83,10 +83,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             get
             {
                 // The range is padded by one on each side around the user ids. For example, ids 1
-                // to 4 give a display range of 0 to 5. Min and Max throw on an empty list.
+                // to 4 give a display range of 0 to 5. An empty list is treated as a single default id.
                 return
                     new PhysicalValue(
-                        PossibleValues.Min(x => x.UserId) - 1,
+                        PossibleValues.Select(x => x.UserId).DefaultIfEmpty().Min() - 1,
                         SystemUnitsProvider.Units.NoUnit,
                         true);
             }
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             {
                 return
                     new PhysicalValue(
-                        PossibleValues.Max(x => x.UserId) + 1,
+                        PossibleValues.Select(x => x.UserId).DefaultIfEmpty().Max() + 1,
                         SystemUnitsProvider.Units.NoUnit,
                         true);
             }
