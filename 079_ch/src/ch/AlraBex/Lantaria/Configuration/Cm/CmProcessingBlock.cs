@@ -52,10 +52,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                     return 0;
                 }
 
-                // First throws InvalidOperationException when entries exist but none has a
-                // spectrum; the empty-list guard above only covers zero entries. The first entry
-                // with a spectrum decides the count for the whole block.
-                return InputSpectra.First(x => x.SpectrumDataEntity != null).SpectrumDataEntity?.LineCount ?? 0;
+                // FirstOrDefault returns 0 when entries exist but none has a spectrum. The first
+                // entry with a spectrum decides the count for the whole block.
+                return InputSpectra.FirstOrDefault(x => x.SpectrumDataEntity != null)?.SpectrumDataEntity?.LineCount ?? 0;
             }
         }
 
@@ -68,9 +67,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                     return false;
                 }
 
-                // Same rule as LineCount: throws when every entry lacks a spectrum, and only the
+                // Same rule as LineCount: false when every entry lacks a spectrum, and only the
                 // first spectrum found is consulted.
-                var spectrumDataEntity = InputSpectra.First(x => x.SpectrumDataEntity != null).SpectrumDataEntity;
+                var spectrumDataEntity = InputSpectra.FirstOrDefault(x => x.SpectrumDataEntity != null)?.SpectrumDataEntity;
                 return spectrumDataEntity != null && spectrumDataEntity.IsFullSpectrum;
             }
         }
@@ -245,12 +244,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             var modified = false;
             if (objToRemove is ISpectrumDataEntity && InputSpectra.Count > 0)
             {
-                // The predicate dereferences SpectrumDataEntity without a null check, so an entry
-                // without a spectrum placed before the match throws here.
+                // Entries without a spectrum are skipped by the predicate.
                 var toRemove =
                     InputSpectra.FirstOrDefault(
                         x =>
-                        x.SpectrumDataEntity.Equals(objToRemove));
+                        x.SpectrumDataEntity != null && x.SpectrumDataEntity.Equals(objToRemove));
                 if (toRemove != null)
                 {
                     modified = InputSpectra.Remove(toRemove);
@@ -366,24 +364,24 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 results);
 
             this.ValidateProperty(
-               f => f.InputSpectra.Select(x => x.SpectrumDataEntity),
+               f => f.InputSpectra.Select(x => x.SpectrumDataEntity).Where(x => x != null),
                ValidationResultLevel.Warning,
                "InputSpectra",
                new CountValidator<CmProcessingBlock, ISpectrumDataEntity>(ComparisonOperator.Greater, 0, CountValidator<ISpectrumDataEntity>.IsNotLocalyDisabled),
                results);
 
             this.ValidateProperty(
-                f => f.InputSpectra.Any(i => !i.SpectrumDataEntity.IsActive && !i.IsDisabled),
+                f => f.InputSpectra.Any(i => i.SpectrumDataEntity?.IsActive != true && !i.IsDisabled),
                 ValidationResultLevel.Warning,
                 CmValidationResultMessageProvider.SpectraCantBeUsedAndDisabled,
                 "InputSpectra",
                 new ComparisonValidator<CmProcessingBlock, bool>(ComparisonOperator.Equal, false),
                 results);
 
-            if (InputSpectra.Any())
+            if (InputSpectra.Any(x => x.SpectrumDataEntity != null))
             {
                 this.ValidateProperty(
-                    f => f.InputSpectra.Select(x => x.SpectrumDataEntity),
+                    f => f.InputSpectra.Select(x => x.SpectrumDataEntity).Where(x => x != null),
                     ValidationResultLevel.Warning,
                     "QuantityCategory",
                     new SpectraPhysicalQuantityEqualityValidator<CmProcessingBlock>(),
