@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             {
                 List<IDataEntity> entities = new List<IDataEntity>();
 
-                if (this.BandAggregationExtractions.Count > 0)
+                if (this.CompositeBandSpectrumDataEntities.Count > 0)
                 {
                     foreach (CmSpectrumDataEntityEntry e in
                         this.ProcessingBlock.InputSpectra.Where(e => !e.IsDisabled))
