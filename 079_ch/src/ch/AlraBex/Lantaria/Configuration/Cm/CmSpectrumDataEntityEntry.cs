@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj as CmSpectrumDataEntityEntry);
+            return Equals(obj as CmSpectrumDataEntityEntry);
         }
 
         public override int GetHashCode()
