@@ -59,18 +59,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 foreach (XmlNode chanelGain in x2ChanelGains)
                 {
                     // Plain numeric gain values are turned into physical value elements in mm
-                    // peak-peak; float.Parse uses the current culture, and non-numeric text
+                    // peak-peak; float.Parse uses the invariant culture, and non-numeric text
                     // throws.
                     var values = chanelGain.SelectSingleNode("n:Value");
                     if (values != null)
                     {
-                        var value = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreatePhysicalValueElement(doc, "v100:Value", float.Parse(values.InnerXml), PhysicalKnownQuantity.MilliVoltPerMilliMeterPeakPeak);
+                        var value = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreatePhysicalValueElement(doc, "v100:Value", float.Parse(values.InnerXml, System.Globalization.CultureInfo.InvariantCulture), PhysicalKnownQuantity.MilliVoltPerMilliMeterPeakPeak);
                         chanelGain.ReplaceChild(value, values);
                     }
                     var trr = chanelGain.SelectSingleNode("n:Trr");
                     if (trr != null)
                     {
-                        var value = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreatePhysicalValueElement(doc, "v100:Trr", float.Parse(trr.InnerXml), PhysicalKnownQuantity.MilliVoltPerMilliMeterPeakPeak);
+                        var value = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreatePhysicalValueElement(doc, "v100:Trr", float.Parse(trr.InnerXml, System.Globalization.CultureInfo.InvariantCulture), PhysicalKnownQuantity.MilliVoltPerMilliMeterPeakPeak);
                         chanelGain.ReplaceChild(value, trr);
                     }
                 }
