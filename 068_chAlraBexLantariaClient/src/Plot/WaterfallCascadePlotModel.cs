@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
 		public override IEnumerable<IDataSeries> GetAxisSystemElementSeries(IAxisSystemElement axisSystemElement, YAxisMode yAxisMode)
 		{
-			var axisSystem = ((WaterfallCascadePlotSeparatedAxisSystemManager)SeparatedAxisSystemManager).GetAxisSystemSeries(axisSystemElement, YAxisMode);
+			var axisSystem = ((WaterfallCascadePlotSeparatedAxisSystemManager)SeparatedAxisSystemManager).GetAxisSystemSeries(axisSystemElement, yAxisMode);
 			if (axisSystem != null)
 			{
 				return new[] { axisSystem };
