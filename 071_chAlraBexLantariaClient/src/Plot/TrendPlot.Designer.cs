@@ -45,6 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 				components.Dispose();
 			}
 			this.UnregisterTrendPlotModelEvents();
+			this.UnregisterDataCursorEvents();
 
 			base.Dispose( disposing );
 		}
