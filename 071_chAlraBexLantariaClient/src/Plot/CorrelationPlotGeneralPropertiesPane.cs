@@ -60,15 +60,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 if (m_supportsSlowRollCompensation != value)
                 {
                     m_supportsSlowRollCompensation = value;
-                    // Only a change toggles the checkbox; the backing field starts true while the
-                    // designer hides the checkbox, so setting true first leaves it hidden until a
-                    // false-then-true change.
+                    // Only a change toggles the checkbox; the backing field starts false, as the
+                    // designer hides the checkbox.
                     this.m_checkEditCompensation.Visible = m_supportsSlowRollCompensation;
                 }
             }
         }
 
-        private bool m_supportsSlowRollCompensation = true;
+        private bool m_supportsSlowRollCompensation = false;
 
         #endregion Properties
 
