@@ -62,5 +62,12 @@ namespace Lantaria.Tests
             Assert.Equal(ColorMode.Custom, bar.ColorMode);
             Assert.Equal(Color.FromArgb(255, 10, 20, 30), bar.CustomBarColor);
         }
+
+        [Fact]
+        public void TimeSpanTextKeepsWholeDays()
+        {
+            var text = SeriesTextHelper.GetTimeSpanText(new System.TimeSpan(1, 1, 2, 3), ch.AlraBex.Lantaria.Client.Series.IndexMode.OnDataPoint);
+            Assert.Equal("25:02:03.0", text);
+        }
     }
 }
