@@ -295,9 +295,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                 // Collect the values between the cursors.
                 var values = new System.Collections.Generic.List<float>();
-                // Both ends are inclusive. Samples are only visited while the main index is not
-                // past the delta index.
-                for (double index = mainCursorIndex; index <= deltaCursorIndex; index++)
+                // Both ends are inclusive. Samples are visited from the lower to the higher cursor
+                // index, whichever cursor sits first.
+                for (double index = Math.Min(mainCursorIndex, deltaCursorIndex); index <= Math.Max(mainCursorIndex, deltaCursorIndex); index++)
                 {
                     // A single failed read discards the whole aggregate. Min, max and average are
                     // never computed over a partial set of samples.
