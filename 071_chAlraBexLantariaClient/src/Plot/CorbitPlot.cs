@@ -271,6 +271,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 this.components.Dispose();
             }
+            CorbitPlotViewModel.ZoomReset -= this.OnZoomReset;
             base.Dispose(disposing);
         }
 
