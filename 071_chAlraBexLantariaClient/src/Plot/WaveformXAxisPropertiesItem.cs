@@ -125,9 +125,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private bool TryGetAxis(out WaveformXAxis waveformXAxis)
         {
             var axes = PlotModel.GetAxes(SelectedYAxisMode, AxisPositionGroup).OfType<WaveformXAxis>();
-            // The axis must carry every series of this item; SingleOrDefault throws if two axes
-            // qualify, and gives null if none does.
-            waveformXAxis = axes.SingleOrDefault(a => SeriesIds.All(id => a.Dimensions.Select(d => d.AxisSystemData.Series.Id).Contains(id)));
+            // The axis must carry every series of this item; none, or more than one match, gives
+            // null.
+            var matches = axes.Where(a => SeriesIds.All(id => a.Dimensions.Select(d => d.AxisSystemData.Series.Id).Contains(id))).Take(2).ToArray();
+            waveformXAxis = matches.Length == 1 ? matches[0] : null;
             return waveformXAxis != null;
         }
     }
