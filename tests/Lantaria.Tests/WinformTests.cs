@@ -1,8 +1,13 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.Forms;
+using DevExpress.XtraBars.Docking;
+using DevExpress.XtraBars.Docking2010.Views;
+using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraEditors;
 using Xunit;
 
@@ -51,6 +56,22 @@ namespace Lantaria.Tests
 				Assert.Equal(DialogResult.Cancel, button.DialogResult);
 				Assert.Same(button, dialog.CancelButton);
 			}
+		}
+
+		[Fact]
+		public void RemovingADocumentOfTheCurrentViewClosesItBeforeAnyWasActivated()
+		{
+			TabbedView view = new TabbedView();
+			BaseDocument document = view.AddDocument(new UserControl());
+			Guid viewId = Guid.NewGuid();
+			DocumentAndDockPanelManager manager = new DocumentAndDockPanelManager(new DockManager());
+			manager.AddView(viewId, view);
+			manager.ChangeActiveView(viewId);
+
+			manager.RemoveDocument(document);
+
+			Assert.Empty(view.Documents);
+			Assert.Empty(manager.GetAllDocuments());
 		}
 	}
 }
