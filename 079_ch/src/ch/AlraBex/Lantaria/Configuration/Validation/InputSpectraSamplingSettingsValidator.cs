@@ -18,7 +18,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 
         public override bool IsValid(TValidable validable, Func<TValidable, CmProcessingBlock> propertyGetter, IConfigurationValidationSession validationSession)
         {
-            // First() throws when the block has no input spectra.
+            // A block without input spectra has nothing to compare.
+            if (!propertyGetter(validable).InputSpectra.Any())
+                return true;
             var firstSamplingSettings = CmAdapter.GetSamplingSettings(CmGlobalProvider.PackageId, propertyGetter(validable).InputSpectra.First().SpectrumDataEntity);
             // Any with a negated test means one mismatch fails the whole block.
             return !propertyGetter(validable).InputSpectra
