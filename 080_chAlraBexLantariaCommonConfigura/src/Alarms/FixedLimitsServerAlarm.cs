@@ -180,7 +180,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
                 return new RegionCollection(
                     () => _regions,
                     () => _sync,
-                    DataEntity as IStaticDataEntity);
+                    DataEntity as IStaticDataEntity,
+                    ClearCaches);
             }
         }
 
@@ -388,11 +389,20 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
             {
                 lock (m_getSync())
                 {
-                    m_getLimitList()[index] = value;
+                    List<float> limits = m_getLimitList();
+                    List<SeverityLevel> regions = m_getRegionList();
+                    limits[index] = value;
                     // Sorting after assignment keeps limits ascending, so the value may end up at
-                    // a different index than the one written. The matching regions are not
-                    // reordered, and caches are not cleared.
-                    m_getLimitList().Sort();
+                    // a different index than the one written. The region below each limit is
+                    // moved with it, and caches are cleared.
+                    List<SeverityLevel> sortedRegions = Enumerable.Range(0, limits.Count)
+                        .OrderBy(i => limits[i]).Select(i => regions[i]).ToList();
+                    limits.Sort();
+                    for (int i = 0; i < sortedRegions.Count; i++)
+                    {
+                        regions[i] = sortedRegions[i];
+                    }
+                    m_clearCaches();
                 }
             }
         }
@@ -518,6 +528,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
         private readonly Func<List<SeverityLevel>> m_getRegionList;
         private readonly Func<object> m_getSync;
         private readonly IStaticDataEntity m_entity;
+        private readonly Action m_clearCaches;
 
         public int Count
         {
@@ -543,9 +554,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
             {
                 lock (m_getSync())
                 {
-                    // Changes severity in place without clearing the alarm's caches, so a
-                    // previously built Regions array can stay stale.
+                    // Changes severity in place and clears the alarm's caches when provided.
                     m_getRegionList()[index] = value;
+                    m_clearCaches?.Invoke();
                 }
             }
         }
@@ -555,6 +566,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
             m_getRegionList = getRegionList;
             m_getSync = getSync;
             m_entity = entity;
+        }
+
+        public RegionCollection(Func<List<SeverityLevel>> getRegionList, Func<object> getSync, IStaticDataEntity entity, Action clearCaches)
+            : this(getRegionList, getSync, entity)
+        {
+            m_clearCaches = clearCaches;
         }
 
         IEnumerator<SeverityLevel> IEnumerable<SeverityLevel>.GetEnumerator()
