@@ -264,8 +264,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
                     !otherLimit.MaxAmplitude.Equals(limit.MaxAmplitude) ||
                     !otherLimit.MinPhase.Equals(limit.MinPhase) ||
                     !otherLimit.MaxPhase.Equals(limit.MaxPhase) ||
-                    !other.PhaseRectifier.Equals(self.PhaseRectifier) ||
-                    !other.AmplitudeRectifier.Equals(self.AmplitudeRectifier))
+                    !object.Equals(other.PhaseRectifier, self.PhaseRectifier) ||
+                    !object.Equals(other.AmplitudeRectifier, self.AmplitudeRectifier))
                     return false;
             }
 
