@@ -67,8 +67,8 @@ public class OrbitAnalysisParameterItem : DynamicAnalysisParameterItem, ITachoSy
                    && object.Equals( SamplingSettings, o.SamplingSettings )
                    && object.Equals( XYUnit, o.XYUnit )
                    && object.Equals( XYRectifier, o.XYRectifier )
-                   && XValues.SequenceEqual( o.XValues )
-                   && YValues.SequenceEqual( o.YValues )
+                   && ( XValues == o.XValues || ( XValues is not null && o.XValues is not null && XValues.SequenceEqual( o.XValues ) ) )
+                   && ( YValues == o.YValues || ( YValues is not null && o.YValues is not null && YValues.SequenceEqual( o.YValues ) ) )
                    && object.Equals( InitialFixedFrequencyWaveformXValue, o.InitialFixedFrequencyWaveformXValue )
                    && object.Equals( InitialOrderTrackedWaveformXValue, o.InitialOrderTrackedWaveformXValue )
                    && object.Equals( TachoSynchronizationIndex, o.TachoSynchronizationIndex );
