@@ -230,9 +230,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
                 throw new InvalidOperationException(
                     "The spectrum item can't convert frequency values that have different sampling mode, Speed value is missing. Please fill the missing value.");
             }
-            // The start value follows the recorded mode, not the requested one, while the step
-            // follows the requested mode.
-            var initialValue = SamplingSettings.Mode == SamplingMode.FixedFrequency
+            // The start value and the step both follow the requested mode.
+            var initialValue = samplingMode == SamplingMode.FixedFrequency
                 ? InitialFrequencyValue
                 : InitialOrderValue;
 
