@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                                                                                                                                         new PhysicalValue(-50,
                                                                                                                                                           SystemUnitsProvider.Units.Celsius)));
             // Magnetic flux sensors: 10 mV per tesla over ±10 V. Here the reference pair uses the
-            // top of the range: 10000 mV is paired with -1000 T.
+            // top of the range: 10000 mV is paired with 1000 T.
             SensorComponentSignalConverterParametersFactoryManager.RegisterFactory(new SensorComponentSignalConverterParametersFactory(SensorFamilies.MagneticFluxSensors.Id,
                                                                                                                                         new Sensitivity(1,
                                                                                                                                                         SystemUnitsProvider.Units.Tesla,
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                                                                                                                                                                                   .Millivolt),
                                                                                                                                         new PhysicalValue(10000,
                                                                                                                                                           SystemUnitsProvider.Units.Millivolt),
-                                                                                                                                        new PhysicalValue(-1000,
+                                                                                                                                        new PhysicalValue(1000,
                                                                                                                                                           SystemUnitsProvider.Units.Tesla)));
             // Other sensors use the same defaults as accelerometers.
             SensorComponentSignalConverterParametersFactoryManager.RegisterFactory(new SensorComponentSignalConverterParametersFactory(SensorFamilies.OtherSensors.Id,
