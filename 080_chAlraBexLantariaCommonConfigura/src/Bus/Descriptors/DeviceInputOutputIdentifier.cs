@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors
             // build.
             unchecked
             {
-                return ((Device != null ? Device.Id.GetHashCode() : 0) * 397) ^ (this.InputOutputIdentifier != null ? this.InputOutputIdentifier.GetHashCode() : 0);
+                return (Device != null ? Device.Id.GetHashCode() : 0) * 397;
             }
         }
     }
