@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages
 
         public override int GetHashCode()
         {
-            return (this.Buses.GetHashCode() * 397) ^ this.Descriptor.GetHashCode();
+            return this.Descriptor.GetHashCode();
         }
 
         private void InitializeBusesUsages()
