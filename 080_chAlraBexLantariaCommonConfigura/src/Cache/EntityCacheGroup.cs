@@ -75,9 +75,9 @@ public abstract class EntityCacheGroup<T, TU> : IDisposable where TU : class, IL
                 catch (Exception e)
                 {
                     _logger.Error(e, $"Failed to get entity cache for gateway {gatewayIdentifier}");
-                    // Ends the search at the first gateway whose cache cannot be created. Later
-                    // gateways are not tried, and the method reports not found.
-                    break;
+                    // Skips a gateway whose cache cannot be created and goes on with the
+                    // remaining gateways.
+                    continue;
                 }
             }
                 
@@ -120,9 +120,9 @@ public abstract class EntityCacheGroup<T, TU> : IDisposable where TU : class, IL
                 catch (Exception e)
                 {
                     _logger.Error(e, $"Failed to get entity cache for gateway {gatewayIdentifier}");
-                    // As in the active lookup, the first cache that cannot be created ends the
-                    // search.
-                    break;
+                    // As in the active lookup, a gateway whose cache cannot be created is
+                    // skipped.
+                    continue;
                 }
             }
 
