@@ -34,4 +34,7 @@ public class FormulaInputSettingsType : IEquatable<FormulaInputSettingsType>
         // null other gives false.
         return other?.Id.Equals(Id) ?? false;
     }
+
+    /// <inheritdoc />
+    public override int GetHashCode() => Id.GetHashCode();
 }
