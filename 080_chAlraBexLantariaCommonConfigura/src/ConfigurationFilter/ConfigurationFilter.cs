@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
                 }
             }
 
-            if (Regex.IsMatch(Formula, @"(\d+)(\s+(AND)\s+|\s+(OR)\s+|\s+)\1"))
+            if (Regex.IsMatch(Formula, @"\b(\d+)(\s+(AND)\s+|\s+(OR)\s+|\s+)\1\b"))
             {
                 return false;
             }
