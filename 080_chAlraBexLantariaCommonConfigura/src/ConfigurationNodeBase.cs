@@ -480,7 +480,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                 var removed = new List<object>();
                 foreach (IConfigurationNodeChild item in e.OldItems.OfType<IConfigurationNodeChild>())
                 {
-                    if (IsOwner(propertyName))
+                    if (IsOwner(propertyName) && (e.NewItems == null || !e.NewItems.Contains(item)))
                     {
                         item.Parent = null;
                     }
