@@ -17,6 +17,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramew
 
         private readonly Dictionary<Type, ValidationRuleSet> _validationRuleSets = new Dictionary<Type, ValidationRuleSet>();
 
+        private readonly Dictionary<Type, int> _registrationCounts = new Dictionary<Type, int>();
+
         private ConfigurationValidationRegistry()
         {
         }
@@ -33,14 +35,20 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramew
             {
                 _validationRuleSets[type] = node.GetValidationRules();
             }
+            _registrationCounts[type] = _registrationCounts.TryGetValue(type, out int count) ? count + 1 : 1;
         }
 
         public void UnregisterNode<T>(T node) 
             where T : IConfigurationValidable
         {
             Type type = node.GetType();
-            // Removes the entry for the whole type, so other nodes of the same type lose their
-            // rules until one registers again.
+            // Removes the entry for the type only once its last registered node is unregistered.
+            if (_registrationCounts.TryGetValue(type, out int count) && count > 1)
+            {
+                _registrationCounts[type] = count - 1;
+                return;
+            }
+            _registrationCounts.Remove(type);
             _validationRuleSets.Remove(type);
         }
 
