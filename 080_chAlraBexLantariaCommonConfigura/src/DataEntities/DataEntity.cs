@@ -98,10 +98,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
 
         private ILantariaDataEntityIdentifier _identifier;
         /// <summary>
-        /// Cached on first access, so later changes to Id or Revision (for example after RenewIds)
-        /// are not reflected in the returned identifier.
+        /// Built from the current Id and Revision on every access, so later changes (for example
+        /// after RenewIds) are reflected in the returned identifier.
         /// </summary>
-        public virtual ILantariaDataEntityIdentifier Identifier => _identifier ?? (_identifier = new LantariaDataEntityIdentifier(Id, SubId, Revision));
+        public virtual ILantariaDataEntityIdentifier Identifier => _identifier = new LantariaDataEntityIdentifier(Id, SubId, Revision);
 
         ILantariaEntityIdentifier ILantariaEntity.Identifier => Identifier;
 
