@@ -57,7 +57,7 @@ public abstract class DomainParameters : ConfigurationNodeChild, IDomainParamete
     /// Gets the <see cref="IDomainStaticDataEntity"/>
     /// </summary>
     [DependsOnProperty(nameof(Parent))]
-    public IDomainStaticDataEntity StaticDataEntity => GetValue<IDomainStaticDataEntity>();
+    public IDomainStaticDataEntity StaticDataEntity => Parent as IDomainStaticDataEntity;
 
     /// <summary>
     /// Gets the integration count
