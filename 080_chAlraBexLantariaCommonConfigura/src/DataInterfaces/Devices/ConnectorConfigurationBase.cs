@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices
         /// This is re-declared abstract so every derived type must pair its hash code with its own
         /// Equals.
         /// </summary>
-        public abstract int GetHashCode();
+        public abstract override int GetHashCode();
 
         #endregion
     }
