@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server
                 throw new ArgumentNullException(nameof(value));
             }
 
-            var match = Regex.Match(value, "^(?<dis>" + PREFIX + "://.*)$", RegexOptions.ExplicitCapture);
+            var match = Regex.Match(value, "^" + PREFIX + "://(?<value>.*)$", RegexOptions.ExplicitCapture);
             if (match.Success && match.Groups[nameof(value)].Success)
             {
                 return FromStringValue(match.Groups[nameof(value)].Value);
