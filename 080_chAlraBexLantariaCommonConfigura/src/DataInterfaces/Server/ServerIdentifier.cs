@@ -57,6 +57,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server
 			}
 
 			var match = Regex.Match(value, @"^(?inx:(?'Type'Specified|Discovered)://(?'Value'.*))$", RegexOptions.ExplicitCapture);
+			if (!match.Success)
+			{
+				return value.StartsWith(DiscoveredServerIdentifier.PREFIX + "://") ? DiscoveredServerIdentifier.FromString(value) : SpecifiedServerIdentifier.FromString(value);
+			}
 			if (match.Success && match.Groups["Type"].Success && match.Groups["Value"].Success)
 			{
 				switch (match.Groups["Type"].Value)
