@@ -95,13 +95,14 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
   protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
   {
     base.CopyFrom(sourceNode, cloneManager);
-    // Entity is not copied here, so the copy starts without an entity unless lower levels set it.
+    // A copy of the whole configuration refers to the clone of the entity; any other copy refers
+    // to the same entity as the source.
     if (!(sourceNode is ConditionalSingleValueBasedLoggingRule refinableLoggingRule))
       return;
+    this.Entity = cloneManager.Origin.Equals(ConfigurationNodeTypeProvider.RootConfiguration) ? cloneManager.GetClone(refinableLoggingRule.Entity) : refinableLoggingRule.Entity;
     this.Mode = refinableLoggingRule.Mode;
     // The delta is cloned so the copy does not share the source's value; null stays null.
     this.DeltaValue = refinableLoggingRule.DeltaValue?.Clone();
-    cloneManager.Origin.Is(this.NodeType);
   }
 
   protected override void ValidateNode(ValidationResultCollection results)
