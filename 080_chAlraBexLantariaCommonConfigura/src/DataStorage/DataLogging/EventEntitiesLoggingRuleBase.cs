@@ -164,10 +164,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
             ConditionalValueBasedLoggingRule node = sourceNode as ConditionalValueBasedLoggingRule;
             if (node != null)
             {
-                // Takes a clone so that the copy and the source do not share one PhysicalValue
-                // instance. DeltaValueFrequency and UpdateRate are not copied here, so a copy
-                // keeps its own values for them.
+                // Takes clones so that the copy and the source do not share PhysicalValue
+                // instances.
                 this.DeltaValueFdr = node.DeltaValueFdr == null ? null : node.DeltaValueFdr.Clone();
+                this.DeltaValueFrequency = node.DeltaValueFrequency == null ? null : node.DeltaValueFrequency.Clone();
+                this.UpdateRate = node.UpdateRate;
                 this.LoggingScope = node.LoggingScope;
             }
         }        
