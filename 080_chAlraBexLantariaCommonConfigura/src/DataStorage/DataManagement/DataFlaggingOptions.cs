@@ -285,10 +285,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 			var data = dataFlaggingOptions as DataFlaggingOptions;
 			if (data != null)
 			{
-				// ShouldNotFlag and AllItems are not copied, so after a copy they can disagree
-				// with ShouldFlag and OnlySelectedItems.
+				// ShouldNotFlag and AllItems are copied with their partners, so after a copy they
+				// agree with the source.
 				ShouldFlag = data.ShouldFlag;
+				ShouldNotFlag = data.ShouldNotFlag;
 				OnlySelectedItems = data.OnlySelectedItems;
+				AllItems = data.AllItems;
 				SelectedConfigurationView = data.SelectedConfigurationView;
 				SeverityLevelOutOfRange = data.SeverityLevelOutOfRange;
 				SeverityLevelNormal = data.SeverityLevelNormal;
