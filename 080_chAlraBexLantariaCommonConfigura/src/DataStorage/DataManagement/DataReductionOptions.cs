@@ -276,9 +276,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
             CopyFirst = DEFAULT_COPY_FIRST;
             CopyMin = DEFAULT_COPY_MIN;
             CopyMax = DEFAULT_COPY_MAX;
-            // _defaultDuration is never assigned in this class, so the interval starts at
-            // default(Duration).
-            ReductionInterval = _defaultDuration;
+            // The interval starts at the minimum duration, so a new instance passes validation.
+            ReductionInterval = Duration.FromTimeSpan(MinDuration);
             ReduceData = DEFAULT_REDUCE_DATA;
         }
 
