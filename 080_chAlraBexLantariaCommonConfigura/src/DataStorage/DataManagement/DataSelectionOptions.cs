@@ -122,13 +122,13 @@ public class DataSelectionOptions : ConfigurationNode, IDataSelectionOptions
 
   public List<IDataEntity> SelectedDataEntities
   {
-    // When OnlySelectedDataEntities is true this returns every data entity of the root,
-    // unfiltered. Otherwise it returns the ConfigurationFilter result. A null Root gives null in
-    // the first branch and an empty list in the second.
+    // When OnlySelectedDataEntities is true this returns the ConfigurationFilter result.
+    // Otherwise it returns every data entity of the root, unfiltered. A null Root gives an empty
+    // list in the first branch and null in the second.
     get =>
       OnlySelectedDataEntities
-        ? Root?.GetDataEntities().ToList()
-        : GetFilteredDataEntities(Root, ConfigurationFilter).ToList();
+        ? GetFilteredDataEntities(Root, ConfigurationFilter).ToList()
+        : Root?.GetDataEntities().ToList();
     set {}
   }
 
