@@ -194,10 +194,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataManagement
 
         public static bool IsValidFolderPath(string directoryPath)
         {
-            // Only "\<Database folder>" with its leading backslash is replaced by the common
+            // "<Database folder>", with or without a leading backslash, is replaced by the common
             // application data root. The placeholder's angle brackets would otherwise fail the
-            // path check. A bare "<Database folder>" with no backslash is left in place.
-            directoryPath = directoryPath.Replace(@"\<Database folder>", DatabaseNameParser.Roots.CommonApplicationData);
+            // path check.
+            directoryPath = directoryPath.Replace(@"\<Database folder>", DatabaseNameParser.Roots.CommonApplicationData).Replace(@"<Database folder>", DatabaseNameParser.Roots.CommonApplicationData);
             return PathEx.IsValidFolderPath(directoryPath, false);
         }
 
