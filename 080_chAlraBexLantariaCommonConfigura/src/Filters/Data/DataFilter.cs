@@ -52,9 +52,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Filters.Data
             // The new filter gets the same revision-ignoring comparer from its constructor.
             var df = new DataFilter();
             EntityIdentifiers.ForEach(i => df.EntityIdentifiers.Add(i));
-            // Dictionary.Add throws on a duplicate key. Constraint collections are shared with the
-            // original, not copied.
-            DataEntityConstraints.ForEach(c => df.DataEntityConstraints.Add(c.Key, c.Value));
+            // Dictionary.Add throws on a duplicate key. Constraint collections are copied, so the
+            // clone does not share them with the original.
+            DataEntityConstraints.ForEach(c => df.DataEntityConstraints.Add(c.Key, new List<IDataFilterConstraint>(c.Value)));
             Constraints.ForEach(c => df.Constraints.Add(c));
             return df;
         }
@@ -89,9 +89,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Filters.Data
         public bool RemoveDataEntityConstraint(ILantariaDataEntityIdentifier dataEntityIdentifier, IDataFilterConstraint dataFilterConstraint)
         {
             var modified = false;
-            // This rebuilt dictionary uses the default comparer, not the revision-ignoring one, so
-            // later lookups and adds match identifiers exactly.
-            var modifiedConstraints = new Dictionary<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>>();
+            // This rebuilt dictionary keeps the revision-ignoring comparer, so later lookups and
+            // adds behave as before.
+            var modifiedConstraints = new Dictionary<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>>(DataEntityIdentifierWithoutRevisionComparer.Instance);
             foreach (var kvp in DataEntityConstraints)
             {
                 // Uses the key's own Equals, which may take revision into account, unlike the
