@@ -115,9 +115,10 @@ public abstract class PrioritizationConstraint : BaseFilterConstraint, IDataFilt
     /// <inheritdoc />
     public bool Equals(PrioritizationConstraint? other)
     {
-        // Equality covers the block count and the four load flags.
+        // Equality covers the block count, the dimension identifier and the four load flags.
         return other != null
                     && NumberOfBlocks == other.NumberOfBlocks
+                    && Equals(DimensionIdentifier, other.DimensionIdentifier)
                     && LoadMins == other.LoadMins
                     && LoadMaxs == other.LoadMaxs
                     && LoadFirst == other.LoadFirst
@@ -136,6 +137,7 @@ public abstract class PrioritizationConstraint : BaseFilterConstraint, IDataFilt
         // The hash combines the same members that Equals compares, so equal constraints hash
         // alike.
         return NumberOfBlocks.GetHashCode()
+               ^ (DimensionIdentifier?.GetHashCode() ?? 0)
                ^ LoadMins.GetHashCode()
                ^ LoadMaxs.GetHashCode()
                ^ LoadFirst.GetHashCode()
