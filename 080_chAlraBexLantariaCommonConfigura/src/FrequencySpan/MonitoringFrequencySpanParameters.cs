@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.FrequencySpan
         {
             unchecked
             {
-                return (((HighPassCutOffFrequency != null ? HighPassCutOffFrequency.GetHashCode() : 0) * 397) ^ (Bandwidth != null ? Bandwidth.GetHashCode() : 0)) * 397 ^ HighPassEnabled.GetHashCode();
+                return (((HighPassEnabled && HighPassCutOffFrequency != null ? HighPassCutOffFrequency.GetHashCode() : 0) * 397) ^ (Bandwidth != null ? Bandwidth.GetHashCode() : 0)) * 397 ^ HighPassEnabled.GetHashCode();
             }
         }
 
