@@ -4,14 +4,14 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 namespace ch.AlraBex.Lantaria.Common.Configuration.Hook
 {
     /// <summary>
-    /// Fans each configuration notification out to every registered hook in ascending Priority
+    /// Fans each configuration notification out to every registered hook in descending Priority
     /// order; it is itself a hook with priority 1.
     /// </summary>
     public class ConfigurationHooksService : IConfigurationHooksService, IConfigurationHook
     {
 
         public int Priority { get => 1; }
-        private readonly SortedList<int, IConfigurationHook> _configurationHooks = new SortedList<int, IConfigurationHook>();
+        private readonly SortedList<int, IConfigurationHook> _configurationHooks = new SortedList<int, IConfigurationHook>(Comparer<int>.Create((a, b) => b.CompareTo(a)));
         public ConfigurationHooksService(IConfigurationHook[] hooks)
         {
             foreach (var hook in hooks)
