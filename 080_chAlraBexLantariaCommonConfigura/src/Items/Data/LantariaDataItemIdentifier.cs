@@ -40,9 +40,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
                 return false;
             }
 
-            // The entity identifier is dereferenced here and in GetHashCode, so a null entity
-            // identifier throws instead of comparing unequal.
-            return m_entityIdentifier.Equals(other.EntityIdentifier) &&
+            // A null entity identifier only equals another null entity identifier.
+            return (m_entityIdentifier == null
+                        ? other.EntityIdentifier == null
+                        : m_entityIdentifier.Equals(other.EntityIdentifier)) &&
                    m_timeStamp.Equals(other.TimeStamp);
         }
 
@@ -62,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Data
         {
             // The hash combines the same two fields that Equals compares, which keeps equal
             // identifiers in the same hash bucket.
-            return m_entityIdentifier.GetHashCode() ^ m_timeStamp.GetHashCode();
+            return (m_entityIdentifier?.GetHashCode() ?? 0) ^ m_timeStamp.GetHashCode();
         }
 
         public override string ToString()
