@@ -106,7 +106,7 @@ public class LantariaStateItem : ILantariaStateItem, IEquatable<ILantariaStateIt
     {
         // Assigning through the property also sets the entity identifier.
         Configuration = stateEntity;
-        m_entityIdentifier = Configuration.Identifier;
+        m_entityIdentifier = Configuration?.Identifier;
         m_timeStampBegin = timestampBegin;
         m_timeStampEnd = timestampEnd;
         m_stateValue = stateValue;
@@ -137,12 +137,16 @@ public class LantariaStateItem : ILantariaStateItem, IEquatable<ILantariaStateIt
     /// </summary>
     public ILantariaStateItem GetUpdatedState (DateTime timeStampEnd)
     {
-        return new LantariaStateItem (Configuration, StateValue, TimeStampBegin, timeStampEnd, false);
+        var item = new LantariaStateItem (Configuration, StateValue, TimeStampBegin, timeStampEnd, false);
+        item.m_entityIdentifier = m_entityIdentifier;
+        return item;
     }
 
     public ILantariaStateItem GetClosedState (DateTime timeStampEnd)
     {
-        return new LantariaStateItem (Configuration, StateValue, TimeStampBegin, timeStampEnd, true);
+        var item = new LantariaStateItem (Configuration, StateValue, TimeStampBegin, timeStampEnd, true);
+        item.m_entityIdentifier = m_entityIdentifier;
+        return item;
     }
     #endregion
 
