@@ -634,6 +634,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                 ActivationDate = configSource.ActivationDate;
                 DeactivationDate = configSource.DeactivationDate;
                 Status = configSource.Status;
+                IsTwoBytesFormatEnabledForServer = configSource.IsTwoBytesFormatEnabledForServer;
 
                 // Merges rather than replaces: keys present in the source overwrite the target's
                 // entries, and target entries missing from the source are kept.
