@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         [DependsOnProperty("Parent")]
         public MachineTrain MachineTrain
         {
-            get { return GetValue<MachineTrain>("MachineTrain"); }
+            get { return this.Parent as MachineTrain; }
         }
 
         public Machine Machine
