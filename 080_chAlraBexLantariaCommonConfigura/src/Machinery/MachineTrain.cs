@@ -408,12 +408,15 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
             if (sourceNode is MachineTrain sourceMachineTrain)
             {
                 // The group is taken from the clone manager, and then its states are added one by
-                // one. This assumes the cloned group starts with no states and that the source
-                // group is not null.
-                MachineStatesGroup = cloneManager.GetClone(sourceMachineTrain.MachineStatesGroup);
-                foreach (var state in sourceMachineTrain.MachineStatesGroup.MachineStates)
+                // one. This assumes the cloned group starts with no states; a null source group
+                // stays null.
+                MachineStatesGroup = sourceMachineTrain.MachineStatesGroup == null ? null : cloneManager.GetClone(sourceMachineTrain.MachineStatesGroup);
+                if (sourceMachineTrain.MachineStatesGroup != null)
                 {
-                    MachineStatesGroup.MachineStates.Add(cloneManager.GetClone(state));
+                    foreach (var state in sourceMachineTrain.MachineStatesGroup.MachineStates)
+                    {
+                        MachineStatesGroup.MachineStates.Add(cloneManager.GetClone(state));
+                    }
                 }
                 // The container is cloned directly rather than through the clone manager, and a
                 // null source container stays null.
