@@ -275,6 +275,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery {
                 RotationSense = sourceShaft.RotationSense;
                 ViewDirection = sourceShaft.ViewDirection;
                 ReferenceDirection = sourceShaft.ReferenceDirection;
+                RotationDirectionMode = sourceShaft.RotationDirectionMode;
+                ReversibleRotationDirectionExternalInput = sourceShaft.ReversibleRotationDirectionExternalInput;
+                ReversibleRotationDirectionBase = sourceShaft.ReversibleRotationDirectionBase;
+                ReversibleRotationDirection = sourceShaft.ReversibleRotationDirection;
 
                 // Create and add clones of the children
                 foreach (ShaftMeasurementPlane measurementPlane in sourceShaft.MeasurementPlanes) {
@@ -296,8 +300,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery {
         /// <param name="objToRemove"> Specifies the object to remove. </param>
         /// <param name="modifiedObjects"> Specifies a list of objects that has been modified after the remove. </param>
         public override void RemoveReference(ConfigurationNode objToRemove, List<ConfigurationNode> modifiedObjects) {
-            // Only the removal of a measurement plane sets this flag. Removing a shaft child does
-            // not add this shaft to modifiedObjects.
+            // The removal of a measurement plane or of a shaft child sets this flag.
             bool changedChild = false;
 
             if (objToRemove is ShaftMeasurementPlane plane) {
@@ -311,6 +314,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery {
             else if (objToRemove is ShaftChild child) {
                 if (ShaftChildren.Contains(objToRemove.Id)) {
                     ShaftChildren.Remove(child);
+                    changedChild = true;
                 }
             }
             // This check keeps the shaft from being listed twice when several removals share one
