@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Measurements
         public IMeasurementNodeFactory GetFactoryApplicableToMeasurementTypesAndDataEntity(IEnumerable<MeasurementTypeIdentifier> measurementTypeIdentifiers, IDataEntity dataEntity)
         {
             // Returns null if no factory accepts the entity, and throws if several do.
-            return GetFactoriesApplicableToMeasurementTypes(measurementTypeIdentifiers).SingleOrDefault(ae => ae.IsApplicableToDataEntity(dataEntity));
+            return GetFactoriesApplicableToMeasurementTypes(measurementTypeIdentifiers).Distinct().SingleOrDefault(ae => ae.IsApplicableToDataEntity(dataEntity));
         }
 
         /// <summary>
