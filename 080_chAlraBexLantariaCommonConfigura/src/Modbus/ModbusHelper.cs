@@ -184,8 +184,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
         }
 
         /// <summary>
-        /// For long, the bound turns into a double as 2^63, so a value of exactly 2^63 passes the
-        /// check and Convert.ToInt64 throws.
+        /// For long, the bound turns into a double as 2^63, so the upper check includes 2^63 itself
+        /// to keep Convert.ToInt64 from throwing.
         /// </summary>
         public static long ConvertToInt64(float value, bool useRange, float minValue, float maxValue, double minInteger, double maxInteger)
         {
@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             {
                 return long.MinValue;
             }
-            if (converted > long.MaxValue)
+            if (converted >= long.MaxValue)
             {
                 return long.MaxValue;
             }
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Modbus
             {
                 return ulong.MinValue;
             }
-            if (converted > ulong.MaxValue)
+            if (converted >= ulong.MaxValue)
             {
                 return ulong.MaxValue;
             }
