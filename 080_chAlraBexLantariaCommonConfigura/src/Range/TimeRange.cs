@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Range
 
         public IReadOnlyTimeRange ReadOnlyRange
         {
-            get { return new TimeRange(Min, Max); }
+            get { return new TimeRange(Min, Max) { IncludeMin = IncludeMin, IncludeMax = IncludeMax }; }
         }
 
         #endregion Public properties
