@@ -100,9 +100,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings
                 return true;
             }
 
-            // This calls base.Equals(ISamplingSettings), which may not be this class's override,
-            // so whether Rate is compared depends on how the base dispatches.
-            return (obj is ISamplingSettings) && base.Equals((ISamplingSettings) obj);
+            // This calls this class's Equals(ISamplingSettings), so mode, rate and bandwidth are
+            // all compared.
+            return (obj is ISamplingSettings) && Equals((ISamplingSettings) obj);
         }
         #endregion Public methods
     }
