@@ -157,8 +157,8 @@ public abstract class GenericTransducerSensorChain : SensorChain
         }
         // Setting PhysicalQuantity replaces Parameters with factory defaults, so Parameters must
         // be assigned after it or the copied values would be lost.
-        PhysicalQuantity = genericTransducerSensorChain.PhysicalQuantity;
         SensorFamily = genericTransducerSensorChain.SensorFamily;
+        PhysicalQuantity = genericTransducerSensorChain.PhysicalQuantity;
         // Parameters are copied rather than shared, so later edits to this chain leave the source
         // chain untouched.
         Parameters = genericTransducerSensorChain.Parameters.Copy() as LinearSignalConverterInputParameters;
@@ -199,9 +199,9 @@ public abstract class GenericTransducerSensorChain : SensorChain
             case nameof(SensorFamily):
                 // When the family changes, the physical quantity is reset to the family's own
                 // quantity.
-                if (newValue as PhysicalQuantity == null)
+                if (newValue is SensorFamily newSensorFamily)
                 {
-                    PhysicalQuantity = SensorFamily.SensorPhysicalQuantity;
+                    PhysicalQuantity = newSensorFamily.SensorPhysicalQuantity;
                 }
                 RaisePropertyChanged(nameof(AvailablePhysicalQuantities));
                 break;
