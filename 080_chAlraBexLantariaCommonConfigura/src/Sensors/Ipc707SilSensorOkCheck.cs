@@ -171,16 +171,16 @@ public class Ipc707SilSensorOkCheck
     public ISensorOkCheck Copy()
     {
         // Uses the private constructor, so the copy has no SensorChain; each PhysicalValue is
-        // cloned so that editing the copy leaves the source untouched. This throws if any limit is
-        // null, as it is after the clearing branch of SetDefaultLimits.
+        // cloned so that editing the copy leaves the source untouched. A null limit, as after the
+        // clearing branch of SetDefaultLimits, is copied as null.
         return new Ipc707SilSensorOkCheck
         {
             Enabled = Enabled,
-            NormalOperationValue = NormalOperationValue.Clone(),
-            SensorOrCableFailureValue = SensorOrCableFailureValue.Clone(),
-            UpperLimitValue = UpperLimitValue.Clone(),
-            LowerLimitValue = LowerLimitValue.Clone(),
-            Ipc707FailureValue = Ipc707FailureValue.Clone(),
+            NormalOperationValue = NormalOperationValue?.Clone(),
+            SensorOrCableFailureValue = SensorOrCableFailureValue?.Clone(),
+            UpperLimitValue = UpperLimitValue?.Clone(),
+            LowerLimitValue = LowerLimitValue?.Clone(),
+            Ipc707FailureValue = Ipc707FailureValue?.Clone(),
             Delay = Delay,
         };
     }
@@ -282,7 +282,7 @@ public class Ipc707SilSensorOkCheck
 
     /// <summary>
     /// 397 is used as the multiplier in an unchecked multiply-xor chain, so overflow wraps instead
-    /// of throwing. This throws if any limit is null.
+    /// of throwing. A null limit contributes zero.
     /// </summary>
     public override int GetHashCode()
     {
@@ -296,16 +296,16 @@ public class Ipc707SilSensorOkCheck
                                 (
                                     (
                                         (
-                                            ((Enabled.GetHashCode() * 397) ^ NormalOperationValue.GetHashCode()) * 397) ^
-                                        SensorOrCableFailureValue.GetHashCode()
+                                            ((Enabled.GetHashCode() * 397) ^ (NormalOperationValue?.GetHashCode() ?? 0)) * 397) ^
+                                        (SensorOrCableFailureValue?.GetHashCode() ?? 0)
                                     ) * 397
                                 ) ^
-                                UpperLimitValue.GetHashCode()
+                                (UpperLimitValue?.GetHashCode() ?? 0)
                             ) * 397
                         ) ^
-                        LowerLimitValue.GetHashCode()
+                        (LowerLimitValue?.GetHashCode() ?? 0)
                     )
-                    * 397 ^ Ipc707FailureValue.GetHashCode()
+                    * 397 ^ (Ipc707FailureValue?.GetHashCode() ?? 0)
                 )
                 * 397 ^ Delay.GetHashCode();
         }
