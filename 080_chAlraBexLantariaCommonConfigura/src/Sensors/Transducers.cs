@@ -1350,7 +1350,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 				new PhysicalValueRange(0, 20, SystemUnitsProvider.Units.MillimeterPerSecond),
 				new PhysicalValue(4, SystemUnitsProvider.Units.Milliampere, true),
 				new PhysicalValueRange(4, 20, SystemUnitsProvider.Units.Milliampere)),
-			new PhysicalValueRange(10, -30, SystemUnitsProvider.Units.Volt));
+			new PhysicalValueRange(10, 30, SystemUnitsProvider.Units.Volt));
 
 		#endregion
 
@@ -1371,7 +1371,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 				new PhysicalValueRange(0, 25, SystemUnitsProvider.Units.MillimeterPerSecond),
 				new PhysicalValue(4, SystemUnitsProvider.Units.Milliampere, true),
 				new PhysicalValueRange(4, 20, SystemUnitsProvider.Units.Milliampere)),
-			new PhysicalValueRange(10, -30, SystemUnitsProvider.Units.Volt));
+			new PhysicalValueRange(10, 30, SystemUnitsProvider.Units.Volt));
 
 		#endregion
 
@@ -1393,7 +1393,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 				new PhysicalValueRange(0, 50, SystemUnitsProvider.Units.MillimeterPerSecond),
 				new PhysicalValue(4, SystemUnitsProvider.Units.Milliampere, true),
 				new PhysicalValueRange(4, 20, SystemUnitsProvider.Units.Milliampere)),
-			new PhysicalValueRange(10, -30, SystemUnitsProvider.Units.Volt));
+			new PhysicalValueRange(10, 30, SystemUnitsProvider.Units.Volt));
 
 		#endregion
 
