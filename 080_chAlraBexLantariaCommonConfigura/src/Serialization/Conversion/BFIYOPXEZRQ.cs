@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 					}
 				}
 			}
-			XmlNodeList xmlNodeList2 = xmlDocument.SelectNodes("//Object/@Name[.='Conditioner'] | //Object/@Name[.='Transducer']");
+			XmlNodeList xmlNodeList2 = xmlDocument.SelectNodes("//Object[@Name='Conditioner'] | //Object[@Name='Transducer']");
 			if (xmlNodeList2 != null)
 			{
 				foreach (XmlNode item2 in xmlNodeList2)
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 					}
 				}
 			}
-			XmlNodeList xmlNodeList3 = xmlDocument.SelectNodes("//Object/@Name[.='TransducerParameters']");
+			XmlNodeList xmlNodeList3 = xmlDocument.SelectNodes("//Object[@Name='TransducerParameters']");
 			if (xmlNodeList3 != null)
 			{
 				foreach (XmlNode item3 in xmlNodeList3)
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 					}
 				}
 			}
-			XmlNodeList conditionerParametersNodeList = xmlDocument.SelectNodes("//Object/@Name[.='ConditionerParameters']");
+			XmlNodeList conditionerParametersNodeList = xmlDocument.SelectNodes("//Object[@Name='ConditionerParameters']");
 			if (conditionerParametersNodeList != null)
 			{
 				foreach (XmlNode conditionerParametersNode in conditionerParametersNodeList)
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 					}
 				}
 			}
-			XmlNodeList xmlNodeList4 = xmlDocument.SelectNodes("//Object/@NodeType[.='ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComponentConfiguration.Transducer']");
+			XmlNodeList xmlNodeList4 = xmlDocument.SelectNodes("//Object[@NodeType='ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComponentConfiguration.Transducer']");
 			if (xmlNodeList4 != null)
 			{
 				foreach (XmlNode item4 in xmlNodeList4)
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 					{
 						throw new InvalidOperationException("ConditionerParameters type not found!");
 					}
-					item.RemoveChild(xmlNode2);
+					xmlNode2.ParentNode.RemoveChild(xmlNode2);
 					XmlNode xmlNode3 = item.SelectSingleNode("Object[@Name='Measuring']/Object[@NodeType='Lantaria.Common.Sensors.LinearSignalConverterInputParameters']");
 					// Sensors of the TransducerParameters kind are normalised to one of two known
 					// transducers. Each gets a fixed offset label, but only when no linear
@@ -479,7 +479,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 						{
 							throw new InvalidOperationException("TransducerOutputOffset node not found.");
 						}
-						xmlNode2.RemoveChild(xmlNode3);
+						xmlNode3.ParentNode.RemoveChild(xmlNode3);
 					}
 				}
 			}
