@@ -132,8 +132,8 @@ internal class Convert03V22To03V23()
              *      => display values: Position (Direct); Velocity (Integrated)
              * <<<<
              */
-            else if (systemSensor.SelectSingleNode("") is not null &&
-                     systemSensorCharacteristic.SelectSingleNode("Object[@NodeType='Lantaria.Common.Configuration.Sensors.SensorSignalSensitivity']/Property[@Name='Sensitivity'][@Value='1;Millivolt']") is not null)
+            else if (systemSensorCharacteristic.SelectSingleNode("Object[@NodeType='Lantaria.Common.Configuration.Sensors.SensorSignalSensitivity']/Property[@Name='Sensitivity'][@Value='1;Millivolt']") is not null &&
+                     systemSensor.SelectSingleNode("") is not null)
             {
                sensorChainSensor.RemoveChild(systemSensorCharacteristic);
 
