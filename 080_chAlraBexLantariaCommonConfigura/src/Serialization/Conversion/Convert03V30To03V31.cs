@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
 
                         // Only the lower of the two converted range ends is kept. The flag telling
                         // whether they were swapped is not needed here.
-                        PhysicalValue absoluteValuePhysicalValueRange = GetPhysicalValueRange(outputRange, inputOffset, outputOffset, sensitivity, out bool _);
+                        PhysicalValue absoluteValuePhysicalValueRange = GetPhysicalValueRange(outputRange, outputOffset, inputOffset, sensitivity, out bool _);
                         // An infinite result, for example from a zero output sensitivity in the
                         // division below, is stored as 0 so the serialized value stays a finite
                         // number.
