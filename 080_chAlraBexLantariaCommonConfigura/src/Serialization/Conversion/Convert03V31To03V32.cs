@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
             // State conditions are collected once, before any state is rekeyed, so their
             // references still hold the old identifiers when compared.
             List<XmlFoundObject> stateConditions =
-                SerializationConversionHelper.GetObjects(document, EntityNames.STATE_CONDITION, null, new[] { CommonStateFieldNames.STATE_ID }, new[] { CommonStateFieldNames.STATE_ID }, null);
+                SerializationConversionHelper.GetObjects(document, EntityNames.STATE_CONDITION, null, new[] { CommonStateFieldNames.STATE_REFERENCE }, new[] { CommonStateFieldNames.STATE_ID }, null);
             // Machine states sit two levels below their state set; process and CPMO states sit one
             // level below theirs.
             UpdateMachineStatesIds(document, EntityNames.MACHINE_STATE, e => e.Parent?.Parent, stateConditions);
