@@ -44,7 +44,7 @@ internal class Convert3V12To3V13 : GenericXmlUpgrade
                 }
 
                 var driverIdValue = driverNode.SelectSingleNode(nameof(ComposedSensorChain.UniqueIdentifier))
-                                              ?.Attributes?[nameof(SerializationIdHelper.IdKey)]?.Value;
+                                              ?.Attributes?[SerializationIdHelper.IdKey]?.Value;
                 if (driverIdValue == null)
                 {
                     throw new InvalidOperationException(DeveloperMessages.DEV_EXCEPTION_TRANSDUCER_DRIVER_TYPE_NOT_FOUND);
