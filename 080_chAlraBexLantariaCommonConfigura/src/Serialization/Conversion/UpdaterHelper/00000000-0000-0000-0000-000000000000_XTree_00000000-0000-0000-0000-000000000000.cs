@@ -143,9 +143,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.Upda
             var nodes = doc.SelectNodes("//XObject[@type='ch.AlraBex.Lantaria.Persistance.XEnum' and @label='StateReference']");
             if (nodes != null)
             {
-                // SelectNodes returns a static list, so removing matched nodes from their parents
-                // while iterating does not skip any entries.
-                foreach (System.Xml.XmlNode node in nodes)
+                // The matched nodes are copied into a list first, so removing them from their
+                // parents while iterating does not skip any entries.
+                foreach (System.Xml.XmlNode node in System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<System.Xml.XmlNode>(nodes)))
                 {
                     var parent = node.ParentNode;
                     if (parent == null)
