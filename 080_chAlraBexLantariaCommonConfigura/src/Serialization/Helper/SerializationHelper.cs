@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Helper
       // InvalidConfigurationException or InvalidVersionException.
       try
       {
-        return ConfigurationPersistanceManager.Instance.Load<T>(stream, out hasBeenConverted, out unresolvedReferencingRequests, convertIfOlder, true);
+        return ConfigurationPersistanceManager.Instance.Load<T>(stream, out hasBeenConverted, out unresolvedReferencingRequests, convertIfOlder, correctIfErrors);
       }
       catch (InvalidConfigurationException e)
       {
