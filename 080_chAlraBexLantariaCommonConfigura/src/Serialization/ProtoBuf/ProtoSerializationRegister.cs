@@ -367,7 +367,7 @@ public class ConditionerSurrogate
 /// <summary>
 /// An encoding is sent as its code page number. A null encoding is stored as a null code page.
 /// </summary>
-[ProtoContract]
+[ProtoContract(SkipConstructor = true)]
 public class EncodingSurrogate
 {
     public EncodingSurrogate(int? encodingCodePage)
