@@ -61,9 +61,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
         {
             try
             {
-                // The correctIfErrors argument is not forwarded; true is always passed in its
-                // place.
-                return ConfigurationPersistanceManager.Instance.Load<T>(stream, out hasBeenConverted, out unresolvedReferencingRequests, convertIfOlder, true);
+                // The correctIfErrors argument is forwarded as given.
+                return ConfigurationPersistanceManager.Instance.Load<T>(stream, out hasBeenConverted, out unresolvedReferencingRequests, convertIfOlder, correctIfErrors);
             }
             catch (InvalidConfigurationException exc)
             {
@@ -132,8 +131,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization
 
         public static void RemoveAllNamespaces(XElement element)
         {
-            // Assigning a plain local name drops the namespace of this element; attributes and
-            // namespace declarations are left as they are.
+            // Assigning a plain local name drops the namespace of this element; namespace
+            // declarations are removed and other attributes are left as they are.
+            element.Attributes().Where(a => a.IsNamespaceDeclaration).Remove();
             element.Name = element.Name.LocalName;
             foreach (var subElement in element.Elements())
             {
