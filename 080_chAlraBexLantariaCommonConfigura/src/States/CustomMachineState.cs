@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         /// <summary>
         /// Flag that indicates the user explicitly allowed data logging of this machine state - it may be stopped anytime due to other important reasons (ex. over limits condition).
         /// </summary>
-        public override bool CanTriggerDataLogging => true;
+        public override bool CanTriggerDataLogging => _canTriggerDataLogging;
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
