@@ -205,12 +205,21 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
 
         /// <summary>
         /// Walks the condition references depth-first; true when any chain of referenced states
-        /// leads back to this instance. A cycle that does not include this state is not detected
-        /// and recurses without limit, so validation depends on other states rejecting their own
-        /// cycles.
+        /// leads back to this instance. States already visited are skipped, so a cycle that does
+        /// not include this state ends the walk instead of recursing without limit.
         /// </summary>
         private bool HasConditionRecursiveReferences(OldMachineState machineOperating)
         {
+            return this.HasConditionRecursiveReferences(machineOperating, new HashSet<OldMachineState>());
+        }
+
+        private bool HasConditionRecursiveReferences(OldMachineState machineOperating, HashSet<OldMachineState> visited)
+        {
+            if (machineOperating.Condition == null || !visited.Add(machineOperating))
+            {
+                return false;
+            }
+
             var machineStateReferences = machineOperating.Condition.GetUsedStateEntities().OfType<OldMachineState>().ToArray();
             if (machineStateReferences.Contains(this))
             {
@@ -219,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
 
             foreach (var machineReference in machineStateReferences)
             {
-                if (this.HasConditionRecursiveReferences(machineReference))
+                if (this.HasConditionRecursiveReferences(machineReference, visited))
                 {
                     return true;
                 }
