@@ -52,9 +52,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         {
             _machineryContainers.Add(machineryContainer);
             machineryContainer.MachineryContainerChildren.CollectionChanged += OnMachineryContainerChildrenCollectionChanged;
-            // Trains found under nested containers can be registered once through their own
-            // container and again here, since FindAllChildrenOfType is also called for each nested
-            // container.
+            // Trains found under nested containers are reached through each enclosing container,
+            // since FindAllChildrenOfType is also called for each nested container. A train that is
+            // already tracked is skipped by RegisterMachineTrain.
             machineryContainer.FindAllChildrenOfType<MachineTrain>().ForEach(RegisterMachineTrain);
         }
 
@@ -67,6 +67,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
 
         private void RegisterMachineTrain(MachineTrain machineTrain)
         {
+            if (_machineTrains.Contains(machineTrain))
+            {
+                return;
+            }
             _machineTrains.Add(machineTrain);
             machineTrain.Machines.CollectionChanged += OnMachinesCollectionChanged;
             machineTrain.Machines.ForEach(RegisterMachine);
