@@ -38,6 +38,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
                 return (iValue.CompareTo(this.m_range.Min) > 0 || this.m_range.MinInclusive && iValue.CompareTo(this.m_range.Min) >= 0)
                        && (iValue.CompareTo(this.m_range.Max) < 0 || this.m_range.MaxInclusive && iValue.CompareTo(this.m_range.Max) <= 0);
             }
+            else if (value == null)
+            {
+                return true;
+            }
             else if (value.GetType() == typeof(PhysicalValue))
             {
                 // Physical values are compared in their reference unit, so the bounds must be
