@@ -40,8 +40,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
             object otherPropNodeValue = otherProp.GetValue(configurationNode, null);
             foreach (var node in nodes)
             {
-                // Branches on the type of this node's value; a null value throws here.
-                if (otherPropNodeValue.GetType() == typeof(string))
+                // Branches on the type of this node's value; a null value is compared as an object.
+                if (otherPropNodeValue is string)
                 {
                     string valueString = (string)otherPropNodeValue;
                     string nodeString = (string)otherProp.GetValue(node, null);
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
                     {
                         // Lower-casing uses the current culture.
                         valueString = valueString.ToLower();
-                        nodeString = nodeString.ToLower();
+                        nodeString = nodeString == null ? null : nodeString.ToLower();
                     }
 
                     if (valueString == nodeString)
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
                         return false;
                     }
                 }
-                else if (otherProp.GetValue(node, null).Equals(otherPropNodeValue))
+                else if (object.Equals(otherProp.GetValue(node, null), otherPropNodeValue))
                 {
                     return false;
                 }
