@@ -59,8 +59,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
             object value = property.GetValue(configurationNode, null);
             foreach (var node in nodes.Where(n => this.m_activationStates.Contains(n.ActivationState)))
             {
-                // Compared with Equals whatever the case setting; a null peer value throws.
-                if (property.GetValue(node, null).Equals(value))
+                // Compared with Equals whatever the case setting; null values are compared safely.
+                if (object.Equals(property.GetValue(node, null), value))
                 {
                     return false;
                 }
