@@ -14,10 +14,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
 
         public override bool IsValid(TValidable validable, Func<TValidable, IEnumerable<ISpectrumDataEntity>> propertyGetter, IConfigurationValidationSession validationSession)
         {
-            // An empty sequence throws here; a null rectifier on any spectrum throws at the Equals
-            // call below.
+            // An empty sequence throws here; a null rectifier on any spectrum fails the
+            // validation below.
             var measuredRectifier = propertyGetter(validable).First().MeasuredDataRectifier;
-            return !propertyGetter(validable).Any(x => !x.MeasuredDataRectifier.Equals(measuredRectifier));
+            return !propertyGetter(validable).Any(x => x.MeasuredDataRectifier == null || !x.MeasuredDataRectifier.Equals(measuredRectifier));
         }
     }
 }
