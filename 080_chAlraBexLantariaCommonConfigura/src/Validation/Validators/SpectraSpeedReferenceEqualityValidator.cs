@@ -19,8 +19,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
             {
                 return !propertyGetter(validable).Any(x => x.SpeedReference != null);
             }
-            // A null speed reference on a later spectrum throws here instead of failing.
-            return !propertyGetter(validable).Any(x => !x.SpeedReference.Equals(speed));
+            // A null speed reference on a later spectrum fails the check here.
+            return !propertyGetter(validable).Any(x => !speed.Equals(x.SpeedReference));
         }
     }
 }
