@@ -12,8 +12,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
     {
         private readonly ConfigurationView m_view;
         /// <summary>
-        /// The static key makes all instances in one session share the cached id list, even when
-        /// their views differ.
+        /// The static key, paired with the view, makes all instances in one session with the same
+        /// view share the cached id list.
         /// </summary>
         private static readonly object m_cacheKey = new object();
 
@@ -44,10 +44,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Validators
             }
             // The list is built once per session and reused, so changes made during the session
             // are not seen.
-            if (!validationSession.TryGetCache<object, List<string>>(m_cacheKey, out var listId))
+            object cacheKey = Tuple.Create(m_cacheKey, m_view);
+            if (!validationSession.TryGetCache<object, List<string>>(cacheKey, out var listId))
             {
                 listId = BuildAllUserIds(configuration);
-                validationSession.AddCache(m_cacheKey, listId);
+                validationSession.AddCache(cacheKey, listId);
             }
             // The node's own id is in the list, so a single occurrence is expected and passes.
             return listId.Count(s => s == id) <= 1;
