@@ -30,8 +30,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
         {
             var value = ValueGetter(validable);
 
-            // A null value throws NullReferenceException instead of producing a failed result.
-            if (value.Equals(_validationConstant))
+            // A null value compares unequal unless the constant is also null.
+            if (System.Collections.Generic.EqualityComparer<TProperty>.Default.Equals(value, _validationConstant))
             {
                 error = null;
                 return true;
