@@ -32,8 +32,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
         {
             var value = ValueGetter(validable);
             
-            // A null value throws NullReferenceException instead of producing a failed result.
-            if (value.Equals(_validationConstant))
+            // A null value is compared like any other value and produces a normal result.
+            if (System.Collections.Generic.EqualityComparer<TProperty>.Default.Equals(value, _validationConstant))
             {
                 error = GenerateResult(validable);
                 return false;
@@ -47,8 +47,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
         {
             base.PopulateErrorMessageArgument(validable, validationSource, valueSource, errorMessageArguments);
 
-            // A null constant throws when the message arguments are built.
-            errorMessageArguments.Add(_validationConstant.ToString());
+            // A null constant is added as an empty string when the message arguments are built.
+            errorMessageArguments.Add(Convert.ToString(_validationConstant));
         }
     }
 }
