@@ -37,9 +37,8 @@ public class NotEqualsValidationRule<T, TProperty> : ValidationRule<T, TProperty
     {
         TProperty left = ValueGetter(validable);
         TProperty right = _valueGetterReference(validable);
-        // Equals is called on the left value, so a null left value throws here rather than failing
-        // the rule; a null right value simply counts as different.
-        if (left.Equals(right))
+        // Two null values count as equal; a null on one side only counts as different.
+        if (EqualityComparer<TProperty>.Default.Equals(left, right))
         {
             error = GenerateResult(validable);
             return false;
@@ -55,7 +54,7 @@ public class NotEqualsValidationRule<T, TProperty> : ValidationRule<T, TProperty
     {
         base.PopulateErrorMessageArgument(validable, validationSource, valueSource, errorMessageArguments);
 
-        errorMessageArguments.Add(_valueGetterReference(validable).ToString());
+        errorMessageArguments.Add(_valueGetterReference(validable)?.ToString() ?? string.Empty);
 
         // For a nested reference only the last two properties are named, joined by the
         // localization separator. For a chain Sensor.Channel.Name that gives "Channel" and "Name".
