@@ -42,6 +42,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
             // Both values are read from the same node, and the main value's CompareTo decides the
             // outcome, so it must accept the reference value's type.
             IComparable mainValue = ValueGetter(validable);
+            if (mainValue == null)
+            {
+                // An unset value has nothing to compare and is not reported.
+                error = null;
+                return true;
+            }
             IComparable referenceValue = _valueGetterReference(validable);
             switch (_valueComparisonType)
             {
