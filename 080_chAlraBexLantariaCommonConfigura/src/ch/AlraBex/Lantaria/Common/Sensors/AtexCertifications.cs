@@ -21,9 +21,9 @@ namespace ch.AlraBex.Lantaria.Common.Sensors
         {
             if (!certifications.Any())
                 return null;
-            // Names are joined with ", " after an opening " (" and no closing parenthesis is
-            // appended; two certifications give " (A, B".
-            return " (" + string.Join(", ", certifications.Select(c => c.ShortName));
+            // Names are joined with ", " between an opening " (" and a closing ")";
+            // two certifications give " (A, B)".
+            return " (" + string.Join(", ", certifications.Select(c => c.ShortName)) + ")";
         }
 
 
