@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation.Validators
             // The other property is looked up by name on the node's runtime type, and non-public
             // members are included.
             var propertyInfo = configurationNode.GetType().GetProperty(_otherPropertyName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy);
-            if (property == null)
+            if (propertyInfo == null)
                 throw new NotSupportedException("Static Data Entity '" + _otherPropertyName + "' doesn't support CustomComparisonValidator.");
 
             var otherPropertytDisplayName = GetPropertyDisplayName(configurationNode, propertyInfo);
