@@ -71,8 +71,8 @@ public class AlarmsEventsController
 
 	public void SetControllers(IReadOnlyDictionary<ILantariaEntityIdentifier, IDataProviderEntityController> entityControllerByEntityIdentifier)
 	{
-		// With a null map, the usage table stays empty, and CreateEvents then throws for any
-		// entity it tracks.
+		// With a null map, the usage table stays empty, and CreateEvents then skips the items of
+		// every entity it tracks.
 		_dataEntitiesUsage.Clear();
 		if (entityControllerByEntityIdentifier != null)
 		{
@@ -92,7 +92,7 @@ public class AlarmsEventsController
 		foreach (ILantariaStaticDataItem item in items)
 		{
 			// An event is created only when the entity's controller reports it as used.
-			if (_alarmableEntities.TryGetValue(item.EntityIdentifier.Id, out var value) && _dataEntitiesUsage[value.AlarmEntityId].IsUsed && value.TryCreateEvent(item, out var eventItem))
+			if (_alarmableEntities.TryGetValue(item.EntityIdentifier.Id, out var value) && _dataEntitiesUsage.TryGetValue(value.AlarmEntityId, out var controller) && controller.IsUsed && value.TryCreateEvent(item, out var eventItem))
 			{
 				list.Add(eventItem);
 			}
