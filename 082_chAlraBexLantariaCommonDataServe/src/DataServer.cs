@@ -193,12 +193,13 @@ namespace ch.AlraBex.Lantaria.Common.DataServer
 
         private void DataConsumerThreadWorker()
         {
+            var dataSourcesDataBlockingQueue = _dataSourcesDataBlockingQueue;
             while (_isConsumerThreadRunning)
             {
                 IConsumedData consumedData;
                 try
                 {
-                    consumedData = _dataSourcesDataBlockingQueue.Dequeue(_dataSourcesDataQueuerCancellationTokenSource.Token);
+                    consumedData = dataSourcesDataBlockingQueue.Dequeue(_dataSourcesDataQueuerCancellationTokenSource.Token);
                     UpdateQueueLengthCounter();
                 }
                 catch (Exception exception) when (exception is ObjectDisposedException || exception is OperationCanceledException)
@@ -226,7 +227,7 @@ namespace ch.AlraBex.Lantaria.Common.DataServer
             {
                 // Reports queue fill as a percentage of capacity, using integer division. For
                 // example, 64 queued items gives 64 * 100 / 256 = 25.
-                QueueLengthCounter.RawValue = _dataSourcesDataBlockingQueue.Count * 100 / QUEUE_SIZE;
+                QueueLengthCounter.RawValue = (_dataSourcesDataBlockingQueue?.Count ?? 0) * 100 / QUEUE_SIZE;
             }
         }
     }
