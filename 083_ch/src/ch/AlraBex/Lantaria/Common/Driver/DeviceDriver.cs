@@ -543,7 +543,13 @@ public abstract class DeviceDriver : IDeviceDriver, IDataConsumerController
             try
             {
                 // This call blocks until a request is available or the token is cancelled.
-                request = _preLoggingRequestsQueue!.Dequeue(_preLoggingRequestsCancellationTokenSource!.Token);
+                var queue = _preLoggingRequestsQueue;
+                if (queue == null)
+                {
+                    break;
+                }
+
+                request = queue.Dequeue(_preLoggingRequestsCancellationTokenSource!.Token);
                 lock (_requestsToExecute)
                 {
                     // The id stays in the map but is set to null as soon as the request is
