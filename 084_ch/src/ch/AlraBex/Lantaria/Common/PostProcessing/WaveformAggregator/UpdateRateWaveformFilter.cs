@@ -73,7 +73,11 @@ namespace ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator
         private static TimeSpan ComputeRangeDuration(AggregatedDataItem item, int numberOfRevolutions)
         {
             // The span covers the given number of turns at the end speed. Example: 4 turns at 20
-            // Hz give 0.2 s. A zero EndSpeed gives an infinite value here.
+            // Hz give 0.2 s. A zero EndSpeed gives an empty span, so the item is not accepted.
+            if ((double)item.EndSpeed == 0)
+            {
+                return TimeSpan.Zero;
+            }
             var duration = TimeSpanExtension.FromSecondsWithMaximumPrecision(numberOfRevolutions / (double)item.EndSpeed);
             return duration;
         }
