@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Communication.Client
             catch (Exception e)
             {
                 _logger.Error(e, "Client '{ProviderName}' encountered a problem in the implementation of '{MethodName}'",ProviderType.Name, methodName);
-                throw new RpcException(Status.DefaultSuccess, e.Message);
+                throw new RpcException(new Status(StatusCode.Unknown, e.Message), e.Message);
             }
             finally
             {
@@ -114,6 +114,7 @@ namespace ch.AlraBex.Lantaria.Communication.Client
         /// </summary>
         public virtual void Dispose()
         {
+            ClientConnection.ConnectionStatusChanged -= OnClientConnectionConnectionStatusChanged;
             try
             {
                 UnsubscribeFromServerNotifications();
