@@ -221,7 +221,7 @@ public abstract class Service : IService
                 "Executing callback error : " + ServiceType.Name + "." + serviceMethodName);
             if (throwIfFail)
             {
-                throw new RpcException(Status.DefaultSuccess, Ex.Message);
+                throw new RpcException(new Status(StatusCode.Unknown, Ex.Message), Ex.Message);
             }
 
             return false;
