@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
                 lock (EventItemsLock)
                 lock (StateItemsLock)
                 lock (StatusItemsLock)
-                    return !_data.Any() && !_events.Any() && !_states.Any();
+                    return !_data.Any() && !_events.Any() && !_states.Any() && !_status.Any();
             }
         }
 
