@@ -160,15 +160,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling
 
         public void RemoveConsumerController(IDataConsumerController dataConsumerController)
         {
-            // The group is detached under the lock first; RemoveController then finds no group, so
-            // it only unregisters each controller and recomputes, leaving their handlers attached.
+            // The group is copied under the lock first; RemoveController then detaches each
+            // controller, and drops the group once it is empty.
             List<TDataConsumerEntityController> controllers;
 
             lock (ConsumerEntityControllers)
             {
                 if (ConsumerEntityControllers.TryGetValue(dataConsumerController, out controllers))
                 {
-                    ConsumerEntityControllers.Remove(dataConsumerController);
+                    controllers = controllers.ToList();
                 }
             }
 
