@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Discovery
         /// <summary>Determines whether the specified object is equal to the current object.</summary>
         /// <returns>true if the specified object  is equal to the current object; otherwise, false.</returns>
         /// <param name="obj">The object to compare with the current object. </param>
-        public override bool Equals(object? obj) => Equals((INetworkNode?) obj);
+        public override bool Equals(object? obj) => (obj is null || obj is INetworkNode) && Equals((INetworkNode?) obj);
 
 		/// <summary>Serves as the default hash function.</summary>
 		/// <returns>A hash code for the current object.</returns>
