@@ -33,14 +33,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
         /// <returns>An <see cref="float"/> structure containing exactly the passed elements amplitudes.</returns>
         /// <exception cref="ArgumentNullException">The given <paramref name="values"/> are null.</exception>
         /// <exception cref="ArgumentOutOfRangeException">
-        /// The given <paramref name="startIndex"/> is less than zero or is greater then or equals to
+        /// The given <paramref name="startIndex"/> is less than zero or is greater then
         /// <see cref="Array.Length"/> -or- the given <paramref name="count"/> is less then zero
         /// or is greater then <see cref="Array.Length"/> - <paramref name="startIndex"/>.
         /// </exception>
         public static float[] ExtractAmplitudes(this LantariaPolarValue[] values, int startIndex, int count)
         {
-            // Because CheckArguments demands a start index below the length, an empty array throws
-            // even when count is 0.
+            // CheckArguments accepts a start index equal to the length only when count is 0, so an
+            // empty array gives an empty result.
             CheckArguments(values, startIndex, count);
             var result = new float[count];
             if (count > 0)
@@ -92,13 +92,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
         /// <returns>An <see cref="float"/> structure containing exactly the passed elements phases.</returns>
         /// <exception cref="ArgumentNullException">The given <paramref name="values"/> are null.</exception>
         /// <exception cref="ArgumentOutOfRangeException">
-        /// The given <paramref name="startIndex"/> is less than zero or is greater then or equals to
+        /// The given <paramref name="startIndex"/> is less than zero or is greater then
         /// <see cref="Array.Length"/> -or- the given <paramref name="count"/> is less then zero
         /// or is greater then <see cref="Array.Length"/> - <paramref name="startIndex"/>.
         /// </exception>
         public static float[] ExtractPhases(this LantariaPolarValue[] values, int startIndex, int count)
         {
-            // The same bounds rules apply as for amplitudes, so an empty source throws.
+            // The same bounds rules apply as for amplitudes, so an empty source gives an empty result.
             CheckArguments(values, startIndex, count);
             var result = new float[count];
             if (count > 0)
@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
         /// <param name="count">The (n) number of elements to copy.</param>
         /// <exception cref="ArgumentNullException">The given <paramref name="values"/> are null.</exception>
         /// <exception cref="ArgumentOutOfRangeException">
-        /// The given <paramref name="startIndex"/> is less than zero or is greater then or equals to
+        /// The given <paramref name="startIndex"/> is less than zero or is greater then
         /// <see cref="Array.Length"/> -or- the given <paramref name="count"/> is less then zero
         /// or is greater then <see cref="Array.Length"/> - <paramref name="startIndex"/>.
         /// </exception>
@@ -199,14 +199,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
         private static void CheckArguments<T>(T[] values, int startIndex, int count)
         {
             CheckArguments<T>(values);
-            // startIndex must point inside the array, so startIndex equal to the length throws
-            // even with count 0.
-            if (startIndex < 0 || startIndex >= values.Length)
+            // startIndex may equal the length, which the count check below allows only with
+            // count 0.
+            if (startIndex < 0 || startIndex > values.Length)
             {
                 throw new ArgumentOutOfRangeException(nameof(startIndex));
             }
 
-            // With startIndex below the length, startIndex plus a non-negative count cannot
+            // With startIndex not above the length, startIndex plus a non-negative count cannot
             // overflow before the comparison.
             if (count < 0 || (startIndex + count) > values.Length)
             {
