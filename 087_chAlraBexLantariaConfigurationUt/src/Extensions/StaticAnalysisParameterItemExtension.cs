@@ -20,8 +20,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
 		public static bool TryGetXAmplitude(this CartesianPairAnalysisParameterItem item, Unit unit, Rectifier rectifier,
 			out float xAmplitude)
 		{
-			// A null XValue makes the private overload throw on CanConvertValueTo, since that is
-			// called as an instance method.
+			// A null XValue is reported as false here, since the private overload calls
+			// CanConvertValueTo as an instance method.
+			if (item.XValue == null)
+			{
+				xAmplitude = float.NaN;
+				return false;
+			}
+
 			return TryGetAmplitude(item.XValue, item.XRectifier, unit, rectifier, out xAmplitude);
 		}
 
