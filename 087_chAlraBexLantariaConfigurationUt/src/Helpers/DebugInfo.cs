@@ -156,9 +156,9 @@ public static class DebugInfo
                 new Field("VersionString", "Windows Version"),
                 new Field("ProductType", "Edition"),
                 new Field("OtherTypeDescription", "System Type"),
-                new Field("InstalledUICulture", "Windows directory"),
-                new Field("TotalVisibleMemorySize", "Product locale"),
-                new Field("FreePhysicalMemory", "UI language")
+                new Field("InstalledUICulture", "UI language"),
+                new Field("TotalVisibleMemorySize", "Total visible memory"),
+                new Field("FreePhysicalMemory", "Free physical memory")
             };
 
             // Keys absent from the WMI class come back as the string "N/A".
@@ -216,9 +216,9 @@ public static class DebugInfo
             {
                 new Field("Manufacturer", "Manufacturer"),
                 new Field("DomainRole", "System role"),
-                new Field("SystemType", "Computer physical memory (GB)"),
+                new Field("SystemType", "System type"),
                 new Field("CurrentTimeZone", "Time zone"),
-                new Field("TotalPhysicalMemory", "System type"),
+                new Field("TotalPhysicalMemory", "Computer physical memory (GB)"),
             };
 
             var computerSystemInfos = GetValues(connectionScope, computerList, "Win32_ComputerSystem");
@@ -322,7 +322,7 @@ public static class DebugInfo
                 {
                     var spaceGB = ConvertByteToGB(drive.TotalFreeSpace);
                     var totalGB = ConvertByteToGB(drive.TotalSize);
-                    var freePercentage = ((totalGB - spaceGB) / totalGB * 100);
+                    var freePercentage = (spaceGB / totalGB * 100);
                     result.Add($"Disk {drive.Name}", $"{spaceGB:F2} GB total free space / {totalGB:F2} GB total space / {freePercentage:F2}% free");
                 }
                 catch (Exception ex)
