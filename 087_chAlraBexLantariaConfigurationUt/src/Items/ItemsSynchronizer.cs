@@ -125,6 +125,7 @@ public class ItemsSynchronizer : IDisposable
 
     public void ClearData()
     {
+        lock (_timeSlotTimeouts)
         lock (_pendingTimeSlots)
         {
             // Resetting to the default value makes the next insert start a new boundary instead of
@@ -132,6 +133,7 @@ public class ItemsSynchronizer : IDisposable
             _lastRemovedTimestamp = default(DateTime);
             _atLeastOneTimeSlotRemoved = false;
             _pendingTimeSlots.Clear();
+            _timeSlotTimeouts.Clear();
         }
     }
 
