@@ -149,6 +149,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 		private void UpdateLoggingRules()
 		{
 			FileTarget fileTarget = CreateFileTarget(RootLoggerPreferences.FileName);
+			if (LogManager.Configuration == null)
+			{
+				LogManager.Configuration = new LoggingConfiguration();
+			}
 			LoggingConfiguration loggingConfiguration = LogManager.Configuration;
 			// All rules are rebuilt from scratch, so any rule added elsewhere to this
 			// configuration is lost.
@@ -175,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Settings
 			// filtered out.
 			AddMultipleTargetsLoggingRule(NLog.LogLevel.Trace, fileTarget, STARTING_MESSAGE_LOGGER, final: true);
 			// The root rule is not final, leaving any later rules a chance to see events.
-			AddMultipleTargetsLoggingRule(nLogLevel, fileTarget, "root", final: false);
+			AddMultipleTargetsLoggingRule(nLogLevel, fileTarget, "*", final: false);
 			LogManager.ReconfigExistingLoggers();
 		}
 
