@@ -121,7 +121,7 @@ public class ProjectsCommandsHandler : ICommandHandler
     }
     
     /// <summary>
-    /// Status changes affect almost every CanExecute; SaveAsServerCommand is not refreshed here.
+    /// Status changes affect almost every CanExecute.
     /// </summary>
     private void OnProjectStatusChanged(IProjectService sender, ProjectStatusChangedEventArgs args)
     {
@@ -132,6 +132,7 @@ public class ProjectsCommandsHandler : ICommandHandler
         CreateConfigurationCommand.RaiseCanExecuteChanged();
         SaveCommand.RaiseCanExecuteChanged();
         SaveAsFileCommand.RaiseCanExecuteChanged();
+        SaveAsServerCommand.RaiseCanExecuteChanged();
         ApplyChangesCommand.RaiseCanExecuteChanged();
         RevertToActiveConfigurationCommand.RaiseCanExecuteChanged();
     }
