@@ -102,7 +102,7 @@ public class DemodulationProviderControlViewModel : LantariaViewModelWithTransac
                 break;
             case nameof(MovingRmsWindowSize):
                 // Only moving-RMS parameters take a window size; other parameter types ignore it.
-                if (Model.DemodulationMethodParameters is MovingRmsParameters parameters)
+                if (Model?.DemodulationMethodParameters is MovingRmsParameters parameters)
                 {
                     parameters.WindowSize = MovingRmsWindowSize;
                 }
