@@ -80,18 +80,21 @@ public class DemodulationSpectrumControlViewModel : LantariaViewModel
 
     private void UpdateResolutionText()
     {
-        ResolutionText =
-            SpectrumHelper.GetResolutionText(DemodulationProvider.Spectrum);
+        ResolutionText = DemodulationProvider.Spectrum == null
+            ? null
+            : SpectrumHelper.GetResolutionText(DemodulationProvider.Spectrum);
     }
 
     private void UpdateBottomLeftSchemaText()
     {
-        BottomLeftSchemaText = SpectrumHelper.GetsLowFrequencyText(DemodulationProvider.Spectrum, DemodulationProvider.DemodulationSource.FrequencySpanParameters.HighPassEnabled, DemodulationProvider.DemodulationSource.FrequencySpanParameters.HighPassCutOffFrequency);
+        BottomLeftSchemaText = DemodulationProvider.Spectrum == null
+            ? null
+            : SpectrumHelper.GetsLowFrequencyText(DemodulationProvider.Spectrum, DemodulationProvider.DemodulationSource.FrequencySpanParameters.HighPassEnabled, DemodulationProvider.DemodulationSource.FrequencySpanParameters.HighPassCutOffFrequency);
     }
 
     private void UpdateBottomRightSchemaText()
     {
-        BottomRightSchemaText = DemodulationProvider.Spectrum.Sampling.BandwidthPhysicalValue?.ToString();
+        BottomRightSchemaText = DemodulationProvider.Spectrum?.Sampling.BandwidthPhysicalValue?.ToString();
     }
 
     private void RegisterDemodulationProviderEvents(IDataEntityDomainOwnerDemodulationProvider demodulationProvider)
