@@ -438,7 +438,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Hydro.Views.DetailView
             get => Model.Frequency.Value;
             // Only the number comes from the view. The unit is taken from the current model value,
             // so changing the frequency never changes its unit.
-            set => Model.Frequency = new PhysicalValue(value, Model.Frequency.Unit, true);
+            set => WrapChangeInTransaction(() => Model.Frequency = new PhysicalValue(value, Model.Frequency.Unit, true), Model.Frequency.Value, value);
         }
 
         /// <summary>
