@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Vm600.Xmx
         private readonly HardwareDeviceInformation<DeviceType> _xmvHardwareDeviceInformation = new HardwareDeviceInformation<DeviceType>(
             XmxConfigurationNodeTypeProvider.XmvDevice,
             Xmv_Name,
-            new Uri("/Lantaria.Configurators.Capture.Packages.Vm600;component/Xmx/Resources/HardwareIcons/HardwareXmvDevice.png"),
+            new Uri("/Lantaria.Configurators.Capture.Packages.Vm600;component/Xmx/Resources/HardwareIcons/HardwareXmvDevice.png", UriKind.Relative),
             GlobalProvider.XmvDeviceType,
             new[] { LantariaVm600SystemTypeIdentifierProvider.SystemIdentifier, LantariaVm600SystemTypeIdentifierProvider.SlimIdentifier },
             () => new XmvDevice { Name = Xmv_Name });
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Capture.Vm600.Xmx
         private readonly HardwareDeviceInformation<DeviceType> _xmvsHardwareDeviceInformation = new HardwareDeviceInformation<DeviceType>(
             XmxConfigurationNodeTypeProvider.XmvsDevice,
             Xmvs_Name,
-            new Uri("/Lantaria.Configurators.Capture.Packages.Vm600;component/Xmx/Resources/HardwareIcons/HardwareXmvsDevice.png"),
+            new Uri("/Lantaria.Configurators.Capture.Packages.Vm600;component/Xmx/Resources/HardwareIcons/HardwareXmvsDevice.png", UriKind.Relative),
             GlobalProvider.XmvsDeviceType,
             new[] { LantariaVm600SystemTypeIdentifierProvider.SystemIdentifier, LantariaVm600SystemTypeIdentifierProvider.SlimIdentifier },
             () => new XmvsDevice { Name = Xmvs_Name });
