@@ -256,7 +256,7 @@ public class XmxSpectrumControlViewModel : LantariaViewModel
                 // The quantity is written back only when the owner also implements
                 // IIntegrablePhysicalQuantityOwner and has a processing block, since the
                 // transaction text needs the block name.
-                if (IntegrablePhysicalQuantityOwner != null && MonitoringSpectrumDataEntityOwner?.ProcessingBlock != null)
+                if (IntegrablePhysicalQuantityOwner != null && MonitoringSpectrumDataEntityOwner?.ProcessingBlock != null && !Equals(IntegrablePhysicalQuantityOwner.IntegratedPhysicalQuantity, newValue as PhysicalQuantity))
                 {
                     using (var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Localization.Packages.Vm600.ProcessingBlocks.PhysicalQuantityModified, MonitoringSpectrumDataEntityOwner.ProcessingBlock.Name, previousValue as PhysicalQuantity, newValue as PhysicalQuantity)))
                     {
@@ -270,8 +270,8 @@ public class XmxSpectrumControlViewModel : LantariaViewModel
 
     private void UpdatePhysicalQuantity()
     {
-        // Setting PhysicalQuantity here re-enters HandleAfterNewValueSet, so the PhysicalQuantity
-        // case may record an undo transaction that writes the same value back to the owner.
+        // Setting PhysicalQuantity here re-enters HandleAfterNewValueSet; the PhysicalQuantity
+        // case skips the write-back when the owner already holds the same value.
         PhysicalQuantity = IntegrablePhysicalQuantityOwner?.IntegratedPhysicalQuantity;
     }
 
@@ -339,6 +339,9 @@ public class XmxSpectrumControlViewModel : LantariaViewModel
                 // transaction.
                 SelectedLines = MonitoringSpectrumDataEntityOwner.LineCount;
                 UpdateResolutionText();
+                UpdateBottomRightSchemaText();
+                UpdateBottomLeftSchemaText();
+                RaisePropertyChanged(nameof(Image));
                 break;
 
             case nameof(IXmxMonitoringSpectrumDataEntityOwner.Domains):
@@ -363,8 +366,9 @@ public class XmxSpectrumControlViewModel : LantariaViewModel
                 UpdateResolutionText();
                 UpdateBottomLeftSchemaText();
                 break;
-            // The high-pass cut-off only feeds the low-frequency label.
+            // The high-pass settings only feed the low-frequency label.
             case nameof(FrequencySpanParameters.HighPassCutOffFrequency):
+            case nameof(FrequencySpanParameters.HighPassEnabled):
                 UpdateBottomLeftSchemaText();
                 break;
             default:
