@@ -128,6 +128,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Controls.ConfigurationNodesView
                 if (SetValue(value))
                 {
                     ConfigurationNodeCollectionView?.Refresh();
+                    RaisePropertyChanged(nameof(HasNodes));
                 }
             }
         }
