@@ -62,8 +62,9 @@ public class ComposedSensorChainPropertiesViewModel : SensorChainPropertiesViewM
         AllCompatibleGalvanicSeparators = new ObservableCollection<GalvanicSeparatorViewModel> { _noneGalvanicSeparator};
         AllCompatibleConditioner = new ObservableCollection<ConditionerViewModel>{ _noneConditioner};
 
-        // Both resets use Single, so the chain's current separator and conditioner must each match
-        // exactly one offered entry, or InvalidOperationException is thrown.
+        // The separator reset uses Single, so the chain's current separator must match exactly one
+        // offered entry, or InvalidOperationException is thrown; a conditioner without a matching
+        // entry leaves the conditioner selection empty.
         ResetGalvanicSeparator();
         ResetConditioner();
 
@@ -191,6 +192,6 @@ public class ComposedSensorChainPropertiesViewModel : SensorChainPropertiesViewM
             AllCompatibleConditioner.Add(_noneConditioner);
         }
 
-        SelectedConditionerViewModel = AllCompatibleConditioner.Single(cc => Equals(cc.Value, ComposedSensorChain?.ConditionerConfiguration?.Conditioner));
+        SelectedConditionerViewModel = AllCompatibleConditioner.SingleOrDefault(cc => Equals(cc.Value, ComposedSensorChain?.ConditionerConfiguration?.Conditioner));
     }
 }
