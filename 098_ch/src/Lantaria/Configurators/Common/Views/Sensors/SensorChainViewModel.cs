@@ -163,7 +163,7 @@ public class SensorChainViewModel : LantariaViewModel, IEquatable<SensorChainVie
         // This must run before the next line, which embeds SensorOkCheckRange into the delayed
         // text.
         SensorOkCheckRange = GetSensorOkCheckText();
-        SensorOkCheckRangeWithDelay = string.Format(ch.AlraBex.Lantaria.Localization.Packages.Common.SensorChains.SensorOkCheckText, SensorOkCheckRange, SensorChain.SensorOkCheckParameters.Delay.ToLocalizedString());
+        SensorOkCheckRangeWithDelay = string.Format(ch.AlraBex.Lantaria.Localization.Packages.Common.SensorChains.SensorOkCheckText, SensorOkCheckRange, SensorChain.SensorOkCheckParameters?.Delay.ToLocalizedString());
     }
 
     private string GetSensorOkCheckText()
@@ -191,7 +191,7 @@ public class SensorChainViewModel : LantariaViewModel, IEquatable<SensorChainVie
             // Tachometer chains show only the output unit symbol instead of a full sensitivity
             // value.
             sensitivityText = !Equals(genericSensorChain.SensorFamily, SensorFamilies.Tachometers) ?
-                    genericSensorChain.Parameters.Sensitivity.ToString() :
+                    genericSensorChain.Parameters.Sensitivity?.ToString() :
                     genericSensorChain.Parameters.Sensitivity?.OutputSensitivityUnit.Symbol;
         }
         else
