@@ -58,7 +58,7 @@ namespace Lantaria.Configurators.Common.Wizard.SystemActivation.Views
             // Inactive or non-connectable devices get no activator and receive nothing.
             ParentViewModel.ModelToFill.SelectedHardwareDevice.Devices.OfType<IConnectableDevice>()
                 .Where(d => ((IConfigurationValidable) d).IsActive)
-                .ForEach(d => _deviceActivators.Add(new DeviceActivator(d, fileStorageService, "ConfigurationFiles")));
+                .ForEach(d => _deviceActivators.Add(new DeviceActivator(d, fileStorageService, DEVICE_CONFIG_DIRECTORY)));
 
             // Runs off the UI thread, so UI changes are marshalled through the Dispatcher.
             MonitoredTask.ExecuteTask(() =>
