@@ -576,9 +576,9 @@ public class LogicalFunctionDiagramDesignerControl : DiagramDesignerControl
         // X ignores where the item was dropped: the item is centred horizontally in the zone.
         // Example: a zone at X=100 with width 200 and an item 60 wide gives 100 + 100 - 30 = 170.
         var x = (zone.Position.X + zone.Width / 2) - movingItem.Item.Width / 2;
-        // Fallback Y when the drop point leaves the zone vertically. It is the old Y plus half the
-        // item height, so a rejected move still shifts the item down by half its height.
-        var y = movingItem.OldDiagramPosition.Y + movingItem.Item.Height / 2;
+        // Fallback Y when the drop point leaves the zone vertically. It is the old Y, so a
+        // rejected move keeps the item at its previous vertical position.
+        var y = movingItem.OldDiagramPosition.Y;
 
         // The bounds are strict, so a drop exactly on the top or bottom edge counts as outside and
         // takes the fallback Y.
