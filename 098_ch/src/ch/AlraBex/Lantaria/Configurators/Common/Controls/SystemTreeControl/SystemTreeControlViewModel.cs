@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.SystemTreeControl
         {
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
 
-            if (propertyName == nameof(IsExpandedByDefault))
+            if (propertyName == nameof(ShowRootNode))
             {
                 RebuildNodeViewModels();
             }
