@@ -22,7 +22,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Converters
 
                 // Only direct children of the node are searched, and only those the entity filter
                 // marks as speed entities.
-                var speedEntities = (values[2] as IConfigurationNode)
+                var node = values[2] as IConfigurationNode;
+                if (node == null) {
+                    return false;
+                }
+                var speedEntities = node
                     .GetChildren().OfType<IScalarDataEntity>()
                     .Where(d => EntityFilterManager.Instance.IsSpeedEntity(d))
                     .ToArray();
