@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common
         }
 
         /// <summary>
-        /// Walks up from potentialNode and returns true when targetNode's parent is met, i.e.
+        /// Walks up from potentialNode and returns true when targetNode is met, i.e.
         /// targetNode is potentialNode or one of its ancestors. Ends at a null parent.
         /// </summary>
         private bool IsParentNode(IConfigurationNode potentialNode, IConfigurationNode targetNode)
@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common
                 return false;
             }
 
-            if (Equals(targetNode.Parent, potentialNode))
+            if (Equals(targetNode, potentialNode))
             {
                 return true;
             }
