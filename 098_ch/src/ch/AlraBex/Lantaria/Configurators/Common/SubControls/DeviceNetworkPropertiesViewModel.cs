@@ -122,6 +122,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 					// The previous resolver is disposed on every Model change. A new one is
 					// created only when the new device uses discovery.
 					_discoveryIpAddressResolverManager?.Dispose();
+					_discoveryIpAddressResolverManager = null;
 					if (Model != null)
 					{
 						if (Model.ConnectionMode == ConnectionMode.BonjourDiscovery)
@@ -206,11 +207,14 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 				ManualAddress = string.Empty;
 				DiscoveryAddress = string.Empty; // brings back discovery value in the element when switching modes
 											 //in a switchBack from Discovery into Manual IP address mode.
+				_discoveryIpAddressResolverManager?.Dispose();
 				_discoveryIpAddressResolverManager = new DiscoveryIpAddressResolverManager(Model.Type, address => DiscoveryAddress = address);
 				HandleSerialNumberChanged();
 			}
 			else
 			{
+				_discoveryIpAddressResolverManager?.Dispose();
+				_discoveryIpAddressResolverManager = null;
 				// The discovered address is carried into manual mode. The ManualAddress setter
 				// drops it unless it parses as an IP address.
 				ManualAddress = DiscoveryAddress;
