@@ -33,6 +33,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 		[DependsOnProperty(nameof(XInputChannel))]
 		[DependsOnProperty(nameof(YInputChannel))]
 		[DependsOnProperty(nameof(RangeInverted))]
+		[DependsOnProperty(nameof(XDcDomainParameters))]
+		[DependsOnProperty(nameof(YDcDomainParameters))]
 		public string RangeInGapUnitText
 		{
 			get
@@ -55,6 +57,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 
 		[DependsOnProperty(nameof(XInputChannel))]
 		[DependsOnProperty(nameof(YInputChannel))]
+		[DependsOnProperty(nameof(XDcDomainParameters))]
+		[DependsOnProperty(nameof(YDcDomainParameters))]
 		public string SensorRangeText
 		{
 			get
