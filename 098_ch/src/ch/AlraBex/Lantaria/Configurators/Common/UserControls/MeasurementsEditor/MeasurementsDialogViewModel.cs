@@ -190,6 +190,7 @@ public class MeasurementsDialogViewModel : LantariaViewModel, ICustomDialogViewM
         {
             measurementNodeContainer.MeasurementOutputNumber = (ushort)i++;
         }
+        RaiseMovesCanExecute();
     }
         
     private bool CanHandleRemove()
@@ -268,7 +269,8 @@ public class MeasurementsDialogViewModel : LantariaViewModel, ICustomDialogViewM
 
     private bool CanHandleMoveDown()
     {
-        return Measurements.IndexOf(SelectedMeasurement) < Measurements.Count - 1;
+        int indexOfSelectedMeasurement = Measurements.IndexOf(SelectedMeasurement);
+        return indexOfSelectedMeasurement >= 0 && indexOfSelectedMeasurement < Measurements.Count - 1;
     }
 
     protected override void HandleAfterNewValueSet<T>(string propertyName, T previousValue, T newValue)
