@@ -208,6 +208,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
                                 newObservableAlarmLimit, "PropertyChanged",
                                 OnFixedLimitsAlarmLimitPropertyChanged);
                     }
+
+                    if (FixedLimitsAlarmLimits != null)
+                    {
+                        SetSurroundingEnabledLimits();
+                    }
                     break;
                 }
 
