@@ -259,6 +259,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
          this.AddAdaptiveMonitoringLimitCommand = new DelegateCommand(this.HandleAddAdaptiveMonitoringLimit, this.CanHandleAddAdaptiveMonitoringLimit);
          this.RemoveAdaptiveMonitoringLimitCommand = new DelegateCommand(this.HandleRemoveAdaptiveMonitoringLimit, this.CanHandleRemoveAdaptiveMonitoringLimit);
 
+         if (this.AdaptiveMonitoringLimits != null)
+         {
+            this.AdaptiveMonitoringLimits.ForEach(aml => WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.AddHandler(aml, nameof(aml.PropertyChanged), this.OnAdaptiveMonitoringLimitsPropertyChanged));
+            this.AdaptiveMonitoringLimits.CollectionChanged += this.OnAdaptiveMonitoringLimitsCollectionChanged;
+            this.UpdateAdaptiveMonitoringUnit();
+         }
+
          // Subscribed after OkCommand exists, because the handler always calls
          // OkCommand.RaiseCanExecuteChanged.
          this._objectWatcher = new ObjectWatcher(this.StaticDataEntity.AmplitudeFixedLimitsAlarm);
@@ -286,6 +293,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
       {
          this._objectWatcher.ObjectChanged -= this.OnObjectWatcherObjectChanged;
          this._objectWatcher.Dispose();
+         if (this.AdaptiveMonitoringLimits != null)
+         {
+            this.AdaptiveMonitoringLimits.CollectionChanged -= this.OnAdaptiveMonitoringLimitsCollectionChanged;
+         }
       }
 
       private void CreateAdaptiveMonitoringSourceNodeSelector()
@@ -369,6 +380,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
             limit.LowerLimit = new PhysicalValue(0.0f, this.AdaptiveMonitoringUnit);
             limit.UpperLimit = new PhysicalValue(0.0f, this.AdaptiveMonitoringUnit);
          }
+         WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.AddHandler(limit, nameof(limit.PropertyChanged), this.OnAdaptiveMonitoringLimitsPropertyChanged);
          this.AdaptiveMonitoringLimits.Add(limit);
 
          // The count may now have reached MaxNumberOfLimits.
@@ -490,6 +502,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
                // nameof is resolved at compile time, so this label does not dereference the alarm.
                case nameof(this.AdaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringInput):
                   this.AdaptiveMonitoringSource = this.AdaptiveMonitoringFixedLimitAlarm.AdaptiveMonitoringInput?.DataEntity;
+                  this.UpdateAdaptiveMonitoringUnit();
+                  this.UpdateAdaptiveMonitoringLimitsUnit();
                   break;
                case nameof(IFixedLimitsAlarm.IsDisabled):
                   this.Enabled = !this.StaticDataEntity.AmplitudeFixedLimitsAlarm.IsDisabled;
