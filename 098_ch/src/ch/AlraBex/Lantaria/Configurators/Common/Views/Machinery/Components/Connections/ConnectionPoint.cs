@@ -44,6 +44,10 @@ public class ConnectionPoint
         if (connectionPoint1.ConnectedConnectionPoint != connectionPoint2 ||
             connectionPoint2.ConnectedConnectionPoint != connectionPoint1)
         {
+            if (connectionPoint1.ConnectedConnectionPoint?.ConnectedConnectionPoint == connectionPoint1)
+                connectionPoint1.ConnectedConnectionPoint.ConnectedConnectionPoint = null;
+            if (connectionPoint2.ConnectedConnectionPoint?.ConnectedConnectionPoint == connectionPoint2)
+                connectionPoint2.ConnectedConnectionPoint.ConnectedConnectionPoint = null;
             connectionPoint1.ConnectedConnectionPoint = connectionPoint2;
             connectionPoint2.ConnectedConnectionPoint = connectionPoint1;
         }
