@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
       this._bottomProcessingTypes = bottomProcessingTypes;
       // Added and removed point locations move their Points subscriptions with them. The weak
       // handler keeps the collection from holding this view model alive.
-      WeakEventManager<ch.AlraBex.Lantaria.Collections.LantariaObservableCollection<MachineComponentPointLocation>, NotifyCollectionChangedEventArgs>.AddHandler(machineComponent.PointLocations, "PointLocations", new EventHandler<NotifyCollectionChangedEventArgs>(this.OnMachineComponentPointLocationChanged));
+      WeakEventManager<ch.AlraBex.Lantaria.Collections.LantariaObservableCollection<MachineComponentPointLocation>, NotifyCollectionChangedEventArgs>.AddHandler(machineComponent.PointLocations, "CollectionChanged", new EventHandler<NotifyCollectionChangedEventArgs>(this.OnMachineComponentPointLocationChanged));
       foreach (MachineComponentPointLocation pointLocation in (Collection<MachineComponentPointLocation>)machineComponent.PointLocations)
         pointLocation.Points.CollectionChanged += new NotifyCollectionChangedEventHandler(this.OnMachinePointsChanged);
       this.UpdateTopBottomPartVisibility();
