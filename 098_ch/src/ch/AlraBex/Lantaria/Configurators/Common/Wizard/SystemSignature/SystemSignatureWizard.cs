@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature
 
             // Only active hardware with at least one active signable device is offered. Without
             // system selection, the list holds just the hardware parent of the selected node.
-            var availableHardware = allowSystemSelection ? _projectService.Project?.Configuration?.HardwareDevices?.Where(hd => hd.IsActive && hd.Devices.OfType<ISignableDevice>().Any(d => d.IsActive)) : new[] { selectedDevice };
+            var availableHardware = allowSystemSelection ? (_projectService.Project?.Configuration?.HardwareDevices?.Where(hd => hd.IsActive && hd.Devices.OfType<ISignableDevice>().Any(d => d.IsActive)) ?? Enumerable.Empty<HardwareDevice>()) : new[] { selectedDevice };
 
             var model = new SystemSignatureInformation(selectedDevice, availableHardware);
 
