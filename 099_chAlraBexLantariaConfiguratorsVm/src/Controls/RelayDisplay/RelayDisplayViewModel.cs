@@ -117,8 +117,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Controls.RelayDisplay
 
             // Latched is appended only when the relay is latched and its state matches the normal
             // mode: de-energized for normally de-energized, energized for normally energized.
-            // RelayState must be non-null here, or this throws.
-            var latchedText = (Model.Latched && (Model.RelayNormalMode == RelayNormalMode.NormallyDeEnergized && RelayState.Equals(Vm600StatesDefinitionProvider.RelayStatus.DeEnergized) || Model.RelayNormalMode == RelayNormalMode.NormallyEnergized && RelayState.Equals(Vm600StatesDefinitionProvider.RelayStatus.Energized))) ? " " + Relays.Latched : string.Empty;
+            // A missing RelayState gives no suffix.
+            var latchedText = (Model.Latched && RelayState != null && (Model.RelayNormalMode == RelayNormalMode.NormallyDeEnergized && RelayState.Equals(Vm600StatesDefinitionProvider.RelayStatus.DeEnergized) || Model.RelayNormalMode == RelayNormalMode.NormallyEnergized && RelayState.Equals(Vm600StatesDefinitionProvider.RelayStatus.Energized))) ? " " + Relays.Latched : string.Empty;
             if ((bool) InputState)
                 return Relays.InputOn + latchedText;
             return Relays.InputOff + latchedText;
