@@ -109,12 +109,14 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Cpu.StatusObserver
             // seconds.
             MonitoredTask.ExecuteTask(() =>
                                        {
+                                           var workerCancellationTokenSource = _workerCancellationTokenSource;
+
                                            try
                                            {
                                                // Cancelling first wakes the worker from its
                                                // 5-second wait, so the join below normally returns
                                                // quickly.
-                                               _workerCancellationTokenSource?.Cancel();
+                                               workerCancellationTokenSource?.Cancel();
 
                                                lock(_workerLock)
                                                {
@@ -134,8 +136,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Cpu.StatusObserver
                                            }
                                            finally
                                            {
-                                               _workerCancellationTokenSource?.Dispose();
-                                               _workerCancellationTokenSource = null;
+                                               workerCancellationTokenSource?.Dispose();
+                                               Interlocked.CompareExchange(ref _workerCancellationTokenSource, null, workerCancellationTokenSource);
                                            }
                                        }, "StopCpuObserverTask");
         }
