@@ -21,7 +21,18 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Genera
 
         public IList<SignalCoupling> AllowedAcCouplings { get => GetValue<IList<SignalCoupling>>(nameof(AllowedAcCouplings)); set => SetValue(value, nameof(AllowedAcCouplings)); }
 
-        public SignalCoupling Coupling { get => GetValue<SignalCoupling>(nameof(Coupling)); set => SetValue(value, nameof(Coupling)); }
+        public SignalCoupling Coupling
+        {
+            get => GetValue<SignalCoupling>(nameof(Coupling));
+            set
+            {
+                SetValue(value, nameof(Coupling));
+                if (Model?.ProcessingBlock is IDynamicMultiSignalCouplingProcessingBlock dynamicMultiSignalCouplingProcessingBlock)
+                {
+                    HandleCouplingChanged(dynamicMultiSignalCouplingProcessingBlock, dynamicMultiSignalCouplingProcessingBlock.SelectedCoupling, value);
+                }
+            }
+        }
 
         [DependsOnProperty("Model")]
         [DependsOnModelProperty("ProcessingBlock")]
