@@ -135,9 +135,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
         protected override void HandleAfterNewValueSet<T>(string propertyName, T previousValue, T newValue)
         {
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
-            // Rebuild the bottom panel whenever the read-only flag changes, so it is created with
-            // the current flag.
-            if (propertyName == nameof(IsNonEditable))
+            // Rebuild the bottom panel whenever the read-only flag or the model changes, so it is
+            // created with the current flag and channel.
+            if (propertyName == nameof(IsNonEditable) || propertyName == nameof(Model))
             {
                 GeneralBottomViewModel =
                     (Mpc4g2GenericSingleChannelGeneralBottomViewModel)
