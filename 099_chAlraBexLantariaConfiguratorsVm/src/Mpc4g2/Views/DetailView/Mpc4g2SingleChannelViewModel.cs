@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
         public Mpc4g2SingleChannelViewModel(Mpc4g2SingleChannel channel, IViewModelCreatorParameters parameters)
         {
             Model = channel;
-            SetDataEntitiesCollection();
+            HandleModelChanges();
         }
 
         #endregion
