@@ -131,10 +131,10 @@ public class Mpc4g2StandardDevicePropertiesViewModel : LantariaViewModel
                         inputBooleanEntity = booleanEntity;
                         break;
                     case Rlc16LogicalFunctionBooleanEntity rlc16LogicalFunctionBooleanEntity:
-                        // Every input gate of the relay-card function is cast to
-                        // Mpc4g2LogicalFunctionBooleanEntity, so a gate fed from any other kind of
-                        // entity throws here when the sequence is enumerated.
-                        mpc4g2LogicalFunctions = rlc16LogicalFunctionBooleanEntity.LogicalFunction.InputGates.Select(ig => ((Mpc4g2LogicalFunctionBooleanEntity)ig.BooleanEntity).LogicalFunction);
+                        // Only input gates of the relay-card function fed from a
+                        // Mpc4g2LogicalFunctionBooleanEntity are taken; gates fed from any other kind
+                        // of entity are skipped.
+                        mpc4g2LogicalFunctions = rlc16LogicalFunctionBooleanEntity.LogicalFunction.InputGates.Select(ig => ig.BooleanEntity).OfType<Mpc4g2LogicalFunctionBooleanEntity>().Select(be => be.LogicalFunction);
                         // Only the gate driven by this device counts. If none is,
                         // inputBooleanEntity stays null and the relay is skipped.
                         inputBooleanEntity = rlc16LogicalFunctionBooleanEntity.LogicalFunction.InputGates.FirstOrDefault(ig => StandardDevice!.Equals(ig.BooleanEntity.Device))?.BooleanEntity as Mpc4g2LogicalFunctionBooleanEntity;
