@@ -63,7 +63,7 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
         {
             // The equality check stops an unchanged value from opening a transaction and adding an
             // empty undo step.
-            if (!Equals(XDcDomainParameters.Gap, value))
+            if (XDcDomainParameters != null && !Equals(XDcDomainParameters.Gap, value))
             {
                 // The message records the old and new Gap. Setting Gap inside the transaction
                 // makes the change one undoable step.
@@ -86,7 +86,7 @@ public sealed class Mpc4g2DifferentialHousingExpansionProcessingViewModel
         }
         set
         {
-            if (!Equals(YDcDomainParameters.Gap, value))
+            if (YDcDomainParameters != null && !Equals(YDcDomainParameters.Gap, value))
             {
                 using (var transaction = UndoRedoManager.Instance.StartTransaction(PropertyChangeAction<PhysicalValue>.GenerateMessage(typeof(Mpc4g2DifferentialHousingExpansionProcessingViewModel), nameof(YInitialExpansion), YDcDomainParameters.Gap, value)))
                 {
