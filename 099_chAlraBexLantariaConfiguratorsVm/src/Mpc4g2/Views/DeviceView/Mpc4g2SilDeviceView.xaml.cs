@@ -15,17 +15,15 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DeviceView
         private Mpc4g2SilDeviceViewModel _viewModel = null;
 
         /// <summary>
-        /// Only a view model captured in OnLoaded is disposed here, and a DataContext swapped while
-        /// loaded is not disposed.
+        /// Nothing is disposed here, as the view can be loaded again; the system layout that made
+        /// the view model disposes it.
         /// </summary>
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
-            _viewModel?.Dispose();
         }
 
         /// <summary>
-        /// The control can be unloaded and loaded again, so this recaptures the DataContext, which
-        /// may already be disposed.
+        /// The control can be unloaded and loaded again, so this recaptures the DataContext.
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
