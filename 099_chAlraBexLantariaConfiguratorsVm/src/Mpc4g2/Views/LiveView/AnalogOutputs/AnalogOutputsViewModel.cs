@@ -334,13 +334,13 @@ public class AnalogOutputsViewModel : LantariaViewModelWithDependencies<Mpc4g2An
         {
             foreach (ILantariaStaticDataItem staticDataItem in e.DataItems.OfType<ILantariaStaticDataItem>())
             {
-                if (staticDataItem.EntityIdentifier.Id == _inputIdentifier.Id)
+                if (_inputIdentifier != null && staticDataItem.EntityIdentifier.Id == _inputIdentifier.Id)
                 {
                     InputValueText =
                         $@"{AnalogOutput.InputValue}: {staticDataItem.GetTextRepresentation()}";
                 }
 
-                if (staticDataItem.EntityIdentifier.Id == _valueIdentifier.Id)
+                if (_valueIdentifier != null && staticDataItem.EntityIdentifier.Id == _valueIdentifier.Id)
                 {
                     // Only scalar samples are shown, and only when the range has a unit, since the
                     // value is converted from the reference unit into the unit of the range
@@ -354,7 +354,7 @@ public class AnalogOutputsViewModel : LantariaViewModelWithDependencies<Mpc4g2An
                     }
                 }
 
-                if (staticDataItem.EntityIdentifier.Id == _stateIdentifier.Id)
+                if (_stateIdentifier != null && staticDataItem.EntityIdentifier.Id == _stateIdentifier.Id)
                 {
                     // The state arrives as an amplitude and is truncated to an integer status
                     // code.
