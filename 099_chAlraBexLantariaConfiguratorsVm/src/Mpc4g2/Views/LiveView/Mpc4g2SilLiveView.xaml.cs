@@ -82,10 +82,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView
 
         public Mpc4g2SilLiveViewModel(Mpc4g2SilDevice device, IDevicesDataInterface devicesDataInterface) : base(devicesDataInterface)
         {
-            SilDevice = device;
             // Status is created once here. Notifications and ResetStatus change this instance
             // rather than replacing it, so bindings to Status keep working.
             Status = new Mpc4g2SilLiveViewStatus();
+            SilDevice = device;
         }
 
         protected override void HandleAfterNewValueSet<T>(string propertyName, T previousValue, T newValue)
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView
             // tracking switches to the new device.
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
 
-            if (propertyName == nameof(Device))
+            if (propertyName == nameof(SilDevice))
             {
                 // Where, OrderBy and OfType run lazily, so IsActive is checked each time a binding
                 // enumerates the list, not once here.
