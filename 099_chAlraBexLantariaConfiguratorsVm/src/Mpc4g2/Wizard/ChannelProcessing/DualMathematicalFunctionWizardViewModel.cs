@@ -133,9 +133,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 			AvailableDataEntitiesB = GetAvailableDataEntities(singleChannelY);
 
 			// The default is the first static entity of the protection section, or null when it
-			// has none. This pick is not limited to scalar entities.
-			DataEntityA = ((IMpc4g2StaticDataEntityOwner) ((Mpc4g2Channel) singleChannelX).ProcessingBlock.GetProtectionSection()).Mpc4g2StaticDataEntities.FirstOrDefault();
-			DataEntityB = ((IMpc4g2StaticDataEntityOwner) ((Mpc4g2Channel) singleChannelY).ProcessingBlock.GetProtectionSection()).Mpc4g2StaticDataEntities.FirstOrDefault();
+			// has none. This pick is limited to the offered scalar entities.
+			DataEntityA = AvailableDataEntitiesA.FirstOrDefault();
+			DataEntityB = AvailableDataEntitiesB.FirstOrDefault();
 		}
 
 		/// <summary>
