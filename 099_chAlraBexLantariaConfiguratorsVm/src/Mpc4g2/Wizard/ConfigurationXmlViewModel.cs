@@ -86,12 +86,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard
                 displayNode.ChildrenNodes.AddRange(BuildDisplayNode(childNode).Where(IsNotNull));
             }
 
-            var suffix = ">";
+            var suffix = "/>";
             XmlDisplayNode closingNode = null;
 
             if (displayNode.ChildrenNodes.Any() || displayNode.InnerText.Any())
             {
-                suffix = "/>";
+                suffix = ">";
                 if (displayNode.NodeType != XmlNodeType.Comment)
                 {
                     closingNode = new XmlDisplayNode
