@@ -228,10 +228,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.LiveView.RelayStat
                 var inputState = _lastValues.Any(v =>
                     v.Value.StateValue.Equals(Vm600StatesDefinitionProvider.LogicalFunctionStatus.Activated));
                 InputState = inputState;
-                // InputState keeps the uninverted value. With NormallyDeEnergized, an active input
+                // InputState keeps the uninverted value. With NormallyEnergized, an active input
                 // gives DeEnergized and an inactive one gives Energized. Other modes map an active
                 // input to Energized.
-                if (Model.RelayNormalMode == RelayNormalMode.NormallyDeEnergized) {
+                if (Model.RelayNormalMode == RelayNormalMode.NormallyEnergized) {
                     inputState = !inputState;
                 }
 
