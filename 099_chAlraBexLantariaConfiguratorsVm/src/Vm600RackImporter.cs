@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             {
                 // A card is matched only by Id among active elements. A card with no match in the
                 // existing rack is taken over unchanged with the imported rack.
-                var monitoringCard = existingMonitoringRack.Cards.ActiveElements.FirstOrDefault(c => Equals(c.Id, protectionCard.Id));
+                var monitoringCard = monitoringCoordinatedSpaceRack.Cards.ActiveElements.FirstOrDefault(c => Equals(c.Id, protectionCard.Id));
                 if (monitoringCard != null)
                 {
                     if (_configImporterManager.TryImportConfigurationNode(monitoringCard, protectionCard, out var results))
@@ -109,9 +109,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             }
 
             // These devices come from a clone of the existing rack, so they carry the current
-            // monitoring-only setup that is put back into the imported rack. The sequence is lazy
-            // and is enumerated again by HandleMonitoringBusUsages.
-            var protectionMonitorOnlyDevices = monitoringCoordinatedSpaceRack.Cards.ActiveElements.OfType<IMonitoringOnlyDevice>();
+            // monitoring-only setup that is put back into the imported rack. The list is taken
+            // once and is enumerated again by HandleMonitoringBusUsages.
+            var protectionMonitorOnlyDevices = monitoringCoordinatedSpaceRack.Cards.ActiveElements.OfType<IMonitoringOnlyDevice>().ToList();
             foreach (var protectionMonitorOnlyDevice in protectionMonitorOnlyDevices)
             {
                     if (_configImporterManager.TryImportConfigurationNode(protectionMonitorOnlyDevice, protectionCoordinatedSpaceRack, out var results))
