@@ -145,6 +145,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
             RaisePropertyChanged(nameof(SecondSlotSensorFamily));
             RaisePropertyChanged(nameof(ThirdSlotSensorFamily));
             RaisePropertyChanged(nameof(FourthSlotSensorFamily));
+            RaisePropertyChanged(nameof(FirstSlotSingleChannelsToCopyFrom));
+            RaisePropertyChanged(nameof(SecondSlotSingleChannelsToCopyFrom));
+            RaisePropertyChanged(nameof(ThirdSlotSingleChannelsToCopyFrom));
+            RaisePropertyChanged(nameof(FourthSlotSingleChannelsToCopyFrom));
             // This flag depends on the channel assignment and must be refreshed with the families.
             RaisePropertyChanged("ShowXProximityProbeYVelocityOrAccelerometerMenu");
         }
