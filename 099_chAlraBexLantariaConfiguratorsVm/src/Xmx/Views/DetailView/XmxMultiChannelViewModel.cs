@@ -84,6 +84,11 @@ public class XmxMultiChannelViewModel : LantariaViewModelWithDependencies<IXmxMu
 
     private void DisposeDataEntitiesEvents()
     {
+        if (_dataEntities == null)
+        {
+            return;
+        }
+
         _dataEntities.CollectionChanged -= OnDataEntitiesCollectionChanged;
         _dataEntities.Dispose();
         _dataEntities = null;
