@@ -78,6 +78,8 @@ public class XmxSingleChannelViewModel : LantariaViewModelWithDependencies<XmxSi
             _dataEntities.AddCollection(channel.ProcessingBlock?.Monitoring.DataEntities);
             _dataEntities.CollectionChanged += OnDataEntitiesCollectionChanged;
         }
+        RaisePropertyChanged(nameof(HasStaticDataEntities));
+        RaisePropertyChanged(nameof(HasCustomFullDisplayRangeDataEntities));
     }
 
     private void DisposeDataEntitiesEvents()
