@@ -69,11 +69,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Connection
 
         /// <summary>
         /// Earlier LastUsed sorts first. A SortedSet uses this, not Equals, to order and to drop
-        /// duplicates, so two entries with the same LastUsed count as one there.
+        /// duplicates; entries with the same LastUsed are then ordered by HardwareDeviceId.
         /// </summary>
         public int CompareTo(DeviceProjectReference? other)
         {
-            return this.LastUsed.CompareTo(other.LastUsed);
+            int result = this.LastUsed.CompareTo(other.LastUsed);
+            if (result != 0)
+            {
+                return result;
+            }
+            return this.HardwareDeviceId.CompareTo(other.HardwareDeviceId);
         }
 
         public override bool Equals(object? obj)
