@@ -47,7 +47,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Connection
         /// </summary>
         public int CompareTo(FileProjectReference? other)
         {
-            return this.LastUsed.CompareTo(other.LastUsed);
+            int result = this.LastUsed.CompareTo(other.LastUsed);
+            if (result != 0)
+                return result;
+            return string.CompareOrdinal(FileName, other.FileName);
         }
 
         public bool Equals(FileProjectReference? other)
