@@ -63,6 +63,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core
             // Slots are still unset here, so both items sort as index 0, and the stable OrderBy
             // keeps X before Y.
             UpdateSlotChannelItems();
+            RefreshSensorOrientationDelta();
         }
 
         public override void ResetSensorChainParameters()
