@@ -79,4 +79,13 @@ public class HardwareDeviceInformation<T> : IEquatable<HardwareDeviceInformation
 
 		return false;
 	}
+
+	/// <summary>
+	/// Returns a hash code based on the hardware type.
+	/// </summary>
+	/// <returns>A hash code for this instance.</returns>
+	public override int GetHashCode()
+	{
+		return HardwareType?.GetHashCode() ?? 0;
+	}
 }
