@@ -72,6 +72,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.IpConfiguration
         public GetIpConfigurationResponseTelvodexMessage(XnpDeviceIpConfiguration configuration, string destination)
         {
             Configuration = configuration;
+            m_configurationParsedSuccessfully = true;
 
             CommandResponseId = XnpCommands.GetDeviceIpConf | XnpCommands.ResponseFlag;
 
