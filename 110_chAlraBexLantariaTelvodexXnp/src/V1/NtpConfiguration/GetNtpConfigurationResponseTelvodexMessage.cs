@@ -73,6 +73,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration
         public GetNtpConfigurationResponseTelvodexMessage(ch.AlraBex.Lantaria.Xnp.NtpConfiguration configuration)
         {
             Configuration = configuration;
+            m_configurationParsedSuccessfully = true;
 
             CommandResponseId = XnpCommands.GetExtNtpConf | XnpCommands.ResponseFlag;
 
