@@ -304,11 +304,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
         {
             base.CopyFrom(sourceNode, cloneManager);
 
-            // Only Fieldbus is copied. AllowDirectConnectionToManagedCards and ManagedCards keep
-            // the values of the new instance.
+            // Fieldbus and AllowDirectConnectionToManagedCards are copied. ManagedCards keeps
+            // the value of the new instance.
             if (sourceNode is Telvodex2Card telvodex2Card)
             {
                 Fieldbus = telvodex2Card.Fieldbus;                
+                AllowDirectConnectionToManagedCards = telvodex2Card.AllowDirectConnectionToManagedCards;
             }
         }
 
