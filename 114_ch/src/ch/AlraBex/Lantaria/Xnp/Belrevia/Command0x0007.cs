@@ -10,7 +10,7 @@ internal class Command0X0007 : TelvodexXnpBase
     {
         Sections = sectionCollection;
 
-        CommandResponseId = 0x0008;
+        CommandResponseId = 0x0007;
         StatusId        = 0x00;
 
         if (StatusId != statusId)
