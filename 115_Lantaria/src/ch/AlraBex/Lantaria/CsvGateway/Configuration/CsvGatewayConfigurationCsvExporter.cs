@@ -66,6 +66,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             _writer.CsvValues.DataEntityName = new CsvWriteValue<string>(dataEntity.Name);
             _writer.CsvValues.DataEntityIsDisable = new CsvWriteValue<bool>(dataEntity.IsDisabled);
             _writer.CsvValues.DataEntityAmplitudeColumnName = new CsvWriteValue<string>(dataEntity.AmplitudeCsvColumnNameWithPlaceholders);
+            _writer.CsvValues.DataEntityPhaseColumnName = null;
             // The column names are written with their placeholders as configured, not resolved.
             _writer.CsvValues.DataEntityQualityColumnName = new CsvWriteValue<string>(dataEntity.QualityCsvColumnNameWithPlaceholders);
             _writer.CsvValues.DataEntitySpeedColumnName = new CsvWriteValue<string>(dataEntity.SpeedCsvColumnNameWithPlaceholders);
@@ -75,6 +76,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             // A missing rectifier leaves the qualifier cell empty rather than writing a default
             // family.
             _writer.CsvValues.DataEntityQualifier = dataEntity.Rectifier != null ? new CsvWriteValue<RectifierFamily>(dataEntity.Rectifier.Family) : null;
+            _writer.CsvValues.DataEntityPhaseQualifier = null;
             _writer.CsvValues.DataEntityMinFullDisplay = new CsvWriteValue<PhysicalValue>(dataEntity.MinFullDisplayValue);
             _writer.CsvValues.DataEntityMaxFullDisplay = new CsvWriteValue<PhysicalValue>(dataEntity.MaxFullDisplayValue);
 
@@ -88,8 +90,8 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
         }
 
         /// <summary>
-        /// Any phase-related fields set here persist into later scalar rows, because the scalar
-        /// writer never clears them.
+        /// Any phase-related fields set here are cleared by the scalar writer, so they do not
+        /// persist into later scalar rows.
         /// </summary>
         private void WriteVectorDataEntity(CsvGatewayVectorDataEntity dataEntity)
         {
