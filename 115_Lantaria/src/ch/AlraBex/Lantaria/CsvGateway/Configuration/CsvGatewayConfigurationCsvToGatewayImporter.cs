@@ -104,9 +104,13 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             }
             catch (InvalidOperationException ex)
             {
-                // An InvalidOperationException is logged and ends the screening without being
-                // rethrown, so the results gathered up to this line are kept.
+                // An InvalidOperationException is logged and ends the screening; unless the run
+                // was cancelled it is then rethrown so the screening is not taken as complete.
                 _logger.Error(ex);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -191,6 +195,10 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             catch (InvalidOperationException ex)
             {
                 _logger.Error(ex);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
