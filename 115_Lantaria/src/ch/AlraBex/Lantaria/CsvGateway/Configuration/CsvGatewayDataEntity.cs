@@ -188,7 +188,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             Guid initalId = Id;
             // A new clone manager is made for each call, keyed on the source node type, so this
             // overload starts a fresh clone context.
-            base.CopyFrom(sourceNode, new ConfigCloneManager(sourceNode.Type));
+            CopyFrom(sourceNode, new ConfigCloneManager(sourceNode.Type));
             if (keepId)
             {
                 Id = initalId;
