@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
             // Plugins are matched on the repository identifier's type. If none matches, or the
             // matching factory is null, the result is null. If two plugins match the same type,
             // SingleOrDefault throws InvalidOperationException.
-            return _plugins.Where(p => p.DataRepositoryType.Equals(repository.Identifier.Type)).Select(p => p.Backup.DataRepositoryBackupFactory).SingleOrDefault()?.CreateDataRepositoryBackup(repository, backupOptions, cancellationToken);
+            return _plugins.Where(p => p.DataRepositoryType.Equals(repository.Identifier.Type)).Select(p => p.Backup?.DataRepositoryBackupFactory).SingleOrDefault()?.CreateDataRepositoryBackup(repository, backupOptions, cancellationToken);
         }
 
         /// <summary>
