@@ -35,7 +35,9 @@ namespace ch.AlraBex.Lantaria.DataManagement
         {
             foreach (var dataToWrite in _packageDataSources.Where(s => s.Value.Item2 != null))
             {
+                dataToWrite.Value.Item2.Position = 0;
                 Write(dataToWrite.Key, dataToWrite.Value.Item2);
+                dataToWrite.Value.Item2 = null;
             }
         }
 
