@@ -644,6 +644,13 @@ namespace ch.AlraBex.Lantaria.DataManagement
         {
             string tempWorkDirectory = null;
 
+            // A second RunAsync while a copy is running on this worker returns before the try
+            // block, so the running copy's resources and busy flag are left untouched.
+            if (_isBusy)
+            {
+                return;
+            }
+
             string providedErrorMessage = null;
 
             var parentOfParentDestinationDataRepositoryFolder = System.IO.Path.GetDirectoryName(CopyOptions.DestinationOptions.DataRepositoryIdentifier.StartFilePath) ?? System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(CopyOptions.DestinationOptions.DataRepositoryIdentifier.StartFilePath));
@@ -669,10 +676,9 @@ namespace ch.AlraBex.Lantaria.DataManagement
             var notEnoughFreeSpaceDelegateRegistered = false;
             try
             {
-                // The busy check keeps a second RunAsync from running concurrently on the same
-                // worker. The early return still passes through the finally block, which clears
-                // _isBusy and raises completion.
-                if (CancellationPending || _isBusy)
+                // A cancelled run returns early. The early return still passes through the finally
+                // block, which clears _isBusy and raises completion.
+                if (CancellationPending)
                 {
                     return;
                 }
