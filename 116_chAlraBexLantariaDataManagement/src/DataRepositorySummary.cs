@@ -164,8 +164,9 @@ namespace ch.AlraBex.Lantaria.DataManagement
                 filename.SafeDelete(10000);
             }
 
-            // Sets a process-wide time zone on the shared manager and never restores it; all
-            // GetDateTimeText output after this point is in UTC, including in other code.
+            // Sets a process-wide time zone on the shared manager and restores the previous one,
+            // if any, when done; GetDateTimeText output while writing is in UTC.
+            var previousSiteTimeZoneInfo = TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo;
             TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = TimeZoneInfo.Utc; //set UTC as the time zone used for text representation of timestamps
             try
             {
@@ -274,6 +275,13 @@ namespace ch.AlraBex.Lantaria.DataManagement
             catch (Exception ex)
             {
                 _logger.Error(ex, "Unable to write summary to file");
+            }
+            finally
+            {
+                if (previousSiteTimeZoneInfo != null)
+                {
+                    TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = previousSiteTimeZoneInfo;
+                }
             }
         }
 
