@@ -205,6 +205,7 @@ public partial class RemoteDataManagementCopyJobWorker : IDataManagementCopyJobW
         IsBusy = true;
         // A new source for each run; CancellationPending and Cancel read it.
         _cancellationTokenSource = new CancellationTokenSource();
+        _completionEventArgs = null;
         try
         {
             _logger.Debug(RemoteDataManagementCopyJobWorker_StartROutine, Array.Empty<object>());
@@ -253,12 +254,12 @@ public partial class RemoteDataManagementCopyJobWorker : IDataManagementCopyJobW
                     // cancelled.
                     _copyId = Guid.NewGuid();
                     serverDataInterface.DataManagementProvider.RunCopy(_copyId, _copyOptions, _headerLines);
+
+                    // Wait for copy completion notification
+                    _copyFinishedAutoResetEvent.WaitOne();
                 }
                 finally
                 {
-                    // Wait for copy completion notification
-                    _copyFinishedAutoResetEvent.WaitOne();
-
                     // Unregister from events
                     serverDataInterface.ConnectionStateChanged -= OnServerDataInterfaceConnectionStateChangedDuringCopy;
                     serverDataInterface.DataManagementProvider.ProgressChanged -= OnClientSinkProgressChanged;
@@ -276,8 +277,9 @@ public partial class RemoteDataManagementCopyJobWorker : IDataManagementCopyJobW
             }
 
             // Raised only after the server interface has been disposed. It carries the result
-            // stored by the completion handler.
-            RunWorkerCompleted?.Invoke(this, _completionEventArgs);
+            // stored by the completion handler, or a connection-lost result when none was stored.
+            RunWorkerCompleted?.Invoke(this,
+                _completionEventArgs ?? new CompletionProgressChangedEventArgs(Properties.Resources.DataCopy_ConnectionLost, false));
         }
         catch (LantariaCommunicationException lantariaCommunicationException)
         {
