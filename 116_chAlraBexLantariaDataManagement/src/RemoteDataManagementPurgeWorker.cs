@@ -141,7 +141,7 @@ public class RemoteDataManagementPurgeWorker : IDataManagementPurgeJobWorker
             using (var serverDataInterface = FindServer())
             {
                 // Subscribed before connecting, so a failure or disconnect during the purge
-                // releases the wait in the finally block below.
+                // releases the wait below.
                 serverDataInterface.ConnectionStateChanged += OnServerDataInterfaceConnectionStateChangedDuringPurge;
                 if (TryToConnect(serverDataInterface) == false)
                 {
@@ -174,13 +174,13 @@ public class RemoteDataManagementPurgeWorker : IDataManagementPurgeJobWorker
                     // A new id each run. The server uses it to tag its events and to match cancel
                     // requests.
                     _purgeId = Guid.NewGuid();
+                    _completionEventArgs = null;
                     serverDataInterface.DataManagementProvider.RunPurge(_purgeId, _purgeOptions);
+                    // Waits for completion or connection loss before unsubscribing.
+                    _purgeFinishedAutoResetEvent.WaitOne();
                 }
                 finally
                 {
-                    // Waits for completion or connection loss before unsubscribing, even when
-                    // RunPurge throws.
-                    _purgeFinishedAutoResetEvent.WaitOne();
                     serverDataInterface.ConnectionStateChanged -=
                         OnServerDataInterfaceConnectionStateChangedDuringPurge;
                     serverDataInterface.DataManagementProvider.ProgressChanged -= OnClientSinkProgressChanged;
@@ -191,8 +191,9 @@ public class RemoteDataManagementPurgeWorker : IDataManagementPurgeJobWorker
             }
 
             // Holds the server's result. If the wait ended through connection loss, no completion
-            // arrived in this run and the field keeps its earlier value.
-            RunWorkerCompleted?.Invoke(this, _completionEventArgs);
+            // arrived in this run and a connection-lost result is reported.
+            RunWorkerCompleted?.Invoke(this,
+                _completionEventArgs ?? new CompletionProgressChangedEventArgs(Properties.Resources.Purge_ConnectionLost, false));
         }
         catch (LantariaCommunicationException ex)
         {
