@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
             }
 
             return _plugins.Where(p => p.DataRepositoryType.Equals(repository.Identifier.Type))
-                .Select(p => p.Statistics.DataRepositoryStatisticsReaderFactory)
+                .Select(p => p.Statistics?.DataRepositoryStatisticsReaderFactory)
                 .SingleOrDefault()?.CreateDataRepositoryStatisticsReader(repository, statisticsOptions);
         }
 
