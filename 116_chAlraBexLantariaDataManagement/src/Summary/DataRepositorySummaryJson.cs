@@ -124,9 +124,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                 var firstTimestamp = s.Value.FirstTimestamp == null ? string.Empty : s.Value.FirstTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
                 var lastTimestamp = s.Value.LastTimestamp == null ? string.Empty : s.Value.LastTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
 
-                // The total is always passed as 0 here, unlike the flat file, which writes the
-                // collected TotalCount.
-                jsonStatisticsSection.Statistics.Add(new JsonStatisticObject(s.Key.Name, 0, s.Value.CurrentCount, firstTimestamp, lastTimestamp, _shouldIncludeTotals));
+                // The collected TotalCount is passed here, the same as in the flat file.
+                jsonStatisticsSection.Statistics.Add(new JsonStatisticObject(s.Key.Name, s.Value.TotalCount, s.Value.CurrentCount, firstTimestamp, lastTimestamp, _shouldIncludeTotals));
             }
         }
     }
