@@ -117,9 +117,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
                 // independently from  the implicit input values.
                 if (arg.Contains("{Script_Zipfile_Name}"))
                 {
-                    Int32 spaceIndex = arg.IndexOf(" ", StringComparison.Ordinal);
-                    Int32 charCount = arg.Length - spaceIndex;
-                    String fullArgExtension = arg.Substring(spaceIndex, charCount);
+                    Int32 extensionIndex = arg.IndexOf("{Script_Zipfile_Name}", StringComparison.Ordinal) + "{Script_Zipfile_Name}".Length;
+                    String fullArgExtension = arg.Substring(extensionIndex).Trim();
 
                     String currentExtension = Path.GetExtension(packageFile);
                     if (!String.IsNullOrWhiteSpace(currentExtension))
