@@ -187,9 +187,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             List<string> lineTo = new List<string>(new[] { Properties.Resources.AdvancedStat_EndTime, to.ToString(CSV_DATETIME_FORMAT) });
 
             List<string> lineSlicesHeaderT1 = new List<string>(new[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, Properties.Resources.AdvancedStat_StartTime });
-            // Has only nine leading cells, one fewer than T1 and T3, so the duration values start
-            // one column earlier.
-            List<string> lineSlicesHeaderT2 = new List<string>(new[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, Properties.Resources.AdvancedStat_Duration });
+            // Has nine leading cells like T1 and T3, so the duration values line up with their
+            // slices.
+            List<string> lineSlicesHeaderT2 = new List<string>(new[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, Properties.Resources.AdvancedStat_Duration });
             List<string> lineSlicesHeaderT3 = new List<string>(new[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, Properties.Resources.AdvancedStat_EndTime });
             List<string> lineHeaders = new List<string>(new[] { string.Empty, String.Empty, Properties.Resources.AdvancedStat_TableName, Properties.Resources.AdvancedStat_DataType, Properties.Resources.AdvancedStat_Id, Properties.Resources.AdvancedStat_HardwareName, Properties.Resources.AdvancedStat_MachineryName, Properties.Resources.AdvancedStat_Min, Properties.Resources.AdvancedStat_Max, Properties.Resources.AdvancedStat_Avg });
 
