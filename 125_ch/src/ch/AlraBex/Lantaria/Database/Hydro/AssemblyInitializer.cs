@@ -44,23 +44,23 @@ namespace ch.AlraBex.Lantaria.Database.Hydro
                 HydroGlobalProvider.PackageId);
 
             // The data type argument is passed as written: here and in the next two calls it is
-            // HydroRotorDataTableDefinition.Instance.DataType.
+            // the DataType of the table definition being registered.
             DatabaseLocalizedTableNameProvider.RegisterTableName(
                 HydroScalarDataTableDefinition.Instance,
                 Resources.DataType_HydroScalarData,
-                HydroRotorDataTableDefinition.Instance.DataType,
+                HydroScalarDataTableDefinition.Instance.DataType,
                 HydroGlobalProvider.PackageId);
 
             DatabaseLocalizedTableNameProvider.RegisterTableName(
                 HydroStatorShapeWaveformDataTableDefinition.Instance,
                 Resources.DataType_HydroStatorShapeWaveformData,
-                HydroRotorDataTableDefinition.Instance.DataType,
+                HydroStatorShapeWaveformDataTableDefinition.Instance.DataType,
                 HydroGlobalProvider.PackageId);
 
             DatabaseLocalizedTableNameProvider.RegisterTableName(
                 HydroVectorDataTableDefinition.Instance,
                 Resources.DataType_HydroVectorData,
-                HydroRotorDataTableDefinition.Instance.DataType,
+                HydroVectorDataTableDefinition.Instance.DataType,
                 HydroGlobalProvider.PackageId);
             
             // Links a package identifier to its table and the map that lists its exported columns.
