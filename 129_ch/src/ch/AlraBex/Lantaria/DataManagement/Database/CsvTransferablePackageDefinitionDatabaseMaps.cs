@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 			var yTableFields = string.Join(", ", isSecondTableFieldData.Select(x => string.Format("{0}.{1} as '{1}'", xPrimaryTableAlias, x.Value.Item2)));
 			var zTableFields = string.Join(", ", isThirdTableFieldData.Select(x => string.Format("{0}.{1} as '{1}'", yPrimaryTableAlias, x.Value.Item2)));
 			var sb = new StringBuilder();
-			sb.Append(string.Format("SELECT {0}, {1}, {2} FROM {3}", xTableFields, yTableFields, zTableFields, XmcOrbitTableDefinition.Instance.TableName));
+			sb.Append(string.Format("{0}, {1}, {2} FROM {3}", xTableFields, yTableFields, zTableFields, XmcOrbitTableDefinition.Instance.TableName));
 			// The X join must use the same alias as yTableFields and the Y join the same as
 			// zTableFields. Otherwise the column references in the SELECT list do not resolve.
 			sb.Append(xForeignKeyConstraint.BuildInnerJoinClause(xPrimaryTableAlias, XmcOrbitTableDefinition.Instance.TableName));
