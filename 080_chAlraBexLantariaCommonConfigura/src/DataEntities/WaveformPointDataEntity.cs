@@ -23,8 +23,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
         #region Private fields
 
         /// <summary>
-        /// Built on first access from Id, SubId and Revision and kept afterwards, so later changes
-        /// to the parent's Id or Revision are not reflected in Identifier.
+        /// Rebuilt from Id, SubId and Revision on every access, so later changes to the parent's
+        /// Id or Revision are reflected in Identifier.
         /// </summary>
         private LantariaDataEntityIdentifier _identifier;
 
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
         ILantariaEntityIdentifier ILantariaEntity.Identifier => Identifier;
 
         /// <inheritdoc />
-        public ILantariaDataEntityIdentifier Identifier => _identifier ??= new LantariaDataEntityIdentifier(Id, SubId, Revision);
+        public ILantariaDataEntityIdentifier Identifier => _identifier = new LantariaDataEntityIdentifier(Id, SubId, Revision);
 
         #endregion ConfigurationNode members
 
