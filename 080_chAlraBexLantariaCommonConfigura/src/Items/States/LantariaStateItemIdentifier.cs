@@ -42,7 +42,7 @@ public class LantariaStateItemIdentifier : ILantariaStateItemIdentifier
         // The entity comparison includes the revision, so the same node at another revision is a
         // different item.
         return other != null &&
-               m_entityIdentifier.Equals(other.EntityIdentifier) &&
+               (m_entityIdentifier == null ? other.EntityIdentifier == null : m_entityIdentifier.Equals(other.EntityIdentifier)) &&
                m_timestampBegin.Equals(other.TimestampBegin);
     }
 
@@ -67,7 +67,7 @@ public class LantariaStateItemIdentifier : ILantariaStateItemIdentifier
     public override int GetHashCode()
     {
         // Combines the same two fields that Equals compares, so equal identifiers hash alike.
-        return m_entityIdentifier.GetHashCode() ^ m_timestampBegin.GetHashCode();
+        return (m_entityIdentifier?.GetHashCode() ?? 0) ^ m_timestampBegin.GetHashCode();
     }
 
     #endregion
