@@ -76,8 +76,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
 
         /// <summary>
         /// Compares values only; node id, definition id and time stamp are not part of the
-        /// comparison. SequenceEqual on the arrays throws if this item's AmplitudeValues or
-        /// PhaseValues is null.
+        /// comparison. A null array equals only a null array.
         /// </summary>
         public override bool ValueEquals(IAnalysisParameterItem other)
         {
@@ -93,8 +92,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
                    InitialFrequencyValue.Equals(item.InitialFrequencyValue) &&
                    InitialOrderValue.Equals(item.InitialOrderValue) &&
                    IsFullSpectrum.Equals(item.IsFullSpectrum) &&
-                   AmplitudeValues.SequenceEqual(item.AmplitudeValues) &&
-                   PhaseValues.SequenceEqual(item.PhaseValues);
+                   (AmplitudeValues == item.AmplitudeValues || (AmplitudeValues != null && item.AmplitudeValues != null && AmplitudeValues.SequenceEqual(item.AmplitudeValues))) &&
+                   (PhaseValues == item.PhaseValues || (PhaseValues != null && item.PhaseValues != null && PhaseValues.SequenceEqual(item.PhaseValues)));
         }
 
         public override IAnalysisParameterItem Clone()
