@@ -53,8 +53,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
         }
 
         /// <summary>
-        /// Ids and time stamp are not compared. SequenceEqual throws if this item's AmplitudeValues
-        /// is null.
+        /// Ids and time stamp are not compared. A null AmplitudeValues equals only a null one.
         /// </summary>
         public override bool ValueEquals(IAnalysisParameterItem other)
         {
@@ -68,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
                    Equals(InitialFixedFrequencyXValue, item.InitialFixedFrequencyXValue) &&
                    Equals(InitialOrderTrackedXValue, item.InitialOrderTrackedXValue) &&
                    Equals(TachoSynchronizationIndex, item.TachoSynchronizationIndex) &&
-                   AmplitudeValues.SequenceEqual(item.AmplitudeValues);
+                   (AmplitudeValues == item.AmplitudeValues || (AmplitudeValues != null && item.AmplitudeValues != null && AmplitudeValues.SequenceEqual(item.AmplitudeValues)));
         }
 
         public override IAnalysisParameterItem Clone()
