@@ -279,7 +279,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             get
             {
                 return new RegionCollection(() => _regions,
-                                            () => _sync, Entity);
+                                            () => _sync, Entity, ClearCaches);
             }
         }
 
