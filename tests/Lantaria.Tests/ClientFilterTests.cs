@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using Xunit;
 using ClientDataFilter = ch.AlraBex.Lantaria.Client.Filters.Data.DataFilter;
@@ -49,6 +50,18 @@ namespace Lantaria.Tests
 
             var extracted = (CommonDataFilter)filter.ExtractFilter();
             Assert.Equal(250, Assert.Single(extracted.Constraints.OfType<MostRecentConstraint>()).Count);
+        }
+
+        [Fact]
+        public void EditingAClonedFilterLeavesTheOriginalConstraintsAlone()
+        {
+            var entity = new LantariaDataEntityIdentifier(Guid.NewGuid(), 1);
+            var filter = new CommonDataFilter();
+            filter.AddDataEntityConstraint(entity, new MostRecentConstraint(10));
+
+            filter.Clone().AddDataEntityConstraint(entity, new MostRecentConstraint(20));
+
+            Assert.Single(filter.DataEntityConstraints[entity]);
         }
 
         private static IEnumerable<DateTime> Apply(ClientDataFilter filter, IEnumerable<DateTime> series)
