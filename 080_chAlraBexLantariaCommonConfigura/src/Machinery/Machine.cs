@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         /// train.
         /// </summary>
         [DependsOnProperty("Parent")]
-        public MachineTrain MachineTrain => GetValue<MachineTrain>(nameof(MachineTrain));
+        public MachineTrain MachineTrain => Parent as MachineTrain;
  
         public ShaftRotationDirectionMode RotationDirectionMode { get; set; }
 
