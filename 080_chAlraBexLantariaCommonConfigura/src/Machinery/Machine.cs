@@ -390,8 +390,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         /// Copies the base data first. MachineStatesContainer is deep-copied so the copy never
         /// shares it with the source. Components go through the clone manager, and adding them
         /// fires the collection handler, which re-parents each clone to this machine.
-        /// SpeedReference, the rotation direction mode settings, Color, state entities and
-        /// diagnostic events are not copied here.
+        /// SpeedReference, Color, state entities and diagnostic events are not copied here.
         /// </summary>
         protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
         {
@@ -406,6 +405,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
                 this.CustomRotationDirection = machine.CustomRotationDirection;
                 this.ViewDirection = machine.ViewDirection;
                 this.ReferenceDirection = machine.ReferenceDirection;
+                this.RotationDirectionMode = machine.RotationDirectionMode;
+                this.ReversibleRotationDirectionExternalInput = machine.ReversibleRotationDirectionExternalInput;
+                this.ReversibleRotationDirectionBase = machine.ReversibleRotationDirectionBase;
+                this.ReversibleRotationDirection = machine.ReversibleRotationDirection;
 
                 foreach (MachineComponent component in machine.MachineComponents)
                 {
