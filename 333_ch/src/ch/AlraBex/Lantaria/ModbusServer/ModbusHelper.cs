@@ -197,7 +197,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 			{
 				return long.MinValue;
 			}
-			if(newValue > long.MaxValue)
+			if(newValue >= long.MaxValue)
 			{
 				return long.MaxValue;
 			}
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 			{
 				return ulong.MinValue;
 			}
-			if(newValue > ulong.MaxValue)
+			if(newValue >= ulong.MaxValue)
 			{
 				return ulong.MaxValue;
 			}
