@@ -46,13 +46,13 @@ public class UserIdValidationRule<T>
             string myFullUserId = configurationNode.GetFullUserId(_view);
             if (!string.IsNullOrEmpty(myFullUserId))
             {
-                // The ID list is built once per validation context under a fixed key and shared by
-                // every node checked in that run. Every instance of this rule uses the same key,
-                // so the cached list comes from whichever view built it first.
-                if (!validationContext.TryGetCache(_cacheKey, out List<string> allUserIds))
+                // The ID list is built once per validation context and view, and shared by every
+                // node checked in that run with the same view.
+                object cacheKey = Tuple.Create(_cacheKey, _view);
+                if (!validationContext.TryGetCache(cacheKey, out List<string> allUserIds))
                 {
                     allUserIds = BuildAllUserIds(configuration);
-                    validationContext.AddCache(_cacheKey, allUserIds);
+                    validationContext.AddCache(cacheKey, allUserIds);
                 }
 
                 // The node's own ID is in the list, so a count of 1 means unique and 2 or more
