@@ -73,6 +73,11 @@ public class RangeValidationRule<T, TRange> : ValidationRule<T, TRange>
     public override bool Validate(T validable, ValidationContext validationContext, out ValidationResult error)
     {
         TRange value = ValueGetter(validable);
+        if (value == null)
+        {
+            error = null;
+            return true;
+        }
         (TRange min, TRange max, bool minIsIncluded, bool maxIsIncluded) = GetMinMax(validable);
 
         // The upper bound is tested first, so a value outside both bounds is reported through the
