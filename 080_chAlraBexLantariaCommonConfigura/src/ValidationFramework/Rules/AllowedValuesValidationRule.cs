@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
 
         /// <summary>
         /// Appends the allowed values joined with ";" and then the actual value. For example,
-        /// allowed 1,2,3 and value 5 give "1;2;3" and "5". A null actual value throws here.
+        /// allowed 1,2,3 and value 5 give "1;2;3" and "5". A null actual value adds a null argument.
         /// </summary>
         protected override void PopulateErrorMessageArgument(T validable, ValidationResultSource validationSource, ValidationResultSource valueSource, System.Collections.Generic.List<object> errorMessageArguments)
         {
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ValidationFramework.Rules
 
             var allowedValues = _allowedValues(validable);
             errorMessageArguments.Add(string.Join(";", allowedValues.Select(a => a.ToString())));
-            errorMessageArguments.Add(ValueGetter(validable).ToString());
+            errorMessageArguments.Add(ValueGetter(validable)?.ToString());
         }
     }
 }
