@@ -64,6 +64,16 @@ namespace Lantaria.Tests
             Assert.Single(filter.DataEntityConstraints[entity]);
         }
 
+        [Fact]
+        public void ReadOnlyViewKeepsAnExcludedBound()
+        {
+            var start = new DateTime(2020, 3, 1, 10, 0, 0, DateTimeKind.Utc);
+            var range = new TimeRange(start, start.AddHours(1)) { IncludeMax = false };
+
+            Assert.False(range.ReadOnlyRange.IsValueInRange(range.Max));
+            Assert.True(range.ReadOnlyRange.IsValueInRange(range.Min));
+        }
+
         private static IEnumerable<DateTime> Apply(ClientDataFilter filter, IEnumerable<DateTime> series)
         {
             var extracted = (CommonDataFilter)filter.ExtractFilter();
