@@ -33,6 +33,14 @@ namespace Lantaria.Tests
             }
         }
 
+        [Fact]
+        public void ScaledValueAtTheTopOfA64BitRangeSaturates()
+        {
+            Assert.Equal(long.MaxValue, ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusHelper.ConvertToInt64(1f, true, 0f, 1f, 0, long.MaxValue));
+            Assert.Equal(ulong.MaxValue, ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusHelper.ConvertToUInt64(1f, true, 0f, 1f, 0, ulong.MaxValue));
+            Assert.Equal(long.MaxValue, ModbusHelper.ConvertToInt64(1f, true, 0f, 1f, 0, long.MaxValue));
+        }
+
         private static ListView FindListView(Control control)
         {
             foreach (Control child in control.Controls)
