@@ -43,6 +43,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.Extensions
 		public static bool TryGetYAmplitude(this CartesianPairAnalysisParameterItem item, Unit unit, Rectifier rectifier,
 			out float yAmplitude)
 		{
+			if (item.YValue == null)
+			{
+				yAmplitude = float.NaN;
+				return false;
+			}
+
 			return TryGetAmplitude(item.YValue, item.YRectifier, unit, rectifier, out yAmplitude);
 		}
 
