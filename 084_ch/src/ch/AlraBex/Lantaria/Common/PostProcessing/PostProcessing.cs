@@ -444,19 +444,20 @@ public abstract class PostProcessing : IPostProcessing
         if (PostProcessorQueueLengthCounter != null)
         {
             // Integer division rounds down, so 255 queued items show as 99, not 100.
-            PostProcessorQueueLengthCounter.RawValue = _dataSourcesDataBlockingQueue!.Count * 100 / QUEUE_SIZE;
+            PostProcessorQueueLengthCounter.RawValue = (_dataSourcesDataBlockingQueue?.Count ?? 0) * 100 / QUEUE_SIZE;
         }
     }
 
     private void DataConsumerThreadWorker()
     {
+        var dataSourcesDataBlockingQueue = _dataSourcesDataBlockingQueue;
         while (_isConsumerThreadRunning)
         {
             IConsumedData? data;
 
             try
             {
-                data = _dataSourcesDataBlockingQueue!.Dequeue(_dataSourcesDataQueuerCancellationTokenSource!.Token);
+                data = dataSourcesDataBlockingQueue!.Dequeue(_dataSourcesDataQueuerCancellationTokenSource!.Token);
                 UpdatePostProcessorQueueLengthCounter();
             }
             catch (Exception ex) when (ex is ObjectDisposedException or OperationCanceledException) //The queue is empty and operation was cancelled
