@@ -266,12 +266,13 @@ namespace ch.AlraBex.Lantaria.Server.Common
         /// </summary>
         private void DataConsumerThreadWorker()
         {
+            var dataSourcesDataBlockingQueue = this._dataSourcesDataBlockingQueue;
             while (this._isConsumerThreadRunning)
             {
                 IConsumedData consumedData;
                 try
                 {
-                    consumedData = this._dataSourcesDataBlockingQueue.Dequeue(CancellationToken.None);
+                    consumedData = dataSourcesDataBlockingQueue.Dequeue(CancellationToken.None);
                     this.UpdatePostProcessorQueueLengthCounter();                    
                 }
                 catch (ObjectDisposedException e)
@@ -315,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             {
                 // Reports fill level as a percentage, e.g. 64 queued of 256 gives 25.
                 this.DataServerQueueLengthCounter.RawValue =
-                   (long)(this._dataSourcesDataBlockingQueue.Count * 100 / QUEUE_SIZE);
+                   (long)((this._dataSourcesDataBlockingQueue?.Count ?? 0) * 100 / QUEUE_SIZE);
             }
         }
 
