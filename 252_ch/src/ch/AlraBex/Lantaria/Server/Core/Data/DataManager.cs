@@ -501,7 +501,7 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
         // Queue length is reported as a percentage of QUEUE_SIZE, not as an item count; the long
         // cast keeps Count * 100 in 64-bit arithmetic. Example: 2048 queued items give 2048 * 100
         // / 8192 = 25.
-        _queueLengthPerformanceCounter!.RawValue = (long)_dataSourcesDataBlockingQueue!.Count * 100 / QUEUE_SIZE;
+        _queueLengthPerformanceCounter!.RawValue = (long)(_dataSourcesDataBlockingQueue?.Count ?? 0) * 100 / QUEUE_SIZE;
     }
 
     private void DataConsumerThreadWorker()
@@ -511,13 +511,14 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
 
         usageStopwatch.Start();
 
+        var dataSourcesDataBlockingQueue = _dataSourcesDataBlockingQueue;
         while (_isConsumerThreadRunning)
         {
             IConsumedData data;
 
             try
             {
-                data = _dataSourcesDataBlockingQueue!.Dequeue(_dataSourcesDataQueuerCancellationTokenSource!.Token);
+                data = dataSourcesDataBlockingQueue!.Dequeue(_dataSourcesDataQueuerCancellationTokenSource!.Token);
                 UpdateQueueLengthPerformanceCounter();
             }
             catch (Exception e) when (e is ObjectDisposedException or OperationCanceledException)
