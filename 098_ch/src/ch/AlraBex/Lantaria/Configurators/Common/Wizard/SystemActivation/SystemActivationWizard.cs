@@ -32,7 +32,7 @@ public static class SystemActivationWizard
         // With selection allowed, every active device is offered. Otherwise only the current
         // device is offered, which may be a single null entry.
         var allHardwareDevices = allowSystemSelection
-            ? _projectService.Project?.Configuration.HardwareDevices.Where(hd => hd.IsActive)
+            ? _projectService.Project?.Configuration?.HardwareDevices.Where(hd => hd.IsActive) ?? Enumerable.Empty<HardwareDevice>()
             : [hardwareDevice];
         SystemActivationInformation information = new(hardwareDevice, allHardwareDevices);
         _wizardService.ShowWizard(SystemActivationWizardDescriptors.WizardDescriptor, information, new SystemActivationWizardSession(information));
