@@ -22,6 +22,7 @@ using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Capture.Opc.Service.OpcBrowserService;
 using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Device;
 using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Services.OpcUaBrowserService;
+using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -242,6 +243,18 @@ namespace Lantaria.Tests
 			await service.CreateAsync();
 			Assert.True(service.CanSaveAs());
 			Assert.True(service.CanClose());
+		}
+
+		[Fact]
+		public void ConnectingALinkedPointToAnotherReleasesItsOldPartner()
+		{
+			var point = new ConnectionPoint(null, 0, 0, null);
+			var oldPartner = new ConnectionPoint(null, 0, 0, null);
+			var newPartner = new ConnectionPoint(null, 0, 0, null);
+			ConnectionPoint.Connect(point, oldPartner);
+			ConnectionPoint.Connect(point, newPartner);
+			Assert.Same(point, newPartner.ConnectedConnectionPoint);
+			Assert.False(oldPartner.IsConnected);
 		}
 	}
 }
