@@ -12,8 +12,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Sil.Views.DeviceVie
     public partial class Rlc16SilDeviceView : UserControl
     {
         /// <summary>
-        /// Set on Loaded and disposed on Unloaded. It stays null if the view unloads before it ever
-        /// loaded.
+        /// Set on Loaded; the system layout that made it disposes it, as the view can be loaded
+        /// again.
         /// </summary>
         private Rlc16SilDeviceViewModel _viewModel;
     
@@ -27,9 +27,6 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Rlc16Sil.Views.DeviceVie
         /// </summary>
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
-            // The null-conditional call covers a view that unloads without having loaded, or whose
-            // DataContext was null.
-            this._viewModel?.Dispose();
         }
     
         /// <summary>
