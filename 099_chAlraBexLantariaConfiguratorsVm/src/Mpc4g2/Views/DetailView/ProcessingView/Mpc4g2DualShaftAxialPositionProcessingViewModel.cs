@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             {
                 // Equal values return early, so the binding writing back the current gap adds no
                 // undo entry.
-                if (Equals(XDcDomainParameters.Gap, value)) return;
+                if (XDcDomainParameters == null || Equals(XDcDomainParameters.Gap, value)) return;
                 using var transaction =
                     UndoRedoManager.Instance.StartTransaction(
                         PropertyChangeAction<PhysicalValue>.GenerateMessage(typeof(Mpc4g2DifferentialHousingExpansionProcessingViewModel),
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             set
             {
                 // Same early return as for X, so no empty undo entry is added.
-                if (Equals(YDcDomainParameters.Gap, value)) return;
+                if (YDcDomainParameters == null || Equals(YDcDomainParameters.Gap, value)) return;
                 using var transaction =
                     UndoRedoManager.Instance.StartTransaction(
                         PropertyChangeAction<PhysicalValue>.GenerateMessage(typeof(Mpc4g2DifferentialHousingExpansionProcessingViewModel),
