@@ -112,6 +112,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
             RaisePropertyChanged(nameof(ChannelYOrientation));
             RaisePropertyChanged(nameof(FirstSlotSensorFamily));
             RaisePropertyChanged(nameof(SecondSlotSensorFamily));
+            RaisePropertyChanged(nameof(FirstSlotSingleChannelsToCopyFrom));
+            RaisePropertyChanged(nameof(SecondSlotSingleChannelsToCopyFrom));
         }
 
         #endregion
