@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
+using System.Xml;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Core.Services.Project;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -24,6 +26,7 @@ using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Device;
 using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Services.OpcUaBrowserService;
 using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
 using Prism.Ioc;
 using Prism.Modularity;
 using Xunit;
@@ -255,6 +258,17 @@ namespace Lantaria.Tests
 			ConnectionPoint.Connect(point, newPartner);
 			Assert.Same(point, newPartner.ConnectedConnectionPoint);
 			Assert.False(oldPartner.IsConnected);
+		}
+
+		[Fact]
+		public void ConfigurationXmlShowsAnElementWithChildrenOpenAndAnEmptyOneSelfClosing()
+		{
+			var xml = new XmlDocument();
+			xml.LoadXml("<rack><card/></rack>");
+			var build = typeof(ConfigurationXmlViewModel).GetMethod("BuildDisplayNode", BindingFlags.NonPublic | BindingFlags.Static);
+			var rack = ((XmlDisplayNode[])build.Invoke(null, new object[] { xml.DocumentElement }))[0];
+			Assert.Equal(">", rack.Suffix);
+			Assert.Equal("/>", rack.ChildrenNodes[0].Suffix);
 		}
 	}
 }
