@@ -10,8 +10,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Connection
     public class ProjectHistory : IDefinedObject, IDefinitionCapableObject
     {
         /// <summary>
-        /// Each collection gets add and remove delegates. Add silently skips an item whose LastUsed
-        /// compares equal to one already present.
+        /// Each collection gets add and remove delegates. Add silently skips an item that compares
+        /// equal to one already present.
         /// </summary>
         public static readonly PersistedElementDefinition<ProjectHistory> PersistanceDefinition = new PersistedElementDefinition<ProjectHistory>("ProjectHistory",
             new IPropertyDefinition<ProjectHistory>[]

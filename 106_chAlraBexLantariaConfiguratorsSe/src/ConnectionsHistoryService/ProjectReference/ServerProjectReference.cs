@@ -101,10 +101,15 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Connection
         /// </returns>
         public int CompareTo(ServerProjectReference other)
         {
-            // Ordering uses LastUsed, not ServerId, so the smaller LastUsed value sorts first. A
-            // result of zero does not mean Equals is true, and two equal references can still sort
+            // Ordering uses LastUsed first, so the smaller LastUsed value sorts first; equal
+            // LastUsed values are then ordered by ServerId. Two equal references can still sort
             // apart. other must not be null.
-            return LastUsed.CompareTo(other.LastUsed);
+            int result = LastUsed.CompareTo(other.LastUsed);
+            if (result != 0)
+            {
+                return result;
+            }
+            return ServerId.CompareTo(other.ServerId);
         }
 
         /// <summary>
