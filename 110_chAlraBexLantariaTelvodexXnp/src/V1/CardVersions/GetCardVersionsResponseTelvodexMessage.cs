@@ -77,6 +77,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.CardVersions
         public GetCardVersionsResponseTelvodexMessage(ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions versions)
         {
             DeviceVersions = versions;
+            m_configurationParsedSuccessfully = true;
 
             CommandResponseId = XnpCommands.GetDeviceHwInfo | XnpCommands.ResponseFlag;
 
