@@ -78,6 +78,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
         public GetCardVersionsResponseXmc16Message(XnpDeviceVersions versions)
         {
             DeviceVersions = versions;
+            m_configurationParsedSuccessfully = true;
 
             CommandResponseId = 0x8001;
 
