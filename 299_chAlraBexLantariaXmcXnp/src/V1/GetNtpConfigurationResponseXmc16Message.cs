@@ -75,6 +75,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
         public GetNtpConfigurationResponseXmc16Message(NtpConfiguration configuration)
         {
             Configuration = configuration;
+            m_configurationParsedSuccessfully = true;
 
             CommandResponseId = 0x8005;
 
