@@ -76,6 +76,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V1
         public GetIpConfigurationResponseXmc16Message(XnpDeviceIpConfiguration configuration, String destination)
         {
             Configuration = configuration;
+            m_configurationParsedSuccessfully = true;
 
             CommandResponseId = 0x8003;
 
