@@ -63,7 +63,10 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
-                return;
+                if (IsCancelled == false)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -81,7 +84,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             try
             {
                 // Single throws InvalidOperationException when zero or several blocks were parsed,
-                // which the handler below logs and then abandons the import.
+                // which the handler below logs and rethrows, abandoning the import.
                 var parsedBlock = ParsedProcessingBlocks.Single().Value;
 
                 // Block level settings are applied before the entities so the entities are merged
@@ -129,7 +132,10 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
-                return;
+                if (IsCancelled == false)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
