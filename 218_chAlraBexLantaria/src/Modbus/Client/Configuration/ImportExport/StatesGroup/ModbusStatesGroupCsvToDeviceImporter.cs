@@ -85,6 +85,10 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             {
                 // While reading the file, among other checks, the reader tried to get a child which name was not found.
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -162,6 +166,10 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
