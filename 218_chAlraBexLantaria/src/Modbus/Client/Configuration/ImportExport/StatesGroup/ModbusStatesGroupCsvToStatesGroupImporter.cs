@@ -80,6 +80,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             {
                 _logger.Error(ex);
                 //Usually its a thread exception. Means that the import has been cancelled while still parsing.
+                if (!IsCancelled) throw;
             }
             catch (Exception)
             {
@@ -94,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             try
             {
                 // Single throws InvalidOperationException when zero or several groups were parsed;
-                // the catch below logs it and nothing is imported.
+                // the catch below logs and rethrows it and nothing is imported.
                 var entry = ParsedStatesGroups.Single();
 
                 // With a whole-action dispatcher the entire update runs inside it; the per-entity
@@ -221,6 +222,7 @@ namespace ch.AlraBex.Lantaria.Modbus.Client.Configuration.ImportExport.StatesGro
             {
                 _logger.Error(ex);
                 //Probably thread, that it was canceled in the meantime
+                if (!IsCancelled) throw;
             }
             catch (Exception)
             {
