@@ -88,6 +88,10 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
             catch (InvalidOperationException ex)
             {
                 _logger.Error(ex);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -163,6 +167,10 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
             catch (InvalidOperationException ex)
             {
                 _logger.Error(ex);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
