@@ -55,6 +55,10 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
             catch (InvalidOperationException ex)
             {
                 _logger.Error(ex);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -70,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
             try
             {
                 // Single throws InvalidOperationException when there are zero or several parsed
-                // blocks. That exception is caught below and only logged, so nothing is imported.
+                // blocks. That exception is caught below, logged and rethrown, so nothing is imported.
                 var processingBlockToParse = ParsedProcessingBlocks.Single().Value;
 
                 Update(_relatedProcessingBlock, (ModbusProcessingBlock)processingBlockToParse.Item1, (ModbusProcessingBlockValuePresences)processingBlockToParse.Item2);
@@ -113,6 +117,10 @@ namespace ch.AlraBex.Lantaria.Configuration.ImportExport
             catch (InvalidOperationException ex)
             {
                 _logger.Error(ex);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
