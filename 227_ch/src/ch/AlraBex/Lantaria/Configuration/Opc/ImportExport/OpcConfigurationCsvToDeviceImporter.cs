@@ -68,9 +68,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
             }
             catch (InvalidOperationException e)
             {
-                // An InvalidOperationException is logged and ends loading, keeping whatever was
-                // parsed up to that point.
+                // An InvalidOperationException is logged and ends loading; unless the run was
+                // cancelled it is then rethrown.
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -154,6 +158,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
