@@ -63,6 +63,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -80,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
             try
             {
                 // Single throws InvalidOperationException when there is no block or more than one,
-                // which is caught below and only logged.
+                // which is caught below, logged and rethrown.
                 var entry = ParsedProcessingBlocks.Single().Value;
 
                 // The block update and all entity changes run as one unit, so the whole dispatcher
@@ -150,6 +154,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
