@@ -77,6 +77,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -153,6 +157,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
