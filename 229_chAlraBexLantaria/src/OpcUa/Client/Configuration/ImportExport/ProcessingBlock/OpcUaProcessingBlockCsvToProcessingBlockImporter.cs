@@ -67,6 +67,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
@@ -82,7 +86,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
             try
             {
                 // Single throws InvalidOperationException when there is no parsed block or more
-                // than one. That exception is caught below and only logged, so nothing is imported
+                // than one. That exception is caught below, logged and rethrown, so nothing is imported
                 // in either case.
                 var entry = ParsedProcessingBlocks.Single().Value;
 
@@ -100,6 +104,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.Processing
             catch (InvalidOperationException e)
             {
                 _logger.Error(e);
+                if (!IsCancelled)
+                {
+                    throw;
+                }
             }
             catch (Exception)
             {
