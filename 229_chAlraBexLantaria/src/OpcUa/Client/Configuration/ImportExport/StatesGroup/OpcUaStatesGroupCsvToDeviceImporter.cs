@@ -79,9 +79,13 @@ public class OpcUaStatesGroupCsvToDeviceImporter : OpcUaStatesGroupCsvImporter
         }
         catch (InvalidOperationException e)
         {
-            // An InvalidOperationException is only logged, so the import stops at that line
-            // without raising it.
+            // An InvalidOperationException is logged and stops the import at that line; unless
+            // the run was cancelled it is then rethrown.
             _logger.Error(e);
+            if (!IsCancelled)
+            {
+                throw;
+            }
         }
         catch (Exception)
         {
@@ -153,6 +157,10 @@ public class OpcUaStatesGroupCsvToDeviceImporter : OpcUaStatesGroupCsvImporter
         catch (InvalidOperationException e)
         {
             _logger.Error(e);
+            if (!IsCancelled)
+            {
+                throw;
+            }
         }
         catch (Exception)
         {
