@@ -73,6 +73,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core
             // Slots are still unset here, so all items sort as index 0, and the stable OrderBy
             // keeps the order A, B, C, D.
             UpdateSlotChannelItems();
+            RefreshSensorOrientationDelta();
         }
 
         public override void ResetSensorChainParameters()
