@@ -19,6 +19,7 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.CopyPaste;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConfigurationNodeComponents;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConnectionsHistoryService.ProjectReference;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Capture.Opc.Service.OpcBrowserService;
@@ -269,6 +270,22 @@ namespace Lantaria.Tests
 			var rack = ((XmlDisplayNode[])build.Invoke(null, new object[] { xml.DocumentElement }))[0];
 			Assert.Equal(">", rack.Suffix);
 			Assert.Equal("/>", rack.ChildrenNodes[0].Suffix);
+		}
+
+		[Fact]
+		public void HistoryKeepsDistinctEntriesUsedAtTheSameTime()
+		{
+			var history = new ProjectHistory();
+			var usedAt = new DateTime(2020, 1, 1);
+			history.FileProjectReferences.Add(new FileProjectReference("a.cfg") { LastUsed = usedAt });
+			history.FileProjectReferences.Add(new FileProjectReference("b.cfg") { LastUsed = usedAt });
+			history.DeviceProjectReferences.Add(new DeviceProjectReference(null, "A", Guid.NewGuid()) { LastUsed = usedAt });
+			history.DeviceProjectReferences.Add(new DeviceProjectReference(null, "B", Guid.NewGuid()) { LastUsed = usedAt });
+			history.ServerProjectReferences.Add(new ServerProjectReference(null, "A", Guid.NewGuid()) { LastUsed = usedAt });
+			history.ServerProjectReferences.Add(new ServerProjectReference(null, "B", Guid.NewGuid()) { LastUsed = usedAt });
+			Assert.Equal(2, history.FileProjectReferences.Count);
+			Assert.Equal(2, history.DeviceProjectReferences.Count);
+			Assert.Equal(2, history.ServerProjectReferences.Count);
 		}
 	}
 }

@@ -1,9 +1,11 @@
 using System.IO;
 using System;
 using System.Linq;
+using ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using Xunit;
+using TelvodexStatus = ch.AlraBex.Lantaria.Telvodex.Xnp.V1.XnpStatus;
 using XnpMessageV2 = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using XnpMessageFactoryV2 = ch.AlraBex.Lantaria.Xnp.V2.XnpMessageFactory;
 
@@ -26,6 +28,15 @@ namespace Lantaria.Tests
 			Assert.Equal(77u, read.SequenceId);
 			Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, read.Sections[XnpWordSize.Word32].Data);
 			Assert.Equal(new byte[] { 9, 10, 11 }, read.Sections[XnpWordSize.Word8].Data);
+		}
+
+		[Fact]
+		public void TelvodexNtpReplyBuiltForSendingGivesItsConfiguration()
+		{
+			var configuration = new NtpConfiguration("10.0.0.1");
+			var reply = new GetNtpConfigurationResponseTelvodexMessage(configuration) { StatusId = TelvodexStatus.Successful };
+
+			Assert.Same(configuration, reply.Configuration);
 		}
 
 		[Fact]
