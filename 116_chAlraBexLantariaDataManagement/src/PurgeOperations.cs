@@ -63,7 +63,7 @@ public sealed class PurgeOperations : IPurgeOperations
         // null when none matches or the factory is null.
         return _plugins
             .Where(p => p.DataRepositoryType.Equals(repository.Identifier.Type))
-            .Select(p => p.Purge.DataRepositoryPurgerFactory)
+            .Select(p => p.Purge?.DataRepositoryPurgerFactory)
             .SingleOrDefault()
             ?.CreateDataRepositoryPurger(repository, purgeOptions);
     }
