@@ -65,7 +65,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             }
 
             // Switches the site time zone to UTC before any timestamps are formatted.
-            // AsSiteTimeZone below therefore renders UTC, and this setting is process-wide.
+            // AsSiteTimeZone below therefore renders UTC; the previous zone is restored after.
+            var previousSiteTimeZoneInfo = TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo;
             TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = TimeZoneInfo.Utc; 
 
             // Errors while writing are logged rather than rethrown, so a failed summary never
@@ -107,6 +108,13 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             catch (Exception e)
             {
                 Logger.Error(e, @"Error when creating summary file.");
+            }
+            finally
+            {
+                if (previousSiteTimeZoneInfo != null)
+                {
+                    TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = previousSiteTimeZoneInfo;
+                }
             }
         }
 
