@@ -54,7 +54,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                 FileEx.SafeDelete(filename);
             }
 
-            // Process-wide switch to UTC so every formatted timestamp in the JSON is in UTC.
+            // Process-wide switch to UTC so every formatted timestamp in the JSON is in UTC; the
+            // previous zone is restored after.
+            var previousSiteTimeZoneInfo = TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo;
             TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = TimeZoneInfo.Utc;
 
             // Failures are logged, not rethrown, so the calling operation continues.
@@ -86,6 +88,13 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             catch (Exception e)
             {
                 Logger.Error(e, "Error when creating JSON summary file.");
+            }
+            finally
+            {
+                if (previousSiteTimeZoneInfo != null)
+                {
+                    TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = previousSiteTimeZoneInfo;
+                }
             }
         }
 
