@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using ch.AlraBex.Lantaria.Client.Filters;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Range;
 using Xunit;
 using ClientDataFilter = ch.AlraBex.Lantaria.Client.Filters.Data.DataFilter;
@@ -49,6 +50,28 @@ namespace Lantaria.Tests
 
             var extracted = (CommonDataFilter)filter.ExtractFilter();
             Assert.Equal(250, Assert.Single(extracted.Constraints.OfType<MostRecentConstraint>()).Count);
+        }
+
+        [Fact]
+        public void EditingAClonedFilterLeavesTheOriginalConstraintsAlone()
+        {
+            var entity = new LantariaDataEntityIdentifier(Guid.NewGuid(), 1);
+            var filter = new CommonDataFilter();
+            filter.AddDataEntityConstraint(entity, new MostRecentConstraint(10));
+
+            filter.Clone().AddDataEntityConstraint(entity, new MostRecentConstraint(20));
+
+            Assert.Single(filter.DataEntityConstraints[entity]);
+        }
+
+        [Fact]
+        public void ReadOnlyViewKeepsAnExcludedBound()
+        {
+            var start = new DateTime(2020, 3, 1, 10, 0, 0, DateTimeKind.Utc);
+            var range = new TimeRange(start, start.AddHours(1)) { IncludeMax = false };
+
+            Assert.False(range.ReadOnlyRange.IsValueInRange(range.Max));
+            Assert.True(range.ReadOnlyRange.IsValueInRange(range.Min));
         }
 
         private static IEnumerable<DateTime> Apply(ClientDataFilter filter, IEnumerable<DateTime> series)

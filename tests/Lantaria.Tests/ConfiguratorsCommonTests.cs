@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
+using System.Xml;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Core.Services.Project;
 using ch.AlraBex.Lantaria.Common.Configuration;
@@ -17,12 +19,15 @@ using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.CopyPaste;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConfigurationNodeComponents;
+using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ConnectionsHistoryService.ProjectReference;
 using ch.AlraBex.Lantaria.Wpf.Commands;
 using ch.AlraBex.Lantaria.Wpf.ViewModelRegister;
 using ch.AlraBex.Lantaria.Configurators.Capture.Opc.Service.OpcBrowserService;
 using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Device;
 using ch.AlraBex.Lantaria.Configurators.Capture.OpcUa.Services.OpcUaBrowserService;
+using ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components.Connections;
 using ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.ViewModelRegister;
+using ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard;
 using Prism.Ioc;
 using Prism.Modularity;
 using Xunit;
@@ -242,6 +247,45 @@ namespace Lantaria.Tests
 			await service.CreateAsync();
 			Assert.True(service.CanSaveAs());
 			Assert.True(service.CanClose());
+		}
+
+		[Fact]
+		public void ConnectingALinkedPointToAnotherReleasesItsOldPartner()
+		{
+			var point = new ConnectionPoint(null, 0, 0, null);
+			var oldPartner = new ConnectionPoint(null, 0, 0, null);
+			var newPartner = new ConnectionPoint(null, 0, 0, null);
+			ConnectionPoint.Connect(point, oldPartner);
+			ConnectionPoint.Connect(point, newPartner);
+			Assert.Same(point, newPartner.ConnectedConnectionPoint);
+			Assert.False(oldPartner.IsConnected);
+		}
+
+		[Fact]
+		public void ConfigurationXmlShowsAnElementWithChildrenOpenAndAnEmptyOneSelfClosing()
+		{
+			var xml = new XmlDocument();
+			xml.LoadXml("<rack><card/></rack>");
+			var build = typeof(ConfigurationXmlViewModel).GetMethod("BuildDisplayNode", BindingFlags.NonPublic | BindingFlags.Static);
+			var rack = ((XmlDisplayNode[])build.Invoke(null, new object[] { xml.DocumentElement }))[0];
+			Assert.Equal(">", rack.Suffix);
+			Assert.Equal("/>", rack.ChildrenNodes[0].Suffix);
+		}
+
+		[Fact]
+		public void HistoryKeepsDistinctEntriesUsedAtTheSameTime()
+		{
+			var history = new ProjectHistory();
+			var usedAt = new DateTime(2020, 1, 1);
+			history.FileProjectReferences.Add(new FileProjectReference("a.cfg") { LastUsed = usedAt });
+			history.FileProjectReferences.Add(new FileProjectReference("b.cfg") { LastUsed = usedAt });
+			history.DeviceProjectReferences.Add(new DeviceProjectReference(null, "A", Guid.NewGuid()) { LastUsed = usedAt });
+			history.DeviceProjectReferences.Add(new DeviceProjectReference(null, "B", Guid.NewGuid()) { LastUsed = usedAt });
+			history.ServerProjectReferences.Add(new ServerProjectReference(null, "A", Guid.NewGuid()) { LastUsed = usedAt });
+			history.ServerProjectReferences.Add(new ServerProjectReference(null, "B", Guid.NewGuid()) { LastUsed = usedAt });
+			Assert.Equal(2, history.FileProjectReferences.Count);
+			Assert.Equal(2, history.DeviceProjectReferences.Count);
+			Assert.Equal(2, history.ServerProjectReferences.Count);
 		}
 	}
 }

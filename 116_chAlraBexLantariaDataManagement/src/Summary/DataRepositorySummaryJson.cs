@@ -54,7 +54,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                 FileEx.SafeDelete(filename);
             }
 
-            // Process-wide switch to UTC so every formatted timestamp in the JSON is in UTC.
+            // Process-wide switch to UTC so every formatted timestamp in the JSON is in UTC; the
+            // previous zone is restored after.
+            var previousSiteTimeZoneInfo = TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo;
             TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = TimeZoneInfo.Utc;
 
             // Failures are logged, not rethrown, so the calling operation continues.
@@ -86,6 +88,13 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
             catch (Exception e)
             {
                 Logger.Error(e, "Error when creating JSON summary file.");
+            }
+            finally
+            {
+                if (previousSiteTimeZoneInfo != null)
+                {
+                    TimestampTimeZoneReferenceManager.Instance.CurrentSiteTimeZoneInfo = previousSiteTimeZoneInfo;
+                }
             }
         }
 
@@ -124,9 +133,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Summary
                 var firstTimestamp = s.Value.FirstTimestamp == null ? string.Empty : s.Value.FirstTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
                 var lastTimestamp = s.Value.LastTimestamp == null ? string.Empty : s.Value.LastTimestamp.GetValueOrDefault().GetDateTimeText(TimestampTimeZone.SiteTime);
 
-                // The total is always passed as 0 here, unlike the flat file, which writes the
-                // collected TotalCount.
-                jsonStatisticsSection.Statistics.Add(new JsonStatisticObject(s.Key.Name, 0, s.Value.CurrentCount, firstTimestamp, lastTimestamp, _shouldIncludeTotals));
+                // The collected TotalCount is passed here, the same as in the flat file.
+                jsonStatisticsSection.Statistics.Add(new JsonStatisticObject(s.Key.Name, s.Value.TotalCount, s.Value.CurrentCount, firstTimestamp, lastTimestamp, _shouldIncludeTotals));
             }
         }
     }
