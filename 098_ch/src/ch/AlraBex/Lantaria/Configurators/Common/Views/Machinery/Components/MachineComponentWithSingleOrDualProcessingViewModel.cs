@@ -22,31 +22,31 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
         public bool IsTopPartVisible
         {
             get => GetValue<bool>("IsTopPartVisible");
-            set => SetValue(value, "SetIsTopPartVisible");
+            set => SetValue(value, "IsTopPartVisible");
         }
 
         public bool IsBottomPartVisible
         {
             get => GetValue<bool>("IsBottomPartVisible");
-            set => SetValue(value, "SetIsBottomPartVisible");
+            set => SetValue(value, "IsBottomPartVisible");
         }
 
         public bool IsDualProcessing
         {
             get => GetValue<bool>("IsDualProcessing");
-            set => SetValue(value, "SetIsDualProcessing");
+            set => SetValue(value, "IsDualProcessing");
         }
 
         public List<IPoint> BottomPoints
         {
             get => GetValue<List<IPoint>>("BottomPoints");
-            set => SetValue(value, "SetBottomPoints");
+            set => SetValue(value, "BottomPoints");
         }
 
         public List<IPoint> TopPoints
         {
             get => GetValue<List<IPoint>>("TopPoints");
-            set => SetValue(value, "SetTopPoints");
+            set => SetValue(value, "TopPoints");
         }
 
         protected MachineComponentWithSingleOrDualProcessingViewModel(DescribedMachineComponent machineComponent, double width, double height, ConnectionDescriptorMappings connectionDescriptorMappings, IEnumerable<ConfigurationNodeType> topSingleProcessingTypes, IEnumerable<ConfigurationNodeType> bottomSingleProcessingTypes, IEnumerable<ConfigurationNodeType> topBottomDualProcessingTypes) : base(machineComponent, width, height, connectionDescriptorMappings)

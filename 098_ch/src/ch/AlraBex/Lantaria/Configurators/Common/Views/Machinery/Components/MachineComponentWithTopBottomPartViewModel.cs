@@ -23,37 +23,37 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
     public bool IsTopPartVisible
     {
       get => GetValue<bool>("IsTopPartVisible");
-      set => SetValue(value, "SetIsTopPartVisible");
+      set => SetValue(value, "IsTopPartVisible");
     }
 
     public bool IsBottomPartVisible
     {
       get => GetValue<bool>("IsBottomPartVisible");
-      set => SetValue(value, "SetIsBottomPartVisible");
+      set => SetValue(value, "IsBottomPartVisible");
     }
 
     public bool IsTopPartDual
     {
       get => GetValue<bool>(nameof (IsTopPartDual));
-      set => SetValue(value, "SetIsTopPartDual");
+      set => SetValue(value, "IsTopPartDual");
     }
 
     public bool IsBottomPartDual
     {
       get => GetValue<bool>(nameof (IsBottomPartDual));
-      set => SetValue(value, "SetIsBottomPartDual");
+      set => SetValue(value, "IsBottomPartDual");
     }
 
     public List<IPoint> BottomPoints
     {
       get => GetValue<List<IPoint>>(nameof (BottomPoints));
-      set => SetValue(value, "SetBottomPoints");
+      set => SetValue(value, "BottomPoints");
     }
 
     public List<IPoint> TopPoints
     {
       get => GetValue<List<IPoint>>(nameof (TopPoints));
-      set => SetValue(value, "SetTopPoints");
+      set => SetValue(value, "TopPoints");
     }
 
     protected MachineComponentWithTopBottomPartViewModel(
