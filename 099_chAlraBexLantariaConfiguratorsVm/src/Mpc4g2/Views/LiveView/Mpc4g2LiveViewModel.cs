@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView
         protected override void HandleAfterNewValueSet<T>(string propertyName, T previousValue, T newValue)
         {
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
-            if (propertyName == nameof(DevicesDataInterface))
+            if (propertyName == nameof(DevicesDataInterface) && Device != null)
             {
                 HandleDeviceChange(previousValue as IDevicesDataInterface, newValue as IDevicesDataInterface, Device);
             }
