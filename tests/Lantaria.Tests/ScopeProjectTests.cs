@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using System.Text;
+using ch.AlraBex.Lantaria.Client.DataInterfaces;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Factory;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Server;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Factory;
 using ch.AlraBex.Lantaria.Client.Scope;
+using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -41,6 +46,20 @@ namespace Lantaria.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void ProjectReopensItsServerConnection()
+        {
+            DataInterfaceProvider.Register(ServerDataInterfaceFactoryFactory.Instance);
+            var identifier = new SpecifiedServerIdentifier("srv1", 55001);
+            var stream = new MemoryStream();
+            new ScopeCoreProject("Line 1") { DataInterfaces = new IDataInterface[] { new SpecifiedServerDataInterface(identifier) } }.Serialize(stream);
+
+            var reopened = new ScopeCoreProject();
+            reopened.Deserialize(new MemoryStream(stream.ToArray()), "line1.xml");
+
+            Assert.Equal(identifier, Assert.IsType<SpecifiedServerDataInterface>(Assert.Single(reopened.DataInterfaces)).Identifier);
         }
     }
 }

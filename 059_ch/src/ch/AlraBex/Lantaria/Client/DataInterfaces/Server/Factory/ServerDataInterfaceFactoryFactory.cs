@@ -35,7 +35,7 @@ public class ServerDataInterfaceFactoryFactory : IDataInterfaceFactoryFactory
    public bool IsStatesSupported => true;
 
    /// <inheritdoc />
-   public string[] DataInterfaceSerializationName => [nameof(ServerDataInterfaceFactory), nameof(ServerIdentifier)];
+   public string[] DataInterfaceSerializationName => [XmlServerDataInterfaceConstants.DISCOVERED_DATA_INTERFACE_ELEMENT_NAME, XmlServerDataInterfaceConstants.SPECIFIED_DATA_INTERFACE_ELEMENT_NAME];
 
    /// <inheritdoc />
    public Type DataInterfaceIdentifierType => typeof( ServerIdentifier );
