@@ -155,8 +155,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
         /// <inheritdoc />
         public float[] GetTimeValues(SamplingMode samplingMode)
         {
-            // The start of the axis is chosen by the requested mode, unlike the spectrum, which
-            // uses the recorded mode.
+            // The start of the axis is chosen by the requested mode, as in the spectrum.
             float initialValue;
             switch (samplingMode)
             {
