@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
                         //We thus bind the CSV configuration IDs to the correct configurations of the current configuration in place, allowing the analysis parameters
                         //to be bound to the correct configuration and preserve compliance with the estimation of the configuration dependency.
 
-                        Guid pseudoConfigurationId = IntegerToGuidHelper.Concat(CurrentConfigurations.OrderByDescending(c => c.Revision).Last().Id, configurationNodeId);
+                        Guid pseudoConfigurationId = IntegerToGuidHelper.Concat(CurrentConfigurations.OrderByDescending(c => c.Revision).First().Id, configurationNodeId);
 
                         // The first row for a node in this package decides whether that node's
                         // existing file is replaced or the row is skipped.
