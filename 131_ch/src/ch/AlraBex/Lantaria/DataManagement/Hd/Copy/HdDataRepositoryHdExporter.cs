@@ -75,6 +75,7 @@ public class HdDataRepositoryHdExporter : IDataRepositoryExporter<HdTransferable
             {
                 // remove exporter for next iteration
                 m_exporters.Remove(hdExporterToUse);
+                hdExporterToUse.Dispose();
                 continue;
             }
 
