@@ -58,9 +58,10 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
       // keeps the previous identifier.
       if (!object.Equals(m_lastTransferablePackageIdentifier, contentIdentifier))
       {
-        if (!EventsCsvTransferablePackageRowParserFactory.TryCreateRowParser(contentIdentifier, out m_rowParser))
+        if (!EventsCsvTransferablePackageRowParserFactory.TryCreateRowParser(contentIdentifier, out IEventsCsvTransferablePackageRowParser rowParser))
           return false;
 
+        m_rowParser = rowParser;
         m_lastTransferablePackageIdentifier = contentIdentifier;
       }
 
