@@ -101,7 +101,18 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
                     {
                         String[] currentRow = RowParserHelper.SplitLine(line);
 
-                        StatesCsvRowParser.ParseRevisionInformation(currentRow, out var configurationNodeId, out var configurationNodeRevision, out var stateDefinitionId);
+                        int configurationNodeId, configurationNodeRevision;
+                        Guid stateDefinitionId;
+                        try
+                        {
+                            StatesCsvRowParser.ParseRevisionInformation(currentRow, out configurationNodeId, out configurationNodeRevision, out stateDefinitionId);
+                        }
+                        catch (Exception ex)
+                        {
+                            _logger.Error(ex, "Exception during csv row parsing.");
+                            continue;
+                        }
+
                         // The global state id combines the gateway id, the row's configuration
                         // node id and the state definition id, so equal definitions under
                         // different nodes stay distinct.
