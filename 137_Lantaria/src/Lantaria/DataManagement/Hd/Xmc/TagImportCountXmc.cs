@@ -33,15 +33,15 @@ namespace Lantaria.DataManagement.Hd.Xmc
                 // Resolved per request. The generic arguments must match the row type and the
                 // parameter object sent to the procedure.
                 var repo = ObjectContainer.Resolve<ILantariaDmRepository<TagImportCountDto, TagParameter>>();
-                // Only TagId and YearMonth are copied from the criteria. DataUnit is not
-                // forwarded.
+                // TagId, YearMonth and DataUnit are copied from the criteria.
                 var data = await repo.ExecuteSprocAsync<TagParameter>
                 (
                     ProcNameConstant.tag_get_import_count_by_day,
                     new TagParameter
                     {
                         TagId = criteriaDto.TagId,
-                        YearMonth = criteriaDto.YearMonth
+                        YearMonth = criteriaDto.YearMonth,
+                        TimeUnit = criteriaDto.DataUnit
                     }
                 );
                 

@@ -3,8 +3,8 @@ using System;
 namespace Lantaria.DataManagement.Hd.Xmc.Dto
 {
     /// <summary>
-    /// Parameter object for the by-day import-count procedure. The endpoint sets only TagId and
-    /// YearMonth, so TimeUnit stays "Hour" unless assigned.
+    /// Parameter object for the by-day import-count procedure. TimeUnit stays "Hour" unless
+    /// assigned.
     /// </summary>
     public class TagParameter
     {
