@@ -77,8 +77,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform.Copy.WizardPages
             IGuiDataRepositoryCopySourceTypeDescriptor sourceDescriptor = m_radioButtonWithTooltipList.SelectedValue as IGuiDataRepositoryCopySourceTypeDescriptor;
             if (sourceDescriptor == null)
             {
-                // With no source selected, nothing follows this page and the flag set above is not
-                // reset.
+                // With no source selected, nothing follows this page; the flag set above is reset
+                // before leaving.
+                Dialog.DeactivatePageChangingEvent = false;
                 return;
             }
 
@@ -99,14 +100,14 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform.Copy.WizardPages
                 .Where(d => d != null)
                 .ToList();
 
-            // With two or more destination types the user picks one on a later page; otherwise
-            // that destination's pages are added directly.
+            // With two or more destination types the user picks one on a later page; with exactly
+            // one, that destination's pages are added directly.
             if (copyDestinationDescriptors.Count() > 1) //add destination selection page, so user can select copy destination type
             {
                 CopyDestinationSelectionWizardControl destinationsSelectionPage = new CopyDestinationSelectionWizardControl(m_dataRepositoryCopyOptions);
                 Dialog.UserControls.Add(destinationsSelectionPage);
             }
-            else //add copy destination specific pages
+            else if (copyDestinationDescriptors.Any()) //add copy destination specific pages
             {
                 // Single throws unless exactly one destination descriptor exists, so this branch
                 // needs exactly one.
