@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform;
 public partial class CopyDestinationSelectionWizardControl : WizardContentPaneBase
 {
     /// <summary>
-    /// Guards the one-time radio refresh, because the activation event fires more than once as the
+    /// Guards the radio refresh so it runs on first activation and after a source change, because the activation event fires more than once as the
     /// page is added in several places.
     /// </summary>
     private bool m_activated;
@@ -38,10 +38,11 @@ public partial class CopyDestinationSelectionWizardControl : WizardContentPaneBa
     {
         // More complex tests required because we the OnActivatedChanged event is triggered more often than expected because the user control gets added to
         // different places. Check wether the event is triggered everytime the page changes or only once and do not react every time.
-        if (!m_activated)
+        if (!m_activated ||
+            !Equals(m_sourceIdentifier, DataRepositoryCopyOptions.SourceOptions.SourceDataRepositoryIdentifier))
         {
             RefreshRadioGroup();
-            m_activated = true; // Call the radio group refresh method only once.
+            m_activated = true; // Call the radio group refresh method again only when the source changes.
         }
 
         PopulateWizardUserControls();
@@ -154,8 +155,9 @@ public partial class CopyDestinationSelectionWizardControl : WizardContentPaneBa
 
         m_sourceIdentifier = DataRepositoryCopyOptions.SourceOptions.SourceDataRepositoryIdentifier;
 
-        // Unlike InitializeRadioGroup, plugins without Copy are not filtered out here.
+        // As in InitializeRadioGroup, plugins without Copy are filtered out here.
         var destinationTypeDescriptors = DataManagementWinformPluginProvider.Plugins
+            .Where(p => p.Copy != null)
             .Select(p => p.Copy.CopyDestinationTypeDescriptors);
 
         // -1 indicates that no record has been found
@@ -166,6 +168,7 @@ public partial class CopyDestinationSelectionWizardControl : WizardContentPaneBa
             // Every descriptor is visited, including disabled ones, so recordRefIdx stays aligned
             // with the row indexes created in InitializeRadioGroup.
             foreach (var copyDestinationTypeDescriptor in (from tdEnum in destinationTypeDescriptors
+                    where tdEnum != null
                     from td in tdEnum
                         // Insert items which are hidden by IsCopyDestinationTypeAvailable or EnableCopyDestination 
                         // or CopyDataRepositoryFormatProvider.GetFormat(m_sourceIdentifier) == null
