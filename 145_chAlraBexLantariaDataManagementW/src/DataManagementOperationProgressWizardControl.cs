@@ -77,11 +77,11 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
 
             base.OnActivatedChanged(e);
 
-            this.AllowCancel = true;
+            this.AllowCancel = this.m_isRunning;
 
-            this.AllowNext = false;
+            this.AllowNext = !this.m_isRunning;
 
-            this.AllowFinish = false;
+            this.AllowFinish = !this.m_isRunning;
         }
 
         public override void OnWizardCanceled(CancelEventArgs e)
