@@ -39,7 +39,15 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
       // does not trigger AlignAbsoluteTimeRange from a half-populated state; they are attached
       // again afterwards.
       UnsubscribeOnChangedEvents();
+      m_radioButtonRelativeTimeRangeAll.CheckedChanged -= OnRadioButtonAllCheckedChanged;
+      m_radioButtonRelativeTimeRangeLast.CheckedChanged -= OnRadioButtonLastCheckedChanged;
+      m_checkEditAlignToFullPeriods.CheckedChanged -= OnRadioButtonLastCheckedChanged;
+      m_radioButtonRelativeTimeRangeThis.CheckedChanged -= OnRadioButtonThisCheckedChanged;
       PopulateUserControlFromTimeRangeOptions();
+      m_radioButtonRelativeTimeRangeAll.CheckedChanged += OnRadioButtonAllCheckedChanged;
+      m_radioButtonRelativeTimeRangeLast.CheckedChanged += OnRadioButtonLastCheckedChanged;
+      m_checkEditAlignToFullPeriods.CheckedChanged += OnRadioButtonLastCheckedChanged;
+      m_radioButtonRelativeTimeRangeThis.CheckedChanged += OnRadioButtonThisCheckedChanged;
       SubscribeOnChangedEvents();
     }
   }
@@ -674,9 +682,9 @@ public partial class TimeRangeControl : DevExpress.XtraEditors.XtraUserControl
   /// </summary>
   private static readonly ImageComboBoxItem[] m_thisUnits =
   {
-    new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Hour), new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Day),
-    new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Week), new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Month),
-    new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Year)
+    new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Hour, DurationUnit.Minute), new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Day, DurationUnit.Hour),
+    new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Week, DurationUnit.Day), new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Month, DurationUnit.Week),
+    new ImageComboBoxItem(Resource.TimeRangeSelection_ImageComboBoxEditItem_Year, DurationUnit.Month)
   };
 
   /// <summary>
