@@ -14,9 +14,9 @@ namespace ch.AlraBex.Lantaria.DataRepository
     /// <param name="name">The name.</param>
     public DataRepositoryContentIdentifier(Guid identifier, string name, bool needVariableSizeDataFile)
     {
-      // The Guid alone decides equality; Name is used only for display and hashing.
+      // The Guid alone decides equality and hashing; Name is used only for display.
       this.Identifier = identifier;
-      // Null names are rejected because GetHashCode hashes Name without a null check.
+      // Null names are rejected.
       this.Name = name ?? throw new ArgumentNullException("name");
       this.NeedVariableSizeDataFile = needVariableSizeDataFile;
     }
@@ -78,9 +78,8 @@ namespace ch.AlraBex.Lantaria.DataRepository
     /// </returns>
     public override int GetHashCode()
     {
-      // Name also enters the hash, so two instances with the same Guid but different names are
-      // equal yet hash differently. This breaks dictionary and set lookups.
-      return this.Identifier.GetHashCode() ^ this.Name.GetHashCode();
+      // Only the Guid enters the hash, matching Equals, so equal instances hash alike.
+      return this.Identifier.GetHashCode();
     }
 
     /// <summary>
