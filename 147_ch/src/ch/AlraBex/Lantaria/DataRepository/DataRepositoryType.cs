@@ -26,10 +26,9 @@ namespace ch.AlraBex.Lantaria.DataRepository
     public override bool Equals(object? obj) => Equals(obj as DataRepositoryType);
 
     /// <summary>
-    /// The system name enters the hash while equality ignores it, so equal types can hash
-    /// differently. A null name throws here.
+    /// Only the Guid enters the hash, matching equality; the system name is ignored.
     /// </summary>
-    public override int GetHashCode() => (unchecked(17*23) + m_identifier.GetHashCode())*23 +  m_systemName.GetHashCode();
+    public override int GetHashCode() => m_identifier.GetHashCode();
 
     public override string ToString()
     {
