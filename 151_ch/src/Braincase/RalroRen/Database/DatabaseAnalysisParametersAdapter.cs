@@ -97,8 +97,8 @@ namespace Braincase.RalroRen.Database
             return columns.ToArray();
         }
         /// <summary>
-        /// When only the configuration id is set, this still binds :DefId while
-        /// AddSelectTimeStampParameters adds :CfgId. With neither set, it returns an empty
+        /// When only the configuration id is set, this binds :CfgId, which
+        /// AddSelectTimeStampParameters adds. With neither set, it returns an empty
         /// condition.
         /// </summary>
         public String GetSelectCondition(bool hasConfigurationId, bool hasDefinitionId)
@@ -106,7 +106,7 @@ namespace Braincase.RalroRen.Database
             if (hasConfigurationId && hasDefinitionId)
                 return "( " + TableDefinition.IdColumnName + " = :CfgId AND " + TableDefinition.DefinitionIdColumnName + " = :DefId)";
             else if (hasConfigurationId)
-                return "( " + TableDefinition.IdColumnName + " = :DefId)";
+                return "( " + TableDefinition.IdColumnName + " = :CfgId)";
             else if (hasDefinitionId)
                 return "( " + TableDefinition.DefinitionIdColumnName + " = :DefId)";
             else
