@@ -63,8 +63,7 @@ namespace Braincase.RalroRen.Database
 
         /// <summary>
         /// Passes no node or definition filter, so the SELECT gets an empty WHERE clause.
-        /// SelectMany then logs the failure and returns null, so callers get null rather than an
-        /// empty sequence.
+        /// SelectMany then logs the failure and rethrows it.
         /// </summary>
         public IEnumerable<IAnalysisParameterItem> ReadAll(AnalysisParameterType type)
         {

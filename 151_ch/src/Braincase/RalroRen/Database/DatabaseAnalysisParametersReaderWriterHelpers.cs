@@ -79,8 +79,8 @@ namespace Braincase.RalroRen.Database
         }
 
         /// <summary>
-        /// Returns the newest match, or null when there is no match. It would throw
-        /// ArgumentNullException if SelectMany returned null after a failure.
+        /// Returns the newest match, or null when there is no match. A failure in
+        /// SelectMany propagates to the caller.
         /// </summary>
         public static IAnalysisParameterItem Select(this AnalysisParameterType type, SAConnection connection, int? configurationNodeId, Guid? definitionId, DatabaseAnalysisParametersAdapter adapter)
         {
@@ -88,7 +88,7 @@ namespace Braincase.RalroRen.Database
         }
         /// <summary>
         /// Returns items newest first, because of ORDER BY PublishTime DESC. Any failure is logged
-        /// and answered with null, not rethrown.
+        /// and rethrown.
         /// </summary>
         public static IEnumerable<IAnalysisParameterItem> SelectMany(this AnalysisParameterType type, SAConnection connection, int? configurationNodeId, Guid? definitionId, DatabaseAnalysisParametersAdapter adapter)
         {
@@ -118,7 +118,7 @@ namespace Braincase.RalroRen.Database
             catch (Exception ex)
             {
                 _logger.Error(ex, "The Sql Query falied to run!");
-                return null;
+                throw;
             }
         }
         #endregion // Public Methods
