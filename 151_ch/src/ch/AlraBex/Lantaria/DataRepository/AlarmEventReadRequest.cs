@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
 				// parameter per value in that order.
 				foreach(var i_SeverityLevel in constraint.Levels.Concat (constraint.Levels.Select (l => l.Negate ())).Distinct ())
 				{
-					l_ConstraintsCollection.Add ("? >= SEVERITY");
+					l_ConstraintsCollection.Add ("? = SEVERITY");
 					// - create dedicated parameter
 					this.Parameters.Add (new ParameterInformation (
 						"severity",
