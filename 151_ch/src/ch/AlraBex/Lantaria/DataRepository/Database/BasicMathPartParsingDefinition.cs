@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                                                     ON scalardataentities.Id = staticdataentites.Id AND scalardataentities.Revision = staticdataentites.Revision
                                                     LEFT JOIN DataEntities  as dataentity
                                                     ON scalardataentities.Id = dataentity.Id AND scalardataentities.Revision = dataentity.Revision
-                                                    WHERE staticdataentites.Revision = ?";
+                                                    WHERE scalardataentities.Revision = ?";
         #endregion
 
         /// <summary>
