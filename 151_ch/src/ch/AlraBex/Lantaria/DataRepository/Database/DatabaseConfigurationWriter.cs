@@ -114,16 +114,18 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         public void DeleteConfiguration(int revision)
         {
             _logger.Debug("Enter", new object[0]);
-            var dbCommand = m_connection.CreateCommand();
-            dbCommand.CommandType = CommandType.Text;
-            dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
-            dbCommand.CommandText = SQL_DELETE_CONFIGURATION_WITH_REVISION;
-            dbCommand.Parameters.Add("@revision", SADbType.Integer);
-            dbCommand.Prepare();
+            using (var dbCommand = m_connection.CreateCommand())
+            {
+                dbCommand.CommandType = CommandType.Text;
+                dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
+                dbCommand.CommandText = SQL_DELETE_CONFIGURATION_WITH_REVISION;
+                dbCommand.Parameters.Add("@revision", SADbType.Integer);
+                dbCommand.Prepare();
 
-            dbCommand.Parameters[0].Value = revision;
+                dbCommand.Parameters[0].Value = revision;
 
-            dbCommand.ExecuteScalar();
+                dbCommand.ExecuteScalar();
+            }
 
             _logger.Debug("Exit", new object[0]);
         }
@@ -141,51 +143,55 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
         private static bool ConfigExists(SAConnection connection, int id, int revision)
         {
-            var dbCommand = connection.CreateCommand();
-            dbCommand.CommandType = CommandType.Text;
-            dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
-            dbCommand.CommandText = SQL_CHECK_CONFIG_EXISTS;
-            dbCommand.Parameters.Add("@Id", SADbType.Integer);
-            dbCommand.Parameters.Add("@Revision", SADbType.Integer);
-            dbCommand.Prepare();
+            using (var dbCommand = connection.CreateCommand())
+            {
+                dbCommand.CommandType = CommandType.Text;
+                dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
+                dbCommand.CommandText = SQL_CHECK_CONFIG_EXISTS;
+                dbCommand.Parameters.Add("@Id", SADbType.Integer);
+                dbCommand.Parameters.Add("@Revision", SADbType.Integer);
+                dbCommand.Prepare();
 
-            dbCommand.Parameters[0].Value = id;
-            dbCommand.Parameters[1].Value = revision;
+                dbCommand.Parameters[0].Value = id;
+                dbCommand.Parameters[1].Value = revision;
 
-            // The cast assumes COUNT comes back as a boxed int. Any other boxed type makes the
-            // unboxing throw.
-            return (int) dbCommand.ExecuteScalar() > 0;
+                // The cast assumes COUNT comes back as a boxed int. Any other boxed type makes the
+                // unboxing throw.
+                return (int) dbCommand.ExecuteScalar() > 0;
+            }
         }
 
         private static void InsertConfiguration(SAConnection connection, int id, int revision,
             DateTime activationDate, DateTime deactivationDate, DateTime lastModification, ConfigurationStatus status, string stringConfig)
         {
-            var dbCommand = connection.CreateCommand();
-            dbCommand.CommandType = CommandType.Text;
-            dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
-            dbCommand.CommandText = SQL_INSERT_CONFIGURATION;
-            dbCommand.Parameters.Add("@Id", SADbType.Integer);
-            dbCommand.Parameters.Add("@Revision", SADbType.Integer);
-            dbCommand.Parameters.Add("@ConfigurationsString", SADbType.LongVarchar);
-            dbCommand.Parameters.Add("@ActivationDateTime", SADbType.DateTime);
-            dbCommand.Parameters.Add("@DeactivationDateTime", SADbType.DateTime);
-            dbCommand.Parameters.Add("@Status", SADbType.TinyInt);
-            dbCommand.Parameters.Add("@LastModification", SADbType.DateTime);
-            dbCommand.Prepare();
-
-            dbCommand.Parameters[0].Value = id;
-            dbCommand.Parameters[1].Value = revision;
-            dbCommand.Parameters[2].Value = stringConfig;
-            dbCommand.Parameters[3].Value = activationDate;
-            dbCommand.Parameters[4].Value = deactivationDate;
-            // Status is stored as TinyInt, so enum values must fit its range.
-            dbCommand.Parameters[5].Value = (int) status;
-            dbCommand.Parameters[6].Value = lastModification;
-
-            // Zero affected rows is only logged. The caller gets no exception.
-            if (dbCommand.ExecuteNonQuery() == 0)
+            using (var dbCommand = connection.CreateCommand())
             {
-                _logger.Error("Configuration NOT saved to database", new object[0]);
+                dbCommand.CommandType = CommandType.Text;
+                dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
+                dbCommand.CommandText = SQL_INSERT_CONFIGURATION;
+                dbCommand.Parameters.Add("@Id", SADbType.Integer);
+                dbCommand.Parameters.Add("@Revision", SADbType.Integer);
+                dbCommand.Parameters.Add("@ConfigurationsString", SADbType.LongVarchar);
+                dbCommand.Parameters.Add("@ActivationDateTime", SADbType.DateTime);
+                dbCommand.Parameters.Add("@DeactivationDateTime", SADbType.DateTime);
+                dbCommand.Parameters.Add("@Status", SADbType.TinyInt);
+                dbCommand.Parameters.Add("@LastModification", SADbType.DateTime);
+                dbCommand.Prepare();
+
+                dbCommand.Parameters[0].Value = id;
+                dbCommand.Parameters[1].Value = revision;
+                dbCommand.Parameters[2].Value = stringConfig;
+                dbCommand.Parameters[3].Value = activationDate;
+                dbCommand.Parameters[4].Value = deactivationDate;
+                // Status is stored as TinyInt, so enum values must fit its range.
+                dbCommand.Parameters[5].Value = (int) status;
+                dbCommand.Parameters[6].Value = lastModification;
+
+                // Zero affected rows is only logged. The caller gets no exception.
+                if (dbCommand.ExecuteNonQuery() == 0)
+                {
+                    _logger.Error("Configuration NOT saved to database", new object[0]);
+                }
             }
         }
 
@@ -193,31 +199,33 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             DateTime activationDate, DateTime deactivationDate, DateTime lastModification, ConfigurationStatus status,
             string stringConfig)
         {
-            var dbCommand = connection.CreateCommand();
-            dbCommand.CommandType = CommandType.Text;
-            dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
-            dbCommand.CommandText = SQL_UPDATE_CONFIGURATION;
-            dbCommand.Parameters.Add("@ConfigurationsString", SADbType.LongVarchar);
-            dbCommand.Parameters.Add("@ActivationDateTime", SADbType.DateTime);
-            dbCommand.Parameters.Add("@DeactivationDateTime", SADbType.DateTime);
-            dbCommand.Parameters.Add("@Status", SADbType.TinyInt);
-            dbCommand.Parameters.Add("@LastModification", SADbType.DateTime);
-            dbCommand.Parameters.Add("@Id", SADbType.Integer);
-            dbCommand.Parameters.Add("@Revision", SADbType.Integer);
-            dbCommand.Prepare();
-
-            dbCommand.Parameters[0].Value = stringConfig;
-            dbCommand.Parameters[1].Value = activationDate;
-            dbCommand.Parameters[2].Value = deactivationDate;
-            dbCommand.Parameters[3].Value = (int) status;
-            dbCommand.Parameters[4].Value = lastModification;
-            dbCommand.Parameters[5].Value = id;
-            dbCommand.Parameters[6].Value = revision;
-
-            // A missing row at update time is only logged, not turned into an insert.
-            if (dbCommand.ExecuteNonQuery() == 0)
+            using (var dbCommand = connection.CreateCommand())
             {
-                _logger.Error("Configuration for Id '{0}' and Revision '{1}' NOT saved to database", new object[0]);
+                dbCommand.CommandType = CommandType.Text;
+                dbCommand.CommandTimeout = DEFAULT_COMMAND_TIMEOUT;
+                dbCommand.CommandText = SQL_UPDATE_CONFIGURATION;
+                dbCommand.Parameters.Add("@ConfigurationsString", SADbType.LongVarchar);
+                dbCommand.Parameters.Add("@ActivationDateTime", SADbType.DateTime);
+                dbCommand.Parameters.Add("@DeactivationDateTime", SADbType.DateTime);
+                dbCommand.Parameters.Add("@Status", SADbType.TinyInt);
+                dbCommand.Parameters.Add("@LastModification", SADbType.DateTime);
+                dbCommand.Parameters.Add("@Id", SADbType.Integer);
+                dbCommand.Parameters.Add("@Revision", SADbType.Integer);
+                dbCommand.Prepare();
+
+                dbCommand.Parameters[0].Value = stringConfig;
+                dbCommand.Parameters[1].Value = activationDate;
+                dbCommand.Parameters[2].Value = deactivationDate;
+                dbCommand.Parameters[3].Value = (int) status;
+                dbCommand.Parameters[4].Value = lastModification;
+                dbCommand.Parameters[5].Value = id;
+                dbCommand.Parameters[6].Value = revision;
+
+                // A missing row at update time is only logged, not turned into an insert.
+                if (dbCommand.ExecuteNonQuery() == 0)
+                {
+                    _logger.Error("Configuration for Id '{0}' and Revision '{1}' NOT saved to database", new object[0]);
+                }
             }
         }
     }
