@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     // End of data is reached only when the queue is empty and every producer has
                     // stopped. Checking only one of these could drop items that are still in
                     // flight.
-                    if ((_dataBuffer.Count == 0) && (!ProducersStillRunning))
+                    if ((!ProducersStillRunning) && (_dataBuffer.Count == 0))
                     {
                         bool lcHasErrorInAThread = false;
 
@@ -199,12 +199,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                         foreach (DataReadWorker producer in _producers)
                         {
-                            _decimationInformationCollection.AddRange(producer.GetDecimationInformation());
+                            var lcProducerDecimationInformation = producer.GetDecimationInformation().ToArray();
+                            _decimationInformationCollection.AddRange(lcProducerDecimationInformation);
 
                             // Copies the source's decimation counts to each dependent definition,
                             // because dependent items come from the same source rows. The loop
                             // works on a snapshot because the list grows inside it.
-                            foreach (var decimationInformation in _decimationInformationCollection.ToArray())
+                            foreach (var decimationInformation in lcProducerDecimationInformation)
                             {
                                 if (_dependantDataEntitiesBySourceDataEntityId.TryGetValue(decimationInformation.DataEntityIdentifier.Id,out var dependantEntities))
                                     _decimationInformationCollection.AddRange(dependantEntities.Item1.Select(e => new Configuration.Utils.DecimationInformation(e.Identifier, decimationInformation.DecimatedCount, decimationInformation.UndecimatedCount, false)));
@@ -220,7 +221,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                         return false;
                     }
-                    else if (!_dataBuffer.TryDequeue(TIMEOUT, out dataItem))
+                    else if (_dataBuffer.TryDequeue(TIMEOUT, out dataItem))
                     {
                         if (_dependantDataEntitiesBySourceDataEntityId.TryGetValue(dataItem.EntityIdentifier.Id, out var dependantEntities))
                         {
