@@ -84,9 +84,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 {
                     throw new ArgumentException("Invalid ConfigurationIdentifier");
                 }
-                // Only the database is written; the cached _configurationIdentifier is not
-                // replaced, so the getter can keep returning the earlier value.
+                // The database is written first; the cached _configurationIdentifier is then
+                // replaced, so the getter returns the new value.
                 Set(CONFIGURATION_IDENTIFIER, value.ConfigurationIdentifier);
+                _configurationIdentifier = value;
             }
         }
 
