@@ -182,9 +182,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
                             System.Diagnostics.Trace.WriteLine("Count completed");
 
-                            // This returns on the first non-null scalar, so the remaining queries
+                            // This returns on the first scalar that is true, so the remaining queries
                             // are never executed.
-                            if (result != null)
+                            if (result != null && result != DBNull.Value && Convert.ToBoolean(result))
                             {
                                 return true;
                             }
@@ -192,7 +192,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     }
                 }
 
-                // This is reached only when there are no queries, or when every scalar was null.
+                // This is reached only when there are no queries, or when every scalar was null or false.
                 return false;
             }
             catch (Exception e)
