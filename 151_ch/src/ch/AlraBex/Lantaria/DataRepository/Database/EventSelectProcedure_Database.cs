@@ -92,8 +92,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     parameters);
 
                 // The ack time stamp alone decides whether the event is acknowledged; when it is
-                // set, the ack user and comment are read as strings, and a NULL there fails the
-                // parse.
+                // set, the ack user is read as a string and a NULL there fails the parse; a NULL
+                // ack comment is read as an empty string.
                 if (!reader.IsDBNull(ACK_TIME_STAMP_COLUMN_INDEX))
                 {
                     var ackTimeStamp =
@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     eventItem.Acknowledgment = new LantariaEventAcknowledgment(
                         ackTimeStamp,
                         ackUser,
-                        reader.GetString(ACK_COMMENT_COLUMN_INDEX));
+                        reader.IsDBNull(ACK_COMMENT_COLUMN_INDEX) ? "" : reader.GetString(ACK_COMMENT_COLUMN_INDEX));
                 }
 
                 return (TItem)(object)eventItem;
