@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
               XmlPersistanceHelper.GeneratePropertyElement( "IsDisabled", isDisabled, false ),
               XmlPersistanceHelper.GeneratePropertyElement( "Description", description, string.Empty ),
               XmlPersistanceHelper.GeneratePropertyElement( "Hysteresis", hysteresis, 0 ),
-              XmlPersistanceHelper.GeneratePropertyElement( "limitsUnitPropertyName", limitsUnit, "$(limitsUnitDefault)$" ),
+              XmlPersistanceHelper.GeneratePropertyElement( "LimitsUnit", limitsUnit, string.Empty ),
               XmlPersistanceHelper.GeneratePropertyElement( "EvaluationPeriod", timeDelay, TimeSpan.Zero ),
               XmlPersistanceHelper.GeneratePropertyElement( "IsEventGenerationDisabled", isEventGenerationDisabled, false ),
               StandardParsingHelper.GenerateRegionsAndLimitsElements( regions ) );
