@@ -344,8 +344,8 @@ new HydroTurbineBearingsParsing(relationManager),
         "MachineryMeasurementLocationData.ProcessingBlockHasHydroPoleDataEntity" +
         Keywords.COMMA + "MachineryMeasurementLocationData.ProcessingBlockHasCross808V" +
         Keywords.COMMA + "MachineryMeasurementLocationData.ProcessingBlockHasCross424I" +
-        Keywords.COMMA + "MaichineryMeasurementLocationData.ProcessingBlockHasOrbits1XTP" +
-        Keywords.COMMA + "MaichineryMeasurementLocationData.ProcessingBlockHasOrbits2XTP FROM HydroMachineryMeasurementLocations as machineryLoc LEFT JOIN MachineryMeasurementLocationData ON machineryLoc.Id = MachineryMeasurementLocationData.Id  AND machineryLoc.Revision = MachineryMeasurementLocationData.Revision WHERE machineryLoc.Revision = ? ";
+        Keywords.COMMA + "MachineryMeasurementLocationData.ProcessingBlockHasOrbits1XTP" +
+        Keywords.COMMA + "MachineryMeasurementLocationData.ProcessingBlockHasOrbits2XTP FROM HydroMachineryMeasurementLocations as machineryLoc LEFT JOIN MachineryMeasurementLocationData ON machineryLoc.Id = MachineryMeasurementLocationData.Id  AND machineryLoc.Revision = MachineryMeasurementLocationData.Revision WHERE machineryLoc.Revision = ? ";
         #endregion
 
         /// <summary>
@@ -1147,11 +1147,11 @@ new HydroTurbineBearingsParsing(relationManager),
             // The relation is registered only when the row names a generator.
             if (hydroGeneratorId != null)
             {
-                // The setup data node is the parent and the generator node is the child, placed as
-                // "GeneratorSetupData". This is the opposite direction from
-                // HydroLayerSetupDataParsing, which only writes a reference.
-                RelationManager.RegisterRelation(new ConfigurationNodeIdentifier(configurationNodeId),
-                    new ConfigurationNodeIdentifier(hydroGeneratorId.Value),
+                // The generator node is the parent and the setup data node is the child, placed as
+                // "GeneratorSetupData". HydroLayerSetupDataParsing, by contrast, only writes a
+                // reference.
+                RelationManager.RegisterRelation(new ConfigurationNodeIdentifier(hydroGeneratorId.Value),
+                    new ConfigurationNodeIdentifier(configurationNodeId),
                     (parent, child) =>
                     {
                         Persistance.Engine.Xml.XmlPersistanceHelper.AddElementToElement(parent, "GeneratorSetupData", child);
