@@ -85,8 +85,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
         /// <returns> One or more queries. </returns>
         protected override IEnumerable<Query> GetQueries(StateFilterWrapper filter, bool headerOnly)
         {
-            // The clause order is fixed: optional TOP, fields, FROM, optional ORDER BY and OPTION,
-            // WHERE, then the FORCE INDEX option. Parameters are appended to Parameters in the
+            // The clause order is fixed: optional TOP, fields, FROM, WHERE, optional ORDER BY,
+            // then the OPTION clause. Parameters are appended to Parameters in the
             // same order their placeholders appear, so sub clauses must be built in the order they
             // are joined.
             var selectWhereClauseBuilder = new StringBuilder();
@@ -105,13 +105,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             selectWhereClauseBuilder.Append(" FROM ");
             selectWhereClauseBuilder.Append(TableName);
-            // Without a most recent count the rows are ordered newest first and the optimizer is
-            // asked to favour returning all rows rather than the first few.
-            if (mostRecentConstraint == null)
-            {
-                selectWhereClauseBuilder.Append(" ORDER BY timestamp_begin DESC ");
-                selectWhereClauseBuilder.Append(" OPTION (OPTIMIZER_GOAL = ALLROWS)");
-            }
 
             var whereSubClauses = new List<string>();
 
@@ -169,9 +162,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 }
             }
 
+            // Without a most recent count the rows are ordered newest first and the optimizer is
+            // asked to favour returning all rows rather than the first few.
+            if (mostRecentConstraint == null)
+            {
+                selectWhereClauseBuilder.Append(" ORDER BY timestamp_begin DESC ");
+            }
+
             // With a most recent count the descending timestamp index is forced so TOP picks the
             // newest rows; otherwise the ascending timestamp index is used.
-            selectWhereClauseBuilder.Append(mostRecentConstraint != null ? " OPTION(FORCE INDEX (idx_timestamp_desc))" : " OPTION(FORCE INDEX (idx_timestamp))");
+            selectWhereClauseBuilder.Append(mostRecentConstraint != null ? " OPTION(FORCE INDEX (idx_timestamp_desc))" : " OPTION(FORCE INDEX (idx_timestamp), OPTIMIZER_GOAL = ALLROWS)");
 
             var query = new Query(selectWhereClauseBuilder.ToString(), Parameters.ToArray(), this.Parser, CommandType.Text, false);
 
@@ -198,23 +198,23 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     identifiersClauseBuilder.Append(" OR ");
                 }
 
-                identifiersClauseBuilder.Append(" ( ");
+                identifiersClauseBuilder.Append(" ( configuration_node_id = ? AND definition_id IN ( ");
 
                 // The node parameter is added before the definition parameters of its group,
                 // matching the order of its placeholder.
                 parameters.Add(new ParameterInformation("@PCN", identifierByConfigurationNodeIds.Key));
 
                 int wrappedIdentifiersCount = identifierByConfigurationNodeIds.Count();
-                // One @PID placeholder is written per identifier in the group so the placeholder
+                // One placeholder is written per identifier in the group so the placeholder
                 // count equals the number of parameters added below.
-                identifiersClauseBuilder.Append(string.Join(" , ", Enumerable.Repeat("@PID", wrappedIdentifiersCount)));
+                identifiersClauseBuilder.Append(string.Join(" , ", Enumerable.Repeat("?", wrappedIdentifiersCount)));
 
                 foreach (var identifier in identifierByConfigurationNodeIds)
                 {
                     parameters.Add(new ParameterInformation("@PID", identifier.DefinitionId));
                 }
 
-                identifiersClauseBuilder.Append(" ) ");
+                identifiersClauseBuilder.Append(" ) ) ");
             }
 
             return identifiersClauseBuilder.ToString();
