@@ -426,10 +426,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                         switch (reader.GetInt32( 0 ))
                         {
                             case 1:
-                                // The procedure returns megabytes, and they are converted to bytes
-                                // here. Example: 500 gives 524288000. The limits are noted as MB,
-                                // so they are compared against a value in bytes.
-                                space = reader.GetInt64( 1 ) * 1024L * 1024L;
+                                // The procedure returns megabytes, and they are kept as megabytes
+                                // here. Example: 500 stays 500. The limits are noted as MB,
+                                // so they are compared against a value in MB.
+                                space = reader.GetInt64( 1 );
                                 spaceRetrieved = true;
                                 break;
 
