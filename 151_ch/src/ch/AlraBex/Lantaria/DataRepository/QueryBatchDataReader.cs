@@ -135,11 +135,11 @@ namespace ch.AlraBex.Lantaria.DataRepository
 											maximumNumberOfItemsReached: false));
 								}
 							}
-
-							// Reset even when no count was read, so counts never carry over into
-							// the next query.
-							this._itemCounter = 0;
 						}
+
+						// Reset after every query, so counts never carry over into the next
+						// query.
+						this._itemCounter = 0;
 
 						this.CloseReader ();
 
