@@ -126,9 +126,9 @@ namespace ch.AlraBex.Lantaria.DataRepository
                     // is DBNull.
                     if (rows.Any( r => (r[TIMESTAMP_BEGIN_COLUMN] is DateTime) && (DateTime)r[TIMESTAMP_BEGIN_COLUMN] == item.TimeStampBegin ))
                     {
-                        // Every row matching node, revision and definition gets the new end time,
-                        // not only the one with the equal begin timestamp.
-                        foreach (var row in rows)
+                        // Only the rows matching node, revision and definition with the equal
+                        // begin timestamp get the new end time.
+                        foreach (var row in rows.Where( r => (r[TIMESTAMP_BEGIN_COLUMN] is DateTime) && (DateTime)r[TIMESTAMP_BEGIN_COLUMN] == item.TimeStampBegin ))
                         {
                             row[TIMESTAMP_END_COLUMN] = item.TimeStampEnd;
                         }
