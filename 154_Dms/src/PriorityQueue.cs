@@ -60,9 +60,10 @@ class PriorityQueue
         public int[] ToSortedArray()
         {
             int[] dest = new int[_size];
-            // Copies only the first _size values in the order they were added, returning an
-            // independent array.
+            // Copies only the first _size values into an independent array, sorted in
+            // ascending order.
             Array.Copy(_heap, 0, dest, 0, _size);
+            Array.Sort(dest);
             return dest;
         }
     }
