@@ -213,9 +213,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       m_insertCommand.Parameters[0].Value = item.TimeStamp;
       m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
       m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
-      // Unlike FillDataRow this does not check HasMeasurement; the value is passed as the item
-      // holds it.
-      m_insertCommand.Parameters[3].Value = item.Value;
+      // As in FillDataRow, items without a measurement store NULL.
+      m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object) item.Value : DBNull.Value;
       m_insertCommand.Parameters[4].Value = (byte) item.SeverityLevel;
       m_insertCommand.Parameters[5].Value = (byte) item.OpcQuality;
       m_insertCommand.Parameters[6].Value = item.OriginalTimeStamp.HasValue ? (object) item.OriginalTimeStamp.Value : DBNull.Value;
