@@ -174,19 +174,36 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Xmc
 
         protected override void WriteImmediate(XmcStaticDataItem staticDataItem)
         {
-            // Unlike the buffered path, this path does not check HasMeasurement or
-            // IsSpeedAvailable and passes the item's values as they are.
+            // Like the buffered path, this path checks HasMeasurement and IsSpeedAvailable and
+            // writes null where no value is available.
             XmcPhasorDataItem phasorDataItem = (XmcPhasorDataItem)staticDataItem;
 
             m_insertCommand.Parameters[(Int32)PhasorInsertParameter.TimeStamp].Value = phasorDataItem.TimeStamp;
             m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Id].Value = phasorDataItem.EntityIdentifier.Id;
             m_insertCommand.Parameters[(Int32)PhasorInsertParameter.ConfigurationRevision].Value = phasorDataItem.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Amplitude].Value = phasorDataItem.Value.Amplitude;
-            m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Phase].Value = phasorDataItem.Value.Phase;
-            m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Frequency].Value = phasorDataItem.Value.Frequency;
+            if (phasorDataItem.HasMeasurement)
+            {
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Amplitude].Value = phasorDataItem.Value.Amplitude;
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Phase].Value = phasorDataItem.Value.Phase;
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Frequency].Value = phasorDataItem.Value.Frequency;
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Flags].Value = phasorDataItem.Flags;
+            }
+            else
+            {
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Amplitude].Value = DBNull.Value;
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Phase].Value = DBNull.Value;
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Frequency].Value = DBNull.Value;
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Flags].Value = DBNull.Value;
+            }
             m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Severitylevel].Value = (Byte)phasorDataItem.SeverityLevel;
-            m_insertCommand.Parameters[(Int32)PhasorInsertParameter.Flags].Value = phasorDataItem.Flags;
-            m_insertCommand.Parameters[(Int32)PhasorInsertParameter.SpeedValue].Value = phasorDataItem.Speed;
+            if (phasorDataItem.IsSpeedAvailable)
+            {
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.SpeedValue].Value = phasorDataItem.Speed;
+            }
+            else
+            {
+                m_insertCommand.Parameters[(Int32)PhasorInsertParameter.SpeedValue].Value = DBNull.Value;
+            }
 
             // A duplicate primary key is passed to the base helper together with the context text
             // and the item, rather than raised as a plain exception from here.
