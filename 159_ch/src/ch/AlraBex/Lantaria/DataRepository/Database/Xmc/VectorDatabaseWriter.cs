@@ -152,18 +152,18 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Xmc
 
         protected override void WriteImmediate(XmcStaticDataItem staticDataItem)
         {
-            // This path writes value and speed without checking HasMeasurement or
+            // As in the buffered path, value and flags depend on HasMeasurement and speed on
             // IsSpeedAvailable.
             XmcVectorDataItem vectorDataItem = (XmcVectorDataItem)staticDataItem;
 
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.TimeStamp].Value = vectorDataItem.TimeStamp;
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.Id].Value = vectorDataItem.EntityIdentifier.Id;
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.ConfigurationRevision].Value = vectorDataItem.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Amplitude].Value = vectorDataItem.Value.Amplitude;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Phase].Value = vectorDataItem.Value.Phase;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Amplitude].Value = vectorDataItem.HasMeasurement ? (object)vectorDataItem.Value.Amplitude : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Phase].Value = vectorDataItem.HasMeasurement ? (object)vectorDataItem.Value.Phase : DBNull.Value;
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.Severitylevel].Value = (Byte)vectorDataItem.SeverityLevel;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Flags].Value = vectorDataItem.Flags;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.SpeedValue].Value = vectorDataItem.Speed;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Flags].Value = vectorDataItem.HasMeasurement ? (object)vectorDataItem.Flags : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.SpeedValue].Value = vectorDataItem.IsSpeedAvailable ? (object)vectorDataItem.Speed : DBNull.Value;
 
             // Duplicate primary keys go through the base helper together with this context text.
             ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, "Writing Vector Data", vectorDataItem);
