@@ -64,9 +64,9 @@ internal class ExternalValueGetter : MDWFXRNGTX
 	private bool TryGetExternalValue(DateTime requestedTimestamp, out float value)
 	{
 		bool flag = true;
-		// Reads ahead until current matches the request or previous lies before it, so the request
+		// Reads ahead until current reaches or passes the request, so the request
 		// sits between previous and current.
-		while ((m_current == null || m_current.Item1 != requestedTimestamp) && (m_previous == null || m_previous.Item1 >= requestedTimestamp) && flag)
+		while ((m_current == null || m_current.Item1 < requestedTimestamp) && flag)
 		{
 			if (TryReadNextData(out var readData))
 			{
