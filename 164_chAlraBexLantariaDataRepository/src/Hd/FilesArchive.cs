@@ -256,7 +256,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             var fullSourceFilePath = GetFullFilePath(sourceFilePath);
             var fullDetinationFilePath = GetFullFilePath(destinationFilePath);
-            return FileEx.SafeCopy(fullSourceFilePath, fullDetinationFilePath, (s, l) => OnNotEnoughFreeSpaceOnDisk(this, new NotifyNotEnoughFreeSpaceOnDiskArgs(s, l)));
+            if (!overwrite && System.IO.File.Exists(fullDetinationFilePath))
+            {
+                return false;
+            }
+            var copyWithSuccess = FileEx.SafeCopy(fullSourceFilePath, fullDetinationFilePath, (s, l) => OnNotEnoughFreeSpaceOnDisk(this, new NotifyNotEnoughFreeSpaceOnDiskArgs(s, l)));
+            RemoveFileFromCache(fullDetinationFilePath);
+            return copyWithSuccess;
         }
 
         public bool BackupFile(string sourceFilePath, string destinationFilePath)
@@ -400,7 +406,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             {
                 // Keys are full paths; dropping ArchivePath plus one separator gives paths
                 // relative to the archive.
-                return _threadSafeFileStreams.Keys.Select(f => f.Remove(0, ArchivePath.Length + 1)).ToArray();
+                return _threadSafeFileStreams.Keys.Where(IsInArchive).Select(f => f.Remove(0, ArchivePath.Length + 1)).ToArray();
             }
         }
 
@@ -429,8 +435,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             CreateMissingFolders(fullFilePath);
 
-            // Unlike SetFile, the cache is cleared with the relative name here, not the full path.
-            RemoveFileFromCache(fileName);
+            // As in SetFile, the cache is cleared with the full path.
+            RemoveFileFromCache(fullFilePath);
             using (var safeFinalizerFileStream = new SafeFinalizerFileStream(fullFilePath, FileMode.Create))
             {
                 stream.CopyTo(safeFinalizerFileStream);
@@ -439,15 +445,28 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         public virtual void Dispose()
         {
-            // Streams still open at disposal are force-closed; each one's Disposed handler removes
-            // itself from the shared table.
-            if (_threadSafeFileStreams.Count > 0)
+            // Streams of this archive still open at disposal are force-closed; each one's Disposed
+            // handler removes itself from the shared table.
+            ThreadSafeFileStream[] ts;
+            lock (_threadSafeFileStreams)
             {
-                var ts = _threadSafeFileStreams.Values.ToArray();
+                ts = _threadSafeFileStreams.Where(p => IsInArchive(p.Key)).Select(p => p.Value).ToArray();
+            }
+            if (ts.Length > 0)
+            {
                 _logger.Error("Not all disposed!");
                 ts.ForEach(t => t.Dispose());
             }
             _cache?.Dispose();
+        }
+
+        private bool IsInArchive(string fullFilePath)
+        {
+            var length = ArchivePath.Length;
+            return fullFilePath.Length > length
+                && fullFilePath.StartsWith(ArchivePath, StringComparison.Ordinal)
+                && (fullFilePath[length] == Path.DirectorySeparatorChar || fullFilePath[length] == Path.AltDirectorySeparatorChar
+                    || (length > 0 && (ArchivePath[length - 1] == Path.DirectorySeparatorChar || ArchivePath[length - 1] == Path.AltDirectorySeparatorChar)));
         }
 
         private void RemoveFileFromCache(string fullFilePath)
@@ -545,7 +564,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             var folderPath = Path.GetDirectoryName(filePath);
             if (!String.IsNullOrEmpty(folderPath))
             {
-                CreateDirectory(folderPath);
+                DirectoryEx.CreateIfNotExists(folderPath, NotEnoughFreeSpaceOnDiskCallback);
             }
         }
 
