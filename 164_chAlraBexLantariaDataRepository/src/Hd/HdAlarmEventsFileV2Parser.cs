@@ -110,6 +110,13 @@ internal class HdAlarmEventsFileV2Parser : HdEventsFilesReaderBase
                                                   severityLevelTo,
                                                   null,
                                                   []);
+
+                if (!acknowledgmentTimestamp.Equals(default))
+                {
+                    eventItem.Acknowledgment = new LantariaEventAcknowledgment(acknowledgmentTimestamp,
+                                                                          string.Empty,
+                                                                          string.Empty);
+                }
             }
             // isFiltered is true when the row is kept; a row that fails the severity filter still
             // returns true, but with a null item.
