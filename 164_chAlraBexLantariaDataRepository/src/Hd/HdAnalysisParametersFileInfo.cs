@@ -47,7 +47,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		/// </summary>
 		public Boolean Equals(HdAnalysisParametersFileInfo other)
 		{
-			return (other.ConfigurationNodeId == ConfigurationNodeId);
+			return (other != null && other.ConfigurationNodeId == ConfigurationNodeId);
+		}
+
+		public override Boolean Equals(Object obj)
+		{
+			return Equals(obj as HdAnalysisParametersFileInfo);
+		}
+
+		public override Int32 GetHashCode()
+		{
+			return ConfigurationNodeId.GetHashCode();
 		}
 	}
 }
