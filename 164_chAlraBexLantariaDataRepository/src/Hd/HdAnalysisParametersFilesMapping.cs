@@ -111,11 +111,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 		{
 			lock (_filesMappingByConfigurationNodeId)
 			{
-				// The query is deferred and is only evaluated after the lock is released, by Any()
-				// here and again by the caller.
+				// The query is evaluated into a copy while the lock is held, so Any() here and the
+				// caller both enumerate that copy.
 				fileMappings = _filesMappingByConfigurationNodeId.Select(p => p.Value)
 				                                                 .Where(m => m.FileTypeIdentifier.Equals(fileTypeIdentifier))
-				                                                 .Distinct();
+				                                                 .Distinct()
+				                                                 .ToArray();
 			}
 
 			return fileMappings.Any();
