@@ -68,6 +68,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             if (!HdHelper.TryDeserializeEnumFromByte(binaryReader, out dataFormat))
             {
                 _logger.Error("Failed to deserialize HdDataFormat");
+                return false;
             }
 
             if (!HdHelper.TryDeserializeFloat(binaryReader, out rangeMin))
