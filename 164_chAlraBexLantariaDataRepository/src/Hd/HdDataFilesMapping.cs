@@ -208,10 +208,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             lock (FilesMappingsByEntityId)
             {
-                // Each value is a lazily ordered view over the live list, so ordering runs when
-                // the caller enumerates, outside the lock.
+                // Each value is an ordered copy taken under the lock, so callers can enumerate it
+                // after the lock is released.
                 return FilesMappingsByEntityId.ToDictionary(d => d.Key,
-                    d => d.Value.OrderBy(m => m.TimeRangeFrom).Cast<IHdFileMapping>());
+                    d => d.Value.OrderBy(m => m.TimeRangeFrom).Cast<IHdFileMapping>().ToArray().AsEnumerable());
             }
         }
 
@@ -446,19 +446,29 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             InitialiseFilesMappingRevisions();
 
-            // Drops every revision of the entity from the id view, although only the given
-            // revision is removed below.
-            lock (FilesMappingsByEntityId)
-            {
-                FilesMappingsByEntityId.Remove(dataEntityIdentifier.Id);
-            }
-
             lock (_dataEntityIdentifierByFileMapping)
             {
                 lock (_filesMappingByEntity)
                 {
                     if (_filesMappingByEntity.TryGetValue(new HdDataEntityIdentifier(dataEntityIdentifier.Id, dataEntityIdentifier.ConfigurationRevision), out var fm))
                     {
+                        // Drops only the files of the given revision from the id view; the entry
+                        // goes once no revision holds files.
+                        lock (FilesMappingsByEntityId)
+                        {
+                            if (FilesMappingsByEntityId.TryGetValue(dataEntityIdentifier.Id, out var idFileMappings))
+                            {
+                                foreach (HdFileMapping m in fm.FileMappings)
+                                {
+                                    idFileMappings.Remove(m);
+                                }
+
+                                if (idFileMappings.Count == 0)
+                                {
+                                    FilesMappingsByEntityId.Remove(dataEntityIdentifier.Id);
+                                }
+                            }
+                        }
                         // Reverse entries are cleared before the revision entry is dropped;
                         // afterwards no handle to its files is left.
                         foreach (HdFileMapping m in fm.FileMappings)
@@ -792,9 +802,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             needVariableSizeFile = parsedFileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
 
-            // The indexer throws for a file version the definition does not know, and that
-            // exception leaves the scan.
-            var versionInfo = parsedFileDefinition.VersionInfos[header.FileVersion];
+            // A file version the definition does not know makes the file unusable.
+            if (!parsedFileDefinition.VersionInfos.TryGetValue(header.FileVersion, out var versionInfo))
+            {
+                _logger.Error("Unknown file version {0} on standard file {1}.", header.FileVersion, standardFile);
+
+                return false;
+            }
 
             // Example: header 64 and row 16 means anything under 80 bytes holds no full row and
             // counts as empty.
@@ -971,9 +985,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     {
                         if (previousDateTime != default)
                         {
-                            // Cuts the file at the start of the row that held the previous
+                            // Cuts the file at the start of the row that held the rejected
                             // timestamp.
-                            dataLength = currentSampleIndex - rowSize;
+                            dataLength = currentSampleIndex;
                             parsedNewestTimeStamp = previousDateTime;
 
                             return true;
