@@ -340,6 +340,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 // Explicit prioritization ranges and time-based decimation ranges replace the
                 // filter's time ranges. Open ends default to DateTime.MinValue or MaxValue.
                 List<TimeRange> filterTimeRanges = new List<TimeRange>();
+                IEnumerable<TimeRange>? entityTimeRanges = timeRanges;
                 //Enhance time range with time constraint
                 foreach (var tr in constraints.OfType<DateTimePrioritizationConstraint>())
                 {
@@ -384,7 +385,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 if (filterTimeRanges.Any()) 
                 {
-                    timeRanges = filterTimeRanges;
+                    entityTimeRanges = filterTimeRanges;
                 }
 
 
@@ -414,12 +415,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 if (prioritizationTimeRanges.Any())
                 {
-                    timeRanges = timeRanges is not null ? timeRanges.Union(prioritizationTimeRanges) : prioritizationTimeRanges;
+                    entityTimeRanges = entityTimeRanges is not null ? entityTimeRanges.Union(prioritizationTimeRanges) : prioritizationTimeRanges;
                 }
 
                 // Snapshotted per entity because the lambda is run later and the variable is
                 // overwritten on each pass of the loop.
-                var timeRangeToConsider = timeRanges is not null ? timeRanges.ToArray() : null;
+                var timeRangeToConsider = entityTimeRanges is not null ? entityTimeRanges.ToArray() : null;
                 // Reader creation is deferred until this entity is reached, so files are locked
                 // and opened one entity at a time.
                 _subReaderGetter.Enqueue(() => TryGetSubDataReader(dataEntity, dataEntityCacheGroup, timeRangeToConsider, constraints, headerOnly, dataFilesMapping, out var result) ? result : null);
