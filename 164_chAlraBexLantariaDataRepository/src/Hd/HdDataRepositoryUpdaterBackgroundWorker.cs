@@ -58,6 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             var unsortedUpdaters = dataRepositoryUpdateDescriptors
                 .SelectMany(GetUpdatersToApply)
+                .Distinct()
                 .ToList();
             // Sorting happens once, here. Updaters whose prerequisites never become satisfied are
             // left out of the sorted list and never run.
