@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                 {
                     // The result is materialised inside the lock, so callers get a snapshot.
                     // GetFilesMapping and the fileTypeIdentifier overload of TryGetFilesMappings
-                    // instead return lazy queries that are evaluated after the lock is released.
+                    // also materialise their results inside the lock.
                     return _filesMappingByEntity.SelectMany(m => m.Value.FileMappings).Distinct()
                                                 .OrderBy(m => m.TimeRangeFrom).ToArray();
                 }
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             {
                 return _filesMappingByEntity
                                     .Where(m => m.Key.ConfigurationNodeRevision.Equals(revision))
-                                    .SelectMany(m => m.Value.FileMappings);
+                                    .SelectMany(m => m.Value.FileMappings).ToArray();
             }
         }
 
@@ -317,11 +317,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             {
                 fileMappings = _filesMappingByEntity.SelectMany(p => p.Value.FileMappings)
                                                     .Where(m => m.FileTypeIdentifier.Equals(fileTypeIdentifier))
-                                                    .Distinct();
+                                                    .Distinct().ToArray();
             }
 
-            // Any() enumerates the lazy query after the lock is released, so it can observe later
-            // changes to the dictionary.
+            // Any() checks the snapshot taken inside the lock.
             return fileMappings.Any();
         }
 
@@ -748,9 +747,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                     // A row with a default timestamp and both identifiers empty is treated as an
                     // empty row. Its start is remembered as the truncation point, and later empty
-                    // rows move that point forward. A valid row after an empty one does not reset
-                    // the value, so the truncation length depends on the position of the last
-                    // empty row.
+                    // rows move that point forward. A non-empty row after an empty one resets the
+                    // value, so only trailing empty rows lead to truncation.
+                    if (!(timestamp == default && entityGuid == Guid.Empty && alarmGuid.Equals(Guid.Empty)))
+                    {
+                        positionOfLastDefaultTimestamp = -1;
+                    }
+
                     if (timestamp == default && entityGuid == Guid.Empty && alarmGuid.Equals(Guid.Empty))
                     {
                         positionOfLastDefaultTimestamp = currentPosition;
