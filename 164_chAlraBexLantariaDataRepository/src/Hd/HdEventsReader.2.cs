@@ -141,13 +141,21 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
       _numberOfItemsToLoad = -1;
 
       // Remove remaining data readers with no item in file, and init current timestamp on the first item in file.
-      foreach (IEventsFileReader subReader in _remainingDataReadersToUse.ToArray())
+      try
       {
-        if (!subReader.TryRead(out _))
-        { // No event item found.
-          subReader.Dispose();
-          _remainingDataReadersToUse.Remove(subReader);
+        foreach (IEventsFileReader subReader in _remainingDataReadersToUse.ToArray())
+        {
+          if (!subReader.TryRead(out _))
+          { // No event item found.
+            subReader.Dispose();
+            _remainingDataReadersToUse.Remove(subReader);
+          }
         }
+      }
+      catch (Exception)
+      { // Release every created sub-reader before propagating the error.
+        Dispose();
+        throw;
       }
 
       // Init current timestamp on the first item in file.
