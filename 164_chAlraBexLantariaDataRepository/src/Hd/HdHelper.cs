@@ -1117,9 +1117,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 return true;
             }
-            catch (ArgumentOutOfRangeException aoore)
+            catch (ArgumentException ae) when (!(ae is ArgumentNullException))
             {
-                _logger.Error(aoore, $"Unable to parse DateTime; startIndex: {startIndex}, payload length: {array.Length}.");
+                _logger.Error(ae, $"Unable to parse DateTime; startIndex: {startIndex}, payload length: {array.Length}.");
 
                 return false;
             }
@@ -1142,9 +1142,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 return true;
             }
-            catch (ArgumentOutOfRangeException aoore)
+            catch (ArgumentException ae) when (!(ae is ArgumentNullException))
             {
-                _logger.Error(aoore, $"Unable to parse TimeSpan; startIndex: {startIndex}, payload length: {array.Length}.");
+                _logger.Error(ae, $"Unable to parse TimeSpan; startIndex: {startIndex}, payload length: {array.Length}.");
 
                 return false;
             }
@@ -1167,9 +1167,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 return true;
             }
-            catch (ArgumentOutOfRangeException aoore)
+            catch (ArgumentException ae) when (!(ae is ArgumentNullException))
             {
-                _logger.Error(aoore, $"Unable to parse float; startIndex: {startIndex}, payload length: {array.Length}.");
+                _logger.Error(ae, $"Unable to parse float; startIndex: {startIndex}, payload length: {array.Length}.");
 
                 return false;
             }
@@ -1192,9 +1192,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 return true;
             }
-            catch (ArgumentOutOfRangeException aoore)
+            catch (ArgumentException ae) when (!(ae is ArgumentNullException))
             {
-                _logger.Error(aoore, $"Unable to parse int; startIndex: {startIndex}, payload length: {array.Length}.");
+                _logger.Error(ae, $"Unable to parse int; startIndex: {startIndex}, payload length: {array.Length}.");
 
                 return false;
             }
@@ -1217,9 +1217,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 return true;
             }
-            catch (ArgumentOutOfRangeException aoore)
+            catch (ArgumentException ae) when (!(ae is ArgumentNullException))
             {
-                _logger.Error(aoore, $"Unable to parse int; startIndex: {startIndex}, payload length: {array.Length}.");
+                _logger.Error(ae, $"Unable to parse int; startIndex: {startIndex}, payload length: {array.Length}.");
 
                 return false;
             }
@@ -1260,9 +1260,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
                 return true;
             }
-            catch (ArgumentOutOfRangeException aoore)
+            catch (ArgumentException ae) when (!(ae is ArgumentNullException))
             {
-                _logger.Error(aoore, $"Unable to parse long; startIndex: {startIndex}, payload length: {array.Length}.");
+                _logger.Error(ae, $"Unable to parse long; startIndex: {startIndex}, payload length: {array.Length}.");
 
                 return false;
             }
