@@ -714,11 +714,11 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
                 throw new InvalidOperationException("Null Value after Split() should not happen");
             }
 
-            // Segment 1 of the name holds the ID. Analysis-parameter names use the braced "B"
-            // format, unlike data and counter names.
+            // Segment 1 of the name holds the ID. Analysis-parameter names use the unbraced "D"
+            // format, like data and counter names.
             if (Guid.TryParse(fileNameParts[1], out var currentId) && fixedIds.TryGetValue(currentId, out var idWithFix))
             {
-                fileNameParts[1] = idWithFix.ToString("B");
+                fileNameParts[1] = idWithFix.ToString("D");
                 var newFileName = directory + HdConstants.FileNamePathSeparator + string.Join(HdConstants.FileNameSeparator, fileNameParts) + extension;
                 dataRepository.FilesArchive.MoveFile(analysisParameterFileName, newFileName);
 
@@ -727,7 +727,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
                         out var variableSizePartFileName))
                 {
                     fileNameParts = variableSizePartFileName.Split($"{HdConstants.FileNameSeparator}");
-                    fileNameParts[1] = idWithFix.ToString("B");
+                    fileNameParts[1] = idWithFix.ToString("D");
                     newFileName = string.Join(HdConstants.FileNameSeparator, fileNameParts);
 
                     dataRepository.FilesArchive.MoveFile(variableSizePartFileName, newFileName);
