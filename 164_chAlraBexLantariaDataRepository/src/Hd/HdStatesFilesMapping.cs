@@ -132,11 +132,12 @@ public class HdStatesFilesMapping : HdBaseFilesMapping, IDefinedObject, IDefinit
 
         lock (_filesMappingByEntity)
         {
-            // Unlike the other queries this result is not materialized, so it is evaluated after
-            // the lock is released, when the caller enumerates it.
+            // Like the other queries this result is materialized inside the lock, so the caller
+            // never enumerates the dictionary while another thread changes it.
             return _filesMappingByEntity
                 .Where(m => m.Key.ConfigurationNodeRevision.Equals(revision))
-                .SelectMany(m => m.Value.FileMappings);
+                .SelectMany(m => m.Value.FileMappings)
+                .ToArray();
         }
     }
 
@@ -212,11 +213,12 @@ public class HdStatesFilesMapping : HdBaseFilesMapping, IDefinedObject, IDefinit
 
         lock (_filesMappingByEntity)
         {
-            // Also deferred past the lock; Any() below and the caller's enumeration run outside
-            // it.
+            // Materialized inside the lock; Any() below and the caller's enumeration only read
+            // the resulting array.
             fileMappings = _filesMappingByEntity
                 .SelectMany(p => p.Value.FileMappings)
-                .Where(m => m.FileTypeIdentifier.Equals(fileTypeIdentifier)).Distinct();
+                .Where(m => m.FileTypeIdentifier.Equals(fileTypeIdentifier)).Distinct()
+                .ToArray();
         }
 
         return fileMappings.Any();
