@@ -141,10 +141,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 					{
 						var currentState = pair.CurrentState;
 						var timestamp = closingTimestamp;
-						// The closing time is moved 1 ms later when the state began after it.
+						// The closing time is moved to 1 ms after the begin when the state began after it.
 						if (currentState.TimeStampBegin > timestamp)
 						{
-							timestamp = timestamp.AddMilliseconds(1);
+							timestamp = currentState.TimeStampBegin.AddMilliseconds(1);
 						}
 						Update(new LantariaStateItem(currentState.Configuration, currentState.StateValue, currentState.TimeStampBegin, timestamp, true));
 					}
