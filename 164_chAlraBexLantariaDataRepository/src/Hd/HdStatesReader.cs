@@ -103,16 +103,24 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
             _numberOfItemsToLoad = -1;
 
-            // Unlike the filter constructor, a reader that throws here is not caught, so the
-            // exception escapes the constructor.
-            foreach (IHdStatesFilesReader reader in _remainingDataReadersToUse.ToArray())
+            // Unlike the filter constructor, a reader that throws here is not skipped: all readers
+            // are disposed and the exception escapes the constructor.
+            try
             {
-                ILantariaStateItem item;
-                if (!reader.TryRead(out item))
+                foreach (IHdStatesFilesReader reader in _remainingDataReadersToUse.ToArray())
                 {
-                    _remainingDataReadersToUse.Remove(reader);
-                    reader.Dispose();
+                    ILantariaStateItem item;
+                    if (!reader.TryRead(out item))
+                    {
+                        _remainingDataReadersToUse.Remove(reader);
+                        reader.Dispose();
+                    }
                 }
+            }
+            catch (Exception)
+            {
+                Dispose();
+                throw;
             }
 
             UpdateCurrentTimestamp();
