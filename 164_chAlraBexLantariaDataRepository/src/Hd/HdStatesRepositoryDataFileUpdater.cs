@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     continue;
                 }
 
-                using BinaryReader reader = new BinaryReader(outStream, Encoding.UTF8, leaveOpen: true);
+                using BinaryReader reader = new BinaryReader(outStream, Encoding.UTF8, leaveOpen: false);
                 // The leading GUID identifies the content type. Only files whose GUID matches this
                 // updater's content identifier are queued, with no second value.
                 if (HdHelper.TryDeserializeGuid(reader, out var guid) && guid.Equals(ContentIdentifier.Identifier))
