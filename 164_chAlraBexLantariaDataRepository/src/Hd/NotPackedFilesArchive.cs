@@ -431,9 +431,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             {
                 // Keys are turned back into archive-relative paths by removing ArchivePath plus
                 // one separator character. With ArchivePath "D:\rep", the key "D:\rep\x.dat"
-                // becomes "x.dat". Keys from other instances with a different ArchivePath are also
-                // included in this list.
-                return _threadSafeFileStreams.Keys.Select(f => f.Remove(0, ArchivePath.Length + 1)).ToArray();
+                // becomes "x.dat". Keys outside this ArchivePath are not included in this list.
+                return _threadSafeFileStreams.Keys.Where(IsInsideArchive).Select(f => f.Remove(0, ArchivePath.Length + 1)).ToArray();
             }
         }
 
@@ -478,17 +477,22 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
         #region Miscellaneous
         /// <summary>
-        /// The dictionary is static, so this disposes every registered writer, including writers
-        /// opened through other instances.
+        /// The dictionary is static, so this disposes only the registered writers whose paths lie
+        /// inside this archive folder.
         /// </summary>
         public virtual void Dispose()
         {
             // ensure that all watch dogs here are closed...
-            if(_threadSafeFileStreams.Count > 0)
+            // A snapshot is required because each Dispose raises Disposed. That handler
+            // removes the entry from the dictionary while the loop is running.
+            ThreadSafeFileStream[] allWatchDogs;
+            lock (_threadSafeFileStreams)
             {
-                // A snapshot is required because each Dispose raises Disposed. That handler
-                // removes the entry from the dictionary while the loop is running.
-                var allWatchDogs = _threadSafeFileStreams.Values.ToArray();
+                allWatchDogs = _threadSafeFileStreams.Where(p => IsInsideArchive(p.Key)).Select(p => p.Value).ToArray();
+            }
+
+            if(allWatchDogs.Length > 0)
+            {
                 _logger.Error("One or more watch dog file are not disposed correctly (HD Dat can not be closed ?) ...");
                 allWatchDogs.ForEach(t => t.Dispose());
             }
@@ -624,8 +628,15 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // created.
             if (!string.IsNullOrEmpty(folderName))
             {
-                CreateDirectory(folderName);
+                DirectoryEx.CreateIfNotExists(folderName, NotEnoughFreeSpaceOnDiskCallback);
             }
+        }
+
+        private bool IsInsideArchive(string fullFilePath)
+        {
+            return fullFilePath.Length > ArchivePath.Length + 1
+                && fullFilePath.StartsWith(ArchivePath, StringComparison.Ordinal)
+                && (fullFilePath[ArchivePath.Length] == Path.DirectorySeparatorChar || fullFilePath[ArchivePath.Length] == Path.AltDirectorySeparatorChar);
         }
 
         private string GetFullFilePath(string filePathInsideOfArchive)
