@@ -417,7 +417,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			folder = folder.Replace(global::StringTable.Get(35643), global::StringTable.Get(35469));
 			lock (_zipArchiveLock)
 			{
-				ZipItemCollection items = Archive.GetItems(folder, recursive ? TraversalMode.MatchFilesDeep : TraversalMode.MatchFilesShallow);
+				ZipItemCollection items = Archive.GetItems(folder, recursive ? TraversalMode.Recursive : TraversalMode.NonRecursive);
 				List<string> list = new List<string>(items.Count);
 				foreach (ZipItem item in items)
 				{

@@ -64,6 +64,7 @@ namespace Rebex.IO
 	public enum TraversalMode
 	{
 		Recursive,
+		NonRecursive,
 		MatchFilesShallow,
 		MatchFilesDeep
 	}

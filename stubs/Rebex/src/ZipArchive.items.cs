@@ -124,7 +124,7 @@ namespace Rebex.IO.Compression
 			{
 				if (mask == null)
 				{
-					if (item.Path == folder || (prefix.Length == 0 || item.Path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)) && (traversalMode != TraversalMode.MatchFilesShallow || item.Path.IndexOf('/', prefix.Length) < 0))
+					if (item.Path == folder || (prefix.Length == 0 || item.Path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)) && (traversalMode != TraversalMode.MatchFilesShallow && traversalMode != TraversalMode.NonRecursive || item.Path.IndexOf('/', prefix.Length) < 0))
 					{
 						result.Add(item);
 					}
