@@ -102,7 +102,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
             foreach (var file in fileList)
             {
                 // Variable-size data files are only renamed; their content is never rewritten.
-                if (file.Contains("VariableSize"))
+                if (file.IndexOf("VariableSize", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     // Files that already match the new name pattern are left alone, so running
                     // this again does not rename them a second time.
@@ -182,15 +182,16 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
                             }
                         }
                         newStream.Position = 0;
-                        // The old file is removed before the new one is written, so a file name
-                        // that matches neither pattern ends up with only a logged error.
-                        dataRepository.FilesArchive.RemoveFile(file);
+                        // The old file is removed before the new one is written; a file name
+                        // that matches neither pattern is kept as it is with a logged error.
                         if (IsStandardFileNameValid(file))
                         {
+                            dataRepository.FilesArchive.RemoveFile(file);
                             dataRepository.FilesArchive.SetFile(file, newStream, false);
                         }
                         else if (IsStandardFileNameValidForOldFormat(file))
                         {
+                            dataRepository.FilesArchive.RemoveFile(file);
                             var newFileName = GetNewStandardFileName(file);
                             dataRepository.FilesArchive.SetFile(newFileName, newStream, false);
                         }
