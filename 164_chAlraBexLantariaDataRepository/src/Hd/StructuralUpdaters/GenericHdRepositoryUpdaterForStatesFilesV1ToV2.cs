@@ -118,16 +118,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
                         }
                     }
                     newStream.Position = 0;
-                    // The old file is deleted before its name is checked, so an unmatched name
-                    // loses the rewritten data apart from the log entry.
-                    dataRepository.FilesArchive.RemoveFile(file);
+                    // The old file is deleted only after its name is checked, so an unmatched name
+                    // keeps the original file and only the log entry is added.
                     if (IsFileNameValid(file))
                     {
+                        dataRepository.FilesArchive.RemoveFile(file);
                         dataRepository.FilesArchive.SetFile(file, newStream, false);
                     }
                     else if (IsFileNameValidForOldFormat(file))
                     {
                         var newFileName = GetNewFileName(file);
+                        dataRepository.FilesArchive.RemoveFile(file);
                         dataRepository.FilesArchive.SetFile(newFileName, newStream, false);
                     }
                     else
