@@ -108,8 +108,8 @@ public static class StructuralUpdaterV10ToV20Helper
 
         try
         {
-            // The path here is fixed, and the XPath uses the prefix "dd4" with no namespace
-            // manager. Any failure is logged and returns false so the caller can fall back.
+            // The path here is fixed, and the XPath matches the root element by its local name
+            // in any namespace. Any failure is logged and returns false so the caller can fall back.
             if (dataRepository.FilesArchive.TryOpenFile("Config/Configuration_Info.xml", out var fileStream, out _, true, FileArchiveStreamMode.MemoryStream))
             {
                 var xmlDocument = new XmlDocument();
@@ -119,7 +119,7 @@ public static class StructuralUpdaterV10ToV20Helper
                     xmlDocument.Load(streamReader);
                 }
 
-                var configurationNode = xmlDocument.SelectSingleNode("/dd4:ConfigurationGeneralInformation");
+                var configurationNode = xmlDocument.SelectSingleNode("/*[local-name()='ConfigurationGeneralInformation']");
                 var configurationAttribute = configurationNode?.Attributes?["configurationName"];
 
                 if (configurationAttribute is not null)
