@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         private bool TryGetExternalValue(DateTime requestedTimestamp, out float value)
         {
             bool hasValue = true;
-            while ((_current is null || _current.Item1 != requestedTimestamp) && (_previous is null || _previous.Item1 >= requestedTimestamp) && hasValue)
+            while ((_current is null || _current.Item1 < requestedTimestamp) && hasValue)
             {
                 if (TryReadNextData(out var newValue))
                 {
