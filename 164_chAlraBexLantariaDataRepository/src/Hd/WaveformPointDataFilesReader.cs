@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                             _currentIndex = previousWaveform == null ? 0 : _currentWaveform.GetIndexToAvoidOverlapping(previousWaveform, out insertGap);
                         else
                             _logger.Error(@"WaveformPointDataFilesReader cannot read waveform point data entity ""{0}"" in file ""{1}""", Parent.DataEntity.GetName(ConfigurationView.Hardware), Parent);
-                    } while (!waveformSuccessfullyRead);
+                    } while (!waveformSuccessfullyRead || _currentIndex >= _currentWaveform.TimeValues.Length);
 
                 }
 
@@ -649,9 +649,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                     if (!endBlockSizeRowPointReached)
                         Parent.PositionInFile = Parent.CurrentFileLength;
 
-                    // False when every row in the block failed to decode; TryRead then treats this
-                    // as the end of the data.
-                    return isFirstValueRead;
+                    // When every row in the block failed to decode, the next block is read if more
+                    // rows follow; otherwise false ends the data.
+                    return isFirstValueRead || (endBlockSizeRowPointReached && TryReadBasedOnMinMaxValues(out timeOfMinValue, out timeOfMaxValue, out minValue, out maxValue, out minDataQualityErrors, out elteToQualityErrors));
                 }
                 catch (Exception e)
                 {
