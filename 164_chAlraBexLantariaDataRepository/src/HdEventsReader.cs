@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
             }
 
             // Rows whose event cannot be resolved, or was not requested, never reach the
-            // acknowledgement read; the reader is left just after the two ids, and no item is
+            // acknowledgement read; the rest of the row after the two ids is skipped, and no item is
             // produced.
             if (eventEntity is not null)
             {
@@ -155,6 +155,10 @@ namespace ch.AlraBex.Lantaria.DataRepository
                 // id, the 16-byte definition id and the 8-byte acknowledgement slot are already
                 // consumed, and a further 8 bytes of the row were taken before this method was
                 // called, so the stream ends at the next row's start.
+                binaryReader.BaseStream.Seek(RowSize - 8 - numberOfBytesRead, SeekOrigin.Current);
+            }
+            else
+            {
                 binaryReader.BaseStream.Seek(RowSize - 8 - numberOfBytesRead, SeekOrigin.Current);
             }
 
