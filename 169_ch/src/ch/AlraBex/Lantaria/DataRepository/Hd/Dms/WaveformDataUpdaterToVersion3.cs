@@ -123,11 +123,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
 
                     var positionInVariableSizeDataStream = BitConverter.ToInt64(bytes, startIndexOfFloatArray);
 
-                    // A row whose float array cannot be read ends the conversion with success, so
-                    // that row and any later rows are not written to the new file.
+                    // A row whose float array cannot be read is skipped; the later rows are still
+                    // converted.
                     if (!TryParseVariableSizeDataRowFromVersion2(binaryReaderVariableFile, positionInVariableSizeDataStream, out float[] value))
                     {
-                        return true;
+                        _logger.Error("Unable to read float array of a row in file" + filePath);
+                        continue;
                     }
 
                     int offset = 0;
