@@ -9,7 +9,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     internal class HydroPoleDataFileCounter : HdDataCounterFilesReader
     {
         /// <inheritdoc />
-        protected override int RowSize => HydroRotorDataFile.RowSize;
+        protected override int RowSize => HydroPoleDataFile.RowSize;
 
         /// <summary>
         ///     Initializes a new instance of the <see cref="HydroPoleDataFileCounter" /> class for counting with a
