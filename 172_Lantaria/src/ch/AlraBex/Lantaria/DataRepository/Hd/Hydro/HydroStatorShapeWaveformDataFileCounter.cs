@@ -21,5 +21,5 @@ internal class HydroStatorShapeWaveformDataFileCounter(
     timeRanges,
     filterConstraints )
 {
-    protected override int RowSize => HydroVectorDataFile.RowSize;
+    protected override int RowSize => HydroStatorShapeWaveformDataFile.RowSize;
 }
