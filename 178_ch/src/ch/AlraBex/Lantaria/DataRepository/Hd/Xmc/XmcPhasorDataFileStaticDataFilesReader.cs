@@ -51,13 +51,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
         /// </summary>
         protected override bool TryParse(DateTime timestamp, byte[] rowBytesWithoutTimestamp, int fileIndex, out ILantariaDataItem dataItem)
         {
-            XmcPhasorDataFile.TryParseRow(
+            if (!XmcPhasorDataFile.TryParseRow(
                 rowBytesWithoutTimestamp,
                 out var hasSpeed,
                 out var speed,
                 out var flags,
                 out var phasorValue,
-                out var severityLevel);
+                out var severityLevel))
+            {
+                dataItem = null;
+                return false;
+            }
 
             dataItem = new XmcPhasorDataItem(
                 DataEntity,
