@@ -60,7 +60,7 @@ internal class XmcWaveformV4ToV5Updater : AddWaveformSizeHeaderInformationUpdate
                     {
                         // A missing or unparsable length leaves numberOfPoints at 0, and that 0 is
                         // still recorded.
-                        int.TryParse(element.SelectSingleNode("pointCount")?.Attributes?["length"].Value, out int numberOfPoints);
+                        int.TryParse(element.SelectSingleNode("pointCount")?.Attributes?["length"]?.Value, out int numberOfPoints);
 
                         var revisionNode = element.SelectSingleNode("revision");
                         if (revisionNode != null)
