@@ -96,6 +96,9 @@ internal class HdaConfigurationAccess : IHdaConfigurationAccess
     public void ResetAndInitializeFileMappings ()
     {
         CreateNewFileMapping ();
+        _configurationReader.Dispose ();
+        _configurationWriter = new HdaConfigurationWriter (_dataRepository.FilesArchive, _configurationFilesMapping);
+        _configurationReader = new HdaConfigurationReader (() => _dataRepository.GeneralInformationsAccess.ConfigurationIdentifier,_dataRepository.FilesArchive, _configurationFilesMapping, _configurationWriter);
     }
 
     IConfigurationReader IConfigurationAccess.GetReader ()
@@ -128,14 +131,21 @@ internal class HdaConfigurationAccess : IHdaConfigurationAccess
 
     private void CreateNewFileMapping ()
     {
-        // Removing first ensures the save below starts from a fresh file. Unlike the constructor
-        // path, this saves even on a read-only archive.
-        _dataRepository.FilesArchive.RemoveFile (HdaConfigurationProvider.ConfigurationFilesMappingFileName);
+        // Removing first ensures the save below starts from a fresh file. As in the constructor
+        // path, a read-only archive keeps the mapping in memory only.
+        bool writable = _dataRepository.FilesArchive.FileAccess != System.IO.FileAccess.Read;
+        if (writable)
+        {
+            _dataRepository.FilesArchive.RemoveFile (HdaConfigurationProvider.ConfigurationFilesMappingFileName);
+        }
         _configurationFilesMapping = new HdaConfigurationFilesMapping (_dataRepository.FilesArchive)
         {
             DataRepository = _dataRepository
         };
-        _configurationFilesMapping.SaveModifications ();
+        if (writable)
+        {
+            _configurationFilesMapping.SaveModifications ();
+        }
     }
 
 }

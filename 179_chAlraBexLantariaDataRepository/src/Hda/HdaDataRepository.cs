@@ -486,6 +486,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             else
             {
                 _configurationAccess.ResetAndInitializeFileMappings();
+                // The reset replaces the reader and writer, so their events are hooked again.
+                _configurationAccess.GetReader().ConfigurationLoaded += OnConfigurationLoaded;
+                _configurationAccess.GetWriter().ConfigurationWritten += OnConfigurationWritten;
             }
         }
 
