@@ -8,19 +8,21 @@ using ch.AlraBex.Lantaria.DataRepository.Hdf.Purging;
 internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifier>
 {
 	/// <summary>
-	/// Lazy creation has no lock. Concurrent first calls could each create an instance, and only
-	/// the last one assigned is kept.
+	/// Lazy creation is guarded by a lock, so concurrent first calls share a single instance.
 	/// </summary>
 	public static HdfFilesLocker<TIdentifier> Instance
 	{
 		get
 		{
-			bool flag = HdfFilesLocker<TIdentifier>.m_instance == null;
-			if (flag)
+			lock (HdfFilesLocker<TIdentifier>.m_instanceLock)
 			{
-				HdfFilesLocker<TIdentifier>.m_instance = new HdfFilesLocker<TIdentifier>();
+				bool flag = HdfFilesLocker<TIdentifier>.m_instance == null;
+				if (flag)
+				{
+					HdfFilesLocker<TIdentifier>.m_instance = new HdfFilesLocker<TIdentifier>();
+				}
+				return HdfFilesLocker<TIdentifier>.m_instance;
 			}
-			return HdfFilesLocker<TIdentifier>.m_instance;
 		}
 	}
 
@@ -119,6 +121,8 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 	}
 
 	private static HdfFilesLocker<TIdentifier> m_instance;
+
+	private static readonly object m_instanceLock = new object();
 
 	private readonly Dictionary<TIdentifier, FilesLock> m_locksByIdentifier = new Dictionary<TIdentifier, FilesLock>();
 
