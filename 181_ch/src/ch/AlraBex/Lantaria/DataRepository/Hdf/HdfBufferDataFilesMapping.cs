@@ -81,8 +81,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             {
                 _dataFilesMappingsByBufferId.Values.ForEach(m =>
                 {
-                    // Null entries cached by GetBufferDataFilesMapping would throw here.
-                    m.RemoveFileMappings(dataEntityId, dataEntityFileMappings);
+                    // Null entries cached by GetBufferDataFilesMapping are skipped.
+                    m?.RemoveFileMappings(dataEntityId, dataEntityFileMappings);
                 });
             }
         }
