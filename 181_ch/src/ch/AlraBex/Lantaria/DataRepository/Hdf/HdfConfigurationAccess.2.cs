@@ -93,12 +93,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         public void ResetAndInitializeFileMappings()
         {
             CreateNewFileMapping();
+            _configurationReader = null;
+            _configurationWriter = null;
         }
 
         public IHdfConfigurationReader GetReader()
         {
-            // Reader and writer capture the mapping current at creation; a later reset does not
-            // update them.
+            // Reader and writer capture the mapping current at creation; a later reset discards
+            // them so they are created again.
             _configurationReader ??= new HdfConfigurationReader(() => _dataRepository.GeneralInformationsAccess.ConfigurationIdentifier,  _filesArchive, _configurationFilesMapping);
             return _configurationReader;
         }
