@@ -31,8 +31,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         #region private member fields
 
         private HdfConfigurationFilesMapping _configurationFilesMapping;
-        private readonly HdfConfigurationReader _configurationReader;
-        private readonly HdfConfigurationWriter _configurationWriter;
+        private HdfConfigurationReader _configurationReader;
+        private HdfConfigurationWriter _configurationWriter;
 
         private readonly HdfDataRepository _dataRepository;
 
@@ -119,9 +119,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
         /// </summary>
         public void ResetAndInitializeFileMappings()
         {
-            // This replaces the mapping object, but the reader and writer created in the
-            // constructor keep the earlier one.
+            // This replaces the mapping object, and the reader and writer are re-created so they
+            // use the new one.
             this.CreateNewFileMapping();
+
+            _configurationReader.Dispose();
+            _configurationWriter = new HdfConfigurationWriter(_filesArchive, _configurationFilesMapping);
+            _configurationReader = new HdfConfigurationReader(() => this._dataRepository.GeneralInformationsAccess.ConfigurationIdentifier, _filesArchive, _configurationFilesMapping, _configurationWriter);
         }
 
         #endregion

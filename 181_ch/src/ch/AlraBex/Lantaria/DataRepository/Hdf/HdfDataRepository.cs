@@ -449,6 +449,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             else
             {
                 _configurationAccess.ResetAndInitializeFileMappings();
+                // The reset replaces the reader and writer, so the handlers are hooked to the new
+                // ones.
+                _configurationAccess.GetReader().ConfigurationLoaded += OnConfigurationLoaded;
+                _configurationAccess.GetWriter().ConfigurationWritten += OnConfigurationWritten;
             }
         }
 
