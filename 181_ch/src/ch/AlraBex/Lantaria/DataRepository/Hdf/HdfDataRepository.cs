@@ -190,37 +190,45 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             // Throws if the start file cannot be opened with the requested sharing. In that case
             // the archive is never opened.
             GetRepositoryLock(_metaDataReadOnly);
-            // The archive is opened with exclusive access (FileShare.None), even when
-            // metaDataReadOnly is true.
-            _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, FileAccess.ReadWrite, FileShare.None, null, FileArchiveType.System, createArchive);
-            _filesArchive.NotEnoughFreeSpaceOnDisk += OnNotEnoughFreeSpaceOnDisk;
-            if (createArchive)
+            try
             {
-                // A freshly created repository needs its general informations written before the
-                // cache groups read the ConfigurationIdentifier.
-                HdfGeneralInformations.Initialize(this);
+                // The archive is opened with exclusive access (FileShare.None), even when
+                // metaDataReadOnly is true.
+                _filesArchive = FileArchivesFactoryFactory.GetArchive(Identifier, FileAccess.ReadWrite, FileShare.None, null, FileArchiveType.System, createArchive);
+                _filesArchive.NotEnoughFreeSpaceOnDisk += OnNotEnoughFreeSpaceOnDisk;
+                if (createArchive)
+                {
+                    // A freshly created repository needs its general informations written before the
+                    // cache groups read the ConfigurationIdentifier.
+                    HdfGeneralInformations.Initialize(this);
+                }
+                // The getters are lambdas, so configuration access is resolved on demand rather than
+                // during construction.
+                DataEntityCacheGroup = new DataEntityCacheGroup(() => GeneralInformationsAccess.ConfigurationIdentifier,
+                    new DataEntityCache(() => ActiveConfigurationGetter(), i => ConfigurationGetter(i)),
+                    GatewaysGetter,
+                    GetNewGatewayDataEntityCache);
+                StateEntityCacheGroup = new StateEntityCacheGroup(() => GeneralInformationsAccess.ConfigurationIdentifier,
+                    new StateEntityCache(() => ActiveConfigurationGetter(), i => ConfigurationGetter(i)),
+                    GatewaysGetter,
+                    GetNewGatewayStateEntityCache);
+                EventEntityCacheGroup = new EventEntityCacheGroup(() => GeneralInformationsAccess.ConfigurationIdentifier,
+                    new EventEntityCache(() => ActiveConfigurationGetter(), i => ConfigurationGetter(i)),
+                    GatewaysGetter,
+                    GetNewGatewayEventEntityCache);
+                if (createArchive)
+                {
+                    DataRepositoryVersion = CurrentHdfVersion;
+                }
+                else
+                {
+                    CheckDataRepositoryVersion();
+                }
             }
-            // The getters are lambdas, so configuration access is resolved on demand rather than
-            // during construction.
-            DataEntityCacheGroup = new DataEntityCacheGroup(() => GeneralInformationsAccess.ConfigurationIdentifier,
-                new DataEntityCache(() => ActiveConfigurationGetter(), i => ConfigurationGetter(i)),
-                GatewaysGetter,
-                GetNewGatewayDataEntityCache);
-            StateEntityCacheGroup = new StateEntityCacheGroup(() => GeneralInformationsAccess.ConfigurationIdentifier,
-                new StateEntityCache(() => ActiveConfigurationGetter(), i => ConfigurationGetter(i)),
-                GatewaysGetter,
-                GetNewGatewayStateEntityCache);
-            EventEntityCacheGroup = new EventEntityCacheGroup(() => GeneralInformationsAccess.ConfigurationIdentifier,
-                new EventEntityCache(() => ActiveConfigurationGetter(), i => ConfigurationGetter(i)),
-                GatewaysGetter,
-                GetNewGatewayEventEntityCache);
-            if (createArchive)
+            catch
             {
-                DataRepositoryVersion = CurrentHdfVersion;
-            }
-            else
-            {
-                CheckDataRepositoryVersion();
+                Dispose();
+                throw;
             }
         }
 
