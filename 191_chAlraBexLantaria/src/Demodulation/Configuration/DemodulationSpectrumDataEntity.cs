@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 			}
 		}
 
-		public ISamplingSettings Sampling => DemodulationProvider.SourceWaveform.Sampling;
+		public ISamplingSettings Sampling => DemodulationProvider?.SourceWaveform?.Sampling;
 
 		public bool IsFullSpectrum => false;
 
