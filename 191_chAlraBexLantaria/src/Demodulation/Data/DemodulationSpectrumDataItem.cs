@@ -129,9 +129,8 @@ namespace ch.AlraBex.Lantaria.Demodulation.Data
 
 		public bool CanGetFrequencyValues(SamplingMode samplingMode)
 		{
-			// Operator precedence groups this as (measurement and same mode) or (non-zero speed
-			// available), so it can be true while there is no measurement.
-			return HasMeasurement && SamplingSettings.Mode == samplingMode || IsSpeedAvailable && !Speed.Equals(0);
+			// Requires a measurement and either the same mode or a non-zero speed available.
+			return HasMeasurement && (SamplingSettings.Mode == samplingMode || IsSpeedAvailable && !Speed.Equals(0));
 		}
 
 		public float[] GetFrequencyValues(SamplingMode samplingMode)
