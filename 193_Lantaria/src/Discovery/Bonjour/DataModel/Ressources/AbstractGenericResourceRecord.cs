@@ -77,7 +77,7 @@ public abstract class AbstractGenericResourceRecord<TN, TD> : IGenericResource<T
     public bool EqualsWithoutTimeToLive(IResource resource) {
         if (resource is not AbstractGenericResourceRecord<TN, TD> genericResourceRecord) return false;
 
-        return Data.Equals(genericResourceRecord.Data) &&
+        return EqualityComparer<TD>.Default.Equals(Data, genericResourceRecord.Data) &&
                InternetClassType == resource.InternetClassType &&
                QClass == resource.QClass &&
                Name.GetFullName() == resource.Name.GetFullName();
@@ -166,7 +166,7 @@ public abstract class AbstractGenericResourceRecord<TN, TD> : IGenericResource<T
         return EqualityComparer<TN>.Default.Equals(Owner, other.Owner) &&
                InternetClassType == other.InternetClassType &&
                QClass == other.QClass &&
-               TimeToLive.Equals(other.TimeToLive) && Data.Equals(other.Data);
+               TimeToLive.Equals(other.TimeToLive) && EqualityComparer<TD>.Default.Equals(Data, other.Data);
     }
 
     public override int GetHashCode() {
