@@ -12,6 +12,13 @@ public class InternetProtocolAddressGenericResourceRecord : AbstractGenericResou
     InternetProtocolAddress>, IEquatable<InternetProtocolAddressGenericResourceRecord> {
     public bool IsIpV6 { get; set; }
 
+    [ThreadStatic] private static bool _pendingIsIpV6;
+
+    private static IStreamDeserializer WithIpVersion(IStreamDeserializer serializer, bool isIpV6) {
+        _pendingIsIpV6 = isIpV6;
+        return serializer;
+    }
+
     public InternetProtocolAddressGenericResourceRecord(HostName owner, TimeSpan timeToLive,
         InternetProtocolAddress data, bool isFlushResource, bool mustBeUnique = false) : base(owner,
         InternetClassType.A, QClass.Internet, timeToLive, data, isFlushResource, mustBeUnique) { }
@@ -23,7 +30,9 @@ public class InternetProtocolAddressGenericResourceRecord : AbstractGenericResou
     public InternetProtocolAddressGenericResourceRecord(IName owner, TimeSpan timeToLive, bool isFlushResource,
         IStreamDeserializer serializer, bool isIpV6)
         : base(
-            owner, InternetClassType.A, QClass.Internet, timeToLive, isFlushResource, serializer) {
+            owner, InternetClassType.A, QClass.Internet, timeToLive, isFlushResource,
+            WithIpVersion(serializer, isIpV6)) {
+        _pendingIsIpV6 = false;
         IsIpV6 = isIpV6;
     }
 
@@ -65,7 +74,9 @@ public class InternetProtocolAddressGenericResourceRecord : AbstractGenericResou
 
     protected override void CreateDataFromSerializer(IStreamDeserializer serializer, object[]? objects = null) {
         InternetProtocolAddress result;
-        if (!IsIpV6)
+        var isIpV6 = IsIpV6 || _pendingIsIpV6;
+        _pendingIsIpV6 = false;
+        if (!isIpV6)
             result = new InternetProtocolAddressV4(serializer);
         else
             result = new InternetProtocolAddressV6(serializer);
