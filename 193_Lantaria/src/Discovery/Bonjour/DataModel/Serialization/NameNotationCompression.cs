@@ -79,8 +79,8 @@ public class NameNotationCompression {
     }
 
     private void WriteSingleName(string singleName, BinaryWriter writer) {
-        writer.Write((byte)singleName.Length);
         var nameBytes = Encoding.UTF8.GetBytes(singleName.ToCharArray());
+        writer.Write((byte)nameBytes.Length);
         writer.Write(nameBytes);
     }
 }
