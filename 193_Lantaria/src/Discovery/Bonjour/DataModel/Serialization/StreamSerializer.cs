@@ -32,7 +32,7 @@ public class StreamSerializer : SerializerSize, IStreamSerializer, IDisposable {
     }
 
     public void WriteWithLength(string value) {
-        m_writer.Write((byte)value.Length);
+        m_writer.Write((byte)Encoding.UTF8.GetByteCount(value));
         var characters = Encoding.UTF8.GetBytes(value.ToCharArray());
         m_writer.Write(characters);
         m_writer.Write((byte)0x00);
@@ -53,7 +53,7 @@ public class StreamSerializer : SerializerSize, IStreamSerializer, IDisposable {
 
     public void Write(IEnumerable<string> value) {
         foreach (var s in value) {
-            m_writer.Write((byte)s.Length);
+            m_writer.Write((byte)Encoding.UTF8.GetByteCount(s));
             var characters = Encoding.UTF8.GetBytes(s.ToCharArray());
             m_writer.Write(characters);
         }
