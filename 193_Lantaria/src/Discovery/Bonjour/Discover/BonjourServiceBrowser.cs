@@ -22,10 +22,9 @@ namespace Lantaria.Discovery.Bonjour.Discover
                 _servicesReaderWriterLockSlim.EnterReadLock();
                 try
                 {
-                    // The query is lazy, so enumeration runs after the read lock is released;
-                    // callers that enumerate while services change may see the collection
-                    // modified.
-                    return _services.SelectMany(s => s.Value.Values);
+                    // The query is materialized while the read lock is held, so callers get a
+                    // snapshot.
+                    return _services.SelectMany(s => s.Value.Values).ToList();
                 }
                 finally
                 {
@@ -155,8 +154,8 @@ namespace Lantaria.Discovery.Bonjour.Discover
         }
 
         /// <summary>
-        /// Removes the type's listener and all of its cached services even if another started
-        /// factory shares that type, and raises no ServiceLost for the dropped entries.
+        /// Removes the type's listener and all of its cached services once no started factory
+        /// shares that type, and raises no ServiceLost for the dropped entries.
         /// </summary>
         public void Stop(BonjourServiceFactory factory)
         {
@@ -171,7 +170,7 @@ namespace Lantaria.Discovery.Bonjour.Discover
                     _servicesReaderWriterLockSlim.EnterUpgradeableReadLock();
                     try
                     {
-                        if (_services.ContainsKey(serviceType))
+                        if (_services.ContainsKey(serviceType) && !_factories.Any(f => f.ServiceTypeWithDomain == factory.ServiceTypeWithDomain))
                         {
                             _servicesReaderWriterLockSlim.EnterWriteLock();
                             try 
@@ -329,10 +328,8 @@ namespace Lantaria.Discovery.Bonjour.Discover
             _servicesReaderWriterLockSlim.EnterUpgradeableReadLock();
             try
             {
-                // The type is taken from the full name by dropping everything up to the first dot,
-                // so an instance name that contains a dot gives the wrong type and the service is
-                // not found.
-                var serviceType = new ServiceType(serviceInstance.FullName.Split(new char[] { '.' }, 2)[1]);
+                // The type is taken from the instance itself.
+                var serviceType = serviceInstance.Type;
                 if (_services.ContainsKey(serviceType) && _services[serviceType].ContainsKey(serviceInstance.Name))
                 {
                     lostService = _services[serviceType][serviceInstance.Name];
