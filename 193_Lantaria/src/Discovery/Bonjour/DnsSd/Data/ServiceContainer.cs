@@ -28,6 +28,11 @@ namespace Lantaria.Discovery.Bonjour.DnsSd.Data
         /// </summary>
         private readonly object _deletionObjectLock = new object();
 
+        /// <summary>
+        /// Keeps _resourcesLock from being disposed or nulled while another thread is using it.
+        /// </summary>
+        private readonly object _disposeLock = new object();
+
         private static readonly Logger _logger = LoggerProvider.GetLogger("ServiceDataContainer");
         private readonly List<ResourceContainer> _resources = new List<ResourceContainer>();
 
@@ -58,13 +63,33 @@ namespace Lantaria.Discovery.Bonjour.DnsSd.Data
             serviceConsumedResource = new List<IResource>(ParseAdditionalData(resources));
         }
 
-        public IEnumerable<IResource> Resources => _resources.Select(r => r.Resource);
+        public IEnumerable<IResource> Resources => ReadResources(l => l.Select(r => r.Resource).ToList());
 
         /// <summary>
         /// True for an empty collection, so a container that holds no records still counts as
         /// valid.
         /// </summary>
-        public bool IsStillValid => _resources.All(r => r.IsStillValid);
+        public bool IsStillValid => ReadResources(l => l.All(r => r.IsStillValid));
+
+        private T ReadResources<T>(Func<List<ResourceContainer>, T> read)
+        {
+            lock (_disposeLock)
+            {
+                if (_resourcesLock == null)
+                {
+                    return read(_resources);
+                }
+                _resourcesLock.EnterReadLock();
+                try
+                {
+                    return read(_resources);
+                }
+                finally
+                {
+                    _resourcesLock.ExitReadLock();
+                }
+            }
+        }
 
         public ServiceInstance ServiceInstance { get; set; }
 
@@ -126,10 +151,13 @@ namespace Lantaria.Discovery.Bonjour.DnsSd.Data
 
                 ServiceInstance.Dispose();
 
-                _resourcesLock.Dispose();
-                // Nulling the lock is the signal that the delete handlers use to return early once
-                // the container is disposed.
-                _resourcesLock = null;
+                lock (_disposeLock)
+                {
+                    _resourcesLock.Dispose();
+                    // Nulling the lock is the signal that the delete handlers use to return early once
+                    // the container is disposed.
+                    _resourcesLock = null;
+                }
             }
         }
 
@@ -190,10 +218,12 @@ namespace Lantaria.Discovery.Bonjour.DnsSd.Data
                 // Builds the parameters from all TXT records still held, skipping those in the
                 // grace period, not only from this batch. Each line splits at its first '=', so
                 // "a=b=c" gives key "a" and value "b=c", and "flag" gives "flag" with an empty
-                // value. A key that repeats across lines throws from ToDictionary.
+                // value. A key that repeats across lines keeps its first value, as DNS-SD asks.
                 var parameters = _resources.Where(r => r.Resource is TextGenericResourceRecord && !r.IsInGracePeriod)
                     .SelectMany(r => ((TextGenericResourceRecord)r.Resource).Data.Lines)
                     .Select(l => l.Split(new[] { '=' }, 2))
+                    .GroupBy(l => l[0])
+                    .Select(g => g.First())
                     .ToDictionary(l => l[0], l => l.Length > 1 ? l[1] : "");
 
                 ServiceInstance.AdditionalInformations.RefreshParameters(parameters);
@@ -317,21 +347,24 @@ namespace Lantaria.Discovery.Bonjour.DnsSd.Data
         /// </summary>
         private void OnResourceContainerDeleteNeeded(ResourceContainer resourceContainer)
         {
-            if (_resourcesLock == null)
+            lock (_disposeLock)
             {
-                return;
-            }
-            _resourcesLock.EnterWriteLock();
-            try
-            {
-                resourceContainer.RefreshNeeded -= OnResourceContainerRefreshNeeded;
-                resourceContainer.DeleteNeeded -= OnResourceContainerDeleteNeeded;
-                resourceContainer.Dispose();
-                _resources.Remove(resourceContainer);
-            }
-            finally
-            {
-                _resourcesLock.ExitWriteLock();
+                if (_resourcesLock == null)
+                {
+                    return;
+                }
+                _resourcesLock.EnterWriteLock();
+                try
+                {
+                    resourceContainer.RefreshNeeded -= OnResourceContainerRefreshNeeded;
+                    resourceContainer.DeleteNeeded -= OnResourceContainerDeleteNeeded;
+                    resourceContainer.Dispose();
+                    _resources.Remove(resourceContainer);
+                }
+                finally
+                {
+                    _resourcesLock.ExitWriteLock();
+                }
             }
 
             // Runs after the write lock is released because it takes a read lock and may raise
@@ -341,31 +374,34 @@ namespace Lantaria.Discovery.Bonjour.DnsSd.Data
 
         private void HandleResourceDeleted(ResourceContainer resourceContainer)
         {
-            if (_resourcesLock == null)
-            {
-                return;
-            }
-            _resourcesLock.EnterReadLock();
             bool isLastResource;
-            try
+            lock (_disposeLock)
             {
-                // Losing the SRV record ends the service even when other records remain; otherwise
-                // only the last record does.
-                isLastResource = resourceContainer.Resource.InternetClassType == InternetClassType.SRV ||
-                                 !_resources.Any();
-                if (resourceContainer.Resource.InternetClassType == InternetClassType.A &&
-                    resourceContainer.Resource is InternetProtocolAddressGenericResourceRecord)
+                if (_resourcesLock == null)
                 {
-                    ServiceInstance.HandleAddressesChanged(null,
-                        new List<IPAddress>
-                        {
-                            ((InternetProtocolAddressGenericResourceRecord)resourceContainer.Resource).Data.Address
-                        });
+                    return;
                 }
-            }
-            finally
-            {
-                _resourcesLock.ExitReadLock();
+                _resourcesLock.EnterReadLock();
+                try
+                {
+                    // Losing the SRV record ends the service even when other records remain; otherwise
+                    // only the last record does.
+                    isLastResource = resourceContainer.Resource.InternetClassType == InternetClassType.SRV ||
+                                     !_resources.Any();
+                    if (resourceContainer.Resource.InternetClassType == InternetClassType.A &&
+                        resourceContainer.Resource is InternetProtocolAddressGenericResourceRecord)
+                    {
+                        ServiceInstance.HandleAddressesChanged(null,
+                            new List<IPAddress>
+                            {
+                                ((InternetProtocolAddressGenericResourceRecord)resourceContainer.Resource).Data.Address
+                            });
+                    }
+                }
+                finally
+                {
+                    _resourcesLock.ExitReadLock();
+                }
             }
 
             if (isLastResource)
