@@ -20,7 +20,7 @@ namespace Lantaria.Discovery.Bonjour.DnsSd
     {
         /// <summary>
         /// One listener per service type for the whole process; GetInstance creates it on first use
-        /// and keeps it.
+        /// and keeps it until it is disposed.
         /// </summary>
         private static readonly Dictionary<ServiceType, ServiceListener> _listeners = new Dictionary<ServiceType, ServiceListener>();
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(ServiceListener));
@@ -174,6 +174,11 @@ namespace Lantaria.Discovery.Bonjour.DnsSd
         /// </summary>
         public void Dispose()
         {
+            lock (_listeners)
+            {
+                if (_listeners.TryGetValue(ServiceType, out var listener) && ReferenceEquals(listener, this))
+                    _listeners.Remove(ServiceType);
+            }
             Cache.Instance.ServiceAdded -= OnCacheServiceAdded;
             Cache.Instance.ServiceRemoved -= OnCacheServiceRemoved;
             Cache.Instance.Stop(_cacheStartInstanceGuid);
