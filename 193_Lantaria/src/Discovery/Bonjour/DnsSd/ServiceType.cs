@@ -25,7 +25,7 @@ public class ServiceType : IEquatable<ServiceType>
     {
     }
 
-    public string Name { get; }
+    public string Name { get; set; }
 
     public override string ToString()
     {
