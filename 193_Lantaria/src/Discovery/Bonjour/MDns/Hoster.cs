@@ -20,6 +20,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
         private const     int             MS_BETWEEN_EACH_ANNOUCEMENT      = 1000;
         private const     int             MAX_RESSOURCES_PER_MESSAGE       = 30;
         private readonly  List<ResourcesGroup>            m_resources;
+        private readonly  object                          m_resourcesLock = new object();
         private readonly  FixedSizeSortedList<Question>   m_lastQuery;
 
         private bool                                                                m_isStarted;
@@ -72,7 +73,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
                         nodeManager.InterfaceLost   -= OnInterfaceLost;
                         nodeManager.MessageReceived -= OnNodeMessageReceived;
                         nodeManager.Stop( m_nodeToken.Value );
-                        AnnounceResourcesRemoval( m_resources.SelectMany( r => r.AllResources ) );
+                        AnnounceResourcesRemoval( ResourcesSnapshot().SelectMany( r => r.AllResources ) );
                     }
                 }
             }
@@ -86,7 +87,10 @@ namespace Lantaria.Discovery.Bonjour.MDns
                 {
                     RefreshResourcesForGroup( group );
                     ProbeNewResources( group.AllResources, m_localIpsToUse );
-                    m_resources.Add( group );
+                    lock ( m_resourcesLock )
+                    {
+                        m_resources.Add( group );
+                    }
                     AnnounceResources( group.AllResources, m_localIpsToUse );
                 }
                 else
@@ -101,7 +105,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
         {
             ResourcesGroup groupToRemove;
             
-            lock ( m_resources )
+            lock ( m_resourcesLock )
             {
                 groupToRemove = m_resources.FirstOrDefault(r => r.Identifier == group.Identifier);
                 m_resources.Remove( groupToRemove );
@@ -119,6 +123,14 @@ namespace Lantaria.Discovery.Bonjour.MDns
             m_questionAnswered.Dispose();
         }
 
+        private ResourcesGroup[] ResourcesSnapshot()
+        {
+            lock ( m_resourcesLock )
+            {
+                return m_resources.ToArray();
+            }
+        }
+
         private void RefreshResourcesForGroup(ResourcesGroup resourcesGroup)
         {
             resourcesGroup.RefreshResourcesWithAddresses(MDnsSimplify.Instance.AvailableInterfaces.Where(
@@ -129,12 +141,12 @@ namespace Lantaria.Discovery.Bonjour.MDns
         {
             if ( m_localIpsToUse == null || m_localIpsToUse.Any( i => i.Equals( ipAddress ) ) )
             {
-                m_resources.ForEach( RefreshResourcesForGroup );
+                Array.ForEach( ResourcesSnapshot(), RefreshResourcesForGroup );
                 MonitoredTask.ExecuteTask(() =>
                 {
                     for ( int i = 0; i < NB_OF_ANNOUCEMENT_AFTER_NEW_CARD; i++ )
                     {
-                        IResource[] allResources = m_resources.SelectMany( r => r.AllResources ).ToArray();
+                        IResource[] allResources = ResourcesSnapshot().SelectMany( r => r.AllResources ).ToArray();
                         AnnounceResources( allResources, new List<IPAddress> { ipAddress } );
                         if ( i != NB_OF_ANNOUCEMENT_AFTER_NEW_CARD - 1 )
                         {
@@ -147,7 +159,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
 
         private void OnInterfaceLost(IPAddress obj)
         {
-            m_resources.ForEach( RefreshResourcesForGroup );
+            Array.ForEach( ResourcesSnapshot(), RefreshResourcesForGroup );
         }
 
         private void OnNodeMessageReceived(IPAddress ipAddress, Source source, Message message)
@@ -175,7 +187,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
                     if (!lastQueries.Any( q => q.Value.Equals( question ) ) 
                         || ( LantariaEnvironment.Instance.Now - lastQueries.FirstOrDefault( q => q.Value.Equals( question ) ).Key ).TotalMilliseconds > MS_BETWEEN_EACH_ANNOUCEMENT )
                     {
-                        resourceGroupToSend.AddRange( m_resources.Where( g => g.AllResources.Any( r => r.IsMatching( question ) ) ) );
+                        resourceGroupToSend.AddRange( ResourcesSnapshot().Where( g => g.AllResources.Any( r => r.IsMatching( question ) ) ) );
                         questionsResponded.Add(question);
                     }
                 }
@@ -221,7 +233,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
 
                 foreach ( Question question in message.Questions )
                 {
-                    IEnumerable<ResourcesGroup> matchingGroup = m_resources.Where(g => g.AllResources.Any( r => r.MustBeUnique && r.IsMatching( question )));
+                    IEnumerable<ResourcesGroup> matchingGroup = ResourcesSnapshot().Where(g => g.AllResources.Any( r => r.MustBeUnique && r.IsMatching( question )));
                     if (matchingGroup.Any())
                     {
                         questionsResponded.Add( question );
@@ -352,7 +364,7 @@ namespace Lantaria.Discovery.Bonjour.MDns
             if ( m_probing && message.Header.Flags.IsResponse )
             {
                 bool newQuestionAnswered = false;
-                foreach ( Question question in message.Questions )
+                foreach ( Question question in m_questions.Keys )
                 {
                     if (m_questions.Any( q =>
                             q.Key.Equals( question ) &&
