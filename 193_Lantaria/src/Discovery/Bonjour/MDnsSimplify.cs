@@ -363,7 +363,10 @@ namespace Lantaria.Discovery.Bonjour
                 RemoveSenderSocket(address);
                 // Receive callbacks check this key before adding, so packets arriving after this
                 // point are discarded.
-                m_receivedResponses.Remove(address);
+                lock (m_receivedResponses)
+                {
+                    m_receivedResponses.Remove(address);
+                }
             }
         }
 
@@ -380,7 +383,10 @@ namespace Lantaria.Discovery.Bonjour
                     // The token source and queue must exist before BeginReceive, because the first
                     // callback looks up m_receivedResponses[address].
                     m_tokenSources[address] = new CancellationTokenSource();
-                    m_receivedResponses[address] = new BlockingCollection<KeyValuePair<Source, byte[]>>();
+                    lock (m_receivedResponses)
+                    {
+                        m_receivedResponses[address] = new BlockingCollection<KeyValuePair<Source, byte[]>>();
+                    }
 
                     // The async state array is reused by every later BeginReceive: client, local
                     // end point for the queue lookup, and the cancellation token.
@@ -404,9 +410,12 @@ namespace Lantaria.Discovery.Bonjour
             else
             {
                 _logger.Trace("Discovered new interface in mDNS on address: " + address + " with workaround for undetected ipAddresses (Windows XP)");
-                // m_ipToAdd is only created in SetupConnection, so this path relies on
-                // StartListening having run before an address event arrives.
-                m_ipToAdd.Add(address);
+                // m_ipToAdd is only created in SetupConnection; before that, StartListening picks
+                // the address up when it lists the local addresses.
+                if (m_ipToAdd != null)
+                {
+                    m_ipToAdd.Add(address);
+                }
             }
 
             // Event raise only when we are completely registered to the new IPAddress and ready to listen
@@ -688,14 +697,19 @@ namespace Lantaria.Discovery.Bonjour
                     // reply or filter.
                     var source = new Source(remote.Address, remote.Port);
 
+                    BlockingCollection<KeyValuePair<Source, byte[]>> queue;
+                    lock (m_receivedResponses)
+                    {
+                        m_receivedResponses.TryGetValue(local.Address, out queue);
+                    }
                     // To make sure that the KEY still exist (user can have remove the network card)
-                    if (m_receivedResponses.ContainsKey(local.Address))
+                    if (queue != null)
                     {
                         // Add element do not lock the collection, so we don't freeze the thread here
-                        m_receivedResponses[local.Address].Add(new KeyValuePair<Source, byte[]>(source, receiveBytes));
+                        queue.Add(new KeyValuePair<Source, byte[]>(source, receiveBytes));
                     }
-                    // Re-arming only after a successful receive. Any exception above ends the loop
-                    // for this address until it is added again.
+                    // Re-arming after a successful receive. A disposed client or a null reference
+                    // ends the loop for this address; other errors re-arm in the catch below.
                     udpClient.BeginReceive(OnReceiveSink, tmp);
                 }
                 catch (ObjectDisposedException objectDisposedException)
@@ -709,6 +723,14 @@ namespace Lantaria.Discovery.Bonjour
                 catch (Exception ex)
                 {
                     _logger.Debug(ex, "Exception occurred when receiving a response asynchronously from this device: " + local);
+                    try
+                    {
+                        udpClient.BeginReceive(OnReceiveSink, tmp);
+                    }
+                    catch (Exception rearmEx)
+                    {
+                        _logger.Debug(rearmEx, "Unable to restart receiving on this device: " + local);
+                    }
                 }
             }
         }
@@ -735,8 +757,13 @@ namespace Lantaria.Discovery.Bonjour
         {
             try
             {
+                BlockingCollection<KeyValuePair<Source, byte[]>> queue;
+                lock (m_receivedResponses)
+                {
+                    queue = m_receivedResponses[address];
+                }
                 // This call with TaskCanceledException when the interface is lost
-                foreach (var receivedMessage in m_receivedResponses[address].GetConsumingEnumerable(token))
+                foreach (var receivedMessage in queue.GetConsumingEnumerable(token))
                 {
                     try
                     {
