@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 									// Guid.
 									var conf = @"<ProcessingBlock Guid=""" + channelReference +
 											   @""" Type=""CASING_VIBRATION"">
-                                                    <Id>" + Guid.NewGuid() + @"</Id>
+                                                    <Id>" + intIdProvider.GetId() + @"</Id>
                                                     <Activation>ENABLED</Activation>
                                                     <SourceConditions Guid=""" +
 											   Guid.NewGuid() + @""" />
@@ -503,12 +503,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 				}
 			}
 
-			XmlNodeList blocks = dmsXml.SelectNodes("Configuration/Components/Blocks/Block");
+			XmlNodeList blocks = dmsXml.SelectNodes("Configuration/Components/Blocks/Block/Id");
 			if (blocks != null)
 			{
 				foreach (XmlNode block in blocks)
 				{
-					if (block.Attributes != null && block.Attributes["Value"].Value == String.Empty)
+					if (block.Attributes?["Value"] != null && block.Attributes["Value"].Value == String.Empty)
 					{
 						// A random start value is probed upward until an unused one is found,
 						// wrapping from Int32.MaxValue to 0. For example, if 5 and 6 are taken and
