@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         DefaultUnits.Add(new UnitPreference
                         {
                             PhysicalQuantity = PhysicalQuantity.Get(unitPreferenceParts[0]),
-                            Unit = Unit.Get(unitPreferenceParts[1])
+                            Unit = Unit.Get(unitPreferenceParts[1].TrimStart('\t'))
                         });
                     }
                 }
