@@ -214,9 +214,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // rectifier when it is incompatible with the component.
             base.CopyFrom(sourceNode, cloneManager);
 
-            if (sourceNode is ModbusScalarComponentFieldbusRegister source)
+            if (sourceNode is ModbusScalarComponentFieldbusRegister source && source.ScalarComponent != null)
             {
-                // Assumes the source has a component; the clone's component with the same index is
+                // When the source has a component, the clone's component with the same index is
                 // chosen so the copy points into the cloned entity rather than the original.
                 var staticClone = cloneManager.GetClone<IDmsStaticDataEntity>(source.ScalarComponent.DataEntity);
                 ScalarComponent = staticClone.ScalarComponents.First(s => s.Index == source.ScalarComponent.Index);
