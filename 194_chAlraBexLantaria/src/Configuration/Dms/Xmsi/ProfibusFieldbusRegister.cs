@@ -151,10 +151,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             base.ValidateNode(results);
             var validationLevel = IsActive ? ValidationResultLevel.ActivationError : ValidationResultLevel.Warning;
 
-            // Checks the offset DestinationAddress + (ByteSize - 1) / 2 against the slot size,
+            // Checks the offset DestinationAddress + (ByteSize - 1) against the slot size,
             // inclusive of 0 and exclusive of Slot.ByteSize; for a 4-byte register at 10 the
-            // checked value is 11. Inactive registers get warnings instead of errors.
-            this.ValidateProperty(m => DestinationAddress + (ByteSize - 1) / 2, validationLevel, "Invalid.DestinationAddress", new RangeValidator<ProfibusFieldbusRegister, int>(0, true, Slot.ByteSize, false), results);
+            // checked value is 13. Inactive registers get warnings instead of errors.
+            this.ValidateProperty(m => DestinationAddress + (ByteSize - 1), validationLevel, "Invalid.DestinationAddress", new RangeValidator<ProfibusFieldbusRegister, int>(0, true, Slot.ByteSize, false), results);
 
             // Only ProfiSafe slots also check the address against the safety memory map.
             if (Slot.IsProfiSafe)
