@@ -182,7 +182,8 @@ public abstract class ProfinetBooleanEntityFieldbusRegister : ProfinetFieldbusRe
             {
                 // Looks up the clone of the node that owns the source entity, then picks the
                 // entity with the same DefinitionId; if none matches, BooleanEntity becomes null.
-                if (cloneManager.GetClone(sourceFieldbusRegister.BooleanEntity!.ConfigurationNode) is IBooleanEntityProvider booleanProvider)
+                if (sourceFieldbusRegister.BooleanEntity != null &&
+                    cloneManager.GetClone(sourceFieldbusRegister.BooleanEntity.ConfigurationNode) is IBooleanEntityProvider booleanProvider)
                 {
                     BooleanEntity = booleanProvider.BooleanEntities.FirstOrDefault(e =>
                         e.DefinitionId == sourceFieldbusRegister.BooleanEntity.DefinitionId);
