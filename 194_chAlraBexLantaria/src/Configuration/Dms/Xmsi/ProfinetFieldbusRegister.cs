@@ -187,11 +187,11 @@ public abstract class ProfinetFieldbusRegister : FieldbusRegister
         // An out-of-range address is an error only on an active register; on an inactive one it is
         // only a warning.
         var resultLevel = IsActive ? ValidationResultLevel.ActivationError : ValidationResultLevel.Warning;
-        // Checks the address plus half of the extra bytes against the slot size, lower bound 0
+        // Checks the address of the last byte against the slot size, lower bound 0
         // included and upper bound excluded; a 4-byte register at address 10 is checked as 10 + 3
-        // / 2 = 11.
+        // = 13.
         this.ValidateProperty(
-            _ => DestinationAddress + (ByteSize - 1) / 2, resultLevel, nameof(DestinationAddress),
+            _ => DestinationAddress + (ByteSize - 1), resultLevel, nameof(DestinationAddress),
             new RangeValidator<ProfinetFieldbusRegister, int>(
                 0,
                 true,
