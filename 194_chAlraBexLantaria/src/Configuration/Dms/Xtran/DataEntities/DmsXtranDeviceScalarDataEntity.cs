@@ -176,8 +176,8 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
                 return null;
             }
 
-            // PhysicalQuantity itself reads DeviceProcessingBlock without a null check, so
-            // reaching this line requires a device block to be present.
+            // PhysicalQuantity is null without a device block, so reaching this line implies a
+            // device block is present.
             return DeviceProcessingBlock.GetMinFullDisplayValue(this);
         }
     }
@@ -234,9 +234,9 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
     /// </value>
     public override PhysicalQuantity PhysicalQuantity
     {
-        // The quantity is determined by the device block for this entity; it dereferences the
-        // block directly, so it requires one to be set.
-        get { return DeviceProcessingBlock.GetDataEntityPhysicalQuantity(this); }
+        // The quantity is determined by the device block for this entity; it is null while no
+        // block is set.
+        get { return DeviceProcessingBlock?.GetDataEntityPhysicalQuantity(this); }
     }
 
     /// <summary>
