@@ -224,8 +224,7 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
     /// </value>
     public DmsSamplingSettings Sampling
     {
-        // Null without a parent. The SamplingDuration implementation below dereferences it without
-        // a check.
+        // Null without a parent. The SamplingDuration implementation below then returns null.
         get { return WaveformParent?.Sampling; }
     }
 
@@ -239,7 +238,7 @@ public class DmsXtranDirectDataEntity : DmsXtranDataEntity, IDmsWaveformDataEnti
         get
         {
             // A zero rate returns null rather than dividing by zero and producing infinity.
-            if (Sampling.Rate.Equals(0f))
+            if (Sampling == null || Sampling.Rate.Equals(0f))
             {
                 return null;
             }
