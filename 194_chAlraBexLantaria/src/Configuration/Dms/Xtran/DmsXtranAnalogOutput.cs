@@ -544,9 +544,9 @@ public class DmsXtranAnalogOutput : AnalogOutput
             if (dcInputDataEntity != null)
             {
                 IDmsStaticDataEntity clonedDcInputDataEntity = cloneManager.GetClone(dcInputDataEntity);
-                // The DC input is re-resolved as the first scalar component of the cloned data
-                // entity, not the component that was selected on the source.
-                DcInput = clonedDcInputDataEntity.ScalarComponents.FirstOrDefault();
+                // The DC input is re-resolved as the scalar component of the cloned data entity
+                // with the same index as the component that was selected on the source.
+                DcInput = clonedDcInputDataEntity.ScalarComponents.FirstOrDefault(s => s.Index == dmsXtranAnalogOutput.DcInput.Index);
             }
         }
 
