@@ -446,6 +446,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             if (processingBlock != null)
             {
                 _lowPassFilterFrequency = processingBlock._lowPassFilterFrequency?.Clone();
+                BandRejectionFilterEnabled = processingBlock.BandRejectionFilterEnabled;
+                _bandRejectionFilterBandStart = processingBlock._bandRejectionFilterBandStart?.Clone();
+                _bandRejectionFilterBandStop = processingBlock._bandRejectionFilterBandStop?.Clone();
                 IsDisabled = processingBlock.IsDisabled;
                 FftLineCount = processingBlock.FftLineCount;
                 FftWindowFunction = processingBlock.FftWindowFunction;
