@@ -186,11 +186,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         public DmsXtranFixedLimitsAlarmLimit Clone()
         {
-            // Alarm and IsLatched are not copied. The raw fields are cloned, so no unit fallback
+            // Alarm is not copied. The raw fields are cloned, so no unit fallback
             // is applied.
             var clone = new DmsXtranFixedLimitsAlarmLimit
             {
                 IsDisabled = IsDisabled,
+                IsLatched = IsLatched,
                 Hysteresis = _Hysteresis?.Clone(),
                 Limit = _Limit?.Clone(),
                 TimeDelay = TimeDelay,
