@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       // Bandwidth is converted to the reference unit; with no processing block or no bandwidth the
       // sampling bandwidth is 0.
-      get { return new DmsSamplingSettings( SamplingMode.ConstantBandwidth , ProcessingBlock.Bandwidth?.ConvertToReference().Value ?? 0.0f ); }
+      get { return new DmsSamplingSettings( SamplingMode.ConstantBandwidth , ProcessingBlock?.Bandwidth?.ConvertToReference().Value ?? 0.0f ); }
     }
 
     public DmsXtranExtractionParentType ParentType
