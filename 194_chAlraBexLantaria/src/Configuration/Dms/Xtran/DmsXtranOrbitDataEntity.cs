@@ -133,12 +133,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     public PhysicalValue YDefaultMinFullDisplayValue => ((IWaveformDataEntity) YWaveform)?.DefaultMinFullDisplayValue;
 
     /// <summary>
-    /// Only the processing block is null-checked here; a processing block whose InputChannel is
-    /// null would throw NullReferenceException.
+    /// The processing block and its InputChannel are null-checked here; when either is missing the
+    /// orientation is null.
     /// </summary>
-    public AngleValue XSensorOrientation => DualShaftRelativeProcessingBlock?.XProcessingBlock?.InputChannel.SensorOrientation;
+    public AngleValue XSensorOrientation => DualShaftRelativeProcessingBlock?.XProcessingBlock?.InputChannel?.SensorOrientation;
 
-    public AngleValue YSensorOrientation => DualShaftRelativeProcessingBlock?.YProcessingBlock?.InputChannel.SensorOrientation;
+    public AngleValue YSensorOrientation => DualShaftRelativeProcessingBlock?.YProcessingBlock?.InputChannel?.SensorOrientation;
 
     /// <summary>
     /// Always holds exactly two elements in X, Y order, and an element is null when that source
