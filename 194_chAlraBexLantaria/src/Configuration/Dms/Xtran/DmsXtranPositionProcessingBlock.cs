@@ -145,9 +145,8 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
     public override void GetBooleanEntities<TBooleanEntity>(List<TBooleanEntity> list,
         Predicate<TBooleanEntity> filter)
     {
-        // This assumes the extraction is set; a null extraction throws here instead of yielding an
-        // empty list.
-        _extraction!.GetBooleanEntities(list, filter);
+        // A null extraction yields an empty list, like the entity collection above.
+        _extraction?.GetBooleanEntities(list, filter);
     }
 
     /// <inheritdoc />
@@ -201,13 +200,13 @@ public class DmsXtranPositionProcessingBlock : DmsXtranProcessingBlock, IDmsXtra
     {
         base.ValidateNode(results);
 
-        // A warning is raised unless the count of active data entities passes the Greater 1 check.
+        // A warning is raised unless the count of active data entities passes the Greater 0 check.
         this.ValidateProperty(positionProcessingBlock => positionProcessingBlock.Extraction.DataEntities,
             ValidationResultLevel.Warning,
             DmsValidationResultMessageProvider.PositionExtractionAndEntityMuseBeActive,
             propertyName: nameof(Extraction),
             validator: new CountValidator<DmsXtranPositionProcessingBlock, DmsXtranStaticDataEntity>(
-                ComparisonOperator.Greater, 1,
+                ComparisonOperator.Greater, 0,
                 entity => entity.IsActive), results: results);
 
         // A missing channel only warns here; the module check below reports the error.
