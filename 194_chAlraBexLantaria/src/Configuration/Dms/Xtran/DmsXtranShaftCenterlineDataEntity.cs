@@ -77,8 +77,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         #region Constructor
 
         /// <summary>
-        /// Only the public constructor builds the scalar components. The id constructor, which
-        /// persistence uses, does not do this here.
+        /// Both the public constructor and the id constructor, which persistence uses, build the
+        /// scalar components.
         /// </summary>
         public DmsXtranShaftCenterlineDataEntity()
         {
@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         private DmsXtranShaftCenterlineDataEntity(Guid id)
                   : base(id)
         {
-
+            InitializeScalarComponents();
         }
 
         #endregion
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public DmsXtranScalarDataEntity XGap
         {
-            get { return GetValue<DmsXtranScalarDataEntity>("XGapDataEntity"); }
+            get { return GetValue<DmsXtranScalarDataEntity>("XGap"); }
             set
             {
                 SetValue(value, "XGap");
@@ -295,7 +295,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         [Lantaria.Common.Configuration.Validation.Attributes.NotNullValidation(ValidationResultLevel.ActivationError)]
         public DmsXtranScalarDataEntity YGap
         {
-            get { return GetValue<DmsXtranScalarDataEntity>("YGapDataEntity"); }
+            get { return GetValue<DmsXtranScalarDataEntity>("YGap"); }
             set
             {
                 SetValue(value, "YGap");
