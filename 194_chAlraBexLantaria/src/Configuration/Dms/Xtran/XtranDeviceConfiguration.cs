@@ -1808,7 +1808,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             DmsXtranTachoProcessingBlock[] tachoProcessingBlocks = userProcessingBlocks.OfType<DmsXtranTachoProcessingBlock>().ToArray();
             // Tacho blocks whose input channel belongs to another module are given a
             // RemoteInputChannel entry here, after the local tacho and DC channels.
-            foreach (DmsXtranTachoProcessingBlock tachoProcessingBlock in tachoProcessingBlocks.Where(pb => !pb.Module.Equals(pb.InputChannel.Module)))
+            foreach (DmsXtranTachoProcessingBlock tachoProcessingBlock in tachoProcessingBlocks.Where(pb => pb.InputChannel != null && !pb.Module.Equals(pb.InputChannel.Module)))
             {
                 WriteRemoteTachoInputChannel(tachoProcessingBlock.InputChannel, writer);
             }
