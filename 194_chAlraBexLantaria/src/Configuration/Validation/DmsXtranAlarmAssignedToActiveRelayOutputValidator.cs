@@ -168,9 +168,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Validation
 
                 if (input is DmsLogicalFunctionBooleanEntity)
                 {
-                    // Returns the result of the nested function at once, so later inputs of this
-                    // function are not checked when the nested one does not use the limit.
-                    return IsInputOf(((DmsLogicalFunctionBooleanEntity)input).LogicalFunction, alarmLimit);
+                    // Returns true at once when the nested function uses the limit; otherwise the
+                    // later inputs of this function are still checked.
+                    if (IsInputOf(((DmsLogicalFunctionBooleanEntity)input).LogicalFunction, alarmLimit))
+                    {
+                        return true;
+                    }
                 }
             }
 
