@@ -141,14 +141,14 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         /// <returns>Shaft vibration angle value of the measured data points.</returns>
         public float[] GetAngleValues()
         {
-            if(_value == null)
+            if(_value == null || _configuration == null)
             {
                 return null;
             }
 
-            // This dereferences _configuration, which is set only by the entity constructors or
+            // This uses _configuration, which is set only by the entity constructors or
             // the Configuration setter; an item built by the serializer has none until it is
-            // assigned.
+            // assigned, and then no angle values are returned.
             return LantariaMath.CalculateAngleValues(this.SamplingSettings, this._value.Length, this._configuration.GetProbeOrientation(), this.RotationDirection, this.IsSpeedAvailable ? (float?)this.Speed : null);
         }
 
