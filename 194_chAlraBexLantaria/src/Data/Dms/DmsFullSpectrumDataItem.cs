@@ -127,8 +127,8 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         {
             get
             {
-                // Computed once; CanGetAmplitudeValues guards equal, non-empty arrays, but
-                // _configuration must also be set or the orientation read below throws.
+                // Computed once; CanGetAmplitudeValues guards equal, non-empty arrays and a set
+                // _configuration, which the orientation read below depends on.
                 if (_calculatedAmplitudeValues == null && CanGetAmplitudeValues())
                 {
                     var xSensorOrientation = _configuration.XSensorOrientation;
@@ -394,7 +394,8 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             if (_calculatedAmplitudeValues != null)
                 return true;
 
-            if (this._xSpectrumDataItem != null && this._ySpectrumDataItem != null &&
+            if (_configuration != null &&
+                this._xSpectrumDataItem != null && this._ySpectrumDataItem != null &&
                 this._xSpectrumDataItem.HasMeasurement && this._ySpectrumDataItem.HasMeasurement)
             {
                 var xValues = _xSpectrumDataItem.Value;
