@@ -321,7 +321,7 @@ public sealed class DmsWaveformDataItem : DmsPrimaryDynamicDataItem, ILantariaWa
   /// </returns>
   public float[] GetAngleValues()
   {
-    if (_value is null)
+    if (_value is null || _configuration is null)
     {
       return null;
     }
