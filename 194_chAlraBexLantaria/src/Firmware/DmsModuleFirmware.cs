@@ -34,9 +34,16 @@ namespace ch.AlraBex.Lantaria.Firmware
             using (var fileStream = new FileStream(firmwareFileName, FileMode.Open, FileAccess.Read))
             {
                 Firmware = new byte[fileStream.Length];
-                // A single Read may return fewer bytes than asked; the remainder of the array
-                // would then stay zero.
-                fileStream.Read(Firmware, 0, (int)fileStream.Length);
+                // A single Read may return fewer bytes than asked, so reading continues until the
+                // array is full.
+                int totalRead = 0;
+                while (totalRead < Firmware.Length)
+                {
+                    int read = fileStream.Read(Firmware, totalRead, Firmware.Length - totalRead);
+                    if (read == 0)
+                        throw new EndOfStreamException("DMS Module firmware file ended unexpectedly.");
+                    totalRead += read;
+                }
 
                 HeaderVersion = BitConverter.ToUInt32(Firmware, HEADER_VERSION_OFFSET);
                 ModuleType = (DmsModuleType)BitConverter.ToUInt32(Firmware, MODULE_TYPE_OFFSET);
