@@ -79,6 +79,9 @@ internal class TemperaturesDataParser : PacketDescriptionValidator, IXnpExtracte
 
     public IEnumerable<Tuple<XnpDateTime, ILantariaDataItem>> CreateItems(bool allData, XnpSectionCollection sectionCollection, TimeSpan deviceToServerConversionOffset) {
         List<Tuple<XnpDateTime, ILantariaDataItem>> list = new List<Tuple<XnpDateTime, ILantariaDataItem>>();
+        if (_configurationMapping == null) {
+            return list;
+        }
         XnpDateTime itemTimestamp = GetItemTimestamp(sectionCollection);
         // Device seconds and nanoseconds are turned into server time using the given offset, then
         // snapped to the whole second.
