@@ -436,7 +436,7 @@ GenericDataParser parser = Parser;
             var config = _configurationMapping[global::StringTable.Get(14564)];
             float deltaTime = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
 
-            // An infinite start delta time becomes zero. The end delta time below has no such
+            // An infinite start delta time becomes zero. The end delta time below has the same
             // guard, and NaN is not caught here either.
             if (float.IsInfinity(deltaTime))
             {
@@ -457,7 +457,12 @@ GenericDataParser parser = Parser;
         {
             var config = _configurationMapping[global::StringTable.Get(14583)];
             var deltaTime = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            // This is passed through without the infinity check used for the start delta time.
+            // An infinite end delta time becomes zero, as for the start delta time.
+            if (float.IsInfinity(deltaTime))
+            {
+                return TimeSpan.Zero;
+            }
+
             return TimeSpanExtension.FromSecondsWithMaximumPrecision(deltaTime);
         }
 
