@@ -33,10 +33,10 @@ internal class DmsXtranBbpProcessingBlockPrinter(DmsXtranBbpProcessingBlock proc
         DrawString(graph, 2, rowIndex, "Tacho Input Channel", PrintTextType.TitleColumn);
         DrawString(graph, 3, rowIndex, processingBlock.TachoInputChannel?.Name, PrintTextType.TitleColumn);
 
-        // The description goes on the same row index as the channels, so when it is set it is
-        // drawn over the input-channel cells of that row.
+        // The description goes on the row below the channels, and only when it is set.
         if (!string.IsNullOrEmpty(processingBlock.Description))
         {
+            rowIndex++;
             DrawString(graph, 0, rowIndex, "Description", PrintTextType.TitleColumn);
             DrawString(graph, 1, c_columnCount - 1, rowIndex, processingBlock.Description, PrintTextType.TitleColumn);
         }
