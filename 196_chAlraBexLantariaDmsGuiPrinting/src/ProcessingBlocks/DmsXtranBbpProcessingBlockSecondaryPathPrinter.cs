@@ -23,9 +23,9 @@ internal class DmsXtranBbpProcessingBlockSecondaryPathPrinter(
         SetColumnWidths(new[] { columnWidth, columnWidth, columnWidth, columnWidth, columnWidth, columnWidth,
             columnWidth, columnWidth, columnWidth, columnWidth });
 
-        // Four row heights are declared, which covers the title row and the three rows drawn below
-        // it.
-        SetRowHeights(new float[] { -1, -1, -1, -1 });
+        // Five row heights are declared, which covers the title row and the up to four rows drawn
+        // below it.
+        SetRowHeights(new float[] { -1, -1, -1, -1, -1 });
         int rowIndex = 0;
 
         DrawString(graph, 0, c_columnCount, rowIndex, "Secondary Path", PrintTextType.TitleWithSpan);
@@ -65,15 +65,15 @@ internal class DmsXtranBbpProcessingBlockSecondaryPathPrinter(
         DrawString(graph, 8, rowIndex, "Activation", PrintTextType.TitleRow);
         DrawString(graph, 9, rowIndex, secondaryPath.Spectrum.ActivationState, PrintTextType.TextCenter);
 
-        // The band rejection cells reuse the spectrum row's index, so they are drawn into the same
-        // row when enabled.
+        // The band rejection cells are drawn into their own row below the spectrum row when enabled.
         if (secondaryPath.BandRejectionFilterEnabled)
         {
+            rowIndex++;
             DrawString(graph, 0, rowIndex, "Band Rejection Filter", PrintTextType.TitleRow);
             DrawString(graph, 1, rowIndex, secondaryPath.BandRejectionFilterBandStart, PrintTextType.TextCenter);
             DrawString(graph, 2, rowIndex, "Band Stop", PrintTextType.TitleRow);
             DrawString(graph, 3, rowIndex, secondaryPath.BandRejectionFilterBandStop, PrintTextType.TextCenter);
-            DrawString(graph, 4, rowIndex, "FFT Window Function", PrintTextType.TitleRow);
+            DrawString(graph, 4, rowIndex, string.Empty, PrintTextType.TitleRow);
         }
 
         // Measured from the last drawn cell, which is the spectrum activation cell or the band
