@@ -79,11 +79,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 			}
 
 			var shaftCenterlineDataEntities = _processingBlock.ShaftCenterlineDataEntities;
-			// Any active entity enables this block, but the loop then prints every centerline
-			// entity, inactive ones included.
+			// Any active entity enables this block, and the loop then prints only the active
+			// centerline entities.
 			if (shaftCenterlineDataEntities.Any(e => e.IsActive))
 			{
-				foreach (DmsXtranShaftCenterlineDataEntity shaftCenterlineDataEntity in shaftCenterlineDataEntities)
+				foreach (DmsXtranShaftCenterlineDataEntity shaftCenterlineDataEntity in shaftCenterlineDataEntities.Where(e => e.IsActive))
 				{
 					++currentRowIndex;
 					DrawString(graph, 0, currentRowIndex, "Shaft Centerline Data Entity", PrintTextType.FieldName);
@@ -100,11 +100,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
 			}
 
 			var fullSpectrumDataEntities = _processingBlock.FullSpectrumDataEntities;
-			// As with the centerline entities, one active entity makes every full spectrum entity
+			// As with the centerline entities, only active full spectrum entities
 			// print.
 			if (fullSpectrumDataEntities.Any(e => e.IsActive))
 			{
-				foreach (DmsXtranFullSpectrumDataEntity fullSpectrumDataEntity in fullSpectrumDataEntities)
+				foreach (DmsXtranFullSpectrumDataEntity fullSpectrumDataEntity in fullSpectrumDataEntities.Where(e => e.IsActive))
 				{
 					++currentRowIndex;
 					DrawString(graph, 0, currentRowIndex, "Full Spectrum Data Entity", PrintTextType.FieldName);
