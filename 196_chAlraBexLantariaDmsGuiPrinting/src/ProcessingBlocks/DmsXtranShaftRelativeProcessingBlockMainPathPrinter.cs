@@ -53,8 +53,8 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.ProcessingBlocks
             ++rowIndex;
             // The first title cell is left empty because that column holds the row labels.
             DrawString(graph, 0, rowIndex, string.Empty, PrintTextType.TableSubheader);
-            DrawString(graph, 1, rowIndex, "Low Pass", PrintTextType.TableSubheader);
-            DrawString(graph, 2, rowIndex, "High Pass", PrintTextType.TableSubheader);
+            DrawString(graph, 1, rowIndex, "High Pass", PrintTextType.TableSubheader);
+            DrawString(graph, 2, rowIndex, "Low Pass", PrintTextType.TableSubheader);
 
             // Enable for Low Pass and High Pass
             ++rowIndex;
