@@ -49,9 +49,9 @@ internal class DmsXtranTachoProcessingBlockPrinter : ConfigurationNodePrinter
         DrawString(graph, 3, rowIndex, m_processingBlock.TachoRatioDivider, PrintTextType.TextCenter);
 
         DrawString(graph, 4, rowIndex, "Total", PrintTextType.TitleRow);
-        // A divider of zero prints a total of 0 instead of dividing. With integer operands the
-        // division truncates, so 7 / 2 prints as 3.
-        DrawString(graph, 5, rowIndex, m_processingBlock.TachoRatioDivider == 0 ? 0 : m_processingBlock.TachoRatioMultiplier / m_processingBlock.TachoRatioDivider,
+        // A divider of zero prints a total of 0 instead of dividing. The division is done in
+        // floating point, so 7 / 2 prints as 3.5.
+        DrawString(graph, 5, rowIndex, (m_processingBlock.TachoRatioDivider == 0 ? 0 : (double)m_processingBlock.TachoRatioMultiplier / m_processingBlock.TachoRatioDivider).ToString(),
             PrintTextType.TextCenter);
         rowIndex++;
 
