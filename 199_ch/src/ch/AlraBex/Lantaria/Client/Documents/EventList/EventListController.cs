@@ -53,8 +53,8 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
         private readonly IDataHandlingDataProvider m_dataProvider;
 
         /// <summary>
-        /// Owned by the caller; the controller subscribes to its events but never unsubscribes them
-        /// in Dispose.
+        /// Owned by the caller; the controller subscribes to its events and unsubscribes them in
+        /// Dispose.
         /// </summary>
         private readonly EventListDefinition m_definition;
 
@@ -376,7 +376,15 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
             {
                 // Throws here if the stored filter does not validate, which makes construction
                 // fail.
-                StartEventsLoading();
+                try
+                {
+                    StartEventsLoading();
+                }
+                catch
+                {
+                    Dispose();
+                    throw;
+                }
             }
         }
 
@@ -609,8 +617,14 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
         /// </summary>
         public void Dispose()
         {
-            // The filter controller is disposed first, but its item handlers and the definition
-            // handlers stay attached.
+            // The definition and filter controller handlers are detached before the filter
+            // controller is disposed.
+            m_definition.FilterChanged -= OnFilterChanged;
+            m_definition.DisplayPopupChanged -= OnDefinitionDisplayPopupChanged;
+            m_filterController.ItemsLoadingFinished -= OnFilterControllerItemsLoadingFinished;
+            m_filterController.ItemsLoadingError -= OnFilterControllerItemsLoadingError;
+            m_filterController.ItemsCountingFinished -= OnFilterControllerItemsCountingFinished;
+            m_filterController.ItemsCountingError -= OnFilterControllerItemsCountingError;
             m_filterController.Dispose();
             UnregisterDataProviderEvents();
         }
