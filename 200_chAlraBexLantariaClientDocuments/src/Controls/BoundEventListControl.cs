@@ -398,6 +398,17 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
 			// This also runs when the finalizer calls Dispose with disposing false.
 			UnsubscribeDataSourceEvents();
 			UnsubscribeGridViewEvents();
+			if (disposing)
+			{
+				lock (m_lock)
+				{
+					if (m_adapter != null)
+					{
+						m_adapter.Dispose();
+						m_adapter = null;
+					}
+				}
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
