@@ -21,12 +21,13 @@ public partial class EventDefinitionTreeControl:XtraUserControl {
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public ILantariaEventDefinition[] Definitions {
-        get => m_treeList.Nodes
-                .Cast<TreeListNode>()
-                .Select(n => n.Tag as ILantariaEventDefinition[])
-                .Where(a => a is not null)
-                .SelectMany(a => a!)
-                .ToArray();
+        get {
+            var definitions = new List<ILantariaEventDefinition>();
+            foreach (TreeListNode node in m_treeList.Nodes) {
+                GetDefinitionsDown(node, definitions);
+            }
+            return definitions.ToArray();
+        }
         set {
             // The tree is cleared first, so assigning replaces the old nodes instead of appending
             // to them.
@@ -151,6 +152,16 @@ public partial class EventDefinitionTreeControl:XtraUserControl {
         }
         foreach (TreeListNode child in node.Nodes) {
             GetCheckStateDown(child, definitions);
+        }
+    }
+
+    private static void GetDefinitionsDown(TreeListNode node, List<ILantariaEventDefinition> definitions)
+    {
+        if (node.Tag is KeyValuePair<ILantariaEventDefinition, Queue<String>>[] pairs) {
+            definitions.AddRange(pairs.Select(keyValuePair => keyValuePair.Key));
+        }
+        foreach (TreeListNode child in node.Nodes) {
+            GetDefinitionsDown(child, definitions);
         }
     }
 
