@@ -566,6 +566,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
                                      if (sender == _eventDetailDialog)
                                      {
                                          var itemToDelete = m_eventList.SelectedItems.First();
+                                         _isManualMove = true;
                                          if (m_eventList.CanMoveNext)
                                          {
                                              m_eventList.MoveNext();
@@ -578,6 +579,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
                                          {
                                              _eventDetailDialog.Visible = false;
                                          }
+                                         _isManualMove = false;
 
                                          // Navigation buttons are refreshed only on success. A
                                          // failure has already shown its own message box from
