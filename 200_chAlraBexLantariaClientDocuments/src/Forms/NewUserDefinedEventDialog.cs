@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Forms
                     this.m_chkIsAcknowledgeable.Checked,
                     this.m_rtbComment.Text,
                     this.m_txtmessage.Text,
-                    string.Copy(this.m_cmbCreatedBy.EditValue as string),
+                    string.Copy(this.m_cmbCreatedBy.EditValue as string ?? string.Empty),
                     LantariaEnvironment.Instance.Now,
                     true);
             }
@@ -342,9 +342,14 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Forms
         {
             if (this._entitySelectionDialog.ShowDialog(this) == DialogResult.OK)
             {
-                // The model is single-select, so the first item is the pick. First throws if OK is
-                // confirmed with nothing selected.
-                this._selectedNode = (IConfigurationNode)this._entitySelectionTreeList.Model.SelectedItems.First();
+                // The model is single-select, so the first item is the pick. If OK is confirmed
+                // with nothing selected, the previous node is kept.
+                var selectedItem = this._entitySelectionTreeList.Model.SelectedItems?.FirstOrDefault();
+                if (selectedItem != null)
+                {
+                    this._selectedNode = (IConfigurationNode)selectedItem;
+                }
+
                 this.DisplaySelectedNewEventDetail();
             }
         }
