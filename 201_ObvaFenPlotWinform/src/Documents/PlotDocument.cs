@@ -262,8 +262,7 @@ namespace ObvaFen.Plot.Winform.Documents
 		}
 
         /// <summary>
-        /// Controls are replaced on the UI thread. Dock and Visible are set afterwards from the
-        /// calling thread.
+        /// Controls are replaced on the UI thread, and Dock and Visible are set there as well.
         /// </summary>
         private void SetControl(Control control)
         {
@@ -271,10 +270,9 @@ namespace ObvaFen.Plot.Winform.Documents
             {
                 Controls.Clear();
                 Controls.Add(control);
+                control.Dock = DockStyle.Fill;
+                control.Visible = true;
             });
-
-            control.Dock = DockStyle.Fill;
-            control.Visible = true;
         }
 
 		/// <summary>
@@ -662,8 +660,8 @@ namespace ObvaFen.Plot.Winform.Documents
 
 		/// <summary>
 		/// Runs the action as a task on the plot rather than on the document. There is no pause of
-		/// data command processing and no finally here, so m_isProcessingKey is cleared only when
-		/// the action returns normally.
+		/// data command processing here; m_isProcessingKey is cleared in a finally block, even
+		/// when the action throws.
 		/// </summary>
 		private void ProcessKeyActionWithPlotTask(Action action)
 		{
@@ -672,8 +670,14 @@ namespace ObvaFen.Plot.Winform.Documents
 				lock (m_processingLock)
 				{
 					m_isProcessingKey = true;
-					action();
-					m_isProcessingKey = false;
+					try
+					{
+						action();
+					}
+					finally
+					{
+						m_isProcessingKey = false;
+					}
 				}
 			}, _logger);
 		}
