@@ -118,13 +118,12 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
         }
 
         /// <summary>
-        /// Recomputed when Parent changes; it is read from the value stored under
-        /// "ThresholdInformation".
+        /// Recomputed when Parent changes; it is the parent when that is an entities group.
         /// </summary>
         [DependsOnProperty("Parent")]
         public DurationCountersEntitiesGroup DurationCountersEntitiesGroup
         {
-            get { return this.GetValue<DurationCountersEntitiesGroup>("ThresholdInformation"); }
+            get { return this.Parent as DurationCountersEntitiesGroup; }
         }
 
         public PhysicalValue ThresholdValue
