@@ -48,9 +48,10 @@ internal class EventViewerProjectFileVersionConverter : IFileVersionConverter
             ArchiveHelper.TryExtractFile(zipArchive, CONFIGURATION_MAPPING_FILENAME,
                 out var configurationMappingFileStream);
 
+        XmlDocument? configurationMappingXml = null;
         if (hasMappingFile)
         {
-            var configurationMappingXml = new XmlDocument();
+            configurationMappingXml = new XmlDocument();
             configurationMappingXml.Load(configurationMappingFileStream);
             configurationMappingFileStream.Dispose();
         }
@@ -63,7 +64,7 @@ internal class EventViewerProjectFileVersionConverter : IFileVersionConverter
         foreach (XmlElement dataInterfaceNode in projectFileXml.GetElementsByTagName("Item"))
         {
             //DataInterface ID update
-            ConvertId(dataInterfaceNode.Attributes.GetNamedItem("ConfigurationId"), projectFileXml);
+            ConvertId(dataInterfaceNode.Attributes.GetNamedItem("ConfigurationId"), configurationMappingXml!);
         }
 
         if (hasMappingFile)
@@ -95,7 +96,7 @@ internal class EventViewerProjectFileVersionConverter : IFileVersionConverter
                 #region MPPro and DPP are sharing the same Configuration Mapping file
 
                 // valueId is an int, so the XPath literal needs no quoting.
-                string selectNodeFromValue = $@"Output/Ids/Id[@value={valueId}]";
+                string selectNodeFromValue = $@"//Output/Ids/Id[@value={valueId}]";
                 var outputNode = configurationMappingDoc.SelectSingleNode(selectNodeFromValue);
 
                 var senderOutputMode = outputNode?.ParentNode?.SelectSingleNode("Input")?.Attributes?.GetNamedItem("value");
