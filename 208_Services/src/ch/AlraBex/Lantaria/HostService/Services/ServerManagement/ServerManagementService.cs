@@ -169,6 +169,7 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
                 return serviceState switch
                 {
                     ServiceState.Unknown => new GetServerStateReply(ServerState.Unknown),
+                    ServiceState.NotInstalled => new GetServerStateReply(ServerState.NotFound),
                     ServiceState.Stopped => new GetServerStateReply(ServerState.Stopped),
                     ServiceState.Paused => new GetServerStateReply(ServerState.Paused),
                     ServiceState.Pausing => new GetServerStateReply(ServerState.Pausing),
@@ -239,9 +240,9 @@ public class ServerManagementService : Lantaria.Communication.Service, IServerMa
             try
             {
                 IServerManagement serverManagement = new ch.AlraBex.Lantaria.SystemManagement.ServerManagement();
-                // Creation requires the state to be exactly Stopped; a service that cannot be
-                // queried reports Unknown and is rejected.
-                if (GetServerState(new GetServerStateRequest(request.InstanceName)).ServerState != ServerState.Stopped)
+                // Creation requires the state to be NotFound, as reported when no service exists
+                // for the instance name; any other state is rejected.
+                if (GetServerState(new GetServerStateRequest(request.InstanceName)).ServerState != ServerState.NotFound)
                     throw new ArgumentException();
                 var relativePath = serverManagement.CreateServerStorage(
                     new ServerCreationInfo(request.ProjectLocation, request.InstanceName, false));
