@@ -254,6 +254,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             set
             {
                 _limitsUnit = value;
+                ClearCaches();
             }
         }
 
