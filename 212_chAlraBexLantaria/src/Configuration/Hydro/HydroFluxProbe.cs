@@ -133,7 +133,7 @@ public class HydroFluxProbe : HydroProbeBase, IHydroFluxProbe, IMultiPoint
     ///     The hydro processing block defines the Channel for this probe.
     /// </summary>
     [DependsOnProperty(nameof(Parent))]
-    public HydroProcessingBlock HydroProcessingBlock => GetValue<ch.AlraBex.Lantaria.Common.Configuration.Slots.ISlot>()?.OwningCollection?.Owner as HydroProcessingBlock;
+    public HydroProcessingBlock HydroProcessingBlock => (Parent as ch.AlraBex.Lantaria.Common.Configuration.Slots.ISlot)?.OwningCollection?.Owner as HydroProcessingBlock;
 
     #endregion
 
