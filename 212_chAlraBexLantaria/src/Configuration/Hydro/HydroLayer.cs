@@ -86,7 +86,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 
             // Subscribing here covers both constructors, so SinglePointsChanged fires for any add
             // or remove in the initial probe collection. A collection later assigned through the
-            // Probes setter does not get this handler.
+            // Probes setter gets this handler in HandleAfterNewValueSet.
+            Probes.CollectionChanged -= OnProbesCollectionChanged;
             Probes.CollectionChanged += OnProbesCollectionChanged;
 
             StateEntities = new LantariaObservableCollection<ILantariaStateEntity>();
@@ -493,9 +494,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
             base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
             if (propertyName == nameof(Probes))
             {
+                var previousProbes = previousValue as SlotCollection<HydroProbe>;
+                if (previousProbes != null)
+                {
+                    previousProbes.CollectionChanged -= OnProbesCollectionChanged;
+                }
+
                 var probes = newValue as SlotCollection<HydroProbe>;
                 if (probes != null)
                 {
+                    probes.CollectionChanged -= OnProbesCollectionChanged;
+                    probes.CollectionChanged += OnProbesCollectionChanged;
                     // A probes collection read back from persistence may not carry the static
                     // descriptor, so it is reattached whenever Probes is set. This keeps slot
                     // short names and the unlimited slot rules in force after loading.
