@@ -545,7 +545,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
                 .SelectMany(slot => slot.Object.Probes)
                 .Where(p => p.IsActive && p.Waveform != null)
                 .Select(p => p.Waveform).ToList();
-            if (FluxProbe != null)
+            if (FluxProbe != null && FluxProbe.Waveform != null)
             {
                 list.Add(FluxProbe.Waveform);
             }
