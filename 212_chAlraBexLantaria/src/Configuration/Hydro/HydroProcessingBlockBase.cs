@@ -167,9 +167,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 			// names match the ones built in Initialize.
 			if (propertyName == nameof(Layers))
 			{
+				var previousCollection = previousValue as SlotCollection<IHydroLayer>;
+				if (previousCollection != null)
+					previousCollection.CollectionChanged -= OnLayersCollectionChanged;
 				var slotCollection = newValue as SlotCollection<IHydroLayer>;
 				if (slotCollection != null)
+				{
 					slotCollection.Descriptor = _layersDescriptor;
+					slotCollection.CollectionChanged -= OnLayersCollectionChanged;
+					slotCollection.CollectionChanged += OnLayersCollectionChanged;
+				}
 			}
 		}
         protected override void GetChildren(List<IConfigurationNode> children)
@@ -189,6 +196,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         void Initialize()
         {
             Layers = new SlotCollection<IHydroLayer>(_layersDescriptor);
+            Layers.CollectionChanged -= OnLayersCollectionChanged;
             Layers.CollectionChanged += OnLayersCollectionChanged;
         }
 
