@@ -118,9 +118,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
             base.GetChildren(children, view);
 
-            // Adds the view-independent children after the base view children, so the view never
+            // Adds the two alarms after the base view children, so the view never
             // filters out the two alarms.
-            GetChildren(children);
+            FixedLimitAlarm.DoIfNotNull(children.Add);
+            AmplitudeFixedLimitsAlarm.DoIfNotNull(children.Add);
         }
 
         private void InitializeValues(MeasurementTypeIdentifier measurementTypeIdentifier)
