@@ -151,17 +151,17 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
 
         private void WriteImmediate(DmsPhasorDataItem item)
         {
-            // This path always sets amplitude, phase, frequency, flags and speed, with no NULL
-            // handling as in the bulk row path.
+            // As in the bulk row path, amplitude, phase, frequency and flags are NULL without a
+            // measurement, and speed is NULL when it is not available.
             m_insertCommand.Parameters[0].Value = item.TimeStamp;
             m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
             m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[3].Value = item.Value.Amplitude;
-            m_insertCommand.Parameters[4].Value = item.Value.Phase;
-            m_insertCommand.Parameters[5].Value = item.Value.Frequency;
+            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object)item.Value.Amplitude : DBNull.Value;
+            m_insertCommand.Parameters[4].Value = item.HasMeasurement ? (object)item.Value.Phase : DBNull.Value;
+            m_insertCommand.Parameters[5].Value = item.HasMeasurement ? (object)item.Value.Frequency : DBNull.Value;
             m_insertCommand.Parameters[6].Value = (byte)item.SeverityLevel;
-            m_insertCommand.Parameters[7].Value = item.Flags;
-            m_insertCommand.Parameters[8].Value = item.Speed;
+            m_insertCommand.Parameters[7].Value = item.HasMeasurement ? (object)item.Flags : DBNull.Value;
+            m_insertCommand.Parameters[8].Value = item.IsSpeedAvailable ? (object)item.Speed : DBNull.Value;
             ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, "phasor data item", item);
         }
 
