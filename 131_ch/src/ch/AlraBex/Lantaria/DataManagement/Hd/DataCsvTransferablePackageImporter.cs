@@ -86,9 +86,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
 
             rowParser.ParseEntityInformation(splitRow, out var itemId, out var itemRevision);
 
-            // Descending by revision followed by Last picks the configuration with the lowest
+            // Descending by revision followed by First picks the configuration with the highest
             // revision; throws if CurrentConfigurations is empty or unset.
-            var configurationNodeId = IntegerToGuidHelper.Concat(CurrentConfigurations.OrderByDescending(c => c.Revision).Last().Id, itemId);
+            var configurationNodeId = IntegerToGuidHelper.Concat(CurrentConfigurations.OrderByDescending(c => c.Revision).First().Id, itemId);
             var dataEntity = _dataEntityCache.GetEntity(configurationNodeId, itemRevision);
 
             // A new file is needed when the entity has no entry, its writer was released, or
