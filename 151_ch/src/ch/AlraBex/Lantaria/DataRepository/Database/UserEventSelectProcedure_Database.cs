@@ -82,7 +82,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     true);    // item data was written back to database
 
                 // An acknowledgment exists only when the ack time stamp is set; then a NULL ack
-                // user or comment fails the parse.
+                // user fails the parse, and a NULL ack comment is read as an empty string.
                 if (!reader.IsDBNull(ACK_TIME_STAMP_COLUMN_INDEX))
                 {
                     var ackTimeStamp =
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                     eventItem.Acknowledgment = new LantariaEventAcknowledgment(
                         ackTimeStamp,
                         ackUser,
-                        reader.GetString(ACK_COMMENT_COLUMN_INDEX));
+                        reader.IsDBNull(ACK_COMMENT_COLUMN_INDEX) ? "" : reader.GetString(ACK_COMMENT_COLUMN_INDEX));
                 }
 
                 return (TItem)(object)eventItem;
