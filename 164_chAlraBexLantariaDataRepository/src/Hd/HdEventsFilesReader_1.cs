@@ -56,9 +56,13 @@ internal class HdEventsFilesReader_1 : HdEventsFilesReaderBase
         }
         else
         {
-            // Rows without variable data carry neither a user comment nor an acknowledgment. This
-            // holds even when the row stores an acknowledgment timestamp.
+            // Rows without variable data carry no user comment; a stored acknowledgment timestamp
+            // still gives an acknowledgment, without user or comment.
             eventItem =new DataDiagnosticEventItem((IDataDiagnosticEventEntity) eventEntity, timestamp, lastUpdate, null, true);
+            if (!acknowledgmentTimestamp.Equals(default(DateTime)))
+            {
+                eventItem.Acknowledgment = new LantariaEventAcknowledgment(acknowledgmentTimestamp, string.Empty, string.Empty);
+            }
         }
 
         // Every successfully parsed row is reported as filtered, whatever its contents.
