@@ -67,7 +67,7 @@ sealed class HdSystemEventsFileReader : HdEventsFilesReaderBase
     bytesRead = NUMBER_OF_PARSED_BYTES;
 
     // A negative offset means the row has no variable-size block; the item is then built without
-    // texts or acknowledgment details.
+    // texts, and a stored acknowledgment timestamp gives an acknowledgment without user or comment.
     if (positionInVariableSizeDataStream > -1 && variableSizeDataBinaryReader != null && HdSystemEventsFileRow.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out string acknowledgmentUser, out string acknowledgmentComment, out string userComment, out string parameters))
     {
       // Parameters were joined with a separator on write and are split on the same character here.
@@ -83,6 +83,10 @@ sealed class HdSystemEventsFileReader : HdEventsFilesReaderBase
     else
     {
       eventItem = new LantariaSystemGeneratedEventItem((ILantariaSystemGeneratedEventEntity)eventEntity, timestamp, lastUpdateTimestamp, null, true, []);
+      if (acknowledgmentTimestamp.Equals(default(DateTime)) == false)
+      {
+        eventItem.Acknowledgment = new LantariaEventAcknowledgment(acknowledgmentTimestamp, string.Empty, string.Empty);
+      }
     }
 
     // Every parsed system event passes; there is no level or other per-row filter for this type.
