@@ -63,8 +63,8 @@ sealed class HdUserEventsFileReader : HdEventsFilesReaderBase
 
     bytesRead = NUMBER_OF_PARSED_BYTES;
 
-    // Without a variable-size block, name, message and comment are null, and no acknowledgment is
-    // attached even if a timestamp was stored.
+    // Without a variable-size block, name, message and comment are null, and a stored
+    // acknowledgment timestamp gives an acknowledgment without user or comment.
     if (positionInVariableSizeDataStream > -1 && variableSizeDataBinaryReader != null && HdUserEventsFileRow.TryParseVariableSizeDataRow(variableSizeDataBinaryReader, positionInVariableSizeDataStream, out var acknowledgmentUser, out var acknowledgmentComment, out var userComment, out var userName, out var userMessage))
     {
       eventItem = new LantariaUserGeneratedEventItem((ILantariaUserGeneratedEventEntity)eventEntity, timestamp, eventLevel, acknowledgeable, userComment, userMessage, userName, updateTimeStamp, true);
@@ -78,6 +78,10 @@ sealed class HdUserEventsFileReader : HdEventsFilesReaderBase
     else
     {
       eventItem = new LantariaUserGeneratedEventItem((ILantariaUserGeneratedEventEntity)eventEntity, timestamp, eventLevel, acknowledgeable, null, null, null, updateTimeStamp, true);
+      if (acknowledgmentTimestamp.Equals(default(DateTime)) == false)
+      {
+        eventItem.Acknowledgment = new LantariaEventAcknowledgment(acknowledgmentTimestamp, string.Empty, string.Empty);
+      }
     }
 
     isFiltered = true;
