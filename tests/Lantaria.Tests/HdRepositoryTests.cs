@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using ch.AlraBex.Lantaria;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.DataRepository;
 using ch.AlraBex.Lantaria.DataRepository.Hd;
 using ch.AlraBex.Lantaria.DataRepository.Hd.StatesAccess.FilesAccess;
 using Xunit;
@@ -43,6 +49,22 @@ namespace Lantaria.Tests
 				Assert.Equal(stateValueId, readStateValueId);
 				Assert.Equal(reader.BaseStream.Length, reader.BaseStream.Position);
 			}
+		}
+
+		[Fact]
+		public void RemovingOneRevisionKeepsTheFilesOfTheOthers()
+		{
+			var definition = new HdDataFileDefinition(new HdDataFileHeaderInformationStandard(), new DataRepositoryContentIdentifier(Guid.NewGuid(), "Scalar", false),
+				new PackageIdentifier(Guid.NewGuid()), DataType.Scalar, new Version(2, 0), 80, "Scalar", typeof(object));
+			var entityId = Guid.NewGuid();
+			var mapping = new HdDataFilesMapping(null, DateTime.UtcNow, new IHdPackageAccess[0], a => { }, a => new Dictionary<Guid, List<Tuple<string, string>>>());
+			mapping.CreateFileMapping(new LantariaDataEntityIdentifier(entityId, 1), "Scalar_1.dat", definition, null, 1);
+			mapping.CreateFileMapping(new LantariaDataEntityIdentifier(entityId, 2), "Scalar_2.dat", definition, null, 2);
+
+			mapping.RemoveFileMappings(new LantariaDataEntityIdentifier(entityId, 1));
+
+			Assert.True(mapping.TryGetFilesMappingsByEntity(entityId, out IEnumerable<IHdFileMapping> fileMappings));
+			Assert.Equal("Scalar_2.dat", fileMappings.Single().FilePath);
 		}
 	}
 }
