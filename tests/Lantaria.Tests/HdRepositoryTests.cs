@@ -66,5 +66,14 @@ namespace Lantaria.Tests
 			Assert.True(mapping.TryGetFilesMappingsByEntity(entityId, out IEnumerable<IHdFileMapping> fileMappings));
 			Assert.Equal("Scalar_2.dat", fileMappings.Single().FilePath);
 		}
+
+		[Fact]
+		public void RowValueCutShortByThePayloadEndIsNotParsed()
+		{
+			var rowBytes = new byte[6];
+
+			Assert.False(HdHelper.TryParseFloat(rowBytes, 4, out _));
+			Assert.False(HdHelper.TryParseLong(rowBytes, 0, out _));
+		}
 	}
 }
