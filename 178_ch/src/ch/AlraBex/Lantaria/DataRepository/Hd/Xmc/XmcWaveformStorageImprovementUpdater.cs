@@ -93,9 +93,12 @@ internal class XmcWaveformStorageImprovementUpdater : HdDataRepositoryDataFileUp
                 var endDeltaTime = TimeSpan.FromTicks(BitConverter.ToInt64(row, 37));
                 var variableSizeDatafilePosition = BitConverter.ToInt64(row, variableSizeDataColumnStartIndex);
 
+                // A row whose amplitudes cannot be read is skipped; the later rows are still
+                // converted.
                 if (!TryParseVariableSizeDataRowFromVersion2(standardVariableSizeDataInputBinaryReader, variableSizeDatafilePosition, out float[] amplitudeValues))
                 {
-                    return true;
+                    _logger.Error($"Unable to read the amplitudes of a row in file '{filePath}'.");
+                    continue;
                 }
 
                 // Offset is the number of leading samples that repeat the tail of the previous
