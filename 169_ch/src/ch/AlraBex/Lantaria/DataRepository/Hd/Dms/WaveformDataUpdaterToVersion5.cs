@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                         {
                             // A missing Y axis node or attribute gives a null string, so TryParse
                             // leaves the point count at 0 and the stored size becomes 0.
-                            var numberOfPointsString = virtualChannelNode.SelectSingleNode(HdHelper.HdDmXmlConfigurationFileYAxisNodeName)?.Attributes?[HdHelper.HdDmXmlConfigurationFileNumberOfPointsAttributeName].Value;
+                            var numberOfPointsString = virtualChannelNode.SelectSingleNode(HdHelper.HdDmXmlConfigurationFileYAxisNodeName)?.Attributes?[HdHelper.HdDmXmlConfigurationFileNumberOfPointsAttributeName]?.Value;
 
                             int.TryParse(numberOfPointsString, out int numberOfPoints);
 
