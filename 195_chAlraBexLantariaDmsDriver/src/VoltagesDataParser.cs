@@ -79,6 +79,9 @@ internal class VoltagesDataParser : PacketDescriptionValidator, IXnpExtractedDat
 
     public IEnumerable<Tuple<XnpDateTime, ILantariaDataItem>> CreateItems(bool allData, XnpSectionCollection sectionCollection, TimeSpan deviceToServerConversionOffset) {
         List<Tuple<XnpDateTime, ILantariaDataItem>> list = new List<Tuple<XnpDateTime, ILantariaDataItem>>();
+        if (_configurationMapping == null) {
+            return list;
+        }
         XnpDateTime itemTimestamp = GetItemTimestamp(sectionCollection);
         DateTime dateTime = _dataTimestampSetter.GetTimestamp(itemTimestamp.Time, deviceToServerConversionOffset);
         // Example: 08:15:30.4 rounds to 08:15:30, so packets closer together than a second
@@ -203,7 +206,7 @@ internal class VoltagesDataParser : PacketDescriptionValidator, IXnpExtractedDat
         try {
             DmsXtranVoltageProcessingBlock voltageProcessingBlock = _dmsXtranModule.VoltageProcessingBlock;
             // Mapping is built only when the whole block is URI-configured; otherwise it stays
-            // null and GetItemTimestamp fails on the first packet.
+            // null and CreateItems sends nothing.
             if ((voltageProcessingBlock.ActivationState & ActivationState.Active) == ActivationState.Active) {
                 // All field lookups happen here, so a field missing from the packet description
                 // fails Initialize instead of a later packet read.
