@@ -361,7 +361,7 @@ internal partial class Mpc4g2WaveformDataParser : ch.AlraBex.Lantaria.Vm600.Driv
         );
 
         // An infinite start delta is mapped to zero because it cannot be turned into a TimeSpan.
-        // NaN is not caught here, and the end delta has no such guard.
+        // NaN is not caught here. The end delta has the same guard.
         if(float.IsInfinity(startDeltaTime))
         {
             return TimeSpan.Zero;
@@ -374,9 +374,15 @@ internal partial class Mpc4g2WaveformDataParser : ch.AlraBex.Lantaria.Vm600.Driv
     {
         ValueElement element = _configurationMapping[StringTable.Get(60660)];
 
-        return TimeSpanExtension.FromSecondsWithMaximumPrecision(
-            BitConverter.ToSingle(sectionCollection[element.Section].Data, element.DataSizeOffset)
-        );
+        float endDeltaTime = BitConverter.ToSingle(sectionCollection[element.Section].Data, element.DataSizeOffset);
+
+        // An infinite end delta is mapped to zero, as the start delta is.
+        if(float.IsInfinity(endDeltaTime))
+        {
+            return TimeSpan.Zero;
+        }
+
+        return TimeSpanExtension.FromSecondsWithMaximumPrecision(endDeltaTime);
     }
 
     /// <summary>
