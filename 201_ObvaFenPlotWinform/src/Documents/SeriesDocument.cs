@@ -487,11 +487,9 @@ public class TablePlotDocument : SeriesDocument
             // label, never both.
             Controls.Clear();
             Controls.Add(control);
+            control.Dock = DockStyle.Fill;
+            control.Visible = true;
         });
-        // Dock and Visible are set on the calling thread, outside the marshalled delegate, so the
-        // change to Controls and these property writes can run on different threads.
-        control.Dock = DockStyle.Fill;
-        control.Visible = true;
     }
 
     private void ActivateTablePlot()
