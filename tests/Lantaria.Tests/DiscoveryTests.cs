@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using ch.AlraBex.Lantaria.Discovery;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
 using ch.AlraBex.Lantaria.Discovery.CustomBonjour;
+using Lantaria.Discovery.Bonjour.DataModel.Data;
 using Lantaria.Discovery.Bonjour.DataModel.Messages;
 using Lantaria.Discovery.Bonjour.DataModel.Names;
+using Lantaria.Discovery.Bonjour.DataModel.Ressources;
 using Lantaria.Discovery.Bonjour.DataModel.Serialization;
 using NetMulticastDNS.Messages;
 using Xunit;
@@ -56,6 +59,42 @@ namespace Lantaria.Tests
 			Assert.Equal(questions, decoded.Questions.ToList());
 			Assert.Equal("_xnp-sysconfig._tcp.local", decoded.Questions.Last().Name.GetFullName());
 			Assert.Empty(decoded.Answers);
+		}
+
+		[Fact]
+		public void NonAsciiNamesAndTextLinesSurviveTheDnsWireFormat()
+		{
+			var flags = new MessageHeaderFlags(isResponse: true, operationCode: OperationCode.Query, aaFlag: true, tcFlag: false, rdFlag: false, raFlag: false, responseCode: ResponseCode.NoError);
+			var text = new TextGenericResourceRecord(new HostName("Pumpe Süd._xnp-main._tcp.local"), TimeSpan.FromSeconds(120), new Text(new[] { "site=Zürich" }), true, true);
+			var response = new Message(new MessageHeader(MessageId.MessageIdZero, flags, 0, 1, 0, 0), new List<Question>(), new IResource[] { text }, new List<IResource>(), new List<IResource>());
+
+			var stream = new MemoryStream();
+			using (var serializer = new StreamSerializer(stream))
+			{
+				response.WriteToStream(serializer);
+			}
+
+			// RFC 1035 label and character-string lengths count UTF-8 bytes, not characters.
+			using (var deserializer = new StreamDeserializer(new MemoryStream(stream.ToArray())))
+			{
+				var decoded = (TextGenericResourceRecord)new Message(deserializer).Answers.Single();
+				Assert.Equal("Pumpe Süd._xnp-main._tcp.local", decoded.Name.GetFullName());
+				Assert.Equal(new[] { "site=Zürich" }, decoded.Data.Lines);
+			}
+		}
+
+		[Fact]
+		public void AaaaRecordIsReadAsSixteenByteAddress()
+		{
+			// Owner "host.local", type AAAA (28), class IN, TTL 120 s, RDLENGTH 16 (RFC 3596).
+			var bytes = new byte[] { 4, (byte)'h', (byte)'o', (byte)'s', (byte)'t', 5, (byte)'l', (byte)'o', (byte)'c', (byte)'a', (byte)'l', 0, 0, 28, 0, 1, 0, 0, 0, 120, 0, 16 }
+				.Concat(IPAddress.Parse("fe80::1").GetAddressBytes()).ToArray();
+
+			using (var deserializer = new StreamDeserializer(new MemoryStream(bytes)))
+			{
+				var record = (InternetProtocolAddressGenericResourceRecord)ResourceGeneration.GenerateResource(deserializer);
+				Assert.Equal(IPAddress.Parse("fe80::1"), record.Data.Address);
+			}
 		}
 
 		[Fact]
