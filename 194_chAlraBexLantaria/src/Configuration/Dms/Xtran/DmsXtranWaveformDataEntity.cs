@@ -68,14 +68,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     /// <summary>
     /// Duration is points divided by rate: 1024 points at 512 per unit gives 2 seconds, or 2
-    /// revolutions when order based. A zero rate gives null instead of dividing by zero. Sampling
-    /// is used without a null check, so a parent is needed here.
+    /// revolutions when order based. A zero rate gives null instead of dividing by zero, and so
+    /// does a missing parent.
     /// </summary>
     PhysicalValue IWaveformDataEntity.SamplingDuration
     {
       get
       {
-        if (this.Sampling.Rate.Equals(0.0f))
+        if (this.Sampling == null || this.Sampling.Rate.Equals(0.0f))
           return (PhysicalValue) null;
         Unit unit;
         switch (this.Sampling.Mode)
