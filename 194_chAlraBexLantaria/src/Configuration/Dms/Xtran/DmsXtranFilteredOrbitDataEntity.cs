@@ -362,9 +362,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public AngleValue XSensorOrientation
         {
-            // The processing blocks are null-checked, but InputChannel is not. A block with no
-            // input channel throws here.
-            get { return DualShaftRelativeProcessingBlock?.XProcessingBlock?.InputChannel.SensorOrientation; }
+            // The processing blocks and their InputChannel are null-checked; when either is
+            // missing the orientation is null.
+            get { return DualShaftRelativeProcessingBlock?.XProcessingBlock?.InputChannel?.SensorOrientation; }
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// </summary>
         public AngleValue YSensorOrientation
         {
-            get { return DualShaftRelativeProcessingBlock?.YProcessingBlock?.InputChannel.SensorOrientation; }
+            get { return DualShaftRelativeProcessingBlock?.YProcessingBlock?.InputChannel?.SensorOrientation; }
         }
 
         /// <summary>
