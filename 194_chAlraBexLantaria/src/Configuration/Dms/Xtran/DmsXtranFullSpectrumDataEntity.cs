@@ -213,7 +213,7 @@ public class DmsXtranFullSpectrumDataEntity : DmsXtranDataEntity, IDmsXtranFullS
 	#endregion
 
 	/// <summary>
-	/// Yields null when the block is missing or is not a DmsXtranProcessingBlock.
+	/// Yields null when the block is missing, is not a DmsXtranProcessingBlock or has no input channel.
 	/// </summary>
-	private AngleValue GetSensorOrientation(DmsXtranProcessingBlock processingBlock) => processingBlock?.InputChannel.SensorOrientation;
+	private AngleValue GetSensorOrientation(DmsXtranProcessingBlock processingBlock) => processingBlock?.InputChannel?.SensorOrientation;
 }
