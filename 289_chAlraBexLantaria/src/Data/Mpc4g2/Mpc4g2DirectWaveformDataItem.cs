@@ -308,12 +308,12 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
         /// </remarks>
         public Single[]? GetAngleValues()
         {
-            if (_value == null)
+            if (_value == null || _configuration == null)
             {
                 return null;
             }
-            // Uses the configuration's probe orientation, so the configuration must be set before
-            // angles are requested.
+            // Uses the configuration's probe orientation, so no angles are returned until the
+            // configuration is set.
             return LantariaMath.CalculateAngleValues(SamplingSettings, _value.Length, _configuration.GetProbeOrientation(), RotationDirection, IsSpeedAvailable ? (Single?)Speed : null);
         }
 
