@@ -424,11 +424,11 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
 
         private Single[] GetAngleValues()
         {
-            if (_value == null)
+            if (_value == null || m_configuration == null)
                 return null;
 
             // Needs a configuration for the probe orientation; a waveform with samples but no
-            // configuration cannot yield angles.
+            // configuration yields no angles.
             return LantariaMath.CalculateAngleValues(
                 SamplingSettings,
                 _value.Length,
