@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
             {
                 // The result is cached only once it is non-null, so a failed attempt is retried on
                 // the next read. The computation reads the sensor orientations from
-                // _configuration, which must be assigned first.
+                // _configuration, which CanGetAmplitudeValues requires to be assigned.
                 if (_calculatedAmplitudeValues is null && CanGetAmplitudeValues())
                 {
                     _calculatedAmplitudeValues = LantariaMath.ComputeFullSpectrumAmplitudeValues(_xSpectrumDataItem.Value, _ySpectrumDataItem.Value, _configuration.XSensorOrientation, _configuration.YSensorOrientation, RotationDirection);
@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
                 return true;
             }
 
-            if (_xSpectrumDataItem != null && _ySpectrumDataItem != null
+            if (_configuration != null && _xSpectrumDataItem != null && _ySpectrumDataItem != null
                 && _xSpectrumDataItem.HasMeasurement && _ySpectrumDataItem.HasMeasurement)
             {
                 var xMeasuredData = _xSpectrumDataItem.Value;
