@@ -78,8 +78,8 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
         {
             get
             {
-                // Stays null when amplitudes cannot be computed; needs the configuration for
-                // sensor orientation, or it fails with null.
+                // Stays null when amplitudes cannot be computed; CanGetAmplitudeValues also
+                // requires the configuration, which gives the sensor orientation.
                 if (_calculatedAmplitudeValues == null && CanGetAmplitudeValues())
                 {
                     AngleValue xOrientation = _configuration.DualShaftRelativeProcessingBlock.XProcessingBlock.InputChannel.SensorOrientation;
@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
         {
             // Amplitudes need both halves measured, non-empty and of equal length; a cached result
             // always counts as available.
-            return _calculatedAmplitudeValues != null || (_xSpectrumDataItem != null && _ySpectrumDataItem != null
+            return _calculatedAmplitudeValues != null || (_configuration != null && _xSpectrumDataItem != null && _ySpectrumDataItem != null
                                     && _xSpectrumDataItem.HasMeasurement && _ySpectrumDataItem.HasMeasurement
                                     && (_xSpectrumDataItem.Value?.Length > 0) && _ySpectrumDataItem.Value?.Length == _xSpectrumDataItem.Value.Length);
         }
