@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
+using ch.AlraBex.Lantaria.Persistance.Engine;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -25,6 +29,20 @@ namespace Lantaria.Tests
             service.OnValueSet(null, "Name", null, "new");
 
             Assert.Equal(new[] { 10000, 9000 }, calls);
+        }
+
+        [Fact]
+        public void DmsUpgradeTo22NumbersTheEmptyBlockIds()
+        {
+            var document = XDocument.Parse("<Configuration><Components><Blocks><Block><Id Value=\"5\" /></Block><Block><Id Value=\"\" /></Block></Blocks></Components></Configuration>");
+            var conversions = typeof(ch.AlraBex.Lantaria.Dms.SerializationRegister).Assembly.GetType("ch.AlraBex.Lantaria.Configuration.Dms.SerializationVersionConversions", true);
+            var upgrades = (IEnumerable<IPackageUpgrade>)conversions.GetMethod("GetPackagesUpgrades").Invoke(null, null);
+
+            document = upgrades.Single(u => u.FromVersion == new Version(2, 1)).Execute(document);
+
+            var ids = document.Descendants("Id").Select(id => id.Attribute("Value").Value).ToList();
+            Assert.Equal("5", ids[0]);
+            Assert.True(int.TryParse(ids[1], out var added) && added != 5);
         }
 
         private sealed class Hook : IConfigurationHook
