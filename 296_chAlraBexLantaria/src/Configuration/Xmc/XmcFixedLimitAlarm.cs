@@ -213,6 +213,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             set
             {
                 _limitsUnit = value;
+                ClearCaches();
             }
         }
 
