@@ -116,6 +116,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
             set
             {
                 _limitsUnit = value;
+                ClearCaches();
             }
         }
 
