@@ -1606,7 +1606,7 @@ namespace DevExpress.XtraEditors
 		public bool Checked
 		{
 			get { return m_checkBox.Checked; }
-			set { m_checkBox.Checked = value; }
+			set { m_checkBox.CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
 		}
 
 		public CheckState CheckState
