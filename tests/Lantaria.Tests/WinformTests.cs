@@ -3,7 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria.Client.Winform;
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Controls;
+using ch.AlraBex.Lantaria.DataManagement.Common;
+using ch.AlraBex.Lantaria.DataManagement.Winform;
 using ch.AlraBex.Lantaria.Forms;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010.Views;
@@ -15,6 +18,17 @@ namespace Lantaria.Tests
 {
 	public class WinformTests
 	{
+		[Fact]
+		public void TimeRangeControlKeepsTheChosenCurrentPeriod()
+		{
+			using (var control = new TimeRangeControl())
+			{
+				control.TimeRangeOptions = new TimeRangeOptions { TimeRangeOption = TimeRangeOption.ThisWeek, FromTime = DateTime.UtcNow, ToTime = DateTime.UtcNow };
+
+				Assert.Equal(TimeRangeOption.ThisWeek, control.TimeRangeOptions.TimeRangeOption);
+			}
+		}
+
 		[Fact]
 		public void FileDirBrowserShowsTheGivenPathAndErrorInItsEditor()
 		{

@@ -9,6 +9,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
+        public OfflineDataStorageGeneralControl()
+        {
+            this.InitializeComponent();
+            this.m_textBoxFilename.Validated += this.OnTextBoxFilenameValidated;
+            this.m_textBoxFilename.TextChanged += this.OnTextBoxFilenameTextChanged;
+            this.m_folderBrowserButtonEdit.Validated += this.OnFolderBrowserButtonEditValidated;
+            this.m_folderBrowserButtonEdit.TextChanged += this.OnFolderBrowserButtonEditTextChanged;
+            this.m_checkBoxDefaultLocation.CheckedChanged += this.OnCheckBoxDefaultLocationCheckedChanged;
+            this.m_checkBoxDefaultFileName.CheckedChanged += this.OnCheckBoxDefaultFileNameCheckedChanged;
+            this.m_checkBoxCompressOutputFiles.CheckedChanged += this.OnCheckBoxCompressOutputFilesCheckedChanged;
+            this.m_checkBoxCustomCompressionCommand.CheckedChanged += this.OnCheckBoxCustomCompressionCommandCheckedChanged;
+            this.m_durationBoxDataFileTimeSpan.EditValueChanged += this.OnDurationBoxDataFileTimeSpanValueChanged;
+            this.m_durationBoxTotalDataSpan.EditValueChanged += this.OnDurationBoxTotalDataSpanValueChanged;
+        }
+
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>

@@ -46,6 +46,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 		private Panel m_panelArrow2;
 		private Panel m_panelTrash;
 
+		public DataPurgePane()
+		{
+			InitializeComponent();
+		}
+
 		#region ControlsManager
 
 		/// <summary>

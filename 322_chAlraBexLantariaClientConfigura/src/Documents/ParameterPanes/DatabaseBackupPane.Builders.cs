@@ -69,6 +69,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
         #region Methods
 
+        public DatabaseBackupPane()
+        {
+            this.InitializeComponent();
+            this.m_folderBrowserButtonEdit.Validated += this.OnFolderBrowserButtonEditValidated;
+            this.m_folderBrowserButtonEdit.TextChanged += this.OnFolderBrowserButtonEditTextChanged;
+        }
+
         protected override void BindParameters()
         {
             base.BindParameters();

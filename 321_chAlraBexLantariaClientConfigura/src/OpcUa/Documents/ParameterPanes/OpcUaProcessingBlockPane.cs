@@ -60,6 +60,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
         private Label _labelTimestamping;
         private LabelControl _labelControlTimestampingHelpImage;
 
+        public OpcUaProcessingBlockPane()
+        {
+            InitializeComponent();
+            PopulateTimestampingComboBox();
+        }
+
         /// <summary>
         /// Binds all parameters.
         /// </summary>

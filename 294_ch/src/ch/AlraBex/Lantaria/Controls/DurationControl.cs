@@ -119,6 +119,11 @@ public partial class DurationControl : XtraUserControl
 
     #endregion Private Fields
 
+    public DurationControl()
+    {
+        this.InitializeComponent();
+    }
+
     #region Public Methods
 
     public void SetError(string errorText)

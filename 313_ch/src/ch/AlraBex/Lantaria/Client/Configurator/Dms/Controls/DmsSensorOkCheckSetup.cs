@@ -18,6 +18,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
         #endregion Private Fields
 
+        public DmsSensorOkCheckSetup()
+        {
+            InitializeComponent();
+        }
+
         #region Public Methods
 
         /// <summary>
