@@ -192,14 +192,15 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         }
 
         /// <summary>
-        /// Used by the persistence factory. It only creates empty collections, so probes, pole gap
-        /// group, machinery layer and state entities are expected to come from the persisted
-        /// properties.
+        /// Used by the persistence factory. It creates empty collections and hooks the probe
+        /// collection handler, so probes, pole gap group, machinery layer and state entities are
+        /// expected to come from the persisted properties.
         /// </summary>
         public OldHydroLayer(Guid id)
             : base(id)
         {
             Initialize();
+            Probes.CollectionChanged += OnProbesCollectionChanged;
         }
 
         public override string GetName(ConfigurationView configurationView)
@@ -506,8 +507,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         private void InitializeDefaultValues(int poleCount)
         {
             // The handler is attached before the default probes are added, so adding each of the
-            // four probes raises SinglePointsChanged. The handler is attached only in this path,
-            // not in the id-based constructor.
+            // four probes raises SinglePointsChanged. The id-based constructor attaches the
+            // handler separately.
             Probes.CollectionChanged += OnProbesCollectionChanged;
 
             MachineryLayer = new HydroMachineryLayer();
