@@ -341,7 +341,7 @@ public sealed class HydroPoleGapGroup : ConfigurationNode, IAlarmsOwner, IPoleGa
                                                       T newValue)
     {
         base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
-        if (propertyName == nameof(ChildMeasurementId))
+        if (propertyName == nameof(Parent))
         {
             InitMeasurementId();
         }
