@@ -150,7 +150,7 @@ public class HydroStatorShapeWaveformDataItem : HydroDynamicDataItem,
 	{
 		IConfigurationNode parent = Configuration.Parent;
 
-		if (parent is not IHydroLayer layer)
+		if (parent is not IHydroLayer layer || ProbeNumbers == null)
 		{
 			return Array.Empty<float>();
 		}
