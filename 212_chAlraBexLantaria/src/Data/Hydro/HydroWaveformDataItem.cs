@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
         /// settings are not reflected in the cached array.
         /// </summary>
         public System.DateTime[] TimeValues { get {
-                if ((this._timeValues == null)) {
+                if (((this._timeValues == null) && (this.SamplingSettings != null))) {
                     this._timeValues = this.GetTimeValues(this.SamplingSettings.Mode);
                 }
                 return this._timeValues;
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
                 return this._angleValues;
             } }
         public float[] ElapsedTimeValues { get {
-                if ((this._elapsedTimeValues == null)) {
+                if (((this._elapsedTimeValues == null) && (this.SamplingSettings != null))) {
                     this._elapsedTimeValues = this.GetElapsedTimeValues(this.SamplingSettings.Mode);
                 }
                 return this._elapsedTimeValues;
@@ -206,6 +206,9 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
         /// in tracked revolutions; a zero rate or any other mode gives null.
         /// </summary>
         public PhysicalValue Resolution { get {
+                if ((this.SamplingSettings == null)) {
+                    return null;
+                }
                 switch (this.SamplingSettings.Mode) {
                     case (ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency):
                         if (this.SamplingSettings.Rate.Equals(0f)) {
