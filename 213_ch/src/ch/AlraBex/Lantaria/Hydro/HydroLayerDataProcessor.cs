@@ -355,6 +355,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
             {
                 // Remove bad probes
                 minGapValues = minGapValues.Where(v => !float.IsNaN(v)).ToArray();
+                minGapValueSeverities = minGapValueSeverities.Where((s, i) => poles[i] != int.MinValue).ToArray();
                 // Unfilled slots are NaN in minGapValues and int.MinValue in poles at the same
                 // positions. Filtering both keeps the two arrays aligned index for index, which
                 // angles and the later LastIndexOf depend on.
@@ -362,9 +363,9 @@ namespace ch.AlraBex.Lantaria.Hydro {
 
                 var angles = Enumerable.Repeat(float.NaN, poles.Length).ToArray();
 
-                // One full turn is split evenly over the remaining poles. For example, 40 poles
+                // One full turn is split evenly over the configured poles. For example, 40 poles
                 // give about 0.157 rad per pole, and the sign is flipped for clockwise numbering.
-                var angleStep = (float)(Math.PI * 2) / poles.Length;
+                var angleStep = (float)(Math.PI * 2) / ((HydroProcessingBlock)_rotorSignatureDataEntity.ProcessingBlock).PoleCount;
 
                 var rotorSignatureConfiguration = (HydroProcessingBlock)_rotorSignatureDataEntity.ProcessingBlock;
                 if (rotorSignatureConfiguration.NumerotationDirection == RotationDirection.Clockwise)
