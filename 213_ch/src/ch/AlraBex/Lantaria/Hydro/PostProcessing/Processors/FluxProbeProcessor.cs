@@ -270,7 +270,8 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing.Processors
                         minValueIndexes[j] = usableMinMaxPoleIndexInformation.PoleMinAmplitudeValueIndex;
 
                         // Compute severity status for the specific HydroPoleGapGroupPoleDataEntity (if alarms are configured)
-                        var evaluator = _poleGapGroupPoleDataEntityAlarmEvaluators[usableMinMaxPoleIndexInformation.PoleNumber - 1];
+                        var poleEntityIndex = Array.FindIndex(_poleGapGroupPoleDataEntities, e => e.PoleNumber == usableMinMaxPoleIndexInformation.PoleNumber);
+                        var evaluator = poleEntityIndex != -1 ? _poleGapGroupPoleDataEntityAlarmEvaluators[poleEntityIndex] : null;
                         if (evaluator != null)
                         {
                             // Without an evaluator the severity keeps the enum default value.
