@@ -391,9 +391,9 @@ namespace ch.AlraBex.Lantaria.PostProcessing.Hydro
                 poleNumbers = poleNumbers.Where(v => v != int.MinValue).ToArray();
                 float[] referenceAnglesConfigurationPoles = Enumerable.Repeat(float.NaN, poleNumbers.Length).ToArray();
 
-                // The angular pitch is based on the poles actually seen. For example, 36 poles
+                // The angular pitch is based on the configured pole count. For example, 36 poles
                 // give 2π/36 ≈ 0.1745 rad per pole. The sign is flipped for reverse numbering.
-                float signaturePoleRadAngleConfiguration = 2 * MathF.PI / poleNumbers.Length;
+                float signaturePoleRadAngleConfiguration = 2 * MathF.PI / _hydroProcessingBlock.PoleCount;
                 if (_hydroProcessingBlock.NumerotationDirection == RotationDirection.Clockwise)
                 {
                     signaturePoleRadAngleConfiguration = -signaturePoleRadAngleConfiguration;
