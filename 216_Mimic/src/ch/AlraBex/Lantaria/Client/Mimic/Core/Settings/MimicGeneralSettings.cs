@@ -24,11 +24,11 @@ public class MimicGeneralSettings
     /// <returns>New copy</returns>
     public override MimicGeneralSettings Clone()
     {
-        // Copies from the singleton Instance, not from this object, so cloning any instance gives
-        // the current global value.
+        // Copies from this object, so cloning any instance gives
+        // that instance's value.
         return new MimicGeneralSettings
         {
-            LoadMimicTabsOnDisplay = Instance.LoadMimicTabsOnDisplay
+            LoadMimicTabsOnDisplay = LoadMimicTabsOnDisplay
         };
     }
 }
