@@ -216,9 +216,9 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                         view.SelectRow(selectedRows[i]);
                     }
 
-                    // Restores the clicked row to unselected if it was unselected before the
-                    // click; a row that was already selected stays selected.
-                    if (!isSelected)
+                    // Unselects the clicked row if it was selected before the click; a row that
+                    // was unselected stays selected by the grid's own click handling.
+                    if (isSelected)
                     {
                         view.UnselectRow(hitInfo.RowHandle);
                     }
