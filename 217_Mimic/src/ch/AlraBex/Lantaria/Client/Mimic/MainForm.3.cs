@@ -533,6 +533,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                     foreach (var mimicDocument in mimicDocuments)
                     {
                         SaveDocument(mimicDocument);
+
+                        // The control stays displayed, so the handlers detached by SaveDocument are attached again.
+                        var mimicDocumentContainer = (MimicDocumentContainer)mimicDocument.Control;
+                        RegisterDocumentContainerEvents(mimicDocumentContainer);
+                        mimicDocumentContainer.MimicDocumentContainerViewModel.MimicConfiguration.NameChanged += OnMimicNameChanged;
                     }
                 }
             }
