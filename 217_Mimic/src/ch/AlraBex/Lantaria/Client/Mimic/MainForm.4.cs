@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // the document when that text equals the control Name.
             var document = _documentAndDockPanelManager
                            .GetAllDocuments()
-                           .FirstOrDefault(d => ((Control)d.Control).Name == mimicConfiguration.Id.ToString());
+                           .FirstOrDefault(d => ((Control)d.Control)?.Name == mimicConfiguration.Id.ToString());
             if (document != null)
             {
                 Action updateDocument = () =>
