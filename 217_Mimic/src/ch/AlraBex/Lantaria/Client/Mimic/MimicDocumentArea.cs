@@ -1139,9 +1139,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                     _entitiesLastElementReceptionTimestamp[entityIdentifier] = now;
                 }
 
-                // Min() throws on an empty dictionary. This happens when no active static entity
-                // was seeded, so the path relies on at least one tracked entity existing.
-                olderRefreshTimeStamp = _entitiesLastElementReceptionTimestamp.Values.Min();
+                // When no active static entity was seeded, the dictionary is empty and the current
+                // time is used instead.
+                olderRefreshTimeStamp = _entitiesLastElementReceptionTimestamp.Count > 0
+                    ? _entitiesLastElementReceptionTimestamp.Values.Min()
+                    : now;
             }
 
             _mimicGroupTimerComponents.ForEach(c => c.UpdateTimer(olderRefreshTimeStamp, now));
