@@ -43,6 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
          MimicDocumentContainerViewModel = new MimicDocumentContainerViewModel(mimicConfig);
          MimicDocumentContainerViewModel.DocumentNameChanged += OnDocumentContainerViewModelDocumentNameChanged;
          MimicDocumentContainerViewModel.MimicConfigurationIdReplaced += OnDocumentContainerViewModelConfigurationIdReplaced;
+         Disposed += OnMimicDocumentContainerDisposed;
 
          InitializeComponent();
 
@@ -73,6 +74,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
       {
          MimicDocumentContainerViewModel.UnregisterMimicConfigurationEvents();
          base.Dispose();
+      }
+
+      private void OnMimicDocumentContainerDisposed(object sender, EventArgs e)
+      {
+         MimicDocumentContainerViewModel.UnregisterMimicConfigurationEvents();
       }
 
       private void OnMimicDocumentAreaComponentSelectionChanged(object sender, EventArgs<IEnumerable<IComponent>> e)
