@@ -423,14 +423,14 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
     }
    }
  
-   XmlNodeList groupsNodes = doc.SelectNodes($"//{XMLELEMENT_LORMENIX}/{XMLELEMENT_GROUPS}/{XMLELEMENT_GROUP}");
+   XmlNodeList groupsNodes = doc.SelectNodes($"//{XMLELEMENT_ROOT}/{XMLELEMENT_GROUPS}/{XMLELEMENT_GROUP}");
    IDictionary<long, IMimicGroup> groupMap = new Dictionary<long, IMimicGroup>();
    // The outermost Group element stands for the document area itself. With isRootGroup set to
    // true, it maps onto documentArea rather than creating a new group, so the area's own id lands
    // in groupMap.
    DeserializeGroups(groupsNodes, documentArea, groupMap, true);
  
-   XmlNodeList groupmembershipNodes = doc.SelectNodes($"//{XMLELEMENT_LORMENIX}/{XMLELEMENT_GROUPSMEMBERSHIP}/{XMLELEMENT_GROUPMEMBERSHIP}");
+   XmlNodeList groupmembershipNodes = doc.SelectNodes($"//{XMLELEMENT_ROOT}/{XMLELEMENT_GROUPSMEMBERSHIP}/{XMLELEMENT_GROUPMEMBERSHIP}");
    // This must run after DeserializeGroups, because memberships are looked up in groupMap. A group
    // id that is not in the map throws KeyNotFoundException.
    DeserializeMembership(groupmembershipNodes, groupMap, controlMap);
