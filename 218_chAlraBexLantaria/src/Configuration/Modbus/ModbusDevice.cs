@@ -355,6 +355,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             {
                 this.IsDisabled = ms.IsDisabled;
                 this.UnitId = ms.UnitId;
+                this.Mode = ms.Mode;
                 // Each slot's object is taken from the clone manager, not copied directly. That
                 // way nodes cloned in the same operation share the same clone.
                 foreach (Slot<ModbusProcessingBlock> processingBlock in ms.ProcessingBlocks)
