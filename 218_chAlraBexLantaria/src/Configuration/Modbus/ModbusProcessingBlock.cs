@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             // Names must be unique among the device's other active blocks; inactive blocks are not
             // compared. Device is null when the block sits in no device slot.
             this.ValidateProperty(s => s.Name, ValidationResultLevel.ActivationError, ModbusValidationResultMessageProvider.ProcessingNameNotUnique, "Name",
-                new UniqueValidator<ModbusProcessingBlock, String>(pb => pb.Device.ProcessingBlocks.ActiveElements.Where(p => p != this), pb => pb.IsActive), results);
+                new UniqueValidator<ModbusProcessingBlock, String>(pb => pb.Device == null ? Enumerable.Empty<ModbusProcessingBlock>() : pb.Device.ProcessingBlocks.ActiveElements.Where(p => p != this), pb => pb.IsActive), results);
             
             // An inactive block may have no entities without a warning.
             if (IsActive)
