@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 		/// SerialModbusInterface validates against this same array, so editing it changes what both
 		/// node types accept.
 		/// </summary>
-		public static readonly int[] PossibleBaudRates = { 2400, 4800, 9600, 14400, 19200, 38400, 56800, 115200, 128000 };            
+		public static readonly int[] PossibleBaudRates = { 2400, 4800, 9600, 14400, 19200, 38400, 57600, 115200, 128000 };            
 		/// <summary>
 		/// Data bit counts accepted by ValidateNode, shared with SerialModbusInterface in the same
 		/// way.
