@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             }
         }
         
-        public override Uri Image => new Uri("Resources/serialModbus_small.png");
+        public override Uri Image => new Uri("Resources/serialModbus_small.png", UriKind.Relative);
 
         public SerialModbusInterface SlaveSerialInterface
         {
