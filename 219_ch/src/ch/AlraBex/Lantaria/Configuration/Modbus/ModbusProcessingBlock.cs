@@ -508,7 +508,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
                 ModbusValidationResultMessageProvider.ProcessingNameNotUnique, 
                 "NameNotUnique", 
                 new UniqueValidator<ModbusProcessingBlock, string>(
-                    pb => pb.Server.ProcessingBlocks.Where(p => p != this), pb => pb.IsActive), 
+                    pb => pb.Server != null ? pb.Server.ProcessingBlocks.Where(p => p != this) : Enumerable.Empty<ModbusProcessingBlock>(), pb => pb.IsActive), 
                 results);
 
             // Verify the entity number comparing to the license
