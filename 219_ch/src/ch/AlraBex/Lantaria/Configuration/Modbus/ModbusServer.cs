@@ -277,6 +277,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
             if (sourceNode is ModbusServer rodi)
             {
                 this.IsDisabled = rodi.IsDisabled;
+                this.UnitId = rodi.UnitId;
 
                 foreach (var pb in rodi.ProcessingBlocks)
                 {
