@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
             // Every point of every Modbus server is visited, so its Modbus processing blocks get
             // linked to that server as their machine.
-            var modbusServers = newDocument.SelectNodes("//ConfigurationNodes/ConfigurationNode[@t='ch.AlraBex.Lantaria.Configuration.Modbus.ModbusServer']");
+            var modbusServers = newDocument.SelectNodes("//ConfigurationNodes/ConfigurationNode[@t='ch.AlraBex.Lantaria.Configuration.Modbus.ModbusServer' or starts-with(@t,'ch.AlraBex.Lantaria.Configuration.Modbus.ModbusServer,')]");
             if (modbusServers != null)
             {
                 foreach (XmlNode modbusServer in modbusServers)
