@@ -54,9 +54,9 @@ internal static class Helper
                 break;
 
             case ModbusType.SByte:
-                // Masks the low byte the same way as the unsigned case before range mapping
-                // against the sbyte bounds.
-                convertedValue = rawData[0] & 0x00FF;
+                // Masks the low byte the same way as the unsigned case, reads it as signed, then
+                // range maps against the sbyte bounds.
+                convertedValue = unchecked((sbyte)(rawData[0] & 0x00FF));
 
                 if (modbusDataEntity.RangeEnabled)
                 {
@@ -399,6 +399,6 @@ internal static class Helper
     /// </summary>
     private static float RangeConvert(ModbusDataEntity point, float value, double typeMax, double typeMin)
     {
-        return (float)(point.RangeTo - ((typeMax - value) / (typeMax - typeMin) * (point.RangeTo - point.RangeFrom)));
+        return (float)(point.RangeTo - ((typeMax / 2 - value / 2.0) / (typeMax / 2 - typeMin / 2) * (point.RangeTo - point.RangeFrom)));
     }
 }
