@@ -306,7 +306,13 @@ namespace ch.AlraBex.Lantaria.Modbus.Driver
 
             _logger.Information(Name + DriverStrings.Connected);
 
-            var pollingRate = TimeSpan.FromTicks(GetSharedPollingRate());
+            var sharedPollingRateTicks = GetSharedPollingRate();
+            if (sharedPollingRateTicks <= 0)
+            {
+              return;
+            }
+
+            var pollingRate = TimeSpan.FromTicks(sharedPollingRateTicks);
 
             var now = LantariaEnvironment.Instance.Now;
 
