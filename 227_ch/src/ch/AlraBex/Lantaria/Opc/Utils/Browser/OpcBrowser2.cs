@@ -101,6 +101,7 @@ namespace ch.AlraBex.Lantaria.Opc.Utils.Browser
         /// </summary>
         public bool IsOpcServerAccessible(string serverName, OpcBrowserSecurityInformationConfiguration securityInformation)
         {
+            lock (_server)
             try
             {
                 Host serverHost;
@@ -169,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Opc.Utils.Browser
             return serverNames;
         }
 
-        OpcBranch _rootBranch;
+        volatile OpcBranch _rootBranch;
         private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(OpcBrowser));
 
         /// <summary>
@@ -180,11 +181,16 @@ namespace ch.AlraBex.Lantaria.Opc.Utils.Browser
         internal OpcBranch GetRootBranch(string serverName, OpcBrowserSecurityInformationConfiguration opcServerRights, OpcServer server)
         {
             // Checked outside the lock, so two threads can both see null. The second then waits
-            // for the lock and rebuilds the tree.
+            // for the lock and returns the tree built by the first.
             if (_rootBranch == null)
             {
                 lock (_server)
                 {
+                    if (_rootBranch != null)
+                    {
+                        return _rootBranch;
+                    }
+
                     Host serverHost;
                     if (opcServerRights.SecurityDisabled)
                     {
@@ -207,10 +213,11 @@ namespace ch.AlraBex.Lantaria.Opc.Utils.Browser
                         // If Connect throws an OPCException, _rootBranch stays null, this call
                         // returns null, and the next call tries again.
                         _server.Connect(serverHost, serverName);
-                        _rootBranch = new OpcBranch(null, "Defintion Root");
-                        // The root is assigned before children are read. An OPCException here is
-                        // only logged and leaves a partly filled tree cached.
-                        _rootBranch.GetChildren(_server);
+                        OpcBranch rootBranch = new OpcBranch(null, "Defintion Root");
+                        // The root is assigned only after its children are read. An OPCException
+                        // here is only logged and nothing is cached, so the next call tries again.
+                        rootBranch.GetChildren(_server);
+                        _rootBranch = rootBranch;
                     }
                     catch (OPCException ex)
                     {
