@@ -214,6 +214,8 @@ namespace LANTARIA.Opc.Driver.Services
 
         CheckOpcServerConnection();
 
+        throw new ApplicationException($"I failed to add {_items.Length} items to group {GroupName} with status code: {retVal}");
+
       }
 
     }
