@@ -191,14 +191,14 @@ namespace ch.AlraBex.Lantaria.Opc.Driver
                             try
                             {
                                 // A value that cannot be converted to float is logged and the
-                                // sample is still emitted as 0 after scaling, with its server
-                                // quality. Example: raw 12, ScaleFactor 2, Offset 1 gives 25
-                                // before unit conversion.
+                                // sample is not emitted. Example: raw 12, ScaleFactor 2,
+                                // Offset 1 gives 25 before unit conversion.
                                 scaledValue = Convert.ToSingle(states[i].DataValue)*entity.ScaleFactor + entity.Offset;
                             }
                             catch (InvalidCastException exception)
                             {
                                 _logger.Error(exception, null);
+                                continue;
                             }
 
                             // Only the low byte of the OPC quality word is kept, so the high
