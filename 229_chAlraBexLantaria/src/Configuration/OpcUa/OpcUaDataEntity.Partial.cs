@@ -84,9 +84,9 @@ public abstract class OpcUaDataEntity : DataEntity
     public override TimeSpan QuickestUpdateRate => OpcUaProcessingBlock?.PublishingInterval.ToTimeSpan() ?? TimeSpan.Zero;
 
     /// <summary>
-    /// Unlike QuickestUpdateRate, this reads the processing block without a null check.
+    /// Like QuickestUpdateRate, gives zero when the entity is not yet attached to a processing block.
     /// </summary>
-    public override TimeSpan UpdateRate => OpcUaProcessingBlock.PublishingInterval.ToTimeSpan();
+    public override TimeSpan UpdateRate => OpcUaProcessingBlock?.PublishingInterval.ToTimeSpan() ?? TimeSpan.Zero;
 
     /// <summary>
     /// Server entities decide synchronization themselves, so the comparison is passed to them. Two
