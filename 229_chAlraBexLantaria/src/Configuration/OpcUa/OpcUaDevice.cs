@@ -228,7 +228,7 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
     {
         // A null Authentication on this device gives false even when the other device's is also
         // null. The URL comparison is ordinal and case-sensitive.
-        return this.OpcUaServerUrl.Equals(opcUaDevice.OpcUaServerUrl) &&
+        return this.OpcUaServerUrl != null && this.OpcUaServerUrl.Equals(opcUaDevice.OpcUaServerUrl) &&
                this.MessageSecurityMode.Equals(opcUaDevice.MessageSecurityMode) &&
                this.SecurityPolicy.Equals(opcUaDevice.SecurityPolicy) &&
                this.Authentication != null && this.Authentication.Equals(opcUaDevice.Authentication);
