@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Configuration.OpcUa
                 EnumerableCountValidationType.Count,
                 1,
                 x => OpcUa.OnlyOneServerCanBeActive,
-                p => p.Configuration.DataServers.IndexOf(p) == 0));
+                p => p.Configuration.DataServers.OfType<OpcUaServer>().IndexOf(p) == 0));
 
 
             return new ValidationRuleSet(GetType(), validationRules, result);
