@@ -286,9 +286,9 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
 
     /// <summary>
     /// Returns a usable range bound instead of the stored one when the stored one is null or
-    /// belongs to another units group. The substitute is always 0.0 in Unit, or in DefaultUnit if
-    /// Unit is null, and it is not written back, so the stored value stays unchanged until
-    /// something sets it.
+    /// belongs to another units group. The substitute is always 0.0 in Unit, or in the quantity's
+    /// default unit if Unit is null, and it is not written back, so the stored value stays
+    /// unchanged until something sets it.
     /// </summary>
     private PhysicalValue GetSafeFullDisplayValue(PhysicalValue originalValue)
     {
@@ -299,10 +299,10 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
                 return new PhysicalValue(0.0F, Unit, true);
             }
 
-            // DefaultUnit returns Unit, so when this branch is reached it passes null as the unit.
+            // DefaultUnit returns Unit, which is null here, so the quantity's default unit is used.
             if (EntityPhysicalQuantity != null)
             {
-                return new PhysicalValue(0.0F, DefaultUnit, true);
+                return new PhysicalValue(0.0F, EntityPhysicalQuantity.DefaultUnit, true);
             }
 
             return null;
@@ -313,7 +313,7 @@ public abstract class OpcUaStaticDataEntity : OpcUaDataEntity, IAlarmStaticDataE
         {
             if (Unit == null)
             {
-                return new PhysicalValue(0.0F, DefaultUnit, true);
+                return new PhysicalValue(0.0F, EntityPhysicalQuantity.DefaultUnit, true);
             }
 
             return new PhysicalValue(0.0F, Unit, true);
