@@ -22,10 +22,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Client.Configuration.ImportExport.StatesGrou
         /// </summary>
         public void WriteHeaderComments()
         {
-            WriteHeaderComment(Resources.CsvNames.ComputerColumnName, CsvValues.HeaderVersion.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
+            WriteHeaderComment(Resources.CsvNames.ComputerColumnName, CsvValues.HeaderComputer.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
             WriteHeaderComment(Resources.CsvNames.DateColumnName, CsvValues.HeaderDate.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
             WriteHeaderComment(Resources.CsvNames.RevisionColumnName, CsvValues.HeaderRevision.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
-            WriteHeaderComment(Resources.CsvNames.VersionColumnName, CsvValues.HeaderComputer.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
+            WriteHeaderComment(Resources.CsvNames.VersionColumnName, CsvValues.HeaderVersion.Value.ToString(System.Globalization.CultureInfo.CurrentCulture));
         }
 
         public override void Write()
