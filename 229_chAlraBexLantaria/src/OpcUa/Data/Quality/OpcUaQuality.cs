@@ -14,7 +14,7 @@ public readonly struct OpcUaQuality : IEquatable<OpcUaQuality>
     // See https://reference.opcfoundation.org/v104/Core/docs/Part4/7.34/#7.34.3 for the structure
     // of the status code and the respective magic values.
     private const int SEVERITY_POSITION = 30;
-    private const int SEVERITY_MASK = 0x02;
+    private const int SEVERITY_MASK = 0x03;
     private const int SUBCODE_MASK = 0x0C;
     private const int SUBCODE_POSITION = 16;
 
@@ -24,7 +24,7 @@ public readonly struct OpcUaQuality : IEquatable<OpcUaQuality>
     {
         get
         {
-            // Only bit 31 survives, giving 0 or 2; 0x80000000 yields 2.
+            // Bits 30 and 31 survive, giving 0 to 3; 0x80000000 yields 2.
             uint severityCode = (StatusCode >> SEVERITY_POSITION) & SEVERITY_MASK;
 
             // Undefined codes read as Uncertain rather than an unnamed enum value.
