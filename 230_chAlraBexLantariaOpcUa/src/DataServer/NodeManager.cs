@@ -23,9 +23,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
         private readonly Dictionary<NodeId, IDataEntity> _nodeIdToDataEntityMapping = new Dictionary<NodeId, IDataEntity>();
         private readonly Dictionary<ILantariaDataEntityIdentifier, List<DataEntityState>> _entityIdToStateMapping = new Dictionary<ILantariaDataEntityIdentifier, List<DataEntityState>>();
         /// <summary>
-        /// Maps a subscription id to one live data request; a second monitored item in the same
-        /// subscription overwrites the earlier request id, so only the last one is stopped on
-        /// delete.
+        /// Maps a monitored item id to its live data request, so each item's request is stopped
+        /// when that item is deleted.
         /// </summary>
         private readonly Dictionary<uint, Guid> _liveDataRequests = new Dictionary<uint, Guid>();
         /// <summary>
@@ -142,7 +141,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
                         if (_dataProvider.TryStartLiveData(entity, TimeSpan.FromMilliseconds(publishingInterval),
                             HandleLiveData, out Guid requestId))
                         {
-                            _liveDataRequests[addedMonitoredItem.SubscriptionId] = requestId;
+                            _liveDataRequests[addedMonitoredItem.Id] = requestId;
                         }
                     }
                     else
@@ -197,12 +196,12 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
         {
             lock (Lock)
             {
-                // Lookup is by subscription, not by item, so deleting any item of a subscription
-                // stops that subscription's live data.
-                if (_liveDataRequests.TryGetValue(monitoredItem.SubscriptionId, out Guid requestId))
+                // Lookup is by monitored item, so deleting an item stops only that item's live
+                // data.
+                if (_liveDataRequests.TryGetValue(monitoredItem.Id, out Guid requestId))
                 {
                     _dataProvider.StopLiveData(requestId);
-                    _liveDataRequests.Remove(monitoredItem.SubscriptionId);
+                    _liveDataRequests.Remove(monitoredItem.Id);
                 }
                 else
                 {
@@ -249,8 +248,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer
             }
 
             // Nodes are grouped by parent entity so one request serves all value variables of an
-            // entity; the cast throws for a handle whose node is not a DataItemState.
-            foreach (IGrouping<NodeState, NodeHandle> group in nodesToProcess.GroupBy(n => ((DataItemState)n.Node).Parent))
+            // entity; handles whose node is not a DataItemState fall into a group without a parent.
+            foreach (IGrouping<NodeState, NodeHandle> group in nodesToProcess.GroupBy(n => (n.Node as DataItemState)?.Parent))
             {
                 DataEntityState entityState = group.Key as DataEntityState;
                 HistoryReadRequest request = null;
