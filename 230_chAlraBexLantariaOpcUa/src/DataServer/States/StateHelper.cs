@@ -73,14 +73,14 @@ namespace ch.AlraBex.Lantaria.OpcUa.DataServer.States
             itemState.AccessLevel = accessLevel;
             itemState.UserAccessLevel = accessLevel;
             itemState.Historizing = historizing;
-            // The X unit goes into the node's EngineeringUnits, while EURange and Title take the Y
-            // values. XAxisDefinition is filled from the Y unit and the X range and title.
-            itemState.EngineeringUnits.Value = new EUInformation(shortXUnitName, longXUnitName, LantariaEnvironment.DefaultLantariaNamespaceUri);
+            // The Y unit goes into the node's EngineeringUnits, and EURange and Title also take the Y
+            // values. XAxisDefinition is filled from the X unit, range and title.
+            itemState.EngineeringUnits.Value = new EUInformation(shortYUnitName, longYUnitName, LantariaEnvironment.DefaultLantariaNamespaceUri);
             itemState.EURange.Value = new Range(maxYRange, minYRange);
             itemState.Title.Value = yAxisTitle;
             itemState.XAxisDefinition.Value = new AxisInformation()
             {
-                EngineeringUnits = new EUInformation(shortYUnitName, longYUnitName, LantariaEnvironment.DefaultLantariaNamespaceUri),
+                EngineeringUnits = new EUInformation(shortXUnitName, longXUnitName, LantariaEnvironment.DefaultLantariaNamespaceUri),
                 EURange = new Range(maxXRange, minXRange),
                 Title = xAxisTitle,
             };
