@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer
             applicationConfiguration.ApplicationType = Opc.Ua.ApplicationType.Server;
             applicationConfiguration.SecurityConfiguration = new SecurityConfiguration();
 
-            applicationConfiguration.SecurityConfiguration.AutoAcceptUntrustedCertificates = true;
+            applicationConfiguration.SecurityConfiguration.AutoAcceptUntrustedCertificates = false;
 
             applicationConfiguration.SecurityConfiguration.ApplicationCertificate = new CertificateIdentifier(certificate);
 
