@@ -49,8 +49,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer
             new Dictionary<ILantariaDataEntityIdentifier, List<DataEntityState>>();
 
         /// <summary>
-        /// Keyed by subscription id, not monitored item: a second item in the same subscription
-        /// overwrites the earlier request id, and deleting any item stops the one request stored.
+        /// Keyed by monitored item id, so each item owns its own provider request and deleting an
+        /// item stops only that request.
         /// </summary>
         private readonly Dictionary<uint, Guid> _liveDataRequests =
             new Dictionary<uint, Guid>();
@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer
                         if (_dataProvider.TryStartLiveData(dataEntity, TimeSpan.FromMilliseconds(publishingInterval),
                                 HandleLiveData, out var dataRequestId))
                         {
-                            _liveDataRequests[monitoredItem2.SubscriptionId] = dataRequestId;
+                            _liveDataRequests[monitoredItem2.Id] = dataRequestId;
                         }
                     }
                     else
@@ -192,10 +192,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer
             {
                 // A missing entry is only logged and the base deletion still runs, so the item is
                 // always removed from the server.
-                if (_liveDataRequests.TryGetValue(monitoredItem.SubscriptionId, out Guid dataRequestGuid))
+                if (_liveDataRequests.TryGetValue(monitoredItem.Id, out Guid dataRequestGuid))
                 {
                     _dataProvider.StopLiveData(dataRequestGuid);
-                    _liveDataRequests.Remove(monitoredItem.SubscriptionId);
+                    _liveDataRequests.Remove(monitoredItem.Id);
                 }
                 else
                 {
