@@ -314,8 +314,8 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer.States
             NodeId typeId,
             string description = null)
         {
-            // The property is always one-dimensional, whatever T is, and can be read but never
-            // historized.
+            // The property is one-dimensional when T is an array and scalar otherwise, and can be
+            // read but never historized.
             var property = new PropertyState<T>(entityState)
             {
                 NodeId = nodeIdGenerator.Invoke(),
@@ -323,7 +323,7 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer.States
                 Value = value,
                 TypeDefinitionId = VariableTypeIds.PropertyType,
                 DataType = typeId,
-                ValueRank = ValueRanks.OneDimension,
+                ValueRank = typeof(T).IsArray ? ValueRanks.OneDimension : ValueRanks.Scalar,
                 UserAccessLevel = AccessLevels.CurrentRead,
                 Historizing = false,
                 ReferenceTypeId = ReferenceTypeIds.HasProperty,
