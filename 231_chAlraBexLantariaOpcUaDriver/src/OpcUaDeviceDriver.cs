@@ -167,16 +167,17 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
         /// </summary>
         public override bool CheckConnection()
         {
-            // An already live connection is reported without opening a probe session that would
-            // replace the shared session field.
+            // An already live connection is reported without opening a probe session.
             if (IsConnected)
             {
                 return true;
             }
 
+            ClientSession probeSession = null;
             try
             {
-                ConnectToOpcUaServer();
+                probeSession = OpcUaHelper.CreateOpcUaSession(_uaApplication, _opcUaDevice);
+                probeSession.Connect(false, true);
                 return true;
             }
             catch
@@ -187,7 +188,15 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
             {
                 // The probe session is always torn down, whether connecting succeeded or failed,
                 // so the check leaves no connection open.
-                DisconnectOpcUaServer();
+                try
+                {
+                    probeSession?.Disconnect(true);
+                    probeSession?.Dispose();
+                }
+                catch (Exception exception)
+                {
+                    _logger.Debug(exception, "An error occurs during closing the OPC UA probe session");
+                }
             }
         }
 
@@ -332,7 +341,10 @@ namespace ch.AlraBex.Lantaria.OpcUa.Driver
                                 {
                                     // With only subscription or state groups, data arrives by
                                     // callbacks and this thread just parks until a stop pulse.
-                                    Monitor.Wait(_acquisitionWaitingLock);
+                                    if (Started)
+                                    {
+                                        Monitor.Wait(_acquisitionWaitingLock);
+                                    }
                                 }
 
                                 if (!Started)
