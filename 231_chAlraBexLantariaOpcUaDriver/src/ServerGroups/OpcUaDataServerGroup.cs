@@ -129,7 +129,7 @@ abstract class OpcUaDataServerGroup : IOpcUaServerGroup
             // offset 2 gives 12 in the entity unit.
             value = Convert.ToSingle(dataValue.Value) * dataEntity.ScaleFactor + dataEntity.Offset;
         }
-        catch (InvalidCastException e)
+        catch (Exception e) when (e is InvalidCastException or FormatException)
         {
             _logger.Error(e);
             dataItem = null;
