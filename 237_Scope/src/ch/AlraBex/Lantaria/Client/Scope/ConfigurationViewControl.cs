@@ -57,15 +57,16 @@ namespace ch.AlraBex.Lantaria.Client.Scope
 
 
         /// <summary>
-        /// Only the node list is captured here. The Where/Select query stays deferred, so Expanded
-        /// and Selected are read each time TreeNodes is enumerated, for example in WriteXml. Every
+        /// Expanded and Selected are captured here, at save time, so later changes to the tree do
+        /// not alter the layout. Every
         /// ConfigurationNode must implement IIdentifiableDefinedObject, or the cast throws.
         /// </summary>
         public ConfigurationViewControlLayout SaveLayout()
         {
             return new ConfigurationViewControlLayout(GetAllNodes(m_tlistConfigurationView)
                                                         .Where(n => n.Tag is ConfigurationTreeNode)
-                                                        .Select(n => new TreeListNodeInfo(((IIdentifiableDefinedObject) ((ConfigurationTreeNode) n.Tag).ConfigurationNode).Id, n.Expanded, n.Selected)));
+                                                        .Select(n => new TreeListNodeInfo(((IIdentifiableDefinedObject) ((ConfigurationTreeNode) n.Tag).ConfigurationNode).Id, n.Expanded, n.Selected))
+                                                        .ToList());
         }
 
 
