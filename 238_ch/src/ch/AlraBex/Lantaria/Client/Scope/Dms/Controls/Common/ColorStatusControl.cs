@@ -190,12 +190,27 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Common
         /// <param name="e"></param>
         void OnTimerElapsed(object sender, ElapsedEventArgs e)
         {
+            if (!IsHandleCreated || IsDisposed)
+            {
+                return;
+            }
+
+            if (InvokeRequired)
+            {
+                BeginInvoke(new ElapsedEventHandler(OnTimerElapsed), sender, e);
+                return;
+            }
+
+            if (!m_isBlinking)
+            {
+                return;
+            }
+
             // If the current state equals neither blink colour, the next tick switches to the
             // first colour; with both colours equal the colour stays constant.
             if (m_state == m_blinkingState1)
             {
-                // This runs on the timer's thread pool thread, not the UI thread, and assigns
-                // BackgroundImage from there.
+                // This runs on the UI thread, the tick having been marshalled there above.
                 SetColor(m_blinkingState2);
             }
             else
