@@ -20,7 +20,7 @@ public partial class DsiStatusControl : XtraUserControl
 
     /// <summary>
     /// Starts from the fixed panel height and subtracts the height of each hidden row. With each
-    /// row 20 high and both channel rows hidden, the result is 110 - 20 - 20 = 70.
+    /// row 20 high and both channel rows and the auxiliary row hidden, the result is 110 - 20 - 20 - 20 = 50.
     /// </summary>
     public int CalculatedHeight
     {
@@ -45,6 +45,11 @@ public partial class DsiStatusControl : XtraUserControl
             if (!this._lblSensorBypassCh2.Visible)
             {
                 num -= this._lblSensorBypassCh2.Height;
+            }
+
+            if (!this._lblSensorBypassAux.Visible)
+            {
+                num -= this._lblSensorBypassAux.Height;
             }
 
             return num;
