@@ -158,6 +158,7 @@ public partial class DsiStatusControl
         this._lcgMainLayoutGroup.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
         this._lcgMainLayoutGroup.Size = new Size(291, 130);
         this._lcgMainLayoutGroup.TextVisible = false;
+        this._lciTripMultiply.Control = this._colorStatusTripMultiply;
         this._lciTripMultiply.CustomizationFormText = "_lciTripMultiply";
         this._lciTripMultiply.Location = new Point(175, 0);
         this._lciTripMultiply.MaxSize = new Size(20, 20);
