@@ -74,8 +74,12 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls.Xtran
                     SetLabelEnabled(m_lblAlarmPlus, false);
                     SetLabelEnabled(m_lblAlarmMinus, false);
                     SetLabelEnabled(m_lblNoAlarm, false);
+                    if (IsHandleCreated)
+                    {
+                        BeginInvoke(m_setSeverityLevel);
+                    }
                 }
-                else
+                else if (value is null || !value.IsActive)
                 {
                     Visible = false;
                 }
