@@ -507,7 +507,11 @@ public class ProcessingControl : XtraUserControl
   {
     // ResetItem works on the BindingList bound to the grid, so it has to run on the UI thread.
     // BeginInvoke queues it without blocking the data thread. It needs a window handle, so updates
-    // that arrive before the handle exists or after disposal throw.
+    // that arrive before the handle exists or after disposal are skipped.
+    if (!IsHandleCreated || IsDisposed)
+    {
+      return;
+    }
     BeginInvoke(_resetItem, rowPosition);
   }
 
@@ -551,6 +555,7 @@ public class ProcessingControl : XtraUserControl
         alarmControlParameter.AlarmControl.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
         e.DisplayText = string.Empty;
         e.Graphics.DrawImage(bitmap, e.Bounds.Location);
+        bitmap.Dispose();
       }
     }
   }
@@ -1138,6 +1143,7 @@ public class ProcessingControl : XtraUserControl
 
     public void Dispose()
     {
+      DataEntityItem = null;
       Alarm?.Dispose();
     }
 
