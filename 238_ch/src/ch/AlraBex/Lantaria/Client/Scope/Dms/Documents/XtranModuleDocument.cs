@@ -61,6 +61,10 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
         // dictionaries must be cleared together with the groups to keep them keyed by the blocks
         // shown now.
         _navBarControlProcessingBlocks.Groups.Clear();
+        foreach (NavBarGroup oldGroup in _processingBlockGroups.Values)
+        {
+          oldGroup.ControlContainer?.Dispose();
+        }
         _processingBlockControls.Clear();
         _processingBlockGroups.Clear();
 
@@ -348,6 +352,10 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
 
     protected override void Dispose(bool disposing)
     {
+      if (disposing)
+      {
+        CoreManager.Instance.SelectedTreeNodeChanged -= OnSelectedTreeNodeChanged;
+      }
       if (disposing && components != null)
       {
         components.Dispose();
