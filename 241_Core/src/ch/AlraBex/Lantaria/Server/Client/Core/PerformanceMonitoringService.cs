@@ -11,9 +11,9 @@ public class PerformanceMonitoringService : IPerformanceMonitoringService
         {
             lock (m_performanceValueGetters)
             { 
-                // The wrapper is a live view over the list, not a snapshot, so later registrations
-                // show up in it.
-                return m_performanceValueGetters.AsReadOnly();
+                // A snapshot is returned, so callers can enumerate it without holding the lock;
+                // later registrations do not show up in it.
+                return m_performanceValueGetters.ToArray();
             }
         }
     }
