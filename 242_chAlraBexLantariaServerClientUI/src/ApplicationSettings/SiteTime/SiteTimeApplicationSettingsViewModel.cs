@@ -75,7 +75,7 @@ public partial class SiteTimeApplicationSettingsViewModel : IApplicationSettings
                 return new TimeSpan(LANTARIASite.Instance.TimeZoneDescriptor.UTCOffsetTicks).ToString(@"hh\:mm");
             }
             // Otherwise shows the current UTC clock, for example "14:30".
-            return DateTime.UtcNow.ToString(@"hh\:mm");
+            return DateTime.UtcNow.ToString(@"HH\:mm");
         }
     }
 
