@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI
                 IDataManagementJobInformation[] serverJobs;
                 // Copies under a lock so the background writer never enumerates a collection that
                 // server events are changing.
-                lock (ServerJobExecutions)
+                lock (ServerJobExecutions.SyncRoot)
                 {
                     serverJobs = ServerJobExecutions.ToArray();
                 }
