@@ -220,6 +220,8 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI
                         {
                             // The Cached flag is not consulted here. The row goes only when
                             // neither FileOpenSince nor CachedSince is set.
+                            s.Cached = false;
+
                             if (DateTime.MinValue == s.FileOpenSince && DateTime.MinValue == s.CachedSince)
                             {
                                 OpenedStreams.Remove(s);
