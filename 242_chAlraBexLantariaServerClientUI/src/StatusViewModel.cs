@@ -195,6 +195,15 @@ namespace ch.AlraBex.Lantaria.Server.Client.UI
         {
             base.Activate();
             
+            _coreManager.StateChanged -= OnCoreManagerComponentStateChanged;
+            _coreManager.StateChanged += OnCoreManagerComponentStateChanged;
+            _configurationManager.ActiveConfigurationChanged -= OnConfigurationManagerActiveConfigurationChanged;
+            _configurationManager.ActiveConfigurationChanged += OnConfigurationManagerActiveConfigurationChanged;
+            _generalInformationsManager.CurrentTimeZoneInfoChanged -= OnGeneralInformationManagerCurrentTimeZoneInfoChanged;
+            _generalInformationsManager.CurrentTimeZoneInfoChanged += OnGeneralInformationManagerCurrentTimeZoneInfoChanged;
+            _lantariaUserInterfaceSettings.PreferencesChanged -= OnUserInterfacePreferencesChanged;
+            _lantariaUserInterfaceSettings.PreferencesChanged += OnUserInterfacePreferencesChanged;
+            
             InitializeComponents(_coreManager);
             
             // Subscribing and taking the snapshot happen under the same lock that Deactivate uses
