@@ -93,8 +93,8 @@ namespace ch.AlraBex.Lantaria.Server.Common
 
                 // A fresh token source per Start lets the watcher be started again after Stop
                 // cancelled the previous one.
-                _monitorDirectoryThreadCancellationTokenSource = new CancellationTokenSource();
-                _monitorDirectoryThread = new MonitoredThread(MonitorDirectory, "DirectoryWatcher Monitor Thread", false);
+                var cancellationTokenSource = _monitorDirectoryThreadCancellationTokenSource = new CancellationTokenSource();
+                _monitorDirectoryThread = new MonitoredThread(() => MonitorDirectory(cancellationTokenSource), "DirectoryWatcher Monitor Thread", false);
                 _monitorDirectoryThread.Thread.Start();
             }
         }
@@ -124,11 +124,11 @@ namespace ch.AlraBex.Lantaria.Server.Common
 
         #region Private Methods
 
-        private void MonitorDirectory()
+        private void MonitorDirectory(CancellationTokenSource cancellationTokenSource)
         {
             _logger.Debug("Monitoring of '" + Path + "' started...");
 
-            while (!_monitorDirectoryThreadCancellationTokenSource.IsCancellationRequested)
+            while (!cancellationTokenSource.IsCancellationRequested)
             {
                 try
                 {
@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
 
                 // The token's wait handle ends the sleep as soon as Stop cancels, instead of
                 // waiting out the full interval.
-                _monitorDirectoryThreadCancellationTokenSource.Token.WaitHandle.WaitOne(_interval);
+                cancellationTokenSource.Token.WaitHandle.WaitOne(_interval);
             }
 
             _logger.Debug("Monitoring of '" + Path + "' stopped.");
