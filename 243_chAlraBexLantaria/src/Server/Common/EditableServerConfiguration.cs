@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
         [ConfigurationEditor(11)]
         public Dictionary<string, int> MaximumVariableSizeFileSizeInBytesOverridePerType { get; } = new Dictionary<string, int>();
 
-        [Option("proccpuprio", HelpText = "CPU priority class of server processes. Allowed values are: Idle, BelowNormal, Normal, AboveNormal, High, RealTime. Value specified on runtime will override this setting.")
+        [Option("procmemprio", HelpText = "Memory priority of server processes. Allowed values are 1 to 5.")
          , ConfigurationEditor(12)]
         public int ProcessMemoryPriority
         {
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
                 }
             }
         }
-        [Option("proccpuprio", HelpText = "CPU priority class of server processes. Allowed values are: Idle, BelowNormal, Normal, AboveNormal, High, RealTime. Value specified on runtime will override this setting.")
+        [Option("procioprio", HelpText = "IO priority of server processes. Allowed values are 0 to 2.")
          , ConfigurationEditor(13)]
         public int ProcessIoPriority
         {
