@@ -99,13 +99,20 @@ namespace ch.AlraBex.Lantaria.Server.Common
 
                     if (eventInfo != null)
                     {
-                        OnLogMessage?.Invoke(this, new TechnicalLogMessageEventArgs(eventInfo));
+                        try
+                        {
+                            OnLogMessage?.Invoke(this, new TechnicalLogMessageEventArgs(eventInfo));
+                        }
+                        catch (Exception ex)
+                        {
+                            _logger.Error(ex, "Error in OnLogMessage handler");
+                        }
                     }
                 }
             }
             catch (Exception ex)
             {
-                // An exception from a subscriber ends this thread, and no further entries are
+                // An unexpected exception here ends this thread, and no further entries are
                 // delivered.
                 _logger.Error(ex, "Error on LookUpThread");
             }
