@@ -298,14 +298,14 @@ namespace ch.AlraBex.Lantaria.Server.Common
         }
 
         /// <summary>
-        /// Used as the dictionary remove callback. It flips the stored flag instead of removing the
-        /// key, and does nothing for an unknown key.
+        /// Used as the dictionary remove callback. It marks the stored flag as stopped instead of
+        /// removing the key, and does nothing for an unknown key.
         /// </summary>
         private void SetComponentStopped(Guid coreComponentIdentifier)
         {
-            if (_componentsStarted.TryGetValue(coreComponentIdentifier, out bool isStarted))
+            if (_componentsStarted.TryGetValue(coreComponentIdentifier, out bool isStarted) && isStarted)
             {
-                _componentsStarted[coreComponentIdentifier] = !isStarted;
+                _componentsStarted[coreComponentIdentifier] = false;
                 ConfigurationChanged?.Invoke(this, EventArgs.Empty);
             }
         }
