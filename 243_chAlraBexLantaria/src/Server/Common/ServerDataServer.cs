@@ -48,9 +48,9 @@ namespace ch.AlraBex.Lantaria.Server.Common
         protected sealed override bool OnStart()
         {            
             // OnStart and ActiveConfiguration both read the configuration manager, so a
-            // configuration that was null at initialize time but is set now passes this check
-            // while ServerDataServers may still be unassigned.
-            if (this.ActiveConfiguration == null)
+            // configuration that was null at initialize time but is set now passes the first check
+            // while ServerDataServers may still be unassigned, so both are checked.
+            if (this.ActiveConfiguration == null || this.ServerDataServers == null)
             { 
                 return false; 
             }
