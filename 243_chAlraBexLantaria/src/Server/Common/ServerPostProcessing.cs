@@ -221,6 +221,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
 
             _dataProviderEntityControllers?.Dispose();
             _dataProviderEntityControllers = null;
+            ProvidedEntities = null;
         }
 
         /// <inheritdoc/>
