@@ -17,17 +17,18 @@ internal static partial class SourceGeneratedPerformanceCounters
         }
     }
 
-    public static LantariaPerformanceCounterCategory CounterCreator { get; }
+    public static LantariaPerformanceCounterCategory CounterCreator { get; private set; }
 
     public const String PENDING_CLIENT_CALL_COUNT_NAME = "Pending Client Calls";
     public const String DATA_ITEM_SENT_TO_CLIENT = "Data Items Sent to Client(s)/sec";
     private static String m_serverInstanceName;
 
     /// <summary>
-    /// Builds the counter descriptions once per process, using whatever m_serverInstanceName holds
-    /// when the type is first touched.
+    /// Builds the counter descriptions using whatever m_serverInstanceName currently holds.
     /// </summary>
-    static SourceGeneratedPerformanceCounters ( )
+    static SourceGeneratedPerformanceCounters ( ) => BuildCounterCreator();
+
+    private static void BuildCounterCreator ( )
     {
         var instanceName = CATEGORY_BASE_NAME + m_serverInstanceName;
 
@@ -42,10 +43,14 @@ internal static partial class SourceGeneratedPerformanceCounters
     }
 
     /// <summary>
-    /// Only stores the name; the static constructor reads it, so calling this afterwards does not
-    /// change the instance name passed to CounterCreator.
+    /// Stores the name and rebuilds CounterCreator so its instance name matches
+    /// CounterInstanceNamePattern.
     /// </summary>
-    public static void Initialize (String serverInstanceName) => m_serverInstanceName = serverInstanceName;
+    public static void Initialize (String serverInstanceName)
+    {
+        m_serverInstanceName = serverInstanceName;
+        BuildCounterCreator();
+    }
 
     #endregion
 }
