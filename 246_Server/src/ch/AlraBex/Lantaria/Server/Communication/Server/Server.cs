@@ -107,6 +107,10 @@ public class Server : IServer, IDisposable
 
         _serviceHost?.Dispose();
         _serviceHost = null;
+
+        _networkInfo.IpAdded -= OnIPAdded;
+        _networkInfo.IpRemoved -= OnIPRemoved;
+        UsedEndPoints.Clear();
     }
 
     /// <summary>
