@@ -337,6 +337,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                         _logger.Debug($"RemoveLiveGroup, request.GroupId = {request.GroupId}");
                         // The manager call is made outside the _liveGroups lock.
                         _liveEventsManager.RemoveGroup(groupWrapper.LiveEventsGroup);
+                        groupWrapper.Dispose();
                     });
         }
 
@@ -830,6 +831,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
             private readonly Action<LiveDataGroupWrapper> _onClientDisconnected;
             private Channel<LiveEventsReply> _streamChannel;
             private readonly CallContext _callContext;
+            private CancellationTokenRegistration _cancellationRegistration;
             private bool _clientDoNotFollow = false;
 
             public ILiveEventsGroup LiveEventsGroup { get; private set; }
@@ -851,7 +853,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                 
                 // If the token is already cancelled, Register runs the callback at once, on this
                 // thread.
-                _callContext.CancellationToken.Register(OnClientDisconnected);
+                _cancellationRegistration = _callContext.CancellationToken.Register(OnClientDisconnected);
             }
 
             public void Start()
@@ -876,6 +878,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
             /// </summary>
             public void Dispose()
             {
+                _cancellationRegistration.Dispose();
                 try
                 {
                     LiveEventsGroup.Stop();
