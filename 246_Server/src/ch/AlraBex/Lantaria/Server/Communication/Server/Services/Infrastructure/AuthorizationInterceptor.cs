@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Infrastructur
                 {
                     role = attr.NamedArguments.FirstOrDefault(a => a.MemberName == nameof(AuthorizeAttribute.Roles)).TypedValue.Value?.ToString() ?? role;
                 }
-                if (!identity.IsInRole(role))
+                if (!role.Split(',').Any(r => identity.IsInRole(r.Trim())))
                 {
                     throw new RpcException(new Status(StatusCode.PermissionDenied, "Not authorized."));
                 }
