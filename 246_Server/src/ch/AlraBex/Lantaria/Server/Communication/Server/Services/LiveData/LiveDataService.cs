@@ -72,7 +72,9 @@ public partial class LiveDataService : global::ch.AlraBex.Lantaria.Communication
 
                 // Dictionary.Add throws when a group with the same identifier is already
                 // registered, which fails this call through ExecuteServerMethodSafely.
-                _groups.Add(liveDataGroup.GroupId, new LiveDataGroupWrapper(liveDataGroup, callContext, streamChannel, OnClientDisconnected));
+                LiveDataGroupWrapper liveDataGroupWrapper = new LiveDataGroupWrapper(liveDataGroup, callContext, streamChannel, OnClientDisconnected);
+                _groups.Add(liveDataGroup.GroupId, liveDataGroupWrapper);
+                liveDataGroupWrapper.RegisterClientDisconnected();
 
                 // The stream ends when the client's call is cancelled, and that same token
                 // triggers group removal through the wrapper.
@@ -95,16 +97,20 @@ public partial class LiveDataService : global::ch.AlraBex.Lantaria.Communication
                 // The following call ensures that if the group is still started, it will be stopped before being removed.
                 TryStopLiveGroup(new TryStopLiveGroupRequest(request.GroupId));
 
+                bool removed;
                 lock (_groups)
                 {
-                    _groups.Remove(request.GroupId);
+                    removed = _groups.Remove(request.GroupId);
                 }
+                if (!removed) return;
 
                 _logger.Debug($"Service '{_serviceIdentifier}': Removed the live data group {request.GroupId}.");
 
                 // The wrapper was found before the lock was released, so it is still valid here
                 // even though the dictionary entry is gone.
-                _liveDataManager.RemoveGroup(liveDataGroupWrapper!.LiveDataGroup);
+                ILiveDataGroup liveDataGroup = liveDataGroupWrapper!.LiveDataGroup;
+                liveDataGroupWrapper.Dispose();
+                _liveDataManager.RemoveGroup(liveDataGroup);
             }
         });
     }
@@ -382,6 +388,7 @@ public partial class LiveDataService : global::ch.AlraBex.Lantaria.Communication
         private bool _clientDoNotFollow;
         private readonly CallContext _callContext;
         private Channel<LiveDataReply>? _streamChannel;
+        private CancellationTokenRegistration _disconnectRegistration;
 
         // Internal.
         public ILiveDataGroup LiveDataGroup { get; private set; }
@@ -401,10 +408,13 @@ public partial class LiveDataService : global::ch.AlraBex.Lantaria.Communication
             _streamChannel = streamChannel ?? throw new ArgumentNullException(nameof(streamChannel));
 
 
+        }
+
+        public void RegisterClientDisconnected()
+        {
             // When the client disconnects, the token fires and the owning service removes this
-            // group; if the token is already cancelled, the callback runs immediately during
-            // construction, before the wrapper is in the dictionary.
-            _callContext.CancellationToken.Register(OnClientDisconnected);
+            // group; if the token is already cancelled, the callback runs immediately.
+            _disconnectRegistration = _callContext.CancellationToken.Register(OnClientDisconnected);
         }
 
         public void Start()
@@ -421,6 +431,8 @@ public partial class LiveDataService : global::ch.AlraBex.Lantaria.Communication
 
         public void Dispose()
         {
+            _disconnectRegistration.Dispose();
+
             try
             {
                 LiveDataGroup.Stop();
