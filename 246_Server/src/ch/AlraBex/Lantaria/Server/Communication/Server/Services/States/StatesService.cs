@@ -301,7 +301,9 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                     }
 
                     StatesService._logger.Debug($"Removed the live states group {request.GroupId}");
-                    this._liveStatesManager.RemoveGroup(liveGroupWrapper.LiveStatesGroup);
+                    var liveStatesGroup = liveGroupWrapper.LiveStatesGroup;
+                    liveGroupWrapper.Dispose();
+                    this._liveStatesManager.RemoveGroup(liveStatesGroup);
                 }
             });
         }
@@ -586,7 +588,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                 // The disconnect callback fires when the call's cancellation token is cancelled.
                 // If the token is already cancelled, the registration runs it synchronously here,
                 // while the wrapper is not yet in _liveGroups.
-                this._callContext.CancellationToken.Register(this.OnClientDisconnected);
+                this._cancellationRegistration = this._callContext.CancellationToken.Register(this.OnClientDisconnected);
             }
 
             public void Start(bool notifyCurrentStates)
@@ -601,6 +603,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
 
             public void Dispose()
             {
+                this._cancellationRegistration.Dispose();
                 try
                 {
                     // Stopping and closing the channel each run in their own try, so a failure to
@@ -657,6 +660,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
             private Channel<LiveStatesReply> _streamChannel;
 
             private readonly CallContext _callContext;
+
+            private CancellationTokenRegistration _cancellationRegistration;
         }
         
         private readonly Dictionary<Guid, StatesService.LiveStatesGroupWrapper> _liveGroups = new Dictionary<Guid, StatesService.LiveStatesGroupWrapper>();
