@@ -82,7 +82,7 @@ public class GatewayConfigurationIdentifierMappingService : IGatewayConfiguratio
             }
 
             IEnumerable<Guid> gatewayIds = _gatewayConfigurationIdentifierMapping
-                .Where(p => p.Value.Equals(configurationIdentifier))
+                .Where(p => object.Equals(p.Value, configurationIdentifier))
                 .Select(p => p.Key);
 
             // A configuration identifier that no gateway uses yields false with Guid.Empty rather
