@@ -322,12 +322,12 @@ namespace ch.AlraBex.Lantaria.Server.Core
         /// <summary>
         /// Sends one Added notification for the single provided entity of the given definition.
         /// Does nothing if the entity is absent. SingleOrDefault throws if two entities share the
-        /// definition id. Must not run before OnInitialize has created the controllers.
+        /// definition id. Also does nothing when OnInitialize created no controllers.
         /// </summary>
         private void NotifyEvent(ILantariaEventDefinition definition, params string[] args)
         {
             ILantariaSystemGeneratedEventEntity targetEntity =
-                m_dataProviderEntityControllers.ProvidedEntities.Values.OfType<ILantariaSystemGeneratedEventEntity>()
+                m_dataProviderEntityControllers?.ProvidedEntities.Values.OfType<ILantariaSystemGeneratedEventEntity>()
                                                .SingleOrDefault(e => e.DefinitionId == definition.Id);
 
             if (targetEntity != null)
