@@ -389,7 +389,10 @@ public class ConfigurationManager(
                 _currentConfiguration.Instance = null;
                 // Ids reserved for clients that now exist in storage are no longer pending and are
                 // released.
-                RemoveSavedIdsFromReservedConfigurationIds();
+                lock (_reservedConfigurationIds)
+                {
+                    RemoveSavedIdsFromReservedConfigurationIds();
+                }
             }
             finally
             {
@@ -474,6 +477,8 @@ public class ConfigurationManager(
 
                         case ConfigurationStatus.Active:
                             _activeConfiguration.Instance = configuration;
+                            _activeConfiguration.IsValid = !configuration.Validate().ContainsBlockingErrorForActivation()
+                                && !ConfigurationValidator.Instance.Validate(configuration).ContainsBlockingErrorForActivation();
                             _activeConfiguration.IsLoaded = true;
                             return _activeConfiguration.Instance;
 
@@ -482,6 +487,11 @@ public class ConfigurationManager(
                             LockCookie lockCookie = _previousConfigurationsReaderWriterLock.UpgradeToWriterLock(Timeout.Infinite);
                             try
                             {
+                                if (_previousConfigurations.TryGetValue(revision, out var cachedConfiguration))
+                                {
+                                    return cachedConfiguration;
+                                }
+
                                 // Evicts least-recently-used entries until there is room. For
                                 // example, with the limit of 10 and 10 entries cached, the
                                 // revision at index 0 of the access list is dropped before the new
@@ -527,8 +537,8 @@ public class ConfigurationManager(
     /// <summary>
     /// Generates count fresh Guids that do not exist in storage and reserves them for client. Guids
     /// found to exist are regenerated until count unused ones are collected. A count of zero or
-    /// less returns an empty array and still registers the client. No lock guards
-    /// _reservedConfigurationIds here.
+    /// less returns an empty array and still registers the client. _reservedConfigurationIds is
+    /// guarded by locking on itself.
     /// </summary>
     public Guid[] GetAndLockUnusedConfigurationIds(int count, object client)
     {
@@ -560,13 +570,16 @@ public class ConfigurationManager(
                 }
             }
 
-            if (_reservedConfigurationIds.ContainsKey(client))
+            lock (_reservedConfigurationIds)
             {
-                _reservedConfigurationIds[client].AddRange(unused);
-            }
-            else
-            {
-                _reservedConfigurationIds.Add(client, unused);
+                if (_reservedConfigurationIds.ContainsKey(client))
+                {
+                    _reservedConfigurationIds[client].AddRange(unused);
+                }
+                else
+                {
+                    _reservedConfigurationIds.Add(client, unused);
+                }
             }
 
             return unused.ToArray();
@@ -585,10 +598,13 @@ public class ConfigurationManager(
     {
         try
         {
-            if (_reservedConfigurationIds.ContainsKey(client))
+            lock (_reservedConfigurationIds)
             {
-                _reservedConfigurationIds[client].Clear();
-                _reservedConfigurationIds.Remove(client);
+                if (_reservedConfigurationIds.ContainsKey(client))
+                {
+                    _reservedConfigurationIds[client].Clear();
+                    _reservedConfigurationIds.Remove(client);
+                }
             }
         }
         catch (Exception ex)
@@ -656,7 +672,9 @@ public class ConfigurationManager(
     {
         try
         {
-            _currentConfigurationReaderWriterLock.AcquireReaderLock(Timeout.Infinite);
+            // The working copy lock is taken exclusively, so loading it below needs no upgrade
+            // while the other locks are held.
+            _currentConfigurationReaderWriterLock.AcquireWriterLock(Timeout.Infinite);
             _activeConfigurationReaderWriterLock.AcquireReaderLock(Timeout.Infinite);
             _previousConfigurationsReaderWriterLock.AcquireReaderLock(Timeout.Infinite);
 
@@ -739,7 +757,7 @@ public class ConfigurationManager(
             }
             finally
             {
-                _currentConfigurationReaderWriterLock.ReleaseReaderLock();
+                _currentConfigurationReaderWriterLock.ReleaseWriterLock();
                 _activeConfigurationReaderWriterLock.ReleaseReaderLock();
                 _previousConfigurationsReaderWriterLock.ReleaseReaderLock();
             }
