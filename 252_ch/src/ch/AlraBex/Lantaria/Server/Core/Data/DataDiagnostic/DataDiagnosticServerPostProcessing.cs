@@ -142,16 +142,23 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
 
         public void ConsumeData(IDataProvider sourceProvider, IConsumedData consumedData)
         {
-            // Drops data after stop or before the queue exists; this reads the token source, which
-            // OnStart creates, so data arriving before the first start would fail here.
-            if (_dataConsumerCancellationTokenSource.IsCancellationRequested 
+            // Drops data after stop, before the first start or before the queue exists.
+            if (_dataConsumerCancellationTokenSource == null
+                || _dataConsumerCancellationTokenSource.IsCancellationRequested 
                 || _dataBlockingQueue == null)
             {
                 return;
             }
 
-            // Blocks the producer when the queue is full rather than discarding data.
-            _dataBlockingQueue.Add(consumedData);
+            try
+            {
+                // Blocks the producer when the queue is full rather than discarding data.
+                _dataBlockingQueue.Add(consumedData, _dataConsumerCancellationTokenSource.Token);
+            }
+            catch (Exception ex) when (ex is OperationCanceledException || ex is ObjectDisposedException)
+            {
+                // Stop was requested while adding; the data is dropped.
+            }
         }
 
         /// <inheritdoc />
@@ -293,6 +300,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DataDiagnostic
 
             // Cancel comes first so the worker and ConsumeData stop using the queue before it is
             // disposed.
+            _dataConsumerThread?.Thread.Join();
             _dataBlockingQueue?.Dispose();
         }
 
