@@ -362,17 +362,17 @@ internal class DataManager : CoreComponent, IDataManager, IPrePostLoggingDataCon
                 // events.
                 UnregisterQueueEvents(_dataSourcesDataBlockingQueue);
                 // The queue drains what is already queued and ignores new items; then cancellation
-                // and disposal wake the worker from its blocking Dequeue.
+                // wakes the worker from its blocking Dequeue.
                 _dataSourcesDataBlockingQueue.WaitEmptyQueueAndIgnoreIncomingItems();
                 _dataSourcesDataQueuerCancellationTokenSource?.Cancel();
-                _dataSourcesDataBlockingQueue.Dispose();
-                _dataSourcesDataBlockingQueue = null;
             }
 
-            // Clearing the flag and joining comes after the queue is disposed, so the worker
-            // leaves through the cancellation or disposal exception rather than blocking forever.
+            // Clearing the flag and joining comes before the queue is disposed, so the worker
+            // leaves through the cancellation exception and never reads a disposed queue.
             _isConsumerThreadRunning = false;
             _dataSourcesDataQueuerThread?.Thread.Join();
+            _dataSourcesDataBlockingQueue?.Dispose();
+            _dataSourcesDataBlockingQueue = null;
 
             _dataSourcesDataQueuerCancellationTokenSource?.Dispose();
             _dataSourcesDataQueuerThread = null;
