@@ -271,7 +271,7 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 		// The severity text is inserted unescaped; only the input values pass through
 		// EscapeCommandLineValue.
 		string text = commandLine.Replace("%sev", this._condition.Level.ToLocalizedString());
-		foreach (FormulaInput formulaInput in this._conditionFormula.Inputs)
+		foreach (FormulaInput formulaInput in this._conditionFormula.Inputs.OrderByDescending((FormulaInput i) => i.Name.Length))
 		{
 			this._formulaValuesLock.EnterReadLock();
 			try
@@ -281,8 +281,8 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 				// command.
 				if (this._formulaValuesByInputName.TryGetValue(formulaInput.Name, out formulaValue))
 				{
-					// Inputs are replaced one at a time, in the order of Inputs, so a name that is
-					// a prefix of another name can also match part of the longer placeholder.
+					// Inputs are replaced one at a time, longest name first, so a name that is
+					// a prefix of another name does not match part of the longer placeholder.
 					string text2 = "%cond_" + formulaInput.Name;
 					text = text.Replace(text2, DataDiagnosticRuleExecutor.EscapeCommandLineValue(formulaValue.ToString()));
 				}
@@ -326,8 +326,8 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 	{
 		try
 		{
-			// /C makes cmd.exe exit after the command. Output is redirected but never read, and
-			// the process is not awaited.
+			// /C makes cmd.exe exit after the command. Output is redirected and discarded, and
+			// the process is awaited on this task.
 			ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd.exe", "/C " + command)
 			{
 				CreateNoWindow = true,
@@ -337,10 +337,16 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 				RedirectStandardOutput = true,
 				RedirectStandardError = true
 			};
-			new Process
+			using (Process process = new Process
 			{
 				StartInfo = processStartInfo
-			}.Start();
+			})
+			{
+				process.Start();
+				process.BeginOutputReadLine();
+				process.BeginErrorReadLine();
+				process.WaitForExit();
+			}
 		}
 		catch (Exception ex)
 		{
@@ -372,7 +378,7 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 			ILantariaDataItem lantariaDataItem;
 			IFormulaVariable formulaVariable;
 			IFormulaValueFactory formulaValueFactory;
-			if (synchronizationEventArgs.DataItems.TryGetValue(keyValuePair.Value.Identifier, out lantariaDataItem) && this._formulaEvaluator.TryGetVariable(name, out formulaVariable) && FormulaValueFactoryManager.TryGetFactory(keyValuePair.Key.Settings.InputSettingsType, lantariaDataItem, out formulaValueFactory))
+			if (synchronizationEventArgs.DataItems.TryGetValue(keyValuePair.Value.Identifier, out lantariaDataItem) && this._formulaEvaluator != null && this._formulaEvaluator.TryGetVariable(name, out formulaVariable) && FormulaValueFactoryManager.TryGetFactory(keyValuePair.Key.Settings.InputSettingsType, lantariaDataItem, out formulaValueFactory))
 			{
 				this._formulaValuesLock.EnterWriteLock();
 				try
@@ -398,7 +404,7 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 			ILantariaStateItem lantariaStateItem;
 			IFormulaVariable formulaVariable;
 			IFormulaValueFactory formulaValueFactory;
-			if (synchronizationEventArgs.StateItems.TryGetValue(keyValuePair.Value.Identifier, out lantariaStateItem) && this._formulaEvaluator.TryGetVariable(name, out formulaVariable) && FormulaValueFactoryManager.TryGetFactory(keyValuePair.Key.Settings.InputSettingsType, lantariaStateItem, out formulaValueFactory))
+			if (synchronizationEventArgs.StateItems.TryGetValue(keyValuePair.Value.Identifier, out lantariaStateItem) && this._formulaEvaluator != null && this._formulaEvaluator.TryGetVariable(name, out formulaVariable) && FormulaValueFactoryManager.TryGetFactory(keyValuePair.Key.Settings.InputSettingsType, lantariaStateItem, out formulaValueFactory))
 			{
 				this._formulaValuesLock.EnterWriteLock();
 				try
