@@ -58,8 +58,8 @@ public class MeasurementSeverityEvaluator : ICustomMachineStateConditionEvaluato
         // A limit value not listed here throws instead of returning false.
         return alarmLimit switch
         {
-            AlarmBooleanEntityLimit.InhibitedDanger => severityLevel.Equals(SeverityLevel.NegativeSeverity4),
-            AlarmBooleanEntityLimit.InhibitedDown => severityLevel.Equals(SeverityLevel.NegativeSeverity3),
+            AlarmBooleanEntityLimit.InhibitedDanger => severityLevel.Equals(SeverityLevel.NegativeSeverity3),
+            AlarmBooleanEntityLimit.InhibitedDown => severityLevel.Equals(SeverityLevel.NegativeSeverity4),
             AlarmBooleanEntityLimit.DangerPlusLimit => severityLevel.Equals(SeverityLevel.Severity3),
             AlarmBooleanEntityLimit.Down => severityLevel.Equals(SeverityLevel.Severity4),
             AlarmBooleanEntityLimit.Alert or AlarmBooleanEntityLimit.Detect => severityLevel.Equals(
