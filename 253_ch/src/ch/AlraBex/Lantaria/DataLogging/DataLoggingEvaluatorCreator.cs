@@ -163,10 +163,9 @@ namespace ch.AlraBex.Lantaria.DataLogging
             GenericLogging genericLogging, IDataLoggingManager dataLoggingManager,
             EvaluatorController.ActiveChannelsGetter controllerGetter, bool logData, TimeSpan dataLoggingEvaluatorsBufferSize, LantariaCondition condition)
         {
-            // The scope is read from AlwaysLoggingSettings even when genericLogging is a
-            // machine-state setting. Only the rate below comes from genericLogging, so a machine
-            // state's step-based scope has no effect here.
-            var config = genericDataLoggingRule.AlwaysLoggingSettings.StepBasedRule;
+            // The scope and the rate both come from genericLogging, so a machine state's own
+            // step-based scope applies in machine-state mode.
+            var config = genericLogging.StepBasedRule;
             var dataLoggingEvaluatorsToBeUsed = new List<IDataLoggingEvaluator>();
 
             switch (config.Scope)
