@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.ConfigurationStrategy.Logging
 
                 var referenceFrequencyValue = 0F;
 
-                var dataPopulatedFromReceivedDataList = false;
+                var loggingGroupsPopulatedFromReceivedDataList = new HashSet<LoggingGroupLoggerInformation>();
 
                 foreach (var receivedDataItem in receivedDataItems)
                 {
@@ -132,13 +132,10 @@ namespace ch.AlraBex.Lantaria.Server.Core.ConfigurationStrategy.Logging
                                 {                                    
                                     _lastLoggedDataItems[receivedDataItem.EntityIdentifier] = receivedDataItem;
 
-                                    // Only the first triggering item populates its group in one
-                                    // batch. Later triggers in other groups still update their
-                                    // reference but are not logged here.
-                                    if (!dataPopulatedFromReceivedDataList)
+                                    // Each triggered group is populated once per batch.
+                                    if (loggingGroupsPopulatedFromReceivedDataList.Add(loggingGroupLoggerInformation))
                                     {
                                         PopulateLoggedDataItems(receivedDataItem.TimeStamp, receivedDataItems, loggingGroupLoggerInformation, dataItemsResult, dataItemsPopulatedFromLocalDataBuffer);
-                                        dataPopulatedFromReceivedDataList = true;
                                     }
                                 }
                             }
