@@ -316,7 +316,10 @@ internal class AlarmEventGroupedBufferedDataLoggerEvaluator : DataLoggingEvaluat
             if (_alarmEventLoggingRule.PostLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Specified)
             {
                 var existingPeriodWithoutPreLogging =
-                    _postLoggingRequests.FirstOrDefault(r => r.IsValueInRange(adaptedFrom));
+                    _postLoggingRequests.FirstOrDefault(r => r.IsValueInRange(
+                        _alarmEventLoggingRule.PreLoggingDurationMode == AlarmEventLoggingRuleDurationMode.Specified
+                            ? from
+                            : adaptedFrom));
 
                 if (existingPeriodWithoutPreLogging != null)
                 {
