@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
                         {
                             dataItems.Insert(0, dataItem);
                         }
-                        else if (dataItem.TimeStamp > to)
+                        else if (dataItem.TimeStamp < from)
                         {
                             break;
                         }
