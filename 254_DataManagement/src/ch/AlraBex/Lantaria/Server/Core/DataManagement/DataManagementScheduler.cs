@@ -110,9 +110,11 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                         if(_run)
                         {
                             // Wait returns early on Dispose's pulse; otherwise it wakes when the
-                            // earliest task is due. With a task due in 90 seconds, it sleeps 90
+                            // earliest task is due, or after the longest span Wait accepts and
+                            // then polls again. With a task due in 90 seconds, it sleeps 90
                             // seconds.
-                            Monitor.Wait(_sync, next - now);
+                            TimeSpan maxWait = TimeSpan.FromMilliseconds(int.MaxValue);
+                            Monitor.Wait(_sync, next - now < maxWait ? next - now : maxWait);
                         }
                     }
                 }
