@@ -205,13 +205,13 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                 IDataManagementRunnableJobExecution jobExecution;
                 lock (((ICollection)DataManagementJobExecutions).SyncRoot)
                 {
-                    if (!DataManagementJobExecutions.Any())
+                    while (m_isRunning && !DataManagementJobExecutions.Any())
                     {
                         Monitor.Wait(((ICollection)DataManagementJobExecutions).SyncRoot);
-                        if (!m_isRunning)
-                        {
-                            break;
-                        }
+                    }
+                    if (!m_isRunning)
+                    {
+                        break;
                     }
                     // The execution stays in the collection while it runs and is removed only
                     // afterwards. LogTrashInformation therefore also lists the one currently
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                     {
                         runningJob = m_compressionCommanLinesToRun.Dequeue();
                     }
-                    else
+                    else if (m_isRunning)
                     {
                         // After waking, the loop comes round again to dequeue. Nothing is dequeued
                         // in the same pass.
@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
 
                             // Waits at most the compression timeout for another process holding
                             // the shared lock.
-                            m_crossProgramMutex?.WaitOne(m_timeoutForCompressionProcess);
+                            bool ownsMutex = m_crossProgramMutex?.WaitOne(m_timeoutForCompressionProcess) ?? false;
 
                             try
                             {
@@ -311,6 +311,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                                         continue;
                                     }
 
+                                    var standardErrorReading = myProcess.StandardError.ReadToEndAsync();
+                                    myProcess.BeginOutputReadLine();
+
                                     Stopwatch sw = new Stopwatch();
                                     sw.Start();
                                     // Polls once a second so that a stop request or the timeout is
@@ -328,6 +331,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                                         if (m_timeoutForCompressionProcess < sw.Elapsed)
                                         {
                                             m_logger.Error(DataManagementLoggingResources.ErrorCompressionJobTimeout);
+                                            myProcess.Kill();
                                             break;
                                         }
                                     }
@@ -338,9 +342,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                                         string standardError = null;
                                         try
                                         {
-                                            // Standard error is read only after exit. Failure to
-                                            // read it just drops the text from the log.
-                                            standardError = myProcess.StandardError.ReadToEnd();
+                                            // Standard error is collected while the process runs.
+                                            // Failure to read it just drops the text from the log.
+                                            standardError = standardErrorReading.Result;
                                         }
                                         catch
                                         {
@@ -354,7 +358,10 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataManagement
                             }
                             finally
                             {
-                                m_crossProgramMutex?.ReleaseMutex();
+                                if (ownsMutex)
+                                {
+                                    m_crossProgramMutex.ReleaseMutex();
+                                }
                             }
                         }
                     }
