@@ -68,9 +68,11 @@ class LiveDataGroupStreamingController : ILiveDataListener
     /// <param name="identifier">Entity identifier. Cannot be <code>null</code>.</param>
     public void OnEntityAdded(ILantariaDataEntityIdentifier identifier)
     {
-        // Takes no lock, so adding an identifier that is already present throws, and this can race
-        // with OnUpdated and SendValues running on timer threads.
-        _valuesToSend.Add(identifier, new List<ILantariaDataItem>());
+        // Adding an identifier that is already present throws.
+        lock (_sync)
+        {
+            _valuesToSend.Add(identifier, new List<ILantariaDataItem>());
+        }
     }
 
     /// <summary>
@@ -79,7 +81,10 @@ class LiveDataGroupStreamingController : ILiveDataListener
     /// <param name="identifier">Entity identifier. Cannot be <code>null</code>.</param>
     public void OnEntityRemoved(ILantariaDataEntityIdentifier identifier)
     {
-        _valuesToSend.Remove(identifier);
+        lock (_sync)
+        {
+            _valuesToSend.Remove(identifier);
+        }
     }
 
     /// <summary>
@@ -87,7 +92,10 @@ class LiveDataGroupStreamingController : ILiveDataListener
     /// </summary>
     public void OnEntitiesCleared()
     {
-        _valuesToSend.Clear();
+        lock (_sync)
+        {
+            _valuesToSend.Clear();
+        }
     }
 
     /// <summary>
