@@ -45,13 +45,16 @@ class LiveEventsConstraintCollection : IExtendedCollection<IEventFilterConstrain
     /// <returns><c>true</c> if the item matches the constraints, <c>false</c> if not.</returns>
     public bool MatchConstaints(ILantariaEventItem item)
     {
-        // Reads the evaluators without taking the lock, unlike the other members. An empty
+        // Reads the evaluators under the lock, like the other members. An empty
         // collection matches every item.
-        foreach (LiveEventsConstraintEvaluator evaluator in _evaluators.Values)
+        lock (_evaluators)
         {
-            if (!evaluator.MatchConstaints(item))
+            foreach (LiveEventsConstraintEvaluator evaluator in _evaluators.Values)
             {
-                return false;
+                if (!evaluator.MatchConstaints(item))
+                {
+                    return false;
+                }
             }
         }
 
