@@ -34,16 +34,19 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         #region Public methods
 
         /// <summary>
-        /// This reads the evaluators without taking the lock, so a concurrent Add or Remove can
-        /// break the enumeration.
+        /// This reads the evaluators under the lock, so a concurrent Add or Remove waits for the
+        /// enumeration to finish.
         /// </summary>
         public bool MatchConstaints(ILantariaEventItem item)
         {
-            foreach (var evaluator in _evaluators.Values)
+            lock (_evaluators)
             {
-                if (!evaluator.MatchConstaints(item))
+                foreach (var evaluator in _evaluators.Values)
                 {
-                    return false;
+                    if (!evaluator.MatchConstaints(item))
+                    {
+                        return false;
+                    }
                 }
             }
 
