@@ -255,17 +255,25 @@ public class LiveEventsGroup : ILiveEventsGroup, IDataConsumer
             if (_active)
             {
                 _active = false;
-                _notifierThreadCancellationTokenSource.Cancel();
+                var onNotifierThread = _notifierThread?.Thread == Thread.CurrentThread;
                 _queue.ElementTrashed -= OnQueueElementTrashed;
                 // Lets the notifier thread drain what is already queued before the queue is
-                // disposed.
-                _queue.WaitEmptyQueueAndIgnoreIncomingItems();
+                // disposed; the notifier thread cannot wait for its own drain.
+                if (!onNotifierThread)
+                {
+                    _queue.WaitEmptyQueueAndIgnoreIncomingItems();
+                }
+
+                _notifierThreadCancellationTokenSource.Cancel();
                 _queue.Dispose();
                 _queue = null;
-                // If Stop is called from the notifier thread itself, this joins the current
-                // thread.
-                _notifierThread?.Thread.Join();
-                _notifierThread = null;
+                // The notifier thread does not join itself; its reference stays so the next
+                // Start waits for it to end.
+                if (!onNotifierThread)
+                {
+                    _notifierThread?.Thread.Join();
+                    _notifierThread = null;
+                }
 
                 _depthInPast = _defaultDepthInPast;
             }
@@ -423,6 +431,10 @@ public class LiveEventsGroup : ILiveEventsGroup, IDataConsumer
                 catch (ThreadInterruptedException)
                 {
                     throw;
+                }
+                catch (Exception) when (_notifierThreadCancellationTokenSource.IsCancellationRequested)
+                {
+                    return;
                 }
                 catch (ObjectDisposedException)
                 {
