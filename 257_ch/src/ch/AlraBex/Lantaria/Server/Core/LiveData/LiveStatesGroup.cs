@@ -165,21 +165,28 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 				if (_active)
 				{
 					_active = false;
-					// Cancellation comes first so the notifier loop stops dequeuing before the
-					// queue is drained and disposed.
-					_notifierThreadCancellationTokenSource.Cancel();
+					var calledFromNotifierThread = _notifierThread?.Thread == Thread.CurrentThread;
 
 					_queue.ElementTrashed -= OnQueueElementTrashed;
 					// Items already queued are drained before disposal; anything arriving after
 					// this is ignored.
-					_queue.WaitEmptyQueueAndIgnoreIncomingItems();
+					if (!calledFromNotifierThread)
+					{
+						_queue.WaitEmptyQueueAndIgnoreIncomingItems();
+					}
+					// Cancellation comes after the drain so the notifier loop keeps dequeuing
+					// until the queue is empty.
+					_notifierThreadCancellationTokenSource.Cancel();
 					_queue.Dispose();
 					_queue = null;
 
-					// Stop can be called from the notifier thread itself on an error, which makes
-					// this Join wait on its own thread.
-					_notifierThread?.Thread.Join();
-					_notifierThread = null;
+					// Stop can be called from the notifier thread itself on an error; the drain
+					// and this Join are then skipped, as the thread cannot wait on itself.
+					if (!calledFromNotifierThread)
+					{
+						_notifierThread?.Thread.Join();
+						_notifierThread = null;
+					}
 				}
 			}
 		}
@@ -286,6 +293,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 		/// </summary>
 		private void NotifyStates(object notifyCurrentStates)
 		{
+			var queue = _queue;
 			try
 			{
 				foreach (var dataConsumerEntityController in _dataConsumerEntityControllers.ConsumedEntityControllers)
@@ -311,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 							var maxWaitTime = 1000 - (int)notificationErrorWatcher.ElapsedMilliseconds;
 							try
 							{
-								if (_queue.TryDequeue(maxWaitTime > 0 ? maxWaitTime : 0, out var consumedData, _notifierThreadCancellationTokenSource.Token))
+								if (queue.TryDequeue(maxWaitTime > 0 ? maxWaitTime : 0, out var consumedData, _notifierThreadCancellationTokenSource.Token))
 								{
 									stateItemNotifications.AddRange(consumedData.States);
 								}
@@ -334,6 +342,10 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 					{
 						// Rethrown so the outer handler logs it as a normal stop.
 						throw;
+					}
+					catch (Exception) when (_notifierThreadCancellationTokenSource.IsCancellationRequested)
+					{
+						return;
 					}
 					catch (ObjectDisposedException)
 					{
