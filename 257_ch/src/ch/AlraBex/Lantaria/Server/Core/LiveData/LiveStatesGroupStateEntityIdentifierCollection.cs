@@ -179,9 +179,9 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 			{
 				lock (_controllers)
 				{
-					// The enumerator comes straight from the dictionary and is used outside the
-					// lock, so concurrent changes can invalidate it.
-					return _controllers.Keys.GetEnumerator();
+					// The enumerator walks a snapshot of the keys taken under the lock, so
+					// concurrent changes do not invalidate it.
+					return _controllers.Keys.ToList().GetEnumerator();
 				}
 			}
 			catch (Exception ex)
