@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.States;
 using ch.AlraBex.Lantaria.Server.Common;
 
@@ -111,12 +112,12 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
 		#region implementation
 
 		/// <summary>
-		/// Raised from the group's notifier thread. The group's Dispose then stops the group and
-		/// joins that same thread.
+		/// Raised from the group's notifier thread. The removal runs on another thread, because the
+		/// group's Dispose stops the group and joins the notifier thread.
 		/// </summary>
 		private void OnLiveStatesGroupClientCommunicationError(LiveStatesGroup sender, EventArgs args)
 		{
-			RemoveGroup(sender);
+			Task.Run(() => RemoveGroup(sender));
 			_logger.Warning("Client unreachable, state group deleted");
 		}
 
