@@ -185,18 +185,25 @@ namespace ch.AlraBex.Lantaria.UserDataMultiplexer
          {
             if (_active)
             {
+               bool calledFromNotifier = _notifierThread?.Thread == Thread.CurrentThread;
                _queue.ElementTrashed -= OnQueueElementTrashed;
                // Drains the pending items before disposal. A thread blocked in TryDequeue then
                // sees ObjectDisposedException and exits.
-               _queue.WaitEmptyQueueAndIgnoreIncomingItems();
+               if (!calledFromNotifier)
+               {
+                  _queue.WaitEmptyQueueAndIgnoreIncomingItems();
+               }
                _queue.Dispose();
                _queue = null;
 
                _active = false;
                // This join happens while _sync is held. NotifyStates must never take _sync on its
                // way out, or Stop would deadlock.
-               _notifierThread?.Thread.Join();
-               _notifierThread = null;
+               if (!calledFromNotifier)
+               {
+                  _notifierThread?.Thread.Join();
+                  _notifierThread = null;
+               }
             }
          }
       }
@@ -310,10 +317,15 @@ namespace ch.AlraBex.Lantaria.UserDataMultiplexer
                stateEntityController.GetCurrentValues();
             }
 
-            while (_active)
+            while (Volatile.Read(ref _active))
             {
                try
                {
+                  var queue = Volatile.Read(ref _queue);
+                  if (queue == null)
+                  {
+                     return;
+                  }
                   var notifications = new List<StateItemNotification>();
                   Stopwatch stopwatch = new Stopwatch();
                   stopwatch.Start();
@@ -324,7 +336,7 @@ namespace ch.AlraBex.Lantaria.UserDataMultiplexer
                      int timeout = 1000 - (int)stopwatch.ElapsedMilliseconds;
                      try
                      {
-                        if (_queue.TryDequeue(timeout > 0 ? timeout : 0, out IConsumedData consumedData))
+                        if (queue.TryDequeue(timeout > 0 ? timeout : 0, out IConsumedData consumedData))
                         {
                            notifications.AddRange(consumedData.States);
                         }
@@ -378,8 +390,8 @@ namespace ch.AlraBex.Lantaria.UserDataMultiplexer
                catch (ObjectDisposedException)
                {
                   _logger.Warning("The state sender thread is terminated because a ObjectDisposedException was caught.");
-                  // Stop is called from the notifier thread itself. Its join on the current thread
-                  // would not return.
+                  // Stop is called from the notifier thread itself. It then skips the drain and
+                  // the join on the current thread.
                   Stop();
                }
                catch (Exception loopException)
