@@ -98,6 +98,7 @@ namespace ch.AlraBex.Lantaria.Server.DataServers.OpcUa
         public void StopLiveData(Guid liveDataRequestId)
         {
             base.StopLiveData(liveDataRequestId);
+            _requestCallbacks.Remove(liveDataRequestId);
         }
 
         public IDataReader GetDataReader(DataFilter dataFilter)
