@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Server.Gateway.Csv
 
 		protected override string Folder => _gateway.InputDirectory;
 
-		protected override string FileExtension { get; } = nameof( FileExtension );
+		protected override string FileExtension { get; } = "csv";
 
 		public override LantariaConfigurationIdentifier ConfigurationIdentifier { get; }
 
