@@ -182,9 +182,9 @@ public class HdaGatewayController : FolderWatcherGatewayController
             ImportEvents(hdaRepository, hdaActiveConfiguration);
             ImportStates(hdaRepository, hdaActiveConfiguration);
 
-            // These are updated only after a successful data, events and states pass. Each
-            // importer logs and swallows its own exceptions, so a partially failed import still
-            // advances the range.
+            // These are updated only after a successful data, events and states pass. A data
+            // import failure is rethrown; the event and state importers log and swallow their own
+            // exceptions, so a partially failed import of those still advances the range.
             _lastImportedFileTimeRange = hdaTimeRange;
             var hdaRepoCopyRangeTo = hdaRepository.GeneralInformationsAccess.CopyRangeTo;
             // LastImportedTimestamp only moves forward and never goes back to an earlier
@@ -403,6 +403,7 @@ public class HdaGatewayController : FolderWatcherGatewayController
         catch (Exception e)
         {
             _logger.Error(e, "Failed to import data");
+            throw;
         }
     }
 
