@@ -12,11 +12,13 @@ namespace Lantaria.Server.WCF.Client
     {
         public static void InjectErrorHandling(ServiceEndpoint endpoint)
         {
-            // The stack is filled only once ApplyClientBehavior has run; before that this finds
-            // nothing and a new behavior is added.
+            // The stack is filled only once ApplyClientBehavior has run; before that an existing
+            // behavior is taken as already present and nothing is added.
             EndpointBehavior existing = endpoint.Behaviors.Find<EndpointBehavior>();
-            if (existing != null && existing.MessageInspectorStack != null)
+            if (existing != null)
             {
+                if (existing.MessageInspectorStack == null)
+                    return;
                 foreach (IClientMessageInspector inspection in existing.MessageInspectorStack)
                 {
                     if (inspection is InspectorBehavior)
