@@ -37,7 +37,7 @@ namespace Lantaria.Server.WCF.Client
         
         #region Fields
         
-        private readonly IList<InspectorBehavior> _MessageInspectors;
+        private readonly IList<InspectorBehavior> _MessageInspectors = new List<InspectorBehavior>();
         
         #endregion
         
