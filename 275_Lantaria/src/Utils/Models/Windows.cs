@@ -211,31 +211,30 @@ namespace Utils.Models
         UNICODE = 0x01000000
     }
     /// <summary>
-    /// Members after GETBEEP number on from 1, so GETMOUSE is 2 through GETPOWEROFFACTIVE at 8;
-    /// inserting a member shifts the rest.
+    /// Every member carries an explicit value matching the Win32 action code, so inserting a
+    /// member shifts nothing.
     /// </summary>
     public enum SPI
     {
-        GETBEEP = 1,
-        GETMOUSE,
-        GETBORDER,
-        GETKEYBOARDSPEED,
-        GETLOWPOWERTIMEOUT,
-        GETPOWEROFFTIMEOUT,
-        GETLOWPOWERACTIVE,
-        GETPOWEROFFACTIVE,
+        GETBEEP = 0x0001,
+        GETMOUSE = 0x0003,
+        GETBORDER = 0x0005,
+        GETKEYBOARDSPEED = 0x000A,
+        GETLOWPOWERTIMEOUT = 0x004F,
+        GETPOWEROFFTIMEOUT = 0x0050,
+        GETLOWPOWERACTIVE = 0x0053,
+        GETPOWEROFFACTIVE = 0x0054,
         /// <summary>
-        /// Each SET value ORs 0x10 onto an action number, e.g. SETBEEP = 1 | 0x10 = 17; the SET
-        /// numbers do not follow the GET numbering above.
+        /// Each SET value is the Win32 action code for that setting, e.g. SETBEEP = 2.
         /// </summary>
-        SETBEEP = 1 | 0x10,
-        SETMOUSE = 3 | 0x10,
-        SETBORDER = 5 | 0x10,
-        SETKEYBOARDSPEED = 11 | 0x10,
-        SETLOWPOWERTIMEOUT = 15 | 0x10,
-        SETPOWEROFFTIMEOUT = 16 | 0x10,
-        SETLOWPOWERACTIVE = 17 | 0x10,
-        SETPOWEROFFACTIVE = 18 | 0x10,
+        SETBEEP = 0x0002,
+        SETMOUSE = 0x0004,
+        SETBORDER = 0x0006,
+        SETKEYBOARDSPEED = 0x000B,
+        SETLOWPOWERTIMEOUT = 0x0051,
+        SETPOWEROFFTIMEOUT = 0x0052,
+        SETLOWPOWERACTIVE = 0x0055,
+        SETPOWEROFFACTIVE = 0x0056,
         /// <summary>
         /// 92 | 0x2000 gives 0x205C.
         /// </summary>
