@@ -208,8 +208,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // The load event is raised for an empty set, so the new load is the sum over no
             // documents.
             TryToInvokeLoadChangingEvent(ComputePerformanceLoad(new List<DocumentModel>()));
-            // ActiveDocumentModel is left pointing to a disposed document here; only its
-            // ModelChanged handler is removed.
+            // ActiveDocumentModel is cleared once all documents are disposed, which raises its
+            // changed event.
             foreach (var documentModel in _documentModels)
             {
                 documentModel.LoadChanging -= HandleDocumentLoadChanging;
@@ -219,6 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             }
 
             _documentModels.Clear();
+            ActiveDocumentModel = null;
             NotifyAllDocumentModelsRemoved();
             NotifyDocumentsLayoutModelChanged();
             _logger.Debug("Removed all document models from layout model " + _name);
