@@ -110,7 +110,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
         {
             // The initial period must exist before any setter runs, so that the list is never
             // empty.
-            m_absolutePeriods.Add(new HistoricalDataCustomTimeRangeModelAbsolutePeriod());
+            var initialPeriod = new HistoricalDataCustomTimeRangeModelAbsolutePeriod();
+            initialPeriod.TimeRangeChanged += this.SubPeriodChanged;
+            m_absolutePeriods.Add(initialPeriod);
             // The default is a one-day relative range. Setting it through the property raises
             // ConfigurationChanged, which still has no subscribers during construction.
             this.RelativeTime = new Duration(1, DurationUnit.Day);
@@ -148,6 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
 
             // Any periods created by the constructor are discarded, so only periods present in the
             // XML remain.
+            m_absolutePeriods.ForEach(p => p.TimeRangeChanged -= this.SubPeriodChanged);
             m_absolutePeriods.Clear();
 
             while (reader.Read())
@@ -167,6 +170,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
                     case ABSOLUTE_PERIOD_ELEMENT_NAME:
                         var model = new HistoricalDataCustomTimeRangeModelAbsolutePeriod();
                         model.ReadXml(reader);
+                        model.TimeRangeChanged += this.SubPeriodChanged;
                         m_absolutePeriods.Add(model);
                         break;
                 }
@@ -177,7 +181,9 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
             if (!m_absolutePeriods.Any())
             {
                 _logger.Information("No absolute timestamp entry configured for absolute time range. Reset to default value.");
-                m_absolutePeriods.Add(new HistoricalDataCustomTimeRangeModelAbsolutePeriod());
+                var defaultPeriod = new HistoricalDataCustomTimeRangeModelAbsolutePeriod();
+                defaultPeriod.TimeRangeChanged += this.SubPeriodChanged;
+                m_absolutePeriods.Add(defaultPeriod);
             }
         }
 
