@@ -705,14 +705,14 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         private void MakeFinalUnregister()
         {
             // The flag makes unregistering happen only once after a matching initial register. It
-            // also clears the package information, which only the constructor fills.
+            // also refills the package information.
             if (_initialRegisterDone)
             {
                 foreach (DocumentsLayoutModel dvm in Project.DocumentsLayoutModels)
                 {
                     UnregisterDocumentLayoutModel(dvm);
                 }
-                _packageInformation.Clear();
+                InitializePackageInformation();
                 _currentDocumentLayoutModel = null;
                 _initialRegisterDone = false;
             }
