@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition
     /// AsReferenceDefault makes protobuf-net track instances, so one DocumentInfo referenced
     /// several times is written once and shared on read.
     /// </summary>
-    [ProtoBuf.ProtoContract(AsReferenceDefault = true)]
+    [ProtoBuf.ProtoContract(AsReferenceDefault = true, SkipConstructor = true)]
     [DataContract]
     public class DocumentInfo
     {
@@ -20,9 +20,6 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition
         [ProtoBuf.ProtoMember(3)]
         public string TypeSystemName { get; private set; }
 
-        /// <summary>
-        /// Unlike the other contracts there is no private parameterless constructor here.
-        /// </summary>
         public DocumentInfo(Guid id, string name, string typeSystemName)
         {
             Id = id;
