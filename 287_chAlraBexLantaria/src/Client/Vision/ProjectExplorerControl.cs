@@ -68,6 +68,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         readonly int m_projectImageIndex;
         readonly ImageIndexController<IDocumentType> m_documentTypeImageIndexController;
         private ProjectExplorerControlViewModel m_viewModel;
+        private Font m_boldNodeFont;
+        private Font m_regularNodeFont;
 
         #endregion
 
@@ -191,7 +193,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // as Open, Delete, Rename, Move Up, Move Down. After these inserts it reads Open, Add
             // New Plot, Cut, Copy, Paste, Delete, and so on.
             m_popupMenuProject.ItemLinks.Insert(POPUPMENU_PROJECT_PASTE_INDEX, m_barItemPaste);
-            m_popupMenuProject.ItemLinks.Insert(POPUPMENU_PROJECT_LINKTONEWDATASOURCE_INDEX, m_barItemLinkToNewDataSource);
+            if (m_barItemLinkToNewDataSource != null)
+            {
+                m_popupMenuProject.ItemLinks.Insert(POPUPMENU_PROJECT_LINKTONEWDATASOURCE_INDEX, m_barItemLinkToNewDataSource);
+            }
             m_popupMenuView.ItemLinks.Insert(POPUPMENU_VIEW_ADDNEWPLOT_INDEX, m_barSubItemAddNewPlot);
             m_popupMenuView.ItemLinks.Insert(POPUPMENU_VIEW_CUT_INDEX, m_barItemCut).BeginGroup = true;
             m_popupMenuView.ItemLinks.Insert(POPUPMENU_VIEW_COPY_INDEX, m_barItemCopy);
@@ -1148,7 +1153,16 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 return;
 
             // The active view or plot is shown in bold.
-            e.Appearance.Font = new Font(e.Appearance.Font, treeNode.IsActive ? FontStyle.Bold : FontStyle.Regular);
+            e.Appearance.Font = GetNodeFont(e.Appearance.Font, treeNode.IsActive);
+        }
+
+        private Font GetNodeFont(Font baseFont, bool bold)
+        {
+            if (bold)
+            {
+                return m_boldNodeFont ?? (m_boldNodeFont = new Font(baseFont, FontStyle.Bold));
+            }
+            return m_regularNodeFont ?? (m_regularNodeFont = new Font(baseFont, FontStyle.Regular));
         }
 
         private void OnTreeListProjectExplorerMouseUp(object sender, MouseEventArgs e)
@@ -1446,6 +1460,12 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+
+            if (disposing)
+            {
+                m_boldNodeFont?.Dispose();
+                m_regularNodeFont?.Dispose();
             }
 
             if (m_viewModel != null)
