@@ -179,6 +179,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
                                 .SelectMany(c => c.GetObjectHierarchy(ConfigurationView.Machinery).SelectMany(cc => cc.OfType<MachineTrain>())))
                             .Union(activeViewConfigurationTreeModel.SelectedConfigurationNodes
                                 .SelectMany(c => GetRecursiveChilds<MachineTrain>(c, activeViewConfigurationTreeModel.ConfigurationView)))
+                            .Where(mt => mt != null)
                             .Distinct()
                             .ToList();
 
