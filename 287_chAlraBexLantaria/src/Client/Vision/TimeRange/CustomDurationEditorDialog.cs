@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
         {
             // Covers values typed past MaxValue. Restoring OldValue keeps the bound binder
             // property unchanged.
-            if (int.Parse(e.NewValue.ToString()) > MAXIMUM_NUMBER_OF_MEASUREMENT)
+            if (e.NewValue != null && decimal.TryParse(e.NewValue.ToString(), out var newValue) && newValue > MAXIMUM_NUMBER_OF_MEASUREMENT)
             {
                 UserActionLogger.Log("Duration numbers", "Old value = {0}, new value {1}", e.OldValue, e.NewValue);
                 e.Cancel = true;
