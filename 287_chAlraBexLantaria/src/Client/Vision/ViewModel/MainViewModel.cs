@@ -660,6 +660,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel
         {
             var documentsLayoutModel = args.DocumentsLayoutModel;
             var viewModel = new DocumentLayoutViewModel(CoreManager.PlotDataManager, documentsLayoutModel, CoreManager);
+            viewModel.DocumentViewModelRemoved += OnDocumentViewModelRemoved;
+            viewModel.AllDocumentViewModelsRemoved += OnAllDocumentViewModelsRemoved;
             _documentLayoutViewModels[viewModel.Id] = viewModel;
             ActiveSeriesDocumentModelsHistory.Add(viewModel.Id, new List<SeriesDocumentModel>());
 
