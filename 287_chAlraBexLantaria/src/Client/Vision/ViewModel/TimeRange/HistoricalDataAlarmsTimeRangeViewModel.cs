@@ -691,8 +691,12 @@ public class HistoricalDataAlarmsTimeRangeViewModel : IDisposable
             {
                 // The union keeps every previously selected item (now refreshed) and adds newly
                 // arrived items whose information matches an earlier selection.
-                SelectedStateItems = args.Items.Where(i => previouslySelectedStateItemsInformation.Any(s => s.Is(i))).Union(selectedStateItems.Values);
-                SelectedStateItemsInformation = previouslySelectedStateItemsInformation;
+                var alarmsModel = Model?.HistoricalDataAlarmsTimeRangeModel;
+                if (alarmsModel != null)
+                {
+                    alarmsModel.SelectedStateItems = args.Items.Where(i => previouslySelectedStateItemsInformation.Any(s => s.Is(i))).Union(selectedStateItems.Values);
+                    alarmsModel.SelectedStateItemsInformation = previouslySelectedStateItemsInformation;
+                }
             }, "HistoricalDataAlarmsTimeRangeViewModelOnStatesManagerItemCollectionItemsAdded");
         });
 
