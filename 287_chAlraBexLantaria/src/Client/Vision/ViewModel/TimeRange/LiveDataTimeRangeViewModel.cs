@@ -62,6 +62,8 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange
 
                 if (value != null)
                 {
+                    UnregisterChangeEvent();
+
                     _liveDataTimeRangeModel = value;
 
                     // The child models must be set before RegisterChangeEvent, since that method
@@ -70,8 +72,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.ViewModel.TimeRange
                     OtherConfigurationViewModel.Model = _liveDataTimeRangeModel.OtherConfiguration;
                     VariablesConfigurationViewModel.Model = _liveDataTimeRangeModel.VariablesConfiguration;
 
-                    // Assigning a new model without first assigning null adds the child handlers
-                    // again, so ConfigurationChanged can then be raised more than once per change.
+                    // The previous handlers were removed above, so each handler is attached only once.
                     RegisterChangeEvent();
                 }
                 else
