@@ -303,7 +303,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                             if (_timeRangeModel.HistoricalDataAlarmsTimeRangeModel.Measurements != null && _timeRangeModel.HistoricalDataAlarmsTimeRangeModel.Measurements.Any())
                             {
                                 measurementStateEntities.AddRange(_timeRangeModel.HistoricalDataAlarmsTimeRangeModel
-                                    .Measurements.Select(m => m.GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id)).Distinct());
+                                    .Measurements.Select(m => m.GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id)).Where(e => e != null).Distinct());
                             }
                             else if (_timeRangeModel.HistoricalDataAlarmsTimeRangeModel.Point != null)
                             {
