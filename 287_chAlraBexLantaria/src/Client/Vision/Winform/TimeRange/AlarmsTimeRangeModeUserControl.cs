@@ -181,6 +181,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                     _viewModel.StatesManagerItemsAdded -= OnStatesManagerItemCollectionItemsAdded;
                     _viewModel.StatesManagerItemsUpdated -= OnStatesManagerItemCollectionItemsUpdated;
                 }
+
+                _viewModel.DataManagerConfigurationChanged -= OnDataManagerConfigurationChanged;
+                _viewModel.StatesManagerLoadItemsFinished -= OnStatesManagerLoadItemsFinished;
+                _viewModel.StatesManagerLoadItemsStarted -= OnStatesManagerLoadItemsStarted;
             }
             catch (Exception ex)
             {
