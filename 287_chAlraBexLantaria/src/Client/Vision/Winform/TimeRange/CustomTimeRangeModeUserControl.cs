@@ -85,6 +85,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
         {
             if (disposing)
             {
+                UnregisterViewModelEvents();
                 components?.Dispose();
             }
             base.Dispose(disposing);
