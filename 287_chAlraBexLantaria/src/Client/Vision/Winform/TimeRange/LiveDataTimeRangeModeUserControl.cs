@@ -751,19 +751,19 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
         private void OnStandardConfigurationTimeCriterionBinderDataLoadingConfigChanged(object sender, EventArgs e)
         {
            // DataBinding doesn't work for this input
-           m_imageComboBoxEditDuration.EditValue = m_imageComboBoxEditDuration.Tag as TimeCriterionBinder;
+           m_imageComboBoxEditDuration.EditValue = (m_imageComboBoxEditDuration.Tag as TimeCriterionBinder)?.DataLoadingConfig;
         }
 
         private void OnVariablesConfigurationTimeCriterionBinderDataLoadingConfigChanged(object sender, EventArgs e)
         {
            // DataBinding doesn't work for this input
-           m_imageComboBoxEditDurationVariables.EditValue = m_imageComboBoxEditDurationVariables.Tag as TimeCriterionBinder;
+           m_imageComboBoxEditDurationVariables.EditValue = (m_imageComboBoxEditDurationVariables.Tag as TimeCriterionBinder)?.DataLoadingConfig;
         }
 
         private void OnOtherConfigurationTimeCriterionBinderDataLoadingConfigChanged(object sender, EventArgs e)
         {
            // DataBinding doesn't work for this input
-           m_imageComboBoxEditDurationOther.EditValue = m_imageComboBoxEditDurationOther.Tag as TimeCriterionBinder;
+           m_imageComboBoxEditDurationOther.EditValue = (m_imageComboBoxEditDurationOther.Tag as TimeCriterionBinder)?.DataLoadingConfig;
         }
 
         private void OnDataManagerLoadItemsFinished(Client.DataHandling.DataManager sender, EventArgs args)
