@@ -63,15 +63,19 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing && (this.ViewModel != null))
             {
-                // Unsubscribing happens only while a data manager is present. The view model is
+                // Data provider events are unsubscribed only while a data manager is present. The view model is
                 // then cleared so later events find no reference through this control.
+                this.ViewModel.TimeRangeChanged -= OnTimeRangeModelTimeRangeChanged;
                 if (this.ViewModel.DataManager != null)
                 {
                     UnregisterDataProviderEvents();
-                    this.ViewModel = null;
                 }
+                this.ViewModel = null;
+            }
+            if (disposing && (components != null))
+            {
                 components.Dispose();
             }
             base.Dispose(disposing);
