@@ -38,7 +38,7 @@ public abstract class Mpc4g2AirGapProcessingBlockMonitoringSection : Mpc4g2Hydro
 		}
 		set
 		{
-			SetValue(value, "_probe");
+			SetValue(value, "Probe");
 		}
 	}
 
