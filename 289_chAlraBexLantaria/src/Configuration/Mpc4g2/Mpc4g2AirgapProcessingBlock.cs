@@ -144,10 +144,18 @@ public abstract class Mpc4g2AirGapProcessingBlock : Mpc4g2SingleProcessingBlock,
 		{
 			mpc4g2SingleChannel1.PropertyChanged -= OnChannelPropertyChanged;
 		}
+		if (_inputChannel != null)
+		{
+			_inputChannel.PropertyChanged -= OnInputChannelPropertyChanged;
+		}
 		if (newValue is Mpc4g2SingleChannel { } mpc4g2SingleChannel)
 		{
 			mpc4g2SingleChannel.PropertyChanged += OnChannelPropertyChanged;
 			_inputChannel = mpc4g2SingleChannel.InputChannel;
+			if (_inputChannel != null)
+			{
+				_inputChannel.PropertyChanged += OnInputChannelPropertyChanged;
+			}
 		}
 		else
 		{
