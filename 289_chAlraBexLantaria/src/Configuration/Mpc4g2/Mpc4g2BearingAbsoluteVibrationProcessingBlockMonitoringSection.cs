@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         [LocalizedDisplayName(typeof(Measurements), "DCMeasurements")]
         public IEnumerable<IDomainStaticDataEntity> DcDomainDataEntities => DomainStaticDataEntities?.Where(e => e.DataEntityDomain == DataEntityDomain.DcDomain) ?? Enumerable.Empty<IDomainStaticDataEntity>();
 
-        public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.FrequencyDomain, DataEntityDomain.MeasurementAc };
+        public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.FrequencyDomain, DataEntityDomain.MeasurementAc, DataEntityDomain.DcDomain };
 
         [LocalizedDisplayName(typeof(ProcessingBlocks), "SamplesPerRotation")]
         public int PointsPerRotation => Sampling.Rate.RoundToInt();
