@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
     [LocalizedDisplayName(typeof(Packages.Common.Measurements), nameof(Packages.Common.Measurements.DCMeasurements))]
     public IEnumerable<IDomainStaticDataEntity> DcDomainDataEntities => DomainStaticDataEntities?.Where(e => e.DataEntityDomain == DataEntityDomain.DcDomain) ?? Enumerable.Empty<IDomainStaticDataEntity>();
 
-    public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.Rf, DataEntityDomain.AccelerationEnvelope };
+    public override IEnumerable<DataEntityDomain> Domains => new[] { DataEntityDomain.Rf, DataEntityDomain.AccelerationEnvelope, DataEntityDomain.DcDomain };
 
     [LocalizedDisplayName(typeof(Packages.Vm600.ProcessingBlocks), nameof(Packages.Vm600.ProcessingBlocks.SamplesPerRotation))]
     public int PointsPerRotation => (int)Math.Round(Sampling.Rate);
