@@ -21,6 +21,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                                      | Mpc4g2DataFlags.SensorNotOk
                                                      | Mpc4g2DataFlags.SensorNotOkAux
                                                      | Mpc4g2DataFlags.TachoOverflow
+                                                     | Mpc4g2DataFlags.TachoMissed
+                                                     | Mpc4g2DataFlags.TachoNotReceived
                                                      | Mpc4g2DataFlags.OverSpeed
                                                      | Mpc4g2DataFlags.UnderSpeed
                                                      | Mpc4g2DataFlags.ResamplingFreqOutOfSpec
