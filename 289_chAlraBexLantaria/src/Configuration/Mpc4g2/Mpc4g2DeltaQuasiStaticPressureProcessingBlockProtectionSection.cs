@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             double value = inputMaxFullDisplayValue.Value
                            - referenceMinFullDisplayValue.ConvertValueTo(finalUnit);
 
-            return new PhysicalValue(value, finalUnit, isMin: true);
+            return new PhysicalValue(value, finalUnit, isMin: false);
         }
 
         /// <summary>
