@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		{
 			// FirstOrDefault gives Guid.Empty when no key holds this entity, and that case throws.
 			// An entity stored under Guid.Empty would therefore also throw.
-			var entityResourceId = DataEntities.Where(d => d.Value.Equals(entity)).Select(d => d.Key).FirstOrDefault();
+			var entityResourceId = DataEntities.Where(d => Equals(d.Value, entity)).Select(d => d.Key).FirstOrDefault();
 			if (entityResourceId.Equals(default(Guid)))
 				throw new NotSupportedException();
 			return entityResourceId;
@@ -247,7 +247,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			// entity already moved to another owner keeps its new owner.
 			if (_dataEntities.TryGetValue(dataEntityIdentifierGuid, out var previousEntity))
 			{
-				if (Equals(previousEntity.Parent, this))
+				if (previousEntity != null && Equals(previousEntity.Parent, this))
 				{
 					previousEntity.Parent = null;
 				}
