@@ -64,10 +64,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		{
 			base.HandleAfterNewValueSet(propertyName, previousValue, newValue);
 
-			if (propertyName == "Sensor")
+			if (propertyName == "Sensor" || propertyName == nameof(Channel))
 			{
-				// Listeners are told only about changes to Sensor, because SinglePoints is built
-				// from the X and Y channel slots.
+				// Listeners are told about changes to Sensor and Channel, because SinglePoints is built
+				// from the X and Y channel slots of the owning channel.
 				SinglePointsChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
