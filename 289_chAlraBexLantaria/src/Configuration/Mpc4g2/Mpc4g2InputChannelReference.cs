@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         /// <inheritdoc />
         [DependsOnProperty(nameof(Parent))]
-        public Mpc4g2SingleChannel Channel => GetValue<Mpc4g2SingleChannel>(nameof(IInputChannel.Channel));
+        public Mpc4g2SingleChannel Channel => Parent as Mpc4g2SingleChannel;
 
         IChannel IInputChannel.Channel => Channel;
 
@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 c => true,
                 ValueComparisonType.Equals,
                 _ => Vm600Localization.Bus.ReferencedTachoMustShareTachoOverBus,
-                c => c.Mpc4g2InputChannel.Device != c.Device));
+                c => c.Mpc4g2InputChannel != null && c.Mpc4g2InputChannel.Device != c.Device));
 
             return new ValidationRuleSet(GetType(), localRules, parentRules);
         }
