@@ -137,8 +137,8 @@ public abstract class Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSect
         var (xUpperLimit, xLowerLimit) = (this.GetXUpperLimit(), this.GetXLowerLimit());
         var (yUpperLimit, yLowerLimit) = (this.GetYUpperLimit(), this.GetYLowerLimit());
 
-        // Both X and Y are passed this.RampAngle here, not RampAngleY.
-        Mpc4g2InitialGapCalculatorHelper.GetInitialGapLimits(new[] { xUpperLimit, xLowerLimit }, new[] { yUpperLimit, yLowerLimit }, expansionRange, this.RampAngle, this.RampAngle,
+        // X is passed this.RampAngle and Y is passed RampAngleY.
+        Mpc4g2InitialGapCalculatorHelper.GetInitialGapLimits(new[] { xUpperLimit, xLowerLimit }, new[] { yUpperLimit, yLowerLimit }, expansionRange, this.RampAngle, this.RampAngleY,
             out xUpperInitialGapLimit, out xLowerInitialGapLimit, out yUpperInitialGapLimit, out yLowerInitialGapLimit);
     }
 
