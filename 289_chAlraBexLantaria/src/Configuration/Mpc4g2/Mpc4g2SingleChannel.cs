@@ -51,12 +51,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         protected Mpc4g2SingleChannel(Guid id) : base(id) { }
 
         /// <summary>
-        /// Throws NullReferenceException if no input channel is set yet, because Equals is called
-        /// on InputChannel.
+        /// Returns false if no input channel is set yet.
         /// </summary>
         public override bool IsUsingInputChannel(Mpc4g2InputChannel inputChannel)
         {
-            return InputChannel.Equals(inputChannel);
+            return InputChannel != null && InputChannel.Equals(inputChannel);
         }
 
         /// <summary>
