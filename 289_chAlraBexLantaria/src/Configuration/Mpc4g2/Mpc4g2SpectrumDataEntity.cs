@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// Gets the Mpc4g2 spectrum data entity owner to which this data entity is attached.
         /// </summary>
         [DependsOnProperty(nameof(Parent))]
-        public IMpc4g2SpectrumDataEntityOwner EntityOwner => GetValue<IMpc4g2SpectrumDataEntityOwner>();
+        public IMpc4g2SpectrumDataEntityOwner EntityOwner => Parent as IMpc4g2SpectrumDataEntityOwner;
 
         /// <summary>
         /// Gets the total number of lines for all the sub domains used during spectrum/waveform generation.
