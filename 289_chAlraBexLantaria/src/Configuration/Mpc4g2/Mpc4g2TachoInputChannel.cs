@@ -329,8 +329,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Preliminary checks
             if ((pulsesPerRevolution < 1)
-                || (fastestMeasurableSpeed!.Value < 1)
-                || (shaftCircumference!.Value < 1))
+                || (fastestMeasurableSpeed is null)
+                || (shaftCircumference is null)
+                || (shaftProjectionOrNotchLength is null)
+                || (fastestMeasurableSpeed.Value < 1)
+                || (shaftCircumference.Value < 1))
                 return null;
 
 
