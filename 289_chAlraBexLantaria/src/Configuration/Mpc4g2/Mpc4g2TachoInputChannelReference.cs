@@ -181,7 +181,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // On the same card the referenced input is read directly, so its own InputId is reused
             // as is.
-            if (Device == Mpc4g2InputChannel.Device)
+            if (Mpc4g2InputChannel != null && Device == Mpc4g2InputChannel.Device)
             {
                 return Mpc4g2TachoInputChannel.InputId;
             }
