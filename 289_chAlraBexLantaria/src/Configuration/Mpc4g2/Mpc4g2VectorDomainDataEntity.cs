@@ -83,9 +83,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         public Rectifier PhasePreferredRectifier => PhaseMeasuredDataRectifier;
 
         /// <summary>
-        /// This reads the default minimum, so for phase the maximum and minimum are the same value.
+        /// This reads the default maximum for the phase dimension.
         /// </summary>
-        public PhysicalValue PhaseMaxFullDisplayValue => GetDefaultMinFullDisplayValue(ScalarComponentDimension.Phase);
+        public PhysicalValue PhaseMaxFullDisplayValue => GetDefaultMaxFullDisplayValue(ScalarComponentDimension.Phase);
 
         public PhysicalValue PhaseMinFullDisplayValue => GetDefaultMinFullDisplayValue(ScalarComponentDimension.Phase);
 
