@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
         public LantariaCartesianValue[] GetCalculatedPoints()
         {
             // Returns null instead of pairing points of unequal length.
-            if (XWaveformDataItem == null || YWaveformDataItem == null || XWaveformDataItem.PointCount != YWaveformDataItem.PointCount)
+            if (XWaveformDataItem == null || YWaveformDataItem == null || _dataEntity == null || XWaveformDataItem.PointCount != YWaveformDataItem.PointCount)
             {
                 return null;
             }
