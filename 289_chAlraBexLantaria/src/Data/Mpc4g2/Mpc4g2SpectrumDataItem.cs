@@ -253,13 +253,14 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
           throw new InvalidOperationException(Strings.CannotRecalcuateFrequencyvalues);
         }
 
-        // A converted axis always starts at 0 and is never split around zero, even for a full
-        // spectrum.
+        // A converted half spectrum starts at 0; a full spectrum keeps its split around zero and
+        // is scaled by speed.
         var step = GetFrequencyStep(samplingMode);
         var rv = new float[RawValue.Length];
+        var native = IsFullSpectrum ? GetFrequencyValues() : null;
         for (var i = 0; i < rv.Length; i++)
         {
-          rv[i] = i * step;
+          rv[i] = native == null ? i * step : (samplingMode == SamplingMode.OrderTracked ? native[i] / Speed : native[i] * Speed);
         }
         return rv;
       }
