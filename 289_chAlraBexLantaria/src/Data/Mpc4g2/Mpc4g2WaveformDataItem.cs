@@ -121,8 +121,8 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
                 // Counts back from the last sample, which is the synchronization sample.
                 var tachoSyncIndex = (AmplitudeValues.Length - 1) - (int)tachoIndex;
 
-                // A tacho pulse earlier than the first sample falls outside the buffer.
-                if (tachoSyncIndex < 0) return -1;
+                // A tacho pulse earlier than the first sample or later than the last falls outside the buffer.
+                if (tachoSyncIndex < 0 || tachoSyncIndex >= AmplitudeValues.Length) return -1;
 
                 return tachoSyncIndex;
             }
