@@ -338,13 +338,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Bus
                 simpleRelaysToMove.AddRange(FindRlcRelaysWithMpc4LogicalFunctionInput(mpc4LogicalFunction).Select(rlc16Relay => new Tuple<Rlc16Relay, Mpc4g2LogicalFunction>(rlc16Relay, mpc4LogicalFunction)));
             
             //Search rlc functions connected to mpc4 logical functions
+            var handledRlcLogicalFunctions = new HashSet<Rlc16LogicalFunction>();
             foreach(var mpc4LogicalFunction in device.LogicalFunctions.ActiveElements)
             {
                 foreach (var rlcLogicalFunction in FindRlcLogicalFunctionsConnectedToMpc4LogicalFunction(mpc4LogicalFunction))
                 {
+                    if (!handledRlcLogicalFunctions.Add(rlcLogicalFunction))
+                        continue;
+
                     //Search is rlc function is connected to a relay
-                    var rlcRelay = FindRlcRelayConnectedToRlcLogicalFunction(rlcLogicalFunction);
-                    if (rlcRelay is not null)
+                    foreach (var rlcRelay in GetRlcRelaysConnectedToLogicalFunction(rlcLogicalFunction))
                     {
                         logicalFunctionsToMove.Add(new Tuple<Rlc16Relay, IEnumerable<Mpc4g2LogicalFunction>>(
                             rlcRelay,
