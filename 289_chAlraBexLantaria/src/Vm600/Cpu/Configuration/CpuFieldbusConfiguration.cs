@@ -66,9 +66,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Cpu.Configuration
                 // With no redundant partner the result is null, the same as when no parent CPU is
                 // found.
                 var redundantCpu = parentCpu.RedundantDevice;
-                // Single() throws if the partner's fieldbus list has zero or more than one active
+                // The result is null if the partner's fieldbus list has zero or more than one active
                 // element, so a mirroring card relies on its partner holding exactly one.
-                return redundantCpu?.FieldbusConfigurations.ActiveElements.Single().Configuration;
+                var activeConfigurations = redundantCpu?.FieldbusConfigurations.ActiveElements.Take(2).ToList();
+                return activeConfigurations?.Count == 1 ? activeConfigurations[0].Configuration : null;
             }
         }
 
