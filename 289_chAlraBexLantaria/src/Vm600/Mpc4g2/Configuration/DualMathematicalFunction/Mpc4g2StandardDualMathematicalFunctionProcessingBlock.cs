@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualMathematicalFunctio
 			}
 			private set
 			{
-				SetValue(value, "Protection");
+				SetValue(value, "ProtectionSection");
 			}
 		}
 
