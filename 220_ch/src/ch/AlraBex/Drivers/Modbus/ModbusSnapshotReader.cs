@@ -185,7 +185,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     break;
                 case ModbusType.SByte:
-                    value = (byte)rawData[0];
+                    value = (sbyte)rawData[0];
                     if (modbusDataEntity.RangeEnabled)
                     {
                         value = (float)RangeConvert(modbusDataEntity, value, (double)sbyte.MaxValue, (double)sbyte.MinValue);
@@ -487,7 +487,7 @@ namespace ch.AlraBex.Drivers.Modbus
         {
             // Computing from RangeTo downward means a raw value equal to typeMax lands exactly on
             // RangeTo, whatever the rounding of the ratio.
-            return (float)(point.RangeTo - ((typeMax - value) / (typeMax - typeMin)) * (point.RangeTo - point.RangeFrom));
+            return (float)(point.RangeTo - ((typeMax / 2 - value / 2.0) / (typeMax / 2 - typeMin / 2)) * (point.RangeTo - point.RangeFrom));
         }
 
         private void ReadInputRegisters(List<ILantariaDataItem> createdDataItems, DateTime timestamp, IModbusMaster server, ModbusDataEntityBlock processingBlockGroup)
