@@ -171,7 +171,13 @@ namespace ch.AlraBex.Lantaria.Driver.Modbus
 
                         _logger.Information(Name + ": Server " + m_configuration.Name + " is connected", Array.Empty<object>());
 
-                        var sharedPollingRate = TimeSpan.FromTicks(GetSharedPollingRate());
+                        var sharedPollingRateTicks = GetSharedPollingRate();
+                        if (sharedPollingRateTicks <= 0)
+                        {
+                            return;
+                        }
+
+                        var sharedPollingRate = TimeSpan.FromTicks(sharedPollingRateTicks);
                         var now = LantariaEnvironment.Instance.Now;
 
                         m_triggerTime = Utils.GetAlignedActivationTime(sharedPollingRate);
