@@ -123,6 +123,7 @@ namespace ch.AlraBex.Lantaria.Opc.Driver
             {
                 _logger.Warning(_items.Length + " failed to be added to " + GroupName + " for an unknown reason (" + hr + ").");
                 CheckOpcServerConnection();
+                throw new ApplicationException(_items.Length + " failed to be added to " + GroupName + " for an unknown reason (" + hr + ").");
             }
         }
 
@@ -195,7 +196,7 @@ namespace ch.AlraBex.Lantaria.Opc.Driver
                                 // Offset 1 gives 25 before unit conversion.
                                 scaledValue = Convert.ToSingle(states[i].DataValue)*entity.ScaleFactor + entity.Offset;
                             }
-                            catch (InvalidCastException exception)
+                            catch (Exception exception) when (exception is InvalidCastException or FormatException)
                             {
                                 _logger.Error(exception, null);
                                 continue;
