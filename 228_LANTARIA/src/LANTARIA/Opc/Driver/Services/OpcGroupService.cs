@@ -307,14 +307,16 @@ namespace LANTARIA.Opc.Driver.Services
               try
               {
                 // Example: a raw value of 10 with scale factor 2 and offset 1 gives 21. If the
-                // cast fails, val stays 0 and the item is still emitted.
+                // conversion fails, the item is not emitted.
                 val = Convert.ToSingle(opcItemStates[i].DataValue) * entity.ScaleFactor + entity.Offset;
               }
 
-              catch (InvalidCastException ex)
+              catch (Exception ex) when (ex is InvalidCastException or FormatException)
               {
 
                 _logger.Error(ex);
+
+                continue;
 
               }
 
