@@ -146,17 +146,23 @@ namespace ch.AlraBex.Lantaria.Opc.Driver
             }
 
             // Try to connect, if it succeeds, it means that connection is possible, if not, return false.
+            // A probe server of its own is used, so the worker's server is left untouched.
+            var server = new OpcServer();
             try
             {
-                ConnectToOpcServer();
-                // Disconnecting also signals a device disconnection and clears the server field,
-                // so calling this while not connected has that side effect.
-                DisconnectOpcServer();
+                server.Connect(m_opcHost, m_opcDeviceConfiguration.OpcServerName);
                 return true;
             }
             catch
             {
                 return false;
+            }
+            finally
+            {
+                if (server.isConnectedDA)
+                {
+                    server.Disconnect();
+                }
             }
         }
 
