@@ -242,10 +242,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
         public override IPoint Point => ProcessingBlock;
         /// <summary>
-        /// Without a parent block this yields zero, whereas UpdateRate throws in the same case.
+        /// Without a parent block this yields zero, and so does UpdateRate.
         /// </summary>
         public override TimeSpan QuickestUpdateRate => ProcessingBlock?.UpdateRate ?? TimeSpan.Zero;
-        public override TimeSpan UpdateRate => ProcessingBlock.UpdateRate;
+        public override TimeSpan UpdateRate => ProcessingBlock?.UpdateRate ?? TimeSpan.Zero;
 
         protected override ConfigurationNodeType NodeType => ModbusConfigurationNodeTypeProvider.ModbusDataEntity;
 
