@@ -509,13 +509,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus {
 
         /// <see cref="ILantariaEntity.QuickestUpdateRate"/>
         public override TimeSpan QuickestUpdateRate {
-            // This is zero when no block is assigned, while UpdateRate below needs a parent.
+            // This is zero when no block is assigned, and so is UpdateRate below.
             get { return ProcessingBlock?.UpdateRate ?? TimeSpan.Zero; }
         }
 
         /// <see cref="ILantariaEntity.UpdateRate"/>
         public override TimeSpan UpdateRate {
-            get { return ProcessingBlock.UpdateRate; }
+            get { return ProcessingBlock?.UpdateRate ?? TimeSpan.Zero; }
         }
         #endregion
 
