@@ -227,9 +227,9 @@ namespace ch.AlraBex.Lantaria.OpcUa.Server.DataServer
             }
 
             // Nodes are grouped by their parent entity so that one provider request serves all
-            // requested items of that entity; a node that is not a DataItemState throws an
-            // InvalidCastException here, before any per-group error handling.
-            foreach (var nodeHandleGroup in nodesToProcess.GroupBy(n => ((DataItemState)n.Node).Parent))
+            // requested items of that entity; nodes that are not a DataItemState fall into a group
+            // without a parent.
+            foreach (var nodeHandleGroup in nodesToProcess.GroupBy(n => (n.Node as DataItemState)?.Parent))
             {
                 // Null when the parent is not a DataEntityState; it is passed on to the request as
                 // is.
