@@ -9,7 +9,9 @@ using System.Security.Cryptography.X509Certificates;
 using Calrito.Opc.Ua.Server;
 using Calrito.Opc.Ua.Server.Types;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.OpcUa.Data.Quality;
 using ch.AlraBex.Lantaria.OpcUa.DataServer;
+using ch.AlraBex.Lantaria.OpcUa.DataServer.States;
 using Opc.Ua;
 using Opc.Ua.Server;
 using Xunit;
@@ -93,6 +95,26 @@ namespace Lantaria.Tests
 			server.Update(configuration);
 
 			Assert.Equal(new Uri("opc.tcp://localhost:4841"), server.GetReverseConnections().Keys.Single());
+		}
+
+		[Fact]
+		public void AStatusCodeWithTheUncertainSeverityReadsAsUncertain()
+		{
+			Assert.Equal(OpcUaQualitySeverity.Good, new OpcUaQuality(0x00000000u).QualitySeverity);
+			Assert.Equal(OpcUaQualitySeverity.Uncertain, new OpcUaQuality(0x40000000u).QualitySeverity);
+			Assert.Equal(OpcUaQualitySeverity.Bad, new OpcUaQuality(0x80000000u).QualitySeverity);
+			Assert.Equal(OpcUaQualitySeverity.Reserved, new OpcUaQuality(0xC0000000u).QualitySeverity);
+		}
+
+		[Fact]
+		public void AnXyArrayNodeGivesItsValuesTheYUnitAndItsXAxisTheXUnit()
+		{
+			uint nextId = 0;
+			FolderState parent = new FolderState(null);
+			XYArrayItemState orbit = StateHelper.CreateArrayItemState(parent, () => new NodeId(++nextId), "Orbit", new SystemContext(), "mm", "millimetre", 0f, 10f, "X", "um", "micrometre", 0f, 200f, "Y");
+
+			Assert.Equal("um", orbit.EngineeringUnits.Value.DisplayName.Text);
+			Assert.Equal("mm", orbit.XAxisDefinition.Value.EngineeringUnits.DisplayName.Text);
 		}
 	}
 }
