@@ -38,6 +38,10 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Documents
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                CoreManager.Instance.SelectedTreeNodeChanged -= this.OnSelectedTreeNodeChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
