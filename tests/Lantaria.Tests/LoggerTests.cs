@@ -1,6 +1,11 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using ExecutionContext = ch.AlraBex.Lantaria.ExecutionContext;
+using IExecutionContext = ch.AlraBex.Lantaria.IExecutionContext;
 using ch.AlraBex.Lantaria.Logging;
+using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Threading;
 using NLog;
 using NLog.Config;
@@ -48,6 +53,50 @@ namespace Lantaria.Tests
 			}
 			Assert.Equal("SingleThreadWorkerTest", threadName);
 			Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, threadId);
+		}
+
+		[Fact]
+		public void LoggingEventHandlerKeepsDeliveringAfterASubscriberThrowsOnce()
+		{
+			bool thrown = false;
+			ExecutionContext.InitializeWithCustomContext(new TestExecutionContext());
+			try
+			{
+				using (ManualResetEvent delivered = new ManualResetEvent(false))
+				using (LoggingEventHandler handler = new LoggingEventHandler("LoggingEventHandlerTests"))
+				{
+					handler.OnLogMessage += (sender, args) =>
+					{
+						if (!thrown)
+						{
+							thrown = true;
+							throw new InvalidOperationException();
+						}
+						if (args.Message == "second")
+						{
+							delivered.Set();
+						}
+					};
+					NLog.Logger logger = LogManager.GetLogger("LoggingEventHandlerTests");
+					logger.Error("first");
+					logger.Error("second");
+					Assert.True(delivered.WaitOne(10000));
+				}
+			}
+			finally
+			{
+				LogManager.Configuration = null;
+				ExecutionContext.InitializeWithCustomContext(null);
+			}
+		}
+
+		private class TestExecutionContext : IExecutionContext
+		{
+			public Assembly EntryAssembly => typeof(LoggerTests).Assembly;
+
+			public AssemblyName EntryAssemblyName => EntryAssembly.GetName();
+
+			public string EntryAssemblyLocation => EntryAssembly.Location;
 		}
 	}
 }
