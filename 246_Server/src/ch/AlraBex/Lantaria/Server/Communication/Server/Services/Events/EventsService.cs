@@ -296,9 +296,9 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                                 });
                             // A duplicate group id makes Add throw. That call then fails after the
                             // group has already been created.
-                            _liveGroups.Add(
-                                liveEventsGroup.GroupId,
-                                new LiveDataGroupWrapper(liveEventsGroup, context, eventChannel, OnClientDisconnected));
+                            var groupWrapper = new LiveDataGroupWrapper(liveEventsGroup, context, eventChannel, OnClientDisconnected);
+                            _liveGroups.Add(liveEventsGroup.GroupId, groupWrapper);
+                            groupWrapper.RegisterClientDisconnected();
                                 
                             // The stream ends when the client cancels. The same cancellation
                             // triggers the disconnect handler, which removes the group.
@@ -850,7 +850,10 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                 _onClientDisconnected = onClientDisconnected ?? throw new ArgumentNullException(nameof(onClientDisconnected));
                 _callContext = callContext;
                 _streamChannel = streamChannel ?? throw new ArgumentNullException(nameof(streamChannel));
-                
+            }
+
+            public void RegisterClientDisconnected()
+            {
                 // If the token is already cancelled, Register runs the callback at once, on this
                 // thread.
                 _cancellationRegistration = _callContext.CancellationToken.Register(OnClientDisconnected);
