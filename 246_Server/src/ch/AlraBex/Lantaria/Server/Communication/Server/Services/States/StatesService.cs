@@ -271,6 +271,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                     // Dictionary.Add throws on a duplicate GroupId. In that case the group has
                     // already been created by the manager.
                     this._liveGroups.Add(liveStatesGroup.GroupId, wrapper);
+                    wrapper.RegisterClientDisconnected();
 
                     // The returned enumeration ends when the wrapper completes the channel writer
                     // or when the call is cancelled.
@@ -585,9 +586,12 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                                              throw new ArgumentNullException(nameof(onClientDisconnected));
                 this._callContext = callContext;
                 this._streamChannel = streamChannel ?? throw new ArgumentNullException(nameof(streamChannel));
+            }
+
+            public void RegisterClientDisconnected()
+            {
                 // The disconnect callback fires when the call's cancellation token is cancelled.
-                // If the token is already cancelled, the registration runs it synchronously here,
-                // while the wrapper is not yet in _liveGroups.
+                // If the token is already cancelled, the registration runs it synchronously here.
                 this._cancellationRegistration = this._callContext.CancellationToken.Register(this.OnClientDisconnected);
             }
 
