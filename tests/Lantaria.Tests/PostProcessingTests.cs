@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using ch.AlraBex.Lantaria.Common.Configuration.Alarms;
@@ -6,6 +7,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.DataProviders.Alarms;
 using ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator;
+using ch.AlraBex.Lantaria.Data.BasicMath;
+using ch.AlraBex.Lantaria.Server.Core.DataLogging;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -54,6 +57,21 @@ namespace Lantaria.Tests
 			ILantariaStaticDataItem item = Fake<ILantariaStaticDataItem>.Create(member => identifier);
 
 			Assert.Empty(new AlarmsEventsController(new[] { entity }).CreateEvents(new[] { item }));
+		}
+
+		[Fact]
+		public void ThePreLoggingBufferReturnsAPastWindowWhileNewerReadingsAreHeld()
+		{
+			LantariaDataEntityIdentifier identifier = new LantariaDataEntityIdentifier(Guid.NewGuid(), 0);
+			DateTime time = new DateTime(2024, 1, 1, 12, 0, 0, DateTimeKind.Utc);
+			DataBuffer buffer = new DataBuffer(TimeSpan.FromMinutes(1));
+			for (int second = 0; second < 5; second++)
+			{
+				buffer.AddData(new ScalarDataItem(identifier, time.AddSeconds(second), second, DataFlags.NoFlag));
+			}
+
+			Assert.True(buffer.TryGetData(identifier, time.AddSeconds(1), time.AddSeconds(2), out List<ILantariaDataItem> items));
+			Assert.Equal(new[] { time.AddSeconds(1), time.AddSeconds(2) }, items.ConvertAll(i => i.TimeStamp));
 		}
 	}
 }
