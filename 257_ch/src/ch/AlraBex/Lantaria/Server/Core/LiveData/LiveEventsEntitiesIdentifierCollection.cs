@@ -233,8 +233,8 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
         #region IEnumerable<ILantariaEventEntityIdentifier> Members
 
         /// <summary>
-        /// Only creating the enumerator is locked, so iterating afterwards is not protected against
-        /// concurrent changes.
+        /// The enumerator walks a snapshot of the keys taken under the lock, so concurrent changes
+        /// do not invalidate it.
         /// </summary>
         public IEnumerator<ILantariaEventEntityIdentifier> GetEnumerator()
         {
@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
             {
                 lock (_controllerByEntityIdentifier)
                 {
-                    return _controllerByEntityIdentifier.Keys.GetEnumerator();
+                    return _controllerByEntityIdentifier.Keys.ToList().GetEnumerator();
                 }
             }
             catch (Exception exception)
