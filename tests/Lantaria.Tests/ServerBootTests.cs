@@ -1,5 +1,10 @@
 using System;
 using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
+using ch.AlraBex.Lantaria.Server.Common;
+using ch.AlraBex.Lantaria.Server.Core.LiveData;
 using Lantaria.Server.BootStrapper;
 using Lantaria.Server.WindowsService;
 using Prism.Ioc;
@@ -9,6 +14,31 @@ namespace Lantaria.Tests
 {
 	public class ServerBootTests
 	{
+		private class Absent<T> : RealProxy
+		{
+			public Absent()
+				: base(typeof(T))
+			{
+			}
+
+			public override IMessage Invoke(IMessage message)
+			{
+				return new ReturnMessage(null, null, 0, null, (IMethodCallMessage)message);
+			}
+		}
+
+		[Fact]
+		public void LiveStatesGroupStopsWhileItsNotifierWaits()
+		{
+			var manager = new LiveStatesManager((IDataManager)new Absent<IDataManager>().GetTransparentProxy());
+			ILiveStatesGroup group = manager.CreateGroup(Guid.NewGuid(), (g, n) => true);
+			group.Start(false);
+			System.Threading.Thread.Sleep(200);
+
+			Assert.True(Task.Run(() => group.Stop()).Wait(TimeSpan.FromSeconds(10)));
+			Assert.False(group.Active);
+		}
+
 		[Fact]
 		public void BootStopsAtTheCodedUnitCatalogueAndShutdownAfterItLeavesNoCoreManager()
 		{
