@@ -384,10 +384,11 @@ namespace ch.AlraBex.Lantaria.PostProcessing.Hydro
             // output item is produced for this time slot, and the event is not raised.
             if ((minGapPerPole != null) && minGapPerPole.Any())
             {
-                // Poles never seen are dropped from both arrays. NaN gaps and int.MinValue pole
-                // numbers are always written together above, so the two compacted arrays stay
-                // index-aligned.
+                // Poles never seen are dropped from the gap, severity and pole arrays. NaN gaps and
+                // int.MinValue pole numbers are always written together above, so the compacted
+                // arrays stay index-aligned.
                 minGapPerPole = minGapPerPole.Where(v => !float.IsNaN(v)).ToArray();
+                poleWiseSeveritySupervisionResults = poleWiseSeveritySupervisionResults.Where((s, i) => poleNumbers[i] != int.MinValue).ToArray();
                 poleNumbers = poleNumbers.Where(v => v != int.MinValue).ToArray();
                 float[] referenceAnglesConfigurationPoles = Enumerable.Repeat(float.NaN, poleNumbers.Length).ToArray();
 
