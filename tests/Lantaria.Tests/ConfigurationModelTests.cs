@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
+using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using Xunit;
@@ -43,6 +44,16 @@ namespace Lantaria.Tests
             var ids = document.Descendants("Id").Select(id => id.Attribute("Value").Value).ToList();
             Assert.Equal("5", ids[0]);
             Assert.True(int.TryParse(ids[1], out var added) && added != 5);
+        }
+
+        [Fact]
+        public void HydroWaveformItemWithoutMeasurementHasNoTimeAxis()
+        {
+            var item = new HydroWaveformDataItem();
+
+            Assert.Null(item.TimeValues);
+            Assert.Null(item.ElapsedTimeValues);
+            Assert.Null(item.Resolution);
         }
 
         private sealed class Hook : IConfigurationHook
