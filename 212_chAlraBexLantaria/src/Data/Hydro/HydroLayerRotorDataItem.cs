@@ -226,9 +226,8 @@ namespace ch.AlraBex.Lantaria.Data.Hydro
         {
             get
             {
-                // Dereferences SamplingSettings, so it throws when the item was built without
-                // settings, although GetTimeValues itself always returns null.
-                return GetTimeValues(SamplingSettings.Mode);
+                // An item built without settings gives null, as GetTimeValues does.
+                return SamplingSettings == null ? null : GetTimeValues(SamplingSettings.Mode);
             }
         }
 
@@ -240,8 +239,8 @@ namespace ch.AlraBex.Lantaria.Data.Hydro
             get
             {
                 // Calls GetTimeValues, not GetStepBoundaryTimeValues; both give null for this
-                // type, with the same null risk on SamplingSettings.
-                return GetTimeValues(SamplingSettings.Mode);
+                // type.
+                return SamplingSettings == null ? null : GetTimeValues(SamplingSettings.Mode);
             }
         }
 
