@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 
 		[DependsOnProperty("Parent")]
 		public XmxSingleChannel Channel
-		{ get { return GetValue<XmxSingleChannel>("Channel"); } }
+		{ get { return Parent as XmxSingleChannel; } }
 
 		IChannel IInputChannel.Channel
 		{ get { return Channel; } }
@@ -224,7 +224,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 						// over the system bus, which HasConnections checks.
 						return Vm600Bus.ReferencedTachoMustShareTachoOverBus;
 					},
-					c => !ReferenceEquals(c.Vm600InputChannel.Device, c.Device)),
+					c => c.Vm600InputChannel != null && !ReferenceEquals(c.Vm600InputChannel.Device, c.Device)),
 			};
 
 			return new ValidationRuleSet(GetType(), rules, ruleSet);		}
