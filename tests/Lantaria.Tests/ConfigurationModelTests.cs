@@ -4,6 +4,8 @@ using System.Linq;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
+using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
@@ -54,6 +56,14 @@ namespace Lantaria.Tests
             Assert.Null(item.TimeValues);
             Assert.Null(item.ElapsedTimeValues);
             Assert.Null(item.Resolution);
+        }
+
+        [Fact]
+        public void Mpc4g2MissedOrNotReceivedTachoGivesBadQuality()
+        {
+            Assert.Equal(LantariaQuality.Bad, Mpc4g2DataFlags.TachoMissed.ToLantariaQuality());
+            Assert.Equal(LantariaQuality.Bad, Mpc4g2DataFlags.TachoNotReceived.ToLantariaQuality());
+            Assert.Equal(LantariaQuality.Good, Mpc4g2DataFlags.TachoGlitch.ToLantariaQuality());
         }
 
         private sealed class Hook : IConfigurationHook
