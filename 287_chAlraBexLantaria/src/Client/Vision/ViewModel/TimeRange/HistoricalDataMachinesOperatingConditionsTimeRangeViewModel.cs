@@ -541,8 +541,12 @@ public class HistoricalDataMachinesOperatingConditionsTimeRangeViewModel : IDisp
 
             MonitoredTask.ExecuteTask(() =>
             {
-                SelectedStateItems = args.Items.Where(i => previouslySelectedStateItemsInformation.Any(s => s.Is(i))).Union(selectedStateItems.Values);
-                SelectedStateItemsInformation = previouslySelectedStateItemsInformation;
+                var machineStatesModel = Model?.HistoricalDataMachineStatesTimeRangeModel;
+                if (machineStatesModel != null)
+                {
+                    machineStatesModel.SelectedStateItems = args.Items.Where(i => previouslySelectedStateItemsInformation.Any(s => s.Is(i))).Union(selectedStateItems.Values);
+                    machineStatesModel.SelectedStateItemsInformation = previouslySelectedStateItemsInformation;
+                }
             }, "HistoricalDataMachinesOperatingConditionsTimeRangeViewModelOnStatesManagerItemCollectionItemsAdded");
         });
 
