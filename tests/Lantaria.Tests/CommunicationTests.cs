@@ -3,6 +3,7 @@ using System.Linq;
 using System.ServiceModel;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Declarations;
+using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
 using Grpc.Core;
 using ProtoBuf.Grpc.Client;
 using ProtoBuf.Grpc.Configuration;
@@ -62,6 +63,18 @@ namespace Lantaria.Tests
 				channel.ShutdownAsync().Wait();
 				server.ShutdownAsync().Wait();
 			}
+		}
+
+		[Fact]
+		public void ActiveViewDocumentsReplyIsReadBack()
+		{
+			Guid id = Guid.NewGuid();
+			DocumentInfo document = new DocumentInfo(id, "Plot 1", "Trend");
+			GetActiveViewDocumentsReply reply = ProtoBuf.Serializer.DeepClone(new GetActiveViewDocumentsReply(new[] { document }));
+			Assert.Single(reply.Documents);
+			Assert.Equal(id, reply.Documents[0].Id);
+			Assert.Equal("Plot 1", reply.Documents[0].Name);
+			Assert.Equal("Trend", reply.Documents[0].TypeSystemName);
 		}
 	}
 }

@@ -1,7 +1,11 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Xml;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Vision;
+using ch.AlraBex.Lantaria.Client.Vision.TimeRange;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria.FileVersionManagement;
 using Rebex.IO.Compression;
@@ -54,6 +58,33 @@ namespace Lantaria.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void EditingALoadedAbsolutePeriodRaisesConfigurationChanged()
+        {
+            var builder = new StringBuilder();
+            using (var writer = XmlWriter.Create(builder))
+            {
+                writer.WriteStartElement("TimeRange");
+                new TimeRangeModel().WriteXml(writer);
+                writer.WriteEndElement();
+            }
+
+            var model = new TimeRangeModel();
+            using (var reader = XmlReader.Create(new StringReader(builder.ToString())))
+            {
+                reader.MoveToContent();
+                using (var subReader = reader.ReadSubtree())
+                {
+                    model.ReadXml(subReader);
+                }
+            }
+
+            var changes = 0;
+            model.HistoricalDataCustomTimeRangeModel.ConfigurationChanged += (sender, args) => changes++;
+            model.HistoricalDataCustomTimeRangeModel.AbsolutePeriods.Single().FromTime = new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(1, changes);
         }
     }
 }
