@@ -4,6 +4,9 @@ using System.Linq;
 using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
+using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
+using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using Xunit;
@@ -43,6 +46,24 @@ namespace Lantaria.Tests
             var ids = document.Descendants("Id").Select(id => id.Attribute("Value").Value).ToList();
             Assert.Equal("5", ids[0]);
             Assert.True(int.TryParse(ids[1], out var added) && added != 5);
+        }
+
+        [Fact]
+        public void HydroWaveformItemWithoutMeasurementHasNoTimeAxis()
+        {
+            var item = new HydroWaveformDataItem();
+
+            Assert.Null(item.TimeValues);
+            Assert.Null(item.ElapsedTimeValues);
+            Assert.Null(item.Resolution);
+        }
+
+        [Fact]
+        public void Mpc4g2MissedOrNotReceivedTachoGivesBadQuality()
+        {
+            Assert.Equal(LantariaQuality.Bad, Mpc4g2DataFlags.TachoMissed.ToLantariaQuality());
+            Assert.Equal(LantariaQuality.Bad, Mpc4g2DataFlags.TachoNotReceived.ToLantariaQuality());
+            Assert.Equal(LantariaQuality.Good, Mpc4g2DataFlags.TachoGlitch.ToLantariaQuality());
         }
 
         private sealed class Hook : IConfigurationHook

@@ -296,9 +296,9 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                                 });
                             // A duplicate group id makes Add throw. That call then fails after the
                             // group has already been created.
-                            _liveGroups.Add(
-                                liveEventsGroup.GroupId,
-                                new LiveDataGroupWrapper(liveEventsGroup, context, eventChannel, OnClientDisconnected));
+                            var groupWrapper = new LiveDataGroupWrapper(liveEventsGroup, context, eventChannel, OnClientDisconnected);
+                            _liveGroups.Add(liveEventsGroup.GroupId, groupWrapper);
+                            groupWrapper.RegisterClientDisconnected();
                                 
                             // The stream ends when the client cancels. The same cancellation
                             // triggers the disconnect handler, which removes the group.
@@ -337,6 +337,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                         _logger.Debug($"RemoveLiveGroup, request.GroupId = {request.GroupId}");
                         // The manager call is made outside the _liveGroups lock.
                         _liveEventsManager.RemoveGroup(groupWrapper.LiveEventsGroup);
+                        groupWrapper.Dispose();
                     });
         }
 
@@ -830,6 +831,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
             private readonly Action<LiveDataGroupWrapper> _onClientDisconnected;
             private Channel<LiveEventsReply> _streamChannel;
             private readonly CallContext _callContext;
+            private CancellationTokenRegistration _cancellationRegistration;
             private bool _clientDoNotFollow = false;
 
             public ILiveEventsGroup LiveEventsGroup { get; private set; }
@@ -848,10 +850,13 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
                 _onClientDisconnected = onClientDisconnected ?? throw new ArgumentNullException(nameof(onClientDisconnected));
                 _callContext = callContext;
                 _streamChannel = streamChannel ?? throw new ArgumentNullException(nameof(streamChannel));
-                
+            }
+
+            public void RegisterClientDisconnected()
+            {
                 // If the token is already cancelled, Register runs the callback at once, on this
                 // thread.
-                _callContext.CancellationToken.Register(OnClientDisconnected);
+                _cancellationRegistration = _callContext.CancellationToken.Register(OnClientDisconnected);
             }
 
             public void Start()
@@ -876,6 +881,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Events
             /// </summary>
             public void Dispose()
             {
+                _cancellationRegistration.Dispose();
                 try
                 {
                     LiveEventsGroup.Stop();

@@ -271,6 +271,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                     // Dictionary.Add throws on a duplicate GroupId. In that case the group has
                     // already been created by the manager.
                     this._liveGroups.Add(liveStatesGroup.GroupId, wrapper);
+                    wrapper.RegisterClientDisconnected();
 
                     // The returned enumeration ends when the wrapper completes the channel writer
                     // or when the call is cancelled.
@@ -301,7 +302,9 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                     }
 
                     StatesService._logger.Debug($"Removed the live states group {request.GroupId}");
-                    this._liveStatesManager.RemoveGroup(liveGroupWrapper.LiveStatesGroup);
+                    var liveStatesGroup = liveGroupWrapper.LiveStatesGroup;
+                    liveGroupWrapper.Dispose();
+                    this._liveStatesManager.RemoveGroup(liveStatesGroup);
                 }
             });
         }
@@ -583,10 +586,13 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
                                              throw new ArgumentNullException(nameof(onClientDisconnected));
                 this._callContext = callContext;
                 this._streamChannel = streamChannel ?? throw new ArgumentNullException(nameof(streamChannel));
+            }
+
+            public void RegisterClientDisconnected()
+            {
                 // The disconnect callback fires when the call's cancellation token is cancelled.
-                // If the token is already cancelled, the registration runs it synchronously here,
-                // while the wrapper is not yet in _liveGroups.
-                this._callContext.CancellationToken.Register(this.OnClientDisconnected);
+                // If the token is already cancelled, the registration runs it synchronously here.
+                this._cancellationRegistration = this._callContext.CancellationToken.Register(this.OnClientDisconnected);
             }
 
             public void Start(bool notifyCurrentStates)
@@ -601,6 +607,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
 
             public void Dispose()
             {
+                this._cancellationRegistration.Dispose();
                 try
                 {
                     // Stopping and closing the channel each run in their own try, so a failure to
@@ -657,6 +664,8 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
             private Channel<LiveStatesReply> _streamChannel;
 
             private readonly CallContext _callContext;
+
+            private CancellationTokenRegistration _cancellationRegistration;
         }
         
         private readonly Dictionary<Guid, StatesService.LiveStatesGroupWrapper> _liveGroups = new Dictionary<Guid, StatesService.LiveStatesGroupWrapper>();
