@@ -930,7 +930,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 var yAbsoluteChannel = dualShaftAbsoluteProcessingBlock.Monitoring.YProcessingBlock.InputChannel;
                 writer.WriteAttributeString("IN_Y_Abs_Signal", yAbsoluteChannel.InputId.GetReferenceDeviceValue());
 
-                var areOppositelyOriented = dualShaftAbsoluteProcessingBlock.Monitoring.XProcessingBlock.InputChannel.SensorOrientation
+                var areOppositelyOriented = !dualShaftAbsoluteProcessingBlock.Monitoring.XProcessingBlock.InputChannel.SensorOrientation
                     .Equals(dualShaftAbsoluteProcessingBlock.Monitoring.YProcessingBlock.InputChannel.SensorOrientation);
 
                 writer.WriteAttributeString("OppositeOrientation", areOppositelyOriented);
