@@ -385,7 +385,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Bus
         /// <summary>
         /// The matrix reads these by index: [0] is position 0 and [1] is position 10.
         /// </summary>
-        public static PhysicalJumper Jumper502 { get; } = new(Guid.Parse("585bdd21-a51d-4953-8c37-211768f3f744"), 82, new[] {
+        public static PhysicalJumper Jumper502 { get; } = new(Guid.Parse("585bdd21-a51d-4953-8c37-211768f3f744"), 85, new[] {
             new JumperConfiguration(Guid.Parse("3040a9f8-5ba0-4ccd-b160-8b83be17fa94")),
             new JumperConfiguration(Guid.Parse("755e5b11-3d78-4939-828c-0206a564afce"), 0, ConnectionType.Dedicated, BusType.SubblockI),
             new JumperConfiguration(Guid.Parse("0305f81e-b1a6-4817-9c26-57280d002611"), 10, ConnectionType.Dedicated, BusType.SubblockI) });
