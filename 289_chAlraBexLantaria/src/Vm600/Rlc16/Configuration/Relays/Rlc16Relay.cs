@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.Relays
                         return false;
                     }
 
-                    return mpc.Rack == Device.Rack;
+                    return Device != null && mpc.Rack == Device.Rack;
 
                 case Rlc16.Rlc16Standard.Configuration.BooleanEntities.Rlc16LogicalFunctionBooleanEntity rlc16LogicalFunction:
 
