@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays
 				new PredicateValidationRule<Rlc16SilRelay, IBooleanEntity>(
 					ValidationResultLevel.ActivationError,
 					item => item.Input,
-					(r, input) => ValidateRelayInput(r, input),
+					(r, input) => !ValidateRelayInput(r, input),
 					_ => RelayTexts.Rlc16SilInputFromMpc4G2SilConnectedViaRawBus,
 					r => r.Input != null && r.Input.Device != r.Device),
 
