@@ -47,21 +47,24 @@ namespace ch.AlraBex.Lantaria.Vm600.SerializationVersionConversions
             // The property names passed here are used as given, including the trailing space in
             // "Value ".
             var foundObjects = SerializationConversionHelper.GetObjects(document, nodeType, new[] { "Index", "Value " }, null, null, null);
-            // One set of modifications is queued per found object, so a document without matching
+            // Object modifications are queued per found object, so a document without matching
             // sections gets none and is returned unchanged.
             foreach (var foundObject in foundObjects)
             {
                 var nodeIdentifier = foundObject.NodeIdentifier;
                 // These property modifications carry only the node type, not the node identifier,
-                // so they are not tied to the object found in this pass.
-                modifications.Add(new XmlObjectNewPropertyModification(nodeType,
-                    new XmlProperty("MeasurementPlane", "Standard", "ObservationPeriodEnabled")));
-                modifications.Add(new XmlObjectNewPropertyModification(nodeType,
-                    new XmlProperty("MeasurementPlane", "Standard", "Hysteresis")));
-                modifications.Add(new XmlObjectNewPropertyModification(nodeType,
-                    new XmlProperty("MeasurementPlane", "Standard", "ProcessingTimeExternalFilterCorner")));
-                modifications.Add(new XmlObjectNewPropertyModification(nodeType,
-                    new XmlProperty("MeasurementPlane", "Standard", "Limit")));
+                // so they are not tied to the object found in this pass and are queued only once.
+                if (modifications.Count == 0)
+                {
+                    modifications.Add(new XmlObjectNewPropertyModification(nodeType,
+                        new XmlProperty("MeasurementPlane", "Standard", "ObservationPeriodEnabled")));
+                    modifications.Add(new XmlObjectNewPropertyModification(nodeType,
+                        new XmlProperty("MeasurementPlane", "Standard", "Hysteresis")));
+                    modifications.Add(new XmlObjectNewPropertyModification(nodeType,
+                        new XmlProperty("MeasurementPlane", "Standard", "ProcessingTimeExternalFilterCorner")));
+                    modifications.Add(new XmlObjectNewPropertyModification(nodeType,
+                        new XmlProperty("MeasurementPlane", "Standard", "Limit")));
+                }
                 // The flux transmission path offers NanoTesla and MicroTesla as units, and its
                 // step value is left as an empty string.
                 var dynamicTransmissionPath = new XmlObject(true, "DynamicTransmissionPath",
