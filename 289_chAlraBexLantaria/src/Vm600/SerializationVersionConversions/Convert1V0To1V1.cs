@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
@@ -26,7 +27,7 @@ internal class Convert1V0To1V1 : GenericXmlUpgrade
 
         if (nodeList != null)
         {
-            foreach (XmlNode safetyItemNode in nodeList)
+            foreach (XmlNode safetyItemNode in nodeList.Cast<XmlNode>().ToList())
             {
                 var safetyItemList = safetyItemNode.SelectNodes("m_safetyStatusByUid");
 
