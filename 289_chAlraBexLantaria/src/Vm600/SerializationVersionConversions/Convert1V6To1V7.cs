@@ -85,12 +85,13 @@ internal class Convert1V6To1V7 : GenericXmlUpgrade
                         globalDataAcquisitionContainer.NodeIdentifier));
                 }
 
-                // Walks every entry of the container on each outer pass; detaching an entry that
-                // is already detached is not guarded against.
+                // Walks every entry of the container on each outer pass; entries that are
+                // already detached are skipped.
                 foreach (var existingDataEntity in globalDataAcquisitionContainer.ObjectByName.Values)
                 {
                     // Remove from parent
-                    existingDataEntity.ObjectNode.Remove();
+                    if (existingDataEntity.ObjectNode.Parent != null)
+                        existingDataEntity.ObjectNode.Remove();
                 }
             }
         }
