@@ -115,7 +115,7 @@ internal class Mpc4g2DataEntityConfigurationNodesHelper
 
             new XmlProperty("dynamicObjectName", "m_strType", entityName),
             new XmlProperty("displayName", "m_strType", string.Empty),
-            new XmlProperty("logicalDataType", "m_sType", "TYPE_READWRITE"),
+            new XmlProperty("logicalDataType", "m_sType", "TYPE_FLOAT"),
             new XmlProperty("accessType", "m_sType", "TYPE_READWRITE"),
             new XmlCollection("finiteStates", []),
             CreateMpc4g2AmplitudeFixedLimitsAlarm(limitValue, hysteresisValue),
