@@ -39,9 +39,9 @@ public class XmxDeviceInformation : IDeviceInformation<XmxDevice>
   {
     try
     {
-      // Parsing from UTF-8 bytes lets any encoding declared in the XML header be handled by the
-      // loader.
-      using (Stream input = (Stream) new MemoryStream(Encoding.UTF8.GetBytes(this.DeviceConfiguration)))
+      // The configuration is already decoded text, so it is read directly and any encoding
+      // declared in the XML header is ignored by the loader.
+      using (TextReader input = (TextReader) new StringReader(this.DeviceConfiguration))
       {
         XDocument document = XDocument.Load(input);
         if (document.Root != null)
