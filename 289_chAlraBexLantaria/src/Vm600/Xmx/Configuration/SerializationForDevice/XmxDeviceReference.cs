@@ -170,10 +170,10 @@ public static class XmxDeviceReference
 
   public static uint GetReferenceOnDevice(XmxSpeedProcessingBlock processingBlock)
   {
-    // Unlike the dynamic overload, inactive speed blocks are counted here, so this index can
-    // differ from the one GetReferenceOnDevice(XmxStaticDomainDataEntity) computes for the same
+    // As in the dynamic overload, only active speed blocks are counted here, so this index matches
+    // the one GetReferenceOnDevice(XmxStaticDomainDataEntity) computes for the same
     // block.
-    int num = processingBlock.Device.GetProcessingBlocks<XmxSpeedProcessingBlock>().SortOnDeviceOrder<XmxSpeedProcessingBlock>().IndexOf<XmxSpeedProcessingBlock>(processingBlock);
+    int num = processingBlock.Device.GetProcessingBlocks<XmxSpeedProcessingBlock>().Where<XmxSpeedProcessingBlock>((Func<XmxSpeedProcessingBlock, bool>) (pb => pb.IsActive)).SortOnDeviceOrder<XmxSpeedProcessingBlock>().IndexOf<XmxSpeedProcessingBlock>(processingBlock);
     // IndexOf gives -1 for a block not found in the list, and the reference holds only one byte
     // for the index. Both cases are rejected here.
     if (num > (int) byte.MaxValue || num < 0)
