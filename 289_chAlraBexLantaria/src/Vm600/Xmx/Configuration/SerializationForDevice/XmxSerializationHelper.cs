@@ -42,7 +42,10 @@ public static class XmxSerializationHelper
   private static void RemoveNamespace(XElement source)
   {
     foreach (XElement element in source.DescendantsAndSelf())
+    {
+      element.Attributes().Where<XAttribute>((Func<XAttribute, bool>) (a => a.IsNamespaceDeclaration && a.Name == (XName) "xmlns")).Remove();
       element.Name = (XName) element.Name.LocalName;
+    }
   }
 
   private static byte[] BuildCymeDorConfigurationHash(string cymeDorConfiguration)
