@@ -60,8 +60,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // All three channels get new ids so a pasted copy does not share identifiers with its
             // source.
             DualChannel.RenewIds();
-            SingleChannel1.RenewIds();
-            SingleChannel2.RenewIds();
+            SingleChannel1?.RenewIds();
+            SingleChannel2?.RenewIds();
         }
     }
 }
