@@ -248,7 +248,7 @@ public class XmxFullSpectrumDataEntity : XmxDataEntity, IXmxFullSpectrumDataEnti
     public override IEnumerable<ILantariaEntity> SourceEntities => new ILantariaEntity[] { this.XSpectrum, this.YSpectrum };
 
     /// <inheritdoc />
-    public override XmxMeasurementMode MeasurementMode => this.XSpectrum!.MeasurementMode;
+    public override XmxMeasurementMode MeasurementMode => this.XSpectrum == null ? this.YSpectrum!.MeasurementMode : this.XSpectrum.MeasurementMode;
 
     /// <inheritdoc />
     public static readonly PersistedElementDefinition<XmxFullSpectrumDataEntity> PersistanceDefinition = new("FullSpectrum",
