@@ -176,9 +176,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         public override IEnumerable<ILantariaEntity> SourceEntities =>new ILantariaEntity[] {XSpectrum, YSpectrum};
 
         /// <summary>
-        /// Reads X only, without a null check, so it fails when the X spectrum is absent.
+        /// Falls back from X to Y, and fails when neither spectrum exists.
         /// </summary>
-        public override XmxMeasurementMode MeasurementMode => ((IXmxDataEntity)XSpectrum).MeasurementMode;
+        public override XmxMeasurementMode MeasurementMode => XSpectrum != null ? ((IXmxDataEntity)XSpectrum).MeasurementMode : ((IXmxDataEntity)YSpectrum).MeasurementMode;
         #endregion
 
 
