@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			}
 		}
 
-		public PhysicalValue DefaultMaxFullDisplayValue => EntityOwner.GetMaxFullDisplayValue(this);
+		public PhysicalValue DefaultMaxFullDisplayValue => EntityOwner?.GetMaxFullDisplayValue(this);
 
 		public PhysicalValue DefaultMinFullDisplayValue
 		{
