@@ -282,7 +282,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 			if (link == DataEntityLink.SameNode)
 			{
 				var res = new List<IDataEntity>();
-				EntityOwner.GetLinkedDataEntities(link, res);
+				EntityOwner?.GetLinkedDataEntities(link, res);
+				entities.AddRange(res.OfType<T>().Where(e => filter == null || filter(e)));
 			}
 			else
 			{
