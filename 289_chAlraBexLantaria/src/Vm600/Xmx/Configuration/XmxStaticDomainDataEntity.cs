@@ -459,7 +459,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // measured rectifier.
             if (dimension == PrimaryScalarComponentDimension || dimension == ScalarComponentDimension.Default)
             {
-                return DomainParameters?.Rectifier;
+                return XmxRectifierHelper.GetMeasuredRectifier(DomainParameters?.Rectifier);
             }
 
             return null;
@@ -565,7 +565,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // PreferredRectifier or IntegrationCount.
             if (e.PropertyName == nameof(IDomainParameters.PhysicalQuantity))
             {
-                RaisePropertyChanged(nameof(PreferredRectifier));
+                RaisePropertyChanged(nameof(PhysicalQuantity));
 
                 // DomainParameters is read without a null check because the event can only come
                 // from the instance that is currently subscribed.
