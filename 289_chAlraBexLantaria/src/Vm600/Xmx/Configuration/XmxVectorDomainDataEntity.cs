@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		/// </summary>
 		public Rectifier PhaseMeasuredDataRectifier { get; } = SystemRectifierProvider.Phase.PhaseCosLagAllPositive;
 
-		public PhysicalValue PhaseMaxFullDisplayValue => GetDefaultMinFullDisplayValue( ScalarComponentDimension.Phase );
+		public PhysicalValue PhaseMaxFullDisplayValue => GetDefaultMaxFullDisplayValue( ScalarComponentDimension.Phase );
 
 		public PhysicalValue PhaseMinFullDisplayValue => GetDefaultMinFullDisplayValue( ScalarComponentDimension.Phase );
 
