@@ -91,9 +91,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                     new ObjectDefinition<XmxWaveformDataEntity, bool>(
                         nameof(UseCustomFullDisplayValues), dataEntity => dataEntity.UseCustomFullDisplayValues,
                         (dataEntity, useCustomFullDisplayValues) => dataEntity.UseCustomFullDisplayValues = useCustomFullDisplayValues, true),
-                    new ObjectDefinition<XmxWaveformDataEntity, bool>(
-                        nameof(UseCustomFullDisplayValues), dataEntity => dataEntity.UseCustomFullDisplayValues,
-                        (dataEntity, useCustomFullDisplayValues) => dataEntity.UseCustomFullDisplayValues = useCustomFullDisplayValues, true),
                     new ObjectDefinition<XmxWaveformDataEntity, PhysicalValue>(
                         nameof(CustomMinFullDisplayValue), dataEntity => dataEntity.CustomMinFullDisplayValue,
                         (dataEntity, customMinFullDisplayValue) => dataEntity.CustomMinFullDisplayValue = customMinFullDisplayValue, true),
