@@ -75,9 +75,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         protected override T GetConfiguration<T>() => _configuration as T;
 
         /// <summary>
-        /// Keeps the entity only when it is an XmxVectorDomainDataEntity, a narrower type than the
-        /// public setter accepts; any other IXmxVectorDataEntity is stored as null.
+        /// Keeps the entity when it is an IXmxVectorDataEntity, the same type the public setter
+        /// accepts; any other entity is stored as null.
         /// </summary>
-        protected override void SetConfiguration<T>(T configuration) => _configuration = configuration as XmxVectorDomainDataEntity;
+        protected override void SetConfiguration<T>(T configuration) => _configuration = configuration as IXmxVectorDataEntity;
     }
 }
