@@ -1076,13 +1076,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx
 																		 BusType.XmxDynamic )
 											} );
 
-			Jumper1610 = new VirtualJumper( new Guid( "2412e968-97ee-4f66-9862-07b2ddc1de5a" ),
+			Jumper1610 = new VirtualJumper( new Guid( "5b3f9e21-7c4a-4d8e-9f12-a6c0d3e4b781" ),
 											62,
 											new[]
 											{
 												// Pas de ConnectionType = busType = Neant --> Not connected
 												new JumperConfiguration( new Guid( "c1599ae5-8af9-4641-9804-5c2ae7c8192a" ) ),
-												new JumperConfiguration( new Guid( "2e529e22-ce27-4997-98de-a6b593157621" ),
+												new JumperConfiguration( new Guid( "8e4d2c17-3a9b-4f60-b5d8-1c7e2f9a0b46" ),
 																		 31,
 																		 ConnectionType.Wire,
 																		 BusType.XmxDynamic )
