@@ -184,7 +184,7 @@ internal class Mpc4g2VoltagesTemperaturesDataParser : PacketDescriptionValidator
       // read as a 4-byte float at the same offset.
       if (valueElement.DataType == "ushort")
       {
-         value = BitConverter.ToUInt32(sectionCollection[valueElement.Section].Data, valueElement.DataSizeOffset);
+         value = BitConverter.ToUInt16(sectionCollection[valueElement.Section].Data, valueElement.DataSizeOffset);
       }
       else
       {
