@@ -260,6 +260,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Cpu
 				_cardAcquisitionServerEndPoint = null;
 				_fieldbusServerEndPoint = null;
 
+				xnpSocket.Dispose();
+
 				throw;
 			}
 		}
