@@ -295,16 +295,16 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 				{
 					_configurationMapping = new Dictionary<string, ValueElement>
 					{
-						{ "VP__VOLT_+50VDBP_5V_BACKPLANE", Parser.GetDataBlockValueElement("VP__VOLT_+50VDBP_5V_BACKPLANE") },
-						{ "VP__VOLT_+50VD_5V", Parser.GetDataBlockValueElement("VP__VOLT_+50VD_5V") },
-						{ "VP__VOLT_+33VD_DIGITAL", Parser.GetDataBlockValueElement("VP__VOLT_+33VD_DIGITAL") },
-						{ "VP__VOLT_+25VD_DIGITAL", Parser.GetDataBlockValueElement("VP__VOLT_+25VD_DIGITAL") },
-						{ "VP__VOLT_+18VD_DIGITAL", Parser.GetDataBlockValueElement("VP__VOLT_+18VD_DIGITAL") },
-						{ "VP__VOLT_+12VD_DIGITAL", Parser.GetDataBlockValueElement("VP__VOLT_+12VD_DIGITAL") },
-						{ "VP__VOLT_VDD_PPC_NUCLEUS", Parser.GetDataBlockValueElement("VP__VOLT_VDD_PPC_NUCLEUS") },
-						{ "VP__VOLT_VDD_DDR2_RAM", Parser.GetDataBlockValueElement("VP__VOLT_VDD_DDR2_RAM") },
-						{ "VP__VOLT_VDD_ARM_PROCESSOR", Parser.GetDataBlockValueElement("VP__VOLT_VDD_ARM_PROCESSOR") },
-						{ "VP__VOLT_VDD_FPGA_CORE", Parser.GetDataBlockValueElement("VP__VOLT_VDD_FPGA_CORE") },
+						{ POSITIV_5_VD_BP, Parser.GetDataBlockValueElement("VP__VOLT_+50VDBP_5V_BACKPLANE") },
+						{ POSITIV_5_VD, Parser.GetDataBlockValueElement("VP__VOLT_+50VD_5V") },
+						{ POSITIV_3_3_VD, Parser.GetDataBlockValueElement("VP__VOLT_+33VD_DIGITAL") },
+						{ POSITIV_2_5_VD, Parser.GetDataBlockValueElement("VP__VOLT_+25VD_DIGITAL") },
+						{ POSITIV_1_8_VD, Parser.GetDataBlockValueElement("VP__VOLT_+18VD_DIGITAL") },
+						{ POSITIV_1_2_VD, Parser.GetDataBlockValueElement("VP__VOLT_+12VD_DIGITAL") },
+						{ VDD_PPC, Parser.GetDataBlockValueElement("VP__VOLT_VDD_PPC_NUCLEUS") },
+						{ VDD_DDR2, Parser.GetDataBlockValueElement("VP__VOLT_VDD_DDR2_RAM") },
+						{ VDD_ARM, Parser.GetDataBlockValueElement("VP__VOLT_VDD_ARM_PROCESSOR") },
+						{ VDD_FPGA, Parser.GetDataBlockValueElement("VP__VOLT_VDD_FPGA_CORE") },
 						{ TIMESTAMP_S, Parser.GetDataBlockValueElement(TIMESTAMP_S) },
 						{ TIMESTAMP_NS, Parser.GetDataBlockValueElement(TIMESTAMP_NS) }
 					};
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 			foreach (string entityName in _packetDescriptionEntityNames)
 			{
 				// When allData is true, the per-entity used flag is bypassed.
-				if (allData || IsItemUsed(entityName))
+				if (_voltageEntities.ContainsKey(entityName) && (allData || IsItemUsed(entityName)))
 				{
 					// An item is emitted only when the aligned timestamp is strictly later than
 					// the last one sent for this entity. Two packets that round to the same second
