@@ -633,7 +633,12 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                                     // outer cancellation check.
                                     _processingRunningCancellationTokenSource.Token.WaitHandle.WaitOne(periodPending);
                                 }
-                            } while (periodPending.Ticks > 0);
+                            } while (periodPending.Ticks > 0 && !_processingRunningCancellationTokenSource.Token.IsCancellationRequested);
+
+                            if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
+                            {
+                                break;
+                            }
 
                             _logger.Trace("Waveform data processing for device {device} and processing block {block}, read timestamp {timeStamp}.", _card.Name, _auxiliaryProcessing.ProcessingBlock.Name, waveformDeviceTimeStamp.ToString("o"));
 
@@ -660,7 +665,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Auxiliary
                                 // The queue is bounded to one update's worth of blocks. If the
                                 // processing thread falls behind, Add blocks this thread until a
                                 // slot frees.
-                                _waveformQueue.Add(waveformDesc);
+                                _waveformQueue.Add(waveformDesc, _processingRunningCancellationTokenSource.Token);
                                 // Only blocks that were actually queued advance the previous
                                 // timestamp. Missing or mismatched blocks are requested again on
                                 // the next update if they are still in range.
