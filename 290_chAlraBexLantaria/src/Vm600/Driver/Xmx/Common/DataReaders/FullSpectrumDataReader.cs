@@ -151,7 +151,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common.DataReaders
                         && spectraTimeStampsAvailableByEntity.TryGetValue(fullSpectrumDataEntity.YSpectrum, out IEnumerable<DateTime> fullSpectrumDependingOnYSpectraAvailable))
                     {
                         // Reinitialize spectraCommonToXandY
-                        commonSpectraTimestamps.Clear();
+                        commonSpectraTimestamps = new List<DateTime>();
 
                         IEnumerable<DateTime> fullSpectrumDependingOnXSpectraAvailable = spectraTimeStampsAvailableByEntity[fullSpectrumDataEntity.XSpectrum];
                         foreach (DateTime timestamp in fullSpectrumDependingOnXSpectraAvailable)
