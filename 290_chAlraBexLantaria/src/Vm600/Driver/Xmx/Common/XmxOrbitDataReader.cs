@@ -304,9 +304,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
             // The cache is reused only when every requested timestamp was already read for this
             // channel. A channel shared by several orbits is then read from the waveform reader
             // only once. Each per-channel entry starts as an empty list, so an empty request also
-            // takes this branch and reuses the stored data for the channel. That stored data is
-            // only present once a read has been made.
-            if (_timestampsGotByChannel[xDataAvailability.ChannelId].Intersect(xDataAvailability.Timestamps).Count() ==
+            // takes this branch and reuses the stored data once the channel has been read. That
+            // stored data is only present once a read has been made.
+            if (_dataGotByChannel.ContainsKey(xDataAvailability.ChannelId) &&
+                _timestampsGotByChannel[xDataAvailability.ChannelId].Intersect(xDataAvailability.Timestamps).Count() ==
                 xDataAvailability.Timestamps.Count())
             {
                 // GetData has been done on this channel availability timestamps
@@ -341,7 +342,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Common
             List<Tuple<DateTime, XmxDataItem>> result = new List<Tuple<DateTime, XmxDataItem>>();
 
             IEnumerable<Tuple<DateTime, XmxDataItem>> yWaveformsTuples = null;
-            if (_timestampsGotByChannel[yDataAvailability.ChannelId].Intersect(yDataAvailability.Timestamps).Count() ==
+            if (_dataGotByChannel.ContainsKey(yDataAvailability.ChannelId) &&
+                _timestampsGotByChannel[yDataAvailability.ChannelId].Intersect(yDataAvailability.Timestamps).Count() ==
                 yDataAvailability.Timestamps.Count())
             {
                 // GetData has been done on this channel availability timestamps
