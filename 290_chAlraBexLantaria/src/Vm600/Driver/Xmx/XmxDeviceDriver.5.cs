@@ -472,9 +472,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
                   }), (Action<ILantariaDataItem>)delegate(ILantariaDataItem item)
                   {
                     DateTime creationTimestamp = item.CreationTimestamp;
-                    // The index is shifted by the channel id before it is turned back into a
-                    // timestamp, so the final timestamp depends on both the axis and the channel.
-                    int index = configurer.GetIndex(creationTimestamp) + (int)channelId;
+                    // The index is turned back into a timestamp, so the final timestamp is
+                    // aligned on the axis.
+                    int index = configurer.GetIndex(creationTimestamp);
                     creationTimestamp = configurer.GetTimestamp(index);
                     // Items whose timestamp is more than 10 ms past the requested end are logged
                     // and dropped, not stored.
