@@ -505,8 +505,8 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
             // Byte 0 holds the channel id, from 1 to 6. An id with no configured channel drops the
             // event.
             var deviceReference = argumentArray[0];
-            // The use check here is made against the sensor-ok code, not the sensor-bypass code.
-            if (_channelsById.TryGetValue(deviceReference, out Mpc4g2InputChannel channel) && IsUsed(channel, CHANNEL_SENSOR_OK))
+            // The use check here is made against the sensor-bypass code.
+            if (_channelsById.TryGetValue(deviceReference, out Mpc4g2InputChannel channel) && IsUsed(channel, SENSOR_BYPASS))
             {
                 var channelName = channel.GetStringHierarchy(ConfigurationView.Hardware);
                 systemGeneratedEventItem = new LantariaSystemGeneratedEventItem(GetEventEntityFromChannel(channel, Mpc4g2EventDefinitionsProvider.SensorBypass.Id),
@@ -599,8 +599,8 @@ namespace ch.AlraBex.Lantaria.Xnp.Mpc4g2.MainService
         private bool TryCreateAlarmBypassEvent(DateTime convertedOccurrenceTimestamp, byte[] argumentArray, out LantariaSystemGeneratedEventItem systemGeneratedEventItem)
         {
             var deviceReference = argumentArray[0];
-            // The use check here is made against the sensor-ok code, not the alarm-bypass code.
-            if (_channelsById.TryGetValue(deviceReference, out Mpc4g2InputChannel channel) && IsUsed(channel, CHANNEL_SENSOR_OK))
+            // The use check here is made against the alarm-bypass code.
+            if (_channelsById.TryGetValue(deviceReference, out Mpc4g2InputChannel channel) && IsUsed(channel, ALARM_BYPASS))
             {
                 var channelName = channel.GetStringHierarchy(ConfigurationView.Hardware);
                 systemGeneratedEventItem = new LantariaSystemGeneratedEventItem(GetEventEntityFromChannel(channel, Mpc4g2EventDefinitionsProvider.AlarmBypass.Id),
