@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
     {
         /// <summary>
         /// Throws on a null or disconnected socket; the status of the last fragment decides the
-        /// result, and only that fragment's description is returned.
+        /// result, and the descriptions of all fragments are returned joined in order.
         /// </summary>
         public static string Execute(IXnpSocket tcpSocket, DataClassId classId, string moduleIdentifier)
         {
@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             switch (responses.Last().StatusId)
             {
                 case (ushort)XnpStatusCode.CommandSuccesfullyExecuted:
-                    return responses.Last().PacketDescription;
+                    return string.Concat(responses.Select(r => r.PacketDescription));
                 case (ushort)XnpStatusCode.CommandFailedGeneric:
                     throw new XnpException(XnpErrorCode.Failure,
                         $"{moduleIdentifier} received negative confirmation for GetPacketDescriptionRequestMessage, classId {classId}");
