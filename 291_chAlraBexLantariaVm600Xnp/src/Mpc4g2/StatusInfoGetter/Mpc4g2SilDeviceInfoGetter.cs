@@ -163,11 +163,10 @@ public class Mpc4g2SilDeviceInfoGetter : DeviceInfoGetter
                 }
 
                 // Diagnosis bits
-                if (TryGetUintValue(sections, "LvpAppDiag", out UInt32 lvpAppDiag))
+                if (TryGetUintValue(sections, IVP_APP_DIAG_BIT, out UInt32 lvpAppDiag))
                 {
-                    // The value is read under "LvpAppDiag", while the class constant
-                    // IVP_APP_DIAG_BIT holds "IvpAppDiag"; the Standard getter reads it through
-                    // the constant.
+                    // The value is read through the class constant IVP_APP_DIAG_BIT, as the
+                    // Standard getter does.
                     status.LvpAppDiag = lvpAppDiag;
                 }
 
