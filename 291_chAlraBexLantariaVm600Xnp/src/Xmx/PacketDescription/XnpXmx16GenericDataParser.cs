@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Xmx.PacketDescription
 
         // Output blocks are searched again by the block's Id taken from its RefId, so a block
         // whose Id differs from its RefId finds no outputs.
-        XmlNodeList outputBlockNodes = XmlDocument.DocumentElement.SelectNodes( $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id={pbRefId}]/OutputBlocks/OutputBlock", NamespaceManager );
+        XmlNodeList outputBlockNodes = XmlDocument.DocumentElement.SelectNodes( $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id='{pbRefId}']/OutputBlocks/OutputBlock", NamespaceManager );
         if( outputBlockNodes == null )
         {
           throw new FileFormatException( $"Cannot find any OutputBlock elements for ProcessingBlock {pbRefId} in packet description" );
@@ -130,13 +130,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Xmx.PacketDescription
 
           // Value, flags and severity are each looked up separately by the same block and output
           // Id path.
-          String valueXpath = $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id={pbRefId}]/OutputBlocks/OutputBlock[Id={refId}]/Value";
+          String valueXpath = $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id='{pbRefId}']/OutputBlocks/OutputBlock[Id='{refId}']/Value";
           outputBlockElement.Value = GetValueElement( valueXpath ); 
           
-          String flagsXpath = $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id={pbRefId}]/OutputBlocks/OutputBlock[Id={refId}]/Flags";
+          String flagsXpath = $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id='{pbRefId}']/OutputBlocks/OutputBlock[Id='{refId}']/Flags";
           outputBlockElement.Flags = GetValueElement( flagsXpath );
 
-          String severityXpath = $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id={pbRefId}]/OutputBlocks/OutputBlock[Id={refId}]/Severity";
+          String severityXpath = $"./SectionDescriptor/{processingBlockType}/ProcessingBlock[./Id='{pbRefId}']/OutputBlocks/OutputBlock[Id='{refId}']/Severity";
           outputBlockElement.Severity = GetValueElement( severityXpath );
 
           // The speed value is only resolved for outputs whose entity has a scalar domain speed
