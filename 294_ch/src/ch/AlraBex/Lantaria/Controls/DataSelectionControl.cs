@@ -254,9 +254,9 @@ public class DataSelectionControl : DevExpress.XtraEditors.XtraUserControl, INot
     {
         if (checkEdit != null)
         {
-            // Indeterminate becomes Checked when the mode changes. The check-state handlers stay
-            // attached here, so this also checks every leaf of that category in the tree.
-            if (checkEdit.CheckState == CheckState.Indeterminate)
+            // Indeterminate becomes Checked when switching to entire-configuration mode. The check-state
+            // handlers stay attached here, so this also checks every leaf of that category in the tree.
+            if (checkEdit.CheckState == CheckState.Indeterminate && !m_radioButtonForSelectedItems.Checked)
             {
                 checkEdit.CheckState = CheckState.Checked;
             }
