@@ -317,6 +317,9 @@ public partial class DurationControl : XtraUserControl
             case DurationUnit.Hour:
                 return new Duration((float)timeSpan.TotalHours, DurationUnit.Hour);
 
+            case DurationUnit.Day:
+                return new Duration((float)timeSpan.TotalDays, DurationUnit.Day);
+
             // Months and years use fixed 31 and 365 day lengths, so 62 days converts to 2 months
             // and 730 days to 2 years.
             case DurationUnit.Week:
@@ -331,7 +334,7 @@ public partial class DurationControl : XtraUserControl
                     DurationUnit.Year
                 );
 
-            // Units with no conversion here, such as days, throw instead of being clamped.
+            // Units with no conversion here throw instead of being clamped.
             default:
                 throw new NotSupportedException(
                     Get(18691) + durationUnit.ToLocalizedString(false)
