@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using ch.AlraBex.Lantaria.Winform.Controls;
 
@@ -17,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Controls
         /// <summary>
         /// The value to be stored in the database instead of the null values.
         /// </summary>
-        public override object ReturnZeroValue => new object();
+        public override object ReturnZeroValue => DBNull.Value;
 
         /// <summary>
         /// ctor
