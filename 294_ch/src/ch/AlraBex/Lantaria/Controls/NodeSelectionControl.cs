@@ -285,15 +285,17 @@ namespace ch.AlraBex.Lantaria.Controls
         /// </summary>
         public void SetSearchText(string searchText)
         {
-            // The field is written on the UI thread, while the filters below run on the calling
-            // thread.
+            // The field is written and the filters below are applied on the UI thread.
             this.InvokeIfRequired(() => m_searchControlData.Text = searchText);
 
             FilterText = searchText;
             // Both selectors get the text, so the hidden view is already filtered when it is
             // shown.
-            ApplyFilters(m_configurationNodeSelectorHardwareView);
-            ApplyFilters(m_configurationNodeSelectorMachineryView);
+            this.InvokeIfRequired(() =>
+            {
+                ApplyFilters(m_configurationNodeSelectorHardwareView);
+                ApplyFilters(m_configurationNodeSelectorMachineryView);
+            });
         }
 
         /// <summary>
