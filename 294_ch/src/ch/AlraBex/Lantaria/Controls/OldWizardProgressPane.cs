@@ -558,7 +558,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			// 
 			this.m_gridColumnImage.Caption = "   ";
 			this.m_gridColumnImage.ColumnEdit = this.m_repositoryItemPictureEdit;
-			this.m_gridColumnImage.FieldName = "Status";
+			this.m_gridColumnImage.FieldName = "UnboundStatusImage";
 			this.m_gridColumnImage.MaxWidth = 20;
 			this.m_gridColumnImage.Name = "m_gridColumnImage";
 			this.m_gridColumnImage.UnboundType = DevExpress.Data.UnboundColumnType.Object;
