@@ -213,7 +213,10 @@ namespace ch.AlraBex.Lantaria.Controls
                 stringBuilder.AppendLine();
             }
 
-            Clipboard.SetText(stringBuilder.ToString());
+            if (stringBuilder.Length > 0)
+            {
+                Clipboard.SetText(stringBuilder.ToString());
+            }
         }
 
         /// <summary>
