@@ -259,6 +259,8 @@ namespace ch.AlraBex.Lantaria.Controls
                         SearchEditValueChanged?.Invoke(Text);
 
                         m_isFiltering = false;
+
+                        m_txtSearch.BeginInvoke((Action)UpdateImageButtonState);
                     }, "SearchControl filtering");
                 }
             }
