@@ -22,8 +22,8 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration
         public override object IconKey => m_iconKey;
 
         /// <summary>
-        /// The type test must run first, because base.IsSameNode would read the Id of the null
-        /// configuration node.
+        /// Any two unattached group nodes are the same node; base.IsSameNode is not used, because it
+        /// would read the Id of the null configuration node.
         /// </summary>
         public override bool IsSameNode(ISelectionTreeListNode node)
         {
@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration
                 return false;
             }
 
-            return base.IsSameNode(node);
+            return true;
         }
 
         /// <summary>
