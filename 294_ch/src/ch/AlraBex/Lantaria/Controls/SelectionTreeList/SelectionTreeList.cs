@@ -78,7 +78,10 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
         /// </summary>
         public void ExpandOnlySelectedNodes()
         {
-            CollapseAll();
+            for (var i = 0; i < m_treeList.Nodes.Count; i++)
+            {
+                CollapseAll(m_treeList.Nodes[i]);
+            }
             for (var i = 0; i < m_treeList.Selection.Count; i++)
             {
                 ExpandUp(m_treeList.Selection[i]);
