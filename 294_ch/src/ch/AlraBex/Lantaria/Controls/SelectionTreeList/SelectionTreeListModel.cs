@@ -243,27 +243,17 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
 				var availableViews = GetAvailableViews();
 				foreach (var view in availableViews)
 				{
-					// Only root nodes are examined here. A root is added when it is not itself
-					// found Checked in its own subtree.
+					// Every Checked leaf node below each root contributes its item, once across all views.
 					var nonNilViews = view.Nodes.Where(n => n != null);
 					foreach (var n in nonNilViews)
 					{
 						var allCheckedNodesInTree = new List<ISelectionTreeListNode>();
 						GetAllCheckedNodes(allCheckedNodesInTree, n);
-						var shouldAdd = true;
-						foreach (var currentNode in allCheckedNodesInTree)
-						{
-							if (currentNode.IsSameNode(n))
-							{
-								shouldAdd = false;
-								break;
-							}
-						}
-						if (shouldAdd)
-							res.Add((T)n);
+						foreach (var leaf in allCheckedNodesInTree.OfType<SelectionTreeListLeafNode>())
+							res.Add(((SelectionTreeListItemWrapper<T>)leaf.ItemWrapper).Item);
 					}
 				}
-				return res.ToArray();
+				return res.Distinct().ToArray();
 
 
 			}
@@ -273,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
 				foreach (var view in availableViews)
 				{
 					foreach (var node in view.Nodes)
-						CheckNodeAndChildNodes(value.Cast<ISelectionTreeListNode>(), node);
+						CheckNodeAndChildNodes(ExtractSelectionTreeListNode(value), node);
 				}
 
 			}
