@@ -65,7 +65,7 @@ public class ApplicationAppearanceSettingsPane : SettingsItemPaneBase {
 	public override void ProcessChanges() {
 		// Order matters: the values are saved before they are applied, so the applied theme is the
 		// persisted one.
-		LantariaApplicationAppearanceSettings.Instance.SelectedSkinName = this.m_cmbPalette.SelectedItem.ToString();
+		LantariaApplicationAppearanceSettings.Instance.SelectedSkinName = this.m_cmbPalette.SelectedItem?.ToString() ?? LantariaApplicationAppearanceSettings.Instance.SelectedSkinName;
 		LantariaApplicationAppearanceSettings.Instance.AllowFormSkins   = this.m_checkEditAllowFormSkins.Checked;
 		LantariaApplicationAppearanceSettings.Instance.Save();
 		LantariaApplicationAppearanceSettings.Instance.ApplySettings();
