@@ -224,6 +224,7 @@ public class TextSummaryControl : XtraUserControl
             m_richTextBox.Size = new System.Drawing.Size(939, 560);
             m_richTextBox.TabIndex = 0;
             m_richTextBox.Text = "";
+            m_richTextBox.ContextMenuStrip = m_contextMenuStrip;
             // 
             // m_panelControl
             // 
