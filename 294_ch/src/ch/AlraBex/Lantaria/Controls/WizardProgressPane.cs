@@ -64,11 +64,13 @@ public class WizardProgressPane : WizardContentPaneBase
 	}
 
 	/// <summary>
-	/// The worker is started on every activation change, not only on first activation.
+	/// The worker is started only on the first activation change.
 	/// </summary>
 	public override void OnActivatedChanged( WizardUserControlChangedEventArgs e )
 	{
 		if (BackgroundWorker == null) { throw new InvalidOperationException( "BackgroundWorker is null" ); }
+		if (m_workerStarted) { return; }
+		m_workerStarted = true;
 		BackgroundWorker.RunAsync();
 	}
 
@@ -140,4 +142,5 @@ public class WizardProgressPane : WizardContentPaneBase
 
 	private TableLayoutPanel m_tableLayoutPanelMain;
 	private BackgroundWorkerVerboseProgressControl m_verboseProgressControl;
+	private bool m_workerStarted;
 }
