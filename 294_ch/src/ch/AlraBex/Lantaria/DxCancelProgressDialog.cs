@@ -101,7 +101,7 @@ public class DxCancelProgressDialog : XtraForm
         m_simpleButtonYes.Location = new Point(151, 60);
         m_simpleButtonYes.Name = "m_simpleButtonYes";
         m_simpleButtonYes.Size = new Size(75, 23);
-        m_simpleButtonYes.TabIndex = 1;
+        m_simpleButtonYes.TabIndex = 0;
         m_simpleButtonYes.Text = "Yes";
         // 
         // m_simpleButtonNo
@@ -110,7 +110,7 @@ public class DxCancelProgressDialog : XtraForm
         m_simpleButtonNo.Location = new Point(232, 60);
         m_simpleButtonNo.Name = "m_simpleButtonNo";
         m_simpleButtonNo.Size = new Size(75, 23);
-        m_simpleButtonNo.TabIndex = 0;
+        m_simpleButtonNo.TabIndex = 1;
         m_simpleButtonNo.Text = "No";
         // 
         // m_panelImage
