@@ -68,6 +68,10 @@ namespace ch.AlraBex.Lantaria.Forms
 			if (m_autoStartBackgroundWorker)
 			{
 				m_backgroundWorkerVerboseProgressControl.StartBackgroundWorker();
+				if (BackgroundWorker != null)
+				{
+					UpdateButtonStates();
+				}
 			}
 		}
 		
