@@ -143,9 +143,12 @@ namespace ch.AlraBex.Lantaria.Forms.Options
         protected override void Dispose(bool disposing)
         {
             // Handlers are detached before the panes are disposed so a pane cannot redirect into a
-            // dialog being torn down. This runs for both disposing and finalizer calls.
-            m_optionPanes.ForEach(UnregisterSettingsItemPaneEvents);
-            m_optionPanes.ForEach(p => p.Dispose());
+            // dialog being torn down. This runs only for explicit disposing calls, not from the finalizer.
+            if (disposing)
+            {
+                m_optionPanes.ForEach(UnregisterSettingsItemPaneEvents);
+                m_optionPanes.ForEach(p => p.Dispose());
+            }
 
             if (disposing && (components != null))
             {
