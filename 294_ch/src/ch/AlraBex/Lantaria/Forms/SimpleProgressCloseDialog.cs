@@ -141,16 +141,9 @@ namespace ch.AlraBex.Lantaria.Forms
 		{
 			while (m_loaded == 0) Thread.Sleep(100);
 
-			if (InvokeRequired)
+			while (m_closed == 0)
 			{
-				BeginInvoke(new Action(Wait));
-			}
-			else
-			{
-				while (m_closed == 0)
-				{
-					Thread.Sleep(100);
-				}
+				Thread.Sleep(100);
 			}
 		}
 
