@@ -73,12 +73,12 @@ namespace ch.AlraBex.Lantaria.Forms.Wizard
         }
 
         /// <summary>
-        /// Reads and writes the finish label, not the proceed label, so it replaces FinishText.
+        /// Reads and writes the proceed label.
         /// </summary>
         public string ProceedText
         {
-            get { return m_labelControlFinishText.Text; }
-            set { m_labelControlFinishText.Text = value; }
+            get { return m_labelControlProceedText.Text; }
+            set { m_labelControlProceedText.Text = value; }
         }
 
         public override Color BackColor
