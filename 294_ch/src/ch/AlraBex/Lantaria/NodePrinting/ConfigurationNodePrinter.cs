@@ -398,7 +398,7 @@ namespace ch.AlraBex.Lantaria.NodePrinting
             if (this.m_rowHeights[rowIndex] <= 0) //0 is Unbounded
             {
                 if (AutoHeightEnabled && text != null && font != null)
-                    height = BrickGraphics.MeasureString(text, font, (int)width).Height;
+                    height = BrickGraphics.MeasureString(text, font, (int)(width - padding.Left - padding.Right)).Height;
                 else
                     height = 0;
 
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.NodePrinting
             {
                 float calculatedHeight = 0;
                 if (text != null && font != null)
-                    calculatedHeight = BrickGraphics.MeasureString(text, font, (int)width).Height;
+                    calculatedHeight = BrickGraphics.MeasureString(text, font, (int)(width - padding.Left - padding.Right)).Height;
 
                 // The padding is only added when the row grows. Text that fits the fixed height is
                 // not padded, so the row keeps its height.
