@@ -112,6 +112,7 @@ namespace ch.AlraBex.Lantaria.Print
 
                         _compositeLink.CreateDocument();
 
+                        _printerSettings = printDialog.PrinterSettings;
                         _compositeLink.Print(printDialog.PrinterSettings.PrinterName);
                     }
                 }
@@ -308,7 +309,7 @@ namespace ch.AlraBex.Lantaria.Print
         {
             if (sender is ComboBoxEdit comboBoxEdit)
             {
-                string name = comboBoxEdit.SelectedItem as string;
+                string name = (comboBoxEdit.SelectedItem as ImageComboBoxItem)?.Description;
                 if (!string.IsNullOrEmpty(name))
                 {
                     CheckSelection checkSelection = CheckSelectionExtension.GetFromName(name);
@@ -494,18 +495,20 @@ namespace ch.AlraBex.Lantaria.Print
         private void OnPrintingSystemAfterMarginsChange(object sender, MarginsChangeEventArgs e)
         {
             RecalculateSize();
+            _remainingDistance = -1;
             _compositeLink.CreateDocument();
         }
 
         private void OnPrintingSystemPageSettingsChanged(object sender, EventArgs e)
         {
             RecalculateSize();
+            _remainingDistance = -1;
             _compositeLink.CreateDocument();
         }
 
         /// <summary>
-        /// This only has an effect after a print started from the preview has reported printer
-        /// settings.
+        /// This only has an effect after printer settings were reported by a print started from
+        /// the preview or chosen in the print dialog.
         /// </summary>
         private void OnPrintingSystemStartPrint(object sender, PrintDocumentEventArgs e)
         {
