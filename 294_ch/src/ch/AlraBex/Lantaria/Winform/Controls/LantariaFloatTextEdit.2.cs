@@ -497,12 +497,13 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
                 }
 
                 // A trailing exponent sign is dropped only when the mantissa has a significant
-                // digit and is valid on its own. For example, "2e-" becomes "2E".
+                // digit and is valid on its own, then a trailing exponent letter. For example,
+                // "2e-" becomes "2".
                 if (!string.IsNullOrWhiteSpace(IgnoreAdmittedSignAndInsignificantDigits(whole)) && IsNumberValidRepresentable(whole)) {
                     number = number.ToUpper();
                     number = IgnoreLastCharacter(number, LantariaCultureInfo.CurrentCulture.NumberFormat.NegativeSign);
                     number = IgnoreLastCharacter(number, LantariaCultureInfo.CurrentCulture.NumberFormat.PositiveSign);
-                    number = IgnoreLastCharacter(number, SCIENTIFIC_NOTATION);
+                    number = IgnoreLastCharacter(number, "E");
                 }
             }
 
