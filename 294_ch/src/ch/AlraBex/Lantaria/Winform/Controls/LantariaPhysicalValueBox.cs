@@ -305,6 +305,7 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
         protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
         {
             Validate();
+            base.OnValidating(e);
         }
 
         #endregion
@@ -667,7 +668,8 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
                         if (availableUnit.Equals(unit)
                             || (unit == null
                                 && ((quantity.DefaultUnit != null && quantity.DefaultUnit.Equals(availableUnit))
-                                    || quantity.ReferenceUnit.Equals(availableUnit))))
+                                    || ((quantity.DefaultUnit == null || availableUnits.Contains(quantity.DefaultUnit) == false)
+                                        && quantity.ReferenceUnit.Equals(availableUnit)))))
                         {
                             m_cmbUnit.SelectedIndex = i;
                             // With no unit given, the real unit is set to the selected default.
@@ -1122,7 +1124,7 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
                 {
                     if (_data.DisplayedUnit != value)
                     {
-                        SetDisplayedUnitAndConvert(value, true);
+                        SetDisplayedUnitAndConvert(value);
                     }
                 }
             }
@@ -1240,8 +1242,7 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
 
             /// <summary>
             /// Called from the menu with stopConversion false, so the shown number is converted.
-            /// The DisplayedUnit setter passes true, so only the unit label changes for non-angle
-            /// values.
+            /// The DisplayedUnit setter converts the shown number the same way.
             /// </summary>
             internal void SetDisplayedUnitAndConvert(Unit value, bool stopConversion = false)
             {
