@@ -19,7 +19,11 @@ namespace ch.AlraBex.Lantaria.Wpf
             // counts as full.
             var numCharacters = Text.Count(char.IsDigit);
 
-            if (numCharacters >= MaxLength) return;
+            if (numCharacters >= MaxLength)
+            {
+                e.Handled = MaxLength > 0 && e.Text.Any(char.IsDigit);
+                return;
+            }
 
             base.OnPreviewTextInput(e);
         }
