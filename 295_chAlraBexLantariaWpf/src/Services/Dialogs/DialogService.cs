@@ -47,13 +47,13 @@ public class DialogService : IDialogService
                 case MessageBoxImage.Error:
                     // Error, Warning and Information swap in packaged icons through the custom
                     // box; None and Question use the stock box.
-                    img = new BitmapImage(new Uri(BaseUriHelper.GetBaseUri(FindOwner()!), "/Lantaria.Wpf;component/Resources/MessageIconError.png"));
+                    img = new BitmapImage(new Uri("pack://application:,,,/Lantaria.Wpf;component/Resources/MessageIconError.png", UriKind.Absolute));
                     break;
                 case MessageBoxImage.Warning:
-                    img = new BitmapImage(new Uri(BaseUriHelper.GetBaseUri(FindOwner()!), "/Lantaria.Wpf;component/Resources/MessageIconStop.png"));
+                    img = new BitmapImage(new Uri("pack://application:,,,/Lantaria.Wpf;component/Resources/MessageIconStop.png", UriKind.Absolute));
                     break;
                 case MessageBoxImage.Information:
-                    img = new BitmapImage(new Uri(BaseUriHelper.GetBaseUri(FindOwner()!), "/Lantaria.Wpf;component/Resources/MessageIconQuestion.png"));
+                    img = new BitmapImage(new Uri("pack://application:,,,/Lantaria.Wpf;component/Resources/MessageIconQuestion.png", UriKind.Absolute));
                     break;
                 case MessageBoxImage.None:
                 case MessageBoxImage.Question:
