@@ -418,6 +418,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
           DemodulationExtractedDataEntities.Add(
             cloneManager.GetClone(demodulationExtractionDataEntity));
         }
+
+        foreach (var conditionIndicatorDataEntity in
+                 node.ConditionIndicatorDataEntities)
+        {
+          ConditionIndicatorDataEntities.Add(
+            cloneManager.GetClone(conditionIndicatorDataEntity));
+        }
       }
     }
 
