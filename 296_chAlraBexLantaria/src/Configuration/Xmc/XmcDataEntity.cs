@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // Server and wavebuffer entities, and device scalar entities, decide
                 // synchronization themselves, so the check is handed to them with this entity as
                 // argument.
-                if (other.DeviceType.Equals(DeviceType.Server) || // Server / Wavebuffer
+                if (other.DeviceType?.Equals(DeviceType.Server) == true || // Server / Wavebuffer
                    other is XmcDeviceScalarDataEntity)
                 {
                     // call Addon synchronize if other is Server or Wavebuffer
@@ -201,6 +201,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 // Two entities count as synchronized only when their data type categories match
                 // and they sit on the same card.
                 return otherXmcDataEntity.DataType.GetCategory() == DataType.GetCategory() &&
+                    otherXmcDataEntity.ProcessingBlock != null && ProcessingBlock != null &&
                     otherXmcDataEntity.ProcessingBlock.Card == ProcessingBlock.Card;
             }
             else
