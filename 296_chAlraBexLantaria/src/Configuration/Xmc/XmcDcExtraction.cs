@@ -180,7 +180,7 @@ public class XmcDcExtraction : XmcExtractionProcessing
 		{
 			return this.Mode switch
 			{
-				XmcDcExtractionMode.ElectricalValue => ProcessingBlock.ElectricalPhysicalQuantity,
+				XmcDcExtractionMode.ElectricalValue => ProcessingBlock?.ElectricalPhysicalQuantity,
 				XmcDcExtractionMode.PhysicalValue => (this.ProcessingBlock as XmcDynamicProcessingBlock)?.GetTimeDomainPhysicalQuantity(),
 				_ => throw new NotSupportedException()
 			};
