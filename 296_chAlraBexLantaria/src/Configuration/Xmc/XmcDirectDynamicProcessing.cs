@@ -161,6 +161,7 @@ public class XmcDirectDynamicProcessing : XmcDynamicProcessing
 			// The waveform is taken through the clone manager instead of being shared, so the
 			// clone owns its own child entity.
 			this.Waveform = cloneManager.GetClone(sourceDirectProcessing.Waveform);
+			this.SignalInverted = sourceDirectProcessing.SignalInverted;
 		}
 	}
 
