@@ -585,8 +585,8 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
     {
       return new Dictionary<ContextualPointName, ISinglePoint>
       {
-        {XmcConfigurationNodeTypeProvider.AbsoluteShaftRelativeContextualPointName, RelativeProcessingBlock.InputChannel},
-        {XmcConfigurationNodeTypeProvider.AbsoluteShaftAbsoluteContextualPointName, AbsoluteProcessingBlock.InputChannel},
+        {XmcConfigurationNodeTypeProvider.AbsoluteShaftRelativeContextualPointName, RelativeProcessingBlock?.InputChannel},
+        {XmcConfigurationNodeTypeProvider.AbsoluteShaftAbsoluteContextualPointName, AbsoluteProcessingBlock?.InputChannel},
       };
     }
 
@@ -679,10 +679,10 @@ public class XmcDualShaftAbsoluteProcessingBlock : XmcProcessingBlock, IXmcFrequ
       ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicData10SBufferLength, ValidationResultLevel.ActivationError, XmcValidationResultMessageProvider.PropertyMustBeEmpty,
         new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, TimeSpan>(ComparisonOperator.GreaterOrEquals, _dynamicData10SBufferMinLength), results);
 
-      // The total slot count must stay strictly below 42. Note that the defaults computed in
+      // The total slot count must not exceed 42. Note that the defaults computed in
       // SetDefaultDynamicBuffersLength add up to exactly 42.
       ConfigurationValidable.ValidateProperty(this, pb => pb.DynamicDataTotalBufferLength, ValidationResultLevel.ActivationError, new Guid("D23D3DD7-9500-49C0-866B-88389375B32D"), nameof(DynamicDataTotalBufferLength),
-        new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, int>(ComparisonOperator.Less, 42), results);
+        new ComparisonValidator<XmcDualShaftAbsoluteProcessingBlock, int>(ComparisonOperator.LessOrEqual, 42), results);
 
       // The point-count comparison needs both waveforms present. Otherwise the selector would
       // dereference null.
