@@ -137,7 +137,12 @@ public abstract class XmcDynamicDataEntity : XmcDataEntity, IDynamicDataEntity
             }
 
             // SamplingDuration and UpdateRate can be null here (zero rate, or a size above the
-            // table), in which case these calls fail before the division.
+            // table), in which case there is no overlap to report.
+            if (SamplingDuration == null || UpdateRate == null)
+            {
+                return Single.NaN;
+            }
+
             Single sampleDurationMs = SamplingDuration.ConvertTo(SystemUnitsProvider.Units.Millisecond)
                                                       .Value;
             Single updateRateMs =
