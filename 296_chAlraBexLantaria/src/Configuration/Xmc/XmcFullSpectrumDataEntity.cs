@@ -168,11 +168,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             get
             {
-                // No null check on the processing block here, unlike PhysicalQuantity, so this
-                // throws when there is no dual shaft relative processing block.
-                if (DualShaftRelativeProcessingBlock.XProcessingBlock != null)
+                // Like PhysicalQuantity, this gives null when there is no dual shaft relative
+                // processing block.
+                if (DualShaftRelativeProcessingBlock?.XProcessingBlock != null)
                     return DualShaftRelativeProcessingBlock.XProcessingBlock.SamplingSettings;
-                return DualShaftRelativeProcessingBlock.YProcessingBlock?.SamplingSettings;
+                return DualShaftRelativeProcessingBlock?.YProcessingBlock?.SamplingSettings;
             }
         }
 
