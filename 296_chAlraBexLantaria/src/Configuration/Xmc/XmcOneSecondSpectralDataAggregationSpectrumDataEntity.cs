@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
         protected override ConfigurationNodeType NodeType
         {
-            get { return XmcConfigurationNodeTypeProvider.XmcSpectrumDataEntity; }
+            get { return XmcConfigurationNodeTypeProvider.XmcOneSecondSpectralDataAggregationSpectrumDataEntity; }
         }
 
         /// <summary>
@@ -73,10 +73,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         public XmcOneSecondSpectralDataAggregationProcessingBlock OneSecondSpectralDataAggregationProcessingBlock => GetValue<XmcOneSecondSpectralDataAggregationProcessingBlock>(nameof(OneSecondSpectralDataAggregationProcessingBlock));
 
         /// <summary>
-        /// Throws when the aggregation block is null, since only the later members of the chain are
-        /// null-guarded.
+        /// Null when the aggregation block or any later member of the chain is null.
         /// </summary>
-        public XmcSpectrumDataEntity DynamicSpectrum => OneSecondSpectralDataAggregationProcessingBlock.DynamicProcessingBlock?.PrincipalProcessing?.Spectrum;
+        public XmcSpectrumDataEntity DynamicSpectrum => OneSecondSpectralDataAggregationProcessingBlock?.DynamicProcessingBlock?.PrincipalProcessing?.Spectrum;
 
         public override DataType DataType => DataType.Spectrum;
 
