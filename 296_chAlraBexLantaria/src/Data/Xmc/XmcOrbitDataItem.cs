@@ -296,11 +296,11 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
     /// </summary>
     public LantariaCartesianValue[] GetCalculatedPoints()
     {
-      // Returns null unless both channels exist with equal point counts.
-      if (XWaveformDataItem != null && YWaveformDataItem != null && XWaveformDataItem.PointCount == YWaveformDataItem.PointCount)
+      // Returns null unless both channels exist with equal point counts and a configuration is set.
+      if (m_configuration != null && XWaveformDataItem != null && YWaveformDataItem != null && XWaveformDataItem.PointCount == YWaveformDataItem.PointCount)
       {
-        // This dereferences the configuration without a check, so it requires a configuration to
-        // have been set, which is not the case right after deserialization.
+        // The sensor orientations come from the configuration, which is not set right after
+        // deserialization.
         AngleValue sensorOrientationX = m_configuration.DualShaftRelativeProcessingBlock.XProcessingBlock.InputChannel.SensorOrientation;
         AngleValue sensorOrientationY = m_configuration.DualShaftRelativeProcessingBlock.YProcessingBlock.InputChannel.SensorOrientation;
         return LantariaMath.CalculateToCartesian(XWaveformDataItem.AmplitudeValues, sensorOrientationX, YWaveformDataItem.AmplitudeValues, sensorOrientationY);
