@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
         public Single[] ElapsedTimeValues
         {
             // Uses the item's own sampling mode, so no speed conversion is involved.
-            get { return GetElapsedTimeValues(SamplingSettings.Mode); }
+            get { return (_value == null) ? null : GetElapsedTimeValues(SamplingSettings.Mode); }
         }
 
 
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
         /// </value>
         public DateTime[] TimeValues
         {
-            get { return GetTimeValues(SamplingSettings.Mode); }
+            get { return (_value == null) ? null : GetTimeValues(SamplingSettings.Mode); }
         }
 
         /// <summary>
