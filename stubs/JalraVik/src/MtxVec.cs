@@ -18,5 +18,11 @@ namespace JalraVik.Units
 		{
 			a = null;
 		}
+
+		public static void FreeIt(ref TVec a, ref TVec b)
+		{
+			a = null;
+			b = null;
+		}
 	}
 }

@@ -179,6 +179,20 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 
         private void InitializeProcessing()
         {
+            if (this.m_spectrumAnalyzer != null)
+            {
+                this.m_spectrumAnalyzer.Dispose();
+            }
+            if (this.m_signal != null)
+            {
+                this.m_signal.Dispose();
+            }
+            if (this.m_wave != null)
+            {
+                MtxVec.FreeIt(ref this.m_wave, ref this.m_lastWave);
+                MtxVec.FreeIt(ref this.m_amp, ref this.m_lastAmp);
+                MtxVec.FreeIt(ref this.m_phs, ref this.m_lastPhs);
+            }
             this.m_signal = new TSignal
             {
                 Active = true,
@@ -334,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                         {
                             // Blocks until the provider enqueues a block; a null descriptor is
                             // skipped and does not count as a waveform.
-                            waveformDesc = this.m_waveformQueue.Dequeue();
+                            WaveformDescriptor nextWaveformDesc = this.m_waveformQueue.Dequeue();
                             // Stop is checked again after the wait, since Stop may have been
                             // requested while this thread was blocked.
                             if (StopProcessing)
@@ -342,8 +356,9 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                 break;
                             }
 
-                            if (waveformDesc != null)
+                            if (nextWaveformDesc != null && spectrumSucceeded)
                             {
+                                waveformDesc = nextWaveformDesc;
                                 waveformCount++;
 
                                 this.m_wave.SetSingle(false, waveformDesc.Waveform);
@@ -384,14 +399,14 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                             // A failed spectrum abandons the whole cycle:
                                             // spectrumSucceeded stays false and nothing is
                                             // published.
-                                            break;
+                                            continue;
                                         }
                                     }
                                     catch(Exception ex)
                                     {
                                         spectrumSucceeded = false;
                                         m_logger.Warning(ex, "Card {0}. {1}: Spectrum Analyzer update throws an error, processing will continue.", this.m_card.Name, ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name);
-                                        break;
+                                        continue;
                                     }
                                     
 
@@ -424,7 +439,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     );
                             }
 
-                            // The timestamp of the last dequeued block stamps the published items.
+                            // The timestamp of the last received block stamps the published items.
                             if (waveformDesc != null)
                             {
                                 var newItems = this.PrepareData(waveformDesc, waveformCount, spectrumCount);
@@ -583,9 +598,9 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                         }
                         else
                         {
-                            // Outside peak hold only the amplitude is filled; Phase keeps its
-                            // default.
+                            // Outside peak hold amplitude and phase come from the analyzer.
                             spectrum[i].Amplitude = (float)this.m_spectrumAnalyzer.Amplt[i];
+                            spectrum[i].Phase = (float)this.m_spectrumAnalyzer.Phase[i];
                         }
                     }
 
@@ -721,6 +736,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     this.m_card.Name,
                                     this.m_auxiliaryProcessing.Waveform.Name
                                     );
+                                this.m_waveformQueue.Enqueue(null);
                             }
                             else if (waveform.Waveform.Length != this.m_auxiliaryProcessing.WaveformSize)
                             {
@@ -730,6 +746,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     waveform.Waveform.Length,
                                     this.m_auxiliaryProcessing.WaveformSize
                                     );
+                                this.m_waveformQueue.Enqueue(null);
                             }
                             else
                             {
