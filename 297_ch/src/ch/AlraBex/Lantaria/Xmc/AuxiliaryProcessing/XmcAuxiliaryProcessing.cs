@@ -82,7 +82,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 		_requestCount = GetRequestCount();
 		_requestRate = GetRequestRate();
 		_updateRate =
-			TimeSpan.FromTicks(_auxiliaryProcessing.UpdateRate.Ticks / BLOCK_LENGTH_IN_TICKS * BLOCK_LENGTH_IN_TICKS);
+			TimeSpan.FromTicks(Math.Max(1L, _auxiliaryProcessing.UpdateRate.Ticks / BLOCK_LENGTH_IN_TICKS) * BLOCK_LENGTH_IN_TICKS);
 		_waveformQueue = new BlockingCollection<WaveformDescriptor>(_requestCount);
 		_getDeviceClockConverter = getClockConverter;
 		_cantCreateAuxiliaryTimeStamps = [];
@@ -267,6 +267,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 	{
 		try
 		{
+			var cancellationTokenSource = _processingRunningCancellationTokenSource;
 			InitializeProcessing();
 			var lastSpectrumDeviceTimeStamp = DateTime.MinValue;
 			do
@@ -339,7 +340,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 									// failed, and only then is data published.
 									if (TryUpdateSpectrumAnalyzer(ref missingData))
 									{
-										break;
+										continue;
 									}
 
 									// peak hold averaging
@@ -384,6 +385,10 @@ public class XmcAuxiliaryProcessing : IDisposable
 							}
 						}
 					}
+					else if (waveformDesc is not null)
+					{
+						lastSpectrumDeviceTimeStamp = waveformDesc.TimeStamp;
+					}
 				}
 				catch (Exception ex)
 				{
@@ -408,7 +413,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 					_phs.Clear();
 					_lastPhs.Clear();
 				}
-			} while (!_processingRunningCancellationTokenSource.Token.IsCancellationRequested);
+			} while (cancellationTokenSource is { IsCancellationRequested: false });
 		}
 		catch (ThreadInterruptedException)
 		{
@@ -589,6 +594,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 	{
 		try
 		{
+			var cancellationTokenSource = _processingRunningCancellationTokenSource;
 			var lastRequestedWaveformDeviceTimeStamp = DateTime.MinValue;
 			do
 			{
@@ -643,8 +649,8 @@ public class XmcAuxiliaryProcessing : IDisposable
 						else if (waveformDesc.Waveform.Length != _auxiliaryProcessing.WaveformSize)
 						{
 							_cantCreateAuxiliaryTimeStamps.Add(waveformDesc.TimeStamp);
-							_cantCreateAuxiliaryLoggerTimer.Stop();
-							_cantCreateAuxiliaryLoggerTimer.Start();
+							if (!_cantCreateAuxiliaryLoggerTimer.Enabled)
+								_cantCreateAuxiliaryLoggerTimer.Start();
 						}
 						else
 						{
@@ -677,7 +683,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 					_logger.Error(ex, @"{0} - {1}: {2}", _card.Name, _auxiliaryProcessing.ProcessingBlock.Name,
 						ex.Message);
 				}
-			} while (!_processingRunningCancellationTokenSource.Token.IsCancellationRequested);
+			} while (cancellationTokenSource is { IsCancellationRequested: false });
 		}
 		catch (ThreadInterruptedException)
 		{
