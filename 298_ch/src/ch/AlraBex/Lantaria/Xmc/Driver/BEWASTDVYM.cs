@@ -254,7 +254,8 @@ internal class BEWASTDVYM : DataReader
         // The cached series for the channel is reused only when it already holds every requested
         // timestamp. Otherwise the whole channel is read again and the cache for that channel is
         // replaced, not merged.
-        if (m_timestampsGotByChannel[xDataAvailability.ChannelId].Intersect(xDataAvailability.Timestamps)
+        if (m_dataGotByChannel.ContainsKey(xDataAvailability.ChannelId) &&
+            m_timestampsGotByChannel[xDataAvailability.ChannelId].Intersect(xDataAvailability.Timestamps)
                 .Count() == xDataAvailability.Timestamps.Count())
         {
             xData = m_dataGotByChannel[xDataAvailability.ChannelId];
@@ -279,7 +280,8 @@ internal class BEWASTDVYM : DataReader
         }
 
         IEnumerable<Tuple<DateTime, XmcDataItem>> yData = null;
-        if (m_timestampsGotByChannel[yDataAvailability.ChannelId].Intersect(yDataAvailability.Timestamps).Count() == yDataAvailability.Timestamps.Count())
+        if (m_dataGotByChannel.ContainsKey(yDataAvailability.ChannelId) &&
+            m_timestampsGotByChannel[yDataAvailability.ChannelId].Intersect(yDataAvailability.Timestamps).Count() == yDataAvailability.Timestamps.Count())
         {
             yData = m_dataGotByChannel[yDataAvailability.ChannelId];
         }
