@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                 {
                     if (availabilityTimestampsOnEntities.ContainsKey(xyFullSpectrumEntity.XSpectrum) && availabilityTimestampsOnEntities.ContainsKey(xyFullSpectrumEntity.YSpectrum))
                     {
-                        intersectTimpestamps.Clear();
+                        intersectTimpestamps = new List<DateTime>();
                         // Keep only X timestamps also present in Y. For example, X {t1,t2,t3} with
                         // Y {t2,t3,t4} gives {t2,t3}. An entity with an empty intersection is left
                         // out of the result.
