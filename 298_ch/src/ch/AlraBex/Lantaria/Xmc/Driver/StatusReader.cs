@@ -84,8 +84,6 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         /// <exception cref="ArgumentNullException"></exception>
         public override Boolean TryInitialize(IXnpSocket socket, DateTime startTime, XnpDataTimestampSetter dataTimestampSetter)
         {
-            base.TryInitialize(socket, startTime, dataTimestampSetter);
-
             // A null socket is rejected before it is stored and before any description query.
             _socket = socket ?? throw new ArgumentNullException("socket");
 
