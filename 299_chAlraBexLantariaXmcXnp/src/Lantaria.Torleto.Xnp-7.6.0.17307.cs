@@ -733,7 +733,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
         
         public byte ChannelId {
             get {
-                if (StatusId == ((ushort)(XnpStatus.Status.Ok))) {
+                if ((StatusId == ((ushort)(XnpStatus.Status.Ok)))
+                            || (StatusId == ((ushort)(XnpStatus.Status.MoreFragments)))) {
                     return m_channelId;
                 }
                 throw new InvalidOperationException("Cannot get data availability channel Id for the XMC16 Module.");
@@ -749,7 +750,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
             this.StatusId = statusId;
             base.Sections = sectionCollection;
             base.CommandResponseId = ((ushort)(Xmc16Commands.Value.XMC_PROFILE_GET_DATA_AVAILABILITY));
-            if (StatusId == ((ushort)(XnpStatus.Status.Ok))) {
+            if ((StatusId == ((ushort)(XnpStatus.Status.Ok)))
+                        || (StatusId == ((ushort)(XnpStatus.Status.MoreFragments)))) {
                 this.m_channelId = base.Sections[XnpWordSize.Word8].Data[0];
                 byte[] availabilityData = base.Sections[XnpWordSize.Word32].Data;
                 uint numberOfValues = BitConverter.ToUInt32(availabilityData, 0);
