@@ -32,7 +32,7 @@ public abstract class ConfigIdValidator : PacketDescriptionValidator
 
         // A non-integer DESC config id is rejected outright instead of leaving the stored version
         // unset.
-        if (int.TryParse(descConfigIdValueElement.Value, out int currentVersion))
+        if (TryParseConfigId(descConfigIdValueElement.Value, out int currentVersion))
         {
             // store first configuration even if it is DESC 0
             if (this.m_version.HasValue && this.m_version.Value != currentVersion)
@@ -50,6 +50,17 @@ public abstract class ConfigIdValidator : PacketDescriptionValidator
         }
 
         this.m_dataConfigIdValueElement = this.Parser.GetSingleValueElement(DATA_CONFIG_ID); // not immediately accessible in DESC, access as variable
+    }
+
+    private static bool TryParseConfigId(string value, out int configId)
+    {
+        if (uint.TryParse(value, out uint checksum))
+        {
+            configId = unchecked((int)checksum);
+            return true;
+        }
+
+        return int.TryParse(value, out configId);
     }
 
     protected void CheckDataConfigId(XnpSectionCollection sectionCollection)
@@ -70,10 +81,10 @@ public abstract class ConfigIdValidator : PacketDescriptionValidator
         }
 
         // stored DESC version is longer than 32 bit, as the DESC internally produces a 32 bit ID, in stored DESC usually CRC is used
-        if (this.m_version.HasValue && this.m_version.Value != receivedVersion)
+        if (this.m_version.HasValue && unchecked((uint)this.m_version.Value) != receivedVersion)
         {
             throw new InvalidVersionException(
-                            $"Data configuration ID does not match: {this.m_version.Value} != {receivedVersion}");
+                            $"Data configuration ID does not match: {unchecked((uint)this.m_version.Value)} != {receivedVersion}");
         }
     }
 }
