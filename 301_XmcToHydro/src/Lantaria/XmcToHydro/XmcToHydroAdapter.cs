@@ -196,7 +196,7 @@ namespace Lantaria.XmcToHydro
             // Returns null when the waveform is not from a card dynamic block, or the speed
             // reference does not come from a tacho block.
             return ((waveform.ProcessingBlock as XmcDynamicProcessingBlock)?.SpeedReference
-                .ProcessingBlock as XmcTachoProcessingBlock)?.InputChannel?.SensorOrientation;
+                ?.ProcessingBlock as XmcTachoProcessingBlock)?.InputChannel?.SensorOrientation;
         }
 
         /// <inheritdoc />
