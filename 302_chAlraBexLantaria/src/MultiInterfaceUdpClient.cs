@@ -138,6 +138,19 @@ internal class MultiInterfaceUdpClient
     catch (Exception ex)
     {
       _logger.Error(ex);
+
+      try
+      {
+        udpClient.BeginReceive(OnReceiveCallback, udpClient);
+      }
+      catch (ObjectDisposedException)
+      {
+        // Socket has been closed. Stop receiving.
+      }
+      catch (Exception e)
+      {
+        _logger.Error(e);
+      }
     }
   }
 
