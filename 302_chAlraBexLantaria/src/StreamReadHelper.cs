@@ -20,7 +20,7 @@ internal static class StreamReadHelper
       index += length;
       if (length == 0)
       {
-        System.Threading.Thread.Sleep(10);
+        throw new EndOfStreamException();
       }
     }
 
