@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
         private readonly object _lock = new object();
 
         /// <summary>
-        /// Per channel, the end of the last requested window; the next request starts no earlier,
+        /// Per channel, the end of the available data last requested; the next request starts no earlier,
         /// so data is not fetched twice.
         /// </summary>
         private readonly Dictionary<byte, System.DateTime> _lastReceivedData = new Dictionary<byte, System.DateTime>();
@@ -138,14 +138,13 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                     }
 
                     // The query is lazy and re-enumerated by the SingleOrDefault lookup below, so
-                    // the device may be queried more than once per cycle. The filter keeps only
-                    // used channels, which also drops tacho entries unless a tacho channel is
-                    // itself in use.
+                    // the device may be queried more than once per cycle. The filter keeps used
+                    // channels and their tacho channels; only used channels are iterated.
                     var availableItems =
                         GetDirectDataAvailability(_socket, channelIds, tachoChannelIds)
-                            .Where(a => channelsToUse.Contains(a.ChannelId));
+                            .Where(a => channelsToUse.Contains(a.ChannelId) || tachoChannelIds.Contains(a.ChannelId));
 
-                    foreach (var directDataAvailabilityItem in availableItems)
+                    foreach (var directDataAvailabilityItem in availableItems.Where(a => channelsToUse.Contains(a.ChannelId)))
                     {
                         if (_tachoDataParser.TryGetTachoChannelId(directDataAvailabilityItem.ChannelId,
                                 out var tachoChannelId))
@@ -200,6 +199,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                                 toTime = directDataAvailabilityItem.To.Time;
                             }
 
+                            var availableToTime = toTime;
                             toTime = toTime.CeilDateTimeTo1S(); //schafft künstliche Überschneidungen mit nächstem Batch
 
                             // The request timestamp is the window end, and the duration reaches
@@ -270,9 +270,9 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
                                 items.Add(item);
 
-                                // Stores the rounded end, so the next window starts at the whole
-                                // second.
-                                _lastReceivedData[directDataAvailabilityItem.ChannelId] = toTime;
+                                // Stores the end of the available data, so the next window starts
+                                // where that data ended.
+                                _lastReceivedData[directDataAvailabilityItem.ChannelId] = availableToTime;
                             }
                         }
                         else
