@@ -177,8 +177,8 @@ namespace ch.AlraBex.Lantaria.Xnp
                 return false;
             }
 
-            var sizeRef = section.Attributes?["SizeRef"].Value;
-            var offsetRef = section.Attributes?["OffsetRef"].Value;
+            var sizeRef = section.Attributes?["SizeRef"]?.Value;
+            var offsetRef = section.Attributes?["OffsetRef"]?.Value;
             if (!int.TryParse(section.Attributes?["Section"].Value, out var sectionIndex))
             {
                 throw new FileFormatException("Unable to read Section index");
