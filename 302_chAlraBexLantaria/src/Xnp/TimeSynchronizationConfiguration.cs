@@ -65,8 +65,9 @@ public class TimeSynchronizationConfiguration
 			XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(value));
 			// Refusing DTDs keeps entity declarations in the input from being expanded.
 			xmlTextReader.DtdProcessing = DtdProcessing.Prohibit;
-			// The second Read moves onto the first child, and that child alone decides the mode.
-			if (xmlTextReader.Read() && xmlTextReader.NodeType == XmlNodeType.Element && xmlTextReader.Name == "TimeSyncMode" && xmlTextReader.Read())
+			// The second Read moves onto the first child, and that child alone decides the mode; a
+			// self-closing TimeSyncMode element has no child and means Disabled.
+			if (xmlTextReader.Read() && xmlTextReader.NodeType == XmlNodeType.Element && xmlTextReader.Name == "TimeSyncMode" && (xmlTextReader.IsEmptyElement || xmlTextReader.Read()))
 			{
 				if (NtpConfiguration.TryParse(xmlTextReader, out var ntpConfiguration))
 				{
