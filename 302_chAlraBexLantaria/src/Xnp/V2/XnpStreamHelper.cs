@@ -35,13 +35,12 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
         var readCount = stream.Read(buf, readAll, size - readAll);
         readAll += readCount;
 
-        // Since read count is zero our thread is doing busy waiting
-        // Let the thread sleep a little bit to improve performance
+        // A read count of zero means no more data will arrive
         if (readCount == 0)
         {
-          // A zero-byte read is usually the end of the stream, so if the stream ends early this
-          // loop never exits and sleeps 10 ms on each pass.
-          System.Threading.Thread.Sleep(10);
+          // A zero-byte read is the end of the stream, so if the stream ends early the read
+          // cannot complete.
+          throw new EndOfStreamException();
         }
       }
 
