@@ -95,13 +95,27 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
                                      RemoteEndPoint = remoteEndPoint,
                                      Datagram = datagram
                                  });
-        // Re-arms only after the datagram is queued, so a throw before this line stops further
-        // receives on this client.
+        // Re-arms only after the datagram is queued, so a throw other than a socket error before
+        // this line stops further receives on this client.
         client.BeginReceive(OnReceiveCallback, client);
       }
       catch (ObjectDisposedException)
       {
         // Do nothing...
+      }
+      catch (SocketException)
+      {
+        try
+        {
+          client.BeginReceive(OnReceiveCallback, client);
+        }
+        catch (ObjectDisposedException)
+        {
+        }
+        catch (SocketException ex)
+        {
+          _logger.Error(ex, "Error restarting receive on discovery UDP socket");
+        }
       }
     }
 
