@@ -133,7 +133,10 @@ namespace ch.AlraBex.Lantaria.Xnp
     public XnpMessage ReceiveUnrequestedMessage(out IPEndPoint sender)
     {
       XnpMessage message = DequeueUnrequestedMessage();
-      sender = _senders.Dequeue();
+      lock (_senders)
+      {
+        sender = _senders.Count > 0 ? _senders.Dequeue() : null;
+      }
       return message;
     }
 
@@ -256,12 +259,18 @@ namespace ch.AlraBex.Lantaria.Xnp
 
     private void OnUnrequestedMessageEnqueued(object sender, EventArgs e)
     {
-      foreach (IPEndPoint ep in _streams.Keys)
+      lock (_streams)
       {
-        if (_streams[ep] == sender)
+        foreach (IPEndPoint ep in _streams.Keys)
         {
-          _senders.Enqueue(ep);
-          break;
+          if (_streams[ep] == sender)
+          {
+            lock (_senders)
+            {
+              _senders.Enqueue(ep);
+            }
+            break;
+          }
         }
       }
     }
