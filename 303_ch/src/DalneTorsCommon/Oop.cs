@@ -412,8 +412,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
                 {
                     spectrumAnalysisParameterItem.PhaseValues = new float[spectrumDataItem.PhaseValues.Length];
                     spectrumAnalysisParameterItem.PhaseValues = spectrumDataItem.PhaseValues;
-                    // The phase unit is taken from the amplitude quantity's reference unit.
-                    spectrumAnalysisParameterItem.PhaseUnit = ((IAlarmsOwner)spectrumDataItem.Configuration).PhysicalQuantity.ReferenceUnit;
+                    spectrumAnalysisParameterItem.PhaseUnit = SystemUnitsProvider.PhysicalQuantities.Phase.ReferenceUnit;
                 }
 
                 return spectrumAnalysisParameterItem;
