@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
             // the first item has one.
             if (m_modifiedItems.First().XRectifier != null)
             {
-                if (m_modifiedItems.Any(i => !i.XRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().XRectifier)))
+                if (m_modifiedItems.Any(i => i.XRectifier == null || !i.XRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().XRectifier)))
                 {
                     throw new System.ArgumentException(Resources.AnalysisParameter.ArgumentException_SameRectifiers);
                 }
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
 
             if (m_modifiedItems.First().YRectifier != null)
             {
-                if (m_modifiedItems.Any(i => !i.YRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().YRectifier)))
+                if (m_modifiedItems.Any(i => i.YRectifier == null || !i.YRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().YRectifier)))
                 {
                     throw new System.ArgumentException(Resources.AnalysisParameter.ArgumentException_SameRectifiers);
                 }
