@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
             // Skipped when the first item has no amplitude rectifier. Otherwise every item's
             // compatible rectifiers must contain the first item's rectifier, so one rectifier
             // choice can apply to all.
-            if (this.m_modifiedItems.First().AmplitudeRectifier != null && this.m_modifiedItems.Any(i => !i.AmplitudeRectifier.CompatibleRectifiers.Contains(this.m_modifiedItems.First().AmplitudeRectifier)))
+            if (this.m_modifiedItems.First().AmplitudeRectifier != null && this.m_modifiedItems.Any(i => i.AmplitudeRectifier == null || !i.AmplitudeRectifier.CompatibleRectifiers.Contains(this.m_modifiedItems.First().AmplitudeRectifier)))
             {
                 throw new ArgumentException(Resources.ArgumentException_SameRectifiers);
             }
@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
                 throw new ArgumentException(Resources.ArgumentException_SameUnitsGroup);
             }
 
-            if (this.m_modifiedItems.First().FrequencyRectifier != null && this.m_modifiedItems.Any(i => !i.FrequencyRectifier.CompatibleRectifiers.Contains(this.m_modifiedItems.First().FrequencyRectifier)))
+            if (this.m_modifiedItems.First().FrequencyRectifier != null && this.m_modifiedItems.Any(i => i.FrequencyRectifier == null || !i.FrequencyRectifier.CompatibleRectifiers.Contains(this.m_modifiedItems.First().FrequencyRectifier)))
             {
                 throw new ArgumentException(Resources.ArgumentException_SameRectifiers);
             }
