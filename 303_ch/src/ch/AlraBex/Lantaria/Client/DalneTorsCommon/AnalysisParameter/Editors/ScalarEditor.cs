@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
                 throw new ArgumentException(AnalysisParameterResources.ArgumentException_SameUnitsGroup);
             // Items count as sharing a rectifier when each item's compatible set contains the
             // first item's rectifier. If the first item has no rectifier the check is skipped.
-            if (m_modifiedItems.First().Rectifier != null && m_modifiedItems.Any(i => !i.Rectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().Rectifier)))
+            if (m_modifiedItems.First().Rectifier != null && m_modifiedItems.Any(i => i.Rectifier?.CompatibleRectifiers.Contains(m_modifiedItems.First().Rectifier) != true))
                 throw new ArgumentException(AnalysisParameterResources.ArgumentException_SameRectifiers);
             #endregion
             
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
                 throw new ArgumentException(AnalysisParameterResources.ArgumentException_SameUnitsGroup);
             // The entities must all accept the first entity's first compatible rectifier. An empty
             // or null rectifier list on the first entity skips this check.
-            if (m_creationEntities.First().CompatibleRectifiers != null && m_creationEntities.First().CompatibleRectifiers.Any() && m_creationEntities.Any(i => !i.CompatibleRectifiers.Contains(m_creationEntities.First().CompatibleRectifiers.First())))
+            if (m_creationEntities.First().CompatibleRectifiers != null && m_creationEntities.First().CompatibleRectifiers.Any() && m_creationEntities.Any(i => i.CompatibleRectifiers?.Contains(m_creationEntities.First().CompatibleRectifiers.First()) != true))
                 throw new ArgumentException(AnalysisParameterResources.ArgumentException_SameRectifiers);
 
             #endregion
