@@ -205,6 +205,7 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
         //
         // Events registration
         //
+        m_treeList.ItemNotify -= OnItemNotify;
         m_treeList.ItemNotify += OnItemNotify;
     }
 
@@ -830,9 +831,9 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
     private void RebuildTree()
     {
         ClearTree();
-        // InitializeTree adds another ItemNotify handler on every rebuild, on top of the one wired
-        // in InitializeComponent. Each notification then reaches OnItemNotify once per
-        // registration.
+        // InitializeTree re-registers the ItemNotify handler on every rebuild, replacing the one
+        // wired in InitializeComponent rather than adding to it. Each notification then reaches
+        // OnItemNotify once.
         InitializeTree();
 
         // Re-apply the checked grouping command
