@@ -63,7 +63,9 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
                         textColor = NUIManager.Palette.MenuText;
                     }
 
-                    g.DrawString(comm.Properties.Text, commandFont, new System.Drawing.Pen(textColor).Brush, GetTextRect(comm), this.StringFormat);
+                    using (Brush textBrush = new SolidBrush(textColor))
+                        g.DrawString(comm.Properties.Text.Substring(3), commandFont, textBrush, GetTextRect(comm), this.StringFormat);
+                    commandFont.Dispose();
                 }
 
                     // ok, use the base
