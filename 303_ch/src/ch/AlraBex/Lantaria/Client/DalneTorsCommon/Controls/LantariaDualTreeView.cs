@@ -958,17 +958,28 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 			// Dictionary.Add throws if the same external node is inserted twice without being
 			// removed.
 			LantariaTreeNode externalNode = (LantariaTreeNode)sender;
+			AddExternalNode(externalNode);
+
+			// Recursively copy the external nodes.
+			RegisterExternalNodeCollectionEvents(externalNode.Nodes);
+		}
+
+		private void AddExternalNode(LantariaTreeNode externalNode)
+		{
 			RegisterExternalNodeEvents(externalNode);
 
 			LantariaTreeNode internalNode = (LantariaTreeNode)externalNode.Clone();
+			internalNode.Nodes.Clear();
 
 			m_extToIntNodes.Add(externalNode, internalNode);
 			m_intToExtNodes.Add(internalNode, externalNode);
 
 			AddInternalNodeToTree(internalNode, externalNode);
 
-			// Recursively copy the external nodes.
-			RegisterExternalNodeCollectionEvents(externalNode.Nodes);
+			foreach (NTreeNode child in externalNode.Nodes)
+			{
+				AddExternalNode((LantariaTreeNode)child);
+			}
 		}
 
 		/// <summary>
@@ -997,7 +1008,11 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 
 			foreach (LantariaTreeNode node in externalNodes)
 			{
-				LantariaTreeNode internalNode = m_extToIntNodes[node];
+				LantariaTreeNode internalNode;
+				if (!m_extToIntNodes.TryGetValue(node, out internalNode))
+				{
+					continue;
+				}
 				m_extToIntNodes.Remove(node);
 				m_intToExtNodes.Remove(internalNode);
 
@@ -1464,7 +1479,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 			}
 			else if (childAtPoint.Contains(m_lowerTreeView))
 			{
-				NTreeNode internalNode = m_lowerTreeView.VisibleNodeFromY(y - m_lowerTreeView.Location.Y);
+				NTreeNode internalNode = m_lowerTreeView.VisibleNodeFromY(y - childAtPoint.Location.Y - m_lowerTreeView.Location.Y);
 
 				if (internalNode != null)
 				{
@@ -1477,20 +1492,22 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 
 		public NTreeNode BoxHitTest(NPoint pt)
 		{
-			Control child = GetChildAtPoint(pt.ToPoint());
+			Point screenPt = PointToScreen(pt.ToPoint());
+			Point upperPt = m_upperTreeView.PointToClient(screenPt);
+			Point lowerPt = m_lowerTreeView.PointToClient(screenPt);
 
-			if (child == m_upperTreeView && m_upperTreeView != null)
+			if (m_upperTreeView.Visible && m_upperTreeView.ClientRectangle.Contains(upperPt))
 			{
 				return m_upperTreeView.BoxHitTest(new NPoint(
-					pt.X - m_upperTreeView.Location.X,
-					pt.Y - m_upperTreeView.Location.Y));
+					upperPt.X,
+					upperPt.Y));
 			}
 
-			if (child == m_lowerTreeView && m_lowerTreeView != null)
+			if (m_lowerTreeView.Visible && m_lowerTreeView.ClientRectangle.Contains(lowerPt))
 			{
 				return m_lowerTreeView.BoxHitTest(new NPoint(
-					pt.X - m_lowerTreeView.Location.X,
-					pt.Y - m_lowerTreeView.Location.Y));
+					lowerPt.X,
+					lowerPt.Y));
 			}
 
 			return null;
