@@ -144,15 +144,15 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
       {
          CallToTreeListNodePrePaint(context);
 
-         // The combo box is dereferenced before its null check below, so this requires
-         // InitEditingControl to have run.
-         if (m_comboBox.Items.Count == 0 && !string.IsNullOrEmpty(ZeroItemsMessage))
+         // Without a combo box (before InitEditingControl or after DestroyEditingControl) the
+         // label branches are skipped.
+         if (m_comboBox != null && m_comboBox.Items.Count == 0 && !string.IsNullOrEmpty(ZeroItemsMessage))
          {
             DisplayLabel(ZeroItemsMessage);
          }
-         else if (UseLabelForSingleItem && m_comboBox.Items.Count == 1)
+         else if (m_comboBox != null && UseLabelForSingleItem && m_comboBox.Items.Count == 1)
          {
-            // Switches EditingControl to the label; it is not switched back to the combo box when
+            // Switches EditingControl to the label; it is switched back to the combo box when
             // the item count changes later.
             DisplayLabel(m_comboBox.Items[0].Text);
          }
@@ -175,6 +175,12 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
                m_comboBox.Location = location;
 
             m_comboBox.Visible = true;
+
+            if (EditingControl != m_comboBox)
+            {
+               m_label.Visible = false;
+               EditingControl = m_comboBox;
+            }
          }
          else
          {
