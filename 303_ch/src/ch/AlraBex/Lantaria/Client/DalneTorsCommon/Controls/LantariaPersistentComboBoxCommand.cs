@@ -114,10 +114,13 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 		{
 			// With no items and empty text, an empty entry is put at the head and nothing else
 			// happens.
-			if (Items.Count == 0 && string.IsNullOrEmpty(this.ControlText))
+			if (string.IsNullOrEmpty(this.ControlText))
 			{
-				var itemNoTitle = new NListBoxItem(this.ControlText);
-				this.Items.Insert(0, itemNoTitle);
+				if (Items.Count == 0)
+				{
+					var itemNoTitle = new NListBoxItem(this.ControlText);
+					this.Items.Insert(0, itemNoTitle);
+				}
 				return;
 			}
 
