@@ -95,7 +95,15 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
         private void OnChangeFont(object sender, CommandEventArgs e)
         {
             // FontFamily throws ArgumentException when the typed text names no installed family.
-            FontFamily family = new FontFamily(m_cmdFontName.ControlText);
+            FontFamily family;
+            try
+            {
+                family = new FontFamily(m_cmdFontName.ControlText);
+            }
+            catch (ArgumentException)
+            {
+                return;
+            }
             e.Command.Checked = !e.Command.Checked;
             m_richTextBox.SetSelectionFont(family.Name);
 
@@ -109,6 +117,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             {
                 // The fraction is dropped, so "10.5" applies size 10.
                 m_richTextBox.SetSelectionSize((int)fontSize);
+
+                NotifyModification();
             }
         }
         private void OnSetSelectionUnderline(object sender, CommandEventArgs e)
@@ -117,16 +127,22 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             // matches the formatting it set.
             e.Command.Checked = !e.Command.Checked;
             m_richTextBox.SetSelectionUnderlined(e.Command.Checked);
+
+            NotifyModification();
         }
         private void OnSetSelectionItalic(object sender, CommandEventArgs e)
         {
             e.Command.Checked = !e.Command.Checked;
             m_richTextBox.SetSelectionItalic(e.Command.Checked);
+
+            NotifyModification();
         }
         private void OnSetSelectionBold(object sender, CommandEventArgs e)
         {
             e.Command.Checked = !e.Command.Checked;
             m_richTextBox.SetSelectionBold(e.Command.Checked);
+
+            NotifyModification();
         }
         /// <summary>
         /// Alignment buttons act as a group: the clicked one is checked and the other two are
@@ -189,6 +205,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
         {
             e.Command.Checked = !e.Command.Checked;
             m_richTextBox.SetSelectionStrike(e.Command.Checked);
+
+            NotifyModification();
         }
         private void OnChangeSelectionColor(object sender, EventArgs e)
         {
@@ -199,6 +217,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
         private void OnChangeHighlightColor(object sender, EventArgs e)
         {
             m_richTextBox.SelectionBackColor = m_cmdHighlightColorPicker.Color;
+
+            NotifyModification();
         }
         private void OnSetNumberBulleting(object sender, CommandEventArgs e)
         {
