@@ -38,7 +38,7 @@ public class LantariaTreeListSubItem : NTreeListNodeSubItem, ITreeListNodeEditin
         if (Column != null && Column.Header != null)
           visible &= !Column.Header.HitTest(new NPoint(EditingControl.Location));
         if (Owner != null && ((NTreeNode)Owner).TreeView is NTreeList list)
-          visible &= !list.ViewRectangle.Contains(new NPoint(EditingControl.Location));
+          visible &= list.ViewRectangle.Contains(new NPoint(EditingControl.Location));
 
         // A group-by row drawn over the editor's top-left corner hides the editor, so it does not
         // float above the group header.
