@@ -292,8 +292,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls {
             m_searchData[m_configTree].MatchedNodes.Clear();
             e.Command.Enabled = false;
             // The search box is refilled with a localized prompt, so PerformSearch must reject
-            // that prompt as criteria; it only rejects "txtEnterPartialEntityName" and an empty
-            // box.
+            // that prompt as criteria; it rejects this prompt, "txtEnterPartialEntityName" and an
+            // empty box.
             m_cmdSelectSearchCriteria.ControlText = LocalizationHelper.GetString("btnClearSearch");
         }
 
@@ -457,7 +457,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls {
         public virtual void PerformSearch(string criteria) {
             // The check reads the box text, not the criteria argument, so a caller passing its own
             // criteria is still blocked when the box is empty or shows the prompt.
-            if (m_cmdSelectSearchCriteria.ControlText == LocalizationHelper.GetString("txtEnterPartialEntityName") || string.IsNullOrEmpty(m_cmdSelectSearchCriteria.ControlText.Trim())) {
+            if (m_cmdSelectSearchCriteria.ControlText == LocalizationHelper.GetString("txtEnterPartialEntityName") || m_cmdSelectSearchCriteria.ControlText == LocalizationHelper.GetString("btnClearSearch") || string.IsNullOrEmpty(m_cmdSelectSearchCriteria.ControlText.Trim())) {
                 LantariaMessageBox.ShowWarning(LocalizationHelper.GetString("SearchEmptyWarning"));
                 m_cmdSelectSearchCriteria.ControlText = string.Empty;
                 return;
@@ -581,10 +581,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls {
         public void UpdateEntitiesVisibility(DataEntityTypeChangeMode changeMode, DataType dataType, bool visible) {
             if (changeMode == DataEntityTypeChangeMode.Visibility) {
                 foreach (NCommand cmd in m_cmdViewDataEntities.Commands) {
-                    // Only commands tagged with a single DataType are matched here; commands built
-                    // by AddViewDataTypeCommands carry a list, so this branch changes none of
-                    // them.
-                    if (cmd.Properties.Tag is DataType && (DataType)cmd.Properties.Tag == dataType) {
+                    // Commands built by AddViewDataTypeCommands carry a list of data types; the
+                    // first command whose list holds the type is changed.
+                    var dataTypes = cmd.Properties.Tag as IList<DataType>;
+                    if (dataTypes != null && dataTypes.Contains(dataType)) {
                         cmd.Checked = visible;
                         break;
                     }
@@ -721,13 +721,15 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls {
         }
 
         protected override void Dispose(bool disposing) {
-            // Unsubscribing first keeps ClearConfigurationData from raising type change events
-            // into this control while it is being torn down.
-            m_toolbarSelectDataEntityType.DataEntityTypeSelectionChanged -= OnDataEntityTypeSelectionChanged;
-            // Cleanup also runs on the finalizer path (disposing false), so it touches managed
-            // child commands and the tree there as well.
-            ClearConfigurationData();
-            DeregisterSearchCommandEvents();
+            if (disposing && !IsDisposed) {
+                // Unsubscribing first keeps ClearConfigurationData from raising type change events
+                // into this control while it is being torn down.
+                m_toolbarSelectDataEntityType.DataEntityTypeSelectionChanged -= OnDataEntityTypeSelectionChanged;
+                // Cleanup runs only on the first explicit dispose, so managed child commands and
+                // the tree are not touched on the finalizer path.
+                ClearConfigurationData();
+                DeregisterSearchCommandEvents();
+            }
 
             if (disposing && (components != null)) {
                 components.Dispose();
