@@ -82,8 +82,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
                }
 
                m_historySource = Path.Combine(m_historySource, value);
-               // Setting the source loads the file at once, so items are appended to whatever the
-               // list already holds; setting it twice adds the entries again.
+               // Setting the source loads the file at once; entries the list already holds are
+               // not added again.
                LoadHistory();
             }
          }
@@ -112,6 +112,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             // ends the load there and later lines are skipped.
             while (!string.IsNullOrEmpty(str = sr.ReadLine()))
             {
+               if (ContainsText(str))
+               {
+                  continue;
+               }
                var val = new NListBoxItem(str);
                Items.Add(val);
             }
@@ -173,6 +177,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             {
                foreach (NListBoxItem item in Items)
                {
+                  if (string.IsNullOrEmpty(item.Text))
+                  {
+                     continue;
+                  }
                   sw.WriteLine(item.Text);
                }
                sw.Flush();
@@ -183,6 +191,18 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
          {
             m_log.Error(ex);
          }
+      }
+
+      private bool ContainsText(string text)
+      {
+         foreach (NListBoxItem item in Items)
+         {
+            if (item.Text == text)
+            {
+               return true;
+            }
+         }
+         return false;
       }
 
       private void InitializeComponent()
