@@ -89,13 +89,14 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes
         /// <param name="items">copy from collection</param>
         public virtual void Copy(LantariaSyncCollection<T> items)
         {
+            List<T> source = items.CloneToList();
             try
             {
-                // Passing this same instance leaves it empty, because the shared list is cleared
-                // before AddRange reads it.
+                // Passing this same instance keeps its items, because they are copied out
+                // before the list is cleared.
                 this.m_locker.AcquireWriterLock(Timeout.Infinite);
                 this.m_collection.Clear();
-                this.m_collection.AddRange(items.m_collection);            
+                this.m_collection.AddRange(source);            
             }
             finally
             {
