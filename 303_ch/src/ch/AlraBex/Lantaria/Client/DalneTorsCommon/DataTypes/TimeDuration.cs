@@ -81,7 +81,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes {
                     milisecond = this.m_value * 30 * 24 * 60 * 60 * 1000;
                     break;
                 case TimeUnit.Year:
-                    milisecond = this.m_value * 265 * 24 * 60 * 60 * 1000;
+                    milisecond = this.m_value * 365 * 24 * 60 * 60 * 1000;
                     break;
                 default:
                     break;
@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes {
                     seconds = this.m_value * 30 * 24 * 60 * 60;
                     break;
                 case TimeUnit.Year:
-                    seconds = this.m_value * 265 * 24 * 60 * 60;
+                    seconds = this.m_value * 365 * 24 * 60 * 60;
                     break;
                 default:
                     break;
@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes {
                     toValue = convertedValue / 60.0 / 60.0 / 24.0 / 30.0;
                     break;
                 case TimeUnit.Year:
-                    toValue = convertedValue / 60.0 / 60.0 / 24.0 / 265.0;
+                    toValue = convertedValue / 60.0 / 60.0 / 24.0 / 365.0;
                     break;
             }
 
