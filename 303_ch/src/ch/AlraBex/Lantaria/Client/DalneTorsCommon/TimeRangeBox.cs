@@ -45,13 +45,13 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
       public bool BeginDateEditable
       {
          get { return m_cbTimeRangeBeginEnabled.CheckState == CheckState.Checked; }
-         set { m_cbTimeRangeBeginEnabled.CheckState = (value ? CheckState.Checked : CheckState.Unchecked); }
+         set { m_cbTimeRangeBeginEnabled.CheckState = (value ? CheckState.Checked : CheckState.Unchecked); m_dtbTimeRangeBegin.Enabled = value; }
       }
 
       public bool EndDateEditable
       {
          get { return m_cbTimeRangeEndEnabled.CheckState == CheckState.Checked; }
-         set { m_cbTimeRangeEndEnabled.CheckState = (value ? CheckState.Checked : CheckState.Unchecked); }
+         set { m_cbTimeRangeEndEnabled.CheckState = (value ? CheckState.Checked : CheckState.Unchecked); m_dtbTimeRangeEnd.Enabled = value; }
       }
 
       public bool UseCheckBoxes
