@@ -265,9 +265,10 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 					{
 						if (parentNodeTypes.Exists(nodeType => parent.Type.Is(nodeType)))
 						{
-							if (!dictionary[parent.Type].Contains(parent))
+							List<IConfigurationNode> parentList = dictionary.ContainsKey(parent.Type) ? dictionary[parent.Type] : dictionary[parentNodeTypes.Find(nodeType => parent.Type.Is(nodeType))];
+							if (!parentList.Contains(parent))
 							{
-								dictionary[parent.Type].Add(parent);
+								parentList.Add(parent);
 							}
 						}
 						else
