@@ -222,11 +222,22 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 		{
 			get
 			{
-				return (Rectifier)m_cmbRectifier.SelectedItem;
+				Nevron.UI.WinForm.Controls.NListBoxItem item = m_cmbRectifier.SelectedItem as Nevron.UI.WinForm.Controls.NListBoxItem;
+				return item == null ? null : (Rectifier)item.Tag;
 			}
 			set
 			{
-				m_cmbRectifier.SelectedItem = value;
+				object selected = value;
+				foreach (object item in m_cmbRectifier.Items)
+				{
+					Nevron.UI.WinForm.Controls.NListBoxItem listItem = item as Nevron.UI.WinForm.Controls.NListBoxItem;
+					if (listItem != null && Equals(listItem.Tag, value))
+					{
+						selected = listItem;
+						break;
+					}
+				}
+				m_cmbRectifier.SelectedItem = selected;
 			}
 		}
 
