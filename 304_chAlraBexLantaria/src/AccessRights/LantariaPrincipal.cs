@@ -39,6 +39,7 @@ public class LantariaPrincipal : IPrincipal, ICloneable
 	/// </summary>
 	private LantariaPrincipal()
 	{
+		_roles = new List<string>();
 	}
 
 	private LantariaPrincipal(IEnumerable<string> roles, LantariaIdentity userIdentity, DateTime expirationTime)
