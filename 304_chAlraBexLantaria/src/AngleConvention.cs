@@ -468,7 +468,7 @@ namespace ch.AlraBex.Lantaria
 	        // Remembers the element the reader starts on, so the loop below can stop at its
 	        // matching end tag.
 	        var firstChildName = reader.Name;
-	        reader.ReadToDescendant("Id");
+	        reader.ReadToDescendant("Convention");
 	        // The convention is identified by its system name in the "Id" attribute, not by the
 	        // Guid. The name is resolved back to an Id so that SetId keeps Id and definition
 	        // consistent.
