@@ -20,11 +20,11 @@ namespace ch.AlraBex.Lantaria
         /// <summary>
         /// Matches the shape produced by ToSerializedString: an optional minus, digits with an
         /// optional fraction, an optional space, a unit name in brackets, then an optional space
-        /// and convention name. Only letters are allowed in names, there is no leading plus and no
-        /// exponent, and the whole string must match.
+        /// and convention name. Only letters are allowed in names, there is no leading plus, an
+        /// optional exponent is allowed, and the whole string must match.
         /// </summary>
         private const string PARSE_REGEX =
-            "^(?<number>(-)?[0-9]+(\\.[0-9]+)?)[ ]?\\[(?<unit>[A-Za-z]+)\\][ ]?(?<convention>[A-Za-z]+)?$";
+            "^(?<number>(-)?[0-9]+(\\.[0-9]+)?([eE][-+]?[0-9]+)?)[ ]?\\[(?<unit>[A-Za-z]+)\\][ ]?(?<convention>[A-Za-z]+)?$";
 
 		#endregion
 
@@ -76,12 +76,12 @@ namespace ch.AlraBex.Lantaria
 			get => GetValue<AngleConvention>("Convention");
 			set
 			{
-				// Re-standardize the value
-				Value = Value;
-
 				// Stored in the base class's named-value store under "Convention", which the
 				// getter reads back.
 				SetValue(value, "Convention");
+
+				// Re-standardize the value
+				Value = Value;
 			}
 		}
 
@@ -361,6 +361,7 @@ namespace ch.AlraBex.Lantaria
 		/// <param name="reader">The reader.</param>
 		public override void ReadXml(System.Xml.XmlReader reader)
         {
+	        var depth = reader.NodeType == System.Xml.XmlNodeType.Element ? reader.Depth : -1;
 	        do
 	        {
 		        if (reader.NodeType == System.Xml.XmlNodeType.Element)
@@ -394,13 +395,18 @@ namespace ch.AlraBex.Lantaria
 
 						        base.ReadXml(baseSubnReader);
 					        }
-					        // Only leaves the switch; the loop keeps reading to the end of the
-					        // input.
+					        // Only leaves the switch; the loop stops at the end of the enclosing
+					        // element.
 					        break;
 				        }
 			        }
 		        }
-	        } while (reader.Read());
+	        } while (reader.Read() && reader.Depth > depth);
+
+	        if (reader.NodeType == System.Xml.XmlNodeType.EndElement && reader.Depth == depth)
+	        {
+		        reader.Read();
+	        }
         }
 
         /// <summary>
