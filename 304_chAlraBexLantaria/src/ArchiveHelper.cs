@@ -71,9 +71,9 @@ namespace ch.AlraBex.Lantaria
             {
                 try
                 {
-                    // A wrong password is rethrown directly. Other ZipExceptions are logged and
-                    // swallowed, leaving the stream possibly partial. Non-ZIP exceptions come back
-                    // wrapped in a new AggregateException. The stream must be seekable.
+                    // ZipExceptions, a wrong password among them, are logged and rethrown directly.
+                    // Non-ZIP exceptions come back wrapped in a new AggregateException. The stream
+                    // must be seekable.
                     zip.ExtractFileAsync(fileName, stream, null).Wait();
                 }
                 catch (AggregateException ae)
@@ -84,11 +84,7 @@ namespace ch.AlraBex.Lantaria
 
                                   if (exception is ZipException ex)
                                   {
-                                      if (ex.ProblemType.Equals(ArchiveProblemType.InvalidPassword))
-                                      {
-                                          throw ex;
-                                      }
-                                      return true;
+                                      throw ex;
                                   }
                                   return false;
                               });
