@@ -200,6 +200,9 @@ namespace ch.AlraBex.Lantaria
         }
       };
 
+      // The parameterless wait also blocks until the redirected output and error streams are drained.
+      m_process.WaitForExit();
+
       // ExitCode throws if the process has not exited. Any such failure is reported as
       // PROCESS_KILLED.
       try
