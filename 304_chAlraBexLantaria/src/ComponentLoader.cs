@@ -210,7 +210,7 @@ namespace ch.AlraBex.Lantaria
         {
             try
             {
-                Type[] types = assembly.GetTypes();
+                Type[] types = GetLoadableTypes(assembly);
                 Type[] types2 = types;
                 foreach (Type type in from type in types2
                                       where !type.IsInterface && !type.IsAbstract && typeof(T).IsAssignableFrom(type)
@@ -284,6 +284,19 @@ namespace ch.AlraBex.Lantaria
             }
             // An invalid or missing directory yields an empty result instead of throwing.
             return Array.Empty<FileInfo>();
+        }
+
+        private static Type[] GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                _logger.Error(ex, EncryptedStrings.Get(14958) + assembly.FullName + EncryptedStrings.Get(14947));
+                return ex.Types.OfType<Type>().ToArray();
+            }
         }
 
         private static Type[] GetTypes(IEnumerable<object> objects)
