@@ -37,8 +37,8 @@ public static partial class DateTimeExtension
         "yyyy-MM-ddTHH:mm:ss.ffffff",
 
         // Generic Format
-        $"d{LantariaCultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern}",    // Date and time using the LongDateTimePattern'
-        $"d{LantariaCultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern}" // Long date format, long time pattern: dddd dd MMMM yyyy HH:mm:ss'
+        $"{LantariaCultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern} {LantariaCultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern}",    // Date and time using the LongDateTimePattern'
+        $"{LantariaCultureInfo.CurrentCulture.DateTimeFormat.FullDateTimePattern}" // Long date format, long time pattern: dddd dd MMMM yyyy HH:mm:ss'
     ];
 
     #endregion
@@ -268,15 +268,14 @@ public static partial class DateTimeExtension
 
     public static string GetDateTimeText(this DateTime dateTime)
     {
-        // "d G" is a custom pattern: day of month followed by the era designator, formatted with
-        // the millisecond culture.
-        return TimestampTimeZoneReferenceManager.Instance.Convert(dateTime).ToString("d G", LantariaCultureInfo.MillisecondPrecisionCulture);
+        // General date and time pattern, formatted with the millisecond culture.
+        return TimestampTimeZoneReferenceManager.Instance.Convert(dateTime).ToString(DATE_TIME_FORMAT, LantariaCultureInfo.MillisecondPrecisionCulture);
     }
 
     public static string GetDateTimeText(this DateTime dateTime, TimestampTimeZone timestampTimeZone)
     {
         return TimestampTimeZoneReferenceManager.Instance.Convert(dateTime, timestampTimeZone)
-                                                .ToString("d G", LantariaCultureInfo.MillisecondPrecisionCulture);
+                                                .ToString(DATE_TIME_FORMAT, LantariaCultureInfo.MillisecondPrecisionCulture);
     }
 
     public static string GetTimeText(this DateTime dateTime)
