@@ -28,6 +28,7 @@ namespace ch.AlraBex.Lantaria
         private MonitoredThread? _storageWatcherThread;
         private bool _isStarted;
         private bool _isInLowDiskWarning;
+        private readonly HashSet<string> _drivesInLowDiskWarning = new HashSet<string>();
         private bool _isInLowDiskCritical;
         private readonly DirectoriesSpaceLimit _warningLimit;
         private readonly DirectoriesSpaceLimit _criticalLimit;
@@ -93,6 +94,7 @@ namespace ch.AlraBex.Lantaria
             {
                 _isStarted = true;
                 _isInLowDiskWarning = false;
+                _drivesInLowDiskWarning.Clear();
                 _isInLowDiskCritical = false;
                 _storageWatcherThread = new MonitoredThread(StorageWatcherThread, "Space watcher thread", false);
                 _storageWatcherThread.Thread.Start();
@@ -151,16 +153,16 @@ namespace ch.AlraBex.Lantaria
 
                             if (_warningLimit.IsLimitDefined && _warningLimit.CheckIfLimitIsReached(freeSpaceInMegaBytes, totalSpaceInMegaBytes))
                             {
-                                // The state flags are shared by all drives, so the first drive
-                                // over a limit raises the down event, and any drive under it then
-                                // raises the up event.
-                                if (!_isInLowDiskWarning)
+                                // The warning state is kept per drive: the first drive over the
+                                // limit raises the down event, and the up event waits until every
+                                // drive is back under it.
+                                if (_drivesInLowDiskWarning.Add(directoryByDrive.Key) && !_isInLowDiskWarning)
                                 {
                                     _isInLowDiskWarning = true;
                                     LowDiskSpaceWarningDown?.Invoke(this, new LowDiskSpaceEventArgs(directoryByDrive.Value, _warningLimit.LimitDescription, _criticalLimit.LimitDescription));
                                 }
                             }
-                            else if (_isInLowDiskWarning)
+                            else if (_drivesInLowDiskWarning.Remove(directoryByDrive.Key) && _drivesInLowDiskWarning.Count == 0)
                             {
                                 _isInLowDiskWarning = false;
                                 LowDiskSpaceWarningUp?.Invoke(this, new LowDiskSpaceEventArgs(directoryByDrive.Value, _warningLimit.LimitDescription, _criticalLimit.LimitDescription));
