@@ -15,9 +15,9 @@ public static class DoubleExtension
 
     public static bool HasDecimals(this double me)
     {
-        // Values within 1e-7 of a whole number count as whole; the remainder keeps the sign, hence
+        // Values within 1e-7 of a whole number count as whole; the difference keeps the sign, hence
         // Abs.
-        return Math.Abs(me % 1) > 1e-7;
+        return Math.Abs(me - Math.Round(me)) > 1e-7;
     }
 
     /// <summary>
