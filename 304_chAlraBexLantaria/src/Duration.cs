@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria
         /// </summary>
         public override string ToString()
         {
-            return $"{Value.ToString(CultureInfo.InvariantCulture.NumberFormat)};{Unit}]";
+            return $"{Value.ToString(CultureInfo.InvariantCulture.NumberFormat)}[{Unit}]";
         }
 
 
