@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Evaluators
         /// </summary>
         public static bool EvaluateLogicalExpression(this string formula, Dictionary<int, bool> ruleResult)
         {
-            var pattern = @"(\^|\ or\ |\ and\ |<|>|=|!=|>=|<=|!<|!>|(?:\d?\.?\d+)**(?:\da-zA-Z)*)";
+            var pattern = @"(\^|\ or\ |\ and\ |<|>|=|!=|>=|<=|!<|!>|(?:\d?\.?\d+)+(?:\da-zA-Z)*)";
 
             // Appends a space after each operator or token so Flee can separate adjacent tokens.
             formula = Regex.Replace(formula, pattern, "$1 ");
