@@ -7,8 +7,7 @@ namespace ch.AlraBex.Lantaria.Initialization {
     public static class AssemblyInitialization {
         private static readonly object _sync = new object();
         /// <summary>
-        /// All shared state below is guarded by _sync in Enable and Disable, but OnAssemblyLoaded
-        /// reads and adds to _loadedAssemblies without taking the lock.
+        /// All shared state below is guarded by _sync in Enable, Disable and AssemblyLoadingChecks.
         /// </summary>
         private static readonly Logger _logger = LoggerProvider.GetLogger(EncryptedStrings.Get(48282));
         private static readonly List<Assembly> _loadedAssemblies = new List<Assembly>();
@@ -138,26 +137,28 @@ namespace ch.AlraBex.Lantaria.Initialization {
         private static bool AssemblyLoadingChecks(Assembly assembly) {
             // Deferred query; it is evaluated again by each Any and by the logging, all against
             // the same unchanged list.
-            var assemblyWithSameName = _loadedAssemblies.Where(a => a.GetName().Name == assembly.GetName().Name);
-            if (assemblyWithSameName.Any()) {
-                // Same simple name but a different full name (for example another version) is
-                // logged as an error; an identical full name loaded again only warns. Both are
-                // rejected.
-                if (assemblyWithSameName.Any(a => a.FullName != assembly.FullName)) {
-                    _logger.Error($"{EncryptedStrings.Get(48580)}{assembly.GetName().Name}{EncryptedStrings.Get(48563)}{EncryptedStrings.Get(48488)}{assembly.FullName}{EncryptedStrings.Get(48449)}{assembly.CodeBase}{EncryptedStrings.Get(48438)}" +
-                                 $"{EncryptedStrings.Get(48442)}" + string.Concat(assemblyWithSameName.Select(a => a.FullName + EncryptedStrings.Get(48222) + a.CodeBase + EncryptedStrings.Get(48218))));
-                } else {
-                    _logger.Warning($"{EncryptedStrings.Get(48580)}{assembly.GetName().Name}{EncryptedStrings.Get(48414)}{EncryptedStrings.Get(48347)}{assembly.CodeBase}{EncryptedStrings.Get(48438)}" +
-                                 $"{EncryptedStrings.Get(48316)}" + string.Concat(assemblyWithSameName.Select(a => a.CodeBase + EncryptedStrings.Get(48216))));
+            lock (_sync) {
+                var assemblyWithSameName = _loadedAssemblies.Where(a => a.GetName().Name == assembly.GetName().Name);
+                if (assemblyWithSameName.Any()) {
+                    // Same simple name but a different full name (for example another version) is
+                    // logged as an error; an identical full name loaded again only warns. Both are
+                    // rejected.
+                    if (assemblyWithSameName.Any(a => a.FullName != assembly.FullName)) {
+                        _logger.Error($"{EncryptedStrings.Get(48580)}{assembly.GetName().Name}{EncryptedStrings.Get(48563)}{EncryptedStrings.Get(48488)}{assembly.FullName}{EncryptedStrings.Get(48449)}{assembly.CodeBase}{EncryptedStrings.Get(48438)}" +
+                                     $"{EncryptedStrings.Get(48442)}" + string.Concat(assemblyWithSameName.Select(a => a.FullName + EncryptedStrings.Get(48222) + a.CodeBase + EncryptedStrings.Get(48218))));
+                    } else {
+                        _logger.Warning($"{EncryptedStrings.Get(48580)}{assembly.GetName().Name}{EncryptedStrings.Get(48414)}{EncryptedStrings.Get(48347)}{assembly.CodeBase}{EncryptedStrings.Get(48438)}" +
+                                     $"{EncryptedStrings.Get(48316)}" + string.Concat(assemblyWithSameName.Select(a => a.CodeBase + EncryptedStrings.Get(48216))));
+                    }
+
+                    return false;
                 }
 
-                return false;
+                // Recording happens only after the duplicate test passes, so the first assembly of a
+                // given name wins.
+                _loadedAssemblies.Add(assembly);
+                return true;
             }
-
-            // Recording happens only after the duplicate test passes, so the first assembly of a
-            // given name wins.
-            _loadedAssemblies.Add(assembly);
-            return true;
         }
 
         private static bool IsCompatibleInitializer(Type type) {
