@@ -56,6 +56,7 @@ namespace ch.AlraBex.Lantaria
                     TimeSeparator = CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator,
                     YearMonthPattern = CultureInfo.CurrentCulture.DateTimeFormat.YearMonthPattern,
                     AMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator,
+                    PMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.PMDesignator,
                 },
                 NumberFormat = CultureInfo.CurrentCulture.NumberFormat,
                 TextInfo =
@@ -80,6 +81,7 @@ namespace ch.AlraBex.Lantaria
                     TimeSeparator = CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator,
                     YearMonthPattern = CultureInfo.CurrentCulture.DateTimeFormat.YearMonthPattern,
                     AMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator,
+                    PMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.PMDesignator,
                 },
                 NumberFormat = CultureInfo.CurrentCulture.NumberFormat,
                 TextInfo =
@@ -104,6 +106,7 @@ namespace ch.AlraBex.Lantaria
                     TimeSeparator = CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator,
                     YearMonthPattern = CultureInfo.CurrentCulture.DateTimeFormat.YearMonthPattern,
                     AMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator,
+                    PMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.PMDesignator,
                 },
                 NumberFormat = CultureInfo.CurrentCulture.NumberFormat,
                 TextInfo =
@@ -112,8 +115,8 @@ namespace ch.AlraBex.Lantaria
                 }
             };
 
-            // A plain copy of the current culture's patterns with no added precision; only
-            // AMDesignator is copied, so PMDesignator stays the en-US one.
+            // A plain copy of the current culture's patterns with no added precision; both
+            // AMDesignator and PMDesignator are copied.
             CurrentCulture = new CultureInfo(US_CULTURE_NAME)
             {
                 DateTimeFormat =
@@ -128,6 +131,7 @@ namespace ch.AlraBex.Lantaria
                     TimeSeparator = CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator,
                     YearMonthPattern = CultureInfo.CurrentCulture.DateTimeFormat.YearMonthPattern,
                     AMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.AMDesignator,
+                    PMDesignator = CultureInfo.CurrentCulture.DateTimeFormat.PMDesignator,
                 },
                 NumberFormat = CultureInfo.CurrentCulture.NumberFormat,
                 TextInfo =
