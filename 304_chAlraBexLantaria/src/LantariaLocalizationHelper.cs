@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria
             Type? typeOfT = value?.GetType();
             if (typeOfT != null && typeOfT.IsEnum)
             {
-                LocalizedDisplayNameAttribute? attribute = typeOfT.GetMember(value!.ToString()!).First().GetCustomAttribute<LocalizedDisplayNameAttribute>();
+                LocalizedDisplayNameAttribute? attribute = typeOfT.GetMember(value!.ToString()!).FirstOrDefault()?.GetCustomAttribute<LocalizedDisplayNameAttribute>();
 
                 return attribute != null ? attribute.DisplayName : value.ToString();
             }
