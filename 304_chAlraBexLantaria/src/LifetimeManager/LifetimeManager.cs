@@ -59,14 +59,26 @@ namespace ch.AlraBex.Lantaria.LifetimeManager
             // the entry's own lock. A slow factory then blocks only callers of the same key.
             LifetimeManagerEntry<T, TV> item;
 
-            lock (_cacheLock)
+            while (true)
             {
-                if (!_cache.TryGetValue(key, out item))
+                lock (_cacheLock)
                 {
-                    item = CreateNewItem(key);
+                    if (!_cache.TryGetValue(key, out item))
+                    {
+                        item = CreateNewItem(key);
+                    }
                 }
+                T result = item.GetCachedItem(cancellationToken);
+                lock (_cacheLock)
+                {
+                    if (_cache.TryGetValue(key, out LifetimeManagerEntry<T, TV> current) && ReferenceEquals(current, item))
+                    {
+                        return result;
+                    }
+                }
+                // The entry was taken out of the cache meanwhile; its item is released and the lookup repeats.
+                item.Dispose();
             }
-            return item.GetCachedItem(cancellationToken);
         }
 
         /// <summary>
