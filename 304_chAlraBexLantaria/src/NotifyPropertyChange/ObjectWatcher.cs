@@ -24,6 +24,11 @@ public class ObjectWatcher : IDisposable
     /// </summary>
     private readonly Dictionary<object, string[]> _registeredCollections = new Dictionary<object, string[]>();
 
+    /// <summary>
+    /// Items last seen in each watched collection, so items dropped by a Reset can be released.
+    /// </summary>
+    private readonly Dictionary<object, List<object>> _collectionItems = new Dictionary<object, List<object>>();
+
     private readonly bool _watchSubChildren;
 
     public object WatchedObject { get; }
@@ -111,7 +116,8 @@ public class ObjectWatcher : IDisposable
             // the loop stops after that property.
             if (watchedChildrenPath == null || (watchedChildrenPath.Length == 0 && _watchSubChildren) || (watchedChildrenPath.Length != 0 && watchedChildrenPath.First() == definition2.Name))
             {
-                if (watchedChildrenPath != null && watchedChildrenPath.Length > 0)
+                bool followsPath = watchedChildrenPath != null && watchedChildrenPath.Length > 0;
+                if (followsPath)
                 {
                     watchedChildrenPath = watchedChildrenPath.SubArray(1, watchedChildrenPath.Length - 1);
                 }
@@ -129,7 +135,7 @@ public class ObjectWatcher : IDisposable
                 }
 
                 properties[definition2.Name] = (value, watchedChildrenPath);
-                if (watchedChildrenPath != null)
+                if (followsPath)
                 {
                     break;
                 }
@@ -165,6 +171,7 @@ public class ObjectWatcher : IDisposable
         if (propertyValue is INotifyCollectionChanged notifyCollectionChanged)
         {
             notifyCollectionChanged.CollectionChanged += OnCollectionChanged;
+            _collectionItems[propertyValue] = (propertyValue as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
         }
 
         return propertyValue;
@@ -185,6 +192,7 @@ public class ObjectWatcher : IDisposable
         {
             notifyCollectionChanged.CollectionChanged -= OnCollectionChanged;
             _registeredCollections.Remove(objectToUnsubscribe);
+            _collectionItems.Remove(objectToUnsubscribe);
         }
         else if (objectToUnsubscribe is INotifyPropertyChanged notifyPropertyChanged)
         {
@@ -246,14 +254,17 @@ public class ObjectWatcher : IDisposable
                     // child never keeps both handlers.
                     UnsubscribeFromObject(value2.Item1);
                     IPropertyDefinition propertyDefinition = persistedElementDefinition.GetDefinitions().FirstOrDefault((IPropertyDefinition p) => p.Name.Equals(e.PropertyName));
+                    object newChild = null;
                     if (propertyDefinition is IObjectDefinition objectDefinition)
                     {
-                        WatchPropertyChanges(definedObject, objectDefinition, value2.Item2);
+                        newChild = WatchPropertyChanges(definedObject, objectDefinition, value2.Item2);
                     }
                     else if (propertyDefinition is ICollectionDefinition collectionDefinition)
                     {
-                        WatchCollectionChanges(definedObject, collectionDefinition, value2.Item2);
+                        newChild = WatchCollectionChanges(definedObject, collectionDefinition, value2.Item2);
                     }
+
+                    value[e.PropertyName] = (newChild, value2.Item2);
 
                     NotifyObjectChanged(sender, e);
                 }
@@ -272,6 +283,17 @@ public class ObjectWatcher : IDisposable
 
     private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
+        List<object> currentItems = (sender as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
+        if (e.Action == NotifyCollectionChangedAction.Reset && _collectionItems.TryGetValue(sender, out var previousItems))
+        {
+            foreach (object previousItem in previousItems.Where((object p) => !currentItems.Contains(p)))
+            {
+                UnsubscribeFromObject(previousItem);
+            }
+        }
+
+        _collectionItems[sender] = currentItems;
+
         if (e.OldItems != null)
         {
             foreach (object oldItem in e.OldItems)
