@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria
         /// <summary>
         /// This tracker allow to have a current time using the last value received from the server.
         /// </summary>
-        private static Stopwatch m_currentTimeTracker;
+        private Stopwatch m_currentTimeTracker;
 
         /// <summary>
         /// Thread that query the NTP server.
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria
         /// <summary>
         /// Indicates if the NTP server is availabe or not after NTP_SERVER_MAX_CONNECTON_FAILURE_BEFORE_NOTIFICATION failure.
         /// </summary>
-        private static bool m_ntpServerNotResponsive;
+        private bool m_ntpServerNotResponsive;
 
         /// <summary>
         /// The stop thread event.
@@ -112,8 +112,8 @@ namespace ch.AlraBex.Lantaria
                 throw new ArgumentNullException(nameof(ntpServerName));
             }
 
-            // m_ntpServerNotResponsive and m_currentTimeTracker are static, so all instances share
-            // them and each new instance resets them.
+            // m_ntpServerNotResponsive and m_currentTimeTracker belong to this instance and start
+            // fresh here.
             m_ntpServerNotResponsive = false;
             m_numberOfConnectionFailure = 0;
             m_initialized = false;
