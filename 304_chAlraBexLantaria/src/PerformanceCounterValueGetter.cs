@@ -132,9 +132,12 @@ public class PerformanceCounterValueGetter : IPerformanceValueGetter, IDisposabl
     {
         if (m_numberOfRegistration <= 0)
         {
-            // Called while holding the lock; the loop body never takes it, so waiting here cannot
-            // deadlock.
-            m_valueGetterTask?.Wait();
+            // Called while holding the lock. The polling task itself does not wait, since it
+            // cannot wait for its own completion.
+            if (Task.CurrentId != m_valueGetterTask?.Id)
+            {
+                m_valueGetterTask?.Wait();
+            }
             m_valueGetterTask = null;
         }
     }
