@@ -28,9 +28,9 @@ namespace ch.AlraBex.Lantaria.Persistance.Helpers
                 // SingleOrDefault throws if two TypeData elements share the name; a missing
                 // collection leaves the node untouched.
                 var collectionElement = objectNode.Elements("TypeData").SingleOrDefault(e => e.Attribute("Name") != null && e.Attribute("Name")?.Value == _collectionName);
-                // Matching members are removed one at a time from the same parent while the query
-                // runs over it.
-                collectionElement?.Elements("Object").Where(e => e.Attribute("NodeType") != null && e.Attribute("NodeType")?.Value == _objectTypeToRemove).ForEach(e => e.Remove());
+                // Matching members are collected first and then removed one at a time from the
+                // parent.
+                collectionElement?.Elements("Object").Where(e => e.Attribute("NodeType") != null && e.Attribute("NodeType")?.Value == _objectTypeToRemove).ToList().ForEach(e => e.Remove());
             }
         }
 
