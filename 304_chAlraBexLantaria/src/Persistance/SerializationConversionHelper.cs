@@ -246,11 +246,10 @@ namespace ch.AlraBex.Lantaria.Persistance
         /// <returns>The found object - all properties and sub objects will be guaranteed.</returns>
         public static XmlFoundObject GetObjectByNodeIdentifier(this XDocument document, string identifier)
         {
-            // Single throws when no named object or more than one named object carries this
-            // identifier; objects without a Name attribute are ignored. The result has no sub
-            // items.
-            var matchingNode = document.Descendants(XmlObject.OBJECT).Where(o => o.Attribute(XmlObject.NODE_IDENTIFIER)?.Value == identifier && o.Attribute(XmlObject.NAME)?.Value != null).Single();
-            return CreateFoundObject(matchingNode);
+            // Single throws when no object or more than one object carries this
+            // identifier. The result carries the whole content of the object.
+            var matchingNode = document.Descendants(XmlObject.OBJECT).Where(o => o.Attribute(XmlObject.NODE_IDENTIFIER)?.Value == identifier).Single();
+            return LoadWholeObjectContent(matchingNode);
         }
         #endregion
 
