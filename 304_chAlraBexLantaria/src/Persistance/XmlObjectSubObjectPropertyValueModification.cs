@@ -33,9 +33,9 @@ namespace ch.AlraBex.Lantaria.Persistance
         {
             if (TryGetSubObjectNode(objectNode, out var subObject))
             {
-                // Candidates are child "Object" elements matched by Name, and OldPropertyValue is
-                // compared with their Type attribute.
-                var property = subObject.Elements(XmlObject.OBJECT).SingleOrDefault(o => o.Attribute(XmlProperty.NAME) != null && o.Attribute(XmlProperty.NAME).Value == PropertyName && (OldPropertyValue == null || o.Attribute(XmlProperty.TYPE) != null && o.Attribute(XmlProperty.TYPE).Value == OldPropertyValue));
+                // Candidates are child "Property" elements matched by Name, and OldPropertyValue is
+                // compared with their Value attribute.
+                var property = subObject.Elements("Property").SingleOrDefault(o => o.Attribute(XmlProperty.NAME) != null && o.Attribute(XmlProperty.NAME).Value == PropertyName && (OldPropertyValue == null || o.Attribute(XmlProperty.VALUE) != null && o.Attribute(XmlProperty.VALUE).Value == OldPropertyValue));
                 if (property != null)
                 {
                     if (_getNewValue == null)
