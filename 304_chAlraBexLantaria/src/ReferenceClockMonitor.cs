@@ -195,6 +195,9 @@ namespace ch.AlraBex.Lantaria
             var displayChangeProgress = TimeSpan.FromTicks(0);
             var timeChangeEvent = TimeSpan.FromTicks(0);
             var createEvent = false;
+            var createJumpEvent = false;
+            var jumpBefore = default(DateTime);
+            var jumpAfter = default(DateTime);
             using (new TryEnterUpgradeableReadLockSlimSafe(m_lock, 0, out var hasUpgradableReadLock)) {
                 if (hasUpgradableReadLock) {
                     // Provider reads happen under the upgradeable lock only; readers of Now are
@@ -212,7 +215,9 @@ namespace ch.AlraBex.Lantaria
                         m_correctionToApply = timeSpanGap;
                         _logger.Trace("Time diff: localTime:{localTime}, referenceTime:{referenceTime}, timeDiff{diff}", new object[] { globalTime, referenceTime, timeSpanGap.TotalMilliseconds });
                         if (timeSpanGap.Duration() > ReferenceClockConfiguration.MaxTimeDiffForDrift) {
-                            NotifyReferenceTimeJumped(referenceTime - timeSpanGap, referenceTime);
+                            jumpBefore = referenceTime - timeSpanGap;
+                            jumpAfter = referenceTime;
+                            createJumpEvent = true;
                         } else {
                             // If the difference is very small, then, just ignore it
                             if (notifyThreshold) {
@@ -231,6 +236,9 @@ namespace ch.AlraBex.Lantaria
             // Notifying after all locks are released keeps subscribers out of the lock.
             if (createEvent) {
                 NotifyReferenceTimeChanged(timeChangeEvent, displayChangeProgress);
+            }
+            if (createJumpEvent) {
+                NotifyReferenceTimeJumped(jumpBefore, jumpAfter);
             }
 
         }
