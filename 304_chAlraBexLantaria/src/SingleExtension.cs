@@ -22,6 +22,14 @@ public static partial class SingleExtension
     {
         string countStr = value.ToString(CultureInfo.InvariantCulture);
 
+        int exponent = 0;
+        int exponentIndex = countStr.IndexOf('E');
+        if(exponentIndex >= 0)
+        {
+            exponent = int.Parse(countStr.Substring(exponentIndex + 1), NumberStyles.Integer, CultureInfo.InvariantCulture);
+            countStr = countStr.Substring(0, exponentIndex);
+        }
+
         precision = 0;
         scale = 0;
 
@@ -49,6 +57,13 @@ public static partial class SingleExtension
                 foundSignificantDigit = true;
                 precision++;
             }
+        }
+
+        if(exponent != 0)
+        {
+            int integerDigits = Math.Max(precision - scale + exponent, 0);
+            scale = Math.Max(scale - exponent, 0);
+            precision = integerDigits + scale;
         }
 
         //if value is zero
