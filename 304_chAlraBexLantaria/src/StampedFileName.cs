@@ -226,7 +226,7 @@ public class StampedFileName
         // Analyze the parsed date from year to millisecond to find the first element not used in the timestamp placeholder.
         // An element not used in the placeholder gets a default value when parsing, which differs from 12.
         // An weekday is not available in the date members list.
-        if (parsedDate.Year != 12)
+        if (parsedDate.Year % 100 != 12)
         {
             return StampedFileNamePrecision.None;
         }
