@@ -27,7 +27,7 @@ internal static class FileSystemCommonOperations
         var endTime = DateTime.UtcNow + TimeSpan.FromMilliseconds(retryDelayMs);
         exceptionDuringRetry = null;
 
-        while (DateTime.UtcNow < endTime)
+        do
         {
             try
             {
@@ -56,6 +56,7 @@ internal static class FileSystemCommonOperations
             // the loop from spinning back-to-back attempts.
             Thread.Sleep(1);
         }
+        while (DateTime.UtcNow < endTime);
 
         // True only when the last attempt succeeded; once time runs out the last exception stays
         // in exceptionDuringRetry and false is returned.
