@@ -231,7 +231,7 @@ namespace System.IO
                 var folder = Path.GetFileName(folderPath);
 
                 var directory = Path.GetDirectoryName(folderPath);
-                if (directory != null)
+                if (!string.IsNullOrEmpty(directory) && Directory.Exists(directory))
                 {
                     var folderPathToPrepare = Directory.GetDirectories(directory, folder);
 
@@ -795,6 +795,12 @@ namespace System.IO
                 }
 
                 if (string.IsNullOrWhiteSpace(normalizedDataRepositoryName))
+                {
+                    return false;
+                }
+
+                if (Path.IsPathRooted(normalizedDataRepositoryName) ||
+                    normalizedDataRepositoryName.Split(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Contains(DOT + DOT))
                 {
                     return false;
                 }
