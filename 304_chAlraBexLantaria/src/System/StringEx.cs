@@ -10,11 +10,6 @@ public static partial class StringEx
 	{
 		// agrega comillas dobles a una cadena
 		dataSource = dataSource.Replace("\\", "\\\\");
-		// After doubling, a trailing backslash gets one more, giving an odd count.
-		if (dataSource.Length > 0 && dataSource.Last() == '\\')
-		{
-			dataSource += "\\";
-		}
 		return dataSource.Surround('"');
 	}
 
