@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria {
             _unitMeterSquared = new Unit(new UnitDefinition("00004f81-0000-0000-8004-be2d7b1078db", "00004f74-0000-0000-8004-9f6456a05b63", _unitsGroupArea, areaFamily).Id);
             _unitKilometerSquared = new Unit(new UnitDefinition("00004f07-0000-0000-8004-a1b87556a767", "00004f01-0000-0000-8004-ef3f07c55fae", _unitsGroupArea, 1e6, 0.0, areaFamily).Id);
             _unitCentimeterSquared = new Unit(new UnitDefinition("00004f2d-0000-0000-8004-f11ef97254bd", "00004e82-0000-0000-8004-9ed7992325f5", _unitsGroupArea, 1e-4, 0.0, areaFamily).Id);
-            _unitMillimeterSquared = new Unit(new UnitDefinition("00004f02-0000-0000-8004-a182bdc033f5", "00004e93-0000-0000-8004-8e4d1c329cc2", _unitsGroupArea, 1e3, 0.0, areaFamily).Id);
+            _unitMillimeterSquared = new Unit(new UnitDefinition("00004f02-0000-0000-8004-a182bdc033f5", "00004e93-0000-0000-8004-8e4d1c329cc2", _unitsGroupArea, 1e-6, 0.0, areaFamily).Id);
             _unitInchSquared = new Unit(new UnitDefinition("00004e6e-0000-0000-8004-c0fa4c311b84", "00004e05-0000-0000-8004-8434a09daa1c", _unitsGroupArea, 6.4516e-4, 0.0, (UnitsFamily)null).Id);
             // Volume is expressed in m³. So 1 cm³ = 1e-6 m³, 1 L = 1e-3 m³, and 1 in³ = 0.0254³ =
             // 1.6387064e-5 m³.
@@ -395,10 +395,10 @@ namespace ch.AlraBex.Lantaria {
             var standardFlowFamily = new UnitsFamily(new("000057ac-0000-0599-c000-000000000046"));
             // 1 m³/h = 1 / 3600 m³/s ≈ 2.7778e-4 m³/s.
             _unitStandardCubicMeterPerHour = new Unit(new UnitDefinition("000056a8-0000-0000-8004-8d1abd8c3105", "0000561e-0000-0000-8004-9b5c4896b92d", _unitsGroupVolumetricFlowRate, 0.0002777777777777778, 0.0, standardFlowFamily).Id);
-            _unitKiloStandardCubicMeterPerHour = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "0000564a-0000-0000-8004-88624312fff5", _unitsGroupVolumetricFlowRate, 2.7777777777777776e-7, 0.0, standardFlowFamily).Id);
+            _unitKiloStandardCubicMeterPerHour = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "0000564a-0000-0000-8004-88624312fff5", _unitsGroupVolumetricFlowRate, 0.2777777777777778, 0.0, standardFlowFamily).Id);
             var normalFlowFamily = new UnitsFamily(new("000055ce-0000-0599-c000-000000000046"));
             _unitNormalCubicMeterPerHour = new Unit(new UnitDefinition("0000562f-0000-0000-8004-8549fd1a565c", "00005601-0000-0000-8004-934e65078673", _unitsGroupVolumetricFlowRate, 0.0002777777777777778, 0.0, normalFlowFamily).Id);
-            _unitKiloNormalCubicMeterPerHour = new Unit(new UnitDefinition("0000564c-0000-0000-8004-bee9394d178e", "000055f3-0000-0000-8004-8193a96bd01f", _unitsGroupVolumetricFlowRate, 2.7777777777777776e-7, 0.0, normalFlowFamily).Id);
+            _unitKiloNormalCubicMeterPerHour = new Unit(new UnitDefinition("0000564c-0000-0000-8004-bee9394d178e", "000055f3-0000-0000-8004-8193a96bd01f", _unitsGroupVolumetricFlowRate, 0.2777777777777778, 0.0, normalFlowFamily).Id);
             // 1 ft³/s = 0.3048³ ≈ 0.0283168 m³/s. This is computed with Math.Pow instead of being
             // written as a literal.
             _unitCubicFeetPerSecond = new Unit(new UnitDefinition("00005661-0000-0000-8004-c917734f17c5", "00005624-0000-0000-8004-bb40a216018c", _unitsGroupVolumetricFlowRate, System.Math.Pow(0.3048, 3.0), 0.0, (UnitsFamily)null).Id);
@@ -408,10 +408,10 @@ namespace ch.AlraBex.Lantaria {
             _unitGallonUsPerSecond = new Unit(new UnitDefinition("00005636-0000-0000-8004-8c59f875427c", "00005611-0000-0000-8004-bfe90c5a9f61", _unitsGroupVolumetricFlowRate, 3.785411784e-3, 0.0, (UnitsFamily)null).Id);
             _unitGallonUKPerSecond = new Unit(new UnitDefinition("00005656-0000-0000-8004-baac06cff8bf", "000055df-0000-0000-8004-99baab5f9bf6", _unitsGroupVolumetricFlowRate, 4.54609e-3, 0.0, (UnitsFamily)null).Id);
             _unitLiterPerSecond = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "000056b8-0000-0000-8004-ba26ce9f45ce", _unitsGroupVolumetricFlowRate, 1e-3, 0.0, (UnitsFamily)null).Id);
-            _unitLiterPerMinute = new Unit(new UnitDefinition("000056ae-0000-0000-8004-8c179c2cf257", "000056c9-0000-0000-8004-aafdcc0387c4", _unitsGroupVolumetricFlowRate, 6e-2, 0.0, (UnitsFamily)null).Id);
+            _unitLiterPerMinute = new Unit(new UnitDefinition("000056ae-0000-0000-8004-8c179c2cf257", "000056c9-0000-0000-8004-aafdcc0387c4", _unitsGroupVolumetricFlowRate, 1.6666666666666667e-5, 0.0, (UnitsFamily)null).Id);
             var volumeFlowFamily = new UnitsFamily(new("000056ae-0000-0599-c000-000000000046"));
-            _unitLiterPerHour = new Unit(new UnitDefinition("00005647-0000-0000-8004-9270ef540c58", "0000562d-0000-0000-8004-a05254e25159", _unitsGroupVolumetricFlowRate, 3.6, 0.0, volumeFlowFamily).Id);
-            _unitCubicMeterPerHour = new Unit(new UnitDefinition("00005634-0000-0000-8004-b02197161067", "00005615-0000-0000-8004-8668a7066d8b", _unitsGroupVolumetricFlowRate, 3.6e3, 0.0, volumeFlowFamily).Id);
+            _unitLiterPerHour = new Unit(new UnitDefinition("00005647-0000-0000-8004-9270ef540c58", "0000562d-0000-0000-8004-a05254e25159", _unitsGroupVolumetricFlowRate, 2.7777777777777776e-7, 0.0, volumeFlowFamily).Id);
+            _unitCubicMeterPerHour = new Unit(new UnitDefinition("00005634-0000-0000-8004-b02197161067", "00005615-0000-0000-8004-8668a7066d8b", _unitsGroupVolumetricFlowRate, 0.0002777777777777778, 0.0, volumeFlowFamily).Id);
             var massFlowFamily = new UnitsFamily(new("0000562b-0000-0599-c000-000000000046"));
             // Mass flow is expressed in kg/s, and 1 g/s = 1e-3 kg/s.
             _unitKilogramPerSecond = new Unit(new UnitDefinition("0000564b-0000-0000-8004-aa62fd4ed85e", "000055e9-0000-0000-8004-a009505277e2", _unitsGroupMassFlowRate, massFlowFamily).Id);
