@@ -110,10 +110,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V2 {
     /// <param name="processingBlock">The element to reference</param>
     /// <returns>The unique reference to use in the XMB for this element</returns>
     public static UInt32 GetReferenceOnDevice(XmcTachoProcessingBlock processingBlock) {
-      // The channel id is the block's position among the card's tacho blocks in device order.
-      // Adding, removing or reordering blocks shifts the ids of the blocks after it. A block not
-      // found in the list gives -1 and is rejected below.
-      int id = processingBlock.Card.ProcessingBlocks.AsReadOnly<XmcTachoProcessingBlock>().SortOnDeviceOrder().IndexOf(processingBlock);
+      // The channel id is the block's position among the card's active tacho blocks in device
+      // order, as for its static entities. Adding, removing or reordering blocks shifts the ids of
+      // the blocks after it. A block not found in the list gives -1 and is rejected below.
+      int id = processingBlock.Card.ProcessingBlocks.AsReadOnly<XmcTachoProcessingBlock>().Where(pb => pb.IsActive).SortOnDeviceOrder().IndexOf(processingBlock);
       if (id > 255 || id < 0) {
         throw new ArgumentOutOfRangeException(ExceptionMessages.ArgReferenceId, String.Format(ExceptionMessages.ReferenceIdTooFarAway, Byte.MinValue, Byte.MaxValue));
       }
