@@ -52,8 +52,7 @@ public class Mpc4g2DualChannelCopyInfo : ICopyableObject
     public Mpc4g2DualChannelCopyInfo(Mpc4g2DualChannel dualChannel) : this(Guid.NewGuid())
     {
         DualChannel = dualChannel ?? throw new ArgumentNullException(nameof(dualChannel));
-        // The cast throws if a slot holds another object type, while an empty slot gives null, and
-        // RenewIds then throws on it.
+        // The cast throws if a slot holds another object type, while an empty slot gives null.
         SingleChannel1 = (Mpc4g2SingleChannel)DualChannel.XSingleChannelSlot.Object;
         SingleChannel2 = (Mpc4g2SingleChannel)DualChannel.YSingleChannelSlot.Object;
     }
@@ -64,7 +63,7 @@ public class Mpc4g2DualChannelCopyInfo : ICopyableObject
     public void RenewIds()
     {
         DualChannel.RenewIds();
-        SingleChannel1.RenewIds();
-        SingleChannel2.RenewIds();
+        SingleChannel1?.RenewIds();
+        SingleChannel2?.RenewIds();
     }
 }
