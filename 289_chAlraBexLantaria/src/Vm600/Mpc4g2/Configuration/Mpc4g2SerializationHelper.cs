@@ -163,6 +163,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
          // Elements are renamed in place, so the caller's document loses its namespaces too.
          foreach (var el in source.DescendantsAndSelf())
          {
+            el.Attributes().Where(a => a.IsNamespaceDeclaration && a.Name == "xmlns").Remove();
             el.Name = el.Name.LocalName;
          }
       }
