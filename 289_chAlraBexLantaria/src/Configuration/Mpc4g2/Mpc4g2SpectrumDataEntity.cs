@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// <summary>
         /// Gets the maximum value of the full display range for the current data entity.
         /// </summary>
-        public PhysicalValue DefaultMaxFullDisplayValue => EntityOwner.GetMaxFullDisplayValue(this, convertToEngineeringUnit: true);
+        public PhysicalValue DefaultMaxFullDisplayValue => EntityOwner?.GetMaxFullDisplayValue(this, convertToEngineeringUnit: true);
 
         /// <summary>
         /// Gets the maximum frequency of the full display range for the current spectrum.
