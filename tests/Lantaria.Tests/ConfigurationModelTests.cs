@@ -9,6 +9,8 @@ using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
+using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -46,6 +48,15 @@ namespace Lantaria.Tests
             var ids = document.Descendants("Id").Select(id => id.Attribute("Value").Value).ToList();
             Assert.Equal("5", ids[0]);
             Assert.True(int.TryParse(ids[1], out var added) && added != 5);
+        }
+
+        [Fact]
+        public void ExtractedCymeDorConfigurationWithADefaultNamespaceCanBeWritten()
+        {
+            const string configuration = "<CYMEDOR_CONFIG xmlns=\"urn:device\"><Rack /></CYMEDOR_CONFIG>";
+
+            Assert.Equal("<CYMEDOR_CONFIG><Rack /></CYMEDOR_CONFIG>", XmxSerializationHelper.ExtractCymeDorConfiguration(XDocument.Parse(configuration)).ToString(SaveOptions.DisableFormatting));
+            Assert.Equal("<CYMEDOR_CONFIG><Rack /></CYMEDOR_CONFIG>", Mpc4g2SerializationHelper.ExtractCymeDorConfiguration(XDocument.Parse(configuration)).ToString(SaveOptions.DisableFormatting));
         }
 
         [Fact]
