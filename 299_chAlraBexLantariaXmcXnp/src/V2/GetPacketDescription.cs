@@ -6,8 +6,8 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 public static class GetPacketDescription
 {
     /// <summary>
-    /// Only the last response fragment's status and description are used; a null socket throws
-    /// NullReferenceException here.
+    /// Only the last response fragment's status is used, and the descriptions of all fragments
+    /// are joined in order; a null socket throws NullReferenceException here.
     /// </summary>
     public static string Execute(IXnpSocket socket, Xmc16DataClassId classId, string cardIdentifier)
     {
@@ -21,7 +21,7 @@ public static class GetPacketDescription
             switch (responseList.Last().StatusId)
             {
                 case (ushort)XnpStatusId.Ok:
-                    return responseList.Last().PacketDescription;
+                    return string.Concat(responseList.Select(r => r.PacketDescription));
                 // An unsupported class and no recorded packets both throw
                 // InvalidOperationException; other statuses throw NotSupportedException.
                 case (ushort)XnpStatusId.InvalidParameter:
