@@ -20,14 +20,14 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetPacketDescription
                 var responseMessages =
                     tcpSocket.ExecuteRequestWithMultipleResponses<GetPacketDescriptionResponseMessage>(
                         new GetPacketDescriptionRequestMessage(classId));
-                // Only the last fragment's status and description are used; earlier fragments are
-                // ignored.
+                // Only the last fragment's status is used; the descriptions of all fragments are
+                // joined in order.
                 var statusCode = responseMessages.Last().StatusId;
                 switch (statusCode)
                 {
                     case (ushort)DmsMessageStatus.Ok:
                         {
-                            return responseMessages.Last().PacketDescription;
+                            return string.Concat(responseMessages.Select(r => r.PacketDescription));
                         }
                     case (ushort)DmsMessageStatus.ReceivedUnknownClassId:
                         {
