@@ -153,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             // Server-side entities decide synchronisation themselves, so the check is handed to
             // them with the arguments swapped.
-            if (other != null && other.DeviceType.Equals(DeviceType.Server))
+            if (other != null && other.DeviceType?.Equals(DeviceType.Server) == true)
             {
                 return other.IsSynchronizedWith(this);
             }
