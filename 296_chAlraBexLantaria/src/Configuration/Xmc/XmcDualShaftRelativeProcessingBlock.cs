@@ -359,8 +359,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             return new Dictionary<ContextualPointName, ISinglePoint>()
             {
-                { XmcConfigurationNodeTypeProvider.RelativeShaftXContextualPointName, (ISinglePoint)XProcessingBlock.InputChannel },
-                { XmcConfigurationNodeTypeProvider.RelativeShaftYContextualPointName, (ISinglePoint)YProcessingBlock.InputChannel }
+                { XmcConfigurationNodeTypeProvider.RelativeShaftXContextualPointName, (ISinglePoint)XProcessingBlock?.InputChannel },
+                { XmcConfigurationNodeTypeProvider.RelativeShaftYContextualPointName, (ISinglePoint)YProcessingBlock?.InputChannel }
             };
         }
         #endregion
