@@ -187,9 +187,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         /// </remarks>
         public LantariaCartesianValue[]? GetCalculatedPoints()
         {
-            // The call reads the sensor orientations from _configuration, so a configuration must
-            // be set before the call.
-            if (XWaveformDataItem != null && YWaveformDataItem != null
+            // The sensor orientations come from _configuration, so without a configuration the
+            // result is null.
+            if (_configuration != null && XWaveformDataItem != null && YWaveformDataItem != null
                 && XWaveformDataItem.PointCount == YWaveformDataItem.PointCount)
             {
                 return LantariaMath.CalculateToCartesian(XWaveformDataItem.AmplitudeValues, _configuration.XSensorOrientation, YWaveformDataItem.AmplitudeValues, _configuration.YSensorOrientation);
