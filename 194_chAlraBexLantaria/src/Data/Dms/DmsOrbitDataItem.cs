@@ -306,7 +306,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         {
             // Equal point counts are required so each X value pairs with the Y value of the same
             // index.
-            if (_xWaveformDataItem != null && _yWaveformDataItem != null &&
+            if (_configuration != null && _xWaveformDataItem != null && _yWaveformDataItem != null &&
                 _xWaveformDataItem.PointCount == _yWaveformDataItem.PointCount)
             {
                 // Always use den "unfiltered" configuration
