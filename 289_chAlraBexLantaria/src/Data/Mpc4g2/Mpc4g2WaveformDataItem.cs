@@ -51,14 +51,14 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
         ///     element with index <see cref="SynchronizationIndex" /> has a
         ///     <see cref="ElapsedTimeValues" /><c>[</c><see cref="SynchronizationIndex" /><c>] = 0s</c>.
         /// </summary>
-        public float[] ElapsedTimeValues => GetElapsedTimeValues(SamplingSettings.Mode);
+        public float[] ElapsedTimeValues => AmplitudeValues == null ? null : GetElapsedTimeValues(SamplingSettings.Mode);
 
         /// <summary>
         ///     The array corresponding to the waveform amplitude values where every value represents the timestamp that should be
         ///     attributed to each amplitude value.  For every index in the array, <see cref="AmplitudeValues" /><c>[x]</c>
         ///     corresponds to <see cref="TimeValues" /><c>[x]</c>.
         /// </summary>
-        public DateTime[] TimeValues => GetTimeValues(SamplingSettings.Mode);
+        public DateTime[] TimeValues => AmplitudeValues == null ? null : GetTimeValues(SamplingSettings.Mode);
 
         /// <summary>
         ///     The array corresponding to the waveform amplitude values where every value represents it's phase angle. The angle is
