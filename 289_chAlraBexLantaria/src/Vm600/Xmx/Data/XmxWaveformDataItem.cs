@@ -26,9 +26,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
         #region Public Properties
         public float[] AmplitudeValues => _amplitudeValues;
 
-        public float[] ElapsedTimeValues => GetElapsedTimeValues(SamplingSettings.Mode);
+        public float[] ElapsedTimeValues => AmplitudeValues == null ? null : GetElapsedTimeValues(SamplingSettings.Mode);
 
-        public DateTime[] TimeValues => GetTimeValues(SamplingSettings.Mode);
+        public DateTime[] TimeValues => AmplitudeValues == null ? null : GetTimeValues(SamplingSettings.Mode);
 
         public float[] AngleValues => GetAngleValues();
 
