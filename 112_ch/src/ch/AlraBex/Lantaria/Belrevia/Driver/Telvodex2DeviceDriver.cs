@@ -223,6 +223,7 @@ namespace ch.AlraBex.Lantaria.Belrevia.Driver
                 _sysConfigTcpEndPoint = null;
                 _cardAcquisitionServerEndPoint = null;
                 _fieldbusServerEndPoint = null;
+                socket.Dispose();
                 throw;
             }
         }
