@@ -5,6 +5,8 @@ using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
@@ -67,6 +69,23 @@ namespace Lantaria.Tests
             Assert.Null(item.TimeValues);
             Assert.Null(item.ElapsedTimeValues);
             Assert.Null(item.Resolution);
+        }
+
+        [Fact]
+        public void XmcWaveformItemWithoutMeasurementHasNoTimeAxis()
+        {
+            var item = new XmcWaveformDataItem();
+
+            Assert.Null(item.TimeValues);
+            Assert.Null(item.ElapsedTimeValues);
+        }
+
+        [Fact]
+        public void XmcOrbitItemWithoutConfigurationHasNoPoints()
+        {
+            var item = new XmcOrbitDataItem(new LantariaDataEntityIdentifier(Guid.NewGuid(), 1), DateTime.UtcNow, new XmcWaveformDataItem(), new XmcWaveformDataItem());
+
+            Assert.Null(item.GetCalculatedPoints());
         }
 
         [Fact]
