@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList.Configuration
         public override bool IsSameNode(ISelectionTreeListNode node)
         {
             // We can only compare with items of same type
-            if (node is not ConfigurationSelectionTreeListParentNode)
+            if (node is not ConfigurationSelectionTreeListParentNode || node is ConfigurationSelectionTreeListParentUnattachedNode)
             {
                 return false;
             }
