@@ -99,7 +99,7 @@ public class ApplicationAppearanceSettingsPane : SettingsItemPaneBase {
 	/// Previews the chosen theme without storing it; only ProcessChanges saves.
 	/// </summary>
 	private void OnApplyClick(object sender, EventArgs e) {
-		var selectedSkinName  = this.m_cmbPalette.SelectedItem.ToString();
+		var selectedSkinName  = this.m_cmbPalette.SelectedItem?.ToString();
 		var allowFormSkinning = this.m_checkEditAllowFormSkins.Checked;
 		LantariaApplicationAppearanceSettings.Instance.ApplySettings(selectedSkinName, allowFormSkinning);
 	}
