@@ -8,6 +8,7 @@ using ch.AlraBex.Lantaria.Controls;
 using ch.AlraBex.Lantaria.DataManagement.Common;
 using ch.AlraBex.Lantaria.DataManagement.Winform;
 using ch.AlraBex.Lantaria.Forms;
+using ch.AlraBex.Lantaria.Winform.Controls;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
@@ -86,6 +87,29 @@ namespace Lantaria.Tests
 
 			Assert.Empty(view.Documents);
 			Assert.Empty(manager.GetAllDocuments());
+		}
+
+		[Fact]
+		public void DurationControlClampsTheValueWhenTheDayUnitIsChosen()
+		{
+			using (var control = new DurationControl { AvailableDurationUnits = new[] { DurationUnit.Hour, DurationUnit.Day }, MaxValue = TimeSpan.FromDays(2) })
+			{
+				control.Duration = new Duration(40, DurationUnit.Hour);
+
+				((ImageComboBoxEdit)control.Controls.Find("m_imageComboBoxEditDurationUnit", true).Single()).SelectedIndex = 1;
+
+				Assert.Equal(new Duration(2, DurationUnit.Day), control.Duration);
+			}
+		}
+
+		[Fact]
+		public void FloatTextEditAcceptsATypedExponentLetterAsItsMantissa()
+		{
+			using (var edit = new LantariaFloatTextEdit())
+			{
+				Assert.True(edit.IsNumberTemporaryValid("2e", out string number));
+				Assert.Equal("2", number);
+			}
 		}
 	}
 }
