@@ -91,8 +91,6 @@ public class StatusReader : Reader<IStateEntityController>, IStatusReader
   /// <inheritdoc />
   public override bool TryInitialize(IXnpSocket socket, DateTime startTime, XnpDataTimestampSetter dataTimestampSetter)
   {
-    // Base initialization runs here before the null check and again after it.
-    base.TryInitialize(socket, startTime, dataTimestampSetter);
     _socket = socket ?? throw new ArgumentNullException("Socket may not be null when initializing XMX reader!");
 
     base.TryInitialize(socket, startTime, dataTimestampSetter);
