@@ -525,8 +525,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 				var esPolars = new LantariaPolarValue[_spectrumDataEntity!.LineCount + 1];
 				for (var i = 0; i < esPolars.Length; i++)
 				{
-					// Phase is filled only for peak hold. In the other modes it stays at its
-					// default of zero.
+					// Outside peak hold the phase comes from the analyzer.
 					if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
 					{
 						esPolars[i].Amplitude = (float)_amp!.Values[i];
@@ -535,10 +534,12 @@ public class XmcAuxiliaryProcessing : IDisposable
 					else if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Rms)
 					{
 						esPolars[i].Amplitude = (float)amplt[i];
+						esPolars[i].Phase = (float)_spectrumAnalyzer.Phase[i];
 					}
 					else
 					{
 						esPolars[i].Amplitude = (float)_spectrumAnalyzer.Amplt[i];
+						esPolars[i].Phase = (float)_spectrumAnalyzer.Phase[i];
 					}
 				}
                 _logger.Debug(@"{0} - {1}: {2} spectrum prepared", _card.Name, _spectrumDataEntity.Name, waveformDesc.TimeStamp);
