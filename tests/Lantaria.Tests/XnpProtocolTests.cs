@@ -1,6 +1,7 @@
 using System.IO;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
@@ -53,6 +54,40 @@ namespace Lantaria.Tests
 
 			Assert.Equal((byte)5, reply.ChannelId);
 			Assert.Equal(new[] { new DateTime(1970, 1, 1, 0, 1, 0, DateTimeKind.Utc).AddTicks(5), new DateTime(1970, 1, 1, 1, 0, 0, DateTimeKind.Utc) }, reply.DataAvailability.ToArray());
+		}
+
+		[Fact]
+		public void V2FactoryFindsTheMessageAfterLeadingBytes()
+		{
+			var message = new XnpMessageV2(new XnpSectionCollection()) { CommandResponseId = 0x0102, StatusId = 1, SequenceId = 78 };
+			var stream = new MemoryStream(new byte[] { 1, 2, 3 }.Concat(message.ToBinary()).ToArray());
+
+			var reading = Task.Run(() => new XnpMessageFactoryV2().ReadStream(stream));
+
+			Assert.True(reading.Wait(5000));
+			Assert.Equal(78u, reading.Result.SequenceId);
+		}
+
+		[Fact]
+		public void Xmc16DataAvailabilityFragmentGivesChannelAndTimestamps()
+		{
+			var sections = new XnpSectionCollection();
+			sections.Add(new XnpSection(XnpWordSize.Word32, BitConverter.GetBytes(1u).Concat(BitConverter.GetBytes(60u)).Concat(BitConverter.GetBytes(0u)).ToArray()));
+			sections.Add(new XnpSection(XnpWordSize.Word8, new byte[] { 5 }));
+
+			var reply = new GetDataAvailabilityResponseXmc16Message(true, 0x3001, sections);
+
+			Assert.Equal((byte)5, reply.ChannelId);
+			Assert.Equal(new[] { new DateTime(1970, 1, 1, 0, 1, 0, DateTimeKind.Utc) }, reply.DataAvailability.ToArray());
+		}
+
+		[Fact]
+		public void DisabledTimeSynchronizationIsReadBackFromItsText()
+		{
+			var text = new TimeSynchronizationConfiguration(TimeSynchronizationMode.Disabled).ToXmlString();
+
+			Assert.True(TimeSynchronizationConfiguration.TryParse(text, out var configuration));
+			Assert.Equal(TimeSynchronizationMode.Disabled, configuration.ServerType);
 		}
 	}
 }
