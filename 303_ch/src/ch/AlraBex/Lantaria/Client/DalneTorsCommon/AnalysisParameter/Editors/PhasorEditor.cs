@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
             // Rectifiers are judged against the first item's rectifier: every item must list it
             // among its compatible rectifiers. The check is skipped entirely when the first item
             // has no amplitude rectifier.
-            if (m_modifiedItems.First().AmplitudeRectifier != null && m_modifiedItems.Any(i => !i.AmplitudeRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().AmplitudeRectifier)))
+            if (m_modifiedItems.First().AmplitudeRectifier != null && m_modifiedItems.Any(i => i.AmplitudeRectifier == null || !i.AmplitudeRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().AmplitudeRectifier)))
             {
                 throw new ArgumentException(Resources.AnalysisParameter.ArgumentException_SameRectifiers);
             }
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
             {
                 throw new ArgumentException(Resources.AnalysisParameter.ArgumentException_SameUnitsGroup);
             }
-            if (m_modifiedItems.First().FrequencyRectifier != null && m_modifiedItems.Any(i => !i.FrequencyRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().FrequencyRectifier)))
+            if (m_modifiedItems.First().FrequencyRectifier != null && m_modifiedItems.Any(i => i.FrequencyRectifier == null || !i.FrequencyRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().FrequencyRectifier)))
             {
                 throw new ArgumentException(Resources.AnalysisParameter.ArgumentException_SameRectifiers);
             }
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
             {
                 throw new ArgumentException(Resources.AnalysisParameter.ArgumentException_SameUnitsGroup);
             }
-            if (m_modifiedItems.First().PhaseRectifier != null && m_modifiedItems.Any(i => !i.PhaseRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().PhaseRectifier)))
+            if (m_modifiedItems.First().PhaseRectifier != null && m_modifiedItems.Any(i => i.PhaseRectifier == null || !i.PhaseRectifier.CompatibleRectifiers.Contains(m_modifiedItems.First().PhaseRectifier)))
             {
                 throw new ArgumentException(Resources.AnalysisParameter.ArgumentException_SameRectifiers);
             }
