@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes
                 base.Copy(items);
                 // Counts are rebuilt from the copied items, not adjusted from the old ones.
                 this.InitializeQualityCount();
-                AddToCounters(items);
+                AddToCounters(this);
             }
         }
 
