@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls;
+using ch.AlraBex.Lantaria.Client.DalneTorsCommon.DataTypes;
 using ch.AlraBex.Lantaria.Client.Winform;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Controls;
@@ -109,6 +111,45 @@ namespace Lantaria.Tests
 			{
 				Assert.True(edit.IsNumberTemporaryValid("2e", out string number));
 				Assert.Equal("2", number);
+			}
+		}
+
+		[Fact]
+		public void DurationInYearsConvertsWithThreeHundredSixtyFiveDaysAYear()
+		{
+			TimeDuration duration = new TimeDuration(2, ch.AlraBex.Lantaria.Client.TimeUnit.Year);
+
+			Assert.Equal(730, duration.ConvertValueTo(ch.AlraBex.Lantaria.Client.TimeUnit.Day), 6);
+			Assert.Equal(2 * 365 * 24 * 3600.0, duration.ConvertToSecond(), 6);
+		}
+
+		[Fact]
+		public void HistoryComboBoxKeepsItsEntriesWhenSavedWithAnEmptyBox()
+		{
+			string source = "WinformTests" + Guid.NewGuid().ToString("N");
+			using (PersistentComboBox box = new PersistentComboBox())
+			{
+				box.HistorySource = source;
+				try
+				{
+					box.Text = "pump";
+					box.PersistContent();
+					box.Text = "motor";
+					box.PersistContent();
+					box.Text = string.Empty;
+					box.PersistContent();
+
+					using (PersistentComboBox reloaded = new PersistentComboBox())
+					{
+						reloaded.HistorySource = source;
+
+						Assert.Equal(new[] { "motor", "pump" }, reloaded.Items.Cast<Nevron.UI.WinForm.Controls.NListBoxItem>().Select(i => i.Text));
+					}
+				}
+				finally
+				{
+					File.Delete(box.HistorySource);
+				}
 			}
 		}
 	}
