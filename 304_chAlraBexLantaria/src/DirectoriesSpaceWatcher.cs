@@ -30,6 +30,7 @@ namespace ch.AlraBex.Lantaria
         private bool _isInLowDiskWarning;
         private readonly HashSet<string> _drivesInLowDiskWarning = new HashSet<string>();
         private bool _isInLowDiskCritical;
+        private readonly HashSet<string> _drivesInLowDiskCritical = new HashSet<string>();
         private readonly DirectoriesSpaceLimit _warningLimit;
         private readonly DirectoriesSpaceLimit _criticalLimit;
 
@@ -96,6 +97,7 @@ namespace ch.AlraBex.Lantaria
                 _isInLowDiskWarning = false;
                 _drivesInLowDiskWarning.Clear();
                 _isInLowDiskCritical = false;
+                _drivesInLowDiskCritical.Clear();
                 _storageWatcherThread = new MonitoredThread(StorageWatcherThread, "Space watcher thread", false);
                 _storageWatcherThread.Thread.Start();
                 _logger.Information("Directories space watcher started. Warning Limit: {0}. Critical Limit: {1}.", _warningLimit.LimitDescription, _criticalLimit.LimitDescription);
@@ -169,7 +171,7 @@ namespace ch.AlraBex.Lantaria
                             }
                             if (_criticalLimit.IsLimitDefined && _criticalLimit.CheckIfLimitIsReached(freeSpaceInMegaBytes, totalSpaceInMegaBytes))
                             {
-                                if (!_isInLowDiskCritical)
+                                if (_drivesInLowDiskCritical.Add(directoryByDrive.Key) && !_isInLowDiskCritical)
                                 {
                                     _isInLowDiskCritical = true;
                                     // Each event carries the directories of the drive that changed
@@ -177,7 +179,7 @@ namespace ch.AlraBex.Lantaria
                                     LowDiskSpaceCriticalDown?.Invoke(this, new LowDiskSpaceEventArgs(directoryByDrive.Value, _warningLimit.LimitDescription, _criticalLimit.LimitDescription));
                                 }
                             }
-                            else if (_isInLowDiskCritical)
+                            else if (_drivesInLowDiskCritical.Remove(directoryByDrive.Key) && _drivesInLowDiskCritical.Count == 0)
                             {
                                 _isInLowDiskCritical = false;
                                 LowDiskSpaceCriticalUp?.Invoke(this, new LowDiskSpaceEventArgs(directoryByDrive.Value, _warningLimit.LimitDescription, _criticalLimit.LimitDescription));
