@@ -6,6 +6,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
+using ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers;
 using ch.AlraBex.Lantaria.Settings;
 using Xunit;
 
@@ -80,6 +81,17 @@ namespace Lantaria.Tests
 				Assert.False(converted);
 				Assert.Equal(saved.ReferenceClockSettings, loaded.ReferenceClockSettings);
 			}
+		}
+
+		[Fact]
+		public void SavedDurationLoadsBackWithItsValueAndUnit()
+		{
+			var serializer = new DurationSerializer();
+
+			Duration loaded = serializer.Parse(serializer.Export(new Duration(2.5, DurationUnit.Day)));
+
+			Assert.Equal(2.5, loaded.Value);
+			Assert.Equal(DurationUnit.Day, loaded.Unit);
 		}
 	}
 }

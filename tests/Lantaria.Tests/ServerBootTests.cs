@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using System.Threading.Tasks;
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Server.Common;
 using ch.AlraBex.Lantaria.Server.Core.LiveData;
 using Lantaria.Server.BootStrapper;
@@ -25,6 +27,42 @@ namespace Lantaria.Tests
 			{
 				return new ReturnMessage(null, null, 0, null, (IMethodCallMessage)message);
 			}
+		}
+
+		private class Counter : IReadablePerformanceCounter
+		{
+			public string Unit => "%";
+
+			public string ModuleName => "Server";
+
+			public string Name => "Queue";
+
+			public double? MinimumValue => 0;
+
+			public double? MaximumValue => 100;
+
+			public bool TryGetNextValue(out float nextValue)
+			{
+				nextValue = 42;
+				return true;
+			}
+		}
+
+		[Fact]
+		public void LastMonitorLeavingFromItsOwnValueHandlerStopsThePolling()
+		{
+			IPerformanceValueGetter getter = new PerformanceCounterValueGetter(new Counter());
+			var left = new ManualResetEventSlim();
+			EventHandler<IPerformanceValueGetter, EventArgs<double>> handler = null;
+			handler = (sender, args) =>
+			{
+				getter.NewValue -= handler;
+				left.Set();
+			};
+
+			getter.NewValue += handler;
+
+			Assert.True(left.Wait(TimeSpan.FromSeconds(20)));
 		}
 
 		[Fact]
