@@ -655,7 +655,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 						}
 						else
 						{
-							_waveformQueue.Add(waveformDesc);
+							_waveformQueue.Add(waveformDesc, cancellationTokenSource.Token);
 							// This only advances for queued waveforms. A block that failed or was
 							// skipped is therefore asked for again in the next period by
 							// GetNextTimeStamp.
