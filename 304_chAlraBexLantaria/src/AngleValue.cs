@@ -346,7 +346,9 @@ namespace ch.AlraBex.Lantaria
 		{
 			writer.WriteStartElement(XMLELEMENT_ANGLEVALUE);
 			// The convention element is written before the Base element.
+			writer.WriteStartElement(XMLELEMENT_ANGLECONVENTION);
 			Convention.WriteXml(writer);
+			writer.WriteEndElement();
 			writer.WriteStartElement(XMLELEMENT_BASE);
 
 			base.WriteXml(writer);
