@@ -5,10 +5,14 @@ using System.Xml.Linq;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Data.Hydro;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 using ch.AlraBex.Lantaria.Persistance.Engine;
+using ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration;
+using ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.SerializationForDevice;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -49,6 +53,15 @@ namespace Lantaria.Tests
         }
 
         [Fact]
+        public void ExtractedCymeDorConfigurationWithADefaultNamespaceCanBeWritten()
+        {
+            const string configuration = "<CYMEDOR_CONFIG xmlns=\"urn:device\"><Rack /></CYMEDOR_CONFIG>";
+
+            Assert.Equal("<CYMEDOR_CONFIG><Rack /></CYMEDOR_CONFIG>", XmxSerializationHelper.ExtractCymeDorConfiguration(XDocument.Parse(configuration)).ToString(SaveOptions.DisableFormatting));
+            Assert.Equal("<CYMEDOR_CONFIG><Rack /></CYMEDOR_CONFIG>", Mpc4g2SerializationHelper.ExtractCymeDorConfiguration(XDocument.Parse(configuration)).ToString(SaveOptions.DisableFormatting));
+        }
+
+        [Fact]
         public void HydroWaveformItemWithoutMeasurementHasNoTimeAxis()
         {
             var item = new HydroWaveformDataItem();
@@ -56,6 +69,23 @@ namespace Lantaria.Tests
             Assert.Null(item.TimeValues);
             Assert.Null(item.ElapsedTimeValues);
             Assert.Null(item.Resolution);
+        }
+
+        [Fact]
+        public void XmcWaveformItemWithoutMeasurementHasNoTimeAxis()
+        {
+            var item = new XmcWaveformDataItem();
+
+            Assert.Null(item.TimeValues);
+            Assert.Null(item.ElapsedTimeValues);
+        }
+
+        [Fact]
+        public void XmcOrbitItemWithoutConfigurationHasNoPoints()
+        {
+            var item = new XmcOrbitDataItem(new LantariaDataEntityIdentifier(Guid.NewGuid(), 1), DateTime.UtcNow, new XmcWaveformDataItem(), new XmcWaveformDataItem());
+
+            Assert.Null(item.GetCalculatedPoints());
         }
 
         [Fact]

@@ -65,7 +65,7 @@ public class ApplicationAppearanceSettingsPane : SettingsItemPaneBase {
 	public override void ProcessChanges() {
 		// Order matters: the values are saved before they are applied, so the applied theme is the
 		// persisted one.
-		LantariaApplicationAppearanceSettings.Instance.SelectedSkinName = this.m_cmbPalette.SelectedItem.ToString();
+		LantariaApplicationAppearanceSettings.Instance.SelectedSkinName = this.m_cmbPalette.SelectedItem?.ToString() ?? LantariaApplicationAppearanceSettings.Instance.SelectedSkinName;
 		LantariaApplicationAppearanceSettings.Instance.AllowFormSkins   = this.m_checkEditAllowFormSkins.Checked;
 		LantariaApplicationAppearanceSettings.Instance.Save();
 		LantariaApplicationAppearanceSettings.Instance.ApplySettings();
@@ -99,7 +99,7 @@ public class ApplicationAppearanceSettingsPane : SettingsItemPaneBase {
 	/// Previews the chosen theme without storing it; only ProcessChanges saves.
 	/// </summary>
 	private void OnApplyClick(object sender, EventArgs e) {
-		var selectedSkinName  = this.m_cmbPalette.SelectedItem.ToString();
+		var selectedSkinName  = this.m_cmbPalette.SelectedItem?.ToString();
 		var allowFormSkinning = this.m_checkEditAllowFormSkins.Checked;
 		LantariaApplicationAppearanceSettings.Instance.ApplySettings(selectedSkinName, allowFormSkinning);
 	}

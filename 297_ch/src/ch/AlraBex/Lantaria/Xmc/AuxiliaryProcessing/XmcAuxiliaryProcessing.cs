@@ -82,7 +82,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 		_requestCount = GetRequestCount();
 		_requestRate = GetRequestRate();
 		_updateRate =
-			TimeSpan.FromTicks(_auxiliaryProcessing.UpdateRate.Ticks / BLOCK_LENGTH_IN_TICKS * BLOCK_LENGTH_IN_TICKS);
+			TimeSpan.FromTicks(Math.Max(1L, _auxiliaryProcessing.UpdateRate.Ticks / BLOCK_LENGTH_IN_TICKS) * BLOCK_LENGTH_IN_TICKS);
 		_waveformQueue = new BlockingCollection<WaveformDescriptor>(_requestCount);
 		_getDeviceClockConverter = getClockConverter;
 		_cantCreateAuxiliaryTimeStamps = [];
@@ -267,6 +267,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 	{
 		try
 		{
+			var cancellationTokenSource = _processingRunningCancellationTokenSource;
 			InitializeProcessing();
 			var lastSpectrumDeviceTimeStamp = DateTime.MinValue;
 			do
@@ -339,7 +340,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 									// failed, and only then is data published.
 									if (TryUpdateSpectrumAnalyzer(ref missingData))
 									{
-										break;
+										continue;
 									}
 
 									// peak hold averaging
@@ -384,6 +385,10 @@ public class XmcAuxiliaryProcessing : IDisposable
 							}
 						}
 					}
+					else if (waveformDesc is not null)
+					{
+						lastSpectrumDeviceTimeStamp = waveformDesc.TimeStamp;
+					}
 				}
 				catch (Exception ex)
 				{
@@ -408,7 +413,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 					_phs.Clear();
 					_lastPhs.Clear();
 				}
-			} while (!_processingRunningCancellationTokenSource.Token.IsCancellationRequested);
+			} while (cancellationTokenSource is { IsCancellationRequested: false });
 		}
 		catch (ThreadInterruptedException)
 		{
@@ -520,8 +525,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 				var esPolars = new LantariaPolarValue[_spectrumDataEntity!.LineCount + 1];
 				for (var i = 0; i < esPolars.Length; i++)
 				{
-					// Phase is filled only for peak hold. In the other modes it stays at its
-					// default of zero.
+					// Outside peak hold the phase comes from the analyzer.
 					if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
 					{
 						esPolars[i].Amplitude = (float)_amp!.Values[i];
@@ -530,10 +534,12 @@ public class XmcAuxiliaryProcessing : IDisposable
 					else if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.Rms)
 					{
 						esPolars[i].Amplitude = (float)amplt[i];
+						esPolars[i].Phase = (float)_spectrumAnalyzer.Phase[i];
 					}
 					else
 					{
 						esPolars[i].Amplitude = (float)_spectrumAnalyzer.Amplt[i];
+						esPolars[i].Phase = (float)_spectrumAnalyzer.Phase[i];
 					}
 				}
                 _logger.Debug(@"{0} - {1}: {2} spectrum prepared", _card.Name, _spectrumDataEntity.Name, waveformDesc.TimeStamp);
@@ -589,6 +595,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 	{
 		try
 		{
+			var cancellationTokenSource = _processingRunningCancellationTokenSource;
 			var lastRequestedWaveformDeviceTimeStamp = DateTime.MinValue;
 			do
 			{
@@ -643,12 +650,12 @@ public class XmcAuxiliaryProcessing : IDisposable
 						else if (waveformDesc.Waveform.Length != _auxiliaryProcessing.WaveformSize)
 						{
 							_cantCreateAuxiliaryTimeStamps.Add(waveformDesc.TimeStamp);
-							_cantCreateAuxiliaryLoggerTimer.Stop();
-							_cantCreateAuxiliaryLoggerTimer.Start();
+							if (!_cantCreateAuxiliaryLoggerTimer.Enabled)
+								_cantCreateAuxiliaryLoggerTimer.Start();
 						}
 						else
 						{
-							_waveformQueue.Add(waveformDesc);
+							_waveformQueue.Add(waveformDesc, cancellationTokenSource.Token);
 							// This only advances for queued waveforms. A block that failed or was
 							// skipped is therefore asked for again in the next period by
 							// GetNextTimeStamp.
@@ -677,7 +684,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 					_logger.Error(ex, @"{0} - {1}: {2}", _card.Name, _auxiliaryProcessing.ProcessingBlock.Name,
 						ex.Message);
 				}
-			} while (!_processingRunningCancellationTokenSource.Token.IsCancellationRequested);
+			} while (cancellationTokenSource is { IsCancellationRequested: false });
 		}
 		catch (ThreadInterruptedException)
 		{
