@@ -65,9 +65,9 @@ namespace ch.AlraBex.Lantaria.Threading
           // lock order stays one way.
           lock (_loggingTimer)
           {
-            // The dropped item's wait handle is never set, so a caller waiting on it keeps
-            // waiting.
+            // The dropped item's wait handle is set so that a caller waiting on it is released.
             Tuple<string, Action, EventWaitHandle?> droppedTask = _actionsToExecute.Dequeue();
+            droppedTask.Item3?.Set();
             if (!_numberOfDroppedTaskByMethod.ContainsKey(droppedTask.Item1))
             {
               _numberOfDroppedTaskByMethod.Add(droppedTask.Item1, 1);
