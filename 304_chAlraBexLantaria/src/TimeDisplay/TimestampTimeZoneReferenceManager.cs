@@ -124,6 +124,7 @@ public sealed class TimestampTimeZoneReferenceManager
     public TimeZoneInfo GetTimeZoneInfo(TimestampTimeZone timestampTimeZone)
     {
         TimeZoneInfo result;
+        bool localChanged = false;
         lock (m_lock)
         {
             switch (timestampTimeZone)
@@ -134,12 +135,8 @@ public sealed class TimestampTimeZoneReferenceManager
                 TimeZoneInfo.ClearCachedData();
                 // Subscribers are told only when the local zone is the one being displayed; for
                 // other zones the new value is simply stored.
-                bool localChanged = !m_localTimeZoneInfo.Equals(TimeZoneInfo.Local) && TimestampTimeZone == TimestampTimeZone.LocalComputerTime;
+                localChanged = !m_localTimeZoneInfo.Equals(TimeZoneInfo.Local) && TimestampTimeZone == TimestampTimeZone.LocalComputerTime;
                 m_localTimeZoneInfo = TimeZoneInfo.Local;
-                if (localChanged)
-                {
-                    NotifyTimestampTimeZoneChanged();
-                }
                 result = m_localTimeZoneInfo;
                 break;
                 case TimestampTimeZone.SiteTime:
@@ -151,6 +148,10 @@ public sealed class TimestampTimeZoneReferenceManager
                 default:
                 throw new NotSupportedException($"{EncryptedStrings.Get(10516)}{TimestampTimeZone}");
             }
+        }
+        if (localChanged)
+        {
+            NotifyTimestampTimeZoneChanged();
         }
         return result;
     }
@@ -189,7 +190,7 @@ public sealed class TimestampTimeZoneReferenceManager
         {
             return dateTime;
         }
-        TimeSpan timeSpan = fromTimeZoneInfo.GetUtcOffset(dateTime);
+        TimeSpan timeSpan = fromTimeZoneInfo?.GetUtcOffset(dateTime) ?? TimeSpan.Zero;
         DateTime result;
         try
         {
