@@ -70,8 +70,14 @@ namespace ch.AlraBex.Lantaria.UndoRedo
             // instead of clearing it, which is what makes the undone step redoable.
             _isUndoing = true;
             var undoAction = _undoableActions.Pop();
-            undoAction.Revert();
-            _isUndoing = false;
+            try
+            {
+                undoAction.Revert();
+            }
+            finally
+            {
+                _isUndoing = false;
+            }
             ActionUndone?.Invoke(this, undoAction);
 
             return true;
@@ -88,8 +94,14 @@ namespace ch.AlraBex.Lantaria.UndoRedo
             // registers goes back onto the undo stack.
             _isRedoing = true;
             var redoAction = _redoableActions.Pop();
-            redoAction.Revert();
-            _isRedoing = false;
+            try
+            {
+                redoAction.Revert();
+            }
+            finally
+            {
+                _isRedoing = false;
+            }
             ActionRedone?.Invoke(this, redoAction);
 
             return true;
@@ -122,8 +134,14 @@ namespace ch.AlraBex.Lantaria.UndoRedo
                 // Actions registered while the cancelled transaction reverts are ignored, so the
                 // rollback records no history.
                 _isCancellingTransaction = true;
-                transaction.Revert();
-                _isCancellingTransaction = false;
+                try
+                {
+                    transaction.Revert();
+                }
+                finally
+                {
+                    _isCancellingTransaction = false;
+                }
             }
             else
             {
