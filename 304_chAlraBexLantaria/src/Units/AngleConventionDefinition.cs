@@ -105,12 +105,12 @@ internal class AngleConventionDefinition
 
     public string GetPositivePattern(Unit targetUnit, bool showUnit, string convention)
     {
-        return string.Format(GetCommonPattern(targetUnit, showUnit, convention), PositiveChar, targetUnit.Symbol, convention);
+        return string.Format(GetCommonPattern(targetUnit, showUnit, convention), string.Empty, PositiveChar, targetUnit.Symbol, convention, "{0}");
     }
 
     public string GetNegativePattern(Unit targetUnit, bool showUnit, string convention)
     {
-        return string.Format(GetCommonPattern(targetUnit, showUnit, convention), NegativeChar, targetUnit.Symbol, convention);
+        return string.Format(GetCommonPattern(targetUnit, showUnit, convention), string.Empty, NegativeChar, targetUnit.Symbol, convention, "{0}");
     }
 
     /// <summary>
@@ -243,9 +243,8 @@ internal class AngleConventionDefinition
         }
 
         value = StandardizeValue(unit, value);
-        // The index 4 placeholder receives no argument, so a non-empty float pattern makes
-        // string.Format throw.
-        string text = (string.IsNullOrEmpty(floatPattern) ? "{0}" : ("{4}" + floatPattern + "{0}"));
+        // A non-empty float pattern is applied as the format string of the number placeholder.
+        string text = (string.IsNullOrEmpty(floatPattern) ? "{0}" : ("{0:" + floatPattern + "}"));
         string obj = (unit.Equals(SystemUnitsProvider.Units.Degree) ? "{2}" : " {2}");
         // Zero is never signed, even with ShowAlwaysSign; the sign goes before or after the number
         // and unit as PutSignAtEnd says.
@@ -273,7 +272,7 @@ internal class AngleConventionDefinition
         string text3 = value.ToLower();
         // Both sign characters are removed anywhere in the text before parsing; the sign is then
         // taken only from the configured end of the text.
-        if (float.TryParse(text3.SeparateScientificNumber(out var firstPart, out var secondPart) ? (firstPart.Replace(text2, "").Replace(text, "").Trim() + "#" + secondPart) : text3.Replace(text2, "").Replace(text, "").Trim(), out var result2))
+        if (float.TryParse(text3.SeparateScientificNumber(out var firstPart, out var secondPart) ? (firstPart.Replace(text2, "").Replace(text, "").Trim() + "e" + secondPart) : text3.Replace(text2, "").Replace(text, "").Trim(), out var result2))
         {
             // Matching is case-insensitive because both the input and the sign characters are
             // lowered.
