@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace ch.AlraBex.Lantaria.Units
 {
@@ -33,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Units
       if (tokens.Count == 1)
       {
         float value;
-        if (Single.TryParse(tokens[0], out value))
+        if (Single.TryParse(tokens[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
         {
           return new SingleExpression(value);
         }
@@ -52,28 +53,28 @@ namespace ch.AlraBex.Lantaria.Units
       ExpressionOperator op;
       int operatorIndex;
 
-      // Operators are searched from lowest to highest precedence and the first occurrence becomes
-      // the root, so lower-precedence operators bind last. Because the first occurrence is taken,
-      // "a-b-c" splits as a-(b-c) and evaluates like a-b+c.
-      if (tokens.Contains("-"))
+      // Operators are searched from lowest to highest precedence, so lower-precedence operators bind
+      // last. For + and - or * and / the last occurrence becomes the root, so "a-b-c" splits as
+      // (a-b)-c; for ^ the first occurrence is taken.
+      if (tokens.LastIndexOf("-") > tokens.LastIndexOf("+"))
       {
         op = ExpressionOperator.Sub;
-        operatorIndex = tokens.IndexOf("-");
+        operatorIndex = tokens.LastIndexOf("-");
       }
       else if (tokens.Contains("+"))
       {
         op = ExpressionOperator.Add;
-        operatorIndex = tokens.IndexOf("+");
+        operatorIndex = tokens.LastIndexOf("+");
       }
-      else if (tokens.Contains("/"))
+      else if (tokens.LastIndexOf("/") > tokens.LastIndexOf("*"))
       {
         op = ExpressionOperator.Div;
-        operatorIndex = tokens.IndexOf("/");
+        operatorIndex = tokens.LastIndexOf("/");
       }
       else if (tokens.Contains("*"))
       {
         op = ExpressionOperator.Mul;
-        operatorIndex = tokens.IndexOf("*");
+        operatorIndex = tokens.LastIndexOf("*");
       }
       else if (tokens.Contains("^"))
       {
@@ -131,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Units
           // by TryParse.
           expression = expression.Remove(0, number.Length - 1);
 
-          if (Single.TryParse(number, out _))
+          if (Single.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _))
           {
             if (isNumberNegative)
             {
