@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Units
       string res = sb.ToString();
       // Removes the trailing " * "; an expression with no terms, such as "m/m", has an empty
       // buffer here.
-      return res.Substring(0, res.Length - 3);
+      return res.Length >= 3 ? res.Substring(0, res.Length - 3) : res;
     }
 
     public bool Equals(PhysicalExpression other)
@@ -261,7 +261,9 @@ namespace ch.AlraBex.Lantaria.Units
       {
         foreach (PhysicalExpressionTerm t in term.UnitsGroup.Composition)
         {
-          AddBase(t);
+          PhysicalExpressionTerm scaled = t.Copy();
+          scaled.Exponent *= term.Exponent;
+          AddBase(scaled);
         }
       }
       else
