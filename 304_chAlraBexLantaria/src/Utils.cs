@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria
             // Both ids are 32-bit hashes, so they share bits around bit 31. The second is
             // sign-extended to long before the shift, and a negative first id fills the high 32
             // bits with ones.
-            return GetUniqueId() ^ (GetUniqueId() << 31);
+            return GetUniqueId() ^ ((long)GetUniqueId() << 31);
         }
 
         public static DateTime GetAlignedActivationTime(TimeSpan timeout)
@@ -408,12 +408,13 @@ namespace ch.AlraBex.Lantaria
                 case TimeRangeOption.Today:
                 case TimeRangeOption.ThisWeek:
                 case TimeRangeOption.ThisMonth:
-                    // In the "This…" and "Until…" cases startTime is still local here and is never
-                    // converted back, so these branches return local values.
+                    // In the "This…" and "Until…" cases startTime is still local here and is
+                    // converted back to UTC after flooring.
                     if (minimumDuration is not null)
                     {
                         startTime = startTime.Floor((TimeSpan)minimumDuration);
                     }
+                    startTime = startTime.ToUniversalTime();
                     endTime = startTime + intervalTimeSpan;
                     if (minimumDuration is not null)
                     {
@@ -429,6 +430,7 @@ namespace ch.AlraBex.Lantaria
                     {
                         startTime = startTime.Floor((TimeSpan)minimumDuration);
                     }
+                    startTime = startTime.ToUniversalTime();
                     endTime = startTime + intervalTimeSpan;
                     if (minimumDuration is not null)
                     {
@@ -524,9 +526,8 @@ namespace ch.AlraBex.Lantaria
             {
                 if (resourceStream != null)
                 {
-                    // Each byte is widened one-to-one to a char and written with StreamWriter's
-                    // default UTF-8 encoding. Bytes above 0x7F therefore change on disk, so this
-                    // copy is only byte-exact for ASCII content.
+                    // Each byte is widened one-to-one to a char and written with Latin-1
+                    // encoding, which maps each char back to the same byte value.
                     var file = new byte[resourceStream.Length];
                     var characters = new char[resourceStream.Length];
 
@@ -538,7 +539,7 @@ namespace ch.AlraBex.Lantaria
                         characters[i] = (char)file[i];
                     }
 
-                    using (var writer = new StreamWriter(destinationFileName))
+                    using (var writer = new StreamWriter(destinationFileName, false, System.Text.Encoding.GetEncoding(28591)))
                     {
                         writer.Write(characters);
                         writer.Flush();
