@@ -178,7 +178,12 @@ namespace ch.AlraBex.Lantaria.Validation
             }
             else
             {
-                // Assumes value is not null when a path is given.
+                // A null value has no property to read at the given path.
+                if (value == null)
+                {
+                    return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesValueIsNotComparable);
+                }
+
                 var property = value.GetType().GetProperty(path);
                 if (property == null)
                 {
@@ -224,7 +229,12 @@ namespace ch.AlraBex.Lantaria.Validation
             }
             else
             {
-                // Assumes the sibling property value is not null when a path is given.
+                // A null sibling property value has no property to read at the given path.
+                if (value == null)
+                {
+                    return new ValidationResult(Localization.Common.ValidationAttributes.ComparePropertiesPropertyValueIsNotComparable);
+                }
+
                 var targetPropertyInfo = value.GetType().GetProperty(propertyPath);
                 if (targetPropertyInfo == null)
                 {
