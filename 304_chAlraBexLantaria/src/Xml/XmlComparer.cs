@@ -118,9 +118,14 @@ namespace ch.AlraBex.Lantaria.Xml
                 return false;
             }
 
-            // InnerText is compared last, so text is still checked even though text nodes are
+            // The element's own text is compared last, so text is still checked even though text nodes are
             // excluded from the child comparison.
-            return elementA.NamespaceURI == elementB.NamespaceURI && elementA.LocalName == elementB.LocalName && AreAttributesEquals(elementA, elementB) && AreChildNodesEquals(elementA, elementB) && Equals(elementA.InnerText, elementB.InnerText);
+            return elementA.NamespaceURI == elementB.NamespaceURI && elementA.LocalName == elementB.LocalName && AreAttributesEquals(elementA, elementB) && AreChildNodesEquals(elementA, elementB) && Equals(GetOwnText(elementA), GetOwnText(elementB));
+        }
+
+        private static string GetOwnText(XmlElement element)
+        {
+            return string.Concat(element.ChildNodes.Cast<XmlNode>().Where(n => n.NodeType == XmlNodeType.Text).Select(n => n.Value));
         }
 
         private bool AreAttributesEquals(XmlElement elementA, XmlElement elementB)
