@@ -25,11 +25,13 @@ namespace ch.AlraBex.Lantaria.Xml
                         ? node.OwnerDocument.CreateElement(name, namespaceUri)
                         : node.OwnerDocument.CreateElement(namespacePrefix, name, namespaceUri);
 
-                // Attributes are moved, not copied, so the loop ends once the old element has none
-                // left.
-                while (node.HasAttributes)
+                // Attributes are moved, not copied; the loop walks a snapshot of the old element's
+                // attributes.
+                var attributes = new XmlAttribute[node.Attributes.Count];
+                node.Attributes.CopyTo(attributes, 0);
+                foreach (var attribute in attributes)
                 {
-                    newElement.SetAttributeNode(node.RemoveAttributeNode(node.Attributes[0]));
+                    newElement.SetAttributeNode(node.RemoveAttributeNode(attribute));
                 }
 
                 while (node.HasChildNodes)
