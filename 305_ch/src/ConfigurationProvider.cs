@@ -240,6 +240,10 @@ class ConfigurationProvider
                 Helper.HasChanges = true;
             }
         }
+        catch (ConfigurationSaveException)
+        {
+            LantariaMessageBox.ShowError(Resources.Msg_ConsistencyCheckOnSave);
+        }
         catch
         {
             _isExecutingAction = false;
