@@ -274,12 +274,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                     Helper.HasChanges = true;
                 }
             }
+            catch (ConfigurationValidationException)
+            {
+                throw;
+            }
             catch
             {
                 // The flag is cleared first so that OnConfigurationSourceConnectionLost actually
                 // raises the event.
                 _isExecutingAction = false;
                 OnConfigurationSourceConnectionLost(_source, EventArgs.Empty);
+                throw;
             }
             finally
             {
@@ -381,6 +386,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                     return SaveResult.Cancelled;
                 }
             }
+            catch (ConfigurationValidationException)
+            {
+                throw;
+            }
             catch
             {
                 _isExecutingAction = false;
@@ -475,6 +484,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Core
                 if (!confirmed)
                 {
                     _logger.Information("Activation process aborted on IsConfigurationActivationConfirmed()");
+                    this.HandleUncompletedConfigurationActivation(activableConfiguratorCores);
                     return null;
                 }
 
