@@ -33,7 +33,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
                 }
                 // The old tool tip is hidden before it is replaced, because once the field points
                 // elsewhere nothing can hide it.
-                m_toolTip.Hide(Parent);     // hide the old tool tip
+                if (Parent != null)
+                {
+                    m_toolTip.Hide(Parent);     // hide the old tool tip
+                }
                 m_toolTip = value;
             }
         }
