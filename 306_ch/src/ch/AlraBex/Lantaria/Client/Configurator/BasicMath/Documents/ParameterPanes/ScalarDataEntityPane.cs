@@ -255,6 +255,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                     (!(variableInfo.Variable is VectorVariable) && variableInfo.DataEntity is IVectorDataEntity))
                 {
                     var newVariable = CreateVariable(entity, variableInfo.DataEntity);
+                    newVariable.Name = variableInfo.Variable.Name;
+                    newVariable.QualityName = variableInfo.Variable.QualityName;
+                    newVariable.TestValue = variableInfo.Variable.TestValue;
                     var variableIndex = entity.Variables.IndexOf(variableInfo.Variable);
 
                     // The old wrapper is detached first, so it raises no further events once it
@@ -374,8 +377,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
 
         private static StaticVariable CreateVariable(ScalarDataEntity basicMathDataEntity, IStaticDataEntity referencedDataEntity)
         {
-            // The generated name depends only on the current variable count.
-            var name = AutoNaming.GetIndexToChars(basicMathDataEntity.Variables.Count, basicMathDataEntity.Variables.Count);
+            // The generated name starts from the current variable count and skips names in use.
+            var nameIndex = basicMathDataEntity.Variables.Count;
+            string name;
+            do
+            {
+                name = AutoNaming.GetIndexToChars(nameIndex, nameIndex);
+                nameIndex++;
+            }
+            while (basicMathDataEntity.Variables.Any(v => v.Name == name));
             StaticVariable variable;
             if (!(referencedDataEntity is IVectorDataEntity))
             {
