@@ -62,6 +62,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
                 return true;
             }
 
+            public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+            {
+                return new StandardValuesCollection(Enum.GetValues(typeof(DurationUnit)).Cast<DurationUnit>().Where(unit => unit != DurationUnit.Undefined && unit.IsTimeUnit()).ToArray());
+            }
+
             public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
             {
                 // conversion from string to DurationUnit allowed
