@@ -140,8 +140,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
                         if (!cpb.InputSpectra.Contains(x))
                         {
                             // UserId is set before the entry is added, so the first input gets 1
-                            // and the next gets Count + 1.
-                            x.UserId = cpb.InputSpectra.Count + 1;
+                            // and the next gets the highest existing UserId + 1.
+                            x.UserId = cpb.InputSpectra.Select(s => s.UserId).DefaultIfEmpty(0).Max() + 1;
                             cpb.InputSpectra.Add(x);
                             m_spectraInfo.Add(new SpectrumDataEntityItem(x));
                             // The dialog is repopulated after each add so the spectrum just added
