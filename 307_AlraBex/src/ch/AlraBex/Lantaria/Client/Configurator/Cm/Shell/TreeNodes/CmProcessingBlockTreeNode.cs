@@ -324,6 +324,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Shell.TreeNodes
                 // test here is always true. What decides a match is the key, and the first
                 // spectrum with an equal key wins.
                 if (!ReferenceEquals(processing.PeakHoldInputSpectrum, spectrum) &&
+                    processing.PeakHoldInputSpectrum != null &&
                     processing.PeakHoldInputSpectrum.Key.Equals(spectrum.Key))
                 {
                     newInput = spectrum;
