@@ -68,12 +68,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 
         public void UnbindAlarms(IDataEntity entity)
         {
-            // The add tab, if present, is the last page, so taking index 0 each time removes every
-            // alarm tab and leaves only the add tab.
+            // The add tab, if present, may sit anywhere, so each pass takes the first page that is
+            // not the add tab; this removes every alarm tab and leaves only the add tab.
             int ctrlSubCount = m_tabControl.TabPages.Contains(m_tabAdd) ? 1 : 0;
             while (m_tabControl.TabPages.Count > ctrlSubCount)
             {
-                NTabPage page = m_tabControl.TabPages[0];
+                NTabPage page = m_tabControl.TabPages[0] == m_tabAdd ? m_tabControl.TabPages[1] : m_tabControl.TabPages[0];
                 if (page.Controls.Cast<Control>().FirstOrDefault() is AlarmSetupControl ctrl)
                 {
                     IAlarm alarm = (IAlarm)ctrl.Tag;
@@ -144,10 +144,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
             ctrl.Bind(alarm);
             // The tab's control carries its alarm so unbinding and closing can find it again.
             ctrl.Tag = alarm;
-            int ctrlSubCount = m_tabControl.TabPages.Contains(m_tabAdd) ? 1 : 0;
-            // Insert before the add tab so it stays last. With two alarm tabs plus the add tab,
-            // Count is 3 and the new page goes in at index 2.
-            m_tabControl.TabPages.Insert(m_tabControl.TabPages.Count - ctrlSubCount, tabPage);
+            int addIndex = m_tabControl.TabPages.Cast<NTabPage>().ToList().IndexOf(m_tabAdd);
+            // Insert before the add tab, wherever it is; without an add tab the new page goes
+            // at the end.
+            m_tabControl.TabPages.Insert(addIndex >= 0 ? addIndex : m_tabControl.TabPages.Count, tabPage);
             return true;
         }
 
@@ -162,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
         private void UpdateAdditionAndDeletionView(bool checkAccessRights)
         {
             // When false, the role is not queried and modification is allowed; only the
-            // tab-change, add and close handlers pass false.
+            // add and close handlers pass false.
             var canModify = checkAccessRights
                 ? LantariaPrincipal.IsCurrentInRole(
                     AccessRightsUtility.ConstructRoleName(ConfigurationSourceHelper.SourcePrefix, LantariaRole.SystemOperator.ToString()))
@@ -327,7 +327,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
 
         private void OnSelectedTabChanged(object sender, EventArgs e)
         {
-            UpdateAdditionAndDeletionView(false);
+            UpdateAdditionAndDeletionView(true);
         }
 
         private void OnAddClick(object sender, EventArgs e)
