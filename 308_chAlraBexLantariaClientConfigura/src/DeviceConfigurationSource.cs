@@ -189,10 +189,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
                                                                        .Select(r => $"- {r.Message}")
                                                                        .ToArray()))),
                                 _logger);
-                        // When the user declines, Cancelled is returned, but configuration is
-                        // already set and is handed back through the out parameter.
+                        // When the user declines, Cancelled is returned and the partial
+                        // configuration is not handed back through the out parameter.
                         if (dialogResult != DialogResult.Yes)
                         {
+                            configuration = null;
                             return OpenResult.Cancelled;
                         }
                     }
