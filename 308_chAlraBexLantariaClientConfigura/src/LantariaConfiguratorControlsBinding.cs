@@ -53,9 +53,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 		{
 			get
 			{
-				// A property reached through a nested path is always reported read-only. Only the
-				// last segment reports its own read-only state.
-				return m_nextProperty != null || m_localProperty.IsReadonly;
+				// A property reached through a nested path reports the read-only state of the
+				// last segment of the path.
+				return m_nextProperty != null ? m_nextProperty.IsReadonly : m_localProperty.IsReadonly;
 			}
 		}
 
