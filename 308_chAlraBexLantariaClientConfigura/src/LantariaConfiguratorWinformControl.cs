@@ -158,8 +158,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void OnEnabledChanged(System.Object sender, System.EventArgs e)
 		{
-			// Only changes made outside ApplyAccessRights and ClearAccessRights reach this branch.
-			if (!m_isExecutingUpdateControlState)
+			// Only changes made outside ApplyAccessRights and ClearAccessRights, while the parent is enabled, reach this branch.
+			if (!m_isExecutingUpdateControlState && (m_control.Parent == null || m_control.Parent.Enabled))
 			{
 				// An external change is taken as the new base state, and access rights are then
 				// applied on top of it. For example, enabling the control from code still leaves
