@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes {
 					case DescriptorType.GroupDescriptor: {
 							//recursive call for group
 							var childNode = BuildHierarchicalNode(childDescr.Base, obj, view, childDescr.IsHidden ? treeNode : null, factory);
-							if (childNode != null)
+							if (childNode != null && childNode != treeNode)
 								treeNode.AddChild(childNode);
 						}
 						break;
