@@ -114,7 +114,7 @@ public abstract class HierarchicalBaseDescriptor : IHierarchicalDescriptor
             if (child.IsHidden)
             {
                 // The child is hidden so we extract its own accessible children instead
-                foreach (ClassDescriptor result in GetAddableTypes(classDescriptor, view))
+                foreach (ClassDescriptor result in GetAddableTypes(child.Base, view))
                 {
                     if (!addableTypes.ContainsKey(result.Type))
                     {
