@@ -46,6 +46,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription
             }
 
             m_type = Type.GetType(args["type"]);
+            if (m_type == null)
+            {
+                throw new ArgumentException(string.Format("Type {0} cannot be resolved", args["type"]));
+            }
         }
 
         public override bool Match(IConfigurationNode configurationNode)
@@ -55,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription
                 object propertyValue = m_property.GetValue(configurationNode, null);
                 // The runtime type of the value is tested, not the declared property type, so a
                 // subtype value matches.
-                return m_type.IsAssignableFrom(propertyValue.GetType());
+                return propertyValue != null && m_type.IsAssignableFrom(propertyValue.GetType());
             }
 
             return false;
