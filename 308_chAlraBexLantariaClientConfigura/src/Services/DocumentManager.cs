@@ -232,10 +232,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
                 ActiveNodeChanging(null, EventArgs.Empty);
             }
 
-            // Same type: the active document is detached and parked in the cache for reuse. It
-            // stays open in the dock manager, so GetDocument below can take it back out of the
-            // cache for the new node.
-            if (ActiveNode != null && ActiveNode.TypeName == node.TypeName)
+            // Same type and not pinned: the active document is detached and parked in the cache for
+            // reuse. It stays open in the dock manager, so GetDocument below can take it back out of
+            // the cache for the new node.
+            if (ActiveNode != null && ActiveNode.TypeName == node.TypeName && !IsActiveNodeSticky)
             {
                 var doc = m_dockManager.DocumentManager.ActiveDocument as ConfiguratorDocument;
                 if (doc != null)
@@ -405,8 +405,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
             }
 
             // For a node with no open document, this may take a cached document or build a new one
-            // only to query it. Its Node is reset on every exit that has a document, so it is not
-            // left bound to the node.
+            // only to query it. In that case its Node is reset on every exit that has a document, so
+            // it is not left bound to the node.
+            bool wasOpen = ContainsDocument(node);
             ConfiguratorDocument? document = GetDocument(node);
 
             if (document == null ||
@@ -419,12 +420,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
             {
                 if (pane.ControlsManager.GetErrorControl(propertyName) != null)
                 {
-                    document.Node = null;
+                    if (!wasOpen)
+                    {
+                        document.Node = null;
+                    }
+
                     return pane;
                 }
             }
 
-            document.Node = null;
+            if (!wasOpen)
+            {
+                document.Node = null;
+            }
+
             return null;
         }
 
