@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
 					// A hidden group adds its children straight into the current node instead of
 					// making a node of its own.
 					HierarchicalTreeNode hierarchicalTreeNode = HierarchicalNodeBuilder.BuildHierarchicalNode(hierarchicalChildDescriptor.Base, obj, view, hierarchicalChildDescriptor.IsHidden ? dataTreeNode : null, factory);
-					if (hierarchicalTreeNode != null)
+					if (hierarchicalTreeNode != null && hierarchicalTreeNode != dataTreeNode)
 					{
 						dataTreeNode.AddChild(hierarchicalTreeNode);
 					}
