@@ -71,8 +71,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Services
             {
                 try
                 {
-                    // The stream is not rewound here, so this load relies on how
-                    // NDockingFrameworkState positions the stream.
+                    // The stream is rewound here so that each load reads the whole snapshot.
+                    m_initialLayout.Position = 0;
                     state.Load(m_initialLayout);
                     // Tabbed document view is set only when the load succeeds. An
                     // ArgumentException from the load leaves the current layout in place.
