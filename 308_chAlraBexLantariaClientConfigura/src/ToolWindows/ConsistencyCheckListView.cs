@@ -689,11 +689,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.ToolWindows
             // m_strings
             // 
             localizedString1.Key = "Checks_ActivationErrors";
-            localizedString1.Value = "1 activation error";
+            localizedString1.Value = "{0} activation errors";
             localizedString2.Key = "Checks_SavingErrors";
-            localizedString2.Value = "2 saving errors";
+            localizedString2.Value = "{0} saving errors";
             localizedString3.Key = "Checks_Warnings";
-            localizedString3.Value = "3 warnings";
+            localizedString3.Value = "{0} warnings";
             m_strings.Strings = new StringList.LocalizedString[] {
         localizedString1,
         localizedString2,
