@@ -214,7 +214,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             m_stateImageList.Images.Add(stateImage);
             // The new image's index is its position in the list. For example, the first image
             // added gets index 0.
-            return m_stateImageList.Images.Count - 1;
+            Int32 index = m_stateImageList.Images.Count - 1;
+            m_nodeTypeImageIndex.Add(type, index);
+            return index;
         }
 
         private void HandleTreeListMeasurementsMouseUp(MouseEventArgs e)
