@@ -409,7 +409,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
                         m_repositoryItemImageComboBoxQualifier.Items.Clear();
                         if (row.Rectifier != null)
                         {
-                            foreach (var rectifier in row.Rectifier.CompatibleRectifiers)
+                            foreach (var rectifier in compatibleRectifiers)
                             {
                                 m_repositoryItemImageComboBoxQualifier.Items.Add(rectifier == row.PreferredRectifier ?
                                     new ImageComboBoxItem(rectifier.Name + $" ({Resources.DefaultString})", rectifier) :
@@ -453,8 +453,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             // backup dynamic sort order
             for (int i = 0; i < _adapter.DataMappings.Count; i++)
             {
-                IGooseInterfaceMappingAdapter adapter = (IGooseInterfaceMappingAdapter)m_gridView.GetRow(m_gridView.GetRowHandle(i));
-                sortedList.Add(m_gridView.GetRowHandle(i), adapter);
+                int rowHandle = m_gridView.GetRowHandle(i);
+                if (rowHandle < 0)
+                    continue;
+                IGooseInterfaceMappingAdapter adapter = (IGooseInterfaceMappingAdapter)m_gridView.GetRow(rowHandle);
+                sortedList.Add(rowHandle, adapter);
             }
 
             int index = 0;
@@ -554,7 +557,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             // Renumbering touches hidden rows as well, so it is offered only to admins, with rows
             // present and no search or non-default filter active. While it is off, the tooltip
             // label explains why.
-            if (_adapter.DataMappings.Count <= 0 ||
+            if (_adapter == null || _adapter.DataMappings.Count <= 0 ||
                 m_checkEditFilterNonDefaults.Checked ||
                 !string.IsNullOrEmpty(m_searchControl.Text) ||
                 !IsAdmin())
@@ -895,13 +898,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
                 }
                 else if(senderView.FocusedColumn == _gridColumnDeadBand)
                 {
-                    var newDeadBandValue = float.Parse(e.Value.ToString());
+                    float newDeadBandValue;
+                    if (!float.TryParse(e.Value.ToString(), out newDeadBandValue))
+                    {
+                        e.ErrorText = Resources.Fieldbus_InvalidInput;
+                        e.Valid = false;
+                        return;
+                    }
 
                     foreach (var row in senderView.GetSelectedRows().Select(rH => m_gridView.GetRow(rH)).OfType<IGooseInterfaceScalarMappingAdapter>())
                     {
                         // Writes through DeadBandValue, so it must not be null.
                         // OnGridViewShowingEditor opens this editor only when the focused row has
                         // a value.
+                        if (row.DeadBandValue == null || row.DefaultDeadBand)
+                            continue;
                         row.DeadBandValue.Value = newDeadBandValue;
                         Common.Utils.Helper.HasChanges = true;
 
