@@ -589,9 +589,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 
               if (data.Rectifier != null)
               {
-                // The combo items are built from the focused row's full compatible list, not from
-                // the intersection worked out above.
-                foreach (Rectifier rectifer in data.Rectifier.CompatibleRectifiers)
+                // The combo items are built from the intersection worked out above, so every
+                // offered rectifier suits all selected rows.
+                foreach (Rectifier rectifer in compatibleRectifiers)
                 {
                   if (rectifer == data.PreferredRectifier)
                   {
@@ -705,8 +705,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
 
       for (int i = 0; i < _adapter.DataMappings.Count; i++)
       {
-        var data = (IModbusMappingAdapter)m_gridView.GetRow(m_gridView.GetRowHandle(i));
-        dataRows.Add(m_gridView.GetRowHandle(i), data);
+        int rowHandle = m_gridView.GetRowHandle(i);
+        if (rowHandle < 0)
+        {
+          continue;
+        }
+        var data = (IModbusMappingAdapter)m_gridView.GetRow(rowHandle);
+        dataRows.Add(rowHandle, data);
       }
 
       int sortId = 0;
@@ -810,7 +815,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
     /// </summary>
     private void SetReassignAddressesButtonState(bool tryEnable = true)
     {
-      if (_adapter.DataMappings.Count <= 0 || m_checkEditFilterNonDefaults.Checked || !string.IsNullOrEmpty(m_searchControl.Text) || !IsAdmin())
+      if (_adapter == null || _adapter.DataMappings.Count <= 0 || m_checkEditFilterNonDefaults.Checked || !string.IsNullOrEmpty(m_searchControl.Text) || !IsAdmin())
       {
         tryEnable = false;
       }
