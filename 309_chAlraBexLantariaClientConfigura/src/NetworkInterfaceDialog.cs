@@ -121,7 +121,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             m_comboBoxEditAdapter.ErrorText = Properties.Resources.IP_Invalid;
             return;
          }
-         _networkInterface.UsedProtocol = (ProtocolType)((ImageComboBoxItem)m_comboBoxEditProtocol.SelectedItem).Value;
+         if (m_comboBoxEditProtocol.SelectedItem is ImageComboBoxItem selectedProtocol)
+         {
+            _networkInterface.UsedProtocol = (ProtocolType)selectedProtocol.Value;
+         }
          // The spin edit is limited to 1..32767, so this cast always fits an Int32.
          _networkInterface.Port = (Int32)m_spinEditPort.Value;
          // The OK result tells the caller that the adapter now holds the confirmed values.
