@@ -86,17 +86,21 @@ public partial class SerialInterfaceDialog : LantariaDialogBox
 
   private void OnSimpleButtonOkClick(object sender, EventArgs e)
   {
-    // Only the port is checked. The other five editors are read without a null check, so each must
-    // hold a selection by now, which after construction holds only if the stored value matched one
-    // of its items.
+    // Only the port is required. Each of the other five editors is written back only when it holds
+    // a selection, so a stored value that matched none of its items is kept as it is.
     if (this.m_comboBoxEditSerialPort.SelectedItem != null)
     {
       _serialInterface.PortName = (string)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)this.m_comboBoxEditSerialPort.SelectedItem).Value;
-      _serialInterface.BaudRate = (int)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)this.m_comboBoxEditBaudRate.SelectedItem).Value;
-      _serialInterface.DataBits = (int)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)this.m_comboBoxEditDataBits.SelectedItem).Value;
-      _serialInterface.Parity = (Parity)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)this.m_comboBoxEditParity.SelectedItem).Value;
-      _serialInterface.StopBits = (StopBits)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)this.m_comboBoxEditStopBits.SelectedItem).Value;
-      _serialInterface.TransmissionMode = (SerialTransmissionMode)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)this.m_comboBoxEditTransmissionMode.SelectedItem).Value;
+      if (this.m_comboBoxEditBaudRate.SelectedItem is DevExpress.XtraEditors.Controls.ImageComboBoxItem baudRateItem)
+        _serialInterface.BaudRate = (int)baudRateItem.Value;
+      if (this.m_comboBoxEditDataBits.SelectedItem is DevExpress.XtraEditors.Controls.ImageComboBoxItem dataBitsItem)
+        _serialInterface.DataBits = (int)dataBitsItem.Value;
+      if (this.m_comboBoxEditParity.SelectedItem is DevExpress.XtraEditors.Controls.ImageComboBoxItem parityItem)
+        _serialInterface.Parity = (Parity)parityItem.Value;
+      if (this.m_comboBoxEditStopBits.SelectedItem is DevExpress.XtraEditors.Controls.ImageComboBoxItem stopBitsItem)
+        _serialInterface.StopBits = (StopBits)stopBitsItem.Value;
+      if (this.m_comboBoxEditTransmissionMode.SelectedItem is DevExpress.XtraEditors.Controls.ImageComboBoxItem transmissionModeItem)
+        _serialInterface.TransmissionMode = (SerialTransmissionMode)transmissionModeItem.Value;
 
       this.DialogResult = DialogResult.OK;
       this.Close();
