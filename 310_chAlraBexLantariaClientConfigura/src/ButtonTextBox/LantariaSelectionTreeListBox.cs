@@ -154,8 +154,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ButtonTextBox
     } // End of PerformAction
 
     /// <summary>
-    /// Applies a value picked by the user. Without a text getter, the bridge is never written, so
-    /// the bound property follows the user only after Initialize.
+    /// Applies a value picked by the user and writes it to the bridge, so the bound property
+    /// follows the user.
     /// </summary>
     private void ChangeValue(object value)
     {
@@ -167,6 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ButtonTextBox
       else
       {
         base.EditValue = value;
+        this.m_bridge.Value = value;
       }
 
       this.OnValueChanged();
