@@ -49,6 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ComboBox
         else
         {
           // Null empties the list and clears the selection.
+          this.m_physicalQuantity = null;
           this.Properties.Items.Clear();
           this.SelectedIndex = -1;
         }
