@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.RadioButton
             // Equals uses the runtime types, so a boxed int 1 does not equal a boxed long 1 or an
             // enum member. Setting Checked to true here raises CheckedChanged, which writes the
             // same value back.
-            Checked = args.Data.Equals(m_radioButtonValue);
+            Checked = object.Equals(args.Data, m_radioButtonValue);
             // Set on every update from the bridge, including when this button ends up unchecked.
             Helper.HasChanges = true;
         }
