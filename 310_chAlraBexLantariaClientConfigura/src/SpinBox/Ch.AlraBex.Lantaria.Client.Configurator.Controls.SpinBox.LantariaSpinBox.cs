@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox
         /// </summary>
         protected override void OnEditValueChanged()
         {
-            base.OnPropertiesChanged();
+            base.OnEditValueChanged();
             m_bridge.Value = Value;
         }
 
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.SpinBox
 
             // Text that does not parse as a decimal is not checked; the range test applies only to
             // numbers. Example: with limits 0 to 100, 150 is refused and 100 is accepted.
-            if (decimal.TryParse(e.NewValue.ToString(), out decimal parsedValue))
+            if (decimal.TryParse(e.NewValue?.ToString(), out decimal parsedValue))
             {
                 if (parsedValue > Properties.MaxValue || parsedValue < Properties.MinValue)
                 {
