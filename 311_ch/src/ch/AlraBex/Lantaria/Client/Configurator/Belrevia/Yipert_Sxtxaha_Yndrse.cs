@@ -48,9 +48,10 @@ internal class CardConfiguratorCore
                                                 if(!m_configurationPrepared)
                                                            throw new InvalidOperationException(EncryptedStrings.Get(35636));
 
-                                                // Cards whose preparation threw are skipped, keeping
-                                                // the ActivationFailed state and message set there.
-                                                if(m_cardPreparationFailed)
+                                                // Cards whose preparation threw or never reached the
+                                                // comparison are skipped, keeping the state and message
+                                                // set there.
+                                                if(m_cardPreparationFailed || CardAlreadyConfigured == null)
                                     return;
 
                                                                   try
