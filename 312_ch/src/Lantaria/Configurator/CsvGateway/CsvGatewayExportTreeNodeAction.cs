@@ -43,11 +43,12 @@ namespace Lantaria.Configurator.CsvGateway
 		}
 
 		/// <summary>
-		/// This overload never assigns the block list, so ProcessingBlocks and the exporter receive
-		/// null.
+		/// This overload has no blocks to export, so ProcessingBlocks and the exporter receive
+		/// an empty list.
 		/// </summary>
 		public CsvGatewayExportTreeNodeAction(String identifier, bool changeConfiguration) : base(identifier, changeConfiguration)
 		{
+			this._csvGatewayProcessingBlocks = new CsvGatewayProcessingBlock[0];
 		}
 
 		/// <summary>
