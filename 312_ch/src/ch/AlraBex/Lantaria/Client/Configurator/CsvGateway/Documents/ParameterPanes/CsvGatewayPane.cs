@@ -106,7 +106,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
             // The opening parenthesis is concatenated here, so the closing one, if any, comes from
             // the offset text.
             var localTimeZoneText = TimestampTimeZone.SiteTime.ToLocalizedString() + " (" + TimestampDisplayFormatter.GetUtcOffsetText(TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(TimestampTimeZone.SiteTime), true);
-            _comboBoxTimeZone.ListBoxItems.Add(new NListBoxItem {Text = localTimeZoneText, Tag = TimeZoneInfo.Local});
+            _comboBoxTimeZone.ListBoxItems.Add(new NListBoxItem {Text = localTimeZoneText, Tag = TimestampTimeZoneReferenceManager.Instance.GetTimeZoneInfo(TimestampTimeZone.SiteTime)});
 
             // Each available site time zone is listed under the Lantaria label, so the same zone can
             // appear twice, once here and once among the system zones below.
