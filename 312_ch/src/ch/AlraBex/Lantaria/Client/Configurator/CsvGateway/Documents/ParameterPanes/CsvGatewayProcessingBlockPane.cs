@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
                         // Each Bind made in AddDataEntity is undone here before the nodes are
                         // cleared, so the entity stops updating a sub-item the tree no longer
                         // shows.
-                        Binder.Unbind(dataEntity, nameof(CsvGatewayDataEntity.Description), (LantariaTreeListNodeStringSubItem)subItem);
+                        Binder.Unbind(dataEntity, nameof(CsvGatewayDataEntity.Name), (LantariaTreeListNodeStringSubItem)subItem);
                     }
                 }
             }
@@ -151,9 +151,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
 
             // The same sub-item serves as both name cell and description cell, so each tree row
             // holds exactly one sub-item, shown in the "Name" column and bound to the entity's
-            // Description.
+            // Name.
             var subItemDescription = subItemName;
-            Binder.Bind(dataEntity, nameof(CsvGatewayDataEntity.Description), subItemDescription);
+            Binder.Bind(dataEntity, nameof(CsvGatewayDataEntity.Name), subItemDescription);
 
             treeListNode.SubItems.AddRange(new NTreeListNodeSubItem[] { subItemDescription });
 
