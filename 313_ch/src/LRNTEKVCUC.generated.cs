@@ -17,23 +17,22 @@ internal class ShaftCenterlineDataNode : DmsXtranDataEntityNode<DmsXtranShaftCen
     public ShaftCenterlineDataNode(DmsXtranShaftCenterlineDataEntity entity) : base(entity) { }
 
     protected override void RegisterProperties() {
-        // nameof yields the constant's identifier, so this property is registered as
-        // "X_PROCESSING_BLOCK" and not by the constant's value; the same holds for every
-        // registration below. Shows null when no dual shaft relative processing block is set.
+        // Each property is registered under the value of its public name constant.
+        // Shows null when no dual shaft relative processing block is set.
         RegisterProperty(new ReadOnlyGenericProperty<DmsXtranShaftCenterlineDataEntity, DmsXtranProcessingBlock>(this,
-                nameof(X_PROCESSING_BLOCK), entity => entity.DualShaftRelativeProcessingBlock?.XProcessingBlock));
+                X_PROCESSING_BLOCK, entity => entity.DualShaftRelativeProcessingBlock?.XProcessingBlock));
         RegisterProperty(new ReadOnlyGenericProperty<DmsXtranShaftCenterlineDataEntity, DmsXtranProcessingBlock>(this,
-                nameof(Y_PROCESSING_BLOCK), entity => entity.DualShaftRelativeProcessingBlock?.YProcessingBlock));
+                Y_PROCESSING_BLOCK, entity => entity.DualShaftRelativeProcessingBlock?.YProcessingBlock));
         // The setter replaces the whole XGap reference on the entity.
-        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, DmsXtranScalarDataEntity>(this, nameof(X_GAP), entity => entity.XGap, 
+        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, DmsXtranScalarDataEntity>(this, X_GAP, entity => entity.XGap, 
                 (processing, entity) => processing.XGap = entity));
-        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, DmsXtranScalarDataEntity>(this, nameof(Y_GAP), entity => entity.YGap, 
+        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, DmsXtranScalarDataEntity>(this, Y_GAP, entity => entity.YGap, 
                 (processing, entity) => processing.YGap = entity));
-        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, bool>(this, nameof(X_GAP_INVERTED), entity => entity.XGapInverted,
+        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, bool>(this, X_GAP_INVERTED, entity => entity.XGapInverted,
                 (entity, inverted) => entity.XGapInverted = inverted));
-        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, bool>(this, nameof(Y_GAP_INVERTED), entity => entity.YGapInverted,
+        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, bool>(this, Y_GAP_INVERTED, entity => entity.YGapInverted,
                 (entity, inverted) => entity.YGapInverted = inverted));
-        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, PhysicalValue>(this, nameof(BEARING_CLEARANCE), entity => entity.BearingClearance,
+        RegisterProperty(new GenericProperty<DmsXtranShaftCenterlineDataEntity, PhysicalValue>(this, BEARING_CLEARANCE, entity => entity.BearingClearance,
                 (entity, bearingClearance) => entity.BearingClearance = bearingClearance));
         // Base registration runs after this node's own properties.
         base.RegisterProperties();
