@@ -119,9 +119,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             {
                 var node = new DmsXmsiGooseConfigurationTreeNode(Root, childNode, ConfigurationView, _gooseInterface);
                 Children.Add(node);
-                // A sibling added later overwrites an earlier port node; the last child that
-                // reaches the interface wins.
-                _portNode = node.PortNode;
+                // A sibling added later that reaches the interface overwrites an earlier port node;
+                // the last child that reaches the interface wins.
+                _portNode = node.PortNode ?? _portNode;
             }
         }
     }
