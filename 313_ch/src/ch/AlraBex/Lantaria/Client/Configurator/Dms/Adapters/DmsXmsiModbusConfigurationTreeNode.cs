@@ -94,9 +94,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             {
                 var node = new DmsXmsiModbusConfigurationTreeNode(Root, childNode, ConfigurationView, _port);
                 Children.Add(node);
-                // Also set when the child has no port node, so an earlier result can be reset to
-                // null.
-                _portNode = node.PortNode;
+                // Only set when the child leads to the port node, so an earlier result is kept.
+                _portNode = node.PortNode ?? _portNode;
             }
         }
     }
