@@ -96,8 +96,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             {
                 var node = new DmsXmsiProfibusConfigurationTreeNode(Root, childNode, ConfigurationView, _slot);
                 Children.Add(node);
-                // The last added child decides the cached value and may set it back to null.
-                _slotNode = node.SlotNode;
+                // A child leading to the slot sets the cached value; other children leave it as is.
+                _slotNode = node.SlotNode ?? _slotNode;
             }
         }
     }
