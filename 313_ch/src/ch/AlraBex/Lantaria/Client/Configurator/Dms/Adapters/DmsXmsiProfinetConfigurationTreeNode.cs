@@ -116,9 +116,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             var node = new DmsXmsiProfinetConfigurationTreeNode(Root, childNode, ConfigurationView, _slot);
             Children.Add(node);
             // A child built over this slot's subtree may already hold the slot node; picking it up
-            // keeps the cache current. A later child whose subtree has no slot resets the cache to
-            // null, so SlotNode then searches again.
-            _slotNode = node.SlotNode;
+            // keeps the cache current. A cache already set is kept when a later child's subtree
+            // has no slot.
+            _slotNode ??= node.SlotNode;
         }
     }
 }
