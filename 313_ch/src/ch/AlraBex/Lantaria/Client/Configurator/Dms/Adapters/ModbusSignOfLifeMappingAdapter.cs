@@ -40,8 +40,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                     };
 
                     // Uses the port's hardware path, then appends the item name.
-                    var dmsMeasurementBlockHierarchy = Register.Port.GetStringHierarchy(this.View, "Dms_ParentChildSeparator", true, false, false, TranslateMeasurementBlockItem, false, out _, null, new[] { ConfigurationView.Hardware });
-                    outputName = dmsMeasurementBlockHierarchy + "Dms_ParentChildSeparator" + CommunicationInterfaceMappableItem.Name;
+                    var dmsMeasurementBlockHierarchy = Register.Port.GetStringHierarchy(this.View, HIERARCHY_SEPARATOR, true, false, false, TranslateMeasurementBlockItem, false, out _, null, new[] { ConfigurationView.Hardware });
+                    outputName = dmsMeasurementBlockHierarchy + HIERARCHY_SEPARATOR + CommunicationInterfaceMappableItem.Name;
                 }
 
                 return outputName;
