@@ -58,14 +58,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
         #region Public Methods
         /// <summary>
-        /// The new slot number is one past the current count; after a removal this can repeat an
-        /// existing number.
+        /// The new slot number is one past the highest existing slot number.
         /// </summary>
         public IProfibusSlotAdapter CreateSlot()
         {
             var slot = new DmsXmsiProfibusSlot
             {
-                SlotNumber = Slots.Count + 1
+                SlotNumber = m_configuration.Slots.Select(x => x.SlotNumber).DefaultIfEmpty(0).Max() + 1
             };
 
            // The slot is added both to the saved configuration and to the adapter list, so the two
