@@ -70,10 +70,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         
         public IProfinetSlotAdapter CreateSlot()
         {
-            // Numbers follow the list count, e.g. three slots give slot 4; after a removal a
-            // number can repeat.
+            // Numbers follow the highest existing number, e.g. slots 1 to 3 give slot 4.
             var slot = new DmsXmsiProfinetSlot {
-                                                                                 SlotNumber = Slots.Count+1,
+                                                                                 SlotNumber = _configuration.Slots.Select(x => x.SlotNumber).DefaultIfEmpty(0).Max()+1,
                                                                                  SlotType = XmsiProfinetSlotType.Output
                                                                              };
             // The configuration and the binding list are always changed together, so their orders
