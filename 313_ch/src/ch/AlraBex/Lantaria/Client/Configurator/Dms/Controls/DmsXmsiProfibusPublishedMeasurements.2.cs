@@ -65,8 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                             foreach (var selectedRow in selectedRows)
                             {
                                 // Narrows the list to rectifiers that every selected row accepts.
-                                // The narrowed list is never used for the combo items below, which
-                                // show only the focused row's compatible rectifiers. A selected
+                                // The narrowed list supplies the combo items below. A selected
                                 // row with a null Rectifier would throw here.
                                 foreach (var rect in compatibleItems.ToArray().Where(rectifier => !selectedRow.Rectifier.CompatibleRectifiers.Contains(rectifier)))
                                 {
@@ -77,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
                             if (focusedRow.Rectifier != null)
                             {
-                                foreach (var item in focusedRow.Rectifier.CompatibleRectifiers)
+                                foreach (var item in compatibleItems)
                                 {
                                     m_repositoryItemImageComboBoxQualifier.Items.Add(item == focusedRow.PreferredRectifier ? new ImageComboBoxItem($"{item.Name} ({Resources.DefaultString})", item) : new ImageComboBoxItem(item.Name, item));
                                 }
@@ -166,7 +165,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 int iCnt = 0;
                 foreach (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter item in copy.Values)
                 {
-                    item.SortId = iCnt++;
+                    item.SortId = iCnt;
+                    iCnt += selHandles.Length + 1;
                 }
 
                 // MoveRow reads _lastFocusedGridViewMemoryMap, not the view the drop landed on, so
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 string searchText = m_searchControl.Text;
                 bool filterNonDefaults = m_checkEditFilterNonDefaults.Checked;
 
-                var mappingAdapter = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter)view.GetRow(e.ListSourceRow);
+                var mappingAdapter = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter)((BindingList<ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter>)view.DataSource)[e.ListSourceRow];
                 // Rows are hidden by default. Handled marks the grid's own filter as overridden,
                 // so this handler alone decides which rows are visible.
                 e.Visible = false;
