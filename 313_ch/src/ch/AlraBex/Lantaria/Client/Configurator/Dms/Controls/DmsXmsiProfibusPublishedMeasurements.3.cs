@@ -44,7 +44,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     for ( int _rowHandle = 0; _rowHandle < ( _lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter> ).Count; _rowHandle++ )
                     {
                         var _mappingAdapter = ( _lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter> )[_rowHandle];
-                        _mappingAdapters.Add ( _lastFocusedGridViewMemoryMap.GetRowHandle ( _rowHandle ), _mappingAdapter );
+                        var _viewRowHandle = _lastFocusedGridViewMemoryMap.GetRowHandle ( _rowHandle );
+                        if ( _viewRowHandle < 0 )
+                        {
+                            // Rows hidden by a filter have no row handle; they follow the shown rows in data-source order.
+                            _viewRowHandle = ( _lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter> ).Count + _rowHandle;
+                        }
+                        _mappingAdapters.Add ( _viewRowHandle, _mappingAdapter );
                     }
 
                     // Numbering restarts from the base address of the fieldbus address type for
