@@ -168,8 +168,8 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
         try {
             if (!string.IsNullOrEmpty(repositoryItemTextEditAddress?.Text)) {
                 // Convert.ToUInt16 throws FormatException for non-numeric text, which is caught
-                // below. Text that is out of the ushort range throws OverflowException, which this
-                // method does not catch.
+                // below. Text that is out of the ushort range throws OverflowException, which is
+                // also caught below.
                 ushort address = Convert.ToUInt16(repositoryItemTextEditAddress.Text);
                 // The address is copied to all selected slots only while the destination-address
                 // column is being edited. Leaving the editor in any other state applies nothing.
@@ -189,7 +189,7 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                     m_gridViewSlot.RefreshData();
                 }
             }
-        } catch (FormatException ex) {
+        } catch (Exception ex) when (ex is FormatException || ex is OverflowException) {
             _logger.Error(ex, (string)null);
         }
     }
