@@ -95,8 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 							rectifiers.AddRange(mappingData.Rectifier.CompatibleRectifiers);
 						}
 						// Narrows the list to rectifiers compatible with every selected row. The
-						// combo box below is still filled from the focused row's full compatible
-						// list, so the narrowed list is not shown.
+						// combo box below is filled from this narrowed list.
 						foreach (var i in selectedRows.SelectMany(selectedRow => rectifiers.ToArray().Where(rectifier => !selectedRow.Rectifier.CompatibleRectifiers.Contains(rectifier))))
 						{
 							rectifiers.Remove(i);
@@ -105,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 						m_repositoryItemImageComboBoxQualifier.Items.Clear();
 						if (mappingData.Rectifier != null)
 						{
-							foreach (var rectifier in mappingData.Rectifier.CompatibleRectifiers)
+							foreach (var rectifier in rectifiers)
 							{
 								m_repositoryItemImageComboBoxQualifier.Items.Add(rectifier == mappingData.PreferredRectifier
 									? new ImageComboBoxItem(rectifier.Name + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.DefaultString + global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.Default, rectifier)
@@ -181,12 +180,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 				var hitInfo = view.CalcHitInfo(grid.PointToClient(new Point(e.X, e.Y)));
 				var selectedRows = view.GetSelectedRows();
 				var targetRow = hitInfo.RowHandle;
-				// Renumbers SortId from 0 in the current display order before moving, so MoveRow
-				// works on dense, ordered ids rather than stale values.
-				for (int i = 0; i < slotAdapter.MemoryMap.Count; i++)
+				// Renumbers SortId from 0 for the displayed rows in display order before moving,
+				// so MoveRow works on dense, ordered ids rather than stale values.
+				for (int i = 0; i < view.DataRowCount; i++)
 				{
-					var adapter = (IProfinetMappingAdapter)view.GetRow(view.GetRowHandle(i));
-					currentOrderSortedList.Add(view.GetRowHandle(i), adapter);
+					var adapter = (IProfinetMappingAdapter)view.GetRow(i);
+					currentOrderSortedList.Add(i, adapter);
 				}
 				var order = 0;
 				foreach (var row in currentOrderSortedList.Values)
@@ -226,8 +225,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 			var profinetDataGridView = _lastFocusedGridViewMemoryMap;
 
 			// A drop below the last row yields no row at the target handle, so the base SortId
-			// falls back to 0.
-			var targetSortId = (profinetDataGridView.GetRow(targetRow) as IProfinetMappingAdapter)?.SortId ?? 0;
+			// falls back to the last row's SortId.
+			var targetSortId = (profinetDataGridView.GetRow(targetRow) as IProfinetMappingAdapter)?.SortId
+				?? (profinetDataGridView.GetRow(profinetDataGridView.DataRowCount - 1) as IProfinetMappingAdapter)?.SortId
+				?? 0;
 			var targetNextSortId = (profinetDataGridView.GetRow(targetRow + 1) as IProfinetMappingAdapter)?.SortId;
 
 			for (var index = 0; index < sourceRows.Length; index++)
@@ -295,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 			{
 				var filterText = m_searchControl.Text;
 				var filterNonDefaults = m_checkEditFilterNonDefaults.Checked;
-				var record = (IFieldbusMappingAdapter)view.GetRow(e.ListSourceRow);
+				var record = ((BindingList<IFieldbusMappingAdapter>)view.DataSource)[e.ListSourceRow];
 				// Hidden and handled by default, so a null record stays hidden and the grid's own
 				// filter is bypassed.
 				e.Visible = false;
