@@ -34,15 +34,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     return;
                 }
                 // A SortedList keyed by row handle puts the items in the order the grid shows
-                // them, so sorting or grouping in the view decides the new numbering. Row handles
-                // are unique, so Add never meets a duplicate key.
+                // them, so sorting or grouping in the view decides the new numbering. Rows hidden
+                // by a filter have no row handle and are keyed after all visible rows, so Add never
+                // meets a duplicate key.
                 var sortList = new SortedList<int, IFieldbusMappingAdapter>();
                 // The loop runs over data source indices and GetRowHandle turns each index into
                 // its row handle.
                 for (var i = 0; i < ((BindingList<IFieldbusMappingAdapter>)_lastFocusedGridViewMemoryMap.DataSource).Count; i++)
                 {
                     var dataAdapter = ((BindingList<IFieldbusMappingAdapter>)_lastFocusedGridViewMemoryMap.DataSource)[i];
-                    sortList.Add(_lastFocusedGridViewMemoryMap.GetRowHandle(i), dataAdapter);
+                    var rowHandle = _lastFocusedGridViewMemoryMap.GetRowHandle(i);
+                    sortList.Add(rowHandle == DevExpress.XtraGrid.GridControl.InvalidRowHandle ? ((BindingList<IFieldbusMappingAdapter>)_lastFocusedGridViewMemoryMap.DataSource).Count + i : rowHandle, dataAdapter);
                 }
 
                 // Numbering restarts at the start address for the fieldbus base type, no matter
