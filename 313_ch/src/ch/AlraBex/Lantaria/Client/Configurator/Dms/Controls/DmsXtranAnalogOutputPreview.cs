@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {
 
             if ( analogOutput     == null ||
                  analogOutput.PhysicalQuantity   == null ||
-                 analogOutput.PhysicalQuantity == null ||
+                 analogOutput.ResultingOffset == null ||
                  analogOutput.ResultingSensitivityElectricalValue == null ) {
                 m_labelControlErrorMessage.Text = Properties.Resources.AnalogOutput_ConfigurationNeeded;
             }
