@@ -50,12 +50,19 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
         private void OnSimpleButtonOkClick(object sender, EventArgs e)
         {
             // Empty text stores null, so clearing a field removes the value. Any non-empty text
-            // goes through IPAddress.Parse, which throws FormatException on text it cannot parse.
-            // Nothing here catches it, so the mask is the only guard, and a throw leaves Address
-            // already written while NetMask and DefaultGateway keep their old values.
-            m_networkInterface.Address = !string.IsNullOrEmpty(m_textEditAddress.Text) ? IPAddress.Parse(m_textEditAddress.Text) : null;
-            m_networkInterface.NetMask = !string.IsNullOrEmpty(m_textEditNetMask.Text) ? IPAddress.Parse(m_textEditNetMask.Text) : null;
-            m_networkInterface.DefaultGateway = !string.IsNullOrEmpty(m_textEditDefaultGateway.Text) ? IPAddress.Parse(m_textEditDefaultGateway.Text) : null;
+            // goes through IPAddress.TryParse; all three are parsed before anything is written,
+            // and if any of them cannot be parsed the dialog stays open and nothing is changed.
+            IPAddress address = null, netMask = null, defaultGateway = null;
+            if ((!string.IsNullOrEmpty(m_textEditAddress.Text) && !IPAddress.TryParse(m_textEditAddress.Text, out address)) ||
+                (!string.IsNullOrEmpty(m_textEditNetMask.Text) && !IPAddress.TryParse(m_textEditNetMask.Text, out netMask)) ||
+                (!string.IsNullOrEmpty(m_textEditDefaultGateway.Text) && !IPAddress.TryParse(m_textEditDefaultGateway.Text, out defaultGateway)))
+            {
+                return;
+            }
+
+            m_networkInterface.Address = address;
+            m_networkInterface.NetMask = netMask;
+            m_networkInterface.DefaultGateway = defaultGateway;
 
             // The dialog result is set before Close so the caller sees OK; the interface object
             // has already been changed in place by the lines above.
