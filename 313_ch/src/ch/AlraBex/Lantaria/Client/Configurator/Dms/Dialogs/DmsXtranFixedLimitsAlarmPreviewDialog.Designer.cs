@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
 
             this.m_tblMainLayout.RowCount = 2;
 
-            this.m_tblMainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize, 100F));
+            this.m_tblMainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 
             this.m_tblMainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle());
 
