@@ -114,23 +114,23 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		{
 			PopulateExtractedDataDialog(objectToDisplay.Module);
 			PopulateProcessedWaveformsDialog(objectToDisplay.Module);
-			// XStat modules get no AC/DC choice and no output behaviour. This is applied before
-			// UpdateVisibleFields, which may then hide more fields based on the radio state.
+			// XStat modules get no AC/DC choice and no output behaviour. This is applied after
+			// UpdateVisibleFields, combined with the radio state it has used.
+			UpdateVisibleFields(objectToDisplay);
 			bool isNotXStat = !(objectToDisplay.Module is DmsXstatModule);
-			m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = isNotXStat;
+			m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = isNotXStat && m_lantariaRadioButtonAcOutputSignal.Checked;
 			m_lantariaRadioButtonAcOutputSignal.Visible = isNotXStat;
 			m_lantariaRadioButtonDcOutputSignal.Visible = isNotXStat;
-			m_lantariaComboBoxOutputBehaviour.Visible = isNotXStat;
-			UpdateVisibleFields(objectToDisplay);
+			m_lantariaComboBoxOutputBehaviour.Visible = isNotXStat && m_lantariaRadioButtonDcOutputSignal.Checked;
 			// Whichever scaling mode is active, the other representation is recomputed from it so
 			// both pairs of fields agree when the pane opens.
 			if (m_lantariaRadioButtonSlopeAndOffset.Checked)
 			{
-				UpdateSensitivityOffsetValuesAccordingToMinimumMaximumValues();
+				UpdateMinimumMaximumValuesAccordingToSensitivityOffsetValues();
 			}
 			else if (m_lantariaRadioButtonMinimumMaximum.Checked)
 			{
-				UpdateMinimumMaximumValuesAccordingToSensitivityOffsetValues();
+				UpdateSensitivityOffsetValuesAccordingToMinimumMaximumValues();
 			}
 			m_dmsXtranAnalogOutputPreview.BindParameters(objectToDisplay);
 		}
