@@ -133,7 +133,7 @@ public class DmsXtranAnalogOutputsPane : ParameterBasePane
 		// m_colName
 		// 
 		m_colName.Caption = "Output";
-		m_colName.FieldName = "Output";
+		m_colName.FieldName = "Name";
 		m_colName.Name = "m_colName";
 		m_colName.Visible = true;
 		m_colName.VisibleIndex = 1;
