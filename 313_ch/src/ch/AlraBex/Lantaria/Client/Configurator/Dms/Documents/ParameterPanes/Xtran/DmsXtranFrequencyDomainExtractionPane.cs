@@ -365,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
               // The model is written only when the value really differs. This avoids a redundant
               // change notification, which would also make OnBandStartChangedFromModel rewrite the
               // text box while the user is typing.
-              if (!extraction.BandStart.Equals(startValue))
+              if (extraction.BandStart == null || !extraction.BandStart.Equals(startValue))
               {
                 extraction.BandStart = startValue;
               }
@@ -414,7 +414,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
               PhysicalValue stopValue = new PhysicalValue(bandStopValue, unit, true);
               // The value is written only on a real change, to avoid a feedback loop with
               // OnBandStopChangedFromModel.
-              if (!extraction.BandStop.Equals(stopValue))
+              if (extraction.BandStop == null || !extraction.BandStop.Equals(stopValue))
               {
                 extraction.BandStop = stopValue;
               }
