@@ -408,7 +408,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     tableLayoutPanel3.ColumnCount = 2;
     tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle());
     tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-    tableLayoutPanel3.Controls.Add((Control) _lantariaTextBoxYProcessingBlock, 0, 1);
+    tableLayoutPanel3.Controls.Add((Control) _lantariaTextBoxYProcessingBlock, 1, 1);
     tableLayoutPanel3.Controls.Add((Control) labelControl3, 0, 1);
     tableLayoutPanel3.Dock = DockStyle.Fill;
     tableLayoutPanel3.Location = new System.Drawing.Point(623, 0);
