@@ -651,6 +651,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			this.tableLayoutPanel4.PerformLayout();
 			this._tlpRight.ResumeLayout(false);
 			this._tlpRight.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this._pvbBearingClearance.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this._cbxState.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this._lantariaTextBoxYDcGapReference.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this._cbxYGap.Properties)).EndInit();
