@@ -136,9 +136,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private void PopulateSelectionTreeListDialog(DmsXtranProcessingBlock processingBlock)
         {
             // The leading null entry lets the user pick no speed reference; the None label in the
-            // constructor renders it. Union also drops duplicate data entities, and the trailing
+            // constructor renders it. Union also drops duplicate data entities, and the inner
             // OfType keeps only scalar entities from the tacho blocks' extractions.
-            var items =  new DmsXtranScalarDataEntity[] { null }.Union(processingBlock.Module.ProcessingBlocks.OfType<DmsXtranTachoProcessingBlock>().SelectMany(pb => pb.Extraction.DataEntities)).OfType<DmsXtranScalarDataEntity>().ToArray();
+            var items =  new DmsXtranScalarDataEntity[] { null }.Union(processingBlock.Module.ProcessingBlocks.OfType<DmsXtranTachoProcessingBlock>().SelectMany(pb => pb.Extraction.DataEntities).OfType<DmsXtranScalarDataEntity>()).ToArray();
 
             ((ConfigurationSelectionTreeListModel<DmsXtranScalarDataEntity>)m_speedReferenceSelectionTreeListDialog.Model).Items = items;
         }
