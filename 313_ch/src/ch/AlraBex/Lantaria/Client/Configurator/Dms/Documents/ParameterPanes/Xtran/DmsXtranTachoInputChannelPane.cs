@@ -81,7 +81,6 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             InitializeColumns();
             PopulateSensorPowerSupplyComboBox();
             PopulateSignalTransmissionMode();
-            PopulateSensorPowerSupplyComboBox();
             PopulatePhysicalQuantities();
             // The debounce filter box starts with Value false, so the filter inputs and the
             // debounce time start hidden until binding sets the real state.
@@ -137,17 +136,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             var inputChannel = GetObject<DmsXtranTachoInputChannel>();
             m_sensorOkCheckSetup.Unbind(inputChannel);
 
-            // Each name sub-item was bound to its block's FriendlyName in AddProcessingBlock. It
-            // is found again through its column and the tree node stored in its Tag.
+            // Each name sub-item was bound to its block's FriendlyName in AddProcessingBlock, and
+            // each type sub-item to the FriendlyName of the block's type. They are found again
+            // through their column and the tree node stored in the row's Tag.
             foreach (Nevron.UI.WinForm.Controls.NTreeListNode node in m_tblAttachedProcessingBlocks.Nodes)
             {
                 foreach (Nevron.UI.WinForm.Controls.NTreeListNodeSubItem subItem in node.SubItems)
                 {
                     if (subItem.Column == _colProcessingBlockName)
                     {
-                        if ((subItem.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock pb)
+                        if ((node.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock pb)
                         {
                             Binder.Unbind(pb, "FriendlyName", (LantariaTreeListNodeStringSubItem)subItem);
+                        }
+                    }
+                    else if (subItem.Column == _colProcessingBlockType)
+                    {
+                        if ((node.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock pb)
+                        {
+                            Binder.Unbind(((IConfigurationNode)pb).Type, "FriendlyName", (LantariaTreeListNodeStringSubItem)subItem);
                         }
                     }
                 }
