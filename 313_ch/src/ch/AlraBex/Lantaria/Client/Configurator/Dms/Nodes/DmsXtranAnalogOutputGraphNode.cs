@@ -13,8 +13,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
     internal class DmsXtranAnalogOutputGraphNode : ConfigurationNodeGraphNode<DmsXtranAnalogOutput>
     {
         /// <summary>
-        /// These names are the keys used by RegisterDependencies. Apart from ADVANCED_AC_INPUT_A,
-        /// each one equals the nameof of its model member that the matching property passes to its
+        /// These names are the keys used by RegisterDependencies. Each one equals the nameof of
+        /// its model member that the matching property passes to its
         /// base, and they have to stay equal for the dependencies to resolve.
         /// </summary>
         public const string IS_DISABLED = "IsDisabled";
@@ -23,11 +23,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes
         public const string DC_OUTPUT_BEHAVIOUR = "DcOutputBehaviour";
         public const string AC_INPUT = "AcInput";
         /// <summary>
-        /// This value is "AdvancedAcInputAProperty", not the model member name "AdvancedAcInputA".
+        /// This value equals the model member name "AdvancedAcInputA".
         /// AdvancedAcInputAProperty registers under this constant, so the dependencies above must
         /// use the constant rather than nameof on the model member.
         /// </summary>
-        public const string ADVANCED_AC_INPUT_A = "AdvancedAcInputAProperty";
+        public const string ADVANCED_AC_INPUT_A = "AdvancedAcInputA";
         public const string DC_INPUT = "DcInput";
         public const string SIGNAL_TRANSMISSION_MODE = "SignalTransmissionMode";
         public const string SENSITIVITY_ELECTRICAL_VALUE = "SensitivityElectricalValue";
