@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Actions
 		private static string BuildingPairingString()
 		{
 			// Identifies the workstation by machine name, user domain and user name.
-			return "<Pairing Name=\"" + Environment.MachineName + "\" Domain=\"" + Environment.UserDomainName + "\" User=\"" + Environment.UserName;
+			return "<Pairing Name=\"" + Environment.MachineName + "\" Domain=\"" + Environment.UserDomainName + "\" User=\"" + Environment.UserName + "\"/>";
 		}
 
 		private string SerializeConfiguration()
