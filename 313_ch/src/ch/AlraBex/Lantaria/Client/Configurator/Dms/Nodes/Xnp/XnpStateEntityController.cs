@@ -48,7 +48,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.Xnp
         }
 
 
-        public bool IsUsed { get; set; }
+        private bool _isUsed;
+
+        public bool IsUsed
+        {
+            get => _isUsed;
+            set
+            {
+                if (_isUsed != value)
+                {
+                    _isUsed = value;
+                    IsUsedChanged?.Invoke(this, this);
+                }
+            }
+        }
         public ILantariaStateEntityIdentifier EntityIdentifier { get; }
         ILantariaEntityIdentifier IEntityController.EntityIdentifier => EntityIdentifier;
 
