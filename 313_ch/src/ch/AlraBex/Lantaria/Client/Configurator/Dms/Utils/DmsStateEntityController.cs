@@ -56,7 +56,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Utils
             }
         }
 
-        public bool IsUsed { get; set; }
+        private bool _isUsed;
+
+        public bool IsUsed
+        {
+            get { return _isUsed; }
+            set
+            {
+                if (_isUsed == value)
+                    return;
+
+                _isUsed = value;
+                IsUsedChanged?.Invoke(this, this);
+            }
+        }
 
         public ILantariaStateEntityIdentifier EntityIdentifier { get; }
 
