@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters.Documents.Par
 			this.m_tableLayoutPanelTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
 			this.m_tableLayoutPanelTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			this.m_tableLayoutPanelTop.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.m_tableLayoutPanelTop.Controls.Add(this.m_lantariaTextBoxName, 0, 0);
+			this.m_tableLayoutPanelTop.Controls.Add(this.m_lantariaTextBoxName, 1, 0);
 			this.m_tableLayoutPanelTop.Controls.Add(this.m_labelControlName, 0, 0);
 			this.m_tableLayoutPanelTop.Controls.Add(this.m_lantariaEnabledDisabledBoxState, 4, 0);
 			this.m_tableLayoutPanelTop.Controls.Add(this.m_labelControlState, 3, 0);
