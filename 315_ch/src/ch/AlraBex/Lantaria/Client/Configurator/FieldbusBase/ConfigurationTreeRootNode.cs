@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
     public class ConfigurationTreeRootNode : TreeList.IVirtualTreeListData
     {
         /// <summary>
-        /// Filled by ConfigurationTreeLeaf constructors and never cleared, not even by Clear.
+        /// Filled by ConfigurationTreeLeaf constructors and emptied by Clear.
         /// </summary>
         private readonly List<KeyValuePair<IFieldbusMappableItem, MappableItemSelectionStatus>> m_mappableItems = new List<KeyValuePair<IFieldbusMappableItem, MappableItemSelectionStatus>>();
         private readonly BindingList<ConfigurationTreeNode> m_children;
@@ -77,12 +77,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
         }
 
         /// <summary>
-        /// Only the child nodes are removed; the selection entries stay, so GetSelectedPoints still
-        /// sees items of cleared trees.
+        /// The child nodes and their selection entries are removed.
         /// </summary>
         public void Clear()
         {
             m_children.Clear();
+            m_mappableItems.Clear();
         }
 
 
