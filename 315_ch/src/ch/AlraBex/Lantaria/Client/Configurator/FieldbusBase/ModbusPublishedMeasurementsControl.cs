@@ -735,14 +735,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 			var grid = (GridControl)sender;
 			var view = (GridView)grid.MainView;
 
-			// A SortedList keyed by row handle walks the rows in display order. The loop assumes
-			// every mapping has a visible row handle.
+			// A SortedList keyed by row handle walks the rows in display order. Mappings hidden
+			// by the filter have no valid row handle and are skipped.
 			var sortedList = new SortedList<int, IModbusMappingAdapter>();
 
 			for (int i = 0; i < m_adapter.DataMappings.Count; i++)
 			{
-				var pointRow = (IModbusMappingAdapter)m_gridView.GetRow(m_gridView.GetRowHandle(i));
-				sortedList.Add(m_gridView.GetRowHandle(i), pointRow);
+				var rowHandle = m_gridView.GetRowHandle(i);
+				if (rowHandle < 0)
+				{
+					continue;
+				}
+
+				var pointRow = (IModbusMappingAdapter)m_gridView.GetRow(rowHandle);
+				sortedList.Add(rowHandle, pointRow);
 			}
 
 			int sortIndex = 0;
@@ -851,7 +857,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 		/// </summary>
 		private void SetReassignAddressesButtonState(bool tryEnable = true)
 		{
-			if (m_adapter.DataMappings.Count <= 0 || m_checkEditFilterNonDefaults.Checked || !string.IsNullOrEmpty(m_searchControl.Text) || !IsAdmin())
+			if (m_adapter == null || m_adapter.DataMappings.Count <= 0 || m_checkEditFilterNonDefaults.Checked || !string.IsNullOrEmpty(m_searchControl.Text) || !IsAdmin())
 			{
 				tryEnable = false;
 			}
