@@ -112,6 +112,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Hydro.Documents
                 // the filter excludes it from Items.
                 model.SelectedItems = [generator.ProcessingBlock];
             }
+            else
+            {
+                // Clears any selection left from the previously bound generator.
+                model.SelectedItems = [];
+            }
 
             if (_inputsDialog.ShowDialog(this) == DialogResult.OK)
             {
