@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 						ModbusDataEntity dataEntity = dataEntityNode.Object as ModbusDataEntity;
 
 						if (dataEntity != null) {
-							Binder.Unbind(dataEntity, "Name", (LantariaTreeListNodeStringSubItem)subItem);
+							Binder.Unbind(dataEntity, "Path", (LantariaTreeListNodeStringSubItem)subItem);
 						}
 					}
 				}
