@@ -71,7 +71,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             // method reads it.
             _interfaceAdapter = new ModbusNetworkInterfaceAdapter(networkModbusDevice.SlaveNetworkInterface);
             // Keeps the link text in sync when the interface changes outside the dialog.
-            networkModbusDevice.SlaveNetworkInterface.PropertyChanged += OnNetworkModbusInterfacePropertyChanged;
+            _slaveNetworkInterface = networkModbusDevice.SlaveNetworkInterface;
+            _slaveNetworkInterface.PropertyChanged += OnNetworkModbusInterfacePropertyChanged;
             UpdateNetworkInterfaceLinkText();
         }
 
@@ -81,6 +82,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 
             // Clears the list so that binding again does not add the blocks a second time.
             _processingBlockInfos.Clear();
+
+            if (_slaveNetworkInterface != null)
+            {
+                _slaveNetworkInterface.PropertyChanged -= OnNetworkModbusInterfacePropertyChanged;
+                _slaveNetworkInterface = null;
+            }
         }
 
         protected override void RegisterControls()
@@ -253,6 +260,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
         #region	Fields
 
         private ModbusNetworkInterfaceAdapter _interfaceAdapter;
+        private NetworkModbusInterface _slaveNetworkInterface;
 
         #endregion Fields
 
