@@ -331,7 +331,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
             m_txtUnitId.Location = new System.Drawing.Point(69, 123);
             m_txtUnitId.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
             m_txtUnitId.Name = "m_txtUnitId";
-            m_txtUnitId.Properties.Mask.EditMask = "byte";
+            m_txtUnitId.Properties.Mask.EditMask = "[0-9]{1,3}";
             m_txtUnitId.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
             m_txtUnitId.Properties.MaxValue = new decimal(new int[] {
             255,
