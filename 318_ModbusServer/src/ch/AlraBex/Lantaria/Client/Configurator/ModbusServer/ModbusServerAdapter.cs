@@ -314,6 +314,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
         // mappings whose entity is unknown or inactive are still listed, with a warning.
         if (_lantariaServerActiveConfiguration != null)
         {
+          _dataMappings.Clear();
           var dataEntities = _lantariaServerActiveConfiguration.GetEntities<IStaticDataEntity>();
           foreach (var configurationMapping in _configuration.DataMappings)
           {
