@@ -11,7 +11,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
   /// </summary>
   public
     class
-    ModbusServerNetworkInterfaceAdapter : NetworkInterfaceAdapter, IModbusServerInterfaceAdapter
+    ModbusServerNetworkInterfaceAdapter : ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.NetworkInterfaceAdapter, IModbusServerInterfaceAdapter
   {
     #region Fields
 
