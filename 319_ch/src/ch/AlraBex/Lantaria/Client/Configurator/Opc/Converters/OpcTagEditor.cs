@@ -29,10 +29,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Converters
                 return null;
             }
 
-            // Multi-selections are not edited; returning null here also skips the browser dialog.
+            // Multi-selections are not edited; the original value is returned and the browser dialog is skipped.
             if (context.Instance is ICollection<object>)
             {
-                return null;
+                return value;
             }
             // Only a single wrapper is expected past this point; another instance type throws
             // InvalidCastException.
