@@ -188,10 +188,14 @@ public abstract class OpcTreeNodeAdapterBase : IOpcTreeNodeAdapter, TreeList.IVi
 						});
 				}
 			}
+			else if (OpcServerConfiguration.MappingExceptions.TryGetValue(node.Identifier, out var existing) && existing.Rectifier != null)
+			{
+				// An exception that also overrides the qualifier is kept, without the unit override.
+				existing.Unit = null;
+			}
 			else
 			{
-				// Removing the entry also discards any qualifier override stored in the same
-				// exception.
+				// Without a qualifier override the whole entry is removed.
 				OpcServerConfiguration.MappingExceptions.Remove(node.Identifier);
 			}
 		}
@@ -220,9 +224,14 @@ public abstract class OpcTreeNodeAdapterBase : IOpcTreeNodeAdapter, TreeList.IVi
 						});
 				}
 			}
+			else if (OpcServerConfiguration.MappingExceptions.TryGetValue(node.Identifier, out var existing) && existing.Unit != null)
+			{
+				// An exception that also overrides the unit is kept, without the qualifier override.
+				existing.Rectifier = null;
+			}
 			else
 			{
-				// Removing the entry also discards any unit override stored in the same exception.
+				// Without a unit override the whole entry is removed.
 				OpcServerConfiguration.MappingExceptions.Remove(node.Identifier);
 			}
 		}
@@ -276,13 +285,10 @@ public abstract class OpcTreeNodeAdapterBase : IOpcTreeNodeAdapter, TreeList.IVi
 			switch (groupOperator.OperatorType)
 			{
 				case GroupOperatorType.And:
-					// Only the first two operands of a group are evaluated; any further operands
-					// are not considered.
-					return EvaluateFilterCriteria(groupOperator.Operands[0])
-						&& EvaluateFilterCriteria(groupOperator.Operands[1]);
+					// Every operand of the group is evaluated.
+					return groupOperator.Operands.All(o => EvaluateFilterCriteria(o));
 				case GroupOperatorType.Or:
-					return EvaluateFilterCriteria(groupOperator.Operands[0])
-						|| EvaluateFilterCriteria(groupOperator.Operands[1]);
+					return groupOperator.Operands.Any(o => EvaluateFilterCriteria(o));
 			}
 		}
 		// Null criteria, unsupported operators, an Equal test against a null value and unknown
