@@ -22,6 +22,7 @@ public class OpcUaServerBrowserDialog : LantariaDialogFormBase
 
     private NTreeListNode _localTreeListNode;
     private NTreeListNode _networkTreeListNode;
+    private int _localLoadGeneration;
     private IContainer components;
     private TableLayoutPanel _tableLayoutPanelMain;
     private NTreeList _treeListOpcUaServers;
@@ -67,6 +68,8 @@ public class OpcUaServerBrowserDialog : LantariaDialogFormBase
     /// </summary>
     private void InitializeLocalOpcServerList()
     {
+        var generation = System.Threading.Interlocked.Increment(ref _localLoadGeneration);
+
         this.InvokeIfRequired(() =>
         {
             _localTreeListNode.Nodes.Clear();
@@ -80,6 +83,11 @@ public class OpcUaServerBrowserDialog : LantariaDialogFormBase
 
         this.InvokeIfRequired(() =>
         {
+            if (generation != System.Threading.Volatile.Read(ref _localLoadGeneration))
+            {
+                return;
+            }
+
             _localTreeListNode.Nodes.Clear();
             foreach (var localServer in localServers)
             {
