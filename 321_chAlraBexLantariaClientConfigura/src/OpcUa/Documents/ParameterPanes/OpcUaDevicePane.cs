@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             // device and authentication members exactly.
             ControlsManager.RegisterControl(_textBoxName, nameof(Name));
             ControlsManager.RegisterControl(_enabledDisabledBoxState, "State");
-            ControlsManager.RegisterControl(_memoBoxDescription, nameof(_memoBoxDescription));
+            ControlsManager.RegisterControl(_memoBoxDescription, "Description");
             ControlsManager.RegisterControl(_textBoxOpcUaServerUrl, nameof(OpcUaDevice.OpcUaServerUrl));
             ControlsManager.RegisterControl(_comboBoxSecurityPolicy, nameof(OpcUaDevice.SecurityPolicy));
             ControlsManager.RegisterControl(_comboBoxMessageSecurityMode, nameof(OpcUaDevice.MessageSecurityMode));
