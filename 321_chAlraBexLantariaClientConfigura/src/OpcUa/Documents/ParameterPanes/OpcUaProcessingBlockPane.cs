@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
                     {
                         if (node.Object is OpcUaDataEntity dataEntity)
                         {
-                            Binder.Unbind(dataEntity, "DataEntityName", (IBindable)o);
+                            Binder.Unbind(dataEntity, "DisplayName", (IBindable)o);
                         }
                     }
                 }
