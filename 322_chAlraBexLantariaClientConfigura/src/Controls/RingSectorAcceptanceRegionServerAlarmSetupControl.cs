@@ -218,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_bxCondition, 0, 8);
       this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_edbEventGenerationState, 4, 0);
       this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblEventGenerationState, 3, 0);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_cbxOutsideSeverity, 5, 5);
+      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_cbxOutsideSeverity, 4, 5);
       this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_cbxInsideSeverity, 1, 5);
       this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblInsideSeverity, 0, 5);
       this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblOutsideSeverity, 3, 5);
