@@ -128,7 +128,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 }
             }
 
-            var descriptionSubItem = node.SubItems[m_lstFacilities.Columns[MelvaTor.Data.Applications.Configurator.Resources.FacilityUnitsListColumnHeaders.ColumnNamesDescription].Index] as LantariaTreeListNodeStringSubItem;
+            var descriptionColumn = m_lstFacilities.Columns[MelvaTor.Data.Applications.Configurator.Resources.FacilityUnitsListColumnHeaders.ColumnNamesDescription];
+            var descriptionSubItem = descriptionColumn == null ? null : node.SubItems[descriptionColumn.Index] as LantariaTreeListNodeStringSubItem;
             if (descriptionSubItem != null)
             {
                 if (descriptionSubItem.Tag is IHierarchicalTreeNode hierarchicalTreeNode && hierarchicalTreeNode.Object != null)
@@ -157,7 +158,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 }
             }
 
-            var descriptionSubItem = node.SubItems[m_lstFacilities.Columns[MelvaTor.Data.Applications.Configurator.Resources.FacilityUnitsListColumnHeaders.ColumnNamesDescription].Index] as LantariaTreeListNodeStringSubItem;
+            var descriptionColumn = m_lstFacilities.Columns[MelvaTor.Data.Applications.Configurator.Resources.FacilityUnitsListColumnHeaders.ColumnNamesDescription];
+            var descriptionSubItem = descriptionColumn == null ? null : node.SubItems[descriptionColumn.Index] as LantariaTreeListNodeStringSubItem;
             if (descriptionSubItem != null)
             {
                 if (descriptionSubItem.Tag is IHierarchicalTreeNode hierarchicalTreeNode && hierarchicalTreeNode.Object != null)
