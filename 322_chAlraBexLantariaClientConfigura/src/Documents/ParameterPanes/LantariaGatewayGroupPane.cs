@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
       // The Tag keeps the tree node so a double-click on the row can activate it.
       var subItem = new LantariaTreeListNodeStringSubItem
       {
-        Column = this.m_tblExternalSources.Columns[nameof(Gateway.Name)],
+        Column = this.m_tblExternalSources.Columns["column"],
         Tag = node
       };
 
