@@ -87,12 +87,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // even for a reversible machine.
             InitializeMode(machine.RotationDirectionMode);
 
-            // When no external input is set, the box text is left as it is, so text from a
-            // previously bound machine is not cleared here.
+            // When no external input is set, the box text is cleared, so text from a
+            // previously bound machine is not shown.
             if (machine.ReversibleRotationDirectionExternalInput != null)
             {
                 m_lantariaSelectionTreeListBoxExternalInput.Text = machine.ReversibleRotationDirectionExternalInput.GetStringHierarchy(
                     ConfigurationView.Hardware, true, false, false, out _);
+            }
+            else
+            {
+                m_lantariaSelectionTreeListBoxExternalInput.Text = string.Empty;
             }
 
             // The label showing the opposite direction is only refreshed on ValueChanged of the
