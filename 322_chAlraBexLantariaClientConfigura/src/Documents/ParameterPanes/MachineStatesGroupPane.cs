@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
     public class MachineStatesGroupPane : ParameterBasePane {
         #region columns
         private const string STATE_NAME_COLUMN_NAME = "ColStateName";
-        private const string STATE_NAME_COLUMN_COLOR = "ColStateColor";
+        private const string STATE_NAME_COLUMN_COLOR = "ColStateEnabledState";
         #endregion columns
 
         #region constructor
