@@ -126,13 +126,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
       private void UnbindShaftNode(NTreeListNode node)
       {
-         if (node == null || node.SubItems.Count < 2)
+         if (node == null || node.SubItems.Count < 1)
             return;
 
          LantariaTreeListNodeStringSubItem subItem =
-            node.SubItems[m_lstShafts.Columns["DisplayXSignalPhase"].Index] as LantariaTreeListNodeStringSubItem;
+            node.SubItems[m_lstShafts.Columns["Name"].Index] as LantariaTreeListNodeStringSubItem;
          if (subItem != null)
-            Binder.Unbind(subItem.Tag, "DisplayXSignalPhase", subItem);
+            Binder.Unbind(subItem.Tag, "Name", subItem);
       }
 
       private void PopulateShaftNodes()
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 
             // create item for shaft's Name
             LantariaTreeListNodeStringSubItem item = new LantariaTreeListNodeStringSubItem();
-            item.Column = m_lstShafts.Columns["Shaft"];
+            item.Column = m_lstShafts.Columns["Name"];
             // The click handler needs this Tag to be an IConfiguratorTreeNode; any other object
             // makes a click on the row do nothing.
             item.Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode(shaft, ConfigurationView.Machinery);
