@@ -376,7 +376,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.m_dgvAlarmsDefinition.Name = "m_dgvAlarmsDefinition";
             this.m_dgvAlarmsDefinition.RowHeadersVisible = false;
             this.m_dgvAlarmsDefinition.RowTemplate.DefaultCellStyle.ForeColor = Color.Black;
-            this.m_dgvAlarmsDefinition.RowTemplate.ReadOnly = true;
+            this.m_dgvAlarmsDefinition.RowTemplate.ReadOnly = false;
             this.m_dgvAlarmsDefinition.ScrollBars = ScrollBars.None;
             this.m_dgvAlarmsDefinition.Size = new Size(574, 175);
             this.m_dgvAlarmsDefinition.TabIndex = 0;
