@@ -35,12 +35,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // mode back to the shaft and refreshes visibility.
             InitializeMode(shaft.RotationDirectionMode);
 
-            // With no input assigned the text is left as it is, so it may still show the input of
+            // With no input assigned the text is cleared, so it does not show the input of
             // a previously bound shaft.
             if (shaft.ReversibleRotationDirectionExternalInput != null)
             {
                 m_lantariaSelectionTreeListBoxExternalInput.Text = shaft.ReversibleRotationDirectionExternalInput.GetStringHierarchy(
                     ConfigurationView.Hardware);
+            }
+            else
+            {
+                m_lantariaSelectionTreeListBoxExternalInput.Text = string.Empty;
             }
 
             UpdateOppositeLabels(shaft);
