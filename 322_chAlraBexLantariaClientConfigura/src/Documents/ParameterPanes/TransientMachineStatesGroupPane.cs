@@ -137,6 +137,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             {
                 ((ConfigurationSelectionTreeListModel<IStaticDataEntity>)_measurementSelectionDialog.Model).SelectedItems = new[] { transientStatesGroup.LimitSource };
             }
+            else
+            {
+                ((ConfigurationSelectionTreeListModel<IStaticDataEntity>)_measurementSelectionDialog.Model).SelectedItems = new IStaticDataEntity[0];
+            }
             DialogResult result = _measurementSelectionDialog.ShowDialog(this);
             if (result == DialogResult.OK)
             {
