@@ -169,8 +169,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 
         private TimeSpan GetRowDurationValue(int rowIndex)
         {
-            // Unboxing needs a TimeSpan in the cell, and an empty cell throws.
-            return (TimeSpan)this.m_dataGridView.Rows[rowIndex].Cells[this.m_colDuration.Index].Value;
+            // An empty or non-TimeSpan cell counts as zero duration.
+            return this.m_dataGridView.Rows[rowIndex].Cells[this.m_colDuration.Index].Value as TimeSpan? ?? TimeSpan.Zero;
         }
 
         private int GetRowNumberOfItems(int rowIndex)
