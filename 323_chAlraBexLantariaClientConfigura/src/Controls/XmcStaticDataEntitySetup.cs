@@ -354,9 +354,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Controls
 		/// <param name="args"></param>
 		private void OnAverageTypeChanged(IBindable sender, BindableValueChangedArgs args)
 		{
-			if (!_isBinding)
+			if (!_isBinding && m_cbxAveragingType.SelectedItem is AveragingType value)
 			{
-				var value = (AveragingType)m_cbxAveragingType.SelectedItem;
 				_context.UpdateDataEntity((DataAndOutputType)m_cbxDataType.SelectedItem, value);
 			}
 
