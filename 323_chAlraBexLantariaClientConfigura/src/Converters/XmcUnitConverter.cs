@@ -58,6 +58,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
                                 return ((XmcDynamicInputChannel)wrappers.ElementAt(0).ConfigurationNode)
                                     .SensitivityPhysicalQuantity;
                             }
+
+                            return null;
                         }
                         else
                         {
@@ -95,6 +97,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
                                 return (((XmcFixedLimitAlarm)wrappers.ElementAt(0).ConfigurationNode).Entity).
                                             PhysicalQuantity;
                             }
+
+                            return null;
                         }
                         else
                         {
