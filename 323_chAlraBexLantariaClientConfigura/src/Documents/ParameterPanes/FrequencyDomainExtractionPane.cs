@@ -377,7 +377,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
                     this.m_cbAddSideBands.Enabled = (fde != null && fde.AddSidebands)
                                                     || ((Rectifier)m_cbxRectifier.SelectedItem != SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandPeak
-                                                        || (Rectifier)m_cbxRectifier.SelectedItem != SystemRectifierProvider.FrequencyDomain.LineBandPeak
+                                                        && (Rectifier)m_cbxRectifier.SelectedItem != SystemRectifierProvider.FrequencyDomain.LineBandPeak
                                                                                                                           .BandInterpolatedPeak)
                                                     || (XmcFrequencyLinesSelection)m_cbxFrequencyLinesSelection.SelectedItem
                                                     == XmcFrequencyLinesSelection.AllLines;
@@ -385,7 +385,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                 else
                 {
                     this.m_cbAddSideBands.Enabled = (Rectifier)m_cbxRectifier.SelectedItem != SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandPeak
-                                                    || (Rectifier)m_cbxRectifier.SelectedItem
+                                                    && (Rectifier)m_cbxRectifier.SelectedItem
                                                     != SystemRectifierProvider.FrequencyDomain.LineBandPeak.BandInterpolatedPeak
                                                     || (XmcFrequencyLinesSelection)m_cbxFrequencyLinesSelection.SelectedItem == XmcFrequencyLinesSelection.AllLines;
                 }
