@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
     /// <inheritdoc />
     protected override void RegisterControls()
     {
-      Type type = typeof(XmcDualShaftAbsoluteProcessingBlock);
+      Type type = typeof(XmcOneSecondSpectralDataAggregationProcessingBlock);
       this.ControlsManager.RegisterControl(this.m_nameLantariaTextBox, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.Name), type, BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       this.ControlsManager.RegisterControl(this.m_descriptionRichTextBox, nameof(XmcOneSecondSpectralDataAggregationProcessingBlock.Description), type, BindingType.ReadWrite, [LantariaAccessRightsDefinitions.LantariaRole.Admin]);
       // State is the only field the Viewer role is listed for; the others list only Administrator.
