@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes.S
 			m_grbDynamicAveragingSetup.UnbindParameters( auxiliaryProcessing );
 			m_grbWaveformDataEntitySetup.UnbindParameters( auxiliaryProcessing );
 			_xmcDemodulationProcessingBlockSetup.UnbindParameters( auxiliaryProcessing );
-			Binder.Unbind( auxiliaryProcessing, "UpdateInterval", m_tsbUpdateRate);
+			Binder.Unbind( auxiliaryProcessing, "UpdateRate", m_tsbUpdateRate);
 			
 			m_auxiliaryProcessing = null;
 		}
