@@ -62,9 +62,9 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
       Binder.Bind(tacho, "EdgeOfDetection", typeof(XmcTachoProcessingBlock), m_cbxEdgeOfDetection);
       // Binding the watcher calls OnInputChannelChanged whenever TachoInputChannel changes.
       Binder.Bind(tacho, "TachoInputChannel", m_inputChannelWatcher, true);
-      // Id feeds both the enabled state and the text of the ID box. DisabledText supplies what the
-      // box shows when it is disabled.
-      Binder.Bind(tacho, "Id", m_txtBlockId.EnabledBindableObj);
+      // CanChange feeds the enabled state and Id the text of the ID box. DisabledText supplies what
+      // the box shows when it is disabled.
+      Binder.Bind(tacho, "CanChange", m_txtBlockId.EnabledBindableObj);
       Binder.Bind(tacho, "DisabledText", m_txtBlockId.DisabledTextBindableObj, true);
       Binder.Bind(tacho, "Id", m_txtBlockId.EnabledTextBindableObj);
    }
@@ -80,7 +80,7 @@ public partial class TachoProcessingBlockPane : ParameterBasePane
       // must be changed together.
       Binder.Unbind(tacho, "EdgeOfDetection", typeof(XmcTachoProcessingBlock), m_cbxEdgeOfDetection);
       Binder.Unbind(tacho, "TachoInputChannel", m_inputChannelWatcher);
-      Binder.Unbind(tacho, "Id", m_txtBlockId.EnabledBindableObj);
+      Binder.Unbind(tacho, "CanChange", m_txtBlockId.EnabledBindableObj);
       Binder.Unbind(tacho, "DisabledText", m_txtBlockId.DisabledTextBindableObj);
       Binder.Unbind(tacho, "Id", m_txtBlockId.EnabledTextBindableObj);
 
