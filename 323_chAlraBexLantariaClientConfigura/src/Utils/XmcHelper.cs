@@ -583,9 +583,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
             // text, then the data type text.
             suffix = freqDomExtraction.Name + @" " + Properties.Resources.ExtractionEntityName_FrequencyDomain + suffix;
 
-            // This format joins with "-" and no spaces, while GetNextAutoNumber looks for " - "
-            // between name and number.
-            return $"{suffix}-{GetNextAutoNumber(entity, suffix)}";
+            // This format joins with " - ", as GetNextAutoNumber looks for " - " between name and
+            // number.
+            return $"{suffix} - {GetNextAutoNumber(entity, suffix)}";
         }
 
         /// <summary>
@@ -596,9 +596,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
         /// <returns> The number for an auto name. </returns>
         public static int GetNextAutoNumber(XmcMachineStaticDataEntity entity, string name)
         {
-            // The name is put into the pattern without escaping, so characters in it take their
-            // regular expression meaning.
-            var regex = new Regex(@"^" + name + @" - (\d{2,})$");
+            // The name is escaped before it is put into the pattern, so it matches literally. A
+            // time domain name goes on after its number.
+            var regex = new Regex(@"^" + Regex.Escape(name) + @" - (?<number>\d+)( - |$)");
             // Starting at -1 makes the first number handed out 0 when no sibling matches.
             var autoNumber = -1;
             foreach (var temp in entity.Extraction.Entities)
@@ -609,8 +609,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
                 {
                     foreach (Match match in regex.Matches(temp.Name))
                     {
-                        // The pattern has no group named "number", so the group value read here is
-                        // empty for every match.
+                        // The group named "number" holds the trailing number of the sibling name.
                         if (int.TryParse(match.Groups["number"].Value, out var number))
                         {
                             autoNumber = Math.Max(autoNumber, number);
@@ -631,7 +630,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Utils
         /// <returns>The number for an auto name.</returns>
         public static int GetNextAutoNumber(XmcSElteToEntity entity, string name)
         {
-            var regex = new Regex(@"^" + name + @" - (\d{2,})$");
+            var regex = new Regex(@"^" + Regex.Escape(name) + @" - (?<number>\d+)$");
             var autoNumber = -1;
             // Siblings are the SMax entities of the same dual shaft relative processing block.
             foreach (var temp in entity.DualShaftRelativeProcessingBlock.GetEntities<XmcSElteToEntity>().Values)
