@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
       private void ShowDataEntitySelectionDialog()
       {
          // Cancelling leaves the condition and the dirty flag unchanged.
-         if( m_dataEntitySelectionDialog.ShowDialog( this ) == System.Windows.Forms.DialogResult.OK )
+         if( m_condition != null && m_dataEntitySelectionDialog.ShowDialog( this ) == System.Windows.Forms.DialogResult.OK )
          {
             // Only the first selected item is used. An empty selection sets Entity to null.
             m_condition.Entity
