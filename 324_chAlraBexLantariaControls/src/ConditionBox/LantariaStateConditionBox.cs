@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
                 {
                     text = string.Format("LantariaStateConditionBox.Operator.{0}", o);
                 }
-                item.Text = Regex.Replace(text, ".", "¢");
+                item.Text = text;
                 // The tag holds the enum value so that the binding can map a selected item back to
                 // the operator.
                 item.Tag = o;
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
         private void ShowStateEntitySelectionDialog()
         {
             // Cancelling leaves the condition unchanged.
-            if (m_stateEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
+            if (m_condition != null && m_stateEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
             {
                 // FirstOrDefault yields null when nothing is selected, which clears the entity.
                 m_condition.Entity = ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).SelectedItems.FirstOrDefault();
@@ -300,6 +300,10 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             // Values are rebuilt from the checked items on every close, even when nothing changed,
             // so the control is always marked dirty. The new order follows the list, which is
             // reverse definition order.
+            if (m_condition == null)
+            {
+                return;
+            }
             m_condition.Values.Clear();
             foreach (ILantariaStateValue value in m_cbxStateValues.ListBoxItems.OfType<NListBoxItem>()
                                                                     .Where(i => i.Checked)
