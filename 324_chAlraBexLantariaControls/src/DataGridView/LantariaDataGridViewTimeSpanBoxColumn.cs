@@ -150,5 +150,24 @@ namespace ch.AlraBex.Lantaria.Controls.DataGridView
          // column.
          return units.ToArray();
       } 
+
+      /// <summary>
+      /// Creates an exact copy of this column, including the unit flags and <see cref="ShowZero"/>.
+      /// </summary>
+      /// <returns>The cloned column.</returns>
+      public override object Clone()
+      {
+         var column = (LantariaDataGridViewTimeSpanBoxColumn)base.Clone();
+         column.UseMilliseconds = UseMilliseconds;
+         column.UseSeconds = UseSeconds;
+         column.UseMinutes = UseMinutes;
+         column.UseHours = UseHours;
+         column.UseDays = UseDays;
+         column.UseWeeks = UseWeeks;
+         column.UseMonths = UseMonths;
+         column.UseYears = UseYears;
+         column.ShowZero = ShowZero;
+         return column;
+      }
    }
 }
