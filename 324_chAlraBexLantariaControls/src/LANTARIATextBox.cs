@@ -124,9 +124,9 @@ namespace ch.AlraBex.Lantaria.Controls
 			set
 			{
 				m_readonly = value;
-				// Shares Properties.ReadOnly with FieldReadOnly, so whichever was set last wins on
-				// the editor.
-				m_txtMainBox.Properties.ReadOnly = m_readonly;
+				// Shares Properties.ReadOnly with FieldReadOnly; the editor is read-only while
+				// either flag is set.
+				m_txtMainBox.Properties.ReadOnly = m_readonly || m_fieldReadOnly;
 				UpdateMainBoxEnableState();
 				UpdateMainBoxReadonlyState();
 			}
@@ -142,8 +142,8 @@ namespace ch.AlraBex.Lantaria.Controls
 			set
 			{
 				m_fieldReadOnly = value;
-				// Same editor flag as ReadOnly; clearing one does not reapply the other.
-				m_txtMainBox.Properties.ReadOnly = m_fieldReadOnly;
+				// Same editor flag as ReadOnly; the editor is read-only while either flag is set.
+				m_txtMainBox.Properties.ReadOnly = m_readonly || m_fieldReadOnly;
 				UpdateMainBoxEnableState();
 				UpdateMainBoxReadonlyState();
 			}
