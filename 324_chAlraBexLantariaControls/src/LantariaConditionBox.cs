@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Controls {
 			protected override string FormatText(LantariaDataCondition value) {
 				if(value!=null) {
 					string operatorName=HttpUtility.HtmlEncode(Resources.GetString($"Operator_{value.Operator}"));
-					string format="{0} <font color=\"#900000\">"+operatorName+"</font>";
+					string format="{0} <font color=\"#900000\">"+operatorName+"</font> {1}";
 					string entity="<u>"+HttpUtility.HtmlEncode(value.Entity!=null ? value.Entity.GetStringHierarchy(ConfigurationView.Hardware,true,false,false,out _) : Color.DarkGray.ToHex()+Properties.Resources.Msg_SelectDataEntity+Color.Black.ToHex())+"</u>";
 					// "0.######" gives at most six decimals and drops trailing zeros: 2.5000 shows
 					// as "2.5" and 1.23456789 as "1.234568".
@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Controls {
 						case LantariaDataCondition.ConditionOperator.IsBetween:
 						case LantariaDataCondition.ConditionOperator.IsNotBetween:
 							value2="<b>"+HttpUtility.HtmlEncode(value.Value2!=null ? $"{value.Value2.Value:0.######} {value.Value2.Unit.Symbol}" : Color.DarkGray.ToHex()+Properties.Resources.Msg_SelectValue+Color.Black.ToHex())+"</b>";
-							return string.Format(format,entity,value1,value2);
+							return string.Format(format+" {2}",entity,value1,value2);
 						default:
 							return string.Format(format,entity,value1);
 					}
