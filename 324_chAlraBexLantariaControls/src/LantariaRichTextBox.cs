@@ -452,9 +452,9 @@ namespace ch.AlraBex.Lantaria.Controls
         /// <param name="replaceText">Text used for replacing.</param>
         public void FindAndReplace(string findText, string replaceText)
         {
-            this.Find(findText);
-            // Find selects the match it returns, and a nonzero selection length is taken as found.
-            if (SelectionLength != 0)
+            int foundAt = this.Find(findText);
+            // Find selects the match it returns, and returns -1 when there is no match.
+            if (foundAt >= 0 && SelectionLength != 0)
             {
                 SelectedText = replaceText;
             }
@@ -485,20 +485,21 @@ namespace ch.AlraBex.Lantaria.Controls
         {
             if (!replaceAll)
             {
+                int foundAt;
                 if (matchCase)
                     if (wholeWord)
-                        Find(findText, RichTextBoxFinds.MatchCase | RichTextBoxFinds.WholeWord);
+                        foundAt = Find(findText, RichTextBoxFinds.MatchCase | RichTextBoxFinds.WholeWord);
                     else
-                        Find(findText, RichTextBoxFinds.MatchCase);
+                        foundAt = Find(findText, RichTextBoxFinds.MatchCase);
                 else
                     if (wholeWord)
-                    Find(findText, RichTextBoxFinds.WholeWord);
+                    foundAt = Find(findText, RichTextBoxFinds.WholeWord);
                 else
-                    Find(findText);
+                    foundAt = Find(findText);
 
-                // A nonzero selection length after Find is taken as a match, and the match is
-                // replaced.
-                if (SelectionLength != 0)
+                // Find returns -1 when there is no match. Otherwise it selects the match, and the
+                // match is replaced.
+                if (foundAt >= 0 && SelectionLength != 0)
                 {
                     SelectedText = replaceText;
                 }
@@ -510,22 +511,24 @@ namespace ch.AlraBex.Lantaria.Controls
             }
             else // replce all found text
             {
-                // TextLength is read again on every pass, because each replacement changes it. The
-                // loop stops when Find leaves no selection and returns the count made so far.
-                for (int i = 0; i != TextLength; i++)
+                // The pass count is bounded by the initial TextLength. The loop stops when Find
+                // reports no match and returns the count made so far.
+                int limit = TextLength;
+                for (int i = 0; i <= limit; i++)
                 {
+                    int foundAt;
                     if (matchCase)
                         if (wholeWord)
-                            Find(findText, RichTextBoxFinds.MatchCase | RichTextBoxFinds.WholeWord);
+                            foundAt = Find(findText, RichTextBoxFinds.MatchCase | RichTextBoxFinds.WholeWord);
                         else
-                            Find(findText, RichTextBoxFinds.MatchCase);
+                            foundAt = Find(findText, RichTextBoxFinds.MatchCase);
                     else
                         if (wholeWord)
-                        Find(findText, RichTextBoxFinds.WholeWord);
+                        foundAt = Find(findText, RichTextBoxFinds.WholeWord);
                     else
-                        Find(findText);
+                        foundAt = Find(findText);
 
-                    if (SelectionLength != 0)
+                    if (foundAt >= 0 && SelectionLength != 0)
                         SelectedText = replaceText;
                     else
                         return i;
@@ -612,11 +615,9 @@ namespace ch.AlraBex.Lantaria.Controls
             rtf_doc.Append(@"\viewkind4\uc1\pard\cf1\f0\fs17" + nl);
 
             // --- Lines for each cell.  Equal spacing.
+            rtf_doc.Append(@"\trowd\trgaph108\trleft270\trrh" + nl);
             for (int i = 0; i < column; i++)
             {
-                rtf_doc.Append(@"\trowd\trgaph108\trleft270\trrh" + nl);
-                rtf_doc.Append(@"\cellx0" + nl);
-                rtf_doc.Append(@"\cellx0" + nl);
                 rtf_doc.Append(@"\clbrdrt\brdrw15\brdrs" + nl);
                 // The division happens first, so edges are equal steps of width / column. For
                 // example 1440 twips and 3 columns give 480, 960, 1440, but 1000 twips and 3
@@ -827,9 +828,9 @@ namespace ch.AlraBex.Lantaria.Controls
 
             documentArea.Append(" ");
 
-            // Escapes \ chars so that they're forced to be text instead
+            // Escapes \, { and } chars so that they're forced to be text instead
             // of part of the existing RTF codes
-            documentArea.Append(text.Replace("\\", "\\\\"));
+            documentArea.Append(text.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}"));
             documentArea.Append(@"}");
 
             // Turn off any codes that were opened before
@@ -1090,7 +1091,7 @@ namespace ch.AlraBex.Lantaria.Controls
 
             Modified = true;
 
-            return (lParam == 0);
+            return (lParam != 0);
         }
 
         private bool SetSelectionStyle(uint mask, uint effect)
@@ -1118,7 +1119,7 @@ namespace ch.AlraBex.Lantaria.Controls
                 TextFormatChanged(this, new EventArgs());
             }
 
-            return (ret == 0);
+            return (ret != 0);
         }
 
         /// <summary>
@@ -1268,7 +1269,7 @@ namespace ch.AlraBex.Lantaria.Controls
             var lresult = NativeMethods.SendMessage(Handle, EM_SETCHARFORMAT, SCF_SELECTION, pFields);
             Marshal.FreeCoTaskMem(pFields);
 
-            return (lresult == 0);
+            return (lresult != 0);
         }
 
         /// <summary>
