@@ -449,7 +449,7 @@ namespace ch.AlraBex.Lantaria.Controls
 		private TimeSpan ComputeValue()
 		{
 			float numeric;
-			return float.TryParse(m_txtValue.Text, out numeric) ? ComputeValue(numeric, (Unit)m_cmbUnit.SelectedItem) : TimeSpan.Zero;
+			return float.TryParse(m_txtValue.Text, out numeric) ? ComputeValue(numeric, (Unit)((Nevron.UI.WinForm.Controls.NListBoxItem)m_cmbUnit.SelectedItem).Tag) : TimeSpan.Zero;
 		}
 
 		private static TimeSpan ComputeValue(float numeric, Unit unit)
@@ -526,7 +526,7 @@ namespace ch.AlraBex.Lantaria.Controls
 			// Only units currently in the combo are candidates for the displayed unit.
 			ParseValue(value, out numeric, out unit, GetUsedUnits());
 			((IBindable)m_txtValue).Value = numeric;
-			m_cmbUnit.SelectedItem = unit;
+			m_cmbUnit.SelectedItem = m_cmbUnit.Items.Cast<Nevron.UI.WinForm.Controls.NListBoxItem>().FirstOrDefault(i => i.Tag is Unit && (Unit)i.Tag == unit);
 
 			m_txtValue.ValueChanged += OnTextValueChanged;
 			m_cmbUnit.SelectedIndexChanged += OnSelectedUnitChanged;
