@@ -115,11 +115,11 @@ internal abstract class PropertyBindable
         {
             return GetNameProperty(obj as IConfigurationNode, ConfigurationView.Hardware);
         }
-        // For the second name, obj is cast to IPoint; a node that is not an IPoint passes null to
-        // GetNameProperty.
+        // For the second name, obj is passed as a node; GetNameProperty picks the point wrapper when
+        // the node is an IPoint.
         if (propertyName == ResourceStrings.Get(27924) && typeof(ConfigurationNode).IsAssignableFrom(type))
         {
-            return GetNameProperty(obj as IPoint, ConfigurationView.Machinery);
+            return GetNameProperty(obj as IConfigurationNode, ConfigurationView.Machinery);
         }
         return GetGenericProperty(obj, type, propertyName);
     }
