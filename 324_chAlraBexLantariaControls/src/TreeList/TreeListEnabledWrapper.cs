@@ -23,6 +23,7 @@ namespace ch.AlraBex.Lantaria.Controls.TreeList
             // Copies this control's Enabled value to each node in Nodes, so the nodes follow the
             // wrapper when it or its parent changes state.
             m_treeView.Nodes.Cast<NTreeNode>().ForEach(n => n.Enabled = Enabled);
+            base.OnEnabledChanged(e);
         }
     }
 }
