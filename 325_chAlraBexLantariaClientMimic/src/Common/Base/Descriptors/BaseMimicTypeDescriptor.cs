@@ -93,12 +93,12 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors
 
         public EventDescriptorCollection GetEvents(Attribute[] attributes)
         {
-            return TypeDescriptor.GetEvents(m_component, attributes);
+            return TypeDescriptor.GetEvents(m_component, attributes, true);
         }
 
         public EventDescriptorCollection GetEvents()
         {
-            return TypeDescriptor.GetEvents(m_component);
+            return TypeDescriptor.GetEvents(m_component, true);
         }
 
         public PropertyDescriptorCollection GetProperties()
