@@ -49,8 +49,12 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.DimensionSelector
             List<PropertyDescriptor> filteredProperties = this.GetCommonControlsProperties(properties);
             filteredProperties.AddRange(this.GetMimicProperties(properties));
             // Added by name although the selector marks NavigationTargets as not browsable; when
-            // the filter excludes it, the lookup yields null.
-            filteredProperties.Add(properties["NavigationTargets"]);
+            // the filter excludes it, the lookup yields null and nothing is added.
+            PropertyDescriptor navigationTargets = properties["NavigationTargets"];
+            if (navigationTargets != null)
+            {
+                filteredProperties.Add(navigationTargets);
+            }
 
             // Limits the property grid to the collected descriptors.
             return new PropertyDescriptorCollection(filteredProperties.ToArray());
