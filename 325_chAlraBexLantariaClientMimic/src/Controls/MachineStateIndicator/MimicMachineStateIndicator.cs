@@ -90,11 +90,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.MachineStateIndicator
         public override void SetValue(PropertyDescriptor descriptor, object value)
         {
             // Properties default to the control itself; descriptors whose component type is the
-            // status indicator model are applied to the model instead.
+            // machine state indicator model are applied to the model instead.
             object searchObject = this;
 
-            //Check if the descriptor comes from the status indicator model
-            if (descriptor.ComponentType == typeof(MimicStatusIndicatorModel))
+            //Check if the descriptor comes from the machine state indicator model
+            if (descriptor.ComponentType == typeof(MimicMachineStateIndicatorModel))
             {
                 searchObject = _model;
             }
