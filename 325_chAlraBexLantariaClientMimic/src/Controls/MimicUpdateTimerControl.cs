@@ -356,7 +356,7 @@ public class MimicUpdateTimerControl : BaseMimicComponent, IMimicGroupTimerCompo
     }
 
     // Make sure to enter the method on a client thread.
-    if (Handle != IntPtr.Zero)
+    if (IsHandleCreated)
     {
       // When a window handle exists, the change is queued onto the UI thread. The timer and Region
       // are then only touched there, and the work runs after the current message.
@@ -664,7 +664,7 @@ public class MimicUpdateTimerControl : BaseMimicComponent, IMimicGroupTimerCompo
         double left = rectangle.X + (rectangle.Width - textSize.Width) / 2;
         double top = rectangle.Y + (rectangle.Height - textSize.Height) / 2;
 
-        Color backgroundColor = m_model.PrimaryColor;
+        Color backgroundColor = BackColor;
         if (!m_liveDataReceivedInAllComponents)
         {
           backgroundColor = m_model.SecondaryColor;
