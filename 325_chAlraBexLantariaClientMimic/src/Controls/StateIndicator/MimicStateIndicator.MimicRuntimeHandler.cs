@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator
                                       {
                                           // Items for entities this control is not bound to are
                                           // ignored.
-                                          if (StateEntities.Contains(stateItem.Configuration))
+                                          if (StateEntities != null && StateEntities.Contains(stateItem.Configuration))
                                           {
                                               var descriptor = StateValueDescriptors.FirstOrDefault(d => d.StateValueId.Equals(stateItem.StateValue.Id));
 
