@@ -24,6 +24,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StateIndicator.PropertyEdito
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
+            _value = value;
+
             if (provider != null)
             {
                 _editorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
