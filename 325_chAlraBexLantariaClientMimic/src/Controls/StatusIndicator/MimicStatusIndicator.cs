@@ -537,7 +537,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
 
             // Buttons are only ever enlarged here; when space is short they keep their last size
             // and never go below the 32 by 32 minimum.
-            if (indicatorArea > requiredArea)
+            if (requiredArea > 0 && indicatorArea > requiredArea)
             {
                 // -> scale the normal button extent by the square root of the area ratio
                 var newButtonLength = (int)(32d * Math.Sqrt((double)indicatorArea / requiredArea));
