@@ -251,7 +251,10 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.StatusIndicator
             try
             {
                 // avoid condition race between tick event handling and any onevents/ondata calls
-                _model.Counts = _lastIdsByLevel;
+                lock (_lastIdsByLevelLock)
+                {
+                    _model.Counts = _lastIdsByLevel?.ToDictionary(p => p.Key, p => new List<Guid>(p.Value));
+                }
             }
             finally
             {
