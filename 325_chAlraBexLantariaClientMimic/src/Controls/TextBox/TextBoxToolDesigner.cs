@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox
 					return false;
 				}
 				var inputForm = new TextBoxInputForm(control.EditingText) {StartPosition = FormStartPosition.Manual};
-				Point p = control.Parent.PointToScreen(control.Parent.Location);
+				Point p = control.Parent.PointToScreen(Point.Empty);
 				inputForm.Location = new Point(control.Location.X + p.X, control.Location.Y + p.Y);
 				inputForm.Display(control);
 				// Runs after the modal window closes. Escape undoes the last edit, and whatever
