@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
       // Model changes can arrive from data threads. Once a window handle exists they are
       // marshalled to the UI thread. Before that they run inline, because BeginInvoke needs a
       // handle.
-      if (Handle != IntPtr.Zero)
+      if (IsHandleCreated)
       {
         BeginInvoke(new MethodInvoker(() =>
         {
@@ -1615,7 +1615,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         {
           // In delta mode the tooltip shows the baseline being subtracted, already in the
           // displayed unit.
-          ToolTipText = string.Format(Properties.Resources.MimicValueIndicator_BaselineValueFormat, correspondingBaselineValue);
+          string baselineText = string.Format(Properties.Resources.MimicValueIndicator_BaselineValueFormat, correspondingBaselineValue);
+          if (InvokeRequired)
+            BeginInvoke(new MethodInvoker(() => ToolTipText = baselineText));
+          else
+            ToolTipText = baselineText;
         }
       }
       else
@@ -1680,9 +1684,8 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
     {
       if (args.Data != null)
       {
-        // Notifications for other nodes are ignored. This assumes CurrentConfigurationNode is set
-        // whenever the handler is subscribed.
-        if (args.Data.ConfigurationNodeId.Equals(this.CurrentConfigurationNode.Id))
+        // Notifications for other nodes, or while no node is resolved, are ignored.
+        if (this.CurrentConfigurationNode != null && args.Data.ConfigurationNodeId.Equals(this.CurrentConfigurationNode.Id))
         {
           try
           {
