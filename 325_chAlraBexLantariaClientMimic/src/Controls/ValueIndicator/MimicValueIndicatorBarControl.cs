@@ -415,7 +415,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
 
         private void HandleModelPropertyChange(object sender, PropertyChangedEventArgs e)
         {
-            if (Handle != IntPtr.Zero)
+            if (IsHandleCreated)
             {
                 // Model changes may arrive on a non-UI thread, so once a window handle exists the
                 // work is marshalled to the UI thread. Before the handle exists, BeginInvoke
