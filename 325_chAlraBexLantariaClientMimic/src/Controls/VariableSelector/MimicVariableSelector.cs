@@ -409,9 +409,10 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.VariableSelector
 
         void OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            // The cast assumes SelectedItem yields the name string. When the selection is cleared,
+            // The name is taken from the text of the selected list item. When the selection is cleared,
             // this stores null, and PostCurrentVariableMessage then posts nothing.
-            _currentVariable = (string) m_cbVariables.SelectedItem;
+            var selectedItem = m_cbVariables.SelectedItem as NListBoxItem;
+            _currentVariable = selectedItem != null ? selectedItem.Text : null;
             PostCurrentVariableMessage();
         }
 
