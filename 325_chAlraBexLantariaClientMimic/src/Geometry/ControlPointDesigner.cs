@@ -56,6 +56,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry
             m_adorner.Glyphs.Clear();
             m_behaviorService.Adorners.Remove(m_adorner);
 
+            if (m_changeService != null)
+            {
+                m_changeService.ComponentChanged -= OnChangeServiceComponentChanged;
+            }
+
             base.Dispose(disposing);
         }
 
