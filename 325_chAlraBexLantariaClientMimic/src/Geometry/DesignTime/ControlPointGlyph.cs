@@ -134,10 +134,10 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.DesignTime
         {
             if (e.Component == m_relatedControl as object)
             {
-                // Only size related changes move the handles; a location change alone does not
-                // recompute them.
+                // Only size and location related changes move the handles.
                 if (e.Member?.Name == "Size" || e.Member?.Name == "Height" ||
-                    e.Member?.Name == "Width" || e.Member?.Name == "CustomAlignment")
+                    e.Member?.Name == "Width" || e.Member?.Name == "CustomAlignment" ||
+                    e.Member?.Name == "Location" || e.Member?.Name == "Left" || e.Member?.Name == "Top")
                 {
                     if (m_controlPoint != null)
                     {
