@@ -285,7 +285,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.Line
                         Point oldLocation = Location;
                         // The point that did not move is passed as the fixed reference for
                         // shifting the control.
-                        UpdateLocation(oldValue.Point, newValue.Point, "StopPoint" == e.Member.Name ? StopPoint : StartPoint);
+                        UpdateLocation(oldValue.Point, newValue.Point, "StopPoint" == e.Member.Name ? StartPoint : StopPoint);
                         AttachLineEndPointsToBoundingRectangleCorners();
                         m_resizingLine = false;
 
