@@ -28,6 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Navigation.PropertyEditor
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
+            m_value = value;
             if (provider != null)
             {
                 m_editorService =
