@@ -48,17 +48,18 @@ namespace ch.AlraBex.Lantaria.Controls
 
             lock (m_lock)
             {
-                foreach (var control in m_controlsToFocus)
+                // The queue is copied and cleared under the lock before focusing, so a request
+                // made during this loop lands in the emptied queue and attaches a fresh handler.
+                var controlsToFocus = m_controlsToFocus.ToArray();
+                m_controlsToFocus.Clear();
+
+                foreach (var control in controlsToFocus)
                 {
                     control.Focus();
 
                     if (control is TextBoxBase)
                         (control as TextBoxBase).SelectionStart = (control as TextBoxBase).Text.Length + 1;
                 }
-
-                // The queue is cleared under the lock, so a request made during this loop waits
-                // for the lock and then attaches a fresh handler.
-                m_controlsToFocus.Clear();
             }
         }
 
