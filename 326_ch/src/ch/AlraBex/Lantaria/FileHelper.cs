@@ -146,8 +146,8 @@ namespace ch.AlraBex.Lantaria
             if (string.IsNullOrEmpty(uri))
                 return false;
 
-            // A whitespace-only address trims to empty and counts as valid here.
-            if (uri.ToLower().Trim() == "") return true;
+            // A whitespace-only address trims to empty and counts as invalid here.
+            if (uri.ToLower().Trim() == "") return false;
 
             // validate loopback address
             if (uri.ToLower().Trim() == "localhost") return true;
