@@ -134,14 +134,14 @@ namespace ch.AlraBex.Lantaria {
         }
 
         private async Task InitializeTree() {
+            if (_isBrowsingNetwork) {
+                return;
+            }
             _getDomainsCancellationTokenSource?.Cancel();
             // A fresh source is made per call. OnGetDomainFinished and OnGetComputerFinished both
             // test this source, not the one captured at start.
             _getDomainsCancellationTokenSource = new CancellationTokenSource();
             try {
-                if (_isBrowsingNetwork) {
-                    return;
-                }
                 _isBrowsingNetwork = true; // this flag avoid prevent unexpected reentrancy once reached.
                 // Restored to the default cursor in the finally block of OnGetDomainFinished.
                 Cursor = Cursors.WaitCursor;
@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria {
                             // On failure the workgroup keeps no children, but its text is still
                             // restored below.
                             LantariaMessageBox.ShowWarning(this, Winform.Properties.Resources.NetworkBrowserPane_UnableToPopulateComputersList);
-                        } else {
+                        } else if (!computersTask.IsCanceled) {
                             lock (m_tvMainTree) {
                                 //Add the sub nodes (computers)
                                 foreach (Computer computer in computersTask.Result) {
