@@ -163,6 +163,7 @@ namespace ch.AlraBex.Lantaria.Old
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			NUIManager.GlobalPaletteChange -= OnGlobalPaletteChange;
 			if (disposing && (components != null))
 			{
 				components.Dispose();
