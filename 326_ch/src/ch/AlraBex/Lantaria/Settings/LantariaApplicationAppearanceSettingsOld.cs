@@ -123,12 +123,12 @@ namespace ch.AlraBex.Lantaria.Settings
 			var skinAssembly = System.Reflection.Assembly.Load("Lantaria.Windows.AppearanceSchemes");
 
 			NSkin[] skins = NSkinManager.Instance.LoadResourceSkins(skinAssembly);
-			// Sorting runs before the null check, so a null result from LoadResourceSkins would
-			// fail here.
-			Array.Sort(skins);
-
+			// A null result from LoadResourceSkins adds no skins.
 			if (skins != null)
+			{
+				Array.Sort(skins);
 				m_skins.AddRange(skins);
+			}
 		}
 	}
 }
