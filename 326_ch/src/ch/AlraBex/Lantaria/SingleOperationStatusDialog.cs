@@ -73,9 +73,10 @@ namespace ch.AlraBex.Lantaria
 				if (m_animationRunning)
 				{
 					m_animationRunning = false;
-					// Blocks until the animation loop sees the cleared flag, up to one 300 ms
-					// sleep, so the label is blanked only after the last glyph is written.
-					m_animationThread.Thread.Join();
+					// Off the UI thread, blocks until the animation loop sees the cleared flag, up to
+					// one 300 ms sleep; on the UI thread a pending glyph update is skipped instead.
+					if (m_lblAnimation.InvokeRequired)
+						m_animationThread.Thread.Join();
 
 					UpdateAnimation("");
 				}
@@ -95,7 +96,8 @@ namespace ch.AlraBex.Lantaria
 			// the current sleep.
 			while (m_animationRunning)
 			{
-				UpdateAnimation(m_animationChars[i].ToString());
+				var glyph = m_animationChars[i].ToString();
+				m_lblAnimation.InvokeIfRequired(() => { if (m_animationRunning) m_lblAnimation.Text = glyph; });
 				// Wraps the index over the four glyphs: 0,1,2,3,0 gives |, /, -, \ and back to |.
 				i = (i + 1) % m_animationChars.Length;
 				Thread.Sleep(300);
