@@ -108,15 +108,15 @@ public class MainWindowViewModel : LantariaViewModel
 
     private void OnConvertHda()
     {
+        if (_converterWorker.IsBusy)
+            return;
         Information = "Conversion Started!";
-        // BackgroundWorker throws if RunWorkerAsync is called while a previous merge is still
-        // running.
         _converterWorker.RunWorkerAsync();
     }
 
     private void ConverterWorkerOnRunWorkerCompleted(object                         sender,
                                                      RunWorkerCompletedEventArgs e) =>
-        Information = _convertSuccess
+        Information = e.Error == null && _convertSuccess
                           ? $"{Information}\nConversion Done!"
                           : $"{Information}\nConversion Fail!";
 
