@@ -116,7 +116,7 @@ public class HostServiceClient : IConnectableObject<HostServiceClient>
             // after a connection was created.
             return !string.IsNullOrEmpty(_networkNodeService.SoftwareVersion)
                 ? _networkNodeService.SoftwareVersion
-                : _hostServiceMainServiceProvider.GetInformalVersion();
+                : _hostServiceMainServiceProvider?.GetInformalVersion();
         }
     }
 
