@@ -67,7 +67,7 @@ namespace ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement
         /// </summary>
         public void LoadConfiguration(string serverName, string configurationFilepath)
         {
-            using (var configurationFileReader = new FileStream(configurationFilepath, FileMode.Open))
+            using (var configurationFileReader = new FileStream(configurationFilepath, FileMode.Open, FileAccess.Read))
             {
                 byte[] configurationData = new byte[configurationFileReader.Length];
                 configurationFileReader.Read(configurationData, 0, Convert.ToInt32(configurationFileReader.Length));
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.HostService.Client.Core.ModbusServerManagement
             // still reach the caller.
             try
             {
-                using (var configurationFileReader = new FileStream(configurationFilepath, FileMode.Open))
+                using (var configurationFileReader = new FileStream(configurationFilepath, FileMode.Open, FileAccess.Read))
                 {
                     configurationData = new byte[configurationFileReader.Length];
                     // The byte count is discarded; the buffer is sized from the file length.
