@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.HostService.Client.Core.OpcServerManagement
         {
             // Unlike the other managers, the file is read here and its bytes are sent, so the path
             // only has to exist on this machine.
-            using (var configurationFileReader = new FileStream(configurationFilepath, FileMode.Open))
+            using (var configurationFileReader = new FileStream(configurationFilepath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 byte[] configurationData = new byte[configurationFileReader.Length];
                 // Convert.ToInt32 throws for a file of 2 GiB or more, so such files never reach
@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.HostService.Client.Core.OpcServerManagement
             // never called.
             if (PathEx.IsValidFilePath(configurationFilePath, CONFIGFILE_EXTENSION) == true)
             {
-                using (var configurationFileReader = new FileStream(configurationFilePath, FileMode.Open))
+                using (var configurationFileReader = new FileStream(configurationFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     byte[] configurationData = new byte[configurationFileReader.Length];
                     configurationFileReader.Read(configurationData, 0, Convert.ToInt32(configurationFileReader.Length));
