@@ -287,8 +287,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer.ClientCore
             var ipAddress = System.Net.IPAddress.Parse(Identifier.AddressOrHostName);
 
             m_endPoint = new IPEndPoint(ipAddress, Identifier.Port);
-            // The endpoint counts as local when it matches one of this machine's own addresses.
-            IsLocal = Dns.GetHostAddresses(Dns.GetHostName()).Any(address => address.Equals(ipAddress));
+            // The endpoint counts as local when it is a loopback address or matches one of this machine's own addresses.
+            IsLocal = System.Net.IPAddress.IsLoopback(ipAddress) || Dns.GetHostAddresses(Dns.GetHostName()).Any(address => address.Equals(ipAddress));
             m_isResolved = true;
             return true;
         }
