@@ -342,6 +342,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 
 			clone.DestinationAddress = this.DestinationAddress;
 			clone.DataEntityIdentifierId = this.DataEntityIdentifierId;
+			clone.DataType = this.DataType;
 			clone.MinFieldbusValue = this.MinFieldbusValue;
 			clone.MaxFieldbusValue = this.MaxFieldbusValue;
 			clone.MaxEngValue = this.MaxEngValue;
