@@ -183,8 +183,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 
             base.CopyTo(clone);
             
-            // NetworkInterface, SerialInterface and SelectedInterface are not copied, so the clone
-            // keeps the new default interfaces created by its constructor.
+            // The interfaces are cloned through the clone manager, so SelectedInterface gets the
+            // clone of the interface it selects.
+            clone.NetworkInterface = cloneManager.GetClone(NetworkInterface);
+            clone.SerialInterface = cloneManager.GetClone(SerialInterface);
+            clone.SelectedInterface = cloneManager.GetClone(SelectedInterface);
             clone.ServerIdentifier = ServerIdentifier;
             clone.LantariaActiveConfigurationRevision = LantariaActiveConfigurationRevision;
             clone.DataValidity = DataValidity;
