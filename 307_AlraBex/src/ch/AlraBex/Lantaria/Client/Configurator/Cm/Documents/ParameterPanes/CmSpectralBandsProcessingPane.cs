@@ -86,10 +86,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Documents.ParameterPanes
         private void OnBtnAddBandClick(object sender, EventArgs e)
         {
             CmSpectralBandsProcessing object_ = GetObject<CmSpectralBandsProcessing>();
-            // The new band's number is one past the current count. For example, with three bands
-            // it becomes 4. This is not checked against existing numbers, so after removals or
-            // manual edits it can repeat an existing UserId.
-            var newBand = new CmBand { UserId = _bandInfo.Count + 1 };
+            // The new band's number is one past the highest existing number, so it never repeats
+            // an existing UserId after removals or manual edits.
+            var newBand = new CmBand { UserId = object_.FrequencyBands.Select(b => b.UserId).DefaultIfEmpty(0).Max() + 1 };
             _bandInfo.Add(new BandInfo(newBand));
             object_.FrequencyBands.Add(newBand);
             Helper.HasChanges = true;
