@@ -96,6 +96,12 @@ namespace Lantaria.Tests
             Assert.Equal(LantariaQuality.Good, Mpc4g2DataFlags.TachoGlitch.ToLantariaQuality());
         }
 
+        [Fact]
+        public void ConfigurationsWithTheSameElementsInAnotherOrderCompareEqual()
+        {
+            Assert.True(new ch.AlraBex.Lantaria.Xml.XmlComparer().AreDeepEquals("<c><a>1</a><b>2</b></c>", "<c><b>2</b><a>1</a></c>"));
+        }
+
         private sealed class Hook : IConfigurationHook
         {
             private readonly List<int> _calls;

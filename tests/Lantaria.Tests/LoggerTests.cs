@@ -56,6 +56,23 @@ namespace Lantaria.Tests
 		}
 
 		[Fact]
+		public void SingleThreadWorkerReleasesTheWaiterOfADroppedWork()
+		{
+			using (SingleThreadWorker worker = new SingleThreadWorker("Drop", 0))
+			using (ManualResetEvent started = new ManualResetEvent(false))
+			using (ManualResetEvent gate = new ManualResetEvent(false))
+			using (ManualResetEvent dropped = new ManualResetEvent(false))
+			{
+				worker.EnqueueWork("Block", delegate { started.Set(); gate.WaitOne(10000); });
+				Assert.True(started.WaitOne(10000));
+				worker.EnqueueWork("First", delegate { }, dropped);
+				worker.EnqueueWork("Second", delegate { });
+				Assert.True(dropped.WaitOne(2000));
+				gate.Set();
+			}
+		}
+
+		[Fact]
 		public void LoggingEventHandlerKeepsDeliveringAfterASubscriberThrowsOnce()
 		{
 			bool thrown = false;

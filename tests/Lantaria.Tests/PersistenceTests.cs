@@ -93,5 +93,25 @@ namespace Lantaria.Tests
 			Assert.Equal(2.5, loaded.Value);
 			Assert.Equal(DurationUnit.Day, loaded.Unit);
 		}
+
+		[Fact]
+		public void CopiedEmbeddedResourceKeepsItsBytes()
+		{
+			var assembly = typeof(ch.AlraBex.Lantaria.Utils).Assembly;
+			string file = Path.GetTempFileName();
+			try
+			{
+				ch.AlraBex.Lantaria.Utils.CopyEmbeddedResourceFile(assembly, "ch.AlraBex.Lantaria.Strings.resources", file);
+				using (var resource = new MemoryStream())
+				{
+					assembly.GetManifestResourceStream("ch.AlraBex.Lantaria.Strings.resources").CopyTo(resource);
+					Assert.Equal(resource.ToArray(), File.ReadAllBytes(file));
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
 	}
 }
