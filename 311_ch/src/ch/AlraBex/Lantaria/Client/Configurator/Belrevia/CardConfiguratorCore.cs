@@ -73,9 +73,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Belrevia
                 throw new InvalidOperationException($"Call {nameof(PrepareConfiguration)} first!");
             }
 
-            // Leaves the failure state and info text from preparation untouched, so the operator
-            // sees the original cause.
-            if (_cardPreparationFailed)
+            // Leaves the failure, unreachable or version state and info text from preparation
+            // untouched, so the operator sees the original cause.
+            if (_cardPreparationFailed || CardAlreadyConfigured == null)
             {
                 return;
             }
