@@ -49,6 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Opc.Actions
         /// <param name="changeConfiguration">Does the action change the configuration.</param>
         public OpcExportAction(string identifier, bool changeConfiguration) : base(identifier, changeConfiguration)
         {
+            m_opcProcessingBlocks = new ch.AlraBex.Lantaria.Configuration.Opc.OpcProcessingBlock[0];
         }
 
 
