@@ -1,15 +1,61 @@
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents;
+using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using Nevron.UI.WinForm.Docking;
 using Xunit;
 
 namespace Lantaria.Tests
 {
     public class ConfiguratorContentDefinitionTests
     {
+        private sealed class Client : ConfiguratorDocumentClientControl
+        {
+            public override string DocumentTypeKey => "Point";
+        }
+
+        private sealed class Node : ConfiguratorTreeNode
+        {
+            public Node(string name) : base(ConfigurationView.Hardware) => Name = name;
+
+            public override string Name { get; }
+
+            public override string TypeName => "Point";
+
+            public override Image Icon => null;
+
+            public override bool IsExpandedByDefault => false;
+
+            public override string DocumentTypeKey => "Point";
+
+            public override ConfiguratorDocumentClientControl CreateDocumentClient() => new Client();
+
+            protected override T GetParent<T>() => default(T);
+
+            protected override IEnumerable<T> GetChildren<T>() => new T[0];
+        }
+
+        [Fact]
+        public void PinnedDocumentStaysOnItsNodeWhenAnotherNodeOfTheSameTypeIsShown()
+        {
+            DocumentManager.DockManager = new NDockManager();
+            var pinned = new Node("Bearing 1");
+            var other = new Node("Bearing 2");
+            DocumentManager.ShowDocument(pinned);
+            DocumentManager.IsActiveNodeSticky = true;
+
+            DocumentManager.ShowDocument(other);
+
+            Assert.Equal(new[] { "Bearing 1", "Bearing 2" }, DocumentManager.DockManager.DocumentManager.Documents.Cast<ConfiguratorDocument>().Select(d => d.Node?.Name));
+            DocumentManager.Clear();
+        }
+
         [Fact]
         public void StandardContentDefinitionDescribesConfigurationRoot()
         {
