@@ -180,8 +180,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 				var hitInfo = view.CalcHitInfo(grid.PointToClient(new Point(e.X, e.Y)));
 				var selectedRows = view.GetSelectedRows();
 				var targetRow = hitInfo.RowHandle;
-				// Renumbers SortId from 0 for the displayed rows in display order before moving,
-				// so MoveRow works on dense, ordered ids rather than stale values.
+				// Renumbers SortId from 0 for the displayed rows in display order before moving, with
+				// room for the moved rows between any two rows, so MoveRow works on ordered ids.
 				for (int i = 0; i < view.DataRowCount; i++)
 				{
 					var adapter = (IProfinetMappingAdapter)view.GetRow(i);
@@ -190,7 +190,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 				var order = 0;
 				foreach (var row in currentOrderSortedList.Values)
 				{
-					row.SortId = order++;
+					row.SortId = order;
+					order += selectedRows.Length + 1;
 				}
 				// MoveRow must run after the renumbering above, because it reads the SortIds of
 				// the target and next rows.
