@@ -153,12 +153,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 int[] selHandles = view.GetSelectedRows();
 
                 //create sorted copy of memory map
-                for (int i = 0; i < slot.MemoryMap.Count; i++)
+                for (int i = 0; i < view.DataRowCount; i++)
                 {
-                    ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter rec = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter)view.GetRow(view.GetRowHandle(i));
-                    // The copy is keyed by row handle, so SortedList orders it by handle. It loops
-                    // over MemoryMap.Count, which assumes the view holds at least that many rows.
-                    copy.Add(view.GetRowHandle(i), rec);
+                    ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter rec = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter)view.GetRow(i);
+                    // The copy is keyed by row handle, so SortedList orders it by handle. Only the
+                    // shown rows are renumbered.
+                    copy.Add(i, rec);
                 }
 
                 //recreate sortid from 0
