@@ -194,8 +194,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             var targetNextRowAdapter = (CommunicationInterfaceBase.Adapters.ICommunicationInterfaceMappingAdapter)(view.GetRow(targetRow + 1) as ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter);
 
             // A drop outside any row yields a handle with no adapter, so the moved rows are placed
-            // relative to SortId 0.
-            var sortIdBase = targetRowAdapter != null ? targetRowAdapter.SortId : 0;
+            // after the last shown row.
+            var sortIdBase = targetRowAdapter != null ? targetRowAdapter.SortId : (view.GetRow(view.DataRowCount - 1) as ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter)?.SortId ?? 0;
             var sortIdEnd = targetNextRowAdapter?.SortId;
 
             for (int i = 0; i < sourceRows.Length; i++)
