@@ -205,11 +205,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
             // Element order matters here: Union keeps first-seen order and drops duplicates, so
             // the null entry stays first and appears once. Null is the "no speed reference"
             // choice, which the box's display function shows as the "None" resource text. The
-            // later OfType filter also keeps only scalar entities from the tacho blocks'
+            // inner OfType filter also keeps only scalar entities from the tacho blocks'
             // extractions.
             var items = new DmsXtranScalarDataEntity[] { null, }
-                    .Union(processingBlock.Module.ProcessingBlocks.OfType<DmsXtranTachoProcessingBlock>().SelectMany(pb => pb.Extraction.DataEntities))
-                    .OfType<DmsXtranScalarDataEntity>()
+                    .Union(processingBlock.Module.ProcessingBlocks.OfType<DmsXtranTachoProcessingBlock>().SelectMany(pb => pb.Extraction.DataEntities).OfType<DmsXtranScalarDataEntity>())
                     .ToArray();
             ((ConfigurationSelectionTreeListModel<DmsXtranScalarDataEntity>)_speedReferenceSelectionTreeListDialog.Model).Items = items;
         }
