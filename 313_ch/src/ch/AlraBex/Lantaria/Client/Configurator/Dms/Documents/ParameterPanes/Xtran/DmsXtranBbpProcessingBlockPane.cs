@@ -178,8 +178,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 new DmsXtranScalarDataEntity[1]
                     .Union(
                         processingBlock.Module.ProcessingBlocks.OfType<DmsXtranTachoProcessingBlock>()
-                            .SelectMany(pb => pb.Extraction.DataEntities))
-                    .OfType<DmsXtranScalarDataEntity>().ToArray();
+                            .SelectMany(pb => pb.Extraction.DataEntities).OfType<DmsXtranScalarDataEntity>())
+                    .ToArray();
 
             ((ConfigurationSelectionTreeListModel<DmsXtranScalarDataEntity>)m_speedReferenceSelectionTreeListDialog.Model).Items = items;
         }
