@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 {
                     if (subItem.Column == this.m_colProcessingBlockName)
                     {
-                        var treeNode = subItem.Tag as IHierarchicalTreeNode;
+                        var treeNode = child.Tag as IHierarchicalTreeNode;
                         if (treeNode != null)
                         {
                             var processingBlock = treeNode.Object as DmsXtranProcessingBlock;
@@ -167,6 +167,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                                 Binder.Unbind(processingBlock, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                             }
                         }
+                    }
+                    else if (subItem.Column == this.m_colProcessingBlockType && (child.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock processingBlock)
+                    {
+                        Binder.Unbind(processingBlock.Type, nameof(IConfigurationNode.Name), (LantariaTreeListNodeStringSubItem)subItem);
                     }
                 }
             }
