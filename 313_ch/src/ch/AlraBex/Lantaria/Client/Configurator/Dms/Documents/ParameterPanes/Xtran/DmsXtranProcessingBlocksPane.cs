@@ -107,10 +107,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 					IHierarchicalTreeNode hierarchicalTreeNode = subItem.Tag as IHierarchicalTreeNode;
 					if ((object)subItem.Column == m_colProcessingBlock)
 					{
-						if (hierarchicalTreeNode != null && hierarchicalTreeNode.Object is DmsXtranProcessingBlock processingBlock)
+						if ((item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock processingBlock)
 						{
 							Binder.Unbind(processingBlock, "Text", (LantariaTreeListNodeStringSubItem)subItem);
 						}
+						continue;
+					}
+					if ((object)subItem.Column == m_colProcessingBlockType && (item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock block)
+					{
+						Binder.Unbind(block.Type, "Text", (LantariaTreeListNodeStringSubItem)subItem);
+						continue;
+					}
+					if ((object)subItem.Column == m_colInputChannelType && (item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock { InputChannel: not null } channelBlock)
+					{
+						Binder.Unbind(channelBlock.InputChannel.Type, "Text", (LantariaTreeListNodeStringSubItem)subItem);
 						continue;
 					}
 					if ((object)subItem.Column != m_colInputChannel || !(hierarchicalTreeNode is IHierarchicalTreeNode))
