@@ -84,6 +84,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         public void Clear()
         {
             _children.Clear();
+            _mappableItems.Clear();
         }
 
         /// <summary>
@@ -136,8 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         #region - Public Data Members -
 
         /// <summary>
-        /// Leaves append to this list in their constructors; Clear does not empty it, so entries
-        /// from removed nodes stay.
+        /// Leaves append to this list in their constructors; Clear empties it.
         /// </summary>
         public List<KeyValuePair<ICommunicationInterfaceMappableItem,
                                  MappableItemSelectionStatus>> AllDataEntities
