@@ -1,13 +1,17 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Documents;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.PackageDescription;
 using ch.AlraBex.Lantaria.Client.Configurator.Common.Services;
+using ch.AlraBex.Lantaria.Client.Configurator.OpcServer.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard;
 using ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPanes;
 using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using DevExpress.Data.Filtering;
 using Nevron.UI.WinForm.Docking;
 using Xunit;
 
@@ -87,6 +91,39 @@ namespace Lantaria.Tests
             MultiEditNodeDescriptor alarms = DescriptorProvider.GetMultiEditNodeRootDescriptors(ConfigurationView.Hardware).Single(n => n.SystemName == "ServerAlarms");
             Assert.Equal("Server alarms", alarms.DisplayName);
             Assert.Equal(2, alarms.Children.Length);
+        }
+
+        [Fact]
+        public void OpcTreeColumnFilterAppliesEveryConditionOfAGroup()
+        {
+            var node = new TagAdapter();
+            var name = new OperandProperty(OpcTreeNodeAdapterBase.FIELD_MEASUREMENT);
+
+            node.UpdateFilter(string.Empty, false, false, new GroupOperator(GroupOperatorType.And,
+                new BinaryOperator(name, new OperandValue("Tag1"), BinaryOperatorType.Equal),
+                new BinaryOperator(name, new OperandValue("Tag1"), BinaryOperatorType.Equal),
+                new BinaryOperator(name, new OperandValue("Tag2"), BinaryOperatorType.Equal)));
+
+            Assert.False(node.MatchFilter);
+        }
+
+        private sealed class TagAdapter : OpcTreeNodeAdapterBase
+        {
+            public TagAdapter() : base(null) { }
+            public override string FullTagName => "Tag1";
+            public override string Measurement => "Tag1";
+            public override Unit Unit { get; set; }
+            public override IDataEntity DataEntity => null;
+            public override Rectifier Rectifier { get; set; }
+            public override Rectifier PreferredRectifier => null;
+            public override ConfigurationNodeType Type => null;
+            public override bool IsMeasurement => true;
+            public override int ConflictsNumber => 0;
+            public override PhysicalQuantity PhysicalQuantity => null;
+            public override string[] LocalConflictingPaths => new string[0];
+            public override bool IsMappingException => false;
+            public override void GetAllPhysicalQuantities(HashSet<PhysicalQuantity> physicalQuantities) { }
+            public override void GetAllDataEntityNames(HashSet<string> names) { }
         }
     }
 }
