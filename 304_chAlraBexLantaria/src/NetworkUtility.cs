@@ -44,6 +44,6 @@ public static class NetworkUtility
     /// </summary>
     public static bool IsLocalIP(IPAddress ipAddress)
     {
-        return Dns.GetHostAddresses(Dns.GetHostName()).Any(a => a.Equals(ipAddress));
+        return IPAddress.IsLoopback(ipAddress) || Dns.GetHostAddresses(Dns.GetHostName()).Any(a => a.Equals(ipAddress));
     }
 }
