@@ -69,7 +69,10 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox
 
 			List<PropertyDescriptor> filteredList = this.GetCommonControlsProperties(properties);
 			filteredList.AddRange(GetMimicProperties(properties));
-			filteredList.Add(properties["MappedData"]);
+			if (properties["MappedData"] != null)
+			{
+				filteredList.Add(properties["MappedData"]);
+			}
 			return new PropertyDescriptorCollection(filteredList.ToArray());
 		}
 	}
