@@ -75,7 +75,10 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.TimestampIndicator
 			var properties = TypeDescriptor.GetProperties(m_control, attributes);
 			List<PropertyDescriptor> filteredList = this.GetCommonControlsProperties(properties);
 			filteredList.AddRange(GetMimicProperties(properties));
-			filteredList.Add(properties["MappedData"]);
+			if (properties["MappedData"] != null)
+			{
+				filteredList.Add(properties["MappedData"]);
+			}
 			return new PropertyDescriptorCollection(filteredList.ToArray());
 		}
 	}
