@@ -1,12 +1,20 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using ch.AlraBex.Lantaria.Client.Mimic.Common;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Interfaces;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Messaging;
 using ch.AlraBex.Lantaria.Client.Mimic.Common.Properties;
+using ch.AlraBex.Lantaria.Client.Mimic.Controls.DimensionSelector;
 using ch.AlraBex.Lantaria.Client.Mimic.Controls.LinkButton;
+using ch.AlraBex.Lantaria.Client.Mimic.Controls.TextBox;
+using ch.AlraBex.Lantaria.Client.Mimic.Controls.TimestampIndicator;
 using ch.AlraBex.Lantaria.Client.Mimic.Navigation;
+using ch.AlraBex.Lantaria.Client.Mimic.Navigation.PropertyEditor;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -48,6 +56,50 @@ namespace Lantaria.Tests
                 Assert.Equal(MimicNavigationTargetType.ExternalDocument, posted[0].Target.TargetType);
                 Assert.Equal("plan.pdf", posted[0].Target.GetLabel());
                 Assert.Equal(MimicNavigationTargetType.Document, posted[1].Target.TargetType);
+            }
+        }
+
+        [Fact]
+        public void NavigationEditorClosedWithCancelKeepsTheTargets()
+        {
+            var targets = new List<IMimicNavigationTarget> { new MimicDocumentNavigationTarget() };
+
+            object edited = new NavigationPropertyEditor().EditValue(null, new CancellingEditorService(), targets);
+
+            Assert.Same(targets, edited);
+        }
+
+        [Fact]
+        public void PropertyGridGetsNoMissingDescriptorFromTheControls()
+        {
+            var browsable = new Attribute[] { BrowsableAttribute.Yes };
+            using (var dimensionSelector = new MimicDimensionSelector())
+            using (var textBox = new MimicTextBoxControl())
+            using (var timestampIndicator = new MimicTimestampIndicator())
+            {
+                foreach (IMimicComponent control in new IMimicComponent[] { dimensionSelector, textBox, timestampIndicator })
+                {
+                    Assert.All(control.CustomTypeDescriptor.GetProperties(browsable).Cast<PropertyDescriptor>(), Assert.NotNull);
+                }
+            }
+        }
+
+        private class CancellingEditorService : IServiceProvider, IWindowsFormsEditorService
+        {
+            public object GetService(Type serviceType) => serviceType == typeof(IWindowsFormsEditorService) ? this : null;
+
+            public void CloseDropDown()
+            {
+            }
+
+            public void DropDownControl(Control control)
+            {
+            }
+
+            public DialogResult ShowDialog(Form dialog)
+            {
+                dialog.Dispose();
+                return DialogResult.Cancel;
             }
         }
     }

@@ -76,5 +76,20 @@ namespace Lantaria.Tests
 				systemConfigurationFile.Delete();
 			}
 		}
+
+		[Fact]
+		public void ClientForTheLoopbackAddressCountsAsLocal()
+		{
+			var client = new ModbusServerClient(new SpecifiedModbusServerIdentifier("127.0.0.1", 1, "Unnamed"));
+			try
+			{
+				client.Connect();
+				Assert.True(client.IsLocal);
+			}
+			finally
+			{
+				client.Disconnect();
+			}
+		}
 	}
 }
