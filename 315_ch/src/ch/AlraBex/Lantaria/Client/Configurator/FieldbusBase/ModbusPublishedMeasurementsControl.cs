@@ -638,7 +638,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 						m_repositoryItemImageComboBoxQualifier.Items.Clear();
 						if (selectedRow.Rectifier != null)
 						{
-							foreach (var r in selectedRow.Rectifier.CompatibleRectifiers)
+							foreach (var r in rectifier)
 							{
 								if (r == selectedRow.PreferredRectifier)
 								{
