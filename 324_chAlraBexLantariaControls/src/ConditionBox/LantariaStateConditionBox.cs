@@ -125,11 +125,15 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             {
                 ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Views = m_condition.GetConfigurationViews(m_entities);
                 ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Items = m_condition.FilterStateEntities(m_entities).ToArray();
-                // When the condition has no entity, the dialog keeps whatever selection it held
-                // before.
+                // The dialog is reused, so a condition without an entity clears the selection it
+                // held before.
                 if (m_condition.Entity != null)
                 {
                     m_stateEntitySelectionDialog.Model.SelectedItems = new ILantariaStateEntity[] { m_condition.Entity };
+                }
+                else
+                {
+                    m_stateEntitySelectionDialog.Model.SelectedItems = new ILantariaStateEntity[0];
                 }
             }
         }
