@@ -125,11 +125,15 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             {
                 ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Views = m_condition.GetConfigurationViews(m_entities);
                 ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).Items = m_condition.FilterStateEntities(m_entities).ToArray();
-                // When the condition has no entity, the dialog keeps whatever selection it held
-                // before.
+                // The dialog is reused, so a condition without an entity clears the selection it
+                // held before.
                 if (m_condition.Entity != null)
                 {
                     m_stateEntitySelectionDialog.Model.SelectedItems = new ILantariaStateEntity[] { m_condition.Entity };
+                }
+                else
+                {
+                    m_stateEntitySelectionDialog.Model.SelectedItems = new ILantariaStateEntity[0];
                 }
             }
         }
@@ -193,7 +197,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
                 {
                     text = string.Format("LantariaStateConditionBox.Operator.{0}", o);
                 }
-                item.Text = Regex.Replace(text, ".", "¢");
+                item.Text = text;
                 // The tag holds the enum value so that the binding can map a selected item back to
                 // the operator.
                 item.Tag = o;
@@ -253,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
         private void ShowStateEntitySelectionDialog()
         {
             // Cancelling leaves the condition unchanged.
-            if (m_stateEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
+            if (m_condition != null && m_stateEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
             {
                 // FirstOrDefault yields null when nothing is selected, which clears the entity.
                 m_condition.Entity = ((StateEntitySelectionTreeListModel)m_stateEntitySelectionDialog.Model).SelectedItems.FirstOrDefault();
@@ -300,6 +304,10 @@ namespace ch.AlraBex.Lantaria.Controls.ConditionBox
             // Values are rebuilt from the checked items on every close, even when nothing changed,
             // so the control is always marked dirty. The new order follows the list, which is
             // reverse definition order.
+            if (m_condition == null)
+            {
+                return;
+            }
             m_condition.Values.Clear();
             foreach (ILantariaStateValue value in m_cbxStateValues.ListBoxItems.OfType<NListBoxItem>()
                                                                     .Where(i => i.Checked)

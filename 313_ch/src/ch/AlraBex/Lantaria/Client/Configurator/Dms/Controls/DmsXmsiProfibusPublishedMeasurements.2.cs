@@ -65,8 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                             foreach (var selectedRow in selectedRows)
                             {
                                 // Narrows the list to rectifiers that every selected row accepts.
-                                // The narrowed list is never used for the combo items below, which
-                                // show only the focused row's compatible rectifiers. A selected
+                                // The narrowed list supplies the combo items below. A selected
                                 // row with a null Rectifier would throw here.
                                 foreach (var rect in compatibleItems.ToArray().Where(rectifier => !selectedRow.Rectifier.CompatibleRectifiers.Contains(rectifier)))
                                 {
@@ -77,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
                             if (focusedRow.Rectifier != null)
                             {
-                                foreach (var item in focusedRow.Rectifier.CompatibleRectifiers)
+                                foreach (var item in compatibleItems)
                                 {
                                     m_repositoryItemImageComboBoxQualifier.Items.Add(item == focusedRow.PreferredRectifier ? new ImageComboBoxItem($"{item.Name} ({Resources.DefaultString})", item) : new ImageComboBoxItem(item.Name, item));
                                 }
@@ -154,19 +153,20 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 int[] selHandles = view.GetSelectedRows();
 
                 //create sorted copy of memory map
-                for (int i = 0; i < slot.MemoryMap.Count; i++)
+                for (int i = 0; i < view.DataRowCount; i++)
                 {
-                    ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter rec = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter)view.GetRow(view.GetRowHandle(i));
-                    // The copy is keyed by row handle, so SortedList orders it by handle. It loops
-                    // over MemoryMap.Count, which assumes the view holds at least that many rows.
-                    copy.Add(view.GetRowHandle(i), rec);
+                    ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter rec = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter)view.GetRow(i);
+                    // The copy is keyed by row handle, so SortedList orders it by handle. Only the
+                    // shown rows are renumbered.
+                    copy.Add(i, rec);
                 }
 
                 //recreate sortid from 0
                 int iCnt = 0;
                 foreach (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter item in copy.Values)
                 {
-                    item.SortId = iCnt++;
+                    item.SortId = iCnt;
+                    iCnt += selHandles.Length + 1;
                 }
 
                 // MoveRow reads _lastFocusedGridViewMemoryMap, not the view the drop landed on, so
@@ -194,8 +194,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             var targetNextRowAdapter = (CommunicationInterfaceBase.Adapters.ICommunicationInterfaceMappingAdapter)(view.GetRow(targetRow + 1) as ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter);
 
             // A drop outside any row yields a handle with no adapter, so the moved rows are placed
-            // relative to SortId 0.
-            var sortIdBase = targetRowAdapter != null ? targetRowAdapter.SortId : 0;
+            // after the last shown row.
+            var sortIdBase = targetRowAdapter != null ? targetRowAdapter.SortId : (view.GetRow(view.DataRowCount - 1) as ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IProfibusMappingAdapter)?.SortId ?? 0;
             var sortIdEnd = targetNextRowAdapter?.SortId;
 
             for (int i = 0; i < sourceRows.Length; i++)
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 string searchText = m_searchControl.Text;
                 bool filterNonDefaults = m_checkEditFilterNonDefaults.Checked;
 
-                var mappingAdapter = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter)view.GetRow(e.ListSourceRow);
+                var mappingAdapter = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter)((BindingList<ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter>)view.DataSource)[e.ListSourceRow];
                 // Rows are hidden by default. Handled marks the grid's own filter as overridden,
                 // so this handler alone decides which rows are visible.
                 e.Visible = false;
