@@ -454,7 +454,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             for (int i = 0; i < _adapter.DataMappings.Count; i++)
             {
                 int rowHandle = m_gridView.GetRowHandle(i);
-                if (rowHandle < 0)
+                if (rowHandle == GridControl.InvalidRowHandle)
                     continue;
                 IGooseInterfaceMappingAdapter adapter = (IGooseInterfaceMappingAdapter)m_gridView.GetRow(rowHandle);
                 sortedList.Add(rowHandle, adapter);

@@ -715,11 +715,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		public int GetRowHandle(int dataSourceIndex)
 		{
 			IList source = GetSourceList();
-			if (source == null || dataSourceIndex < 0 || dataSourceIndex >= source.Count)
-			{
-				return -1;
-			}
-			return m_rows.IndexOf(source[dataSourceIndex]);
+			int rowHandle = source == null || dataSourceIndex < 0 || dataSourceIndex >= source.Count ? -1 : m_rows.IndexOf(source[dataSourceIndex]);
+			return rowHandle >= 0 ? rowHandle : DevExpress.XtraGrid.GridControl.InvalidRowHandle;
 		}
 
 		public int GetDataSourceRowIndex(int rowHandle)
@@ -1368,11 +1365,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public GridHitInfo CalcHitInfo(Point point)
 		{
-			GridHitInfo info = new GridHitInfo { HitPoint = point, RowHandle = -1 };
+			GridHitInfo info = new GridHitInfo { HitPoint = point, RowHandle = DevExpress.XtraGrid.GridControl.InvalidRowHandle };
 			if (GridControl != null)
 			{
 				DataGridView.HitTestInfo hit = GridControl.HitTest(point.X, point.Y);
-				info.RowHandle = hit.RowIndex;
+				info.RowHandle = hit.RowIndex >= 0 ? hit.RowIndex : DevExpress.XtraGrid.GridControl.InvalidRowHandle;
 				info.Column = hit.ColumnIndex >= 0 ? GridControl.Columns[hit.ColumnIndex].Tag as GridColumn : null;
 				info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
 			}

@@ -742,7 +742,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 			for (int i = 0; i < m_adapter.DataMappings.Count; i++)
 			{
 				var rowHandle = m_gridView.GetRowHandle(i);
-				if (rowHandle < 0)
+				if (rowHandle == GridControl.InvalidRowHandle)
 				{
 					continue;
 				}
