@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
 using System.Xml.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.Persistance.Engine;
 using ch.AlraBex.Lantaria.Persistance.Engine.Xml;
@@ -25,7 +27,8 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 		private static XDocument Convert1V2To1V3(XDocument document)
 		{
 			var xmlDocument = document.ToXmlDocument();
-			var serverTagElements = xmlDocument.SelectNodes("/*/Tags/IModbusServerTagConfigurationNode:Tag/ID");
+			var namespaceManager = LantariaSerializationVersionConversions.CreateNamespaceManager(xmlDocument);
+			var serverTagElements = xmlDocument.SelectNodes("/*/Tags/IModbusServerTagConfigurationNode:Tag/ID", namespaceManager);
 			// Filled before any new ID is drawn, so new IDs never reuse an existing top-level tag
 			// ID.
 			var usedIds = new HashSet<int>();
@@ -54,7 +57,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 				foreach (XmlNode tags in tagConfigurationNodes)
 				{
 					var idsToSet =
-						tags.SelectNodes("IModbusServerTagConfigurationNode:Tag/ID");
+						tags.SelectNodes("IModbusServerTagConfigurationNode:Tag/ID", namespaceManager);
 					if (idsToSet != null)
 					{
 						foreach (XmlNode idToSet in idsToSet)
@@ -75,7 +78,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 		private static XDocument Convert1V1To1V2(XDocument document)
 		{
 			var xmlDocument = document.ToXmlDocument();
-			var tagElements = xmlDocument.SelectNodes("/*/Tags/IModbusServerTagConfigurationNode:Tag/ID");
+			var tagElements = xmlDocument.SelectNodes("/*/Tags/IModbusServerTagConfigurationNode:Tag/ID", LantariaSerializationVersionConversions.CreateNamespaceManager(xmlDocument));
 			var usedIds = new HashSet<int>();
 			if (tagElements != null)
 			{
@@ -133,6 +136,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 		private static XDocument Convert1V0To1V1(XDocument document)
 		{
 			var xmlDocument = document.ToXmlDocument();
+			var namespaceManager = LantariaSerializationVersionConversions.CreateNamespaceManager(xmlDocument);
 			var tags = xmlDocument.SelectNodes("configuration/TagConfigurations");
 			if (tags != null)
 			{
@@ -140,10 +144,10 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 				{
 					// Each ModbusServerTag becomes a Tag with the same id, Version "1.0", its
 					// ModbusMessage, and ModbusFunction renamed to ModbusMemorySpace.
-					var modbusServerTags = tagElement.SelectNodes("IModbusServerTagConfigurationNode:ModbusServerTag");
+					var modbusServerTags = tagElement.SelectNodes("IModbusServerTagConfigurationNode:ModbusServerTag", namespaceManager);
 					if (modbusServerTags != null)
 					{
-						foreach (XmlNode modbusServerTagToConvert in modbusServerTags)
+						foreach (XmlNode modbusServerTagToConvert in modbusServerTags.Cast<XmlNode>().ToList())
 						{
 							//Extract old tag information
 							string oldGuid = null;
@@ -151,7 +155,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 							string oldTagModbusFunction = null;
 
 							// ReSharper disable PossibleNullReferenceException
-							if(modbusServerTagToConvert.Attributes != null)
+							if(modbusServerTagToConvert.Attributes != null && modbusServerTagToConvert.Attributes["id"] != null)
 							{
 								oldGuid = modbusServerTagToConvert.Attributes["id"].Value;
 							}
@@ -212,10 +216,10 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 
 					// System tags are converted the same way, but with Version "System" and their
 					// type and function element names kept.
-					var systemTags = tagElement.SelectNodes("IModbusServerTagConfigurationNode:SystemModbusServerTag");
+					var systemTags = tagElement.SelectNodes("IModbusServerTagConfigurationNode:SystemModbusServerTag", namespaceManager);
 					if (systemTags != null)
 					{
-						foreach (XmlNode systemModbusServerTagToConvert in systemTags)
+						foreach (XmlNode systemModbusServerTagToConvert in systemTags.Cast<XmlNode>().ToList())
 						{
 							//Extract old tag information
 							string oldGuid = null;
@@ -223,7 +227,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 							string oldSystemTagFunction = null;
 
 							// ReSharper disable once PossibleNullReferenceException
-							if (systemModbusServerTagToConvert.Attributes != null)
+							if (systemModbusServerTagToConvert.Attributes != null && systemModbusServerTagToConvert.Attributes["id"] != null)
 							{
 								oldGuid = systemModbusServerTagToConvert.Attributes["id"].Value;
 							}
