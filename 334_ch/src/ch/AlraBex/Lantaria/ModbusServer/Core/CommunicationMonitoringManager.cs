@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         {
             // Handlers run in order of subscription; an exception from one stops delivery to the
             // rest.
-            foreach (EventHandler<ICommunicationMonitoringManager, EventArgs<CommunicationMonitoringEvent>> eventHandler in m_subscribers)
+            foreach (EventHandler<ICommunicationMonitoringManager, EventArgs<CommunicationMonitoringEvent>> eventHandler in m_subscribers.ToArray())
             {
                 eventHandler(this, eventArgs);
             }
