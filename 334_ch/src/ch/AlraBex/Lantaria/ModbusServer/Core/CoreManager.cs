@@ -281,10 +281,14 @@ public class CoreManager : ICoreManager, IDisposable
   public void Dispose()
   {
     _communicationMonitoringManager.MonitoringStateChange -= OnMonitoringStateChange;
-    _dataReceiver.DataArrived -= OnDataArrived;
-    _dataReceiver.Dispose();
+    UnpublishGrpcServer();
+    if (_dataReceiver != null)
+    {
+      _dataReceiver.DataArrived -= OnDataArrived;
+      _dataReceiver.Dispose();
+    }
 
-    _interfacesManager.Dispose();
+    _interfacesManager?.Dispose();
   }
 
   #endregion // IDisposable Members
