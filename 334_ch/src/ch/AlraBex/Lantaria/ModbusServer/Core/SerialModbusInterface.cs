@@ -72,14 +72,16 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 // never subscribes it twice.
                 if (!_communicationMonitoringEnabled && value)
                 {
-                    // The slave is created in Start, so this property may only be set to true
-                    // after Start has run.
-                    _modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
+                    // The slave is created only in Start, which subscribes the handler when
+                    // monitoring is enabled before Start.
+                    if (_modbusSlave != null)
+                    {
+                        _modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
+                    }
                 }
-                else if (_communicationMonitoringEnabled)
+                else if (_communicationMonitoringEnabled && !value && _modbusSlave != null)
                 {
-                    // This branch also runs when true is set again while already true, detaching
-                    // the handler while the flag stays true.
+                    // The handler is detached only on a true-to-false change.
                     _modbusSlave.ModbusSlaveRequestReceived -= OnModbusSlaveRequestReceived;
                 }
                 _communicationMonitoringEnabled = value;
@@ -119,8 +121,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         {
             if (!_isStarted)
             {
-                // The flag is set before the port is opened, so if opening fails the instance
-                // still counts as started and a second Start throws.
+                // The flag is set before the port is opened and is reset if opening fails.
                 _isStarted = true;
 
                 // Port name, baud rate, parity, data bits and stop bits all come straight from the
@@ -142,9 +143,23 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 // The slave reads and writes the shared store, so data written through the storage
                 // is served on this port.
                 _modbusSlave.DataStore = DataStorage.DataStore;
+                if (_communicationMonitoringEnabled)
+                {
+                    _modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
+                }
                 // The port is opened before the listener thread starts, so Listen never runs on a
                 // closed port.
-                _port.Open();
+                try
+                {
+                    _port.Open();
+                }
+                catch
+                {
+                    _modbusSlave.Dispose();
+                    _port.Dispose();
+                    _isStarted = false;
+                    throw;
+                }
                 _cancellationTokenSource = new CancellationTokenSource();
                 var thread = new Threading.MonitoredThread(Listen, "ListenerComPort", false);
                 thread.Thread.Start();
