@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 {
                     m_modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
                 }
-                else if (m_communicationMonitoringEnabled)
+                else if (m_communicationMonitoringEnabled && !value)
                 {
                     m_modbusSlave.ModbusSlaveRequestReceived -= OnModbusSlaveRequestReceived;
                 }
