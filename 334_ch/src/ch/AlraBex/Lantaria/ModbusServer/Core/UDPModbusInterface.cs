@@ -69,11 +69,14 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
             {
                 if (!_communicationMonitoringEnabled && value)
                 {
-                    // The slave is created only in Start, so enabling monitoring before Start
-                    // fails.
-                    _modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
+                    // The slave is created only in Start, which subscribes the handler when
+                    // monitoring is enabled before Start.
+                    if (_modbusSlave != null)
+                    {
+                        _modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
+                    }
                 }
-                else if (_communicationMonitoringEnabled)
+                else if (_communicationMonitoringEnabled && !value && _modbusSlave != null)
                 {
                     _modbusSlave.ModbusSlaveRequestReceived -= OnModbusSlaveRequestReceived;
                 }
@@ -115,14 +118,18 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
         {
             if (!_isStarted)
             {
-                // The flag is set before the socket is bound, so a failed bind still leaves the
-                // instance marked as started.
-                _isStarted = true;
+                // The flag is set after the socket is bound, so a failed bind leaves the
+                // instance stopped.
                 // The client binds only the configured port on all local addresses; the configured
                 // address is not used.
                 _udpClient = new UdpClient(InterfaceConfiguration.Port);
+                _isStarted = true;
                 _modbusSlave = ModbusUdpSlave.CreateUdp(_udpClient);
                 _modbusSlave.DataStore = DataStorage.DataStore;
+                if (_communicationMonitoringEnabled)
+                {
+                    _modbusSlave.ModbusSlaveRequestReceived += OnModbusSlaveRequestReceived;
+                }
                 _cancellationTokenSource = new CancellationTokenSource();
                 // Listening runs on its own thread because the slave's Listen call blocks until
                 // cancelled.
