@@ -171,12 +171,13 @@ namespace ch.AlraBex.Lantaria.ModbusServer.DataAccess
         //manage currentRevision based on dbRevision
         if (currentHighestRevision != null)
         {
-          // Once a baseline exists, every check where the newest revision differs, or the table is
-          // empty, raises the event again, because the baseline is never moved.
+          // Once a baseline exists, a check where the newest revision differs, or the table is
+          // empty, raises the event once and moves the baseline to what was read.
           if (dbHighestRevision == null || currentHighestRevision.Value != dbHighestRevision.Value)
           {
             //a new revision has been found
             ConfigurationChanged?.Invoke(this, EventArgs.Empty);
+            currentHighestRevision = dbHighestRevision;
           }
         }
         else if (dbHighestRevision != null)
