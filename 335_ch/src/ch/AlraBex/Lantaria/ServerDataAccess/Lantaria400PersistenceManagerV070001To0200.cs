@@ -337,7 +337,7 @@ namespace ch.AlraBex.Lantaria.ServerDataAccess
 
             // The hash is computed before the attribute is added, so it covers only the message
             // body and never itself.
-            var messageBodyHash = GetHash(document.Root.Element(Strings.MessageBody));
+            var messageBodyHash = GetHash(document.Root);
             document.Root.Add(new XAttribute(Strings.Hash, messageBodyHash));
 
             // Write hash-appended xml to memory in string format.
