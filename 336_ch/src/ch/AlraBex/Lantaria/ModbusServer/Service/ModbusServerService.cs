@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
 
         /********************************************************************************************************//**
        /// <summary>
-       /// Called at the end of the consistency checks; configures and starts the server.
+       /// Called at the end of the consistency checks; configures and starts the server when the checks succeeded.
        /// </summary>
        ///********************************************************************************************************/
         private void EndOfConsistencyCheck(bool doneSuccessfully)
@@ -244,6 +244,12 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
             {
                 // Start or continue structures configuration
                 m_eventLogger.WriteEntry(Properties.Resources.Service_Message_EndOfConsistencyChecks, EventLogEntryType.Information);
+                if (!doneSuccessfully)
+                {
+                    m_eventLogger.WriteEntry("The consistency check failed; the server is not started.", EventLogEntryType.Error);
+                    s_logger.Error("The consistency check failed; the server is not started.");
+                    return;
+                }
                 m_eventLogger.WriteEntry(Properties.Resources.Service_Message_BeginsToConfigure, EventLogEntryType.Information);
 
                 s_logger.Debug("m_coreManager.Configure");
