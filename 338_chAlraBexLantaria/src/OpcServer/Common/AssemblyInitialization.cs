@@ -28,6 +28,13 @@ namespace ch.AlraBex.Lantaria.OpcServer.Common
 
                     // Run the initializers on already loaded assemblies.
                     new AssemblyInitializer().InitializeAssembly();
+                    foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                    {
+                        if (assembly != typeof(AssemblyInitialization).Assembly)
+                        {
+                            OnAssemblyLoaded(AppDomain.CurrentDomain, new AssemblyLoadEventArgs(assembly));
+                        }
+                    }
                 }
             }
         }
@@ -49,7 +56,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.Common
         }
 
         /// <summary>
-        /// Runs on the thread that loads the assembly, outside m_sync. Several assemblies can run
+        /// When raised by the load event, runs on the thread that loads the assembly, outside
+        /// m_sync; when called from Enable, runs inside m_sync. Several assemblies can run
         /// their initializers in the same assembly, and each matching type is run.
         /// </summary>
         private static void OnAssemblyLoaded(object sender, AssemblyLoadEventArgs args)
