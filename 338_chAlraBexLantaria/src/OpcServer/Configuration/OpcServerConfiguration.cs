@@ -414,6 +414,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
                 opcConfiguration.PublishDisableElement = PublishDisableElement;
                 opcConfiguration.PhaseRectifier = PhaseRectifier;
                 opcConfiguration.ServerIdentifier = ServerIdentifier;
+                opcConfiguration.LiveDataAccessEnabled = LiveDataAccessEnabled;
+                opcConfiguration.HistoricalDataAccessEnabled = HistoricalDataAccessEnabled;
                 // The target's list is cleared first because the constructor may already have
                 // filled it.
                 opcConfiguration.PublishedTypes.Clear();
