@@ -26,4 +26,20 @@ public static partial class LantariaSerializationVersionConversions
 		element.AppendChild(physicalValue);
 		return element;
 	}
+
+	public static XmlNamespaceManager CreateNamespaceManager(XmlDocument document)
+	{
+		var namespaceManager = new XmlNamespaceManager(document.NameTable);
+		foreach (XmlElement element in document.GetElementsByTagName("*"))
+		{
+			foreach (XmlAttribute attribute in element.Attributes)
+			{
+				if (attribute.Prefix == "xmlns")
+				{
+					namespaceManager.AddNamespace(attribute.LocalName, attribute.Value);
+				}
+			}
+		}
+		return namespaceManager;
+	}
 }

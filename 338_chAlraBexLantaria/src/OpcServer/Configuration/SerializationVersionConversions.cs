@@ -3,6 +3,7 @@
 using System.Reflection;
 using System.Xml;
 using System.Xml.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion;
 using ch.AlraBex.Lantaria.Extension;
 using ch.AlraBex.Lantaria.OServer.Common;
 using ch.AlraBex.Lantaria.Persistance.Engine;
@@ -27,27 +28,28 @@ internal static class SerializationVersionConversions
     private static XDocument Convert1V0To1V1(XDocument document)
     {
         var xmlDoc = document.ToXmlDocument();
+        var namespaceManager = LantariaSerializationVersionConversions.CreateNamespaceManager(xmlDoc);
 
         // 1.0 -> 1.1
-        var nodes = xmlDoc.SelectNodes("//a2:ConfigurationElement[not(@i:nil = 'true')]");
+        var nodes = xmlDoc.SelectNodes("//a2:ConfigurationElement[not(@i:nil = 'true')]", namespaceManager);
         if (nodes != null)
         {
             foreach (XmlNode node in nodes)
             {
                 // The path starts with "//", so it searches the whole document rather than only
                 // below node, and each ConfigurationElement match reprocesses the same entries.
-                var pointNodes = node.SelectNodes("//a2:Values[not(@i:nil = 'true')]/a2:KeyValueOfPointIdentifierCommonValuesASu7yBTZl");
+                var pointNodes = node.SelectNodes("//a2:Values[not(@i:nil = 'true')]/a2:KeyValueOfPointIdentifierCommonValuesASu7yBTZl", namespaceManager);
                 if (pointNodes != null)
                 {
                     foreach (XmlNode keyValueNode in pointNodes)
                     {
                         string oldCommon = null;
                         string oldSelfMonitoring = null;
-                        var commonNode = keyValueNode.SelectSingleNode("a2:Value");
+                        var commonNode = keyValueNode.SelectSingleNode("a2:Value", namespaceManager);
                         if (commonNode != null)
                             oldCommon = commonNode.InnerText;
 
-                        var selfMonitoringNode = keyValueNode.SelectSingleNode("a2:Key");
+                        var selfMonitoringNode = keyValueNode.SelectSingleNode("a2:Key", namespaceManager);
                         if (selfMonitoringNode != null)
                             oldSelfMonitoring = selfMonitoringNode.InnerText;
 
@@ -73,20 +75,20 @@ internal static class SerializationVersionConversions
                     }
                 }
 
-                // Also starts with "//", so it covers the whole document for every
-                // ConfigurationElement match.
-                var entitiesNode = node.SelectNodes("//a2:Entities[not(@i:nil = 'true')]/a2:KeyValueOfuint32MSZp=_ID");
+                // Relative to node, so each ConfigurationElement match covers only its own
+                // entries.
+                var entitiesNode = node.SelectNodes(".//a2:Entities[not(@i:nil = 'true')]/a2:KeyValueOfuint32MSZp=_ID", namespaceManager);
                 if (entitiesNode != null)
                 {
                     foreach (XmlNode keyValueNode in entitiesNode)
                     {
                         string oldCommon = null;
                         string oldSelfMonitoring = null;
-                        var valueNode = keyValueNode.SelectSingleNode("a2:Value");
+                        var valueNode = keyValueNode.SelectSingleNode("a2:Value", namespaceManager);
                         if (valueNode != null)
                             oldCommon = valueNode.InnerText;
 
-                        var keyNode = keyValueNode.SelectSingleNode("a2:Key");
+                        var keyNode = keyValueNode.SelectSingleNode("a2:Key", namespaceManager);
                         if (keyNode != null)
                             oldSelfMonitoring = keyNode.InnerText;
 
@@ -123,16 +125,17 @@ internal static class SerializationVersionConversions
     {
         var xmlDoc = document.ToXmlDocument();
 
-        var configuration = xmlDoc.SelectSingleNode("//a2:ConfigurationElement");
-        var values = configuration?.SelectSingleNode("a2:Values");
+        var namespaceManager = LantariaSerializationVersionConversions.CreateNamespaceManager(xmlDoc);
+        var configuration = xmlDoc.SelectSingleNode("//a2:ConfigurationElement", namespaceManager);
+        var values = configuration?.SelectSingleNode("a2:Values", namespaceManager);
         if (values?.Attributes != null)
             values.Attributes["i:type"].Value = "VmViewConfiguration";
 
-        var entities = configuration?.SelectSingleNode("a2:Entities");
+        var entities = configuration?.SelectSingleNode("a2:Entities", namespaceManager);
         if (entities?.Attributes != null)
             entities.Attributes["i:type"].Value = "ArrayOfKeyValueOfPointIdentifierCommonValues";
 
-        var otheEntities = configuration?.SelectSingleNode("a2:OtherEntities");
+        var otheEntities = configuration?.SelectSingleNode("a2:OtherEntities", namespaceManager);
         if (otheEntities?.Attributes != null)
             otheEntities.Attributes["i:type"].Value = "ArrayOfKeyValueOfuint32MSZp";
 
