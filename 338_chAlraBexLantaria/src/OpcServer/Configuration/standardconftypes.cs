@@ -481,8 +481,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
             // RenewIds is called.
             copy.Id = this.Id;
             copy.Name = this.Name;
-            // IsDisabled is not copied here, so a copy starts with whatever default the new
-            // instance holds.
+            copy.IsDisabled = this.IsDisabled;
             copy.Description = Description;
         }
 
