@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                 case 108:
                     // Publishes the local offset from UTC in whole minutes, truncated toward zero,
                     // read at request time so it follows daylight saving changes.
-                    return (int)(DateTime.Now - DateTime.UtcNow).TotalMinutes;
+                    return (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalMinutes;
                 case 5001:
                     return PhysicalQuantity.Name;
                 case 5002:
