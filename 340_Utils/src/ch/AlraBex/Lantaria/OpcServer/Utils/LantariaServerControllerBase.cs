@@ -61,6 +61,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.Utils
 
 				HandleServerConnected();
 
+				_serverDataInterface.ConfigurationProvider.ActiveConfigurationChanged -=
+					OnServerDataInterfaceActiveConfigurationChanged;
 				_serverDataInterface.ConfigurationProvider.ActiveConfigurationChanged +=
 					OnServerDataInterfaceActiveConfigurationChanged;
 
@@ -127,6 +129,8 @@ namespace ch.AlraBex.Lantaria.OpcServer.Utils
 		/// </summary>
 		protected virtual void HandleConnectionRecovered()
 		{
+			_serverDataInterface.ConfigurationProvider.ActiveConfigurationChanged -=
+				OnServerDataInterfaceActiveConfigurationChanged;
 			_serverDataInterface.ConfigurationProvider.ActiveConfigurationChanged +=
 				OnServerDataInterfaceActiveConfigurationChanged;
 
