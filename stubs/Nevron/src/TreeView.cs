@@ -38,6 +38,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		public void Dispose()
 		{
+			Dispose(disposing: true);
 			Native.ContextMenuStrip = null;
 			Native.Remove();
 			IsDisposed = true;

@@ -166,6 +166,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Controls
                             m_treeView.Nodes.Add(newNode);
                         }
                     }
+                    else
+                    {
+                        newNode.Dispose();
+                    }
                 }
             };
             this.Execute(act, _logger);
