@@ -155,9 +155,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions
             {
                 try
                 {
-                    // The whole selection is passed as the target for each node's descriptor, so
-                    // the save can run once per selected node.
-                    CreateSaveDiagnosticActionDescriptor(node).Execute(owner, devices);
+                    // Only the current node is passed as the target for its descriptor, so
+                    // the save runs once per selected node.
+                    CreateSaveDiagnosticActionDescriptor(node).Execute(owner, new[] { node });
                 }
                 catch (Exception e)
                 {
