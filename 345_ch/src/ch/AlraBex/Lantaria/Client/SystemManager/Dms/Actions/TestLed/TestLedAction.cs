@@ -27,9 +27,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.TestLed
         {
             // The socket is disposed after the command returns, so the LED is expected to keep
             // blinking without the connection.
+            IPEndPoint endPoint = GetEndPoint(node);
+            if (endPoint == null)
+            {
+                throw new XnpException(XnpErrorCode.ConnectionRefused, "No responding end point found for " + node.Text + ".");
+            }
+
             using (XnpTcpSocket socket = new XnpTcpSocket(GetMessageFactory()))
             {
-                socket.Connect(GetEndPoint(node));
+                socket.Connect(endPoint);
                 ch.AlraBex.Lantaria.Dms.Xnp.MainService.TestLed.TestLed.Execute(socket);
             }
         }
