@@ -177,6 +177,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
 
             if (disposing)
             {
+                if (_deviceNode is not null)
+                {
+                    _deviceNode.NetworkNode.MainService.EndPointsChanged -= OnDeviceMainServiceEndPointsChanged;
+                }
+
                 components?.Dispose();
             }
 
