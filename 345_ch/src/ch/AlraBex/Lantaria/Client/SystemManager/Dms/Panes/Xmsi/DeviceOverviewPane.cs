@@ -209,6 +209,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (_deviceNode != null)
+            {
+                _deviceNode.NetworkNode.MainService.EndPointsChanged -= OnDeviceMainServiceEndPointsChanged;
+            }
+
             if (_deviceInfoGetter != null)
             {
                 try
@@ -457,6 +462,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xmsi
                 // _deviceInfoGetter under the same lock.
                 lock (_lock)
                 {
+                    if (_deviceNode == null || !ReferenceEquals(_deviceNode.NetworkNode.MainService, sender))
+                    {
+                        return;
+                    }
                     // Endpoints are read again here rather than taken from the event, so the
                     // decision always reflects the current main service state.
                     var endPoints = _deviceNode.NetworkNode.MainService.EndPoints;
