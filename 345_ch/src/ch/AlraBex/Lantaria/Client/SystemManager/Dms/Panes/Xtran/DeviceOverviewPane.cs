@@ -239,6 +239,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
 				}
 			}
 
+			if (_deviceNode != null)
+			{
+				_deviceNode.NetworkNode.MainService.EndPointsChanged -= this.OnDeviceMainServiceEndPointsChanged;
+			}
+
 			if (disposing && (components != null))
 			{
 				components.Dispose();
