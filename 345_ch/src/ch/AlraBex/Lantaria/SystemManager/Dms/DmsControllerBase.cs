@@ -552,6 +552,7 @@ namespace ch.AlraBex.Lantaria.SystemManager.Dms
                     GLOBAL_SYNCHRONIZATION,
                     XNP_CONNECTIONS,
                     XNP_MAX_CONNECTIONS,
+                    DSI_MASTER_STATUS,
                     DIAGNOSTIC_BIT,
                     PTP_OFFSET,
                     ETHERNET_LINK_STATUS,
