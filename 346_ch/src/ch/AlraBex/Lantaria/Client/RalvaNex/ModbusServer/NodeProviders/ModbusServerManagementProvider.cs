@@ -67,6 +67,9 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
             // node list stays empty.
             if (this.m_hostNode.HostServiceClient.IsConnected && this.m_hostNode.HostServiceClient.IsVersionCompatible)
             {
+                if (this.m_provider != null)
+                    this.m_provider.ServerStateChanged -= this.OnServerStateChanged;
+
                 // Fetch server management provider
                 try
                 {
@@ -84,8 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
                 if (this.m_provider != null)
                 {
                     // Subscribed before listing so registrations raised while listing reach
-                    // OnServerStateChanged; each call adds one more subscription on the same
-                    // provider.
+                    // OnServerStateChanged; the previous subscription is removed before fetching.
                     this.m_provider.ServerStateChanged += this.OnServerStateChanged;
 
                     // Get the list of the already registered Modbus Servers
@@ -137,7 +139,10 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
                 
                 // Remove node from tree
                 if(item != null)
+                {
+                    this.m_systemManagerNodes.Remove(item);
                     this.ChildRemoved?.Invoke(this, new EventArgs<ISystemManagerNode>(item));
+                }
             }
         }
                
