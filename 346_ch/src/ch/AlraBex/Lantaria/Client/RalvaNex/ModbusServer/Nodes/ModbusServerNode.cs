@@ -138,7 +138,10 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
                 this.m_modbusServerClient = new ModbusServerClientCore(new SpecifiedModbusServerIdentifier(address.ToString(), this.ModbusServerDescription.Port, this.ModbusServerDescription.InstanceName));
             }
 
-            this.RefreshServerStatus();
+            if (this.m_modbusServerClient != null)
+            {
+                this.RefreshServerStatus();
+            }
         }
 
         #region Status management
@@ -303,6 +306,15 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
 
         public void Dispose()
         {
+            if (this.m_serverManagementProvider != null)
+            {
+                this.m_serverManagementProvider.ServerStateChanged -= this.OnServerStateChanged;
+            }
+
+            if (this.Connected)
+            {
+                this.m_modbusServerClient.Disconnect();
+            }
             
         }
 
