@@ -194,6 +194,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
                 // that switching servers still completes and the configuration is cleared.
                 MonitoredTask.ExecuteTaskWithTimeout(() =>
                 {
+                    StopToReceiveMessages();
                     _serverNode.ConnectionStateChanged -= OnConnectionStateChanged;
                     _serverNode.ServerManagementProvider.ServerStateChanged -= OnServerStateChanged;
                     _serverNode.ConfigurationProvider.LantariaActiveConfigurationChanged -= OnLantariaActiveConfigurationChanged;
@@ -368,7 +369,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
                 lock (_lantariaServerConfigurationLock)
                 {
                     var commEvent = m_listView.SelectedItems[0].Tag as CommunicationMonitoringEvent;
-                    if (commEvent != null)
+                    if (commEvent != null && _modbusServerConfiguration != null)
                     {
                         // Only mappings whose start address lies inside [Address, Address +
                         // Length) are taken. For a request at address 10 with length 2, mappings
