@@ -134,6 +134,11 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes
         return;
       }
 
+      if (m_serverNode == null)
+      {
+        return;
+      }
+
       m_lblModbusServerNameValue.Text = m_serverNode.ModbusServerDescription.InstanceName;
       m_lblProjectLocationValue.Text = m_serverNode.ModbusServerDescription.ProjectLocation;
       m_lblDatabaseFileValue.Text = m_serverNode.ModbusServerDescription.DatabaseFileName;
