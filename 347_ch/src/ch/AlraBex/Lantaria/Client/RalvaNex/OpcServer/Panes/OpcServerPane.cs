@@ -152,6 +152,11 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Panes
 				return;
 			}
 
+			if (m_serverNode == null)
+			{
+				return;
+			}
+
 			// An empty Guid is shown as the NotAvailable text.
 			m_lblLiveDataAccessApplicationIdValue.Text = m_serverNode.OpcServerDescription.LiveDataAccessApplicationId == Guid.Empty ? Resources.NotAvailable : m_serverNode.OpcServerDescription.LiveDataAccessApplicationId.ToString();
 			m_lblHistoricalDataAccessApplicationIdValue.Text = m_serverNode.OpcServerDescription.HistoricalDataAccessApplicationId == Guid.Empty ? Resources.NotAvailable : m_serverNode.OpcServerDescription.HistoricalDataAccessApplicationId.ToString();
