@@ -37,6 +37,7 @@ namespace RalvaNex.Gui
                 throw new ArgumentNullException(nameof(dataRepositoryUpdateBackgroundWorkers));
             }
             m_dataRepositoryUpdateBackgroundWorkers = dataRepositoryUpdateBackgroundWorkers;
+            m_currentWorkerId = 0;
             // Each worker gets an equal share of the full range, for example 100 / 4 = 25 percent
             // per worker.
             m_percentageByUpgradeWorker = 100.0f / m_dataRepositoryUpdateBackgroundWorkers.Length;
@@ -52,7 +53,7 @@ namespace RalvaNex.Gui
         {
             IDataRepositoryUpdateBackgroundWorker worker;
             // Prevent a race condition between checking the value of the CancellationPending property and actually calling CancelAsync()
-            lock (m_dataRepositoryUpdateBackgroundWorkers[m_currentWorkerId])
+            lock (m_dataRepositoryUpdateBackgroundWorkers)
             {
                 CancellationPending = true;
                 worker = m_dataRepositoryUpdateBackgroundWorkers[m_currentWorkerId];
@@ -77,7 +78,7 @@ namespace RalvaNex.Gui
         private Task RunNextWorker()
         {
             IDataRepositoryUpdateBackgroundWorker worker = null;
-            lock (m_dataRepositoryUpdateBackgroundWorkers[m_currentWorkerId])
+            lock (m_dataRepositoryUpdateBackgroundWorkers)
             {
                 if (m_currentWorkerId < m_dataRepositoryUpdateBackgroundWorkers.Length && !CancellationPending)
                 {
@@ -86,6 +87,11 @@ namespace RalvaNex.Gui
                     worker.ProgressChanged += OnDataRepositoryUpdateBackgroundWorkerProgressChanged;
                     worker.RunWorkerCompleted += OnDataRepositoryUpdateBackgroundWorkerRunWorkerCompleted;
                 }
+            }
+            if (worker == null)
+            {
+                RunWorkerCompleted?.Invoke(this, new CompletionProgressChangedEventArgs(null, CancellationPending));
+                Dispose();
             }
             // When no worker is started, a completed task is returned so callers can still await
             // the result.
