@@ -192,6 +192,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
             if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
             {
                 _selectedLocation = folderBrowserDialog.SelectedPath;
+                m_txtLocation.Text = _selectedLocation;
                 UpdateDataRepositoryLocation();
             }
         }
