@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServersManag
 		/// </remarks>
 		public override bool AllowFinish()
 		{
-			return !string.IsNullOrEmpty(this.m_txtServerChoice.SelectedText);
+			return !string.IsNullOrEmpty(this.m_txtServerChoice.SelectedItem as string);
 		}
 
 		#endregion
