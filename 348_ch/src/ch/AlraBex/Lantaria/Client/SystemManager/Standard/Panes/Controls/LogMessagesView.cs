@@ -69,14 +69,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Controls
           this.m_listView.Items.RemoveAt(this.m_listView.Items.Count - 1);
         }
         var item = new ListViewItem(e.Message);
-        // For a DateTime, "d" gives the short date only, with no time of day.
-        item.SubItems.Add(new ListViewItem.ListViewSubItem(item, e.TimeStamp.ToString("d")));
+        // For a DateTime, "G" gives the short date together with the time of day.
+        item.SubItems.Add(new ListViewItem.ListViewSubItem(item, e.TimeStamp.ToString("G")));
         item.SubItems.Add(new ListViewItem.ListViewSubItem(item, e.Name));
         if (e.Level != null)
         {
-          // Items whose level name is not a key in the image list get no icon.
-          if (m_listView.SmallImageList?.Images.ContainsKey(e.Level.Name) ?? false)
-            item.ImageKey = e.Level.Name;
+          // Items whose level name plus ".ico" is not a key in the image list get no icon.
+          if (m_listView.SmallImageList?.Images.ContainsKey(e.Level.Name + ".ico") ?? false)
+            item.ImageKey = e.Level.Name + ".ico";
         }
         this.m_listView.Items.Insert(0, item);
       }
