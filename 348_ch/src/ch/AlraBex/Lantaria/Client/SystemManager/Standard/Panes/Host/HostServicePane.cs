@@ -631,9 +631,9 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Host
         #region Dispose
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                components?.Dispose();
                 ((ManualResetEvent)_eventArray[0]).Set();
                 _nodeHelper.NodeChanging -= OnNodeChanging;
                 _nodeHelper.NodeChanged -= OnNodeChanged;
