@@ -126,12 +126,20 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard
 						throw new ArgumentException();
 					}
 
-					var directoryInfo = new DirectoryInfo(this.Location);
-					if (this.OverwriteServerDataRepositoryFile && directoryInfo.Exists)
+					if (this.OverwriteServerDataRepositoryFile)
 					{
-						// With overwrite set, the whole target folder is deleted recursively
-						// before creation, not just the repository file.
-						directoryInfo.Delete(true);
+						// With overwrite set, only the repository file and its storage folder are
+						// deleted before creation.
+						var repositoryFile = new FileInfo(Path.Combine(this.Location, this.ServerDataRepositoryFile));
+						if (repositoryFile.Exists)
+						{
+							repositoryFile.Delete();
+						}
+						var storageDirectoryInfo = new DirectoryInfo(Path.Combine(this.Location, "Storage"));
+						if (storageDirectoryInfo.Exists)
+						{
+							storageDirectoryInfo.Delete(true);
+						}
 					}
 
 					if (this.m_serverManagementProvider != null)
