@@ -36,12 +36,17 @@ namespace ch.AlraBex.Launcher.Dialogs
         private class EventItemIdentifierComparer : IComparer<ILantariaEventItemIdentifier>
         {
             /// <summary>
-            /// Orders only by TimeStamp, so two identifiers with equal timestamps compare as the
-            /// same key in the sorted dictionary.
+            /// Orders by TimeStamp; distinct identifiers with equal timestamps are ordered by
+            /// hash code so they stay separate keys in the sorted dictionary.
             /// </summary>
             public int Compare(ILantariaEventItemIdentifier x, ILantariaEventItemIdentifier y)
             {
-                return x.TimeStamp.CompareTo(y.TimeStamp);
+                int result = x.TimeStamp.CompareTo(y.TimeStamp);
+                if (result == 0 && !x.Equals(y))
+                {
+                    result = x.GetHashCode().CompareTo(y.GetHashCode());
+                }
+                return result;
             }
         }
 
@@ -145,24 +150,41 @@ namespace ch.AlraBex.Launcher.Dialogs
                 {
                     ILantariaEventEntityIdentifier[] ids = eventEntities.Select(e => e.Identifier).ToArray();
 
-                    m_eventsProvider = m_serverDataInterface.EventsProvider;
+                    lock (m_sync)
+                    {
+                        if (!m_isStarting)
+                        {
+                            return;
+                        }
+                        m_eventsProvider = m_serverDataInterface.EventsProvider;
+                    }
                     // History is fetched first, blocking for up to one minute, before the live
                     // group is created.
                     GetHistoricalEvents(ids);
 
-                    m_liveGroupId = m_eventsProvider.AddLiveGroup();
-                    m_eventsProvider.AddLiveIdentifiers(m_liveGroupId, ids);
-                    m_eventsProvider.LiveEventsReceived += OnLiveEventsReceived;
-                    // A start failure is only logged; the monitor is still marked running.
-                    if (!m_eventsProvider.TryStartLiveGroup(m_liveGroupId))
+                    lock (m_sync)
                     {
-                        _logger.Error("Failed to start live group");
+                        if (!m_isStarting)
+                        {
+                            return;
+                        }
+                        m_liveGroupId = m_eventsProvider.AddLiveGroup();
+                        m_eventsProvider.AddLiveIdentifiers(m_liveGroupId, ids);
+                        m_eventsProvider.LiveEventsReceived += OnLiveEventsReceived;
+                        // A start failure is only logged; the monitor is still marked running.
+                        if (!m_eventsProvider.TryStartLiveGroup(m_liveGroupId))
+                        {
+                            _logger.Error("Failed to start live group");
+                        }
                     }
                 }
 
                 lock (m_sync)
                 {
-                    m_isRunning = true;
+                    if (m_isStarting)
+                    {
+                        m_isRunning = true;
+                    }
                     m_isStarting = false;
                 }
             }
@@ -239,6 +261,11 @@ namespace ch.AlraBex.Launcher.Dialogs
         #region Historical Values
         private void GetHistoricalEvents(IEnumerable<ILantariaEventEntityIdentifier> entities)
         {
+            IEventsProvider eventsProvider = m_eventsProvider;
+            if (eventsProvider == null)
+            {
+                return;
+            }
             EventFilter eventFilter = new EventFilter();
             entities.ForEach(e => eventFilter.EntityIdentifiers.Add(e));
             // Requests all events from server start onward, open-ended up to DateTime.MaxValue.
@@ -263,12 +290,12 @@ namespace ch.AlraBex.Launcher.Dialogs
                         }
                     }
                 };
-                m_eventsProvider.HistoricalItemReceived += onHistoricalItemReceived;
+                eventsProvider.HistoricalItemReceived += onHistoricalItemReceived;
 
                 // The id is set after the handler is attached and before the request is sent, so
                 // no packet of this request is missed by the id check.
                 m_historicalRequestId = Guid.NewGuid();
-                m_eventsProvider.GetEventsAsync(m_historicalRequestId, eventFilter);
+                eventsProvider.GetEventsAsync(m_historicalRequestId, eventFilter);
 
                 // Proceeds after one minute even if not all packets arrived, using whatever was
                 // collected.
@@ -276,7 +303,7 @@ namespace ch.AlraBex.Launcher.Dialogs
                 // Cleared so later packets for this request fail the id check and Stop has nothing
                 // to cancel.
                 m_historicalRequestId = Guid.Empty;
-                m_eventsProvider.HistoricalItemReceived -= onHistoricalItemReceived;
+                eventsProvider.HistoricalItemReceived -= onHistoricalItemReceived;
             }
 
             HashSet<ILantariaEventItem> addedEvents = new HashSet<ILantariaEventItem>(Singleton<EventItemEqualityComparer>.Instance);
@@ -378,7 +405,7 @@ namespace ch.AlraBex.Launcher.Dialogs
             // buffer the lastest items only, older ones are removed.
             // the list is ordered by timestamp.
 
-            if (m_eventItems.Count > 0 && item.TimeStamp < m_eventItems.Keys.First().TimeStamp)
+            if (m_eventItems.Count >= EVENT_MAX_BUFFER_SIZE && item.TimeStamp < m_eventItems.Keys.First().TimeStamp)
             {
                 return;
             }
