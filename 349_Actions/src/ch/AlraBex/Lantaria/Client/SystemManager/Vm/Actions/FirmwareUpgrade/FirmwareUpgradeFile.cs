@@ -130,8 +130,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.FirmwareUpgrade
 
 				foreach (XmlNode compatibility in xmlDocument.DocumentElement.ChildNodes)
 				{
-					// Every direct child is read as a compatibility entry with targetId and
+					// Every direct child element is read as a compatibility entry with targetId and
 					// version; the schema must guarantee both attributes exist.
+					if (compatibility.NodeType != XmlNodeType.Element)
+					{
+						continue;
+					}
 					m_compatibilities.Add(compatibility.Attributes["targetId"].Value, compatibility.Attributes["version"].Value);
 				}
 			}
