@@ -198,6 +198,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
 			// Disabled synchronization is stored as the single address 0.0.0.0.
 			IPAddress[] ntpIpAddresses = new[] { IPAddress.Parse("0.0.0.0") };
 			this._action.SetNtpIpAddresses(ntpIpAddresses);
+			this.UpdateErrorState(true);
 
 			m_lblServer.Enabled = false;
 			m_txtServer.Enabled = false;
