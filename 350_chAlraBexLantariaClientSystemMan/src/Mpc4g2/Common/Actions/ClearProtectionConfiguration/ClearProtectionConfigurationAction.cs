@@ -153,12 +153,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.C
             catch (Exception ex)
             {
                 _logger.Error(ex, "Failed to clear protection configuration on {0}.", localSocketByDevice.Key.Text);
-                // Only XnpException messages are passed on. Any other exception leaves
-                // errorMessage null, so that module is logged but not reported as failed.
-                if (ex is XnpException)
-                {
-                    errorMessage = ex.Message;
-                }
+                errorMessage = ex.Message;
             }
         }
 
