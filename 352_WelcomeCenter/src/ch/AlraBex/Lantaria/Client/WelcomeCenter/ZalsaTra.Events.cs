@@ -124,7 +124,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
 
                 // The tag names compared here are uppercase because the browser reports TagName in
                 // upper case.
-                if (leaveLink != null && leaveLink.TagName == "A")
+                if (leaveLink != null && leaveLink.TagName == "IMG")
                 {
                     const string ATTRIBUTE = "src";
 
