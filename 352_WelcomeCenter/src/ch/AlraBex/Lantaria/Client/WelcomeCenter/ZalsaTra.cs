@@ -449,7 +449,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
             m_dataExamplePaths[serverConfigFileName] =
                     new ApplicationInfo(
                     serverWithoutRack,
-                    "-configurationpath=" + serverConfigFile.FullName + " -password=YOUR_PASSWORD -autoStartServer -bPortableConfiguration=true",
+                    "-configurationpath=\"" + serverConfigFile.FullName + "\" -password=YOUR_PASSWORD -autoStartServer -bPortableConfiguration=true",
                     LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Bin)
                 );
         }
@@ -478,7 +478,7 @@ namespace ch.AlraBex.Lantaria.Client.WelcomeCenter
                     m_dataExamplePaths[appName] =
                         new ApplicationInfo(
                         serverWithRack,
-                        @"""" + simConfigFile.FullName + @""" -describePath=" + serverConfigFile.FullName + @"""",
+                        @"""" + simConfigFile.FullName + @""" -describePath=""" + serverConfigFile.FullName + @"""",
                         LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.Bin)
                     );
                 }
