@@ -1,9 +1,11 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Panes;
 using ch.AlraBex.Lantaria.ModbusServer;
+using ch.AlraBex.Lantaria.ModbusServer.Core;
 using Xunit;
 
 namespace Lantaria.Tests
@@ -39,6 +41,28 @@ namespace Lantaria.Tests
             Assert.Equal(long.MaxValue, ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusHelper.ConvertToInt64(1f, true, 0f, 1f, 0, long.MaxValue));
             Assert.Equal(ulong.MaxValue, ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusHelper.ConvertToUInt64(1f, true, 0f, 1f, 0, ulong.MaxValue));
             Assert.Equal(long.MaxValue, ModbusHelper.ConvertToInt64(1f, true, 0f, 1f, 0, long.MaxValue));
+        }
+
+        [Fact]
+        public void MonitoringHandlerLeavingWhileNotifiedLetsTheOthersReceiveTheEvent()
+        {
+            var manager = new CommunicationMonitoringManager();
+            var calls = 0;
+            EventHandler<ICommunicationMonitoringManager, EventArgs<CommunicationMonitoringEvent>> leaving = null;
+            leaving = (sender, args) =>
+            {
+                calls++;
+                manager.MonitoringEventReceived -= leaving;
+            };
+            manager.MonitoringEventReceived += leaving;
+            manager.MonitoringEventReceived += (sender, args) => calls++;
+            var pdu = new byte[] { 3, 0, 0, 0, 1 };
+            var monitoringEvent = new CommunicationMonitoringEvent("Interface", DateTime.UtcNow, 3, pdu, pdu);
+
+            typeof(CommunicationMonitoringManager).GetMethod("EmitMonitoringEventReceived", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(manager, new object[] { new EventArgs<CommunicationMonitoringEvent>(monitoringEvent) });
+
+            Assert.Equal(2, calls);
         }
 
         private static ListView FindListView(Control control)
