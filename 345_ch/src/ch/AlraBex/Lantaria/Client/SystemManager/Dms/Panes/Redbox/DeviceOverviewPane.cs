@@ -530,9 +530,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Redbox
 
             lock (_lock)
             {
-                // _deviceNode is assumed non-null here because this handler is only attached while
-                // a device is set and is detached in SetDevice before the node is replaced.
-                var endpoints = _deviceNode!.NetworkNode.MainService.EndPoints;
+                if (_deviceNode is null || !ReferenceEquals(_deviceNode.NetworkNode.MainService, sender))
+                {
+                    return;
+                }
+
+                var endpoints = _deviceNode.NetworkNode.MainService.EndPoints;
                 if (endpoints.Any())
                 {
                     // StatusAcquisitionStarted guards against double subscription: if the getter
