@@ -624,6 +624,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 // interleave with a device switch made through the setter.
                 lock (_lock)
                 {
+                    if (this._deviceNode == null || !ReferenceEquals(this._deviceNode.NetworkNode.MainService, sender))
+                    {
+                        return;
+                    }
                     var endPoints = this._deviceNode.NetworkNode.MainService.EndPoints;
                     if (endPoints.Any())
                     {
