@@ -180,6 +180,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Sil.Panes
 
             if (disposing)
             {
+                if (_deviceNode != null)
+                {
+                    _deviceNode.NetworkNode.MainService.EndPointsChanged -= OnDeviceMainServiceEndPointsChanged;
+                }
+
                 // Designer components are released only on an explicit Dispose, not from the
                 // finalizer path.
                 components?.Dispose();
@@ -449,6 +454,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Sil.Panes
             {
                 lock (_lock)
                 {
+                    if (_deviceNode == null || !ReferenceEquals(_deviceNode.NetworkNode.MainService, sender))
+                    {
+                        return;
+                    }
+
                     // Reads _deviceNode under the lock, so a concurrent node swap cannot change it
                     // mid-handler.
                     var endpoints = _deviceNode.NetworkNode.MainService.EndPoints;
