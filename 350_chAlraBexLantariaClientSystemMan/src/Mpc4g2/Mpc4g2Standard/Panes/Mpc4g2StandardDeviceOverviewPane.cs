@@ -64,6 +64,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
 
       if (disposing)
       {
+        if (_deviceNode != null)
+        {
+          _deviceNode.NetworkNode.MainService.EndPointsChanged -= OnDeviceMainServiceEndPointsChanged;
+        }
+
         components?.Dispose();
       }
       base.Dispose(disposing);
@@ -373,6 +378,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
       {
         lock (_lock)
         {
+          if (_deviceNode == null || !ReferenceEquals(_deviceNode.NetworkNode.MainService, sender))
+          {
+            return;
+          }
+
           var endPoints = _deviceNode.NetworkNode.MainService.EndPoints;
           if (endPoints.Any())
           {
