@@ -135,6 +135,21 @@ namespace Lantaria.Tests
         }
 
         [Fact]
+        public void DeviceTreeUnhooksARootSkippedForItsDuplicateText()
+        {
+            var provider = new DeviceProvider();
+            var duplicate = new DeviceNode("XMC16 1");
+            using (var view = new SystemManagerTreeView())
+            {
+                view.Providers.Add(provider);
+                provider.Add(new DeviceNode("XMC16 1"));
+                provider.Add(duplicate);
+                var updated = typeof(SystemManagerBaseNode).GetField("Updated", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Null(updated.GetValue(duplicate));
+            }
+        }
+
+        [Fact]
         public void ActionsBarGroupsActionsByCategoryAndRaisesTheClickedAction()
         {
             var maintenance = new Category("Maintenance", 1);
