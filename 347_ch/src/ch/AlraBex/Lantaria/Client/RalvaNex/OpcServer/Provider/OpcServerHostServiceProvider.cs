@@ -61,6 +61,9 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Provider
             // otherwise the list stays empty.
             if (this.m_hostNode.HostServiceClient.IsConnected && this.m_hostNode.HostServiceClient.IsVersionCompatible)
             {
+                if (this.m_provider != null)
+                    this.m_provider.ServerStateChanged -= this.OnServerStateChanged;
+
                 try
                 {
                     this.m_provider = this.m_hostNode.HostServiceClient.OpcServerManagementProvider;
@@ -73,8 +76,6 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Provider
 
                 if (this.m_provider != null)
                 {
-                    // Each call subscribes again, so repeated host service sets add another
-                    // handler to the same provider.
                     this.m_provider.ServerStateChanged += this.OnServerStateChanged;
                     IEnumerable<OpcServerDescription> descriptions = this.m_provider.GetServersDescriptions();
 
