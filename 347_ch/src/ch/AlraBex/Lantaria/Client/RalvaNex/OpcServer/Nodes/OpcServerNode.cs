@@ -182,12 +182,12 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Nodes
       }
     }
 
-    /// <summary>
-    /// Nothing is released here, so the provider's ServerStateChanged subscription stays in place
-    /// after disposal.
-    /// </summary>
     public void Dispose()
     {
+      if (m_serverManagementProvider != null)
+      {
+        m_serverManagementProvider.ServerStateChanged -= OnServerStateChanged;
+      }
     }
 
     public bool TryLogin(string username, string password)
