@@ -36,6 +36,21 @@ namespace Lantaria.Tests
         }
 
         [Fact]
+        public void MonitoringPaneRowCanBeSelectedWithoutAServerConfiguration()
+        {
+            using (var pane = new ModbusServerCommunicationMonitoringPane())
+            {
+                var pdu = new byte[] { 3, 0x00, 1, 0x00, 4 };
+                pane.OnCommunicationMonitoringEventReceived(null, new EventArgs<CommunicationMonitoringEvent>(new CommunicationMonitoringEvent("Interface", DateTime.UtcNow, 3, pdu, pdu)));
+
+                pane.CreateControl();
+                var row = FindListView(pane).Items[0];
+                row.Selected = true;
+                Assert.True(row.Selected);
+            }
+        }
+
+        [Fact]
         public void ScaledValueAtTheTopOfA64BitRangeSaturates()
         {
             Assert.Equal(long.MaxValue, ch.AlraBex.Lantaria.Common.Configuration.Modbus.ModbusHelper.ConvertToInt64(1f, true, 0f, 1f, 0, long.MaxValue));
