@@ -157,10 +157,10 @@ namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
                 m_configuration.ReferenceClockSettingsChanged -= OnReferenceClockSettingsChanged;
-                components.Dispose();
+                components?.Dispose();
             }
 
             base.Dispose(disposing);
