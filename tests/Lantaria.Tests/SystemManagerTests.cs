@@ -6,11 +6,17 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ch.AlraBex.Lantaria;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.Events;
 using ch.AlraBex.Lantaria.Client.SystemManager;
 using ch.AlraBex.Lantaria.Client.SystemManager.Actions;
 using ch.AlraBex.Lantaria.Client.SystemManager.Controls;
 using ch.AlraBex.Lantaria.Client.SystemManager.Nodes;
 using ch.AlraBex.Lantaria.Client.SystemManager.Providers;
+using ch.AlraBex.Lantaria.Client.SystemManager.Standard.Providers;
+using ch.AlraBex.Lantaria.Common.Configuration.Items;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Events;
+using ch.AlraBex.Lantaria.DataRepository;
+using ch.AlraBex.Lantaria.Threading;
 using Nevron.UI.WinForm.Controls;
 using Xunit;
 
@@ -173,6 +179,59 @@ namespace Lantaria.Tests
 
                 bar.Actions = new IActionDescriptor[] { ip };
                 Assert.Equal(new[] { "Configuration" }, bar.Controls[0].Controls.OfType<NExpander>().Select(e => e.Text));
+            }
+        }
+
+        private sealed class DiagnosticEvent : DataDiagnosticEventItem
+        {
+            public DiagnosticEvent(int entity, int minute)
+            {
+                EntityIdentifier = new LantariaEventEntityIdentifier(new Guid(entity, 0, 0, new byte[8]), 0, Guid.Empty);
+                TimeStamp = new DateTime(2024, 1, 1, 10, minute, 0);
+            }
+        }
+
+        private static Type StandardType(string name) => typeof(ServerProvider).Assembly.GetType(name, true);
+
+        [Fact]
+        public void EventsMonitorKeepsEventsOfTheSameTimeAndOlderOnesWhileItHasRoom()
+        {
+            var type = StandardType("ch.AlraBex.Launcher.Dialogs.EventsMonitor");
+            var monitor = Activator.CreateInstance(type, new object[] { null });
+            var notifications = new[] { new DiagnosticEvent(1, 5), new DiagnosticEvent(2, 5), new DiagnosticEvent(1, 3) }
+                .Select(e => new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), e)).ToList();
+
+            type.GetMethod("OnLiveEventsReceived", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(monitor, new object[] { null, new LiveEventsReceivedEventArgs(Guid.Empty, notifications) });
+
+            Assert.Equal(3, ((ILantariaEventItem[])type.GetProperty("EventItems").GetValue(monitor)).Length);
+        }
+
+        [Fact]
+        public void DataRepositoriesUpdateWithNothingToUpdateCompletes()
+        {
+            var worker = (IDataRepositoryUpdateBackgroundWorker)Activator.CreateInstance(StandardType("RalvaNex.Gui.DataRepositoriesUpdateBackgroundWorker"));
+            worker.GetType().GetMethod("SetDataRepositoriesBackgroundWorkers").Invoke(worker, new object[] { new IDataRepositoryUpdateBackgroundWorker[0] });
+            CompletionProgressChangedEventArgs completion = null;
+            worker.RunWorkerCompleted += (sender, e) => completion = e;
+
+            worker.RunAsync().Wait();
+
+            Assert.False(completion.Cancelled);
+            Assert.False(worker.IsBusy);
+        }
+
+        [Fact]
+        public void LogMessagesViewShowsTheTimeAndLevelIconOfAMessage()
+        {
+            var time = new DateTime(2024, 1, 1, 10, 30, 15);
+            using (var view = (UserControl)Activator.CreateInstance(StandardType("ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Controls.LogMessagesView")))
+            {
+                view.GetType().GetMethod("RegisterLogMessage").Invoke(view, new object[] { new TechnicalLogMessageEventArgs(new NLog.LogEventInfo(NLog.LogLevel.Warn, "Host", "Disk full") { TimeStamp = time }) });
+
+                var item = view.Controls.OfType<ListView>().Single().Items[0];
+                Assert.Equal("Warn.ico", item.ImageKey);
+                Assert.Equal(time, DateTime.Parse(item.SubItems[1].Text));
             }
         }
     }
