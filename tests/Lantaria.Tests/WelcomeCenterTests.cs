@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.WelcomeCenter;
@@ -41,6 +44,31 @@ namespace Lantaria.Tests
             finally
             {
                 Directory.Delete(workingDirectory, true);
+            }
+        }
+
+        [Fact]
+        public void DataExampleServersGetTheirConfigurationPathsQuoted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "data example " + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var serverConfig = new FileInfo(Path.Combine(folder, "Server_Config_Pump.xml"));
+                var simConfig = new FileInfo(Path.Combine(folder, "Simulator_Config_Line.xml"));
+                File.WriteAllText(simConfig.FullName, "<x/>");
+                var center = (ZalsaTra)FormatterServices.GetUninitializedObject(typeof(ZalsaTra));
+                GC.SuppressFinalize(center);
+                typeof(ZalsaTra).GetMethod("AddConfigFilesWithoutRackSimulator", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(center, new object[] { "server", serverConfig, "Config_Pump" });
+                typeof(ZalsaTra).GetMethod("AddConfigFilesWithRackSimulator", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(center, new object[] { "rack", serverConfig, new[] { simConfig } });
+
+                var paths = (IDictionary<string, ApplicationInfo>)typeof(ZalsaTra).GetField("m_dataExamplePaths", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                Assert.StartsWith("-configurationpath=\"" + serverConfig.FullName + "\" ", paths["Config_Pump"].Paramters);
+                Assert.Equal("\"" + simConfig.FullName + "\" -describePath=\"" + serverConfig.FullName + "\"", paths["Config_Line"].Paramters);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
     }
