@@ -435,9 +435,9 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         protected virtual void CopyTo(ConfigurationNode copy)
         {
             // Id is copied too, so the copy shares this node's identity until RenewIds is called.
-            // IsDisabled is not copied here.
             copy.Id = Id;
             copy.Name = Name;
+            copy.IsDisabled = IsDisabled;
             copy.Description = Description;
         }
 
