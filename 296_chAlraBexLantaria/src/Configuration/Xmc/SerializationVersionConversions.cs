@@ -619,15 +619,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
       private static XDocument Convert1V14To1V15(XDocument document)
       {
          var configuration = document.ToXmlDocument();
+         var namespaceManager = CreateNamespaceManager(configuration);
 
          // MachinerySpeed units whose Unit status contains "Invalid" are excluded from the swap.
-         XmlNodeList gapEntityT0List = configuration.SelectNodes("/*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/*[not(self::Shaft)]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveCompositeProcessingBlock, XmcCommon\"] | /*/FacilityUnits/AxialPosition/Points/*/ProcessingBlocks/*[self::AxialPositionProcessingBlockT0 or self::DirectRelativeShaftProcessingBlockT0] | /*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/MachinerySpeed[not(contains(FacilityParameters/*/Unit/Status, \"Invalid\"))]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"]");
+         XmlNodeList gapEntityT0List = configuration.SelectNodes("/*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/*[not(self::Shaft)]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveCompositeProcessingBlock, XmcCommon\"] | /*/FacilityUnits/AxialPosition/Points/*/ProcessingBlocks/*[self::AxialPositionProcessingBlockT0 or self::DirectRelativeShaftProcessingBlockT0] | /*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/MachinerySpeed[not(contains(FacilityParameters/*/Unit/Status, \"Invalid\"))]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"]", namespaceManager);
          SwitchEntityWithRealOwner(configuration, gapEntityT0List, ProjectConstant.XPath.GAP_FILTER_ENTITY_FORMAT);
 
-         XmlNodeList tachoEntityT0List = configuration.SelectNodes("/*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/*[not(self::Shaft)]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveCompositeProcessingBlock, XmcCommon\"] | /*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/MachinerySpeed[not(contains(FacilityParameters/*/Unit/Status, \"Invalid\"))]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"]");
+         XmlNodeList tachoEntityT0List = configuration.SelectNodes("/*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/*[not(self::Shaft)]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveCompositeProcessingBlock, XmcCommon\"] | /*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/MachinerySpeed[not(contains(FacilityParameters/*/Unit/Status, \"Invalid\"))]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"]", namespaceManager);
          SwitchEntityWithRealOwner(configuration, tachoEntityT0List, ProjectConstant.XPath.SLAVE_TACHO);
 
-         XmlNodeList startPointT0List = configuration.SelectNodes("/*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock, XmcCommon\"] | /*/FacilityUnits/AxialPosition/Points/*/ProcessingBlocks/*[self::AxialPositionProcessingBlockT0 or self::DirectRelativeShaftProcessingBlockT0] | /*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/MachinerySpeed[not(contains(FacilityParameters/*/Unit/Status, \"Invalid\"))]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"]");
+         XmlNodeList startPointT0List = configuration.SelectNodes("/*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcDynamicProcessingBlock, XmcCommon\"] | /*/FacilityUnits/AxialPosition/Points/*/ProcessingBlocks/*[self::AxialPositionProcessingBlockT0 or self::DirectRelativeShaftProcessingBlockT0] | /*/*/*/*/*/FacilityUnits/Shaft/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"] | /*/*/*/*/FacilityUnits/MachinerySpeed[not(contains(FacilityParameters/*/Unit/Status, \"Invalid\"))]/Points/*/ProcessingBlocks/*[@xsi:type=\"ch.AlraBex.Lantaria.Configuration.Xmc.XmcMasterSlaveTachoProcessingBlock, XmcCommon\"]", namespaceManager);
          SwitchEntityWithRealOwner(configuration, startPointT0List, ProjectConstant.XPath.START_POINT);
 
          return configuration.ToXDocument();
@@ -900,7 +901,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
          }
 
-         var globalProcessingBlockList = configuration.SelectNodes(String.Format("/*/FacilityUnits/GlobalProcessingBlocks[@xsi:type = '{0}']/*", "ch.AlraBex.Lantaria.Configuration.Xmc.XmcRelativeShaftProcessingBlockConfiguration, XmcCommon"));
+         var globalProcessingBlockList = configuration.SelectNodes(String.Format("/*/FacilityUnits/GlobalProcessingBlocks[@xsi:type = '{0}']/*", "ch.AlraBex.Lantaria.Configuration.Xmc.XmcRelativeShaftProcessingBlockConfiguration, XmcCommon"), CreateNamespaceManager(configuration));
          if(globalProcessingBlockList != null)
          {
             foreach (XmlNode globalProcessingBlock in globalProcessingBlockList)
@@ -1072,7 +1073,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
       {
          var configuration = document.ToXmlDocument();
 
-        XmlNodeList xmvCmssBufferong = configuration.SelectNodes("/*/*/*[@xsi:type='ch.AlraBex.Lantaria.Configuration.Xmc.Lantaria1CmssBuffering, XmcCommon']/BufferingBlock/*[@xsi:type='ch.AlraBex.Lantaria.Configuration.Xmc.XmvRmsBuffering, XmcCommon']");
+        XmlNodeList xmvCmssBufferong = configuration.SelectNodes("/*/*/*[@xsi:type='ch.AlraBex.Lantaria.Configuration.Xmc.Lantaria1CmssBuffering, XmcCommon']/BufferingBlock/*[@xsi:type='ch.AlraBex.Lantaria.Configuration.Xmc.XmvRmsBuffering, XmcCommon']", CreateNamespaceManager(configuration));
         if (xmvCmssBufferong != null)
         {
            foreach (XmlNode cmssBuffering in xmvCmssBufferong)
@@ -1152,13 +1153,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 
       private static bool HasScalarWithPhaseOutput(XmlNode cardNode)
       {
-        var swphaseNodes = cardNode.SelectNodes("*/*[@xsi:type='FixedFreqArgWithVm_HC_PW_PHI'] | */*[@xsi:type='FixedFreqArgWithVm_HC_PW_TSq'] | */*[@xsi:type='FixedFreqArgWithVm_Arg_PW'] | */*[@xsi:type='FixedFreqArgWithVm_Arg_MT_ABS']");
+        var swphaseNodes = cardNode.SelectNodes("*/*[@xsi:type='FixedFreqArgWithVm_HC_PW_PHI'] | */*[@xsi:type='FixedFreqArgWithVm_HC_PW_TSq'] | */*[@xsi:type='FixedFreqArgWithVm_Arg_PW'] | */*[@xsi:type='FixedFreqArgWithVm_Arg_MT_ABS']", CreateNamespaceManager(cardNode.OwnerDocument));
         return swphaseNodes != null && swphaseNodes.Count > 0;
       }
 
       private static bool HasOnlyHarmonic(XmlNode cardNode)
       {
-        var ariaINodes =  cardNode.SelectNodes("*/*/Modes/ModeConstants/constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_PW'] | */*/Modes/ModeConstants/constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_HC_PW_TSq'] | */*/Modes/ModeConstants/ constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_SSQ2'] | */*/Modes/ModeConstants/constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_HC_PW_PHI']");
+        var ariaINodes =  cardNode.SelectNodes("*/*/Modes/ModeConstants/constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_PW'] | */*/Modes/ModeConstants/constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_HC_PW_TSq'] | */*/Modes/ModeConstants/ constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_SSQ2'] | */*/Modes/ModeConstants/constant_mode3/Extractions/Extraction[@xsi:type='ArithmeticIntegrator_HC_PW_PHI']", CreateNamespaceManager(cardNode.OwnerDocument));
         return ariaINodes != null && ariaINodes.Count > 0;
       }
 
@@ -1480,6 +1481,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                                 };
 
          return packageUpgrades;
+      }
+
+      private static XmlNamespaceManager CreateNamespaceManager(XmlDocument configuration)
+      {
+         var namespaceManager = new XmlNamespaceManager(configuration.NameTable);
+         namespaceManager.AddNamespace("xsi", PersistanceNamespaceManager.XmlSchemaInstance.NamespaceName);
+         return namespaceManager;
       }
 
       private static List<PropertyRenamingUpgrade.PropertyRenameInfo> BuildPropertiesChangesListFor2_4()
