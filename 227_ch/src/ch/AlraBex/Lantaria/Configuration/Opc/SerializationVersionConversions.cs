@@ -39,8 +39,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
             // Works on an XmlDocument copy because the helpers below use XmlNode and XPath, then
             // converts back to XDocument.
             var configuration = document.ToXmlDocument();
+            var namespaceManager = new XmlNamespaceManager(configuration.NameTable);
+            namespaceManager.AddNamespace("xsi", PersistanceNamespaceManager.XmlSchemaInstance.NamespaceName);
 
-            var facilityUnits = configuration.SelectNodes(@"/Configuration/Persistables/FacilityUnit[not(@xsi:nil='true') and @xsi:type='FacilityUnitMachinery']");
+            var facilityUnits = configuration.SelectNodes(@"/Configuration/Persistables/FacilityUnit[not(@xsi:nil='true') and @xsi:type='FacilityUnitMachinery']", namespaceManager);
             if (facilityUnits != null)
             {
                 foreach (XmlNode facilityUnit in facilityUnits)
@@ -59,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
             }
 
             // There exist a MachineryMonitoring Source called shaft. We need the OpcPoints connected to this shaft.
-            var shafts = configuration.SelectNodes(string.Format(@"/Configuration/Persistables/MachinerMonitoringSource[not(@xsi:nil='true') and @xsi:type='{0}']", SHAFT_TYPE));
+            var shafts = configuration.SelectNodes(string.Format(@"/Configuration/Persistables/MachinerMonitoringSource[not(@xsi:nil='true') and @xsi:type='{0}']", SHAFT_TYPE), namespaceManager);
             if (shafts != null)
             {
                 foreach (XmlNode shaft in shafts)
