@@ -53,7 +53,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
         private static XDocument Convert0V0To1V0(XDocument document)
         {
             var doc = document.ToXmlDocument();
-            XmlNodeList x2ChanelGains = doc.SelectNodes(@"//*[local-name() = 'Channel']/n:Cha_PropertyGain");
+            var namespaceManager = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreateNamespaceManager(doc);
+            XmlNodeList x2ChanelGains = doc.SelectNodes(@"//*[local-name() = 'Channel']/n:Cha_PropertyGain", namespaceManager);
             if (x2ChanelGains != null)
             {
                 foreach (XmlNode chanelGain in x2ChanelGains)
@@ -61,13 +62,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                     // Plain numeric gain values are turned into physical value elements in mm
                     // peak-peak; float.Parse uses the invariant culture, and non-numeric text
                     // throws.
-                    var values = chanelGain.SelectSingleNode("n:Value");
+                    var values = chanelGain.SelectSingleNode("n:Value", namespaceManager);
                     if (values != null)
                     {
                         var value = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreatePhysicalValueElement(doc, "v100:Value", float.Parse(values.InnerXml, System.Globalization.CultureInfo.InvariantCulture), PhysicalKnownQuantity.MilliVoltPerMilliMeterPeakPeak);
                         chanelGain.ReplaceChild(value, values);
                     }
-                    var trr = chanelGain.SelectSingleNode("n:Trr");
+                    var trr = chanelGain.SelectSingleNode("n:Trr", namespaceManager);
                     if (trr != null)
                     {
                         var value = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreatePhysicalValueElement(doc, "v100:Trr", float.Parse(trr.InnerXml, System.Globalization.CultureInfo.InvariantCulture), PhysicalKnownQuantity.MilliVoltPerMilliMeterPeakPeak);
@@ -76,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 }
             }
 
-            var x2CmCompositeLineSpectrumDataEntities = doc.SelectNodes("//cmsf:CmCompositeLineSpectrumDataEntity");
+            var x2CmCompositeLineSpectrumDataEntities = doc.SelectNodes("//cmsf:CmCompositeLineSpectrumDataEntity", namespaceManager);
             if (x2CmCompositeLineSpectrumDataEntities != null)
             {
                 foreach (var x2CmCompositeLineSpectrumDataEntity in x2CmCompositeLineSpectrumDataEntities)
@@ -87,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 }
             }
 
-            var x2CmSpectralDataEntities = doc.SelectNodes("//cmsf:CmSpectralLineDataEntity");
+            var x2CmSpectralDataEntities = doc.SelectNodes("//cmsf:CmSpectralLineDataEntity", namespaceManager);
             if (x2CmSpectralDataEntities != null)
             {
                 foreach (var x2CmSpectralDataEntity in x2CmSpectralDataEntities)
@@ -96,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 }
             }
 
-            var x2CmSpectralLineProcessingBlocks = doc.SelectNodes("//cmsf:CmSpectralLinesProcessing");
+            var x2CmSpectralLineProcessingBlocks = doc.SelectNodes("//cmsf:CmSpectralLinesProcessing", namespaceManager);
 
             // Int ids come from a provider tied to the document so each new NodeIdIntId is
             // distinct within it.
@@ -141,8 +142,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
         private static XDocument Convert1V0To1V1(XDocument document)
         {
             var doc = document.ToXmlDocument();
+            var namespaceManager = ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion.LantariaSerializationVersionConversions.CreateNamespaceManager(doc);
 
-            var x2CmSortingDirectionsDisorderUpperLimit = doc.SelectNodes("//cmrd:CmSortingDirectionsDisorderUpperLimit");
+            var x2CmSortingDirectionsDisorderUpperLimit = doc.SelectNodes("//cmrd:CmSortingDirectionsDisorderUpperLimit", namespaceManager);
             if (x2CmSortingDirectionsDisorderUpperLimit != null)
             {
                 foreach (var x2CmSortingDirectionsDisorderUpperLimit1 in x2CmSortingDirectionsDisorderUpperLimit)
@@ -151,7 +153,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 }
             }
 
-            var x2CmNewRelics1TickUncertainty = doc.SelectNodes("//ce2:CmNewRelics1TickUncertainty");
+            var x2CmNewRelics1TickUncertainty = doc.SelectNodes("//ce2:CmNewRelics1TickUncertainty", namespaceManager);
             if (x2CmNewRelics1TickUncertainty != null)
             {
                 foreach (var x2CmNewRelics1TickUncertainty1 in x2CmNewRelics1TickUncertainty)
@@ -160,7 +162,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 }
             }
 
-            var x2CmSortingDirectionsLegacyBevelGearStampEx = doc.SelectNodes("//cpv:CmSortingDirectionsLegacyBevelGearStampEx");
+            var x2CmSortingDirectionsLegacyBevelGearStampEx = doc.SelectNodes("//cpv:CmSortingDirectionsLegacyBevelGearStampEx", namespaceManager);
             if (x2CmSortingDirectionsLegacyBevelGearStampEx != null)
             {
                 foreach (XmlElement x2CmSortingDirectionsLegacyBevelGearStampEx1 in x2CmSortingDirectionsLegacyBevelGearStampEx)
@@ -170,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                 }
             }
 
-            var x2CmSortingDirectionsLegacyBevelGearStampPairEx = doc.SelectNodes("//cpv:CmSortingDirectionsLegacyBevelGearStampPairEx");
+            var x2CmSortingDirectionsLegacyBevelGearStampPairEx = doc.SelectNodes("//cpv:CmSortingDirectionsLegacyBevelGearStampPairEx", namespaceManager);
             if (x2CmSortingDirectionsLegacyBevelGearStampPairEx != null)
             {
                 foreach (XmlElement x2CmSortingDirectionsLegacyBevelGearStampPairEx1 in x2CmSortingDirectionsLegacyBevelGearStampPairEx)
