@@ -53,6 +53,18 @@ namespace Lantaria.Tests
         }
 
         [Fact]
+        public void XmcUpgradeTo16ClearsTheOldPointChannels()
+        {
+            var document = XDocument.Parse("<Configuration xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\"><FacilityUnits><Shaft><Points><Point><MemoryMapChannel /></Point></Points></Shaft></FacilityUnits></Configuration>");
+            var conversions = typeof(ch.AlraBex.Lantaria.XmcGlobalProvider).Assembly.GetType("ch.AlraBex.Lantaria.Configuration.Xmc.SerializationVersionConversions", true);
+            var upgrades = (IEnumerable<IPackageUpgrade>)conversions.GetMethod("GetPackagesUpgrades").Invoke(null, null);
+
+            document = upgrades.Single(u => u.FromVersion == new Version(1, 5)).Execute(document);
+
+            Assert.Empty(document.Descendants("MemoryMapChannel"));
+        }
+
+        [Fact]
         public void ExtractedCymeDorConfigurationWithADefaultNamespaceCanBeWritten()
         {
             const string configuration = "<CYMEDOR_CONFIG xmlns=\"urn:device\"><Rack /></CYMEDOR_CONFIG>";
