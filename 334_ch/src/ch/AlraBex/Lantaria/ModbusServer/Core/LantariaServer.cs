@@ -571,6 +571,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
                 if (_serverDataInterface.IsConnected)
                 {
                     _configurationProvider = _serverDataInterface.ConfigurationProvider;
+                    _configurationProvider.ActiveConfigurationChanged -= OnActiveConfigurationChanged;
                     _configurationProvider.ActiveConfigurationChanged += OnActiveConfigurationChanged;
                     LantariaServerConnected?.Invoke(this,
                         new EventArgs<LantariaConfiguration>(
