@@ -65,6 +65,17 @@ namespace Lantaria.Tests
         }
 
         [Fact]
+        public void ModbusServerUpgradeTo11ConvertsEveryOldTag()
+        {
+            var document = XDocument.Parse("<configuration xmlns:IModbusServerTagConfigurationNode=\"urn:tags\"><TagConfigurations><IModbusServerTagConfigurationNode:ModbusServerTag id=\"7\" /><IModbusServerTagConfigurationNode:ModbusServerTag /></TagConfigurations></configuration>");
+            var upgrade = typeof(ch.AlraBex.Lantaria.ModbusServer.ModbusServerGlobalProvider).Assembly.GetType("ch.AlraBex.Lantaria.ModbusServer.PackageUpgrade", true).GetMethod("Convert1V0To1V1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+
+            document = (XDocument)upgrade.Invoke(null, new object[] { document });
+
+            Assert.Equal(new[] { "7", null }, document.Descendants("Tag").Select(tag => (string)tag.Attribute("id")));
+        }
+
+        [Fact]
         public void ExtractedCymeDorConfigurationWithADefaultNamespaceCanBeWritten()
         {
             const string configuration = "<CYMEDOR_CONFIG xmlns=\"urn:device\"><Rack /></CYMEDOR_CONFIG>";
