@@ -239,6 +239,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
 				}
 			}
 
+			if (_deviceNode != null)
+			{
+				_deviceNode.NetworkNode.MainService.EndPointsChanged -= this.OnDeviceMainServiceEndPointsChanged;
+			}
+
 			if (disposing && (components != null))
 			{
 				components.Dispose();
@@ -619,6 +624,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Panes.Xtran
                 // interleave with a device switch made through the setter.
                 lock (_lock)
                 {
+                    if (this._deviceNode == null || !ReferenceEquals(this._deviceNode.NetworkNode.MainService, sender))
+                    {
+                        return;
+                    }
                     var endPoints = this._deviceNode.NetworkNode.MainService.EndPoints;
                     if (endPoints.Any())
                     {
