@@ -21,7 +21,7 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver;
 
-internal class XmxExtractedDataParser : PRIVHWLHBF
+internal class XmxExtractedDataParser : XmxDataParserBase
 {
   private const string NAME = "XMX Extracted Data Parser";
   private const string TIMESTAMP_S = "TimestampS";
@@ -236,7 +236,7 @@ internal class XmxExtractedDataParser : PRIVHWLHBF
     {
       // Resolved once at construction. Alarm changes made later do not affect this builder.
       this._hasFixedLimitsAlarm = staticDataEntity is IAlarmStaticDataEntity alarmStaticDataEntity && alarmStaticDataEntity.AmplitudeFixedLimitsAlarm.IsActive;
-      this.AmplitudeConversionOffset = PRIVHWLHBF.GetAmplitudeConversionOffset((IDataEntity) staticDataEntity);
+      this.AmplitudeConversionOffset = XmxDataParserBase.GetAmplitudeConversionOffset((IDataEntity) staticDataEntity);
     }
 
     /// <summary>

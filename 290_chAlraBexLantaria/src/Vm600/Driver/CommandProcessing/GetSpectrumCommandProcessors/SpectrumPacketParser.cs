@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandP
     /// Parses buffered single-channel spectrum packets. Initialize must run before
     /// GetItemTimestamp, since the field map is only built there.
     /// </summary>
-    internal partial class SpectrumPacketParser : PRIVHWLHBF
+    internal partial class SpectrumPacketParser : XmxDataParserBase
     {
         private const string MAGNITUDE = "Magnitude";
         private const string PHASE = "Phase";

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
     /// Represents a specific implementation of an XMX Data for XMx DSP Custom firmware.
     /// </summary>
     /// <seealso cref="XmxDataPacket" />
-    internal partial class XmxWaveformDataPacket : PRIVHWLHBF
+    internal partial class XmxWaveformDataPacket : XmxDataParserBase
     {
         /// <inheritdoc/>
         public override string Name => "RawWaveform data";

@@ -9,7 +9,7 @@ using ch.AlraBex.Lantaria.Xnp.DeviceDriver;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Readers;
 
-internal abstract class MccDataParser : PRIVHWLHBF
+internal abstract class MccDataParser : XmxDataParserBase
 {
 	private readonly IDevice _device;
 	private XnpDataTimestampSetter _dataTimestampSetter;

@@ -7,7 +7,7 @@ using ch.AlraBex.Lantaria.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Vm600.Driver;
 
-internal abstract class PRIVHWLHBF : XmxConfigIdValidator
+internal abstract class XmxDataParserBase : XmxConfigIdValidator
 {
 	private const string TIMESTAMP_S = "TimestampS";
 	private const string TIMESTAMP_NS = "TimestampNs";
