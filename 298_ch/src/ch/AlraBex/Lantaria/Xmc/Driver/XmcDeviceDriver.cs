@@ -263,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
             if (orbitActive)
             {
-                readers.Add(new BEWASTDVYM(waveformDataReader, _xmcCard, _inactiveItemsDataRate, dataProviderEntityControllersProvider));
+                readers.Add(new OrbitDataReader(waveformDataReader, _xmcCard, _inactiveItemsDataRate, dataProviderEntityControllersProvider));
             }
 
             if (filteredOrbitActive)

@@ -14,7 +14,7 @@ using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 
 namespace ch.AlraBex.Lantaria.Xmc.Driver;
 
-internal class BEWASTDVYM : DataReader
+internal class OrbitDataReader : DataReader
 {
     /// <summary>
     /// As in device configuration, it won't be the same number but its referenced hardware.
@@ -27,7 +27,7 @@ internal class BEWASTDVYM : DataReader
     /// Last timestamps known by each <see cref="XmcOrbitDataEntity"/>.
     /// </summary>
     /// <remarks>
-    /// Used to get only the data that seems to be the more recent according to <see cref="BEWASTDVYM.m_timestampsGotByChannel"/>.
+    /// Used to get only the data that seems to be the more recent according to <see cref="OrbitDataReader.m_timestampsGotByChannel"/>.
     /// As each series of data in a channel do not start or end at the same time, we should not try
     /// to get the last common timestamp on the channels, but on the entites directly.
     /// </remarks>
@@ -55,7 +55,7 @@ internal class BEWASTDVYM : DataReader
 
     private static readonly Logger _logger = LoggerProvider.GetLogger(StringConstants.GetStringConstant(-17006));
 
-    public BEWASTDVYM(WaveformDataReader waveformDataReader, IDevice device, TimeSpan dataRate,
+    public OrbitDataReader(WaveformDataReader waveformDataReader, IDevice device, TimeSpan dataRate,
         IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
         : base(device, dataRate)
     {
@@ -199,7 +199,7 @@ internal class BEWASTDVYM : DataReader
     /// <summary>
     /// Get the timestamps and the associated data available in the channels wich are used by the controllers.
     /// </summary>
-    /// <param name="allData">True: All data, False: Considering only the ones used by the controllers in the <see cref="BEWASTDVYM" /></param>
+    /// <param name="allData">True: All data, False: Considering only the ones used by the controllers in the <see cref="OrbitDataReader" /></param>
     /// <param name="from">Timestamp from</param>
     /// <param name="to">Timestamp to</param>
     /// <returns>Data availability</returns>
