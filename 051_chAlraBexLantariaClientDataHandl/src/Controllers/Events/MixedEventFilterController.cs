@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Events
         public MixedEventFilterController(IDataHandlingHistoricalEventsProvider historicalEventsProvider, IDataHandlingLiveEventsProvider liveEventsProvider, EventItemCollection eventCollection, Action loadHistoricalItemsFinishedCallback, Action loadHistoricalItemsErrorCallback, Action<long> countHistoricalItemsFinishedCallback, Action countHistoricalItemsErrorCallback)
         {
             m_eventCollection = eventCollection;
-            m_liveEventFilterController = new FXJRJUTYZI(liveEventsProvider, m_eventCollection);
+            m_liveEventFilterController = new LiveEventFilterController(liveEventsProvider, m_eventCollection);
             m_historicalEventFilterController = new HistoricalEventFilterController(historicalEventsProvider, m_eventCollection, loadHistoricalItemsFinishedCallback, loadHistoricalItemsErrorCallback, countHistoricalItemsFinishedCallback, countHistoricalItemsErrorCallback);
         }
 
