@@ -17,11 +17,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
             m_telvodex2DeviceConfigurer = new Telvodex2DeviceConfigurer();
             m_telvodex2DeviceConfigurer.RegisterDeviceTypes();
             DevicesSubDataInterfaceFactoryFactoryProvider.Register(VOEIHIVPUZ.Instance);
-            ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(VOEIHIVPUV.Instance);
+            ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2DiscoveredConnectorConfigurationFactory.Instance);
             ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(VOEIHIVPUW.Instance);
             // The discovered and manual factories are also registered with their specific
             // providers, in addition to the general provider.
-            DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(VOEIHIVPUV.Instance);
+            DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2DiscoveredConnectorConfigurationFactory.Instance);
             ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(VOEIHIVPUW.Instance);
             RegisterProto();
         }
