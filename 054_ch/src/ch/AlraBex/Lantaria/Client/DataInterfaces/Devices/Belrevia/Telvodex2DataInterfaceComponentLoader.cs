@@ -18,11 +18,11 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
             m_telvodex2DeviceConfigurer.RegisterDeviceTypes();
             DevicesSubDataInterfaceFactoryFactoryProvider.Register(VOEIHIVPUZ.Instance);
             ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2DiscoveredConnectorConfigurationFactory.Instance);
-            ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(VOEIHIVPUW.Instance);
+            ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2ManualConnectorConfigurationFactory.Instance);
             // The discovered and manual factories are also registered with their specific
             // providers, in addition to the general provider.
             DiscoveredDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2DiscoveredConnectorConfigurationFactory.Instance);
-            ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(VOEIHIVPUW.Instance);
+            ManualDataInterfaceConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2ManualConnectorConfigurationFactory.Instance);
             RegisterProto();
         }
 
