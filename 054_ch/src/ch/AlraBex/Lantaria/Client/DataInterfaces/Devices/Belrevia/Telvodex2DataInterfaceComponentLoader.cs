@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Belrevia
         {
             m_telvodex2DeviceConfigurer = new Telvodex2DeviceConfigurer();
             m_telvodex2DeviceConfigurer.RegisterDeviceTypes();
-            DevicesSubDataInterfaceFactoryFactoryProvider.Register(VOEIHIVPUZ.Instance);
+            DevicesSubDataInterfaceFactoryFactoryProvider.Register(Telvodex2DevicesSubDataInterfaceFactoryFactory.Instance);
             ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2DiscoveredConnectorConfigurationFactory.Instance);
             ConnectorConfigurationsProvider.RegisterConnectorConfigurationFactory(Telvodex2ManualConnectorConfigurationFactory.Instance);
             // The discovered and manual factories are also registered with their specific
