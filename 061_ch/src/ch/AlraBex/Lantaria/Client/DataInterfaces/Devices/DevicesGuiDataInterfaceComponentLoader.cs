@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices
     /// <summary>
     /// Component loader for the devices data interface.
     /// </summary>
-    internal class LJAUJYNKXW : IDataInterfaceComponentLoader
+    internal class DevicesGuiDataInterfaceComponentLoader : IDataInterfaceComponentLoader
     {
         /// <summary>
         /// Initializes the component loader for the devices data interface.
