@@ -21,7 +21,7 @@ internal class HydroVectorDataFilesReaderBuilder : HdDataFilesReaderBuilder<Hydr
 	};
 
 	/// <summary>
-	/// Counting goes through PIWOOHWJWN with the same mappings, time ranges and filters, but
+	/// Counting goes through HydroHdDataCounterFilesReader with the same mappings, time ranges and filters, but
 	/// without the entity or cache.
 	/// </summary>
 	protected override DataFileCounterConstructor CounterConstructor { get; } = (IEnumerable<IHdFileMapping> fileMappings, IFilesArchive filesArchive, IFilesLock filesLock, IFileHeaderInformation fileHeaderInformation, IEnumerable<TimeRange> timeRanges, IDataFilterConstraint[] filterConstraints) => new HydroHdDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
