@@ -12,11 +12,11 @@ using ch.AlraBex.Lantaria.Configuration.Belrevia;
 /// <summary>
 /// Shares the parent card's graph node, so its icon follows the card's IsActive flag.
 /// </summary>
-internal class FieldbusTreeNode : HierarchicalTreeNode<DPYRHPCSVA, Telvodex2Card, Telvodex2CardTreeNode>
+internal class FieldbusTreeNode : HierarchicalTreeNode<Telvodex2CardGraphNode, Telvodex2Card, Telvodex2CardTreeNode>
    {
-      public FieldbusTreeNode(DPYRHPCSVA graphNode, ConfigurationView view, IConfiguratorTreeFactory factory) : base(graphNode, view, factory) {}
+      public FieldbusTreeNode(Telvodex2CardGraphNode graphNode, ConfigurationView view, IConfiguratorTreeFactory factory) : base(graphNode, view, factory) {}
 
-      #region HierarchicalTreeNode<DPYRHPCSVA,Telvodex2Card,Telvodex2CardTreeNode> Members
+      #region HierarchicalTreeNode<Telvodex2CardGraphNode,Telvodex2Card,Telvodex2CardTreeNode> Members
 
       public override string Name
       {

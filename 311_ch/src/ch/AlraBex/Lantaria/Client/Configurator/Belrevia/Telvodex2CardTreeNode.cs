@@ -12,11 +12,11 @@ using ch.AlraBex.Lantaria.Configuration.Belrevia;
 /// Hardware-view node for a Telvodex2Card. It always has exactly one child, the FieldbusTreeNode
 /// created in the constructor.
 /// </summary>
-internal class Telvodex2CardTreeNode : XmlChildHierarchicalTreeNode<DPYRHPCSVA, Telvodex2Card>
+internal class Telvodex2CardTreeNode : XmlChildHierarchicalTreeNode<Telvodex2CardGraphNode, Telvodex2Card>
    {
       private readonly FieldbusTreeNode m_fieldbusTreeNode;
 
-      public Telvodex2CardTreeNode(DPYRHPCSVA graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
+      public Telvodex2CardTreeNode(Telvodex2CardGraphNode graphNode, IConfiguratorTreeFactory factory) : base(graphNode, ConfigurationView.Hardware, factory)
       {
          this.m_fieldbusTreeNode = new FieldbusTreeNode(graphNode, ConfigurationView.Hardware, factory) {Parent = this};
       }
