@@ -189,9 +189,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
                 this.m_processingBlockNodes.Remove(((LRNTEKVCSB)node));
                 base.RemoveChildNode(node);
             }
-            else if (node is LRNTEKVCSA)
+            else if (node is DmsXtranNbProcessingBlockTreeNode)
             {
-                this.m_processingBlockNodes.Remove(((LRNTEKVCSA)node));
+                this.m_processingBlockNodes.Remove(((DmsXtranNbProcessingBlockTreeNode)node));
                 base.RemoveChildNode(node);
             }
             else if (node is DmsXtranBbpProcessingBlockNode)
@@ -441,12 +441,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreateNbProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private LRNTEKVCSA CreateNbProcessingBlockTreeNode(
+        private DmsXtranNbProcessingBlockTreeNode CreateNbProcessingBlockTreeNode(
             DmsXtranNbProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            LRNTEKVCSA procblockNode =
-                new LRNTEKVCSA(
+            DmsXtranNbProcessingBlockTreeNode procblockNode =
+                new DmsXtranNbProcessingBlockTreeNode(
                     ConfiguratorGraphFactory.GetNode<DmsXtranNbProcessingBlock, NbProcessingBlockGraphNode>(
                         processingBlock,
                         e => new NbProcessingBlockGraphNode(e)), factory);

@@ -15,7 +15,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Tree node for a narrowband processing block. Its children are one node per frequency-domain
 /// extraction in the block's main path, kept in the same order as that list.
 /// </summary>
-internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, DmsXtranNbProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
+internal class DmsXtranNbProcessingBlockTreeNode : HierarchicalTreeNode<NbProcessingBlockGraphNode, DmsXtranNbProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
 {
     private readonly List<DmsXtranFrequencyDomainExtractionTreeNode> m_mainPathExtractionNodes;
 
@@ -24,7 +24,7 @@ internal class LRNTEKVCSA : HierarchicalTreeNode<NbProcessingBlockGraphNode, Dms
         get { return 4; }
     }
 
-    public LRNTEKVCSA(NbProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
+    public DmsXtranNbProcessingBlockTreeNode(NbProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
         // Capacity matches the extraction count because the loop below adds exactly one child per
