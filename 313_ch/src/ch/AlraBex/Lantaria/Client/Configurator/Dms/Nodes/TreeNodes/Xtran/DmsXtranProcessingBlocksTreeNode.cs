@@ -184,9 +184,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
                 this.m_processingBlockNodes.Remove(((DmsXtranTachoProcessingBlockTreeNode)node));
                 base.RemoveChildNode(node);
             }
-            else if (node is LRNTEKVCSB)
+            else if (node is DmsXtranPositionProcessingBlockTreeNode)
             {
-                this.m_processingBlockNodes.Remove(((LRNTEKVCSB)node));
+                this.m_processingBlockNodes.Remove(((DmsXtranPositionProcessingBlockTreeNode)node));
                 base.RemoveChildNode(node);
             }
             else if (node is DmsXtranNbProcessingBlockTreeNode)
@@ -621,12 +621,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreatePositionProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private LRNTEKVCSB CreatePositionProcessingBlockTreeNode(
+        private DmsXtranPositionProcessingBlockTreeNode CreatePositionProcessingBlockTreeNode(
             DmsXtranPositionProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            LRNTEKVCSB procblockNode =
-                new LRNTEKVCSB(
+            DmsXtranPositionProcessingBlockTreeNode procblockNode =
+                new DmsXtranPositionProcessingBlockTreeNode(
                     ConfiguratorGraphFactory.GetNode<DmsXtranPositionProcessingBlock, PositionProcessingBlockGraphNode>(
                         processingBlock,
                         e => new PositionProcessingBlockGraphNode(e)), factory);

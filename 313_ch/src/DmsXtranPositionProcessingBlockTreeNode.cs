@@ -11,7 +11,7 @@ using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
 /// Tree node for a position processing block, which has at most one extraction and so at most one
 /// child.
 /// </summary>
-internal class LRNTEKVCSB : HierarchicalTreeNode<PositionProcessingBlockGraphNode, DmsXtranPositionProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
+internal class DmsXtranPositionProcessingBlockTreeNode : HierarchicalTreeNode<PositionProcessingBlockGraphNode, DmsXtranPositionProcessingBlock, DmsXtranProcessingBlocksTreeNode>, IDmsXtranProcessingBlockNode
 {
     private readonly XtranPositionExtractionTreeNode m_extractionNode;
 
@@ -20,7 +20,7 @@ internal class LRNTEKVCSB : HierarchicalTreeNode<PositionProcessingBlockGraphNod
         get { return 5; }
     }
 
-    public LRNTEKVCSB(PositionProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
+    public DmsXtranPositionProcessingBlockTreeNode(PositionProcessingBlockGraphNode graphNode, IConfiguratorTreeFactory factory)
       : base(graphNode, ConfigurationView.Hardware, factory)
     {
         // A block without an extraction produces no child node, and the base children are used
