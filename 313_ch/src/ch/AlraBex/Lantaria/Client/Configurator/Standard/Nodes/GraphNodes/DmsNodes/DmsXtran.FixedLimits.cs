@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     /// <summary>
     ///   Represents a GraphNode class for the DmsXtranFixedLimitsAlarm entity type
     /// </summary>
-    internal class DmsXtranFixedLimitsAlarmNode : LRNTEKVCTP<DmsXtranFixedLimitsAlarm>
+    internal class DmsXtranFixedLimitsAlarmNode : DmsXtranFixedLimitsAlarmGraphNodeBase<DmsXtranFixedLimitsAlarm>
     {
         #region Constructors
 
@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     /// <summary>
     ///   Represents a GraphNode class for the DmsXtranFrequencyFixedLimitsAlarm entity type
     /// </summary>
-    internal class DmsXtranFrequencyFixedLimitsAlarmNode : LRNTEKVCTP<DmsXtranFrequencyFixedLimitsAlarm>
+    internal class DmsXtranFrequencyFixedLimitsAlarmNode : DmsXtranFixedLimitsAlarmGraphNodeBase<DmsXtranFrequencyFixedLimitsAlarm>
     {
         #region Constructors
 
@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Nodes.GraphNodes.DmsN
     /// <summary>
     ///   Represents a GraphNode class for the DmsXtranPhaseFixedLimitsAlarm entity type
     /// </summary>
-    internal class DmsXtranPhaseFixedLimitsAlarmNode : LRNTEKVCTP<DmsXtranPhaseFixedLimitsAlarm>
+    internal class DmsXtranPhaseFixedLimitsAlarmNode : DmsXtranFixedLimitsAlarmGraphNodeBase<DmsXtranPhaseFixedLimitsAlarm>
     {
         #region Constructors
 

@@ -5,7 +5,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.Nodes.Functions.
 	/// Concrete graph node for the fixed-limits amplitude alarm. All of its behaviour comes from
 	/// the generic base class.
 	/// </summary>
-	internal class DmsXtranAmplitudeFixedLimitsAlarmGraphNode : LRNTEKVCTP<DmsXtranAmplitudeFixedLimitsAlarm> {
+	internal class DmsXtranAmplitudeFixedLimitsAlarmGraphNode : DmsXtranFixedLimitsAlarmGraphNodeBase<DmsXtranAmplitudeFixedLimitsAlarm> {
 		public DmsXtranAmplitudeFixedLimitsAlarmGraphNode(DmsXtranAmplitudeFixedLimitsAlarm alarm) : base(alarm) {
 		}
 	}

@@ -12,14 +12,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.GraphNodes
     /// DmsXtranFixedLimitsAlarmBase, so every nested property can reach the four limit objects and
     /// the shared alarm settings directly on the node.
     /// </summary>
-    internal abstract class LRNTEKVCTP<D> : ConfigurationNodeGraphNode<D>
+    internal abstract class DmsXtranFixedLimitsAlarmGraphNodeBase<D> : ConfigurationNodeGraphNode<D>
         where D : DmsXtranFixedLimitsAlarmBase
     {
         /// <summary>
         /// The alarm passed in becomes the node that every nested property reads from and writes
         /// to.
         /// </summary>
-        protected LRNTEKVCTP(D alarm) : base(alarm)
+        protected DmsXtranFixedLimitsAlarmGraphNodeBase(D alarm) : base(alarm)
         {
         }
 
