@@ -47,15 +47,15 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 
 		private IConfigurationProvider _configurationProvider;
 
-		private JQRDQUXYTW _lastGetServerTryWithRequest;
+		private EmitResult _lastGetServerTryWithRequest;
 
-		private JQRDQUXYTW _lastConnectToServerTryWithRequest;
+		private EmitResult _lastConnectToServerTryWithRequest;
 
-		private JQRDQUXYTW _lastCreateGroupsTryWithRequest;
+		private EmitResult _lastCreateGroupsTryWithRequest;
 
-		private JQRDQUXYTW _lastStartGroupsTryWithRequest;
+		private EmitResult _lastStartGroupsTryWithRequest;
 
-		private JQRDQUXYTW _lastGetServerConfigurationRequest;
+		private EmitResult _lastGetServerConfigurationRequest;
 
 		public event EventHandler<LantariaServerReceiver, EventArgs<LantariaConfiguration>> LantariaServerConnected;
 
@@ -74,11 +74,11 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 		{
 			if (!_isStarted)
 			{
-				_lastGetServerTryWithRequest = JQRDQUXYTW.NotEmitted;
-				_lastConnectToServerTryWithRequest = JQRDQUXYTW.NotEmitted;
-				_lastGetServerConfigurationRequest = JQRDQUXYTW.NotEmitted;
-				_lastCreateGroupsTryWithRequest = JQRDQUXYTW.NotEmitted;
-				_lastStartGroupsTryWithRequest = JQRDQUXYTW.NotEmitted;
+				_lastGetServerTryWithRequest = EmitResult.NotEmitted;
+				_lastConnectToServerTryWithRequest = EmitResult.NotEmitted;
+				_lastGetServerConfigurationRequest = EmitResult.NotEmitted;
+				_lastCreateGroupsTryWithRequest = EmitResult.NotEmitted;
+				_lastStartGroupsTryWithRequest = EmitResult.NotEmitted;
 				_running = true;
 				_retryConnectSemaphore = new Semaphore(0, 1);
 				_receiverCreation = new MonitoredThread(Run, JQRDQUXYTY.EISVXBWSWJ(15594), false);
@@ -161,42 +161,42 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 			{
 				try
 				{
-					if (_lastGetServerTryWithRequest != JQRDQUXYTW.Success)
+					if (_lastGetServerTryWithRequest != EmitResult.Success)
 					{
 						_serverDataInterface = GetServer();
 						LogMessage?.Invoke(this, new MessageEventArgs(Resources.LantariaServer_Message_ServerFoundSuccessfully, DateTime.Now, MessageType.Information));
 					}
-					_lastGetServerTryWithRequest = JQRDQUXYTW.Success;
+					_lastGetServerTryWithRequest = EmitResult.Success;
 				}
 				catch (Exception arg)
 				{
 					_logger.Error(arg, (string)null, Array.Empty<object>());
 					EventHandler<LantariaServerReceiver, MessageEventArgs> eventHandler = LogMessage;
-					if (eventHandler != null && _lastGetServerTryWithRequest != JQRDQUXYTW.Failure)
+					if (eventHandler != null && _lastGetServerTryWithRequest != EmitResult.Failure)
 					{
 						eventHandler(this, new MessageEventArgs(Resources.LantariaServer_Message_ServerFindFailed, DateTime.Now, MessageType.Error));
 					}
-					_lastGetServerTryWithRequest = JQRDQUXYTW.Failure;
+					_lastGetServerTryWithRequest = EmitResult.Failure;
 					throw;
 				}
 				try
 				{
-					if (_lastConnectToServerTryWithRequest != JQRDQUXYTW.Success)
+					if (_lastConnectToServerTryWithRequest != EmitResult.Success)
 					{
 						ConnectToServer();
 						LogMessage?.Invoke(this, new MessageEventArgs(Resources.LantariaServer_Message_ServerConnectedSuccessfully, DateTime.Now, MessageType.Information));
 					}
-					_lastConnectToServerTryWithRequest = JQRDQUXYTW.Success;
+					_lastConnectToServerTryWithRequest = EmitResult.Success;
 				}
 				catch (Exception arg2)
 				{
 					_logger.Error(arg2, (string)null, Array.Empty<object>());
 					EventHandler<LantariaServerReceiver, MessageEventArgs> eventHandler2 = LogMessage;
-					if (eventHandler2 != null && _lastConnectToServerTryWithRequest != JQRDQUXYTW.Failure)
+					if (eventHandler2 != null && _lastConnectToServerTryWithRequest != EmitResult.Failure)
 					{
 						eventHandler2(this, new MessageEventArgs(Resources.LantariaServer_Message_ServerConnectionFailed, DateTime.Now, MessageType.Error));
 					}
-					_lastConnectToServerTryWithRequest = JQRDQUXYTW.Failure;
+					_lastConnectToServerTryWithRequest = EmitResult.Failure;
 					DisconnectFromServer();
 					throw;
 				}
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 				{
 					try
 					{
-						if (_lastGetServerConfigurationRequest != JQRDQUXYTW.Success)
+						if (_lastGetServerConfigurationRequest != EmitResult.Success)
 						{
 							// A revision mismatch only raises a warning and startup carries on.
 							// Data mappings are resolved against the configuration fetched here.
@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 							}
 							SetScalarComponentsIntoDataMappings();
 						}
-						_lastGetServerConfigurationRequest = JQRDQUXYTW.Success;
+						_lastGetServerConfigurationRequest = EmitResult.Success;
 					}
 					catch (Exception arg3)
 					{
@@ -234,32 +234,32 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 					}
 					try
 					{
-						if (_lastCreateGroupsTryWithRequest != JQRDQUXYTW.Success)
+						if (_lastCreateGroupsTryWithRequest != EmitResult.Success)
 						{
 							CreateGroups();
 							LogMessage?.Invoke(this, new MessageEventArgs(Resources.LantariaServer_Message_GroupsCreatedSuccessfully, DateTime.Now, MessageType.Information));
 						}
-						_lastCreateGroupsTryWithRequest = JQRDQUXYTW.Success;
+						_lastCreateGroupsTryWithRequest = EmitResult.Success;
 					}
 					catch (InvalidOperationException arg4)
 					{
 						EventHandler<LantariaServerReceiver, MessageEventArgs> eventHandler3 = LogMessage;
-						if (eventHandler3 != null && _lastCreateGroupsTryWithRequest != JQRDQUXYTW.Failure)
+						if (eventHandler3 != null && _lastCreateGroupsTryWithRequest != EmitResult.Failure)
 						{
 							eventHandler3(this, new MessageEventArgs(Resources.LantariaServer_Message_GroupsCreationFailed, DateTime.Now, MessageType.Error));
 						}
-						_lastCreateGroupsTryWithRequest = JQRDQUXYTW.Failure;
+						_lastCreateGroupsTryWithRequest = EmitResult.Failure;
 						_logger.Error(arg4, (string)null, Array.Empty<object>());
 						throw;
 					}
 					catch (Exception arg5)
 					{
 						EventHandler<LantariaServerReceiver, MessageEventArgs> eventHandler4 = LogMessage;
-						if (eventHandler4 != null && _lastCreateGroupsTryWithRequest != JQRDQUXYTW.Failure)
+						if (eventHandler4 != null && _lastCreateGroupsTryWithRequest != EmitResult.Failure)
 						{
 							eventHandler4(this, new MessageEventArgs(Resources.LantariaServer_Message_GroupsCreationFailed, DateTime.Now, MessageType.Error));
 						}
-						_lastCreateGroupsTryWithRequest = JQRDQUXYTW.Failure;
+						_lastCreateGroupsTryWithRequest = EmitResult.Failure;
 						_logger.Error(arg5, (string)null, Array.Empty<object>());
 						// For any other exception a group may already exist, so it is removed
 						// before disconnecting.
@@ -269,32 +269,32 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 					}
 					try
 					{
-						if (_lastStartGroupsTryWithRequest != JQRDQUXYTW.Success)
+						if (_lastStartGroupsTryWithRequest != EmitResult.Success)
 						{
 							StartGroups();
 							LogMessage?.Invoke(this, new MessageEventArgs(Resources.LantariaServer_Message_GroupsStartedSuccessfully, DateTime.Now, MessageType.Information));
 						}
-						_lastStartGroupsTryWithRequest = JQRDQUXYTW.Success;
+						_lastStartGroupsTryWithRequest = EmitResult.Success;
 					}
 					catch (InvalidOperationException arg6)
 					{
 						EventHandler<LantariaServerReceiver, MessageEventArgs> eventHandler5 = LogMessage;
-						if (eventHandler5 != null && _lastStartGroupsTryWithRequest != JQRDQUXYTW.Failure)
+						if (eventHandler5 != null && _lastStartGroupsTryWithRequest != EmitResult.Failure)
 						{
 							eventHandler5(this, new MessageEventArgs(Resources.LantariaServer_Message_GroupsStartFailed, DateTime.Now, MessageType.Error));
 						}
-						_lastStartGroupsTryWithRequest = JQRDQUXYTW.Failure;
+						_lastStartGroupsTryWithRequest = EmitResult.Failure;
 						_logger.Error(arg6, (string)null, Array.Empty<object>());
 						throw;
 					}
 					catch (Exception arg7)
 					{
 						EventHandler<LantariaServerReceiver, MessageEventArgs> eventHandler6 = LogMessage;
-						if (eventHandler6 != null && _lastStartGroupsTryWithRequest != JQRDQUXYTW.Failure)
+						if (eventHandler6 != null && _lastStartGroupsTryWithRequest != EmitResult.Failure)
 						{
 							eventHandler6(this, new MessageEventArgs(Resources.LantariaServer_Message_GroupsStartFailed, DateTime.Now, MessageType.Error));
 						}
-						_lastStartGroupsTryWithRequest = JQRDQUXYTW.Failure;
+						_lastStartGroupsTryWithRequest = EmitResult.Failure;
 						_logger.Error(arg7, (string)null, Array.Empty<object>());
 						// The live-data handler may already be attached and the group started, so
 						// teardown runs in reverse order: stop, remove, then disconnect.
@@ -586,7 +586,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Core
 		{
 			// Does nothing until groups have been created. Otherwise there is no valid group id to
 			// refill.
-			if (_lastCreateGroupsTryWithRequest != JQRDQUXYTW.Success)
+			if (_lastCreateGroupsTryWithRequest != EmitResult.Success)
 			{
 				return;
 			}
