@@ -64,7 +64,7 @@ internal class Xmc16FirmwareUpgradeAction : ch.AlraBex.Lantaria.Client.SystemMan
 
 	protected override ch.AlraBex.Lantaria.Xnp.XnpTcpSocket GetConnectedSocket(ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode device)
 	{
-		return BGLNBUYAJT.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService);
+		return Xmc16SocketProvider.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService);
 	}
 
 	/// <summary>
@@ -73,7 +73,7 @@ internal class Xmc16FirmwareUpgradeAction : ch.AlraBex.Lantaria.Client.SystemMan
 	/// </summary>
 	protected override ch.AlraBex.Lantaria.Xnp.XnpDeviceVersions GetCardVersions(ch.AlraBex.Lantaria.Client.SystemManager.ISystemManagerNode device)
 	{
-		using (var socket = BGLNBUYAJT.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService))
+		using (var socket = Xmc16SocketProvider.GetConnectedSocket(CheckAndCastNode(device).NetworkNode.SysConfigTcpService))
 		{
 			// TimeSpan.Zero is passed straight to ExecuteRequest; how it is treated is up to the
 			// socket.

@@ -4,7 +4,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Vm600.Xmx.Discovery;
 using ch.AlraBex.Lantaria.Xnp;
 
-internal static class BGLNBUYAJT
+internal static class Xmc16SocketProvider
 {
 	public static XnpTcpSocket GetConnectedSocket(XmxDeviceNetworkNodeService service)
 	{
