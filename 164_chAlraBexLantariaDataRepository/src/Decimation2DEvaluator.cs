@@ -178,7 +178,7 @@ internal class Decimation2DEvaluator
 		}
 	}
 
-	private readonly MDWFXRNGTX m_dimensionValueGetter;
+	private readonly IDimensionValueGetter m_dimensionValueGetter;
 
 	private readonly Rectangle m_floatingIndexArea;
 
@@ -190,7 +190,7 @@ internal class Decimation2DEvaluator
 
 	private IndexPoint m_lastKeptPoint;
 
-	public Decimation2DEvaluator(Decimation2DConstraint decimation2DConstraint, MDWFXRNGTX dimensionValueGetter)
+	public Decimation2DEvaluator(Decimation2DConstraint decimation2DConstraint, IDimensionValueGetter dimensionValueGetter)
 	{
 		if (decimation2DConstraint == null)
 		{

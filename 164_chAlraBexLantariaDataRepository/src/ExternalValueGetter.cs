@@ -7,13 +7,13 @@ using ch.AlraBex.Lantaria.DataRepository.Hd;
 /// requested timestamps; requests must arrive in non-decreasing time order because the reader never
 /// goes back.
 /// </summary>
-internal class ExternalValueGetter : MDWFXRNGTX
+internal class ExternalValueGetter : IDimensionValueGetter
 {
-	private readonly MDWFXRNGTX m_next;
+	private readonly IDimensionValueGetter m_next;
 
 	private readonly DimensionIdentifier m_externalDimensionIdentifier;
 
-	private readonly MDWFXRNGTX m_externalNext;
+	private readonly IDimensionValueGetter m_externalNext;
 
 	private readonly IHdFilesReader m_externalReader;
 
@@ -23,12 +23,12 @@ internal class ExternalValueGetter : MDWFXRNGTX
 
 	public DimensionIdentifier External = new DimensionIdentifier(new Guid("33D83FC4-3957-4279-BFBA-70D5A39684B6"), "External");
 
-	public ExternalValueGetter(MDWFXRNGTX next, DimensionIdentifier externalDimensionIdentifier, MDWFXRNGTX externalNext, IHdFilesReader externalReader)
+	public ExternalValueGetter(IDimensionValueGetter next, DimensionIdentifier externalDimensionIdentifier, IDimensionValueGetter externalNext, IHdFilesReader externalReader)
 	{
 		// A reader that is itself a value getter can decode its own rows.
-		if (externalNext == null && externalReader is MDWFXRNGTX)
+		if (externalNext == null && externalReader is IDimensionValueGetter)
 		{
-			externalNext = (MDWFXRNGTX)(object)externalReader;
+			externalNext = (IDimensionValueGetter)(object)externalReader;
 		}
 		if (next == null)
 		{
@@ -52,7 +52,7 @@ internal class ExternalValueGetter : MDWFXRNGTX
 		m_externalReader = externalReader;
 	}
 
-	bool MDWFXRNGTX.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
+	bool IDimensionValueGetter.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
 	{
 		if (!object.Equals(dimensionIdentifier, (object)External))
 		{

@@ -7,9 +7,9 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 /// Replaces HorizontalGap and VerticalGap with values computed from the raw X and Y of the same
 /// row; every other dimension is passed to the next getter unchanged.
 /// </summary>
-internal class ShaftCenterlineGapCorrectionValueGetter : MDWFXRNGTX
+internal class ShaftCenterlineGapCorrectionValueGetter : IDimensionValueGetter
 {
-	private readonly MDWFXRNGTX m_next;
+	private readonly IDimensionValueGetter m_next;
 
 	private readonly IShaftCenterlineDataEntity m_dataEntity;
 
@@ -21,7 +21,7 @@ internal class ShaftCenterlineGapCorrectionValueGetter : MDWFXRNGTX
 
 	private LantariaCartesianValue m_correctedValue;
 
-	public ShaftCenterlineGapCorrectionValueGetter(IShaftCenterlineDataEntity dataEntity, MDWFXRNGTX next, ShaftCenterlineGapDecimation2DCorrection correction)
+	public ShaftCenterlineGapCorrectionValueGetter(IShaftCenterlineDataEntity dataEntity, IDimensionValueGetter next, ShaftCenterlineGapDecimation2DCorrection correction)
 	{
 		if (dataEntity == null)
 		{
@@ -43,7 +43,7 @@ internal class ShaftCenterlineGapCorrectionValueGetter : MDWFXRNGTX
 	/// <summary>
 	/// When the row's X or Y cannot be read, both gaps report false with value 0.
 	/// </summary>
-	bool MDWFXRNGTX.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
+	bool IDimensionValueGetter.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
 	{
 		if (object.Equals(dimensionIdentifier, (object)DimensionIdentifier.HorizontalGap))
 		{

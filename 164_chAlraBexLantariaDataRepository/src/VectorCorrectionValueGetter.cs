@@ -6,9 +6,9 @@ using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 /// Replaces Amplitude and Phase with the row's vector minus the configured correction vector; other
 /// dimensions pass through.
 /// </summary>
-internal class VectorCorrectionValueGetter : MDWFXRNGTX
+internal class VectorCorrectionValueGetter : IDimensionValueGetter
 {
-	private readonly MDWFXRNGTX m_next;
+	private readonly IDimensionValueGetter m_next;
 
 	private readonly VectorDecimation2DCorrection m_correction;
 
@@ -18,7 +18,7 @@ internal class VectorCorrectionValueGetter : MDWFXRNGTX
 
 	private LantariaPolarValue m_correctedValue;
 
-	public VectorCorrectionValueGetter(MDWFXRNGTX next, VectorDecimation2DCorrection correction)
+	public VectorCorrectionValueGetter(IDimensionValueGetter next, VectorDecimation2DCorrection correction)
 	{
 		if (next == null)
 		{
@@ -32,7 +32,7 @@ internal class VectorCorrectionValueGetter : MDWFXRNGTX
 		m_next = next;
 	}
 
-	bool MDWFXRNGTX.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
+	bool IDimensionValueGetter.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
 	{
 		if (object.Equals(dimensionIdentifier, (object)DimensionIdentifier.Amplitude))
 		{

@@ -1,7 +1,7 @@
 using System;
 using ch.AlraBex.Lantaria;
 
-internal interface MDWFXRNGTX
+internal interface IDimensionValueGetter
 {
 	bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value);
 }
