@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition;
 using ch.AlraBex.Lantaria.Persistance.Definitions;
 
-internal class MDWFXRNGTS
-	: IDefinedObject, IDefinitionCapableObject, IEquatable<MDWFXRNGTS>
+internal class ConfigurationNodeDefinitionIdentifier
+	: IDefinedObject, IDefinitionCapableObject, IEquatable<ConfigurationNodeDefinitionIdentifier>
 {
-	public static PersistedElementDefinition<MDWFXRNGTS> PersistanceDefinition = new PersistedElementDefinition<MDWFXRNGTS>(
+	public static PersistedElementDefinition<ConfigurationNodeDefinitionIdentifier> PersistanceDefinition = new PersistedElementDefinition<ConfigurationNodeDefinitionIdentifier>(
 		global::StringTable.Get(618),
-		new IPropertyDefinition<MDWFXRNGTS>[]
+		new IPropertyDefinition<ConfigurationNodeDefinitionIdentifier>[]
             {
-				new ObjectDefinition<MDWFXRNGTS, Guid>(global::StringTable.Get(530), m => m.ConfigurationNodeId, (m, v) => m.ConfigurationNodeId = v, true),
-				new ObjectDefinition<MDWFXRNGTS, int>(global::StringTable.Get(518), m => m.ConfigurationNodeRevision, (m, v) => m.ConfigurationNodeRevision = v, true),
-				new ObjectDefinition<MDWFXRNGTS, Guid>(global::StringTable.Get(544), m => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
+				new ObjectDefinition<ConfigurationNodeDefinitionIdentifier, Guid>(global::StringTable.Get(530), m => m.ConfigurationNodeId, (m, v) => m.ConfigurationNodeId = v, true),
+				new ObjectDefinition<ConfigurationNodeDefinitionIdentifier, int>(global::StringTable.Get(518), m => m.ConfigurationNodeRevision, (m, v) => m.ConfigurationNodeRevision = v, true),
+				new ObjectDefinition<ConfigurationNodeDefinitionIdentifier, Guid>(global::StringTable.Get(544), m => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
             },
-		() => new MDWFXRNGTS(),
+		() => new ConfigurationNodeDefinitionIdentifier(),
 		(IPersistedElementDefinition)null,
 		(IEnumerable<string>)null
 	);
@@ -30,18 +30,18 @@ internal class MDWFXRNGTS
 	/// Only the factory in PersistanceDefinition calls this; restoring then fills all three fields
 	/// through the private setters.
 	/// </summary>
-	private MDWFXRNGTS()
+	private ConfigurationNodeDefinitionIdentifier()
 	{
 	}
 
-	public MDWFXRNGTS(Guid configurationNodeId, int configurationNodeRevision, Guid definitionId)
+	public ConfigurationNodeDefinitionIdentifier(Guid configurationNodeId, int configurationNodeRevision, Guid definitionId)
 	{
 		ConfigurationNodeId = configurationNodeId;
 		ConfigurationNodeRevision = configurationNodeRevision;
 		DefinitionId = definitionId;
 	}
 
-	public bool Equals(MDWFXRNGTS other)
+	public bool Equals(ConfigurationNodeDefinitionIdentifier other)
 	{
 		return other != null
 			&& ConfigurationNodeId == other.ConfigurationNodeId
@@ -54,7 +54,7 @@ internal class MDWFXRNGTS
 	/// </summary>
 	public override bool Equals(object obj)
 	{
-		return Equals(obj as MDWFXRNGTS);
+		return Equals(obj as ConfigurationNodeDefinitionIdentifier);
 	}
 
 	/// <summary>
