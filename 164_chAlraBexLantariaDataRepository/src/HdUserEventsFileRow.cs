@@ -18,7 +18,7 @@ static class HdUserEventsFileRow
   public static readonly System.Version FileVersion      = new System.Version(2, 0);
   // 1 byte for the event level
   // 1 byte for IsAcknowledgeable
-  public static readonly int            RowSize          = KSHDMBXGVZ.RowSize + 1 + 1;
+  public static readonly int            RowSize          = HdEventsFileRow.RowSize + 1 + 1;
 
   static readonly Logger _logger = LoggerProvider.GetLogger(global::StringTable.Get(56861));
 
@@ -28,7 +28,7 @@ static class HdUserEventsFileRow
     eventLevel = default(LantariaEventLevel);
     acknowledgeable = false;
 
-    if (KSHDMBXGVZ.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream) is false)
+    if (HdEventsFileRow.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream) is false)
     {
       return false;
     }
@@ -72,7 +72,7 @@ static class HdUserEventsFileRow
     userMessage = null;
 
     // Order must match the writer: the three shared texts, then user name, then user message.
-    return KSHDMBXGVZ.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
+    return HdEventsFileRow.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
            && HdHelper.TryDeserializeString(binaryReader, out userName)
            && HdHelper.TryDeserializeString(binaryReader, out userMessage);
   }

@@ -17,7 +17,7 @@ internal static class HdAlarmEventsFileV2Reader
     /// 64 + 2 = 66 bytes per row; the writer derives its row size from here, so reader and writer
     /// stay in step.
     /// </summary>
-    public static readonly int RowSize = KSHDMBXGVZ.RowSize + 2; // add 2 bytes: fromSeverityLevel and toSeverityLevel information
+    public static readonly int RowSize = HdEventsFileRow.RowSize + 2; // add 2 bytes: fromSeverityLevel and toSeverityLevel information
 
     public static readonly Version FileVersion = new Version(2, 0);
 
@@ -35,7 +35,7 @@ internal static class HdAlarmEventsFileV2Reader
         severityLevelFrom = SeverityLevel.Unknown;
         severityLevelTo = SeverityLevel.Unknown;
 
-        if (!KSHDMBXGVZ.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream))
+        if (!HdEventsFileRow.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream))
             return false;
         if (!HdHelper.TryDeserializeSeverity(binaryReader, out severityLevelFrom))
         {
@@ -80,7 +80,7 @@ internal static class HdAlarmEventsFileV2Reader
         // Assigned up front because the short-circuit leaves parameters unread when the base
         // strings fail.
         parameters = null;
-        return KSHDMBXGVZ.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
+        return HdEventsFileRow.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
                && HdHelper.TryDeserializeString(binaryReader, out parameters);
     }
 }

@@ -10,7 +10,7 @@ internal static class HdDiagnosticEventsFileRowReader
 {
     #region Public fields
 
-    public static readonly int RowSize = KSHDMBXGVZ.RowSize;
+    public static readonly int RowSize = HdEventsFileRow.RowSize;
 
     public static readonly Version FileVersion = new Version(1, 0);
 
@@ -20,7 +20,7 @@ internal static class HdDiagnosticEventsFileRowReader
 
     public static bool TryParseRow(BinaryReader binaryReader, out DateTime updateTime, out long positionInVariableSizeDataStream)
     {
-        return KSHDMBXGVZ.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream);
+        return HdEventsFileRow.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream);
     }
 
     public static bool TryParseVariableSizeDataRow(BinaryReader binaryReader, long positionInVariableSizeDataStream, out string acknowledgmentUser,
@@ -30,7 +30,7 @@ internal static class HdDiagnosticEventsFileRowReader
         // position.
         binaryReader.BaseStream.Position = positionInVariableSizeDataStream;
 
-        return KSHDMBXGVZ.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment);
+        return HdEventsFileRow.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment);
     }
 
     #endregion

@@ -545,7 +545,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                                 // A file shorter than a fixed 44-byte prefix plus one row cannot
                                 // hold a header and a single row. It is deleted rather than moved
                                 // aside for inspection.
-                                if (standardFileStream.Length < 44 + KSHDMBXGVZ.RowSize)
+                                if (standardFileStream.Length < 44 + HdEventsFileRow.RowSize)
                                 {
                                     hasToDelete = true;
                                 }

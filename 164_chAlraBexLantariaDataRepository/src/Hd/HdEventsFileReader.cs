@@ -6,7 +6,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 /// <summary>
 /// Reads the base event row fields and the three base variable size strings.
 /// </summary>
-internal static class KSHDMBXGVZ
+internal static class HdEventsFileRow
 {
     private static readonly Logger _logger = LoggerProvider.GetLogger(nameof(HdEventsFileReader));
 

@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd;
 /// </summary>
 public static class HdEventsFileRowWriter
 {
-    public static int RowSize => KSHDMBXGVZ.RowSize;
+    public static int RowSize => HdEventsFileRow.RowSize;
 
     /// <summary>
     /// Serializes an event row to binary..

@@ -17,11 +17,11 @@ static class HdSystemEventsFileRow
   /// a new factory entry.
   /// </summary>
   public static readonly System.Version FileVersion      = new System.Version(2, 0);
-  public static readonly int            RowSize          = KSHDMBXGVZ.RowSize;
+  public static readonly int            RowSize          = HdEventsFileRow.RowSize;
 
   public static bool TryParseRow(System.IO.BinaryReader binaryReader, out DateTime updateTime, out long positionInVariableSizeDataStream)
   {
-    return KSHDMBXGVZ.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream);
+    return HdEventsFileRow.TryParseRow(binaryReader, out updateTime, out positionInVariableSizeDataStream);
   }
 
   public static bool TryParseVariableSizeDataRow(System.IO.BinaryReader binaryReader, long positionInVariableSizeDataStream, out string acknowledgmentUser, out string acknowledgmentComment, out string userComment, out string parameters)
@@ -35,7 +35,7 @@ static class HdSystemEventsFileRow
 
     // Order must match the writer: acknowledgment user, acknowledgment comment, user comment, then
     // the parameters string.
-    return KSHDMBXGVZ.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
+    return HdEventsFileRow.TryParseVariableSizeDataRow(binaryReader, out acknowledgmentUser, out acknowledgmentComment, out userComment)
            && HdHelper.TryDeserializeString(binaryReader, out parameters);
   }
 
