@@ -86,7 +86,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
-            KSHDMBXGUU.FileDefinition.FileContentIdentifier.Identifier,
+            HdScalarAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
@@ -126,7 +126,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             60
         },
         {
-            KSHDMBXGUU.FileDefinition.FileContentIdentifier.Identifier,
+            HdScalarAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             52
         },
         {

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGUU
+	internal static class HdScalarAnalysisParametersFileFormat
 	{
 		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = HdScalarAnalysisParametersFileDefinition.FileDefinition;
 	}
