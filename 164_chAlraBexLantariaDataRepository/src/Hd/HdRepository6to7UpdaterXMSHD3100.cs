@@ -90,7 +90,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
-            KSHDMBXGUY.FileDefinition.FileContentIdentifier.Identifier,
+            HdSpectrumAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
@@ -130,7 +130,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             52
         },
         {
-            KSHDMBXGUY.FileDefinition.FileContentIdentifier.Identifier,
+            HdSpectrumAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             57
         },
         {

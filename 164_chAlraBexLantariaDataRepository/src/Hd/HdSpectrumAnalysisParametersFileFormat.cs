@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGUY
+	internal static class HdSpectrumAnalysisParametersFileFormat
 	{
 		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = HdaSpectrumAnalysisParametersFileDefinition.FileDefinition;
 	}
