@@ -94,7 +94,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
-            KSHDMBXGVC.FileDefinition.FileContentIdentifier.Identifier,
+            HdVectorAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
@@ -134,7 +134,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             57
         },
         {
-            KSHDMBXGVC.FileDefinition.FileContentIdentifier.Identifier,
+            HdVectorAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             56
         },
         {

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGVC
+	internal static class HdVectorAnalysisParametersFileFormat
 	{
 		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = HdaVectorAnalysisParametersFileDefinition.FileDefinition;
 	}
