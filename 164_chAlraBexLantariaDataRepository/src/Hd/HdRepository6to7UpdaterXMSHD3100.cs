@@ -38,7 +38,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             EVENT_HEADER_SIZE
         },
         {
-            KSHDMBXGVV.FileDefinition.FileContentIdentifier.Identifier,
+            HdUserEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             EVENT_HEADER_SIZE
         },
         {
@@ -58,7 +58,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             66
         },
         {
-            KSHDMBXGVV.FileDefinition.FileContentIdentifier.Identifier,
+            HdUserEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             66
         },
         {

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGVV
+	internal static class HdUserEventsFileFormat
 	{
 		public static readonly IHdEventsFileDefinition FileDefinition = global::HdUserEventsFile.FileDefinition;
 	}
