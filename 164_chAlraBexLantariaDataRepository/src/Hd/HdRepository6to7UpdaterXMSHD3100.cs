@@ -42,7 +42,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             EVENT_HEADER_SIZE
         },
         {
-            KSHDMBXGWJ.FileDefinition.FileContentIdentifier.Identifier,
+            HdSystemEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             EVENT_HEADER_SIZE
         },
     };
@@ -62,7 +62,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             66
         },
         {
-            KSHDMBXGWJ.FileDefinition.FileContentIdentifier.Identifier,
+            HdSystemEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             64
         },
     };

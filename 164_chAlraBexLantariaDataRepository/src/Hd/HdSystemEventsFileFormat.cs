@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGWJ
+	internal static class HdSystemEventsFileFormat
 	{
 		public static readonly IHdEventsFileDefinition FileDefinition = global::HdSystemEventsFile.FileDefinition;
 	}
