@@ -34,7 +34,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
     private readonly Dictionary<Guid, int> _eventHeaderSizePerFileType = new()
     {
         {
-            KSHDMBXGWP.FileDefinition.FileContentIdentifier.Identifier,
+            HdAlarmEventsFileV2Format.FileDefinition.FileContentIdentifier.Identifier,
             EVENT_HEADER_SIZE
         },
         {
@@ -54,7 +54,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
     private readonly Dictionary<Guid, int> _eventRowSizePerFileType = new()
     {
         {
-            KSHDMBXGWP.FileDefinition.FileContentIdentifier.Identifier,
+            HdAlarmEventsFileV2Format.FileDefinition.FileContentIdentifier.Identifier,
             66
         },
         {

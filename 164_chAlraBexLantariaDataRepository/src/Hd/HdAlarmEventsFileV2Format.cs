@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGWP
+	internal static class HdAlarmEventsFileV2Format
 	{
 		public static readonly IHdEventsFileDefinition FileDefinition = HdAlarmEventsFileV2Definition.FileDefinition;
 	}
