@@ -566,7 +566,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
         var configRegex = new Regex(regexString);
 
         var allEventFileNames = dataRepository
-            .FilesArchive.GetFilesList(Hd.KSHDMBXGWG.FileDefinition.FileName).Where(f =>
+            .FilesArchive.GetFilesList(Hd.HdEventsFiles.FileDefinition.FileName).Where(f =>
                 configRegex.IsMatch(f) && !f.Contains(HdConstants.HistoryStatisticsExtension)).ToList();
 
         foreach (var eventFileName in allEventFileNames)

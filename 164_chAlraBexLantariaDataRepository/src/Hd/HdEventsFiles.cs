@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGWG
+	internal static class HdEventsFiles
 	{
 		internal static class FileDefinition
 		{
