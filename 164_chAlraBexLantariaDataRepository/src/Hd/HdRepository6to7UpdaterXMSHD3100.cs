@@ -620,7 +620,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
         var configRegex = new Regex(regexString);
 
         var allStateFileNames = dataRepository
-            .FilesArchive.GetFilesList(Hd.KSHDMBXGWI.FileDefinition.FileName).Where(f =>
+            .FilesArchive.GetFilesList(Hd.HdStatesFiles.FileDefinition.FileName).Where(f =>
                 configRegex.IsMatch(f)).ToList();
 
         foreach (var stateFileName in allStateFileNames)

@@ -1,6 +1,6 @@
 namespace ch.AlraBex.Lantaria.DataRepository.Hd
 {
-	internal static class KSHDMBXGWI
+	internal static class HdStatesFiles
 	{
 		internal static class FileDefinition
 		{
