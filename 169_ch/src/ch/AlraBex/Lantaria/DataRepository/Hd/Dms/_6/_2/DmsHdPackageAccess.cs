@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms._6._2;
 /// <summary>
 /// Fournit les informations d'accès aux fichiers de données dans sont format Hd.
 /// </summary>
-internal class PSOXXLXQSE : HdPackageAccess
+internal class DmsHdPackageAccess : HdPackageAccess
 {
    /// <summary>
    /// Built in the constructor; every stored format that must be read through this table needs an
@@ -53,7 +53,7 @@ internal class PSOXXLXQSE : HdPackageAccess
    /// </summary>
    public override IEnumerable<IHdDataRepositoryUpdater> Updaters { get; }
 
-   public PSOXXLXQSE()
+   public DmsHdPackageAccess()
    {
       // Updater order is kept as listed; the generic steps each name the version pair they bridge
       // for one file content identifier, e.g. waveform files go from 5.0 to 6.0 while scalar files
