@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
                     this.FilesMapping, this._eventEntityCacheGroup, eventsFileOptions);
             }
 
-            return new EQYCHPDOHF(this._hdaEventsWriter);
+            return new NonDisposingHdaEventsWriter(this._hdaEventsWriter);
         }
 
         public override IHdaEventsWriter GetWriter(bool callingThreadAlreadyHoldLock = false)

@@ -9,13 +9,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 	/// Forwards every call to the wrapped writer unchanged, so behaviour and exceptions are those
 	/// of that writer.
 	/// </summary>
-	class EQYCHPDOHF : IHdaEventsWriter
+	class NonDisposingHdaEventsWriter : IHdaEventsWriter
 	{
 
 
 
 		readonly HdaEventsWriter baseWriter;
-		public EQYCHPDOHF( HdaEventsWriter baseWriter )
+		public NonDisposingHdaEventsWriter( HdaEventsWriter baseWriter )
 		{
 			this.baseWriter = baseWriter;
 		}
