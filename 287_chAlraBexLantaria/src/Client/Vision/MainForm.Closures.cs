@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 	public partial class MainForm : LantariaMainForm, IDocumentSeriesProvider, IDocumentLayoutOwner, IVisionWinformApi, ILayoutOperationProvider
 	{
-		private sealed partial class PCYCFDPKBE
+		private sealed partial class DragDropClosure
 		{
 			internal void AddDroppedEntities()
 			{

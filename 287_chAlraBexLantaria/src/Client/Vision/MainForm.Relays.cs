@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 {
 	public partial class MainForm
 	{
-		private sealed partial class PCYCFDPKBE
+		private sealed partial class DragDropClosure
 		{
 			public MainForm mq;
 
@@ -42,11 +42,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			{
 				return;
 			}
-			PCYCFDPKBE pCYCFDPKBE = new PCYCFDPKBE();
-			pCYCFDPKBE.mq = this;
-			pCYCFDPKBE.seriesDocument = seriesDocument;
-			pCYCFDPKBE.dragDropArgs = dragDropArgs;
-			this.ExecuteTask(pCYCFDPKBE.AddDroppedEntities, _logger, "DragDrop");
+			DragDropClosure dragDropClosure = new DragDropClosure();
+			dragDropClosure.mq = this;
+			dragDropClosure.seriesDocument = seriesDocument;
+			dragDropClosure.dragDropArgs = dragDropArgs;
+			this.ExecuteTask(dragDropClosure.AddDroppedEntities, _logger, "DragDrop");
 		}
 
 		private void HandlePlotMousePossibleActionsChanged(MousePossibleActionEventArgs args)
