@@ -934,7 +934,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			}
 		}
 
-		private sealed partial class PCYCFDPKCQ
+		private sealed partial class ExternalDocumentRequestClosure
 		{
 			public SeriesDocumentModel sender;
 
@@ -942,7 +942,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 			public SeriesDocumentModel sourceSeriesDocumentModel;
 
-			public PCYCFDPKCQ()
+			public ExternalDocumentRequestClosure()
 			{
 			}
 

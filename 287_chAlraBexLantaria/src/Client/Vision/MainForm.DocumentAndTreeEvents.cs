@@ -275,11 +275,11 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		{
 			// Only documents whose UsageMode is 0 count as targets. The query is deferred, so it
 			// is evaluated when Any() is called.
-			PCYCFDPKCQ pCYCFDPKCQ = new PCYCFDPKCQ();
-			pCYCFDPKCQ.sender = sender;
-			IEnumerable<SeriesDocumentModel> seriesDocumentModels = from d in _documentAndDockPanelManager.GetAllDocuments().Select((BaseDocument d) => d.Control).OfType<SeriesDocument>().Where(pCYCFDPKCQ.IsNotSender)
+			ExternalDocumentRequestClosure externalDocumentRequestClosure = new ExternalDocumentRequestClosure();
+			externalDocumentRequestClosure.sender = sender;
+			IEnumerable<SeriesDocumentModel> seriesDocumentModels = from d in _documentAndDockPanelManager.GetAllDocuments().Select((BaseDocument d) => d.Control).OfType<SeriesDocument>().Where(externalDocumentRequestClosure.IsNotSender)
 				select d.SeriesDocumentViewModel.SeriesDocumentModel;
-			pCYCFDPKCQ.seriesDocumentModels = seriesDocumentModels;
+			externalDocumentRequestClosure.seriesDocumentModels = seriesDocumentModels;
 			List<AddDataToExternalDocumentRequestType> list = new List<AddDataToExternalDocumentRequestType>();
 			if (seriesDocumentModels.Any())
 			{
