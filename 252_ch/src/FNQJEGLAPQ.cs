@@ -4,7 +4,7 @@ internal static class FNQJEGLAPQ
 
 	internal static readonly string CNOILEOKNI = global::StringTable.Get(2);
 
-	internal const string CREERKEBMA = "D9F02274-3950-46EA-9314-8A7C6FBF266B";
+	internal const string POST_PROCESSING_IDENTIFIER = "D9F02274-3950-46EA-9314-8A7C6FBF266B";
 
 	internal static readonly string CNJNGNNEJE = global::StringTable.Get(3);
 

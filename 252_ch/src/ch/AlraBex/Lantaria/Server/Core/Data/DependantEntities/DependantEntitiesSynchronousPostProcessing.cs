@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.Data.DependantEntities {
     /// <value>
     /// The identifier of the post processing.
     /// </value>
-    public override DataHandlerIdentifier Identifier { get; } = new(new Guid(CREERKEBMA));
+    public override DataHandlerIdentifier Identifier { get; } = new(new Guid(POST_PROCESSING_IDENTIFIER));
 
     /// <summary>
     /// Gets the name of the data handler.
