@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// Maps each gap type to its display text. Unknown values throw, so new enum members need a
     /// case here.
     /// </summary>
-    public static class DDmsXtranPositionExtractionGapTypeExtension
+    public static class DmsXtranPositionExtractionGapTypeExtension
     {
         public static string ToLocalizedString(this DmsXtranPositionExtractionGapType mode)
         {
