@@ -1227,7 +1227,7 @@ namespace ch.AlraBex.Lantaria.OpcHda.Server
                 Qualities = new int[nbStamps],
                 DataValues = new object[nbStamps],
             };
-            var dataValues = (object[]) itemValues.DataValues;
+            var dataValues = itemValues.DataValues;
 
             for (var i = 0; i < nbStamps; i++)
             {
