@@ -352,7 +352,7 @@ namespace Calrito.Opc.Ua.Server
 
         private RoleState GetRoleState(NodeId roleNodeId)
         {
-            return ((CustomNodeManager2)m_server.NodeManager.ConfigurationNodeManager).FindNodeInAddressSpace(roleNodeId) as RoleState;
+            return m_server.NodeManager.ConfigurationNodeManager.FindNodeInAddressSpace(roleNodeId) as RoleState;
         }
     }
 }

@@ -319,7 +319,7 @@ namespace Calrito.Opc.Ua.Server
             }
 
             // update the server certificate lifetime.
-            ServerToolkitConfiguration serverToolkitConfiguration = (applicationConfiguration as ApplicationConfiguration)
+            ServerToolkitConfiguration serverToolkitConfiguration = applicationConfiguration
                 .ParseExtension<ServerToolkitConfiguration>();
             if (serverToolkitConfiguration == null)
             {
@@ -352,7 +352,7 @@ namespace Calrito.Opc.Ua.Server
             {
                 applicationInstance.Stop();
                 var ex = "The UaServer.Start() did not open any active listener therefore the server is not operational.";
-                Utils.Trace((int)Utils.TraceMasks.Error, ex);
+                Utils.Trace(Utils.TraceMasks.Error, ex);
                 throw new ServiceResultException(StatusCodes.BadInternalError, ex);
             }
         }
@@ -671,7 +671,7 @@ namespace Calrito.Opc.Ua.Server
             }
             catch (Exception e)
             {
-                Utils.Trace((int)Utils.TraceMasks.Error, "UaServer.RegisterKnownVariableTypes",
+                Utils.Trace(Utils.TraceMasks.Error, "UaServer.RegisterKnownVariableTypes",
                     string.Format("Unexpected error RegisterKnownVariableTypes : {0}", e.Message));
             }
         }
@@ -713,7 +713,7 @@ namespace Calrito.Opc.Ua.Server
             }
             catch (Exception e)
             {
-                Utils.Trace((int)Utils.TraceMasks.Error, "UaServer.RegisterKnownObjectTypes",
+                Utils.Trace(Utils.TraceMasks.Error, "UaServer.RegisterKnownObjectTypes",
                     string.Format("Unexpected error RegisterKnownObjectTypes : {0}", e.Message));
             }
         }
@@ -732,7 +732,7 @@ namespace Calrito.Opc.Ua.Server
             // trace the current demo license usage.
             if (!License.IsLicensed(LicenseFeature.Server))
             {
-                Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
+                Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
                 throw new ServiceResultException(StatusCodes.BadLicenseExpired);
             }
 
@@ -746,7 +746,7 @@ namespace Calrito.Opc.Ua.Server
                     m_accessGuard.Lock();
                     if (!m_accessGuard.Pass(requestHeader, session, ServerInternal))
                     {
-                        Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Does not pass client access criteria!");
+                        Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Does not pass client access criteria!");
                         throw new ServiceResultException(StatusCodes.BadUserAccessDenied);
                     }
                 }
@@ -786,7 +786,7 @@ namespace Calrito.Opc.Ua.Server
             // trace the current demo license usage.
             if (!License.IsLicensed(LicenseFeature.Server))
             {
-                Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
+                Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
                 throw new ServiceResultException(StatusCodes.BadLicenseExpired);
             }
 
@@ -808,7 +808,7 @@ namespace Calrito.Opc.Ua.Server
             // trace the current demo license usage.
             if (!License.IsLicensed(LicenseFeature.Server))
             {
-                Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
+                Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
                 throw new ServiceResultException(StatusCodes.BadLicenseExpired);
             }
 
@@ -830,7 +830,7 @@ namespace Calrito.Opc.Ua.Server
             // trace the current demo license usage.
             if (!License.IsLicensed(LicenseFeature.Server))
             {
-                Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
+                Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
                 throw new ServiceResultException(StatusCodes.BadLicenseExpired);
             }
 
@@ -868,7 +868,7 @@ namespace Calrito.Opc.Ua.Server
                 // trace the current demo license usage.
                 if (!License.IsLicensed(LicenseFeature.Server))
                 {
-                    Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
+                    Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer : {0}", "Service call rejected. Demo Mode expired!");
                     throw new ServiceResultException(StatusCodes.BadLicenseExpired);
                 }
 
@@ -1037,13 +1037,13 @@ namespace Calrito.Opc.Ua.Server
                 if (ValidateSystemConfigurationIdentity(userNameToken.UserName, userNameToken.DecryptedPassword))
                 {
                     args.Identity = new SystemConfigurationIdentity(new UserIdentity(userNameToken));
-                    Utils.Trace((int)Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
+                    Utils.Trace(Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
                         string.Format("SystemConfigurationIdentity created, UserName Token Accepted: {0}", args.Identity.DisplayName));
                 }
                 else
                 {
                     args.Identity = new UserIdentity(userNameToken);
-                    Utils.Trace((int)Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
+                    Utils.Trace(Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
                         string.Format("UserName Token Accepted: {0}", args.Identity.DisplayName));
                 }
             }
@@ -1056,7 +1056,7 @@ namespace Calrito.Opc.Ua.Server
                 // create the user identity.
                 args.Identity = new UserIdentity(x509Token);
 
-                Utils.Trace((int)Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
+                Utils.Trace(Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
                     string.Format("X509 Token Accepted: {0}", args.Identity.DisplayName));
             }
             // check for issued user token.
@@ -1068,7 +1068,7 @@ namespace Calrito.Opc.Ua.Server
                 // create the user identity.
                 args.Identity = new UserIdentity(issuedIdentityToken);
 
-                Utils.Trace((int)Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
+                Utils.Trace(Utils.TraceMasks.Information, "UaServer.ImpersonateUser",
                     string.Format("IssuedIdentity Token Accepted: {0}", args.Identity.DisplayName));
             }
 
@@ -1081,7 +1081,7 @@ namespace Calrito.Opc.Ua.Server
             {
                 sb.Append(roleid + ", ");
             }
-            Utils.Trace((int)Utils.TraceMasks.OperationDetail, "UaServer.ImpersonateUser", sb);
+            Utils.Trace(Utils.TraceMasks.OperationDetail, "UaServer.ImpersonateUser", sb);
         }
 
         /// <summary>
@@ -1544,7 +1544,7 @@ namespace Calrito.Opc.Ua.Server
                     if (!m_reverseConnectLicenseLog)
                     {
                         m_reverseConnectLicenseLog = true;
-                        Utils.Trace((int)Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer: Reverse Connect feature disabled. Demo Mode expired!");
+                        Utils.Trace(Utils.TraceMasks.Error, "Calrito.Opc.Ua.Server.UaServer: Reverse Connect feature disabled. Demo Mode expired!");
                     }
                     return;
                 }
