@@ -699,7 +699,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope
         /// </summary>
         private bool IsDataInterfaceConnected => (m_coreManager != null) 
                                               && (m_coreManager.DataInterface != null) 
-                                              && ((IConnectedObject<IDataInterface>)m_coreManager.DataInterface).IsConnected;
+                                              && m_coreManager.DataInterface.IsConnected;
 
         private bool CanUseAccessRightOnDataInterface => IsDataInterfaceConnected && m_coreManager.DataInterface.IsAccessRightsSupported;
 
