@@ -200,12 +200,12 @@ static class Program
 			m_timer = null;
 
 			//invoking main form to release mutex in its thread
-			m_mainForm.Invoke( ( Action ) ( () =>
-			{
-				m_mutex.ReleaseMutex();
-				m_mutex.Dispose();
-				m_mutex = null;
-			} ) );
+			m_mainForm.Invoke(() =>
+            {
+                m_mutex.ReleaseMutex();
+                m_mutex.Dispose();
+                m_mutex = null;
+            });
 
 			m_pipeServer.Dispose();
 
