@@ -28,7 +28,7 @@ internal class ScalarDataController : PostProcessingBasicMathDataCalculator<Scal
     {
         // A null result stays a null value instead of failing; otherwise the double is narrowed to
         // float and converted to the reference unit.
-        float? value = resultValue == null ? (float?)null : DataEntity.Unit.ConvertToReference((float)resultValue.DoubleValue);
+        float? value = resultValue == null ? null : DataEntity.Unit.ConvertToReference((float)resultValue.DoubleValue);
         return new ScalarDataItem(DataEntity, timeStamp, value, flags);
     }
 }
