@@ -38,7 +38,7 @@ public class DataInterfaceDataSource : IDataSource
     /// The cast throws InvalidCastException if the wrapped interface does not also implement
     /// IConnectedObject.
     /// </summary>
-    public bool IsConnected => ((Connectivity.IConnectedObject<DataInterfaces.IDataInterface>)m_dataInterface).IsConnected;
+    public bool IsConnected => m_dataInterface.IsConnected;
     public bool IsLocal => m_dataInterface.IsLocal;
     /// <summary>
     /// Builds a fresh snapshot on each read, so two reads can differ if the interface changes in

@@ -31,7 +31,7 @@ public class VectorExportDataInfoFactory : IExportDataInfoFactory
             throw new ArgumentException("Wrong type");
         }
 
-        ExportDataInfo exportDataInfo = new ExportDataInfo(dataEntity.Name, fullName, ((ILantariaEntity) vectorDataEntity).DataType, dataEntity.Identifier);
+        ExportDataInfo exportDataInfo = new ExportDataInfo(dataEntity.Name, fullName, vectorDataEntity.DataType, dataEntity.Identifier);
         exportDataInfo.AddDimension(DimensionIdentifier.Amplitude, new ExportDataDimensionInfo(DimensionIdentifier.Amplitude.SystemName, vectorDataEntity.PhysicalQuantity, vectorDataEntity.PhysicalQuantity.DefaultUnit, dataEntity.MeasuredDataRectifier));
         // Phase takes its own quantity and rectifier instead of reusing the amplitude ones.
         exportDataInfo.AddDimension(DimensionIdentifier.Phase, new ExportDataDimensionInfo(DimensionIdentifier.Phase.SystemName, vectorDataEntity.PhasePhysicalQuantity, vectorDataEntity.PhasePhysicalQuantity.DefaultUnit, vectorDataEntity.PhaseMeasuredDataRectifier));

@@ -34,7 +34,7 @@ public class WaveformPointExportDataInfoFactory : IExportDataInfoFactory
         }
 
         // Display limits are converted to the reference unit before being stored as floats.
-        WaveformExportDataInfo exportDataInfo = new WaveformExportDataInfo(dataEntity.Name, fullName, ((ILantariaEntity) waveformPointDataEntity).DataType, dataEntity.Identifier, waveformPointDataEntity.ParentWaveformDataEntity.Sampling, waveformPointDataEntity.MinFullDisplayValue.ConvertToReference().Value, waveformPointDataEntity.MaxFullDisplayValue.ConvertToReference().Value);
+        WaveformExportDataInfo exportDataInfo = new WaveformExportDataInfo(dataEntity.Name, fullName, waveformPointDataEntity.DataType, dataEntity.Identifier, waveformPointDataEntity.ParentWaveformDataEntity.Sampling, waveformPointDataEntity.MinFullDisplayValue.ConvertToReference().Value, waveformPointDataEntity.MaxFullDisplayValue.ConvertToReference().Value);
         // PhysicalQuantity may be null here, and then the default unit is passed as null too.
         exportDataInfo.AddDimension(DimensionIdentifier.Amplitude, new ExportDataDimensionInfo(DimensionIdentifier.Amplitude.SystemName, waveformPointDataEntity.PhysicalQuantity, waveformPointDataEntity.PhysicalQuantity?.DefaultUnit, dataEntity.MeasuredDataRectifier));
         return exportDataInfo;

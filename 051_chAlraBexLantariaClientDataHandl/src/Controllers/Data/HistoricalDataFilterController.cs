@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
         // operand, but none has side effects.
         if ((!this._isLoadingItemsAsync | isDifferentFromCurrentFilter || dataFilter == null || !dataFilter.DataEntitiesCriterion.DataEntities.Any<IDataEntity>()) | forceFullRefresh)
         {
-          this._currentFilter = (DataFilter) null;
+          this._currentFilter = null;
           this._alreadyAskedEntities.Clear();
           // Passes notify=false so the reset does not invoke the finished callback with null while
           // a new request is about to start.
@@ -72,25 +72,25 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
         // Forgets entities that are no longer in the new filter so they can be requested again if
         // they come back later. When dataFilter is null nothing is removed here, but the reset
         // above has already cleared the dictionary.
-        foreach (ILantariaDataEntityIdentifier key in ((IEnumerable<ILantariaDataEntityIdentifier>) this._alreadyAskedEntities.Keys.Where<ILantariaDataEntityIdentifier>((Func<ILantariaDataEntityIdentifier, bool>) (i => dataFilter != null && dataFilter.DataEntitiesCriterion.DataEntities.All<IDataEntity>((Func<IDataEntity, bool>) (e => e.Identifier.Id != i.Id))))).ToArray<ILantariaDataEntityIdentifier>())
+        foreach (ILantariaDataEntityIdentifier key in this._alreadyAskedEntities.Keys.Where<ILantariaDataEntityIdentifier>(i => dataFilter != null && dataFilter.DataEntitiesCriterion.DataEntities.All<IDataEntity>(e => e.Identifier.Id != i.Id)).ToArray<ILantariaDataEntityIdentifier>())
           this._alreadyAskedEntities.Remove(key);
         List<IDataEntity> entitiesToAsk = new List<IDataEntity>();
-        entitiesToAsk.AddRange(distinctEntities.Where<IDataEntity>((Func<IDataEntity, bool>) (e => !this._alreadyAskedEntities.ContainsKey(e.Identifier))));
+        entitiesToAsk.AddRange(distinctEntities.Where<IDataEntity>(e => !this._alreadyAskedEntities.ContainsKey(e.Identifier)));
         foreach (IDataEntity dataEntity in entitiesToAsk)
         {
           dataFilter1.EntityIdentifiers.Add(dataEntity.Identifier);
           // The null value marks "requested, no decimation info yet". OnLoadingFinished fills it
           // in.
-          this._alreadyAskedEntities.Add(dataEntity.Identifier, (DecimationInformation) null);
+          this._alreadyAskedEntities.Add(dataEntity.Identifier, null);
         }
         foreach (IDataFilterConstraint filterConstraint in second.OfType<IDataFilterConstraint>())
           dataFilter1.Constraints.Add(filterConstraint);
         if (dataFilter?.NativeDataEntityConstraints != null)
         {
-          ILantariaDataEntityIdentifier[] lantariaDataEntityIdentifiers = entitiesToAsk.Select<IDataEntity, ILantariaDataEntityIdentifier>((Func<IDataEntity, ILantariaDataEntityIdentifier>) (e => e.Identifier)).ToArray<ILantariaDataEntityIdentifier>();
+          ILantariaDataEntityIdentifier[] lantariaDataEntityIdentifiers = entitiesToAsk.Select<IDataEntity, ILantariaDataEntityIdentifier>(e => e.Identifier).ToArray<ILantariaDataEntityIdentifier>();
           // Copies per-entity native constraints only for entities being requested in this round.
           // Constraints of already requested entities are not sent again.
-          foreach (KeyValuePair<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>> keyValuePair in dataFilter.NativeDataEntityConstraints.Where<KeyValuePair<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>>>((Func<KeyValuePair<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>>, bool>) (c => ((IEnumerable<ILantariaDataEntityIdentifier>) lantariaDataEntityIdentifiers).Contains<ILantariaDataEntityIdentifier>(c.Key))))
+          foreach (KeyValuePair<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>> keyValuePair in dataFilter.NativeDataEntityConstraints.Where<KeyValuePair<ILantariaDataEntityIdentifier, ICollection<IDataFilterConstraint>>>(c => lantariaDataEntityIdentifiers.Contains<ILantariaDataEntityIdentifier>(c.Key)))
             dataFilter1.DataEntityConstraints.Add(keyValuePair.Key, keyValuePair.Value);
         }
         this._currentFilter = dataFilter1;
@@ -131,8 +131,8 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       // skipped. Null entries (no decimation reported yet) are filtered out.
       IEnumerable<DecimationInformation> source;
       lock (this._syncLock)
-        source = distinctEntities.Select<IDataEntity, DecimationInformation>((Func<IDataEntity, DecimationInformation>) (e => this._alreadyAskedEntities.TryGetValue(e.Identifier, out DecimationInformation info) ? info : (DecimationInformation) null)).Where<DecimationInformation>((Func<DecimationInformation, bool>) (i => i != null)).ToArray<DecimationInformation>();
-      this._loadItemsFinishedCallback(new LoadItemsFinishedInformation((IEnumerable<DecimationInformation>) source));
+        source = distinctEntities.Select<IDataEntity, DecimationInformation>(e => this._alreadyAskedEntities.TryGetValue(e.Identifier, out DecimationInformation info) ? info : null).Where<DecimationInformation>(i => i != null).ToArray<DecimationInformation>();
+      this._loadItemsFinishedCallback(new LoadItemsFinishedInformation(source));
     }
 
     public void SetConfiguration(LantariaConfiguration activeConfiguration)
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
           // Notifies the callback with null if requests were pending. The filter is cleared so
           // that a later start needs a new SetFilter.
           this.CancelPendingRequests();
-          this._currentFilter = (DataFilter) null;
+          this._currentFilter = null;
           this._isLoadingItemsAsync = false;
           this._logger.Debug(global::StringTable.Get(20511), Array.Empty<object>());
         }
@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     {
       this._logger.Debug(global::StringTable.Get(20673), new object[1]
       {
-        (object) string.Join(global::StringTable.Get(20632), filter.EntityIdentifiers.Select<ILantariaDataEntityIdentifier, Guid>((Func<ILantariaDataEntityIdentifier, Guid>) (e => e.Id)))
+         string.Join(global::StringTable.Get(20632), filter.EntityIdentifiers.Select<ILantariaDataEntityIdentifier, Guid>( e => e.Id))
       });
       this._historicalDataProvider.GetData(requestId, filter, new Action<Guid, IEnumerable<ILantariaDataItem>>(this.OnHistoricalDataReceived));
     }
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
         // The ids are snapshotted and cleared under the lock, but cancellation runs outside it.
         // Any LoadingFinished arriving afterwards is ignored because its id is gone.
         array = this._requestIds.ToArray();
-        if (((IEnumerable<Guid>) array).Any<Guid>())
+        if (array.Any<Guid>())
           flag = true;
         this._requestIds.Clear();
       }
@@ -255,19 +255,19 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
         {
           this._logger.Trace(global::StringTable.Get(20631), new object[1]
           {
-            (object) guid
+             guid
           });
           this._historicalDataProvider.CancelRequest(guid);
           this._logger.Trace(global::StringTable.Get(20859), new object[1]
           {
-            (object) guid
+             guid
           });
         }
         catch (Exception ex)
         {
           this._logger.Error(ex, global::StringTable.Get(20830), new object[1]
           {
-            (object) guid
+             guid
           });
         }
       }
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       // was requested.
       if (!(flag & notify))
         return;
-      this._loadItemsFinishedCallback?.Invoke((LoadItemsFinishedInformation) null);
+      this._loadItemsFinishedCallback?.Invoke(null);
     }
 
     private IEnumerable<IDataFilterConstraint> CreateTimeConstraints(
@@ -283,7 +283,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
     {
       // First() throws InvalidOperationException when no enabled historical time range criterion
       // exists. A null filter yields no constraints.
-      return !((object) dataFilter == null) ? ((IEnumerable<TimeRangeCriterion>) ((ch.AlraBex.Lantaria.Client.Filters.Filter) dataFilter).TimeRangeCriteria).First<TimeRangeCriterion>((Func<TimeRangeCriterion, bool>) (c => c.Enabled && c.TimeRangeSelectionMode == TimeRangeSelectionMode.Historical)).HistoricalTimeRangeCriterion.ExtractConstraints().OfType<IDataFilterConstraint>() : new IDataFilterConstraint[0];
+      return !(dataFilter == null) ? dataFilter.TimeRangeCriteria.First<TimeRangeCriterion>(c => c.Enabled && c.TimeRangeSelectionMode == TimeRangeSelectionMode.Historical).HistoricalTimeRangeCriterion.ExtractConstraints().OfType<IDataFilterConstraint>() : new IDataFilterConstraint[0];
     }
 
     private void OnDataItemSetEntitiesRemoved(
@@ -293,8 +293,8 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       // Runs on the data set's event under _syncLock, so removed entities are asked for again on
       // the next SetFilter.
       lock (this._syncLock)
-        args.Entities.ForEach((Action<IDataEntityItemCollection>) (e => 
-        this._alreadyAskedEntities.Remove(e.ActiveEntity.Identifier)));
+        args.Entities.ForEach(e =>
+        this._alreadyAskedEntities.Remove(e.ActiveEntity.Identifier));
     }
 
     private void OnHistoricalDataReceived(
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       {
         this._logger.Trace(global::StringTable.Get(20793), new object[1]
         {
-          (object) requestId
+           requestId
         });
         // Null or empty batches and results for ids no longer tracked are ignored. Errors from
         // SetRange are logged and not rethrown back into the provider.
@@ -320,7 +320,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
       }
       catch (Exception ex)
       {
-        this._logger.Error(ex, (string) null, Array.Empty<object>());
+        this._logger.Error(ex, null, Array.Empty<object>());
       }
     }
 
@@ -349,7 +349,7 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Controllers.Data
           // The match ignores the revision, so info for another revision of an asked entity is
           // still stored. SingleOrDefault throws if two keys differ only by revision. The
           // dictionary is read under _syncLock.
-          ILantariaDataEntityIdentifier key = this._alreadyAskedEntities.Keys.SingleOrDefault<ILantariaDataEntityIdentifier>((Func<ILantariaDataEntityIdentifier, bool>) (i => DataEntityIdentifierWithoutRevisionComparer.Instance.Equals(i, decimationInfo.DataEntityIdentifier)));
+          ILantariaDataEntityIdentifier key = this._alreadyAskedEntities.Keys.SingleOrDefault<ILantariaDataEntityIdentifier>(i => DataEntityIdentifierWithoutRevisionComparer.Instance.Equals(i, decimationInfo.DataEntityIdentifier));
           if (key != null)
           {
             this._alreadyAskedEntities[key] = decimationInfo;
