@@ -430,7 +430,7 @@ public class DevicesDataInterface : IDevicesDataInterface
         // List are not themselves IXmlSerializable, so we are doing it manually here.
         foreach (ISubSystemDevicesDataInterface subSystemDevicesDataInterface in _subSystemDevicesDataInterfaces)
         {
-            ((IXmlSerializable)subSystemDevicesDataInterface).WriteXml(writer);
+            subSystemDevicesDataInterface.WriteXml(writer);
         }
 
         writer.WriteEndElement();

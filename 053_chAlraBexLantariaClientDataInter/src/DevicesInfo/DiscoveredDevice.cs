@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo
     {
       get
       {
-        return string.Join<IPAddress>("; ", this.NetworkNode.NetworkNodeServices.SelectMany<INetworkNodeService, IPAddress>((Func<INetworkNodeService, IEnumerable<IPAddress>>) (s => s.EndPoints.Select<IPEndPoint, IPAddress>((Func<IPEndPoint, IPAddress>) (e => e.Address)))).Distinct<IPAddress>());
+        return string.Join<IPAddress>("; ", this.NetworkNode.NetworkNodeServices.SelectMany<INetworkNodeService, IPAddress>(s => s.EndPoints.Select<IPEndPoint, IPAddress>(e => e.Address)).Distinct<IPAddress>());
       }
     }
 

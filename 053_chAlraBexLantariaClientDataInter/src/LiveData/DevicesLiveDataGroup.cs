@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                 // Pushes the new rate to every controller already created, so entities added
                 // earlier follow the change; entities added later pick up _updateRate in Add.
                 ch.AlraBex.Lantaria.EnumerableExtension.ForEach<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController>(_controllersByDataEntityIdentifier.Values, (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller) => {
-                    ((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataEntityController)controller).RequiredUpdateRate = _updateRate;
+                    controller.RequiredUpdateRate = _updateRate;
                 });
                 // Raised after the controllers are updated, so handlers observe the new rate
                 // already applied.
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
         internal DevicesLiveDataGroup(DevicesLiveDataManager devicesLiveDataManager) {
             GroupId = System.Guid.NewGuid();
             _devicesLiveDataManager = devicesLiveDataManager;
-            _dataConsumerEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataConsumerEntityControllers((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerController)this);
+            _dataConsumerEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataConsumerEntityControllers(this);
             _dataConsumerEntityControllers.ControllerCreated += OnDataConsumerEntityControllersControllerCreated;
             _dataConsumerEntityControllers.ControllerRemoved += OnDataConsumerEntityControllersControllerRemoved;
             // Runs last so the manager never sees a consumer whose controller collection and event
@@ -98,9 +98,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                 _dataEntityIdentifiers.Add(identifier.Id, identifier);
                 // Controllers are requested from the manager as provider, so data for this group
                 // always arrives through it.
-                ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller = _dataConsumerEntityControllers.GetController((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider)_devicesLiveDataManager, identifier, (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataCreationFlag)3);
-                ((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataEntityController)controller).RequiredUpdateRate = _updateRate;
-                ((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IEntityController)controller).IsUsed = true;
+                ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller = _dataConsumerEntityControllers.GetController(_devicesLiveDataManager, identifier, (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataCreationFlag)3);
+                controller.RequiredUpdateRate = _updateRate;
+                controller.IsUsed = true;
                 _controllersByDataEntityIdentifier.Add(identifier, controller);
             }
         }
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                 _dataEntityIdentifiers.Remove(identifier.Id);
                 ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller;
                 if (_controllersByDataEntityIdentifier.TryGetValue(identifier, out controller)) {
-                    ((System.IDisposable)controller).Dispose();
+                    controller.Dispose();
                     _controllersByDataEntityIdentifier.Remove(identifier);
                 }
             }
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             foreach (ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataEntityIdentifier identifier in _dataEntityIdentifiers.Values) {
                 ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data.IDataConsumerDataEntityController controller;
                 if (_controllersByDataEntityIdentifier.TryGetValue(identifier, out controller)) {
-                    ((System.IDisposable)controller).Dispose();
+                    controller.Dispose();
                     _controllersByDataEntityIdentifier.Remove(identifier);
                 }
             }

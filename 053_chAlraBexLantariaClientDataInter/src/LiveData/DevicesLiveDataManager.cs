@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             if (subDataInterfaces == null) {
                 throw new System.ArgumentNullException(StringTable.Get(17468));
             }
-            m_dataConsumerEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataConsumerEntityControllers((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerController)this);
+            m_dataConsumerEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataConsumerEntityControllers(this);
             m_dataConsumerEntityControllers.ControllerCreated += (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerController sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumerEntityController> args) => {
                 ControllerCreated?.Invoke(sender, args);
             };
@@ -65,10 +65,10 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             }
             // Starts with no provided entities; entities only appear after a subsystem raises
             // ConfigurationLoaded.
-            m_dataProviderEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataProviderEntityControllers((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider)this, System.Linq.Enumerable.Empty<ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity>(), GetSourceDataControllers);
+            m_dataProviderEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataProviderEntityControllers(this, System.Linq.Enumerable.Empty<ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity>(), GetSourceDataControllers);
         }
         public void RegisterDataProvider(ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider dataProvider) {
-            if ((object)m_dataConsumerEntityControllers == null) {
+            if (m_dataConsumerEntityControllers == null) {
                 throw new System.InvalidOperationException(StringTable.Get(19455));
             }
             m_dataConsumerEntityControllers.RegisterDataProvider(dataProvider);
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             m_dataProviderEntityControllers.ProvideData(consumedData);
         }
         public void RegisterDataConsumer(ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumer dataConsumer) {
-            if ((object)m_dataProviderEntityControllers == null) {
+            if (m_dataProviderEntityControllers == null) {
                 throw new System.InvalidOperationException(StringTable.Get(19327));
             }
             m_dataProviderEntityControllers.RegisterDataConsumer(dataConsumer);
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
             lock (m_sync) {
                 foreach (ISubSystemDevicesDataInterface subDataInterface in m_subDataInterfaces) {
                     subDataInterface.ConfigurationLoaded -= OnConfigurationLoaded;
-                    ((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider)subDataInterface).UnregisterDataConsumer((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumer)this);
+                    subDataInterface.UnregisterDataConsumer(this);
                 }
                 m_dataEntitiesByDeviceSubDataInterface.Clear();
                 m_dataProviderEntityControllers.Dispose();
@@ -126,22 +126,22 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.LiveData {
                     m_dataProviderEntityControllers.UnregisterDataConsumer(consumer);
                 }
                 m_dataProviderEntityControllers.Dispose();
-                ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider subDataProvider = (ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider)subSystemDevicesDataInterface;
+                ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider subDataProvider = subSystemDevicesDataInterface;
                 // Unregister then register again so the subsystem's controllers are recreated
                 // against its newly loaded entities.
-                subDataProvider.UnregisterDataConsumer((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumer)this);
+                subDataProvider.UnregisterDataConsumer(this);
                 System.Collections.Generic.IList<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity> dataEntities = m_dataEntitiesByDeviceSubDataInterface[subSystemDevicesDataInterface];
                 // Only this subsystem's list is refreshed; the other subsystems keep their last
                 // known entities.
                 dataEntities.Clear();
-                subDataProvider.RegisterDataConsumer((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataConsumer)this);
+                subDataProvider.RegisterDataConsumer(this);
                 foreach (ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity dataEntity in System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity>(subDataProvider.ProvidedEntities.Values)) {
                     dataEntities.Add(dataEntity);
                 }
                 // Union over every subsystem, e.g. 3 entities in one and 5 in another give 8
                 // provided entities.
-                System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity> allDataEntities = (System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity>)System.Linq.Enumerable.SelectMany(m_dataEntitiesByDeviceSubDataInterface, (System.Collections.Generic.KeyValuePair<ISubSystemDevicesDataInterface, System.Collections.Generic.IList<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity>> kv) => kv.Value);
-                m_dataProviderEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataProviderEntityControllers((ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.IDataProvider)this, allDataEntities, GetSourceDataControllers);
+                System.Collections.Generic.IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Items.ILantariaEntity> allDataEntities = m_dataEntitiesByDeviceSubDataInterface.SelectMany((System.Collections.Generic.KeyValuePair<ISubSystemDevicesDataInterface, System.Collections.Generic.IList<ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity>> kv) => kv.Value);
+                m_dataProviderEntityControllers = new ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.DataProviderEntityControllers(this, allDataEntities, GetSourceDataControllers);
                 // Controllers are initialized before consumers rejoin, so groups reattach to a
                 // complete set.
                 m_dataProviderEntityControllers.InitializeControllers();

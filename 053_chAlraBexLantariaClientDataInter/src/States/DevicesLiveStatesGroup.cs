@@ -94,7 +94,7 @@ public class DevicesLiveStatesGroup : ILiveStatesGroup, IDataConsumer
 		{
 			_stateEntityIdentifiers.Add(identifier);
 			IDataConsumerStateEntityController controller = _dataConsumerEntityControllers.GetController(_devicesLiveStatesManager, identifier);
-			((IEntityController)controller).IsUsed = true;
+            controller.IsUsed = true;
 			_controllersByStateEntityIdentifier.Add(identifier, controller);
 		}
 	}

@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Status
                 {
                     _statusEntityIdentifiers.Add(identifier);
                     IDataConsumerStatusEntityController controller = _dataConsumerEntityControllers.GetController(_devicesLiveStatusManager, identifier);
-                    ((IEntityController)controller).IsUsed = true;
+                    controller.IsUsed = true;
                     _controllersByStatusEntityIdentifier.Add(identifier, controller);
                 }
             }
