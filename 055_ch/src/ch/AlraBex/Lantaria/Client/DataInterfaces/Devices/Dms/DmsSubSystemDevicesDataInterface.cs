@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Dms
                 foreach (var success in deviceReader.SuccessfullyReadDevices)
                 {
                     metadata.Add(new DeviceMetadata(success.ReadDevice, success.FormatVersion, success.ReadDevice is ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.DmsXmsiModule ? ch.AlraBex.Lantaria.Configuration.Dms.Xmsi.XmsiDeviceConfiguration.SCHEMA_VERSION : ch.AlraBex.Lantaria.Configuration.Dms.Xtran.XtranDeviceConfiguration.SCHEMA_VERSION));
-                    (success.Source as IDeviceSubDataInterface)?.SetReadConfiguration((IDevice) success.ReadDevice, success.ConfigId);
+                    (success.Source as IDeviceSubDataInterface)?.SetReadConfiguration(success.ReadDevice, success.ConfigId);
                 }      
             }
         }
