@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 
 			// Matches by Id of the card's device against the command's configuration node; if no
 			// managed card matches, the command is silently dropped.
-			var device = ManagedDataInterfaceDrivers.FirstOrDefault(c => Equals(((IIdentifiableDefinedObject)c.Device)?.Id, ((IIdentifiableDefinedObject)commandItem.Entity.ConfigurationNode).Id)) as Vm600DeviceSubDataInterface;
+			var device = ManagedDataInterfaceDrivers.FirstOrDefault(c => Equals(((IIdentifiableDefinedObject)c.Device)?.Id, commandItem.Entity.ConfigurationNode.Id)) as Vm600DeviceSubDataInterface;
 			device?.SendCommand(commandItem);
 		}
 		#endregion
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600
 				// in the chosen rack, so the rack holds each card's own version.
 				foreach (var deviceInformation in deviceInformations.Where(i => i.ActivationDateTime != mostRecentActivationDate))
 				{
-					readSystem.Cards[deviceInformation.DeviceSlotNumber].Object = (Vm600Card)deviceInformation.ReadDevice;
+					readSystem.Cards[deviceInformation.DeviceSlotNumber].Object = deviceInformation.ReadDevice;
 				}
 				// Points every entry back at the card now held by the merged rack, so metadata and
 				// sub data interfaces refer to the same objects that were added to the

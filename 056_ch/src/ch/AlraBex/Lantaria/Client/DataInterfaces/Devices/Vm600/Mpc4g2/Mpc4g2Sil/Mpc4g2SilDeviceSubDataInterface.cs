@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
         public override DeviceSplitConfigurationInfo GetSplitConfigurations(bool getProtectionConfigurationOnly, CancellationToken cancellationToken)
         {
             Func<IXnpSocket, DeviceSplitConfigurationInfo> getConfiguration = getProtectionConfigurationOnly
-                ? (Func<IXnpSocket, DeviceSplitConfigurationInfo>)Mpc4g2DeviceDriver.GetProtectionConfiguration // read the protection configuration only
+                ? Mpc4g2DeviceDriver.GetProtectionConfiguration // read the protection configuration only
                 : Mpc4g2DeviceDriver.GetRunningConfiguration; // read the running configuration (the complete device configuration)
 
             return Execute(getConfiguration, cancellationToken);
@@ -165,7 +165,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             try
             {
                 _logger.Information("Sending alarm bypass command to Vm600 Mpc4g2 Sil device '{0}' ...", ConnectorConfiguration.Name);
-                ((Mpc4g2DeviceDriver)(Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteAlarmBypassCommand(channelIdMask);
+                ((Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteAlarmBypassCommand(channelIdMask);
                 _logger.Information("Alarm bypass command to Vm600 Mpc4g2 Sil device '{0}' complete", ConnectorConfiguration.Name);
             }
             catch (InvalidOperationException exc)
@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             try
             {
                 _logger.Information("Sending trip multiply command to Vm600 Mpc4g2 Sil device '{0}' ...", ConnectorConfiguration.Name);
-                ((Mpc4g2DeviceDriver)(Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteTripMultiplyCommand(enable);
+                ((Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteTripMultiplyCommand(enable);
                 _logger.Information("Trip multiply command to Vm600 Mpc4g2 Sil device '{0}' complete", ConnectorConfiguration.Name);
             }
             catch (InvalidOperationException exc)
@@ -223,7 +223,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             try
             {
                 _logger.Information("Sending alarm reset command to Vm600 Mpc4g2 Sil device '{0}' ...", ConnectorConfiguration.Name);
-                ((Mpc4g2DeviceDriver)(Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteAlarmResetCommand();
+                ((Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteAlarmResetCommand();
                 _logger.Information("Alarm reset command to Vm600 Mpc4g2 Sil device '{0}' complete", ConnectorConfiguration.Name);
             }
             catch (InvalidOperationException exc)
@@ -251,7 +251,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.Vm600.Mpc4g2.Mpc4g2S
             try
             {
                 _logger.Information("Sending card lock command to Vm600 Mpc4g2 Sil device '{0}' ...", ConnectorConfiguration.Name);
-                ((Mpc4g2DeviceDriver)(Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteCardLockCommand();
+                ((Mpc4g2SilDeviceDriver)DeviceDriver).ExecuteCardLockCommand();
                 _logger.Information("Card lock command to Vm600 Mpc4g2 Sil device '{0}' complete", ConnectorConfiguration.Name);
             }
             catch (InvalidOperationException exc)
