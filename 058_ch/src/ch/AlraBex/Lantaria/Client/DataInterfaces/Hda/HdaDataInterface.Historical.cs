@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         {
             CheckIsConnected();
 
-            return ((IHdDataAccess)_dataAccess).GetDataAvailability(dataFilter);
+            return _dataAccess.GetDataAvailability(dataFilter);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                 return false;
             }
 
-            return ((IHdDataAccess)_dataAccess).TryGetDataRange(out dataRange);
+            return _dataAccess.TryGetDataRange(out dataRange);
         }
 
         public long GetDataCount(DataFilter dataFilter)

@@ -228,7 +228,7 @@ internal sealed class EventsRequest : HdaHistoricalItemProvider<ILantariaEventIt
         // The repository is cast to the concrete HDA repository type, so any other repository type
         // throws InvalidCastException here. The field is set before the base call, so anything the
         // base class triggers on recovery already sees the new event store.
-        _eventsAccess = ((HdDataRepository<IHdaAnalysisParametersAccess, IHdaConfigurationAccess, IHdaDataAccess, IHdaEventsAccess, IHdaGeneralInformationsAccess, HdaDataRepositoryIdentifier, IHdaStatesAccess>)HdaDataInterface.DataRepository).EventsAccess;
+        _eventsAccess = HdaDataInterface.DataRepository.EventsAccess;
         base.OnDataInterfaceConnectionRecovered(sender, args);
     }
 
