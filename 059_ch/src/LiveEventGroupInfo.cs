@@ -15,12 +15,12 @@ internal class LiveEventGroupInfo
 
   public void AddLiveIdentifiers(IEnumerable<ILantariaEventEntityIdentifier> identifiers)
   {
-    identifiers.ForEach<ILantariaEventEntityIdentifier>((Action<ILantariaEventEntityIdentifier>) (i => this.LiveIdentifiers.Add(i)));
+    identifiers.ForEach<ILantariaEventEntityIdentifier>(i => this.LiveIdentifiers.Add(i));
   }
 
   public void RemoveLiveIdentifiers(IEnumerable<ILantariaEventEntityIdentifier> identifiers)
   {
-    identifiers.ForEach<ILantariaEventEntityIdentifier>((Action<ILantariaEventEntityIdentifier>) (i => this.LiveIdentifiers.Remove(i)));
+    identifiers.ForEach<ILantariaEventEntityIdentifier>(i => this.LiveIdentifiers.Remove(i));
   }
 
   public void ClearLiveIdentifiers() => this.LiveIdentifiers.Clear();
@@ -39,7 +39,7 @@ internal class LiveEventGroupInfo
 
   public void RemoveLiveConstraints(IEnumerable<IEventFilterConstraint> constraints)
   {
-    constraints.ForEach<IEventFilterConstraint>((Action<IEventFilterConstraint>) (c => this.LiveConstraints.Remove(c)));
+    constraints.ForEach<IEventFilterConstraint>(c => this.LiveConstraints.Remove(c));
   }
 
   public void ClearLiveConstraints() => this.LiveConstraints.Clear();

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
         if (this._dataEntities == null)
           this._dataEntities = this._configuration.GetEntities<IDataEntity>();
         IDataEntity dataEntity;
-        return this._dataEntities.TryGetValue(id, out dataEntity) ? dataEntity : (IDataEntity) null;
+        return this._dataEntities.TryGetValue(id, out dataEntity) ? dataEntity : null;
       }
     }
 
@@ -44,14 +44,14 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
         if (this._eventEntities == null)
         {
           this._eventEntities = new Dictionary<Guid, Dictionary<Guid, ILantariaEventEntity>>();
-          foreach (IGrouping<Guid, ILantariaEventEntity> source in this._configuration.GetEventEntities().GroupBy<ILantariaEventEntity, Guid>((Func<ILantariaEventEntity, Guid>) (e => e.Identifier.ConfigurationNodeId)))
-            this._eventEntities.Add(source.Key, source.ToDictionary<ILantariaEventEntity, Guid>((Func<ILantariaEventEntity, Guid>) (e => e.DefinitionId)));
+          foreach (IGrouping<Guid, ILantariaEventEntity> source in this._configuration.GetEventEntities().GroupBy<ILantariaEventEntity, Guid>(e => e.Identifier.ConfigurationNodeId))
+            this._eventEntities.Add(source.Key, source.ToDictionary<ILantariaEventEntity, Guid>(e => e.DefinitionId));
         }
         Dictionary<Guid, ILantariaEventEntity> dictionary;
         if (!this._eventEntities.TryGetValue(nodeId, out dictionary))
-          return (ILantariaEventEntity) null;
+          return null;
         ILantariaEventEntity lantariaEventEntity;
-        return dictionary.TryGetValue(definitionId, out lantariaEventEntity) ? lantariaEventEntity : (ILantariaEventEntity) null;
+        return dictionary.TryGetValue(definitionId, out lantariaEventEntity) ? lantariaEventEntity : null;
       }
     }
 
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
             this._stateEntities.Add(stateEntity.Id, stateEntity);
         }
         ILantariaStateEntity lantariaStateEntity;
-        return this._stateEntities.TryGetValue(nodeId, out lantariaStateEntity) ? lantariaStateEntity : (ILantariaStateEntity) null;
+        return this._stateEntities.TryGetValue(nodeId, out lantariaStateEntity) ? lantariaStateEntity : null;
       }
     }
   }

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server
 		}
 
 		/// <inheritdoc />
-		IEnumerator<IServerDataInterface> IEnumerable<IServerDataInterface>.GetEnumerator () => ((IEnumerable<IDataInterface>) this).Cast<IServerDataInterface>().GetEnumerator();
+		IEnumerator<IServerDataInterface> IEnumerable<IServerDataInterface>.GetEnumerator () => this.Cast<IServerDataInterface>().GetEnumerator();
 
 		/// <inheritdoc />
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator () => ((IEnumerable<IDataInterface>) this).GetEnumerator();

@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.AnalysisParameters
 
     private void HandleAnalysisParameterItemChanged(AnalysisParameterItemChangedNotification notification)
     {
-      this.ExecuteClientMethodSafelyAsync(nameof (HandleAnalysisParameterItemChanged), (Action) (() => this.AnalysisParameterItemChanged?.Invoke((IAnalysisParametersProvider) this, new EventArgs<AnalysisParameterItemChangedNotification>(notification))), false);
+      this.ExecuteClientMethodSafelyAsync(nameof (HandleAnalysisParameterItemChanged), () => this.AnalysisParameterItemChanged?.Invoke(this, new EventArgs<AnalysisParameterItemChangedNotification>(notification)), false);
     }
   }
 }
