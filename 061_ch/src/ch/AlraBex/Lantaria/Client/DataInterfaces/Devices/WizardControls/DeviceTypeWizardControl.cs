@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.WizardControls
         {
             // Next and Finish are allowed only when every row has a type; an empty list passes,
             // since All is true for no items.
-            AllowFinish = _foundDevices.All(d => ((NetworkDeviceIdentifier)d).DeviceTypeInformation != null);
+            AllowFinish = _foundDevices.All(d => d.DeviceTypeInformation != null);
             AllowNext = AllowFinish;
             return AllowFinish;
         }
