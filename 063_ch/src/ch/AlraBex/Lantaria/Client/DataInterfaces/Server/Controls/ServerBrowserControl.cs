@@ -514,7 +514,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Controls
       {
         // Sorting is fixed to local first, then compatible, then host name, so the sort commands
         // are hidden from the column menu.
-        foreach (DXMenuItem t in ((DXSubMenuItem)e.Menu).Items)
+        foreach (DXMenuItem t in e.Menu.Items)
         {
           var item = t.Tag;
           if (item is GridStringId gridStringId)

@@ -146,7 +146,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 		private void HandleServerValidation(WizardUserControlChangingEventArgs e)
 		{
 			// cancel if server was not validated either by "Finish" or "Next"
-			var wizard = ((Control) this).GetParent<WizardDialog>();
+			var wizard = this.GetParent<WizardDialog>();
 			// Validation runs only when the wizard's Next button is not accessible, which is when
 			// this page finishes the wizard. Setting Cancel keeps the wizard open if the user
 			// declines to go on with an unverified server.
@@ -529,7 +529,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			// _checkEditAvailable
 			// 
-			this._checkEditAvailable.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this._checkEditAvailable.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this._tableLayoutPanel.SetColumnSpan(this._checkEditAvailable, 3);
 			this._checkEditAvailable.EditValue = true;
 			this._checkEditAvailable.Location = new System.Drawing.Point(3, 4);
@@ -553,7 +553,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			// _checkEditIpAddress
 			// 
-			this._checkEditIpAddress.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this._checkEditIpAddress.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this._tableLayoutPanel.SetColumnSpan(this._checkEditIpAddress, 2);
 			this._checkEditIpAddress.Location = new System.Drawing.Point(3, 251);
 			this._checkEditIpAddress.Name = global::StringTable.Get(35757);
@@ -590,7 +590,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			// _labelPort
 			// 
-			this._labelPort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this._labelPort.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this._labelPort.Location = new System.Drawing.Point(130, 6);
 			this._labelPort.Name = global::StringTable.Get(35360);
 			this._labelPort.Size = new System.Drawing.Size(35, 13);
@@ -599,7 +599,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			// _txtIpAddress
 			// 
-			this._txtIpAddress.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this._txtIpAddress.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this._txtIpAddress.Location = new System.Drawing.Point(3, 3);
 			this._txtIpAddress.Name = global::StringTable.Get(35379);
 			this._txtIpAddress.Properties.EditValueChangedDelay = 500;
@@ -614,7 +614,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			// _labelControlHelp
 			// 
-			this._labelControlHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this._labelControlHelp.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this._labelControlHelp.Appearance.Image = ch.AlraBex.Lantaria.Client.DataInterfaces.Server.Properties.Resources.help;
 			this._labelControlHelp.Appearance.Options.UseImage = true;
 			this._labelControlHelp.Location = new System.Drawing.Point(298, 3);
@@ -626,7 +626,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Server.WizardControls
 			// 
 			// _textEditPort
 			// 
-			this._textEditPort.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this._textEditPort.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this._textEditPort.EditValue = global::StringTable.Get(34997);
 			this._textEditPort.Location = new System.Drawing.Point(171, 3);
 			this._textEditPort.Name = global::StringTable.Get(34995);
