@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Wpf.Devices.Controls.Systems
             // The view model is the one declared in XAML on RootContainer, not the control's own
             // DataContext.
             _viewModel = (SystemsBrowserViewModel)(RootContainer).DataContext;
-            ((Bindable)_viewModel).PropertyChanged +=
+            _viewModel.PropertyChanged +=
                 OnViewModelPropertyChanged;
         }
 
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Wpf.Devices.Controls.Systems
             // Both handlers remove themselves, so after the first unload a new Loaded does not
             // resubscribe to the view model disposed below.
             Unloaded -= OnControlUnloaded;
-            ((Bindable)_viewModel).PropertyChanged -=
+            _viewModel.PropertyChanged -=
                 OnViewModelPropertyChanged;
             _viewModel.Dispose();
         }
