@@ -197,7 +197,7 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
             // drop their node.
             _serverBrowser = null;
 
-            _applicationEnvironmentService.DispatcherInvoke((System.Action)(() =>
+            _applicationEnvironmentService.DispatcherInvoke(() =>
             {
                 lock (_serversLock)
                 {
@@ -220,7 +220,7 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
                         }
                     }
                 }
-            }));
+            });
         }
     }
 
@@ -302,7 +302,7 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
 
     private void OnServerDisappeared(IServerBrowser list, EventArgs<ServerIdentifier> args)
     {
-        _applicationEnvironmentService.DispatcherInvoke((System.Action)(() =>
+        _applicationEnvironmentService.DispatcherInvoke(() =>
         {
             lock (_serversLock)
             {
@@ -320,13 +320,13 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
                     }
                 }
             }
-        }));
+        });
     }
 
 
     private void OnServerUpdated(Lantaria.Client.DataInterfaces.Server.IServerDataInterface server, System.EventArgs e)
     {
-        _applicationEnvironmentService.DispatcherInvoke((System.Action)(() =>
+        _applicationEnvironmentService.DispatcherInvoke(() =>
         {
             lock (_serversLock)
             {
@@ -346,7 +346,7 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
                     server.Updated += OnServerUpdated;
                 }
             }
-        }));
+        });
     }
 
 
@@ -363,7 +363,7 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
 
             var serverDisplayName = server.DisplayName;
 
-            _applicationEnvironmentService.DispatcherInvoke((System.Action)(() =>
+            _applicationEnvironmentService.DispatcherInvoke(() =>
             {
                 lock (_serverBrowserLock)
                 {
@@ -388,7 +388,7 @@ public class ServerBrowserViewModel : LantariaViewModel, IDisposable
                         }
                     }
                 }
-            }));
+            });
         }
         catch (Exception exception)
         {
