@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters
             return false;
          }
 
-         if ((object)this == (object)other)
+         if (this == other)
          {
             return true;
          }

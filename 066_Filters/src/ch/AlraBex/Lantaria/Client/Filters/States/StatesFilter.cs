@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.States
          // both live and historical mode.
          if (m_stateValuesCriterion.StateValues.Any())
          {
-            constraints.Add((IStatesFilterConstraint)m_stateValuesCriterion.ExtractConstraint());
+            constraints.Add(m_stateValuesCriterion.ExtractConstraint());
          }
 
          return constraints;
