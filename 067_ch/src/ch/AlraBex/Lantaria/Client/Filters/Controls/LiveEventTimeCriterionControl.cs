@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Client.Filters.Controls
             }
             else
             {
-                liveEventTimeCriterion.BufferSize = (int)((ImageComboBoxItem)m_cmbBufferSize.Properties.Items[0]).Value;
+                liveEventTimeCriterion.BufferSize = (int)m_cmbBufferSize.Properties.Items[0].Value;
             }
 
             liveEventTimeCriterion.IsStartWithEmptyBuffer = m_optStartWithEmptyBuffer.Checked;
