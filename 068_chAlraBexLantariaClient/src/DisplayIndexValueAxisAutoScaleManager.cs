@@ -50,7 +50,7 @@ internal class DisplayIndexValueAxisAutoScaleManager : IValueAxisAutoScaleManage
 		{
 			// Example: highest index 3 gives a range of -0.5 to 3.5; with no indexed traces it is
 			// -0.5 to 0.5.
-			m_valueAxis.RangeMax = (float)num + 0.5f;
+			m_valueAxis.RangeMax = num + 0.5f;
 		}
 	}
 

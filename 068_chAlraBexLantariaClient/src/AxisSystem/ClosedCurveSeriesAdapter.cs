@@ -288,8 +288,8 @@ public class ClosedCurveSeriesAdapter : InterpolatedCurveSeriesAdapter
 
             int closestIndex = seriesIndex + 1;
 
-            double closestIndexAsDouble = (double)m_poleIndexMap[seriesIndex % m_poleIndexMap.Count];
-            double closestIndexAsDoubleClosest = (double)m_poleIndexMap[closestIndex % m_poleIndexMap.Count];
+            double closestIndexAsDouble = m_poleIndexMap[seriesIndex % m_poleIndexMap.Count];
+            double closestIndexAsDoubleClosest = m_poleIndexMap[closestIndex % m_poleIndexMap.Count];
 
             curveIndex =
                 LantariaMath.Interpolate(poleIndex, seriesIndex, closestIndex,
@@ -298,7 +298,7 @@ public class ClosedCurveSeriesAdapter : InterpolatedCurveSeriesAdapter
         else
         {
             // We're on the rounded value of the curve index
-            curveIndex = (double)m_poleIndexMap[seriesIndex];
+            curveIndex = m_poleIndexMap[seriesIndex];
         }
 
         return true;

@@ -612,7 +612,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                 IsValidData = m_plotMeasurement.IsValidData;
 
                 //since a single value is also visualized with an axis we need to make sure the axis starts at 0 independent if the value is positive or negative
-                ((Range<float>)Range).SetRange(Math.Min(0,m_value), Math.Max(0, m_value), true);
+                Range.SetRange(Math.Min(0,m_value), Math.Max(0, m_value), true);
             }
             else
             {

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
             // Throws an InvalidCastException if the series is not an IDataSeries. It throws an
             // ArgumentException if the series is an IDataSeries but is not configured as a rotor
             // series.
-            m_rotorSeriesConfiguration = ((IDataSeries)series).SeriesConfiguration as RotorSeriesConfiguration;
+            m_rotorSeriesConfiguration = series.SeriesConfiguration as RotorSeriesConfiguration;
             if (m_rotorSeriesConfiguration == null)
             {
                 throw new ArgumentException(Resources.LantariaErrorNotRotorSeries + Environment.NewLine +
@@ -233,8 +233,8 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     if (angleDimension == null)
                         throw new NotSupportedException(Resources.LantariaCurveInvalidDimensionTypeAngle);
 
-                    var minimumAngleValue = angleDimension.Unit.ConvertFromReference(((PhysicalValue)angleDimension.AngleConvention.MinimumValue).Value);
-                    var maximumAngleValue = angleDimension.Unit.ConvertFromReference(((PhysicalValue)angleDimension.AngleConvention.MaximumValue).Value);
+                    var minimumAngleValue = angleDimension.Unit.ConvertFromReference(angleDimension.AngleConvention.MinimumValue.Value);
+                    var maximumAngleValue = angleDimension.Unit.ConvertFromReference(angleDimension.AngleConvention.MaximumValue.Value);
                     var angleStepSize = m_stepSeries.GetStepSize<Single>(seriesDimension);
                     for (int i = 0; i < amplitudeSorted.Count(); i++)
                     {

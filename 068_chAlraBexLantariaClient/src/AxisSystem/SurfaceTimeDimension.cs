@@ -167,7 +167,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
                     lock (m_range)
                     {
                         //set the range from the surface range since these are features of the surface. 
-                        ((Range<DateTime>)m_range).SetRange(min, max, true);
+                        m_range.SetRange(min, max, true);
                     }
                 }
                 else
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Lantaria.Client.AxisSystem
 
                     lock (m_range)
                     {
-                        ((Range<DateTime>)m_range).SetRange(min, max, true);
+                        m_range.SetRange(min, max, true);
                     }
                 }
             }

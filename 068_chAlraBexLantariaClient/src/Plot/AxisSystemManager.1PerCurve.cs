@@ -49,7 +49,7 @@ internal class WaveformAxisSystemManager1PerCurve : OverlaidCartesian2DPlotAxisS
 
             // Baseline is forced Off when the plot model does not support it, whatever
             // BaselineMode holds.
-            AddCurve((ISeries1Index)series, SeriesDimensionType.Amplitude, SubAreaComponentType.Main,
+            AddCurve(series, SeriesDimensionType.Amplitude, SubAreaComponentType.Main,
                 _waveformPlotModel.SupportsBaseline ? _waveformPlotModel.BaselineMode : BaselineMode.Off, false,
                 AxisType.ValueAxis, curveSeries);
         }

@@ -1262,8 +1262,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             // other new series get fresh settings.
                             if (s is IDataSeries dataSeries && oldDescriptors.TryGetValue(s.DataIdentifier, out SeriesDescriptor oldDescriptor))
                             {
-                                dataSeries.UpdateFromDescriptor(oldDescriptors[((ISeries)dataSeries).DataIdentifier], true);
-                                seriesThatCanBeUpdated.Add((ISeries)dataSeries);
+                                dataSeries.UpdateFromDescriptor(oldDescriptors[dataSeries.DataIdentifier], true);
+                                seriesThatCanBeUpdated.Add(dataSeries);
                             }
                             else
                             {

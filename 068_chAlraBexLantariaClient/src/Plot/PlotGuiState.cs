@@ -117,7 +117,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                                         // built around it to read back the unescaped text.
                                         var data = legendLayoutReader.ReadString();
                                         var element = new System.Security.SecurityElement("DockingStates", data);
-                                        LegendLayout = element.Text as string;
+                                        LegendLayout = element.Text;
                                     }
                                 }
                             } while (legendLayoutReader.Read());

@@ -342,7 +342,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             IEnumerable<AngularValueAxis> candidates = GetAxes(yAxisMode, group).OfType<AngularValueAxis>().Where((AngularValueAxis a) => a.OriginAtProbeLocation == originAtProbeLocation && a.RotationDirection == rotationDirection);
             // SingleOrDefault throws if two existing axes match, so each combination must map to
             // at most one axis.
-            AngularValueAxis angularAxis = originAtProbeLocation ? candidates.SingleOrDefault((AngularValueAxis a) => (PhysicalValue)a.ProbeOrientation == (PhysicalValue)probeOrientation && (PhysicalValue)a.TachoOrientation == (PhysicalValue)tachoOrientation) : candidates.SingleOrDefault();
+            AngularValueAxis angularAxis = originAtProbeLocation ? candidates.SingleOrDefault((AngularValueAxis a) => a.ProbeOrientation == probeOrientation && a.TachoOrientation == tachoOrientation) : candidates.SingleOrDefault();
             if (angularAxis == null) {
                 angularAxis = GetNewAngularValueAxis(yAxisMode, probeOrientation, tachoOrientation, rotationDirection, originAtProbeLocation);
             }
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             }
             // The group must be set before ApplyDefaultAxisSettings, which picks defaults by the
             // group's positions.
-            AngularValueAxis angularAxis = new AngularValueAxis((PlotModel)this, probeOrientation, tachoOrientation, rotationDirection, originAtProbeLocation) {
+            AngularValueAxis angularAxis = new AngularValueAxis(this, probeOrientation, tachoOrientation, rotationDirection, originAtProbeLocation) {
                 AxisPositionGroup = group
             };
             this.ApplyDefaultAxisSettings(angularAxis);
@@ -649,7 +649,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
                 // Speed constraints are extracted from the active axis systems and sent on top of
                 // the base zoom constraints.
                 global::System.Collections.Generic.Dictionary<Guid, global::System.Collections.Generic.ICollection<IDataFilterConstraint>> dictionary = this._speedDataConstraintExtractor.ExtractConstraints(this.ActiveAxisSystemElements);
-                this.NotifySmartLoadingFilterChanged((SmartLoader)ZoomSmartLoader.Instance, dictionary);
+                this.NotifySmartLoadingFilterChanged(ZoomSmartLoader.Instance, dictionary);
             }
         }
         private void InitializeAxisPositionGroups() {

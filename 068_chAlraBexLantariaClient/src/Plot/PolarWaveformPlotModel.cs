@@ -242,7 +242,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // originAtProbeLocation is not part of the match and only applies when a new axis is
       // created. SingleOrDefault throws if two matching axes exist.
       AngularValueAxis axis = GetAxes(yAxisMode, axisPositionGroup)
-        .OfType<AngularValueAxis>().SingleOrDefault(a => (PhysicalValue)a.TachoOrientation == (PhysicalValue)tachoOrientation
+        .OfType<AngularValueAxis>().SingleOrDefault(a => a.TachoOrientation == tachoOrientation
                                                          && a.RotationDirection == rotationDirection);
 
       return axis ?? GetNewAngularValueAxis(yAxisMode, tachoOrientation, rotationDirection, originAtProbeLocation);

@@ -888,7 +888,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 foreach (Guid id in dataEntitySeriesDataIdentifier.Ids)
                 {
                     // We take the instantiated entity based on its id and check if it is currently active
-                    if (!instantiatedDataEntities.TryGetValue(id, out IDataEntity dataEntity) || !((IConfigurationValidable)dataEntity).IsActive)
+                    if (!instantiatedDataEntities.TryGetValue(id, out IDataEntity dataEntity) || !dataEntity.IsActive)
                     {
                         SeriesDescriptors.Remove(descriptor);
                         HandleSeriesDescriptorRemoved(descriptor);

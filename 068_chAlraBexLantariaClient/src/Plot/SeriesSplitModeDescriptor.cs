@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             default:
                                 throw new NotSupportedException("Unknown time range type");
                         }
-                        ((IXmlSerializable)timeRangeDescriptor).ReadXml(innerInner);
+                        timeRangeDescriptor.ReadXml(innerInner);
                         list.Add(timeRangeDescriptor);
                     }
                 }
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             foreach (var timeRange in timeRangeDescriptors)
             {
                 writer.WriteStartElement(XML_ELEMENT_TIME_RANGE_DESCRIPTOR_ITEM);
-                ((IXmlSerializable)timeRange).WriteXml(writer);
+                timeRange.WriteXml(writer);
                 writer.WriteEndElement();
             }
             writer.WriteEndElement();

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Gets the amplitude <see cref="PhysicalQuantity"/>.
         /// </summary>
         [PublicAPI]
-        public PhysicalQuantity AmplitudePhysicalQuantity => ((IAlarmsOwner)m_vectorDataEntity).PhysicalQuantity;
+        public PhysicalQuantity AmplitudePhysicalQuantity => m_vectorDataEntity.PhysicalQuantity;
         
         /// <summary>
         /// Gets the phase <see cref="PhysicalQuantity"/>

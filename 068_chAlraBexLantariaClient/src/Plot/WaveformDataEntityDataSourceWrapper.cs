@@ -14,7 +14,7 @@ internal class WaveformDataEntityDataSourceWrapper : DataEntityDataSourceWrapper
     /// <summary>
     /// The parent must be an IDynamicDataEntity or the cast throws.
     /// </summary>
-    public SamplingMode SamplingMode => ((IDynamicDataEntity)m_dataEntity.ParentWaveformDataEntity).Sampling.Mode;
+    public SamplingMode SamplingMode => m_dataEntity.ParentWaveformDataEntity.Sampling.Mode;
 
     public WaveformDataEntityDataSourceWrapper(IWaveformPointDataEntity dataEntity) : 
         base(dataEntity)

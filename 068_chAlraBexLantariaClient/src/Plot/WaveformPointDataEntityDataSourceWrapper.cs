@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// Gets the <see cref="SamplingMode"/>.
         /// </summary>
         [PublicAPI]
-        public SamplingMode SamplingMode => ((IDynamicDataEntity)m_dataEntity.ParentWaveformDataEntity).Sampling.Mode;
+        public SamplingMode SamplingMode => m_dataEntity.ParentWaveformDataEntity.Sampling.Mode;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="WaveformPointDataEntityDataSourceWrapper"/> class.

@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
         /// </summary>
         public bool CanMoveToIndex(double index)
         {
-            return index >= 0.0 && index <= (double)m_series.PointCount - 1.0;
+            return index >= 0.0 && index <= m_series.PointCount - 1.0;
         }
 
         public void SetSeries(ISeries1Index series, double indexA, double indexB, bool propagateSync, bool useCursorSmartLoader)
@@ -324,7 +324,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                                 {
                                     // Only A still maps onto the new data, so B is clamped to the
                                     // last point. The spacing is then rebuilt from B's end.
-                                    num2 = (double)series.PointCount - 1.0;
+                                    num2 = series.PointCount - 1.0;
                                     indexMode2 = IndexMode.BetweenTwoPoints;
                                     float num3 = (float)SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension - (float)SingleDataCursorA.CurrentCursorDataPointValues.CursorValueForReferenceDimension;
                                     float num4;
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                                     indexMode2 = (series.GetValue(num, seriesDimension, out num6) ? series.GetIndex(new CursorDataPointValues(seriesDimension, num6 + num5), out num2) : IndexMode.OnDataPoint);
                                     if (indexMode2 == IndexMode.OnDataPoint)
                                     {
-                                        num2 = (double)series.PointCount - 1.0;
+                                        num2 = series.PointCount - 1.0;
                                         indexMode2 = IndexMode.BetweenTwoPoints;
                                     }
                                 }
@@ -365,7 +365,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                                 indexMode2 = series.GetIndex(SingleDataCursorB.CurrentCursorDataPointValues, out num2);
                                 if (indexMode != IndexMode.OnDataPoint && indexMode2 == IndexMode.OnDataPoint)
                                 {
-                                    num2 = (double)series.PointCount - 1.0;
+                                    num2 = series.PointCount - 1.0;
                                     indexMode2 = IndexMode.BetweenTwoPoints;
                                     TimeSpan timeSpan = (DateTime)SingleDataCursorB.CurrentCursorDataPointValues.CursorValueForReferenceDimension - (DateTime)SingleDataCursorA.CurrentCursorDataPointValues.CursorValueForReferenceDimension;
                                     DateTime dateTime;
@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
                                     indexMode2 = (series.GetValue(num, seriesDimension, out dateTime2) ? series.GetIndex(new CursorDataPointValues(seriesDimension, dateTime2 + timeSpan2), out num2) : IndexMode.OnDataPoint);
                                     if (indexMode2 == IndexMode.OnDataPoint)
                                     {
-                                        num2 = (double)series.PointCount - 1.0;
+                                        num2 = series.PointCount - 1.0;
                                         indexMode2 = IndexMode.BetweenTwoPoints;
                                     }
                                 }
