@@ -29,7 +29,7 @@ internal class TagList
             // Capacity doubles when full, so 16 grows to 32, then 64; appends stay amortized
             // constant time.
             int[] int32 = new int[this.count * 2];
-            Array.Copy((Array)this.items, 0, (Array)int32, 0, this.count);
+            Array.Copy(items, 0, int32, 0, this.count);
             this.items = int32;
         }
         this.items[this.count] = value;
@@ -45,7 +45,7 @@ internal class TagList
         int[] int32 = new int[this.count];
         // Copies only the first count slots, so unused capacity never leaks into the result; an
         // empty list gives a zero-length array.
-        Array.Copy((Array)this.items, 0, (Array)int32, 0, this.count);
+        Array.Copy(items, 0, int32, 0, this.count);
         return int32;
     }
 }

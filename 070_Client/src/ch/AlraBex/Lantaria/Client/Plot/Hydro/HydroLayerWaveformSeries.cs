@@ -222,7 +222,7 @@ public sealed class HydroLayerWaveformSeries : WaveformBaseSeries<HydroWaveformD
             // When the upper limit is the last point, the range is widened by one index on each
             // side so positions just past the last pole and just before the lower limit still
             // count as visible.
-            return index >= lowerIndexLimit - 1.0 && index <= (double)base.PointCount;
+            return index >= lowerIndexLimit - 1.0 && index <= PointCount;
         }
         return base.IsIndexInRange(index, lowerIndexLimit, upperIndexLimit);
     }
