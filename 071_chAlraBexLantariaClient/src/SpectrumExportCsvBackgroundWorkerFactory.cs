@@ -38,7 +38,7 @@ internal class SpectrumExportCsvBackgroundWorkerFactory : IExportBackgroundWorke
         // another type throws InvalidCastException here.
         return result
             && exportConfiguration.ActiveDataExportType == ExportType.Csv
-            && ((ExportConfigurationBase)exportConfiguration).CsvExportConfiguration.ExportAllData;
+            && exportConfiguration.CsvExportConfiguration.ExportAllData;
     }
 
     public IDataExportBackgroundWorker CreateBackgroundWorker(IDataHandlingDataProvider dataProvider, IReadOnlyList<ExportDataInfo> exportDataInfos, ViewExportConfiguration exportConfiguration, string folder)
@@ -52,7 +52,7 @@ internal class SpectrumExportCsvBackgroundWorkerFactory : IExportBackgroundWorke
         var filePath = Path.Combine(folder, filename);
 
         // The header delegates are passed in here; the base worker throws if either is null.
-        return new SpectrumExportCsvBackgroundWorker(dataProvider, exportDataInfos, ((ExportConfigurationBase)exportConfiguration).CsvExportConfiguration, filePath,
+        return new SpectrumExportCsvBackgroundWorker(dataProvider, exportDataInfos, exportConfiguration.CsvExportConfiguration, filePath,
             ExportHelper.GetTimeColumnHeader, ExportHelper.GetFloatColumnHeader);
     }
 }

@@ -35,7 +35,7 @@ internal class SpectrumExportExcelBackgroundWorkerFactory : IExportBackgroundWor
         // another type throws InvalidCastException here.
         return result
             && exportConfiguration.ActiveDataExportType == ExportType.Excel
-            && ((ExportConfigurationBase)exportConfiguration).ExcelExportConfiguration.ExportAllData;
+            && exportConfiguration.ExcelExportConfiguration.ExportAllData;
     }
 
     public IDataExportBackgroundWorker CreateBackgroundWorker(IDataHandlingDataProvider dataProvider, IReadOnlyList<ExportDataInfo> exportDataInfos, ViewExportConfiguration exportConfiguration, string folder)
@@ -48,6 +48,6 @@ internal class SpectrumExportExcelBackgroundWorkerFactory : IExportBackgroundWor
 
         var filePath = Path.Combine(folder, filename);
 
-        return new SpectrumExportExcelBackgroundWorker(dataProvider, exportDataInfos, ((ExportConfigurationBase)exportConfiguration).ExcelExportConfiguration, filePath);
+        return new SpectrumExportExcelBackgroundWorker(dataProvider, exportDataInfos, exportConfiguration.ExcelExportConfiguration, filePath);
     }
 }

@@ -38,7 +38,7 @@ internal class StaticDataExportCsvBackgroundWorkerFactory : IExportBackgroundWor
         // another type throws InvalidCastException here.
         return result
             && exportConfiguration.ActiveDataExportType == ExportType.Csv
-            && ((ExportConfigurationBase)exportConfiguration).CsvExportConfiguration.ExportAllData;
+            && exportConfiguration.CsvExportConfiguration.ExportAllData;
     }
 
     public IDataExportBackgroundWorker CreateBackgroundWorker(IDataHandlingDataProvider dataProvider, IReadOnlyList<ExportDataInfo> exportDataInfos, ViewExportConfiguration exportConfiguration, string folder)
@@ -51,7 +51,7 @@ internal class StaticDataExportCsvBackgroundWorkerFactory : IExportBackgroundWor
 
         var filePath = Path.Combine(folder, filename);
 
-        return new StaticDataExportCsvBackgroundWorker(dataProvider, exportDataInfos, ((ExportConfigurationBase)exportConfiguration).CsvExportConfiguration, filePath,
+        return new StaticDataExportCsvBackgroundWorker(dataProvider, exportDataInfos, exportConfiguration.CsvExportConfiguration, filePath,
             ExportHelper.GetTimeColumnHeader, ExportHelper.GetFloatColumnHeader);
     }
 }

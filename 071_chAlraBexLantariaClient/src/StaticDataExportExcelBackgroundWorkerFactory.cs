@@ -35,7 +35,7 @@ internal class StaticDataExportExcelBackgroundWorkerFactory : IExportBackgroundW
         // another type throws InvalidCastException here.
         return result
             && exportConfiguration.ActiveDataExportType == ExportType.Excel
-            && ((ExportConfigurationBase)exportConfiguration).ExcelExportConfiguration.ExportAllData;
+            && exportConfiguration.ExcelExportConfiguration.ExportAllData;
     }
 
     public IDataExportBackgroundWorker CreateBackgroundWorker(IDataHandlingDataProvider dataProvider, IReadOnlyList<ExportDataInfo> exportDataInfos, ViewExportConfiguration exportConfiguration, string folder)
@@ -48,6 +48,6 @@ internal class StaticDataExportExcelBackgroundWorkerFactory : IExportBackgroundW
 
         var filePath = Path.Combine(folder, filename);
 
-        return new StaticDataExportExcelBackgroundWorker(dataProvider, exportDataInfos, ((ExportConfigurationBase)exportConfiguration).ExcelExportConfiguration, filePath);
+        return new StaticDataExportExcelBackgroundWorker(dataProvider, exportDataInfos, exportConfiguration.ExcelExportConfiguration, filePath);
     }
 }

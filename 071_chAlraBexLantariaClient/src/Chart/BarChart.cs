@@ -195,7 +195,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             base.Initialize();
 
-            foreach (SingleData singleData in ((SingleDataAxisSystem)Cartesian2DAxisSystem).SingleDataList)
+            foreach (SingleData singleData in Cartesian2DAxisSystem.SingleDataList)
             {
                 AddAxisSystemData(singleData);
             }
@@ -263,17 +263,17 @@ namespace ch.AlraBex.Lantaria.Client.Chart
         {
             base.RegisterAxisSystemEvents();
 
-            ((SingleDataAxisSystem)Cartesian2DAxisSystem).SingleDataAdded +=
+            Cartesian2DAxisSystem.SingleDataAdded +=
                 OnAxisSystemSingleDataAdded;
-            ((SingleDataAxisSystem)Cartesian2DAxisSystem).SingleDataRemoved +=
+            Cartesian2DAxisSystem.SingleDataRemoved +=
                 OnAxisSystemSingleDataRemoved;
         }
 
         protected override void UnregisterAxisSystemEvents()
         {
-            ((SingleDataAxisSystem)Cartesian2DAxisSystem).SingleDataAdded -=
+            Cartesian2DAxisSystem.SingleDataAdded -=
                 OnAxisSystemSingleDataAdded;
-            ((SingleDataAxisSystem)Cartesian2DAxisSystem).SingleDataRemoved -=
+            Cartesian2DAxisSystem.SingleDataRemoved -=
                 OnAxisSystemSingleDataRemoved;
 
             base.UnregisterAxisSystemEvents();

@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
             var chartAxisSystemGroupSeries = plotModel.GetAxisSystemElementSeries(AxisSystemGroup, yAxisMode).ToArray(); // ToArray important to get a copy for multithreading safety (because the collection will be affected by series reassignment to other group)
 
-            var allSeries = ((SeriesDocumentModel)plotModel).Series.OfType<IDataSeries>();
+            var allSeries = plotModel.Series.OfType<IDataSeries>();
 
             return ComputeHeaderText(ChartOwner, chartAxisSystemGroupSeries, allSeries);
         }

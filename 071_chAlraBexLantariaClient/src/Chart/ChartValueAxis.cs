@@ -424,7 +424,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 minValue = ringSector.MinAmplitude;
                 maxValue = ringSector.MaxAmplitude;
-                fromRectifier = ((IDataEntity)alarm.DataEntity).PreferredRectifier;
+                fromRectifier = alarm.DataEntity.PreferredRectifier;
                 plotMinValue = new PhysicalValue(float.NegativeInfinity, minValue.Unit, true);
                 plotMaxValue = new PhysicalValue(float.PositiveInfinity, maxValue.Unit, true);
             }

@@ -432,7 +432,7 @@ public abstract class CurveBasedChartSeries : ChartSeries
         // In additon, actually, for live plot, the IDataSeries objects are LivePlotSeriesProvider objects
         // created in point data set provider with all the samples, combined with lp dataset decimation factor
         // for display...
-        if (Chart is null || ((SeriesDocumentModel)Chart.AxisSystem.PlotModel).IsLiveData)
+        if (Chart is null || Chart.AxisSystem.PlotModel.IsLiveData)
         {
             return false;
         }

@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
 
                 if (dataSeries[this.PolarChart.TrendXDimensionType] is ISeriesDimensionFloat
                         rotationSpeedDimension
-                    && dataSeries.GetValue((double) index, rotationSpeedDimension, out float rotationSpeedValue))
+                    && dataSeries.GetValue(index, rotationSpeedDimension, out float rotationSpeedValue))
                 {
                     return GetRotationSpeedValueText(rotationSpeedDimension, rotationSpeedValue);
                 }
@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
                 var dataSeries = (ISeries1Index)this.m_radialCurveDimension.SeriesDimension.Series;
 
                 if (dataSeries[this.PolarChart.TrendXDimensionType] is ISeriesDimensionFloat elapsedTimeDimension
-                    && dataSeries.GetValue((double) index, elapsedTimeDimension,
+                    && dataSeries.GetValue(index, elapsedTimeDimension,
                         out float elapsedTimeValue))
                 {
                     return GetElapsedTimeValueText(elapsedTimeDimension, elapsedTimeValue);
@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart
             {
                 var dataSeries = (ISeries1Index)this.m_radialCurveDimension.SeriesDimension.Series;
                 if (dataSeries[this.PolarChart.TrendXDimensionType] is ISeriesDimensionDateTime timeDimension
-                    && dataSeries.GetValue((double) index, timeDimension, out DateTime time))
+                    && dataSeries.GetValue(index, timeDimension, out DateTime time))
                 {
                     labelValue = time.GetTimeText();
                 }

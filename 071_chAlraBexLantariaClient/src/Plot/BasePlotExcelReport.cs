@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     foreach (ISeriesDimension d in availableMetaDataSeriesDimensions)
                     {
                         object valueAtIndex;
-                        if (!s.GetValue((double)index, d, out valueAtIndex))
+                        if (!s.GetValue(index, d, out valueAtIndex))
                         {
                             // A value that cannot be read is stored as NaN. Equals treats two
                             // boxed float NaN values as equal, so points missing in both series
@@ -368,8 +368,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private void ResizeColumnsToBestFitWidths()
         {
-            ResizeColumnsToBestFitWidths(DataSet.Series, (Font)m_xrTableData.Font, m_xrTableSeriesHeader, m_xrTableSeries);
-            ResizeColumnsToBestFitWidths(DataSet.Data, (Font)m_xrTableSeries.Font, m_xrTableDataHeader, m_xrTableData);
+            ResizeColumnsToBestFitWidths(DataSet.Series, m_xrTableData.Font, m_xrTableSeriesHeader, m_xrTableSeries);
+            ResizeColumnsToBestFitWidths(DataSet.Data, m_xrTableSeries.Font, m_xrTableDataHeader, m_xrTableData);
             // The separator band spans the data table, so it matches the data table's final width.
             m_xrTableSeparator.Width = m_xrTableData.Width;
         }
@@ -458,7 +458,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 for (int colIndex = 0; colIndex < row.Cells.Count; colIndex++)
                 {
-                    int width = TextRenderer.MeasureText(row.Cells[colIndex].Text, (Font)headerTable.Font).Width;
+                    int width = TextRenderer.MeasureText(row.Cells[colIndex].Text, headerTable.Font).Width;
                     if (optimalColumnWidthsInch.Count <= colIndex)
                     {
                         if (width < MIN_COLUMN_WIDTH_PX)

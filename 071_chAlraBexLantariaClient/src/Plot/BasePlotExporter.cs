@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     using (EncoderParameters parameters = new EncoderParameters(1))
                     {
-                        parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)exportConfiguration.ImageQualityPercent);
+                        parameters.Param[0] = new EncoderParameter(Encoder.Quality, exportConfiguration.ImageQualityPercent);
                         image.Save(saveFilePath, codec, parameters);
                     }
                 }

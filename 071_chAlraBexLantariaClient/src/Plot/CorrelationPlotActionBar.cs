@@ -65,7 +65,7 @@ public class CorrelationPlotActionBar : DevExpress.XtraEditors.XtraUserControl
     /// </summary>
     private void ApplyModelToView()
     {
-        this.BeginInvokeInMainThread((Action)delegate
+        this.BeginInvokeInMainThread(delegate
         {
             // The handler is detached while Checked is set so that reflecting the model does not
             // log a user action and write the value back to the model.
@@ -110,7 +110,7 @@ public class CorrelationPlotActionBar : DevExpress.XtraEditors.XtraUserControl
         UserActionLogger.Log("\ue082\uf6ba\u1ece\uf73a\uf7cc\ue4b4\uf741\u1ec4\uf734\uf744\ue126\uf75a\uf79c\ue37f\uf75a\uf748\ue4b0\uf79a\uf745\u1eec\uf741", "\ue080\uf6b7\u1c9f\uf701\uf740\uf708\ue128\uf740\u1ea1\uf754\uf751\uf70a\ue116\uf752\uf7dd\ue313\uf75a\uf712\ue5ca\uf747\uf737\u1f1d", new object[1] { this.m_checkButtonCompensation.Checked });
         // The compensation button is hidden by default, so this runs only if something makes it
         // visible.
-        this.ExecuteTask((Action)delegate
+        this.ExecuteTask(delegate
         {
             this.ActionBarViewModel.ApplySlowRollCompensation(this.m_checkButtonCompensation.Checked);
         }, this._logger, "\ue081\uf6a7\u1c9c\uf759\ue301\uf700\uf741\ue107\uf769\uf74c\uf75e\ue11a\uf731\uf78b\ue77a\uf720\uf75c\ue4d0\uf74a\uf745\u1e84\uf740\uf75e\ue4d8\uf764", true);
@@ -119,7 +119,7 @@ public class CorrelationPlotActionBar : DevExpress.XtraEditors.XtraUserControl
     private void OnCheckButtonTrendsCheckedChanged(object sender, EventArgs e)
     {
         UserActionLogger.Log("\ue080\uf6b7\u1cb0\uf75e\ue32b\uf72a\uf70a\ue11d\uf72a\u1ed9\uf745\uf751\uf73c\ue4dc\uf70a\uf7f3\ue7a6\uf71c\uf77c\ue5fb\uf755\uf75a\uf775", "\ue08e\uf6a2\u1ca0\uf712\uf75e", new object[1] { this.m_checkButtonTrends.Checked });
-        this.ExecuteTask((Action)delegate
+        this.ExecuteTask(delegate
         {
             this.ActionBarViewModel.SetTrendsVisible(this.m_checkButtonTrends.Checked);
         }, this._logger, "\ue080\uf6b7\u1cb0\uf75e\ue32b\uf72a\uf70a\ue11d\uf72a\u1ed9\uf745\uf751\uf73c\ue4dc\uf70a\uf7f3\ue7a6\uf71c\uf77c\ue5fb\uf755\uf75a\uf775", true);
@@ -218,7 +218,7 @@ public class CorrelationPlotActionBar : DevExpress.XtraEditors.XtraUserControl
         this.m_layoutControl.Size = new System.Drawing.Size(160, 20);
         this.m_layoutControl.TabIndex = 1;
         this.m_checkButtonTrends.Anchor = AnchorStyles.Left;
-        this.m_checkButtonTrends.Appearance.Font = new System.Drawing.Font("\ue5f2\uf748\uf724\uf75f\uf751\uf750\ue0cc\uf74f\u1eea\uf751\uf724", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+        this.m_checkButtonTrends.Appearance.Font = new System.Drawing.Font("\ue5f2\uf748\uf724\uf75f\uf751\uf750\ue0cc\uf74f\u1eea\uf751\uf724", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.m_checkButtonTrends.Appearance.Options.UseFont = true;
         this.m_checkButtonTrends.Location = new System.Drawing.Point(337, 0);
         this.m_checkButtonTrends.Margin = new Padding(3, 0, 3, 3);
@@ -228,7 +228,7 @@ public class CorrelationPlotActionBar : DevExpress.XtraEditors.XtraUserControl
         this.m_checkButtonTrends.Text = "\ue4f5\uf73f\uf70f\uf712\uf720\uf79b\ue07e\uf74b";
         this.m_checkButtonTrends.CheckedChanged += new EventHandler(OnCheckButtonTrendsCheckedChanged);
         this.m_checkButtonCompensation.Anchor = AnchorStyles.Left;
-        this.m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font("\ue5f2\uf748\uf724\uf75f\uf751\uf750\ue0cc\uf74f\u1eea\uf751\uf724", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+        this.m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font("\ue5f2\uf748\uf724\uf75f\uf751\uf750\ue0cc\uf74f\u1eea\uf751\uf724", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.m_checkButtonCompensation.Appearance.Options.UseFont = true;
         this.m_checkButtonCompensation.Location = new System.Drawing.Point(443, 0);
         this.m_checkButtonCompensation.Margin = new Padding(3, 0, 3, 3);

@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         public override void ApplyChanges()
         {
-            var oldXSeriesDataIdentifier = (((SeriesDocumentModel)_correlationPlot.PlotViewModel.PlotModel).Series)
+            var oldXSeriesDataIdentifier = (_correlationPlot.PlotViewModel.PlotModel.Series)
                 .OfType<XChannelCorrelationSeries>()
                 .Select(s => s.DataEntitySeriesDataIdentifier)
                 .FirstOrDefault();
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         /// </summary>
         private T GetSingleChannelSeriesDimensionProperty<T>(Guid seriesId, Func<ISeriesDimensionFloat, T> action) where T : class
         {
-            var series = (((SeriesDocumentModel)_correlationPlot.PlotViewModel.PlotModel).Series)
+            var series = (_correlationPlot.PlotViewModel.PlotModel.Series)
                 .OfType<SingleChannelCorrelationSeries>()
                 .SingleOrDefault(s => s.Id == seriesId);
 
@@ -263,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var dimensions = new List<ISeriesDimensionFloat>();
             foreach (var seriesId in seriesIds)
             {
-                var series = (((SeriesDocumentModel)_correlationPlot.PlotViewModel.PlotModel).Series)
+                var series = (_correlationPlot.PlotViewModel.PlotModel.Series)
                     .OfType<SingleChannelCorrelationSeries>()
                     .SingleOrDefault(s => s.Id == seriesId);
                 ISeriesDimensionFloat dimension = null;
@@ -290,10 +290,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         private void SwitchXSeries(ISeriesDataIdentifier oldXSeriesDataIdentifier, ISeriesDataIdentifier newXSeriesDataIdentifier)
         {
-            var oldXSeriesList = ((SeriesDocumentModel)_correlationPlot.PlotViewModel.PlotModel).Series.Where(s => s.DataIdentifier.ContainsExactlySameData(oldXSeriesDataIdentifier, false));
-            var newXSeriesList = ((SeriesDocumentModel)_correlationPlot.PlotViewModel.PlotModel).Series.Where(s => s.DataIdentifier.ContainsExactlySameData(newXSeriesDataIdentifier, false));
+            var oldXSeriesList = _correlationPlot.PlotViewModel.PlotModel.Series.Where(s => s.DataIdentifier.ContainsExactlySameData(oldXSeriesDataIdentifier, false));
+            var newXSeriesList = _correlationPlot.PlotViewModel.PlotModel.Series.Where(s => s.DataIdentifier.ContainsExactlySameData(newXSeriesDataIdentifier, false));
 
-            var xySeriesList = ((SeriesDocumentModel)Plot.PlotViewModel.PlotModel).Series
+            var xySeriesList = Plot.PlotViewModel.PlotModel.Series
                 .OfType<DualChannelCorrelationSeries>()
                 .Where(s => s.DataIdentifier.ContainsData(oldXSeriesDataIdentifier, false) && s.DataIdentifier.ContainsData(newXSeriesDataIdentifier, false));
 
@@ -461,7 +461,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var oldXSeriesDataIdentifier = args.OldXSeriesDataIdentifier;
             var newXSeriesDataIdentifier = args.NewXSeriesDataIdentifier;
 
-            var availableXSeriesDataIdentifier = (((SeriesDocumentModel)Plot.PlotViewModel.PlotModel).Series)
+            var availableXSeriesDataIdentifier = (Plot.PlotViewModel.PlotModel.Series)
                 .OfType<XChannelCorrelationSeries>()
                 .Select(s => s.DataIdentifier.Clone(false))
                 .FirstOrDefault();

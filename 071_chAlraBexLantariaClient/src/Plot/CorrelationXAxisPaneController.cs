@@ -231,7 +231,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Once chosen, the reference identifier is kept across refreshes. It starts as a clone
             // of the first X channel correlation series identifier, or stays null if there is
             // none.
-            if (_xSeriesDataIdentifier == null) _xSeriesDataIdentifier = m_plot.PlotViewModel.PlotModel.Series.OfType<XChannelCorrelationSeries>().Select(s => ((EntitySeriesDataIdentifier)s.DataEntitySeriesDataIdentifier).Clone()).FirstOrDefault();
+            if (_xSeriesDataIdentifier == null) _xSeriesDataIdentifier = m_plot.PlotViewModel.PlotModel.Series.OfType<XChannelCorrelationSeries>().Select(s => s.DataEntitySeriesDataIdentifier.Clone()).FirstOrDefault();
             // The selection is matched by ContainsExactlySameData. If nothing matches, the pane
             // gets a null selection.
             if (_xSeriesDataIdentifier != null) _pane.SeriesDataIdentifierPane.SelectedDataIdentifierWrapper = _pane.SeriesDataIdentifierPane.AvailableDataIdentifiers.FirstOrDefault(i => i.DataIdentifier.ContainsExactlySameData(_xSeriesDataIdentifier, true));

@@ -236,7 +236,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 {
                     // The width is measured in pixels with the table's own font, so the table's
                     // Font must be a System.Drawing.Font or the cast throws.
-                    int newCellWidth = TextRenderer.MeasureText(xrTableRow.Cells[cellIndex].Text, (System.Drawing.Font)xrTable.Font).Width;
+                    int newCellWidth = TextRenderer.MeasureText(xrTableRow.Cells[cellIndex].Text, xrTable.Font).Width;
                     // The first row that reaches a column creates its entry with the minimum
                     // floor; later rows can only widen it, so a column stays at least
                     // MIN_COLUMN_WIDTH_PX wide.

@@ -138,7 +138,7 @@ public class ExportImagePanel : XtraUserControl
 											{
 												// Ratio is height over width, e.g. 800 x 600 gives
 												// 0.75. A width of 0 or less falls back to 1.0.
-												_imageAspectRatio = ((decimal)value.Height) / ((decimal)value.Width);
+												_imageAspectRatio = value.Height / ((decimal)value.Width);
 											}
 											else
 											{

@@ -10,14 +10,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // Dimensions that are not IValueDimension, or whose SeriesDimensionFloat is null, are
             // skipped. An axis with no usable dimensions gives an empty result.
-            return GetAvailableRectifierFamilies((((System.Collections.IEnumerable)((ch.AlraBex.Lantaria.Client.AxisSystem.Axis)valueAxis).Dimensions).OfType<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension>()).Select<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension, ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension vd) => vd.SeriesDimensionFloat).Where<ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat s) => s != null));
+            return GetAvailableRectifierFamilies((valueAxis.Dimensions.OfType<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension>()).Select<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension, ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension vd) => vd.SeriesDimensionFloat).Where<ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat s) => s != null));
         }
 
         public static IEnumerable<RectifierFamily> GetAvailableRectifierFamilies(IEnumerable<ch.AlraBex.Lantaria.Client.AxisSystem.ValueAxis> valueAxes)
         {
             // Dimensions from all axes are pooled into one sequence, so the result is the set of
             // families shared by every series on every axis, not per axis.
-            return GetAvailableRectifierFamilies(((((IEnumerable<ch.AlraBex.Lantaria.Client.AxisSystem.ValueAxis>)valueAxes).SelectMany<ch.AlraBex.Lantaria.Client.AxisSystem.ValueAxis, ch.AlraBex.Lantaria.Client.AxisSystem.IDimension>((ch.AlraBex.Lantaria.Client.AxisSystem.ValueAxis a) => ((ch.AlraBex.Lantaria.Client.AxisSystem.Axis)a).Dimensions)).OfType<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension>()).Select<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension, ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension vd) => vd.SeriesDimensionFloat).Where<ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat s) => s != null));
+            return GetAvailableRectifierFamilies(((valueAxes.SelectMany<ch.AlraBex.Lantaria.Client.AxisSystem.ValueAxis, ch.AlraBex.Lantaria.Client.AxisSystem.IDimension>((ch.AlraBex.Lantaria.Client.AxisSystem.ValueAxis a) => a.Dimensions)).OfType<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension>()).Select<ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension, ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.AxisSystem.IValueDimension vd) => vd.SeriesDimensionFloat).Where<ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat>((ch.AlraBex.Lantaria.Client.Series.ISeriesDimensionFloat s) => s != null));
         }
 
         public static IEnumerable<RectifierFamily> GetAvailableRectifierFamilies(IEnumerable<IEnumerable<RectifierFamily>> rectifierFamilies)

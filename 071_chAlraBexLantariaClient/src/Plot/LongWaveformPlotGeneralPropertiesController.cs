@@ -48,12 +48,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var showPoints = m_pane.ShowPoints;
             // ShowPoints is read and compared through SeriesDocumentModel, so the value seen is
             // the base class's value.
-            if (showPoints != ((SeriesDocumentModel) plotModel).ShowPoints)
+            if (showPoints != plotModel.ShowPoints)
             {
-                sb.Add($"ShowPoints:{((SeriesDocumentModel) plotModel).ShowPoints}->{showPoints}");
+                sb.Add($"ShowPoints:{plotModel.ShowPoints}->{showPoints}");
             }
 
-            ((SeriesDocumentModel) plotModel).ShowPoints = showPoints;
+            plotModel.ShowPoints = showPoints;
 
             // The message joins entries with ", " and the data field with ",", so two changes give
             // "A, B" and "A,B".
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Builds the update as a delegate so it can run on the thread that owns the pane.
             Action invokeMethod = delegate
                                   {
-                                      m_pane.ShowPoints = ((SeriesDocumentModel) longWaveformPlotModel).ShowPoints;
+                                      m_pane.ShowPoints = longWaveformPlotModel.ShowPoints;
                                   };
 
             // Off the UI thread BeginInvoke queues the update and returns at once, so the pane may

@@ -663,7 +663,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 		protected virtual string GetSerieFullName(PlotModel plotModel, ISeries series)
 		{
 			// The cast throws an InvalidCastException if the model is not a SeriesDocumentModel.
-			return ((SeriesDocumentModel)plotModel).HierarchicalNameManager.GetNameWithFullPath(series.HierarchicalNamedNode);
+			return plotModel.HierarchicalNameManager.GetNameWithFullPath(series.HierarchicalNamedNode);
 		}
 		#endregion
 		#region private methods

@@ -76,7 +76,7 @@ public class OrbitPlotViewModel : PlotViewModel, IPlotViewModelWithActionBar
     public override void SetBaseline()
     {
         // Set the offset always to 0
-        ((SeriesDocumentModel) PlotModel).Series.OfType<IBaselineSeries>()
+        PlotModel.Series.OfType<IBaselineSeries>()
                                          .Where(s => s.Visible && s.HasData)
                                          .ToArray()
                                          .ForEach(s => s.SetBaseline(0d));

@@ -387,10 +387,10 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                         var message = ex.Message;
 
                         if (ex is LantariaException && ((LantariaException) ex).IsOnlyWarning) 
-                            control.Invoke((Action) (() => LantariaMessageBox.ShowWarning(control, message)));
+                            control.Invoke(() => LantariaMessageBox.ShowWarning(control, message));
                         
                         else
-                            control.Invoke((Action) (() => LantariaMessageBox.ShowError(control, message)));
+                            control.Invoke(() => LantariaMessageBox.ShowError(control, message));
                     }
                 }
                 catch (Exception ex)
@@ -399,7 +399,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
                     if (!control.IsDisposed && control.IsHandleCreated)
                     {
-                        control.Invoke((Action)(() => LantariaMessageBox.ShowUnhandledError(control, ex)));
+                        control.Invoke(() => LantariaMessageBox.ShowUnhandledError(control, ex));
                     }
                 }
                 finally

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Each failing document type is listed once, so several plots of the same type add
                 // a single name to the message.
-                string text = string.Join(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("Point07Space"), seriesControls.Where(p => p.ViewModel.PlotExporter == null).Select(c => ((DocumentModel)c.ViewModel.Model).Type.Name).Distinct());
+                string text = string.Join(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("Point07Space"), seriesControls.Where(p => p.ViewModel.PlotExporter == null).Select(c => c.ViewModel.Model.Type.Name).Distinct());
                 throw new NotSupportedException(global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("Export_NotSupported_For_Types:") + text + global::ch.AlraBex.Lantaria.Client.Plot.Properties.Resources.ResourceManager.GetString("This_plug-in_seems_to_be_missing."));
             }
 

@@ -804,7 +804,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // reference angle a single value is shown; otherwise each is listed as
             // "orientation:angle" separated by spaces. The convention abbreviation is added at the
             // end.
-            var anglePairs = series.SeriesConfiguration.ProbeOrientations.Where(k => k.Value != (AngleValue)null);
+            var anglePairs = series.SeriesConfiguration.ProbeOrientations.Where(k => k.Value != null);
             if (!anglePairs.Any())
             {
                 return string.Empty;
@@ -1306,7 +1306,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // A mirror cursor of single type has only one position, read under the Delta key; the
             // dual type reads both Main and Delta as a range.
-            if (((DataCursor.DataCursor)mirrorDataCursorBase).DataCursorType.Equals(DataCursorType.SingleDataCursor))
+            if (mirrorDataCursorBase.DataCursorType.Equals(DataCursorType.SingleDataCursor))
             {
                 // Get cursor state at current cursor position
                 var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode);
@@ -1424,7 +1424,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // Single-type mirror cursors report the quality at the Delta position only, with
                 // Uncertain when it falls outside the series.
-                if (((DataCursor.DataCursor)mirrorDataCursorBase).DataCursorType.Equals(DataCursorType.SingleDataCursor))
+                if (mirrorDataCursorBase.DataCursorType.Equals(DataCursorType.SingleDataCursor))
                 {
                     var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode);
                     return indexMode.Equals(IndexMode.OutOfRange) ? LantariaQuality.Uncertain : series1Index.GetQuality(index);
@@ -1538,7 +1538,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             series1Index.BeginReadOperation();
             try
             {
-                if (((DataCursor.DataCursor)mirrorDataCursorBase).DataCursorType.Equals(DataCursorType.SingleDataCursor))
+                if (mirrorDataCursorBase.DataCursorType.Equals(DataCursorType.SingleDataCursor))
                 {
                     var index = mirrorDataCursorBase.GetIndexForSeries(CursorsKey.CursorB, series1Index, out var indexMode);
                     return indexMode.Equals(IndexMode.OutOfRange)

@@ -119,7 +119,7 @@ public class PlotPropertiesAxisPane : PlotPropertiesPane, IPlotPropertiesAxisPan
         IEnumerable<AxisPosition> source = axisPropertiesItems.SelectMany((AxisPropertiesItem i) => i.AxisPositionGroup.AxisPositions);
         // Equality of AxisPosition decides the match, so this relies on AxisPosition comparing by
         // value rather than by reference.
-        if (source.Contains(new AxisPosition((AxisId)0, (SubAreaComponentType)9)))
+        if (source.Contains(new AxisPosition(0, (SubAreaComponentType)9)))
         {
             // Cast throws if any item is not a ValueAxisPropertiesItem. The same holds for the
             // other per-curve branches below.

@@ -7,7 +7,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
     {
         protected virtual string GetSeriesFullName(PlotModel plotModel, ISeries series)
         {
-            return ((SeriesDocumentModel)plotModel).HierarchicalNameManager.GetNameWithFullPath(series.HierarchicalNamedNode);
+            return plotModel.HierarchicalNameManager.GetNameWithFullPath(series.HierarchicalNamedNode);
         }
 
         protected virtual string ComputeColumnHeader(ISeries series, string seriesFullName, ISeriesDimension dimension, TimestampTimeZone timestampTimeZone)

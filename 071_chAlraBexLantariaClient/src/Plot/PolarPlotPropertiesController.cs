@@ -63,11 +63,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 // The change is logged only when the value differs, but it is assigned in both
                 // cases.
-                if (angularAxisPaneController.OriginAtProbeLocation != ((Circular2DPlotModel)((PolarPlotModel)Plot.PlotViewModel.PlotModel)).OriginAtProbeLocation)
+                if (angularAxisPaneController.OriginAtProbeLocation != ((PolarPlotModel)Plot.PlotViewModel.PlotModel).OriginAtProbeLocation)
                 {
-                    UserActionLogger.Log("PolarPlot: Change origin at probe location", "plot:'{0}' at probeLocation:{1} -> atProbeLocation:{2}", ((DocumentModel)Plot.PlotViewModel.PlotModel).Name, ((Circular2DPlotModel)((PolarPlotModel)Plot.PlotViewModel.PlotModel)).OriginAtProbeLocation, angularAxisPaneController.OriginAtProbeLocation);
+                    UserActionLogger.Log("PolarPlot: Change origin at probe location", "plot:'{0}' at probeLocation:{1} -> atProbeLocation:{2}", Plot.PlotViewModel.PlotModel.Name, ((PolarPlotModel)Plot.PlotViewModel.PlotModel).OriginAtProbeLocation, angularAxisPaneController.OriginAtProbeLocation);
                 }
-                ((Circular2DPlotModel)((PolarPlotModel)Plot.PlotViewModel.PlotModel)).OriginAtProbeLocation = angularAxisPaneController.OriginAtProbeLocation;
+                ((PolarPlotModel)Plot.PlotViewModel.PlotModel).OriginAtProbeLocation = angularAxisPaneController.OriginAtProbeLocation;
             }
             base.ApplyChanges();
         }
@@ -182,11 +182,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Row and column counts are mirrored only while the dialog is in overlaid mode.
             if (generalPlotPropertiesController != null && generalPlotPropertiesController.PlotDisplayMode == PlotDisplayMode.Overlaid)
             {
-                m_polarPlot.BeginInvoke((Action)(() =>
+                m_polarPlot.BeginInvoke(() =>
                 {
                     generalPlotPropertiesController.PaneColumnCount = m_polarPlot.PlotViewModel.PlotModel.OverlaidModeProperties.ColumnCount;
                     generalPlotPropertiesController.PaneRowsPerPage = m_polarPlot.PlotViewModel.PlotModel.OverlaidModeProperties.RowsPerPage;
-                }));
+                });
             }
         }
 

@@ -129,11 +129,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var generalPlotPropertiesController = (GeneralPlotPropertiesController)SubControllers.SingleOrDefault(c => c is GeneralPlotPropertiesController);
             if (generalPlotPropertiesController != null && generalPlotPropertiesController.PlotDisplayMode == PlotDisplayMode.Overlaid)
             {
-                m_polarWaveformPlot.BeginInvoke((Action)(() =>
+                m_polarWaveformPlot.BeginInvoke(() =>
                 {
                     generalPlotPropertiesController.PaneColumnCount = m_polarWaveformPlot.PlotViewModel.PlotModel.OverlaidModeProperties.ColumnCount;
                     generalPlotPropertiesController.PaneRowsPerPage = m_polarWaveformPlot.PlotViewModel.PlotModel.OverlaidModeProperties.RowsPerPage;
-                }));
+                });
             }
         }
 

@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             try
             {
-                m_qualitydropdown.InvokeIfRequired((Action)invokeAction);
+                m_qualitydropdown.InvokeIfRequired(invokeAction);
             }
             catch (ObjectDisposedException)
             {

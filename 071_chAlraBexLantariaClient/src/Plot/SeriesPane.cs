@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 m_comboBoxEditSeries.Properties.Items.AddRange(_availableSeries
                     .OrderBy(s => s.Rank)
                     .Select(s =>
-                        new ImageComboBoxItem(_hierarchicalNameManager.GetNameSpecificPart(((ISeries)s).HierarchicalNamedNode, NamingOptions.All), s)).ToArray());
+                        new ImageComboBoxItem(_hierarchicalNameManager.GetNameSpecificPart(s.HierarchicalNamedNode, NamingOptions.All), s)).ToArray());
             });
         }
 

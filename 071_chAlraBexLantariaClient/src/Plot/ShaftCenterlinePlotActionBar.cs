@@ -490,7 +490,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // 
       // m_checkButtonTrends
       // 
-      this.m_checkButtonTrends.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_checkButtonTrends.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.m_checkButtonTrends.Appearance.Options.UseFont = true;
       this.m_checkButtonTrends.Location = new System.Drawing.Point(274, 0);
       this.m_checkButtonTrends.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
@@ -502,7 +502,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // 
       // m_checkButtonZeroGap
       // 
-      this.m_checkButtonZeroGap.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_checkButtonZeroGap.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.m_checkButtonZeroGap.Appearance.Options.UseFont = true;
       this.m_checkButtonZeroGap.Location = new System.Drawing.Point(356, 0);
       this.m_checkButtonZeroGap.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
@@ -514,7 +514,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
       // 
       // m_checkButtonBaseline
       // 
-      this.m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.m_checkButtonBaseline.Appearance.Options.UseFont = true;
       this.m_checkButtonBaseline.Location = new System.Drawing.Point(463, 0);
       this.m_checkButtonBaseline.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);

@@ -94,12 +94,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var showPoints = m_pane.ShowPoints;
             // ShowPoints is compared and written through SeriesDocumentModel, while UpdateGui
             // reads it from the model directly.
-            if (showPoints != ((SeriesDocumentModel) plotModel).ShowPoints)
+            if (showPoints != plotModel.ShowPoints)
             {
-                sb.Add($"ShowPoints:{((SeriesDocumentModel) plotModel).ShowPoints}->{showPoints}");
+                sb.Add($"ShowPoints:{plotModel.ShowPoints}->{showPoints}");
             }
 
-            ((SeriesDocumentModel) plotModel).ShowPoints = showPoints;
+            plotModel.ShowPoints = showPoints;
 
             var zeroGap = m_pane.ZeroGap;
             // Compared with != as returned by the pane and model.

@@ -342,7 +342,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 
             // The baseline is applied only when the plot is in baseline mode and the model
             // supports a baseline.
-            var baselineMode = (((Cartesian2DPlotModel)m_plotModel).BaselineMode.Equals(BaselineMode.Overlaid) && m_plotModel.SupportsBaseline)
+            var baselineMode = (m_plotModel.BaselineMode.Equals(BaselineMode.Overlaid) && m_plotModel.SupportsBaseline)
                 ? ChartSeriesBaselineMode.Baseline : ChartSeriesBaselineMode.Measure;
 
             var dimensionV = (ISeriesDimensionFloat)m_series[seriesDimensionType];

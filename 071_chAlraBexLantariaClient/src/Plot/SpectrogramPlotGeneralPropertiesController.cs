@@ -57,12 +57,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var showPoints = m_pane.ShowPoints;
             // ShowPoints is compared and written through SeriesDocumentModel, while UpdateGui
             // reads it from the model directly.
-            if (showPoints != ((SeriesDocumentModel) plotModel).ShowPoints)
+            if (showPoints != plotModel.ShowPoints)
             {
-                sb.Add($"ShowPoints:{((SeriesDocumentModel) plotModel).ShowPoints}->{showPoints}");
+                sb.Add($"ShowPoints:{plotModel.ShowPoints}->{showPoints}");
             }
 
-            ((SeriesDocumentModel) plotModel).ShowPoints = showPoints;
+            plotModel.ShowPoints = showPoints;
 
             var projectionsVisible = m_pane.ProjectionsVisible;
             if (projectionsVisible != plotModel.ProjectionsVisible)

@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // This assumes the plot model is a SeriesDocumentModel. Any other model type makes the
             // cast throw.
-            return ((SeriesDocumentModel)plotModel).HierarchicalNameManager.GetNameWithFullPath(series.HierarchicalNamedNode);
+            return plotModel.HierarchicalNameManager.GetNameWithFullPath(series.HierarchicalNamedNode);
         }
 
         protected override void FillDataTable(PlotModel plotModel, Dictionary<int, IDataSeries> seriesByIndex, bool isDataInterpolationEnabled, bool treatDeviation, IEnumerable<SeriesDimensionType> dimensionTypesToOmit)

@@ -88,7 +88,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 		foreach (int key in seriesByIndex.Keys)
 		{
 			IDataSeries dataSeries = seriesByIndex[key];
-			DataSet.Series.Rows.Add(key, ((SeriesDocumentModel)plotModel).HierarchicalNameManager.GetNameWithFullPath(((ISeries)dataSeries).HierarchicalNamedNode));
+			DataSet.Series.Rows.Add(key, plotModel.HierarchicalNameManager.GetNameWithFullPath(dataSeries.HierarchicalNamedNode));
 		}
 	}
 
@@ -179,10 +179,10 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 				// named only above its first column.
 				if (!object.Equals(seriesDimensionType, SeriesDimensionType.RotationSpeed) && !namedSeriesIndices.Contains(seriesIndex))
 				{
-					text = string.Format(StringTable.Get(48398), seriesIndex.ToString(CultureInfo.InvariantCulture), ((IDataSeries)series1Index).Name);
+					text = string.Format(StringTable.Get(48398), seriesIndex.ToString(CultureInfo.InvariantCulture), series1Index.Name);
 					// Multi-component types carry the dimension short name on every column and are
 					// never marked as named, so each component column keeps its own label.
-					if (((IDataSeries)series1Index).DataType == DataType.Vector || ((IDataSeries)series1Index).DataType == DataType.Phasor || ((IDataSeries)series1Index).DataType == DataType.Cartesian)
+					if (series1Index.DataType == DataType.Vector || series1Index.DataType == DataType.Phasor || series1Index.DataType == DataType.Cartesian)
 					{
 						text += string.Format(StringTable.Get(48465), seriesDimensionType.ShortName);
 					}
@@ -265,7 +265,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 			IBaselineSeries baselineSeries = series as IBaselineSeries;
 			ISeriesDimension dimension = (isElapsedTimeDimensionTypeSelected ? ((IDataSeries)series)[SeriesDimensionType.ElapsedTime] : ((IDataSeries)series)[SeriesDimensionType.Time]);
 			foreach (SeriesDimensionType dimensionType in from d in referenceDimensionTypes
-				where !dimensionTypesToOmit.Contains(d) && ((IDataSeries)series).IsDimensionAvailable(d)
+				where !dimensionTypesToOmit.Contains(d) && series.IsDimensionAvailable(d)
 				select d)
 			{
 				if ((object)((IDataSeries)series)[dimensionType] is not ISeriesDimensionFloat seriesDimension)
@@ -323,7 +323,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 		{
 			object[] row = new object[columnCount];
 			row[0] = pointIndex;
-			row[1] = (isElapsedTimeDimensionTypeSelected ? ((object)referenceValue) : ((object)TimestampTimeZoneReferenceManager.Instance.Convert((DateTime)(object)referenceValue, base.TimestampTimeZone)));
+			row[1] = (isElapsedTimeDimensionTypeSelected ? referenceValue : TimestampTimeZoneReferenceManager.Instance.Convert((DateTime)(object)referenceValue, base.TimestampTimeZone));
 			foreach (SeriesReportingColumnConfiguration<T> columnConfiguration in columnConfigurations)
 			{
 				// The shared rotation speed column always goes to index 2, whatever series
@@ -338,7 +338,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 				else if (isDataInterpolationEnabled)
 				{
 					ISeries1Index series1Index = columnConfiguration.Series1Index;
-					series1Index.GetIndex(new CursorDataPointValues(((IDataSeries)series1Index)[((IDataSeries)series1Index).BaseDimensionType], referenceValue), out var outputValue);
+					series1Index.GetIndex(new CursorDataPointValues(((IDataSeries)series1Index)[series1Index.BaseDimensionType], referenceValue), out var outputValue);
 					if (!object.Equals(outputValue, double.NaN))
 					{
 						if (treatDeviation && ((IDataSeries)series1Index) is IBaselineSeries baselineSeries2)
@@ -360,7 +360,7 @@ public class StaticPlotExcelReport : BasePlotExcelReport
 					}
 					else
 					{
-						_logger.Warning(StringTable.Get(45737), referenceValue, ((IDataSeries)series1Index).Name);
+						_logger.Warning(StringTable.Get(45737), referenceValue, series1Index.Name);
 					}
 				}
 			}

@@ -919,7 +919,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 var rowIndex = TablePlotViewModel.TablePlotView.Rows.IndexOf(args.Row);
                 var rowHandle = m_gridView.GetRowHandle(rowIndex);
-                m_gridView.SetRowCellValue(rowHandle, (GridColumn)args.Column.ColumnObject, args.Value);
+                m_gridView.SetRowCellValue(rowHandle, args.Column.ColumnObject, args.Value);
             }
             catch (Exception ex)
             {
@@ -1475,7 +1475,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             if (e.MenuType == GridMenuType.Column)
             {
-                foreach (DXMenuItem item in ((DXSubMenuItem)e.Menu).Items)
+                foreach (DXMenuItem item in e.Menu.Items)
                 {
                     if (item.Tag is GridStringId gridStringId)
                     {
@@ -1510,20 +1510,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             {
                 TablePlotViewModel.TablePlotModel.TryNotifyAddingDataToExternalDocumentRequest(selectedIdentifiersByDataType, out var addingDataToExternalDocumentRequestTypes);
                 _dxMenuItemAddToPlot.Enabled = addingDataToExternalDocumentRequestTypes.Contains(AddDataToExternalDocumentRequestType.AddNewData);
-                ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemAddToPlot);
+                e.Menu.Items.Add(_dxMenuItemAddToPlot);
                 _dxMenuItemAddToNewPlot.Enabled = addingDataToExternalDocumentRequestTypes.Contains(AddDataToExternalDocumentRequestType.AddDataToNewDocument);
-                ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemAddToNewPlot);
+                e.Menu.Items.Add(_dxMenuItemAddToNewPlot);
                 _dxMenuItemReplaceInPlot.Enabled = addingDataToExternalDocumentRequestTypes.Contains(AddDataToExternalDocumentRequestType.ReplaceAllData);
-                ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemReplaceInPlot);
+                e.Menu.Items.Add(_dxMenuItemReplaceInPlot);
             }
-            _dxMenuItemPlotProperties.BeginGroup = ((DXSubMenuItem)e.Menu).Items.Count > 0;
-            ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemClearPlot);
-            ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemPlotProperties);
+            _dxMenuItemPlotProperties.BeginGroup = e.Menu.Items.Count > 0;
+            e.Menu.Items.Add(_dxMenuItemClearPlot);
+            e.Menu.Items.Add(_dxMenuItemPlotProperties);
             _dxMenuItemPlotExport.BeginGroup = true;
-            ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemPlotExport);
-            ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemPlotCopyImage);
+            e.Menu.Items.Add(_dxMenuItemPlotExport);
+            e.Menu.Items.Add(_dxMenuItemPlotCopyImage);
             _dxMenuItemSetCurrentValuesAsBaseline.BeginGroup = true;
-            ((DXSubMenuItem)e.Menu).Items.Add(_dxMenuItemSetCurrentValuesAsBaseline);
+            e.Menu.Items.Add(_dxMenuItemSetCurrentValuesAsBaseline);
             // Setting a baseline is offered only when the model supports baselines, the mode is
             // not Fixed and some visible series has data.
             _dxMenuItemSetCurrentValuesAsBaseline.Enabled = TablePlotViewModel.TablePlotModel.SupportsBaseline && TablePlotViewModel.TablePlotModel.BaselineMode != BaselineMode.Overlaid &&

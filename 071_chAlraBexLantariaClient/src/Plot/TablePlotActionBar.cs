@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             //
             m_comboBoxDisplayMode.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_comboBoxDisplayMode.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F, System.Drawing.FontStyle.Regular,
-                                                                            System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                                                                            System.Drawing.GraphicsUnit.Point, 0);
             m_comboBoxDisplayMode.Appearance.Options.UseFont = true;
             m_comboBoxDisplayMode.AutoSize = true;
             m_comboBoxDisplayMode.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
@@ -233,7 +233,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_checkButtonCompensation.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F,
                                                                                 System.Drawing.FontStyle.Regular,
-                                                                                System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                                                                                System.Drawing.GraphicsUnit.Point, 0);
             m_checkButtonCompensation.Appearance.Options.UseFont = true;
             m_checkButtonCompensation.Location = new System.Drawing.Point(149, 0);
             m_checkButtonCompensation.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_checkButtonZeroGap.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_checkButtonZeroGap.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F,
                                                                            System.Drawing.FontStyle.Regular,
-                                                                           System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                                                                           System.Drawing.GraphicsUnit.Point, 0);
             m_checkButtonZeroGap.Appearance.Options.UseFont = true;
             m_checkButtonZeroGap.Location = new System.Drawing.Point(255, 0);
             m_checkButtonZeroGap.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
@@ -263,7 +263,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             m_checkButtonBaseline.Anchor = System.Windows.Forms.AnchorStyles.Left;
             m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font(StringTable.Get(22655), 8.25F,
                                                                             System.Drawing.FontStyle.Regular,
-                                                                            System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                                                                            System.Drawing.GraphicsUnit.Point, 0);
             m_checkButtonBaseline.Appearance.Options.UseFont = true;
             m_checkButtonBaseline.Location = new System.Drawing.Point(361, 0);
             m_checkButtonBaseline.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);

@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 			// m_dropDownButtonDisplayMode
 			// 
 			this.m_dropDownButtonDisplayMode.AllowFocus = false;
-			this.m_dropDownButtonDisplayMode.Appearance.Font = new Font(AppearanceObject.DefaultFont.FontFamily, 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+			this.m_dropDownButtonDisplayMode.Appearance.Font = new Font(AppearanceObject.DefaultFont.FontFamily, 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
 			this.m_dropDownButtonDisplayMode.Appearance.Options.UseFont = true;
 			this.m_dropDownButtonDisplayMode.Appearance.Options.UseTextOptions = true;
 			this.m_dropDownButtonDisplayMode.Appearance.TextOptions.HAlignment = HorzAlignment.Near;

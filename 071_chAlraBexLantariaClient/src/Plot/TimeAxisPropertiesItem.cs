@@ -21,7 +21,7 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
   }
 
   public TimeAxisPropertiesItem(PlotPropertiesController plotPropertiesController, TimeAxis axis)
-    : base(plotPropertiesController, (Axis) axis)
+    : base(plotPropertiesController, axis)
   {
     this.ManualRange = new TimeRange(axis.ManualRange.Min, axis.ManualRange.Max);
   }
@@ -90,22 +90,22 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     // Nothing is logged or reported when no mode or link value changed.
     if (!values.Any<string>())
       return;
-    UserActionLogger.Log(global::StringTable.Get(65206), global::StringTable.Get(64559), (object) this.PlotModel.Name, (object) string.Join(global::StringTable.Get(64578), (IEnumerable<string>) values));
+    UserActionLogger.Log(global::StringTable.Get(65206), global::StringTable.Get(64559), PlotModel.Name, string.Join(global::StringTable.Get(64578), values));
     this.NotifyAxisPropertiesChanged();
   }
 
   public override AxisPropertiesItem Clone()
   {
     TimeAxisPropertiesItem timeAxisPropertiesItem = new TimeAxisPropertiesItem();
-    timeAxisPropertiesItem.CopyFrom((AxisPropertiesItem) this);
-    return (AxisPropertiesItem) timeAxisPropertiesItem;
+    timeAxisPropertiesItem.CopyFrom(this);
+    return timeAxisPropertiesItem;
   }
 
   public override bool Match(AxisPropertiesItem axisPropertiesItem, YAxisMode yAxisMode)
   {
     // Two items match when both are time items in the same AxisPositionGroup. yAxisMode is
     // ignored.
-    return axisPropertiesItem is TimeAxisPropertiesItem axisPropertiesItem1 && ((object) axisPropertiesItem1.AxisPositionGroup).Equals((object) this.AxisPositionGroup);
+    return axisPropertiesItem is TimeAxisPropertiesItem axisPropertiesItem1 && axisPropertiesItem1.AxisPositionGroup.Equals(AxisPositionGroup);
   }
 
   /// <summary>
@@ -132,7 +132,7 @@ public class TimeAxisPropertiesItem : AxisPropertiesItem
     // Picks the only time axis that carries every series in SeriesIds; none, or more than one
     // match, yields null. With an empty SeriesIds every axis matches, so two or more candidate
     // axes give null.
-    TimeAxis[] matches = timeAxes.Where<TimeAxis>((Func<TimeAxis, bool>) (a => this.SeriesIds.All<Guid>((Func<Guid, bool>) (id => a.Dimensions.Select<IDimension, Guid>((Func<IDimension, Guid>) (d => d.AxisSystemData.Series.Id)).Contains<Guid>(id))))).Take<TimeAxis>(2).ToArray<TimeAxis>();
+    TimeAxis[] matches = timeAxes.Where<TimeAxis>(a => this.SeriesIds.All<Guid>(id => a.Dimensions.Select<IDimension, Guid>(d => d.AxisSystemData.Series.Id).Contains<Guid>(id))).Take<TimeAxis>(2).ToArray<TimeAxis>();
     timeAxis = matches.Length == 1 ? matches[0] : null;
     return timeAxis != null;
   }

@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             //  m_checkButtonCompensation
             // 
             m_checkButtonCompensation.Anchor = AnchorStyles.Left;
-            m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            m_checkButtonCompensation.Appearance.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             m_checkButtonCompensation.Appearance.Options.UseFont = true;
             m_checkButtonCompensation.Location = new System.Drawing.Point(3, 46);
             m_checkButtonCompensation.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);
@@ -305,7 +305,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
             // m_checkButtonBaseline
             // 
             m_checkButtonBaseline.Anchor = AnchorStyles.Left;
-            m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            m_checkButtonBaseline.Appearance.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             m_checkButtonBaseline.Appearance.Options.UseFont = true;
             m_checkButtonBaseline.Location = new System.Drawing.Point(3, 69);
             m_checkButtonBaseline.Margin = new System.Windows.Forms.Padding(3, 0, 3, 3);

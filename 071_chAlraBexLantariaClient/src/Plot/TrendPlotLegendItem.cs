@@ -276,7 +276,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 // Automatic baseline applies only when the model asks for it and also supports a
                 // baseline. In every other case values are read with the baseline disabled.
                 // GetCursorDiffAmplitude and GetYText repeat the same rule and must stay in step.
-                var baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
+                var baselineMode = Equals(_plotModel.BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
                                        ? ChartSeriesBaselineMode.Measure
                                        : ChartSeriesBaselineMode.Measure;
 
@@ -366,7 +366,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return Resources.PlotLegend_NoData;
                 }
 
-                var baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
+                var baselineMode = Equals(_plotModel.BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
                                        ? ChartSeriesBaselineMode.Measure
                                        : ChartSeriesBaselineMode.Measure;
 
@@ -607,7 +607,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // The X text follows the plot's X dimension. Only time, elapsed time and rotation
             // speed are supported.
-            if (Equals(((Cartesian2DPlotModel)_plotModel).XDimensionType, SeriesDimensionType.Time))
+            if (Equals(_plotModel.XDimensionType, SeriesDimensionType.Time))
             {
                 // Get the timestamp.
                 // Remember that the error bars are applied only on the amplitude dimension.
@@ -617,7 +617,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return GetDateTimeValueText(index, indexMode, dimension);
             }
 
-            if (Equals(((Cartesian2DPlotModel)_plotModel).XDimensionType, SeriesDimensionType.ElapsedTime))
+            if (Equals(_plotModel.XDimensionType, SeriesDimensionType.ElapsedTime))
             {
                 // Get the dwell time.
                 // Remember that the error bars are applied only on the amplitude dimension.
@@ -630,7 +630,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return SeriesTextHelper.GetFloatValueText(_series, index, indexMode, dimension, baseDimension, ChartSeriesBaselineMode.Measure, false, true);
             }
 
-            if (Equals(((Cartesian2DPlotModel)_plotModel).XDimensionType, SeriesDimensionType.RotationSpeed))
+            if (Equals(_plotModel.XDimensionType, SeriesDimensionType.RotationSpeed))
             {
                 // Get the rotational speed unmodified by any baseline mode.
                 var dimension = (ISeriesDimensionFloat)_series[SeriesDimensionType.RotationSpeed];
@@ -659,7 +659,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         {
             // This is the same baseline rule as in the between-cursor methods. The computed mode
             // applies to amplitude, phase, frequency and angle.
-            ChartSeriesBaselineMode baselineMode = Equals(((Cartesian2DPlotModel)_plotModel).BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
+            ChartSeriesBaselineMode baselineMode = Equals(_plotModel.BaselineMode, BaselineMode.Overlaid) && _plotModel.SupportsBaseline
                                                                ? ChartSeriesBaselineMode.Measure
                                                                : ChartSeriesBaselineMode.Measure;
 

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected override void AddAxisTabs()
         {
-            var plotModel = (PlotModel)_waterfallCascadePlot.PlotViewModel.PlotModel;
+            var plotModel = _waterfallCascadePlot.PlotViewModel.PlotModel;
             // Single throws unless exactly one group holds the Body2D position for this axis. A
             // model lacking the group, or with it in two groups, fails here.
             AxisPositionGroup xAxesAxisPositionGroup = plotModel.AxisPositionGroups.Single(g => g.AxisPositions.Contains(new AxisPosition(AxisId.CartesianX, SubAreaComponentType.Main)));
@@ -42,8 +42,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             YAxisMode yAxisMode = SelectedYAxisMode;
             // An X dimension of kind Time keeps only time axes; any other kind keeps only level
             // axes. Mixing the two types on one tab is not possible.
-            var xAxisType = ((Cartesian3DPlotModel)(WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
-            var zAxisType = ((Cartesian3DPlotModel)(WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
+            var xAxisType = ((WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).XDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
+            var zAxisType = ((WaterfallCascadePlotModel)Plot.PlotViewModel.PlotModel).ZDimensionType.Equals(SeriesDimensionType.Time) ? AxisType.TimeAxis : AxisType.ValueAxis;
 
             //x
             _xAxisPropertiesItems = new List<AxisPropertiesItem>();

@@ -121,7 +121,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
               default:
                 {
-                    throw new NotSupportedException(string.Format(global::StringTable.Get(40518), (object)this.PlotViewModel.PlotModel.DisplayMode));
+                    throw new NotSupportedException(string.Format(global::StringTable.Get(40518), PlotViewModel.PlotModel.DisplayMode));
                 }
             }
 

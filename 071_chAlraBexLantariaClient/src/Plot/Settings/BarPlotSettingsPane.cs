@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
                 // Throws if nothing is selected, because SelectedItem is then null. That holds
                 // until LoadValues has set a mode, and it includes SetControlsState running from
                 // the change handler.
-                return (ColorMode)((ImageComboBoxItem)((DevExpress.XtraEditors.ImageComboBoxEdit)this.m_imageComboBoxEditBarColor).SelectedItem).Value;
+                return (ColorMode)((ImageComboBoxItem)m_imageComboBoxEditBarColor.SelectedItem).Value;
             }
             set
             {
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Settings
                     throw new InvalidOperationException("Value not present!");
                 }
 
-                ((DevExpress.XtraEditors.ImageComboBoxEdit)this.m_imageComboBoxEditBarColor).SelectedItem = item;
+                m_imageComboBoxEditBarColor.SelectedItem = item;
             }
         }
         #endregion
