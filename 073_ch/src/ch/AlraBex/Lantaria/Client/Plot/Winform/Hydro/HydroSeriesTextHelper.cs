@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
                     AngleValue gapAngle = new AngleValue(gapValueAngle, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention);
                     ISeriesDimensionFloat angleDimension = (ISeriesDimensionFloat)series[SeriesDimensionType.Angle];
                     gapAngleString = SeriesTextHelper.GetFloatValueText(
-                        (PhysicalValue)gapAngle.ConvertTo(angleDimension.AngleConvention).ConvertTo(angleDimension.Unit),
+                        gapAngle.ConvertTo(angleDimension.AngleConvention).ConvertTo(angleDimension.Unit),
                         ANGLE_DECIMALS);
                 }
 
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
                     AngleValue eccentricityAngle = new AngleValue(eccentricity.Phase, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention);
                     ISeriesDimensionFloat angleDimension = (ISeriesDimensionFloat)series[SeriesDimensionType.Angle];
                     phaseString = SeriesTextHelper.GetFloatValueText(
-                        (PhysicalValue)eccentricityAngle.ConvertTo(angleDimension.AngleConvention).ConvertTo(angleDimension.Unit),
+                        eccentricityAngle.ConvertTo(angleDimension.AngleConvention).ConvertTo(angleDimension.Unit),
                         ANGLE_DECIMALS);
                 }
 
@@ -253,7 +253,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro
                     AngleValue ellipticityAngle = new AngleValue(ellipticity.Phase, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention);
                     ISeriesDimensionFloat angleDimension = (ISeriesDimensionFloat)series[SeriesDimensionType.Angle];
                     phaseString = SeriesTextHelper.GetFloatValueText(
-                        (PhysicalValue)ellipticityAngle.ConvertTo(angleDimension.AngleConvention).ConvertTo(angleDimension.Unit),
+                        ellipticityAngle.ConvertTo(angleDimension.AngleConvention).ConvertTo(angleDimension.Unit),
                         ANGLE_DECIMALS);
                 }
 
