@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
         public LightningHydroPolarWaveformChartSeriesAdapter(PolarWaveformChartSeries baseSeries) : base(baseSeries)
         {
             // Kept so the same instance can be unsubscribed from UnitChanged in Dispose.
-            _angularValueAxis = (AngularValueAxis)((ChartAxis)baseSeries.PolarChart.AngularChartAxis).Axis;
+            _angularValueAxis = (AngularValueAxis)baseSeries.PolarChart.AngularChartAxis.Axis;
 
             // The Lightning objects must exist before RefreshBestFitCircle assigns to them.
             InitializeLightningObjects();
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
                 }
                 else
                 {
-                    PhysicalValue value = (PhysicalValue)new AngleValue(eccentricityPhaseCompensated, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertTo(PolarWaveformChartSeries.AngularCurveDimension.AngleConvention).ConvertTo(PolarWaveformChartSeries.AngularCurveDimension.Unit);
+                    PhysicalValue value = new AngleValue(eccentricityPhaseCompensated, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertTo(PolarWaveformChartSeries.AngularCurveDimension.AngleConvention).ConvertTo(PolarWaveformChartSeries.AngularCurveDimension.Unit);
                     eccentricityPhaseCompensated = value.Value;
                 }
 
@@ -301,7 +301,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Winform.Hydro.Lightning
             }
             else
             {
-                PhysicalValue referenceValue = (PhysicalValue)new AngleValue((float)angle, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertTo(PolarWaveformChartSeries.AngularCurveDimension.AngleConvention);
+                PhysicalValue referenceValue = new AngleValue((float)angle, SystemUnitsProvider.Units.Radian, AngleConvention.ReferenceConvention).ConvertTo(PolarWaveformChartSeries.AngularCurveDimension.AngleConvention);
                 computedAngularValue = referenceValue.ConvertValueTo(PolarWaveformChartSeries.AngularCurveDimension.Unit);
             }
 
