@@ -70,7 +70,7 @@ internal static class LightningChartExtensions
                 {
                     // The cast truncates MajorDivCount. A count of zero skips the loop, so no
                     // lines are added.
-                    var numberOfLines = (int)masterAxis.MajorDivCount;
+                    var numberOfLines = masterAxis.MajorDivCount;
                     for (var i = 0; i < numberOfLines; i++)
                     {
                         var lineSeries = new PointLineSeriesPolar(view, masterAxis);

@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
                 var valueAxisAdapter = (ValueAxis)additionalConstructorArgs[0];
  
                 // Return the LightningChart adapter object.
-                return new LightningSpiderChartSeriesAdapter(spiderChartSeries, valueAxisAdapter, ((ChartSeries)spiderChartSeries).Chart.ChartControl);
+                return new LightningSpiderChartSeriesAdapter(spiderChartSeries, valueAxisAdapter, spiderChartSeries.Chart.ChartControl);
             }
 
             // Not applicable.

@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             // The chart axis is found by the data dimension's value axis. If none matches, no bar
             // series is created and the bar series field stays null.
-            m_yChartAxis = ((CartesianChart)m_barChartSeries.BarChart).YChartAxes
+            m_yChartAxis = m_barChartSeries.BarChart.YChartAxes
                 .OfType<ChartValueAxis>()
                 .SingleOrDefault(a => a.ValueAxis == m_yAxis);
 

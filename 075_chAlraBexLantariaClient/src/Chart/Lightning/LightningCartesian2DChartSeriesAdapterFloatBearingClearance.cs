@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
         {
             this.m_shaftCenterlineChartSeries = chartSeries;
             this.m_shaftCenterlinePlotOrigin = chartSeries.ShaftCenterlinePlotOrigin;
-            this.m_bearingClearanceCircleDiameter = ((IShaftCenterlineSeries)((CurveBasedChartSeries)chartSeries).Curve.Series).ShaftCenterlineSeriesConfiguration.BearingClearance;
+            this.m_bearingClearanceCircleDiameter = ((IShaftCenterlineSeries)chartSeries.Curve.Series).ShaftCenterlineSeriesConfiguration.BearingClearance;
 
             // The overlay series must exist before DrawBearingCircle runs, because drawing assigns
             // its points without a null check.

@@ -28,7 +28,7 @@ public abstract class LightningCartesian2DStateChartSeriesAdapter<TX> : Lightnin
         // The Graphics object only supplies the screen DPI that ApplyStyle uses to size markers.
         // It is locked and disposed in Dispose, so ApplyStyle checks IsDisposing under the same
         // lock before reading it.
-        this._graphics = ((Control)this.LightningChart).CreateGraphics();
+        this._graphics = LightningChart.CreateGraphics();
         // Initialization may return early without creating the series when no matching chart axis
         // is found. In that case LightningSeries stays null, and only SolveNearestDataPoint and
         // the unregister path check for that.

@@ -215,7 +215,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             // selects the nearest data point; Ctrl with another modifier falls back to moving by
             // angle.
             MonitoredTask.ExecuteTask(Control.ModifierKeys == Keys.Control
-                                          ? (Action) (() =>
+                                          ? (() =>
                                                           MoveDataCursorToClosestPoint(mouseEventArgs,
                                                                                        mouseMoveableDataCursor))
                                           : (() =>

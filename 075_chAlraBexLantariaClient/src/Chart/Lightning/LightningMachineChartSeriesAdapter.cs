@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                            // The separator sits at the block's first line index, marking the
                            // boundary with the previous machine's block.
-                           m_axisConstLine.Value = (double) value;
+                           m_axisConstLine.Value = value;
                        }
 
                        // The start is stored inside the delegate, after the separator has been
@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
          m_machineChartSeries = machineChartSeries;
          // Assumes the trend chart is a CartesianChart with a machine axis. A missing axis throws
          // from First.
-         m_lightningMachineAxis = (AxisY) LightningAxisXyAdapterExtensions.GetLightningAxisXy(((CartesianChart) machineChartSeries.TrendChart).YChartAxes.First(a => a is ChartMachineAxis).AxisAdapter);
+         m_lightningMachineAxis = (AxisY) LightningAxisXyAdapterExtensions.GetLightningAxisXy(machineChartSeries.TrendChart.YChartAxes.First(a => a is ChartMachineAxis).AxisAdapter);
          // A zero-length tick draws only the label and grid, without a tick mark.
          m_machineNode = new CustomAxisTick(m_lightningMachineAxis) {Visible = false, Color = Color.Black, Length = 0, Style = CustomTickStyle.TickAndGrid};
 

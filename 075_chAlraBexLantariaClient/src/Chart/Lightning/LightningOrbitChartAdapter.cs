@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning {
 
       // The angle is stored in radians in the mathematical convention, which the polar to
       // cartesian conversion below relies on.
-      this.m_probeAnnotationInfos.Add(new ProbeAnnotationInfo(annotation, ((PhysicalValue) angleValue.ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical).ConvertTo(SystemUnitsProvider.Units.Radian)).Value));
+      this.m_probeAnnotationInfos.Add(new ProbeAnnotationInfo(annotation, angleValue.ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical).ConvertTo(SystemUnitsProvider.Units.Radian).Value));
     }
 
     private void UpdateProbeAnnotations(Rectangle viewMarginRect) {

@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
             var previousAxisRangeMax = _poleAxisRangeMax;
             // Only series that configure pole min/max values take part in the range; the range
             // spans all of them.
-            var series = ((SeriesDocumentModel) AngularValueAxis.PlotModel).DataSeries.Select(s => s.SeriesConfiguration).Where(c => c.HasConfigMinMaxValue(SeriesDimensionType.Pole)).ToArray();
+            var series = AngularValueAxis.PlotModel.DataSeries.Select(s => s.SeriesConfiguration).Where(c => c.HasConfigMinMaxValue(SeriesDimensionType.Pole)).ToArray();
             if (series.Any())
             {
                 _poleAxisRangeMin = series.Min(c => c.GetMinConfigValue(SeriesDimensionType.Pole)) - POLE_OFFSET;

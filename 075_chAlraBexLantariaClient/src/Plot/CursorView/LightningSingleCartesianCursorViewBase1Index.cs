@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
                 // changes made by this view apart from outside changes. It is reset right after
                 // the call.
                 IsNotifyingModel = true;
-                ((SingleDataCursor)SingleDataCursor).SetOutOfRange(true);
+                SingleDataCursor.SetOutOfRange(true);
                 IsNotifyingModel = false;
                 return;
             }

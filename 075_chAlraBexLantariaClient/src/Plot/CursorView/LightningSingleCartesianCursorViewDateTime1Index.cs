@@ -67,13 +67,13 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
       {
          // The axis conversion result is rewrapped as a UTC DateTime, so values from here always
          // carry DateTimeKind.Utc.
-         var ticks = ((AxisBase)XAxis).AxisValueToDateTime(value).Ticks;
+         var ticks = XAxis.AxisValueToDateTime(value).Ticks;
          return new DateTime(ticks, DateTimeKind.Utc);
       }
 
       protected override double GetDoubleFromXValue(DateTime value)
       {
-         var ticks = ((AxisBase)XAxis).DateTimeToAxisValue(value);
+         var ticks = XAxis.DateTimeToAxisValue(value);
          return ticks;
       }
    }
