@@ -259,7 +259,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // With filters beginning at 08:00 and 09:30, the elapsed-time origin is 08:00.
                 // Without any time-range filter, elapsed time is never computed and stays at its
                 // default of 0.
-                _timeBeginFromFilterDescriptors = timeRangeFilters.Any() ? timeRangeFilters.Min(d => d.BeginTimestamp) : (DateTime?) null;
+                _timeBeginFromFilterDescriptors = timeRangeFilters.Any() ? timeRangeFilters.Min(d => d.BeginTimestamp) : null;
             }
 
             public int GetCorrelatedTimestampIndex(DateTime timestamp)

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             var physicalQuantity = SystemUnitsProvider.PhysicalQuantities.Generic;
             // The dimension has no value range and uses the generic physical quantity with its
             // default unit.
-            this.SeriesDimension = new SeriesDimensionFloat(SeriesDimensionType.Points, series, physicalQuantity, physicalQuantity.DefaultUnit, (FloatRange) null);
+            this.SeriesDimension = new SeriesDimensionFloat(SeriesDimensionType.Points, series, physicalQuantity, physicalQuantity.DefaultUnit, null);
         }
         #endregion
 

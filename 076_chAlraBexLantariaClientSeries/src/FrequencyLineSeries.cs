@@ -358,7 +358,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             if (dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
             {
                 // Rotation speed has no stored deviation, so the normal value is returned.
-                return GetValue(index, (ISeriesDimension)dimension, out value);
+                return GetValue(index, dimension, out value);
             }
             throw new NotSupportedException(string.Format(
                 Resources.FrequencyLineSeries_D85E50BD_85E4_47c2_9EA3_0582FEE819A2_ArgumentOutOfRange,
@@ -436,7 +436,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             {
                 // Returns the normal Fsd value for rotation speed, as the other rotation speed
                 // lookups do.
-                return GetFsdValue(index, (ISeriesDimension)dimension, out value);
+                return GetFsdValue(index, dimension, out value);
             }
             throw new NotSupportedException(string.Format(Resources.FrequencyLine_CA70F70D_4D4C_4473_9B1D_98A79569D90A_ArgumentOutOfRange,
                 dimension.DimensionType.Name));

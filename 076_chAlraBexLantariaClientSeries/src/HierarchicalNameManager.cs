@@ -330,10 +330,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 					{
 						// Nodes with the same Id count as one, so a node listed twice does not
 						// disable channel-only mode.
-						Guid id = ( (IIdentifiableDefinedObject)configurationNodes[0] ).Id;
+						Guid id = configurationNodes[0].Id;
 						for ( int i = 1; i < configurationNodes.Count; i++ )
 						{
-							if ( id != ( (IIdentifiableDefinedObject)configurationNodes[i] ).Id )
+							if ( id != configurationNodes[i].Id )
 							{
 								return false;
 							}

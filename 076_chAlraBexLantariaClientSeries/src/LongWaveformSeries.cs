@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		{
 			// A fractional index counts as lying past its whole part, so that whole index is tried
 			// first. For example, 3.7 starts at 3 while 3.0 starts at 2.
-			previousIndex = DoubleExtension.HasDecimals(currentIndex) ? ((double)(int)currentIndex) : ((double)((int)currentIndex - 1));
+			previousIndex = DoubleExtension.HasDecimals(currentIndex) ? (int)currentIndex : (int)currentIndex - 1;
 			while (previousIndex >= lowerIndexLimit)
 			{
 				ISeriesDimension dimension = this[SeriesDimensionType.Amplitude];

@@ -37,6 +37,6 @@ public class MachineStateTimeRangeDescriptor : StateTimeRangeDescriptor
     protected override void SetTimeRangeName(ILantariaStateItem stateItem)
     {
         // Throws if the state item's Configuration is not an IConfigurationNode.
-        Name = ((IConfigurationNode)stateItem.Configuration).Name;
+        Name = stateItem.Configuration.Name;
     }
 }

@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             ISeries1IndexSeriesDimensionExtractor extractor;
             if (m_SeriesDimensionExtractors.TryGetValue(SeriesDimensionType.Amplitude, out extractor))
-                return extractor.GetValue((double)index, out amplitudeValue);
+                return extractor.GetValue(index, out amplitudeValue);
 
             // Thrown when no amplitude extractor is registered, although the message text says one
             // was found.

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             RotationDirection = entity.GetRotationDirection();
             // The entity must implement IAlarmsOwner or the cast throws; airgap quantities invert
             // the axis.
-            AxisInverted = ((IAlarmsOwner)entity).PhysicalQuantity.Equals(PhysicalQuantities.Airgap);
+            AxisInverted = entity.PhysicalQuantity.Equals(PhysicalQuantities.Airgap);
             IPoint point = entity.Point;
             if (point != null)
             {

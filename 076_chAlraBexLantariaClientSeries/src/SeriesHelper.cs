@@ -768,7 +768,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             // Boxing the arguments chooses the private nullable overload, which then applies the
             // wrap correction.
-            return GetValueFromCircularIndex(index, values, (bool?)areValuesIncreasing, (float?)rangeBegin,
+            return GetValueFromCircularIndex(index, values, areValuesIncreasing, rangeBegin,
                 (float?)rangeEnd, out returnValue);
         }
 

@@ -512,7 +512,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             {
                 if (PeakHoldStart == null)
                 {
-                    PeakHoldStart = DataItem != null ? DataItem.TimeStamp : (DateTime?)null;
+                    PeakHoldStart = DataItem != null ? DataItem.TimeStamp : null;
                 }
             }
             finally

@@ -182,7 +182,7 @@ public static class SpectrumSeriesHelper
         float bandwidth = (dataItem.IsFullSpectrum ? (dataItem.SamplingSettings.Bandwidth * 2f) : dataItem.SamplingSettings.Bandwidth);
         if (dataItem.SamplingSettings.Mode == samplingMode)
         {
-            frequencyStep = bandwidth / (float)dataItem.ConfiguredLinesCount;
+            frequencyStep = bandwidth / dataItem.ConfiguredLinesCount;
             return true;
         }
         // Converting between frequency and order needs a positive speed; without one no step can
@@ -198,12 +198,12 @@ public static class SpectrumSeriesHelper
         {
             // Example: bandwidth 1000, 401 lines and speed 25 gives 1000 / (400 * 25) = 0.1 orders
             // per line.
-            frequencyStep = bandwidth / ((float)(num - 1) * dataItem.Speed);
+            frequencyStep = bandwidth / ((num - 1) * dataItem.Speed);
             return true;
         }
         if (dataItem.SamplingSettings.Mode == SamplingMode.OrderTracked && samplingMode == SamplingMode.FixedFrequency)
         {
-            frequencyStep = bandwidth * dataItem.Speed / (float)(num - 1);
+            frequencyStep = bandwidth * dataItem.Speed / (num - 1);
             return true;
         }
         // Reached only for modes other than Frequency and Order that differ from the sampling

@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
             var timeRangeFilterDescriptors = dataIdentifier.FiltersDescriptors.FilterDescriptors.OfType<TimeRangeSeriesDataFilterDescriptor>();
             // The elapsed-time begin is the earliest begin among the time-range filters. It is
             // null when no such filter exists.
-            this._timeBeginFromFilterDescriptors = timeRangeFilterDescriptors.Any() ? timeRangeFilterDescriptors.Min(d => d.BeginTimestamp) : (DateTime?)null;
+            this._timeBeginFromFilterDescriptors = timeRangeFilterDescriptors.Any() ? timeRangeFilterDescriptors.Min(d => d.BeginTimestamp) : null;
 
             SeriesDimensions.Add(SeriesDimensionType.Time, new SeriesDimensionDateTime(SeriesDimensionType.Time, this));
             SeriesDimensions.Add(

@@ -192,7 +192,7 @@ public static class VectorSeriesHelper
     {
         ISeriesDimensionFloat seriesDimensionFloat = (ISeriesDimensionFloat)series[SeriesDimensionType.Amplitude];
         ISeriesDimensionFloat seriesDimensionFloat2 = (ISeriesDimensionFloat)series[SeriesDimensionType.Phase];
-        if (!((ISeries1Index)series).GetValue(index, (ISeriesDimension)seriesDimensionFloat, out float destination) || !series.GetBaselineValue(index, seriesDimensionFloat, out float baselineValue) || !((ISeries1Index)series).GetValue(index, (ISeriesDimension)seriesDimensionFloat2, out float destination2) || !series.GetBaselineValue(index, seriesDimensionFloat2, out float baselineValue2))
+        if (!series.GetValue(index, seriesDimensionFloat, out float destination) || !series.GetBaselineValue(index, seriesDimensionFloat, out float baselineValue) || !series.GetValue(index, seriesDimensionFloat2, out float destination2) || !series.GetBaselineValue(index, seriesDimensionFloat2, out float baselineValue2))
         {
             amplitudeDeviationValue = float.NaN;
             phaseDeviationValue = float.NaN;

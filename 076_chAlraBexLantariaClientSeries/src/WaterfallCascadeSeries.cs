@@ -326,7 +326,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                     return true;
                 }
 
-                switch (((IDynamicDataEntity)_dataEntity).Sampling.Mode)
+                switch (_dataEntity.Sampling.Mode)
                 {
                     case SamplingMode.FixedFrequency:
                         return !Equals(FrequencyDimensionType, SeriesDimensionType.Frequency);
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
                         return !Equals(FrequencyDimensionType, SeriesDimensionType.Orders);
                     default:
                         throw new NotSupportedException(
-                            $"Unsupported SamplingMode for a spectrum: {((IDynamicDataEntity)_dataEntity).Sampling.Mode}");
+                            $"Unsupported SamplingMode for a spectrum: {_dataEntity.Sampling.Mode}");
                 }
             }
         }

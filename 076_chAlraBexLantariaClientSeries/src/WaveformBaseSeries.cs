@@ -328,7 +328,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         {
             ISeries1IndexSeriesDimensionExtractor extractor;
             if (m_SeriesDimensionExtractors.TryGetValue(SeriesDimensionType.Amplitude, out extractor))
-                return extractor.GetValue((double)index, out amplitudeValue);
+                return extractor.GetValue(index, out amplitudeValue);
 
             throw new NotSupportedException("Amplitude extractor was not found for series");
         }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		{
 			ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IWaveformDataEntity configuration = dataItem.Configuration;
 			float[] rawAmplitudeValues = dataItem.AmplitudeValues;
-			ch.AlraBex.Lantaria.Rectifier preferredRectifier = ((ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity)configuration).PreferredRectifier;
+			ch.AlraBex.Lantaria.Rectifier preferredRectifier = configuration.PreferredRectifier;
 			// Display values are converted with the entity's preferred rectifier, while the FSD
 			// values below are computed from the raw samples and so ignore the rectifier.
 			amplitudeValues = amplitudeDimension.ConvertValues(rawAmplitudeValues, preferredRectifier);
@@ -48,11 +48,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			// Elapsed time exists only for time-sampled data or when a speed is available to
 			// convert angle into time; otherwise every point gets NaN so the result still has
 			// PointCount entries.
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !dataItem.IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
-			return Enumerable.ToArray(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency), (Func<float, float>)durationUnit.ConvertFromReference));
+			return Enumerable.ToArray(Enumerable.Select<float, float>(dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency), durationUnit.ConvertFromReference));
 		}
 
 		public static float[] GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem, ch.AlraBex.Lantaria.Unit timeUnit)
@@ -61,11 +61,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				throw new ArgumentNullException(nameof(dataItem));
 			}
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !dataItem.IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
-			return Enumerable.ToArray(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency), (Func<float, float>)timeUnit.ConvertFromReference));
+			return Enumerable.ToArray(Enumerable.Select<float, float>(dataItem.GetElapsedTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency), timeUnit.ConvertFromReference));
 		}
 
 		public static DateTime[] GetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem)
@@ -76,11 +76,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			}
 			// Without time sampling or a speed, points get default(DateTime) rather than NaN,
 			// since DateTime has no NaN value.
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency && !dataItem.IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, default(DateTime));
 			}
-			return Enumerable.ToArray<DateTime>((IEnumerable<DateTime>)dataItem.GetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency));
+			return Enumerable.ToArray<DateTime>(dataItem.GetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.FixedFrequency));
 		}
 
 		public static float[] GetAngleValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem, ISeriesDimensionFloat angleDimension)
@@ -95,14 +95,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			}
 			// Angles need angle sampling or a speed to derive them from time; otherwise the array
 			// is filled with NaN at PointCount length.
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked && !dataItem.IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
 			// Order matters: values are first converted from the reference unit into the
 			// dimension's unit, and only then is the angle convention applied, because the
 			// convention is given the target unit.
-			return Enumerable.ToArray<float>(Enumerable.Select<float, float>(Enumerable.Select<float, float>((IEnumerable<float>)dataItem.AngleValues, (Func<float, float>)((float x) => angleDimension.Unit.ConvertFromReference(x))), (Func<float, float>)((float x) => angleDimension.AngleConvention.ConvertFromReference(angleDimension.Unit, x))));
+			return Enumerable.ToArray<float>(Enumerable.Select<float, float>(Enumerable.Select<float, float>(dataItem.AngleValues, (float x) => angleDimension.Unit.ConvertFromReference(x)), (float x) => angleDimension.AngleConvention.ConvertFromReference(angleDimension.Unit, x)));
 		}
 
 		public static float[] GetRevolutionValues(ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaWaveformDataItem dataItem)
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 			{
 				throw new ArgumentNullException(nameof(dataItem));
 			}
-			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked && !((ch.AlraBex.Lantaria.Common.Configuration.Items.Data.ILantariaDataItem)dataItem).IsSpeedAvailable)
+			if (dataItem.SamplingSettings.Mode != ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked && !dataItem.IsSpeedAvailable)
 			{
 				return GetInitializedArray(dataItem.PointCount, float.NaN);
 			}
@@ -189,7 +189,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 		{
 			if (dataItem != null)
 			{
-				return GetSamplingDuration(dataEntity.SamplingDuration, ((ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDynamicDataEntity)dataEntity).Sampling, dataItem, seriesDimensionType, unit);
+				return GetSamplingDuration(dataEntity.SamplingDuration, dataEntity.Sampling, dataItem, seriesDimensionType, unit);
 			}
 			return 0f;
 		}

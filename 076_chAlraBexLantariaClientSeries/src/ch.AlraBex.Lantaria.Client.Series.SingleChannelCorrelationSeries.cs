@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
       get
       {
-        return ((IConfigurationNode) this._dataEntity).Name;
+        return _dataEntity.Name;
       }
     }
 
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         // A default DateTime at either end is treated like a failed lookup, so callers get null
         // instead of a range that starts or ends at DateTime.MinValue.
         if (!this._seriesDataManager.GetTimeValueRange(this.DataEntitySeriesDataIdentifier, out timeRangeStart, out timeRangeEnd) || timeRangeStart == new DateTime() || timeRangeEnd == new DateTime())
-          return (TimeRange) null;
+          return null;
         return new TimeRange(timeRangeStart, timeRangeEnd);
       }
     }
@@ -163,13 +163,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// </exception>
     /// <exception cref="T:System.ArgumentException">dimensionType must be X or Y</exception>
     protected SingleChannelCorrelationSeries(SeriesDimensionType amplitudeDimensionType, IStaticDataEntity dataEntity, ISeriesDataIdentifier dataIdentifier, ISeriesDataProvider dataProvider, ISeriesDataItemCollection dataItemCollection, CorrelationSeriesDataManager seriesDataManager, StateItemCollection stateItemCollection)
-      : base((ILantariaEntity) dataEntity, dataIdentifier, dataProvider, stateItemCollection)
+      : base(dataEntity, dataIdentifier, dataProvider, stateItemCollection)
     {
       // The amplitude must be placed on X or Y; every other dimension type is rejected because
       // Time, ElapsedTime and RotationSpeed are registered as separate dimensions below.
       if (amplitudeDimensionType == null)
         throw new ArgumentNullException("amplitudeDimensionType");
-      if (!amplitudeDimensionType.Equals((object) SeriesDimensionType.X) && !amplitudeDimensionType.Equals((object) SeriesDimensionType.Y))
+      if (!amplitudeDimensionType.Equals(SeriesDimensionType.X) && !amplitudeDimensionType.Equals(SeriesDimensionType.Y))
         throw new ArgumentException("dimensionType must be X or Y");
       this._initialized = false;
       this.IsDataCursorSupported = true;
@@ -186,13 +186,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
       // Handlers are attached before any data is added, so changes caused by Initialize are
       // already forwarded.
       this.RegisterCorrelationSeriesDataManagerEvents();
-      this.SeriesConfiguration = (ISeriesConfiguration) new SeriesConfigurationBase(dataEntity);
+      this.SeriesConfiguration = new SeriesConfigurationBase(dataEntity);
       // Rotation speed gets a full-display range only when the entity can supply one in its
       // measured rectifier; otherwise the range is null, as it is for elapsed time.
-      FloatRange dimensionRange = !DataEntityExtensions.TryGetMinMaxRotationSpeedFullDispayValuesInMeasuredRectifier(this._dataEntity, out float minValue, out float maxValue) ? (FloatRange) null : new FloatRange(minValue, maxValue);
-      this.SeriesDimensions.Add(SeriesDimensionType.RotationSpeed, (ISeriesDimension) new SeriesDimensionFloat(SeriesDimensionType.RotationSpeed, (IDataSeries) this, PhysicalQuantities.RotationSpeed, PhysicalQuantities.RotationSpeed.DefaultUnit, dimensionRange));
-      this.SeriesDimensions.Add(SeriesDimensionType.Time, (ISeriesDimension) new SeriesDimensionDateTime(SeriesDimensionType.Time, this));
-      this.SeriesDimensions.Add(SeriesDimensionType.ElapsedTime, (ISeriesDimension) new SeriesDimensionFloat(SeriesDimensionType.ElapsedTime, (IDataSeries) this, PhysicalQuantities.ElapsedTime, PhysicalQuantities.ElapsedTime.DefaultUnit, (FloatRange) null));
+      FloatRange dimensionRange = !DataEntityExtensions.TryGetMinMaxRotationSpeedFullDispayValuesInMeasuredRectifier(this._dataEntity, out float minValue, out float maxValue) ? null : new FloatRange(minValue, maxValue);
+      this.SeriesDimensions.Add(SeriesDimensionType.RotationSpeed, new SeriesDimensionFloat(SeriesDimensionType.RotationSpeed, this, PhysicalQuantities.RotationSpeed, PhysicalQuantities.RotationSpeed.DefaultUnit, dimensionRange));
+      this.SeriesDimensions.Add(SeriesDimensionType.Time, new SeriesDimensionDateTime(SeriesDimensionType.Time, this));
+      this.SeriesDimensions.Add(SeriesDimensionType.ElapsedTime, new SeriesDimensionFloat(SeriesDimensionType.ElapsedTime, this, PhysicalQuantities.ElapsedTime, PhysicalQuantities.ElapsedTime.DefaultUnit, null));
     }
 
     /// <summary>begin a series read operation</summary>
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       // Each branch unboxes through ValueType, so T must match the stored type exactly: float for
       // amplitude, elapsed time and rotation speed, and DateTime for time. Any other T throws
       // InvalidCastException.
-      if (dimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      if (dimension.DimensionType.Equals(_amplitudeDimensionType))
       {
         float minValueFloat;
         float maxValueFloat;
@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         maxValue = (T) (object) maxValueFloat;
         return flag;
       }
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.Time))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.Time))
       {
         DateTime minValueDateTime1;
         DateTime maxValueDateTime1;
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         maxValue = (T) (object) maxValueDateTime1;
         return dateTimeValueRange;
       }
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
       {
         float minValueDateTime2;
         float maxValueDateTime2;
@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         maxValue = (T) (object) maxValueDateTime2;
         return dateTimeValueRange;
       }
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
       {
         float minValueFloat;
         float maxValueFloat;
@@ -285,15 +285,15 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
       // Full-scale ranges exist only for amplitude. Time and rotation speed return false with NaN
       // bounds, and every other dimension, elapsed time included, throws.
-      if (dimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      if (dimension.DimensionType.Equals(_amplitudeDimensionType))
         return this._seriesDataManager.GetValueRangeFsd(this.DataEntitySeriesDataIdentifier, out minValue, out maxValue);
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.Time))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.Time))
       {
         minValue = float.NaN;
         maxValue = float.NaN;
         return false;
       }
-      if (!dimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (!dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
         throw new NotSupportedException("Dimension not supported " + dimension.DimensionType.Name);
       minValue = float.NaN;
       maxValue = float.NaN;
@@ -312,7 +312,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
     public override float[] GetFsdValues(ISeriesDimension dimension)
     {
-      if (dimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      if (dimension.DimensionType.Equals(_amplitudeDimensionType))
         return this._seriesDataManager.GetFsdValues(this.DataEntitySeriesDataIdentifier);
       throw new NotSupportedException("Dimension not supported " + dimension.DimensionType.Name);
     }
@@ -321,13 +321,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
       // Cast<T> unboxes each element, so T has to be the element's exact stored type, the same as
       // in GetValueRange.
-      if (dimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      if (dimension.DimensionType.Equals(_amplitudeDimensionType))
         return this._seriesDataManager.GetValues(this.DataEntitySeriesDataIdentifier).Cast<T>().ToArray<T>();
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.Time))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.Time))
         return this._seriesDataManager.GetTimeValues(this.DataEntitySeriesDataIdentifier).Cast<T>().ToArray<T>();
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
         return this._seriesDataManager.GetElapsedTimeValues(this.DataEntitySeriesDataIdentifier).Cast<T>().ToArray<T>();
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
         return this._seriesDataManager.GetRotationSpeedValues(this.DataEntitySeriesDataIdentifier).Cast<T>().ToArray<T>();
       throw new NotSupportedException("Dimension not supported " + dimension.DimensionType.Name);
     }
@@ -359,13 +359,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
       // The cursor value is cast to match the reference dimension: float for amplitude, elapsed
       // time and rotation speed, and DateTime for time. A cursor value of another boxed type
       // throws InvalidCastException.
-      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals(_amplitudeDimensionType))
         return this._seriesDataManager.GetIndex((float) cursorDataPointValues.CursorValueForReferenceDimension, this.DataEntitySeriesDataIdentifier, out index);
-      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals((object) SeriesDimensionType.Time))
+      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals(SeriesDimensionType.Time))
         return this._seriesDataManager.GetTimeIndex(this.DataEntitySeriesDataIdentifier, (DateTime) cursorDataPointValues.CursorValueForReferenceDimension, out index);
-      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
         return this._seriesDataManager.GetElapsedTimeIndex((float) cursorDataPointValues.CursorValueForReferenceDimension, this.DataEntitySeriesDataIdentifier, out index);
-      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (cursorDataPointValues.ReferenceDimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
         return this._seriesDataManager.GetRotationSpeedIndex((float) cursorDataPointValues.CursorValueForReferenceDimension, this.DataEntitySeriesDataIdentifier, out index);
       throw new NotSupportedException("Dimension not supported " + cursorDataPointValues.ReferenceDimension.DimensionType.Name);
     }
@@ -374,7 +374,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
       // The int index is widened to double, so this reads the same data as GetValue for
       // whole-number indices.
-      return this._seriesDataManager.GetValue((double) index, this.DataEntitySeriesDataIdentifier, out amplitudeValue);
+      return this._seriesDataManager.GetValue(index, this.DataEntitySeriesDataIdentifier, out amplitudeValue);
     }
 
     /// <summary>Gets the value for the given <paramref name="index" />.</summary>
@@ -388,28 +388,28 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// </returns>
     public override bool GetValue<T>(double index, ISeriesDimension dimension, out T value)
     {
-      if (dimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      if (dimension.DimensionType.Equals(_amplitudeDimensionType))
       {
         float amplitudeValue;
         bool flag = this._seriesDataManager.GetValue(index, this.DataEntitySeriesDataIdentifier, out amplitudeValue);
         value = (T) (object) amplitudeValue;
         return flag;
       }
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.Time))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.Time))
       {
         DateTime timeValue;
         bool flag = this._seriesDataManager.GetTimeValue(index, this.DataEntitySeriesDataIdentifier, out timeValue);
         value = (T) (object) timeValue;
         return flag;
       }
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
       {
         float timeValue;
         bool flag = this._seriesDataManager.GetElapsedTimeValue(index, this.DataEntitySeriesDataIdentifier, out timeValue);
         value = (T) (object) timeValue;
         return flag;
       }
-      if (dimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (dimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
       {
         float timeValue;
         bool flag = this._seriesDataManager.GetRotationSpeedValue(index, this.DataEntitySeriesDataIdentifier, out timeValue);
@@ -440,11 +440,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
       // Unit, rectifier and angle convention changes all trigger the same per-dimension
       // recalculation. Changes to the Time dimension are ignored.
-      if (seriesDimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (seriesDimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
         this._seriesDataManager.HandleRotationSpeedDimensionChanged(this.DataEntitySeriesDataIdentifier);
-      else if (seriesDimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      else if (seriesDimension.DimensionType.Equals(_amplitudeDimensionType))
         this._seriesDataManager.HandleAmplitudeDimensionChanged(this.DataEntitySeriesDataIdentifier);
-      else if (seriesDimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      else if (seriesDimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
         this._seriesDataManager.HandleElapsedTimeDimensionChanged(this.DataEntitySeriesDataIdentifier);
     }
 
@@ -452,11 +452,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
     /// <param name="seriesDimension">The dimension whose rectifier changed.</param>
     public override void HandleSeriesDimensionFloatRectifierChanged(ISeriesDimensionFloat seriesDimension)
     {
-      if (seriesDimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (seriesDimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
         this._seriesDataManager.HandleRotationSpeedDimensionChanged(this.DataEntitySeriesDataIdentifier);
-      else if (seriesDimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      else if (seriesDimension.DimensionType.Equals(_amplitudeDimensionType))
         this._seriesDataManager.HandleAmplitudeDimensionChanged(this.DataEntitySeriesDataIdentifier);
-      else if (seriesDimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      else if (seriesDimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
         this._seriesDataManager.HandleElapsedTimeDimensionChanged(this.DataEntitySeriesDataIdentifier);
     }
 
@@ -465,11 +465,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
     public override void HandleSeriesDimensionFloatAngleConventionChanged(
       ISeriesDimensionFloat seriesDimension)
     {
-      if (seriesDimension.DimensionType.Equals((object) SeriesDimensionType.RotationSpeed))
+      if (seriesDimension.DimensionType.Equals(SeriesDimensionType.RotationSpeed))
         this._seriesDataManager.HandleRotationSpeedDimensionChanged(this.DataEntitySeriesDataIdentifier);
-      else if (seriesDimension.DimensionType.Equals((object) this._amplitudeDimensionType))
+      else if (seriesDimension.DimensionType.Equals(_amplitudeDimensionType))
         this._seriesDataManager.HandleAmplitudeDimensionChanged(this.DataEntitySeriesDataIdentifier);
-      else if (seriesDimension.DimensionType.Equals((object) SeriesDimensionType.ElapsedTime))
+      else if (seriesDimension.DimensionType.Equals(SeriesDimensionType.ElapsedTime))
         this._seriesDataManager.HandleElapsedTimeDimensionChanged(this.DataEntitySeriesDataIdentifier);
     }
 
@@ -547,7 +547,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
     {
       // Rotation speed may be missing for a channel, so its availability comes from the manager
       // rather than from the base check.
-      return dimensionType.Equals((object) SeriesDimensionType.RotationSpeed) ? this.IsRotationSpeedDimensionAvailable : base.IsDimensionAvailable(dimensionType);
+      return dimensionType.Equals(SeriesDimensionType.RotationSpeed) ? this.IsRotationSpeedDimensionAvailable : base.IsDimensionAvailable(dimensionType);
     }
 
     /// <summary>
@@ -594,7 +594,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       // equals this series' DataIdentifier are forwarded, reduced to (operation, point index)
       // pairs. For example, with changes {(Add, A:3), (Add, B:5)} and DataIdentifier A, only (Add,
       // 3) is passed on.
-      this.NotifyPointsChanged(args.ItemsChanges.Where<KeyValuePair<OperationType, KeyValuePair<DataEntitySeriesDataIdentifier, int>>>((Func<KeyValuePair<OperationType, KeyValuePair<DataEntitySeriesDataIdentifier, int>>, bool>) (i => object.Equals((object) i.Value.Key, (object) this.DataIdentifier))).Select<KeyValuePair<OperationType, KeyValuePair<DataEntitySeriesDataIdentifier, int>>, KeyValuePair<OperationType, int>>((Func<KeyValuePair<OperationType, KeyValuePair<DataEntitySeriesDataIdentifier, int>>, KeyValuePair<OperationType, int>>) (i => new KeyValuePair<OperationType, int>(i.Key, i.Value.Value))));
+      this.NotifyPointsChanged(args.ItemsChanges.Where<KeyValuePair<OperationType, KeyValuePair<DataEntitySeriesDataIdentifier, int>>>(i => object.Equals(i.Value.Key, DataIdentifier)).Select<KeyValuePair<OperationType, KeyValuePair<DataEntitySeriesDataIdentifier, int>>, KeyValuePair<OperationType, int>>(i => new KeyValuePair<OperationType, int>(i.Key, i.Value.Value)));
     }
 
     private void OnSeriesAllPointsRemoved(
@@ -626,7 +626,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
       // The amplitude range uses full-display limits in the measured rectifier. The preferred
       // rectifier fills both of the next two rectifier arguments, there is no angle convention,
       // and the last argument is 1.
-      this.SeriesDimensions.Add(amplitudeDimensionType, (ISeriesDimension) new SeriesDimensionFloat(amplitudeDimensionType, (IDataSeries) this, this._dataEntity.PhysicalQuantity, this._dataEntity.DefaultUnit, new FloatRange(fullDisplayMin, fullDisplayMax), this._dataEntity.PreferredRectifier, this._dataEntity.PreferredRectifier, this._dataEntity.MeasuredDataRectifier, (AngleConvention) null, 1f));
+      this.SeriesDimensions.Add(amplitudeDimensionType, new SeriesDimensionFloat(amplitudeDimensionType, this, this._dataEntity.PhysicalQuantity, this._dataEntity.DefaultUnit, new FloatRange(fullDisplayMin, fullDisplayMax), this._dataEntity.PreferredRectifier, this._dataEntity.PreferredRectifier, this._dataEntity.MeasuredDataRectifier, null, 1f));
     }
   }
 }

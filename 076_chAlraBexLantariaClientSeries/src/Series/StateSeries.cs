@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Series.Series
             var timeRangeFilters = dataIdentifier.FiltersDescriptors.FilterDescriptors.OfType<TimeRangeSeriesDataFilterDescriptor>();
             // The earliest begin over all time-range filters becomes the zero point of elapsed
             // time. It stays null when there is no such filter, and then every elapsed value is 0.
-            _timeBeginFromFilterDescriptors = timeRangeFilters.Any() ? timeRangeFilters.Min(d => d.BeginTimestamp) : (DateTime?) null;
+            _timeBeginFromFilterDescriptors = timeRangeFilters.Any() ? timeRangeFilters.Min(d => d.BeginTimestamp) : null;
 
             SeriesDimensions.Add(SeriesDimensionType.Time, new SeriesDimensionDateTime(SeriesDimensionType.Time, this));
             SeriesDimensions.Add(SeriesDimensionType.ElapsedTime,
