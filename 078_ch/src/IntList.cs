@@ -32,7 +32,7 @@ internal class IntList
     {
         if (count == items.Length) {
             int[] grown = new int [count * 2];
-            Array.Copy ((Array)items, 0, (Array)grown, 0, count);
+            Array.Copy (items, 0, grown, 0, count);
             items = grown;
         }
         items [count] = value;
@@ -45,7 +45,7 @@ internal class IntList
         // Copies only the first count entries, so the returned array is separate from the backing
         // buffer.
         int[] result = new int [count];
-        Array.Copy ((Array)items, 0, (Array)result, 0, count);
+        Array.Copy (items, 0, result, 0, count);
         return result;
     }
 }

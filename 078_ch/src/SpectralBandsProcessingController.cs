@@ -29,7 +29,7 @@ internal class SpectralBandsProcessingController : ICmProcessingController, IDis
 		// Capacity is the full entity count, but only active composite spectra get a controller.
 		this.m_spectrumControllers = new List<CmCompositeSpectrumController>(this.m_processing.CompositeBandSpectrumDataEntities.Count);
 		foreach (CmCompositeBandSpectrumDataEntity compositeSpectrum in from e in this.m_processing.CompositeBandSpectrumDataEntities
-		where ((ConfigurationNodeBase)e).IsActive
+		where e.IsActive
 		select e)
 		{
 			this.m_spectrumControllers.Add(new CmCompositeSpectrumController(compositeSpectrum));
@@ -54,7 +54,7 @@ internal class SpectralBandsProcessingController : ICmProcessingController, IDis
 			// spectrum adds exactly one output.
 			return (from c in this.m_extractionControllers
 			select c.OutputCount).Sum() + (from s in this.m_processing.CompositeBandSpectrumDataEntities
-			where ((ConfigurationNodeBase)s).IsActive
+			where s.IsActive
 			select s).Count<CmCompositeBandSpectrumDataEntity>();
 		}
 	}
@@ -117,7 +117,7 @@ internal class SpectralBandsProcessingController : ICmProcessingController, IDis
 	/// </summary>
 	private CmSpectrumBuildingBlock BuildCalculationData(IDictionary<ILantariaDataEntityIdentifier, ILantariaDataItem> availableDataItems, DateTime timeStamp)
 	{
-		IList<CmSpectrumDataEntityEntry> list = ((CmProcessing)this.m_processing).ProcessingBlock.InputSpectra.Where(delegate(CmSpectrumDataEntityEntry e)
+		IList<CmSpectrumDataEntityEntry> list = m_processing.ProcessingBlock.InputSpectra.Where(delegate(CmSpectrumDataEntityEntry e)
 		{
 			return !e.IsDisabled;
 		}).ToArray<CmSpectrumDataEntityEntry>();

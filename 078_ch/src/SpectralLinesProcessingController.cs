@@ -25,14 +25,14 @@ internal class SpectralLinesProcessingController : ICmProcessingController, IDis
 		// shared by all its entities.
 		this.m_entities = new Dictionary<CmSpectrumFunction, List<CmCompositeLineSpectrumDataEntity>>();
 		// OfType drops entries whose spectrum entity is null.
-		IDataEntity[] inputEntities = (from s in ((CmProcessing)processing).ProcessingBlock.InputSpectra
+		IDataEntity[] inputEntities = (from s in processing.ProcessingBlock.InputSpectra
 		where !s.IsDisabled
 		select s.SpectrumDataEntity).OfType<IDataEntity>().ToArray<IDataEntity>();
 		this.m_inputSpectra = (from p in inputEntities
 		select p.Identifier).ToArray<ILantariaDataEntityIdentifier>();
 		List<IDataEntity> treatedEntities = new List<IDataEntity>();
 		foreach (CmCompositeLineSpectrumDataEntity compositeSpectrum in from s in this.m_processing.CompositeLineSpectrumDataEntities
-		where ((ConfigurationNodeBase)s).IsActive
+		where s.IsActive
 		select s)
 		{
 			List<CmCompositeLineSpectrumDataEntity> entities;
@@ -52,7 +52,7 @@ internal class SpectralLinesProcessingController : ICmProcessingController, IDis
 		get
 		{
 			return (from s in this.m_processing.CompositeLineSpectrumDataEntities
-			where ((ConfigurationNodeBase)s).IsActive
+			where s.IsActive
 			select s).Count<CmCompositeLineSpectrumDataEntity>();
 		}
 	}
@@ -307,7 +307,7 @@ internal class SpectralLinesProcessingController : ICmProcessingController, IDis
 			{
 				return 0f;
 			}
-			return this.m_sum / (float)this.m_count;
+			return this.m_sum / m_count;
 		}
 	}
 }

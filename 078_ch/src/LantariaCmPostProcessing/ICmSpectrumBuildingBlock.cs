@@ -87,7 +87,7 @@ namespace LantariaCmPostProcessing
         public void ExtractComplementaryData(ILantariaSpectrumDataItem spectrum)
         {
             SamplingSettings = spectrum.SamplingSettings;
-            Speed = spectrum.IsSpeedAvailable ? (float?)spectrum.Speed : null;
+            Speed = spectrum.IsSpeedAvailable ? spectrum.Speed : null;
             LineCount = spectrum.LinesCount;
         }
 
@@ -108,7 +108,7 @@ namespace LantariaCmPostProcessing
             }
 
             // A nullable comparison: an unavailable input speed is compared as null.
-            if (Speed != (inputSpectrum.IsSpeedAvailable ? (float?)inputSpectrum.Speed : null))
+            if (Speed != (inputSpectrum.IsSpeedAvailable ? inputSpectrum.Speed : null))
             {
                 flags |= DataFlags.SpeedNotEqualsOnInputData;
             }
