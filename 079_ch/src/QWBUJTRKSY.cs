@@ -42,7 +42,7 @@ internal class EmbeddedResourceDecoder {
                 if (publicKey == null) {
                     throw new InvalidOperationException();
                 }
-                Buffer.BlockCopy(publicKey, (int)keyOffset + 0xc, key, 0, (int)keyLength);
+                Buffer.BlockCopy(publicKey, keyOffset + 0xc, key, 0, keyLength);
             }
             symmetricAlgorithm = CreateAlgorithm(algorithmCode);
             symmetricAlgorithm.Key = key;

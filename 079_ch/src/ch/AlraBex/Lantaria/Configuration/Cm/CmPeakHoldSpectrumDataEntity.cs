@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             base.ValidateNode(results);
             // Duration must be strictly greater than MinimumDuration; e.g. 1 s is an error, 1.5 s
             // passes.
-            ConfigurationValidable.ValidateProperty(this, x => (TimeSpan)x.Duration, ValidationResultLevel.ActivationError, nameof(Duration), new ComparisonWithValidator<CmPeakHoldSpectrumDataEntity, TimeSpan>(ComparisonOperator.Greater, x => this.MinimumDuration, (string)null), results);
+            ConfigurationValidable.ValidateProperty(this, x => (TimeSpan)x.Duration, ValidationResultLevel.ActivationError, nameof(Duration), new ComparisonWithValidator<CmPeakHoldSpectrumDataEntity, TimeSpan>(ComparisonOperator.Greater, x => this.MinimumDuration, null), results);
         }
 
         protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             PersistanceDefinition = new PersistedElementDefinition<CmPeakHoldSpectrumDataEntity>("CmPeakHoldSpectrum", new IPropertyDefinition<CmPeakHoldSpectrumDataEntity>[1]
             {
               new ObjectDefinition<CmPeakHoldSpectrumDataEntity, Duration>(nameof (Duration), x => x.Duration, (x, v) => x.Duration = v, true)
-            }, x => new CmPeakHoldSpectrumDataEntity(x), CmSpectrumDataEntity.PersistanceDefinition, (IEnumerable<string>)null);
+            }, x => new CmPeakHoldSpectrumDataEntity(x), CmSpectrumDataEntity.PersistanceDefinition, null);
         }
     }
 }

@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
                     compositeLineSpectrumDataEntity.AppendChild(doc.CreateElement("b:SpectrumSettings"));
                     compositeLineSpectrumDataEntity.AppendChild(doc.CreateElement("b:SpectrumType"));
 
-                    x2CmSpectralLineProcessingBlock.AppendChild((XmlNode)compositeLineSpectrumDataEntity);
+                    x2CmSpectralLineProcessingBlock.AppendChild(compositeLineSpectrumDataEntity);
                 }
             }
             return doc.ToXDocument();
