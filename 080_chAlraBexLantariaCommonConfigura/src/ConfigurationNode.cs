@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
                         throw new Exception(Resources.LantariaExceptionMessages.ADLLYCVHPX);
                     }
                 }
-                return ((IConfigurationNode)_root).Revision;
+                return _root.Revision;
             }
             // The setter does nothing, because the revision always comes from the root
             // configuration.
@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             GetChildren(children);
             // The cast assumes every non-null child implements IRenewIdAble; any other child
             // throws InvalidCastException.
-            children.Where(n => n != null).ForEach(n => ((IRenewIdAble)n).RenewIds());
+            children.Where(n => n != null).ForEach(n => n.RenewIds());
         }
 
         public override object Clone()

@@ -292,10 +292,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Alarms
 
             // Both channels' full display ranges are converted to reference units first, so alarms
             // on channels that display in different units can still be compared.
-            var minFsd = ((IStaticDataEntity)DataEntity).MinFullDisplayValue.ConvertToReference().Value;
-            var maxFsd = ((IStaticDataEntity)DataEntity).MaxFullDisplayValue.ConvertToReference().Value;
-            var minOtherFsd = ((IStaticDataEntity)other.DataEntity).MinFullDisplayValue.ConvertToReference().Value;
-            var maxOtherFsd = ((IStaticDataEntity)other.DataEntity).MaxFullDisplayValue.ConvertToReference().Value;
+            var minFsd = DataEntity.MinFullDisplayValue.ConvertToReference().Value;
+            var maxFsd = DataEntity.MaxFullDisplayValue.ConvertToReference().Value;
+            var minOtherFsd = other.DataEntity.MinFullDisplayValue.ConvertToReference().Value;
+            var maxOtherFsd = other.DataEntity.MaxFullDisplayValue.ConvertToReference().Value;
 
             for (var i = 0; i < other.Limits.Length; i++)
             {

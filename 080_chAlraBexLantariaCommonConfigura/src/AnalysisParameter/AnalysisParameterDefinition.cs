@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
 
 		public bool Equals(AnalysisParameterDefinition other)
 		{
-			if ((object)other == null)
+			if (other == null)
 			{
 				return false;
 			}

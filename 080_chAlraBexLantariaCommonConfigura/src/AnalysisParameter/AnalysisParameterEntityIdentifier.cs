@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
 
 		public bool Equals(AnalysisParameterEntityIdentifier other)
 		{
-			if ((object)other == null)
+			if (other == null)
 			{
 				return false;
 			}

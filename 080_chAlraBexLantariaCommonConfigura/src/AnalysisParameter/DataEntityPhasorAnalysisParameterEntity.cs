@@ -31,23 +31,23 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
 		/// The casts assume the phasor entity also implements IVectorDataEntity and
 		/// IFrequencyLineDataEntity; otherwise they throw InvalidCastException.
 		/// </summary>
-		public override PhysicalQuantity PhasePhysicalQuantity => ((IVectorDataEntity)m_dataEntity).PhasePhysicalQuantity;
+		public override PhysicalQuantity PhasePhysicalQuantity => m_dataEntity.PhasePhysicalQuantity;
 
 		public override IEnumerable<Rectifier> PhaseCompatibleRectifiers
 		{
 			get
 			{
 				// No phase rectifier means an empty set, never null.
-				if (!(((IVectorDataEntity)m_dataEntity).PhaseMeasuredDataRectifier != null))
+				if (!(m_dataEntity.PhaseMeasuredDataRectifier != null))
 				{
 					IEnumerable<Rectifier> result = new Rectifier[0];
 					return result;
 				}
-				return ((IVectorDataEntity)m_dataEntity).PhaseMeasuredDataRectifier.CompatibleRectifiers;
+				return m_dataEntity.PhaseMeasuredDataRectifier.CompatibleRectifiers;
 			}
 		}
 
-		public override PhysicalQuantity FrequencyPhysicalQuantity => ((IFrequencyLineDataEntity)m_dataEntity).FrequencyPhysicalQuantity;
+		public override PhysicalQuantity FrequencyPhysicalQuantity => m_dataEntity.FrequencyPhysicalQuantity;
 
 		/// <summary>
 		/// Always empty: no rectifier is offered for the frequency part.

@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
                     (ValidationResultLevel.Warning,
                      c => c,
                      null,
-                     c => !string.IsNullOrWhiteSpace((c as Condition).Expression)),
+                     c => !string.IsNullOrWhiteSpace(c.Expression)),
             };
 
             return new ValidationRuleSet(GetType(), set, baseClassSet);

@@ -173,8 +173,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
       }
 
       // Wrapped read-only so callers cannot change the resolved mapping.
-      return (IReadOnlyDictionary<FormulaInput, IConfigurationNode>)new ReadOnlyDictionary<FormulaInput, IConfigurationNode>(
-        (IDictionary<FormulaInput, IConfigurationNode>)dictionary);
+      return new ReadOnlyDictionary<FormulaInput, IConfigurationNode>(
+        dictionary);
     }
 
     public override ValidationRuleSet GetValidationRules()
@@ -210,8 +210,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
     protected override void GetChildren(List<IConfigurationNode> children)
     {
       // Inputs come before Conditions in the child order.
-      children.AddRange((IEnumerable<IConfigurationNode>) this.Inputs);
-      children.AddRange((IEnumerable<IConfigurationNode>) this.Conditions);
+      children.AddRange(Inputs);
+      children.AddRange(Conditions);
     }
 
     protected override void OnObservableCollectionChanged(string propertyName,
@@ -267,9 +267,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
       IEnumerable<IConfigurationNode> commonNodes = conditionFormulaOwner.GetCommonNodes();
       // A path is followed only when fromNode is one of the owner's common nodes. A null or empty
       // path never resolves.
-      if (string.IsNullOrEmpty(relativePath) || !commonNodes.Any((commonNode => commonNode.Equals((object) fromNode))))
+      if (string.IsNullOrEmpty(relativePath) || !commonNodes.Any((commonNode => commonNode.Equals(fromNode))))
       {
-        configurationNode = (IConfigurationNode) null;
+        configurationNode = null;
         return false;
       }
 

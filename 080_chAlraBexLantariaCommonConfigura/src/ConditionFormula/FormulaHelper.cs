@@ -38,23 +38,23 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
                   settings.MeasurementUnit, settings.MeasurementUnit,
                   settings.MeasurementQualifier, settings.MeasurementQualifier,
                   input.Parent.PhaseUnit, input.Parent.PhaseUnit, input.Parent.FrequencyUnit, input.Parent.FrequencyUnit);
-                formulaValue = (IFormulaValue) new PhasorValue(phasorVariable, phasorData.Amplitude, phasorData.Phase,
+                formulaValue = new PhasorValue(phasorVariable, phasorData.Amplitude, phasorData.Phase,
                   phasorData.Frequency);
-                variable = (IFormulaVariable) phasorVariable;
+                variable = phasorVariable;
                 break;
               case VectorData vectorData:
                 VectorVariable vectorVariable = new VectorVariable(input.Name,
                   settings.MeasurementUnit, settings.MeasurementUnit,
                   settings.MeasurementQualifier, settings.MeasurementQualifier,
                   input.Parent.PhaseUnit, input.Parent.PhaseUnit);
-                formulaValue = (IFormulaValue) new VectorValue(vectorVariable, vectorData.Amplitude, vectorData.Phase);
-                variable = (IFormulaVariable) vectorVariable;
+                formulaValue = new VectorValue(vectorVariable, vectorData.Amplitude, vectorData.Phase);
+                variable = vectorVariable;
                 break;
               case ScalarData scalarData:
                 ScalarVariable scalarVariable = new ScalarVariable(input.Name, settings.MeasurementUnit, settings.MeasurementUnit,
                   settings.MeasurementQualifier, settings.MeasurementQualifier);
-                formulaValue = (IFormulaValue) new ScalarValue(scalarVariable, scalarData.Amplitude);
-                variable = (IFormulaVariable) scalarVariable;
+                formulaValue = new ScalarValue(scalarVariable, scalarData.Amplitude);
+                variable = scalarVariable;
                 break;
             }
 
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConditionFormula
         values.Add(formulaValue);
       }
 
-      return formulaEvaluator.Evaluate((IEnumerable<IFormulaValue>) values);
+      return formulaEvaluator.Evaluate(values);
     }
   }
 }

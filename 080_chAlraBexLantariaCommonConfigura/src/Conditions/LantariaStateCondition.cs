@@ -222,7 +222,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Conditions
 
         public override bool HasDeactivatedElements()
         {
-            return Entity != null && ((IConfigurationValidable) Entity).IsActive == false;
+            return Entity != null && Entity.IsActive == false;
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Conditions
         /// </summary>
         internal override void GetUsedStateEntities(List<ILantariaStateEntity> list)
         {
-            if (Entity != null && ((IConfigurationValidable) Entity).IsActive && !list.Contains(Entity))
+            if (Entity != null && Entity.IsActive && !list.Contains(Entity))
             {
                 list.Add(Entity);
             }

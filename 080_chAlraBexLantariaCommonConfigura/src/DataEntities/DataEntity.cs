@@ -472,7 +472,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
                 nameof(DataEntity),
                 propertyDefinitions,
                 ConfigurationNode.PersistanceDefinition,
-                (IEnumerable<string>)null);
+                null);
         }
     }
 }

@@ -47,12 +47,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities
         {
             // The point has no identity of its own: it reports the parent waveform's Id, and the
             // setter refuses changes so the two cannot drift apart.
-            get => ((IIdentifiableDefinedObject)ParentWaveformDataEntity).Id;
+            get => ParentWaveformDataEntity.Id;
             set => throw new NotSupportedException();
         }
 
         /// <inheritdoc cref="IConfigurationNode"/>
-        public override int Revision => ((IConfigurationNode)ParentWaveformDataEntity).Revision;
+        public override int Revision => ParentWaveformDataEntity.Revision;
 
         /// <inheritdoc cref="IConfigurationNode"/>
         protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.WaveformPointDataEntity;

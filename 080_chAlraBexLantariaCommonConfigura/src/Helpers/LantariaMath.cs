@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Helpers
 
 		public static DateTime Interpolate(double x, double x1, double x2, DateTime y1, DateTime y2)
 		{
-			return new DateTime((long)Math.Round(Interpolate(x, x1, x2, y1.Ticks, (double)y2.Ticks)), y1.Kind);
+			return new DateTime((long)Math.Round(Interpolate(x, x1, x2, y1.Ticks, y2.Ticks)), y1.Kind);
 		}
 
 		public static float Interpolate(DateTime x, DateTime x1, DateTime x2, float y1, float y2)

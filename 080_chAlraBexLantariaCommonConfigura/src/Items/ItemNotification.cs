@@ -57,7 +57,7 @@ public abstract class ItemNotification<TItemNotificationInformation, TItem>
         {
             return false;
         }
-        if (this.NotificationInformation.Equals((object)itemNotification.NotificationInformation))
+        if (this.NotificationInformation.Equals(itemNotification.NotificationInformation))
         {
             return this.Item.Identifier.Equals(itemNotification.Item.Identifier);
         }

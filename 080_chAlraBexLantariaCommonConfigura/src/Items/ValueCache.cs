@@ -88,7 +88,7 @@ public class ValueCache
                                 long milliseconds = LantariaMath.RoundToNearestInterval(timestamp.Ticks, Constants.MinTimeResolution.Ticks) / Constants.MinTimeResolution.Ticks;
                                 long timestamp1Nearest = LantariaMath.RoundToNearestInterval(timestamp1.Ticks, Constants.MinTimeResolution.Ticks) / Constants.MinTimeResolution.Ticks;
                                 long timestamp2Nearest = LantariaMath.RoundToNearestInterval(timestamp2.Ticks, Constants.MinTimeResolution.Ticks) / Constants.MinTimeResolution.Ticks;
-                                foundValue = LantariaMath.Interpolate((double)milliseconds, (double)timestamp1Nearest, (double)timestamp2Nearest, value1, value2);
+                                foundValue = LantariaMath.Interpolate(milliseconds, timestamp1Nearest, timestamp2Nearest, value1, value2);
                                 // set the interpolated timestamp
                                 valueTimestamp = new DateTime(milliseconds * Constants.MinTimeResolution.Ticks);
                                 found = true;

@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
         public IEnumerable<ILantariaEntity> GetAlarmSourceEntities() => GetAssociatedPoints(FacilityPointFilter.Local | FacilityPointFilter.Down)
             .Values
             .OfType<IAlarmStateEntityOwner>()
-            .Select(p => ((IConfigurationNode)p).GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id))
+            .Select(p => p.GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id))
             .Where(stateEntity => stateEntity != null)
             .ToArray();
 

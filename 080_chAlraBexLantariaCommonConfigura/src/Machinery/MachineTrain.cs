@@ -264,7 +264,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
             // with ToList so callers see a snapshot, not a lazy query over the live tree.
             return GetAssociatedPoints(FacilityPointFilter.Local | FacilityPointFilter.Down).Values
                 .OfType<IAlarmStateEntityOwner>()
-                .Select(p => ((IConfigurationNode)p).GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id))
+                .Select(p => p.GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id))
                 .ToList();
         }
 

@@ -202,8 +202,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery
 		private void SetStateEntities()
 		{
 			base.AddStateEntity(new LantariaStateEntity(StatesDefinitionProvider.AlarmState.Definition, this, () => (from p in this.GetAssociatedPoints(FacilityPointFilter.Local | FacilityPointFilter.Down).Values
-			from s in ((IConfigurationNode)p).GetStateEntities()
-			where s.DefinitionId.Equals(StatesDefinitionProvider.AlarmState.Definition.Id) && ((ILantariaEntity)s).IsEntityActive
+			from s in p.GetStateEntities()
+			where s.DefinitionId.Equals(StatesDefinitionProvider.AlarmState.Definition.Id) && s.IsEntityActive
 			select s).ToArray<ILantariaEntity>()));
 		}
 

@@ -63,6 +63,6 @@ public class CustomComposedSensorChain : ComposedSensorChain, ITrackableSensorCh
             nameof(CustomComposedSensorChain),
             new IPropertyDefinition<CustomComposedSensorChain>[] { },
             id => new CustomComposedSensorChain(id),
-            (IPersistedElementDefinition)ComposedSensorChain.PersistanceDefinition);
+            ComposedSensorChain.PersistanceDefinition);
     }
 }

@@ -43,6 +43,6 @@ public class CustomGenericTransducerSensorChain : GenericTransducerSensorChain, 
             nameof(CustomGenericTransducerSensorChain),
             new IPropertyDefinition<CustomGenericTransducerSensorChain>[] { },
             id => new CustomGenericTransducerSensorChain(id),
-            (IPersistedElementDefinition)GenericTransducerSensorChain.PersistanceDefinition);
+            GenericTransducerSensorChain.PersistanceDefinition);
     }
 }

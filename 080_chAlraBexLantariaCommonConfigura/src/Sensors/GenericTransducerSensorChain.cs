@@ -213,7 +213,7 @@ public abstract class GenericTransducerSensorChain : SensorChain
                 // factory's defaults.
                 Parameters =
                     SensorComponentSignalConverterParametersFactoryManager.GetFactory(SensorFamily.Id)
-                        .CreateGenericTransducerSensorChainDefaultParameters() as LinearSignalConverterInputParameters;
+                        .CreateGenericTransducerSensorChainDefaultParameters();
                 RaisePropertyChanged(nameof(AvailablePhysicalQuantities));
                 // Filled only while unset, with the first output type available for the family, or
                 // null if it has none.

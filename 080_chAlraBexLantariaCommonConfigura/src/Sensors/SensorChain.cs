@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 				return false;
 
 			// Equality needs the exact same runtime type. After that, only Id is compared.
-			return Equals((ISensorChain)(SensorChain)obj);
+			return Equals((SensorChain)obj);
 
 		}
 

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
             // State handlers are subscribed before the container walk. Later changes to the active
             // elements rebuild them through the same method.
             UpdateMachineStatesEventsRegistration();
-            (from mc in ((ICymeDorConfiguration)configuration).FindAllChildrenOfType<IMachineryContainer>()
+            (from mc in configuration.FindAllChildrenOfType<IMachineryContainer>()
              select mc).Concat(new[] { configuration }).ForEach(RegisterMachineryContainer);
         }
 

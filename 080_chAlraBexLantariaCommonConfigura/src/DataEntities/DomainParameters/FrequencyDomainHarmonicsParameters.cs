@@ -78,6 +78,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataEntities.DomainParameters
 			new ObjectDefinition<FrequencyDomainHarmonicsParameters, PhysicalValue>("SideBandsAt", n => n.SideBandsAt, (n, v) => n.SideBandsAt = v, true),
 			new ObjectDefinition<FrequencyDomainHarmonicsParameters, int>("Harmonics", n => n.Harmonics, (n, v) => n.Harmonics = v, true),
 			new ObjectDefinition<FrequencyDomainHarmonicsParameters, int>("SideBands", n => n.SideBands, (n, v) => n.SideBands = v, true)
-		}, () => new FrequencyDomainHarmonicsParameters(), (IPersistedElementDefinition)FrequencyDomainParameters.PersistanceDefinition, null);
+		}, () => new FrequencyDomainHarmonicsParameters(), FrequencyDomainParameters.PersistanceDefinition, null);
 	}
 }

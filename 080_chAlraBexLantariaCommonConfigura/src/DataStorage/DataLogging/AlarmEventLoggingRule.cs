@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
                         // Every entity in the group is cast to IAlarmsOwner without a check, so a
                         // group holding an entity that is not an alarm owner throws
                         // InvalidCastException here.
-                        foreach (var alarm in ((IAlarmsOwner)dataEntity).Alarms)
+                        foreach (var alarm in dataEntity.Alarms)
                         {
                             // Alarms with event generation disabled produce no severity change
                             // events, so they are left out of the logged events.
@@ -291,8 +291,8 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
 
             // Counts are compared as decimal; the valid range is 0 to 15 inclusive, so the default
             // of 10 passes and 16 does not.
-            this.ValidateProperty(r => (decimal)r.NumberOfStoredEvents, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.ValueNotInIntegralRangeMessage, new ComparisonValidator<AlarmEventLoggingRule, decimal>(ComparisonOperator.GreaterOrEquals, 0), results);
-            this.ValidateProperty(r => (decimal)r.NumberOfStoredEvents, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.ValueNotInIntegralRangeMessage, new ComparisonValidator<AlarmEventLoggingRule, decimal>(ComparisonOperator.LessOrEqual, 15), results);
+            this.ValidateProperty(r => r.NumberOfStoredEvents, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.ValueNotInIntegralRangeMessage, new ComparisonValidator<AlarmEventLoggingRule, decimal>(ComparisonOperator.GreaterOrEquals, 0), results);
+            this.ValidateProperty(r => r.NumberOfStoredEvents, ValidationResultLevel.ActivationError, LantariaValidationResultMessageProvider.ValueNotInIntegralRangeMessage, new ComparisonValidator<AlarmEventLoggingRule, decimal>(ComparisonOperator.LessOrEqual, 15), results);
 
             // Uses the computed UsedEventEntities, so a rule with no group, or whose alarms all
             // have event generation disabled, gets this warning.

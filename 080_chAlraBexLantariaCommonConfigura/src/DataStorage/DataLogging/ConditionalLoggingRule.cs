@@ -26,19 +26,19 @@ public abstract class ConditionalLoggingRule : DataLoggingRule
   /// </summary>
   public static readonly PersistedElementDefinition<ConditionalLoggingRule> PersistanceDefinition = new PersistedElementDefinition<ConditionalLoggingRule>(nameof (ConditionalLoggingRule), new IPropertyDefinition<ConditionalLoggingRule>[6]
   {
-    (IPropertyDefinition<ConditionalLoggingRule>) new ObjectDefinition<ConditionalLoggingRule, bool>("ConditionEnabled", (Func<ConditionalLoggingRule, bool>) (rule => rule.ConditionEnabled), (Action<ConditionalLoggingRule, bool>) ((rule, s) => rule.ConditionEnabled = s), true),
-    (IPropertyDefinition<ConditionalLoggingRule>) new ObjectDefinition<ConditionalLoggingRule, LantariaCondition>("Condition", (Func<ConditionalLoggingRule, LantariaCondition>) (rule => rule.Condition), (Action<ConditionalLoggingRule, LantariaCondition>) ((rule, s) => rule.Condition = s), true),
-    (IPropertyDefinition<ConditionalLoggingRule>) new ObjectDefinition<ConditionalLoggingRule, bool>("TimeDelayEnabled", (Func<ConditionalLoggingRule, bool>) (rule => rule.TimeDelayEnabled), (Action<ConditionalLoggingRule, bool>) ((rule, s) => rule.TimeDelayEnabled = s), true),
-    (IPropertyDefinition<ConditionalLoggingRule>) new ObjectDefinition<ConditionalLoggingRule, TimeSpan>("TimeDelay", (Func<ConditionalLoggingRule, TimeSpan>) (rule => rule.TimeDelay), (Action<ConditionalLoggingRule, TimeSpan>) ((rule, s) => rule.TimeDelay = s), true),
-    (IPropertyDefinition<ConditionalLoggingRule>) new ObjectDefinition<ConditionalLoggingRule, bool>("TimeoutEnabled", (Func<ConditionalLoggingRule, bool>) (rule => rule.TimeoutEnabled), (Action<ConditionalLoggingRule, bool>) ((rule, s) => rule.TimeoutEnabled = s), true),
-    (IPropertyDefinition<ConditionalLoggingRule>) new ObjectDefinition<ConditionalLoggingRule, TimeSpan>("Timeout", (Func<ConditionalLoggingRule, TimeSpan>) (rule => rule.Timeout), (Action<ConditionalLoggingRule, TimeSpan>) ((rule, s) => rule.Timeout = s), true)
-  }, (IPersistedElementDefinition) DataLoggingRule.PersistanceDefinition, (IEnumerable<string>) null);
+     new ObjectDefinition<ConditionalLoggingRule, bool>("ConditionEnabled",  rule => rule.ConditionEnabled,  (rule, s) => rule.ConditionEnabled = s, true),
+     new ObjectDefinition<ConditionalLoggingRule, LantariaCondition>("Condition",  rule => rule.Condition,  (rule, s) => rule.Condition = s, true),
+     new ObjectDefinition<ConditionalLoggingRule, bool>("TimeDelayEnabled",  rule => rule.TimeDelayEnabled,  (rule, s) => rule.TimeDelayEnabled = s, true),
+     new ObjectDefinition<ConditionalLoggingRule, TimeSpan>("TimeDelay",  rule => rule.TimeDelay,  (rule, s) => rule.TimeDelay = s, true),
+     new ObjectDefinition<ConditionalLoggingRule, bool>("TimeoutEnabled",  rule => rule.TimeoutEnabled,  (rule, s) => rule.TimeoutEnabled = s, true),
+     new ObjectDefinition<ConditionalLoggingRule, TimeSpan>("Timeout",  rule => rule.Timeout,  (rule, s) => rule.Timeout = s, true)
+  }, DataLoggingRule.PersistanceDefinition, null);
 
   /// <summary>
   /// Returns this level's definition so persistence sees the gate properties; subclasses override
   /// it again with their own.
   /// </summary>
-  public override IElementDefinition ElementDefinition => (IElementDefinition) ConditionalLoggingRule.PersistanceDefinition;
+  public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
   public virtual bool ConditionEnabled { get; set; }
 
@@ -59,7 +59,7 @@ public abstract class ConditionalLoggingRule : DataLoggingRule
       IEnumerable<IDataEntity> usedDataEntities = base.UsedDataEntities;
       // Condition entities count only while the condition is enabled, so a disabled condition does
       // not report its entities as used; Union with the comparer drops duplicates.
-      return this.ConditionEnabled && this.Condition != null ? usedDataEntities.Union<IDataEntity>(this.Condition.GetUsedDataEntities<IDataEntity>(), (IEqualityComparer<IDataEntity>) Singleton<DataEntityEqualityComparer>.Instance) : usedDataEntities;
+      return this.ConditionEnabled && this.Condition != null ? usedDataEntities.Union<IDataEntity>(this.Condition.GetUsedDataEntities<IDataEntity>(), Singleton<DataEntityEqualityComparer>.Instance) : usedDataEntities;
     }
   }
 
@@ -70,7 +70,7 @@ public abstract class ConditionalLoggingRule : DataLoggingRule
       IEnumerable<ILantariaStateEntity> usedStateEntities = base.UsedStateEntities;
       // Same gating as UsedDataEntities: state entities from a disabled or null condition are left
       // out.
-      return this.ConditionEnabled && this.Condition != null ? usedStateEntities.Union<ILantariaStateEntity>(this.Condition.GetUsedStateEntities(), (IEqualityComparer<ILantariaStateEntity>) Singleton<StateEntityEqualityComparer>.Instance) : usedStateEntities;
+      return this.ConditionEnabled && this.Condition != null ? usedStateEntities.Union<ILantariaStateEntity>(this.Condition.GetUsedStateEntities(), Singleton<StateEntityEqualityComparer>.Instance) : usedStateEntities;
     }
   }
 
@@ -96,7 +96,7 @@ public abstract class ConditionalLoggingRule : DataLoggingRule
     this.ConditionEnabled = conditionalLoggingRule.ConditionEnabled;
     // The condition is cloned rather than shared, so editing the copy's condition leaves the
     // source untouched; a null condition stays null.
-    this.Condition = (LantariaCondition) conditionalLoggingRule.Condition?.Clone(false);
+    this.Condition = (conditionalLoggingRule.Condition?.Clone(false));
     this.TimeDelayEnabled = conditionalLoggingRule.TimeDelayEnabled;
     this.TimeDelay = conditionalLoggingRule.TimeDelay;
     this.TimeoutEnabled = conditionalLoggingRule.TimeoutEnabled;
@@ -110,16 +110,16 @@ public abstract class ConditionalLoggingRule : DataLoggingRule
     // configured.
     if (!this.ConditionEnabled)
       return;
-    this.ValidateProperty<ConditionalLoggingRule, LantariaCondition>((Func<ConditionalLoggingRule, LantariaCondition>) (rule => this.Condition), ValidationResultLevel.ActivationError, "Condition", (IConfigurationValidator<ConditionalLoggingRule, LantariaCondition>) Singleton<NotNullValidator<ConditionalLoggingRule, LantariaCondition>>.Instance, results);
+    this.ValidateProperty<ConditionalLoggingRule, LantariaCondition>(rule => this.Condition, ValidationResultLevel.ActivationError, "Condition", Singleton<NotNullValidator<ConditionalLoggingRule, LantariaCondition>>.Instance, results);
     // The null case is already reported by the NotNull check above, and the checks below would
     // dereference the condition.
     if (this.Condition == null)
       return;
     // A condition that is not well configured blocks activation; the validator compares the result
     // with true.
-    this.ValidateProperty<ConditionalLoggingRule, bool>((Func<ConditionalLoggingRule, bool>) (rule => this.Condition.IsWellConfigured()), ValidationResultLevel.ActivationError, new Guid?(LantariaValidationResultMessageProvider.ConditionNotValid), "Condition", (IConfigurationValidator<ConditionalLoggingRule, bool>) new ComparisonWithValidator<ConditionalLoggingRule, bool>(ComparisonOperator.Equal, (Func<ConditionalLoggingRule, bool>) (rule => true), "Condition"), results);
+    this.ValidateProperty<ConditionalLoggingRule, bool>(rule => this.Condition.IsWellConfigured(), ValidationResultLevel.ActivationError, new Guid?(LantariaValidationResultMessageProvider.ConditionNotValid), "Condition", new ComparisonWithValidator<ConditionalLoggingRule, bool>(ComparisonOperator.Equal, rule => true, "Condition"), results);
     // Deactivated elements inside the condition give only a warning, not an activation error.
-    this.ValidateProperty<ConditionalLoggingRule, bool>((Func<ConditionalLoggingRule, bool>) (rule => this.Condition.HasDeactivatedElements()), ValidationResultLevel.Warning, new Guid?(LantariaValidationResultMessageProvider.ConditionHasDeactivatedElements), "Condition", (IConfigurationValidator<ConditionalLoggingRule, bool>) new ComparisonWithValidator<ConditionalLoggingRule, bool>(ComparisonOperator.Equal, (Func<ConditionalLoggingRule, bool>) (rule => false), "Condition"), results);
+    this.ValidateProperty<ConditionalLoggingRule, bool>(rule => this.Condition.HasDeactivatedElements(), ValidationResultLevel.Warning, new Guid?(LantariaValidationResultMessageProvider.ConditionHasDeactivatedElements), "Condition", new ComparisonWithValidator<ConditionalLoggingRule, bool>(ComparisonOperator.Equal, rule => false, "Condition"), results);
   }
 
   public override void RemoveReference(
@@ -132,8 +132,8 @@ public abstract class ConditionalLoggingRule : DataLoggingRule
     if (this.Condition != null)
       flag |= this.Condition.RemoveReference(objToRemove);
     // The list gets this rule at most once, however many levels report a change.
-    if (flag && !modifiedObjects.Contains((ConfigurationNode) this))
-      modifiedObjects.Add((ConfigurationNode) this);
+    if (flag && !modifiedObjects.Contains(this))
+      modifiedObjects.Add(this);
     // The base runs after this level has updated the list, so it sees this rule already recorded.
     base.RemoveReference(objToRemove, modifiedObjects);
   }

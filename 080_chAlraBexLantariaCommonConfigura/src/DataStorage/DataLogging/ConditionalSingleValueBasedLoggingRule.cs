@@ -26,14 +26,14 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
   /// </summary>
   public static readonly PersistedElementDefinition<ConditionalSingleValueBasedLoggingRule> PersistanceDefinition = new PersistedElementDefinition<ConditionalSingleValueBasedLoggingRule>(nameof (ConditionalSingleValueBasedLoggingRule), new IPropertyDefinition<ConditionalSingleValueBasedLoggingRule>[3]
   {
-    (IPropertyDefinition<ConditionalSingleValueBasedLoggingRule>) new ObjectDefinition<ConditionalSingleValueBasedLoggingRule, IStaticDataEntity>("Entity", (Func<ConditionalSingleValueBasedLoggingRule, IStaticDataEntity>) (rule => rule.Entity), (Action<ConditionalSingleValueBasedLoggingRule, IStaticDataEntity>) ((rule, dataEntity) => rule.Entity = dataEntity), false),
-    (IPropertyDefinition<ConditionalSingleValueBasedLoggingRule>) new ObjectDefinition<ConditionalSingleValueBasedLoggingRule, LoggingRuleMode>("Mode", (Func<ConditionalSingleValueBasedLoggingRule, LoggingRuleMode>) (rule => rule.Mode), (Action<ConditionalSingleValueBasedLoggingRule, LoggingRuleMode>) ((rule, mode) => rule.Mode = mode), true),
-    (IPropertyDefinition<ConditionalSingleValueBasedLoggingRule>) new ObjectDefinition<ConditionalSingleValueBasedLoggingRule, PhysicalValue>("DeltaValue", (Func<ConditionalSingleValueBasedLoggingRule, PhysicalValue>) (rule => rule.DeltaValue), (Action<ConditionalSingleValueBasedLoggingRule, PhysicalValue>) ((rule, deltaValue) => rule.DeltaValue = deltaValue), true)
-  }, (Func<Guid, ConditionalSingleValueBasedLoggingRule>) (id => new ConditionalSingleValueBasedLoggingRule(id)), (IPersistedElementDefinition) ConditionalLoggingRule.PersistanceDefinition, (IEnumerable<string>) null);
+     new ObjectDefinition<ConditionalSingleValueBasedLoggingRule, IStaticDataEntity>("Entity",  rule => rule.Entity,  (rule, dataEntity) => rule.Entity = dataEntity, false),
+     new ObjectDefinition<ConditionalSingleValueBasedLoggingRule, LoggingRuleMode>("Mode",  rule => rule.Mode,  (rule, mode) => rule.Mode = mode, true),
+     new ObjectDefinition<ConditionalSingleValueBasedLoggingRule, PhysicalValue>("DeltaValue",  rule => rule.DeltaValue,  (rule, deltaValue) => rule.DeltaValue = deltaValue, true)
+  }, id => new ConditionalSingleValueBasedLoggingRule(id), ConditionalLoggingRule.PersistanceDefinition, null);
 
   protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.ConditionalSingleValueBasedLoggingRule;
 
-  public override IElementDefinition ElementDefinition => (IElementDefinition) ConditionalSingleValueBasedLoggingRule.PersistanceDefinition;
+  public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
   [NotNullValidation(ValidationResultLevel.ActivationError)]
   public virtual IStaticDataEntity Entity { get; set; }
@@ -53,9 +53,9 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
       List<IDataEntity> usedDataEntities = base.UsedDataEntities.ToList<IDataEntity>();
       // The entity is added only if the comparer finds no equal entry, e.g. when the condition
       // already uses it.
-      if (this.Entity != null && !usedDataEntities.Contains<IDataEntity>((IDataEntity) this.Entity, (IEqualityComparer<IDataEntity>) Singleton<DataEntityEqualityComparer>.Instance))
-        usedDataEntities.Add((IDataEntity) this.Entity);
-      return (IEnumerable<IDataEntity>) usedDataEntities;
+      if (this.Entity != null && !usedDataEntities.Contains<IDataEntity>(Entity, Singleton<DataEntityEqualityComparer>.Instance))
+        usedDataEntities.Add(Entity);
+      return usedDataEntities;
     }
   }
 
@@ -72,7 +72,7 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
   {
     // Divides the delta by the factor and keeps the unit: 10 with factor 4 gives 2.5. A null delta
     // or a factor of 0 or less gives null.
-    return this.DeltaValue != (PhysicalValue) null && refinementFactor > 0 ? (object) new PhysicalValue(this.DeltaValue.Value / (float) refinementFactor, this.DeltaValue.Unit, true) : (object) null;
+    return this.DeltaValue != null && refinementFactor > 0 ? new PhysicalValue(this.DeltaValue.Value / refinementFactor, this.DeltaValue.Unit, true) : (object) null;
   }
 
   public override void RemoveReference(
@@ -81,13 +81,13 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
   {
     bool flag = false;
     // Compared by reference, so only this exact entity instance is cleared.
-    if (objToRemove is IStaticDataEntity && this.Entity != null && (object) this.Entity == (object) objToRemove)
+    if (objToRemove is IStaticDataEntity && this.Entity != null && Entity == objToRemove)
     {
-      this.Entity = (IStaticDataEntity) null;
+      this.Entity = null;
       flag = true;
     }
-    if (flag && !modifiedObjects.Contains((ConfigurationNode) this))
-      modifiedObjects.Add((ConfigurationNode) this);
+    if (flag && !modifiedObjects.Contains(this))
+      modifiedObjects.Add(this);
     // The base then clears references inside the condition and may record this rule as well.
     base.RemoveReference(objToRemove, modifiedObjects);
   }
@@ -112,6 +112,6 @@ public class ConditionalSingleValueBasedLoggingRule : ConditionalLoggingRule, IR
     if (this.Entity == null)
       return;
     // An entity that is not active gives only a warning, since the rule can still be activated.
-    this.ValidateProperty<ConditionalLoggingRule, bool>((Func<ConditionalLoggingRule, bool>) (rule => ((ConfigurationValidationFramework.IConfigurationValidable) this.Entity).IsActive), ValidationResultLevel.Warning, new Guid?(LantariaValidationResultMessageProvider.LoggingRuleEntityNotEnabled), nameof (Entity), (IConfigurationValidator<ConditionalLoggingRule, bool>) new ComparisonValidator<ConditionalLoggingRule, bool>(ComparisonOperator.Equal, true), results);
+    this.ValidateProperty<ConditionalLoggingRule, bool>(rule => Entity.IsActive, ValidationResultLevel.Warning, new Guid?(LantariaValidationResultMessageProvider.LoggingRuleEntityNotEnabled), nameof (Entity), new ComparisonValidator<ConditionalLoggingRule, bool>(ComparisonOperator.Equal, true), results);
   }
 }

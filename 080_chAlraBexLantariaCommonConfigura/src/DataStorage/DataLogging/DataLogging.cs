@@ -37,7 +37,7 @@ public class DataLogging : ConfigurationNode, IDataStorageParent, IDataStorageGr
 		{
 			n.HiddenDataGroups.Remove(v);
 		}, performDynamicCasting: true)
-	}, (Guid id) => new DataLogging(id), (IPersistedElementDefinition)ConfigurationNode.PersistanceDefinition, new string[2] { "Folders", "DataGroups" });
+	}, (Guid id) => new DataLogging(id), ConfigurationNode.PersistanceDefinition, new string[2] { "Folders", "DataGroups" });
 
 	protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.DataLogging;
 

@@ -36,7 +36,7 @@ public class DataStorageFolder : ConfigurationNode, IDataStorageParent, IDataSto
 		{
 			n.HiddenDataGroups.Remove(v);
 		}, performDynamicCasting: true)
-	}, (Guid id) => new DataStorageFolder(id), (IPersistedElementDefinition)ConfigurationNode.PersistanceDefinition, (IEnumerable<string>)null);
+	}, (Guid id) => new DataStorageFolder(id), ConfigurationNode.PersistanceDefinition, null);
 
 	protected override ConfigurationNodeType NodeType => ConfigurationNodeTypeProvider.DataStorageFolder;
 

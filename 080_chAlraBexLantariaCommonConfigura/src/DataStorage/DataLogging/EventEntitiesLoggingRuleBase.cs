@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
                 {
                     foreach (var dataEntity in Group.Entities)
                     {
-                        foreach (var eventEntity in ((IConfigurationNode)dataEntity).EventEntities)
+                        foreach (var eventEntity in dataEntity.EventEntities)
                         {
                             entities.Add(eventEntity);
                         }

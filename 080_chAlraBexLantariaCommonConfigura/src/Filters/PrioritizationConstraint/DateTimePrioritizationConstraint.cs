@@ -108,7 +108,7 @@ public class DateTimePrioritizationConstraint : PrioritizationConstraint, IEquat
     {
         // The base comparison covers the block count and the four load flags. Block size and both
         // range bounds are compared here.
-        return base.Equals((PrioritizationConstraint?)other) && other != null && Equals(BlockSize, other.BlockSize) && Equals(RangeStart, other.RangeStart) && Equals(RangeEnd, other.RangeEnd);
+        return base.Equals(other) && other != null && Equals(BlockSize, other.BlockSize) && Equals(RangeStart, other.RangeStart) && Equals(RangeEnd, other.RangeEnd);
     }
 
     /// <inheritdoc />

@@ -157,7 +157,7 @@ public abstract class PrioritizationConstraint : BaseFilterConstraint, IDataFilt
         {
             // Resolution is converted to long to become the block count. loadFirst and loadLast
             // keep their false defaults.
-            return new DateTimePrioritizationConstraint((long)dimDateTime.Resolution, dimDateTime.Range, dimDateTime.DimensionIdentifier, loadMins, loadMaxs);
+            return new DateTimePrioritizationConstraint(dimDateTime.Resolution, dimDateTime.Range, dimDateTime.DimensionIdentifier, loadMins, loadMaxs);
         }
         throw new NotSupportedException();
     }

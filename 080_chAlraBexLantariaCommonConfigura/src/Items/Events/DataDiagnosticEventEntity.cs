@@ -90,9 +90,9 @@ public class DataDiagnosticEventEntity : LantariaPersistedEventEntity, IDataDiag
 
     #region Overrides of LantariaEventEntity
 
-    public override string Name => ((ILantariaEventDefinition)Definition).Name;
+    public override string Name => Definition.Name;
 
-    public override DataDomain DataDomain => ((ILantariaEventDefinition)Definition).DataDomain;
+    public override DataDomain DataDomain => Definition.DataDomain;
 
     public override LantariaEventType Type => LantariaEventType.DataDiagnostic;
 

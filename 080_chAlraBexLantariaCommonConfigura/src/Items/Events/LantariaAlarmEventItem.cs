@@ -107,7 +107,7 @@ public class LantariaAlarmEventItem : LantariaSystemGeneratedEventItem, ILantari
         // The data entity is cast to IAlarmsOwner without a check, so any data entity reached
         // through the configuration node has to implement it. Without a data entity the severity's
         // own name is used.
-        return TryGetDataEntity(out IDataEntity dataEntity) ? ((IAlarmsOwner)dataEntity).GetSeverityName(level, false) : level.GetName(false);
+        return TryGetDataEntity(out IDataEntity dataEntity) ? dataEntity.GetSeverityName(level, false) : level.GetName(false);
     }
 
     private bool TryGetDataEntity(out IDataEntity dataEntity)

@@ -83,6 +83,6 @@ public abstract class LantariaEventEntity : ILantariaEventEntity
         // The base definition has no properties. Derived entity definitions pass it as their
         // parent.
         PersistanceDefinition =
-            new PersistedElementDefinition<LantariaEventEntity>(ResourceStrings.Get(112600), Array.Empty<IPropertyDefinition<LantariaEventEntity>>(), (IPersistedElementDefinition)null);
+            new PersistedElementDefinition<LantariaEventEntity>(ResourceStrings.Get(112600), Array.Empty<IPropertyDefinition<LantariaEventEntity>>(), null);
     }
 }

@@ -13,12 +13,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Factory
             LogicalFunctionGateFactory._gates = new Dictionary<string, Func<LogicalFunctionGate>>();
             // Keys must equal each gate's persisted element name; Dictionary.Add throws on a
             // duplicate key while the type initializes.
-            LogicalFunctionGateFactory._gates.Add("XOutOfYGate", (Func<LogicalFunctionGate>) (() => (LogicalFunctionGate) new LogicalFunctionVoteGate()));
-            LogicalFunctionGateFactory._gates.Add("AndGate", (Func<LogicalFunctionGate>) (() => (LogicalFunctionGate) new LogicalFunctionAndGate()));
-            LogicalFunctionGateFactory._gates.Add("OrGate", (Func<LogicalFunctionGate>) (() => (LogicalFunctionGate) new LogicalFunctionOrGate()));
-            LogicalFunctionGateFactory._gates.Add("InputGate", (Func<LogicalFunctionGate>) (() => (LogicalFunctionGate) new LogicalFunctionInputGate()));
-            LogicalFunctionGateFactory._gates.Add("OutputGate", (Func<LogicalFunctionGate>) (() => (LogicalFunctionGate) new LogicalFunctionOutputGate()));
-            LogicalFunctionGateFactory._gates.Add("NotGate", (Func<LogicalFunctionGate>) (() => (LogicalFunctionGate) new LogicalFunctionNotGate()));
+            LogicalFunctionGateFactory._gates.Add("XOutOfYGate", () => new LogicalFunctionVoteGate());
+            LogicalFunctionGateFactory._gates.Add("AndGate", () => new LogicalFunctionAndGate());
+            LogicalFunctionGateFactory._gates.Add("OrGate", () => new LogicalFunctionOrGate());
+            LogicalFunctionGateFactory._gates.Add("InputGate", () => new LogicalFunctionInputGate());
+            LogicalFunctionGateFactory._gates.Add("OutputGate", () => new LogicalFunctionOutputGate());
+            LogicalFunctionGateFactory._gates.Add("NotGate", () => new LogicalFunctionNotGate());
         }
 
         /// <summary>

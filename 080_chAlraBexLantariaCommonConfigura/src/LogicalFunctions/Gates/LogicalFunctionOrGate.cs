@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
 
         public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
-            get => (ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition)LogicalFunctionOrGate.PersistanceDefinition;
+            get => PersistanceDefinition;
         }
 
         public LogicalFunctionOrGate() => this.Initialize();
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
             propertyDefinitions[0] = new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<LogicalFunctionOrGate, bool>("Inverted", gate => gate.Inverted, (gate, inverted) => gate.Inverted = inverted, true);
             // The Guid factory uses the private constructor so a loaded gate keeps its stored id,
             // and Initialize still resets Name to the localized default.
-            LogicalFunctionOrGate.PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<LogicalFunctionOrGate>(elementName, propertyDefinitions, (Func<Guid, LogicalFunctionOrGate>) (id => new LogicalFunctionOrGate(id)), (ch.AlraBex.Lantaria.Persistance.Definitions.IPersistedElementDefinition) LogicalFunctionGate.PersistanceDefinition);
+            LogicalFunctionOrGate.PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<LogicalFunctionOrGate>(elementName, propertyDefinitions, id => new LogicalFunctionOrGate(id), LogicalFunctionGate.PersistanceDefinition);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
 
         public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
-            get => (ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition)LogicalFunctionOutputGate.PersistanceDefinition;
+            get => PersistanceDefinition;
         }
 
         public LogicalFunctionOutputGate() => this.Initialize();
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
         {
             // The empty property array means nothing beyond the base gate's properties is written
             // for this element.
-            LogicalFunctionOutputGate.PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<LogicalFunctionOutputGate>("OutputGate", new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<LogicalFunctionOutputGate>[0], (Func<Guid, LogicalFunctionOutputGate>) (id => new LogicalFunctionOutputGate(id)), (ch.AlraBex.Lantaria.Persistance.Definitions.IPersistedElementDefinition) LogicalFunctionGate.PersistanceDefinition);
+            LogicalFunctionOutputGate.PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<LogicalFunctionOutputGate>("OutputGate", new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<LogicalFunctionOutputGate>[0], id => new LogicalFunctionOutputGate(id), LogicalFunctionGate.PersistanceDefinition);
         }
     }
 }

@@ -25,11 +25,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
         /// still gets a readable name, e.g. VotingNumber 2 with 3 inputs fills the format with "2"
         /// and "3".
         /// </summary>
-        public override string DisplayName => string.Format(ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.XooYGateName, (object)(this.VotingNumber == 0 ? ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.VotingNumberReplacement : this.VotingNumber.ToString()), (object)(!this.Inputs.Any<LogicalFunctionGate>() ? ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.InputNumberReplacement : this.Inputs.Count<LogicalFunctionGate>().ToString()));
+        public override string DisplayName => string.Format(ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.XooYGateName, this.VotingNumber == 0 ? ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.VotingNumberReplacement : this.VotingNumber.ToString(), !this.Inputs.Any<LogicalFunctionGate>() ? ch.AlraBex.Lantaria.Localization.Packages.Common.LogicalFunction.InputNumberReplacement : this.Inputs.Count<LogicalFunctionGate>().ToString());
 
         public override ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition ElementDefinition
         {
-            get => (ch.AlraBex.Lantaria.Persistance.Definitions.IElementDefinition)LogicalFunctionVoteGate.PersistanceDefinition;
+            get => PersistanceDefinition;
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.LogicalFunctions.Gates
             string elementName = "XOutOfYGate";
             ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<LogicalFunctionVoteGate>[] propertyDefinitions = new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<LogicalFunctionVoteGate>[1];
             propertyDefinitions[0] = new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<LogicalFunctionVoteGate, int>("VotingNumber", gate => gate.VotingNumber, (gate, votingNumber) => gate.VotingNumber = votingNumber, true);
-            LogicalFunctionVoteGate.PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<LogicalFunctionVoteGate>(elementName, propertyDefinitions, (Func<Guid, LogicalFunctionVoteGate>) (id => new LogicalFunctionVoteGate(id)), (ch.AlraBex.Lantaria.Persistance.Definitions.IPersistedElementDefinition) LogicalFunctionGate.PersistanceDefinition);
+            LogicalFunctionVoteGate.PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<LogicalFunctionVoteGate>(elementName, propertyDefinitions, id => new LogicalFunctionVoteGate(id), LogicalFunctionGate.PersistanceDefinition);
         }
     }
 }

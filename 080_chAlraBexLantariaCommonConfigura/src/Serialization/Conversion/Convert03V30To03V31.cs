@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
                 // Guid.Equals here resolves to object.Equals on two strings. The stored value is
                 // upper-cased so the match against the upper-case constant ignores case.
                 // Tachometer chains are left untouched.
-                if (!Guid.Equals(SENSOR_FAMILY_TACHOMETERS_GUID, ((XmlProperty)sensorFamilyProperty).PropertyValue.ToUpper()))
+                if (!Guid.Equals(SENSOR_FAMILY_TACHOMETERS_GUID, sensorFamilyProperty.PropertyValue.ToUpper()))
                 {
                     node.PropertyValuesByName.TryGetValue(SensorChainComponentPath.TransducerConfigurationParameters.OutputOffsetValue, out XmlFoundProperty singlePartPropertyWhichWillBeRemoved2);
                     node.PropertyValuesByName.TryGetValue(SensorChainComponentPath.TransducerConfigurationParameters.InputOffsetValue, out XmlFoundProperty singlePartPropertyWhichWillBeRemoved3);
@@ -72,11 +72,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
                         SensitivitySerializer sensitivitySerializer = new SensitivitySerializer();
                         PhysicalValueRangeSerializer physicalValueRangeSerializer = new PhysicalValueRangeSerializer();
 
-                        var sensitivity = (Sensitivity)sensitivitySerializer.Parse(sensitivityProperty.PropertyValue);
-                        var outputOffset = (PhysicalValue)physicalValueSerializer.Parse(singlePartPropertyWhichWillBeRemoved2.PropertyValue);
-                        var inputOffset = (PhysicalValue)physicalValueSerializer.Parse(singlePartPropertyWhichWillBeRemoved3.PropertyValue);
+                        var sensitivity = sensitivitySerializer.Parse(sensitivityProperty.PropertyValue);
+                        var outputOffset = physicalValueSerializer.Parse(singlePartPropertyWhichWillBeRemoved2.PropertyValue);
+                        var inputOffset = physicalValueSerializer.Parse(singlePartPropertyWhichWillBeRemoved3.PropertyValue);
                         PhysicalValueRange outputRange =
-                            (PhysicalValueRange)physicalValueRangeSerializer.Parse(outputRangeProperty.PropertyValue);
+                            physicalValueRangeSerializer.Parse(outputRangeProperty.PropertyValue);
                         string[] values = GetValues(outputRangeProperty);
                         // With a negative output sensitivity the mapping is inverted, so the lower
                         // input bound comes from the upper end of the output range.
@@ -89,9 +89,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
                             SensorChain.Name,
                             SensorChainComponentPath.TransducerConfiguration,
                             TransducerConfigurationParameters.InputRange,
-                            ((XmlProperty)singlePartPropertyWhichWillBeRemoved3).PropertyValue,
+                            singlePartPropertyWhichWillBeRemoved3.PropertyValue,
                             $"{minOfInputRange};{values[2]}",
-                            ((XmlObject)node).NodeIdentifier
+                            node.NodeIdentifier
                             ));
 
                         // Only the lower of the two converted range ends is kept. The flag telling
@@ -110,9 +110,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
                             SensorChain.Name,
                             SensorChainComponentPath.TransducerConfiguration,
                             TransducerConfigurationParameters.OutputRange,
-                            ((XmlProperty)singlePartPropertyWhichWillBeRemoved2).PropertyValue,
+                            singlePartPropertyWhichWillBeRemoved2.PropertyValue,
                             absoluteValuePhysicalValueRangeSerialized,
-                            ((XmlObject)node).NodeIdentifier
+                            node.NodeIdentifier
                         ));
                     }
                 }
@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
         /// </summary>
         private static string[] GetValues(XmlFoundProperty xmlFoundProperty)
         {
-            return ((XmlProperty)xmlFoundProperty).PropertyValue.Split(';');
+            return xmlFoundProperty.PropertyValue.Split(';');
         }
 
         /// <summary>

@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Items.Events.Definition
                 return false;
             }
 
-            return Equals((ILantariaEventDefinition)(LantariaEventDefinition)obj);
+            return Equals((LantariaEventDefinition)obj);
         }
 
         public override int GetHashCode()

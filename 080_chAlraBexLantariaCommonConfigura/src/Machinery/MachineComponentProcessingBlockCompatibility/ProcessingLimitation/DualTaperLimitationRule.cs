@@ -16,12 +16,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentPro
 
         protected override bool AreProcessingCompatibles(ConfigurationNodeType processingNodeType, IPointProcessingBlock existingProcessing)
         {
-            if (((IConfigurationNode)existingProcessing).Type.Is(ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlock))
+            if (existingProcessing.Type.Is(ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlock))
             {
                 return processingNodeType.Is(ConfigurationNodeTypeProvider.RotorExpansionDualTaperProcessingBlock);
             }
 
-            return ((IConfigurationNode)existingProcessing).Type.Is(ConfigurationNodeTypeProvider.RotorExpansionDualTaperProcessingBlock) && processingNodeType.Is(ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlock);
+            return existingProcessing.Type.Is(ConfigurationNodeTypeProvider.RotorExpansionDualTaperProcessingBlock) && processingNodeType.Is(ConfigurationNodeTypeProvider.DifferentialExpansionDualTaperProcessingBlock);
         }
     }
 }

@@ -13,6 +13,6 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentPro
         {
         }
 
-        protected override bool AreProcessingCompatibles(ConfigurationNodeType processingNodeType, IPointProcessingBlock existingProcessing) => !processingNodeType.Is(ConfigurationNodeTypeProvider.MagneticFluxProcessingBlock) || !((IConfigurationNode)existingProcessing).Type.Is(ConfigurationNodeTypeProvider.MagneticFluxProcessingBlock);
+        protected override bool AreProcessingCompatibles(ConfigurationNodeType processingNodeType, IPointProcessingBlock existingProcessing) => !processingNodeType.Is(ConfigurationNodeTypeProvider.MagneticFluxProcessingBlock) || !existingProcessing.Type.Is(ConfigurationNodeTypeProvider.MagneticFluxProcessingBlock);
     }
 }

@@ -47,9 +47,9 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentPro
 
         protected override bool AreProcessingCompatibles(ConfigurationNodeType processingNodeType, IPointProcessingBlock existingProcessing)
         {
-            if (_compatibilityMatrix.Any(c => ((IConfigurationNode)existingProcessing).Type.Is(c.Key)))
+            if (_compatibilityMatrix.Any(c => existingProcessing.Type.Is(c.Key)))
             {
-                if (_compatibilityMatrix.First(c => ((IConfigurationNode)existingProcessing).Type.Is(c.Key)).Value.Any(processingNodeType.Is))
+                if (_compatibilityMatrix.First(c => existingProcessing.Type.Is(c.Key)).Value.Any(processingNodeType.Is))
                 {
                     return true;
                 }

@@ -16,12 +16,12 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Machinery.MachineComponentPro
 
         protected override bool AreProcessingCompatibles(ConfigurationNodeType processingNodeType, IPointProcessingBlock existingProcessing)
         {
-            if (((IConfigurationNode)existingProcessing).Type.Is(ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlock))
+            if (existingProcessing.Type.Is(ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlock))
             {
                 return processingNodeType.Is(ConfigurationNodeTypeProvider.RotorExpansionSingleTaperProcessingBlock);
             }
 
-            return ((IConfigurationNode)existingProcessing).Type.Is(ConfigurationNodeTypeProvider.RotorExpansionSingleTaperProcessingBlock) && processingNodeType.Is(ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlock);
+            return existingProcessing.Type.Is(ConfigurationNodeTypeProvider.RotorExpansionSingleTaperProcessingBlock) && processingNodeType.Is(ConfigurationNodeTypeProvider.DifferentialExpansionSingleTaperProcessingBlock);
         }
     }
 }
