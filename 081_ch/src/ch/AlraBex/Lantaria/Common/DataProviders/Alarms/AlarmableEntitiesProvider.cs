@@ -46,9 +46,9 @@ public class AlarmableEntitiesProvider
 	/// </summary>
 	private bool HasActiveAlarm(IStaticDataEntity staticDataEntity)
 	{
-		if (((IConfigurationValidable)staticDataEntity).IsActive)
+		if (staticDataEntity.IsActive)
 		{
-			return staticDataEntity.Alarms.Any((IAlarm a) => ((IConfigurationValidable)a).IsActive);
+			return staticDataEntity.Alarms.Any((IAlarm a) => a.IsActive);
 		}
 		return false;
 	}

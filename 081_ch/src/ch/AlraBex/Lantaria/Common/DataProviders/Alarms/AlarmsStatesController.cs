@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Common.DataProviders.Alarms
 
             // Every item's Configuration is cast to IAlarmsOwner; a configuration that does not
             // implement it throws InvalidCastException here.
-            var dataProvidersWithAlarms = alignedItems.Where(i => ((IAlarmsOwner)(i.Configuration)).Alarms != null && ((IAlarmsOwner)i.Configuration).Alarms.Any());
+            var dataProvidersWithAlarms = alignedItems.Where(i => i.Configuration.Alarms != null && i.Configuration.Alarms.Any());
             if (dataProvidersWithAlarms.Any())
             {
                 foreach (var staticDataItem in dataProvidersWithAlarms)
