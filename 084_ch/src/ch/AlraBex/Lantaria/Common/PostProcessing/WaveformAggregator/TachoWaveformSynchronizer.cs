@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator
                 {
                     tachoTimesToUse = itemTachoTimes.Take(_revolutionsPerWaveform + 1).ToArray();
                     RegisterTachoGroup(tachoTimesToUse);
-                    _logger.Debug($"{_name}-{((IIdentifiableDefinedObject)aggregatedDataItem.Entity).Id}-Using first tachos TachoTimes=[{string.Join(", ", tachoTimesToUse.Select(t => t.ToString("o")))}]");
+                    _logger.Debug($"{_name}-{aggregatedDataItem.Entity.Id}-Using first tachos TachoTimes=[{string.Join(", ", tachoTimesToUse.Select(t => t.ToString("o")))}]");
                     return true;
                 }
 
@@ -66,12 +66,12 @@ namespace ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator
                     // Single throws if two item tachos fall within the tolerance of one stored
                     // time.
                     tachoTimesToUse = tachoTimesThatMatch.Select(t => itemTachoTimes.Single(itemTacho => itemTacho.AlmostEquals(t, _dateTimeAlmostEqualComparer.TicksTolerance))).ToArray();
-                    _logger.Debug($"{_name}-{((IIdentifiableDefinedObject)aggregatedDataItem.Entity).Id}-Using potential tachos TachoTimes=[{string.Join(", ", tachoTimesToUse.Select(t => t.ToString("o")))}]");
+                    _logger.Debug($"{_name}-{aggregatedDataItem.Entity.Id}-Using potential tachos TachoTimes=[{string.Join(", ", tachoTimesToUse.Select(t => t.ToString("o")))}]");
 
                     return true;
                 }
             }
-            _logger.Debug($"{_name}-{((IIdentifiableDefinedObject)aggregatedDataItem.Entity).Id}-Cannot find a set of tacho in the current item matching the registered tachos for this entity TachoTimes=[{string.Join(", ", aggregatedDataItem.TachoTimes.Select(t => t.ToString("o")))}]");
+            _logger.Debug($"{_name}-{aggregatedDataItem.Entity.Id}-Cannot find a set of tacho in the current item matching the registered tachos for this entity TachoTimes=[{string.Join(", ", aggregatedDataItem.TachoTimes.Select(t => t.ToString("o")))}]");
 
             tachoTimesToUse = null;
             return false;

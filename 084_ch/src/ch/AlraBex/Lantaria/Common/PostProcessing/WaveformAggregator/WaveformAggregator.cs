@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator
 
 		public bool HandleNextWaveform(AggregatedDataItem newItem, out IEnumerable<TWaveform> extractedItems)
 		{
-			_logger.Debug($"New processed waveform for: {((IIdentifiableDefinedObject)newItem.Entity).Id}, Time: {newItem.StartTime:O} - {newItem.EndTime:O}, #Points={newItem.Points.Count}, BW={newItem.SamplingSettings.Rate * newItem.Duration.TotalSeconds}");
+			_logger.Debug($"New processed waveform for: {newItem.Entity.Id}, Time: {newItem.StartTime:O} - {newItem.EndTime:O}, #Points={newItem.Points.Count}, BW={newItem.SamplingSettings.Rate * newItem.Duration.TotalSeconds}");
 
 			// Segments that need no joining skip the buffer and the filter and are returned at
 			// once.
