@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Communication.Client
         {
             // The cast works because delegate return types are covariant for reference types, so a
             // builder returning IServiceProxy can be viewed as one returning IService.
-            _delegates[type] = (Func<ServiceConnection, CancellationToken, IService>)builderDelegate;
+            _delegates[type] = builderDelegate;
         }
 
 		/// <summary>
