@@ -12,29 +12,29 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
       BinaryReader reader = new BinaryReader(input);
       // Layout: a 16-bit header length, the header, one IV length byte, the IV, then the payload
       // up to the end of the stream.
-      int headerLength = (int) reader.ReadUInt16();
+      int headerLength = reader.ReadUInt16();
       byte[] header = new byte[headerLength];
       reader.Read(header, 0, headerLength);
-      int ivLength = (int) reader.ReadByte();
+      int ivLength = reader.ReadByte();
       byte[] iv = new byte[ivLength];
       reader.Read(iv, 0, iv.Length);
       // The header is masked with the IV repeated; a zero-length IV makes the modulo throw.
       for (int index = 0; index < headerLength; ++index)
-        header[index] = (byte) ((uint) header[index] ^ (uint) iv[index % ivLength]);
+        header[index] = (byte) (header[index] ^ (uint) iv[index % ivLength]);
       byte flags = 0;
-      SymmetricAlgorithm algorithm = (SymmetricAlgorithm) null;
-      using (BinaryReader headerReader = new BinaryReader((Stream) new MemoryStream(header, false)))
+      SymmetricAlgorithm algorithm = null;
+      using (BinaryReader headerReader = new BinaryReader(new MemoryStream(header, false)))
       {
         headerReader.ReadString();
         flags = headerReader.ReadByte();
         byte code = headerReader.ReadByte();
         byte keyOffset = headerReader.ReadByte();
-        int keyLength = (int) headerReader.ReadByte();
+        int keyLength = headerReader.ReadByte();
         byte[] key = new byte[keyLength];
         headerReader.Read(key, 0, keyLength);
         // A key offset below 64 means the key bytes follow in the header; otherwise they come from
         // the assembly public key starting at offset plus 12, so an unsigned assembly throws.
-        if ((int) keyOffset < 64)
+        if (keyOffset < 64)
         {
           headerReader.Read(key, 0, keyLength);
         }
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
           byte[] publicKey = Assembly.GetExecutingAssembly().GetName().GetPublicKey();
           if (publicKey == null)
             throw new System.InvalidOperationException();
-          System.Buffer.BlockCopy((System.Array) publicKey, (int) keyOffset + 12, (System.Array) key, 0, keyLength);
+          System.Buffer.BlockCopy(publicKey, keyOffset + 12, key, 0, keyLength);
         }
         algorithm = CreateAlgorithm(code);
         algorithm.Key = key;
@@ -52,25 +52,25 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
       MemoryStream output = new MemoryStream();
       // Bit 2 clear means the payload is encrypted, and bit 1 then asks for decompression after
       // decryption; with bit 2 set, only a flags value of exactly 1 decompresses.
-      if (((int) flags & 2) == 0)
+      if ((flags & 2) == 0)
       {
         using (CryptoStream cryptoStream = new CryptoStream(reader.BaseStream, algorithm.CreateDecryptor(), CryptoStreamMode.Read))
-          CopyStream((Stream) cryptoStream, (Stream) output);
-        if (((int) flags & 1) != 0)
+          CopyStream(cryptoStream, output);
+        if ((flags & 1) != 0)
         {
           output.Position = 0L;
           MemoryStream decompressed = new MemoryStream();
-          HiddenResourceStream.Unpack((Stream) output, (Stream) decompressed);
+          HiddenResourceStream.Unpack(output, decompressed);
           output = decompressed;
         }
       }
-      else if ((int) flags == 1)
-        HiddenResourceStream.Unpack(reader.BaseStream, (Stream) output);
+      else if (flags == 1)
+        HiddenResourceStream.Unpack(reader.BaseStream, output);
       else
-        CopyStream(reader.BaseStream, (Stream) output);
+        CopyStream(reader.BaseStream, output);
       // Rewinds so callers read from the start of the decoded data.
       output.Position = 0L;
-      return (Stream) output;
+      return output;
     }
 
     public static SymmetricAlgorithm CreateAlgorithm(byte code)
@@ -78,20 +78,20 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
       switch (code)
       {
         case 1:
-          return (SymmetricAlgorithm) DES.Create();
+          return DES.Create();
         case 2:
-          return (SymmetricAlgorithm) Aes.Create();
+          return Aes.Create();
         case 3:
-          return (SymmetricAlgorithm) TripleDES.Create();
+          return TripleDES.Create();
         case 4:
-          return (SymmetricAlgorithm) Rijndael.Create();
+          return Rijndael.Create();
         case 5:
-          return (SymmetricAlgorithm) RC2.Create();
+          return RC2.Create();
         case 6:
-          return (SymmetricAlgorithm) new XorCryptoAlgorithm();
+          return new XorCryptoAlgorithm();
         default:
           // Unknown codes throw instead of falling back to a default cipher.
-          throw new System.NotSupportedException($"Not supported encryption code {(object) code}");
+          throw new System.NotSupportedException($"Not supported encryption code {code}");
       }
     }
 

@@ -32,18 +32,18 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
     {
       // Copies into the existing Key array, so rgbKey must not be longer than that array or CopyTo
       // throws.
-      rgbKey.CopyTo((System.Array) this.Key, 0);
-      rgbIV.CopyTo((System.Array) this.IV, 0);
-      return (ICryptoTransform) this;
+      rgbKey.CopyTo(Key, 0);
+      rgbIV.CopyTo(IV, 0);
+      return this;
     }
 
     public override ICryptoTransform CreateDecryptor(
       byte[] rgbKey,
       byte[] rgbIV)
     {
-      rgbKey.CopyTo((System.Array) this.Key, 0);
-      rgbIV.CopyTo((System.Array) this.IV, 0);
-      return (ICryptoTransform) this;
+      rgbKey.CopyTo(Key, 0);
+      rgbIV.CopyTo(IV, 0);
+      return this;
     }
 
     public override void GenerateIV()
@@ -71,10 +71,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils
       int ivLength = this.IV.Length;
       for (int index = 0; index < inputCount; ++index)
       {
-        int num = (int) this.IV[index % ivLength];
+        int num = this.IV[index % ivLength];
         // Each output byte is the input XORed with a key byte chosen by the IV byte at the same
         // position, so applying the transform twice restores the input.
-        outputBuffer[index + outputOffset] = (byte) ((int) inputBuffer[index + inputOffset] ^ (int) this.Key[num % keyLength]);
+        outputBuffer[index + outputOffset] = (byte) (inputBuffer[index + inputOffset] ^ this.Key[num % keyLength]);
       }
       return inputCount;
     }

@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data {
             return base.AskedByConsumer(dataCreationFlag, item, itemNotificationInformation)
                    && Equals(dataItem.EntityIdentifier, EntityIdentifier)
                    && ConsumedDataType.HasFlag(dataCreationFlag)
-                   && (RequiredUpdateRate.Ticks == 0 || ((ILantariaItem)dataItem).TimeStamp.Ticks % RequiredUpdateRate.Ticks == 0);
+                   && (RequiredUpdateRate.Ticks == 0 || dataItem.TimeStamp.Ticks % RequiredUpdateRate.Ticks == 0);
         }
     }
 }

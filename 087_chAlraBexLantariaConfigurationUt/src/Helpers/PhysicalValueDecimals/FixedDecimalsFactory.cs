@@ -19,7 +19,7 @@ public class FixedDecimalsFactory : IDecimalsFactory
     /// </summary>
     public bool CanApply(ILantariaStaticDataItem item)
     {
-        return ((IAlarmsOwner)item.Configuration).PhysicalQuantity.Equals(_physicalQuantity);
+        return item.Configuration.PhysicalQuantity.Equals(_physicalQuantity);
     }
 
     /// <summary>
