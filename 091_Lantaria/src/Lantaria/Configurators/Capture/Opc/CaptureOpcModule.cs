@@ -87,7 +87,7 @@ namespace Lantaria.Configurators.Capture.Opc
                     containerProvider.Resolve<IConfigurationCopyPasteService>()));
             viewModelRegister.Register(
                 ViewContextProvider.SystemConnectionView, node => node is OpcDevice,
-                (node, parameters) => new SystemWithProcessingSlotCollectionConnectorViewModel((node as OpcDevice) as ISystemWithProcessingSlotCollection, (SelectionViewModelParameters)parameters));
+                (node, parameters) => new SystemWithProcessingSlotCollectionConnectorViewModel(node as OpcDevice, (SelectionViewModelParameters)parameters));
         }
     }
 }
