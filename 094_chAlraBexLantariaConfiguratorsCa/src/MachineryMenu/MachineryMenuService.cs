@@ -71,7 +71,7 @@ public class StandardMachineryMenuProvider : IMachineryMenuProvider
         describedMachineComponents.Where(c => c.PointLocations != null).ForEach(designation =>
         {
             designation.PointLocations
-                .SelectMany(l => ((MachineryConfigurationNode)l).Points.OfType<IProcessingBlock>())
+                .SelectMany(l => l.Points.OfType<IProcessingBlock>())
                 .ForEach(processingBlock =>
                 {
                     var firstTopLevelProcessingBlockInfo = processingBlock.FindClosestParentOfType<ISlotCollectionsOwner>(ConfigurationView.Hardware);
