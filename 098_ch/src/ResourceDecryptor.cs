@@ -12,7 +12,7 @@ internal class ResourceDecryptor
 	public static Stream Decrypt(Stream input)
 	{
 		BinaryReader inputReader = new BinaryReader(input);
-		int headerLength = (int)inputReader.ReadUInt16();
+		int headerLength = inputReader.ReadUInt16();
 		byte[] header = new byte[headerLength];
 		inputReader.Read(header, 0, headerLength);
 		byte ivLength = inputReader.ReadByte();
@@ -23,7 +23,7 @@ internal class ResourceDecryptor
 		int index = 0;
 		while (index < headerLength)
 		{
-			header[index] ^= iv[index % (int)ivLength];
+			header[index] ^= iv[index % ivLength];
 			index++;
 		}
 		byte flags = 0;
@@ -38,12 +38,12 @@ internal class ResourceDecryptor
 			byte keyOffset = headerReader.ReadByte();
 			byte keyLength = headerReader.ReadByte();
 			byte[] key = new byte[keyLength];
-			headerReader.Read(key, 0, (int)keyLength);
+			headerReader.Read(key, 0, keyLength);
 			// Offsets of 64 or more take the key from the executing assembly's public key,
 			// starting 12 bytes past the offset.
 			if (keyOffset < 64)
 			{
-				headerReader.Read(key, 0, (int)keyLength);
+				headerReader.Read(key, 0, keyLength);
 			}
 			else
 			{
@@ -52,7 +52,7 @@ internal class ResourceDecryptor
 				{
 					throw new InvalidOperationException();
 				}
-				Buffer.BlockCopy(publicKey, (int)(keyOffset + 12), key, 0, (int)keyLength);
+				Buffer.BlockCopy(publicKey, keyOffset + 12, key, 0, keyLength);
 			}
 			// The algorithm must be built inside the try block, because the key and IV exist only
 			// while the header is being read.

@@ -65,7 +65,7 @@ namespace Lantaria.Configurators.Common.Measurements.Factories
                 // different factories under different owners.
                 var factory = service.GetFactory(DataAndOutputType.FilteredOrbit, parent);
                 dataEntity = factory.CreateDataEntity(null);
-                ((ISupportAutoNaming)dataEntity).IsAutoNaming = true;
+                dataEntity.IsAutoNaming = true;
             }
 
             // This factory always succeeds, whether the entity was passed in or created.

@@ -74,7 +74,7 @@ namespace Lantaria.Configurators.Common.Measurements.Factories
 
                 // The created entity is marked for auto-naming so it gets a generated name.
                 dataEntity = factory.CreateDataEntity(fftParameters);
-                ((ISupportAutoNaming)dataEntity).IsAutoNaming = true;
+                dataEntity.IsAutoNaming = true;
             }
 
             // An entity passed in is wrapped as is, without checking its domain here.

@@ -63,7 +63,7 @@ namespace Lantaria.Configurators.Common.Measurements.Factories
                 var factory = service.GetFactory(DataAndOutputType.UnfilteredOrbit, parent);
                 
                 dataEntity = factory.CreateDataEntity(null);
-                ((ISupportAutoNaming)dataEntity).IsAutoNaming = true;
+                dataEntity.IsAutoNaming = true;
             }
 
             // This factory always succeeds, whether the entity was passed in or created.

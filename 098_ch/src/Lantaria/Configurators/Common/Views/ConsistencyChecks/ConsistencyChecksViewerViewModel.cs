@@ -279,7 +279,7 @@ namespace Lantaria.Configurators.Common.Views.ConsistencyChecks
                 // ValueSource.Node must implement IConfigurationValidable, or the cast throws.
                 // Parameters that are not a ValidationResultViewModel are ignored.
                 _configurationFocusService.FocusTarget(
-                    new ConfigurationFocusTarget((ch.AlraBex.Lantaria.Common.Configuration.Validation.IConfigurationValidable) context.Node, context.FullPropertyName));
+                    new ConfigurationFocusTarget(context.Node, context.FullPropertyName));
             }
         }
 

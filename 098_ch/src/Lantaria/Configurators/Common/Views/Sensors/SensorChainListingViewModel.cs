@@ -284,7 +284,7 @@ public class SensorChainListingViewModel : LantariaViewModel, IDisposable
 		var sensorChainsToRemove = SensorChainViewModels.Where(s => !sensorChainsToUse.Contains(s.SensorChain)).ToArray();
 		var sensorChainsToAdd =
 			sensorChainsToUse
-				.Where(s => !SensorChainViewModels.Any(o => ((IEquatable<ISensorChain>)o.SensorChain).Equals(s)))
+				.Where(s => !SensorChainViewModels.Any(o => o.SensorChain.Equals(s)))
 				.ToArray();
 
 

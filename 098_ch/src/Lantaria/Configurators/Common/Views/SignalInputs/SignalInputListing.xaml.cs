@@ -184,7 +184,7 @@ namespace Lantaria.Configurators.Common.Views.SignalInputs
         /// </summary>
         private void OnSignalInputGridLoaded(object sender, RoutedEventArgs e)
         {
-            ((TableView)SignalInputGrid.View).BestFitColumns();
+            SignalInputGrid.View.BestFitColumns();
         }
 
         #endregion Constructor

@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common
             get => ((IPulseRevolutionOwner)Model)?.PulsesPerRevolution ?? 0;
             // The cast must succeed for the setter to work, so the model is expected to implement
             // IPulseRevolutionOwner whenever this is written.
-            set => WrapChangeInTransaction(() => ((IPulseRevolutionOwner)Model).PulsesPerRevolution = value, ((IPulseRevolutionOwner)Model)?.PulsesPerRevolution, value);
+            set => WrapChangeInTransaction(() => Model.PulsesPerRevolution = value, ((IPulseRevolutionOwner)Model)?.PulsesPerRevolution, value);
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Lantaria.Configurators.Common.Wizard.SystemActivation.Views
 
             // Inactive or non-connectable devices get no activator and receive nothing.
             ParentViewModel.ModelToFill.SelectedHardwareDevice.Devices.OfType<IConnectableDevice>()
-                .Where(d => ((IConfigurationValidable) d).IsActive)
+                .Where(d => d.IsActive)
                 .ForEach(d => _deviceActivators.Add(new DeviceActivator(d, fileStorageService, DEVICE_CONFIG_DIRECTORY)));
 
             // Runs off the UI thread, so UI changes are marshalled through the Dispatcher.

@@ -82,11 +82,11 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Helpers
         /// </summary>
         private static void RemoveChannel<T>(T channel) where T : class, IChannel, IConfigurationNode, ISlotElement
         {
-            var collection = ((Slot<T>)((ISlotElement)channel).Slot).OwningCollection;
+            var collection = ((Slot<T>)channel.Slot).OwningCollection;
 
             var refs = new List<IConfigurationNode>();
 
-            ((IConfigurationNode)channel).Root.RemoveReference((IConfigurationNode)channel, refs);
+            channel.Root.RemoveReference(channel, refs);
 
             collection.Remove(channel);
         }

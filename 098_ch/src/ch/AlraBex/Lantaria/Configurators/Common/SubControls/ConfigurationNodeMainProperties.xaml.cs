@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnConfigurationNodeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConfigurationNodeMainPropertiesViewModel)((FrameworkElement)((ConfigurationNodeMainProperties)dependencyObject).RootContainer).DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConfigurationNodeMainPropertiesViewModel)((ConfigurationNodeMainProperties)dependencyObject).RootContainer.DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
         }
 
         #endregion
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnIsNonEditableChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            ((ConfigurationNodeMainPropertiesViewModel)((FrameworkElement)((ConfigurationNodeMainProperties)dependencyObject).RootContainer).DataContext).IsNonEditable = (bool)args.NewValue;
+            ((ConfigurationNodeMainPropertiesViewModel)((ConfigurationNodeMainProperties)dependencyObject).RootContainer.DataContext).IsNonEditable = (bool)args.NewValue;
         }
 
         #endregion

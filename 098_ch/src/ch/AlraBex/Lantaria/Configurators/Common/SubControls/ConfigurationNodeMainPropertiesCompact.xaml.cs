@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnConfigurationNodeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConfigurationNodeMainPropertiesCompactViewModel)((FrameworkElement)((ConfigurationNodeMainPropertiesCompact)dependencyObject).RootContainer).DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConfigurationNodeMainPropertiesCompactViewModel)((ConfigurationNodeMainPropertiesCompact)dependencyObject).RootContainer.DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
         }
 
         #endregion

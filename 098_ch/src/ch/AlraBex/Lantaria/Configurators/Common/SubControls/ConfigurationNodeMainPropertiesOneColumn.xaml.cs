@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnConfigurationNodeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConfigurationNodeMainPropertiesOneColumnViewModel)((FrameworkElement)((ConfigurationNodeMainPropertiesOneColumn)dependencyObject).RootContainer).DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConfigurationNodeMainPropertiesOneColumnViewModel)((ConfigurationNodeMainPropertiesOneColumn)dependencyObject).RootContainer.DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
         }
 
         #endregion

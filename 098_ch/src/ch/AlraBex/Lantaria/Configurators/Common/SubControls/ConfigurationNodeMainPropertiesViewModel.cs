@@ -46,12 +46,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
                 {
                     // Read before the write. The default name is restored only when auto naming
                     // goes from on to off, not when it is set off again.
-                    var doResetToDefaultName = ((ISupportAutoNaming)Model).IsAutoNaming;
-                    ((ISupportAutoNaming)Model).IsAutoNaming = value;
+                    var doResetToDefaultName = Model.IsAutoNaming;
+                    Model.IsAutoNaming = value;
                     
                     if (doResetToDefaultName && !value)
                     {
-                        ((ISupportAutoNaming)Model).ResetToDefaultName();
+                        Model.ResetToDefaultName();
                     }
                 }
             }

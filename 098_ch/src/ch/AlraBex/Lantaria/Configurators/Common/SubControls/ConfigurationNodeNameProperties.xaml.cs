@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnConfigurationNodeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConfigurationNodeNamePropertiesViewModel)((FrameworkElement)((ConfigurationNodeNameProperties)dependencyObject).RootContainer).DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConfigurationNodeNamePropertiesViewModel)((ConfigurationNodeNameProperties)dependencyObject).RootContainer.DataContext).Model = (IConfigurationNode)dependencyPropertyChangedEventArgs.NewValue;
         }
 
         #endregion

@@ -24,12 +24,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
                 {
                     // The old value is captured first, so ResetToDefaultName runs only on a
                     // true-to-false switch.
-                    var doResetToDefaultName = ((ISupportAutoNaming)Model).IsAutoNaming;
-                    ((ISupportAutoNaming)Model).IsAutoNaming = value;
+                    var doResetToDefaultName = Model.IsAutoNaming;
+                    Model.IsAutoNaming = value;
                     
                     if (doResetToDefaultName && !value)
                     {
-                        ((ISupportAutoNaming)Model).ResetToDefaultName();
+                        Model.ResetToDefaultName();
                     }
                 }
             }

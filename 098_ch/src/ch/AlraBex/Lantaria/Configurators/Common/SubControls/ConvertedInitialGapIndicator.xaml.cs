@@ -26,7 +26,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnSensorChainChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConvertedInitialGapIndicatorViewModel)((FrameworkElement)((ConvertedInitialGapIndicator)dependencyObject).RootContainer).DataContext).Model = (SensorChain)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConvertedInitialGapIndicatorViewModel)((ConvertedInitialGapIndicator)dependencyObject).RootContainer.DataContext).Model = (SensorChain)dependencyPropertyChangedEventArgs.NewValue;
         }
         
         #endregion
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
         /// </summary>
         private static void OnValueChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConvertedInitialGapIndicatorViewModel)((FrameworkElement)((ConvertedInitialGapIndicator)dependencyObject).RootContainer).DataContext).Value = (PhysicalValue)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConvertedInitialGapIndicatorViewModel)((ConvertedInitialGapIndicator)dependencyObject).RootContainer.DataContext).Value = (PhysicalValue)dependencyPropertyChangedEventArgs.NewValue;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 
         private static void OnShowParenthesisChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((ConvertedInitialGapIndicatorViewModel)((FrameworkElement)((ConvertedInitialGapIndicator)dependencyObject).RootContainer).DataContext).ShowParenthesis = (bool)dependencyPropertyChangedEventArgs.NewValue;
+            ((ConvertedInitialGapIndicatorViewModel)((ConvertedInitialGapIndicator)dependencyObject).RootContainer.DataContext).ShowParenthesis = (bool)dependencyPropertyChangedEventArgs.NewValue;
         }
 
         public bool ShowParenthesis

@@ -24,8 +24,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 		{
 			// The view model is the DataContext of the inner RootContainer, not of the control
 			// itself. The cast fails if the XAML declares anything else there.
-			var viewModel = (DeviceNetworkPropertiesViewModel)((FrameworkElement)((DeviceNetworkProperties)dependencyObject)
-				.RootContainer).DataContext; 
+			var viewModel = (DeviceNetworkPropertiesViewModel)((DeviceNetworkProperties)dependencyObject)
+                .RootContainer.DataContext; 
 			// The device is forwarded to the view model on every change, including null.
 			viewModel.Model = (IConnectableDevice)dependencyPropertyChangedEventArgs.NewValue; 
 		}
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 		{
 			// This follows the same route as Device. The flag reaches the view model only when it
 			// differs from the previous value.
-			var propertiesComponent = (DeviceNetworkPropertiesViewModel)((FrameworkElement)((DeviceNetworkProperties)dependencyObject).RootContainer).DataContext;
+			var propertiesComponent = (DeviceNetworkPropertiesViewModel)((DeviceNetworkProperties)dependencyObject).RootContainer.DataContext;
 			propertiesComponent.IsNonEditable = (bool)args.NewValue;
 		}
 	}

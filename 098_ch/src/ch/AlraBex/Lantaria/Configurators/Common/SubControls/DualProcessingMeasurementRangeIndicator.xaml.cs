@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 			// The view model is the DataContext of the RootContainer TextBlock, not of the
 			// UserControl. The cast fails if the XAML declares another type there.
 			var viewModel = (DualProcessingMeasurementRangeIndicatorViewModel)
-				((FrameworkElement)((DualProcessingMeasurementRangeIndicator)dependencyObject).RootContainer).DataContext;
+                ((DualProcessingMeasurementRangeIndicator)dependencyObject).RootContainer.DataContext;
 			viewModel.RangeInverted = (bool)dependencyPropertyChangedEventArgs.NewValue;
 		}
 
@@ -50,7 +50,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 			DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
 		{
 			var viewModel = (DualProcessingMeasurementRangeIndicatorViewModel)
-				((FrameworkElement)((DualProcessingMeasurementRangeIndicator)dependencyObject).RootContainer).DataContext;
+                ((DualProcessingMeasurementRangeIndicator)dependencyObject).RootContainer.DataContext;
 			// Null is forwarded as well, so clearing the binding also clears the view model's
 			// parameters.
 			viewModel.XDcDomainParameters = (DcDomainParameters)dependencyPropertyChangedEventArgs.NewValue;
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.SubControls
 			DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
 		{
 			var viewModel = (DualProcessingMeasurementRangeIndicatorViewModel)
-				((FrameworkElement)((DualProcessingMeasurementRangeIndicator)dependencyObject).RootContainer).DataContext;
+                ((DualProcessingMeasurementRangeIndicator)dependencyObject).RootContainer.DataContext;
 			viewModel.YDcDomainParameters = (DcDomainParameters)dependencyPropertyChangedEventArgs.NewValue;
 		}
 		  

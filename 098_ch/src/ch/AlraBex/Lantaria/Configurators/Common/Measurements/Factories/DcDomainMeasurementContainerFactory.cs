@@ -44,7 +44,7 @@ public class DcDomainMeasurementContainerFactory : IMeasurementNodeFactory
          // The new entity is built from the owner's default Dc parameters.
          dataEntity = PrismServiceProvider.Instance.GetService<IDataEntityFactoryService>().GetFactory( outputType , parent ).CreateDataEntity( owner.GetDefaultDcDomainParameters() );
 
-         ( (ISupportAutoNaming)dataEntity ).IsAutoNaming = true;
+            dataEntity.IsAutoNaming = true;
       }
 
       // Existing entities are wrapped unchanged. Only the newly created default one is switched to

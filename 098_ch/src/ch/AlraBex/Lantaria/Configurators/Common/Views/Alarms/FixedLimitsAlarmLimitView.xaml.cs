@@ -97,7 +97,7 @@ public partial class FixedLimitsAlarmLimitView : UserControl
         // DataContext must already be a FixedLimitsAlarmLimitViewModel before any of these
         // properties change. Any other type makes the cast throw, and a null DataContext fails on
         // the assignment below. The other four callbacks share this rule.
-        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FrameworkElement)((FixedLimitsAlarmLimitView)d).RootContainer).DataContext;
+        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FixedLimitsAlarmLimitView)d).RootContainer.DataContext;
 
         // Each new list is wrapped in a new PropertyChangedAwareObservableCollection that replaces
         // the view model's previous collection rather than updating it. A null list is handed to
@@ -107,28 +107,28 @@ public partial class FixedLimitsAlarmLimitView : UserControl
 
     private static void OnFixedLimitsAlarmLimitChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FrameworkElement)((FixedLimitsAlarmLimitView)d).RootContainer).DataContext;
+        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FixedLimitsAlarmLimitView)d).RootContainer.DataContext;
 
         dataContext.FixedLimitsAlarmLimit = (IFixedLimitsAlarmLimit)e.NewValue;
     }
 
     private static void OnIsLatchedColumnVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FrameworkElement)((FixedLimitsAlarmLimitView)d).RootContainer).DataContext;
+        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FixedLimitsAlarmLimitView)d).RootContainer.DataContext;
 
         dataContext.IsLatchedColumnVisible = (bool)e.NewValue;
     }
 
     private static void OnIsTimeDelayColumnVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FrameworkElement)((FixedLimitsAlarmLimitView)d).RootContainer).DataContext;
+        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FixedLimitsAlarmLimitView)d).RootContainer.DataContext;
 
         dataContext.IsTimeDelayColumnVisible = (bool)e.NewValue;
     }
 
     private static void OnIsHysteresisColumnVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FrameworkElement)((FixedLimitsAlarmLimitView)d).RootContainer).DataContext;
+        FixedLimitsAlarmLimitViewModel dataContext = (FixedLimitsAlarmLimitViewModel)((FixedLimitsAlarmLimitView)d).RootContainer.DataContext;
 
         // The hysteresis flag is forwarded to the view model's IsHysteresisDelayColumnVisible
         // property.

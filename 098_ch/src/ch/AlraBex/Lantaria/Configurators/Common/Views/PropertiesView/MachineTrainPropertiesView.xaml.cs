@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.PropertiesView
             {
                 // Shows the tacho reference as a hierarchy path; the predicate is false for nodes
                 // whose type matches any type in MeasurementPathNode.
-                e.DisplayText = ((IConfigurationNode)scalarDataEntity).GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null,
+                e.DisplayText = scalarDataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _, false, null,
                     node => !ConfigurationNodeHierarchicalFilters.MeasurementPathNode.Any(t => node.Type.Is(t)));
                 // DevExpress uses DisplayText only when Handled is set; values that are not scalar
                 // data entities keep the editor's default text.

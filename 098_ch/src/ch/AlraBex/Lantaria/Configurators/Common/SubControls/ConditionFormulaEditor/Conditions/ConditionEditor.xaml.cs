@@ -73,13 +73,13 @@ public partial class ConditionEditor : UserControl
     /// </summary>
     private static void OnConditionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        ((ConditionEditorViewModel)((FrameworkElement)((ConditionEditor)d).RootContainer).DataContext).Condition =
+        ((ConditionEditorViewModel)((ConditionEditor)d).RootContainer.DataContext).Condition =
             (Condition)e.NewValue;
     }
 
     private static void OnInputsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        ((ConditionEditorViewModel)((FrameworkElement)((ConditionEditor)d).RootContainer).DataContext).Inputs =
+        ((ConditionEditorViewModel)((ConditionEditor)d).RootContainer.DataContext).Inputs =
             (LantariaObservableCollection<FormulaInput>)e.NewValue;
     }
 

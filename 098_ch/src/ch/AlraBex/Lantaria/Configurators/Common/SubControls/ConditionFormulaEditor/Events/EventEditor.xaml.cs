@@ -55,7 +55,7 @@ public partial class EventEditor : UserControl
     /// </summary>
     private static void OnConditionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        ((EventEditorViewModel)((FrameworkElement)((EventEditor)d).RootContainer).DataContext).Condition =
+        ((EventEditorViewModel)((EventEditor)d).RootContainer.DataContext).Condition =
             (Condition)e.NewValue;
     }
 

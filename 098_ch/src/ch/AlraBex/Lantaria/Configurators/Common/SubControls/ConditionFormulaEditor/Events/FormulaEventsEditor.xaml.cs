@@ -53,7 +53,7 @@ public partial class FormulaEventsEditor : UserControl
     /// </summary>
     private static void OnConditionFormulaChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        ((FormulaEventsEditorViewModel)((FrameworkElement)((FormulaEventsEditor)d).RootContainer).DataContext)
+        ((FormulaEventsEditorViewModel)((FormulaEventsEditor)d).RootContainer.DataContext)
             .ConditionFormula = (ConditionFormula)e.NewValue;
     }
 

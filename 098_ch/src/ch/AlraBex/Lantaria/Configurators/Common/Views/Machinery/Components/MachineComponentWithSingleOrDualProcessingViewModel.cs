@@ -65,8 +65,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
         private void UpdatePartVisibility()
         {
             // Only measurement points count; other associated points never reach either part.
-            List<IPoint> list = ((MachineryConfigurationNode)MachineComponent).GetAssociatedPoints(FacilityPointFilter.Local).Values.ToList<IPoint>();
-            List<IPoint> allDualPoints = list.Where<IPoint>((Func<IPoint, bool>)(p => _topBottomDualProcessingTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>)(pt => ((IConfigurationNode)p).Type.Is(pt))))).ToList<IPoint>();
+            List<IPoint> list = MachineComponent.GetAssociatedPoints(FacilityPointFilter.Local).Values.ToList<IPoint>();
+            List<IPoint> allDualPoints = list.Where<IPoint>(p => _topBottomDualProcessingTypes.Any<ConfigurationNodeType>(pt => p.Type.Is(pt))).ToList<IPoint>();
             IsDualProcessing = allDualPoints.Any<IPoint>();
             // When dual points are present, the single-processing types are ignored and both parts
             // show the same list. One dual point plus two top single points gives TopPoints =
@@ -80,8 +80,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
             }
             else
             {
-                TopPoints = list.Where<IPoint>((Func<IPoint, bool>)(point => _topSingleProcessingTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>)(pt => ((IConfigurationNode)point).Type.Is(pt))))).ToList<IPoint>();
-                BottomPoints = list.Where<IPoint>((Func<IPoint, bool>)(point => _bottomSingleProcessingTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>)(pt => ((IConfigurationNode)point).Type.Is(pt))))).ToList<IPoint>();
+                TopPoints = list.Where<IPoint>(point => _topSingleProcessingTypes.Any<ConfigurationNodeType>(pt => point.Type.Is(pt))).ToList<IPoint>();
+                BottomPoints = list.Where<IPoint>(point => _bottomSingleProcessingTypes.Any<ConfigurationNodeType>(pt => point.Type.Is(pt))).ToList<IPoint>();
                 // A part with no matching points is hidden. A point whose type is in both lists
                 // appears in both parts.
                 IsTopPartVisible = TopPoints.Any<IPoint>();

@@ -97,16 +97,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Machinery.Components
     private void UpdateTopBottomPartVisibility()
     {
       // Only measurement points count; a point matching both type lists lands in both parts.
-      List<IPoint> list = ((IEnumerable<IPoint>) ((MachineryConfigurationNode) this.MachineComponent).GetAssociatedPoints(FacilityPointFilter.Local).Values).ToList<IPoint>();
-      this.TopPoints = list.Where<IPoint>((Func<IPoint, bool>) (point => this._topProcessingsTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>) (pt => ((IConfigurationNode) point).Type.Is(pt))))).ToList<IPoint>();
-      this.BottomPoints = list.Where<IPoint>((Func<IPoint, bool>) (point => this._bottomProcessingTypes.Any<ConfigurationNodeType>((Func<ConfigurationNodeType, bool>) (pt => ((IConfigurationNode) point).Type.Is(pt))))).ToList<IPoint>();
-      this.IsTopPartVisible = ((IEnumerable<IPoint>) this.TopPoints).Any<IPoint>();
-      this.IsBottomPartVisible = ((IEnumerable<IPoint>) this.BottomPoints).Any<IPoint>();
+      List<IPoint> list = MachineComponent.GetAssociatedPoints(FacilityPointFilter.Local).Values.ToList<IPoint>();
+      this.TopPoints = list.Where<IPoint>(point => this._topProcessingsTypes.Any<ConfigurationNodeType>(pt => point.Type.Is(pt))).ToList<IPoint>();
+      this.BottomPoints = list.Where<IPoint>(point => this._bottomProcessingTypes.Any<ConfigurationNodeType>(pt => point.Type.Is(pt))).ToList<IPoint>();
+      this.IsTopPartVisible = TopPoints.Any<IPoint>();
+      this.IsBottomPartVisible = BottomPoints.Any<IPoint>();
       // Single() is only reached when the list holds exactly one point: an empty list fails
       // IsTopPartVisible and Count > 1 short-circuits. Two plain points give dual, one IMultiPoint
       // gives dual, and one plain point does not.
-      this.IsTopPartDual = this.IsTopPartVisible && (((IEnumerable<IPoint>) this.TopPoints).Count<IPoint>() > 1 || ((IEnumerable<IPoint>) this.TopPoints).Single<IPoint>() is IMultiPoint);
-      this.IsBottomPartDual = this.IsBottomPartVisible && (((IEnumerable<IPoint>) this.BottomPoints).Count<IPoint>() > 1 || ((IEnumerable<IPoint>) this.BottomPoints).Single<IPoint>() is IMultiPoint);
+      this.IsTopPartDual = this.IsTopPartVisible && (TopPoints.Count<IPoint>() > 1 || TopPoints.Single<IPoint>() is IMultiPoint);
+      this.IsBottomPartDual = this.IsBottomPartVisible && (BottomPoints.Count<IPoint>() > 1 || BottomPoints.Single<IPoint>() is IMultiPoint);
     }
   }
 }

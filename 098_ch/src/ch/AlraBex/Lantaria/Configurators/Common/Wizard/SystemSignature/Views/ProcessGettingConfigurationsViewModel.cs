@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Wizard.SystemSignature.Views
             model.ErrorMessages.Clear();
 
             var devices = model.SelectedHardwareDevice.Devices.OfType<ISignableDevice>()
-                .Where(d => ((IConfigurationValidable)d).IsActive)
+                .Where(d => d.IsActive)
                 .ToList();
 
             MonitoredTask.ExecuteTask(() =>

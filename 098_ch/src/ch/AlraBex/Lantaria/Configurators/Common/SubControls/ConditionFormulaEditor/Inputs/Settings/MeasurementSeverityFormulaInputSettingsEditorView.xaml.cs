@@ -29,7 +29,7 @@ public class MeasurementSeverityFormulaInputSettingsEditorViewModel : LantariaVi
     /// Expects the settings to have a parent with an IConditionFormulaOwner ancestor. It is
     /// evaluated on every read and never cached.
     /// </summary>
-    public IEnumerable<IConfigurationNode> CommonNodes => ((FormulaInputSettings)Model).Parent!.FindClosestParentOwnerOfType<IConditionFormulaOwner>()!.GetCommonNodes();
+    public IEnumerable<IConfigurationNode> CommonNodes => Model.Parent!.FindClosestParentOwnerOfType<IConditionFormulaOwner>()!.GetCommonNodes();
 
     public IEnumerable<ConfigurationNodeType> DisplayedConfigurationNodeTypes
     {
