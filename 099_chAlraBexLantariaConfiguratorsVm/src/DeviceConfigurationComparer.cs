@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             using (MemoryStream ms = new MemoryStream())
             {
                 // Saved with no filter set, so the whole persisted node ends up in the comparison.
-                ConfigurationPersistanceManager.Instance.Save(ms, configurationNode, true, null, (PersistanceFilterSet)null);
+                ConfigurationPersistanceManager.Instance.Save(ms, configurationNode, true, null, null);
                 ms.Flush();
 
                 // The stream has to be rewound after Save, or the reader would start at the end

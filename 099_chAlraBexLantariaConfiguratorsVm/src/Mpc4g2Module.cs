@@ -257,53 +257,53 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             // channel type throws an InvalidCastException here.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2ShaftRelativeProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2ShaftRelativeProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2ShaftRelativeProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2ShaftRelativeProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ShaftRelativeProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2CombustionDynamicsProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2CombustionDynamicsProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2CombustionDynamicsProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2CombustionDynamicsProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2CombustionDynamicsProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2BearingAbsoluteVibrationProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2BearingAbsoluteVibrationProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2BearingAbsoluteVibrationProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2PositionProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2PositionProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2PositionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2PositionProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2PositionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2QuasiStaticPressureProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2QuasiStaticPressureProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2QuasiStaticPressureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2QuasiStaticPressureProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2QuasiStaticPressureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2QuasiStaticTemperatureProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2QuasiStaticTemperatureProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2QuasiStaticTemperatureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             // Delta sections work on two inputs, so their channel is cast to Mpc4g2DualChannel.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DeltaQuasiStaticPressureProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DeltaQuasiStaticPressureProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DeltaQuasiStaticPressureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DeltaQuasiStaticTemperatureProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DeltaQuasiStaticTemperatureProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DeltaQuasiStaticTemperatureProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DifferentialHousingExpansionProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DifferentialHousingExpansionProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DifferentialHousingExpansionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2ShaftAxialPositionShaftEndProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2ShaftAxialPositionShaftEndProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2ShaftAxialPositionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2ShaftAxialPositionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ShaftAxialPositionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2ShaftEccentricityProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2ShaftEccentricityProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2ShaftEccentricityProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2ShaftEccentricityProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ShaftEccentricityProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2RotorPositionCollarProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2RotorPositionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2RotorPositionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2RotorPositionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2RotorPositionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DifferentialExpansionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DifferentialExpansionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2DifferentialExpansionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2RotorExpansionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2RotorExpansionCollarProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2RotorExpansionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2HousingExpansionProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2HousingExpansionProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2HousingExpansionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2HousingExpansionProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2HousingExpansionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             // Pendulum sections pass the section itself, typed as the shared pendulum base class.
             // The channel is not extracted here.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
@@ -319,35 +319,35 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 (node, parameters) => new Mpc4g2DualShaftRelativeProcessingViewModel((Mpc4g2DualShaftRelativeProcessingBlockProtectionSection)node, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DualShaftAbsoluteProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DualShaftAbsoluteProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DualShaftAxialPositionShaftEndProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DualShaftAxialPositionShaftEndProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DualShaftAxialPositionShaftEndProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DualShaftAxialPositionShaftEndProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DualShaftAxialPositionShaftEndProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DualShaftAxialPositionCollarProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DualShaftAxialPositionCollarProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DualShaftAxialPositionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DualShaftAxialPositionCollarProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DualShaftAxialPositionCollarProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DualMathematicalFunctionProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DualMathematicalFunctionProcessingViewModel((Mpc4g2DualChannel)((Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             // Speed sections require a Mpc4g2TachoChannel. Any other channel type fails the cast.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2SpeedProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2SpeedProcessingViewModel((Mpc4g2TachoChannel)((Mpc4g2ConfigurationSection)(Mpc4g2SpeedProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2SpeedProcessingViewModel((Mpc4g2TachoChannel)((Mpc4g2SpeedProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
 
             // The taper view models are the only ones here that receive the dialog service, in
             // addition to the dual channel.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DifferentialExpansionDualTaperViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DifferentialExpansionDualTaperViewModel((Mpc4g2DualChannel)((Mpc4g2DifferentialExpansionDualTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DifferentialExpansionSingleTaperProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DifferentialExpansionSingleTaperViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DifferentialExpansionSingleTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DifferentialExpansionSingleTaperViewModel((Mpc4g2DualChannel)((Mpc4g2DifferentialExpansionSingleTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2RotorExpansionDualTaperViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2RotorExpansionDualTaperViewModel((Mpc4g2DualChannel)((Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2RotorExpansionSingleTaperProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2RotorExpansionSingleTaperViewModel((Mpc4g2DualChannel)((Mpc4g2ConfigurationSection)(Mpc4g2RotorExpansionSingleTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2RotorExpansionSingleTaperViewModel((Mpc4g2DualChannel)((Mpc4g2RotorExpansionSingleTaperProcessingBlockProtectionSection)node).ProcessingBlock.Channel, dialogService, (IsNonEditableViewModelCreatorParameters)parameters));
 
             // These dual collar and bearing sections pass the section object directly.
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
@@ -361,16 +361,16 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 (node, parameters) => new Mpc4g2DualBearingAbsoluteProcessingViewModel((Mpc4g2DualBearingAbsoluteProcessingBlockProtectionSection)node, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2AirGapProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2AirGapProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2AirGapProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2AirGapProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2AirGapProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2MagneticFluxProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2MagneticFluxProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2MagneticFluxProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2MagneticFluxProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2MagneticFluxProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2DynamicCustomProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2DynamicCustomProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2DynamicCustomProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2DynamicCustomProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2DynamicCustomProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
             viewModelRegisterService.Register(ViewContextProvider.DetailsView,
                 node => node is Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection,
-                (node, parameters) => new Mpc4g2QuasiStaticCustomProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2ConfigurationSection)(Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
+                (node, parameters) => new Mpc4g2QuasiStaticCustomProcessingViewModel((Mpc4g2SingleChannel)((Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection)node).ProcessingBlock.Channel, (IsNonEditableViewModelCreatorParameters)parameters));
         }
 
         /// <summary>

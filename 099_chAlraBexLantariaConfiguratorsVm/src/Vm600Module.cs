@@ -269,7 +269,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
                 node => node is DcDomainParameters dcDomainParameters &&
                         dcDomainParameters is not DcDomainWithMidRangeParameters &&
                         dcDomainParameters.Parent is IDomainStaticDataEntityWithInputProvider domainStaticDataEntity &&
-                        ((IConfigurationNode)domainStaticDataEntity)
+                        domainStaticDataEntity
                             .FindClosestParentOwnerOfType<IProcessingBlockWithDifferentAcDcPhysicalQuantities>() == null &&
                         dcDomainParameters.PhysicalQuantity.Equals(domainStaticDataEntity.InputProvider.InputChannel.PhysicalQuantity),
                 (node, parameters) => new DcDomainWithOffsetViewModel((DcDomainParameters)node, (MeasurementViewModelParameters)parameters));

@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600
             var monitoringConfiguration = existingMonitoringRack.Configuration;
 
             //We need to clone this way to that the protection rack is in the coordinated space.
-            var monitoringCoordinatedSpaceRack = (Vm600Rack)monitoringConfiguration
+            var monitoringCoordinatedSpaceRack = monitoringConfiguration
                                                             .CloneUsingDefinitions()
                                                             .HardwareDevices.OfType<Vm600Rack>()
                                                             .Single(d => d.Id.Equals(existingMonitoringRack.Id));

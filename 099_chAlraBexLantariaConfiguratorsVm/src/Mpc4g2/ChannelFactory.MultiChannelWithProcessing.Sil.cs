@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
 
-            ((Mpc4g2Channel)dualChannel).ProcessingBlock = new Mpc4g2SilDualMathematicalFunctionProcessingBlock()
+            dualChannel.ProcessingBlock = new Mpc4g2SilDualMathematicalFunctionProcessingBlock()
             {
                 Protection =
                 {
@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
 
-            ((Mpc4g2Channel)dualChannel).ProcessingBlock = new Mpc4g2SilDualShaftAbsoluteProcessingBlock(_ySensorFamily);
+            dualChannel.ProcessingBlock = new Mpc4g2SilDualShaftAbsoluteProcessingBlock(_ySensorFamily);
             dualChannel.XSingleChannelSlot = (Slot<Mpc4g2Channel>)dualProperties.ChannelItemX.Slot;
             dualChannel.YSingleChannelSlot = (Slot<Mpc4g2Channel>)dualProperties.ChannelItemY.Slot;
 
@@ -257,7 +257,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
-            ((Mpc4g2Channel)dualChannel).ProcessingBlock = new Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock();
+            dualChannel.ProcessingBlock = new Mpc4g2SilDualShaftAxialPositionCollarProcessingBlock();
             dualChannel.XSingleChannelSlot = (Slot<Mpc4g2Channel>)dualProperties.ChannelItemX.Slot;
             dualChannel.YSingleChannelSlot = (Slot<Mpc4g2Channel>)dualProperties.ChannelItemY.Slot;
 
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             }
 
             Mpc4g2DualChannel dualChannel = dualChannelFactory.CreateDualChannel<Mpc4g2DualChannel>();
-            ((Mpc4g2Channel)dualChannel).ProcessingBlock = new Mpc4g2SilDualShaftAxialPositionShaftEndProcessingBlock();
+            dualChannel.ProcessingBlock = new Mpc4g2SilDualShaftAxialPositionShaftEndProcessingBlock();
             dualChannel.XSingleChannelSlot = (Slot<Mpc4g2Channel>)dualProperties.ChannelItemX.Slot;
             dualChannel.YSingleChannelSlot = (Slot<Mpc4g2Channel>)dualProperties.ChannelItemY.Slot;
 

@@ -120,9 +120,9 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             // Get the slot number
             var slotId = DeviceStatus.SlotId;
-            var slotNumber = ((IDevice)Device).SlotNumber;
+            var slotNumber = Device.SlotNumber;
             // SlotId is cast to long so it can be compared against the configured SlotNumber.
-            if ((long)slotId != slotNumber)
+            if (slotId != slotNumber)
             {
                 return DeviceOperationStatus.Critical;
             }

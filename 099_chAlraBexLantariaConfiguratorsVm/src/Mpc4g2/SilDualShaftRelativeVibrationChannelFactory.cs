@@ -72,12 +72,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
             var firstDone = (Mpc4g2ShaftRelativeProcessingBlock)xChannel.ProcessingBlock;
             var secondDone = (Mpc4g2ShaftRelativeProcessingBlock)yChannel.ProcessingBlock;
 
-            if (!((Mpc4g2DynamicProcessingBlockProtectionSection)firstDone.Protection).FrequencySpanParameters.Equals(
-                ((Mpc4g2DynamicProcessingBlockProtectionSection)secondDone.Protection).FrequencySpanParameters))
+            if (!firstDone.Protection.FrequencySpanParameters.Equals(
+                secondDone.Protection.FrequencySpanParameters))
             {
 
-                ((Mpc4g2DynamicProcessingBlockProtectionSection)secondDone.Protection).FrequencySpanParameters.CopyFrom(
-                    ((Mpc4g2DynamicProcessingBlockProtectionSection)firstDone.Protection)
+                secondDone.Protection.FrequencySpanParameters.CopyFrom(
+                    firstDone.Protection
                     .FrequencySpanParameters);
             }
         }

@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2
 
             // The base check already ensures the parent is a safety-rated card, so this cast
             // holds; any existing auxiliary input blocks a second one.
-            if (((Mpc4g2Device)(Mpc4g2SilDevice)slot.Parent).GetInputChannels<IMpc4g2AuxiliaryInputChannel>().Any())
+            if (((Mpc4g2SilDevice)slot.Parent).GetInputChannels<IMpc4g2AuxiliaryInputChannel>().Any())
             {
                 return false;
             }

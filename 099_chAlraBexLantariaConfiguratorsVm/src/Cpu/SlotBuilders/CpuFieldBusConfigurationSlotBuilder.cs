@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Cpu.SlotBuilders
         {
             var element = slot.OwningCollection.Owner;
 
-            using(var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Configurator.AddItem, ((ch.AlraBex.Lantaria.Common.Configuration.IConfigurationNode)slot).Name)))
+            using(var transaction = UndoRedoManager.Instance.StartTransaction(string.Format(Configurator.AddItem, slot.Name)))
             {
                 // The slot's owner must implement IConfigurationNodeWithSlots. Otherwise this cast
                 // throws inside the transaction, and Commit is never reached.

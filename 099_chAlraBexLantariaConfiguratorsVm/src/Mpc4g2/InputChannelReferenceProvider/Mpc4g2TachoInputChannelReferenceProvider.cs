@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.InputChannelReferencePr
                 // connection for it over its rack's system bus usage.
                 var invalidInputChannels = rack.Devices.Except(new[] { device })
                                                .SelectMany(d => d.GetInputChannels<Mpc4g2TachoInputChannel>())
-                                               .Where(t => Vm600BusAgent.TryGetConnection(((Vm600Card)t.Channel.InputChannel.Device).Rack.SystemBusUsage, t.Channel.InputChannel, out _));
+                                               .Where(t => Vm600BusAgent.TryGetConnection(t.Channel.InputChannel.Device.Rack.SystemBusUsage, t.Channel.InputChannel, out _));
                 inputChannels.AddRange(invalidInputChannels);
             }
 

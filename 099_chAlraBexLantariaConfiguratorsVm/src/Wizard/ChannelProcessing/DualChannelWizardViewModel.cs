@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Wizard.ChannelProcessing
         {
             // Throws if the target slots do not contain a process channel entry of type
             // Slot<TChannel>.
-            DualChannelSlot = (Slot<TChannel>)newChannelInformation.TargetSlots[ChannelType.Dual];
+            DualChannelSlot = newChannelInformation.TargetSlots[ChannelType.Dual];
 
             var indexes = DualChannelSlot.OwningCollection.Descriptor.GetIndexesOfSingleSlotsInGroup(DualChannelSlot.Index);
             // Materialized once, so later changes to the collection are not reflected here.

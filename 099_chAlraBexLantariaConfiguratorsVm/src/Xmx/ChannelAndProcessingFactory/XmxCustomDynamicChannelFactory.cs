@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
             base.UpdateInputChannel(nodeType, channel, singleChannelProperties, oldCoupling);
             // With no monitoring section, or a different block type, the sync is skipped without
             // error.
-            if (((IChannel)channel).ProcessingBlock is XmxCustomDynamicProcessingBlock xmxCustomDynamicProcessingBlock
+            if (channel.ProcessingBlock is XmxCustomDynamicProcessingBlock xmxCustomDynamicProcessingBlock
                 && xmxCustomDynamicProcessingBlock.Monitoring is {} xmxCustomDynamicProcessingBlockMonitoringSection)
             {
                 xmxCustomDynamicProcessingBlockMonitoringSection.StandardProcessing.IntegratedPhysicalQuantity =

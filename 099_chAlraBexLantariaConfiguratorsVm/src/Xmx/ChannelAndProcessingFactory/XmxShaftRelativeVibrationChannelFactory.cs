@@ -13,13 +13,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     {
       get
       {
-        return (ProcessingBlockDescriptor) XmxShaftRelativeProcessingBlock.Descriptor;
+        return XmxShaftRelativeProcessingBlock.Descriptor;
       }
     }
 
     protected override XmxProcessingBlock BuildProcessing()
     {
-      return (XmxProcessingBlock) new XmxShaftRelativeProcessingBlock();
+      return new XmxShaftRelativeProcessingBlock();
     }
 
     protected override void UpdateInputChannel(
@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
       XmxShaftRelativeProcessingBlockMonitoringSection monitoring;
       // Defaults are added only after the base has set the input channel, and only when the block
       // is shaft-relative with a monitoring section; otherwise this step is skipped without error.
-      if (((IChannel) channel).ProcessingBlock is XmxShaftRelativeProcessingBlock processingBlock && (monitoring = processingBlock.Monitoring) != null)
+      if (channel.ProcessingBlock is XmxShaftRelativeProcessingBlock processingBlock && (monitoring = processingBlock.Monitoring) != null)
         monitoring.AddDefaultDataEntities();
     }
   }

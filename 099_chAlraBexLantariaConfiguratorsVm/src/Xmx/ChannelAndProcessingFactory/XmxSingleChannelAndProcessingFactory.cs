@@ -24,8 +24,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     private readonly Dictionary<ConfigurationNodeType, IEnumerable<SensorOutputType>> _supportedSensorOutputTypes = new Dictionary<ConfigurationNodeType, IEnumerable<SensorOutputType>>()
     {
       {
-        (ConfigurationNodeType) XmxConfigurationNodeTypeProvider.XmxDynamicChannel,
-        (IEnumerable<SensorOutputType>) new SensorOutputType[3]
+         XmxConfigurationNodeTypeProvider.XmxDynamicChannel,
+         new SensorOutputType[3]
         {
           SensorOutputType.Ac,
           SensorOutputType.QuasiStaticDc,
@@ -33,15 +33,15 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
         }
       },
       {
-        (ConfigurationNodeType) XmxConfigurationNodeTypeProvider.XmxAuxiliaryChannel,
-        (IEnumerable<SensorOutputType>) new SensorOutputType[1]
+         XmxConfigurationNodeTypeProvider.XmxAuxiliaryChannel,
+         new SensorOutputType[1]
         {
           SensorOutputType.Pulses
         }
       },
       {
-        (ConfigurationNodeType) XmxConfigurationNodeTypeProvider.XmxQuasiStaticChannel,
-        (IEnumerable<SensorOutputType>) new SensorOutputType[1]
+         XmxConfigurationNodeTypeProvider.XmxQuasiStaticChannel,
+         new SensorOutputType[1]
         {
           SensorOutputType.QuasiStaticDc
         }
@@ -71,13 +71,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     {
       XmxQuasiStaticInputChannel staticInputChannel = new XmxQuasiStaticInputChannel(singleChannelProperties.OwnSensorChain);
       staticInputChannel.SensorOrientation = singleChannelProperties.OwnSensorOrientation;
-      return (IInputChannel) staticInputChannel;
+      return staticInputChannel;
     }
 
     protected virtual IInputChannel BuildAuxiliaryChannelReference(
       SingleChannelProperties singleChannelProperties)
     {
-      return (IInputChannel) new XmxQuasiStaticInputChannelReference((IXmxInputChannel) singleChannelProperties.ReferencedInputChannel);
+      return new XmxQuasiStaticInputChannelReference((IXmxInputChannel)singleChannelProperties.ReferencedInputChannel);
     }
 
     protected override void UpdateInputChannel(
@@ -103,12 +103,12 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
           {
             XmxDynamicInputChannel dynamicInputChannel = new XmxDynamicInputChannel(singleChannelProperties.OwnSensorChain);
             dynamicInputChannel.SensorOrientation = singleChannelProperties.OwnSensorOrientation;
-            inputChannel = (IInputChannel) dynamicInputChannel;
+            inputChannel = dynamicInputChannel;
           }
           // Must run before the assignment below, because the update is given the old coupling and
           // sensor family. Null means there is nothing to update.
           if (referencingChannels != null)
-            ReferencedChannelHelper.UpdateReferencingChannels<XmxChannel>(inputChannel, referencingChannels, sensorFamily, oldCoupling, ((IProcessingBlock) ((IChannel) channel).ProcessingBlock).Coupling);
+            ReferencedChannelHelper.UpdateReferencingChannels<XmxChannel>(inputChannel, referencingChannels, sensorFamily, oldCoupling, ((IProcessingBlock)channel.ProcessingBlock).Coupling);
           channel.InputChannel = inputChannel;
           break;
         case InputChannelMode.ReferencedInputChannel:
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
           }
           // The referenced input channel must implement IVm600DynamicInputChannel; otherwise this
           // cast throws InvalidCastException.
-          channel.InputChannel = (IInputChannel) new XmxDynamicInputChannelReference((IVm600DynamicInputChannel) singleChannelProperties.ReferencedInputChannel);
+          channel.InputChannel = new XmxDynamicInputChannelReference((IVm600DynamicInputChannel)singleChannelProperties.ReferencedInputChannel);
           break;
         default:
           // Any mode other than own or referenced is rejected.
@@ -131,7 +131,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     {
       IEnumerable<SensorOutputType> sensorOutputTypes;
       if (this._supportedSensorOutputTypes.TryGetValue(slot.Descriptor.NodeType, out sensorOutputTypes))
-        return ((SingleChannelProcessingBlockDescriptor) this.Descriptor).CompatibleSensorOutputTypes.Any<SensorOutputType>((Func<SensorOutputType, bool>) (t => sensorOutputTypes.Contains<SensorOutputType>(t)));
+        return ((SingleChannelProcessingBlockDescriptor) this.Descriptor).CompatibleSensorOutputTypes.Any<SensorOutputType>(t => sensorOutputTypes.Contains<SensorOutputType>(t));
       return false;
     }
   }

@@ -16,13 +16,13 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     {
       get
       {
-        return (ProcessingBlockDescriptor) XmxSpeedProcessingBlock.Descriptor;
+        return XmxSpeedProcessingBlock.Descriptor;
       }
     }
 
     protected override XmxProcessingBlock BuildProcessing()
     {
-      return (XmxProcessingBlock) new XmxSpeedProcessingBlock();
+      return new XmxSpeedProcessingBlock();
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     {
       XmxTachoInputChannel xmxTachoInputChannel = new XmxTachoInputChannel(singleChannelProperties.OwnSensorChain);
       xmxTachoInputChannel.SensorOrientation = singleChannelProperties.OwnSensorOrientation;
-      return (IXmxInputChannel) xmxTachoInputChannel;
+      return xmxTachoInputChannel;
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
     protected override IInputChannel BuildAuxiliaryChannelReference(
       SingleChannelProperties singleChannelProperties)
     {
-      return (IXmxInputChannel) new XmxTachoInputChannelReference((IVm600TachoInputChannel) singleChannelProperties.ReferencedInputChannel);
+      return new XmxTachoInputChannelReference((IVm600TachoInputChannel)singleChannelProperties.ReferencedInputChannel);
     }
 
     protected override void UpdateInputChannel(
@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.ChannelAndProcessingFactor
       // added only when the block is an XmxSpeedProcessingBlock with a monitoring section.
       base.UpdateInputChannel(nodeType, channel, singleChannelProperties, oldCoupling);
       XmxSpeedProcessingBlockMonitoringSection monitoring;
-      if (((IChannel) channel).ProcessingBlock is XmxSpeedProcessingBlock processingBlock && (monitoring = processingBlock.Monitoring) != null)
+      if (channel.ProcessingBlock is XmxSpeedProcessingBlock processingBlock && (monitoring = processingBlock.Monitoring) != null)
         monitoring.AddDefaultDataEntities();
     }
   }

@@ -53,7 +53,7 @@ public class XmxInputChannelReferenceProvider : IDeviceInputChannelReferenceProv
             .SelectMany(d => d.GetInputChannels<IVm600DynamicInputChannel>())
             .Select(inputChannel =>
             {
-               var result = Vm600BusAgent.TryGetConnection(((IVm600InputChannel)inputChannel).Device.Rack.SystemBusUsage, inputChannel, out var connectionUsage);
+               var result = Vm600BusAgent.TryGetConnection(inputChannel.Device.Rack.SystemBusUsage, inputChannel, out var connectionUsage);
                return (inputChannel, connectionUsage, result);
             })
             .Where(t => t.result && possibleDataConnections.Any(pdc => t.connectionUsage.UseSameLinesAs(pdc)))

@@ -38,13 +38,13 @@ public class XmxTachoInputChannelReferenceProvider : IDeviceInputChannelReferenc
          var injectedChannels = rack.Devices
             .Except(new[] { device })
             .SelectMany(d => d.GetInputChannels<IVm600TachoInputChannel>())
-            .Where(t => Vm600BusAgent.TryGetConnection(((IVm600InputChannel)t).Device.Rack.SystemBusUsage, t, out _));
+            .Where(t => Vm600BusAgent.TryGetConnection(t.Device.Rack.SystemBusUsage, t, out _));
 
          result.AddRange(injectedChannels);
       }
       // A channel is dropped only when it sits in the destination slot and belongs to this same
       // card, so an equal slot on another card still qualifies.
-      return result.Where(ic => !Equals(destinationSlot, ic.Channel.Slot) || !Equals(((IVm600InputChannel)ic).Device, device));
+      return result.Where(ic => !Equals(destinationSlot, ic.Channel.Slot) || !Equals(ic.Device, device));
    }
 
    public int Priority { get; } = 20;

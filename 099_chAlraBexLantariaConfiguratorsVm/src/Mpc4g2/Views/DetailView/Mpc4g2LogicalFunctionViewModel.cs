@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
     private static void OnUpdateInvertGate(LogicalFunctionDiagramDesignerControlRightClickArguments args)
     {
       // Gates that cannot be inverted are ignored.
-      if (((FrameworkElement)args.Item).DataContext is IInvertibleLogicalFunctionGate invertibleLogicalFunctionGate)
+      if (args.Item.DataContext is IInvertibleLogicalFunctionGate invertibleLogicalFunctionGate)
       {
         //  Inverted or restore the logical function gate and then update appearance
         invertibleLogicalFunctionGate.Inverted = !invertibleLogicalFunctionGate.Inverted;
@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
 
     private void OnUpdateVotingNumberCommand(LogicalFunctionDiagramDesignerControlRightClickArguments args)
     {
-      if (((FrameworkElement)args.Item).DataContext is LogicalFunctionVoteGate logicalFunctionVoteGate)
+      if (args.Item.DataContext is LogicalFunctionVoteGate logicalFunctionVoteGate)
       {
         // A stored voting number of 0 is offered as 1 in the dialog.
         var viewModel = new IntegerInputDialogViewModel(

@@ -174,10 +174,10 @@ public class Mpc4g2SilDevicePropertiesViewModel : LantariaViewModel
         // Reset is posted at background priority so it runs after the current setter and
         // transaction have finished; setting the property here would re-enter
         // HandleAfterNewValueSet while the failed change is still being handled.
-        _applicationEnvironmentService.DispatcherBeginInvoke((Action) (() =>
+        _applicationEnvironmentService.DispatcherBeginInvoke(() =>
         {
             WatchRlc16RelayStatus = false;
-        }), DispatcherPriority.Background);
+        }, DispatcherPriority.Background);
     }
 
     /// <summary>

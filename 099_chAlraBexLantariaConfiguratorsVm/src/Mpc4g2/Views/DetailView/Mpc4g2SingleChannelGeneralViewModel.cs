@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView
 
         private async Task OnProcessingSelection()
         {
-            Mpc4g2ProcessingBlockSelectionWizard.Open(((Mpc4g2Channel)Model).Slot);
+            Mpc4g2ProcessingBlockSelectionWizard.Open(Model.Slot);
         }
 
         private async Task OnSensorChainSelection()

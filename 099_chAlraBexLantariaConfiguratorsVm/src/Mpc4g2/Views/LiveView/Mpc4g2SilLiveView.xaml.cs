@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView
                 // Where, OrderBy and OfType run lazily, so IsActive is checked each time a binding
                 // enumerates the list, not once here.
                 SortedChannels = SilDevice.Channels.ActiveElements.Where(e => e.IsActive)
-                    .OrderBy(obj => (IConfigurationNode)obj, new DefaultConfigurationNodeComparer());
+                    .OrderBy(obj => obj, new DefaultConfigurationNodeComparer());
 
                 ActiveRelays = SilDevice.Relays.ActiveElements.OfType<IMpc4g2SilRelay>().Where(e => e.IsActive);
 

@@ -135,8 +135,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Rlc16.Views.DeviceView
             Rlc16LogicalFunction rlc16LogicalFunction = ((Rlc16LogicalFunctionViewModel)DataContext).LogicalFunction;
             // Deleted items are matched through their DataContext, so a selection can hold
             // connectors and gates together.
-            var connectors = e.Items.Select(i => ((FrameworkElement)i).DataContext).OfType<LogicalFunctionConnector>();
-            var gates = e.Items.Select(i => ((FrameworkElement)i).DataContext).OfType<LogicalFunctionGate>();
+            var connectors = e.Items.Select(i => i.DataContext).OfType<LogicalFunctionConnector>();
+            var gates = e.Items.Select(i => i.DataContext).OfType<LogicalFunctionGate>();
 
             // Bus usage is released for every deleted connector and gate. This handler never
             // cancels the deletion.

@@ -75,9 +75,9 @@ public sealed class XmxDualBearingAbsoluteVibrationWizardViewModel
 
         var dualChannelProperties = (DualChannelProperties)parentViewModel.ModelToFill.ChannelProperties;
         dualChannelProperties.ChannelItemX.Properties.SelectedProcessing =
-            (ProcessingBlockDescriptor)XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
+            XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
         dualChannelProperties.ChannelItemY.Properties.SelectedProcessing =
-            (ProcessingBlockDescriptor)XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
+            XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
     }
 
     public static ValidationResult? ValidateSensorOrientationDeltaInDegrees(

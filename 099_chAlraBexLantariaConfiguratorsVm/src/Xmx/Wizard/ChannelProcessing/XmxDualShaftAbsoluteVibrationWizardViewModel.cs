@@ -71,9 +71,9 @@ public sealed class XmxDualShaftAbsoluteVibrationWizardViewModel
 
         var dualChannelProperties = (DualChannelProperties)parentViewModel.ModelToFill.ChannelProperties;
         dualChannelProperties.ChannelItemX.Properties.SelectedProcessing =
-            (ProcessingBlockDescriptor)XmxShaftRelativeProcessingBlock.Descriptor;
+            XmxShaftRelativeProcessingBlock.Descriptor;
         dualChannelProperties.ChannelItemY.Properties.SelectedProcessing =
-            (ProcessingBlockDescriptor)XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
+            XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
     }
 
     public static ValidationResult? ValidateSensorOrientationDeltaInDegrees(

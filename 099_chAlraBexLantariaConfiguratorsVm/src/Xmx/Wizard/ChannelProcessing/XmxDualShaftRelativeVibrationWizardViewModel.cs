@@ -53,8 +53,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.ChannelProcessing
       }
       InitializeSensorOrientations();
       DualChannelProperties dualChannelProperties = (DualChannelProperties)parentViewModel.ModelToFill.ChannelProperties;
-      dualChannelProperties.ChannelItemX.Properties.SelectedProcessing = (ProcessingBlockDescriptor)XmxShaftRelativeProcessingBlock.Descriptor;
-      dualChannelProperties.ChannelItemY.Properties.SelectedProcessing = (ProcessingBlockDescriptor)XmxShaftRelativeProcessingBlock.Descriptor;
+      dualChannelProperties.ChannelItemX.Properties.SelectedProcessing = XmxShaftRelativeProcessingBlock.Descriptor;
+      dualChannelProperties.ChannelItemY.Properties.SelectedProcessing = XmxShaftRelativeProcessingBlock.Descriptor;
     }
 
     public static ValidationResult ValidateSensorOrientationDeltaInDegrees(float sensorOrientationDeltaInDegrees, ValidationContext validationContext)

@@ -101,10 +101,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Xmx.Wizard.ChannelProcessing
       QuadChannelProperties quadChannelProperties = (QuadChannelProperties)parentViewModel.ModelToFill.ChannelProperties;
       // The processing alternates: A and C are shaft-relative, B and D are bearing-absolute. This
       // matches the sensor families declared for those channels.
-      quadChannelProperties.ChannelItemA.Properties.SelectedProcessing = (ProcessingBlockDescriptor)XmxShaftRelativeProcessingBlock.Descriptor;
-      quadChannelProperties.ChannelItemB.Properties.SelectedProcessing = (ProcessingBlockDescriptor)XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
-      quadChannelProperties.ChannelItemC.Properties.SelectedProcessing = (ProcessingBlockDescriptor)XmxShaftRelativeProcessingBlock.Descriptor;
-      quadChannelProperties.ChannelItemD.Properties.SelectedProcessing = (ProcessingBlockDescriptor)XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
+      quadChannelProperties.ChannelItemA.Properties.SelectedProcessing = XmxShaftRelativeProcessingBlock.Descriptor;
+      quadChannelProperties.ChannelItemB.Properties.SelectedProcessing = XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
+      quadChannelProperties.ChannelItemC.Properties.SelectedProcessing = XmxShaftRelativeProcessingBlock.Descriptor;
+      quadChannelProperties.ChannelItemD.Properties.SelectedProcessing = XmxBearingAbsoluteVibrationProcessingBlock.Descriptor;
     }
 
     public static ValidationResult ValidateProximityProbeSensorsOrientationDeltaInDegrees(float sensorOrientationDeltaInDegrees, ValidationContext validationContext)

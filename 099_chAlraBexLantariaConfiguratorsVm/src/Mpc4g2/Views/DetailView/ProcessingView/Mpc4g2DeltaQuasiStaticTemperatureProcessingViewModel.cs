@@ -63,7 +63,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
 			// Requires a set channel whose processing block is a delta quasi-static temperature
 			// block. Unlike SingleChannelSlots there is no null check, so a null channel or a
 			// block of another type makes this getter throw.
-			get { return (Mpc4g2DeltaQuasiStaticTemperatureProcessingBlock)((Mpc4g2Channel)Channel).ProcessingBlock; }
+			get { return (Mpc4g2DeltaQuasiStaticTemperatureProcessingBlock)Channel.ProcessingBlock; }
 		}
 
 		#endregion

@@ -24,7 +24,7 @@ public class Mpc4g2DifferentialExpansionSingleTaperViewModel : Mpc4g2ProtectionS
     /// </summary>
     [DependsOnProperty("Channel")]
     public Mpc4g2DifferentialExpansionSingleTaperProcessingBlock ProcessingBlock =>
-        (Mpc4g2DifferentialExpansionSingleTaperProcessingBlock)((Mpc4g2Channel)Channel).ProcessingBlock;
+        (Mpc4g2DifferentialExpansionSingleTaperProcessingBlock)Channel.ProcessingBlock;
 
     /// <summary>
     /// This is null when ProcessingBlock is null, and the calculator dialog then receives null.

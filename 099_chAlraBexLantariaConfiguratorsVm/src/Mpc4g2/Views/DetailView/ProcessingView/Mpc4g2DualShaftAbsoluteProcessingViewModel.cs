@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             // The dialog edits a clone, so a cancelled dialog leaves the model unchanged.
             var frequencySpanParametersOrg = block.Protection.XProcessingBlock.Protection.FrequencySpanParameters;
             var frequencySpanParametersCloned =
-                (FrequencySpanParameters)frequencySpanParametersOrg.Clone<FrequencySpanParameters>();
+                frequencySpanParametersOrg.Clone<FrequencySpanParameters>();
             // The clone is given the original's Parent, so while it is edited it hangs under the
             // same parent as the original.
             frequencySpanParametersCloned.Parent = frequencySpanParametersOrg.Parent;

@@ -26,7 +26,7 @@ public class Mpc4g2DynamicCustomProcessingViewModel : Mpc4g2ProtectionSectionVie
     /// this throws. It is re-evaluated whenever Channel changes.
     /// </summary>
     [DependsOnProperty(nameof(Channel))]
-    public IEnumerable<MeasurementTypeIdentifier> ListFilterMeasurementTypes => ((Mpc4g2DynamicProcessingBlockProtectionSection)ProcessingBlock!.Protection).Domains.Select(MeasurementTypeIdentifierHelper.DataEntityDomainToMeasurementTypeIdentifier);
+    public IEnumerable<MeasurementTypeIdentifier> ListFilterMeasurementTypes => ProcessingBlock!.Protection.Domains.Select(MeasurementTypeIdentifierHelper.DataEntityDomainToMeasurementTypeIdentifier);
 
     public Mpc4g2DynamicCustomProcessingViewModel(Mpc4g2SingleChannel channel, IsNonEditableViewModelCreatorParameters parameters) 
         : base(parameters.IsNonEditable)

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnIsNonEditableChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2ExpansionSingleTaperControlViewModel)((FrameworkElement)((Mpc4g2ExpansionSingleTaperControl)dependencyObject).RootContainer).DataContext).IsNonEditable =
+            ((Mpc4g2ExpansionSingleTaperControlViewModel)((Mpc4g2ExpansionSingleTaperControl)dependencyObject).RootContainer.DataContext).IsNonEditable =
                 (bool)args.NewValue;
         }
 
@@ -118,7 +118,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnProtectionSectionChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2ExpansionSingleTaperControlViewModel)((FrameworkElement)((Mpc4g2ExpansionSingleTaperControl)dependencyObject).RootContainer).DataContext).
+            ((Mpc4g2ExpansionSingleTaperControlViewModel)((Mpc4g2ExpansionSingleTaperControl)dependencyObject).RootContainer.DataContext).
                     ProcessingBlockProtectionSection =
                 (Configuration.Mpc4g2.Mpc4g2ExpansionSingleTaperProcessingBlockProtectionSection)args.NewValue;
         }
@@ -142,8 +142,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnExpansionDescriptionChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2ExpansionSingleTaperControlViewModel)((FrameworkElement)((Mpc4g2ExpansionSingleTaperControl)dependencyObject)
-                        .RootContainer).DataContext).ExpansionDescription =
+            ((Mpc4g2ExpansionSingleTaperControlViewModel)((Mpc4g2ExpansionSingleTaperControl)dependencyObject)
+                        .RootContainer.DataContext).ExpansionDescription =
                 (string)args.NewValue;
         }
 
@@ -166,8 +166,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnSensorMountingDescriptionChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2ExpansionSingleTaperControlViewModel)((FrameworkElement)((Mpc4g2ExpansionSingleTaperControl)dependencyObject)
-                .RootContainer).DataContext).SensorMountingDescription =
+            ((Mpc4g2ExpansionSingleTaperControlViewModel)((Mpc4g2ExpansionSingleTaperControl)dependencyObject)
+                .RootContainer.DataContext).SensorMountingDescription =
                 (string)args.NewValue;
         }
 
@@ -190,8 +190,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnExpansionTextChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2ExpansionSingleTaperControlViewModel)((FrameworkElement)((Mpc4g2ExpansionSingleTaperControl)dependencyObject)
-                .RootContainer).DataContext).ExpansionText =
+            ((Mpc4g2ExpansionSingleTaperControlViewModel)((Mpc4g2ExpansionSingleTaperControl)dependencyObject)
+                .RootContainer.DataContext).ExpansionText =
                 (string)args.NewValue;
         }
 
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         /// </summary>
         private static void OnChannelChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2ExpansionSingleTaperControlViewModel)((FrameworkElement)((Mpc4g2ExpansionSingleTaperControl)dependencyObject).RootContainer).DataContext).Model = (Configuration.Mpc4g2.Mpc4g2DualChannel)args.NewValue;
+            ((Mpc4g2ExpansionSingleTaperControlViewModel)((Mpc4g2ExpansionSingleTaperControl)dependencyObject).RootContainer.DataContext).Model = (Configuration.Mpc4g2.Mpc4g2DualChannel)args.NewValue;
         }
     }
 }

@@ -44,7 +44,7 @@ public class Mpc4g2RotorExpansionDualTaperViewModel : Mpc4g2ProtectionSectionVie
 	/// casts throw.
 	/// </summary>
 	[DependsOnProperty("Channel")]
-	public Mpc4g2RotorExpansionDualTaperProcessingBlock ProcessingBlock => (Mpc4g2RotorExpansionDualTaperProcessingBlock)((Mpc4g2Channel)Channel).ProcessingBlock;
+	public Mpc4g2RotorExpansionDualTaperProcessingBlock ProcessingBlock => (Mpc4g2RotorExpansionDualTaperProcessingBlock)Channel.ProcessingBlock;
 
 	public Mpc4g2RotorExpansionDualTaperProcessingBlockProtectionSection ProcessingBlockProtectionSection => ProcessingBlock?.Protection;
 

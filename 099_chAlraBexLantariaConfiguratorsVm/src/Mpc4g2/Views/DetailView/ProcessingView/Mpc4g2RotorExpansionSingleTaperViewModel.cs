@@ -26,7 +26,7 @@ public class Mpc4g2RotorExpansionSingleTaperViewModel : Mpc4g2ProtectionSectionV
     /// </summary>
     [DependsOnProperty("Channel")]
     public Mpc4g2RotorExpansionSingleTaperProcessingBlock ProcessingBlock =>
-        (Mpc4g2RotorExpansionSingleTaperProcessingBlock)((Mpc4g2Channel)Channel).ProcessingBlock;
+        (Mpc4g2RotorExpansionSingleTaperProcessingBlock)Channel.ProcessingBlock;
 
     /// <summary>
     /// This yields null if ProcessingBlock is null, and that null is what the calculator dialog is

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         {
             // Throws InvalidCastException unless the channel's block is a shaft-relative
             // processing block.
-            get => (Mpc4g2ShaftRelativeProcessingBlock)((Mpc4g2Channel)Channel).ProcessingBlock;
+            get => (Mpc4g2ShaftRelativeProcessingBlock)Channel.ProcessingBlock;
         }
 
         [DependsOnProperty(nameof(Channel))]
@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         {
             // Deferred LINQ: the domains are mapped again on every enumeration, so later domain
             // changes show up. Throws unless Protection is a dynamic section.
-            get => ((Mpc4g2DynamicProcessingBlockProtectionSection)ProcessingBlock.Protection).Domains.Select(MeasurementTypeIdentifierHelper.DataEntityDomainToMeasurementTypeIdentifier);
+            get => ProcessingBlock.Protection.Domains.Select(MeasurementTypeIdentifierHelper.DataEntityDomainToMeasurementTypeIdentifier);
         }
 
         public Mpc4g2ShaftRelativeProcessingViewModel(Mpc4g2SingleChannel channel, IsNonEditableViewModelCreatorParameters parameters) : base(parameters.IsNonEditable)

@@ -525,7 +525,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.LiveView.DigitalS
         {
             // The bypass state belongs to an input channel; its parent slot index picks the
             // matching pair of view properties.
-            var config = ((IConfigurationNodeChild)stateItem.Configuration).Parent as IMpc4g2InputChannel;
+            var config = stateItem.Configuration.Parent as IMpc4g2InputChannel;
             if (config is not null && _channelIndexToAlarmBypassProperty.TryGetValue(config.Channel.Slot.Index, out var alarmBypassProperty))
             {
                 try

@@ -197,7 +197,7 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 		// connection, the row gets no function name and no alternative connections.
 		if (((busLineEntry.SelectedConnectionUsage.ConnectionA.DeviceInputOutputIdentifier.Device as Mpc4g2Device)?.Channels.ActiveElements.OfType<Mpc4g2SingleChannel>())?.FirstOrDefault((Mpc4g2SingleChannel c) => Vm600BusAgent.TryGetConnection(systemUsage, c.InputChannel, out var foundConnectionUsage) && foundConnectionUsage.Equals(busLineEntry.SelectedConnectionUsage)) is { } mpc4g2SingleChannel)
 		{
-			rawBusLineSlotEntries[((ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Card)mpc4g2SingleChannel.InputChannel.Device).SlotNumber].FunctionName = mpc4g2SingleChannel.Name;
+			rawBusLineSlotEntries[mpc4g2SingleChannel.InputChannel.Device.SlotNumber].FunctionName = mpc4g2SingleChannel.Name;
 			busLineEntry.SetAvailableConnections(Vm600BusAgent.GetAvailableDataConnections(systemUsage, mpc4g2SingleChannel.InputChannel, new[] { busLineEntry.SelectedConnectionUsage }));
 		}
 		// A data-sharing row activates every slot, unlike the other types, which activate only the
@@ -233,12 +233,12 @@ public class RawBusLineViewModel : LantariaViewModel, ICustomDialogViewModel
 		busLineEntry.CanBeRoutedToOcBus = true;
 		// The indexer throws KeyNotFoundException if the relay's slot is not among the rack
 		// devices.
-		rawBusLineSlotEntries[((ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Card)rlc16Relay.Device).SlotNumber].FunctionName = rlc16Relay.Name;
+		rawBusLineSlotEntries[rlc16Relay.Device.SlotNumber].FunctionName = rlc16Relay.Name;
 		foreach (Mpc4g2LogicalFunction item in relatedLogicalFunctions)
 		{
-			rawBusLineSlotEntries[((ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Card)item.Device).SlotNumber].FunctionName = item.Name;
+			rawBusLineSlotEntries[item.Device.SlotNumber].FunctionName = item.Name;
 		}
-		List<int> usedSlotNumbers = relatedLogicalFunctions.Select((Mpc4g2LogicalFunction lf) => ((ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Card)lf.Device).SlotNumber).Concat(new int[1] { ((ch.AlraBex.Lantaria.Vm600.Configuration.Vm600Card)rlc16Relay.Device).SlotNumber }).ToList();
+		List<int> usedSlotNumbers = relatedLogicalFunctions.Select((Mpc4g2LogicalFunction lf) => lf.Device.SlotNumber).Concat(new int[1] { rlc16Relay.Device.SlotNumber }).ToList();
 		ActivateConnectedSlots(rawBusLineSlotEntries, usedSlotNumbers);
 		busLineEntry.SetConnectionChangeHandler(delegate(ConnectionUsage previousConnection, ConnectionUsage newConnection)
 		{

@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnIsNonEditableChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((FrameworkElement)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject).RootContainer).DataContext).IsNonEditable =
+            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject).RootContainer.DataContext).IsNonEditable =
                 (bool)args.NewValue;
         }
         
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnProtectionSectionChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((FrameworkElement)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject).RootContainer).DataContext).Model =
+            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject).RootContainer.DataContext).Model =
                 (Mpc4g2DualExpansionCollarProcessingBlockProtectionSectionBase)args.NewValue;
         }
 
@@ -132,8 +132,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnExpansionDescriptionChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((FrameworkElement)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject)
-                        .RootContainer).DataContext).ExpansionDescription =
+            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject)
+                        .RootContainer.DataContext).ExpansionDescription =
                 (string)args.NewValue;
         }
 
@@ -156,8 +156,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnSensorMountingDescriptionChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((FrameworkElement)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject)
-                .RootContainer).DataContext).SensorMountingDescription =
+            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject)
+                .RootContainer.DataContext).SensorMountingDescription =
                 (string)args.NewValue;
         }
 
@@ -180,8 +180,8 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
         private static void OnExpansionTextChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs args)
         {
-            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((FrameworkElement)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject)
-                .RootContainer).DataContext).ExpansionText =
+            ((Mpc4g2DualExpansionCollarProcessingBlockControlViewModel)((Mpc4g2DualExpansionCollarProcessingBlockControl)dependencyObject)
+                .RootContainer.DataContext).ExpansionText =
                 (string)args.NewValue;
         }
     }
