@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Definitions.Core.Export
             // InvalidCastException. Ignored names are filtered out before any kind of definition
             // is handled.
             var propertyDefinitions =
-                ((IPersistedElementDefinition)((IDefinitionCapableObject)definedObject).ElementDefinition).GetDefinitions()
+                ((IPersistedElementDefinition)definedObject.ElementDefinition).GetDefinitions()
                                                           .Where(propertyDefinition =>
                                                                      !_propertiesToIgnore.Contains(propertyDefinition
                                                                                                       .Name));
