@@ -82,7 +82,7 @@ internal abstract class ModbusCommand<TResponse>where TResponse:ModbusResponse
         {
             if(offset==data.Length)
             {
-                Array.Resize(ref data,(int)Math.Min((long)size,(long)data.Length*2));
+                Array.Resize(ref data,(int)Math.Min(size, (long)data.Length*2));
             }
             int received=m_socket.Receive(data,offset,data.Length-offset,System.Net.Sockets.SocketFlags.None);
             if(received==0)
