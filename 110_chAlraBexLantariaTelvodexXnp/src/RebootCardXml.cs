@@ -16,7 +16,7 @@ internal static class RebootCardXml
     {
       try
       {
-        XmlReader xmlReader = (XmlReader) new XmlTextReader((TextReader) new StringReader(value)) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+        XmlReader xmlReader = new XmlTextReader(new StringReader(value)) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
         if (xmlReader.Read() && xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == EmbeddedStringTable.Get(6634) && xmlReader.AttributeCount == 2)
         {
           from = xmlReader.GetAttribute(EmbeddedStringTable.Get(6857));
@@ -29,15 +29,15 @@ internal static class RebootCardXml
           }
           return !string.IsNullOrEmpty(from) && !string.IsNullOrEmpty(to);
         }
-        from = (string) null;
-        to = (string) null;
+        from = null;
+        to = null;
         return false;
       }
       catch (Exception ex)
       {
-        RebootCardXml._logger.Error(ex, (string) null, Array.Empty<object>());
-        from = (string) null;
-        to = (string) null;
+        RebootCardXml._logger.Error(ex, null, Array.Empty<object>());
+        from = null;
+        to = null;
         return false;
       }
     }
@@ -45,7 +45,7 @@ internal static class RebootCardXml
     public static string ToXmlString(string from, string to)
     {
       StringWriter stringWriter = new StringWriter();
-      XmlTextWriter xmlTextWriter = new XmlTextWriter((TextWriter) stringWriter);
+      XmlTextWriter xmlTextWriter = new XmlTextWriter(stringWriter);
       xmlTextWriter.WriteStartElement(EmbeddedStringTable.Get(6937));
       xmlTextWriter.WriteAttributeString(EmbeddedStringTable.Get(7007), from);
       xmlTextWriter.WriteAttributeString(EmbeddedStringTable.Get(7002), to);

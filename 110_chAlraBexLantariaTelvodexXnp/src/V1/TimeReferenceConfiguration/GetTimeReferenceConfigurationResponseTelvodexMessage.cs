@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         private GetTimeReferenceConfigurationResponseTelvodexMessage(byte statusId, ch.AlraBex.Lantaria.Xnp.XnpSectionCollection sections)
         {
             // The top bit 0x8000 is set on the command id to mark this message as a reply.
-            CommandResponseId = (ushort)((ushort)XnpCommandId.Telvodex_GetTimeReferenceConfiguration | 0x8000);
+            CommandResponseId = (ushort)XnpCommandId.Telvodex_GetTimeReferenceConfiguration | 0x8000;
             Sections = sections;
             StatusId = statusId;
 
