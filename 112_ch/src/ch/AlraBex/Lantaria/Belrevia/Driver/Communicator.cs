@@ -143,7 +143,7 @@ public class Communicator
                 using (System.Threading.CancellationTokenSource internalCancellationTokenSource = new System.Threading.CancellationTokenSource(timeout))
                 using (System.Threading.CancellationTokenSource combinedCancellationTokenSource = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(internalCancellationTokenSource.Token, cancellationToken))
                 {
-                    if (((NetworkNodeService)service).TryResolveEndPoints(combinedCancellationTokenSource.Token, out var endPoints))
+                    if (service.TryResolveEndPoints(combinedCancellationTokenSource.Token, out var endPoints))
                     {
                         // The probe uses no cancellation token, so it ignores both the caller's
                         // token and the timeout.
