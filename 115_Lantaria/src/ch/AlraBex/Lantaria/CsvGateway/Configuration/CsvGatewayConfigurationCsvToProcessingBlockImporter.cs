@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.CsvGateway.Configuration
                     ++i;
                     // Progress is a percentage of entities handled; with 3 entities the reports
                     // are 33, 67 and 100.
-                    NotifyProgressChanged((int)Math.Round(i / (float)dataEntitiesCount*100));
+                    NotifyProgressChanged((int)Math.Round(i / dataEntitiesCount * 100));
                 }                
             }
             catch (InvalidOperationException e)
