@@ -721,7 +721,7 @@ namespace ch.AlraBex.Lantaria.DataManagement
                     // real count. They are initialised again once that count is known.
                     InitializeProgressCounters(0);
                     NotifySubTaskStarted(Properties.Resources.CopySubTask_LoadingEntities);
-                    CopyOptions.CopyDefinition.LoadEntities(((ConfigurationNode)_configurationReader.GetActiveConfiguration()).Root);
+                    CopyOptions.CopyDefinition.LoadEntities(_configurationReader.GetActiveConfiguration().Root);
                     // Finishing entity loading does not advance the counter, because it is not
                     // counted in _totalOperations.
                     NotifySubTaskFinished(Properties.Resources.CopySubTask_LoadingEntities, false);
