@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Purge
                 Path.GetDirectoryName(SourceOptions.SourceDataRepositoryIdentifier.StartFilePath),
                 "_PurgeJobTask",
                 includePath,
-                replacePlaceholder ? (DateTime?) ExecutionTime : null,
+                replacePlaceholder ? ExecutionTime : null,
                 LOGFILE_POSTFIX);
         }
 
@@ -129,7 +129,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Purge
                 Path.GetDirectoryName(SourceOptions.SourceDataRepositoryIdentifier.StartFilePath),
                 "_PurgeJobTask_Summary",
                 includePath,
-                replacePlaceholder ? (DateTime?) ExecutionTime : null, 
+                replacePlaceholder ? ExecutionTime : null, 
                 SUMMARY_FILE_POSTFIX);
         }
 

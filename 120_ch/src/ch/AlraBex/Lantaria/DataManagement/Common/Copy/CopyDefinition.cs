@@ -18,29 +18,29 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
   /// The order and names of these entries define the saved form of a copy job. The setter for
   /// ConfigurationView looks the view up again by its id.
   /// </summary>
-  public static readonly PersistedElementDefinition<CopyDefinition> PersistanceDefinition = new PersistedElementDefinition<CopyDefinition>("ch.AlraBex.Lantaria.DataManagement.CopyDefinition", (IEnumerable<IPropertyDefinition<CopyDefinition>>) new IPropertyDefinition<CopyDefinition>[15]
+  public static readonly PersistedElementDefinition<CopyDefinition> PersistanceDefinition = new PersistedElementDefinition<CopyDefinition>("ch.AlraBex.Lantaria.DataManagement.CopyDefinition", new IPropertyDefinition<CopyDefinition>[15]
   {
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("ConfigurationOnly", (Func<CopyDefinition, bool>) (f => f.ConfigurationOnly), (Action<CopyDefinition, bool>) ((f, v) => f.ConfigurationOnly = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("CopyVariables", (Func<CopyDefinition, bool>) (f => f.CopyVariables), (Action<CopyDefinition, bool>) ((f, v) => f.CopyVariables = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("CopySpectra", (Func<CopyDefinition, bool>) (f => f.CopySpectra), (Action<CopyDefinition, bool>) ((f, v) => f.CopySpectra = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("CopyOrbits", (Func<CopyDefinition, bool>) (f => f.CopyOrbits), (Action<CopyDefinition, bool>) ((f, v) => f.CopyOrbits = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("CopyOrbits", (Func<CopyDefinition, bool>) (f => f.CopyOrbits), (Action<CopyDefinition, bool>) ((f, v) => f.CopyOrbits = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("CopyWaveforms", (Func<CopyDefinition, bool>) (f => f.CopyWaveforms), (Action<CopyDefinition, bool>) ((f, v) => f.CopyWaveforms = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("CopyAlarmsAndEvents", (Func<CopyDefinition, bool>) (f => f.CopyAlarmsAndEvents), (Action<CopyDefinition, bool>) ((f, v) => f.CopyAlarmsAndEvents = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, Guid>("ConfigurationView", (Func<CopyDefinition, Guid>) (f => f.ConfigurationView.Id), (Action<CopyDefinition, Guid>) ((f, v) => f.ConfigurationView = ConfigurationView.GetConfigurationView(v))),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, TimeRangeOptions>("TimeRangeOptions", (Func<CopyDefinition, TimeRangeOptions>) (f => f.TimeRangeOptions), (Action<CopyDefinition, TimeRangeOptions>) ((f, v) => f.TimeRangeOptions = v)),
-    (IPropertyDefinition<CopyDefinition>) new CollectionDefinition<CopyDefinition, ConfigurationNodeInfo>("ConfigurationNodesInfos", (Func<CopyDefinition, IEnumerable<ConfigurationNodeInfo>>) (f => (IEnumerable<ConfigurationNodeInfo>) f.ConfigurationNodesInfos), (Action<CopyDefinition, ConfigurationNodeInfo>) ((f, v) => f.ConfigurationNodesInfos.Add(v)), (Action<CopyDefinition, ConfigurationNodeInfo>) ((f, v) => f.ConfigurationNodesInfos.Remove(v))),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, int>("TotalDataEntitiesCount", (Func<CopyDefinition, int>) (f => f.TotalDataEntitiesCount), (Action<CopyDefinition, int>) ((f, v) => f.TotalDataEntitiesCount = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, DataReductionOptions>("DataReductionOptions", (Func<CopyDefinition, DataReductionOptions>) (f => f.DataReductionOptions), (Action<CopyDefinition, DataReductionOptions>) ((f, v) => f.DataReductionOptions = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("OnlySelectedDataEntities", (Func<CopyDefinition, bool>) (f => f.OnlySelectedDataEntities), (Action<CopyDefinition, bool>) ((f, v) => f.OnlySelectedDataEntities = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, bool>("IncrementalCopy", (Func<CopyDefinition, bool>) (f => f.IncrementalCopy), (Action<CopyDefinition, bool>) ((f, v) => f.IncrementalCopy = v)),
-    (IPropertyDefinition<CopyDefinition>) new ObjectDefinition<CopyDefinition, TimeSpan>("IncrementalCopyPeriod", (Func<CopyDefinition, TimeSpan>) (f => f.IncrementalCopyPeriod), (Action<CopyDefinition, TimeSpan>) ((f, v) => f.IncrementalCopyPeriod = v))
-  }, (Func<CopyDefinition>) (() => new CopyDefinition()));
+     new ObjectDefinition<CopyDefinition, bool>("ConfigurationOnly",  f => f.ConfigurationOnly,  (f, v) => f.ConfigurationOnly = v),
+     new ObjectDefinition<CopyDefinition, bool>("CopyVariables",  f => f.CopyVariables,  (f, v) => f.CopyVariables = v),
+     new ObjectDefinition<CopyDefinition, bool>("CopySpectra",  f => f.CopySpectra,  (f, v) => f.CopySpectra = v),
+     new ObjectDefinition<CopyDefinition, bool>("CopyOrbits",  f => f.CopyOrbits,  (f, v) => f.CopyOrbits = v),
+     new ObjectDefinition<CopyDefinition, bool>("CopyOrbits",  f => f.CopyOrbits,  (f, v) => f.CopyOrbits = v),
+     new ObjectDefinition<CopyDefinition, bool>("CopyWaveforms",  f => f.CopyWaveforms,  (f, v) => f.CopyWaveforms = v),
+     new ObjectDefinition<CopyDefinition, bool>("CopyAlarmsAndEvents",  f => f.CopyAlarmsAndEvents,  (f, v) => f.CopyAlarmsAndEvents = v),
+     new ObjectDefinition<CopyDefinition, Guid>("ConfigurationView",  f => f.ConfigurationView.Id,  (f, v) => f.ConfigurationView = ConfigurationView.GetConfigurationView(v)),
+     new ObjectDefinition<CopyDefinition, TimeRangeOptions>("TimeRangeOptions",  f => f.TimeRangeOptions,  (f, v) => f.TimeRangeOptions = v),
+     new CollectionDefinition<CopyDefinition, ConfigurationNodeInfo>("ConfigurationNodesInfos",  f =>  f.ConfigurationNodesInfos,  (f, v) => f.ConfigurationNodesInfos.Add(v),  (f, v) => f.ConfigurationNodesInfos.Remove(v)),
+     new ObjectDefinition<CopyDefinition, int>("TotalDataEntitiesCount",  f => f.TotalDataEntitiesCount,  (f, v) => f.TotalDataEntitiesCount = v),
+     new ObjectDefinition<CopyDefinition, DataReductionOptions>("DataReductionOptions",  f => f.DataReductionOptions,  (f, v) => f.DataReductionOptions = v),
+     new ObjectDefinition<CopyDefinition, bool>("OnlySelectedDataEntities",  f => f.OnlySelectedDataEntities,  (f, v) => f.OnlySelectedDataEntities = v),
+     new ObjectDefinition<CopyDefinition, bool>("IncrementalCopy",  f => f.IncrementalCopy,  (f, v) => f.IncrementalCopy = v),
+     new ObjectDefinition<CopyDefinition, TimeSpan>("IncrementalCopyPeriod",  f => f.IncrementalCopyPeriod,  (f, v) => f.IncrementalCopyPeriod = v)
+  }, () => new CopyDefinition());
 
   /// <summary>
   /// Exposes the static persistence definition so saving code can reach it from an instance.
   /// </summary>
-  public IElementDefinition ElementDefinition => (IElementDefinition) CopyDefinition.PersistanceDefinition;
+  public IElementDefinition ElementDefinition => PersistanceDefinition;
 
   /// <summary>
   /// Gets or sets whether to copy configuration only.
@@ -160,13 +160,13 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
     {
       // Copied to a local so each lambda below captures the current info.
       ConfigurationNodeInfo configurationNodeInfo = configurationNodesInfo;
-      IConfigurationNode configurationNode = (IConfigurationNode) null;
+      IConfigurationNode configurationNode = null;
       // The id is tried first; the hierarchy path is the fallback when there is no id or no node
       // with that id under this root.
       if (configurationNodeInfo.Id.HasValue)
-        configurationNode = ((IConfigurationNode) rootConfigurationNode).FindFirst((System.Func<IConfigurationNode, bool>) (n => ((IIdentifiableDefinedObject) n).Id.Equals(configurationNodeInfo.Id.Value)));
+        configurationNode = rootConfigurationNode.FindFirst((System.Func<IConfigurationNode, bool>) (n => n.Id.Equals(configurationNodeInfo.Id.Value)));
       if (configurationNode == null)
-        configurationNode = ((IConfigurationNode) rootConfigurationNode).GetConfigurationNodesByHierarchyString(this.ConfigurationView, configurationNodeInfo.Hierarchy, "/", true, true, true).LastOrDefault<IConfigurationNode>();
+        configurationNode = rootConfigurationNode.GetConfigurationNodesByHierarchyString(this.ConfigurationView, configurationNodeInfo.Hierarchy, "/", true, true, true).LastOrDefault<IConfigurationNode>();
       // Nodes found by neither id nor path are skipped with a warning, so the resulting list can
       // be shorter than the saved infos.
       if (configurationNode != null)
@@ -174,8 +174,8 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
       else
         CopyDefinition._logger.Warning("Unable to Find COnfigurationNode with id: {0}, Path:{1}", new object[2]
         {
-          (object) (configurationNodeInfo.Id?.ToString() ?? "(null)"),
-          (object) (configurationNodeInfo.Hierarchy ?? "(null)")
+           configurationNodeInfo.Id?.ToString() ?? "(null)",
+           configurationNodeInfo.Hierarchy ?? "(null)"
         });
     }
     this.ConfigurationNodesToCopy = toCopy;
@@ -190,7 +190,7 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
     IConfigurationRootNode rootConfigurationNode)
   {
     IEnumerable<ConfigurationNodeType> configurationNodeTypes = this.GetEntitiesTypes();
-    return !this.OnlySelectedDataEntities ? rootConfigurationNode.GetEntities<IDataEntity>().Where<KeyValuePair<Guid, IDataEntity>>((System.Func<KeyValuePair<Guid, IDataEntity>, bool>) (n => configurationNodeTypes.Any<ConfigurationNodeType>((System.Func<ConfigurationNodeType, bool>) (t => ((IConfigurationNode) n.Value).Type.Is(t))))).Select<KeyValuePair<Guid, IDataEntity>, IDataEntity>((System.Func<KeyValuePair<Guid, IDataEntity>, IDataEntity>) (t => t.Value)) : this.ConfigurationNodesToCopy.OfType<IDataEntity>();
+    return !this.OnlySelectedDataEntities ? rootConfigurationNode.GetEntities<IDataEntity>().Where<KeyValuePair<Guid, IDataEntity>>(n => configurationNodeTypes.Any<ConfigurationNodeType>(t => n.Value.Type.Is(t))).Select<KeyValuePair<Guid, IDataEntity>, IDataEntity>(t => t.Value) : this.ConfigurationNodesToCopy.OfType<IDataEntity>();
   }
 
   /// <summary>
@@ -208,7 +208,7 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
       IEnumerable<IConfigurationNode> missingNodesNames;
       // Each info stores both the id and the path string in the current ConfigurationView, joined
       // with "/".
-      this.ConfigurationNodesInfos.Add(new ConfigurationNodeInfo(new Guid?(((IIdentifiableDefinedObject) configurationNode).Id), configurationNode.GetStringHierarchy(this.ConfigurationView, "/", false, false, false, (System.Func<IConfigurationNode, bool>) null, true, out missingNodesNames, (IConfigurationNode) null, Array.Empty<ConfigurationView>())));
+      this.ConfigurationNodesInfos.Add(new ConfigurationNodeInfo(new Guid?(configurationNode.Id), configurationNode.GetStringHierarchy(this.ConfigurationView, "/", false, false, false, null, true, out missingNodesNames, null, Array.Empty<ConfigurationView>())));
     }
   }
 
@@ -223,8 +223,8 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
       throw new ArgumentNullException(nameof (dataEntityTypes));
     if (this.ConfigurationNodesToCopy != null && this.ConfigurationNodesToCopy.Any<IConfigurationNode>())
     {
-      foreach (IDataEntity node in this.ConfigurationNodesToCopy.OfType<IDataEntity>().Where<IDataEntity>((System.Func<IDataEntity, bool>) (node => dataEntityTypes.Any<System.Type>((System.Func<System.Type, bool>) (d => d.IsInstanceOfType((object) node))))))
-        yield return ((IIdentifiableDefinedObject) node).Id;
+      foreach (IDataEntity node in this.ConfigurationNodesToCopy.OfType<IDataEntity>().Where<IDataEntity>(node => dataEntityTypes.Any<System.Type>(d => d.IsInstanceOfType(node))))
+        yield return node.Id;
     }
   }
 
@@ -246,6 +246,6 @@ public class CopyDefinition : IDefinedObject, IDefinitionCapableObject
       entitiesTypes.Add(ConfigurationNodeTypeProvider.WaveformDataEntity);
       entitiesTypes.Add(ConfigurationNodeTypeProvider.RotorDataEntity);
     }
-    return (IEnumerable<ConfigurationNodeType>) entitiesTypes;
+    return entitiesTypes;
   }
 }

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common.Copy
         /// <summary>
         /// 90 days expressed in ticks: 90 × 86400 s × 10^7 = 77,760,000,000,000.
         /// </summary>
-        [DefaultValue((long)(77760000000000))] // TimeSpan.FromSeconds(90 * 24 * 3600).Ticks
+        [DefaultValue(77760000000000)] // TimeSpan.FromSeconds(90 * 24 * 3600).Ticks
         private long m_maxKeptDurationTicks = TimeSpan.FromSeconds(90 * 24 * 3600).Ticks;
 
         public TimeSpan MaxKeptDuration
