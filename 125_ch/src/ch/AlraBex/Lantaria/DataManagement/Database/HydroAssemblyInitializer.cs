@@ -19,40 +19,40 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             // TypeInitializationException.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(
                 HydroDataRepositoryContentIdentifierProvider.HydroLayerRotorDataRepositoryContentIdentifier,
-                ((DataTableDefinition)HydroLayerRotorDataTableDefinition.Instance).DataType,
+                HydroLayerRotorDataTableDefinition.Instance.DataType,
                 HydroLayerRotorDataTableDefinition.Instance,
                 HydroLayerRotorDataDatabaseMap.Instance);
             // The pole data registration uses the same four parts, in the same order, as the layer
             // rotor call.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(
                 HydroDataRepositoryContentIdentifierProvider.HydroPoleDataRepositoryContentIdentifier,
-                ((DataTableDefinition)HydroPoleDataTableDefinition.Instance).DataType,
+                HydroPoleDataTableDefinition.Instance.DataType,
                 HydroPoleDataTableDefinition.Instance,
                 HydroPoleDataDatabaseMap.Instance);
             // For rotor data, the definition and the map must describe the same table. Pairing a
             // definition with another table's map would send the wrong columns to CSV transfer.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(
                 HydroDataRepositoryContentIdentifierProvider.HydroRotorDataRepositoryContentIdentifier,
-                ((DataTableDefinition)HydroRotorDataTableDefinition.Instance).DataType,
+                HydroRotorDataTableDefinition.Instance.DataType,
                 HydroRotorDataTableDefinition.Instance,
                 HydroRotorDataDatabaseMap.Instance);
             // The scalar data registration follows the same pattern as the calls above.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(
                 HydroDataRepositoryContentIdentifierProvider.HydroScalarDataRepositoryContentIdentifier,
-                ((DataTableDefinition)HydroScalarDataTableDefinition.Instance).DataType,
+                HydroScalarDataTableDefinition.Instance.DataType,
                 HydroScalarDataTableDefinition.Instance,
                 HydroScalarDataDatabaseMap.Instance);
             // The stator shape waveform data registration follows the same pattern.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(
                 HydroDataRepositoryContentIdentifierProvider.HydroStatorShapeWaveformDataRepositoryContentIdentifier,
-                ((DataTableDefinition)HydroStatorShapeWaveformDataTableDefinition.Instance).DataType,
+                HydroStatorShapeWaveformDataTableDefinition.Instance.DataType,
                 HydroStatorShapeWaveformDataTableDefinition.Instance,
                 HydroStatorShapeWaveformDataDatabaseMap.Instance);
             // The vector data registration is the last of the six. Adding a new hydro table needs
             // its own map class and its own call here.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(
                 HydroDataRepositoryContentIdentifierProvider.HydroVectorDataRepositoryContentIdentifier,
-                ((DataTableDefinition)HydroVectorDataTableDefinition.Instance).DataType,
+                HydroVectorDataTableDefinition.Instance.DataType,
                 HydroVectorDataTableDefinition.Instance,
                 HydroVectorDataDatabaseMap.Instance);
         }
