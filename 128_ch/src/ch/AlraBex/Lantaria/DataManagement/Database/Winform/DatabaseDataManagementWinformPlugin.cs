@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database.Winform
         /// Registers only a database copy source; the null destination list means this plugin adds
         /// no copy destination types.
         /// </summary>
-        private static readonly CopyWinformPlugin m_copy = new CopyWinformPlugin(new IGuiDataRepositoryCopySourceTypeDescriptor[] { DatabaseCopySourceTypeDescriptor.Instance }, (IEnumerable<IGuiDataRepositoryCopyDestinationTypeDescriptor>)null);
+        private static readonly CopyWinformPlugin m_copy = new CopyWinformPlugin(new IGuiDataRepositoryCopySourceTypeDescriptor[] { DatabaseCopySourceTypeDescriptor.Instance }, null);
         private static readonly StatisticsWinformPlugin m_statistics = new StatisticsWinformPlugin(new[] { DatabaseStatisticsSourceTypeDescriptor.Instance });
 
         private DatabaseDataManagementWinformPlugin()
