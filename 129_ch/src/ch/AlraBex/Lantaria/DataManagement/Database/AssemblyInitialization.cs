@@ -24,50 +24,50 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
             // definition and the export map. The four values must belong to the same data kind,
             // because lookups by identifier return this exact set.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcScalarDataRepositoryContentIdentifier,
-                                                                (XmcScalarDataTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcScalarDataTableDefinition.Instance.DataType,
                                                                 XmcScalarDataTableDefinition.Instance,
                                                                 ScalarDataTransferablePackageDatabaseMapXmc.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcVectorDataRepositoryContentIdentifier, 
-                                                                (XmcVectorDataTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcVectorDataTableDefinition.Instance.DataType,
                                                                 XmcVectorDataTableDefinition.Instance,
                                                                 XmcVectorDataCsvTransferablePackageDefinitionDatabaseMap.Instance);
             // The full-spectrum map is a singleton whose constructor builds its joined query.
             // Reading Instance here runs that constructor, which reads the foreign keys of
             // XmcFullSpectrumTableDefinition.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcFullSpectrumDataRepositoryContentIdentifier,
-                                                                (XmcFullSpectrumTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcFullSpectrumTableDefinition.Instance.DataType,
                                                                 XmcFullSpectrumTableDefinition.Instance,
                                                                 FullSpectrumDataTransferablePackageDatabaseMapXmc.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcFilteredOrbitDataRepositoryContentIdentifier,
-                                                                (XmcFilteredOrbitTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcFilteredOrbitTableDefinition.Instance.DataType,
                                                                 XmcFilteredOrbitTableDefinition.Instance,
                                                                 XmcFilteredOrbitCsvTransferablePackageDefinitionDatabaseMap.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcPhasorDataRepositoryContentIdentifier,
-                                                                (XmcPhasorDataTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcPhasorDataTableDefinition.Instance.DataType,
                                                                 XmcPhasorDataTableDefinition.Instance,
                                                                 PhasorDataTransferablePackageDatabaseMapXmc.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcSpectrumDataRepositoryContentIdentifier,
-                                                                (XmcSpectrumTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcSpectrumTableDefinition.Instance.DataType,
                                                                 XmcSpectrumTableDefinition.Instance,
                                                                 SpectrumDataTransferablePackageDatabaseMapXmc.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcFrequencyLineDataRepositoryContentIdentifier,
-                                                                (XmcFrequencyLineDataTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcFrequencyLineDataTableDefinition.Instance.DataType,
                                                                 XmcFrequencyLineDataTableDefinition.Instance,
                                                                 XmcFrequencyLineCsvTransferablePackageDefinitionDatabaseMap.Instance);
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcWaveformDataRepositoryContentIdentifier,
-                                                                (XmcWaveformTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcWaveformTableDefinition.Instance.DataType,
                                                                 XmcWaveformTableDefinition.Instance,
                                                                 XmcWaveformCsvTransferablePackageDefinitionDatabaseMap.Instance);
 
             // Cartesian-pair and orbit data are registered the same way as the kinds above, with
             // one identifier, table and map each.
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcCartesianPairDataRepositoryContentIdentifier,
-                                                                (XmcCartesianPairDataTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcCartesianPairDataTableDefinition.Instance.DataType,
                                                                 XmcCartesianPairDataTableDefinition.Instance,
                                                                 XmcCartesianPairCsvTransferablePackageDefinitionDatabaseMap.Instance);
 
             DataRepositoryContentIdentifierProvider.RegisterDataRepositoryContentIdentifier(XmcDataRepositoryContentIdentifierProvider.XmcOrbitDataRepositoryContentIdentifier,
-                                                                (XmcOrbitTableDefinition.Instance as DataTableDefinition).DataType,
+                                                                XmcOrbitTableDefinition.Instance.DataType,
                                                                 XmcOrbitTableDefinition.Instance,
                                                                 XmcOrbitCsvTransferablePackageDefinitionDatabaseMap.Instance);
 

@@ -139,10 +139,10 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database.Xmc
          #endregion
 
          // the X and Y tables are identical in definition, so they must be aliased
-         var xConstraint = ((DataTableDefinition) XmcFullSpectrumTableDefinition.Instance).ForeignKeyConstrainsts.First();
+         var xConstraint = XmcFullSpectrumTableDefinition.Instance.ForeignKeyConstrainsts.First();
          // First() is taken as the X constraint and Last() as the Y constraint. This relies on the
          // order of ForeignKeyConstrainsts in the full spectrum table definition.
-         var yConstraint = ((DataTableDefinition)XmcFullSpectrumTableDefinition.Instance).ForeignKeyConstrainsts.Last();
+         var yConstraint = XmcFullSpectrumTableDefinition.Instance.ForeignKeyConstrainsts.Last();
          // Both constraints point to the same primary table, so suffixing X and Y gives two
          // distinct aliases. For a primary table named T the aliases are TX and TY.
          var xPrimaryTableAlias = xConstraint.PrimaryTable.TableName + "X";
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database.Xmc
 
          // Common columns are qualified with the full spectrum table name and channel columns with
          // their alias. This avoids ambiguous names such as Id, which exists in all three tables.
-         var select = string.Join(",", common.Select(x => string.Format("{0}.{1}", ((DataTableDefinition)XmcFullSpectrumTableDefinition.Instance).TableName, x.Value.Item2)));
+         var select = string.Join(",", common.Select(x => string.Format("{0}.{1}", XmcFullSpectrumTableDefinition.Instance.TableName, x.Value.Item2)));
          var xx = string.Join(",", xFields.Select(x => string.Format("{0}.{1}", xPrimaryTableAlias, x.Value.Item2)));
          var yy = string.Join(",", yFields.Select(x => string.Format("{0}.{1}", yPrimaryTableAlias, x.Value.Item2)));
 
@@ -160,9 +160,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database.Xmc
          // This builds everything after "select top N": the column list, the from clause and both
          // inner joins. The result has a leading space. Because the joins are inner, rows lacking
          // either channel are not exported.
-         sb.Append(string.Format(" {0},{1},{2} from {3}", select, xx, yy, ((DataTableDefinition)XmcFullSpectrumTableDefinition.Instance).TableName));
-         sb.Append(xConstraint.BuildInnerJoinClause(xPrimaryTableAlias, ((DataTableDefinition)XmcFullSpectrumTableDefinition.Instance).TableName));
-         sb.Append(yConstraint.BuildInnerJoinClause(yPrimaryTableAlias, ((DataTableDefinition)XmcFullSpectrumTableDefinition.Instance).TableName));
+         sb.Append(string.Format(" {0},{1},{2} from {3}", select, xx, yy, XmcFullSpectrumTableDefinition.Instance.TableName));
+         sb.Append(xConstraint.BuildInnerJoinClause(xPrimaryTableAlias, XmcFullSpectrumTableDefinition.Instance.TableName));
+         sb.Append(yConstraint.BuildInnerJoinClause(yPrimaryTableAlias, XmcFullSpectrumTableDefinition.Instance.TableName));
          m_unloadSelectFields = sb.ToString();
          
          #endregion
