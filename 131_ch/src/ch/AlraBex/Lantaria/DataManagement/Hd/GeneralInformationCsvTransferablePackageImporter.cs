@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
             if (dataRepository == null)
                 throw new ArgumentNullException(nameof(dataRepository));
 
-            var generalInformationsAccess = ((IHdDataRepository)dataRepository).GeneralInformationsAccess;
+            var generalInformationsAccess = dataRepository.GeneralInformationsAccess;
             // The value must be a string produced by TimeZoneInfo.ToSerializedString, since
             // FromSerializedString only parses that format.
             m_actionsByKey.Add(GeneralInformationCsvTransferablePackageDefinition.TIMEZONE_KEY_NAME, value => generalInformationsAccess.CurrentTimeZone = TimeZoneInfo.FromSerializedString(value));

@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hd
                         // The global state id combines the gateway id, the row's configuration
                         // node id and the state definition id, so equal definitions under
                         // different nodes stay distinct.
-                        var globalStatesId = GuidHelper.MergeGuid(IntegerToGuidHelper.Concat(gatewayNodeId, (long)configurationNodeId), stateDefinitionId);
+                        var globalStatesId = GuidHelper.MergeGuid(IntegerToGuidHelper.Concat(gatewayNodeId, configurationNodeId), stateDefinitionId);
                         var group = new StatesGroup(HdStatesProvider.GetGroupName(_statesEntityCacheGroup, globalStatesId, configurationNodeRevision, out var lantariaConfigurationIdentifier), configurationNodeRevision);
 
                         // A new file is opened the first time a group is seen, or when its current
