@@ -26,7 +26,7 @@ internal class IntList {
 		// A full buffer doubles, so 16 grows to 32, keeping appends amortized constant.
 		if (count == items.Length) {
 			int[] i = new int[count * 2];
-			System.Array.Copy ((System.Array)items, 0, (System.Array)i, 0, count);
+			System.Array.Copy (items, 0, i, 0, count);
 			items = i;
 		}
 		items[count] = value;
@@ -36,7 +36,7 @@ internal class IntList {
 	public int[] ToArray ()
 	{
 		int[] i = new int[count];
-		System.Array.Copy ((System.Array)items, 0, (System.Array)i, 0, count);
+		System.Array.Copy (items, 0, i, 0, count);
 		return i;
 	}
 }
