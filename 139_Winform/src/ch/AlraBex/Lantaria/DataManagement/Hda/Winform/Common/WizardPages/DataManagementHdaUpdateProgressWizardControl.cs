@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Winform.Common.WizardPages
 			// not ArgumentNullException.
 			if (!sourceOptions.SourceType.Equals(HdaDataRepositoryIdentifier.DataRepositoryType))
 			{
-				throw new ArgumentException((string)"layout type must be DataRepositoryType." /* !!! TR: invariant */);
+				throw new ArgumentException("layout type must be DataRepositoryType." /* !!! TR: invariant */);
 			}
 
 			_dataRepositorySourceOptions = sourceOptions;
