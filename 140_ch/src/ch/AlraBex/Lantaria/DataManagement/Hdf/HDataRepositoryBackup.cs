@@ -36,7 +36,7 @@ internal sealed class HDataRepositoryBackup : IDataRepositoryBackup
 
         // Leading separators are trimmed so each path stays relative. Path.Combine would otherwise
         // discard the destination folder, and the paths would not match the destination list.
-        m_sourceFiles = m_repository.FilesArchive.GetFilesList((string)null, recursive: true).Select(f => f.TrimStart(new[] { IO.Path.DirectorySeparatorChar }));
+        m_sourceFiles = m_repository.FilesArchive.GetFilesList(null, recursive: true).Select(f => f.TrimStart(new[] { IO.Path.DirectorySeparatorChar }));
 
         var destinationFolder = IO.Path.Combine(m_backupOptions.GetDestinationBackupDirectory(), m_repository.Identifier.DataRepositoryName, HdfDataRepository.DataRepositoryFolderName);
 
