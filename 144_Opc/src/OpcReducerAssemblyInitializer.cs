@@ -4,7 +4,7 @@ internal class OpcReducerAssemblyInitializer : ch.AlraBex.Lantaria.Initializatio
 {
 public void InitializeAssembly()
 {
-        ch.AlraBex.Lantaria.DataManagement.CsvTransferablePackageReducerProvider.RegisterCsvTransferablePackageReducerFactory((ch.AlraBex.Lantaria.DataManagement.ICsvTransferablePackageReducerFactory)OpcCsvTransferablePackageReducerFactory.Instance);
+        ch.AlraBex.Lantaria.DataManagement.CsvTransferablePackageReducerProvider.RegisterCsvTransferablePackageReducerFactory(OpcCsvTransferablePackageReducerFactory.Instance);
 }
 }
 internal sealed class OpcCsvTransferablePackageReducerFactory : ch.AlraBex.Lantaria.DataManagement.ICsvTransferablePackageReducerFactory
