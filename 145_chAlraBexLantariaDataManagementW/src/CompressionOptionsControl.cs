@@ -318,9 +318,9 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
             // 
             // m_tableLayoutPanelCommandLine
             // 
-            this.m_tableLayoutPanelCommandLine.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top
+            this.m_tableLayoutPanelCommandLine.Anchor = ((System.Windows.Forms.AnchorStyles.Top
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.m_tableLayoutPanelCommandLine.ColumnCount = 2;
             this.m_tableLayoutPanelCommandLine.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tableLayoutPanelCommandLine.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
