@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Xmc
             }
             else
             {
-                createdReducer = (ICsvTransferablePackageReducer) (null);
+                createdReducer = null;
             }
             return createdReducer;
         }
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Xmc
                                 // Unrecognised content yields null instead of throwing;
                                 // IsApplicable admits only the five handled identifiers, so
                                 // callers that check it first never reach this.
-                                return (StaticDataCsvTransferablePackageMinMaxFirstDataReducer) (null);
+                                return null;
                             }
                         }
                     }
