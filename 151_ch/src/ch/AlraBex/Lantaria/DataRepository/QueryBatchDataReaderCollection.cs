@@ -76,9 +76,9 @@ namespace ch.AlraBex.Lantaria.DataRepository
 		/// <summary>
 		/// The cast boxes List's struct enumerator; each call gets its own.
 		/// </summary>
-		public IEnumerator<QueryBatchDataReader<A>> GetEnumerator() => (IEnumerator<QueryBatchDataReader<A>>)this.m_collection.GetEnumerator ();
+		public IEnumerator<QueryBatchDataReader<A>> GetEnumerator() => this.m_collection.GetEnumerator();
 
-		IEnumerator IEnumerable.GetEnumerator() => (IEnumerator)this.m_collection.GetEnumerator ();
+		IEnumerator IEnumerable.GetEnumerator() => this.m_collection.GetEnumerator();
 
 		#endregion
 

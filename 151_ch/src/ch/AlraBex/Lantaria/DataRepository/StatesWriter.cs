@@ -381,7 +381,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
             m_insertCommand.Parameters[PRM_INSERT_TIMESTAMP_BEGIN].Value = item.TimeStampBegin;
             // An open state is written with a null end time so that UpdateLeftovers can find it
             // later by the IS NULL test.
-            m_insertCommand.Parameters[PRM_INSERT_TIMESTAMP_END].Value = item.IsClosed ? (object)item.TimeStampEnd : null;
+            m_insertCommand.Parameters[PRM_INSERT_TIMESTAMP_END].Value = item.IsClosed ? item.TimeStampEnd : null;
             m_insertCommand.Parameters[PRM_INSERT_CONFIGURATION_NODE_ID].Value = item.Configuration.Id;
             m_insertCommand.Parameters[PRM_INSERT_CONFIGURATION_NODE_REVISION].Value = item.Configuration.Revision;
             m_insertCommand.Parameters[PRM_INSERT_DEFINITION_ID].Value = item.Configuration.Definition.Id;
@@ -431,7 +431,7 @@ namespace ch.AlraBex.Lantaria.DataRepository
                 r[CONFIGURATION_NODE_REVISION_COLUMN] = item.Configuration.Revision;
                 r[DEFINITION_ID_COLUMN] = item.Configuration.Definition.Id;
                 r[STATEVALUE_ID_COLUMN] = item.StateValue.Id;
-                r[TIMESTAMP_END_COLUMN] = item.IsClosed ? (object)item.TimeStampEnd : DBNull.Value;
+                r[TIMESTAMP_END_COLUMN] = item.IsClosed ? item.TimeStampEnd : DBNull.Value;
                 m_bulkCopyBuffer.Rows.Add( r );
 
                 // A flush happens once the buffer reaches 100 rows, so the buffer never holds more

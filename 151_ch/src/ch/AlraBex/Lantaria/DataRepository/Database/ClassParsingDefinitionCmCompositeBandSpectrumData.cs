@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             int entityID = reader.GetInt32(0);
 
             //Foreign key
-            int? processingId = reader.IsDBNull(1) ? (int?)null : reader.GetInt32(1);
+            int? processingId = reader.IsDBNull(1) ? null : reader.GetInt32(1);
             string name = reader.TryGetString(2);
             string description = reader.TryGetString(3);
             bool? isDisabled = reader.TryGetBoolean(4);

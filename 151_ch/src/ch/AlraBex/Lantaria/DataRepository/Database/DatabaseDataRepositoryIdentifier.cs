@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
 		public bool Equals(DatabaseDataRepositoryIdentifier other)
 		{
-			if ((object)other != null && other.m_isDsn == m_isDsn && other.m_name == m_name)
+			if (other != null && other.m_isDsn == m_isDsn && other.m_name == m_name)
 			{
 				return other.StartFilePath == StartFilePath;
 			}

@@ -168,12 +168,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
 
             if ((m_eventInsertedPerSecond != null))
             {
-                ((IDisposable)m_eventInsertedPerSecond).Dispose();
+                m_eventInsertedPerSecond.Dispose();
             }
 
             if ((m_eventUpdatedPerSecond != null))
             {
-                ((IDisposable)m_eventUpdatedPerSecond).Dispose();
+                m_eventUpdatedPerSecond.Dispose();
             }
         }
     }

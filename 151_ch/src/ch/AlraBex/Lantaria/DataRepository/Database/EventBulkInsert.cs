@@ -113,11 +113,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             m_updateCommand.Parameters[PRM_UPDATE_PARAMETERS].Value = Concat(((ILantariaSystemGeneratedEventItem)item).Parameters,
                                                                              ReadOnlyStrings.STRING_PARAMETER_SEPARATOR);
 
-            m_updateCommand.Parameters[PRM_UPDATE_COMMENT].Value = (object)item.Comment;
+            m_updateCommand.Parameters[PRM_UPDATE_COMMENT].Value = item.Comment;
             // An item that is not acknowledged stores null in all three acknowledgment columns,
             // whatever its Acknowledgment object holds.
             m_updateCommand.Parameters[PRM_UPDATE_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged
-                                                                                        ? (object)item.Acknowledgment.TimeStamp
+                                                                                        ? item.Acknowledgment.TimeStamp
                                                                                         : null;
             m_updateCommand.Parameters[PRM_UPDATE_ACKNOWLEDGMENT_USER].Value = item.Acknowledged
                                                                                    ? item.Acknowledgment.User
@@ -208,19 +208,19 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 row[ReadOnlyStrings.FIELD_EVENT_CONFIGURATION_NODE_REVISION] = item.EntityIdentifier.ConfigurationNodeRevision;
                 row[ReadOnlyStrings.FIELD_EVENT_DEFINITION_ID] = item.EntityIdentifier.DefinitionId;
                 row[ReadOnlyStrings.FIELD_EVENT_TIMESTAMP] = item.TimeStamp;
-                row[ReadOnlyStrings.FIELD_EVENT_PARAMETERS] = Concat(((ILantariaSystemGeneratedEventItem)item).Parameters,
+                row[ReadOnlyStrings.FIELD_EVENT_PARAMETERS] = Concat(item.Parameters,
                                                                      ReadOnlyStrings.STRING_PARAMETER_SEPARATOR);
                 // Unlike InsertWithCommand, the buffered path never stores item.Comment, so
                 // comments given on bulk-inserted events are not kept.
                 row[ReadOnlyStrings.FIELD_EVENT_COMMENT] = DBNull.Value; //this particular bulk insert doesn't use the comment parameter.
                 row[ReadOnlyStrings.FIELD_EVENT_ACKNOWLEDGMENT_TIMESTAMP] = item.Acknowledged
-                                                                                ? (object)item.Acknowledgment.TimeStamp
+                                                                                ? item.Acknowledgment.TimeStamp
                                                                                 : DBNull.Value;
                 row[ReadOnlyStrings.FIELD_EVENT_ACKNOWLEDGMENT_USER] = item.Acknowledged
-                                                                           ? (object)item.Acknowledgment.User
+                                                                           ? item.Acknowledgment.User
                                                                            : DBNull.Value;
                 row[ReadOnlyStrings.FIELD_EVENT_ACKNOWLEDGMENT_COMMENT] = item.Acknowledged
-                                                                              ? (object)item.Acknowledgment.Comment
+                                                                              ? item.Acknowledgment.Comment
                                                                               : DBNull.Value;
                 row[ReadOnlyStrings.FIELD_EVENT_SEVERITY_FROM] = (int)((ILantariaAlarmEventItem)item).SeverityFrom;
                 row[ReadOnlyStrings.FIELD_EVENT_SEVERITY_TO] = (int)((ILantariaAlarmEventItem)item).SeverityTo;
@@ -247,10 +247,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // Parameters are set by index constant, so this assignment order does not matter; only
             // the constants must match the Add order.
             m_insertCommand.Parameters[PRM_INSERT_COMMENT].Value = item.Comment;
-            m_insertCommand.Parameters[PRM_INSERT_PARAMETERS].Value = Concat(((ILantariaSystemGeneratedEventItem)item).Parameters,
+            m_insertCommand.Parameters[PRM_INSERT_PARAMETERS].Value = Concat(item.Parameters,
                                                                              ReadOnlyStrings.STRING_PARAMETER_SEPARATOR);
             m_insertCommand.Parameters[PRM_INSERT_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged
-                                                                                        ? (object)item.Acknowledgment.TimeStamp
+                                                                                        ? item.Acknowledgment.TimeStamp
                                                                                         : null;
             m_insertCommand.Parameters[PRM_INSERT_ACKNOWLEDGMENT_USER].Value = item.Acknowledged
                                                                                    ? item.Acknowledgment.User

@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             // When the item is not acknowledged, all three ack columns are cleared, which removes
             // an earlier acknowledgment.
             m_updateCommand.Parameters[PRM_UPDATE_ACKNOWLEDGMENT_TIMESTAMP].Value =
-                item.Acknowledged ? (object)item.Acknowledgment.TimeStamp : null;
+                item.Acknowledged ? item.Acknowledgment.TimeStamp : null;
             m_updateCommand.Parameters[PRM_UPDATE_ACKNOWLEDGMENT_USER].Value =
                 item.Acknowledged ? (object)item.Acknowledgment.User : null;
             m_updateCommand.Parameters[PRM_UPDATE_ACKNOWLEDGMENT_COMMENT].Value =
@@ -250,9 +250,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 rowData["Comment"] = item.Comment;
                 // The buffer needs DBNull.Value for missing values, unlike the command parameters,
                 // which are set to null.
-                rowData["AckTimeStamp"] = item.Acknowledged ? (object)item.Acknowledgment.TimeStamp : DBNull.Value;
-                rowData["AckUser"] = item.Acknowledged ? (object)item.Acknowledgment.User : DBNull.Value;
-                rowData["AckComment"] = item.Acknowledged ? (object)item.Acknowledgment.Comment : DBNull.Value;
+                rowData["AckTimeStamp"] = item.Acknowledged ? item.Acknowledgment.TimeStamp : DBNull.Value;
+                rowData["AckUser"] = item.Acknowledged ? item.Acknowledgment.User : DBNull.Value;
+                rowData["AckComment"] = item.Acknowledged ? item.Acknowledgment.Comment : DBNull.Value;
                 rowData["LastUpdate"] = item.LastUpdate;
 
                 m_bulkCopyBuffer.Rows.Add(rowData);
@@ -275,7 +275,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             m_insertCommand.Parameters[PRM_INSERT_TIMESTAMP].Value = item.TimeStamp;
             m_insertCommand.Parameters[PRM_INSERT_PARAMETERS].Value = Concat(item.Parameters, ";");
             m_insertCommand.Parameters[PRM_INSERT_COMMENT].Value = item.Comment;
-            m_insertCommand.Parameters[PRM_INSERT_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged ? (object)item.Acknowledgment.TimeStamp : null;
+            m_insertCommand.Parameters[PRM_INSERT_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged ? item.Acknowledgment.TimeStamp : null;
             m_insertCommand.Parameters[PRM_INSERT_ACKNOWLEDGMENT_USER].Value = item.Acknowledged ? (object)item.Acknowledgment.User : null;
             m_insertCommand.Parameters[PRM_INSERT_ACKNOWLEDGMENT_COMMENT].Value = item.Acknowledged ? (object)item.Acknowledgment.Comment : null;
             m_insertCommand.Parameters[PRM_INSERT_LAST_UPDATE].Value = item.LastUpdate;

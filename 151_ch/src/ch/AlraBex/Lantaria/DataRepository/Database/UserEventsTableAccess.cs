@@ -69,9 +69,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
             m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_COMMENT].Value = item.Comment;
             // When the event is not acknowledged, all three acknowledgment columns are written as
             // null, and Acknowledgment is never read.
-            m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged ? item.Acknowledgment.TimeStamp : (Object)null;
-            m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGMENT_USER].Value = item.Acknowledged ? item.Acknowledgment.User : (String)null;
-            m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGMENT_COMMENT].Value = item.Acknowledged ? item.Acknowledgment.Comment : (String)null;
+            m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged ? item.Acknowledgment.TimeStamp : null;
+            m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGMENT_USER].Value = item.Acknowledged ? item.Acknowledgment.User : null;
+            m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGMENT_COMMENT].Value = item.Acknowledged ? item.Acknowledgment.Comment : null;
             m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_MESSAGE].Value = item.Message;
             m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_LEVEL].Value = (Int32)item.Level;
             m_insertCommand.Parameters[UserEventsTableAccess.PRM_INSERT_ACKNOWLEDGEABLE].Value = item.IsAcknowledgeable;
@@ -107,9 +107,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database
                 throw new ArgumentNullException("item");
             }
             m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_COMMENT].Value = item.Comment;
-            m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged ? item.Acknowledgment.TimeStamp : (Object)null;
-            m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGMENT_USER].Value = item.Acknowledged ? item.Acknowledgment.User : (String)null;
-            m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGMENT_COMMENT].Value = item.Acknowledged ? item.Acknowledgment.Comment : (String)null;
+            m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGMENT_TIMESTAMP].Value = item.Acknowledged ? item.Acknowledgment.TimeStamp : null;
+            m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGMENT_USER].Value = item.Acknowledged ? item.Acknowledgment.User : null;
+            m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGMENT_COMMENT].Value = item.Acknowledged ? item.Acknowledgment.Comment : null;
             m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_MESSAGE].Value = item.Message;
             m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_LEVEL].Value = (Int32)item.Level;
             m_updateCommand.Parameters[UserEventsTableAccess.PRM_UPDATE_ACKNOWLEDGEABLE].Value = item.IsAcknowledgeable;

@@ -284,9 +284,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Datas
             // in the other entity types. Reordering the SELECT means updating these four reads
             // together.
             var customMinFullDisplayValue = reader.TryGetFloat(3);
-            var customMinFullDisplayUnit = (string)reader.TryGetString(2);
+            var customMinFullDisplayUnit = reader.TryGetString(2);
             var customMaxFullDisplayValue = reader.TryGetFloat(5);
-            var customMaxFullDisplayUnit = (string)reader.TryGetString(4);
+            var customMaxFullDisplayUnit = reader.TryGetString(4);
             var name = reader.TryGetString(6);
             var description = reader.TryGetString(7);
             var isDisabled = reader.TryGetBoolean(8);
