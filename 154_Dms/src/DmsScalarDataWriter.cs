@@ -143,13 +143,13 @@ internal class DmsScalarDataWriter : DmsExtractedDataWriter
 		m_insertCommand.Parameters[0].Value = item.TimeStamp;
 		m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
 		m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
-		m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object)item.Value : DBNull.Value;
+		m_insertCommand.Parameters[3].Value = item.HasMeasurement ? item.Value : DBNull.Value;
 		m_insertCommand.Parameters[4].Value = (byte)item.SeverityLevel;
 		// As in the buffered path, Value and Flags are null without a measurement, and Speed is
 		// null when IsSpeedAvailable is false.
-		m_insertCommand.Parameters[5].Value = item.IsSpeedAvailable ? (object)item.Speed : DBNull.Value;
+		m_insertCommand.Parameters[5].Value = item.IsSpeedAvailable ? item.Speed : DBNull.Value;
 		m_insertCommand.Parameters[6].Value = 0;
-		m_insertCommand.Parameters[7].Value = item.HasMeasurement ? (object)item.Flags : DBNull.Value;
+		m_insertCommand.Parameters[7].Value = item.HasMeasurement ? item.Flags : DBNull.Value;
 		DatabaseBaseWriterWithBulkInsert.ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, global::StringTable.Get(39676), item);
 	}
 

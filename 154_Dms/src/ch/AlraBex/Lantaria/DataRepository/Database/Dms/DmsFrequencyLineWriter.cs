@@ -155,11 +155,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
             m_insertCommand.Parameters[0].Value = item.TimeStamp;
             m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
             m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object)item.Value.Amplitude : DBNull.Value;
-            m_insertCommand.Parameters[4].Value = item.HasMeasurement ? (object)item.Value.Frequency : DBNull.Value;
+            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? item.Value.Amplitude : DBNull.Value;
+            m_insertCommand.Parameters[4].Value = item.HasMeasurement ? item.Value.Frequency : DBNull.Value;
             m_insertCommand.Parameters[5].Value = (byte)item.SeverityLevel;
-            m_insertCommand.Parameters[6].Value = item.HasMeasurement ? (object)item.Flags : DBNull.Value;
-            m_insertCommand.Parameters[7].Value = item.IsSpeedAvailable ? (object)item.Speed : DBNull.Value;
+            m_insertCommand.Parameters[6].Value = item.HasMeasurement ? item.Flags : DBNull.Value;
+            m_insertCommand.Parameters[7].Value = item.IsSpeedAvailable ? item.Speed : DBNull.Value;
             // A duplicate primary key is passed to the base helper, which gets the item and a
             // label to describe it.
             ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, "frequency line data item", item);

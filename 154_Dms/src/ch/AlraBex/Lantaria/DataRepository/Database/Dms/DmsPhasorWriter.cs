@@ -156,12 +156,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Dms
             m_insertCommand.Parameters[0].Value = item.TimeStamp;
             m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
             m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object)item.Value.Amplitude : DBNull.Value;
-            m_insertCommand.Parameters[4].Value = item.HasMeasurement ? (object)item.Value.Phase : DBNull.Value;
-            m_insertCommand.Parameters[5].Value = item.HasMeasurement ? (object)item.Value.Frequency : DBNull.Value;
+            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? item.Value.Amplitude : DBNull.Value;
+            m_insertCommand.Parameters[4].Value = item.HasMeasurement ? item.Value.Phase : DBNull.Value;
+            m_insertCommand.Parameters[5].Value = item.HasMeasurement ? item.Value.Frequency : DBNull.Value;
             m_insertCommand.Parameters[6].Value = (byte)item.SeverityLevel;
-            m_insertCommand.Parameters[7].Value = item.HasMeasurement ? (object)item.Flags : DBNull.Value;
-            m_insertCommand.Parameters[8].Value = item.IsSpeedAvailable ? (object)item.Speed : DBNull.Value;
+            m_insertCommand.Parameters[7].Value = item.HasMeasurement ? item.Flags : DBNull.Value;
+            m_insertCommand.Parameters[8].Value = item.IsSpeedAvailable ? item.Speed : DBNull.Value;
             ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, "phasor data item", item);
         }
 
