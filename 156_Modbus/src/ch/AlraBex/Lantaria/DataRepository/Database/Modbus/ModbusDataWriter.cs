@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Modbus
             m_insertCommand.Parameters[0].Value = item.TimeStamp;
             m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
             m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object)item.Value : DBNull.Value;
+            m_insertCommand.Parameters[3].Value = item.HasMeasurement ? item.Value : DBNull.Value;
             // The severity is stored as a byte on both the immediate and the bulk path.
             m_insertCommand.Parameters[4].Value = (byte)item.SeverityLevel;
 
