@@ -214,10 +214,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Opc
       m_insertCommand.Parameters[1].Value = item.EntityIdentifier.Id;
       m_insertCommand.Parameters[2].Value = item.EntityIdentifier.ConfigurationRevision;
       // As in FillDataRow, items without a measurement store NULL.
-      m_insertCommand.Parameters[3].Value = item.HasMeasurement ? (object) item.Value : DBNull.Value;
+      m_insertCommand.Parameters[3].Value = item.HasMeasurement ? item.Value : DBNull.Value;
       m_insertCommand.Parameters[4].Value = (byte) item.SeverityLevel;
       m_insertCommand.Parameters[5].Value = (byte) item.OpcQuality;
-      m_insertCommand.Parameters[6].Value = item.OriginalTimeStamp.HasValue ? (object) item.OriginalTimeStamp.Value : DBNull.Value;
+      m_insertCommand.Parameters[6].Value = item.OriginalTimeStamp.HasValue ? item.OriginalTimeStamp.Value : DBNull.Value;
       // A duplicate primary key is handled inside this call rather than thrown as a plain database
       // error.
       ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, global::StringTable.Get(11044), item);
