@@ -118,12 +118,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Xmc
             m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Id].Value = scalarDataItem.EntityIdentifier.Id;
             m_insertCommand.Parameters[(Int32)ScalarInsertParameter.ConfigurationRevision].Value = scalarDataItem.EntityIdentifier.ConfigurationRevision;
             //process values, severity, speed...
-            m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Value].Value = scalarDataItem.HasMeasurement ? (object)scalarDataItem.Value : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Value].Value = scalarDataItem.HasMeasurement ? scalarDataItem.Value : DBNull.Value;
             m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Severitylevel].Value = (Byte)scalarDataItem.SeverityLevel;
-            m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Flags].Value = scalarDataItem.HasMeasurement ? (object)scalarDataItem.Flags : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Flags].Value = scalarDataItem.HasMeasurement ? scalarDataItem.Flags : DBNull.Value;
             //we need no alert levels here
             m_insertCommand.Parameters[(Int32)ScalarInsertParameter.Priority].Value = 0;
-            m_insertCommand.Parameters[(Int32)ScalarInsertParameter.SpeedValue].Value = scalarDataItem.IsSpeedAvailable ? (object)scalarDataItem.Speed : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)ScalarInsertParameter.SpeedValue].Value = scalarDataItem.IsSpeedAvailable ? scalarDataItem.Speed : DBNull.Value;
 
             // Duplicate primary keys are handed to the base helper together with this context
             // text.

@@ -159,11 +159,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.Xmc
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.TimeStamp].Value = vectorDataItem.TimeStamp;
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.Id].Value = vectorDataItem.EntityIdentifier.Id;
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.ConfigurationRevision].Value = vectorDataItem.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Amplitude].Value = vectorDataItem.HasMeasurement ? (object)vectorDataItem.Value.Amplitude : DBNull.Value;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Phase].Value = vectorDataItem.HasMeasurement ? (object)vectorDataItem.Value.Phase : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Amplitude].Value = vectorDataItem.HasMeasurement ? vectorDataItem.Value.Amplitude : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Phase].Value = vectorDataItem.HasMeasurement ? vectorDataItem.Value.Phase : DBNull.Value;
             m_insertCommand.Parameters[(Int32)VectorInsertParameter.Severitylevel].Value = (Byte)vectorDataItem.SeverityLevel;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Flags].Value = vectorDataItem.HasMeasurement ? (object)vectorDataItem.Flags : DBNull.Value;
-            m_insertCommand.Parameters[(Int32)VectorInsertParameter.SpeedValue].Value = vectorDataItem.IsSpeedAvailable ? (object)vectorDataItem.Speed : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.Flags].Value = vectorDataItem.HasMeasurement ? vectorDataItem.Flags : DBNull.Value;
+            m_insertCommand.Parameters[(Int32)VectorInsertParameter.SpeedValue].Value = vectorDataItem.IsSpeedAvailable ? vectorDataItem.Speed : DBNull.Value;
 
             // Duplicate primary keys go through the base helper together with this context text.
             ExecuteInsertCatchingPrimaryNotUnique(m_insertCommand, "Writing Vector Data", vectorDataItem);

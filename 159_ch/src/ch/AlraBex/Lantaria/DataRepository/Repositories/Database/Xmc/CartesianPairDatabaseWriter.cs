@@ -197,13 +197,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Repositories.Database.Xmc
             m_insertCommand.Parameters[0].Value = cartesianPairItem.TimeStamp;
             m_insertCommand.Parameters[1].Value = cartesianPairItem.EntityIdentifier.Id;
             m_insertCommand.Parameters[2].Value = cartesianPairItem.EntityIdentifier.ConfigurationRevision;
-            m_insertCommand.Parameters[3].Value = cartesianPairItem.HasMeasurement ? (object)cartesianPairItem.Value.X : DBNull.Value;
-            m_insertCommand.Parameters[4].Value = cartesianPairItem.HasMeasurement ? (object)cartesianPairItem.Value.Y : DBNull.Value;
+            m_insertCommand.Parameters[3].Value = cartesianPairItem.HasMeasurement ? cartesianPairItem.Value.X : DBNull.Value;
+            m_insertCommand.Parameters[4].Value = cartesianPairItem.HasMeasurement ? cartesianPairItem.Value.Y : DBNull.Value;
             m_insertCommand.Parameters[5].Value = (byte)cartesianPairItem.SeverityLevel;
-            m_insertCommand.Parameters[6].Value = cartesianPairItem.HasMeasurement ? (object)cartesianPairItem.Flags : DBNull.Value;
+            m_insertCommand.Parameters[6].Value = cartesianPairItem.HasMeasurement ? cartesianPairItem.Flags : DBNull.Value;
             // Parameters 5 and 6 are severity then flags, the same order as the buffer mapping,
             // even though FillDataRow writes flags before severity.
-            m_insertCommand.Parameters[7].Value = cartesianPairItem.IsSpeedAvailable ? (object)cartesianPairItem.Speed : DBNull.Value;
+            m_insertCommand.Parameters[7].Value = cartesianPairItem.IsSpeedAvailable ? cartesianPairItem.Speed : DBNull.Value;
 
             // The timestamp, id and revision are passed along with the item so a primary key clash
             // on insert can be handled by the base class instead of failing the write.
