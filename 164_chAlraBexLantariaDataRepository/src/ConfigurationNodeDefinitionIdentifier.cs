@@ -15,9 +15,9 @@ internal class ConfigurationNodeDefinitionIdentifier
 				new ObjectDefinition<ConfigurationNodeDefinitionIdentifier, Guid>(global::StringTable.Get(544), m => m.DefinitionId, (m, v) => m.DefinitionId = v, true),
             },
 		() => new ConfigurationNodeDefinitionIdentifier(),
-		(IPersistedElementDefinition)null,
-		(IEnumerable<string>)null
-	);
+        null,
+        null
+    );
 
 	public Guid ConfigurationNodeId { get; private set; }
 	public int ConfigurationNodeRevision { get; private set; }

@@ -81,22 +81,22 @@ internal class Decimation2DEvaluator
 				// TOP is set for y greater than Bottom, so bit 8 clips to area.Bottom.
 				if ((outsideCode & 8) != 0)
 				{
-					x = xA + (xB - xA) * ((double)area.Bottom - yA) / (yB - yA);
+					x = xA + (xB - xA) * (area.Bottom - yA) / (yB - yA);
 					y = area.Bottom;
 				}
 				else if ((outsideCode & 4) != 0)
 				{
-					x = xA + (xB - xA) * ((double)area.Top - yA) / (yB - yA);
+					x = xA + (xB - xA) * (area.Top - yA) / (yB - yA);
 					y = area.Top;
 				}
 				else if ((outsideCode & 2) != 0)
 				{
-					y = yA + (yB - yA) * ((double)area.Right - xA) / (xB - xA);
+					y = yA + (yB - yA) * (area.Right - xA) / (xB - xA);
 					x = area.Right;
 				}
 				else if ((outsideCode & 1) != 0)
 				{
-					y = yA + (yB - yA) * ((double)area.Left - xA) / (xB - xA);
+					y = yA + (yB - yA) * (area.Left - xA) / (xB - xA);
 					x = area.Left;
 				}
 				if (outsideCode == codeA)
@@ -158,19 +158,19 @@ internal class Decimation2DEvaluator
 		private static int CalculatePositionCode(double x, double y, Rectangle area)
 		{
 			int code = 0;
-			if (x < (double)area.Left)
+			if (x < area.Left)
 			{
 				code |= 1;
 			}
-			else if (x > (double)area.Right)
+			else if (x > area.Right)
 			{
 				code |= 2;
 			}
-			if (y < (double)area.Top)
+			if (y < area.Top)
 			{
 				code |= 4;
 			}
-			else if (y > (double)area.Bottom)
+			else if (y > area.Bottom)
 			{
 				code |= 8;
 			}
@@ -262,14 +262,14 @@ internal class Decimation2DEvaluator
 		DimensionRangeInformationFloat dimensionRangeInformationFloat = dimension.DimensionRangeInformation as DimensionRangeInformationFloat;
 		// Time maps ticks linearly, e.g. range 0..1000 ticks at resolution 100 gives factor 0.1,
 		// so tick 250 maps to index 25.
-		if (object.Equals(dimension.DimensionRangeInformation.DimensionIdentifier, (object)DimensionIdentifier.Time) && dimensionRangeInformationTime != null)
+		if (object.Equals(dimension.DimensionRangeInformation.DimensionIdentifier, DimensionIdentifier.Time) && dimensionRangeInformationTime != null)
 		{
 			long fromTicks = dimensionRangeInformationTime.Range.Min.Ticks;
 			// A zero-width range divides by zero.
 			double factor = (double)dimensionRangeInformationTime.Resolution / (dimensionRangeInformationTime.Range.Max.Ticks - dimensionRangeInformationTime.Range.Min.Ticks);
 			return delegate(DateTime dt, byte[] b)
 			{
-				double item = (double)(dt.Ticks - fromTicks) * factor;
+				double item = (dt.Ticks - fromTicks) * factor;
 				return new Tuple<bool, double>(true, item);
 			};
 		}

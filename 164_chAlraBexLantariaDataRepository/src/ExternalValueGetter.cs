@@ -54,7 +54,7 @@ internal class ExternalValueGetter : IDimensionValueGetter
 
 	bool IDimensionValueGetter.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
 	{
-		if (!object.Equals(dimensionIdentifier, (object)External))
+		if (!object.Equals(dimensionIdentifier, External))
 		{
 			return m_next.TryGetFloatValue(dimensionIdentifier, timestamp, rowBytesWithoutTimetamp, out value);
 		}
@@ -89,7 +89,7 @@ internal class ExternalValueGetter : IDimensionValueGetter
 			// 4.
 			if (m_previous != null && requestedTimestamp > m_previous.Item1 && requestedTimestamp < m_current.Item1)
 			{
-				value = (float)(requestedTimestamp.Ticks - m_previous.Item1.Ticks) / (float)(m_current.Item1.Ticks - m_previous.Item1.Ticks) * (m_current.Item2 - m_previous.Item2) + m_previous.Item2;
+				value = (requestedTimestamp.Ticks - m_previous.Item1.Ticks) / (float)(m_current.Item1.Ticks - m_previous.Item1.Ticks) * (m_current.Item2 - m_previous.Item2) + m_previous.Item2;
 				return true;
 			}
 		}

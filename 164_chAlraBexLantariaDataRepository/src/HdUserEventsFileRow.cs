@@ -54,7 +54,7 @@ static class HdUserEventsFileRow
   public static bool TryParseRow(System.IO.BinaryReader binaryReader, out LantariaEventLevel eventLevel)
   {
     // Skip to event level
-    binaryReader.BaseStream.Seek((long)16, System.IO.SeekOrigin.Current);
+    binaryReader.BaseStream.Seek(16, System.IO.SeekOrigin.Current);
 
     var result = HdHelper.TryDeserializeEventLevel(binaryReader, out eventLevel);
     // Skips the acknowledgeable byte so the stream ends at the row boundary, even when the level

@@ -45,13 +45,13 @@ internal class ShaftCenterlineGapCorrectionValueGetter : IDimensionValueGetter
 	/// </summary>
 	bool IDimensionValueGetter.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
 	{
-		if (object.Equals(dimensionIdentifier, (object)DimensionIdentifier.HorizontalGap))
+		if (object.Equals(dimensionIdentifier, DimensionIdentifier.HorizontalGap))
 		{
 			UpdateCorrectedValueIfNeeded(timestamp, rowBytesWithoutTimetamp);
 			value = (m_hasCorrectedValue ? m_correctedValue.X : 0f);
 			return m_hasCorrectedValue;
 		}
-		if (object.Equals(dimensionIdentifier, (object)DimensionIdentifier.VerticalGap))
+		if (object.Equals(dimensionIdentifier, DimensionIdentifier.VerticalGap))
 		{
 			UpdateCorrectedValueIfNeeded(timestamp, rowBytesWithoutTimetamp);
 			value = (m_hasCorrectedValue ? m_correctedValue.Y : 0f);

@@ -34,13 +34,13 @@ internal class VectorCorrectionValueGetter : IDimensionValueGetter
 
 	bool IDimensionValueGetter.TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value)
 	{
-		if (object.Equals(dimensionIdentifier, (object)DimensionIdentifier.Amplitude))
+		if (object.Equals(dimensionIdentifier, DimensionIdentifier.Amplitude))
 		{
 			UpdateCorrectedValueIfNeeded(timestamp, rowBytesWithoutTimetamp);
 			value = (m_hasCorrectedValue ? m_correctedValue.Amplitude : 0f);
 			return m_hasCorrectedValue;
 		}
-		if (object.Equals(dimensionIdentifier, (object)DimensionIdentifier.Phase))
+		if (object.Equals(dimensionIdentifier, DimensionIdentifier.Phase))
 		{
 			UpdateCorrectedValueIfNeeded(timestamp, rowBytesWithoutTimetamp);
 			value = (m_hasCorrectedValue ? m_correctedValue.Phase : 0f);

@@ -310,7 +310,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         #endregion
 
         ILantariaDataReader IDataAccess.GetReader(DataFilter filter, bool headerOnly, bool callingThreadAlreadyHoldLock)
-            => (ILantariaDataReader)GetReader(filter, headerOnly, callingThreadAlreadyHoldLock);
+            => GetReader(filter, headerOnly, callingThreadAlreadyHoldLock);
 
         /// <summary>
         /// Reading by item identifiers alone is not supported; a DataFilter must be used.

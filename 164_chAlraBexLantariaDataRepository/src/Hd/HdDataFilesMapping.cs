@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
                         // A file already present makes Add throw.
                         foreach (var fileMapping in v.FileMappings)
                         {
-                            m._dataEntityIdentifierByFileMapping.Add((IHdFileMapping)fileMapping, k);
+                            m._dataEntityIdentifierByFileMapping.Add(fileMapping, k);
                         }
 
                         m._filesMappingByEntity.Add(k, v);

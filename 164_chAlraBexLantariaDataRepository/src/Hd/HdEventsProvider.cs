@@ -218,10 +218,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			GroupStandardAndVariableSizeFiles(
 				IFilesArchive filesArchive) =>
 			HdEventsProvider.GroupStandardAndVariableSizeFiles(filesArchive, FOLDER_PATH,
-				(FileInformationParser) ((string name, out IHdEventsFileInfo eventFileInfo) =>
-					TryParseFileInformation(name, HdEventsProvider._standardFileRegEx, out eventFileInfo)),
-				(FileInformationParser) ((string name, out IHdEventsFileInfo eventFileInfo) =>
-					TryParseFileInformation(name, HdEventsProvider._variableSizeFileRegEx, out eventFileInfo)));
+                 (string name, out IHdEventsFileInfo eventFileInfo) =>
+                    TryParseFileInformation(name, HdEventsProvider._standardFileRegEx, out eventFileInfo),
+                 (string name, out IHdEventsFileInfo eventFileInfo) =>
+                    TryParseFileInformation(name, HdEventsProvider._variableSizeFileRegEx, out eventFileInfo));
 
 		public virtual bool TryParseStandardFileInformation(string fileName, out IHdEventsFileInfo eventsFileInfo)
 		{
@@ -307,7 +307,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 				case LantariaEventType.DataDiagnostic:
 					return EventLockIdentifier.DataDiagnosticInstance;
 				default:
-					throw new ArgumentOutOfRangeException("Unrecognized event type", (object)lantariaEventType, (string)null);
+					throw new ArgumentOutOfRangeException("Unrecognized event type", lantariaEventType, null);
 			}
 		}
 

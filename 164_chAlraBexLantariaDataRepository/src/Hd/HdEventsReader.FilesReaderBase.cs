@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
    this._eventEntityCacheGroup = eventEntityCacheGroup ?? throw new ArgumentNullException("eventEntityCacheGroup");
    // Only the first acknowledgement constraint counts; if there is none, rows are not filtered by
    // acknowledgement.
-   this._acknowledgementConstraint = System.Linq.Enumerable.FirstOrDefault<ch.AlraBex.Lantaria.Common.Configuration.Filters.Events.AcknowledgementConstraint>(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Common.Configuration.Filters.Events.AcknowledgementConstraint>((System.Collections.IEnumerable)filterConstraints));
+   this._acknowledgementConstraint = System.Linq.Enumerable.FirstOrDefault<ch.AlraBex.Lantaria.Common.Configuration.Filters.Events.AcknowledgementConstraint>(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Common.Configuration.Filters.Events.AcknowledgementConstraint>(filterConstraints));
    // A null list leaves the lookup null, so every resolvable event is read; an empty list creates
    // an empty lookup, so no event matches.
    if (eventsToRetrieve != null)
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
      // Each requested identifier is resolved for its own revision, so the configuration identifier
      // the cache returns becomes the outer key.
      ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventEntity lantariaEventEntity = this._eventEntityCacheGroup.GetEntity(eventToRetrieve.DefinitionId, eventToRetrieve.ConfigurationNodeId, eventToRetrieve.ConfigurationNodeRevision, out var configurationIdentifier);
-     if ((object)lantariaEventEntity != null)
+     if (lantariaEventEntity != null)
      {
       System.Collections.Generic.Dictionary<System.Guid, System.Collections.Generic.Dictionary<System.Guid, ch.AlraBex.Lantaria.Common.Configuration.Items.Events.ILantariaEventEntity>> entitiesByConfigurationNodeId;
       if (!_eventsToRetrieveByConfigurationNodeIdAndDefinitionId.TryGetValue(configurationIdentifier, out entitiesByConfigurationNodeId))

@@ -52,7 +52,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
    System.Version fileVersion = System.Linq.Enumerable.First<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings).FileVersion;
    // Every mapping is compared with the first one; a single mismatch rejects the whole set rather
    // than mixing row layouts.
-   if (System.Linq.Enumerable.Any<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings, m => !object.Equals((object)m.FileVersion, (object)fileVersion)))
+   if (System.Linq.Enumerable.Any<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings, m => !object.Equals(m.FileVersion, fileVersion)))
    {
     throw new System.ArgumentException("All file version are not the same.", "fileMappings");
    }
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
     throw new System.ArgumentException("No file mapping to count events.", "fileMappings");
    }
    System.Version fileVersion = System.Linq.Enumerable.First<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings).FileVersion;
-   if (System.Linq.Enumerable.Any<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings, m => !object.Equals((object)m.FileVersion, (object)fileVersion)))
+   if (System.Linq.Enumerable.Any<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings, m => !object.Equals(m.FileVersion, fileVersion)))
    {
     throw new System.ArgumentException("All file version are not the same.", "fileMappings");
    }

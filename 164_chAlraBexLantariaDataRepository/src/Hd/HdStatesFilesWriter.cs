@@ -787,7 +787,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 
 			if (stateValue == null)
 			{
-				_logger.Error($"ParseRow id:{_id}, failed to read state value [{externalStateId}] for [{entityDefinition.Identifier}:{((IConfigurationNode)entityDefinition).Name}], position [{positionInFile}], internalEndPosition [{internalEndPosition}]");
+				_logger.Error($"ParseRow id:{_id}, failed to read state value [{externalStateId}] for [{entityDefinition.Identifier}:{entityDefinition.Name}], position [{positionInFile}], internalEndPosition [{internalEndPosition}]");
 				return null;
 			}
 

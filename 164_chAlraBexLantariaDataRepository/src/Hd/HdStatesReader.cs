@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // Every remaining reader holds a current item, and the current timestamp is the min or
             // max over them, so this always finds a match. When two readers share a timestamp, the
             // one listed earliest wins and the other is served on a later call.
-            IHdStatesFilesReader reader = _remainingDataReadersToUse.First(r => r.CurrentItem != null && ((ILantariaItem)r.CurrentItem).TimeStamp == _currentStateItemTimestamp.Value);
+            IHdStatesFilesReader reader = _remainingDataReadersToUse.First(r => r.CurrentItem != null && r.CurrentItem.TimeStamp == _currentStateItemTimestamp.Value);
             stateItem = reader.CurrentItem;
             _numberOfLoadedItems++;
 
@@ -306,11 +306,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // order.
             if (_mostRecentConstraint != null)
             {
-                _currentStateItemTimestamp = _remainingDataReadersToUse.Max((IHdStatesFilesReader r) => ((ILantariaItem)r.CurrentItem).TimeStamp);
+                _currentStateItemTimestamp = _remainingDataReadersToUse.Max((IHdStatesFilesReader r) => r.CurrentItem.TimeStamp);
             }
             else
             {
-                _currentStateItemTimestamp = _remainingDataReadersToUse.Min((IHdStatesFilesReader r) => ((ILantariaItem)r.CurrentItem).TimeStamp);
+                _currentStateItemTimestamp = _remainingDataReadersToUse.Min((IHdStatesFilesReader r) => r.CurrentItem.TimeStamp);
             }
         }
     }

@@ -162,7 +162,7 @@ internal class HdUpdater_V1_1_To_V2_0_Group : IHdDataRepositoryUpdater
                                     // to GUIDs, are kept unchanged.
                                     if (attributeItem != null && int.TryParse(attributeItem.Value, out var itemId))
                                     {
-                                        attributeItem.Value = IntegerToGuidHelper.ConvertToGuid(configurationName, (int)itemId).ToString();    
+                                        attributeItem.Value = IntegerToGuidHelper.ConvertToGuid(configurationName, itemId).ToString();    
                                     }
                                     
                                     // Every item that has a State attribute gets the same fixed

@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             // The start difference is turned into samples using the sampling rate. Example: starts
             // 0.5 s apart at 1000 Hz give delta 500; with 2000 samples the new waveform starts at
             // index 1500.
-            var delta = (int)Math.Round((double)(currentStartTicks - previousStartTicks) * (double)_samplingRate / TimeSpan.TicksPerSecond);
+            var delta = (int)Math.Round((currentStartTicks - previousStartTicks) * (double)_samplingRate / TimeSpan.TicksPerSecond);
 
             var index = _amplitudeLength - delta;
             // A negative index means the starts are farther apart than one waveform length, so

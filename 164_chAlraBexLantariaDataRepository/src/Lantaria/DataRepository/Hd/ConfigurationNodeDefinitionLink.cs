@@ -77,7 +77,7 @@ namespace Lantaria.DataRepository.Hd
 
             // Built once in the static constructor, before first use, and shared by every instance
             // through ElementDefinition.
-            PersistanceDefinition = new PersistedElementDefinition<ConfigurationNodeDefinitionLink>(id, propertyList, creator, (IPersistedElementDefinition)null, (IEnumerable<string>)null);
+            PersistanceDefinition = new PersistedElementDefinition<ConfigurationNodeDefinitionLink>(id, propertyList, creator, null, null);
             CurrentVersion = new Version(1, 0);
         }
     }
