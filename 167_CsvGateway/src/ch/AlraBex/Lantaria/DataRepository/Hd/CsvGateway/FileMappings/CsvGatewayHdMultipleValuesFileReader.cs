@@ -72,7 +72,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.CsvGateway.FileMappings
                 timestamp,
                 speed,
                 flags,
-                isValuePresent ? rowValue : (float?)null)
+                isValuePresent ? rowValue : null)
             {
                 SeverityLevel = severityLevel
             };
