@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation
 			samplingSettings = null;
             startSpeedValue = float.NaN;
             endSpeedValue = float.NaN;
-            dataFlags = (DemodulationDataFlags)0;
+            dataFlags = 0;
             minValue = float.NaN;
             timeOfMinValue = default(DateTime);
             maxValue = float.NaN;

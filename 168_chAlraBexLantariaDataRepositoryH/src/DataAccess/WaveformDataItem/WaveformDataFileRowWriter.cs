@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Demodulation.DataAccess.Waveform
 
             var step = TimeSpan.Zero;
 
-            var waveformInfo = new WaveformInfo(samplingSettings, waveformStartTimeValue, step, hasSpeed ? endSpeedValue : (float?)null, values, null);
+            var waveformInfo = new WaveformInfo(samplingSettings, waveformStartTimeValue, step, hasSpeed ? endSpeedValue : null, values, null);
 
             var indexToAvoidInDataWritting = 0;
             if ((variableSizeDataStreamPosition > 0)
