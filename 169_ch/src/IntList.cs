@@ -20,7 +20,7 @@ internal class IntList {
 			// Doubles capacity when full, so 16 grows to 32, 64 and so on; Add returns the index
 			// the value landed at.
 			int[] array = new int[count * 2];
-			System.Array.Copy((System.Array)items, 0, (System.Array)array, 0, count);
+			System.Array.Copy(items, 0, array, 0, count);
 			items = array;
 		}
 		items[count] = value;
@@ -31,7 +31,7 @@ internal class IntList {
 
 	public int[] ToArray() {
 		int[] array = new int[count];
-		System.Array.Copy((System.Array)items, 0, (System.Array)array, 0, count);
+		System.Array.Copy(items, 0, array, 0, count);
 		return array;
 	}
 }

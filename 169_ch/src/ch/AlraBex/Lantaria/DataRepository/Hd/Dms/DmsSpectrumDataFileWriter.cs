@@ -78,9 +78,9 @@ internal class DmsSpectrumDataFileWriter : HdDataFilesWriter
         }
 
         // Missing sampling settings are stored as mode 0 and a NaN bandwidth rather than failing.
-        var mode = (int) (((DmsDynamicDataItem) spectrumDataItem).SamplingSettings?.Mode ?? 0);
+        var mode = (int) (spectrumDataItem.SamplingSettings?.Mode ?? 0);
 
-        var bandwidth = ((DmsDynamicDataItem) spectrumDataItem).SamplingSettings?.Bandwidth ?? float.NaN;
+        var bandwidth = spectrumDataItem.SamplingSettings?.Bandwidth ?? float.NaN;
 
         writtenByteInStandardFile = DmsSpectrumDataFileRowWriter.Serialize(currentFileWriter.BinaryWriter, currentFileWriter.VariableSizeDataBinaryWriter, _dataFileOptionsToUse, spectrumDataItem.TimeStamp, amplitudes, spectrumDataItem.SourceWaveformSize, mode, bandwidth, spectrumDataItem.IsSpeedAvailable,
             spectrumDataItem.StartSpeed, spectrumDataItem.EndSpeed, spectrumDataItem.StartDeltaTime.Ticks, spectrumDataItem.EndDeltaTime.Ticks, spectrumDataItem.StartSamplingFrequency, spectrumDataItem.EndSamplingFrequency, spectrumDataItem.StartDcValue,

@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Dms
                 TimeSpan.FromTicks(endDeltaTime),
                 hasSpeed
                     ? endSpeedValue
-                    : (float?)null,
+                    : null,
                 values,
                 null);
 

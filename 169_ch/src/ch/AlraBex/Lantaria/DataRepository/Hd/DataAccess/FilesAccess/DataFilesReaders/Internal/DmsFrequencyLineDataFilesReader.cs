@@ -45,7 +45,7 @@ class DmsFrequencyLineDataFilesReader : HdStaticDataFilesReader<IDmsFrequencyLin
 
         // The speed is only passed when the has-speed marker is set. Otherwise it is null, so a
         // stored speed value is ignored.
-        dataItem = new DmsFrequencyLineDataItem(DataEntity, timestamp, frequencyLineValue, flags, hasSpeed ? speed : (float?)null)
+        dataItem = new DmsFrequencyLineDataItem(DataEntity, timestamp, frequencyLineValue, flags, hasSpeed ? speed : null)
                    {
                        SeverityLevel = severityLevel
                    };
