@@ -58,7 +58,7 @@ internal class HdPhasorDataFilesReader : HdStaticDataFilesReader<GenericPhasorDa
 			flags,
 			hasSpeed
 				? speed
-				: (Single?)null)
+				: null)
 		{
 			SeverityLevel = severityLevel,
 		};

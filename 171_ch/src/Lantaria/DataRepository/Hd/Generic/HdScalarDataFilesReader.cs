@@ -57,7 +57,7 @@ internal class HdScalarDataFilesReader : HdStaticDataFilesReader<GenericScalarDa
 			flags,
 			hasSpeed
 				? speed
-				: (Single?)null)
+				: null)
 		{
 			SeverityLevel = severityLevel,
 		};

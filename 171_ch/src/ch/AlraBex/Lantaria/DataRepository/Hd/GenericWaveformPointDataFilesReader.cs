@@ -99,7 +99,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             var dynamicSamplingSettings = DataEntity.ParentWaveformDataEntity.Sampling;
 
             waveformInfo = new WaveformInfo(dynamicSamplingSettings, timestamp, TimeSpan.Zero,
-                triggered ? (float?)triggerTime : null, amplitudes, dataFlags.ToLantariaError());
+                triggered ? triggerTime : null, amplitudes, dataFlags.ToLantariaError());
 
             return true;
         }

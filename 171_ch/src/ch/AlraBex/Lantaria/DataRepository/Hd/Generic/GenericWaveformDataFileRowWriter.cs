@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			float meanValue, float stdDeviation, long variableSizeDataStreamPosition, out int sizeOfWrittenVariableSizeData)
         {
 			// The end speed is used only when hasSpeed is true.
-			var waveformInfo = new WaveformInfo(dataEntity.Sampling, timestamp, TimeSpan.Zero, hasSpeed ? (float?)endSpeedValue : null, values);
+			var waveformInfo = new WaveformInfo(dataEntity.Sampling, timestamp, TimeSpan.Zero, hasSpeed ? endSpeedValue : null, values);
 
 			int samplesIndexToStartWrittenData = 0;
 

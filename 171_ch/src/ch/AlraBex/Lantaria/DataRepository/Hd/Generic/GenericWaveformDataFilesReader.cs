@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
 			else
 			{
 				dataItem = new GenericWaveformDataItem(DataEntity, timestamp, dataFlags, variableSizeDataValuesArray, samplingSettings, 
-					hasSpeed ? (float?)startSpeedValue : null, hasSpeed ? (float?)endSpeedValue : null);
+					hasSpeed ? startSpeedValue : null, hasSpeed ? endSpeedValue : null);
 			}
 
 			return true;

@@ -115,8 +115,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
                             dataFlags,
                             valuesWithPhase,
                             samplingSettings,
-                            hasSpeed ? (float?)startSpeedValue : null,
-                            hasSpeed ? (float?)endSpeedValue : null);
+                            hasSpeed ? startSpeedValue : null,
+                            hasSpeed ? endSpeedValue : null);
                     }
                 }
                 else
@@ -158,8 +158,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Generic
                             dataFlags,
                             values,
                             samplingSettings,
-                            hasSpeed ? (float?)startSpeedValue : null,
-                            hasSpeed ? (float?)endSpeedValue : null);
+                            hasSpeed ? startSpeedValue : null,
+                            hasSpeed ? endSpeedValue : null);
                     }
                 }
                 else
