@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
 			HydroWaveformDataFileDefinition.FileDefinition;
 
 		protected override bool HasVariableDataFileSize { get; } =
-			((IHdFileDefinition)HydroWaveformDataFileDefinition.FileDefinition).FileContentIdentifier.NeedVariableSizeDataFile;
+            HydroWaveformDataFileDefinition.FileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
 
 		#endregion Properties, Indexers
 

@@ -109,8 +109,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             // Each row carries an absolute offset, so seek before reading instead of relying on
             // the current position.
             binaryReader.BaseStream.Position = positionInVariableSizeDataStream;
-            severities = (SeverityLevel[])null;
-            poleValues = (int[])null;
+            severities = null;
+            poleValues = null;
             // Read order must match the write order: minimum gaps, poles, then severities.
             return HdHelper.TryDeserializeFloatArrayAndLength(binaryReader, out minGapValues) && HdHelper.TryDeserializeIntArray(binaryReader, out poleValues) && HdHelper.TryDeserializeSeverityArray(binaryReader, out severities);
         }

@@ -10,7 +10,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     /// </summary>
     public class HydroLayerRotorDataFileDefinition : HdDataFileDefinition
     {
-        public static readonly IHdDataFileDefinition FileDefinition = (IHdDataFileDefinition) new HydroLayerRotorDataFileDefinition();
+        public static readonly IHdDataFileDefinition FileDefinition = new HydroLayerRotorDataFileDefinition();
 
         private HydroLayerRotorDataFileDefinition()
           : base(HdFileHeaderInformationProvider.DataFileHeaderInformationStandard, HydroDataRepositoryContentIdentifierProvider.HydroLayerRotorDataRepositoryContentIdentifier, Configuration.Hydro.HydroGlobalProvider.PackageId, AlraBex.Lantaria.Common.Configuration.DataType.Rotor, HydroLayerRotorDataFile.FileVersion, HydroLayerRotorDataFile.RowSize, StringTable.Get(38708), typeof(HydroRotorDataEntity))

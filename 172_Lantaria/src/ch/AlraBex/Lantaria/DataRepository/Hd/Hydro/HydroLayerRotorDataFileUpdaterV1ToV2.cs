@@ -57,9 +57,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 try
                 {
                     byte[] buffer1 = binaryReader.ReadBytes(HydroLayerRotorDataFileUpdaterV1ToV2._sizeOfPart1);
-                    position2 += (long)HydroLayerRotorDataFileUpdaterV1ToV2._sizeOfPart1;
+                    position2 += _sizeOfPart1;
                     byte[] buffer2 = binaryReader.ReadBytes(HydroLayerRotorDataFileUpdaterV1ToV2._sizeOfPart2);
-                    position2 += (long)HydroLayerRotorDataFileUpdaterV1ToV2._sizeOfPart2;
+                    position2 += _sizeOfPart2;
                     binaryWriter.Write(buffer1);
                     // New fields default to two NaN floats and a zero int, marking them as absent
                     // in old rows.
@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 }
                 catch (Exception ex)
                 {
-                    HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(ex, (string)null);
+                    HydroLayerRotorDataFileUpdaterV1ToV2._logger.Error(ex, null);
                     return false;
                 }
             }
@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         /// </summary>
         private static bool TryReadHeader(BinaryReader binaryReader, out Guid fileTypeIdentifier, out Version fileVersion, out int configurationNodeId, out int configurationNodeRevision, out DateTime oldestDataTimestamp, out DateTime newestDataTimestamp)
         {
-            fileVersion = (Version)null;
+            fileVersion = null;
             configurationNodeId = 0;
             configurationNodeRevision = 0;
             oldestDataTimestamp = new DateTime();

@@ -34,30 +34,30 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             if (!DataRepository.Hd.Hydro.HydroLayerRotorDataFile.TryParseRow(rowBytesWithoutTimestamp, out HydroSamplingSettings settings, out bool hasSpeed, out float speed, out DataFlags realtimeDataFlags, out RotationDirection rotationDirection, out float minimumGapValue, out float minimumGapAngle, out int minimumGapPoleNumber, out float maximumGapValue, out float maximumGapAngle, out int maximumGapPoleNumber, out float averageGapValue, out float layerRotorRoundnessValue, out LantariaPolarValue layerRotorEccentricity, out LantariaPolarValue layerRotorEllipticity, out long variableSizeDataStreamPosition))
             {
                 this.LogRowParseError(_logger, timestamp, fileIndex);
-                dataItem = (ILantariaDataItem)null;
+                dataItem = null;
                 return false;
             }
-            float[] minGapValues = (float[])null;
-            int[] poleValues = (int[])null;
-            SeverityLevel[] severities = (SeverityLevel[])null;
+            float[] minGapValues = null;
+            int[] poleValues = null;
+            SeverityLevel[] severities = null;
             // In header-only mode the variable-size stream is never read, so minGapValues stays
             // null.
             if (!this.HeaderOnly && !DataRepository.Hd.Hydro.HydroLayerRotorDataFile.TryParseVariableSizeDataRow(this.GetVariableSizeDataBinaryReader(fileIndex), variableSizeDataStreamPosition, out minGapValues, out poleValues, out severities))
             {
-                dataItem = (ILantariaDataItem)null;
+                dataItem = null;
                 return false;
             }
             // Without gap arrays, only a bare item with timestamp and rotation direction is built.
             if (minGapValues == null)
             {
-                dataItem = (ILantariaDataItem)new HydroLayerRotorDataItem(this.DataEntity, timestamp)
+                dataItem = new HydroLayerRotorDataItem(this.DataEntity, timestamp)
                 {
                     RotationDirection = rotationDirection
                 };
             }
             else
             {
-                dataItem = (ILantariaDataItem)new HydroLayerRotorDataItem(this.DataEntity, timestamp, realtimeDataFlags, settings, minGapValues, poleValues, severities, hasSpeed ? new float?(speed) : new float?(), minimumGapValue, minimumGapAngle, minimumGapPoleNumber, maximumGapValue, maximumGapAngle, maximumGapPoleNumber, averageGapValue, layerRotorRoundnessValue, layerRotorEccentricity, layerRotorEllipticity)
+                dataItem = new HydroLayerRotorDataItem(this.DataEntity, timestamp, realtimeDataFlags, settings, minGapValues, poleValues, severities, hasSpeed ? new float?(speed) : new float?(), minimumGapValue, minimumGapAngle, minimumGapPoleNumber, maximumGapValue, maximumGapAngle, maximumGapPoleNumber, averageGapValue, layerRotorRoundnessValue, layerRotorEccentricity, layerRotorEllipticity)
                 {
                     RotationDirection = rotationDirection
                 };

@@ -11,8 +11,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
     /// </summary>
     internal class HydroLayerRotorDataFilesReaderBuilder : HdDataFilesReaderBuilder<HydroRotorDataEntity>
     {
-        protected override DataFileReaderConstructor ReaderConstructor { get; } = (DataFileReaderConstructor)((fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => (IHdDataFilesReader)new HydroLayerRotorDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints));
+        protected override DataFileReaderConstructor ReaderConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) => new HydroLayerRotorDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints);
 
-        protected override DataFileCounterConstructor CounterConstructor { get; } = (DataFileCounterConstructor)((fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => (IHdDataCounterFileReader)new HydroLayerRotorDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints));
+        protected override DataFileCounterConstructor CounterConstructor { get; } = (fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints) => new HydroLayerRotorDataCounterFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, timeRanges, filterConstraints);
     }
 }

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
         private int m_itemVariableSize;
         protected override bool HasVariableDataFileSize { get; } = DataRepository.Hd.Hydro.HydroLayerRotorDataFileDefinition.FileDefinition.FileContentIdentifier.NeedVariableSizeDataFile;
 
-        protected override IHdDataFileDefinition FileDefinition { get; } = (IHdDataFileDefinition)DataRepository.Hd.Hydro.HydroLayerRotorDataFileDefinition.FileDefinition;
+        protected override IHdDataFileDefinition FileDefinition { get; } = HydroLayerRotorDataFileDefinition.FileDefinition;
 
         public HydroLayerRotorDataFilesWriter(IFilesArchive filesArchive, IFilesLock filesLock, IHdDataFilesMapping filesMapping, DataEntityCacheGroup dataEntityCacheGroup, Guid dataEntityId, IHdDataFileOptions dataFileOptions, HdDataFilesWriter.FileNamesGetter fileNamesGetter)
           : base(filesArchive, filesLock, filesMapping, dataEntityCacheGroup, dataEntityId, dataFileOptions, fileNamesGetter)
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             writtenByteInVariableSizeDataFile = writtenByteInVariableSizeDataFile1;
             // Advance by the bytes actually written, so the next row's stored offset points past
             // these arrays.
-            this.m_currentVariableSizeDataFilePosition += (long)writtenByteInVariableSizeDataFile1;
+            this.m_currentVariableSizeDataFilePosition += writtenByteInVariableSizeDataFile1;
         }
 
         protected override void HandleFilesOpened(long currentPositionInFile, long currentPositionInVariableFile)

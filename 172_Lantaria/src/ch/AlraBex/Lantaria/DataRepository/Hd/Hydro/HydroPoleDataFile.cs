@@ -34,20 +34,20 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             }
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, rowIndex, out amplitude))
             {
-                HydroPoleDataFile._logger.Error(StringTable.Get(38465) + (object)rowIndex + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38465) + rowIndex + StringTable.Get(38514) + rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
                 return false;
             }
             // Each following field starts 4 bytes after the previous one.
             int rowIndex1 = rowIndex + 4;
             if (!HdHelper.TryParseFloat(rowBytesWithoutTimestamp, rowIndex1, out angle))
             {
-                HydroPoleDataFile._logger.Error(StringTable.Get(38523) + (object)rowIndex1 + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
+                HydroPoleDataFile._logger.Error(StringTable.Get(38523) + rowIndex1 + StringTable.Get(38514) + rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
                 return false;
             }
             int rowIndex2 = rowIndex1 + 4;
             if (HdHelper.TryParseInt(rowBytesWithoutTimestamp, rowIndex2, out poleNumber))
                 return true;
-            HydroPoleDataFile._logger.Error(StringTable.Get(38440) + (object)rowIndex2 + StringTable.Get(38514) + (object)rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
+            HydroPoleDataFile._logger.Error(StringTable.Get(38440) + rowIndex2 + StringTable.Get(38514) + rowBytesWithoutTimestamp.Length + StringTable.Get(38521));
             return false;
         }
 

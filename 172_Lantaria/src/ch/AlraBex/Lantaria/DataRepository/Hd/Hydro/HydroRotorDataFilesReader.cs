@@ -70,12 +70,12 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
             float currentValue = minimumGapValues[gapIndex];
             int currentIndex = minimumGapValuesIndexes[gapIndex];
             int nextIndex = minimumGapValuesIndexes[gapIndex + 1];
-            float boundary = (float)currentIndex + ((float)nextIndex - (float)currentIndex) / 2f;
+            float boundary = currentIndex + (nextIndex - (float)currentIndex) / 2f;
             for (int j = 0; j < waveform.Length; j++)
             {
                 // Once past the last sample, the boundary is pointsCount - 1, so the final value
                 // is held to the end.
-                if ((float)j > boundary)
+                if (j > boundary)
                 {
                     gapIndex++;
                     if (gapIndex <= minimumGapValues.Length - 1)
@@ -89,7 +89,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                         else
                         {
                             nextIndex = minimumGapValuesIndexes[gapIndex + 1];
-                            boundary = (float)currentIndex + ((float)nextIndex - (float)currentIndex) / 2f;
+                            boundary = currentIndex + (nextIndex - (float)currentIndex) / 2f;
                         }
                     }
                 }
@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Hydro
                 waveform[j] = currentValue;
             }
 
-            float rate = ((SamplingSettingsBase)samplingSettings).Rate;
+            float rate = samplingSettings.Rate;
             // Bandwidth is derived as rate / 2.56; for a rate of 256 that is 100.
             StandardSamplingSettings waveformSamplingSettings = new StandardSamplingSettings(SamplingMode.OrderTracked, rate, rate / 2.56f);
             float? waveformSpeed;

@@ -70,7 +70,7 @@ internal class HydroScalarDataFilesReader : HdStaticDataFilesReader<HydroScalarD
         // The speed is passed only when hasSpeed is set; otherwise it is null, whatever speed
         // bytes the row holds.
         dataItem = new HydroScalarDataItem(DataEntity, timestamp, flags,
-            amplitude, hasSpeed ? speed : (float?)null)
+            amplitude, hasSpeed ? speed : null)
         {
             SeverityLevel = severityLevel,
             RotationDirection = rotationDirection

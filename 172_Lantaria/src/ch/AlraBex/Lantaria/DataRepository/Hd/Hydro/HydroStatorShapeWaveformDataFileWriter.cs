@@ -148,7 +148,7 @@ internal class HydroStatorShapeWaveformDataFileWriter : HdDataFilesWriter
             }
         }
 
-        var nbBriletroProbes = ( (Configuration.Hydro.IHydroLayer)( (global::ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeBase)(Configuration.Hydro.HydroWaveformDataEntity)dataEntity ).Parent ).Probes
+        var nbBriletroProbes = ( (Configuration.Hydro.IHydroLayer)((Configuration.Hydro.HydroWaveformDataEntity)dataEntity).Parent ).Probes
            .Count();
         // Length-prefixed samples plus length-prefixed probe numbers. For example, FloatFormat
         // with 12 probes gives 4 + 12*4 + 4 + 12*4 = 104 bytes.
