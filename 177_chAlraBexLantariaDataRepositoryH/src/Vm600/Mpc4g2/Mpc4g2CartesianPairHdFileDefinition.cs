@@ -168,8 +168,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 			}
 
 			dataItem = new Mpc4g2CartesianPairDataItem(
-				DataEntity, timestamp, cartesianValue, flags, hasSpeed ? speed : (float?)null
-				)
+				DataEntity, timestamp, cartesianValue, flags, hasSpeed ? speed : null
+                )
 			{
 				SeverityLevel = severityLevel
 			};

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 			// Measurement outputs default to NaN and flags to 0, so a caller that ignores a false
 			// return sees no plausible values.
 			speed = float.NaN;
-			flags = (Mpc4g2DataFlags)0;
+			flags = 0;
 			xAmplitude = float.NaN;
 			xPhase = float.NaN;
 			yAmplitude = float.NaN;
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 				xPhase,
 				yAmplitude,
 				yPhase,
-				hasSpeed ? speed : (float?)null,
+				hasSpeed ? speed : null,
 				flags);
 			return true;
 		}

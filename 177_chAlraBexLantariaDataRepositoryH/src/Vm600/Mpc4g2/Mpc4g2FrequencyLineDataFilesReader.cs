@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
 
       // Speed is kept only when the row marks it as available, so a stored speed without that flag
       // is dropped.
-      dataItem = new Mpc4g2FrequencyLineDataItem(DataEntity, timestamp, frequencyLineValue, flags, hasSpeed ? speed : (float?) null)
+      dataItem = new Mpc4g2FrequencyLineDataItem(DataEntity, timestamp, frequencyLineValue, flags, hasSpeed ? speed : null)
       {
         SeverityLevel = severityLevel
       };

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Mpc4g2
                 DataEntity.ParentWaveformDataEntity.Sampling,
                 timestamp,
                 tachoPeriod2,
-                considerForForwarding ? powerSupplyVoltage : (float?)null,
+                considerForForwarding ? powerSupplyVoltage : null,
                 items,
                 dataFlags.ToLantariaError());
 

@@ -86,7 +86,7 @@ public static class XmxSpectrumDataFileRowWriter
         binaryWriter.Write(hasSpeed);
         binaryWriter.Write(startSpeedValue);
         binaryWriter.Write(endSpeedValue);
-        binaryWriter.Write((uint)dataFlags);
+        binaryWriter.Write(dataFlags);
         
         binaryWriter.Write(startDeltaTime);
         binaryWriter.Write(endDeltaTime);

@@ -19,7 +19,7 @@ internal class XmxVectorDataFilesReaderBuilder : HdDataFilesReaderBuilder<XmxVec
 	/// </summary>
 	protected override DataFileReaderConstructor ReaderConstructor { get; } =
 	(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, headerOnly, streamMode, filterConstraints) =>
-		new XmxVectorDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, (XmxVectorDomainDataEntity)entity, entityCache, timeRanges, streamMode, filterConstraints);
+		new XmxVectorDataFilesReader(fileMappings, filesArchive, filesLock, fileHeaderInformation, entity, entityCache, timeRanges, streamMode, filterConstraints);
 
 	/// <summary>
 	/// Counting uses the same row size as reading, so counts stay consistent with the rows that can

@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
         {
             // The entity is cast without a check, so a waveform entity that is not also dynamic
             // throws here.
-            var samplingSettings = ((IDynamicDataEntity)dataEntity).Sampling;
+            var samplingSettings = dataEntity.Sampling;
             var deltaTime = TimeSpan.FromTicks(endDeltaTime);
             var waveformInfo = new WaveformInfo(samplingSettings,
                 timeStamp,

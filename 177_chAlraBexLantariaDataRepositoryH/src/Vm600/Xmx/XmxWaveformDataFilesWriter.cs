@@ -46,7 +46,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 		{
 			// Options are cloned so that filling in a scale range for this header does not change
 			// the shared DataFileOptions.
-			_dataFileOptionsToUse = (IHdDataFileOptions) DataFileOptions.Clone();
+			_dataFileOptionsToUse = DataFileOptions.Clone();
 
 			// A 16-bit integer format needs a valid scale range to map samples; without one the
 			// entity's full display range, converted to the reference unit, is used.

@@ -82,11 +82,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Vm600.Xmx
 
 			// Sampling settings come from the parent waveform entity, not from the frequencies
 			// stored in the row.
-			ISamplingSettings samplingSettings = ((IDynamicDataEntity) DataEntity.ParentWaveformDataEntity).Sampling;
+			ISamplingSettings samplingSettings = DataEntity.ParentWaveformDataEntity.Sampling;
 
 			// Speed is passed only when the row marks it as available, otherwise null; the end
 			// values describe the waveform.
-			waveformInfo = new WaveformInfo(samplingSettings, timestamp, endDeltaTime, isSpeedAvailable ? endSpeedValue : (float?) null, amplitudeValues, flags.ToLantariaError());
+			waveformInfo = new WaveformInfo(samplingSettings, timestamp, endDeltaTime, isSpeedAvailable ? endSpeedValue : null, amplitudeValues, flags.ToLantariaError());
 
 			return true;
 		}
