@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             // carries no speed at all, not zero.
             dataItem = new XmcCartesianPairDataItem(
                 DataEntity, timestamp,
-                cartesianValue, waveformDataFlags, hasSpeed ? speedValue : (float?)null)
+                cartesianValue, waveformDataFlags, hasSpeed ? speedValue : null)
             { SeverityLevel = severityLevel };
             return true;
         }

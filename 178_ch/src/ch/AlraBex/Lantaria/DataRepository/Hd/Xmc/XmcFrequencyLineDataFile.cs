@@ -103,7 +103,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
             // as 0.
             dataItem = new XmcFrequencyLineDataItem(
                 DataEntity, timestamp,
-                frequencyLineValue, waveformDataFlags, hasSpeed ? speedValue : (float?)null)
+                frequencyLineValue, waveformDataFlags, hasSpeed ? speedValue : null)
             { SeverityLevel = severityLevel };
             return true;
         }

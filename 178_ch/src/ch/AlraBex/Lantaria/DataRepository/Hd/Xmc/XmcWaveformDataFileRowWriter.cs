@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Xmc
 
         public int Serialize(BinaryWriter binaryWriter, BinaryWriter variableSizeDataBinaryWriter, IHdDataFileOptions dataFileOptions, IWaveformDataEntity dataEntity, DateTime timeStamp, float[] values, int samplingMode, float bandwidth, bool hasSpeed, float startSpeedValue, float endSpeedValue, long startDeltaTime, long endDeltaTime, float startSamplingFrequency, float endSamplingFrequency, float startDcValue, float endDcValue, float startCmvValue, float endCmvValue, int pointCountPerRotation, uint dataFlags, float minValue, DateTime timeOfMinValue, float maxValue, DateTime timeOfMaxValue, float meanValue, float stdDeviation, long variableSizeDataStreamPosition, out int sizeOfWrittenVariableSizeData)
         {
-            var samplingSettings = ((IDynamicDataEntity)dataEntity).Sampling;
+            var samplingSettings = dataEntity.Sampling;
             var deltaTime = TimeSpan.FromTicks(endDeltaTime);
             var waveformInfo = new WaveformInfo(samplingSettings,
                 timeStamp,
