@@ -69,7 +69,7 @@ internal sealed class HdaDataRepositoryFactory : IDataRepositoryFactory
         {
             // An identifier of another type becomes null here, and the repository constructor then
             // throws ArgumentNullException.
-            dataRepository = HdaDataRepository.GetHdaDataRepository(identifier as HdaDataRepositoryIdentifier, dataRepositoryOptions as DataRepositoryOptions);
+            dataRepository = HdaDataRepository.GetHdaDataRepository(identifier as HdaDataRepositoryIdentifier, dataRepositoryOptions);
         }
         catch (System.IO.FileFormatException p)
         {
@@ -90,7 +90,7 @@ internal sealed class HdaDataRepositoryFactory : IDataRepositoryFactory
     {
         // An identifier of another type becomes null and makes the constructor throw
         // ArgumentNullException.
-        return HdaDataRepository.CreateNewDataRepository(identifier as HdaDataRepositoryIdentifier, dataRepositoryOptions as DataRepositoryOptions);
+        return HdaDataRepository.CreateNewDataRepository(identifier as HdaDataRepositoryIdentifier, dataRepositoryOptions);
     }
     #endregion
 }

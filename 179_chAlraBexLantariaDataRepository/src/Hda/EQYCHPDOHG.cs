@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             {
                 // Each character is XORed with 133 and with the key, so the result depends on the
                 // key passed.
-                array[num] = (char)((int)array[num] ^ 133 ^ key);
+                array[num] = (char)(array[num] ^ 133 ^ key);
             }
             return new string(array);
         }

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 			// The active configuration id is stamped onto loaded and new information alike, and
 			// the stored creation time is kept.
 			generalInformations.ConfigurationIdentifier = activeConfigurationId;
-			((HdaGeneralInformationsAccess)((IDataRepository)dataRepository).GeneralInformationsAccess).Import(generalInformations, generalInformations.CreationTime);
+			((HdaGeneralInformationsAccess)dataRepository.GeneralInformationsAccess).Import(generalInformations, generalInformations.CreationTime);
 		}
 	}
 }
