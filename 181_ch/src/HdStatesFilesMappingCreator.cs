@@ -33,7 +33,7 @@ internal static class HdStatesFilesMappingCreator
 			{
 				hdStatesFilesMapping = HdStatesProvider.StatesFilesMappingPersistanceManager.Load<HdStatesFilesMapping>(readFileStream, out var _, convertIfOlder: true, true);
 				IEnumerable<IHdStatesFileInfo> statesFiles = GetStatesFiles(filesArchive);
-				IEnumerable<IHdFileMapping> fileMappings = ((HdBaseFilesMapping)hdStatesFilesMapping).FileMappings;
+				IEnumerable<IHdFileMapping> fileMappings = hdStatesFilesMapping.FileMappings;
 				// The stored mapping is kept only if it has the same number of entries as the
 				// states files on disk and every entry matches one by standard file name.
 				if (fileMappings.Count() == statesFiles.Count())
@@ -78,7 +78,7 @@ internal static class HdStatesFilesMappingCreator
 			// The persister and archive are attached to both restored and new mappings so later
 			// modifications can be saved.
 			hdStatesFilesMapping.FilesMappingPersister = PersistFilesMapping;
-			((HdBaseFilesMapping)hdStatesFilesMapping).FilesArchive = filesArchive;
+            hdStatesFilesMapping.FilesArchive = filesArchive;
 		}
 		return hdStatesFilesMapping;
 	}

@@ -52,35 +52,35 @@ internal sealed class HdfStatesAccess : HdStatesAccess<IHdfStatesWriter>, IHdfSt
 	/// </summary>
 	public override ch.AlraBex.Lantaria.DataRepository.IStatesReader GetReader(StatesFilter filter, bool callingThreadAlreadyHoldLock = false)
 	{
-		return new HdfStatesReader(_stateEntityCacheGroup, filter, _dataRepository.FilesArchive, (IHdStatesFilesMapping)FilesMapping, callingThreadAlreadyHoldLock);
+		return new HdfStatesReader(_stateEntityCacheGroup, filter, _dataRepository.FilesArchive, FilesMapping, callingThreadAlreadyHoldLock);
 	}
 
 	public ch.AlraBex.Lantaria.DataRepository.IStatesReader GetReader(IEnumerable<IHdFileMapping> fileMappingsToRead, bool callingThreadAlreadyHoldLock = false)
 	{
-		return new HdfStatesReader(_stateEntityCacheGroup, fileMappingsToRead, _dataRepository.FilesArchive, (IHdStatesFilesMapping)FilesMapping, callingThreadAlreadyHoldLock);
+		return new HdfStatesReader(_stateEntityCacheGroup, fileMappingsToRead, _dataRepository.FilesArchive, FilesMapping, callingThreadAlreadyHoldLock);
 	}
 
 	public override long GetStatesCount(StatesFilter filter, CancellationToken cancellationToken = default(CancellationToken), bool callingThreadAlreadyHoldLock = false)
 	{
-		using HdfStatesCounter counter = new HdfStatesCounter(_stateEntityCacheGroup, filter, _dataRepository.FilesArchive, (IHdStatesFilesMapping)FilesMapping, callingThreadAlreadyHoldLock);
+		using HdfStatesCounter counter = new HdfStatesCounter(_stateEntityCacheGroup, filter, _dataRepository.FilesArchive, FilesMapping, callingThreadAlreadyHoldLock);
 		return counter.Count(cancellationToken);
 	}
 
 	public override bool HasStates(StatesFilter filter, bool callingThreadAlreadyHoldLock = false)
 	{
-		using HdfStatesCounter counter = new HdfStatesCounter(_stateEntityCacheGroup, filter, _dataRepository.FilesArchive, (IHdStatesFilesMapping)FilesMapping, callingThreadAlreadyHoldLock);
+		using HdfStatesCounter counter = new HdfStatesCounter(_stateEntityCacheGroup, filter, _dataRepository.FilesArchive, FilesMapping, callingThreadAlreadyHoldLock);
 		return counter.HasItems();
 	}
 
 	public override long GetStatesCount(IHdStatesFileDefinition fileDefinition, TimeRange timeRange, CancellationToken cancellationToken = default(CancellationToken), bool callingThreadAlreadyHoldLock = false)
 	{
-		using HdfStatesCounter counter = new HdfStatesCounter(fileDefinition, timeRange, _dataRepository.FilesArchive, (IHdStatesFilesMapping)FilesMapping, callingThreadAlreadyHoldLock);
+		using HdfStatesCounter counter = new HdfStatesCounter(fileDefinition, timeRange, _dataRepository.FilesArchive, FilesMapping, callingThreadAlreadyHoldLock);
 		return counter.Count(cancellationToken);
 	}
 
 	public long GetStatesCount(IEnumerable<IHdFileMapping> fileMappingsToRead, TimeRange timeRange, bool callingThreadAlreadyHoldLock = false)
 	{
-		using HdfStatesCounter counter = new HdfStatesCounter(fileMappingsToRead, timeRange, _dataRepository.FilesArchive, (IHdStatesFilesMapping)FilesMapping, callingThreadAlreadyHoldLock);
+		using HdfStatesCounter counter = new HdfStatesCounter(fileMappingsToRead, timeRange, _dataRepository.FilesArchive, FilesMapping, callingThreadAlreadyHoldLock);
 		return counter.Count(CancellationToken.None);
 	}
 

@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 		/// </summary>
 		public bool Equals(HdfDataRepositoryIdentifier other)
 		{
-			if ((object)other != null)
+			if (other != null)
 			{
 				return base.StartFilePath == other.StartFilePath;
 			}

@@ -226,10 +226,10 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
             }
 
             // _temporaryStatesFilesMapping is owned by the caller and will be reuse multiple time, so we need to clean before usage
-            if (((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Any())
+            if (_temporaryStatesFilesMapping.FileMappings.Any())
             {
-                _logger.Warning(Properties.Resources.CVFTXTUIFC + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)) + Properties.Resources.CVFTXTUIFD);
-                foreach (var itemToRemove in ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.ToList())
+                _logger.Warning(Properties.Resources.CVFTXTUIFC + string.Join(", ", _temporaryStatesFilesMapping.FileMappings.Select(f => f.FilePath)) + Properties.Resources.CVFTXTUIFD);
+                foreach (var itemToRemove in _temporaryStatesFilesMapping.FileMappings.ToList())
                 {
                     _temporaryStatesFilesMapping.RemoveFileMapping(itemToRemove);
                 } 
@@ -296,11 +296,11 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
                 _filesArchive.MoveFile(tempFileName, fileMappingToPurge.FilePath);
 
                 // purge file is the only file in the purging mapping, so we can get the only created mapping
-                var fileMappingTemp = ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.FirstOrDefault(f => Equals(f.FilePath, tempFileName));
+                var fileMappingTemp = _temporaryStatesFilesMapping.FileMappings.FirstOrDefault(f => Equals(f.FilePath, tempFileName));
                 // A missing temporary mapping is logged, and the purge continues.
                 if (fileMappingTemp == null)
                 {
-                    _logger.Warning(Properties.Resources.CVFTXTTUTD + tempFileName + Properties.Resources.CVFTXTTUTE + string.Join(", ", ((HdBaseFilesMapping) _temporaryStatesFilesMapping).FileMappings.Select(f => f.FilePath)));
+                    _logger.Warning(Properties.Resources.CVFTXTTUTD + tempFileName + Properties.Resources.CVFTXTTUTE + string.Join(", ", _temporaryStatesFilesMapping.FileMappings.Select(f => f.FilePath)));
                 }
                 else
                 {
