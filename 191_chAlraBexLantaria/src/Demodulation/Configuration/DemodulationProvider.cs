@@ -42,12 +42,12 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
       {
         new ObjectDefinition<DemodulationProvider, DemodulationWaveformDataEntity>(nameof (Waveform), provider => provider.Waveform, (provider, value) => provider.Waveform = value, true),
         new ObjectDefinition<DemodulationProvider, DemodulationSpectrumDataEntity>(nameof (Spectrum), provider => provider.Spectrum, (provider, value) => provider.Spectrum = value, true),
-        new CollectionDefinition<DemodulationProvider, IDataEntity>(nameof (StaticDataEntities), provider => provider.StaticDataEntities, (provider, value) => ((Collection<IDataEntity>) provider.StaticDataEntities).Add(value), (provider, value) => ((Collection<IDataEntity>) provider.StaticDataEntities).Remove(value), true),
+        new CollectionDefinition<DemodulationProvider, IDataEntity>(nameof (StaticDataEntities), provider => provider.StaticDataEntities, (provider, value) =>  provider.StaticDataEntities.Add(value), (provider, value) =>  provider.StaticDataEntities.Remove(value), true),
         new CollectionDefinition<DemodulationProvider, IDemodulationConditionIndicatorDataEntity>(nameof (ConditionIndicatorDataEntities), provider => provider.ConditionIndicatorDataEntities, (provider, value) => provider.ConditionIndicatorDataEntities.Add(value), (provider, value) => provider.ConditionIndicatorDataEntities.Remove(value), true),
         new ObjectDefinition<DemodulationProvider, CutoffFrequenciesParameters>(nameof (CutoffFrequencies), provider => provider.CutoffFrequencies, (provider, value) => provider.CutoffFrequencies = value, true),
         new ObjectDefinition<DemodulationProvider, DemodulationMethod>(nameof (DemodulationMethod), provider => provider.DemodulationMethod, (provider, value) => provider.DemodulationMethod = value, true),
         new ObjectDefinition<DemodulationProvider, IDemodulationMethodParameters>(nameof (DemodulationMethodParameters), provider => provider.DemodulationMethodParameters, (provider, value) => provider.DemodulationMethodParameters = value, true)
-      }, id => new DemodulationProvider(id), (IPersistedElementDefinition) ConfigurationNode.PersistanceDefinition, (IEnumerable<string>) null);
+      }, id => new DemodulationProvider(id), ConfigurationNode.PersistanceDefinition, null);
     }
 
     public DemodulationProvider(IDemodulationSource demodulationSource)
@@ -137,9 +137,9 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
     /// Union removes duplicates, so an entity that is also held in StaticDataEntities appears only
     /// once.
     /// </summary>
-    public IEnumerable<IDataEntity> DemodulationDataEntities => ((IEnumerable<IDataEntity>) StaticDataEntities).Union(new IDataEntity[] { Spectrum, Waveform });
+    public IEnumerable<IDataEntity> DemodulationDataEntities => StaticDataEntities.Union(new IDataEntity[] { Spectrum, Waveform });
 
-    IEnumerable<IDataEntity> IDemodulationProvider.AllDataEntities => DemodulationDataEntities.Union((IEnumerable<IDataEntity>) ConditionIndicatorDataEntities);
+    IEnumerable<IDataEntity> IDemodulationProvider.AllDataEntities => DemodulationDataEntities.Union(ConditionIndicatorDataEntities);
 
     [LocalizedDisplayName(typeof (DemodulationStrings), "DemodulationMethod")]
     public DemodulationMethod DemodulationMethod
@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
         MonitoringFrequencySpanParameters frequencySpanParameters = DemodulationSource?.FrequencySpanParameters;
         // With no span parameters or the high-pass filter disabled, 0 Hz is returned, so band
         // defaults and display ranges start at zero.
-        if ((object) frequencySpanParameters == null || !frequencySpanParameters.HighPassEnabled)
+        if (frequencySpanParameters == null || !frequencySpanParameters.HighPassEnabled)
           return new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, true);
         // The source is read again here; this is only reached when the first read returned
         // non-null parameters.
@@ -265,7 +265,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
       // when it is configured in orders.
       return new ValidationRuleSet(GetType(), new List<IValidationRule>()
             {
-                (IValidationRule) new GenericRule<DemodulationProvider, IScalarDataEntity>(
+                 new GenericRule<DemodulationProvider, IScalarDataEntity>(
                     ValidationResultLevel.ActivationError,
                     _ => ProcessingBlocks.TheSpeedReferenceMustBeSetWhenTheInputChannelContainsAFrequencyDomainMeasurementConfiguredInOrders,
                     p1 => p1.SpeedReference,
@@ -279,18 +279,18 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
                     }) || dp.SpeedReference != null,
                     null,
                     null),
-                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.ActivationError, dp => (IComparable) dp.DomainStaticDataEntities.Count(), _ => (IComparable) MAX_DEMODULATION_DATA_ENTITIES, ValueComparisonType.GreaterOrEquals, _ => string.Format(Base.NumberOfDataEntitiesShouldBeLessOrEqualTo, (object) MAX_DEMODULATION_DATA_ENTITIES), null, p1 => p1.StaticDataEntities),
-                (IValidationRule) new GenericRule<DemodulationProvider, IEnumerable<IDomainStaticDataEntity>>(ValidationResultLevel.ActivationError, dp => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, dp.DomainStaticDataEntities, false), p1 => p1.DomainStaticDataEntities, (dp, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange((IFrequencySpan) dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, entities, false), null, p1 => p1.StaticDataEntities),
-                (IValidationRule) new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.ActivationError, p1 => p1.SourceWaveform.Sampling.BandwidthPhysicalValue, p1 => p1.CutoffFrequencies.HighPassCutOffFrequency, ValueComparisonType.LessOrEquals, _ => DemodulationStrings.ErrorInputWaveformTooLow, dp => dp.IsEnabled && dp.SourceWaveform.Sampling.Mode == SamplingMode.FixedFrequency && dp.CutoffFrequencies.HighPassEnabled, p1 => p1.CutoffFrequencies)
+                 new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.ActivationError, dp =>  dp.DomainStaticDataEntities.Count(), _ =>  MAX_DEMODULATION_DATA_ENTITIES, ValueComparisonType.GreaterOrEquals, _ => string.Format(Base.NumberOfDataEntitiesShouldBeLessOrEqualTo,  MAX_DEMODULATION_DATA_ENTITIES), null, p1 => p1.StaticDataEntities),
+                 new GenericRule<DemodulationProvider, IEnumerable<IDomainStaticDataEntity>>(ValidationResultLevel.ActivationError, dp => ProcessingBlockHelper.GetStaticDataEntitiesNotInRangeErrorMessage( dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, dp.DomainStaticDataEntities, false), p1 => p1.DomainStaticDataEntities, (dp, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange( dp.DemodulationSource.FrequencySpanParameters, dp.Sampling, entities, false), null, p1 => p1.StaticDataEntities),
+                 new ValueComparisonValidationRule<DemodulationProvider>(ValidationResultLevel.ActivationError, p1 => p1.SourceWaveform.Sampling.BandwidthPhysicalValue, p1 => p1.CutoffFrequencies.HighPassCutOffFrequency, ValueComparisonType.LessOrEquals, _ => DemodulationStrings.ErrorInputWaveformTooLow, dp => dp.IsEnabled && dp.SourceWaveform.Sampling.Mode == SamplingMode.FixedFrequency && dp.CutoffFrequencies.HighPassEnabled, p1 => p1.CutoffFrequencies)
             }, validationRules);
     }
 
     public void GetEntities<TEntity>(Dictionary<Guid, TEntity> entities) where TEntity : class, IDataEntity
     {
-      ConditionIndicatorDataEntities.ForEach<IDemodulationConditionIndicatorDataEntity>(e => entities.AddIdentifiableDefinedObjectToDictionary<TEntity>((IIdentifiableDefinedObject) e));
-      StaticDataEntities.ForEach<IDataEntity>(e => entities.AddIdentifiableDefinedObjectToDictionary<TEntity>((IIdentifiableDefinedObject) e));
-      entities.AddIdentifiableDefinedObjectToDictionary<TEntity>((IIdentifiableDefinedObject) Waveform);
-      entities.AddIdentifiableDefinedObjectToDictionary<TEntity>((IIdentifiableDefinedObject) Spectrum);
+      ConditionIndicatorDataEntities.ForEach<IDemodulationConditionIndicatorDataEntity>(e => entities.AddIdentifiableDefinedObjectToDictionary<TEntity>(e));
+      StaticDataEntities.ForEach<IDataEntity>(e => entities.AddIdentifiableDefinedObjectToDictionary<TEntity>(e));
+      entities.AddIdentifiableDefinedObjectToDictionary<TEntity>(Waveform);
+      entities.AddIdentifiableDefinedObjectToDictionary<TEntity>(Spectrum);
     }
 
     public FrequencyDomainParameters GetDefaultFrequencyDomainParameters(
@@ -321,7 +321,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
             Averaging = new Averaging()
           };
         default:
-          throw new ArgumentOutOfRangeException(nameof (calculationMethod), (object) calculationMethod, (string) null);
+          throw new ArgumentOutOfRangeException(nameof (calculationMethod), calculationMethod, null);
       }
     }
 
@@ -335,12 +335,12 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
         case FrequencyDomainCalculationMethod.Band:
         case FrequencyDomainCalculationMethod.HighestPeak:
         case FrequencyDomainCalculationMethod.Harmonics:
-          return (IEnumerable<DataAndOutputType>) new List<DataAndOutputType>()
+          return new List<DataAndOutputType>()
                 {
                     DataAndOutputType.ScalarAmplitude
                 };
         default:
-          throw new ArgumentOutOfRangeException(nameof (calculationMethod), (object) calculationMethod, (string) null);
+          throw new ArgumentOutOfRangeException(nameof (calculationMethod), calculationMethod, null);
       }
     }
 
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
         {
             {
                 DataAndOutputType.ScalarAmplitude,
-                (IEnumerable<(FrequencyDomainCalculationMethod, bool)>) new List<(FrequencyDomainCalculationMethod, bool)>()
+                 new List<(FrequencyDomainCalculationMethod, bool)>()
                 {
                     (FrequencyDomainCalculationMethod.SingleFrequency, true),
                     (FrequencyDomainCalculationMethod.SingleFrequency, false),
@@ -386,7 +386,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
           // Only the new source is subscribed, and the previous one is never unsubscribed, so an
           // earlier source keeps raising PhysicalQuantity changes here.
           if (newValue is IDemodulationSource demodulationSource)
-            ((INotifyPropertyChanged) demodulationSource).PropertyChanged += OnDemodulationSourcePropertyChanged;
+                        demodulationSource.PropertyChanged += OnDemodulationSourcePropertyChanged;
           break;
         // Waveform and Spectrum are kept in the DataEntities aggregation next to
         // StaticDataEntities by swapping the old instance for the new one on every assignment.

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.Configuration
 					// Line count follows the usual ratio of 2.56 samples per spectral line,
 					// truncated: 2048 points give 800 lines. With no source waveform it falls back
 					// to 1 rather than 0.
-					return (int)((float)DemodulationProvider.SourceWaveform.PointCount / 2.56f);
+					return (int)(DemodulationProvider.SourceWaveform.PointCount / 2.56f);
 				}
 				return 1;
 			}
