@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Demodulation.PostProcessing
                 waveformDataItem.TimeStamp,
                 crestFactorValue,
                 quality,
-                waveformDataItem.IsSpeedAvailable ? waveformDataItem.Speed : (float?) null);
+                waveformDataItem.IsSpeedAvailable ? waveformDataItem.Speed : null);
         }
 
         #endregion
