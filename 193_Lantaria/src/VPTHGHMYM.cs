@@ -116,13 +116,13 @@ class ResourceDecryptor
     {
         BinaryReader binaryReader = new BinaryReader(input);
         // The header length is a 2-byte prefix, so the header is at most 65535 bytes.
-        int count = (int)binaryReader.ReadUInt16();
+        int count = binaryReader.ReadUInt16();
         byte[] array = new byte[count];
         binaryReader.Read(array, 0, count);
         // The mask length is a 1-byte prefix. The mask also becomes the IV later, so its length
         // must suit the chosen algorithm. A zero-length mask makes the modulo below throw when the
         // header is not empty.
-        byte[] array2 = new byte[(int)binaryReader.ReadByte()];
+        byte[] array2 = new byte[(binaryReader.ReadByte())];
         binaryReader.Read(array2, 0, array2.Length);
         for (int i = 0; i < count; i++)
         {
@@ -137,7 +137,7 @@ class ResourceDecryptor
             b = headerReader.ReadByte();
             byte b2 = headerReader.ReadByte();
             byte b3 = headerReader.ReadByte();
-            int count2 = (int)headerReader.ReadByte();
+            int count2 = headerReader.ReadByte();
             byte[] array3 = new byte[count2];
             headerReader.Read(array3, 0, count2);
             // When b3 is 64 or above, the key is taken from the assembly public key starting at
@@ -153,7 +153,7 @@ class ResourceDecryptor
                 {
                     throw new InvalidOperationException();
                 }
-                Buffer.BlockCopy(array4, ((int)b3) + 12, array3, 0, count2);
+                Buffer.BlockCopy(array4, b3 + 12, array3, 0, count2);
             }
             symmetricAlgorithm = CreateAlgorithm(b2);
             symmetricAlgorithm.Key = array3;

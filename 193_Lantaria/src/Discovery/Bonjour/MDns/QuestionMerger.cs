@@ -151,7 +151,7 @@ public class QuestionMerger : IDisposable
         ICollection<IResource> nameServers = messages.SelectMany(m => m.NameServers).Distinct().ToArray();
         ICollection<IResource> additionalRecords = messages.SelectMany(m => m.AdditionalRecords).Distinct().ToArray();
 
-        return (int) (questions.Count + answers.Count() + nameServers.Count() + additionalRecords.Count());
+        return questions.Count + answers.Count() + nameServers.Count() + additionalRecords.Count();
     }
 
     private void StopListening()

@@ -9,52 +9,52 @@ namespace Lantaria.Discovery.Bonjour.DataModel.Serialization {
 
             switch (genericResource.InternetClassType) {
                 case NetMulticastDNS.Messages.InternetClassType.A: {
-                    return new InternetProtocolAddressGenericResourceRecord((IName)genericResource.Owner,
+                    return new InternetProtocolAddressGenericResourceRecord(genericResource.Owner,
                         genericResource.TimeToLive, genericResource.IsFlushResource, serializer, false);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.NS: {
-                    return new NameServerGenericResourceRecord((IName)genericResource.Owner, genericResource.TimeToLive,
+                    return new NameServerGenericResourceRecord(genericResource.Owner, genericResource.TimeToLive,
                         genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.CNAME: {
-                    return new CanonicalNameGenericResourceRecord((IName)genericResource.Owner,
+                    return new CanonicalNameGenericResourceRecord(genericResource.Owner,
                         genericResource.TimeToLive, genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.SOA: {
-                    return new StatementOfAuthorityGenericResourceRecord((IName)genericResource.Owner,
+                    return new StatementOfAuthorityGenericResourceRecord(genericResource.Owner,
                         genericResource.TimeToLive, genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.PTR: {
-                    return new PointerGenericResourceRecord((IName)genericResource.Owner, genericResource.TimeToLive,
+                    return new PointerGenericResourceRecord(genericResource.Owner, genericResource.TimeToLive,
                         genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.HINFO: {
-                    return new HostInformationGenericResourceRecord((IName)genericResource.Owner,
+                    return new HostInformationGenericResourceRecord(genericResource.Owner,
                         genericResource.TimeToLive, genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.MX: {
-                    return new MailExchangeGenericResourceRecord((IName)genericResource.Owner, genericResource.TimeToLive,
+                    return new MailExchangeGenericResourceRecord(genericResource.Owner, genericResource.TimeToLive,
                         genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.TXT: {
-                    return new TextGenericResourceRecord((IName)genericResource.Owner, genericResource.TimeToLive,
+                    return new TextGenericResourceRecord(genericResource.Owner, genericResource.TimeToLive,
                         genericResource.IsFlushResource, serializer);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.AAAA: {
-                    return new InternetProtocolAddressGenericResourceRecord((IName)genericResource.Owner,
+                    return new InternetProtocolAddressGenericResourceRecord(genericResource.Owner,
                         genericResource.TimeToLive, genericResource.IsFlushResource, serializer, true);
                 }
 
                 case NetMulticastDNS.Messages.InternetClassType.SRV: {
-                    return new ServiceInformationGenericResourceRecord((IName)genericResource.Owner,
+                    return new ServiceInformationGenericResourceRecord(genericResource.Owner,
                         genericResource.TimeToLive, genericResource.IsFlushResource, serializer);
                 }
             }
