@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 		/// fields come only from ProcessingBlock and derived blocks.
 		/// </summary>
 		public static readonly PersistedElementDefinition<DmsProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<DmsProcessingBlock>(
-				"Dms.ProcessingBlock", new IPropertyDefinition<DmsProcessingBlock>[0], ProcessingBlock.PersistanceDefinition, (IEnumerable<string>)null);
+				"Dms.ProcessingBlock", new IPropertyDefinition<DmsProcessingBlock>[0], ProcessingBlock.PersistanceDefinition, null);
 
 		public DmsModule Module => GetModule<DmsModule>();
 
@@ -37,7 +37,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms
 			base.GetParents(parents);
 			// Appended after the base parents, so the owning module follows whatever the base
 			// contributes; a null module would be added as a null entry.
-			parents.Add((IConfigurationNode)Module);
+			parents.Add(Module);
 		}
 
 		protected abstract T GetModule<T>() where T : DmsModule;

@@ -61,7 +61,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Serialization {
             get {
                 // The cast throws InvalidCastException if the configuration node does not
                 // implement IConfigurationValidable.
-                return ((IConfigurationValidable)ConfigurationNode).IsActive;
+                return ConfigurationNode.IsActive;
             }
         }
 

@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
 
             // The speed is passed only when available, so the conversion between time and
             // revolution gets null instead of a zero speed.
-            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, this._value.Length, this.SamplingSettings, SynchronizationIndex, this.IsSpeedAvailable ? (float?)this.Speed : null);
+            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, this._value.Length, this.SamplingSettings, SynchronizationIndex, this.IsSpeedAvailable ? Speed : null);
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             // This uses _configuration, which is set only by the entity constructors or
             // the Configuration setter; an item built by the serializer has none until it is
             // assigned, and then no angle values are returned.
-            return LantariaMath.CalculateAngleValues(this.SamplingSettings, this._value.Length, this._configuration.GetProbeOrientation(), this.RotationDirection, this.IsSpeedAvailable ? (float?)this.Speed : null);
+            return LantariaMath.CalculateAngleValues(this.SamplingSettings, this._value.Length, this._configuration.GetProbeOrientation(), this.RotationDirection, this.IsSpeedAvailable ? Speed : null);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
             return LantariaMath
                 .CalculateWaveformTimeValues(samplingMode, this._value.Length, this.SamplingSettings,
                     SynchronizationIndex, this.StartDeltaTime, this.EndDeltaTime,
-                    this.IsSpeedAvailable ? (float?)this.Speed : null)
+                    this.IsSpeedAvailable ? Speed : null)
                 .Select(o => (long)(o * 10000000)).ToArray()
                 .Select(o => this.TimeStamp.AddTicks(o)).ToArray();
         }

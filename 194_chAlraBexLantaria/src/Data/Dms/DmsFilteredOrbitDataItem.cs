@@ -315,7 +315,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         public float[] GetTimeValues(SamplingMode samplingMode)
         {
             return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, this.PointCount, this.SamplingSettings,
-                this.SynchronizationIndex, this.IsSpeedAvailable ? (float?)this.Speed : null, 0.0f);
+                this.SynchronizationIndex, this.IsSpeedAvailable ? Speed : null, 0.0f);
         }
 
         public bool CanGetTimeValues(SamplingMode samplingMode)

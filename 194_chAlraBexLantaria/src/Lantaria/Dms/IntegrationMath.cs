@@ -7,7 +7,7 @@ namespace Lantaria.Dms
         public static float GetIntegrationFactor(int integrationCount)
         {
             // Computed in double, then narrowed to float; large counts round to 0.
-            return (float)(1.0 / Math.Pow(2 * Math.PI, (double)integrationCount));
+            return (float)(1.0 / Math.Pow(2 * Math.PI, integrationCount));
         }
     }
 }

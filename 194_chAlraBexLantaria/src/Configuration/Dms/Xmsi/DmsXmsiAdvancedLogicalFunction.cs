@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 
         public static readonly PersistedElementDefinition<DmsXmsiAdvancedLogicalFunction> PersistanceDefinition =
             new PersistedElementDefinition<DmsXmsiAdvancedLogicalFunction>(
-                "XmsiAdvancedLogicalFunction", (Func<Guid, DmsXmsiAdvancedLogicalFunction>)(id => new DmsXmsiAdvancedLogicalFunction(id)), DmsXmsiLogicalFunction.PersistanceDefinition);
+                "XmsiAdvancedLogicalFunction", id => new DmsXmsiAdvancedLogicalFunction(id), DmsXmsiLogicalFunction.PersistanceDefinition);
         /// <summary>
         /// Ids 8 to 11 follow the basic range 0 to 7, so an advanced and a basic function never
         /// share an id.

@@ -238,7 +238,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         {
             // Each register is cast to CommunicationInterfaceRegister, so a register of any other
             // type throws InvalidCastException.
-            return this.Registers.Any(r => ((Lantaria.Configuration.Xmsi.CommunicationInterface.Registers.CommunicationInterfaceRegister)r).IsUsedOnRealTimeNetwork(scalarComponent));
+            return this.Registers.Any(r => r.IsUsedOnRealTimeNetwork(scalarComponent));
         }
 
         private void CheckRegisterAddresses(List<FieldbusRegister> registerList, ValidationResultCollection results)

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 					// The engineering range is seeded on the first assignment only if no maximum
 					// exists yet, and is reset whenever a different constant replaces one that was
 					// set. Reassigning the same constant keeps any user-edited range.
-					if ((_constant == null && !base.MaxEngValue.HasValue) || ((object)value != _constant && _constant != null))
+					if ((_constant == null && !base.MaxEngValue.HasValue) || (value != _constant && _constant != null))
 					{
 						// The range spans zero and the constant's value, e.g. 12.5 gives 0..12.5
 						// and -3 gives -3..0. A zero constant gets -1..1 so the range never has

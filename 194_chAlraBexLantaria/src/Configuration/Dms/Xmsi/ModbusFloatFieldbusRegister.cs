@@ -102,14 +102,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 		/// Offset so that MinEngValue maps to MinFieldbusValue: for eng 0..100 and fieldbus
 		/// 0..27648, factor 276.48 and offset 0; for eng -50..50 the offset is 13824.
 		/// </summary>
-		public double? ScalingOffset => (double?)MinFieldbusValue - ScalingFactor * (double?)MinEngValue;
+		public double? ScalingOffset => (double?)MinFieldbusValue - ScalingFactor * MinEngValue;
 
 		/// <summary>
 		/// Fieldbus units per engineering unit. Null when any bound is missing; equal engineering
 		/// bounds divide by zero in double arithmetic and give infinity or NaN rather than
 		/// throwing.
 		/// </summary>
-		public double? ScalingFactor => (double?)(MaxFieldbusValue - MinFieldbusValue) / (double?)(MaxEngValue - MinEngValue);
+		public double? ScalingFactor => (double?)(MaxFieldbusValue - MinFieldbusValue) / (MaxEngValue - MinEngValue);
 
 		public override int ByteSize => DigitalDataTypeExtension.GetByteSize(DataType);
 

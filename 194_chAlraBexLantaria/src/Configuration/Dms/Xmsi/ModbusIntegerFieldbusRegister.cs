@@ -143,7 +143,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 		/// <remarks>
 		/// The calculation takes places as follows: FieldbusValue = EngValue * ScalingFactor + ScalingOffset.
 		/// </remarks>
-		public double? ScalingFactor => (double?)(MaxFieldbusValue - MinFieldbusValue) / (double?)(MaxEngValue - MinEngValue);
+		public double? ScalingFactor => (double?)(MaxFieldbusValue - MinFieldbusValue) / (MaxEngValue - MinEngValue);
 
 		/// <summary>
 		/// Gets the size in bytes of the value to be sent regarding the data type.

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// entity.
         /// </summary>
         public ProfibusBooleanConstantFieldbusRegister()
-            : this((DmsXmsiConstantBooleanEntity)null)
+            : this(null)
         {
         }
 

@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         }
 
         protected ProfibusBooleanEntityFieldbusRegister()
-            : this((IBooleanEntity)null)
+            : this(null)
         {
         }
         #endregion

@@ -33,7 +33,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
 		public override byte DestinationBitNumber
 		{
 			// This register type always reports bit 0; any attempt to set a bit throws.
-			get => (byte)0;
+			get => 0;
 			set => throw new NotSupportedException();
 		}
 

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         }, isConfigType: true), new ObjectDefinition<ProfibusPhysicalValueConstantEntityFieldbusRegister, DmsPhysicalValueConstantEntity>("8DA5388E-9215-449C-AE6B-1C112091FDE5", (ProfibusPhysicalValueConstantEntityFieldbusRegister fieldbusRegister) => fieldbusRegister.ConstantEntity, delegate (ProfibusPhysicalValueConstantEntityFieldbusRegister fieldbusRegister, DmsPhysicalValueConstantEntity constantEntity)
         {
             fieldbusRegister.ConstantEntity = constantEntity;
-        }, isConfigType: true) }, (Guid id) => new ProfibusPhysicalValueConstantEntityFieldbusRegister(id), ProfibusFloatFieldbusRegister.PersistanceDefinition, (IEnumerable<string>)null);
+        }, isConfigType: true) }, (Guid id) => new ProfibusPhysicalValueConstantEntityFieldbusRegister(id), ProfibusFloatFieldbusRegister.PersistanceDefinition, null);
 
         public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// <summary>
         /// Compute scaling factor from engineering and fieldbus values
         /// </summary>
-        public double? ScalingFactor => (double?)(MaxFieldbusValue - MinFieldbusValue)/(double?)(MaxEngValue - MinEngValue);
+        public double? ScalingFactor => (double?)(MaxFieldbusValue - MinFieldbusValue)/ (MaxEngValue - MinEngValue);
 
         /// <summary>
         /// Gets the size in bytes on the fieldbus.
@@ -237,11 +237,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         // Same strict greater-than rule for the fieldbus range, compared as
                         // decimal.
                         this.ValidateProperty<IDmsFloatFieldbusRegister, decimal>(
-                            fr => (decimal)MaxFieldbusValue.Value,
+                            fr => MaxFieldbusValue.Value,
                             ValidationResultLevel.ActivationError,
                             "No valid value.",
                             new ComparisonValidator<IDmsFloatFieldbusRegister, decimal>(ComparisonOperator.Greater,
-                                                                                        (decimal)MinFieldbusValue.Value),
+                                                                                        MinFieldbusValue.Value),
                             results);
                     }
                 }

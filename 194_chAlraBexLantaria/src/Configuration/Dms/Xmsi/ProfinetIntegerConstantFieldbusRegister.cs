@@ -58,12 +58,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                         // -40..0, and constant 0 gives -1..1 so that max stays strictly above min.
                         if (value.Value > 0)
                         {
-                            MaxEngValue = (float)value.Value;
+                            MaxEngValue = value.Value;
                             MinEngValue = 0;
                         }
                         else if (value.Value < 0)
                         {
-                            MinEngValue = (float)value.Value;
+                            MinEngValue = value.Value;
                             MaxEngValue = 0;
                         }
                         else

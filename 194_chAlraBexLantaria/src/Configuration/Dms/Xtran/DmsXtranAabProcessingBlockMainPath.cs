@@ -374,7 +374,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Two checks on the extraction list: the dedicated count validator, and at most 3
             // extractions with IsActive set. Inactive extractions do not count toward the 3.
             this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, Singleton<AabMainPathExtractionCountValidator>.Instance, results);
-            this.ValidateProperty(p => (IEnumerable<DmsXtranIntegratedTimeDomainExtraction>)p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, new CountValidator<DmsXtranAabProcessingBlockMainPath, DmsXtranIntegratedTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
+            this.ValidateProperty(p => p.Extractions, ValidationResultLevel.ActivationError, DmsConfigNodePropertyIds.Extraction, new CountValidator<DmsXtranAabProcessingBlockMainPath, DmsXtranIntegratedTimeDomainExtraction>(ComparisonOperator.LessOrEqual, 3, e => e.IsActive), results);
 
             if (HighPassEnabled)
             {

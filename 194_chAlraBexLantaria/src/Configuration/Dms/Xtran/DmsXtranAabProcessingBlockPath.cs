@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// No properties of its own and no alternate names; persisted fields come only from the
         /// base node definition.
         /// </summary>
-        public static readonly PersistedElementDefinition<DmsXtranAabProcessingBlockPath> PersistanceDefinition = new PersistedElementDefinition<DmsXtranAabProcessingBlockPath>("DmsXtranAabProcessingBlockPath", new IPropertyDefinition<DmsXtranAabProcessingBlockPath>[0], ConfigurationNode.PersistanceDefinition, (IEnumerable<string>)null);
+        public static readonly PersistedElementDefinition<DmsXtranAabProcessingBlockPath> PersistanceDefinition = new PersistedElementDefinition<DmsXtranAabProcessingBlockPath>("DmsXtranAabProcessingBlockPath", new IPropertyDefinition<DmsXtranAabProcessingBlockPath>[0], ConfigurationNode.PersistanceDefinition, null);
 
         #endregion
 

@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     }
 
                     alarm.AdaptiveMonitoringUpperLimit =
-                        new PhysicalValue(0, ((IScalarComponent)alarm.AdaptiveMonitoringInput).PhysicalQuantity.DefaultUnit);
+                        new PhysicalValue(0, alarm.AdaptiveMonitoringInput.PhysicalQuantity.DefaultUnit);
                 }
 
                 //the only way NextLimit is null is that this limit is the last one

@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             // Adds the sensor-OK check entity to those of the base. Its fixed Guid identifies this
             // entity, so it should stay unchanged.
-            return ((IEnumerable<IBooleanEntity>)base.BuildBooleanEntities()).Union((IEnumerable<IBooleanEntity>)(object)new IBooleanEntity[1]
+            return base.BuildBooleanEntities().Union((IEnumerable<IBooleanEntity>)(object)new IBooleanEntity[1]
             {
             new DmsXtranSensorOkCheckBooleanEntity(this, new Guid("{929e62aa-0001-0002-0003-000000006a7a}"))
             }).ToArray();

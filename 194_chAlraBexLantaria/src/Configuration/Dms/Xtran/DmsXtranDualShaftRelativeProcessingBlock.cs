@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         /// Order is Smax, orbit, filtered orbit, centreline, full spectrum, and the first-match
         /// lookups rely on nothing else.
         /// </summary>
-        public IEnumerable<IDmsXtranDualShaftRelativeDataEntity> DataEntities => ((IEnumerable<IDmsXtranDualShaftRelativeDataEntity>)SElteToEntities).Union((OrbitDataEntities.Cast<IDmsXtranDualShaftRelativeDataEntity>())).Union(FilteredOrbitDataEntities).Union(ShaftCenterlineDataEntities).Union(FullSpectrumDataEntities);        
+        public IEnumerable<IDmsXtranDualShaftRelativeDataEntity> DataEntities => SElteToEntities.Union((OrbitDataEntities.Cast<IDmsXtranDualShaftRelativeDataEntity>())).Union(FilteredOrbitDataEntities).Union(ShaftCenterlineDataEntities).Union(FullSpectrumDataEntities);        
 
         /// <summary>
         /// Through the owner interface only the Smax entities are exposed as static data entities.
@@ -591,11 +591,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 return null;
             }
 
-            var xSensorOrientation = ((PhysicalValue)XProcessingBlock.InputChannel.SensorOrientation.ConvertTo(AngleConvention.ReferenceConvention)
-                .ConvertTo(SystemUnitsProvider.Units.Degree)).Value;
+            var xSensorOrientation = XProcessingBlock.InputChannel.SensorOrientation.ConvertTo(AngleConvention.ReferenceConvention)
+                .ConvertTo(SystemUnitsProvider.Units.Degree).Value;
 
-            var ySensorOrientation = ((PhysicalValue)YProcessingBlock.InputChannel.SensorOrientation.ConvertTo(AngleConvention.ReferenceConvention)
-                .ConvertTo(SystemUnitsProvider.Units.Degree)).Value;
+            var ySensorOrientation = YProcessingBlock.InputChannel.SensorOrientation.ConvertTo(AngleConvention.ReferenceConvention)
+                .ConvertTo(SystemUnitsProvider.Units.Degree).Value;
 
             var computedAngle = ySensorOrientation - xSensorOrientation;
             // Orientations are already converted, so one addition normally suffices. The loop also

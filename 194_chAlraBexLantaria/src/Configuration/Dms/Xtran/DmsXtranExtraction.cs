@@ -174,7 +174,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             // The parent is only listed when one is resolved, so a detached extraction reports no
             // parents.
-            if (ExtractionParent != null) { parents.Add((IConfigurationNode)ExtractionParent); }
+            if (ExtractionParent != null) { parents.Add(ExtractionParent); }
         }
 
         protected override void GetChildren(List<IConfigurationNode> children)

@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 			this.ValidateProperty(f => f.FunctionId, ValidationResultLevel.ActivationError,
 				      DmsValidationResultMessageProvider.NotUniqueOnModuleActiveOnes,
 				      "NotUniqueOnModuleActiveOnes",
-				      new UniqueValidator<DmsXtranLogicalFunction, int>(f => f.ConcreteModule.LogicalFunctions, f => ((ConfigurationNodeBase)f).IsActive), results);
+				      new UniqueValidator<DmsXtranLogicalFunction, int>(f => f.ConcreteModule.LogicalFunctions, f => f.IsActive), results);
 		}
 	}
 }

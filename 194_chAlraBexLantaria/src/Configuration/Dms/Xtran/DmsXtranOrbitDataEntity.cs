@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// the base definition, and the factory rebuilds an instance from its Guid.
     /// </summary>
     public static readonly PersistedElementDefinition<DmsXtranOrbitDataEntity> PersistanceDefinition =
-      new PersistedElementDefinition<DmsXtranOrbitDataEntity>("Dms_Xtran_Orbit", new IPropertyDefinition<DmsXtranOrbitDataEntity>[0], (Func<Guid, DmsXtranOrbitDataEntity>) (id => new DmsXtranOrbitDataEntity(id)), (IPersistedElementDefinition) DmsXtranDataEntity.PersistanceDefinition, (IEnumerable<string>) null);
+      new PersistedElementDefinition<DmsXtranOrbitDataEntity>("Dms_Xtran_Orbit", new IPropertyDefinition<DmsXtranOrbitDataEntity>[0], id => new DmsXtranOrbitDataEntity(id), DmsXtranDataEntity.PersistanceDefinition, null);
 
     protected override ConfigurationNodeType NodeType =>
       DmsConfigurationNodeTypeProvider.DmsXtranOrbitDataEntity;
@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         // With no parent block the quantity is null. Otherwise it is taken from the X input
         // channel and falls back to Y only when X is missing or is not a dynamic input channel.
         if (DualShaftRelativeProcessingBlock == null)
-          return (PhysicalQuantity) null;
+          return null;
         DmsXtranDynamicInputChannel inputChannel = (DualShaftRelativeProcessingBlock.XProcessingBlock?.InputChannel as DmsXtranDynamicInputChannel) ?? (DualShaftRelativeProcessingBlock.YProcessingBlock?.InputChannel as DmsXtranDynamicInputChannel);
         return inputChannel?.PhysicalQuantity;
       }
@@ -58,12 +58,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// <summary>
     /// Orbits carry no rectifier, so this is always null.
     /// </summary>
-    public override global::ch.AlraBex.Lantaria.Rectifier MeasuredDataRectifier => (global::ch.AlraBex.Lantaria.Rectifier) null;
+    public override global::ch.AlraBex.Lantaria.Rectifier MeasuredDataRectifier => null;
 
-    public override IElementDefinition ElementDefinition => (IElementDefinition) DmsXtranOrbitDataEntity.PersistanceDefinition;
+    public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
     global::ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.ISamplingSettings IDynamicDataEntity.Sampling =>
-      (global::ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings.ISamplingSettings) Sampling;
+       Sampling;
 
     public DmsSamplingSettings Sampling
     {
@@ -73,10 +73,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         // sampling. Otherwise X sampling is preferred, with Y as the fallback when X is missing or
         // has none.
         if (DualShaftRelativeProcessingBlock == null)
-          return (DmsSamplingSettings) null;
+          return null;
         if (XWaveform?.Sampling != null)
           return XWaveform.Sampling;
-        return YWaveform?.Sampling != null ? YWaveform.Sampling : (DmsSamplingSettings) null;
+        return YWaveform?.Sampling != null ? YWaveform.Sampling : null;
       }
     }
 
@@ -84,11 +84,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     public IDmsWaveformDataEntity YWaveform => DualShaftRelativeProcessingBlock?.YSourceWaveformDataEntity;
 
-    IWaveformDataEntity IUnfilteredOrbitDataEntity.XWaveform => (IWaveformDataEntity) XWaveform;
-    IWaveformDataEntity IUnfilteredOrbitDataEntity.YWaveform => (IWaveformDataEntity) YWaveform;
+    IWaveformDataEntity IUnfilteredOrbitDataEntity.XWaveform => XWaveform;
+    IWaveformDataEntity IUnfilteredOrbitDataEntity.YWaveform => YWaveform;
 
-    IDataEntity IDualChannelDataEntity.XDataEntity => (IDataEntity) XWaveform;
-    IDataEntity IDualChannelDataEntity.YDataEntity => (IDataEntity) YWaveform;
+    IDataEntity IDualChannelDataEntity.XDataEntity => XWaveform;
+    IDataEntity IDualChannelDataEntity.YDataEntity => YWaveform;
 
     public override TimeSpan QuickestUpdateRate
     {
@@ -98,10 +98,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         // example, a base of 1 s with X at 500 ms and Y at 2 s gives 500 ms. Sources that are null
         // are skipped.
         TimeSpan timeSpan1 = base.QuickestUpdateRate;
-        if (XWaveform != null && ((IDataEntity) XWaveform).QuickestUpdateRate.CompareTo(timeSpan1) < 0)
-          timeSpan1 = ((IDataEntity) XWaveform).QuickestUpdateRate;
-        if (YWaveform != null && ((IDataEntity) YWaveform).QuickestUpdateRate.CompareTo(timeSpan1) < 0)
-          timeSpan1 = ((IDataEntity) YWaveform).QuickestUpdateRate;
+        if (XWaveform != null && XWaveform.QuickestUpdateRate.CompareTo(timeSpan1) < 0)
+          timeSpan1 = XWaveform.QuickestUpdateRate;
+        if (YWaveform != null && YWaveform.QuickestUpdateRate.CompareTo(timeSpan1) < 0)
+          timeSpan1 = YWaveform.QuickestUpdateRate;
         return timeSpan1;
       }
     }
@@ -146,10 +146,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// </summary>
     public override IEnumerable<ILantariaEntity> SourceEntities
     {
-      get { return (IEnumerable<ILantariaEntity>) new ILantariaEntity[2]
+      get { return new ILantariaEntity[2]
         {
-          (ILantariaEntity) XWaveform,
-          (ILantariaEntity) YWaveform
+           XWaveform,
+           YWaveform
         }; }
     }
 
@@ -194,7 +194,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       // Adds the parent block after the base parents even when it is null, so callers may find a
       // null entry.
       base.GetParents(parents);
-      parents.Add((IConfigurationNode) DualShaftRelativeProcessingBlock);
+      parents.Add(DualShaftRelativeProcessingBlock);
     }
 
     public override IConfigurationNode GetParent(ConfigurationView view)
@@ -216,19 +216,19 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       {
         // Yields X before Y, and each one only if it is of type T and passes the filter.
         case DataEntityLink.WaveformSourceEntity:
-          if (XWaveform is T xWaveform && filter((T) xWaveform))
-            entities.Add((T) xWaveform);
-          if (!(YWaveform is T yWaveform) || !filter((T) yWaveform))
+          if (XWaveform is T xWaveform && filter(xWaveform))
+            entities.Add(xWaveform);
+          if (!(YWaveform is T yWaveform) || !filter(yWaveform))
             break;
-          entities.Add((T) yWaveform);
+          entities.Add(yWaveform);
           break;
         // The maximum-child link collects the SMax entities and then the orbit entities from the
         // same parent block; this includes this orbit itself when it passes the filter.
         case DataEntityLink.MaximumChildEntity:
           if (DualShaftRelativeProcessingBlock == null)
             break;
-          entities.AddRange(DualShaftRelativeProcessingBlock.DataEntities.OfType<DmsXtranSElteToEntity>().OfType<T>().Where<T>((Func<T, bool>) (e => filter(e))));
-          entities.AddRange(DualShaftRelativeProcessingBlock.DataEntities.OfType<DmsXtranOrbitDataEntity>().OfType<T>().Where<T>((Func<T, bool>) (e => filter(e))));
+          entities.AddRange(DualShaftRelativeProcessingBlock.DataEntities.OfType<DmsXtranSElteToEntity>().OfType<T>().Where<T>(e => filter(e)));
+          entities.AddRange(DualShaftRelativeProcessingBlock.DataEntities.OfType<DmsXtranOrbitDataEntity>().OfType<T>().Where<T>(e => filter(e)));
           break;
         default:
           base.GetLinkedDataEntities<T>(link, filter, entities);

@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // The list is materialised so later changes to the entity tree do not alter the result
             // already returned.
             return this.GetEntities<IStaticDataEntity>().Values.OfType<IAlarmStateEntityOwner>().Select(
-                e => ((IConfigurationNode)e).GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id)).ToList();
+                e => e.GetStateEntity(StatesDefinitionProvider.AlarmState.Definition.Id)).ToList();
         }
 
         /// <summary>

@@ -446,9 +446,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             if (objToRemove is DmsXtranFixedLimitsAlarm && FixedLimitsAlarm != null && FixedLimitsAlarm == objToRemove)
             {
                 FixedLimitsAlarm = null;
-                if (!modifiedObjects.Contains((ConfigurationNode)this))
+                if (!modifiedObjects.Contains(this))
                 {
-                    modifiedObjects.Add((ConfigurationNode)this);
+                    modifiedObjects.Add(this);
                 }
             }
 

@@ -177,18 +177,18 @@ public class DmsXtranShaftRelativeProcessingBlock : DmsXtranProcessingBlock, IDm
 
 	public override void GetEntities<TEntity>(Dictionary<System.Guid, TEntity> entities)
 	{
-		MainPath.DoIfNotNull((Action<DmsXtranShaftRelativeProcessingBlockMainPath>)delegate(DmsXtranShaftRelativeProcessingBlockMainPath p)
-		{
-			p.GetEntities(entities);
-		});
-		SecondaryPath.DoIfNotNull((Action<DmsXtranShaftRelativeProcessingBlockSecondaryPath>)delegate(DmsXtranShaftRelativeProcessingBlockSecondaryPath p)
-		{
-			p.GetEntities(entities);
-		});
-		PositionExtraction.DoIfNotNull((Action<DmsXtranPositionExtraction>)delegate(DmsXtranPositionExtraction e)
-		{
-			e.GetEntities(entities);
-		});
+		MainPath.DoIfNotNull(delegate (DmsXtranShaftRelativeProcessingBlockMainPath p)
+        {
+            p.GetEntities(entities);
+        });
+		SecondaryPath.DoIfNotNull(delegate (DmsXtranShaftRelativeProcessingBlockSecondaryPath p)
+        {
+            p.GetEntities(entities);
+        });
+		PositionExtraction.DoIfNotNull(delegate (DmsXtranPositionExtraction e)
+        {
+            e.GetEntities(entities);
+        });
 	}
 
 	public override void RemoveReference(ConfigurationNode objToRemove, List<ConfigurationNode> modifiedObjects)
@@ -284,9 +284,9 @@ public class DmsXtranShaftRelativeProcessingBlock : DmsXtranProcessingBlock, IDm
 	protected override void GetChildren(List<IConfigurationNode> children)
 	{
 		base.GetChildren(children);
-		MainPath.DoIfNotNull((Action<DmsXtranShaftRelativeProcessingBlockMainPath>)children.Add);
-		SecondaryPath.DoIfNotNull((Action<DmsXtranShaftRelativeProcessingBlockSecondaryPath>)children.Add);
-		PositionExtraction.DoIfNotNull((Action<DmsXtranPositionExtraction>)children.Add);
+		MainPath.DoIfNotNull(children.Add);
+		SecondaryPath.DoIfNotNull(children.Add);
+		PositionExtraction.DoIfNotNull(children.Add);
 	}
 
 	/// <summary>
@@ -295,9 +295,9 @@ public class DmsXtranShaftRelativeProcessingBlock : DmsXtranProcessingBlock, IDm
 	/// </summary>
 	protected override void GetChildren(List<IConfigurationNode> children, ConfigurationView view)
 	{
-		MainPath.DoIfNotNull((Action<DmsXtranShaftRelativeProcessingBlockMainPath>)children.Add);
-		SecondaryPath.DoIfNotNull((Action<DmsXtranShaftRelativeProcessingBlockSecondaryPath>)children.Add);
-		PositionExtraction.DoIfNotNull((Action<DmsXtranPositionExtraction>)children.Add);
+		MainPath.DoIfNotNull(children.Add);
+		SecondaryPath.DoIfNotNull(children.Add);
+		PositionExtraction.DoIfNotNull(children.Add);
 	}
 
 	protected override IDmsInputChannel? GetInputChannel()

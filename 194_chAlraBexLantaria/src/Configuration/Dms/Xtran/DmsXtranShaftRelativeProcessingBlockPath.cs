@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 // This yields null both when there is no processing block and when the block has
                 // no input channel.
                 return ProcessingBlock
-                    .DoIfNotNull(pb => pb.InputChannel, (DmsXtranDynamicInputChannel)null);
+                    .DoIfNotNull(pb => pb.InputChannel, null);
             }
         }
 

@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Checks that all notches or projections fit around the shaft. Length times pulses
             // must stay strictly below the circumference. Otherwise the empty share of the pitch
             // in ComputeDebounceTime is zero or negative.
-            this.ValidateProperty(c => c.ShaftProjectionOrNotchLength * (float)c.PulsesPerRevolution,
+            this.ValidateProperty(c => c.ShaftProjectionOrNotchLength * c.PulsesPerRevolution,
                 IsDebounceFilterEnabled
                     ? ValidationResultLevel.ActivationError
                     : ValidationResultLevel.Warning,

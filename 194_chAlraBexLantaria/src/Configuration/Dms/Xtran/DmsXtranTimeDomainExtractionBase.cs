@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       get
       {
-        return (IElementDefinition) DmsXtranTimeDomainExtractionBase.PersistanceDefinition;
+        return PersistanceDefinition;
       }
     }
 
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         // An unset rectifier, or one the current extraction type does not accept, falls back to
         // the first compatible rectifier, so changing ExtractionType never leaves an incompatible
         // rectifier visible; if the type lists none, this returns null.
-        if (this._rectifier == (Rectifier) null || !this.ExtractionType.GetCompatibleRectifiers().Contains<Rectifier>(this._rectifier))
+        if (this._rectifier == null || !this.ExtractionType.GetCompatibleRectifiers().Contains<Rectifier>(this._rectifier))
           return this.ExtractionType.GetCompatibleRectifiers().FirstOrDefault<Rectifier>();
         return this._rectifier;
       }
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       {
         // A null angle or one whose unit is not in the angle group reads as the 0 degree default,
         // so the not-null and units checks in validation see the default, not the stored value.
-        if (this._triggerPhaseAngle == (PhysicalValue) null || !this._triggerPhaseAngle.Unit.UnitsGroup.Equals(SystemUnitsProvider.UnitsGroups.Angle))
+        if (this._triggerPhaseAngle == null || !this._triggerPhaseAngle.Unit.UnitsGroup.Equals(SystemUnitsProvider.UnitsGroups.Angle))
           return DmsXtranTimeDomainExtractionBase.m_defaultTriggerPhaseAngle;
         return this._triggerPhaseAngle;
       }
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       this.RotationCount = timeDomainExtractionBase.RotationCount;
       // The angle is cloned so the copy does not share a mutable value with its source; a null
       // source field stays null and reads as the default.
-      this._triggerPhaseAngle = timeDomainExtractionBase._triggerPhaseAngle != (PhysicalValue) null ? timeDomainExtractionBase._triggerPhaseAngle.Clone() : (PhysicalValue) null;
+      this._triggerPhaseAngle = timeDomainExtractionBase._triggerPhaseAngle != null ? timeDomainExtractionBase._triggerPhaseAngle.Clone() : null;
     }
 
     protected override void ValidateNode(ValidationResultCollection results)
@@ -219,28 +219,28 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       base.ValidateNode(results);
       if (this.ShouldDisplayDecayTime())
       {
-        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, TimeSpan>((Func<DmsXtranTimeDomainExtractionBase, TimeSpan>) (e => e.DecayTime), ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeOutofRange, StringTable.Get(30205), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, TimeSpan>) new RangeValidator<DmsXtranTimeDomainExtractionBase, TimeSpan>(DmsXtranTimeDomainExtractionBase.MinInclusiveDecayTime, true, DmsXtranTimeDomainExtractionBase.MaxInclusiveDecayTime, true), results);
+        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, TimeSpan>(e => e.DecayTime, ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeOutofRange, StringTable.Get(30205), new RangeValidator<DmsXtranTimeDomainExtractionBase, TimeSpan>(DmsXtranTimeDomainExtractionBase.MinInclusiveDecayTime, true, DmsXtranTimeDomainExtractionBase.MaxInclusiveDecayTime, true), results);
         // A TimeSpan tick is 100 ns, so 1,000,000 ticks is 100 ms; a decay time passes only in
         // whole 100 ms steps, e.g. 200 ms (2,000,000 ticks) passes and 150 ms (1,500,000 ticks)
         // fails.
-        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, long>((Func<DmsXtranTimeDomainExtractionBase, long>) (e => e.DecayTime.Ticks % 1000000L), ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeNotInStep, StringTable.Get(30205), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, long>) new ComparisonValidator<DmsXtranTimeDomainExtractionBase, long>(ComparisonOperator.Equal, 0L), results);
+        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, long>(e => e.DecayTime.Ticks % 1000000L, ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeNotInStep, StringTable.Get(30205), new ComparisonValidator<DmsXtranTimeDomainExtractionBase, long>(ComparisonOperator.Equal, 0L), results);
       }
       else
       {
         // Response time is checked only when decay time is not shown; the two are mutually
         // exclusive, and both branches report under the decay-time message ids.
-        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, TimeSpan>((Func<DmsXtranTimeDomainExtractionBase, TimeSpan>) (e => e.ResponseTime), ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeOutofRange, StringTable.Get(30151), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, TimeSpan>) new RangeValidator<DmsXtranTimeDomainExtractionBase, TimeSpan>(DmsXtranTimeDomainExtractionBase.MinInclusiveResponseTime, true, DmsXtranTimeDomainExtractionBase.MaxInclusiveResponseTime, true), results);
+        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, TimeSpan>(e => e.ResponseTime, ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeOutofRange, StringTable.Get(30151), new RangeValidator<DmsXtranTimeDomainExtractionBase, TimeSpan>(DmsXtranTimeDomainExtractionBase.MinInclusiveResponseTime, true, DmsXtranTimeDomainExtractionBase.MaxInclusiveResponseTime, true), results);
         // The same 100 ms step rule is applied to the response time, so its 10 ms default (100,000
         // ticks) leaves a remainder of 100,000 and fails this check unless it is changed.
-        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, long>((Func<DmsXtranTimeDomainExtractionBase, long>) (e => e.ResponseTime.Ticks % 1000000L), ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeNotInStep, StringTable.Get(30151), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, long>) new ComparisonValidator<DmsXtranTimeDomainExtractionBase, long>(ComparisonOperator.Equal, 0L), results);
+        this.ValidateProperty<DmsXtranTimeDomainExtractionBase, long>(e => e.ResponseTime.Ticks % 1000000L, ValidationResultLevel.ActivationError, (Guid?) DmsValidationResultMessageProvider.TimeDomainExtractionDecayTimeNotInStep, StringTable.Get(30151), new ComparisonValidator<DmsXtranTimeDomainExtractionBase, long>(ComparisonOperator.Equal, 0L), results);
       }
-      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>((Func<DmsXtranTimeDomainExtractionBase, PhysicalValue>) (e => e.TriggerPhaseAngle), ValidationResultLevel.ActivationError, StringTable.Get(30117), Singleton<NotNullValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>>.Instance, results);
-      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>((Func<DmsXtranTimeDomainExtractionBase, PhysicalValue>) (e => e.TriggerPhaseAngle), ValidationResultLevel.ActivationError, StringTable.Get(30117), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>) new PhysicalValueUnitsGroupValidator<DmsXtranTimeDomainExtractionBase>(SystemUnitsProvider.PhysicalQuantities.Phase), results);
-      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>((Func<DmsXtranTimeDomainExtractionBase, PhysicalValue>) (e => e.TriggerPhaseAngle), ValidationResultLevel.ActivationError, StringTable.Get(30117), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>) new ComparisonValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranTimeDomainExtractionBase.MinInclusiveTriggerPhaseAngle), results);
-      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>((Func<DmsXtranTimeDomainExtractionBase, PhysicalValue>) (e => e.TriggerPhaseAngle), ValidationResultLevel.ActivationError, StringTable.Get(30117), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>) new ComparisonValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranTimeDomainExtractionBase.MaxInclusiveTriggerPhaseAngle), results);
-      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, int>((Func<DmsXtranTimeDomainExtractionBase, int>) (e => e.RotationCount), ValidationResultLevel.ActivationError, StringTable.Get(29260), (IConfigurationValidator<DmsXtranTimeDomainExtractionBase, int>) new EnumerationValidator<DmsXtranTimeDomainExtractionBase, int>((IEnumerable<int>) DmsXtranTimeDomainExtractionBase.SupportedRotationCount), results);
+      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>(e => e.TriggerPhaseAngle, ValidationResultLevel.ActivationError, StringTable.Get(30117), Singleton<NotNullValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>>.Instance, results);
+      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>(e => e.TriggerPhaseAngle, ValidationResultLevel.ActivationError, StringTable.Get(30117), new PhysicalValueUnitsGroupValidator<DmsXtranTimeDomainExtractionBase>(SystemUnitsProvider.PhysicalQuantities.Phase), results);
+      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>(e => e.TriggerPhaseAngle, ValidationResultLevel.ActivationError, StringTable.Get(30117), new ComparisonValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>(ComparisonOperator.GreaterOrEquals, DmsXtranTimeDomainExtractionBase.MinInclusiveTriggerPhaseAngle), results);
+      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, PhysicalValue>(e => e.TriggerPhaseAngle, ValidationResultLevel.ActivationError, StringTable.Get(30117), new ComparisonValidator<DmsXtranTimeDomainExtractionBase, PhysicalValue>(ComparisonOperator.LessOrEqual, DmsXtranTimeDomainExtractionBase.MaxInclusiveTriggerPhaseAngle), results);
+      this.ValidateProperty<DmsXtranTimeDomainExtractionBase, int>(e => e.RotationCount, ValidationResultLevel.ActivationError, StringTable.Get(29260), new EnumerationValidator<DmsXtranTimeDomainExtractionBase, int>(SupportedRotationCount), results);
       // Warns, without blocking, when no data entity of this extraction is active.
-      this.ValidateProperty<DmsXtranExtraction, bool>((Func<DmsXtranExtraction, bool>) (p => p.DataEntities.Any<DmsXtranStaticDataEntity>((Func<DmsXtranStaticDataEntity, bool>) (e => e.IsActive))), ValidationResultLevel.Warning, (Guid?) LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, StringTable.Get(29247), (IConfigurationValidator<DmsXtranExtraction, bool>) new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, true), results);
+      this.ValidateProperty<DmsXtranExtraction, bool>(p => p.DataEntities.Any<DmsXtranStaticDataEntity>(e => e.IsActive), ValidationResultLevel.Warning, (Guid?) LantariaValidationResultMessageProvider.ExtractionsHasNotActiveOutputs, StringTable.Get(29247), new ComparisonValidator<DmsXtranExtraction, bool>(ComparisonOperator.Equal, true), results);
     }
 
     private bool ShouldDisplayDecayTime()

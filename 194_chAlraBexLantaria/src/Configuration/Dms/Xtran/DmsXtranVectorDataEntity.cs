@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// Only the two alarms are persisted here; everything else comes from the base definition
     /// passed last. The factory rebuilds entities by id through the internal constructor.
     /// </summary>
-    public static readonly PersistedElementDefinition<DmsXtranVectorDataEntity> PersistanceDefinition = new PersistedElementDefinition<DmsXtranVectorDataEntity>(StringTable.Get(27906), new IPropertyDefinition<DmsXtranVectorDataEntity>[2] { (IPropertyDefinition<DmsXtranVectorDataEntity>) new ObjectDefinition<DmsXtranVectorDataEntity, DmsXtranAmplitudeFixedLimitsAlarm>(StringTable.Get(27363), (Func<DmsXtranVectorDataEntity, DmsXtranAmplitudeFixedLimitsAlarm>) (dataEntity => dataEntity.AmplitudeFixedLimitsAlarm), (Action<DmsXtranVectorDataEntity, DmsXtranAmplitudeFixedLimitsAlarm>) ((dataEntity, amplitudeFixedLimitsAlarm) => dataEntity.AmplitudeFixedLimitsAlarm = amplitudeFixedLimitsAlarm), true), (IPropertyDefinition<DmsXtranVectorDataEntity>) new ObjectDefinition<DmsXtranVectorDataEntity, DmsXtranPhaseFixedLimitsAlarm>(StringTable.Get(27333), (Func<DmsXtranVectorDataEntity, DmsXtranPhaseFixedLimitsAlarm>) (dataEntity => dataEntity.PhaseFixedLimitsAlarm), (Action<DmsXtranVectorDataEntity, DmsXtranPhaseFixedLimitsAlarm>) ((dataEntity, phaseFixedLimitsAlarm) => dataEntity.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm), true) }, (Func<Guid, DmsXtranVectorDataEntity>) (id => new DmsXtranVectorDataEntity(id)), (IPersistedElementDefinition) DmsXtranStaticDataEntity.PersistanceDefinition);
+    public static readonly PersistedElementDefinition<DmsXtranVectorDataEntity> PersistanceDefinition = new PersistedElementDefinition<DmsXtranVectorDataEntity>(StringTable.Get(27906), new IPropertyDefinition<DmsXtranVectorDataEntity>[2] { new ObjectDefinition<DmsXtranVectorDataEntity, DmsXtranAmplitudeFixedLimitsAlarm>(StringTable.Get(27363), dataEntity => dataEntity.AmplitudeFixedLimitsAlarm, (dataEntity, amplitudeFixedLimitsAlarm) => dataEntity.AmplitudeFixedLimitsAlarm = amplitudeFixedLimitsAlarm, true), new ObjectDefinition<DmsXtranVectorDataEntity, DmsXtranPhaseFixedLimitsAlarm>(StringTable.Get(27333), dataEntity => dataEntity.PhaseFixedLimitsAlarm, (dataEntity, phaseFixedLimitsAlarm) => dataEntity.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm, true) }, id => new DmsXtranVectorDataEntity(id), DmsXtranStaticDataEntity.PersistanceDefinition);
 
     protected override ConfigurationNodeType NodeType => DmsConfigurationNodeTypeProvider.DmsXtranVectorDataEntity;
 
@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// Union drops duplicates, so an entity present in both lists is reported once;
     /// GetBooleanEntities uses AddRange and would list it twice.
     /// </summary>
-    public override IEnumerable<IBooleanEntity> BooleanEntities => this._amplitudeBooleanEntities.Union((IEnumerable<IBooleanEntity>) this._phaseBooleanEntities);
+    public override IEnumerable<IBooleanEntity> BooleanEntities => this._amplitudeBooleanEntities.Union(_phaseBooleanEntities);
 
     public bool AmplitudeRealTimeNetworkBroadcastEnabled => this.IsUsedOnRealTimeNetwork(this._amplitudeScalarComponent);
 
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         // Alarms are optional; a null alarm is left out rather than added as a null entry.
         this.AmplitudeFixedLimitsAlarm.DoIfNotNull<DmsXtranAmplitudeFixedLimitsAlarm>(new Action<DmsXtranAmplitudeFixedLimitsAlarm>(specificAlarms.Add));
         this.PhaseFixedLimitsAlarm.DoIfNotNull<DmsXtranPhaseFixedLimitsAlarm>(new Action<DmsXtranPhaseFixedLimitsAlarm>(specificAlarms.Add));
-        return (IEnumerable<IAlarm>) specificAlarms;
+        return specificAlarms;
       }
     }
 
@@ -101,9 +101,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       get
       {
-        if (!(this.MaxFullDisplayValue == (PhysicalValue) null))
+        if (!(this.MaxFullDisplayValue == null))
           return this.MaxFullDisplayValue * -1f;
-        return (PhysicalValue) null;
+        return null;
       }
     }
 
@@ -116,16 +116,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       get
       {
-        if (!(this.MaxFullDisplayValue == (PhysicalValue) null))
+        if (!(this.MaxFullDisplayValue == null))
           return this.MaxFullDisplayValue * -1f;
-        return (PhysicalValue) null;
+        return null;
       }
     }
 
     /// <summary>
     /// Order matters: amplitude first, phase second, matching indices 0 and 1 given in Initialize.
     /// </summary>
-    public override IEnumerable<IDmsScalarComponent> ScalarComponents => (IEnumerable<IDmsScalarComponent>) new IDmsScalarComponent[]
+    public override IEnumerable<IDmsScalarComponent> ScalarComponents => new IDmsScalarComponent[]
     {
       this._amplitudeScalarComponent,
       this._phaseScalarComponent
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     public override IDmsScalarComponent AmplitudeScalarComponent => this._amplitudeScalarComponent;
 
-    public override IElementDefinition ElementDefinition => (IElementDefinition) DmsXtranVectorDataEntity.PersistanceDefinition;
+    public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
     public IDmsScalarComponent PhaseScalarComponent => this._phaseScalarComponent;
 
@@ -172,8 +172,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     public override void RenewIds()
     {
       base.RenewIds();
-      this.AmplitudeFixedLimitsAlarm.DoIfNotNull<DmsXtranAmplitudeFixedLimitsAlarm>((Action<DmsXtranAmplitudeFixedLimitsAlarm>) (a => a.RenewIds()));
-      this.PhaseFixedLimitsAlarm.DoIfNotNull<DmsXtranPhaseFixedLimitsAlarm>((Action<DmsXtranPhaseFixedLimitsAlarm>) (a => a.RenewIds()));
+      this.AmplitudeFixedLimitsAlarm.DoIfNotNull<DmsXtranAmplitudeFixedLimitsAlarm>(a => a.RenewIds());
+      this.PhaseFixedLimitsAlarm.DoIfNotNull<DmsXtranPhaseFixedLimitsAlarm>(a => a.RenewIds());
     }
 
     /// <summary>
@@ -182,9 +182,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// </summary>
     public override void GetBooleanEntities<TBooleanEntity>(List<TBooleanEntity> list, Predicate<TBooleanEntity> filter)
     {
-      list.AddRange(((IEnumerable) this._amplitudeBooleanEntities).OfType<TBooleanEntity>().Where<TBooleanEntity>((Func<TBooleanEntity, bool>) (input => filter == null || filter(input))));
+      list.AddRange(_amplitudeBooleanEntities.OfType<TBooleanEntity>().Where<TBooleanEntity>(input => filter == null || filter(input)));
       this.AmplitudeFixedLimitsAlarm?.GetBooleanEntities<TBooleanEntity>(list, filter);
-      list.AddRange(((IEnumerable) this._phaseBooleanEntities).OfType<TBooleanEntity>().Where<TBooleanEntity>((Func<TBooleanEntity, bool>) (input => filter == null || filter(input))));
+      list.AddRange(_phaseBooleanEntities.OfType<TBooleanEntity>().Where<TBooleanEntity>(input => filter == null || filter(input)));
       this.PhaseFixedLimitsAlarm?.GetBooleanEntities<TBooleanEntity>(list, filter);
     }
 
@@ -197,8 +197,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       base.CopyFrom(sourceNode, cloneManager);
       if (!(sourceNode is DmsXtranVectorDataEntity xtranVectorDataEntity))
         return;
-      this.AmplitudeFixedLimitsAlarm = xtranVectorDataEntity.AmplitudeFixedLimitsAlarm != null ? cloneManager.GetClone<DmsXtranAmplitudeFixedLimitsAlarm>(xtranVectorDataEntity.AmplitudeFixedLimitsAlarm) : (DmsXtranAmplitudeFixedLimitsAlarm) null;
-      this.PhaseFixedLimitsAlarm = xtranVectorDataEntity.PhaseFixedLimitsAlarm != null ? cloneManager.GetClone<DmsXtranPhaseFixedLimitsAlarm>(xtranVectorDataEntity.PhaseFixedLimitsAlarm) : (DmsXtranPhaseFixedLimitsAlarm) null;
+      this.AmplitudeFixedLimitsAlarm = xtranVectorDataEntity.AmplitudeFixedLimitsAlarm != null ? cloneManager.GetClone<DmsXtranAmplitudeFixedLimitsAlarm>(xtranVectorDataEntity.AmplitudeFixedLimitsAlarm) : null;
+      this.PhaseFixedLimitsAlarm = xtranVectorDataEntity.PhaseFixedLimitsAlarm != null ? cloneManager.GetClone<DmsXtranPhaseFixedLimitsAlarm>(xtranVectorDataEntity.PhaseFixedLimitsAlarm) : null;
     }
 
     /// <summary>
@@ -217,17 +217,17 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// </summary>
     private void Initialize()
     {
-      this._amplitudeScalarComponent = (IDmsScalarComponent) new DmsXtranScalarComponent((DmsXtranStaticDataEntity) this, 0, new Func<DmsXtranStaticDataEntity, int>(this.ExtractAmplitudeOutputNumber), DmsXtranVectorDataEntity._amplitudeGuid, ScalarComponentDimension.X);
-      this._phaseScalarComponent = (IDmsScalarComponent) new DmsXtranScalarComponent((DmsXtranStaticDataEntity) this, 1, new Func<DmsXtranStaticDataEntity, int>(DmsXtranVectorDataEntity.ExtractPhaseOutputNumber), DmsXtranVectorDataEntity._phaseGuid, ScalarComponentDimension.Y);
+      this._amplitudeScalarComponent = new DmsXtranScalarComponent(this, 0, new Func<DmsXtranStaticDataEntity, int>(this.ExtractAmplitudeOutputNumber), DmsXtranVectorDataEntity._amplitudeGuid, ScalarComponentDimension.X);
+      this._phaseScalarComponent = new DmsXtranScalarComponent(this, 1, new Func<DmsXtranStaticDataEntity, int>(DmsXtranVectorDataEntity.ExtractPhaseOutputNumber), DmsXtranVectorDataEntity._phaseGuid, ScalarComponentDimension.Y);
       this.InitializeBooleanEntities();
     }
 
     /// <summary>
     /// Resolves the phase output number lazily from the current owner, or -1 when there is none.
     /// </summary>
-    private static int ExtractPhaseOutputNumber(DmsXtranStaticDataEntity e) => ((IDmsXtranDataEntityOwner) e.EntityOwner).DoIfNotNull<IDmsXtranDataEntityOwner, int>((Func<IDmsXtranDataEntityOwner, int>) (ex => ex.PhaseOutputNumber), -1);
+    private static int ExtractPhaseOutputNumber(DmsXtranStaticDataEntity e) => e.EntityOwner.DoIfNotNull<IDmsXtranDataEntityOwner, int>(ex => ex.PhaseOutputNumber, -1);
 
-    private int ExtractAmplitudeOutputNumber(DmsXtranStaticDataEntity e) => ((IDmsXtranDataEntityOwner) e.EntityOwner).DoIfNotNull<IDmsXtranDataEntityOwner, int>((Func<IDmsXtranDataEntityOwner, int>) (ex => ex.AmplitudeOutputNumber), -1);
+    private int ExtractAmplitudeOutputNumber(DmsXtranStaticDataEntity e) => e.EntityOwner.DoIfNotNull<IDmsXtranDataEntityOwner, int>(ex => ex.AmplitudeOutputNumber, -1);
 
     /// <summary>
     /// Each call fills its list with the flags tied to one component; the two lists are kept apart
@@ -235,8 +235,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// </summary>
     private void InitializeBooleanEntities()
     {
-      DmsXtranStaticDataEntity.InitializeValidityFlagBooleanEntities((List<IBooleanEntity>) this._amplitudeBooleanEntities, this._amplitudeScalarComponent, StringTable.Get(22241), StringTable.Get(22187), StringTable.Get(22160), StringTable.Get(22141), StringTable.Get(22106), StringTable.Get(22023), StringTable.Get(22473), StringTable.Get(21662), StringTable.Get(21536), StringTable.Get(21994), StringTable.Get(21830), StringTable.Get(21768), StringTable.Get(21092), StringTable.Get(21021), StringTable.Get(21498), StringTable.Get(21366));
-      DmsXtranStaticDataEntity.InitializeValidityFlagBooleanEntities((List<IBooleanEntity>) this._phaseBooleanEntities, this._phaseScalarComponent, StringTable.Get(21343), StringTable.Get(21252), StringTable.Get(20705), StringTable.Get(20686), StringTable.Get(20651), StringTable.Get(20624), StringTable.Get(20605), StringTable.Get(20570), StringTable.Get(20487), StringTable.Get(20972), StringTable.Get(20951), StringTable.Get(20852), StringTable.Get(28140), StringTable.Get(28105), StringTable.Get(28086), StringTable.Get(28051));
+      DmsXtranStaticDataEntity.InitializeValidityFlagBooleanEntities(_amplitudeBooleanEntities, this._amplitudeScalarComponent, StringTable.Get(22241), StringTable.Get(22187), StringTable.Get(22160), StringTable.Get(22141), StringTable.Get(22106), StringTable.Get(22023), StringTable.Get(22473), StringTable.Get(21662), StringTable.Get(21536), StringTable.Get(21994), StringTable.Get(21830), StringTable.Get(21768), StringTable.Get(21092), StringTable.Get(21021), StringTable.Get(21498), StringTable.Get(21366));
+      DmsXtranStaticDataEntity.InitializeValidityFlagBooleanEntities(_phaseBooleanEntities, this._phaseScalarComponent, StringTable.Get(21343), StringTable.Get(21252), StringTable.Get(20705), StringTable.Get(20686), StringTable.Get(20651), StringTable.Get(20624), StringTable.Get(20605), StringTable.Get(20570), StringTable.Get(20487), StringTable.Get(20972), StringTable.Get(20951), StringTable.Get(20852), StringTable.Get(28140), StringTable.Get(28105), StringTable.Get(28086), StringTable.Get(28051));
     }
   }
 }

@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// <summary>
     /// No own persisted properties; all storage is handled by the base definition.
     /// </summary>
-    public static readonly PersistedElementDefinition<DmsXtranWaveformDataEntity> PersistanceDefinition = new PersistedElementDefinition<DmsXtranWaveformDataEntity>(StringTable.Get(27354), new IPropertyDefinition<DmsXtranWaveformDataEntity>[0], (Func<Guid, DmsXtranWaveformDataEntity>) (id => new DmsXtranWaveformDataEntity(id)), (IPersistedElementDefinition) DmsXtranDataEntity.PersistanceDefinition);
+    public static readonly PersistedElementDefinition<DmsXtranWaveformDataEntity> PersistanceDefinition = new PersistedElementDefinition<DmsXtranWaveformDataEntity>(StringTable.Get(27354), new IPropertyDefinition<DmsXtranWaveformDataEntity>[0], id => new DmsXtranWaveformDataEntity(id), DmsXtranDataEntity.PersistanceDefinition);
 
     protected override ConfigurationNodeType NodeType => DmsConfigurationNodeTypeProvider.DmsXtranWaveformDataEntity;
 
@@ -40,14 +40,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       get
       {
         if (this._waveformPointDataEntity == null)
-          this._waveformPointDataEntity = new WaveformPointDataEntity((IWaveformDataEntity) this);
+          this._waveformPointDataEntity = new WaveformPointDataEntity(this);
         return this._waveformPointDataEntity;
       }
     }
 
     public override IEnumerable<IBooleanEntity> BooleanEntities => Enumerable.Empty<IBooleanEntity>();
 
-    public override IElementDefinition ElementDefinition => (IElementDefinition) DmsXtranWaveformDataEntity.PersistanceDefinition;
+    public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
     /// <summary>
     /// -1 marks a missing parent.
@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
       get
       {
         if (this.Sampling == null || this.Sampling.Rate.Equals(0.0f))
-          return (PhysicalValue) null;
+          return null;
         Unit unit;
         switch (this.Sampling.Mode)
         {
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Only value-based and order-based modes have a time unit.
             throw new NotSupportedException();
         }
-        return new PhysicalValue((float) this.PointCount * 1f / this.Sampling.Rate, unit, true);
+        return new PhysicalValue(PointCount * 1f / this.Sampling.Rate, unit, true);
       }
     }
 
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
     public override PhysicalQuantity PhysicalQuantity => this.WaveformParent?.PhysicalQuantity;
 
-    public override Rectifier MeasuredDataRectifier => (Rectifier) null;
+    public override Rectifier MeasuredDataRectifier => null;
 
     public override IPoint Point => this.WaveformParent?.Point;
 
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     /// </summary>
     public override IEnumerable<IDataEntity> SubEntities
     {
-      get => (IEnumerable<IDataEntity>) new WaveformPointDataEntity[1]
+      get => new WaveformPointDataEntity[1]
       {
         this.WaveformPointDataEntity
       };
@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
     {
       // BooleanEntities is empty, so this adds nothing; it is kept in the same shape as the other
       // entities.
-      list.AddRange(this.BooleanEntities.OfType<TBooleanEntity>().Where<TBooleanEntity>((Func<TBooleanEntity, bool>) (input => filter == null || filter(input))));
+      list.AddRange(this.BooleanEntities.OfType<TBooleanEntity>().Where<TBooleanEntity>(input => filter == null || filter(input)));
     }
 
     /// <summary>

@@ -282,11 +282,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // mm gives 0.1 / 0.001 = 100. A zero denominator makes the decimal division throw
             // DivideByZeroException.
             decimal nominalSensitivity =
-                (decimal)((PhysicalValue)inputChannel.SensitivityElectricalValue.ConvertToReference(false)).Value /
-                (decimal)((PhysicalValue)new PhysicalValue(1, inputChannel.SensitivityPhysicalUnit, true).ConvertToReference(false)).Value;
+                (decimal)inputChannel.SensitivityElectricalValue.ConvertToReference(false).Value /
+                (decimal)new PhysicalValue(1, inputChannel.SensitivityPhysicalUnit, true).ConvertToReference(false).Value;
             // The input range is converted from electrical to physical units through the
             // sensitivity. In the example above, a 10 V range divided by 100 gives 0.1.
-            decimal range = (decimal)((PhysicalValue)inputChannel.InputRange.ConvertToReference()).Value / nominalSensitivity;
+            decimal range = (decimal)inputChannel.InputRange.ConvertToReference().Value / nominalSensitivity;
 
             writer.WriteStartElement("DynamicInputChannel");
             writer.WriteAttributeString("ChannelId", XtranDeviceReference.GetChannelId(inputChannel));
@@ -342,8 +342,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // This uses the same sensitivity derivation as the dynamic channel, but no input range
             // is written for auxiliary channels.
             decimal nominalSensitivity =
-                (decimal)((PhysicalValue)inputChannel.SensitivityElectricalValue.ConvertToReference(false)).Value /
-                (decimal)((PhysicalValue)new PhysicalValue(1, inputChannel.SensitivityPhysicalUnit, true).ConvertToReference(false)).Value;
+                (decimal)inputChannel.SensitivityElectricalValue.ConvertToReference(false).Value /
+                (decimal)new PhysicalValue(1, inputChannel.SensitivityPhysicalUnit, true).ConvertToReference(false).Value;
 
             writer.WriteStartElement("AuxiliaryInputChannel");
             writer.WriteAttributeString("ChannelId", XtranDeviceReference.GetChannelId(inputChannel));
@@ -472,7 +472,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             writer.WriteEndElement();
             writer.WriteEndElement();
             writer.WriteStartElement("Extractions");
-            foreach (DmsXtranTimeDomainExtraction extraction in processingBlock.SecondaryPath.TimeDomainExtractions.Where((Func<DmsXtranTimeDomainExtraction, bool>)IsUsable))
+            foreach (DmsXtranTimeDomainExtraction extraction in processingBlock.SecondaryPath.TimeDomainExtractions.Where(IsUsable))
             {
                 WriteForDevice(extraction, writer, evolution);
             }
@@ -718,7 +718,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
             writer.WriteStartElement("SpeedReference");
             writer.WriteAttributeString("UsedProcessingBlockID", USED_PROCESSING_BLOCK_SPEED_REFERENCE_BLOCK_ID);
-            WriteForDevice(((DmsXtranScalarDataEntity)speedReference), writer, evolution, includeAlarm, useConfiguredRealTimeNetworkBroadcast);
+            WriteForDevice(speedReference, writer, evolution, includeAlarm, useConfiguredRealTimeNetworkBroadcast);
             writer.WriteEndElement();
             }
 
@@ -882,7 +882,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                     {
                         throw new InvalidOperationException("The position extraction gap and the sensitivity of the sensor do not share the same unit group. This configuration cannot be written to device.");
                     }
-                    return new PhysicalValue(dynamicGapRef.Value / ((PhysicalValue)sensitivity.ConvertToReference()).Value, positionExtraction.ExtractionParent.SensitivityPhysicalUnit, true);
+                    return new PhysicalValue(dynamicGapRef.Value / sensitivity.ConvertToReference().Value, positionExtraction.ExtractionParent.SensitivityPhysicalUnit, true);
                 case DmsXtranPositionExtractionGapType.PhysicalValue:
                     return positionExtraction.Gap;
                 default:
@@ -924,7 +924,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 writer.WriteAttributeString("SpeedReferenceID", XtranDeviceReference.GetProcessingBlockId(smaxEntity.DualShaftRelativeProcessingBlock.SpeedReference.ProcessingBlock as DmsXtranTachoProcessingBlock));
             }
             // The XY angle is sent in radians.
-            writer.WriteAttributeString("XOffsetAngle", ((PhysicalValue)smaxEntity.DualShaftRelativeProcessingBlock.ComputeXyAngle().ConvertTo(SystemUnitsProvider.Units.Radian)).Value);
+            writer.WriteAttributeString("XOffsetAngle", smaxEntity.DualShaftRelativeProcessingBlock.ComputeXyAngle().ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
             writer.WriteStartElement("SpeedReference");
             if (smaxEntity.DualShaftRelativeProcessingBlock.SpeedReference != null)
@@ -961,7 +961,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 writer.WriteAttributeString("SpeedReferenceID", XtranDeviceReference.GetProcessingBlockId(xyEntity.DualShaftRelativeProcessingBlock.SpeedReference.ProcessingBlock as DmsXtranTachoProcessingBlock));
             }
-            writer.WriteAttributeString("XOffsetAngle", ((PhysicalValue)xyEntity.DualShaftRelativeProcessingBlock.ComputeXyAngle().ConvertTo(SystemUnitsProvider.Units.Radian)).Value);
+            writer.WriteAttributeString("XOffsetAngle", xyEntity.DualShaftRelativeProcessingBlock.ComputeXyAngle().ConvertTo(SystemUnitsProvider.Units.Radian).Value);
 
             writer.WriteStartElement("SpeedReference");
             if (xyEntity.DualShaftRelativeProcessingBlock.SpeedReference != null)
@@ -1157,14 +1157,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // The curve starts at the smallest lower limit, and each segment then carries its
             // upper limit and coefficient, numbered from 0. For example, limits 10..20 and 20..40
             // give a start of 10, then segment 0 with limit 20 and segment 1 with limit 40.
-            writer.WriteAttributeString("StartAdaptiveLimitCurve", ((PhysicalValue)limits.First().LowerLimit.ConvertToReference()).Value);
+            writer.WriteAttributeString("StartAdaptiveLimitCurve", limits.First().LowerLimit.ConvertToReference().Value);
 
             for (int i = 0; i < limits.Length; i++)
             {
                 writer.WriteStartElement("Segment");
                 writer.WriteAttributeString("value", i);
                 writer.WriteAttributeString("Coeff", limits[i].Coefficient);
-                writer.WriteAttributeString("AlarmLimit", ((PhysicalValue)limits[i].UpperLimit.ConvertToReference()).Value);
+                writer.WriteAttributeString("AlarmLimit", limits[i].UpperLimit.ConvertToReference().Value);
 
                 writer.WriteEndElement();
             }
@@ -1206,7 +1206,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
             // The output sensitivity is volts per physical unit in reference units, computed as at
             // the inputs.
-            float sensitivity = ((PhysicalValue)dacOutput.SensitivityElectricalValue.ConvertToReference()).Value / ((PhysicalValue)new PhysicalValue(1, dacOutput.SensitivityPhysicalUnit, true).ConvertToReference()).Value;
+            float sensitivity = dacOutput.SensitivityElectricalValue.ConvertToReference().Value / new PhysicalValue(1, dacOutput.SensitivityPhysicalUnit, true).ConvertToReference().Value;
             if (dacOutput.OutputType == DmsXtranAnalogOutputType.Dc)
             {
                 var dataEntity = dacOutput.DcInput.DataEntity;
@@ -1219,7 +1219,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 }
             }
             writer.WriteAttributeString("Sensitivity", sensitivity);
-            writer.WriteAttributeString("Offset", ((PhysicalValue)dacOutput.Offset.ConvertToReference()).Value);
+            writer.WriteAttributeString("Offset", dacOutput.Offset.ConvertToReference().Value);
 
             switch (dacOutput.OutputType)
             {

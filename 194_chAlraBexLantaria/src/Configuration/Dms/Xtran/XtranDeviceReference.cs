@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran {
         return (Byte)(index + TACHO_ID_DELTA);
             // DC blocks take a fixed id of 4, whatever their index.
             if (inputChannel is DmsXtranDcInputChannel)
-                return (Byte) DC_INPUT_CHANNEL_ID;
+                return DC_INPUT_CHANNEL_ID;
             throw new NotSupportedException();
     }
 

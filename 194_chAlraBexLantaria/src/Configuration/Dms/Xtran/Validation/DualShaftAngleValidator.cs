@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Validation
             // other and from each other's opposite direction. For example, with a 45-degree
             // minimum, orientations of 0 and 170 fail, since 170 lies 10 degrees from 180.
             var shorterDifferenceWithOffset = GetShorterAngleDifference(otherSensorOrientation, sensorOrientation, new AngleValue(-180, SystemUnitsProvider.Units.Degree, AngleConvention.ReferenceConvention));            
-            return (PhysicalValue)shorterDifference >= m_minimumDistance && (PhysicalValue)shorterDifferenceWithOffset >= m_minimumDistance;
+            return shorterDifference >= m_minimumDistance && shorterDifferenceWithOffset >= m_minimumDistance;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran.Validation {
       // as the block, compared with Object.Equals.
       var inputChannel = propertyGetter(validable);
 
-      return inputChannel == null || Object.Equals(((DmsXtranProcessingBlock)validable).Module, inputChannel.Module);
+      return inputChannel == null || Object.Equals(validable.Module, inputChannel.Module);
     }
   }
 }

@@ -70,7 +70,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmsi.CommunicationInterface.Goose.Re
                             register => register.IsTimeStampEnable,
                             (register, isTimeStampEnable) => register.IsTimeStampEnable = isTimeStampEnable)
                     }
-                    , id => new GooseScalarComponentRegister(id) as GooseScalarComponentRegister
+                    , id => new GooseScalarComponentRegister(id)
                     , GooseFloatRegister.PersistanceDefinition);
 
         /// <summary>
