@@ -42,9 +42,9 @@ internal class FilteredOrbitDataReader : XnpFilterOrbitDataReader
 		LantariaPolarValue xValue = xVectorItem.Value;
 		LantariaPolarValue yValue = yVectorItem.Value;
 		// Speed is read from the X item only; the Y item's speed is ignored.
-		float? speed = (xDataItem.IsSpeedAvailable ? new float?(xDataItem.Speed) : ((float?)null));
+		float? speed = (xDataItem.IsSpeedAvailable ? new float?(xDataItem.Speed) : null);
 		// The orbit counts as measured only when both axes have a measurement, and the flags of
 		// the two axes are OR-ed so that a flag set on either axis carries over.
-		return new DmsFilteredOrbitDataItem((IDmsFilteredOrbitDataEntity)dataEntity, timestamp, xDataItem.HasMeasurement && yDataItem.HasMeasurement, xValue.Amplitude, xValue.Phase, yValue.Amplitude, yValue.Phase, speed, ((DmsDataItem)xVectorItem).Flags | ((DmsDataItem)yVectorItem).Flags);
+		return new DmsFilteredOrbitDataItem((IDmsFilteredOrbitDataEntity)dataEntity, timestamp, xDataItem.HasMeasurement && yDataItem.HasMeasurement, xValue.Amplitude, xValue.Phase, yValue.Amplitude, yValue.Phase, speed, xVectorItem.Flags | yVectorItem.Flags);
 	}
 }

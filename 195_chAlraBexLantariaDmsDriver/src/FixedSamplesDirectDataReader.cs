@@ -49,7 +49,7 @@ internal class FixedSamplesDirectDataReader : XnpFixedSamplesDirectDataReader
 		// Controller events are wired only after the channel map is filled, so this call must stay
 		// after the loop.
 		base.InitializeEntityControllerEvents();
-		DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance($"{"LANTARIA Server"} {"Dms Driver"}", string.Format(PerformanceCounters.CounterInstanceNamePattern, ((IConfigurationNode)device).Name), (double?)null, (double?)null);
+		DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance($"{"LANTARIA Server"} {"Dms Driver"}", string.Format(PerformanceCounters.CounterInstanceNamePattern, device.Name), null, null);
 	}
 
 	public override void Dispose()
@@ -62,7 +62,7 @@ internal class FixedSamplesDirectDataReader : XnpFixedSamplesDirectDataReader
 
 	protected override string GetDataPacketDescription(IXnpSocket socket, DataClassId dataClassId)
 	{
-		return GetPacketDescription.Execute(socket, dataClassId, ((IConfigurationNode)base.Device).Name);
+		return GetPacketDescription.Execute(socket, dataClassId, Device.Name);
 	}
 
 	protected override IEnumerable<DirectDataAvailability> GetDirectDataAvailability(IXnpSocket socket, IEnumerable<byte> channels)
@@ -75,13 +75,13 @@ internal class FixedSamplesDirectDataReader : XnpFixedSamplesDirectDataReader
 		// Only entries with status 1 and a positive span (To later than From) are kept; an entry
 		// whose To equals From yields no data. ToList runs the device query once, here, rather
 		// than on each enumeration.
-		return (from e in ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectDataAvailability.GetDirectDataAvailability.Execute(socket, channels, ((IConfigurationNode)base.Device).Name)
+		return (from e in ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectDataAvailability.GetDirectDataAvailability.Execute(socket, channels, Device.Name)
 			where e.StatusId == 1 && e.To.Time.Ticks - e.From.Time.Ticks > 0
 			select new DirectDataAvailability(e.From, e.To, e.ChannelId)).ToList();
 	}
 
 	protected override IEnumerable<XnpMessage> GetDirectData(IXnpSocket socket, XnpDateTime timestamp, uint numberOfSamples, byte channelId)
 	{
-		return ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData.GetDirectData.Execute(socket, timestamp, numberOfSamples, channelId, ((IConfigurationNode)base.Device).Name);
+		return ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData.GetDirectData.Execute(socket, timestamp, numberOfSamples, channelId, Device.Name);
 	}
 }

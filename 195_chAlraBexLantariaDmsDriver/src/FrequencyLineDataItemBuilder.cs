@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 var dataItem = new DmsFrequencyLineDataItem(_entity, timeStamp,
                     referenceValue.HasValue&&_frequency.Value.HasValue
                         ? new LantariaFrequencyLineValue(referenceValue.Value, _frequency.Value.Value)
-                        : (LantariaFrequencyLineValue?)null, flags,speed); 
+                        : null, flags,speed); 
                 // The item takes the worse severity of its two parts.
                 dataItem.SeverityLevel = GetSeverityLevel(Max(severity,_frequency.Severity));
                 // Clearing the stored part makes the next pair start fresh. If amplitude arrives
@@ -75,7 +75,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 var dataItem = new DmsFrequencyLineDataItem(_entity, timeStamp,
                     referenceValue.HasValue&&_amplitude.Value.HasValue
                         ? new LantariaFrequencyLineValue(_amplitude.Value.Value, referenceValue.Value)
-                        : (LantariaFrequencyLineValue?)null, flags, speed);
+                        : null, flags, speed);
                 dataItem.SeverityLevel = GetSeverityLevel(Max(severity,_amplitude.Severity));
                 _amplitude = null;
                 return dataItem;

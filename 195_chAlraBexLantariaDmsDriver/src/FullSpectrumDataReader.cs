@@ -36,10 +36,10 @@ internal class FullSpectrumDataReader : XnpFullSpectrumDataReader
 		}
 		// Only active entities are read.
 		foreach (IDmsFullSpectrumDataEntity item in from p in device.GetEntities<IDmsFullSpectrumDataEntity>()
-			where ((IConfigurationValidable)p.Value).IsActive
+			where p.Value.IsActive
 			select p.Value)
 		{
-			if (!dataProviderEntityControllersProvider.TryGetEntityController(((IDataEntity)item).Identifier, out var entityController))
+			if (!dataProviderEntityControllersProvider.TryGetEntityController(item.Identifier, out var entityController))
 			{
 				_logger.Error("Cannot get provider for entity " + item.Name);
 				continue;

@@ -38,7 +38,7 @@ internal class OrbitDataReader : XnpOrbitDataReader
 		}
 		// Only active entities are read.
 		foreach (DmsXtranOrbitDataEntity item in from p in device.GetEntities<DmsXtranOrbitDataEntity>()
-			where ((ConfigurationNodeBase)p.Value).IsActive
+			where p.Value.IsActive
 			select p.Value)
 		{
 			if (!dataProviderEntityControllersProvider.TryGetEntityController(item.Identifier, out var entityController))

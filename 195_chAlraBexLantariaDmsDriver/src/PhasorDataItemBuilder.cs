@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 var dataItem = new DmsPhasorDataItem(_entity, timeStamp,
                     referenceValue.HasValue&&_phase.Value.HasValue&&_frequency.Value.HasValue
                         ? new LantariaPhasorValue(referenceValue.Value, _phase.Value.Value,_frequency.Value.Value)
-                        : (LantariaPhasorValue?)null, flags,speed);
+                        : null, flags,speed);
                 // Severity is the highest of the three parts.
                 dataItem.SeverityLevel = GetSeverityLevel(Max(severity,_phase.Severity,_frequency.Severity));
                 // Both stored parts are cleared so the next triple starts empty.
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 var dataItem = new DmsPhasorDataItem(_entity,timeStamp,
                     referenceValue.HasValue&&_amplitude.Value.HasValue&&_frequency.Value.HasValue
                         ? new LantariaPhasorValue(_amplitude.Value.Value, referenceValue.Value,_frequency.Value.Value)
-                        : (LantariaPhasorValue?)null,                flags,speed);
+                        : null,                flags,speed);
                 dataItem.SeverityLevel = GetSeverityLevel(Max(severity,_amplitude.Severity,_frequency.Severity));
                 _amplitude = null;
                 _frequency = null;
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                 var dataItem = new DmsPhasorDataItem(_entity,timeStamp,
                     referenceValue.HasValue&&_amplitude.Value.HasValue&&_phase.Value.HasValue
                         ? new LantariaPhasorValue(_amplitude.Value.Value, _phase.Value.Value,referenceValue.Value)
-                        : (LantariaPhasorValue?)null,                flags,speed);
+                        : null,                flags,speed);
                 dataItem.SeverityLevel = GetSeverityLevel(Max(severity,_amplitude.Severity,_phase.Severity));
                 _amplitude = null;
                 _phase = null;

@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                     referenceValue.HasValue && _angle.Value.HasValue
                         ? new LantariaPolarValue(referenceValue.Value,
                             ComputeAbsolutePosition(_angle.Value.Value))
-                        : (LantariaPolarValue?)null, flags,speed);
+                        : null, flags,speed);
                 
                 item.SeverityLevel = GetSeverityLevel(Max(severity,_angle.Severity));
                 // Only the stored counterpart needs clearing, because the current part was never
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
                     referenceValue.HasValue && _amplitude.Value.HasValue
                         ? new LantariaPolarValue(_amplitude.Value.Value,
                             ComputeAbsolutePosition(referenceValue.Value))
-                        : (LantariaPolarValue?)null, flags,speed);
+                        : null, flags,speed);
                 item.SeverityLevel = GetSeverityLevel(Max(severity,_amplitude.Severity));
                 _amplitude = null;
                 return item;
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
         /// </summary>
         private float ComputeAbsolutePosition(float value)
         {
-            return (float) (((PhysicalValue) _entity.DualShaftRelativeProcessingBlock.XProcessingBlock.InputChannel.SensorOrientation.ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical))
+            return (float) (_entity.DualShaftRelativeProcessingBlock.XProcessingBlock.InputChannel.SensorOrientation.ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical)
                 .ConvertValueTo(SystemUnitsProvider.Units.Radian)
                             + value) % (float)(2 * Math.PI);
                

@@ -48,7 +48,7 @@ internal class SeamlessDirectDataReader : XnpSeamlessDirectDataReader
 		}
 		// Events are wired only after the channel map is complete.
 		base.InitializeEntityControllerEvents();
-		DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance($"{"LANTARIA Server"} {"Dms Driver"}", string.Format(PerformanceCounters.CounterInstanceNamePattern, ((IConfigurationNode)device).Name), (double?)null, (double?)null);
+		DataItemsWrittenPerSecondPerformanceCounter = PerformanceCounters.CounterCreator.CreateCounterInstance($"{"LANTARIA Server"} {"Dms Driver"}", string.Format(PerformanceCounters.CounterInstanceNamePattern, device.Name), null, null);
 	}
 
 	public override void Dispose()
@@ -61,7 +61,7 @@ internal class SeamlessDirectDataReader : XnpSeamlessDirectDataReader
 
 	protected override string GetDataPacketDescription(IXnpSocket socket, DataClassId dataClassId)
 	{
-		return GetPacketDescription.Execute(socket, dataClassId, ((IConfigurationNode)base.Device).Name);
+		return GetPacketDescription.Execute(socket, dataClassId, Device.Name);
 	}
 
 	protected override IEnumerable<DirectDataAvailability> GetDirectDataAvailability(IXnpSocket socket, IEnumerable<byte> channels, IEnumerable<byte> tachoChannels)
@@ -74,14 +74,14 @@ internal class SeamlessDirectDataReader : XnpSeamlessDirectDataReader
 		}
 		// Waveform and tacho channels go to the device in one availability query. Only entries
 		// with status 1 and a positive span are kept, and the result is materialised here.
-		return (from e in ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectDataAvailability.GetDirectDataAvailability.Execute(socket, channels.ToList().Concat(tachoChannels).ToList(), ((IConfigurationNode)base.Device).Name)
+		return (from e in ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectDataAvailability.GetDirectDataAvailability.Execute(socket, channels.ToList().Concat(tachoChannels).ToList(), Device.Name)
 			where e.StatusId == 1 && e.To.Time.Ticks - e.From.Time.Ticks > 0
 			select new DirectDataAvailability(e.From, e.To, e.ChannelId)).ToList();
 	}
 
 	protected override IEnumerable<XnpMessage> GetDirectData(IXnpSocket socket, XnpDateTime timestamp, TimeSpan duration, byte channelId)
 	{
-		return ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData.GetDirectData.Execute(socket, timestamp, duration, channelId, ((IConfigurationNode)base.Device).Name);
+		return ch.AlraBex.Lantaria.Dms.Xnp.Xtran.MainService.GetDirectData.GetDirectData.Execute(socket, timestamp, duration, channelId, Device.Name);
 	}
 
 	protected override IEnumerable<XnpMessage> GetTachoDirectData(IXnpSocket socket, XnpDateTime timestamp, TimeSpan duration, byte channelId)

@@ -176,11 +176,11 @@ internal class SpectrumDataParser : DataParser, IXnpDynamicDataParser
 
             // The amplitude block only has to fit inside the section. It may be followed by other
             // data, unlike the phase block.
-            if ((long)amplitudeOffset + (long)nbPoints * 4 > amplitudeData.Length)
+            if (amplitudeOffset + (long)nbPoints * 4 > amplitudeData.Length)
             {
                 throw new ArgumentException(
                     "Source byte array is too small with respect to given amplitude start index and number of points, " +
-                    $"available:{amplitudeData.Length - (long)amplitudeOffset} expected:{(long)nbPoints * 4}", nameof(sectionCollection));
+                    $"available:{amplitudeData.Length - amplitudeOffset} expected:{(long)nbPoints * 4}", nameof(sectionCollection));
             }
 
             unsafe

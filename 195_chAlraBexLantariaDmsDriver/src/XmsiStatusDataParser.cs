@@ -99,8 +99,8 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 		/// </summary>
 		private bool TryGetProfiSafePortOkIdentifier(int portId, out ILantariaStateEntityIdentifier identifier)
 		{
-			DmsXmsiPort port = (DmsXmsiPort) ((DmsXmsiModule) Device).CommunicationInterfaces.
-				OfType<DmsXmsiProfibusPort>().FirstOrDefault(p => p.PortId == portId);
+			DmsXmsiPort port = ((DmsXmsiModule)Device).CommunicationInterfaces.
+                OfType<DmsXmsiProfibusPort>().FirstOrDefault(p => p.PortId == portId);
 			if (port != null)
 			{
 				if (StateEntityReference[port.GetStateEntity(DmsStatesDefinitionProvider.ProfiSafePortOk.Definition.Id)]
@@ -120,8 +120,8 @@ namespace ch.AlraBex.Lantaria.Dms.Driver
 		/// </summary>
 		private bool TryGetFieldbusPortLinkStatusIdentifier(int portId, out ILantariaStateEntityIdentifier identifier)
 		{
-			DmsXmsiPort port = (DmsXmsiPort) ((DmsXmsiModule) Device).CommunicationInterfaces.OfType<DmsXmsiModbusPort>()
-				.FirstOrDefault(p => p.PortId == portId);
+			DmsXmsiPort port = ((DmsXmsiModule)Device).CommunicationInterfaces.OfType<DmsXmsiModbusPort>()
+                .FirstOrDefault(p => p.PortId == portId);
 			if (port != null)
 			{
 				if (
