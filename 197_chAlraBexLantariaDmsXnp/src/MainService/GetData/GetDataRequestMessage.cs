@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetData
                 throw new ArgumentNullException(global::StringTable.Get(23611));
             }
             CommandResponseId = (ushort)CommandId.GetData;
-            StatusId = (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
+            StatusId = Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
             // Layout: a 4-byte count, then 8 bytes per timestamp (seconds, then nanoseconds); 3
             // timestamps give 4 + 24 = 28 bytes.
             byte[] array = new byte[4 + 8 * timestamps.Count()];

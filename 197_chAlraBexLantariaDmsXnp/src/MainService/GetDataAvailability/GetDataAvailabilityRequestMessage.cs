@@ -16,7 +16,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetDataAvailability
         public GetDataAvailabilityRequestMessage(ch.AlraBex.Lantaria.Xnp.V2.DataClassId classId, IEnumerable<byte> channelIds, XnpDateTime from, XnpDateTime to)
         {
             CommandResponseId = (ushort)CommandId.GetDataAvailability;
-            StatusId = (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
+            StatusId = XnpGlobalStatus.REQUEST;
             // Four 4-byte values in order: from seconds, from nanoseconds, to seconds, to
             // nanoseconds.
             byte[] array = new byte[16];

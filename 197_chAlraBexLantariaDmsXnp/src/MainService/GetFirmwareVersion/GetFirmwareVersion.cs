@@ -13,7 +13,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             GetFirmwareVersionResponseMessage responseMessage = tcpSocket.ExecuteRequest<GetFirmwareVersionResponseMessage>(new GetFirmwareVersionRequestMessage());
             // Any status other than Ok throws, so a caller never gets versions from a failed
             // reply.
-            if (responseMessage.StatusId == (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS)
+            if (responseMessage.StatusId == Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS)
             {
                 return responseMessage.DeviceVersions;
             }
@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
         public GetFirmwareVersionRequestMessage()
         {
             CommandResponseId = (ushort)CommandId.GetFirmwareVersion;
-            StatusId = (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
+            StatusId = Lantaria.Xnp.V2.XnpGlobalStatus.REQUEST;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
         {
             get
             {
-                if (StatusId == (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS)
+                if (StatusId == XnpGlobalStatus.SUCCESS)
                 {
                     if (m_configurationParsedSuccessfully)
                     {
@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Dms.Xnp.MainService.GetFirmwareVersion
             CommandResponseId = (ushort)CommandId.GetFirmwareVersion;
             // When the status is Ok but there is no 8-bit section, the parsed flag stays false and
             // reading DeviceVersions throws.
-            if (StatusId == (ushort)global::ch.AlraBex.Lantaria.Xnp.V2.XnpGlobalStatus.SUCCESS && Sections.Contains(XnpWordSize.Word8))
+            if (StatusId == XnpGlobalStatus.SUCCESS && Sections.Contains(XnpWordSize.Word8))
             {
                 // The 8-bit section holds the version text; trailing zero bytes are stripped
                 // before it is parsed.
