@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
     public string CurrentAcknowledgmentUserName
     {
       get => m_cmbAcknowledgedby.EditValue as string;
-      set => m_cmbAcknowledgedby.EditValue = (object) value;
+      set => m_cmbAcknowledgedby.EditValue = value;
     }
 
     /// <summary>
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
         m_cmbEditAcknowledgedby.Items.Clear();
         if (value == null)
           return;
-        m_cmbEditAcknowledgedby.Items.AddRange((object[]) value.ToArray<string>());
+        m_cmbEditAcknowledgedby.Items.AddRange(value.ToArray<string>());
       }
     }
 
@@ -196,22 +196,22 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
         Name = Text,
         Visible = true
       };
-      barManager.Bars.Add((DevExpress.XtraBars.Bar) this);
+      barManager.Bars.Add(this);
       barManager.Categories.Add(m_eventsCategory);
-      barManager.Items.Add((BarItem) m_btnNewUserEvent);
-      barManager.Items.Add((BarItem) m_btnDeleteEvent);
+      barManager.Items.Add(m_btnNewUserEvent);
+      barManager.Items.Add(m_btnDeleteEvent);
       if (enableShowFilter)
-        barManager.Items.Add((BarItem) m_btnShowFilter);
+        barManager.Items.Add(m_btnShowFilter);
       if (enableNavigation)
       {
-        barManager.Items.Add((BarItem) m_btnPrevious);
-        barManager.Items.Add((BarItem) m_btnNext);
+        barManager.Items.Add(m_btnPrevious);
+        barManager.Items.Add(m_btnNext);
       }
-      barManager.Items.Add((BarItem) m_btnAcknowledgeEvent);
-      barManager.Items.Add((BarItem) m_cmbAcknowledgedby);
+      barManager.Items.Add(m_btnAcknowledgeEvent);
+      barManager.Items.Add(m_cmbAcknowledgedby);
       barManager.RepositoryItems.AddRange(new RepositoryItem[1]
       {
-        (RepositoryItem) m_cmbEditAcknowledgedby
+         m_cmbEditAcknowledgedby
       });
       m_btnNewUserEvent.Category = m_eventsCategory;
       m_btnDeleteEvent.Category = m_eventsCategory;
@@ -220,18 +220,18 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
       m_btnNext.Category = m_eventsCategory;
       m_btnAcknowledgeEvent.Category = m_eventsCategory;
       m_cmbAcknowledgedby.Category = m_eventsCategory;
-      LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnNewUserEvent));
-      LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnDeleteEvent));
+      LinksPersistInfo.Add(new LinkPersistInfo(m_btnNewUserEvent));
+      LinksPersistInfo.Add(new LinkPersistInfo(m_btnDeleteEvent));
       if (enableShowFilter)
-        LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnShowFilter));
+        LinksPersistInfo.Add(new LinkPersistInfo(m_btnShowFilter));
       if (enableNavigation)
       {
-        LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnPrevious));
-        LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnNext));
+        LinksPersistInfo.Add(new LinkPersistInfo(m_btnPrevious));
+        LinksPersistInfo.Add(new LinkPersistInfo(m_btnNext));
       }
-      LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnAcknowledgeEvent, true));
-      LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_cmbAcknowledgedby));
-      LinksPersistInfo.Add(new LinkPersistInfo((BarItem) m_btnPopup));
+      LinksPersistInfo.Add(new LinkPersistInfo(m_btnAcknowledgeEvent, true));
+      LinksPersistInfo.Add(new LinkPersistInfo(m_cmbAcknowledgedby));
+      LinksPersistInfo.Add(new LinkPersistInfo(m_btnPopup));
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
     /// </summary>
     private void UpdatePopupEnabled()
     {
-      this.m_btnPopup.Glyph = this.DisplayPopup ? (Image) this.m_popupImageList.Images[1] : (Image) this.m_popupImageList.Images[0];
+      this.m_btnPopup.Glyph = this.DisplayPopup ? this.m_popupImageList.Images[1] : this.m_popupImageList.Images[0];
     }
 
     /// <summary>
@@ -260,16 +260,16 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
       this.m_btnShowFilter.Enabled = this.m_showFilterEnabled && this.IsConnected;
       // Stays null while connected, which clears any earlier disconnected tooltip from all six
       // buttons below.
-      SuperToolTip superToolTip = (SuperToolTip) null;
+      SuperToolTip superToolTip = null;
       if (!this.IsConnected)
       {
         superToolTip = new SuperToolTip();
         ToolTipItem toolTipItem = new ToolTipItem()
         {
           Text = $"{Resources.Message_OptionDisabledBase}{"\r\n"}{Resources.Message_DisabledNoConnection}",
-          Image = (Image) this.m_toolTipIcon
+          Image = m_toolTipIcon
         };
-        superToolTip.Items.Add((BaseToolTipItem) toolTipItem);
+        superToolTip.Items.Add(toolTipItem);
       }
       // One SuperToolTip instance is shared by all six buttons. The popup button and the combo
       // never get it.
@@ -286,7 +286,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
       EventHandler newUserEventClick = this.NewUserEventClick;
       if (newUserEventClick == null)
         return;
-      newUserEventClick(sender, (EventArgs) e);
+      newUserEventClick(sender, e);
     }
 
     private void OnDeleteClick(object sender, ItemClickEventArgs e)
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
       EventHandler deleteClick = this.DeleteClick;
       if (deleteClick == null)
         return;
-      deleteClick(sender, (EventArgs) e);
+      deleteClick(sender, e);
     }
 
     private void OnShowFilterClick(object sender, ItemClickEventArgs e)
@@ -302,7 +302,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
       EventHandler showFilterClick = this.ShowFilterClick;
       if (showFilterClick == null)
         return;
-      showFilterClick(sender, (EventArgs) e);
+      showFilterClick(sender, e);
     }
 
     /// <summary>

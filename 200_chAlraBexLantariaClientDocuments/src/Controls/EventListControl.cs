@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
                 // The icon shape comes from SeverityTo cast to SeverityLevel, and its colour comes
                 // from SeverityTo as well. Both come from the level the alarm changed to, not from
                 // the base Level.
-                var newLevel = (SeverityLevel)alarmEvent.SeverityTo;
+                var newLevel = alarmEvent.SeverityTo;
                 return newLevel.GetIcon(alarmEvent.SeverityTo.GetColor());
             }
 
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
             /// <value>
             /// <c>true</c> if acknowledged; otherwise, <c>false</c>.
             /// </value>
-            public bool? Acknowledged => _acknowledgement ? true : (EventItem.IsAcknowledgeable ? (bool?)false : null);
+            public bool? Acknowledged => _acknowledgement ? true : (EventItem.IsAcknowledgeable ? false : null);
 
             /// <summary>
             /// Gets the message.
@@ -957,19 +957,19 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Controls
             // 
             // m_eventGridView
             // 
-            this.m_eventGridView.Appearance.FocusedCell.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
-            this.m_eventGridView.Appearance.FocusedCell.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
-            this.m_eventGridView.Appearance.FocusedCell.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
+            this.m_eventGridView.Appearance.FocusedCell.BackColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
+            this.m_eventGridView.Appearance.FocusedCell.BackColor2 = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
+            this.m_eventGridView.Appearance.FocusedCell.BorderColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
             this.m_eventGridView.Appearance.FocusedCell.Options.UseBackColor = true;
             this.m_eventGridView.Appearance.FocusedCell.Options.UseBorderColor = true;
-            this.m_eventGridView.Appearance.FocusedRow.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
-            this.m_eventGridView.Appearance.FocusedRow.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
-            this.m_eventGridView.Appearance.FocusedRow.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
+            this.m_eventGridView.Appearance.FocusedRow.BackColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
+            this.m_eventGridView.Appearance.FocusedRow.BackColor2 = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
+            this.m_eventGridView.Appearance.FocusedRow.BorderColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
             this.m_eventGridView.Appearance.FocusedRow.Options.UseBackColor = true;
             this.m_eventGridView.Appearance.FocusedRow.Options.UseBorderColor = true;
-            this.m_eventGridView.Appearance.SelectedRow.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
-            this.m_eventGridView.Appearance.SelectedRow.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
-            this.m_eventGridView.Appearance.SelectedRow.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
+            this.m_eventGridView.Appearance.SelectedRow.BackColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
+            this.m_eventGridView.Appearance.SelectedRow.BackColor2 = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
+            this.m_eventGridView.Appearance.SelectedRow.BorderColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(192)), ((byte)(255)));
             this.m_eventGridView.Appearance.SelectedRow.Options.UseBackColor = true;
             this.m_eventGridView.Appearance.SelectedRow.Options.UseBorderColor = true;
             this.m_eventGridView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {

@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Forms
             }
             // Resetting to the root means the user-selected point starts from the root until
             // Browse picks another node.
-            this._selectedNode = ((ConfigurationNode)this._activeConfiguration).Root;
+            this._selectedNode = _activeConfiguration.Root;
             this._entitySelectionTreeList.CollapseAll();
             // This clears the tree's previous pick so the selection dialog reopens with nothing
             // selected.
@@ -394,7 +394,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Forms
             {
                 // NULL_CHARACTER means there is no source to read a node from. A null node instead
                 // yields Resources.Missing.
-                return _activeConfiguration == null ? NULL_CHARACTER : FormatConfigurationNodeAsString(((ConfigurationNode)this._activeConfiguration).Root, view);
+                return _activeConfiguration == null ? NULL_CHARACTER : FormatConfigurationNodeAsString(_activeConfiguration.Root, view);
             }
 
             if (this.m_optSamePoint.Checked)
@@ -544,7 +544,7 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList.Forms
                 // Each branch returns the first user-generated entity whose data domain matches
                 // the combo, or null when the node has none. Unboxing the combo's SelectedItem
                 // requires a data domain to be selected.
-                return ((ConfigurationNode)_activeConfiguration).Root.EventEntities.OfType<ILantariaUserGeneratedEventEntity>().FirstOrDefault(e => e.DataDomain == (DataDomain)this.m_cmbDataDomain.SelectedItem);
+                return _activeConfiguration.Root.EventEntities.OfType<ILantariaUserGeneratedEventEntity>().FirstOrDefault(e => e.DataDomain == (DataDomain)this.m_cmbDataDomain.SelectedItem);
             }
             
             if (this.m_optSamePoint.Checked)
