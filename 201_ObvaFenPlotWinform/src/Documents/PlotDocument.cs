@@ -772,7 +772,7 @@ namespace ObvaFen.Plot.Winform.Documents
 			// 
 			// m_labelControlUnlicensed
 			// 
-			m_labelControlUnlicensed.Appearance.Font = new System.Drawing.Font(DevExpress.Utils.AppearanceObject.DefaultFont.FontFamily, 12.35F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
+			m_labelControlUnlicensed.Appearance.Font = new System.Drawing.Font(DevExpress.Utils.AppearanceObject.DefaultFont.FontFamily, 12.35F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			m_labelControlUnlicensed.Appearance.ForeColor = System.Drawing.Color.Gray;
 			m_labelControlUnlicensed.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
 			m_labelControlUnlicensed.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
