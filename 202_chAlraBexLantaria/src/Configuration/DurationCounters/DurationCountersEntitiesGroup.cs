@@ -202,7 +202,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
 		{
 			// In the hardware view, the owning duration counters group is the parent; other views
 			// use the base lookup.
-			return view.Equals(ConfigurationView.Hardware) ? (IConfigurationNode)DurationCountersGroup : base.GetParent(view);
+			return view.Equals(ConfigurationView.Hardware) ? DurationCountersGroup : base.GetParent(view);
 		}
 
 		protected override void GetChildren(List<IConfigurationNode> children)
