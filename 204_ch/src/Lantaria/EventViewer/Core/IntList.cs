@@ -42,7 +42,7 @@ namespace Lantaria.EventViewer.Core
                 // Doubling from a start of 16 gives capacities 16, 32, 64, keeping the amortized
                 // cost per Add constant.
                 int[] destinationArray = new int[this.count * 2];
-                Array.Copy((Array)this.items, 0, (Array)destinationArray, 0, this.count);
+                Array.Copy(items, 0, destinationArray, 0, this.count);
                 this.items = destinationArray;
             }
             this.items[this.count] = value;
@@ -53,7 +53,7 @@ namespace Lantaria.EventViewer.Core
         public int[] ToArray()
         {
             int[] destinationArray = new int[this.count];
-            Array.Copy((Array)this.items, 0, (Array)destinationArray, 0, this.count);
+            Array.Copy(items, 0, destinationArray, 0, this.count);
             return destinationArray;
         }
     }
