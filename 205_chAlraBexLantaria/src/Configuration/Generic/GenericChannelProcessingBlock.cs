@@ -109,9 +109,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
 		{
 			foreach (TEntity entity in this.Entities.OfType<TEntity>())
 			{
-				if (!entities.ContainsKey(((IIdentifiableDefinedObject)entity).Id))
+				if (!entities.ContainsKey(entity.Id))
 				{
-					entities.Add(((IIdentifiableDefinedObject)entity).Id, entity);
+					entities.Add(entity.Id, entity);
 				}
 			}
 		}

@@ -122,9 +122,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Generic
         {
             foreach (TEntity entity in Entities.OfType<TEntity>())
             {
-                if (!entities.ContainsKey(((IIdentifiableDefinedObject)entity).Id))
+                if (!entities.ContainsKey(entity.Id))
                 {
-                    entities.Add(((IIdentifiableDefinedObject)entity).Id, entity);
+                    entities.Add(entity.Id, entity);
                 }
             }
         }
