@@ -21,7 +21,7 @@ internal class IntList {
         if (count == items.Length) {
             // Capacity starts at 16 and doubles when full (16, 32, 64), so it never reaches zero.
             int[] grown = new int[count * 2];
-            System.Array.Copy((System.Array)items, 0, (System.Array)grown, 0, count);
+            System.Array.Copy(items, 0, grown, 0, count);
             items = grown;
         }
         items[count] = value;
@@ -31,7 +31,7 @@ internal class IntList {
     public int[] ToArray() {
         int[] result = new int[count];
         // Copies only the first Count values into a new array.
-        System.Array.Copy((System.Array)items, 0, (System.Array)result, 0, count);
+        System.Array.Copy(items, 0, result, 0, count);
         return result;
     }
 }
