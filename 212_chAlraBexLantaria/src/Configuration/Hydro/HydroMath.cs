@@ -388,15 +388,15 @@ public static partial class HydroMath
             poles.Add(lastPoleTemp);
         }
         
-        var configurationAngleValue = ((PhysicalValue)HydroAdapter.GetInputChannelAngleValue(waveformDataEntity)
-            .ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical)).ConvertToReference().Value;
+        var configurationAngleValue = HydroAdapter.GetInputChannelAngleValue(waveformDataEntity)
+            .ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical).ConvertToReference().Value;
         
-        var configurationAngleOfTacho = ((PhysicalValue)HydroAdapter
+        var configurationAngleOfTacho = HydroAdapter
                 .GetTachoInputChannelAngleValue(lantariaProbe.Waveform)
-                .ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical))
+                .ConvertTo(SystemUnitsProvider.AngleConventions.Mathematical)
             .ConvertToReference().Value;
         
-        var realProcessingBlockReferenceToNotchOffset = -((IHydroDataEntityParent)lantariaProbe).GetProcessingBlock()
+        var realProcessingBlockReferenceToNotchOffset = -lantariaProbe.GetProcessingBlock()
             .ReferenceToNotchOffset
             .ConvertValueTo(SystemUnitsProvider.Units.Radian);
         

@@ -240,7 +240,7 @@ public sealed class HydroPoleGapGroup : ConfigurationNode, IAlarmsOwner, IPoleGa
 
     IEnumerable<ILantariaEntity> IHydroDataEntityParent.SourcesEntities => ConcreteParent.SourcesEntities;
 
-    public IDataEntity SourceDataEntity => ((IConfigurationNode)ConcreteParent).GetChildren()
+    public IDataEntity SourceDataEntity => ConcreteParent.GetChildren()
                                                                                .OfType<HydroRotorDataEntity>()
                                                                                .FirstOrDefault();
 

@@ -171,7 +171,7 @@ public class HydroProbe : HydroProbeBase, IHydroProbe
         // The device block's children are shown under the probe only in the machinery view.
         if (view.Equals(ConfigurationView.Machinery) && HydroDeviceProcessingBlock != null)
         {
-            foreach (var child in ((IConfigurationNode)HydroDeviceProcessingBlock).GetChildren())
+            foreach (var child in HydroDeviceProcessingBlock.GetChildren())
             {
                 children.Add(child);
             }

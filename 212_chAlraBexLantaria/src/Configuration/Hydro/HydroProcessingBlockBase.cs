@@ -155,7 +155,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 			// A null layer collection contributes nothing. Only active layers are asked for
 			// entities, and each must implement IHydroDataEntityParent or the cast throws.
 			foreach (IHydroLayer layer in Layers?.ActiveElements ?? Enumerable.Empty<IHydroLayer>()) {
-				((IHydroDataEntityParent)layer).GetEntities(entities);
+                layer.GetEntities(entities);
 			}
 			((IHydroDataEntityParent)FluxProbe)?.GetEntities(entities);
 		}

@@ -103,7 +103,7 @@ public abstract class HydroShapeDataEntity : HydroWaveformDataEntity
         {
             if (_waveformPointDataEntity == null)
             {
-                _waveformPointDataEntity = new WaveformPointDataEntity((IWaveformDataEntity)this);
+                _waveformPointDataEntity = new WaveformPointDataEntity(this);
             }
 
             return _waveformPointDataEntity;
@@ -145,12 +145,12 @@ public abstract class HydroShapeDataEntity : HydroWaveformDataEntity
     /// </summary>
     public override Color GetSeverityColor(SeverityLevel level)
     {
-        return ((IAlarmsOwner)TypedSourceDataEntity).GetSeverityColor(level);
+        return TypedSourceDataEntity.GetSeverityColor(level);
     }
 
     public override string GetSeverityName(SeverityLevel level, bool appendValue)
     {
-        return ((IAlarmsOwner)TypedSourceDataEntity).GetSeverityName(level, appendValue);
+        return TypedSourceDataEntity.GetSeverityName(level, appendValue);
     }
 
     public override PhysicalQuantity GetTimePhysicalQuantity(SamplingMode samplingMode)

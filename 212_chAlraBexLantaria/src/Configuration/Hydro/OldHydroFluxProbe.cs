@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 				{
 					// Dictionary.Add throws if a pole entity's Id is already in the dictionary,
 					// for example one added by the base call.
-					entities.Add(((IIdentifiableDefinedObject)poleEntity).Id, poleEntity);
+					entities.Add(poleEntity.Id, poleEntity);
 				}
 			}
 		}
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
 		
 		public override void RemoveReference(HydroPoleGapGroupPoleDataEntity dateEntity)
 		{
-			((IConfigurationRootNode)Root).RemoveReference(dateEntity, new List<IConfigurationNode>());
+            Root.RemoveReference(dateEntity, new List<IConfigurationNode>());
 		}
 
 		protected override void CopyFrom(ConfigurationNode sourceNode, ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager cloneManager)

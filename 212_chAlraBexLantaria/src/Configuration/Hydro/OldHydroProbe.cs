@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
           // Dictionary.Add throws on a duplicate key, so no pole gap entity id may already be
           // present from base.GetEntities.
-          entities.Add(((IIdentifiableDefinedObject)dataEntity).Id, dataEntity);
+          entities.Add(dataEntity.Id, dataEntity);
         }
       }
     }
@@ -158,12 +158,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         return InputChannel.PointName;
       }
 
-      return ((ConfigurationNodeBase)this).Name;
+      return this.Name;
     }
 
     public override void RemoveReference(HydroPoleGapGroupPoleDataEntity dateEntity)
     {
-      ((IConfigurationRootNode)Root).RemoveReference((IConfigurationNode)dateEntity, new List<IConfigurationNode>());
+            Root.RemoveReference(dateEntity, new List<IConfigurationNode>());
     }
 
     protected override void CopyFrom(ConfigurationNode sourceNode, ConfigCloneManager cloneManager)
@@ -219,7 +219,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
           ValidationResultLevel.ActivationError,
           HydroValidationResultMessageProvider.WaveformAngleNotUnique,
           "0a84246d-a0e9-486c-a198-ec37d8029345",
-          new UniqueValidator<OldHydroProbe, AngleValue>(m => m.HydroLayer.Probes, p => ((ConfigurationNodeBase)p).IsActive && p.Waveform != null),
+          new UniqueValidator<OldHydroProbe, AngleValue>(m => m.HydroLayer.Probes, p => p.IsActive && p.Waveform != null),
           results);
       }
     }

@@ -176,7 +176,7 @@ public class HydroStatorShapeWaveformDataItem : HydroDynamicDataItem,
 		{
 			// The polar-waveform angle divided by 2π gives the fraction of a turn, e.g. π/2 rad
 			// gives 0.25.
-			double angleFactor = ((AngleValue)probe.ConvertTo(SystemUnitsProvider.AngleConventions.PolarWaveform)).Value / (2 * Math.PI);
+			double angleFactor = probe.ConvertTo(SystemUnitsProvider.AngleConventions.PolarWaveform).Value / (2 * Math.PI);
 			double poleNumber = processingBlock.PoleCount * angleFactor;
 
 			// Adding one half centres the position on a pole. With 40 poles and a 0.25 turn this

@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
                 if ((this.PointCountPerRotation == 0)) {
                     return default(System.Nullable<float>);
                 }
-                return ((float)(this.PointCount) / (float)(this.PointCountPerRotation));
+                return (this.PointCount / (float)(this.PointCountPerRotation));
             } }
         /// <summary>
         /// Sample spacing is the inverse of the rate, for example 2000 gives 0.0005 in seconds or
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
             if ((this.AmplitudeValues == null)) {
                 return null;
             }
-            return ch.AlraBex.Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, this.AmplitudeValues.Length, this.SamplingSettings, this.SynchronizationIndex, (this.IsSpeedAvailable ? ((System.Nullable<float>)(this.Speed)) : default(System.Nullable<float>)));
+            return ch.AlraBex.Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, this.AmplitudeValues.Length, this.SamplingSettings, this.SynchronizationIndex, (this.IsSpeedAvailable ? this.Speed : default(System.Nullable<float>)));
         }
         private float[] GetAngleValues() {
             // Angles are only derived for waveforms whose configuration parent is a probe, since
@@ -308,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
             // The probe angle relative to the tacho is shifted by a quarter turn, pi/2 in radians,
             // before the angle series is built.
             probeReferenceAngle.Value = ((probeReferenceAngle.Value - tachoPosition.Value) + 1.5707964f);
-            return ch.AlraBex.Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateAngleValues(this.SamplingSettings, this.AmplitudeValues.Length, probeReferenceAngle, this.RotationDirection, (this.IsSpeedAvailable ? ((System.Nullable<float>)(this.Speed)) : default(System.Nullable<float>)));
+            return ch.AlraBex.Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateAngleValues(this.SamplingSettings, this.AmplitudeValues.Length, probeReferenceAngle, this.RotationDirection, (this.IsSpeedAvailable ? this.Speed : default(System.Nullable<float>)));
         }
         /// <summary>
         /// Runs the pole analysis once and fills every gap, roundness, eccentricity and ellipticity
@@ -424,7 +424,7 @@ namespace ch.AlraBex.Lantaria.Data.Hydro {
             }
             // Offsets in seconds become ticks at 10,000,000 per second, so 0.5 s adds 5,000,000
             // ticks to TimeStamp.
-            return ch.AlraBex.Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateWaveformTimeValues(samplingMode, this.AmplitudeValues.Length, this.SamplingSettings, this.SynchronizationIndex, this.StartDeltaTime, this.EndDeltaTime, (this.IsSpeedAvailable ? ((System.Nullable<float>)(this.Speed)) : default(System.Nullable<float>))).Select(o => ((long)((o * 10000000F)))).ToArray().Select(o => this.TimeStamp.AddTicks(o)).ToArray();
+            return ch.AlraBex.Lantaria.Common.Configuration.Helpers.LantariaMath.CalculateWaveformTimeValues(samplingMode, this.AmplitudeValues.Length, this.SamplingSettings, this.SynchronizationIndex, this.StartDeltaTime, this.EndDeltaTime, (this.IsSpeedAvailable ? this.Speed : default(System.Nullable<float>))).Select(o => ((long)((o * 10000000F)))).ToArray().Select(o => this.TimeStamp.AddTicks(o)).ToArray();
         }
         public bool CanGetTimeValues(ch.AlraBex.Lantaria.Common.Configuration.SamplingMode samplingMode) {
             return this.CanGetElapsedTimeValues(samplingMode);
