@@ -311,7 +311,7 @@ namespace ch.AlraBex.Lantaria.Hydro {
                     poles = Enumerable.Repeat(int.MinValue, numberOfPoles).ToArray();
                     samplingSettings = item.SamplingSettings;
                     // Speed and sampling settings come from the first usable probe only.
-                    rotationalFrequency = item.IsSpeedAvailable ? (float?)item.Speed : null;
+                    rotationalFrequency = item.IsSpeedAvailable ? item.Speed : null;
 
                     for (var index = indexOfMaxPoleValue; index <= indexOfMinPoleValue; ++index)
                     {

@@ -230,7 +230,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing
         {
             // Only active entities are used. They are grouped by concrete parent so each probe,
             // layer or flux probe gets exactly one processor.
-            var hasubEntitiesPerParentEntity = ((ProcessingBlock)_hydroProcessingBlock).GetEntities<HydroDataEntity>().Values
+            var hasubEntitiesPerParentEntity = _hydroProcessingBlock.GetEntities<HydroDataEntity>().Values
                 .Where(e => e.IsActive).GroupBy(e => e.ConcreteParent);
 
             // Probes under the same layer share one synchronizer so their waveforms are aligned

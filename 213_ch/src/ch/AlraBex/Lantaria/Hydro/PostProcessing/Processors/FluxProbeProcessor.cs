@@ -491,7 +491,7 @@ namespace ch.AlraBex.Lantaria.Hydro.PostProcessing.Processors
         private static HydroWaveformDataItem CreateHydroItem(AggregatedDataItem item)
         {
             return new HydroWaveformDataItem(
-                (HydroWaveformDataEntity)(HydroFluxShapeDataEntity)item.Entity,
+                (HydroFluxShapeDataEntity)item.Entity,
                 item.Timestamp,
                 (DataFlags)((Int32)item.Flags),
                 item.Points.ToArray(),
