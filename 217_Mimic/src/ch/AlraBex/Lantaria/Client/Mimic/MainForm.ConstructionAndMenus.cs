@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 // configuration id formatted with AppConfiguration.EnumFormat, so matching by name
                 // finds it.
                 var document =
-                    _documentAndDockPanelManager.GetAllDocuments(default).FirstOrDefault(d => ((Control)d.Control).Name == id.ToString(AppConfiguration.EnumFormat));
+                    _documentAndDockPanelManager.GetAllDocuments(default).FirstOrDefault(d => d.Control.Name == id.ToString(AppConfiguration.EnumFormat));
                 if (document != null)
                 {
                     _documentAndDockPanelManager.ActiveDocument = document;
@@ -226,7 +226,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             // the document when that text equals the control Name.
             var document = _documentAndDockPanelManager
                            .GetAllDocuments()
-                           .FirstOrDefault(d => ((Control)d.Control)?.Name == mimicConfiguration.Id.ToString());
+                           .FirstOrDefault(d => d.Control?.Name == mimicConfiguration.Id.ToString());
             if (document != null)
             {
                 Action updateDocument = () =>

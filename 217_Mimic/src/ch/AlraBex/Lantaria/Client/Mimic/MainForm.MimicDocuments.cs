@@ -511,7 +511,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
             var selectedDocumentArea = ActiveMimicDocumentContainer?.DocumentArea;
             if (selectedDocumentArea != null)
             {
-                m_propertiesControl.SelectedObject = _isInEditMode ? ((BaseMimicComponent)selectedDocumentArea).CustomTypeDescriptor : null;
+                m_propertiesControl.SelectedObject = _isInEditMode ? selectedDocumentArea.CustomTypeDescriptor : null;
             }
 
             UpdateAllowCloseDocuments();
@@ -635,7 +635,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 m_btnBorderColor.Enabled = false;
             }
 
-            m_propertiesControl.SelectedObject = documentArea.IsEditingModeEnabled ? ((BaseMimicComponent)documentArea).CustomTypeDescriptor : null;
+            m_propertiesControl.SelectedObject = documentArea.IsEditingModeEnabled ? documentArea.CustomTypeDescriptor : null;
         }
 
         private void UpdateDockLayout()

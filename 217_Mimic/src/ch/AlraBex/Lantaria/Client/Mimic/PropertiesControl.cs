@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 BaseMimicTypeDescriptor oldDescriptor = (BaseMimicTypeDescriptor)SelectedObject;
                 if (oldDescriptor != null)
                 {
-                    ((INotifyPropertyChanged)oldDescriptor.Component).PropertyChanged -= OnSelectedObjectPropertyChanged;
+                    oldDescriptor.Component.PropertyChanged -= OnSelectedObjectPropertyChanged;
                 }
                 
                 m_propertyGrid.SelectedObject = value;
@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 BaseMimicTypeDescriptor newDescriptor = (BaseMimicTypeDescriptor)value;
                 if (newDescriptor != null)
                 {
-                    ((INotifyPropertyChanged)newDescriptor.Component).PropertyChanged += OnSelectedObjectPropertyChanged;
+                    newDescriptor.Component.PropertyChanged += OnSelectedObjectPropertyChanged;
                 }
             }
         }
@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 {
                     foreach (BaseMimicTypeDescriptor oldDescriptor in SelectedObjects.OfType<BaseMimicTypeDescriptor>())
                     {
-                        ((INotifyPropertyChanged)oldDescriptor.Component).PropertyChanged -= OnSelectedObjectPropertyChanged;
+                        oldDescriptor.Component.PropertyChanged -= OnSelectedObjectPropertyChanged;
                     }
                 }
 
@@ -64,7 +64,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                 {
                     foreach (BaseMimicTypeDescriptor newDescriptor in value.OfType<BaseMimicTypeDescriptor>())
                     {
-                        ((INotifyPropertyChanged)newDescriptor.Component).PropertyChanged += OnSelectedObjectPropertyChanged;
+                        newDescriptor.Component.PropertyChanged += OnSelectedObjectPropertyChanged;
                     }
                 }
             }

@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic
                         .First(
                             tool =>
                             tool.GetComponentType() ==
-                            ((object)mimic.Component).GetType())
+                            mimic.Component.GetType())
                         .Text;
                 }
                 else
