@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         /// <summary>
         /// True only when the parent device is active and in Master mode.
         /// </summary>
-        public override bool IsActive => ((ConfigurationNodeBase)Device).IsActive && Device.Mode == ModbusDeviceMode.Master;
+        public override bool IsActive => Device.IsActive && Device.Mode == ModbusDeviceMode.Master;
 
         protected ModbusConnection()
         {

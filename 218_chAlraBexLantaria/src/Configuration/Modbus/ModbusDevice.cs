@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
         {
             // The element is placed into the given slot by assigning the slot's object. The
             // device's collections are not changed directly.
-            slot.Object = (IConfigurationNode)slotElement;
+            slot.Object = slotElement;
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Modbus
 
         public ModbusDevice Device => Parent as ModbusDevice;
 
-        public override bool IsActive => ((ConfigurationNodeBase)Device).IsActive && Device.Mode == ModbusDeviceMode.Slave;
+        public override bool IsActive => Device.IsActive && Device.Mode == ModbusDeviceMode.Slave;
 
         protected ModbusInterface()
         {
