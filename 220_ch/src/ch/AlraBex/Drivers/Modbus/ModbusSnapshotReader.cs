@@ -170,7 +170,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, 1, (double)0);
+                        value = (float)RangeConvert(modbusDataEntity, value, 1, 0);
                     }
 
                     break;
@@ -180,7 +180,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = (byte)rawData[0];
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)byte.MaxValue, (double)byte.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, byte.MaxValue, byte.MinValue);
                     }
 
                     break;
@@ -188,7 +188,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = (sbyte)rawData[0];
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)sbyte.MaxValue, (double)sbyte.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, sbyte.MaxValue, sbyte.MinValue);
                     }
 
                     break;
@@ -196,7 +196,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = BinaryConverter.DecodeFromUshort<short>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)short.MaxValue, (double)short.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, short.MaxValue, short.MinValue);
                     }
 
                     break;
@@ -206,7 +206,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)ushort.MaxValue, (double)ushort.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, ushort.MaxValue, ushort.MinValue);
                     }
 
                     break;
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, 1, (double)0);
+                        value = (float)RangeConvert(modbusDataEntity, value, 1, 0);
                     }
 
                     break;
@@ -348,7 +348,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = BinaryConverter.DecodeFromBits<byte>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)byte.MaxValue, (double)byte.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, byte.MaxValue, byte.MinValue);
                     }
 
                     break;
@@ -356,7 +356,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = BinaryConverter.DecodeFromBits<sbyte>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)sbyte.MaxValue, (double)sbyte.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, sbyte.MaxValue, sbyte.MinValue);
                     }
 
                     break;
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = BinaryConverter.DecodeFromBits<short>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)short.MaxValue, (double)short.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, short.MaxValue, short.MinValue);
                     }
 
                     break;
@@ -374,7 +374,7 @@ namespace ch.AlraBex.Drivers.Modbus
 
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)ushort.MaxValue, (double)ushort.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, ushort.MaxValue, ushort.MinValue);
                     }
 
                     break;
@@ -402,7 +402,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = BinaryConverter.DecodeFromBits<long>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)long.MaxValue, (double)long.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, long.MaxValue, long.MinValue);
                     }
 
                     break;
@@ -419,7 +419,7 @@ namespace ch.AlraBex.Drivers.Modbus
                     value = BinaryConverter.DecodeFromBits<float>(rawData, swapBytes, swapPairsBytes);
                     if (modbusDataEntity.RangeEnabled)
                     {
-                        value = (float)RangeConvert(modbusDataEntity, value, (double)float.MaxValue, (double)float.MinValue);
+                        value = (float)RangeConvert(modbusDataEntity, value, float.MaxValue, float.MinValue);
                     }
 
                     break;
