@@ -24,7 +24,7 @@ internal class IntList {
         // read.
         if (count == items.Length) {
             int[] a = new int[count * 2];
-            System.Array.Copy((System.Array)items, 0, (System.Array)a, 0, count);
+            System.Array.Copy(items, 0, a, 0, count);
             items = a;
         }
         items[count] = value;
@@ -35,7 +35,7 @@ internal class IntList {
     /// </summary>
     public int[] ToArray() {
         int[] a = new int[count];
-        System.Array.Copy((System.Array)items, 0, (System.Array)a, 0, count);
+        System.Array.Copy(items, 0, a, 0, count);
         return a;
     }
 }
