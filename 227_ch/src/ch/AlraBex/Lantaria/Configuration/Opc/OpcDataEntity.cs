@@ -618,16 +618,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
 
                     new ValueComparisonValidationRule<OpcDataEntity>(
                         ValidationResultLevel.ActivationError,
-                        entity => (IComparable)entity.MaxFullDisplayValue,
-                        entity => (IComparable)entity.MinFullDisplayValue,
+                        entity => entity.MaxFullDisplayValue,
+                        entity => entity.MinFullDisplayValue,
                         ValueComparisonType.Less,
                         _ => Measurements.MaxValueGreaterThanMinValue,
                         entity => entity.MaxFullDisplayValue != null && entity.MinFullDisplayValue != null),
 
                     new ValueComparisonValidationRule<OpcDataEntity>(
                         ValidationResultLevel.ActivationError, 
-                        entity => (IComparable)entity.ScaleFactor,
-                        _ => (IComparable)0f,
+                        entity => entity.ScaleFactor,
+                        _ => 0f,
                         ValueComparisonType.NotEquals,
                         _ => Measurements.ScaleFactorDifferentFromZero),
 

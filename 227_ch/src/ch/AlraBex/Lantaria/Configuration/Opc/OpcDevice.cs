@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     /// </summary>
     private static readonly UnlimitedSlotCollectionDescriptor _processingBlocksDescriptor =
       new UnlimitedSlotCollectionDescriptor(
-        new SlotDescriptor((ConfigurationNodeType) OpcConfigurationNodeTypeProvider.OpcProcessingBlock,
+        new SlotDescriptor(OpcConfigurationNodeTypeProvider.OpcProcessingBlock,
           i => string.Format(Localization.Packages.Opc.Opc.ProcessingBlockSlotShortName, i + 1)),
         Localization.Packages.Opc.Opc.ProcessingBlocks);
 
@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
       ConsumptionPerDcOutput = new CurrentConsumption();
       CurrentGenerationPerPsu = new CurrentConsumption();
       CurrentDeviceConsumption = new CurrentConsumption();
-      SystemIdentifier = new SystemType((Guid)ConfigurationHardwareGuids.DeviceSystems.OpcWrapperSystem1);
+      SystemIdentifier = new SystemType(ConfigurationHardwareGuids.DeviceSystems.OpcWrapperSystem1);
       Image = new Uri(@"/Configuration.Opc;component/Images/Icons_Opc_16x16.png", UriKind.Relative);
       // Initialize runs after base(id), so loaded values set later through the persistence setters
       // replace these defaults.
@@ -216,7 +216,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
     /// Gets the system identifier.
     /// </summary>
     /// <value>The system identifier.</value>
-    public override SystemType SystemIdentifier { get; } = new SystemType((Guid)ConfigurationHardwareGuids.DeviceSystems.OpcWrapperSystem2);
+    public override SystemType SystemIdentifier { get; } = new SystemType(ConfigurationHardwareGuids.DeviceSystems.OpcWrapperSystem2);
 
     /// <summary>
     /// Gets the image of the device.
@@ -677,7 +677,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc
           slotCollection.Add(pasteSlotInformation.Slot);
         }
 
-        slotCollection.InsertObject(pasteSlotInformation.Slot.Index, (ICopyableObject) objectToPaste);
+        slotCollection.InsertObject(pasteSlotInformation.Slot.Index, objectToPaste);
         return;
       }
 

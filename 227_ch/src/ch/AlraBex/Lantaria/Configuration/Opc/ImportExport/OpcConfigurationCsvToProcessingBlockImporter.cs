@@ -89,13 +89,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
 
                 // The block update and all entity changes run as one unit, so the whole dispatcher
                 // can move them onto another thread together.
-                var importMethod = (Action) (() =>
+                var importMethod = () =>
                 {
                     // update PB attributes
                     Update(_relatedProcessingBlock, (OpcProcessingBlock)entry.Item1, (OpcProcessingBlockValuePresences)entry.Item2);
 
                     float currentImportedDataEntities = 0f;
-                    foreach (var importedOpcDataEntity in entry.Item1.Entities.Select(e => (OpcDataEntity) e))
+                    foreach (var importedOpcDataEntity in entry.Item1.Entities.Select(e => (OpcDataEntity)e))
                     {
                         if (IsCancelled)
                         {
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
                         {
                             // The lookup runs outside the per-entity dispatch, so the match is
                             // decided before the entity is added.
-                            existingOpcDataEntity = _relatedProcessingBlock.Entities.FirstOrDefault(e => e.Name == importedOpcDataEntity.Name);                   
+                            existingOpcDataEntity = _relatedProcessingBlock.Entities.FirstOrDefault(e => e.Name == importedOpcDataEntity.Name);
                         }
 
                         // update existing or add new data entity
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Opc.ImportExport
                         // 3 the value is 3 / 10 * 100, which is 30.
                         NotifyProgressChanged((int)Math.Round(currentImportedDataEntities / entry.Item1.Entities.Count() * 100));
                     }
-                });
+                };
 
                 if (_wholeActionDispatcher != null)
                 {
