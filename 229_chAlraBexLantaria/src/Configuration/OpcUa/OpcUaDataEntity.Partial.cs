@@ -30,7 +30,7 @@ public abstract class OpcUaDataEntity : DataEntity
         {
             entity.OpcUaNode = v;
         })
-    }, (IPersistedElementDefinition)DataEntity.PersistanceDefinition, (IEnumerable<string>)null);
+    }, DataEntity.PersistanceDefinition, null);
 
     protected override ConfigurationNodeType NodeType => OpcUaConfigurationNodeTypeProvider.OpcUaDataEntity;
 
@@ -176,7 +176,7 @@ public abstract class OpcUaDataEntity : DataEntity
         // The Id is saved before copying because the copy overwrites it.
         Guid id = Id;
         // A fresh clone manager is built from the source node's type for this single copy.
-        CopyFrom(sourceNode, new ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager(((ConfigurationNode)sourceNode).Type));
+        CopyFrom(sourceNode, new ch.AlraBex.Lantaria.Common.Configuration.CloneManager.ConfigCloneManager(sourceNode.Type));
         if (keepId)
         {
             Id = id;

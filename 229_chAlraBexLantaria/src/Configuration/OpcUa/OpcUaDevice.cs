@@ -294,7 +294,7 @@ public class OpcUaDevice : HardwareDevice, IOpcUaDevice
     {
         // The element is cast to IConfigurationNode, so any other element type throws
         // InvalidCastException.
-        slot.Object = (IConfigurationNode)slotElement;
+        slot.Object = slotElement;
     }
 
     /// <inheritdoc />
