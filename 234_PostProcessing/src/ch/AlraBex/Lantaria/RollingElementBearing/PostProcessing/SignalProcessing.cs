@@ -191,7 +191,7 @@ namespace ch.AlraBex.Lantaria.RollingElementBearing.PostProcessing
                 // Coherent gain is N / sum(w). For a periodic Hanning window the sum is N/2, so
                 // the gain is 2. Amplitude spectra are scaled by it, so it is divided back out
                 // here.
-                var coherentGain = (double)indexVec.Length / indexVec.Sum();
+                var coherentGain = indexVec.Length / indexVec.Sum();
                 // Result is sqrt(N / sum(w²)) / coherentGain. For periodic Hanning, sum(w²) =
                 // 3N/8, so sqrt(8/3) ≈ 1.633 and 1.633 / 2 ≈ 0.816.
                 return (float)(Math.Sqrt(indexVec.Length / indexVec.SumOfSquares()) / coherentGain);
