@@ -389,52 +389,52 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms
         /// </summary>
         private static DsiStatus GetDsiStatus(ILantariaStateValue dsiStatus)
         {
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatus))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatus))
             {
                 return new DsiStatus(true, true, false, false);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatusLocalContacts))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatusLocalContacts))
             {
                 return new DsiStatus(true, true, true, false);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatusLocalContactsXnpCommands))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatusLocalContactsXnpCommands))
             {
                 return new DsiStatus(true, true, true, true);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatusXnpCommands))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusDsiMasterReceivedStatusXnpCommands))
             {
                 return new DsiStatus(true, true, false, true);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusLocalContacts))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusLocalContacts))
             {
                 return new DsiStatus(true, false, true, false);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusLocalContactsXnpCommands))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusLocalContactsXnpCommands))
             {
                 return new DsiStatus(true, false, true, true);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatusXnpCommands))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatusXnpCommands))
             {
                 return new DsiStatus(true, false, false, true);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.CombinedStatus))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.CombinedStatus))
             {
                 return new DsiStatus(true, false, false, false);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.NotActive))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.NotActive))
             {
                 return new DsiStatus(false, false, false, false);
             }
 
-            if (dsiStatus.Equals((ILantariaStateValue)DmsStatesDefinitionProvider.DsiStatus.Unknown))
+            if (dsiStatus.Equals(DmsStatesDefinitionProvider.DsiStatus.Unknown))
             {
                 return DsiStatus.Unknown;
             }
