@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope
         {
             return new ConfigurationViewControlLayout(GetAllNodes(m_tlistConfigurationView)
                                                         .Where(n => n.Tag is ConfigurationTreeNode)
-                                                        .Select(n => new TreeListNodeInfo(((IIdentifiableDefinedObject) ((ConfigurationTreeNode) n.Tag).ConfigurationNode).Id, n.Expanded, n.Selected))
+                                                        .Select(n => new TreeListNodeInfo(((ConfigurationTreeNode)n.Tag).ConfigurationNode.Id, n.Expanded, n.Selected))
                                                         .ToList());
         }
 
@@ -80,7 +80,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope
             var sourceNodes = GetAllNodes(m_tlistConfigurationView).Where(n => n.Tag is ConfigurationTreeNode);
             foreach (var nodeInfo in layout.TreeNodes)
             {
-                var sourceNode = sourceNodes.FirstOrDefault(n => ((IIdentifiableDefinedObject) ((ConfigurationTreeNode) n.Tag).ConfigurationNode).Id == nodeInfo.ConfigurationNodeId);
+                var sourceNode = sourceNodes.FirstOrDefault(n => ((ConfigurationTreeNode)n.Tag).ConfigurationNode.Id == nodeInfo.ConfigurationNodeId);
                 if (sourceNode != null)
                 {
                     sourceNode.Expanded = nodeInfo.Expanded;
