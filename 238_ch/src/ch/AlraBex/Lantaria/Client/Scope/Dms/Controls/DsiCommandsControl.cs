@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Scope.Dms.Controls
 			// Only an explicit Unlocked state enables these commands; any other value, including
 			// the initial Locked, leaves them disabled. Alarm reset is not in this list and
 			// follows only the panel-wide Enabled.
-			bool flag = ((LantariaStateValueBase)DmsStatesDefinitionProvider.LockedStatus.Unlocked).Equals(_lockedStatus);
+			bool flag = DmsStatesDefinitionProvider.LockedStatus.Unlocked.Equals(_lockedStatus);
 			_lblTripMultiply.Enabled = flag;
 			_btnTripMultiplyEnable.Enabled = flag;
 			_btnTripMultiplyDisable.Enabled = flag;

@@ -44,10 +44,10 @@ public class LogicalFunctionControl : XtraUserControl
 		{
 			m_logicalFunction = value;
 			m_lblLogicalFunctionState.Text = Resources.UnknownStatus;
-			base.Visible = base.DesignMode || (m_logicalFunction != null && ((ConfigurationNodeBase)m_logicalFunction).IsActive);
+			base.Visible = base.DesignMode || (m_logicalFunction != null && m_logicalFunction.IsActive);
 			if (m_logicalFunction != null)
 			{
-				m_lblLogicalFunctionName.Text = ((ConfigurationNodeBase)m_logicalFunction).Name;
+				m_lblLogicalFunctionName.Text = m_logicalFunction.Name;
 			}
 		}
 	}

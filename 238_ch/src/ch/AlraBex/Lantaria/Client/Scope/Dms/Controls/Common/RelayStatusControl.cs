@@ -46,10 +46,10 @@ public class RelayStatusControl : XtraUserControl
 		{
 			m_relay = value;
 			m_lblRelayState.Text = Resources.UnknownStatus;
-			base.Visible = base.DesignMode || (m_relay != null && ((ConfigurationNodeBase)m_relay).IsActive);
+			base.Visible = base.DesignMode || (m_relay != null && m_relay.IsActive);
 			if (m_relay != null)
 			{
-				m_lblRelayName.Text = ((ConfigurationNodeBase)m_relay).Name;
+				m_lblRelayName.Text = m_relay.Name;
 			}
 		}
 	}

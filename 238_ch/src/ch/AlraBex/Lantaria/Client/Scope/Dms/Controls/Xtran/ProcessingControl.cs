@@ -1126,7 +1126,7 @@ public class ProcessingControl : XtraUserControl
 
       // Only the first fixed-limits alarm is shown. Rows without one have a null Alarm and draw no
       // alarm cell.
-      DmsXtranFixedLimitsAlarmBase alarmConfig = ((DataEntity)_configuration).Alarms.OfType<DmsXtranFixedLimitsAlarmBase>().FirstOrDefault();
+      DmsXtranFixedLimitsAlarmBase alarmConfig = _configuration.Alarms.OfType<DmsXtranFixedLimitsAlarmBase>().FirstOrDefault();
       if (alarmConfig != null)
       {
         Alarm = new AlarmControlParameter(alarmConfig);
