@@ -316,7 +316,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             {
                 // Reports fill level as a percentage, e.g. 64 queued of 256 gives 25.
                 this.DataServerQueueLengthCounter.RawValue =
-                   (long)((this._dataSourcesDataBlockingQueue?.Count ?? 0) * 100 / QUEUE_SIZE);
+                   (this._dataSourcesDataBlockingQueue?.Count ?? 0) * 100 / QUEUE_SIZE;
             }
         }
 

@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
         /// hence the long type and cast.
         /// </summary>
         [Option("MinimumFreeSpaceOnDisk", HelpText = "Minimum free space on disk"), ConfigurationEditor(21)]
-        public long MinimumFreeSpaceOnDisk { get; private set; } = (long)10737418240;
+        public long MinimumFreeSpaceOnDisk { get; private set; } = 10737418240;
         [Option("GatewayPacketInterval", HelpText = "Interval between gateway packets in milliseconds"), ConfigurationEditor(22)]
         public TimeSpan IntervalBetweenGatewayPackets { get; private set; } = TimeSpan.FromMilliseconds(200);
         [Option("GatewayPacketSize", HelpText = "Gateway packet size in number of samples. Shall not be greater than 200."), ConfigurationEditor(23)]
@@ -300,7 +300,7 @@ namespace ch.AlraBex.Lantaria.Server.Common
             EditableServerConfiguration editableServerConfiguration;
             // A false result covers any case where the persisted object cannot be obtained, and it
             // falls back to defaults rather than failing startup.
-            if (!_dataRepository.FilesAccess.TryLoadPersistedObject (_dataRepository.FilesAccess.GetRelativePath(FileIdentifier.EDITABLE_SERVERCONFIGURATION_FILE), (IPersistanceManager)EditableServerConfiguration.EditableServerConfigurationPersistanceManager, out editableServerConfiguration,false))
+            if (!_dataRepository.FilesAccess.TryLoadPersistedObject (_dataRepository.FilesAccess.GetRelativePath(FileIdentifier.EDITABLE_SERVERCONFIGURATION_FILE), EditableServerConfigurationPersistanceManager, out editableServerConfiguration,false))
             {
                 editableServerConfiguration = new EditableServerConfiguration();
                 _logger.Warning ("No editable server configuration file found. Using defaults");
