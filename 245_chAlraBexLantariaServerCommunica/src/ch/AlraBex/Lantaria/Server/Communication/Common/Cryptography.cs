@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
             int num = binaryReader.ReadUInt16();
             byte[] array = new byte[num];
             binaryReader.Read(array, 0, num);
-            int num2 = (int)binaryReader.ReadByte();
+            int num2 = binaryReader.ReadByte();
             byte[] array2 = new byte[num2];
             binaryReader.Read(array2, 0, array2.Length);
             for (int i = 0; i < num; i++)
@@ -34,17 +34,17 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
                 b = binaryReader2.ReadByte();
                 byte alg = binaryReader2.ReadByte();
                 byte b2 = binaryReader2.ReadByte();
-                int num4 = (int)binaryReader2.ReadByte();
+                int num4 = binaryReader2.ReadByte();
                 byte[] array4 = new byte[num4];
                 binaryReader2.Read(array4, 0, num4);
-                if ((int)b2 >= 64)
+                if (b2 >= 64)
                 {
                     byte[] publicKey = Assembly.GetExecutingAssembly().GetName().GetPublicKey();
                     if (publicKey == null)
                     {
                         throw new InvalidOperationException();
                     }
-                    Buffer.BlockCopy(publicKey, (int)(b2 + 12), array4, 0, num4);
+                    Buffer.BlockCopy(publicKey, b2 + 12, array4, 0, num4);
                 }
                 else
                 {
@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
             {
                 using (CryptoStream cryptoStream = new CryptoStream(binaryReader.BaseStream, symmetricAlgorithm.CreateDecryptor(), CryptoStreamMode.Read))
                 {
-                    CryptHelp.copyStream((Stream)cryptoStream, (Stream)memoryStream);
+                    CryptHelp.copyStream(cryptoStream, memoryStream);
                 }
                 if ((b & 1) != 0)
                 {
@@ -71,14 +71,14 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Common
             }
             else if (b == 1)
             {
-                HiddenResourceStream.Unpack(binaryReader.BaseStream, (Stream)memoryStream);
+                HiddenResourceStream.Unpack(binaryReader.BaseStream, memoryStream);
             }
             else
             {
-                CryptHelp.copyStream(binaryReader.BaseStream, (Stream)memoryStream);
+                CryptHelp.copyStream(binaryReader.BaseStream, memoryStream);
             }
             memoryStream.Position = 0L;
-            return (Stream)memoryStream;
+            return memoryStream;
         }
 
         public static SymmetricAlgorithm getAlg(byte alg)
