@@ -388,7 +388,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Configuration
 
         public ReleaseWriteLockReply ReleaseWriteLock(ReleaseWriteLockRequest request)
         {
-            return this.ExecuteServerMethodSafely(nameof(this.ReleaseWriteLock), (Func<ReleaseWriteLockReply>)(() =>
+            return this.ExecuteServerMethodSafely(nameof(this.ReleaseWriteLock), () =>
                                                       {
                                                           if (request == null)
                                                           {
@@ -408,17 +408,17 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Configuration
                                                           if (releaseWriteLockReply.ReleasedSuccessfully)
                                                           {
                                                               this._currentClientLockIdentifier = null;
-                                                              
+
                                                               // Completing the writer ends the lock holder's
                                                               // AcquireWriteLock stream. That tells the client it
                                                               // no longer holds the lock.
                                                               this._activeLockAcquisitionStreamChannel.Writer.Complete();
-                                                              
+
                                                               this._activeLockAcquisitionStreamChannel = null;
                                                           }
 
                                                           return releaseWriteLockReply;
-                                                      }));
+                                                      });
         }
 
         public GetConfigurationsHistoryReply GetConfigurationsHistory()
@@ -427,8 +427,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.Configuration
                                                   () =>
                                                   {
                                                       return new
-                                                               GetConfigurationsHistoryReply((IEnumerable
-                                                                <ConfigurationInformation>)this._configurationManager
+                                                               GetConfigurationsHistoryReply(this._configurationManager
                                                              .GetConfigurationsHistory());
                                                   });
         }

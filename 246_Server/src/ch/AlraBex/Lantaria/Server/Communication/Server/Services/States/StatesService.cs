@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Server.Services.States
         public IAsyncEnumerable<LiveStatesReply> AddLiveGroup(AddLiveGroupRequest request,
             CallContext callContext = default)
         {
-            return this.ExecuteServerMethodSafely(nameof(AddLiveGroup), (Func<IAsyncEnumerable<LiveStatesReply>>)AddLiveGroupInner);
+            return this.ExecuteServerMethodSafely(nameof(AddLiveGroup), AddLiveGroupInner);
 
             IAsyncEnumerable<LiveStatesReply> AddLiveGroupInner()
             {
