@@ -43,7 +43,7 @@ class MyCtrlUtil {
                 if (publicKey == null) {
                     throw new InvalidOperationException();
                 }
-                Buffer.BlockCopy(publicKey, (int)keyOffset + 12, key, 0, keyLength);
+                Buffer.BlockCopy(publicKey, keyOffset + 12, key, 0, keyLength);
             }
             symmetricAlgorithm = GetSymmetricAlgorithm(algorithmCode);
             symmetricAlgorithm.Key = key;

@@ -44,8 +44,8 @@ internal class DataManagerPerformanceCounters : IDisposable
 
         // The cast assumes the instances returned by the category also implement
         // IReadablePerformanceCounter; otherwise construction throws InvalidCastException.
-        m_dataManagerUsagePerformanceValueGetter = new PerformanceCounterValueGetter((IReadablePerformanceCounter)DataManagerUsageCounter);
-        m_dataManagerQueueLengthPerformanceValueGetter = new PerformanceCounterValueGetter((IReadablePerformanceCounter)DataManagerQueueLengthCounter);
+        m_dataManagerUsagePerformanceValueGetter = new PerformanceCounterValueGetter(DataManagerUsageCounter);
+        m_dataManagerQueueLengthPerformanceValueGetter = new PerformanceCounterValueGetter(DataManagerQueueLengthCounter);
 
         m_performanceMonitoringService.RegisterPerformanceValueGetter(m_dataManagerUsagePerformanceValueGetter);
         m_performanceMonitoringService.RegisterPerformanceValueGetter(m_dataManagerQueueLengthPerformanceValueGetter);
@@ -78,8 +78,8 @@ internal class DataManagerPerformanceCounters : IDisposable
         m_performanceMonitoringService?.UnregisterPerformanceValueGetter(m_dataManagerUsagePerformanceValueGetter);
         m_performanceMonitoringService?.UnregisterPerformanceValueGetter(m_dataManagerQueueLengthPerformanceValueGetter);
 
-        ((IDisposable)m_dataManagerUsagePerformanceValueGetter).Dispose();
-        ((IDisposable)m_dataManagerQueueLengthPerformanceValueGetter).Dispose();
+        m_dataManagerUsagePerformanceValueGetter.Dispose();
+        m_dataManagerQueueLengthPerformanceValueGetter.Dispose();
     }
     #endregion
 

@@ -42,14 +42,14 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 			return;
 		}
 		this._formulaEvaluator = new FormulaEvaluator(this._condition.Expression);
-		DataDiagnosticRule dataDiagnosticRule = (DataDiagnosticRule)((ConfigurationNodeBase)this._conditionFormula).Parent;
+		DataDiagnosticRule dataDiagnosticRule = (DataDiagnosticRule)_conditionFormula.Parent;
 		this.SetInputEntities(this._conditionFormula);
 		if (this._inputDataEntities.Any<KeyValuePair<FormulaInput, IDataEntity>>())
 		{
 			// Several formula inputs may refer to the same entity, so the synchronizer receives
 			// each entity only once.
 			IEnumerable<IDataEntity> readOnlyCollection = this._inputDataEntities.Values.Distinct<IDataEntity>();
-			string text = string.Format("{0} - {1} - {2}", new object[] { ((ConfigurationNodeBase)dataDiagnosticRule).Name, "Data", this._condition.Level });
+			string text = string.Format("{0} - {1} - {2}", new object[] { dataDiagnosticRule.Name, "Data", this._condition.Level });
 			// Data and state inputs are synchronized separately; each synchronized slot updates
 			// its own values and then evaluates.
 			this._dataItemsSynchronizer = new ItemsSynchronizer(readOnlyCollection, text, TimeSpan.FromSeconds(3.0));
@@ -58,7 +58,7 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 		if (this._inputStateEntities.Any<KeyValuePair<FormulaInput, ILantariaStateEntity>>())
 		{
 			IEnumerable<ILantariaStateEntity> readOnlyCollection2 = this._inputStateEntities.Values.Distinct<ILantariaStateEntity>();
-			string text2 = string.Format("{0} - {1} - {2}", new object[] { ((ConfigurationNodeBase)dataDiagnosticRule).Name, "State", this._condition.Level });
+			string text2 = string.Format("{0} - {1} - {2}", new object[] { dataDiagnosticRule.Name, "State", this._condition.Level });
 			this._stateItemsSynchronizer = new ItemsSynchronizer(readOnlyCollection2, text2, TimeSpan.FromSeconds(3.0));
 			this._stateItemsSynchronizer.TimeSlotSynchronized += this.OnStateItemsSynchronizerTimeSlotSynchronized;
 		}
@@ -351,7 +351,7 @@ internal class DataDiagnosticRuleExecutor : IDisposable
 		catch (Exception ex)
 		{
 			// Start failures are only logged, so one failing command does not stop evaluation.
-			DataDiagnosticRuleExecutor._logger.Error(ex, (string)null, Array.Empty<object>());
+			DataDiagnosticRuleExecutor._logger.Error(ex, null, Array.Empty<object>());
 		}
 	}
 

@@ -44,7 +44,7 @@ public class CustomMachineStateController
         _machineStateName = customMachineState.Name;
         // Null when the state has no machine-state event entity configured; ProvidedEntities then
         // holds a null.
-        _eventEntity = ((ConfigurationNode)_customMachineState).GetEventEntity(EventDefinitionsProvider.MachineState.Id) as ILantariaSystemGeneratedEventEntity;
+        _eventEntity = _customMachineState.GetEventEntity(EventDefinitionsProvider.MachineState.Id) as ILantariaSystemGeneratedEventEntity;
         _evaluator = new CustomMachineStateConditionFilterEvaluator(customMachineState.ConfigurationFilter);
         _usedDataEntities = _customMachineState.SourceEntities.OfType<IDataEntity>();
         _usedStateEntities = _customMachineState.SourceEntities.OfType<ILantariaStateEntity>();

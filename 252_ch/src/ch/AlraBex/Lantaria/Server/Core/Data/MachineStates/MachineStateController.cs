@@ -84,7 +84,7 @@ internal class MachineStateController
         m_machineUnitName = machineState.MachineTrain?.Name;
         m_condition = machineState.Condition;
         m_stateEntity = machineState;
-        m_eventEntity = ((ConfigurationNode)machineState).GetEventEntity(EventDefinitionsProvider.MachineState.Id) as ILantariaSystemGeneratedEventEntity;
+        m_eventEntity = machineState.GetEventEntity(EventDefinitionsProvider.MachineState.Id) as ILantariaSystemGeneratedEventEntity;
 
         // The entity lists are taken once here, so condition changes after construction are not
         // picked up.
