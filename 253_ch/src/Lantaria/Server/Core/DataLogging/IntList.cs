@@ -35,7 +35,7 @@ namespace Lantaria.Server.Core.DataLogging
 			if (this.count == this.items.Length)
 			{
 				int[] grown = new int[this.count * 2];
-				System.Array.Copy((System.Array)this.items, 0, (System.Array)grown, 0, this.count);
+				System.Array.Copy(items, 0, grown, 0, this.count);
 				this.items = grown;
 			}
 			this.items[this.count] = value;
@@ -47,7 +47,7 @@ namespace Lantaria.Server.Core.DataLogging
 		{
 			// Copies only the first count items, not the spare capacity.
 			int[] result = new int[this.count];
-			System.Array.Copy((System.Array)this.items, 0, (System.Array)result, 0, this.count);
+			System.Array.Copy(items, 0, result, 0, this.count);
 			return result;
 		}
 	}

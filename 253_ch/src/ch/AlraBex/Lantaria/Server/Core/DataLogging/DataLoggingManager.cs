@@ -582,7 +582,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             gatewayGroupDataStorageGroup.Entities.AddRange(eventEntities);
 
             LogAllEventRule dataLoggingOption = new LogAllEventRule();
-            gatewayGroupDataStorageGroup.Rules.Add((EventsStorageRule)dataLoggingOption);
+            gatewayGroupDataStorageGroup.Rules.Add(dataLoggingOption);
             if (DataLoggingEvaluators.DataLoggingEvaluatorSelectorProvider.TryCreateEvaluator(ControllerGetter, dataLoggingOption, logData, out DataLoggingEvaluators.IEventDataLoggingEvaluator evaluator))
             {
                 _storageRuleEvaluators.Add((DataLoggingEvaluatorBase)evaluator);

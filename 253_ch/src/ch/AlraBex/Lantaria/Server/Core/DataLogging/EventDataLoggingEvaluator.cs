@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
             {
                 // The cast throws InvalidCastException if the getter returns anything but a state
                 // entity controller.
-                var controller = (IDataConsumerStateEntityController)ControllerGetter((ILantariaStateEntity)stateEntity, DataCreationFlag.Flat);
+                var controller = (IDataConsumerStateEntityController)ControllerGetter(stateEntity, DataCreationFlag.Flat);
 
                 // Set here because the base LogData setter only pushes changes, not the initial
                 // false value.
