@@ -626,7 +626,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.LiveData
                     _logger.Error($"The data entity {identifier} is from a different configuration revision than it is defined in lantaria server configuration. Data for entity will not be available.");
                 }
 
-                var dataCategory = ((ILantariaEntity)dataEntity).DataType.GetCategory();
+                var dataCategory = dataEntity.DataType.GetCategory();
 
                 //in case the license is invalidated during iteration, we don't want to add dynamic or static entities, but
                 //to be able to process all items in a thread-safe manner let's just acquire a lock on this step
