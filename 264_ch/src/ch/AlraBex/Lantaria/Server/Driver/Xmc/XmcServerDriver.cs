@@ -40,7 +40,7 @@ namespace ch.AlraBex.Lantaria.Server.Driver.Xmc
             foreach (var device in devices.OfType<IXmcCard>())
             {
                 deviceDrivers.Add(new XmcDeviceDriver(device, _alarmEvaluatorFactoryService, updateConfiguration: true, lantariaInstanceName: instName,
-                    connectionConfig: XmcDeviceDriverHelper.GetDriverConnectionConfiguration((IXmcCard)device), pairingEnabled: true, pairingIdentifier: _pairingIdentifier));
+                    connectionConfig: XmcDeviceDriverHelper.GetDriverConnectionConfiguration(device), pairingEnabled: true, pairingIdentifier: _pairingIdentifier));
             }
             return deviceDrivers;
         }
