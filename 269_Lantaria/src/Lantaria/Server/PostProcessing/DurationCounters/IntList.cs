@@ -39,7 +39,7 @@ namespace Lantaria.Server.PostProcessing.DurationCounters
       if (this.count == this.items.Length)
       {
         int[] numArray = new int[this.count * 2];
-        Array.Copy((Array) this.items, 0, (Array) numArray, 0, this.count);
+        Array.Copy(items, 0, numArray, 0, this.count);
         this.items = numArray;
       }
       this.items[this.count] = value;
@@ -50,7 +50,7 @@ namespace Lantaria.Server.PostProcessing.DurationCounters
     public int[] ToArray()
     {
       int[] numArray = new int[this.count];
-      Array.Copy((Array) this.items, 0, (Array) numArray, 0, this.count);
+      Array.Copy(items, 0, numArray, 0, this.count);
       return numArray;
     }
   }
