@@ -428,7 +428,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
 
             // Keeps only items whose configuration parent is this machine's states group. This
             // assumes every item's Configuration is an IConfigurationNodeChild.
-            return SelectedStateItems.Where(selectedItem => ((IConfigurationNodeChild)selectedItem.Configuration).Parent.Id.Equals(machineStatesGroupId)).ToArray();
+            return SelectedStateItems.Where(selectedItem => selectedItem.Configuration.Parent.Id.Equals(machineStatesGroupId)).ToArray();
         }
 
         #endregion
