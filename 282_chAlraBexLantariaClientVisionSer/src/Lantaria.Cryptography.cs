@@ -220,17 +220,17 @@ internal class LantariaCrypto
     {
         switch (flag)
         {
-            case (byte)1:
+            case 1:
                 return DES.Create();
-            case (byte)2:
+            case 2:
                 return Aes.Create();
-            case (byte)3:
+            case 3:
                 return TripleDES.Create();
-            case (byte)4:
+            case 4:
                 return Rijndael.Create();
-            case (byte)5:
+            case 5:
                 return RC2.Create();
-            case (byte)6:
+            case 6:
                 return new XorCrypto();
             default:
                 throw new NotSupportedException($"Not supported encryption code {flag}");
