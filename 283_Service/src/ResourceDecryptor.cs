@@ -16,10 +16,10 @@ internal class ResourceDecryptor
 	public static Stream DecryptStream(Stream source)
 	{
 		BinaryReader binaryReader = new BinaryReader(source);
-		int num = (int)binaryReader.ReadUInt16();
+		int num = binaryReader.ReadUInt16();
 		byte[] array = new byte[num];
 		binaryReader.Read(array, 0, num);
-		int num2 = (int)binaryReader.ReadByte();
+		int num2 = binaryReader.ReadByte();
 		byte[] array2 = new byte[num2];
 		binaryReader.Read(array2, 0, array2.Length);
 		int num3 = 0;
@@ -43,8 +43,8 @@ internal class ResourceDecryptor
 			// starting 12 bytes past it rather than from the header.
 			byte b2 = binaryReader2.ReadByte();
 			byte b3 = binaryReader2.ReadByte();
-			byte[] array3 = new byte[(int)b3];
-			binaryReader2.Read(array3, 0, (int)b3);
+			byte[] array3 = new byte[b3];
+			binaryReader2.Read(array3, 0, b3);
 			if (b2 >= 64)
 			{
 				byte[] publicKey = Assembly.GetExecutingAssembly().GetName().GetPublicKey();
@@ -52,11 +52,11 @@ internal class ResourceDecryptor
 				{
 					throw new InvalidOperationException();
 				}
-				Buffer.BlockCopy(publicKey, (int)b2 + 12, array3, 0, (int)b3);
+				Buffer.BlockCopy(publicKey, b2 + 12, array3, 0, b3);
 			}
 			else
 			{
-				binaryReader2.Read(array3, 0, (int)b3);
+				binaryReader2.Read(array3, 0, b3);
 			}
 			symmetricAlgorithm = ResourceDecryptor.CreateAlgorithm(encType);
 			symmetricAlgorithm.IV = array2;

@@ -62,7 +62,7 @@ internal sealed class XorSymmetricAlgorithm : SymmetricAlgorithm, ICryptoTransfo
 		{
 			// The keystream restarts at IV[0] on every call, so output depends on each call
 			// starting at a block boundary.
-			int num3 = (int)this.IV[i % num];
+			int num3 = this.IV[i % num];
 			outputBuffer[i + outputOffset] = (byte)(inputBuffer[i + inputOffset] ^ this.Key[num3 % num2]);
 		}
 		// Input and output lengths always match; no padding is added or removed.
