@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             // The initial active flag is set without a change notification. With no layout model
             // the node starts inactive and is never updated, because no handler is attached.
             IsActive = m_parentNode.DocumentsLayoutModel is not null &&
-                       m_documentModel.Equals((object)m_parentNode.DocumentsLayoutModel.ActiveDocumentModel);
+                       m_documentModel.Equals(m_parentNode.DocumentsLayoutModel.ActiveDocumentModel);
 
             RegisterDocumentsLayoutModelEvents();
             RegisterDocumentModelEvents();
@@ -157,7 +157,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             var wasActive = IsActive;
             // Compared against the active document of the model that raised the event, and change
             // is raised only when the flag actually flips.
-            IsActive = m_documentModel.Equals((object)documentsLayoutModel.ActiveDocumentModel);
+            IsActive = m_documentModel.Equals(documentsLayoutModel.ActiveDocumentModel);
             if (!wasActive.Equals(IsActive))
             {
                 NotifyPropertyChanged(nameof(IsActive));

@@ -141,7 +141,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				{
 					this.allDocumentSelector = (selector = delegate(ISeriesDocument d)
 					{
-						return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, (IDocument)d);
+						return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, d);
 					});
 				}
 				// Both lookups are materialised with ToArray. Except and IsSelected are then
@@ -152,7 +152,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				{
 					this.exportDocumentSelector = (selector2 = delegate(ISeriesDocument d)
 					{
-						return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, (IDocument)d);
+						return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, d);
 					});
 				}
 				IEnumerable<BaseDocument> enumerable = seriesDocumentsToExport.Select(selector2).ToArray<BaseDocument>();
@@ -180,12 +180,12 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 			internal BaseDocument GetDocumentOfLayout(ISeriesDocument d)
 			{
-				return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, (IDocument)d);
+				return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, d);
 			}
 
 			internal BaseDocument GetDocumentToExport(ISeriesDocument d)
 			{
-				return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, (IDocument)d);
+				return this.owner._documentAndDockPanelManager.GetDocument(this.owner.m_activeDocumentLayout.DocumentLayoutViewModel.Id, d);
 			}
 
 			internal void ActivateDocument(Document ad)

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			ActivePanelChangedClosure activePanelChangedClosure = new ActivePanelChangedClosure();
 			activePanelChangedClosure.owner = this;
 			activePanelChangedClosure.e = e;
-			((Control)this).Execute(activePanelChangedClosure.HandleChange, _logger);
+            this.Execute(activePanelChangedClosure.HandleChange, _logger);
 		}
 
 		private void OnDocumentAndDockPanelManagerDocumentRemoved(object sender, BaseDocumentRemovedEventArgs baseDocumentRemovedEventArgs)
@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			DocumentClosingClosure documentClosingClosure = new DocumentClosingClosure();
 			documentClosingClosure.owner = this;
 			documentClosingClosure.e = e;
-			bool flag = ((Control)this).Execute(documentClosingClosure.HandleClosing, _logger);
+			bool flag = this.Execute(documentClosingClosure.HandleClosing, _logger);
 			// The close is always cancelled here so the framework never removes the tab itself;
 			// removal happens only through HandleClosed, and only when HandleClosing returned
 			// true. Without this, a refused close would still drop the tab.
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			if (flag)
 			{
 				UserActionLogger.Log("Analytics", "Closing", e.Document.Caption);
-				((Control)e.Document.Control).ExecuteTask(documentClosingClosure.HandleClosed, _logger, "Closing", true);
+                e.Document.Control.ExecuteTask(documentClosingClosure.HandleClosed, _logger, "Closing", true);
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			OpenProjectClosure openProjectClosure = new OpenProjectClosure();
 			openProjectClosure.owner = this;
 			openProjectClosure.obj = obj;
-			((Control)this).Execute(openProjectClosure.OpenProject, _logger);
+            this.Execute(openProjectClosure.OpenProject, _logger);
 		}
 
 		private void OnHomePageControlConnectToDataSourceAsked(DataSourceEntry obj)
@@ -75,21 +75,21 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			ConnectToDataSourceClosure connectToDataSourceClosure = new ConnectToDataSourceClosure();
 			connectToDataSourceClosure.owner = this;
 			connectToDataSourceClosure.obj = obj;
-			((Control)this).Execute(connectToDataSourceClosure.ConnectToDataSource, _logger);
+            this.Execute(connectToDataSourceClosure.ConnectToDataSource, _logger);
 		}
 
 		private void OnHomePageControlOnHelpActionAsked(HelpAction helpAction)
 		{
 			UserActionLogger.Log("Analytics", "HelpActionInvoked", helpAction.Name);
-			((Control)this).Execute((Action)delegate
-			{
-				ExecuteHelpAction(helpAction);
-			}, _logger);
+            this.Execute(delegate
+            {
+                ExecuteHelpAction(helpAction);
+            }, _logger);
 		}
 
 		private void OnClipboardControllerCanCutChanged(ClipboardController clipboardController, EventArgs args)
 		{
-			((Control)this).Execute(delegate
+            this.Execute(delegate
 			{
 				CutEnabledClosure cutEnabledClosure = new CutEnabledClosure();
 				cutEnabledClosure.owner = this;
@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnClipboardControllerCanCopyChanged(ClipboardController clipboardController, EventArgs args)
 		{
-			((Control)this).Execute(delegate
+            this.Execute(delegate
 			{
 				CopyEnabledClosure copyEnabledClosure = new CopyEnabledClosure();
 				copyEnabledClosure.owner = this;
@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnClipboardControllerCanPasteChanged(ClipboardController clipboardController, EventArgs args)
 		{
-			((Control)this).Execute(delegate
+            this.Execute(delegate
 			{
 				PasteEnabledClosure pasteEnabledClosure = new PasteEnabledClosure();
 				pasteEnabledClosure.owner = this;
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			// The Alt state is read now, before the task is queued. By the time the task runs the
 			// key may already be released.
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				HardwareNodesToDocumentClosure hardwareNodesToDocumentClosure = new HardwareNodesToDocumentClosure();
 				hardwareNodesToDocumentClosure.owner = this;
@@ -137,7 +137,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeHardwareViewGridDataEntitiesEnterKeyPressed(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, EventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				HardwareEntitiesToPlotClosure hardwareEntitiesToPlotClosure = new HardwareEntitiesToPlotClosure();
 				hardwareEntitiesToPlotClosure.owner = this;
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeMachineryViewTreeEnterKeyPressed(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, EventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				MachineryNodesToDocumentClosure machineryNodesToDocumentClosure = new MachineryNodesToDocumentClosure();
 				machineryNodesToDocumentClosure.owner = this;
@@ -161,7 +161,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeMachineryViewGridDataEntitiesEnterKeyPressed(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, EventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				MachineryEntitiesToPlotClosure machineryEntitiesToPlotClosure = new MachineryEntitiesToPlotClosure();
 				machineryEntitiesToPlotClosure.owner = this;
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeHardwareViewTreeNodeDoubleClicked(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, ch.AlraBex.Lantaria.Controls.ConfigurationTreeNodeDoubleClickedEventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				HardwareDoubleClickClosure hardwareDoubleClickClosure = new HardwareDoubleClickClosure();
 				hardwareDoubleClickClosure.owner = this;
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeMachineryViewTreeNodeDoubleClicked(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, ch.AlraBex.Lantaria.Controls.ConfigurationTreeNodeDoubleClickedEventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				MachineryDoubleClickClosure machineryDoubleClickClosure = new MachineryDoubleClickClosure();
 				machineryDoubleClickClosure.owner = this;
@@ -199,7 +199,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeHardwareViewDataEntityNodeDoubleClicked(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, ch.AlraBex.Lantaria.Controls.EntityNodeDoubleClickedEventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				HardwareSelectionToPlotClosure hardwareSelectionToPlotClosure = new HardwareSelectionToPlotClosure();
 				hardwareSelectionToPlotClosure.owner = this;
@@ -211,7 +211,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 		private void OnTreeMachineryViewDataEntityNodeDoubleClicked(ch.AlraBex.Lantaria.Controls.IConfigurationTree sender, ch.AlraBex.Lantaria.Controls.EntityNodeDoubleClickedEventArgs args)
 		{
 			bool altKey = (Control.ModifierKeys & Keys.Alt) == Keys.Alt;
-			((Control)this).ExecuteTask(delegate
+            this.ExecuteTask(delegate
 			{
 				MachinerySelectionToPlotClosure machinerySelectionToPlotClosure = new MachinerySelectionToPlotClosure();
 				machinerySelectionToPlotClosure.owner = this;
@@ -222,44 +222,44 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnTreeHardwareViewTreeFilterTextChanged(object sender, EventArgs args)
 		{
-			((Control)this).Execute((Action)HandleTreeHardwareViewFilterTextChanged, _logger);
+            this.Execute(HandleTreeHardwareViewFilterTextChanged, _logger);
 		}
 
 		private void OnTreeMachineryViewTreeFilterTextChanged(object sender, EventArgs args)
 		{
-			((Control)this).Execute((Action)HandleTreeMachineryViewFilterTextChanged, _logger);
+            this.Execute(HandleTreeMachineryViewFilterTextChanged, _logger);
 		}
 
 		private void OnTreeHardwareViewFilterResultChanged(object sender, EventArgs e)
 		{
-			((Control)this).Execute((Action)UpdateStatusBar, _logger);
+            this.Execute(UpdateStatusBar, _logger);
 		}
 
 		private void OnTreeMachineryViewFilterResultChanged(object sender, EventArgs e)
 		{
-			((Control)this).Execute((Action)UpdateStatusBar, _logger);
+            this.Execute(UpdateStatusBar, _logger);
 		}
 
 		private void OnSeriesDocumentModelSeriesAdded(SeriesDocumentModel seriesDocumentModel, SeriesAddedEventArgs e)
 		{
-			((Control)this).Execute((Action)UpdateConfigurationTreesHighlightedEntities, _logger);
+            this.Execute(UpdateConfigurationTreesHighlightedEntities, _logger);
 		}
 
 		private void OnSeriesDocumentModelSeriesRemoved(SeriesDocumentModel seriesDocumentModel, SeriesRemovedEventArgs e)
 		{
-			((Control)this).Execute((Action)UpdateConfigurationTreesHighlightedEntities, _logger);
+            this.Execute(UpdateConfigurationTreesHighlightedEntities, _logger);
 		}
 
 		private void OnSeriesDocumentModelAllSeriesRemoved(SeriesDocumentModel seriesDocumentModel, SeriesRemovedEventArgs e)
 		{
-			((Control)this).Execute((Action)UpdateConfigurationTreesHighlightedEntities, _logger);
+            this.Execute(UpdateConfigurationTreesHighlightedEntities, _logger);
 		}
 
 		private void OnPlotModelSeriesDimensionTypeChanged(PlotModel plotModel, SeriesDimensionTypeChangedEventArgs args)
 		{
 			// This call is not wrapped in Execute, so any exception thrown here reaches the caller
 			// that raised the event.
-			_mainViewModel.CoreManager.SeriesSplitModeManager.UpdateSeriesDocumentModel((SeriesDocumentModel)plotModel);
+			_mainViewModel.CoreManager.SeriesSplitModeManager.UpdateSeriesDocumentModel(plotModel);
 		}
 
 		private void OnSeriesDocumentModelAddDataToExternalDocumentRequested(SeriesDocumentModel seriesDocumentModel, AddDataToExternalDocumentRequestedEventArgs args)
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			newPlotClosure.owner = this;
 			newPlotClosure.seriesDocumentModel = seriesDocumentModel;
 			newPlotClosure.args = args;
-			((Control)this).Execute(newPlotClosure.SetDataToNewPlot, _logger);
+            this.Execute(newPlotClosure.SetDataToNewPlot, _logger);
 		}
 
 		private void OnSeriesDocumentModelAddingDataToExternalDocumentRequested(SeriesDocumentModel sender, AddingDataToExternalDocumentRequestedEventArgs args)
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				// for an empty DataTypes list.
 				if (args.DataTypes.All((DataType x) => (int)x == 32))
 				{
-					list.Add((AddDataToExternalDocumentRequestType)0);
+					list.Add(0);
 					list.Add((AddDataToExternalDocumentRequestType)2);
 					list.Add((AddDataToExternalDocumentRequestType)1);
 				}
@@ -306,10 +306,10 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnSeriesDocumentModelNameChanged(DocumentModel documentModel, EventArgs e)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				UpdatePlotDocumentName((SeriesDocumentModel)documentModel);
-			}, _logger);
+            this.Execute(delegate
+            {
+                UpdatePlotDocumentName((SeriesDocumentModel)documentModel);
+            }, _logger);
 		}
 
 		private void OnIsLicensedChanged(SeriesDocument seriesDocument, EventArgs args)
@@ -323,81 +323,81 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnSeriesDocumentDataAreaDragEnter(object sender, System.Windows.Forms.DragEventArgs args)
 		{
-			((Control)this).Execute(() => HandleSeriesDocumentDataAreaDragEnter(sender, args), _logger);
+            this.Execute(() => HandleSeriesDocumentDataAreaDragEnter(sender, args), _logger);
 		}
 
 		private void OnSeriesDocumentDataAreaDragDrop(object sender, System.Windows.Forms.DragEventArgs args)
 		{
-			((Control)this).Execute(() => HandleSeriesDocumentDataAreaDragDrop(sender, args), _logger);
+            this.Execute(() => HandleSeriesDocumentDataAreaDragDrop(sender, args), _logger);
 		}
 
 		private void OnPlotMousePossibleActionsChanged(object sender, MousePossibleActionEventArgs args)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				UpdatePlotMenuAndToolbar((SeriesDocument)sender);
-			}, _logger);
+            this.Execute(delegate
+            {
+                UpdatePlotMenuAndToolbar((SeriesDocument)sender);
+            }, _logger);
 		}
 
 		private void OnTablePlotMouseLeftDataCell(TablePlot sender, EventArgs args)
 		{
-			((Control)this).Execute((Action)HandleTablePlotMouseLeftDataCell, _logger);
+            this.Execute(HandleTablePlotMouseLeftDataCell, _logger);
 		}
 
 		private void OnTablePlotMouseEnterDataCell(TablePlot tablePlot, SeriesDataIdentifierEventArgs args)
 		{
-			((Control)this).Execute(() => HandleTablePlotMouseEnterDataCell(tablePlot, args), _logger);
+            this.Execute(() => HandleTablePlotMouseEnterDataCell(tablePlot, args), _logger);
 		}
 
 		private void OnDataManagerDataAcquisitionStartedStopped(DataManager sender, EventArgs args)
 		{
-			((Control)this).ExecuteAsync((Action)UpdatePauseResumeCommand, _logger);
+            this.ExecuteAsync(UpdatePauseResumeCommand, _logger);
 		}
 
 		private void OnDataManagerBeginLoadingItems(DataManager sender, EventArgs args)
 		{
-			((Control)this).ExecuteAsync((Action)delegate
-			{
-				UpdateLoadingDataCommand(isLoadingData: true);
-			}, _logger);
+            this.ExecuteAsync(delegate
+            {
+                UpdateLoadingDataCommand(isLoadingData: true);
+            }, _logger);
 		}
 
 		private void OnDataManagerLoadItemsFinished(DataManager sender, EventArgs args)
 		{
-			((Control)this).ExecuteAsync((Action)delegate
-			{
-				UpdateLoadingDataCommand(isLoadingData: false);
-			}, _logger);
+            this.ExecuteAsync(delegate
+            {
+                UpdateLoadingDataCommand(isLoadingData: false);
+            }, _logger);
 		}
 
 		private void OnTimeRangeModelTimeRangeChanged(TimeRangeModel sender, EventArgs args)
 		{
-			((Control)this).Execute((Action)UpdatePauseResumeCommand, _logger);
+            this.Execute(UpdatePauseResumeCommand, _logger);
 		}
 
 		private void OnConfigurationTreeMouseEnteredConfigurationNode(object sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Controls.ConfigurationTreeNode> args)
 		{
-			((Control)this).Execute(() => HandleConfigurationTreeMouseEnteredConfigurationNode(sender, args), _logger);
+            this.Execute(() => HandleConfigurationTreeMouseEnteredConfigurationNode(sender, args), _logger);
 		}
 
 		private void OnConfigurationTreeMouseLeftConfigurationNode(object sender, EventArgs e)
 		{
-			((Control)this).Execute((Action)HandleConfigurationTreeMouseLeftConfigurationNode, _logger);
+            this.Execute(HandleConfigurationTreeMouseLeftConfigurationNode, _logger);
 		}
 
 		private void OnConfigurationTreeMouseEnteredDataEntitiesGridNode(object sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Controls.EntityGroupGridItem> args)
 		{
-			((Control)this).Execute(() => HandleConfigurationTreeMouseEnteredDataEntitiesGridNode(sender, args), _logger);
+            this.Execute(() => HandleConfigurationTreeMouseEnteredDataEntitiesGridNode(sender, args), _logger);
 		}
 
 		private void OnConfigurationTreeMouseLeftDataEntitiesGridNode(object sender, EventArgs e)
 		{
-			((Control)this).Execute((Action)HandleConfigurationTreeMouseLeftDataEntitiesGridNode, _logger);
+            this.Execute(HandleConfigurationTreeMouseLeftDataEntitiesGridNode, _logger);
 		}
 
 		private void OnConfigurationTreeMouseMovesOverDataEntitiesGridNode(object sender, ch.AlraBex.Lantaria.EventArgs<ch.AlraBex.Lantaria.Controls.EntityGroupGridItem> args)
 		{
-			((Control)this).Execute(() => HandleConfigurationTreeMouseMovesOverDataEntitiesGridNode(sender, args), _logger);
+            this.Execute(() => HandleConfigurationTreeMouseMovesOverDataEntitiesGridNode(sender, args), _logger);
 		}
 
 		private void OnDockManagerActivePanelChanged(object sender, ActivePanelChangedEventArgs activePanelChangedEventArgs)
@@ -414,7 +414,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
             if (activeConfigurationTreeControl != null)
             {
-                ((Control)this).Execute((Action)delegate
+                this.Execute(delegate
                 {
                     HandleActiveConfigurationTreeControlChanged(activeConfigurationTreeControl);
                 }, _logger);
@@ -423,54 +423,54 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnTreeHardwareViewGridFilterVisibilityChanged(object sender, EventArgs eventArgs)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				// The grid filter visibility is mirrored between the two trees and kept in
-				// _showDataEntityFilter. Setting the other tree may raise its own change event,
-				// which writes back the same value.
-				_showDataEntityFilter = _treeHardwareView.ShowGridFilter;
-				_treeMachineryView.ShowGridFilter = _showDataEntityFilter;
-			}, _logger);
+            this.Execute(delegate
+            {
+                // The grid filter visibility is mirrored between the two trees and kept in
+                // _showDataEntityFilter. Setting the other tree may raise its own change event,
+                // which writes back the same value.
+                _showDataEntityFilter = _treeHardwareView.ShowGridFilter;
+                _treeMachineryView.ShowGridFilter = _showDataEntityFilter;
+            }, _logger);
 		}
 
 		private void OnTreeMachineryViewGridFilterVisibilityChanged(object sender, EventArgs eventArgs)
 		{
-			((Control)this).Execute((Action)delegate
-			{
-				_showDataEntityFilter = _treeMachineryView.ShowGridFilter;
-				_treeHardwareView.ShowGridFilter = _showDataEntityFilter;
-			}, _logger);
+            this.Execute(delegate
+            {
+                _showDataEntityFilter = _treeMachineryView.ShowGridFilter;
+                _treeHardwareView.ShowGridFilter = _showDataEntityFilter;
+            }, _logger);
 		}
 
 		private void OnTreeHardwareViewGridFilterTextChanged(object sender, EventArgs eventArgs)
 		{
-			((Control)this).Execute((Func<string>)(() => _treeMachineryView.GridFilterText = _treeHardwareView.GridFilterText), _logger);
+            this.Execute(() => _treeMachineryView.GridFilterText = _treeHardwareView.GridFilterText, _logger);
 		}
 
 		private void OnTreeMachineryViewGridFilterTextChanged(object sender, EventArgs eventArgs)
 		{
-			((Control)this).Execute((Func<string>)(() => _treeHardwareView.GridFilterText = _treeMachineryView.GridFilterText), _logger);
+            this.Execute(() => _treeHardwareView.GridFilterText = _treeMachineryView.GridFilterText, _logger);
 		}
 
 		private void OnTabbedViewPopupMenuShowing(object sender, DevExpress.XtraBars.Docking2010.Views.PopupMenuShowingEventArgs e)
 		{
 			UserActionLogger.Log("Analytics", "TabbedViewPopupMenuShowing");
-			((Control)this).Execute((Action)delegate
-			{
-				HandleTabbedViewPopupMenuShowing(e.Menu);
-			}, _logger);
+            this.Execute(delegate
+            {
+                HandleTabbedViewPopupMenuShowing(e.Menu);
+            }, _logger);
 		}
 
 		private void OnMenuItemRenameClick(object sender, EventArgs e)
 		{
 			UserActionLogger.Log("Analytics", "RenameDocumentClicked");
-			((Control)this).Execute((Action)RenameActiveDocument, _logger);
+            this.Execute(RenameActiveDocument, _logger);
 		}
 
 		private void OnDockManagerSizing(object sender, SizingEventArgs e)
 		{
 			UserActionLogger.Log("Analytics", "DockManagerSizing");
-			((Control)this).Execute(() => HandleDockPanelStartResizing(sender, e), _logger);
+            this.Execute(() => HandleDockPanelStartResizing(sender, e), _logger);
 		}
 
 		private void OnDockManagerPopupMenuShowing(object sender, DevExpress.XtraBars.Docking.PopupMenuShowingEventArgs e)
@@ -483,7 +483,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnGraphicalSettingsChanged(object sender, EventArgs eventArgs)
 		{
-			((Control)this).Execute((Action)HandleGraphicalSettingsChanged, _logger);
+            this.Execute(HandleGraphicalSettingsChanged, _logger);
 		}
 	}
 }

@@ -323,7 +323,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				UnregisterSeriesDocumentEvents(seriesDocument);
 				UnregisterSeriesDocumentModelEvents(seriesDocument.SeriesDocumentViewModel.SeriesDocumentModel);
 			}
-			if (((IDocumentViewModel)document.SeriesDocumentViewModel).Model is DocumentModel documentModel)
+			if (document.SeriesDocumentViewModel.Model is DocumentModel documentModel)
 			{
 				var projectViewModel = _mainViewModel.CoreManager.Project;
 				// The Contains check makes this safe to call after HandleDocumentClosed has
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				}
 			}
 			// Dispose runs on the UI thread because the document is a control.
-			this.InvokeIfRequired(((IDisposable)document).Dispose);
+			this.InvokeIfRequired(document.Dispose);
 		}
 		private void LoadDocuments()
 		{

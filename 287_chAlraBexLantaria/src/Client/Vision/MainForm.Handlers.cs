@@ -23,22 +23,22 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private void OnProjectCreated(VisionCoreManager sender, EventArgs args)
         {
-            this.Execute((Action)HandleProjectCreated, _logger);
+            this.Execute(HandleProjectCreated, _logger);
         }
 
         private void OnProjectOpened(VisionCoreManager sender, EventArgs args)
         {
-            this.Execute((Action)HandleProjectOpened, _logger);
+            this.Execute(HandleProjectOpened, _logger);
         }
 
         private void OnProjectClosed(ICoreProjectManager sender, EventArgs args)
         {
-            this.Execute((Action)HandleProjectClosed, _logger);
+            this.Execute(HandleProjectClosed, _logger);
         }
 
         private void OnBeforeProjectClosed(ICoreProjectManager sender, EventArgs args)
         {
-            this.Execute((Action)HandleBeforeProjectClosed, _logger);
+            this.Execute(HandleBeforeProjectClosed, _logger);
         }
 
         private void OnCoreManagerConnectionsChanged(IDataHandlingDataProvider sender, EventArgs args)
@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private void OnProjectDisplayedServerNameChanged(VisionCoreManager sender, EventArgs args)
         {
-            this.Execute((Action)HandleDisplayedServerNameChanged, _logger);
+            this.Execute(HandleDisplayedServerNameChanged, _logger);
         }
 
         private void OnActiveConfigurationChanged(ICoreProjectManager sender, ActiveConfigurationChangedEventArgs args)
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private void OnProjectActiveDocumentsLayoutModelChanged(CoreProject sender, EventArgs args)
         {
-            this.Execute((Action)HandleActiveDocumentsLayoutChanged, _logger);
+            this.Execute(HandleActiveDocumentsLayoutChanged, _logger);
         }
 
         private void OnActiveViewDocumentAdded(IDocumentLayout sender, DocumentAddedEventArgs args)
@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private void OnDocumentAndDockPanelManagerActiveDocumentChanged(object sender, ActiveBaseDocumentChangedEventArgs args)
         {
-            this.Execute((Action)HandleActiveDocumentChanged, _logger);
+            this.Execute(HandleActiveDocumentChanged, _logger);
         }
 
         private void OnMainFormDragEnter(object sender, DragEventArgs args)
@@ -120,7 +120,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         private void OnOpenProjectClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnOpenProjectClick));
-            this.Execute((Action)OpenProject, _logger);
+            this.Execute(OpenProject, _logger);
         }
 
         private void OnCloseProjectClick(object sender, ItemClickEventArgs e)
@@ -162,25 +162,25 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         private void OnBarButtonItemStartStopItemClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemStartStopItemClick));
-            this.Execute((Action)TogglePauseResume, _logger);
+            this.Execute(TogglePauseResume, _logger);
         }
 
         private void OnBarButtonItemUnitPreferencesItemClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemUnitPreferencesItemClick));
-            this.Execute((Action)DisplayUnitPreferences, _logger);
+            this.Execute(DisplayUnitPreferences, _logger);
         }
 
         private void OnBtnToolsOptionsClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnBtnToolsOptionsClick));
-            this.Execute((Action)DisplaySettingsDialogBox, _logger);
+            this.Execute(DisplaySettingsDialogBox, _logger);
         }
 
         private void OnDataSourceManagerClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnDataSourceManagerClick));
-            this.Execute((Action)OpenDataSourceManager, _logger);
+            this.Execute(OpenDataSourceManager, _logger);
         }
 
         private void OnBarButtonItemReportClick(object sender, ItemClickEventArgs e)
@@ -192,25 +192,25 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         private void OnDockClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnDockClick));
-            this.Execute((Action)DockActiveDockPanel, _logger);
+            this.Execute(DockActiveDockPanel, _logger);
         }
 
         private void OnDockTabbedClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnDockTabbedClick));
-            this.Execute((Action)DockActiveDocument, _logger);
+            this.Execute(DockActiveDocument, _logger);
         }
 
         private void OnFloatClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnFloatClick));
-            this.Execute((Action)SetFloating, _logger);
+            this.Execute(SetFloating, _logger);
         }
 
         private void OnBarButtonItemFullScreenItemClick(object sender, ItemClickEventArgs e)
         {
             UserActionLogger.Log(nameof(MainForm), nameof(OnBarButtonItemFullScreenItemClick));
-            this.Execute((Action)HandleUpdateFullScreenMode, _logger);
+            this.Execute(HandleUpdateFullScreenMode, _logger);
         }
 
         private void OnBarButtonItemHardwareViewClick(object sender, ItemClickEventArgs e)
@@ -275,27 +275,27 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         private void OnCoreProjectModifiedStatusChanged(ICoreProject sender, EventArgs args)
         {
-            this.Execute((Action)SetApplicationTitle, _logger);
+            this.Execute(SetApplicationTitle, _logger);
         }
 
         private void OnProjectNameChanged(ICoreProject sender, EventArgs args)
         {
-            this.Execute((Action)SetApplicationTitle, _logger);
+            this.Execute(SetApplicationTitle, _logger);
         }
 
         private void OnMnuWindowGetItemData(object sender, EventArgs e)
         {
-            this.Execute((Action)SetWindowMenuState, _logger);
+            this.Execute(SetWindowMenuState, _logger);
         }
 
         private void OnMainViewModelDocumentLayoutsViewModelsInitialized(object sender, EventArgs e)
         {
-            this.Execute((Action)InitializeDocumentLayouts, _logger);
+            this.Execute(InitializeDocumentLayouts, _logger);
         }
 
         private void OnMainViewModelTimeRangeModeInitialized(object sender, EventArgs e)
         {
-            this.Execute((Action)RegisterTimeRangeModel, _logger);
+            this.Execute(RegisterTimeRangeModel, _logger);
         }
 
         private void OnMainFormClosing(object sender, FormClosingEventArgs e)

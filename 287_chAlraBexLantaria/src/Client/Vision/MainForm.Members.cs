@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnMainFormLoad(object sender, EventArgs e)
 		{
-			this.Execute((Action)SaveInitialLayout, _logger);
+			this.Execute(SaveInitialLayout, _logger);
 		}
 
 		private void OnAboutClick(object sender, ItemClickEventArgs e)
@@ -122,7 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnBarButtonItemExportViewClick(object sender, ItemClickEventArgs e)
 		{
-			this.Execute((Action)PrintToFileAsync, _logger);
+			this.Execute(PrintToFileAsync, _logger);
 		}
 
 		private void OnSubItemPlotGetItemData(object sender, EventArgs e)
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 			plotMenuClosure.seriesDocument = GetActiveDocument<SeriesDocument>();
 			if (plotMenuClosure.seriesDocument != null)
 			{
-				this.Execute((Action)plotMenuClosure.UpdatePlotMenu, _logger);
+				this.Execute(plotMenuClosure.UpdatePlotMenu, _logger);
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
 		private void OnApplicationIdle(object sender, EventArgs e)
 		{
-			this.Execute((Action)UpdateMainCommands, _logger);
+			this.Execute(UpdateMainCommands, _logger);
 		}
 
 		private void ClearTitleText()

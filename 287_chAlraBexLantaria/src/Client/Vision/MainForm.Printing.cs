@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
             await ForcePlotsDrawing(true);
             // showPreview is passed through unchanged, so true means preview here while Print
             // passes the negation of its flag.
-            PrintManager.Instance.Print((IPrintableContainer)this.ActiveDocumentLayout, CheckSelection.ActivePlot, showPreview);
+            PrintManager.Instance.Print(ActiveDocumentLayout, CheckSelection.ActivePlot, showPreview);
         }
         #endregion
 

@@ -380,7 +380,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision {
             _documentManagers[id] = manager;
             // The bar manager is shared so that tab context menus use the main form's menu
             // manager.
-            _documentManagers[id].MenuManager = (DevExpress.XtraEditors.IDXMenuManager)m_barManager;
+            _documentManagers[id].MenuManager = m_barManager;
             _documentAndDockPanelManager.AddView(id, manager.View);
         }
 

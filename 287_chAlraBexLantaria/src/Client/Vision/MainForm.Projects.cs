@@ -339,7 +339,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         /// </summary>
         private void RefreshRecentProjectsMenu()
         {
-            this.Execute((Action)LoadRecentProjectsRibbonItems, _logger);
+            this.Execute(LoadRecentProjectsRibbonItems, _logger);
         }
         
         private void OnRecentProjectBarItemClick(object sender, ItemClickEventArgs e)

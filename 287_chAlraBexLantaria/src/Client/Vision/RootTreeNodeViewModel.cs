@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
         {
             // Hands the live BindingList to the tree, so later project changes show up in the same
             // list.
-            info.Children = (IList)m_children;
+            info.Children = m_children;
         }
     }
 }

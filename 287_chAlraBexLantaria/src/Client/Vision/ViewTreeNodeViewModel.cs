@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
         public override void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info)
         {
-            info.Children = (IList)m_children;
+            info.Children = m_children;
         }
 
         public override void Dispose()

@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.TimeRange
                 12.37F,
                 System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point,
-                ((byte)(0)));
+                0);
             this.m_labelControlUnlicensed.Appearance.ForeColor = System.Drawing.Color.Gray;
             this.m_labelControlUnlicensed.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             this.m_labelControlUnlicensed.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;

@@ -149,14 +149,14 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
         {
             if (eventArgs.Data != null)
             {
-                foreach (HistoricalDataAbsoluteTimeRangeViewModel historicalDataAbsoluteTimeRangeViewModel in (IEnumerable<HistoricalDataAbsoluteTimeRangeViewModel>)eventArgs.Data)
+                foreach (HistoricalDataAbsoluteTimeRangeViewModel historicalDataAbsoluteTimeRangeViewModel in eventArgs.Data)
                 {
                     AddAbsoluteTimeRangeControl(historicalDataAbsoluteTimeRangeViewModel).Activate();
                 }
             }
             if (eventArgs.Data2 != null)
             {
-                foreach (HistoricalDataAbsoluteTimeRangeViewModel historicalDataAbsoluteTimeRangeViewModel in (IEnumerable<HistoricalDataAbsoluteTimeRangeViewModel>)eventArgs.Data2)
+                foreach (HistoricalDataAbsoluteTimeRangeViewModel historicalDataAbsoluteTimeRangeViewModel in eventArgs.Data2)
                 {
                     // A period with no matching control yields null and is ignored.
                     RemoveAbsoluteTimeRangeControl(historicalDataAbsoluteTimeRangeViewModel)?.Deactivate();
@@ -617,7 +617,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
             // 
             // m_labelControlInformation
             // 
-            this.m_labelControlInformation.Appearance.Font = new System.Drawing.Font("Arial", 12.37F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.m_labelControlInformation.Appearance.Font = new System.Drawing.Font("Arial", 12.37F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.m_labelControlInformation.Appearance.ForeColor = Color.Gray;
             this.m_labelControlInformation.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             this.m_labelControlInformation.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;

@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
                  // A null ViewModel only happens before the binder is attached; a default Duration
                  // keeps the getter's result one of the two types the combo box items carry.
-                 return !ViewModel.IsDataLoadedForANumberOfItems ? (object) ViewModel.DurationToLoad : ViewModel.NumberOfItemsToLoad;
+                 return !ViewModel.IsDataLoadedForANumberOfItems ? ViewModel.DurationToLoad : ViewModel.NumberOfItemsToLoad;
               }
               set
               {
@@ -484,7 +484,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                                     // The mode flag decides which of the two stored amounts is
                                     // pushed; the other one stays in the view model but is not
                                     // shown.
-                                    binder.DataLoadingConfig = configurationViewModel.IsDataLoadedForANumberOfItems ? (object) configurationViewModel.NumberOfItemsToLoad : configurationViewModel.DurationToLoad;
+                                    binder.DataLoadingConfig = configurationViewModel.IsDataLoadedForANumberOfItems ? configurationViewModel.NumberOfItemsToLoad : configurationViewModel.DurationToLoad;
                                     binder.IntervalNumberOfItems = configurationViewModel.IntervalNumberOfItems;
                                     binder.IntervalDurationUnit = configurationViewModel.IntervalDurationUnit;
                                  });
@@ -817,7 +817,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
                        // decides whether an item count or a duration is stored.
                        if(customDurationEditorDialog.ShowDialog() == DialogResult.OK)
                        {
-                          timeCriterionBinder.DataLoadingConfig = customDurationEditorDialog.IsSizeConfigured ? (object) customDurationEditorDialog.NumberOfItems : customDurationEditorDialog.Duration;
+                          timeCriterionBinder.DataLoadingConfig = customDurationEditorDialog.IsSizeConfigured ? customDurationEditorDialog.NumberOfItems : customDurationEditorDialog.Duration;
                        }
                     }
                  }

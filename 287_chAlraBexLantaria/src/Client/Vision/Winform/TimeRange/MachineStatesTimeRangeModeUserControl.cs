@@ -888,7 +888,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 
 			// The value is parsed as an integer and rejected above MaxValue, which the designer
 			// sets to 100000.
-			if ((decimal)int.Parse(e.NewValue.ToString()) > ((SpinEdit)sender).Properties.MaxValue)
+			if (int.Parse(e.NewValue.ToString()) > ((SpinEdit)sender).Properties.MaxValue)
 			{
 				e.Cancel = true;
 				e.NewValue = e.OldValue;
@@ -1368,7 +1368,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			// 
 			// _checkButtonMoreOptions
 			// 
-			this._checkButtonMoreOptions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this._checkButtonMoreOptions.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this._checkButtonMoreOptions.ImageIndex = 1;
 			this._checkButtonMoreOptions.ImageList = this._imageCollection;
 			this._checkButtonMoreOptions.ImageLocation = DevExpress.XtraEditors.Controls.ImageLocation.MiddleRight;
@@ -1484,7 +1484,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			// 
 			// _gridColumnFrom
 			// 
-			this._gridColumnFrom.AppearanceCell.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(95)))), ((int)(((byte)(95)))), ((int)(((byte)(95)))));
+			this._gridColumnFrom.AppearanceCell.ForeColor = System.Drawing.Color.FromArgb(((byte)(95)), ((byte)(95)), ((byte)(95)));
 			this._gridColumnFrom.AppearanceCell.Options.UseForeColor = true;
 			this._gridColumnFrom.Caption = "From";
 			this._gridColumnFrom.FieldName = "FromTime";
@@ -1495,7 +1495,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			// 
 			// _gridColumnDuration
 			// 
-			this._gridColumnDuration.AppearanceCell.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(95)))), ((int)(((byte)(95)))), ((int)(((byte)(95)))));
+			this._gridColumnDuration.AppearanceCell.ForeColor = System.Drawing.Color.FromArgb(((byte)(95)), ((byte)(95)), ((byte)(95)));
 			this._gridColumnDuration.AppearanceCell.Options.UseForeColor = true;
 			this._gridColumnDuration.Caption = "Duration";
 			this._gridColumnDuration.FieldName = "Duration";
@@ -1601,7 +1601,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			// _timeEditAbsoluteTimeTo
 			// 
 			this._timeEditAbsoluteTimeTo.Dock = System.Windows.Forms.DockStyle.Fill;
-			this._timeEditAbsoluteTimeTo.EditValue = new System.DateTime(((long)(0)));
+			this._timeEditAbsoluteTimeTo.EditValue = new System.DateTime(0);
 			this._timeEditAbsoluteTimeTo.Location = new System.Drawing.Point(219, 55);
 			this._timeEditAbsoluteTimeTo.Name = "_timeEditAbsoluteTimeTo";
 			this._timeEditAbsoluteTimeTo.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -1680,7 +1680,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			// _timeEditAbsoluteTimeFrom
 			// 
 			this._timeEditAbsoluteTimeFrom.Dock = System.Windows.Forms.DockStyle.Fill;
-			this._timeEditAbsoluteTimeFrom.EditValue = new System.DateTime(((long)(0)));
+			this._timeEditAbsoluteTimeFrom.EditValue = new System.DateTime(0);
 			this._timeEditAbsoluteTimeFrom.Location = new System.Drawing.Point(219, 29);
 			this._timeEditAbsoluteTimeFrom.Name = "_timeEditAbsoluteTimeFrom";
 			this._timeEditAbsoluteTimeFrom.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -1861,7 +1861,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 			// 
 			// _labelControlCount
 			// 
-			this._labelControlCount.Appearance.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(95)))), ((int)(((byte)(95)))), ((int)(((byte)(95)))));
+			this._labelControlCount.Appearance.ForeColor = System.Drawing.Color.FromArgb(((byte)(95)), ((byte)(95)), ((byte)(95)));
 			this._labelControlCount.Location = new System.Drawing.Point(3, 0);
 			this._labelControlCount.Margin = new System.Windows.Forms.Padding(3, 0, 3, 6);
 			this._labelControlCount.Name = "_labelControlCount";
@@ -1993,7 +1993,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 					{
 						// The editors show times in the reference time zone, while the view model
 						// stores universal time. The getters convert back for display.
-						var timestamp = (DateTime)TimestampTimeZoneReferenceManager.Instance.ConvertToUniversalTime(value);
+						var timestamp = TimestampTimeZoneReferenceManager.Instance.ConvertToUniversalTime(value);
 
 						// Comparing with the stored value before assigning keeps the binding round
 						// trip from re-raising the change notification.
@@ -2024,7 +2024,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision.Winform.TimeRange
 				{
 					_control.ExecuteTask(() =>
 					{
-						var timestamp = (DateTime)TimestampTimeZoneReferenceManager.Instance.ConvertToUniversalTime(value);
+						var timestamp = TimestampTimeZoneReferenceManager.Instance.ConvertToUniversalTime(value);
 
 						if (ViewModel is object && !object.Equals(ViewModel.AbsoluteToTime, timestamp))
 						{
