@@ -31,11 +31,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComposedSensorChain composedSensorChain = sensorChain as ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComposedSensorChain;
 			// Only composed chains whose conditioner equals Ipc707Sil qualify. Other chain types
 			// return false.
-			if (composedSensorChain != null && ((SensorComponent<ch.AlraBex.Lantaria.Common.Sensors.ConditionerOption>)Conditioners.Ipc707Sil).Equals(((SensorComponent<ch.AlraBex.Lantaria.Common.Sensors.ConditionerOption>)composedSensorChain.ConditionerConfiguration.Conditioner)))
+			if (composedSensorChain != null && Conditioners.Ipc707Sil.Equals(composedSensorChain.ConditionerConfiguration.Conditioner))
 			{
 				// Takes only non-voltage outputs, which is the complement of the voltage factory,
 				// so each IPC707 SIL chain matches exactly one factory.
-				return !((SensorChain)composedSensorChain).IsOutputUnitVoltage;
+				return !composedSensorChain.IsOutputUnitVoltage;
 			}
 			return false;
 		}

@@ -31,10 +31,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComposedSensorChain composedSensorChain = sensorChain as ch.AlraBex.Lantaria.Common.Configuration.Sensors.ComposedSensorChain;
 			// Only composed chains with the Ipc707Sil conditioner qualify. Anything else returns
 			// false.
-			if (composedSensorChain != null && ((SensorComponent<ch.AlraBex.Lantaria.Common.Sensors.ConditionerOption>)Conditioners.Ipc707Sil).Equals(((SensorComponent<ch.AlraBex.Lantaria.Common.Sensors.ConditionerOption>)composedSensorChain.ConditionerConfiguration.Conditioner)))
+			if (composedSensorChain != null && Conditioners.Ipc707Sil.Equals(composedSensorChain.ConditionerConfiguration.Conditioner))
 			{
 				// Takes voltage outputs only, which is the complement of the current factory.
-				return ((SensorChain)composedSensorChain).IsOutputUnitVoltage;
+				return composedSensorChain.IsOutputUnitVoltage;
 			}
 			return false;
 		}

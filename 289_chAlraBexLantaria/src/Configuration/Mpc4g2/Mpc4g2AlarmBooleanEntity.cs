@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 			{
 				// Active needs both an active alarm and an enabled limit; an active alarm alone is
 				// not enough.
-				if (((IConfigurationValidable)Alarm).IsActive)
+				if (Alarm.IsActive)
 				{
 					return !Alarm.IsLimitDisabled(Limit);
 				}

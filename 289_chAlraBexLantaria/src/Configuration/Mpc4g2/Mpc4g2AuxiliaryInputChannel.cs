@@ -44,8 +44,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
       /// Fixed input ranges that do not depend on the configured sensor: 20 V for voltage and 25 mA
       /// for current.
       /// </summary>
-      public override PhysicalValue VoltageDcInputRange => new PhysicalValue((float)(20), SystemUnitsProvider.Units.Volt, true);
+      public override PhysicalValue VoltageDcInputRange => new PhysicalValue(20, SystemUnitsProvider.Units.Volt, true);
 
-      public override PhysicalValue CurrentDcInputRange => new PhysicalValue((float)(25), SystemUnitsProvider.Units.Milliampere, true);
+      public override PhysicalValue CurrentDcInputRange => new PhysicalValue(25, SystemUnitsProvider.Units.Milliampere, true);
    }
 }

@@ -57,7 +57,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// <summary>
         /// Casting a null DataEntity here throws, unlike the null-tolerant input checks.
         /// </summary>
-        public override bool IsActive => ((IConfigurationValidable)DataEntity).IsActive;
+        public override bool IsActive => DataEntity.IsActive;
 
         public override bool IsSupportedForLogicalFunctionInput => IsSupportedForInput;
 

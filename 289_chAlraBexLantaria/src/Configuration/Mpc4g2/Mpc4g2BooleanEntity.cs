@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// Default activity follows the parent node; the parent must implement
         /// IConfigurationValidable or the cast throws.
         /// </summary>
-        public override bool IsActive => ((IConfigurationValidable)base.Parent).IsActive;
+        public override bool IsActive => base.Parent.IsActive;
 
         public abstract IDevice Device { get; }
 

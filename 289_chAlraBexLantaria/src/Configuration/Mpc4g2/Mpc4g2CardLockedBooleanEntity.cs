@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		/// </summary>
 		public override string SerializationDisplayedIdentifier => Device.GetStringHierarchy(Common.Configuration.ConfigurationView.Hardware, true, false, false, out _) + "/" + TypeName;
 
-		public override bool IsActive => ((Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable)Parent).IsActive;
+		public override bool IsActive => Parent.IsActive;
 
 		/// <summary>
 		/// Null when the parent is not an IDevice, which makes the identifier above throw.

@@ -127,9 +127,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		protected static void AddEntityToDictionary<TEntity>(Dictionary<Guid, TEntity> entities, IDataEntity dataEntity) where TEntity : class, IDataEntity
 		{
 			TEntity entity = dataEntity as TEntity;
-			if (entity != null && !entities.ContainsKey(((IIdentifiableDefinedObject)entity).Id))
+			if (entity != null && !entities.ContainsKey(entity.Id))
 			{
-				entities.Add(((IIdentifiableDefinedObject)entity).Id, entity);
+				entities.Add(entity.Id, entity);
 			}
 		}
 	}

@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
         public override ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;
 
-        public override Uri Image { get; } = ((ProcessingBlockDescriptor)Descriptor).Image;
+        public override Uri Image { get; } = Descriptor.Image;
 
         public override SignalCoupling Coupling { get; } = Descriptor.Coupling;
 

@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		
         static Mpc4g2DifferentialExpansionDataEntity()
         {
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2DifferentialExpansionDataEntity>("DifferentialExpansionStatic", (IPropertyDefinition<Mpc4g2DifferentialExpansionDataEntity>[])new IPropertyDefinition<Mpc4g2DifferentialExpansionDataEntity>[0], (Func<Guid, Mpc4g2DifferentialExpansionDataEntity>)((Guid id) => new Mpc4g2DifferentialExpansionDataEntity(id)), (IPersistedElementDefinition)Mpc4g2StaticDataEntity.PersistanceDefinition);
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2DifferentialExpansionDataEntity>("DifferentialExpansionStatic", new IPropertyDefinition<Mpc4g2DifferentialExpansionDataEntity>[0], (Guid id) => new Mpc4g2DifferentialExpansionDataEntity(id), Mpc4g2StaticDataEntity.PersistanceDefinition);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
 		public override IDevice Device => Parent as Mpc4g2Device;
 
-		public override bool IsActive => ((IConfigurationValidable)Device).IsActive;
+		public override bool IsActive => Device.IsActive;
 
 		public override string TypeName => Lantaria.Vm600.Properties.Resources.DsiBooleanEntity_TypeName;
 

@@ -29,9 +29,9 @@ public abstract class Mpc4g2DualBearingAbsoluteProcessingBlockMonitoringSection 
 		}
 	}
 
-	public Mpc4g2ProcessingBlock XProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.XSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ProcessingBlock;
+	public Mpc4g2ProcessingBlock XProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.XSingleChannelSlot?.Object?.ProcessingBlock;
 
-	public Mpc4g2ProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock as Mpc4g2ProcessingBlock;
+	public Mpc4g2ProcessingBlock YProcessingBlock => (ProcessingBlock?.Channel as Mpc4g2DualChannel)?.YSingleChannelSlot?.Object?.ProcessingBlock;
 
 	protected Mpc4g2DualBearingAbsoluteProcessingBlockMonitoringSection()
 	{

@@ -35,7 +35,7 @@ public abstract class Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtec
     ///     Initializes a new instance of the <see cref="Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection" /> class.
     /// </summary>
     protected Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection(
-        Mpc4g2DualDifferentialExpansionCollarProcessingBlock processingBlock) : base((Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock) processingBlock)
+        Mpc4g2DualDifferentialExpansionCollarProcessingBlock processingBlock) : base(processingBlock)
     {
     }
 

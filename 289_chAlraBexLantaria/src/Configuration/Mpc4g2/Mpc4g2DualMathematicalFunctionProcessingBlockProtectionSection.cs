@@ -113,7 +113,7 @@ public abstract class Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSec
 		{
 			// Only the first math-function entity in the assigned collection is kept and the
 			// others are ignored. A null or non-matching collection clears the result.
-			ResultDataEntity = (Mpc4g2MathFunctionDataEntity)value?.OfType<Mpc4g2MathFunctionDataEntity>().FirstOrDefault();
+			ResultDataEntity = (value?.OfType<Mpc4g2MathFunctionDataEntity>().FirstOrDefault());
 		}
 	}
 

@@ -39,7 +39,7 @@ public abstract class Mpc4g2DualShaftAxialPositionCollarProcessingBlock :
             new PersistedElementDefinition<Mpc4g2DualShaftAxialPositionCollarProcessingBlock>(
                 "Mpc4g2DualShaftAxialPositionCollarProcessingBlock",
                 new IPropertyDefinition<Mpc4g2DualShaftAxialPositionCollarProcessingBlock>[0],
-                (IPersistedElementDefinition)Mpc4g2DualQuasiStaticProcessingBlock.PersistanceDefinition);
+                Mpc4g2DualQuasiStaticProcessingBlock.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

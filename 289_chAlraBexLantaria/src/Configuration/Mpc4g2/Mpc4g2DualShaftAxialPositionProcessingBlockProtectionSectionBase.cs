@@ -56,7 +56,7 @@ public abstract class Mpc4g2DualShaftAxialPositionProcessingBlockProtectionSecti
                         section => section.SignalInverted,
                         (section, signalInverted) => section.SignalInverted = signalInverted)
                 },
-                (IPersistedElementDefinition)Mpc4g2DualQuasiStaticProcessingBlockProtectionSection.PersistanceDefinition);
+                Mpc4g2DualQuasiStaticProcessingBlockProtectionSection.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -39,7 +39,7 @@ public abstract class Mpc4g2DualShaftRelativeProcessingBlock : Mpc4g2DualProcess
             new PersistedElementDefinition<Mpc4g2DualShaftRelativeProcessingBlock>(
                 "Mpc4g2DualShaftRelativeProcessingBlock",
                 new IPropertyDefinition<Mpc4g2DualShaftRelativeProcessingBlock>[0],
-                (IPersistedElementDefinition)Mpc4g2DualProcessingBlock.PersistanceDefinition);
+                Mpc4g2DualProcessingBlock.PersistanceDefinition);
 
     public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -228,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                                 ic => ic.HighPassAnalogFilter, (ic, highPassAnalogFilter) => ic.HighPassAnalogFilter = highPassAnalogFilter, true),
                             new ObjectDefinition<Mpc4g2DynamicInputChannel, PhysicalValue>(nameof(AcInputRange),
                                 ic => ic.AcInputRange, (ic, inputRange) => ic.AcInputRange = inputRange, true)
-                }, id => new Mpc4g2DynamicInputChannel(id), (IPersistedElementDefinition)Mpc4g2InputChannel.PersistanceDefinition);
+                }, id => new Mpc4g2DynamicInputChannel(id), Mpc4g2InputChannel.PersistanceDefinition);
 
             // This must equal one of PossibleHighPassAnalogFilterValues, or a freshly created AC
             // channel would fail validation.

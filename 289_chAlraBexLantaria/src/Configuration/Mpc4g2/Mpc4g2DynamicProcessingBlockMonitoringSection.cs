@@ -417,7 +417,7 @@ public abstract class Mpc4g2DynamicProcessingBlockMonitoringSection : Mpc4g2Stat
                     (section, entities) => ProcessingBlockHelper.AreStaticDataEntitiesInFrequencySpanRange(section.FrequencySpanParameters, section.Sampling, entities, false)),
                   new ValueComparisonValidationRule<Mpc4g2DynamicProcessingBlockMonitoringSection>(
                     ValidationResultLevel.SavingError,
-                    s=>((LantariaObservableCollection<IDataEntity>)s.StaticDataEntities).Count,
+                    s=>s.StaticDataEntities.Count,
                     s=>1,
                     ValueComparisonType.GreaterOrEquals,
                     _ => Lantaria.Localization.Packages.Vm600.Base.NumberOfDataEntitiesGreaterOrEqual1,

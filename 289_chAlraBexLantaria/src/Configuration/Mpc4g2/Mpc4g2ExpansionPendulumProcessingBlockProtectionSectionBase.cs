@@ -94,12 +94,12 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalQuantity>
 				(
 					ValidationResultLevel.ActivationError,
-					obj => ((DcDomainParameters)((Mpc4g2StaticDomainDataEntity)((Mpc4g2QuasiStaticProcessingBlockProtectionSection)obj).DataEntity).DomainParameters).PhysicalQuantity
+					obj => ((DcDomainParameters)obj.DataEntity.DomainParameters).PhysicalQuantity
 				),
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>
 				(
 					ValidationResultLevel.ActivationError,
-					obj => ((DcDomainParameters)((Mpc4g2StaticDomainDataEntity)((Mpc4g2QuasiStaticProcessingBlockProtectionSection)obj).DataEntity).DomainParameters).Gap
+					obj => ((DcDomainParameters)obj.DataEntity.DomainParameters).Gap
 					),
 				new IsNotNullValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalValue>
 				(
@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 				new EqualsValidationRule<Mpc4g2ExpansionPendulumProcessingBlockProtectionSectionBase, PhysicalQuantity>
 				(
 					ValidationResultLevel.ActivationError,
-					obj => ((DcDomainParameters)((Mpc4g2StaticDomainDataEntity)((Mpc4g2QuasiStaticProcessingBlockProtectionSection)obj).DataEntity).DomainParameters).PhysicalQuantity,
+					obj => ((DcDomainParameters)obj.DataEntity.DomainParameters).PhysicalQuantity,
 					obj => (PhysicalQuantities.Expansion)
 				)
 			};

@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 		#endregion
 
 		internal Mpc4g2ExpansionTaperProcessingBlockProtectionSection(Mpc4g2ExpansionTaperProcessingBlock processingBlock)
-			: base((Mpc4g2DualProximitySensorsQuasiStaticProcessingBlock)processingBlock)
+			: base(processingBlock)
 		{
 		}
 

@@ -17,23 +17,23 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 	// without components, so loading relies on these setters to fill them in afterwards.
 	public static readonly ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<Mpc4g2PhasorDomainDataEntity> PersistanceDefinition = new ch.AlraBex.Lantaria.Persistance.Definitions.PersistedElementDefinition<Mpc4g2PhasorDomainDataEntity>(EmbeddedStrings.GetString(29185), new IPropertyDefinition<Mpc4g2PhasorDomainDataEntity>[4]
 	{
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>(EmbeddedStrings.GetString(29648), (System.Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>)((Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.PhaseFixedLimitsAlarm), (System.Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>)delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2PhaseFixedLimitsAlarm phaseFixedLimitsAlarm)
-		{
-			fixedLimitsAlarm.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm;
-		}, isMandatory: true),
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>(EmbeddedStrings.GetString(30616), (System.Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>)((Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.FrequencyFixedLimitsAlarm), (System.Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>)delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2FrequencyFixedLimitsAlarm frequencyFixedLimitsAlarm)
-		{
-			fixedLimitsAlarm.FrequencyFixedLimitsAlarm = frequencyFixedLimitsAlarm;
-		}, isMandatory: true),
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(30067), (Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)((Mpc4g2PhasorDomainDataEntity t) => t.FrequencyScalarComponent), (Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
-		{
-			entity.FrequencyScalarComponent = scalarComponent;
-		}, isMandatory: true),
-		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(31472), (Func<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)((Mpc4g2PhasorDomainDataEntity t) => t.PhaseScalarComponent), (Action<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>)delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
-		{
-			entity.PhaseScalarComponent = scalarComponent;
-		}, isMandatory: true)
-	}, (System.Func<Guid, Mpc4g2PhasorDomainDataEntity>)((Guid id) => new Mpc4g2PhasorDomainDataEntity(id)), (IPersistedElementDefinition)Mpc4g2StaticDomainDataEntity.PersistanceDefinition).DoNotCopyProperties(EmbeddedStrings.GetString(31816), EmbeddedStrings.GetString(32839), EmbeddedStrings.GetString(33959));
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2PhaseFixedLimitsAlarm>(EmbeddedStrings.GetString(29648), (Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.PhaseFixedLimitsAlarm, delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2PhaseFixedLimitsAlarm phaseFixedLimitsAlarm)
+        {
+            fixedLimitsAlarm.PhaseFixedLimitsAlarm = phaseFixedLimitsAlarm;
+        }, isMandatory: true),
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2FrequencyFixedLimitsAlarm>(EmbeddedStrings.GetString(30616), (Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm) => fixedLimitsAlarm.FrequencyFixedLimitsAlarm, delegate(Mpc4g2PhasorDomainDataEntity fixedLimitsAlarm, Mpc4g2FrequencyFixedLimitsAlarm frequencyFixedLimitsAlarm)
+        {
+            fixedLimitsAlarm.FrequencyFixedLimitsAlarm = frequencyFixedLimitsAlarm;
+        }, isMandatory: true),
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(30067), (Mpc4g2PhasorDomainDataEntity t) => t.FrequencyScalarComponent, delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
+        {
+            entity.FrequencyScalarComponent = scalarComponent;
+        }, isMandatory: true),
+		new ch.AlraBex.Lantaria.Persistance.Definitions.ObjectDefinition<Mpc4g2PhasorDomainDataEntity, Mpc4g2ScalarComponent>(EmbeddedStrings.GetString(31472), (Mpc4g2PhasorDomainDataEntity t) => t.PhaseScalarComponent, delegate(Mpc4g2PhasorDomainDataEntity entity, Mpc4g2ScalarComponent scalarComponent)
+        {
+            entity.PhaseScalarComponent = scalarComponent;
+        }, isMandatory: true)
+	}, (Guid id) => new Mpc4g2PhasorDomainDataEntity(id), Mpc4g2StaticDomainDataEntity.PersistanceDefinition).DoNotCopyProperties(EmbeddedStrings.GetString(31816), EmbeddedStrings.GetString(32839), EmbeddedStrings.GetString(33959));
 
 	public Mpc4g2PhaseFixedLimitsAlarm PhaseFixedLimitsAlarm
 	{
@@ -212,11 +212,11 @@ public class Mpc4g2PhasorDomainDataEntity : Mpc4g2StaticDomainDataEntity, IMpc4g
 		// Absent alarms are skipped, so renewing ids on a partially built entity does not throw.
 		this.PhaseFixedLimitsAlarm.DoIfNotNull(delegate(Mpc4g2PhaseFixedLimitsAlarm a)
 		{
-			((ConfigurationNodeBase)a).RenewIds();
+            a.RenewIds();
 		});
 		this.FrequencyFixedLimitsAlarm.DoIfNotNull(delegate(Mpc4g2FrequencyFixedLimitsAlarm a)
 		{
-			((ConfigurationNodeBase)a).RenewIds();
+            a.RenewIds();
 		});
 	}
 

@@ -18,7 +18,7 @@ public abstract class Mpc4g2PositionProcessingBlock : Mpc4g2QuasiStaticProcessin
 
 	public override ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;
 
-	public override Uri Image { get; } = ((ProcessingBlockDescriptor)Descriptor).Image;
+	public override Uri Image { get; } = Descriptor.Image;
 
 	public override SignalCoupling Coupling { get; } = Descriptor.Coupling;
 

@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Stored under the element name "PressureDifferenceStatic" with no own properties;
             // loading goes through the id constructor and the base definition supplies the rest.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PressureDifferenceDataEntity>("PressureDifferenceStatic", (IPropertyDefinition<Mpc4g2PressureDifferenceDataEntity>[])new IPropertyDefinition<Mpc4g2PressureDifferenceDataEntity>[0], (Func<Guid, Mpc4g2PressureDifferenceDataEntity>)((Guid id) => new Mpc4g2PressureDifferenceDataEntity(id)), (IPersistedElementDefinition)Mpc4g2StaticDataEntity.PersistanceDefinition);
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2PressureDifferenceDataEntity>("PressureDifferenceStatic", new IPropertyDefinition<Mpc4g2PressureDifferenceDataEntity>[0], (Guid id) => new Mpc4g2PressureDifferenceDataEntity(id), Mpc4g2StaticDataEntity.PersistanceDefinition);
         }
     }
 }

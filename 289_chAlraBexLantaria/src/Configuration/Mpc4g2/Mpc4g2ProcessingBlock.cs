@@ -181,7 +181,7 @@ public abstract partial class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.
         var list = new List<IValidationRule>();
         list.Add(new ValueComparisonValidationRule<Mpc4g2ProcessingBlock>(
             ValidationResultLevel.Warning,
-            _ => MachineComponentProcessingBlockCompatibility.MachineComponentProcessingBlockCompatibilityManager.Instance.IsCompatible(_ as IPointProcessingBlock, _.AssociatedMachineryNode.Parent as DescribedMachineComponent),
+            _ => MachineComponentProcessingBlockCompatibility.MachineComponentProcessingBlockCompatibilityManager.Instance.IsCompatible(_, _.AssociatedMachineryNode.Parent as DescribedMachineComponent),
             _ => true,
             ValueComparisonType.Equals,
             _ => Connect.ProcessingNotCompatible,
@@ -214,7 +214,7 @@ public abstract partial class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.
         // returns true when one of them is bound to the very same node instance, compared by
         // reference, not by equality.
         var multiPoints = Device.GetProcessingBlocks<Mpc4g2ProcessingBlock>().OfType<IMultiPoint>().Where(mp => mp.SinglePoints.OfType<Mpc4g2ProcessingBlock>().Contains(this));
-        return multiPoints.Any(mp => ReferenceEquals(((IPoint)mp).AssociatedMachineryNode, AssociatedMachineryNode));
+        return multiPoints.Any(mp => ReferenceEquals(mp.AssociatedMachineryNode, AssociatedMachineryNode));
     }
     #endregion
 

@@ -27,7 +27,7 @@ public abstract class Mpc4g2QuasiStaticCustomProcessingBlock : Mpc4g2QuasiStatic
     /// Image and Coupling are read from the shared static Descriptor on every access. Every
     /// instance therefore reports the same values.
     /// </summary>
-    public override Uri Image => ((ProcessingBlockDescriptor)Descriptor).Image;
+    public override Uri Image => Descriptor.Image;
 
     public override SignalCoupling Coupling => Descriptor.Coupling;
 

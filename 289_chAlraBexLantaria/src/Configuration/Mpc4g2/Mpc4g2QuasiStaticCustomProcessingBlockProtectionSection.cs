@@ -64,9 +64,9 @@ public abstract class Mpc4g2QuasiStaticCustomProcessingBlockProtectionSection : 
             // Parameters are replaced only when the quantity differs. Re-parenting to a channel
             // with the same quantity keeps the configured gap. A change of quantity discards the
             // gap, because its unit may no longer fit.
-            if (!((Mpc4g2StaticDomainDataEntity)base.DataEntity).DomainParameters.PhysicalQuantity.Equals(InputChannel.PhysicalQuantity))
+            if (!DataEntity.DomainParameters.PhysicalQuantity.Equals(InputChannel.PhysicalQuantity))
             {
-                ((Mpc4g2StaticDomainDataEntity)base.DataEntity).DomainParameters = dcDomainParameters;
+                DataEntity.DomainParameters = dcDomainParameters;
             }
         }
     }

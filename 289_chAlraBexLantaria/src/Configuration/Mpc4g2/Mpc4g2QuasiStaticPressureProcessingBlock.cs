@@ -29,7 +29,7 @@ public abstract class Mpc4g2QuasiStaticPressureProcessingBlock : Mpc4g2QuasiStat
     /// does not affect existing instances. The static constructor has already run by then, so
     /// Descriptor is set when these are read.
     /// </summary>
-    public override Uri Image { get; } = ((ProcessingBlockDescriptor)Descriptor).Image;
+    public override Uri Image { get; } = Descriptor.Image;
 
     public override SignalCoupling Coupling { get; } = Descriptor.Coupling;
 

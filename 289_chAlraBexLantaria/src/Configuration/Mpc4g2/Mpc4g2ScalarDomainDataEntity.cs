@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         {
             // Stored as "ScalarDomain" with no own properties; all persisted state comes from the
             // base domain definition.
-            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ScalarDomainDataEntity>("ScalarDomain", (IPropertyDefinition<Mpc4g2ScalarDomainDataEntity>[])new IPropertyDefinition<Mpc4g2ScalarDomainDataEntity>[0], (Func<Guid, Mpc4g2ScalarDomainDataEntity>)((Guid id) => new Mpc4g2ScalarDomainDataEntity(id)), (IPersistedElementDefinition)Mpc4g2StaticDomainDataEntity.PersistanceDefinition);
+            PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ScalarDomainDataEntity>("ScalarDomain", new IPropertyDefinition<Mpc4g2ScalarDomainDataEntity>[0], (Guid id) => new Mpc4g2ScalarDomainDataEntity(id), Mpc4g2StaticDomainDataEntity.PersistanceDefinition);
         }
     }
 }

@@ -48,7 +48,7 @@ public abstract class Mpc4g2ShaftAxialPositionCollarProcessingBlock
   public override ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;
 
   /// <inheritdoc />
-  public override Uri Image { get; } = ((ProcessingBlockDescriptor)Descriptor).Image;
+  public override Uri Image { get; } = Descriptor.Image;
 
   /// <inheritdoc />
   public override SignalCoupling Coupling { get; } = Descriptor.Coupling;

@@ -24,7 +24,7 @@ public abstract class Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionS
     /// Declares no properties of its own, so persistence relies entirely on the inherited
     /// quasi-static protection section definition passed as parent.
     /// </summary>
-    public static readonly PersistedElementDefinition<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection>("Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSectionId", new IPropertyDefinition<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection>[0], (IPersistedElementDefinition)Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, (IEnumerable<string>)null);
+    public static readonly PersistedElementDefinition<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection>("Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSectionId", new IPropertyDefinition<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection>[0], Mpc4g2QuasiStaticProcessingBlockProtectionSection.PersistanceDefinition, null);
 
     #endregion
 
@@ -62,26 +62,26 @@ public abstract class Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionS
     public override ValidationRuleSet GetValidationRules()
     {
         List<IValidationRule> list = new List<IValidationRule>();
-        list.Add((IValidationRule)new IsNotNullValidationRule<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>>)(item => ((DcDomainParameters)item.DataEntity.DomainParameters).PhysicalQuantity), (Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, string>)null, (Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, bool>)null, (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, object>>)null));
-        list.Add((IValidationRule)new IsNotNullValidationRule<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalValue>(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalValue>>)(item => ((DcDomainParameters)item.DataEntity.DomainParameters).Gap), (Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, string>)null, (Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, bool>)null, (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, object>>)null));
+        list.Add(new IsNotNullValidationRule<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, item => ((DcDomainParameters)item.DataEntity.DomainParameters).PhysicalQuantity, null, null, null));
+        list.Add(new IsNotNullValidationRule<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalValue>(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, item => ((DcDomainParameters)item.DataEntity.DomainParameters).Gap, null, null, null));
         // Besides being present, the quantity must equal Position; all three rules are errors, not
         // warnings.
-        list.Add((IValidationRule)new EqualsValidationRule<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>>)(item => ((DcDomainParameters)item.DataEntity.DomainParameters).PhysicalQuantity), (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>>)(item => PhysicalQuantities.Position), (Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, string>)null, (Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, bool>)null, (Expression<Func<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, object>>)null));
+        list.Add(new EqualsValidationRule<Mpc4g2ShaftAxialPositionShaftEndProcessingBlockProtectionSection, PhysicalQuantity>(ch.AlraBex.Lantaria.Common.Configuration.Validation.ValidationResultLevel.ActivationError, item => ((DcDomainParameters)item.DataEntity.DomainParameters).PhysicalQuantity, item => PhysicalQuantities.Position, null, null, null));
 
         // Own rules are combined with the base rule set as parent, so inherited checks still
         // apply.
         var validationRuleSet = base.GetValidationRules();
-        return new ValidationRuleSet(this.GetType(), (IEnumerable<IValidationRule>)list, validationRuleSet);
+        return new ValidationRuleSet(this.GetType(), list, validationRuleSet);
     }
 
     private void Initialize()
     {
         // Defaults: Position quantity and a zero gap in the gap quantity's default unit, which
         // satisfies all three rules above.
-        DcDomainParameters domainConfiguration = new DcDomainParameters((PhysicalQuantity)PhysicalQuantities.Position, new PhysicalValue(0.0f, PhysicalQuantities.Gap.DefaultUnit, true));
+        DcDomainParameters domainConfiguration = new DcDomainParameters(PhysicalQuantities.Position, new PhysicalValue(0.0f, PhysicalQuantities.Gap.DefaultUnit, true));
         // Auto-naming is on so a freshly created section gets its name generated rather than
         // requiring user input.
-        this.DataEntity = new Mpc4g2ScalarDomainDataEntity((IDomainParameters)domainConfiguration) { IsAutoNaming = true };
+        this.DataEntity = new Mpc4g2ScalarDomainDataEntity(domainConfiguration) { IsAutoNaming = true };
     }
 
     #endregion

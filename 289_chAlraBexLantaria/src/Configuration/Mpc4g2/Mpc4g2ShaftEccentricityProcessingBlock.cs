@@ -18,7 +18,7 @@ public abstract class Mpc4g2ShaftEccentricityProcessingBlock : Mpc4g2SingleProce
 {
     #region Fields
 
-    public static readonly PersistedElementDefinition<Mpc4g2ShaftEccentricityProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ShaftEccentricityProcessingBlock>("Mpc4g2ShaftEccentricityProcessingBlockId", new IPropertyDefinition<Mpc4g2ShaftEccentricityProcessingBlock>[0], (IPersistedElementDefinition)Mpc4g2SingleProcessingBlock.PersistanceDefinition, (IEnumerable<string>)null);
+    public static readonly PersistedElementDefinition<Mpc4g2ShaftEccentricityProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<Mpc4g2ShaftEccentricityProcessingBlock>("Mpc4g2ShaftEccentricityProcessingBlockId", new IPropertyDefinition<Mpc4g2ShaftEccentricityProcessingBlock>[0], Mpc4g2SingleProcessingBlock.PersistanceDefinition, null);
 
     /// <summary>
     /// Shared by all instances: Image, Coupling and ProcessingBlockDescriptor read from it, so
@@ -35,7 +35,7 @@ public abstract class Mpc4g2ShaftEccentricityProcessingBlock : Mpc4g2SingleProce
     /// <summary>
     /// Read from the stored "ProtectionSection" value; may be null if that value was never set.
     /// </summary>
-    public Mpc4g2ShaftEccentricityProcessingBlockProtectionSection Protection => (Mpc4g2ShaftEccentricityProcessingBlockProtectionSection)base.GetValue<Mpc4g2ShaftEccentricityProcessingBlockProtectionSection>("ProtectionSection");
+    public Mpc4g2ShaftEccentricityProcessingBlockProtectionSection Protection => base.GetValue<Mpc4g2ShaftEccentricityProcessingBlockProtectionSection>("ProtectionSection");
 
     public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Default;
 
@@ -43,9 +43,9 @@ public abstract class Mpc4g2ShaftEccentricityProcessingBlock : Mpc4g2SingleProce
     /// Captured once per instance at construction from the descriptor; later descriptor changes are
     /// not reflected.
     /// </summary>
-    public override Uri Image { get; } = (Uri)Mpc4g2ShaftEccentricityProcessingBlock.Descriptor.Image;
+    public override Uri Image { get; } = Descriptor.Image;
 
-    public override IElementDefinition ElementDefinition => (IElementDefinition)Mpc4g2ShaftEccentricityProcessingBlock.PersistanceDefinition;
+    public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
     public override SignalCoupling Coupling { get; } = Mpc4g2ShaftEccentricityProcessingBlock.Descriptor.Coupling;
 
@@ -74,7 +74,7 @@ public abstract class Mpc4g2ShaftEccentricityProcessingBlock : Mpc4g2SingleProce
 
     #region Methods
 
-    public override IMpc4g2ProtectionConfigurationSection GetProtectionSection() => (IMpc4g2ProtectionConfigurationSection)this.Protection;
+    public override IMpc4g2ProtectionConfigurationSection GetProtectionSection() => Protection;
 
     /// <summary>
     /// Base children come first, then the protection section; a null Protection is added as a null
@@ -83,7 +83,7 @@ public abstract class Mpc4g2ShaftEccentricityProcessingBlock : Mpc4g2SingleProce
     protected override void GetChildren(List<IConfigurationNode> children)
     {
         base.GetChildren(children);
-        children.Add((IConfigurationNode)this.Protection);
+        children.Add(Protection);
     }
 
     #endregion

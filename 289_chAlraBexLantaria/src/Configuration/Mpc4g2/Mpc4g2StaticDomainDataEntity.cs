@@ -208,35 +208,35 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
             {
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency),
+
+                        _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency,
                     new PhysicalValue(1, Orders, convertToReferenceUnit: true),
                     new PhysicalValue(100, Orders, convertToReferenceUnit: true),
                     isApplicable: _ => _.DomainParameters is FrequencyDomainFrequencyParameters
                         && _.EntityOwner is IMpc4g2SpectrumDataEntityOwner spectrumDataEntityOwner
-                        && !((ISpectrumDataEntity)spectrumDataEntityOwner.Spectrum).IsFullSpectrum),
+                        && !spectrumDataEntityOwner.Spectrum.IsFullSpectrum),
                 new GenericRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
                     _ => Localization.Packages.Vm600.Mpc4g2.FrequencyNotDecimal,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency),
+
+                        _ => ((FrequencyDomainFrequencyParameters?)_.DomainParameters)!.Frequency,
                     (_, v) => !v!.Value.HasDecimals(),
                     _ => _.DomainParameters is FrequencyDomainFrequencyParameters),
                 new ValueComparisonValidationRule<Mpc4g2StaticDomainDataEntity>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, IComparable?>>)(
-                        _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue.ConvertToReference()),
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, IComparable?>>)(
-                        _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MaximumPhysicalValue.ConvertToReference()),
+
+                        _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue.ConvertToReference(),
+
+                        _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MaximumPhysicalValue.ConvertToReference(),
                     ValueComparisonType.LessOrEquals,
                     isApplicable: sde => sde.DomainParameters is FrequencyDomainBandsParameters,
-                    propertyChainGetterOverride: (Expression<Func<Mpc4g2StaticDomainDataEntity, object?>>)(
-                    _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue)),
+                    propertyChainGetterOverride:
+                    _ => ((FrequencyDomainBandsParameters?)_.DomainParameters)!.BandRange.MinimumPhysicalValue),
 
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
+
+                        _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime,
                     _responseTimeLimitTrueAverage.MinimumPhysicalValue,
                     _responseTimeLimitTrueAverage.MaximumPhysicalValue,
                     isApplicable: _
@@ -245,8 +245,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
+
+                        _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime,
                     _responseTimeLimitTrueRms.MinimumPhysicalValue,
                     _responseTimeLimitTrueRms.MaximumPhysicalValue,
                     isApplicable: _
@@ -254,8 +254,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         && TrueRms.Rms.Definition.Group.Equals(_.MeasuredDataRectifier?.Definition.Group)),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
+
+                        _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime,
                     _decayTimeLimitTruePeak.MinimumPhysicalValue,
                     _decayTimeLimitTruePeak.MaximumPhysicalValue,
                     isApplicable: _
@@ -263,8 +263,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         && _.MeasuredDataRectifier == TruePeak.Peak),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
+
+                        _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime,
                     _decayTimeLimitTruePeakPeak.MinimumPhysicalValue,
                     _decayTimeLimitTruePeakPeak.MaximumPhysicalValue,
                     isApplicable: _
@@ -273,11 +273,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                         && _.MeasuredDataRectifier == TruePeakPeak.PeakPeak)),
                 new PredicateValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime),
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?, bool>>)((
+
+                        _ => ((TimeDomainParameters?)_.DomainParameters)!.ResponseTime,
+                    (
                         _, v) =>
-                            SingleExtension.AlmostEquals((v!).ConvertTo(Millisecond).Value % 100, 0f)),
+                            SingleExtension.AlmostEquals((v!).ConvertTo(Millisecond).Value % 100, 0f),
                     _ => Localization.Packages.Vm600.DataEntities.ResponseTimeShouldBeMultipleOf100Ms,
                     _ => _.DomainParameters is TimeDomainParameters
                          && (TrueRms.Rms.Definition.Group.Equals(
@@ -285,10 +285,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                              || _.MeasuredDataRectifier == TrueAverage.Average)),
                 new PredicateValidationRule<Mpc4g2StaticDomainDataEntity, PhysicalValue?>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?>>)(
-                        _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime),
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, PhysicalValue?, bool>>)((
-                        _, v) => SingleExtension.AlmostEquals((v!).ConvertTo(Millisecond).Value % 100, 0f)),
+
+                        _ => ((TimeDomainParameters?)_.DomainParameters)!.DecayTime,
+                    (
+                        _, v) => SingleExtension.AlmostEquals((v!).ConvertTo(Millisecond).Value % 100, 0f),
                     _ => Localization.Packages.Vm600.DataEntities.DecayTimeShouldBeMultipleOf100Ms,
                     _ => _.AreDecayTimeValidationRulesApplicable &&
                         (_.DomainParameters is TimeDomainParameters
@@ -296,8 +296,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                              || _.MeasuredDataRectifier == TruePeakPeak.PeakPeak))),
                 new RangeValidationRule<Mpc4g2StaticDomainDataEntity, int>(
                     ValidationResultLevel.ActivationError,
-                    (Expression<Func<Mpc4g2StaticDomainDataEntity, int>>)(
-                        _ => ((IAveragingDomainParameters?)_.DomainParameters)!.Averaging!.Averages),
+
+                        _ => ((IAveragingDomainParameters?)_.DomainParameters)!.Averaging!.Averages,
                     1,
                     100,
                     isApplicable: _ => _.DomainParameters is IAveragingDomainParameters domainParameters

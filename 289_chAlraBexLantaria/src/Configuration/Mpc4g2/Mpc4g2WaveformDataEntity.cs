@@ -88,7 +88,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 // Duration is the point count over the rate, for example 2048 points at 1024 per
                 // second gives 2 seconds. In order mode the unit is tracked revolutions, not
                 // seconds.
-                return new PhysicalValue((float)PointCount / Sampling.Rate, unit, true);
+                return new PhysicalValue(PointCount / Sampling.Rate, unit, true);
             }
         }
 
@@ -106,9 +106,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
         /// These casts assume the owner implements IStaticDataEntityOwner. With no owner they
         /// throw, unlike the null-conditional properties around them.
         /// </summary>
-        public PhysicalValue DefaultMaxFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMaxFullDisplayValue(this);
+        public PhysicalValue DefaultMaxFullDisplayValue => EntityOwner.GetMaxFullDisplayValue(this);
 
-        public PhysicalValue DefaultMinFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMinFullDisplayValue(this, MeasuredDataRectifier);
+        public PhysicalValue DefaultMinFullDisplayValue => EntityOwner.GetMinFullDisplayValue(this, MeasuredDataRectifier);
 
         /// <summary>
         /// The frequency axis runs from zero up to the sampling bandwidth.
@@ -123,7 +123,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 {
                     // The zero lower bound is in hertz for frequency sampling and in orders for
                     // order sampling. Any other mode throws.
-                    switch (((ISamplingSettingsOwner)EntityOwner).Sampling.Mode)
+                    switch (EntityOwner.Sampling.Mode)
                     {
                         case SamplingMode.FixedFrequency:
                             return new PhysicalValue(0f, SystemUnitsProvider.Units.Hertz, true);

@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
                 // Null when the gear ratio does not sit directly under a speed section, and then
                 // no list is available.
                 var gearRatios = (gearRatio.Parent as Mpc4g2SpeedProcessingBlockProtectionSection)?.GearRatios;
-                var maybeIndex = gearRatios?.IndexOf(gearRatio as Mpc4g2GearRatio);
+                var maybeIndex = gearRatios?.IndexOf(gearRatio);
 
                 // Null here only means there was no list to search. It does not mean the ratio was
                 // missing from the list.

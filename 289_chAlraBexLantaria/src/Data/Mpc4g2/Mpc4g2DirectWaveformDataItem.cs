@@ -296,7 +296,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
             }
             // Speed is passed only when available so the calculation can tell unknown speed from a
             // real value.
-            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, _value.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? (Single?)Speed : null);
+            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, _value.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? Speed : null);
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
             }
             // Uses the configuration's probe orientation, so no angles are returned until the
             // configuration is set.
-            return LantariaMath.CalculateAngleValues(SamplingSettings, _value.Length, _configuration.GetProbeOrientation(), RotationDirection, IsSpeedAvailable ? (Single?)Speed : null);
+            return LantariaMath.CalculateAngleValues(SamplingSettings, _value.Length, _configuration.GetProbeOrientation(), RotationDirection, IsSpeedAvailable ? Speed : null);
         }
 
         /// <summary>
@@ -352,7 +352,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
             }
             // Elapsed seconds are turned into 100 ns ticks (1.5 s gives 15,000,000) and added to
             // TimeStamp; single precision limits the accuracy of long offsets.
-            return LantariaMath.CalculateWaveformTimeValues(samplingMode, _value.Length, SamplingSettings, SynchronizationIndex, StartDeltaTime, EndDeltaTime, IsSpeedAvailable ? (Single?)Speed : null).Select(o => (Int64)(o * 10000000f)).ToArray().Select(o => TimeStamp.AddTicks(o)).ToArray();
+            return LantariaMath.CalculateWaveformTimeValues(samplingMode, _value.Length, SamplingSettings, SynchronizationIndex, StartDeltaTime, EndDeltaTime, IsSpeedAvailable ? Speed : null).Select(o => (Int64)(o * 10000000f)).ToArray().Select(o => TimeStamp.AddTicks(o)).ToArray();
         }
 
         /// <summary>

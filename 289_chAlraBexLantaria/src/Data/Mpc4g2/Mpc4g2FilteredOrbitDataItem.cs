@@ -168,7 +168,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
                 PointCount,
                 SamplingSettings,
                 SynchronizationIndex,
-                IsSpeedAvailable ? Speed : (float?)null);
+                IsSpeedAvailable ? Speed : null);
         }
 
         /// <summary>

@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
 
 
                 // Counts back from the last sample, which is the synchronization sample.
-                var tachoSyncIndex = (AmplitudeValues.Length - 1) - (int)tachoIndex;
+                var tachoSyncIndex = (AmplitudeValues.Length - 1) - tachoIndex;
 
                 // A tacho pulse earlier than the first sample or later than the last falls outside the buffer.
                 if (tachoSyncIndex < 0 || tachoSyncIndex >= AmplitudeValues.Length) return -1;
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
 
             // Speed is passed only when available, so conversion to another sampling mode cannot
             // use a stale speed value.
-            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? (float?)Speed : null);
+            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? Speed : null);
         }
 
         public bool CanGetElapsedTimeValues(SamplingMode samplingMode)
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
 
             // Offsets are in seconds; multiplying by 10,000,000 turns them into ticks added to the
             // item timestamp. The float multiply limits sub-tick precision.
-            return LantariaMath.CalculateWaveformTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, StartDeltaTime, EndDeltaTime, IsSpeedAvailable ? (float?)Speed : null)
+            return LantariaMath.CalculateWaveformTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, StartDeltaTime, EndDeltaTime, IsSpeedAvailable ? Speed : null)
                 .Select(o => (long)(o * 10_000_000f))
                 .ToArray()
                 .Select(o => TimeStamp.AddTicks(o))
@@ -368,7 +368,7 @@ namespace ch.AlraBex.Lantaria.Data.Mpc4g2
                                                 AmplitudeValues.Length, 
                                                 _configuration?.SensorOrientation, 
                                                 RotationDirection, 
-                                                IsSpeedAvailable ? (float?)Speed : null);
+                                                IsSpeedAvailable ? Speed : null);
         }
 
         public bool CanGetTimeValues(SamplingMode samplingMode)

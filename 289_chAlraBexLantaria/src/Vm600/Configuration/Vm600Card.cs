@@ -158,7 +158,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
 
 		public void AddSlotElement(ISlot slot, IConfigurationNodeSlotElement slotElement)
 		{
-			slot.Object = (IConfigurationNode)slotElement;
+			slot.Object = slotElement;
 			RaiseCardElementChanged();
 		}
 

@@ -114,7 +114,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Configuration
 
 		public void AddSlotElement(ISlot slot, IConfigurationNodeSlotElement slotElement)
 		{
-			slot.Object = (IConfigurationNode)slotElement;
+			slot.Object = slotElement;
 		}
 
 		public void RemoveSlotElement(IConfigurationNodeSlotElement slotElement)

@@ -213,7 +213,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
         {
             // The cast yields null when SpeedReference is null, so the helper gets null in the
             // case where no reference could be resolved.
-            return Vm600HydroHelper.GetSourceTachoInputChannel((IScalarDataEntity)SpeedReference);
+            return Vm600HydroHelper.GetSourceTachoInputChannel(SpeedReference);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global
             // is reported, so there is no fallback to another channel.
             var tachoChannel = ProcessingBlock.Device.Channels.ActiveElements.OfType<Mpc4g2TachoChannel>()
                 .FirstOrDefault(channel => 
-                    Vm600HydroHelper.GetSourceTachoInputChannel((IInputChannel)channel.InputChannel) == machinerySpeedReferenceSourceTachoInputChannel);
+                    Vm600HydroHelper.GetSourceTachoInputChannel(channel.InputChannel) == machinerySpeedReferenceSourceTachoInputChannel);
 
             if (tachoChannel == null)
                 return null;

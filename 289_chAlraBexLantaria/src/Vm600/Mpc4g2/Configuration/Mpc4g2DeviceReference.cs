@@ -336,7 +336,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration
 		private static IMpc4g2AuxiliaryProcessingChannelProvider GetAuxiliaryProcessingChannelProviderFromDataEntity(IMpc4g2DataEntity dataEntity)
 		{
 			return dataEntity.ProcessingBlock as IMpc4g2AuxiliaryProcessingChannelProvider ??
-				   ((IConfigurationNodeChild)dataEntity).Parent as IMpc4g2AuxiliaryProcessingChannelProvider;
+                   dataEntity.Parent as IMpc4g2AuxiliaryProcessingChannelProvider;
 		}
 
 		private static string GetProcessingChannelIdDeviceValue(Mpc4g2ProcessingBlock processingBlock, IMpc4g2AuxiliaryProcessingChannelProvider auxiliaryProcessingChannelProvider)

@@ -12,8 +12,8 @@ public static class Vm600HydroHelper
     {
         // The machine's speed reference takes precedence; the machine train's is used only when
         // the machine has none or is missing.
-        var speedReference = ((IPoint)processingBlock).GetMachine()?.SpeedReference
-                             ?? ((IPoint)processingBlock).GetMachineTrain()?.SpeedReference;
+        var speedReference = processingBlock.GetMachine()?.SpeedReference
+                             ?? processingBlock.GetMachineTrain()?.SpeedReference;
         return speedReference;
     }
 

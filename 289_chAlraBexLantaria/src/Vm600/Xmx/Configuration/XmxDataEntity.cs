@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 
 		public override PackageIdentifier Package => GlobalProvider.PackageId;
 
-		public override IPoint Point => ProcessingBlock as IPoint;
+		public override IPoint Point => ProcessingBlock;
 
 		public override TimeSpan QuickestUpdateRate => UpdateRate;
 

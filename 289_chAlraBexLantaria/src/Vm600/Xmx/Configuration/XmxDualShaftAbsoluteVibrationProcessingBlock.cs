@@ -78,15 +78,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // The check looks at the slot opposite the target, so that one side holds a
             // shaft-relative block and the other a bearing-absolute block. A slot that is neither
             // X nor Y is refused.
-            return ((object)destinationBlockSlot == xSlot) ? IsProcessingBlockTypeAllowed(ySlot, ((ConfigurationNodeBase)channelToPaste.ProcessingBlock)?.Type)
-                : ((object)destinationBlockSlot == ySlot) ? IsProcessingBlockTypeAllowed(xSlot, ((ConfigurationNodeBase)channelToPaste.ProcessingBlock)?.Type)
+            return (destinationBlockSlot == xSlot) ? IsProcessingBlockTypeAllowed(ySlot, ((ConfigurationNodeBase)channelToPaste.ProcessingBlock)?.Type)
+                : (destinationBlockSlot == ySlot) ? IsProcessingBlockTypeAllowed(xSlot, ((ConfigurationNodeBase)channelToPaste.ProcessingBlock)?.Type)
                 : false;
         }
 
         public override Dictionary<ContextualPointName, ISinglePoint> GetContextualNamesDictionary() => new Dictionary<ContextualPointName, ISinglePoint>
         {
-            { XmxConfigurationNodeTypeProvider.XProcessingBlockContextualPointName, (ISinglePoint)Monitoring.XProcessingBlock },
-            { XmxConfigurationNodeTypeProvider.YProcessingBlockContextualPointName, (ISinglePoint)Monitoring.YProcessingBlock }
+            { XmxConfigurationNodeTypeProvider.XProcessingBlockContextualPointName, Monitoring.XProcessingBlock },
+            { XmxConfigurationNodeTypeProvider.YProcessingBlockContextualPointName, Monitoring.YProcessingBlock }
         };
 
         protected override void GetChildren(List<Lantaria.Common.Configuration.IConfigurationNode> children)
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             base.GetChildren(children);
 
             // The monitoring section is listed after the base children.
-            children.Add((Lantaria.Common.Configuration.IConfigurationNode)Monitoring);
+            children.Add(Monitoring);
         }
 
         private static bool IsProcessingBlockTypeAllowed(Slot<XmxChannel> slot, Lantaria.Common.Configuration.ConfigurationNodeType channelToPasteProcessingBlockType)
@@ -106,10 +106,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
             // Example: with a bearing-absolute block opposite, only a shaft-relative block is
             // accepted; with a shaft-relative block opposite, only a bearing-absolute block. An
             // opposite block of any other kind refuses every paste.
-            if (((ConfigurationNodeBase)slot.Object.ProcessingBlock).Type.Equals(XmxConfigurationNodeTypeProvider.XmxBearingAbsoluteVibrationProcessingBlock))
+            if (slot.Object.ProcessingBlock.Type.Equals(XmxConfigurationNodeTypeProvider.XmxBearingAbsoluteVibrationProcessingBlock))
                 return channelToPasteProcessingBlockType.Equals(XmxConfigurationNodeTypeProvider.XmxShaftRelativeProcessingBlock);
             else
-                return ((ConfigurationNodeBase)slot.Object.ProcessingBlock).Type.Equals(XmxConfigurationNodeTypeProvider.XmxShaftRelativeProcessingBlock) && channelToPasteProcessingBlockType.Equals(XmxConfigurationNodeTypeProvider.XmxBearingAbsoluteVibrationProcessingBlock);
+                return slot.Object.ProcessingBlock.Type.Equals(XmxConfigurationNodeTypeProvider.XmxShaftRelativeProcessingBlock) && channelToPasteProcessingBlockType.Equals(XmxConfigurationNodeTypeProvider.XmxBearingAbsoluteVibrationProcessingBlock);
         }
     }
 }

@@ -11,13 +11,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
   [LocalizedDisplayName(typeof (global::ch.AlraBex.Lantaria.Localization.Packages.Vm600.Xmx), "XmxDynamicChannel_ClassName")]
   public class XmxDynamicChannel : XmxSingleChannel
   {
-    public static readonly PersistedElementDefinition<XmxDynamicChannel> PersistanceDefinition = new PersistedElementDefinition<XmxDynamicChannel>("XmxDynamicChannel", (IPropertyDefinition<XmxDynamicChannel>[]) new IPropertyDefinition<XmxDynamicChannel>[0], (Func<Guid, XmxDynamicChannel>) (id => new XmxDynamicChannel(id)), XmxSingleChannel.PersistanceDefinition, (IEnumerable<string>) null);
+    public static readonly PersistedElementDefinition<XmxDynamicChannel> PersistanceDefinition = new PersistedElementDefinition<XmxDynamicChannel>("XmxDynamicChannel", new IPropertyDefinition<XmxDynamicChannel>[0], id => new XmxDynamicChannel(id), XmxSingleChannel.PersistanceDefinition, null);
 
     public override IElementDefinition ElementDefinition
     {
       get
       {
-        return (IElementDefinition) XmxDynamicChannel.PersistanceDefinition;
+        return PersistanceDefinition;
       }
     }
 

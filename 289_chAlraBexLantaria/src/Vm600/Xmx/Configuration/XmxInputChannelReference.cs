@@ -209,7 +209,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 
 				new PredicateValidationRule<XmxInputChannelReference, IVm600InputChannel>(ValidationResultLevel.Information,
 					inputChanelRef => inputChanelRef.Vm600InputChannel,
-					(inputChanelRef, inputChannel) => ((ch.AlraBex.Lantaria.Common.Configuration.ConfigurationValidationFramework.IConfigurationValidable)inputChannel).IsActive,
+					(inputChanelRef, inputChannel) => inputChannel.IsActive,
 					delegate {
 						return Vm600Base.ReferencedChannelActiveValidation;
 					},

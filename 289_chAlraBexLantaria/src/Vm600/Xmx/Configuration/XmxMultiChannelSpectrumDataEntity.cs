@@ -178,7 +178,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         /// <summary>
         /// Falls back from X to Y, and fails when neither spectrum exists.
         /// </summary>
-        public override XmxMeasurementMode MeasurementMode => XSpectrum != null ? ((IXmxDataEntity)XSpectrum).MeasurementMode : ((IXmxDataEntity)YSpectrum).MeasurementMode;
+        public override XmxMeasurementMode MeasurementMode => XSpectrum != null ? XSpectrum.MeasurementMode : YSpectrum.MeasurementMode;
         #endregion
 
 

@@ -15,13 +15,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     /// Adds no properties of its own; persisted fields come from the XmxSingleChannel base
     /// definition, and the factory rebuilds an instance from its stored id.
     /// </summary>
-    public static readonly PersistedElementDefinition<XmxQuasiStaticChannel> PersistanceDefinition = new PersistedElementDefinition<XmxQuasiStaticChannel>("XmxQuasiStaticChannel", (IPropertyDefinition<XmxQuasiStaticChannel>[]) new IPropertyDefinition<XmxQuasiStaticChannel>[0], (Func<Guid, XmxQuasiStaticChannel>) (id => new XmxQuasiStaticChannel(id)), XmxSingleChannel.PersistanceDefinition, (IEnumerable<string>) null);
+    public static readonly PersistedElementDefinition<XmxQuasiStaticChannel> PersistanceDefinition = new PersistedElementDefinition<XmxQuasiStaticChannel>("XmxQuasiStaticChannel", new IPropertyDefinition<XmxQuasiStaticChannel>[0], id => new XmxQuasiStaticChannel(id), XmxSingleChannel.PersistanceDefinition, null);
 
     public override IElementDefinition ElementDefinition
     {
       get
       {
-        return (IElementDefinition) XmxQuasiStaticChannel.PersistanceDefinition;
+        return PersistanceDefinition;
       }
     }
 

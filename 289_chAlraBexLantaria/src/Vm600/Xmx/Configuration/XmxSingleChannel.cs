@@ -18,10 +18,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     /// The input link is the only property this level persists; the rest is inherited from the
     /// XmxChannel definition.
     /// </summary>
-    public static readonly PersistedElementDefinition<XmxSingleChannel> PersistanceDefinition = new PersistedElementDefinition<XmxSingleChannel>("XmxSingleChannel", (IPropertyDefinition<XmxSingleChannel>[]) new IPropertyDefinition<XmxSingleChannel>[1]
+    public static readonly PersistedElementDefinition<XmxSingleChannel> PersistanceDefinition = new PersistedElementDefinition<XmxSingleChannel>("XmxSingleChannel", new IPropertyDefinition<XmxSingleChannel>[1]
     {
-      (IPropertyDefinition<XmxSingleChannel>) new Lantaria.Persistance.Definitions.ObjectDefinition<XmxSingleChannel, IXmxInputChannel>("InputChannel", (Func<XmxSingleChannel, IXmxInputChannel>) (module => module.InputChannel), (Action<XmxSingleChannel, IXmxInputChannel>) ((channel, inputChannel) => channel.InputChannel = inputChannel), true)
-    }, XmxChannel.PersistanceDefinition, (IEnumerable<string>) null);
+       new Lantaria.Persistance.Definitions.ObjectDefinition<XmxSingleChannel, IXmxInputChannel>("InputChannel",  module => module.InputChannel,  (channel, inputChannel) => channel.InputChannel = inputChannel, true)
+    }, XmxChannel.PersistanceDefinition, null);
 
     /// <summary>
     /// The input to which the single channel is applied.
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     {
       get
       {
-        return (IInputChannel) this.InputChannel;
+        return InputChannel;
       }
       // Casting through the explicit interface throws if a non-XMX input channel is assigned.
       set
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     {
       get
       {
-        return (IElementDefinition) XmxSingleChannel.PersistanceDefinition;
+        return PersistanceDefinition;
       }
     }
 
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     /// </summary>
     public override bool IsUsingInputChannel(XmxInputChannel inputChannel)
     {
-      return this.InputChannel != null && this.InputChannel.Equals((object) inputChannel);
+      return this.InputChannel != null && this.InputChannel.Equals(inputChannel);
     }
 
     /// <summary>
@@ -94,10 +94,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     protected override void GetChildren(List<IConfigurationNode> children)
     {
       if (this.InputChannel != null)
-        children.Add((IConfigurationNode) this.InputChannel);
+        children.Add(InputChannel);
       if (this.ProcessingBlock == null)
         return;
-      children.Add((IConfigurationNode) this.ProcessingBlock);
+      children.Add(ProcessingBlock);
     }
 
     protected override void HandleAfterNewValueSet<TV>(
@@ -112,14 +112,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         return;
       // The old input is reported as removed before the new one is added, so listeners never see
       // both as children at once.
-      if ((object) (object) previousValue != null)
-        this.NotifyChildrenCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, (object) (object) previousValue));
-      if ((object) (object) newValue == null)
+      if (previousValue != null)
+        this.NotifyChildrenCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, previousValue));
+      if (newValue == null)
         return;
       // Parent chain is refreshed before the Add notification so listeners reacting to it see the
       // updated parents; clearing the link to null sends only the Remove.
       this.HandleParentChainChanged();
-      this.NotifyChildrenCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (object) (object) newValue));
+      this.NotifyChildrenCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, newValue));
     }
   }
 }

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     /// <summary>
     /// The property array is empty, so only inherited single-channel properties are persisted.
     /// </summary>
-    public static readonly PersistedElementDefinition<XmxTachoChannel> PersistanceDefinition = new PersistedElementDefinition<XmxTachoChannel>("XmxTachoChannel", (IPropertyDefinition<XmxTachoChannel>[]) new IPropertyDefinition<XmxTachoChannel>[0], (Func<Guid, XmxTachoChannel>) (id => new XmxTachoChannel(id)), XmxSingleChannel.PersistanceDefinition, (IEnumerable<string>) null);
+    public static readonly PersistedElementDefinition<XmxTachoChannel> PersistanceDefinition = new PersistedElementDefinition<XmxTachoChannel>("XmxTachoChannel", new IPropertyDefinition<XmxTachoChannel>[0], id => new XmxTachoChannel(id), XmxSingleChannel.PersistanceDefinition, null);
 
     /// <summary>
     /// Hard cast: throws if the linked input is set but is not a tacho input; a null link yields
@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
     {
       get
       {
-        return (IElementDefinition) XmxTachoChannel.PersistanceDefinition;
+        return PersistanceDefinition;
       }
     }
 

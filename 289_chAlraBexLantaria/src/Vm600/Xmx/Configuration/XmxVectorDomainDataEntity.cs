@@ -91,14 +91,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		/// Mirrors the maximum so the X axis is symmetric around zero. For example, a maximum of 10
 		/// gives a minimum of -10. Stays null when no maximum is set.
 		/// </summary>
-		public PhysicalValue XMinFullDisplayValue => ( MaxFullDisplayValue == null ? (PhysicalValue) null : MaxFullDisplayValue * -1 );
+		public PhysicalValue XMinFullDisplayValue => ( MaxFullDisplayValue == null ? null : MaxFullDisplayValue * -1 );
 
 		public PhysicalValue YMaxFullDisplayValue => MaxFullDisplayValue;
 
 		/// <summary>
 		/// Same symmetric range as X, so both vector axes share one scale.
 		/// </summary>
-		public PhysicalValue YMinFullDisplayValue => ( MaxFullDisplayValue == null ? (PhysicalValue) null : MaxFullDisplayValue * -1 );
+		public PhysicalValue YMinFullDisplayValue => ( MaxFullDisplayValue == null ? null : MaxFullDisplayValue * -1 );
 
 		#endregion //IVectorDataEntity Members
 		#region IScalarComponentOwner Members

@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                 },
                 id => new XmxWaveformDataEntity(id),
                 XmxDataEntity.PersistanceDefinition,
-                (IEnumerable<string>)null);
+                null);
         }
         #endregion
 
@@ -185,8 +185,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
         /// The owner must implement IStaticDataEntityOwner. A missing or different owner makes this
         /// cast fail or throw.
         /// </summary>
-        public PhysicalValue DefaultMaxFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMaxFullDisplayValue(this,true, true);
-        public PhysicalValue DefaultMinFullDisplayValue => ((IStaticDataEntityOwner)EntityOwner).GetMinFullDisplayValue(this, MeasuredDataRectifier, true, true);
+        public PhysicalValue DefaultMaxFullDisplayValue => EntityOwner.GetMaxFullDisplayValue(this,true, true);
+        public PhysicalValue DefaultMinFullDisplayValue => EntityOwner.GetMinFullDisplayValue(this, MeasuredDataRectifier, true, true);
 
         [LocalizedDisplayName(typeof(Inv::DataEntities), "UseCustomFullDisplayRange")]
         public bool UseCustomFullDisplayValues

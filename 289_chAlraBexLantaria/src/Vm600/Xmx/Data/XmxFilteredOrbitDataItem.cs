@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
                 PointCount,
                 SamplingSettings,
                 SynchronizationIndex,
-                IsSpeedAvailable ? Speed : (float?)null);
+                IsSpeedAvailable ? Speed : null);
         }
 
         public bool CanGetTimeValues(SamplingMode samplingMode)

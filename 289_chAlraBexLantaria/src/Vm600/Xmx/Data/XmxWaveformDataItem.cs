@@ -142,7 +142,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
             {
                 return null;
             }
-            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? (float?)Speed : null);
+            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? Speed : null);
         }
 
         public bool CanGetElapsedTimeValues(SamplingMode samplingMode)
@@ -170,7 +170,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
             {
                 return null;
             }
-            return LantariaMath.CalculateWaveformTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, StartDeltaTime, EndDeltaTime, IsSpeedAvailable ? (float?)Speed : null)
+            return LantariaMath.CalculateWaveformTimeValues(samplingMode, AmplitudeValues.Length, SamplingSettings, SynchronizationIndex, StartDeltaTime, EndDeltaTime, IsSpeedAvailable ? Speed : null)
                 .Select(o => (long)(o * 10_000_000f))
                 .ToArray()
                 .Select(o => TimeStamp.AddTicks(o))
@@ -187,7 +187,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Data
                                                 AmplitudeValues.Length, 
                                                 _configuration?.SensorOrientation, 
                                                 RotationDirection, 
-                                                IsSpeedAvailable ? (float?)Speed : null);
+                                                IsSpeedAvailable ? Speed : null);
         }
 
         public bool CanGetTimeValues(SamplingMode samplingMode)

@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Mpc4g2.Configuration.Global.FrequencySpan
 															null, p => p.FrequencySpanParameters.LowPassEnabled),
 
 				new GenericRule<T, PhysicalValue>(ValidationResultLevel.ActivationError, p => Localization.Packages.Vm600.FrequencySpanParameters.NotchNotInRange, p => p.FrequencySpanParameters.NotchFilterFrequency, ValidateNotchRange,
-				                                  p => ((PhysicalValue)p.FrequencySpanParameters.NotchFilterFrequency != null) && p.FrequencySpanParameters.LowPassEnabled && p.FrequencySpanParameters.HighPassEnabled),
+				                                  p => (p.FrequencySpanParameters.NotchFilterFrequency != null) && p.FrequencySpanParameters.LowPassEnabled && p.FrequencySpanParameters.HighPassEnabled),
 
 				new EqualsValidationRule<T, bool>(ValidationResultLevel.ActivationError, p => p.FrequencySpanParameters.LowPassEnabled, p => true, 
 												  p => Localization.Packages.Vm600.FrequencySpanParameters.LowPassFilterNotEnabledWhenHighPassBelowLimit, 

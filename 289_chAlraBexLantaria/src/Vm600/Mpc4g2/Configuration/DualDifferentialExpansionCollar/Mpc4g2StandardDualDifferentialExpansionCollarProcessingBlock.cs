@@ -51,7 +51,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualDifferentialExpansi
 		{
 			// No properties are added here. The parent definition carries the base section's
 			// persisted properties under "Protection".
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlockProtectionSection>("Protection", new IPropertyDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlockProtectionSection>[0], (Guid id) => new Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlockProtectionSection(id), (IPersistedElementDefinition)Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlockProtectionSection>("Protection", new IPropertyDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlockProtectionSection>[0], (Guid id) => new Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlockProtectionSection(id), Mpc4g2DualDifferentialExpansionCollarProcessingBlockProtectionSection.PersistanceDefinition);
 		}
 	}
 	[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks), "DualDifferentialExpansionCollarProcessingBlock_Name")]
@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualDifferentialExpansi
 		{
 			// No block-level properties are declared here. Everything persisted comes from the
 			// base block definition given as the parent.
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlock>("DualDifferentialExpansionCollarProcessingBlock", new IPropertyDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlock>[0], (Guid id) => new Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlock(id), (IPersistedElementDefinition)Mpc4g2DualDifferentialExpansionCollarProcessingBlock.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlock>("DualDifferentialExpansionCollarProcessingBlock", new IPropertyDefinition<Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlock>[0], (Guid id) => new Mpc4g2StandardDualDifferentialExpansionCollarProcessingBlock(id), Mpc4g2DualDifferentialExpansionCollarProcessingBlock.PersistanceDefinition);
 		}
 	}
 }

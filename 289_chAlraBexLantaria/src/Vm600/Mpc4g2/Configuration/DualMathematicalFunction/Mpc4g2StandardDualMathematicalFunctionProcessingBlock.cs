@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualMathematicalFunctio
 		{
 			// Adds no properties of its own. The parent definition is passed so that the base
 			// section's properties are persisted under "Protection".
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualMathematicalFunctionProcessingBlockProtectionSection>("Protection", new IPropertyDefinition<Mpc4g2StandardDualMathematicalFunctionProcessingBlockProtectionSection>[0], (Guid id) => new Mpc4g2StandardDualMathematicalFunctionProcessingBlockProtectionSection(id), (IPersistedElementDefinition)Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSection.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualMathematicalFunctionProcessingBlockProtectionSection>("Protection", new IPropertyDefinition<Mpc4g2StandardDualMathematicalFunctionProcessingBlockProtectionSection>[0], (Guid id) => new Mpc4g2StandardDualMathematicalFunctionProcessingBlockProtectionSection(id), Mpc4g2DualMathematicalFunctionProcessingBlockProtectionSection.PersistanceDefinition);
 		}
 	}
 	[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks), "DualMathematicalFunctionProcessingBlock_Name")]
@@ -109,7 +109,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualMathematicalFunctio
 					processingBlock.Protection = protection;
 				}, storePersistedIdAsPrimaryKey: true)
 			};
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualMathematicalFunctionProcessingBlock>(elementName, properties, (Guid id) => new Mpc4g2StandardDualMathematicalFunctionProcessingBlock(id), (IPersistedElementDefinition)Mpc4g2DualMathematicalFunctionProcessingBlock.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualMathematicalFunctionProcessingBlock>(elementName, properties, (Guid id) => new Mpc4g2StandardDualMathematicalFunctionProcessingBlock(id), Mpc4g2DualMathematicalFunctionProcessingBlock.PersistanceDefinition);
 		}
 	}
 }

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftAbsolute
 			// The section adds no stored properties of its own. The base section's definition is
 			// passed as the parent, so the inherited properties are persisted under the element
 			// name "Monitoring".
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockMonitoringSection>("Monitoring", new IPropertyDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockMonitoringSection>[0], (Guid id) => new Mpc4g2StandardDualShaftAbsoluteProcessingBlockMonitoringSection(id), (IPersistedElementDefinition)Mpc4g2DualShaftAbsoluteProcessingBlockMonitoringSection.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockMonitoringSection>("Monitoring", new IPropertyDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockMonitoringSection>[0], (Guid id) => new Mpc4g2StandardDualShaftAbsoluteProcessingBlockMonitoringSection(id), Mpc4g2DualShaftAbsoluteProcessingBlockMonitoringSection.PersistanceDefinition);
 		}
 	}
 	[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Common.Base), "ProtectionSection")]
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftAbsolute
 		{
 			// The parent definition is passed so that base-section properties are stored along
 			// with this variant. The empty array means this class adds no properties of its own.
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockProtectionSection>("Protection", new IPropertyDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockProtectionSection>[0], (Guid id) => new Mpc4g2StandardDualShaftAbsoluteProcessingBlockProtectionSection(id), (IPersistedElementDefinition)Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockProtectionSection>("Protection", new IPropertyDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlockProtectionSection>[0], (Guid id) => new Mpc4g2StandardDualShaftAbsoluteProcessingBlockProtectionSection(id), Mpc4g2DualShaftAbsoluteProcessingBlockProtectionSection.PersistanceDefinition);
 		}
 	}
 	[LocalizedDisplayName(typeof(ch.AlraBex.Lantaria.Localization.Packages.Vm600.ProcessingBlocks), "DualShaftAbsoluteProcessingBlock_Name")]
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.DualShaftAbsolute
 			};
 			// The base block definition is passed as the parent, so inherited block properties are
 			// persisted together with these two sections.
-			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlock>(elementName, properties, (Guid id) => new Mpc4g2StandardDualShaftAbsoluteProcessingBlock(id), (IPersistedElementDefinition)Mpc4g2DualShaftAbsoluteProcessingBlock.PersistanceDefinition);
+			PersistanceDefinition = new PersistedElementDefinition<Mpc4g2StandardDualShaftAbsoluteProcessingBlock>(elementName, properties, (Guid id) => new Mpc4g2StandardDualShaftAbsoluteProcessingBlock(id), Mpc4g2DualShaftAbsoluteProcessingBlock.PersistanceDefinition);
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Monitoring
 			}
 			// The cast throws InvalidCastException if Protection is not a dynamic custom
 			// protection section. If Protection is null, null is passed on to the section.
-			val.Monitoring = new Mpc4g2SilDynamicCustomProcessingBlockMonitoringSection((Mpc4g2DynamicCustomProcessingBlockProtectionSection)val.Protection);
+			val.Monitoring = new Mpc4g2SilDynamicCustomProcessingBlockMonitoringSection(val.Protection);
 		}
 	}
 }

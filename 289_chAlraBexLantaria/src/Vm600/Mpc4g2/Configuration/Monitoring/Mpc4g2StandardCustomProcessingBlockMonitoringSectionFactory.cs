@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.Monitoring
             // Protection is cast to the dynamic custom protection section type; any other section
             // type throws InvalidCastException after the checks have passed.
             mpc4g2StandardDynamicCustomProcessingBlock.Monitoring =
-                new Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection((Mpc4g2DynamicCustomProcessingBlockProtectionSection)mpc4g2StandardDynamicCustomProcessingBlock.Protection);
+                new Mpc4g2StandardDynamicCustomProcessingBlockMonitoringSection(mpc4g2StandardDynamicCustomProcessingBlock.Protection);
         }
     }
 }

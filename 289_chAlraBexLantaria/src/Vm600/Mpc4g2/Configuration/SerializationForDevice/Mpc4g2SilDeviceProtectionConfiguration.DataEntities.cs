@@ -51,7 +51,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		// Data entities are written grouped by domain, DC first, then Time, then Frequency,
 		// whatever their order in the section. Entities with no domain parameters or another
 		// domain are skipped here.
-		IEnumerable<Mpc4g2StaticDomainDataEntity> source = ((ConfigurationNodeBase)processingBlock.Protection).GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
+		IEnumerable<Mpc4g2StaticDomainDataEntity> source = processingBlock.Protection.GetDataEntities().OfType<Mpc4g2StaticDomainDataEntity>();
 		foreach (Mpc4g2StaticDomainDataEntity item in from e in source
 			where e.DomainParameters?.DataEntityDomain == DataEntityDomain.DcDomain
 			select e)
@@ -97,7 +97,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		{
 			WriteSpeedMeasurement(speedReference, isExternal: true, writer);
 		}
-		foreach (Mpc4g2EccentricityDomainDataEntity item in ((ConfigurationNodeBase)processingBlock.Protection).GetDataEntities().OfType<Mpc4g2EccentricityDomainDataEntity>())
+		foreach (Mpc4g2EccentricityDomainDataEntity item in processingBlock.Protection.GetDataEntities().OfType<Mpc4g2EccentricityDomainDataEntity>())
 		{
 			WriteForDevice(item, writer);
 		}
@@ -137,13 +137,13 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	/// </summary>
 	private static void WriteFrequencyDomainEntityForDevice(Mpc4g2StaticDomainDataEntity entity, XmlWriter writer)
 	{
-		if (((ConfigurationNodeBase)entity).IsActive)
+		if (entity.IsActive)
 		{
 			// The cast assumes the domain parameters match the Frequency domain. A mismatch throws
 			// InvalidCastException.
 			FrequencyDomainParameters frequencyDomainParameters = (FrequencyDomainParameters)entity.DomainParameters;
 			writer.WriteStartElement("FrequencyDomain");
-			writer.WriteAttributeString("measurementName", ((ConfigurationNodeBase)entity).Name);
+			writer.WriteAttributeString("measurementName", entity.Name);
 			writer.WriteAttributeString("outputEntityNumber", entity.MeasurementOutputNumber);
 			writer.WriteAttributeString("averageNumber", Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(entity.IntegrationCount));
 			switch (frequencyDomainParameters.CalculationMethod)
@@ -231,12 +231,12 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	/// </summary>
 	private static void WriteTimeDomainEntityForDevice(Mpc4g2StaticDomainDataEntity entity, XmlWriter writer)
 	{
-		if (!((ConfigurationNodeBase)entity).IsActive)
+		if (!entity.IsActive)
 		{
 			return;
 		}
 		writer.WriteStartElement("TimeDomain");
-		writer.WriteAttributeString("measurementName", ((ConfigurationNodeBase)entity).Name);
+		writer.WriteAttributeString("measurementName", entity.Name);
 		writer.WriteAttributeString("outputEntityNumber", entity.MeasurementOutputNumber);
 		writer.WriteAttributeString("integrationCount", Mpc4g2DeviceReference.ConvertIntegrationToDeviceValue(entity.IntegrationCount));
 		TimeDomainParameters timeDomainParameters = (TimeDomainParameters)entity.DomainParameters;
@@ -244,7 +244,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		PhysicalValue decayTime = timeDomainParameters.DecayTime.ConvertToReference();
 		// Air gap is chosen by the parent section, not by the rectifier, so an air gap entity is
 		// always written as AirGap whatever its rectifier.
-		Mpc4g2SilAirGapProcessingBlockProtectionSection mpc4g2SilAirGapProcessingBlockProtectionSection = ((ConfigurationNodeBase)entity).Parent as Mpc4g2SilAirGapProcessingBlockProtectionSection;
+		Mpc4g2SilAirGapProcessingBlockProtectionSection mpc4g2SilAirGapProcessingBlockProtectionSection = entity.Parent as Mpc4g2SilAirGapProcessingBlockProtectionSection;
 		if (mpc4g2SilAirGapProcessingBlockProtectionSection != null)
 		{
 			PhysicalValue physicalValue2 = mpc4g2SilAirGapProcessingBlockProtectionSection.SensorThickness.ConvertToReference();
@@ -319,7 +319,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	private static void WriteForDevice(Mpc4g2EccentricityDomainDataEntity entity, XmlWriter writer)
 	{
 		writer.WriteStartElement("ShaftEccentricityMeasurement");
-		writer.WriteAttributeString("measurementName", ((ConfigurationNodeBase)entity).Name);
+		writer.WriteAttributeString("measurementName", entity.Name);
 		writer.WriteAttributeString("outputEntityNumber", entity.MeasurementOutputNumber);
 		switch (entity.CalculationMethod)
 		{
@@ -354,7 +354,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 	/// </summary>
 	private static void WriteSpeedMeasurement(IMpc4g2StaticDataEntity dataEntity, bool isExternal, XmlWriter writer)
 	{
-		if (!((IConfigurationValidable)dataEntity).IsActive)
+		if (!dataEntity.IsActive)
 		{
 			return;
 		}
@@ -363,14 +363,14 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 		// External speed references always get output entity number 63 instead of their own
 		// MeasurementOutputNumber, and the flag is also passed to WriteOutput so their outputs are
 		// written as external.
-		writer.WriteAttributeString("outputEntityNumber", isExternal ? (ushort)63 : ((INumberedStaticDataEntity)dataEntity).MeasurementOutputNumber);
+		writer.WriteAttributeString("outputEntityNumber", isExternal ? (ushort)63 : dataEntity.MeasurementOutputNumber);
 		WriteOutput(dataEntity.AmplitudeScalarComponent, dataEntity.AmplitudeFixedLimitsAlarm, writer, isExternal);
 		writer.WriteEndElement();
 	}
 
 	private static void WriteDcDomainEntityForDevice(Mpc4g2StaticDomainDataEntity entity, XmlWriter writer)
 	{
-		if (((ConfigurationNodeBase)entity).IsActive)
+		if (entity.IsActive)
 		{
 			DcDomainParameters dcDomainParameters = (DcDomainParameters)entity.DomainParameters;
 			// The null position reference is derived from the DC parameters by CalculateOffset and
@@ -384,7 +384,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 				}, writer, "PositionDistance");
 			}
 			writer.WriteStartElement("PositionDistance");
-			writer.WriteAttributeString("measurementName", ((ConfigurationNodeBase)entity).Name);
+			writer.WriteAttributeString("measurementName", entity.Name);
 			writer.WriteAttributeString("outputEntityNumber", entity.MeasurementOutputNumber);
 			// When CalculateOffset returns null, the attribute is still written, with 0 as the
 			// null position reference, and no value comment is emitted above the element.
@@ -431,7 +431,7 @@ public partial class Mpc4g2SilDeviceProtectionConfiguration : Mpc4g2SilDeviceCon
 			// The element and its tacho ratio attributes are written even when the speed entity is
 			// inactive. Only the inner Speed measurement is left out, and WriteSpeedMeasurement
 			// checks activity again.
-			if (((IConfigurationValidable)speedDataEntity).IsActive)
+			if (speedDataEntity.IsActive)
 			{
 				WriteSpeedMeasurement(speedDataEntity, isExternal: false, writer);
 			}

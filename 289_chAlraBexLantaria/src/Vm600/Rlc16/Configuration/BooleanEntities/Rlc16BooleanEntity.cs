@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Configuration.BooleanEntities
         /// Activity follows the parent, so the entity counts as active only while its parent does.
         /// The cast throws if the parent is not IConfigurationValidable.
         /// </summary>
-        public override bool IsActive => ((IConfigurationValidable)Parent).IsActive;
+        public override bool IsActive => Parent.IsActive;
 
         protected Rlc16BooleanEntity()
         {

@@ -49,10 +49,10 @@ public class Rlc16SilDevice : Rlc16Device
 		PersistanceDefinition = new PersistedElementDefinition<Rlc16SilDevice>("RLC16 SIL", Array.Empty<ObjectDefinition.PropertyDefinition.IPropertyDefinition<Rlc16SilDevice>>(), (Guid id) => new Rlc16SilDevice(id), Rlc16Device.PersistanceDefinition, null);
 		// Indices 0 to 15 give exactly 16 relay slots. Default names count from 1, so slot 0
 		// becomes the first relay name.
-		_relaysDescriptor = new FixedSizeCollectionDescriptor((IList<Tuple<IntegerRange, SlotDescriptor>>)new Tuple<IntegerRange, SlotDescriptor>[1]
-		{
-			new Tuple<IntegerRange, SlotDescriptor>(new IntegerRange(0, 15), new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilRelay, (int i) => string.Format(Localization.Packages.Vm600.Relays.RelayDefaultName, (i + 1).ToString()), null, null))
-		}, Localization.Packages.Vm600.Relays.Name, new Uri("pack://application:,,,/Lantaria.Vm600.Rlc16;component/Images/Rlc16SIL/folder.png"), null, null);
+		_relaysDescriptor = new FixedSizeCollectionDescriptor(new Tuple<IntegerRange, SlotDescriptor>[1]
+        {
+            new Tuple<IntegerRange, SlotDescriptor>(new IntegerRange(0, 15), new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilRelay, (int i) => string.Format(Localization.Packages.Vm600.Relays.RelayDefaultName, (i + 1).ToString()), null, null))
+        }, Localization.Packages.Vm600.Relays.Name, new Uri("pack://application:,,,/Lantaria.Vm600.Rlc16;component/Images/Rlc16SIL/folder.png"), null, null);
 		// Logic-function slots have no upper bound, and their default names count from 1, as the
 		// relays do.
 		_logicalFunctionDescriptor = new UnlimitedSlotCollectionDescriptor(new SlotDescriptor(Rlc16ConfigurationNodeTypeProvider.Rlc16SilLogicalFunction, (int i) => string.Format(Localization.Packages.Vm600.Base.LogicalFunctionDefault_Name, (i + 1).ToString()), null, null), Localization.Packages.Vm600.Base.LogicalFunctions_Name, new Uri("pack://application:,,,/Lantaria.Vm600.Rlc16;component/Images/Rlc16SIL/LogicalFunctionSIL.png"), null);
@@ -169,7 +169,7 @@ public class Rlc16SilDevice : Rlc16Device
 		int index = slot.Index;
 		// In a fixed collection the index must fall inside the existing slots; otherwise the paste
 		// is refused.
-		if (index >= 0 && index < ((System.Collections.ICollection)slot.OwningCollection).Count)
+		if (index >= 0 && index < slot.OwningCollection.Count)
 		{
 			var configurationNodeOfSlotDescriptor = slot.OwningCollection.GetSupportedNodeTypeAtIndex(index);
 			return configurationNode.Type.Is(configurationNodeOfSlotDescriptor);

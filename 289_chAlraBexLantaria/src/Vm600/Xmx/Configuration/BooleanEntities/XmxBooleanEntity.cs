@@ -39,14 +39,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.BooleanEntities
         [DependsOnProperty(nameof(Parent))]
         public IConfigurationNode ConfigurationNode
         {
-            get { return (IConfigurationNode) GetValue<IConfigurationNode>();}
+            get { return GetValue<IConfigurationNode>(); }
         }
 
         /// <summary>
         /// Activity follows the parent. Any parent that does not implement IConfigurationValidable
         /// makes this cast throw.
         /// </summary>
-        public override bool IsActive => ((IConfigurationValidable)Parent).IsActive;
+        public override bool IsActive => Parent.IsActive;
 
         protected XmxBooleanEntity()
         {

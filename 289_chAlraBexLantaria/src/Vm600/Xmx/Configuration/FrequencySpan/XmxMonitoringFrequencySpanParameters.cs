@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.FrequencySpan
 		{
 			// Declares no properties of its own and chains to the base definition, so the stored
 			// fields are the base class's; the factory uses the protected constructor.
-			PersistanceDefinition = new PersistedElementDefinition<XmxMonitoringFrequencySpanParameters>("", new IPropertyDefinition<XmxMonitoringFrequencySpanParameters>[0], () => new XmxMonitoringFrequencySpanParameters(), (IPersistedElementDefinition)MonitoringFrequencySpanParameters.PersistanceDefinition, (IEnumerable<string>)null);
+			PersistanceDefinition = new PersistedElementDefinition<XmxMonitoringFrequencySpanParameters>("", new IPropertyDefinition<XmxMonitoringFrequencySpanParameters>[0], () => new XmxMonitoringFrequencySpanParameters(), MonitoringFrequencySpanParameters.PersistanceDefinition, null);
 		}
 
 		/// <summary>

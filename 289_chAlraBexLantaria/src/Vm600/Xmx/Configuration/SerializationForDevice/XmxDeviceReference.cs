@@ -154,18 +154,18 @@ public static class XmxDeviceReference
     ch.AlraBex.Lantaria.Common.Configuration.Bus.Usages.ConnectionUsage connection;
     // Returns 0 when the rack has no system bus usage or no connection is found. The same value is
     // built for section 0, type 0, channel 0, so callers cannot tell the two apart.
-    if (((IVm600InputChannel) vm600TachoInputChannel1)?.Device?.Rack?.SystemBusUsage == null || !ch.AlraBex.Lantaria.Vm600.Bus.Vm600BusAgent.TryGetConnection(((IVm600InputChannel) vm600TachoInputChannel1).Device.Rack.SystemBusUsage, vm600TachoInputChannel1, out connection))
+    if (((IVm600InputChannel) vm600TachoInputChannel1)?.Device?.Rack?.SystemBusUsage == null || !ch.AlraBex.Lantaria.Vm600.Bus.Vm600BusAgent.TryGetConnection(vm600TachoInputChannel1.Device.Rack.SystemBusUsage, vm600TachoInputChannel1, out connection))
       return 0;
     // Single throws unless the connection uses exactly one bus line.
-    int lineNumber = ((IEnumerable<ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors.SystemBusLineDescriptor>) connection.GetUsedLines()).Single<ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors.SystemBusLineDescriptor>().LineNumber;
+    int lineNumber = connection.GetUsedLines().Single<ch.AlraBex.Lantaria.Common.Configuration.Bus.Descriptors.SystemBusLineDescriptor>().LineNumber;
     // Literal bytes are INPUT_TOP_SECTION_ID, TACHOBUS_INPUT_CHANNEL_TYPE and the bus line number
     // as the channel id.
-    return XmxDeviceReference.BuildReference((byte) 0, (byte) 4, (byte) lineNumber, (byte) 0, (byte) 0);
+    return XmxDeviceReference.BuildReference(0, 4, (byte) lineNumber, 0, 0);
   }
 
   public static uint GetReferenceOnDevice(IXmxDynamicInputChannel channel)
   {
-    return XmxDeviceReference.BuildReference((byte) 0, (byte) 1, (byte) XmxDeviceReference.CHANNEL_ID_MAPPING[channel.InputId.Value], (byte) 0, (byte) 0);
+    return XmxDeviceReference.BuildReference(0, 1, (byte) XmxDeviceReference.CHANNEL_ID_MAPPING[channel.InputId.Value], 0, 0);
   }
 
   public static uint GetReferenceOnDevice(XmxSpeedProcessingBlock processingBlock)
@@ -173,22 +173,22 @@ public static class XmxDeviceReference
     // As in the dynamic overload, only active speed blocks are counted here, so this index matches
     // the one GetReferenceOnDevice(XmxStaticDomainDataEntity) computes for the same
     // block.
-    int num = processingBlock.Device.GetProcessingBlocks<XmxSpeedProcessingBlock>().Where<XmxSpeedProcessingBlock>((Func<XmxSpeedProcessingBlock, bool>) (pb => pb.IsActive)).SortOnDeviceOrder<XmxSpeedProcessingBlock>().IndexOf<XmxSpeedProcessingBlock>(processingBlock);
+    int num = processingBlock.Device.GetProcessingBlocks<XmxSpeedProcessingBlock>().Where<XmxSpeedProcessingBlock>(pb => pb.IsActive).SortOnDeviceOrder<XmxSpeedProcessingBlock>().IndexOf<XmxSpeedProcessingBlock>(processingBlock);
     // IndexOf gives -1 for a block not found in the list, and the reference holds only one byte
     // for the index. Both cases are rejected here.
-    if (num > (int) byte.MaxValue || num < 0)
+    if (num > byte.MaxValue || num < 0)
       throw new ArgumentOutOfRangeException(nameof (processingBlock), $"Processing block can not be referenced on device because on device reference for this block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
-    return XmxDeviceReference.BuildReference((byte) 1, (byte) 0, (byte) num, (byte) 0, (byte) 0);
+    return XmxDeviceReference.BuildReference(1, 0, (byte) num, 0, 0);
   }
 
   public static uint GetReferenceOnDevice(XmxDynamicProcessingBlock processingBlock)
   {
     // Only active blocks count, so activating or deactivating a block shifts the index of every
     // later block.
-    int num = processingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf<XmxDynamicProcessingBlock>(processingBlock);
-    if (num > (int) byte.MaxValue || num < 0)
+    int num = processingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>(pb => pb.IsActive).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf<XmxDynamicProcessingBlock>(processingBlock);
+    if (num > byte.MaxValue || num < 0)
       throw new ArgumentOutOfRangeException(nameof (processingBlock), $"Processing block can not be referenced on device because on device reference for this block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
-    return XmxDeviceReference.BuildReference((byte) 1, (byte) 1, (byte) num, (byte) 0, (byte) 0);
+    return XmxDeviceReference.BuildReference(1, 1, (byte) num, 0, 0);
   }
 
   public static uint[] GetReferenceOnDevice(IXmxStaticDataEntity entity)
@@ -213,42 +213,42 @@ public static class XmxDeviceReference
     switch (entity)
     {
       case XmxSpectrumDataEntity _:
-        num1 = (byte) 1;
+        num1 = 1;
         // The channel type byte of 1 marks a dynamic processing block.
-        num2 = ((XmxDynamicProcessingBlock) entity.ProcessingBlock).Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf<XmxDynamicProcessingBlock>(entity.ProcessingBlock as XmxDynamicProcessingBlock);
+        num2 = ((XmxDynamicProcessingBlock) entity.ProcessingBlock).Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>(pb => pb.IsActive).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf<XmxDynamicProcessingBlock>(entity.ProcessingBlock as XmxDynamicProcessingBlock);
         break;
       case IXmxMultiChannelSpectrumDataEntity _:
         if (((IXmxMultiChannelSpectrumDataEntity) entity).IsDataProducedByCard)
         {
-          num1 = (byte) 3;
+          num1 = 3;
           // The channel type byte of 3 marks a multi-channel block. Only data the card itself
           // produces can be referenced.
-          num2 = ((IXmxMultiChannelSpectrumDataEntity) entity).ProcessingBlock.Device.GetProcessingBlocks<ProcessingBlock>().OfType<IXmxMultiChannelProcessingBlock>().Where<IXmxMultiChannelProcessingBlock>((Func<IXmxMultiChannelProcessingBlock, bool>) (pb => pb.IsActive)).ToList<IXmxMultiChannelProcessingBlock>().SortOnDeviceOrder<IXmxMultiChannelProcessingBlock>().IndexOf((IXmxMultiChannelProcessingBlock) (entity.ProcessingBlock as IXmxMultiChannelProcessingBlock));
+          num2 = ((IXmxMultiChannelSpectrumDataEntity) entity).ProcessingBlock.Device.GetProcessingBlocks<ProcessingBlock>().OfType<IXmxMultiChannelProcessingBlock>().Where<IXmxMultiChannelProcessingBlock>(pb => pb.IsActive).ToList<IXmxMultiChannelProcessingBlock>().SortOnDeviceOrder<IXmxMultiChannelProcessingBlock>().IndexOf(entity.ProcessingBlock as IXmxMultiChannelProcessingBlock);
           break;
         }
         throw new NotSupportedException();
       default:
         throw new NotSupportedException();
     }
-    if (num2 > (int) byte.MaxValue || num2 < 0)
+    if (num2 > byte.MaxValue || num2 < 0)
       throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its processing block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
     // The sub type byte of 3 is SPECTRUM_SUB_TYPE. The sub id is unused and set to 0.
-    return XmxDeviceReference.BuildReference((byte) 1, num1, (byte) num2, (byte) 3, (byte) 0);
+    return XmxDeviceReference.BuildReference(1, num1, (byte) num2, 3, 0);
   }
 
   public static uint GetReferenceOnDevice(this IXmxWaveformDataEntity entity)
   {
-    int num = entity.ProcessingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf(entity.ProcessingBlock as XmxDynamicProcessingBlock);
-    if (num > (int) byte.MaxValue || num < 0)
+    int num = entity.ProcessingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>(pb => pb.IsActive).ToList<XmxDynamicProcessingBlock>().SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf(entity.ProcessingBlock as XmxDynamicProcessingBlock);
+    if (num > byte.MaxValue || num < 0)
       throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its processing block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
     // Direct waveforms point at the dynamic input (section 0, type 1), not at the processing
     // block. They reuse the block index as the input channel id.
     if (entity is IDirectWaveformDataEntity)
-      return XmxDeviceReference.BuildReference((byte) 0, (byte) 1, (byte) num, (byte) 0, (byte) 0);
-    if (num > (int) byte.MaxValue || num < 0)
+      return XmxDeviceReference.BuildReference(0, 1, (byte) num, 0, 0);
+    if (num > byte.MaxValue || num < 0)
       throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its processing block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
     // The sub type byte of 2 is WAVEFORM_SUB_TYPE.
-    return XmxDeviceReference.BuildReference((byte) 1, (byte) 1, (byte) num, (byte) 2, (byte) 0);
+    return XmxDeviceReference.BuildReference(1, 1, (byte) num, 2, 0);
   }
 
   /// <summary>
@@ -262,21 +262,21 @@ public static class XmxDeviceReference
     switch (entity.ProcessingBlock)
     {
       case XmxSpeedProcessingBlock speedProcessingBlock:
-        num = speedProcessingBlock.Device.GetProcessingBlocks<XmxSpeedProcessingBlock>().Where<XmxSpeedProcessingBlock>((Func<XmxSpeedProcessingBlock, bool>) (pb => pb.IsActive)).SortOnDeviceOrder<XmxSpeedProcessingBlock>().IndexOf<XmxSpeedProcessingBlock>(speedProcessingBlock);
-        channelType = (byte) 0;
+        num = speedProcessingBlock.Device.GetProcessingBlocks<XmxSpeedProcessingBlock>().Where<XmxSpeedProcessingBlock>(pb => pb.IsActive).SortOnDeviceOrder<XmxSpeedProcessingBlock>().IndexOf<XmxSpeedProcessingBlock>(speedProcessingBlock);
+        channelType = 0;
         break;
       case XmxDynamicProcessingBlock dynamicProcessingBlock:
-        num = dynamicProcessingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)).SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf<XmxDynamicProcessingBlock>(dynamicProcessingBlock);
-        channelType = (byte) 1;
+        num = dynamicProcessingBlock.Device.GetProcessingBlocks<XmxDynamicProcessingBlock>().Where<XmxDynamicProcessingBlock>(pb => pb.IsActive).SortOnDeviceOrder<XmxDynamicProcessingBlock>().IndexOf<XmxDynamicProcessingBlock>(dynamicProcessingBlock);
+        channelType = 1;
         break;
       case IXmxMultiChannelProcessingBlock multiChannelProcessingBlock:
-        num = entity.ProcessingBlock.Device.GetProcessingBlocks<ProcessingBlock>().OfType<IXmxMultiChannelProcessingBlock>().Where<IXmxMultiChannelProcessingBlock>((Func<IXmxMultiChannelProcessingBlock, bool>) (pb => pb.IsActive)).SortOnDeviceOrder<IXmxMultiChannelProcessingBlock>().IndexOf(multiChannelProcessingBlock);
-        channelType = (byte) 3;
+        num = entity.ProcessingBlock.Device.GetProcessingBlocks<ProcessingBlock>().OfType<IXmxMultiChannelProcessingBlock>().Where<IXmxMultiChannelProcessingBlock>(pb => pb.IsActive).SortOnDeviceOrder<IXmxMultiChannelProcessingBlock>().IndexOf(multiChannelProcessingBlock);
+        channelType = 3;
         break;
       default:
         throw new NotSupportedException();
     }
-    if (num > (int) byte.MaxValue || num < 0)
+    if (num > byte.MaxValue || num < 0)
       throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its processing block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
     // Local indices count the outputs of all entities sorted ahead of this one on the same block.
     // An unknown entity yields an empty array, and so no references.
@@ -284,11 +284,11 @@ public static class XmxDeviceReference
     uint[] deviceOnDevice = new uint[deviceLocalIndex.Length];
     for (int index = 0; index < deviceOnDevice.Length; ++index)
     {
-      if (deviceLocalIndex[index] > (int) byte.MaxValue || deviceLocalIndex[index] < 0)
+      if (deviceLocalIndex[index] > byte.MaxValue || deviceLocalIndex[index] < 0)
         throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its local index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
       // Example: block index 2 on a dynamic block with local index 5 gives bytes 0x11 0x02 0x01
       // 0x05, which is 0x11020105.
-      deviceOnDevice[index] = XmxDeviceReference.BuildReference((byte) 1, channelType, (byte) num, (byte) 1, (byte) deviceLocalIndex[index]);
+      deviceOnDevice[index] = XmxDeviceReference.BuildReference(1, channelType, (byte) num, 1, (byte) deviceLocalIndex[index]);
     }
     return deviceOnDevice;
   }
@@ -301,16 +301,16 @@ public static class XmxDeviceReference
     T entity)
     where T : class, IXmxStaticDataEntity
   {
-    int num = entity.ProcessingBlock.Device.GetProcessingBlocks<XmxProcessingBlock>().OfType<IXmxMultiChannelProcessingBlock>().Where<IXmxMultiChannelProcessingBlock>((Func<IXmxMultiChannelProcessingBlock, bool>) (pb => pb.IsActive)).SortOnDeviceOrder<IXmxMultiChannelProcessingBlock>().IndexOf((IXmxMultiChannelProcessingBlock) entity.ProcessingBlock);
-    if (num > (int) byte.MaxValue || num < 0)
+    int num = entity.ProcessingBlock.Device.GetProcessingBlocks<XmxProcessingBlock>().OfType<IXmxMultiChannelProcessingBlock>().Where<IXmxMultiChannelProcessingBlock>(pb => pb.IsActive).SortOnDeviceOrder<IXmxMultiChannelProcessingBlock>().IndexOf((IXmxMultiChannelProcessingBlock) entity.ProcessingBlock);
+    if (num > byte.MaxValue || num < 0)
       throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its processing block index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
     int[] deviceLocalIndex = XmxDeviceReference.GetDeviceLocalIndex<T>(entity.ProcessingBlock.GetEntities<T>().Values.SortOnDeviceOrder<T>(), entity);
     uint[] deviceOnDevice = new uint[deviceLocalIndex.Length];
     for (int index = 0; index < deviceOnDevice.Length; ++index)
     {
-      if (deviceLocalIndex[index] > (int) byte.MaxValue || deviceLocalIndex[index] < 0)
+      if (deviceLocalIndex[index] > byte.MaxValue || deviceLocalIndex[index] < 0)
         throw new ArgumentOutOfRangeException(nameof (entity), $"Entity can not be referenced on device because on device reference for its local index is out of bounds ({(int) byte.MinValue} -> {(int) byte.MaxValue})");
-      deviceOnDevice[index] = XmxDeviceReference.BuildReference((byte) 1, (byte) 3, (byte) num, (byte) 1, (byte) deviceLocalIndex[index]);
+      deviceOnDevice[index] = XmxDeviceReference.BuildReference(1, 3, (byte) num, 1, (byte) deviceLocalIndex[index]);
     }
     return deviceOnDevice;
   }
@@ -325,14 +325,14 @@ public static class XmxDeviceReference
   /// The sensor-OK check reuses the block's own channel id with the scalar sub type and sub id 20,
   /// which is DYNAMIC_PROCESSING_BLOCK_SENSOR_OK_CHECK_SUB_ID.
   /// </summary>
-  public static uint BuildProcessingBlockSensorOkCheckReference(XmxDynamicProcessingBlock processingBlock) => XmxDeviceReference.BuildReference((byte) 1, (byte) 1, XmxDeviceReference.ExtractChannelId(XmxDeviceReference.GetReferenceOnDevice(processingBlock)), (byte) 1, (byte) 20);
+  public static uint BuildProcessingBlockSensorOkCheckReference(XmxDynamicProcessingBlock processingBlock) => XmxDeviceReference.BuildReference(1, 1, XmxDeviceReference.ExtractChannelId(XmxDeviceReference.GetReferenceOnDevice(processingBlock)), 1, 20);
 
   public static uint BuildProcessingBlockSensorOkCheckReference(
     XmxSpeedProcessingBlock processingBlock)
   {
     // The speed variant uses channel type 0 and sub id 19, which is
     // TACHO_PROCESSING_BLOCK_SENSOR_OK_CHECK_SUB_ID.
-    return XmxDeviceReference.BuildReference((byte) 1, (byte) 0, XmxDeviceReference.ExtractChannelId(XmxDeviceReference.GetReferenceOnDevice(processingBlock)), (byte) 1, (byte) 19);
+    return XmxDeviceReference.BuildReference(1, 0, XmxDeviceReference.ExtractChannelId(XmxDeviceReference.GetReferenceOnDevice(processingBlock)), 1, 19);
   }
 
   /// <summary>
@@ -348,18 +348,18 @@ public static class XmxDeviceReference
     byte subId)
   {
     // The section id and the channel type share one byte, so each must fit in 4 bits.
-    if (((int) topSectionId & 240) > 0)
+    if ((topSectionId & 240) > 0)
       throw new ArgumentOutOfRangeException("topSectionId", "Value must be set in the 4 lowest significant bits and can not exceed the 4 bit limit ([0 - 15])");
-    if (((int) channelType & 240) > 0)
+    if ((channelType & 240) > 0)
       throw new ArgumentOutOfRangeException("channelType", "Value must be set in the 4 lowest significant bits and can not exceed the 4 bit limit ([0 - 15])");
-    if (((int) subType & 240) > 0)
+    if ((subType & 240) > 0)
       throw new ArgumentOutOfRangeException("subType", "Value must be set in the 4 lowest significant bits and can not exceed the 4 bit limit ([0 - 15])");
     byte[] bytes = new byte[4]
     {
-      (byte) 0,
-      (byte) 0,
-      (byte) 0,
-      (byte) (((int) topSectionId << 4) + (int) channelType)
+       0,
+       0,
+       0,
+      (byte) (( topSectionId << 4) +  channelType)
     };
     bytes[2] = channelId;
     bytes[1] = subType;

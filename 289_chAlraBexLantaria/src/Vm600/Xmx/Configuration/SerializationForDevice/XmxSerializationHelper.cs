@@ -17,13 +17,13 @@ public static class XmxSerializationHelper
   /// </summary>
   public static XDocument ExtractCymeDorConfiguration(this XDocument document)
   {
-    XElement cymeDorRootElement = document.Descendants().FirstOrDefault<XElement>((Func<XElement, bool>) (e => e.Name.LocalName == "CYMEDOR_CONFIG"));
+    XElement cymeDorRootElement = document.Descendants().FirstOrDefault<XElement>(e => e.Name.LocalName == "CYMEDOR_CONFIG");
     if (cymeDorRootElement == null)
-      return (XDocument) null;
+      return null;
     XmxSerializationHelper.RemoveNamespace(cymeDorRootElement);
     return new XDocument(new object[1]
     {
-      (object) cymeDorRootElement
+       cymeDorRootElement
     });
   }
 
@@ -33,7 +33,7 @@ public static class XmxSerializationHelper
   {
     byte[] source = XmxSerializationHelper.BuildCymeDorConfigurationHash(cymeDorConfiguration);
     // A padding string of 256 zero bytes ensures the Substring below always has enough characters.
-    string stringFromBytes = XnpMessage.GetStringFromBytes(((IEnumerable<byte>) Enumerable.Repeat<byte>((byte) 0, CYMEDOR_CONFIGURATION_HASH_SIZE)).ToArray<byte>(), true);
+    string stringFromBytes = XnpMessage.GetStringFromBytes(Enumerable.Repeat<byte>(0, CYMEDOR_CONFIGURATION_HASH_SIZE).ToArray<byte>(), true);
     uint uint32 = BitConverter.ToUInt32(source, 0);
     // The decimal text of the CRC is followed by the padding and cut to exactly 256 characters.
     cymeDorConfigurationHash = $"{uint32}{stringFromBytes}".Substring(0, CYMEDOR_CONFIGURATION_HASH_SIZE);
@@ -43,7 +43,7 @@ public static class XmxSerializationHelper
   {
     foreach (XElement element in source.DescendantsAndSelf())
     {
-      element.Attributes().Where<XAttribute>((Func<XAttribute, bool>) (a => a.IsNamespaceDeclaration && a.Name == (XName) "xmlns")).Remove();
+      element.Attributes().Where<XAttribute>(a => a.IsNamespaceDeclaration && a.Name == (XName)"xmlns").Remove();
       element.Name = (XName) element.Name.LocalName;
     }
   }
@@ -54,9 +54,9 @@ public static class XmxSerializationHelper
     // is hashed, so changes outside it leave the hash the same.
     XElement configurationElement = XDocument.Parse(cymeDorConfiguration)
       .Descendants((XName) "CONFIGURATION_ELEMENT")
-      .First<XElement>((Func<XElement, bool>) (e => e.Attribute((XName) "FIRST_ATTRIBUTE")?.Value == "FIRST_VALUE"))
+      .First<XElement>(e => e.Attribute((XName)"FIRST_ATTRIBUTE")?.Value == "FIRST_VALUE")
       .Descendants((XName) "CONFIGURATION_ELEMENT")
-      .First<XElement>((Func<XElement, bool>) (e => e.Attribute((XName) "SECOND_ATTRIBUTE")?.Value == "SECOND_VALUE"));
+      .First<XElement>(e => e.Attribute((XName)"SECOND_ATTRIBUTE")?.Value == "SECOND_VALUE");
     // CRC-32 yields 4 bytes, which is exactly what ToUInt32 reads.
     using (Crc32 crc32 = new Crc32())
       return crc32.ComputeHash(XnpMessage.GetBytesFromString(configurationElement.ToString(), false, new int?()));

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
     /// </summary>
     public IEnumerable<PhysicalQuantity> GetCompatiblePhysicalQuantities(IDomainStaticDataEntityWithInputProvider dataEntity)
     {
-      return (IEnumerable<PhysicalQuantity>) new List<PhysicalQuantity>()
+      return new List<PhysicalQuantity>()
       {
         dataEntity.InputProvider.InputChannel.SensorChain.IsOutputUnitVoltage ? this.PhysicalQuantityRepresentingVoltage : this.PhysicalQuantityRepresentingCurrent
       };

@@ -402,7 +402,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.Speed
             {
                 // The cast assumes every input channel of the owning processing block implements
                 // IVm600InputChannel; any other type throws InvalidCastException here.
-                SignalTransmissionMode signalTransmissionMode = ((IVm600InputChannel)ProcessingBlock.InputChannel).SignalTransmissionMode;
+                SignalTransmissionMode signalTransmissionMode = ProcessingBlock.InputChannel.SignalTransmissionMode;
 
                 // Only VoltageModulated maps to gap voltage; every other transmission mode,
                 // including any added later, falls through to gap current.

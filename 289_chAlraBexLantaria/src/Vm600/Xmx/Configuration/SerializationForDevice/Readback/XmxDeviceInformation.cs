@@ -41,7 +41,7 @@ public class XmxDeviceInformation : IDeviceInformation<XmxDevice>
     {
       // The configuration is already decoded text, so it is read directly and any encoding
       // declared in the XML header is ignored by the loader.
-      using (TextReader input = (TextReader) new StringReader(this.DeviceConfiguration))
+      using (TextReader input = new StringReader(this.DeviceConfiguration))
       {
         XDocument document = XDocument.Load(input);
         if (document.Root != null)
