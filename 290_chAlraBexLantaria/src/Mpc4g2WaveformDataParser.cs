@@ -61,7 +61,7 @@ internal partial class Mpc4g2WaveformDataParser : ch.AlraBex.Lantaria.Vm600.Driv
             // never recomputes it per packet.
             EntityReferences.Add(
                 Mpc4g2DeviceReference.GetReferenceOnDevice(entity)[0],
-                ((IDynamicDataEntity) entity, GetAmplitudeConversionOffset(entity))
+                (entity, GetAmplitudeConversionOffset(entity))
             );
         }
     }
@@ -80,7 +80,7 @@ internal partial class Mpc4g2WaveformDataParser : ch.AlraBex.Lantaria.Vm600.Driv
         {
             // The cast assumes the base parser built from the packet description is a
             // GenericDataParser; any other type throws and is rewrapped below.
-            GenericDataParser parser = (GenericDataParser) Parser;
+            GenericDataParser parser = Parser;
             _waveformElement = parser.GetDataBlockArrayElement(StringTable.Get(57330));
             // Resolves every data block element once, including the waveform's offset and size
             // references, so per-packet parsing is only dictionary lookups. An element missing

@@ -214,9 +214,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
                 }
                 // The magnitude block only has to fit inside the buffer, not end it. For example,
                 // with 512 values the block needs 2048 bytes from magnitudeOffsetValue onward.
-                if ((long)magnitudeOffsetValue + ((long)nValues * 4) > xx.Length)
+                if (magnitudeOffsetValue + ((long)nValues * 4) > xx.Length)
                 {
-                    throw new ArgumentException($"Not enough data stored in the spectrum items. Effective: {xx.Length - (long)magnitudeOffsetValue}, Expected size: {(long)nValues * 4}.", nameof(sectionCollection));
+                    throw new ArgumentException($"Not enough data stored in the spectrum items. Effective: {xx.Length - magnitudeOffsetValue}, Expected size: {(long)nValues * 4}.", nameof(sectionCollection));
                 }
 
                 unsafe

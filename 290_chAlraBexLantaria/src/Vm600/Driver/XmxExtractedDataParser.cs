@@ -49,16 +49,16 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     this._device = device;
     try
     {
-      (IDataProviderDataEntityController DataEntityController, XmxExtractedDataParser.DataItemBuilder StaticDataBuilder) tuple = ((IDataProviderDataEntityController) null, (XmxExtractedDataParser.DataItemBuilder) null);
-      foreach (XmxSpeedProcessingBlock processingBlock in device.GetProcessingBlocks<XmxSpeedProcessingBlock>((Func<XmxSpeedProcessingBlock, bool>) (pb => pb.IsActive)))
+      (IDataProviderDataEntityController DataEntityController, XmxExtractedDataParser.DataItemBuilder StaticDataBuilder) tuple = (null, null);
+      foreach (XmxSpeedProcessingBlock processingBlock in device.GetProcessingBlocks<XmxSpeedProcessingBlock>(pb => pb.IsActive))
         _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference(processingBlock), tuple);
-      foreach (XmxDynamicProcessingBlock processingBlock in device.GetProcessingBlocks<XmxDynamicProcessingBlock>((Func<XmxDynamicProcessingBlock, bool>) (pb => pb.IsActive)))
+      foreach (XmxDynamicProcessingBlock processingBlock in device.GetProcessingBlocks<XmxDynamicProcessingBlock>(pb => pb.IsActive))
         _staticDataEntityReference.Add(XmxDeviceReference.BuildProcessingBlockSensorOkCheckReference(processingBlock), tuple);
       // Collects active extracted-mode entities of the domain, SMax and VMax kinds. Union also
       // drops any entity that appears in more than one set.
-      foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Union<XmxStaticDataEntity>((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxVMaxStaticDataEntity>().Values).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())
+      foreach (XmxStaticDataEntity dataEntity in _device.GetEntities<XmxStaticDomainDataEntity>().Values.Union<XmxStaticDataEntity>(_device.GetEntities<XmxSMaxStaticDataEntity>().Values.Cast<XmxStaticDataEntity>()).Union<XmxStaticDataEntity>(_device.GetEntities<XmxVMaxStaticDataEntity>().Values).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())
       {
-        uint[] referenceOnDevice = XmxDeviceReference.GetReferenceOnDevice((IXmxStaticDataEntity) dataEntity);
+        uint[] referenceOnDevice = XmxDeviceReference.GetReferenceOnDevice(dataEntity);
         (IDataProviderDataEntityController DataEntityController, XmxExtractedDataParser.DataItemBuilder StaticDataBuilder) entityBuilder = XmxExtractedDataParser.GetEntityBuilder(dataEntity, dataProviderEntityControllersProvider, referenceOnDevice);
         // One entry is added per device reference, all sharing the same builder, so the two or
         // three references of a multi-part value end up in the same pending state. A reference
@@ -91,9 +91,9 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     Dictionary<uint, XmxStaticDataEntity> dictionary = new Dictionary<uint, XmxStaticDataEntity>();
     // This set covers only domain and SMax entities. It maps every device reference to its entity
     // for the processing-block lookup.
-    foreach (XmxStaticDataEntity dataEntity in ((IEnumerable<XmxStaticDataEntity>) this._device.GetEntities<XmxStaticDomainDataEntity>().Values).Union<XmxStaticDataEntity>(((System.Collections.IEnumerable) this._device.GetEntities<XmxSMaxStaticDataEntity>().Values).Cast<XmxStaticDataEntity>()).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())
+    foreach (XmxStaticDataEntity dataEntity in _device.GetEntities<XmxStaticDomainDataEntity>().Values.Union<XmxStaticDataEntity>(_device.GetEntities<XmxSMaxStaticDataEntity>().Values.Cast<XmxStaticDataEntity>()).Where<XmxStaticDataEntity>(e => e.IsActive && e.MeasurementMode == XmxMeasurementMode.Principal).ToArray<XmxStaticDataEntity>())
     {
-      foreach (uint staticDataEntity in XmxDeviceReference.GetReferenceOnDevice((IXmxStaticDataEntity) dataEntity))
+      foreach (uint staticDataEntity in XmxDeviceReference.GetReferenceOnDevice(dataEntity))
         dictionary.Add(staticDataEntity, dataEntity);
     }
     this._processingBlocks = this.Parser.GetProcessingBlockElements(dictionary);
@@ -161,7 +161,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           XmxExtractedDataParser._logger.Error(this.Name + StringTable.Get(41376) + this._device.Name + StringTable.Get(41384) + outputBlock.Reference.ToString(StringTable.Get(41368)));
       }
     }
-    return (IEnumerable<XmxStaticDataItem>) staticDataItemList;
+    return staticDataItemList;
   }
 
   /// <summary>
@@ -183,22 +183,22 @@ internal class XmxExtractedDataParser : XmxDataParserBase
       // builder.
       case XmxScalarDomainDataEntity dataEntity:
         XmxExtractedDataParser.DataItemBuilder builder;
-        if (!(((XmxDataEntity) dataEntity).ProcessingBlock is XmxDynamicProcessingBlock) || !(((XmxStaticDomainDataEntity) dataEntity).DomainParameters is DcDomainParameters))
-          builder = (XmxExtractedDataParser.DataItemBuilder) new XmxExtractedDataParser.ScalarDataItemBuilder((IXmxScalarDataEntity) dataEntity, references);
+        if (!(dataEntity.ProcessingBlock is XmxDynamicProcessingBlock) || !(dataEntity.DomainParameters is DcDomainParameters))
+          builder = new XmxExtractedDataParser.ScalarDataItemBuilder(dataEntity, references);
         else
-          builder = (XmxExtractedDataParser.DataItemBuilder) new XmxExtractedDataParser.ScalarDomainDataItemBuilder(dataEntity, references);
+          builder = new XmxExtractedDataParser.ScalarDomainDataItemBuilder(dataEntity, references);
         XmxExtractedDataParser.DataItemBuilder entityBuilder = builder;
         return (entityController, entityBuilder);
       case XmxPhasorDomainDataEntity dataEntity:
-        return (entityController, (XmxExtractedDataParser.DataItemBuilder) new XmxExtractedDataParser.PhasorDataItemBuilder(dataEntity, references));
+        return (entityController, new XmxExtractedDataParser.PhasorDataItemBuilder(dataEntity, references));
       // The order of the cases matters. The concrete domain types are tested before the vector and
       // scalar interfaces. Any other entity type throws NotSupportedException.
       case IXmxVectorDataEntity dataEntity:
-        return (entityController, (XmxExtractedDataParser.DataItemBuilder) new XmxExtractedDataParser.VectorDataItemBuilder(dataEntity, references));
+        return (entityController, new XmxExtractedDataParser.VectorDataItemBuilder(dataEntity, references));
       case XmxFrequencyLineDomainDataEntity dataEntity:
-        return (entityController, (XmxExtractedDataParser.DataItemBuilder) new XmxExtractedDataParser.FrequencyLineDataItemBuilder(dataEntity, references));
+        return (entityController, new XmxExtractedDataParser.FrequencyLineDataItemBuilder(dataEntity, references));
       case IXmxScalarDataEntity dataEntity:
-        return (entityController, (XmxExtractedDataParser.DataItemBuilder) new XmxExtractedDataParser.ScalarDataItemBuilder((IXmxScalarDataEntity) dataEntity, references));
+        return (entityController, new XmxExtractedDataParser.ScalarDataItemBuilder(dataEntity, references));
       default:
         throw new NotSupportedException();
     }
@@ -236,7 +236,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     {
       // Resolved once at construction. Alarm changes made later do not affect this builder.
       this._hasFixedLimitsAlarm = staticDataEntity is IAlarmStaticDataEntity alarmStaticDataEntity && alarmStaticDataEntity.AmplitudeFixedLimitsAlarm.IsActive;
-      this.AmplitudeConversionOffset = XmxDataParserBase.GetAmplitudeConversionOffset((IDataEntity) staticDataEntity);
+      this.AmplitudeConversionOffset = XmxDataParserBase.GetAmplitudeConversionOffset(staticDataEntity);
     }
 
     /// <summary>
@@ -308,7 +308,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     /// an ArgumentException.
     /// </summary>
     public ScalarDataItemBuilder(IXmxScalarDataEntity entity, uint[] references)
-      : base((IXmxStaticDataEntity) entity)
+      : base(entity)
     {
       if (references == null)
         throw new ArgumentNullException(StringTable.Get(41975));
@@ -331,7 +331,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         throw new ArgumentException(StringTable.Get(44103), StringTable.Get(44215));
       XmxScalarDataItem xmxScalarDataItem = new XmxScalarDataItem(this._entity, timeStamp, this.GetValue(new float?(value)), flags, speed);
       xmxScalarDataItem.SeverityLevel = this.GetSeverityLevel(severity);
-      return (XmxStaticDataItem) xmxScalarDataItem;
+      return xmxScalarDataItem;
     }
   }
 
@@ -350,7 +350,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     /// <param name="entity">The entity.</param>
     /// <exception cref="T:System.ArgumentException">If references does not hold exactly one reference.</exception>
     public ScalarDomainDataItemBuilder(XmxScalarDomainDataEntity entity, uint[] references)
-      : base((IXmxStaticDataEntity) entity)
+      : base(entity)
     {
       if (references == null)
         throw new ArgumentNullException(StringTable.Get(44217));
@@ -358,38 +358,38 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         throw new ArgumentException(StringTable.Get(44172), StringTable.Get(44217));
       this._entity = entity ?? throw new ArgumentNullException(StringTable.Get(44254));
       this._reference = references[0];
-      this._dcDomainParameters = (DcDomainParameters) ((XmxStaticDomainDataEntity) this._entity).DomainParameters;
-      XmxDynamicProcessingBlock processingBlock = (XmxDynamicProcessingBlock) ((XmxDataEntity) this._entity).ProcessingBlock;
+      this._dcDomainParameters = (DcDomainParameters)_entity.DomainParameters;
+      XmxDynamicProcessingBlock processingBlock = (XmxDynamicProcessingBlock)_entity.ProcessingBlock;
       this._dcExtractionOffset = this._dcDomainParameters.Gap.ConvertToReference().Value;
       // This conversion applies only when "the sensor measures voltage or current" equals
       // IsGapInElectricalUnit. In every other case the value passes through unchanged.
-      if ((SystemUnitsProvider.PhysicalQuantities.Voltage.Equals(((IInputChannel) ((XmxProcessingBlock) processingBlock).InputChannel).SensorChain.PhysicalQuantity) || SystemUnitsProvider.PhysicalQuantities.Current.Equals(((IInputChannel) ((XmxProcessingBlock) processingBlock).InputChannel).SensorChain.PhysicalQuantity)) == this._dcDomainParameters.IsGapInElectricalUnit)
+      if ((SystemUnitsProvider.PhysicalQuantities.Voltage.Equals(processingBlock.InputChannel.SensorChain.PhysicalQuantity) || SystemUnitsProvider.PhysicalQuantities.Current.Equals(processingBlock.InputChannel.SensorChain.PhysicalQuantity)) == this._dcDomainParameters.IsGapInElectricalUnit)
       {
-        PhysicalValueRange sensorSystemRange = ((IInputChannel) ((XmxProcessingBlock) processingBlock).InputChannel).SensorChain.SensorSystemRange;
-        float sensitivity = (float) ((IInputChannel) ((XmxProcessingBlock) processingBlock).InputChannel).SensorChain.Sensitivity;
+        PhysicalValueRange sensorSystemRange = processingBlock.InputChannel.SensorChain.SensorSystemRange;
+        float sensitivity = (float)processingBlock.InputChannel.SensorChain.Sensitivity;
         // With a negative sensitivity, the electrical reference point is the range maximum instead
         // of the minimum.
         float offsetElectrical = (sensitivity < 0.0f ? sensorSystemRange.MaximumPhysicalValue : sensorSystemRange.MinimumPhysicalValue).ConvertToReference().Value;
-        float offsetEngineering = ((IInputChannel) ((XmxProcessingBlock) processingBlock).InputChannel).SensorChain.SensorSystemInputOffset.ConvertToReference().Value;
+        float offsetEngineering = processingBlock.InputChannel.SensorChain.SensorSystemInputOffset.ConvertToReference().Value;
         float entityOffset = this._dcDomainParameters.Gap.ConvertToReference().Value;
         // Maps the electrical reading onto the engineering scale: (input - offsetElectrical) /
         // sensitivity + offsetEngineering - gap, then the sign is flipped when inverted. For
         // example, with sensitivity -8, a range maximum of -2, an input offset of 0.5, a gap of
         // 0.25 and an input of -10: (-10 + 2) / -8 = 1, and 1 + 0.5 - 0.25 = 1.25, or -1.25 when
         // inverted.
-        this._electricalToEngineeringConversion = (Func<float, float>) (inputValue =>
+        this._electricalToEngineeringConversion = inputValue =>
         {
-          float engineeringValue = (inputValue - offsetElectrical) / sensitivity + offsetEngineering - entityOffset;
-          if (this._dcDomainParameters.IsInverted)
-            engineeringValue *= -1f;
-          return engineeringValue;
-        });
+            float engineeringValue = (inputValue - offsetElectrical) / sensitivity + offsetEngineering - entityOffset;
+            if (this._dcDomainParameters.IsInverted)
+                engineeringValue *= -1f;
+            return engineeringValue;
+        };
       }
       else
-        this._electricalToEngineeringConversion = (Func<float, float>) (f => f);
+        this._electricalToEngineeringConversion = f => f;
       // This check runs after the cast on line 304, so that cast throws first for any other kind
       // of block.
-      if (!(((XmxDataEntity) this._entity).ProcessingBlock is XmxDynamicProcessingBlock))
+      if (!(_entity.ProcessingBlock is XmxDynamicProcessingBlock))
         throw new NotSupportedException(StringTable.Get(44325));
       // When the gap is in electrical units, the amplitude offset is set to zero so GetValue adds
       // nothing after the conversion.
@@ -413,9 +413,9 @@ internal class XmxExtractedDataParser : XmxDataParserBase
       // NaN or infinity therefore still becomes null after the conversion.
       value = this._electricalToEngineeringConversion(value);
       float? convertedValue = this.GetValue(new float?(value));
-      XmxScalarDataItem xmxScalarDataItem = new XmxScalarDataItem((IXmxScalarDataEntity) this._entity, timeStamp, convertedValue, flags, speed);
+      XmxScalarDataItem xmxScalarDataItem = new XmxScalarDataItem(_entity, timeStamp, convertedValue, flags, speed);
       xmxScalarDataItem.SeverityLevel = this.GetSeverityLevel(severity);
-      return (XmxStaticDataItem) xmxScalarDataItem;
+      return xmxScalarDataItem;
     }
   }
 
@@ -436,7 +436,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     /// device reference order.
     /// </summary>
     public VectorDataItemBuilder(IXmxVectorDataEntity entity, uint[] references)
-      : base((IXmxStaticDataEntity) entity)
+      : base(entity)
     {
       if (references == null)
         throw new ArgumentNullException(StringTable.Get(44587));
@@ -469,7 +469,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           if (this._phase == null)
           {
             this._amplitude = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-            xmxStaticDataItem = (XmxStaticDataItem) null;
+            xmxStaticDataItem = null;
           }
           else
           {
@@ -482,7 +482,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
               xmxVectorDataItem = new XmxVectorDataItem(this._entity, timeStamp, new LantariaPolarValue?(), flags, speed);
             // The vector takes the worse severity of its two parts.
             xmxVectorDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._phase.Severity));
-            xmxStaticDataItem = (XmxStaticDataItem) xmxVectorDataItem;
+            xmxStaticDataItem = xmxVectorDataItem;
             // A second amplitude arriving before any phase overwrites the pending amplitude.
             this._phase = null;
           }
@@ -494,7 +494,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           if (this._amplitude == null)
           {
             this._phase = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-            xmxStaticDataItem = (XmxStaticDataItem) null;
+            xmxStaticDataItem = null;
           }
           else
           {
@@ -504,7 +504,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
             else
               xmxVectorDataItem = new XmxVectorDataItem(this._entity, timeStamp, new LantariaPolarValue?(), flags, speed);
             xmxVectorDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._amplitude.Severity));
-            xmxStaticDataItem = (XmxStaticDataItem) xmxVectorDataItem;
+            xmxStaticDataItem = xmxVectorDataItem;
             this._amplitude = null;
           }
         }
@@ -528,7 +528,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     /// references[0] is the amplitude and references[1] is the frequency.
     /// </summary>
     public FrequencyLineDataItemBuilder(XmxFrequencyLineDomainDataEntity entity, uint[] references)
-      : base((IXmxStaticDataEntity) entity)
+      : base(entity)
     {
       if (references == null)
         throw new ArgumentNullException(StringTable.Get(44902));
@@ -557,7 +557,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         if (this._frequency == null)
         {
           this._amplitude = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-          xmxStaticDataItem = (XmxStaticDataItem) null;
+          xmxStaticDataItem = null;
         }
         else
         {
@@ -568,7 +568,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           else
             frequencyLineDataItem = new XmxFrequencyLineDataItem(this._entity, timeStamp, new LantariaFrequencyLineValue?(), flags, speed);
           frequencyLineDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._frequency.Severity));
-          xmxStaticDataItem = (XmxStaticDataItem) frequencyLineDataItem;
+          xmxStaticDataItem = frequencyLineDataItem;
           this._frequency = null;
         }
       }
@@ -579,7 +579,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         if (this._amplitude == null)
         {
           this._frequency = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-          xmxStaticDataItem = (XmxStaticDataItem) null;
+          xmxStaticDataItem = null;
         }
         else
         {
@@ -589,7 +589,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           else
             frequencyLineDataItem = new XmxFrequencyLineDataItem(this._entity, timeStamp, new LantariaFrequencyLineValue?(), flags, speed);
           frequencyLineDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._amplitude.Severity));
-          xmxStaticDataItem = (XmxStaticDataItem) frequencyLineDataItem;
+          xmxStaticDataItem = frequencyLineDataItem;
           this._amplitude = null;
         }
       }
@@ -611,7 +611,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
     /// references[0] is the amplitude, [1] the phase and [2] the frequency.
     /// </summary>
     public PhasorDataItemBuilder(XmxPhasorDomainDataEntity entity, uint[] references)
-      : base((IXmxStaticDataEntity) entity)
+      : base(entity)
     {
       if (references == null)
         throw new ArgumentNullException(StringTable.Get(44915));
@@ -641,7 +641,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         if (this._phase == null || this._frequency == null)
         {
           this._amplitude = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-          xmxStaticDataItem = (XmxStaticDataItem) null;
+          xmxStaticDataItem = null;
         }
         else
         {
@@ -653,7 +653,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           else
             xmxPhasorDataItem = new XmxPhasorDataItem(this._entity, timeStamp, new LantariaPhasorValue?(), flags, speed);
           xmxPhasorDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._phase.Severity, this._frequency.Severity));
-          xmxStaticDataItem = (XmxStaticDataItem) xmxPhasorDataItem;
+          xmxStaticDataItem = xmxPhasorDataItem;
           this._phase = null;
           this._frequency = null;
         }
@@ -663,7 +663,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         if (this._amplitude == null || this._frequency == null)
         {
           this._phase = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-          xmxStaticDataItem = (XmxStaticDataItem) null;
+          xmxStaticDataItem = null;
         }
         else
         {
@@ -673,7 +673,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           else
             xmxPhasorDataItem = new XmxPhasorDataItem(this._entity, timeStamp, new LantariaPhasorValue?(), flags, speed);
           xmxPhasorDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._amplitude.Severity, this._frequency.Severity));
-          xmxStaticDataItem = (XmxStaticDataItem) xmxPhasorDataItem;
+          xmxStaticDataItem = xmxPhasorDataItem;
           this._amplitude = null;
           this._frequency = null;
         }
@@ -686,7 +686,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
         if (this._amplitude == null || this._phase == null)
         {
           this._frequency = new XmxExtractedDataParser.PendingValue(convertedValue, severity);
-          xmxStaticDataItem = (XmxStaticDataItem) null;
+          xmxStaticDataItem = null;
         }
         else
         {
@@ -696,7 +696,7 @@ internal class XmxExtractedDataParser : XmxDataParserBase
           else
             xmxPhasorDataItem = new XmxPhasorDataItem(this._entity, timeStamp, new LantariaPhasorValue?(), flags, speed);
           xmxPhasorDataItem.SeverityLevel = this.GetSeverityLevel(XmxExtractedDataParser.DataItemBuilder.Max(severity, this._amplitude.Severity, this._phase.Severity));
-          xmxStaticDataItem = (XmxStaticDataItem) xmxPhasorDataItem;
+          xmxStaticDataItem = xmxPhasorDataItem;
           this._amplitude = null;
           this._phase = null;
         }

@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                 xValue.Phase,
                 yValue.Amplitude,
                 yValue.Phase,
-                xDataItem.IsSpeedAvailable ? xDataItem.Speed : (float?)null,
+                xDataItem.IsSpeedAvailable ? xDataItem.Speed : null,
                 xVectorDataItem.Flags | yVectorDataItem.Flags);
         }
     }

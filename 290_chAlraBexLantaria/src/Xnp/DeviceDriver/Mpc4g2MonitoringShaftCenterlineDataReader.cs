@@ -85,7 +85,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                 timestamp,
                 cartesianValue,
                 xScalarDataItem.Flags | yScalarDataItem.Flags,
-                xDataItem.IsSpeedAvailable ? xDataItem.Speed : (float?)null);
+                xDataItem.IsSpeedAvailable ? xDataItem.Speed : null);
         }
 
         #endregion Methods

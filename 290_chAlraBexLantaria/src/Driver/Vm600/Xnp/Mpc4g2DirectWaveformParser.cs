@@ -82,7 +82,7 @@ internal partial class Mpc4g2DirectWaveformParser : ch.AlraBex.Lantaria.Vm600.Dr
 		_dataTimestampSetter = dataTimestampSetter;
 		try
 		{
-			_waveformElement = ((GenericDataParser)Parser).GetDataBlockArrayElement("Waveform");
+			_waveformElement = Parser.GetDataBlockArrayElement("Waveform");
 			// Every element the getters read is resolved once here, keyed by its field name. The
 			// waveform's offset and size elements are included under the names the array element
 			// refers to, so GetData can find them.
@@ -90,79 +90,79 @@ internal partial class Mpc4g2DirectWaveformParser : ch.AlraBex.Lantaria.Vm600.Dr
 			{
 				{
 					_waveformElement.OffsetRef,
-					((GenericDataParser)Parser).GetDataBlockValueElement(_waveformElement.OffsetRef)
+                    Parser.GetDataBlockValueElement(_waveformElement.OffsetRef)
 				},
 				{
 					_waveformElement.SizeRef,
-					((GenericDataParser)Parser).GetDataBlockValueElement(_waveformElement.SizeRef)
+                    Parser.GetDataBlockValueElement(_waveformElement.SizeRef)
 				},
 				{
 					"Reference",
-					((GenericDataParser)Parser).GetDataBlockValueElement("Reference")
+                    Parser.GetDataBlockValueElement("Reference")
 				},
 				{
 					"StartSpeed",
-					((GenericDataParser)Parser).GetDataBlockValueElement("StartSpeed")
+                    Parser.GetDataBlockValueElement("StartSpeed")
 				},
 				{
 					"PointsPerRev",
-					((GenericDataParser)Parser).GetDataBlockValueElement("PointsPerRev")
+                    Parser.GetDataBlockValueElement("PointsPerRev")
 				},
 				{
 					"Flags",
-					((GenericDataParser)Parser).GetDataBlockValueElement("Flags")
+                    Parser.GetDataBlockValueElement("Flags")
 				},
 				{
 					"StartSamplingFrequency",
-					((GenericDataParser)Parser).GetDataBlockValueElement("StartSamplingFrequency")
+                    Parser.GetDataBlockValueElement("StartSamplingFrequency")
 				},
 				{
 					"StartDc",
-					((GenericDataParser)Parser).GetDataBlockValueElement("StartDc")
+                    Parser.GetDataBlockValueElement("StartDc")
 				},
 				{
 					"StartCmv",
-					((GenericDataParser)Parser).GetDataBlockValueElement("StartCmv")
+                    Parser.GetDataBlockValueElement("StartCmv")
 				},
 				{
 					"EndSamplingFrequency",
-					((GenericDataParser)Parser).GetDataBlockValueElement("EndSamplingFrequency")
+                    Parser.GetDataBlockValueElement("EndSamplingFrequency")
 				},
 				{
 					"EndDc",
-					((GenericDataParser)Parser).GetDataBlockValueElement("EndDc")
+                    Parser.GetDataBlockValueElement("EndDc")
 				},
 				{
 					"EndCmv",
-					((GenericDataParser)Parser).GetDataBlockValueElement("EndCmv")
+                    Parser.GetDataBlockValueElement("EndCmv")
 				},
 				{
 					"EndSpeed",
-					((GenericDataParser)Parser).GetDataBlockValueElement("EndSpeed")
+                    Parser.GetDataBlockValueElement("EndSpeed")
 				},
 				{
 					"StartDeltaTime",
-					((GenericDataParser)Parser).GetDataBlockValueElement("StartDeltaTime")
+                    Parser.GetDataBlockValueElement("StartDeltaTime")
 				},
 				{
 					"TimestampS",
-					((GenericDataParser)Parser).GetDataBlockValueElement("TimestampS")
+                    Parser.GetDataBlockValueElement("TimestampS")
 				},
 				{
 					"TimestampNs",
-					((GenericDataParser)Parser).GetDataBlockValueElement("TimestampNs")
+                    Parser.GetDataBlockValueElement("TimestampNs")
 				},
 				{
 					"EndDeltaTime",
-					((GenericDataParser)Parser).GetDataBlockValueElement("EndDeltaTime")
+                    Parser.GetDataBlockValueElement("EndDeltaTime")
 				},
 				{
 					"TachoDeltaTime",
-					((GenericDataParser)Parser).GetDataBlockValueElement("TachoDeltaTime")
+                    Parser.GetDataBlockValueElement("TachoDeltaTime")
 				},
 				{
 					"TachoSampleOffset",
-					((GenericDataParser)Parser).GetDataBlockValueElement("TachoSampleOffset")
+                    Parser.GetDataBlockValueElement("TachoSampleOffset")
 				}
 			};
 		}

@@ -124,20 +124,20 @@ internal class Mpc4g2VoltagesTemperaturesDataParser : PacketDescriptionValidator
          { voltagesTemperaturesProcessingBlock.AnalogOutput3State, ANALOG_OUTPUT_3_STATE },
          { voltagesTemperaturesProcessingBlock.AnalogOutput4State, ANALOG_OUTPUT_4_STATE }
       }.Where((KeyValuePair<Mpc4g2DeviceScalarDataEntity, string> internalMapping) =>
-         (((ConfigurationNodeBase)internalMapping.Key).ActivationState & ActivationState.Active) == ActivationState.Active);
+         (internalMapping.Key.ActivationState & ActivationState.Active) == ActivationState.Active);
       using var enumerator = source.GetEnumerator();
       while (enumerator.MoveNext())
       {
          var current = enumerator.Current;
          // If no controller is found, the reading is only logged and left out, so construction
          // still succeeds with fewer entities.
-         if (dataProviderEntityControllersProvider.TryGetEntityController(((DataEntity)current.Key).Identifier, out var dataProviderController))
+         if (dataProviderEntityControllersProvider.TryGetEntityController(current.Key.Identifier, out var dataProviderController))
          {
             _voltageEntities.Add(current.Value, dataProviderController);
          }
          else
          {
-            _logger.Error(Name + ": Could not retrieve data provider for value " + ((ConfigurationNodeBase)current.Key).Name);
+            _logger.Error(Name + ": Could not retrieve data provider for value " + current.Key.Name);
          }
       }
 
@@ -170,7 +170,7 @@ internal class Mpc4g2VoltagesTemperaturesDataParser : PacketDescriptionValidator
    private bool IsItemUsed(string identifier)
    {
       // The caller must make sure the identifier is present in _voltageEntities.
-      return ((IEntityController)_voltageEntities[identifier]).IsUsed;
+      return _voltageEntities[identifier].IsUsed;
    }
 
    private Mpc4g2ScalarDataItem CreateItem(XnpSectionCollection sectionCollection, DateTime timestamp, string identifier)
@@ -206,29 +206,29 @@ internal class Mpc4g2VoltagesTemperaturesDataParser : PacketDescriptionValidator
       {
          // For an inactive block the mapping stays unset and no lookup into the description is
          // attempted.
-         if (((ConfigurationNodeBase)_device.VoltagesTemperaturesProcessingBlock).IsActive)
+         if (_device.VoltagesTemperaturesProcessingBlock.IsActive)
          {
             _configurationMapping = new Dictionary<string, ValueElement>
             {
-               { DC_CH_1, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DC_CH_1) },
-               { DC_CH_2, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DC_CH_2) },
-               { DC_CH_3, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DC_CH_3) },
-               { DC_CH_4, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DC_CH_4) },
-               { DC_AUX_1, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DC_AUX_1) },
-               { DC_AUX_2, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DC_AUX_2) },
-               { DIGITAL_POWER_SUPPLY_M10V, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_M10V) },
-               { DIGITAL_POWER_SUPPLY_P10V, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_P10V) },
-               { DIGITAL_POWER_SUPPLY_AGND, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_AGND) },
-               { DIGITAL_POWER_SUPPLY_REF, ((GenericDataParser)base.Parser).GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_REF) },
-               { ICP_CPU_TEMPERATURE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ICP_CPU_TEMPERATURE) },
-               { ANALOG_OUTPUT_1_VALUE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_1_VALUE) },
-               { ANALOG_OUTPUT_2_VALUE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_2_VALUE) },
-               { ANALOG_OUTPUT_3_VALUE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_3_VALUE) },
-               { ANALOG_OUTPUT_4_VALUE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_4_VALUE) },
-               { ANALOG_OUTPUT_1_STATE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_1_STATE) },
-               { ANALOG_OUTPUT_2_STATE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_2_STATE) },
-               { ANALOG_OUTPUT_3_STATE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_3_STATE) },
-               { ANALOG_OUTPUT_4_STATE, ((GenericDataParser)base.Parser).GetDataBlockValueElement(ANALOG_OUTPUT_4_STATE) }
+               { DC_CH_1, Parser.GetDataBlockValueElement(DC_CH_1) },
+               { DC_CH_2, Parser.GetDataBlockValueElement(DC_CH_2) },
+               { DC_CH_3, Parser.GetDataBlockValueElement(DC_CH_3) },
+               { DC_CH_4, Parser.GetDataBlockValueElement(DC_CH_4) },
+               { DC_AUX_1, Parser.GetDataBlockValueElement(DC_AUX_1) },
+               { DC_AUX_2, Parser.GetDataBlockValueElement(DC_AUX_2) },
+               { DIGITAL_POWER_SUPPLY_M10V, Parser.GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_M10V) },
+               { DIGITAL_POWER_SUPPLY_P10V, Parser.GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_P10V) },
+               { DIGITAL_POWER_SUPPLY_AGND, Parser.GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_AGND) },
+               { DIGITAL_POWER_SUPPLY_REF, Parser.GetDataBlockValueElement(DIGITAL_POWER_SUPPLY_REF) },
+               { ICP_CPU_TEMPERATURE, Parser.GetDataBlockValueElement(ICP_CPU_TEMPERATURE) },
+               { ANALOG_OUTPUT_1_VALUE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_1_VALUE) },
+               { ANALOG_OUTPUT_2_VALUE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_2_VALUE) },
+               { ANALOG_OUTPUT_3_VALUE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_3_VALUE) },
+               { ANALOG_OUTPUT_4_VALUE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_4_VALUE) },
+               { ANALOG_OUTPUT_1_STATE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_1_STATE) },
+               { ANALOG_OUTPUT_2_STATE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_2_STATE) },
+               { ANALOG_OUTPUT_3_STATE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_3_STATE) },
+               { ANALOG_OUTPUT_4_STATE, Parser.GetDataBlockValueElement(ANALOG_OUTPUT_4_STATE) }
             };
          }
       }

@@ -22,7 +22,7 @@ internal class Mpc4g2ConfigIdValidator : ConfigIdValidator
 		Mpc4g2ProcessingBlock processingBlock = dataEntity.ProcessingBlock;
 		if (processingBlock?.InputChannel != null)
 		{
-			((IVm600InputChannel)processingBlock.InputChannel).SensitivityPhysicalUnit.GetConversionToReferenceParameters(out var _, out var b);
+            processingBlock.InputChannel.SensitivityPhysicalUnit.GetConversionToReferenceParameters(out var _, out var b);
 			return b;
 		}
 		return 0f;

@@ -83,7 +83,7 @@ internal class ShaftCenterLineReader : DataReader
 				DataAvailability availability = dataAvailabilityOnGivenChannels.Item1;
 				List<IDataEntity> shaftCenterlineEntities = new List<IDataEntity>();
 				foreach (XmxShaftCenterlineDataEntity dataEntity in from e in _shaftsCenterLineEntityControllers
-					select ((IDataProviderDataEntityController)e).Entity)
+					select e.Entity)
 				{
 					// A centreline counts as available only when both its X and Y gap entities are
 					// in the availability set.
@@ -102,7 +102,7 @@ internal class ShaftCenterLineReader : DataReader
 	{
 		// When no controller is in use, an empty result is returned without querying the
 		// extractor.
-		if (!_shaftsCenterLineEntityControllers.Any((IDataProviderDataEntityController e) => ((IEntityController)e).IsUsed))
+		if (!_shaftsCenterLineEntityControllers.Any((IDataProviderDataEntityController e) => e.IsUsed))
 		{
 			IEnumerable<Tuple<DataAvailability, IEnumerable<IDataEntity>>> returnValue = new List<Tuple<DataAvailability, IEnumerable<IDataEntity>>>();
 			return returnValue;
@@ -137,21 +137,21 @@ internal class ShaftCenterLineReader : DataReader
 			{
 				throw;
 			}
-			_logger.Error(ex, StringTable.Get(38581), ((IConfigurationNode)_device).Name);
+			_logger.Error(ex, StringTable.Get(38581), _device.Name);
 		}
 		List<Tuple<DateTime, XmxDataItem>> returnValue = new List<Tuple<DateTime, XmxDataItem>>();
 		if (extractedData != null)
 		{
 			foreach (XmxShaftCenterlineDataEntity entity in from e in ((!allData) ? from e in _shaftsCenterLineEntityControllers
-					where ((IEntityController)e).IsUsed
+					where e.IsUsed
 					select e.Entity as XmxShaftCenterlineDataEntity : from e in _shaftsCenterLineEntityControllers
 				select e.Entity as XmxShaftCenterlineDataEntity)
 				select e)
 			{
 				// Items are matched by reference to the gap configuration objects, not by
 				// identifier.
-				IEnumerable<Tuple<DateTime, XmxDataItem>> extractedDataXGap = extractedData.Where((Tuple<DateTime, XmxDataItem> e) => (object)((ILantariaDataItem)e.Item2).Configuration == (object)entity.XGap);
-				IEnumerable<Tuple<DateTime, XmxDataItem>> extractedDataYGap = extractedData.Where((Tuple<DateTime, XmxDataItem> e) => (object)((ILantariaDataItem)e.Item2).Configuration == (object)entity.YGap);
+				IEnumerable<Tuple<DateTime, XmxDataItem>> extractedDataXGap = extractedData.Where((Tuple<DateTime, XmxDataItem> e) => ((ILantariaDataItem)e.Item2).Configuration == entity.XGap);
+				IEnumerable<Tuple<DateTime, XmxDataItem>> extractedDataYGap = extractedData.Where((Tuple<DateTime, XmxDataItem> e) => ((ILantariaDataItem)e.Item2).Configuration == entity.YGap);
 				foreach (Tuple<DateTime, XmxDataItem> xExtractedData in extractedDataXGap)
 				{
 					// X and Y are paired on identical timestamps. An X reading with no Y reading
@@ -166,23 +166,23 @@ internal class ShaftCenterLineReader : DataReader
 					try
 					{
 						float? num;
-						if (!((LantariaDataItem)xExtractedData.Item2).IsSpeedAvailable)
+						if (!xExtractedData.Item2.IsSpeedAvailable)
 						{
 							num = null;
 						}
 						else
 						{
-							num = ((LantariaDataItem)xExtractedData.Item2).Speed;
+							num = xExtractedData.Item2.Speed;
 						}
 						float? speed = num;
 						// The result takes its timestamp, speed and item timestamp from the X
 						// reading. Its flags are the bitwise OR of both gaps, so a status bit set
 						// on either axis shows on the pair.
-						returnValue.Add(new Tuple<DateTime, XmxDataItem>(item2: new XmxCartesianPairDataItem(entity, ((LantariaDataItem)xExtractedData.Item2).TimeStamp, new LantariaCartesianValue(((ILantariaDataItem)xExtractedData.Item2).GetAmplitude(), ((ILantariaDataItem)xExtractedData2.Item2).GetAmplitude()), xExtractedData.Item2.Flags | xExtractedData2.Item2.Flags, speed), item1: xExtractedData.Item1));
+						returnValue.Add(new Tuple<DateTime, XmxDataItem>(item2: new XmxCartesianPairDataItem(entity, xExtractedData.Item2.TimeStamp, new LantariaCartesianValue(xExtractedData.Item2.GetAmplitude(), xExtractedData2.Item2.GetAmplitude()), xExtractedData.Item2.Flags | xExtractedData2.Item2.Flags, speed), item1: xExtractedData.Item1));
 					}
 					catch (Exception ex2)
 					{
-						_logger.Error(ex2, StringTable.Get(38767), ((IConfigurationNode)_device).Name);
+						_logger.Error(ex2, StringTable.Get(38767), _device.Name);
 					}
 				}
 			}
@@ -194,7 +194,7 @@ internal class ShaftCenterLineReader : DataReader
 	{
 		List<XmxDataItem> returnValue = new List<XmxDataItem>();
 		foreach (XmxShaftCenterlineDataEntity shaftCenterLineDataEntity in from e in _shaftsCenterLineEntityControllers
-			where ((IEntityController)e).IsUsed
+			where e.IsUsed
 			select (XmxShaftCenterlineDataEntity)(object)e.Entity)
 		{
 			// The read lock is held while both gap buffers are read and paired, so the X and Y
@@ -203,30 +203,30 @@ internal class ShaftCenterLineReader : DataReader
 			{
 				// An entity with no buffer for either gap yields nothing this poll and keeps its
 				// mark unchanged.
-				if (!_extractedDataReader.ExtractedDataBuffers.ContainsKey(((DataEntity)shaftCenterLineDataEntity.XGap).Identifier) || !_extractedDataReader.ExtractedDataBuffers.ContainsKey(((DataEntity)shaftCenterLineDataEntity.YGap).Identifier))
+				if (!_extractedDataReader.ExtractedDataBuffers.ContainsKey(shaftCenterLineDataEntity.XGap.Identifier) || !_extractedDataReader.ExtractedDataBuffers.ContainsKey(shaftCenterLineDataEntity.YGap.Identifier))
 				{
 					continue;
 				}
-				foreach (Tuple<DateTime, XmxStaticDataItem> extractedDataXGap in from e in _extractedDataReader.ExtractedDataBuffers[((DataEntity)shaftCenterLineDataEntity.XGap).Identifier]
+				foreach (Tuple<DateTime, XmxStaticDataItem> extractedDataXGap in from e in _extractedDataReader.ExtractedDataBuffers[shaftCenterLineDataEntity.XGap.Identifier]
 					where e.Item1 > _lastTimestampsGotByEntity[shaftCenterLineDataEntity]
 					select e)
 				{
 					// The Y reading must carry exactly the same timestamp as the X reading. If
 					// several share it, the first in the buffer is used.
-					Tuple<DateTime, XmxStaticDataItem> extractedDataYGap = _extractedDataReader.ExtractedDataBuffers[((DataEntity)shaftCenterLineDataEntity.YGap).Identifier].FirstOrDefault((Tuple<DateTime, XmxStaticDataItem> w) => w.Item1 == extractedDataXGap.Item1);
+					Tuple<DateTime, XmxStaticDataItem> extractedDataYGap = _extractedDataReader.ExtractedDataBuffers[shaftCenterLineDataEntity.YGap.Identifier].FirstOrDefault((Tuple<DateTime, XmxStaticDataItem> w) => w.Item1 == extractedDataXGap.Item1);
 					if (extractedDataYGap != null)
 					{
 						float? num;
-						if (!((LantariaDataItem)extractedDataXGap.Item2).IsSpeedAvailable)
+						if (!extractedDataXGap.Item2.IsSpeedAvailable)
 						{
 							num = null;
 						}
 						else
 						{
-							num = ((LantariaDataItem)extractedDataXGap.Item2).Speed;
+							num = extractedDataXGap.Item2.Speed;
 						}
 						float? speed2 = num;
-						returnValue.Add(new XmxCartesianPairDataItem(shaftCenterLineDataEntity, ((LantariaDataItem)extractedDataXGap.Item2).TimeStamp, new LantariaCartesianValue(((ILantariaDataItem)extractedDataXGap.Item2).GetAmplitude(), ((ILantariaDataItem)extractedDataYGap.Item2).GetAmplitude()), extractedDataXGap.Item2.Flags | extractedDataYGap.Item2.Flags, speed2));
+						returnValue.Add(new XmxCartesianPairDataItem(shaftCenterLineDataEntity, extractedDataXGap.Item2.TimeStamp, new LantariaCartesianValue(extractedDataXGap.Item2.GetAmplitude(), extractedDataYGap.Item2.GetAmplitude()), extractedDataXGap.Item2.Flags | extractedDataYGap.Item2.Flags, speed2));
 						// Advances only when a Y reading matched. X readings skipped for lack of a
 						// Y partner stay newer than the mark, so a later poll retries them, unless
 						// a later pair has already been delivered, which moves the mark past them

@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
           {
             DateTime now = LantariaEnvironment.Instance.Now;
             ConsumedData data = new ConsumedData(now, Identifier, DataCreationFlag.StandardRateData);
-            data.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(((LantariaEventDefinition)ch.AlraBex.Lantaria.Configuration.Events.XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooRecent).Id)), now, Array.Empty<string>())));
+            data.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooRecent.Id)), now, Array.Empty<string>())));
             ProvideData(data);
             _deviceInformationNotCompatibleEventSent = true;
           }
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
           {
             DateTime now2 = LantariaEnvironment.Instance.Now;
             ConsumedData data2 = new ConsumedData(now2, Identifier, DataCreationFlag.StandardRateData);
-            data2.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(((LantariaEventDefinition)ch.AlraBex.Lantaria.Configuration.Events.XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooOld).Id)), now2, Array.Empty<string>())));
+            data2.AddItem(new EventItemNotification(new EventItemNotificationInformation(LantariaItemNotificationType.Addition), new LantariaSystemGeneratedEventItem(_xmxDevice.EventEntities.OfType<ILantariaSystemGeneratedEventEntity>().Single((ILantariaSystemGeneratedEventEntity e) => e.DefinitionId.Equals(XnpEventDefinitionsProvider.DataAcquisitionNotStartedFirmwareTooOld.Id)), now2, Array.Empty<string>())));
             ProvideData(data2);
             _deviceInformationNotCompatibleEventSent = true;
           }
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
           }
           catch (InvalidVersionException ex2)
           {
-            _logger.Warning(ex2, (string)null, Array.Empty<object>());
+            _logger.Warning(ex2, null, Array.Empty<object>());
             if (_threadsCancellationTokenSource.Token.WaitHandle.WaitOne(_waitTimeBetweenGetConfigurationAttempt))
             {
               return;
@@ -272,7 +272,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
       {
         INetworkNodeIdentifier networkNodeIdentifier = default(INetworkNodeIdentifier);
         INetworkNodeProvider<INetworkNode> networkNodeProvider = default(INetworkNodeProvider<INetworkNode>);
-        if (!NetworkNodeIdentifiersProvider.TryGetNetworkNodeIdentifier((IDevice)xmxCard, discoveredDriverConnectionConfiguration.SerialNumber, out networkNodeIdentifier) || !NetworkNodeProvidersProvider.TryGetNetworkNodeProvider((IDevice)xmxCard, out networkNodeProvider))
+        if (!NetworkNodeIdentifiersProvider.TryGetNetworkNodeIdentifier(xmxCard, discoveredDriverConnectionConfiguration.SerialNumber, out networkNodeIdentifier) || !NetworkNodeProvidersProvider.TryGetNetworkNodeProvider(xmxCard, out networkNodeProvider))
         {
           throw new NotSupportedException();
         }
@@ -292,7 +292,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
         {
           throw new ArgumentOutOfRangeException();
         }
-        if (!NetworkNodeServicesProvider.TryGetNetworkNodeService((IDevice)xmxCard, out var networkNodeService))
+        if (!NetworkNodeServicesProvider.TryGetNetworkNodeService(xmxCard, out var networkNodeService))
         {
           throw new NotSupportedException();
         }
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
       }
       catch (SocketException ex)
       {
-        _logger.Debug(ex, (string)null, Array.Empty<object>());
+        _logger.Debug(ex, null, Array.Empty<object>());
         ipEndPoint = null;
         return false;
       }
@@ -393,14 +393,14 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
       });
       List<ILantariaDataItem> dataItems = new List<ILantariaDataItem>();
       // Without a clock converter, timestamps cannot be converted, so nothing is returned.
-      if ((object)_xmxClockConverter == null)
+      if (_xmxClockConverter == null)
       {
         return Enumerable.Empty<ILantariaDataItem>();
       }
       TimeSpan conversionOffset = _xmxClockConverter.GetConversionOffset();
       Parallel.ForEach(availableEntities.GroupBy((XmxDataEntity e) => e.GetPrincipalModeDataClassId()), delegate(IGrouping<Xmc16DataClassId, XmxDataEntity> entityGroupping)
       {
-        GetDataRequest dataRequest = new GetDataRequest((Xmc16DataClassId?)entityGroupping.Key, (ushort)100)
+        GetDataRequest dataRequest = new GetDataRequest((Xmc16DataClassId?)entityGroupping.Key, 100)
         {
           From = from,
           To = to
@@ -413,21 +413,21 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
             dataRequest.AddChannelId(item.ChannelId);
           }
         }
-        GetDataResponse dataResponse = ((Xmc16)XmcXmx.Instance).GetData(_xmxDevice, dataRequest);
+        GetDataResponse dataResponse = XmcXmx.Instance.GetData(_xmxDevice, dataRequest);
         if (dataResponse.DataAvailabilityEvents != null && dataResponse.DataAvailabilityEvents.Any())
         {
           Parallel.ForEach(dataResponse.DataAvailabilityEvents, delegate(Xmc16DataAvailabilityEvent xmcDataAvailabilityEvent)
           {
             ushort channelId = xmcDataAvailabilityEvent.ChannelId;
-            _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module) + ", channel id " + channelId + " - Received Data Availability event.", Array.Empty<object>());
-            DataAvailability dataAvailability = new DataAvailability(((Xmc16Event)xmcDataAvailabilityEvent).Timestamps, channelId);
+            _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module) + ", channel id " + channelId + " - Received Data Availability event.", Array.Empty<object>());
+            DataAvailability dataAvailability = new DataAvailability(xmcDataAvailabilityEvent.Timestamps, channelId);
             DataAvailability adaptedDataAvailability = default(DataAvailability);
             if (TryAdaptDataAvailabilityToDataRate(dataAvailability, conversionOffset, dataRate, out adaptedDataAvailability))
             {
-              _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module) + ", channel id " + adaptedDataAvailability.ChannelId + " - DataAvailability adapted for data rate " + dataRate + ", Min time: " + adaptedDataAvailability.From + ", Max time: " + adaptedDataAvailability.To, Array.Empty<object>());
+              _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module) + ", channel id " + adaptedDataAvailability.ChannelId + " - DataAvailability adapted for data rate " + dataRate + ", Min time: " + adaptedDataAvailability.From + ", Max time: " + adaptedDataAvailability.To, Array.Empty<object>());
               Parallel.ForEach<PeakToPeakCalculationMode>(mPeakToPeakCalculationModes, delegate(PeakToPeakCalculationMode mode)
               {
-                PeakToPeakCalculationModeDataProvider peakToPeakCalculationModeDataProvider = new PeakToPeakCalculationModeDataProvider(_xmxDevice.GetType().Name, (Xmc16Version)(byte)_xmxDevice.SocketVersion, (IXmcXmx)XmcXmx.Instance);
+                PeakToPeakCalculationModeDataProvider peakToPeakCalculationModeDataProvider = new PeakToPeakCalculationModeDataProvider(_xmxDevice.GetType().Name, (Xmc16Version)_xmxDevice.SocketVersion, XmcXmx.Instance);
                 List<ILantariaDataItem> responseItems = new List<ILantariaDataItem>();
                 ushort deviceTimestampDivider = _xmxDevice.DeviceTimestampDivider;
                 DateTime min = adaptedDataAvailability.From - conversionOffset;
@@ -462,41 +462,41 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
                   // 12:00:00.000 and last 11:59:59.950, min+100 ms is 50 ms from last, so the
                   // start becomes 11:59:59.950.
                   min = ((!min.Add(TimeSpan.FromMilliseconds(deviceTimestampDivider)).IsInRangeWithMarginTimespan(last, TimeSpan.FromMilliseconds(100.0))) ? new DateTime[1] { min } : new DateTime[2] { last, last.Add(TimeSpan.FromMilliseconds(deviceTimestampDivider)) }).Min();
-                  _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module) + ", channel id " + channelId + " - Have to get data for mode " + mode + " between " + min + " and " + max + ".", Array.Empty<object>());
+                  _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module) + ", channel id " + channelId + " - Have to get data for mode " + mode + " between " + min + " and " + max + ".", Array.Empty<object>());
                   GetDataRequest request = GetDataRequestForMode(GetType().Name, mode, channelId).With(deviceTimestampDivider, min, max);
                   GetDataResponse getDataResponse = ((IDataProvider)peakToPeakCalculationModeDataProvider).GetData(request);
                   AxisXConfigurer configurer = new AxisXConfigurer(((Xmc24GetDataResponse)getDataResponse).AxisStartTimestamp, ((Xmc24GetDataResponse)getDataResponse).AxisResolution, deviceTimestampDivider);
-                  Parallel.ForEach(XmxDeviceDriver.DataProviderUtils.MapGetDataResponseToDs(getDataResponse, GetType().Name, MeasurementValueDataPointProperty.Unit, (Action<string>)delegate(string s)
+                  Parallel.ForEach(XmxDeviceDriver.DataProviderUtils.MapGetDataResponseToDs(getDataResponse, GetType().Name, MeasurementValueDataPointProperty.Unit, delegate (string s)
                   {
-                    _logger.Warning(Name + ": " + s, Array.Empty<object>());
-                  }), (Action<ILantariaDataItem>)delegate(ILantariaDataItem item)
+                      _logger.Warning(Name + ": " + s, Array.Empty<object>());
+                  }), delegate (ILantariaDataItem item)
                   {
-                    DateTime creationTimestamp = item.CreationTimestamp;
-                    // The index is turned back into a timestamp, so the final timestamp is
-                    // aligned on the axis.
-                    int index = configurer.GetIndex(creationTimestamp);
-                    creationTimestamp = configurer.GetTimestamp(index);
-                    // Items whose timestamp is more than 10 ms past the requested end are logged
-                    // and dropped, not stored.
-                    if (creationTimestamp > to.AddMilliseconds(10.0))
-                    {
-                      string text = Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module) + ", channel id " + channelId + " - Data item with timestamp bigger than requested maximum timestamp found, skipping timestamp setting.\n";
-                      string cardNumber = Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module).ToString();
-                      string responseCardNumber = ((Xmc16GetDataResponse)getDataResponse).ModuleNumber.ToString();
-                      _logger.Warning(text + "Card Number in configuration: " + cardNumber + ", Card number in response:" + responseCardNumber + "\nClock converter current ConversionOffset: " + conversionOffset + ", Info buffer: " + _xmxClockConverter.GetConversionEquationParametersBuffer((IXnpDataEntity)(DataEntity)_xmxDevice.GetSelfAndOtherChannelsToStore(), bufferStart, to) + ".\n" + "Data item with Timestamp " + creationTimestamp + "-> too old!!! -> Must be outside measurement time : ClockConverter conversion timestamp from: " + bufferStart + " to: " + to + ", ItemTimestamp from: " + min + " to: " + max, Array.Empty<object>());
-                    }
-                    else
-                    {
-                      item.CreationTimestamp = creationTimestamp;
-                      lock (responseItems)
+                      DateTime creationTimestamp = item.CreationTimestamp;
+                      // The index is turned back into a timestamp, so the final timestamp is
+                      // aligned on the axis.
+                      int index = configurer.GetIndex(creationTimestamp);
+                      creationTimestamp = configurer.GetTimestamp(index);
+                      // Items whose timestamp is more than 10 ms past the requested end are logged
+                      // and dropped, not stored.
+                      if (creationTimestamp > to.AddMilliseconds(10.0))
                       {
-                        // Duplicate rule: an item replaces any earlier item that has the same
-                        // type, parent id and timestamp, so a mode yields at most one item per
-                        // key.
-                        responseItems.RemoveAll((ILantariaDataItem i) => object.Equals(i.Type, item.Type) && ((Item)i).Parent.Id.Equals(((Item)item).Parent.Id) && i.CreationTimestamp.Equals(item.CreationTimestamp));
-                        responseItems.Add(item);
+                          string text = Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module) + ", channel id " + channelId + " - Data item with timestamp bigger than requested maximum timestamp found, skipping timestamp setting.\n";
+                          string cardNumber = Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module).ToString();
+                          string responseCardNumber = ((Xmc16GetDataResponse)getDataResponse).ModuleNumber.ToString();
+                          _logger.Warning(text + "Card Number in configuration: " + cardNumber + ", Card number in response:" + responseCardNumber + "\nClock converter current ConversionOffset: " + conversionOffset + ", Info buffer: " + _xmxClockConverter.GetConversionEquationParametersBuffer((IXnpDataEntity)(DataEntity)_xmxDevice.GetSelfAndOtherChannelsToStore(), bufferStart, to) + ".\n" + "Data item with Timestamp " + creationTimestamp + "-> too old!!! -> Must be outside measurement time : ClockConverter conversion timestamp from: " + bufferStart + " to: " + to + ", ItemTimestamp from: " + min + " to: " + max, Array.Empty<object>());
                       }
-                    }
+                      else
+                      {
+                          item.CreationTimestamp = creationTimestamp;
+                          lock (responseItems)
+                          {
+                              // Duplicate rule: an item replaces any earlier item that has the same
+                              // type, parent id and timestamp, so a mode yields at most one item per
+                              // key.
+                              responseItems.RemoveAll((ILantariaDataItem i) => object.Equals(i.Type, item.Type) && ((Item)i).Parent.Id.Equals(((Item)item).Parent.Id) && i.CreationTimestamp.Equals(item.CreationTimestamp));
+                              responseItems.Add(item);
+                          }
+                      }
                   });
                   lock (dataItems)
                   {
@@ -505,7 +505,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
                 }
                 catch (Exception e3)
                 {
-                  _logger.Error(e3, Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module) + ", channel id " + channelId + " - Impossible to get data.", Array.Empty<object>());
+                  _logger.Error(e3, Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module) + ", channel id " + channelId + " - Impossible to get data.", Array.Empty<object>());
                   // Rethrown so Parallel.ForEach reports the failure as an AggregateException.
                   throw;
                 }
@@ -513,7 +513,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx
             }
             else
             {
-              _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber((Vm600Module)_xmxDevice.Module) + ", channel id " + channelId + " - DataAvailability is not adapted to any item for the data rate " + dataRate + ", Min time: " + dataAvailability.From + ", Max time: " + dataAvailability.To, Array.Empty<object>());
+              _logger.Debug(Name + ": Device with Serial Number: " + _xmxDevice.SerialNumber + ", card type: " + (_xmxDevice.GetType().Name ?? "") + ", card number: " + Vm600ModuleExtension.GetModuleNumber(_xmxDevice.Module) + ", channel id " + channelId + " - DataAvailability is not adapted to any item for the data rate " + dataRate + ", Min time: " + dataAvailability.From + ", Max time: " + dataAvailability.To, Array.Empty<object>());
             }
           });
         }

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.CommandProcessing.GetSpectrumCommandP
             DateTime timestampToStore = _dataTimestampSetter.GetTimestamp(timestamp, deviceToServerConversionOffset);
             _logger.Trace($"{Name}: device {_device.Name} spectrum {timestamp:O} stored at {timestampToStore:O}");
 
-            return new XmxSpectrumDataItem((IXmxSpectrumDataEntity)entity, timestampToStore, data, fftSize,
+            return new XmxSpectrumDataItem(entity, timestampToStore, data, fftSize,
                 XmxSamplingSettings.GetSamplingSettings(pointsPerRev, startSamplingFrequency),
                 isMeasurementRotationValid, startSpeed, endSpeed,
                 ReadDeltaTime(sectionCollection, START_DELTA_TIME), ReadDeltaTime(sectionCollection, END_DELTA_TIME),

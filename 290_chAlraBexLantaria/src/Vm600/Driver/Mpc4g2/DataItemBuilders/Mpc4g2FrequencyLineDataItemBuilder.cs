@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                     // The value is null if either part was non-finite, but the item is still
                     // emitted with the worst severities of both parts. Timestamp and flags come
                     // from the reading that completes the pair.
-                    item = new Mpc4g2FrequencyLineDataItem(_entity, timestamp, currentValue != null && _frequency.Value != null ? new LantariaFrequencyLineValue(currentValue.Value, _frequency.Value.Value) : (LantariaFrequencyLineValue?)null, flags, speed)
+                    item = new Mpc4g2FrequencyLineDataItem(_entity, timestamp, currentValue != null && _frequency.Value != null ? new LantariaFrequencyLineValue(currentValue.Value, _frequency.Value.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _frequency.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _frequency.ProtectionSeverity))
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                 }
                 else
                 {
-                    item = new Mpc4g2FrequencyLineDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null ? new LantariaFrequencyLineValue(_amplitude.Value.Value, currentValue.Value) : (LantariaFrequencyLineValue?)null, flags, speed)
+                    item = new Mpc4g2FrequencyLineDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null ? new LantariaFrequencyLineValue(_amplitude.Value.Value, currentValue.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _amplitude.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _amplitude.ProtectionSeverity))

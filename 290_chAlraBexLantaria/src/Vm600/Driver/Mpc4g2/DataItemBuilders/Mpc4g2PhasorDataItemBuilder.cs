@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                     // Value is null if any of the three parts is non-finite; severities are the
                     // maximum over all three. Timestamp, flags and speed come from the completing
                     // reading.
-                    item = new Mpc4g2PhasorDataItem(_entity, timestamp, currentValue != null && _phase.Value != null && _frequency.Value != null ? new LantariaPhasorValue(currentValue.Value, _phase.Value.Value, _frequency.Value.Value) : (LantariaPhasorValue?)null, flags, speed)
+                    item = new Mpc4g2PhasorDataItem(_entity, timestamp, currentValue != null && _phase.Value != null && _frequency.Value != null ? new LantariaPhasorValue(currentValue.Value, _phase.Value.Value, _frequency.Value.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _phase.Severity, _frequency.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _phase.ProtectionSeverity, _frequency.ProtectionSeverity))
@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                 {
                     // Example: amplitude severity 1, frequency 3 and this phase 2 give 3, if
                     // fixed-limit alarms are active.
-                    item = new Mpc4g2PhasorDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null && _frequency.Value != null ? new LantariaPhasorValue(_amplitude.Value.Value, currentValue.Value, _frequency.Value.Value) : (LantariaPhasorValue?)null, flags, speed)
+                    item = new Mpc4g2PhasorDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null && _frequency.Value != null ? new LantariaPhasorValue(_amplitude.Value.Value, currentValue.Value, _frequency.Value.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _amplitude.Severity, _frequency.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _amplitude.ProtectionSeverity, _frequency.ProtectionSeverity))
@@ -104,7 +104,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                 }
                 else
                 {
-                    item = new Mpc4g2PhasorDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null && _phase.Value != null ? new LantariaPhasorValue(_amplitude.Value.Value, _phase.Value.Value, currentValue.Value) : (LantariaPhasorValue?)null, flags, speed)
+                    item = new Mpc4g2PhasorDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null && _phase.Value != null ? new LantariaPhasorValue(_amplitude.Value.Value, _phase.Value.Value, currentValue.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _amplitude.Severity, _phase.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _amplitude.ProtectionSeverity, _phase.ProtectionSeverity))

@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                 {
                     // The value is null if either part is non-finite, yet the item is still
                     // emitted with the worse severity of the two parts.
-                    item = new Mpc4g2VectorDataItem(_entity, timestamp, currentValue != null && _phase.Value != null ? new LantariaPolarValue(currentValue.Value, _phase.Value.Value) : (LantariaPolarValue?)null, flags, speed)
+                    item = new Mpc4g2VectorDataItem(_entity, timestamp, currentValue != null && _phase.Value != null ? new LantariaPolarValue(currentValue.Value, _phase.Value.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _phase.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _phase.ProtectionSeverity))
@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Mpc4g2.DataItemBuilders
                 {
                     // Timestamp, flags and speed come from the phase reading that completes the
                     // pair.
-                    item = new Mpc4g2VectorDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null ? new LantariaPolarValue(_amplitude.Value.Value, currentValue.Value) : (LantariaPolarValue?)null, flags, speed)
+                    item = new Mpc4g2VectorDataItem(_entity, timestamp, currentValue != null && _amplitude.Value != null ? new LantariaPolarValue(_amplitude.Value.Value, currentValue.Value) : null, flags, speed)
                            {
                                SeverityLevel = GetSeverityLevel(Max(monitoringSeverityLevel, _amplitude.Severity)),
                                ProtectionSeverityLevel = GetSeverityLevel(Max(protectionSeverityLevel, _amplitude.ProtectionSeverity))

@@ -27,7 +27,7 @@ class Mpc4g2SpectrumDataParser :
         // The flag is registered after base initialization, since it reads through the Parser set
         // up there.
         AddConfigurationMappingElement(IS_WAVEFORM_COMPLEX,
-            ((GenericDataParser)Parser).GetDataBlockValueElement(IS_WAVEFORM_COMPLEX));
+            Parser.GetDataBlockValueElement(IS_WAVEFORM_COMPLEX));
     }
     protected override bool GetIsFullSpectrum(XnpSectionCollection sectionCollection)
     {

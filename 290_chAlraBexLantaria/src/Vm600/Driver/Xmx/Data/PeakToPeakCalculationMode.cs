@@ -4,10 +4,10 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.Data
 {
 	public enum PeakToPeakCalculationMode : byte
 	{
-		Extract = (byte)Xmc16DataClassId.Extract,
-		Spectrum = (byte)Xmc16DataClassId.Spectrum,
-		Waveform = (byte)Xmc16DataClassId.Waveform,
-		FullSpectrum = (byte)Xmc16DataClassId.FullSpectrum,
-		OrbitWaveform = (byte)Xmc16DataClassId.OrbitWaveform
-	}
+		Extract = Xmc16DataClassId.Extract,
+		Spectrum = Xmc16DataClassId.Spectrum,
+		Waveform = Xmc16DataClassId.Waveform,
+		FullSpectrum = Xmc16DataClassId.FullSpectrum,
+		OrbitWaveform = Xmc16DataClassId.OrbitWaveform
+    }
 }

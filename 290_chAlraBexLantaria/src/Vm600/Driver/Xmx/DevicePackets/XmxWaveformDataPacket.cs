@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
 
             // Sampling settings are derived from the start sampling frequency only; the end
             // frequency is passed separately and does not affect them.
-            return new XmxWaveformDataItem((IXmxWaveformDataEntity)dataEntity, timestamp, data, XmxSamplingSettings.GetSamplingSettings(pointsPerRev, startSamplingFrequency),
+            return new XmxWaveformDataItem(dataEntity, timestamp, data, XmxSamplingSettings.GetSamplingSettings(pointsPerRev, startSamplingFrequency),
                 isSpeedAvailable, startSpeed, endSpeed, startDeltaTime, endDeltaTime, startSamplingFrequency, endSamplingFrequency,
                 startDc, endDc, startCmv, endCmv, flags, pointsPerRev);
         }
@@ -324,8 +324,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.DevicePackets
             
             // Negative speeds, including -1, become null here; NaN is not less than zero and
             // therefore passes through as a value.
-            return new WaveformDescriptor(startTimeStamp, startDeltaTime, startSamplingFrequency, !(startSpeed < 0) ? (float?) startSpeed : null, startDc, startCmv,
-                endDeltaTime, endSamplingFrequency, !(endSpeed < 0) ? (float?) endSpeed : null, endDc, endCmv,
+            return new WaveformDescriptor(startTimeStamp, startDeltaTime, startSamplingFrequency, !(startSpeed < 0) ? startSpeed : null, startDc, startCmv,
+                endDeltaTime, endSamplingFrequency, !(endSpeed < 0) ? endSpeed : null, endDc, endCmv,
                 pointsPerRevolution,
                 flags,
                 values.ToArray());

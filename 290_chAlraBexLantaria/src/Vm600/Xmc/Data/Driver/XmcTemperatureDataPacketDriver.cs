@@ -179,39 +179,39 @@ internal class XmcTemperatureDataPacketDriver : XmxPacketDescriptionValidator
 				{
 					{
 						TIMESTAMP_S,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(TIMESTAMP_S)
+                        Parser.GetDataBlockValueElement(TIMESTAMP_S)
 					},
 					{
 						TIMESTAMP_NS,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(TIMESTAMP_NS)
+                        Parser.GetDataBlockValueElement(TIMESTAMP_NS)
 					},
 					{
 						FPGA_CORE_EXT,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(FPGA_CORE_EXT)
+                        Parser.GetDataBlockValueElement(FPGA_CORE_EXT)
 					},
 					{
 						BOARD_TOP_PPC,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(BOARD_TOP_PPC)
+                        Parser.GetDataBlockValueElement(BOARD_TOP_PPC)
 					},
 					{
 						BOARD_TOP_FPGA,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(BOARD_TOP_FPGA)
+                        Parser.GetDataBlockValueElement(BOARD_TOP_FPGA)
 					},
 					{
 						BOARD_TOP_ETH,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(BOARD_TOP_ETH)
+                        Parser.GetDataBlockValueElement(BOARD_TOP_ETH)
 					},
 					{
 						BOARD_TOP_SRAM,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(BOARD_TOP_SRAM)
+                        Parser.GetDataBlockValueElement(BOARD_TOP_SRAM)
 					},
 					{
 						BOARD_BOTTOM_PPC,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(BOARD_BOTTOM_PPC)
+                        Parser.GetDataBlockValueElement(BOARD_BOTTOM_PPC)
 					},
 					{
 						BOARD_BOTTOM_FPGA,
-						((GenericDataParser)base.Parser).GetDataBlockValueElement(BOARD_BOTTOM_FPGA)
+                        Parser.GetDataBlockValueElement(BOARD_BOTTOM_FPGA)
 					}
 				};
 			}

@@ -317,8 +317,8 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             // as the bit number, so RelayId must be unique and must not be 0 for a non-fault
             // relay, or ToDictionary throws on the duplicate key. For example, RelayId 3 reads bit
             // 3.
-            _relayStateEntities = activeRelays.ToDictionary(r => r is Mpc4g2FaultRelay ? 0u : (uint)((Vm600Relay)r).RelayId, r => r.GetStateEntity(Vm600StatesDefinitionProvider.RelayStatus.Definition.Id));
-            _relayInputStateEntities = activeRelays.ToDictionary(r => r is Mpc4g2FaultRelay ? 0u : (uint)((Vm600Relay)r).RelayId, r => r.GetStateEntity(Vm600StatesDefinitionProvider.RelayInput.Definition.Id));
+            _relayStateEntities = activeRelays.ToDictionary(r => r is Mpc4g2FaultRelay ? 0u : (uint)r.RelayId, r => r.GetStateEntity(Vm600StatesDefinitionProvider.RelayStatus.Definition.Id));
+            _relayInputStateEntities = activeRelays.ToDictionary(r => r is Mpc4g2FaultRelay ? 0u : (uint)r.RelayId, r => r.GetStateEntity(Vm600StatesDefinitionProvider.RelayInput.Definition.Id));
             _operatingModeStateEntity = _device.GetStateEntity(Mpc4g2StatesDefinitionProvider.OperatingMode.Definition.Id);
             _errorClassStateEntity = _device.GetStateEntity(Mpc4g2StatesDefinitionProvider.ErrorClass.Definition.Id);
             _ivpAppDiagStateEntity = _device.GetStateEntity(Mpc4g2StatesDefinitionProvider.IvpAppDiag.Definition.Id);

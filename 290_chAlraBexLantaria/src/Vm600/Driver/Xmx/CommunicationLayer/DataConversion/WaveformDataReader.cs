@@ -266,7 +266,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver.Xmx.CommunicationLayer.DataConversion
                     // Server time shifted into the card's clock, so it can be compared with card
                     // timestamps.
                     var nowCardTime = LantariaEnvironment.Instance.Now + deviceToServerConversionOffset;
-                    if ((int?)_channelToUseForPerformanceCounter == dataAvailability[0].ChannelId)
+                    if (_channelToUseForPerformanceCounter == dataAvailability[0].ChannelId)
                     {
                         // Delay is measured from the oldest requested timestamp, whether or not it
                         // arrived. Example: oldest 10:00:00.000 and card now 10:00:02.500 give
