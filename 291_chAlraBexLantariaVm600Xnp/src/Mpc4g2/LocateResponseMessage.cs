@@ -14,7 +14,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2
             Sections = sectionCollection;
             // Fixed response code set in the constructor, so every reply carries it whatever the
             // arguments.
-            CommandResponseId = (ushort)0x7002;
+            CommandResponseId = 0x7002;
         }
 
         /// <summary>

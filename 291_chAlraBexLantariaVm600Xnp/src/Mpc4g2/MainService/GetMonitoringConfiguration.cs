@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
 
             // The plain-text configuration length comes from the first fragment, and only that
             // fragment carries it; bytes before this offset are text and the rest is compressed.
-            var sensorSightConfigurationIndex = (int)messages.First().CymeDorConfigurationIndex;
+            var sensorSightConfigurationIndex = messages.First().CymeDorConfigurationIndex;
             switch (statusIdLastMessage)
             {
                 case (ushort)XnpStatusCode.CommandSuccesfullyExecuted:

@@ -38,15 +38,15 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.MainService
             // Strings are written into fixed-width slots, 16 bytes for the serial number, so the
             // offsets after them do not depend on string length.
             GetBytesFromString( mpc4SerialNumber, true, fieldLenght ).CopyTo( signCardData, index );
-            index += ( int )fieldLenght;
+            index += fieldLenght;
 
             fieldLenght = 16;
             GetBytesFromString( ioc4SerialNumber, true, fieldLenght ).CopyTo( signCardData, index );
-            index += ( int )fieldLenght;
+            index += fieldLenght;
 
             fieldLenght = 32;
             GetBytesFromString( operatorName, true, fieldLenght ).CopyTo( signCardData, index );
-            index += ( int )fieldLenght;
+            index += fieldLenght;
 
             // This last 64-byte slot ends exactly at byte 144.
             fieldLenght = 64;

@@ -32,7 +32,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xnp.Mpc4g2.Xnp.Command.Responses
       /// CommandResponse to be transmitted
       CommandResponseId = (UInt16)commandResponseId;
       // Status 0 is sent with every configuration response built here.
-      StatusId = (UInt16)0x0;
+      StatusId = 0x0;
 
       /// Prepare data to be sent over the XNP Protocol
       /// Device configuration
