@@ -59,7 +59,7 @@ namespace Lantaria.Vm600ToHydro
             // This cast throws if the entity is not a HydroDynamicDataEntity. Duration =
             // PointCount / Rate. For example, 1024 points at 512 Hz = 2 s. A rate of zero gives an
             // infinite duration, and AddSeconds then throws.
-            var duration = 1 / ((HydroDynamicDataEntity)dataEntity).Sampling.Rate * xmxWaveformDataItem.PointCount;
+            var duration = 1 / dataEntity.Sampling.Rate * xmxWaveformDataItem.PointCount;
             // The start time is counted back from the end, so the waveform ends exactly at
             // TimeStamp - EndDeltaTime.
             var waveformStartTimestamp = waveformEndTimestamp.AddSeconds(-duration);
