@@ -187,7 +187,7 @@ public partial class DataFlaggingControl : DevExpress.XtraEditors.XtraUserContro
             // sets the checkboxes, because saving writes the same levels to every trigger.
             var isConfigViewInitialized = true;
 
-            var alarmStateEntities = ((IConfigurationNode) this.ConfigurationRootNode).GetStateEntities();
+            var alarmStateEntities = ConfigurationRootNode.GetStateEntities();
 
             var alarms = new List<IConfigurationNode>();
 
@@ -232,7 +232,7 @@ public partial class DataFlaggingControl : DevExpress.XtraEditors.XtraUserContro
 
                 // Every alarm of the entity's parent is selected, not only the alarm picked
                 // originally.
-                if (((IConfigurationNodeChild)actualStateEntity).Parent is IAlarmsOwner alarmsOwner)
+                if (actualStateEntity.Parent is IAlarmsOwner alarmsOwner)
                 {
                     alarms.AddRange(alarmsOwner.Alarms);
                 }

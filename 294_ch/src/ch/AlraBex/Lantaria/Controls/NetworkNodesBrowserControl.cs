@@ -65,7 +65,7 @@ public class NetworkNodesBrowserControl : UserControl
     {
         m_grdNetworkNodes.BeginUpdate();
         m_grdNetworkNodesView.DataSource = DataSource;
-        ((DevExpress.XtraGrid.Views.Base.ColumnView)m_grdNetworkNodes).Columns.AddRange(Columns.ToArray());
+        m_grdNetworkNodes.Columns.AddRange(Columns.ToArray());
         foreach (GridColumn item in m_grdNetworkNodes.Columns)
         {
             // Columns are not auto-populated, so only the supplied ones appear. They are forced

@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_labelControlSeparator1
             // 
-            this.m_labelControlSeparator1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_labelControlSeparator1.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_labelControlSeparator1.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
             this.m_tableLayoutPanelMain.SetColumnSpan(this.m_labelControlSeparator1, 2);
             this.m_labelControlSeparator1.LineVisible = true;
@@ -308,7 +308,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_labelControlInstanceName
             // 
-            this.m_labelControlInstanceName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_labelControlInstanceName.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_labelControlInstanceName.Location = new System.Drawing.Point(3, 6);
             this.m_labelControlInstanceName.Name = "m_labelControlInstanceName";
             this.m_labelControlInstanceName.Size = new System.Drawing.Size(108, 13);
@@ -317,7 +317,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_textEditInstanceName
             // 
-            this.m_textEditInstanceName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_textEditInstanceName.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_textEditInstanceName.Location = new System.Drawing.Point(155, 3);
             this.m_textEditInstanceName.Name = "m_textEditInstanceName";
             this.m_textEditInstanceName.Size = new System.Drawing.Size(382, 20);
@@ -325,7 +325,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_labelControlLocation
             // 
-            this.m_labelControlLocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_labelControlLocation.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_labelControlLocation.Location = new System.Drawing.Point(3, 52);
             this.m_labelControlLocation.Name = "m_labelControlLocation";
             this.m_labelControlLocation.Size = new System.Drawing.Size(119, 13);
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_buttonEditLocation
             // 
-            this.m_buttonEditLocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_buttonEditLocation.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_buttonEditLocation.Location = new System.Drawing.Point(155, 49);
             this.m_buttonEditLocation.Name = "m_buttonEditLocation";
             this.m_buttonEditLocation.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -346,7 +346,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_labelControlDestination
             // 
-            this.m_labelControlDestination.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_labelControlDestination.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_labelControlDestination.Location = new System.Drawing.Point(3, 75);
             this.m_labelControlDestination.Name = "m_labelControlDestination";
             this.m_labelControlDestination.Size = new System.Drawing.Size(125, 13);
@@ -364,7 +364,7 @@ namespace ch.AlraBex.Lantaria.Controls
             // 
             // m_labelControlOverwriteDestination
             // 
-            this.m_labelControlOverwriteDestination.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_labelControlOverwriteDestination.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.m_labelControlOverwriteDestination.Location = new System.Drawing.Point(3, 97);
             this.m_labelControlOverwriteDestination.Name = "m_labelControlOverwriteDestination";
             this.m_labelControlOverwriteDestination.Size = new System.Drawing.Size(146, 13);

@@ -139,7 +139,7 @@ namespace ch.AlraBex.Lantaria.Forms
 			// are hidden.
 			if (e.Menu.MenuType == TreeListMenuType.Column)
 			{
-				DXSubMenuItem subMenuItem = e.Menu as DXSubMenuItem;
+				DXSubMenuItem subMenuItem = e.Menu;
 				DXMenuItemCollection items = subMenuItem.Items;
 				foreach (DXMenuItem item in items)
 				{

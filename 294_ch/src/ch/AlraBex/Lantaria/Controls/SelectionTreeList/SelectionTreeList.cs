@@ -470,7 +470,7 @@ namespace ch.AlraBex.Lantaria.Controls.SelectionTreeList
             foreach (var availableView in m_model.AvailableViews)
             {
                 // Compared by reference to the combo value, which holds the view object itself.
-                if ((object)availableView != m_cbxEditView.EditValue)
+                if (availableView != m_cbxEditView.EditValue)
                 {
                     UpdateNodeCheckedState(availableView.Nodes, changedNode);
                 }

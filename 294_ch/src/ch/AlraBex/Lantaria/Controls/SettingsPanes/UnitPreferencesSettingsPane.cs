@@ -542,7 +542,7 @@ namespace ch.AlraBex.Lantaria.Controls.SettingsPanes
             // pane filters through the search box.
             if(e.Menu.MenuType == TreeListMenuType.Column)
             {
-                foreach(DevExpress.Utils.Menu.DXMenuItem item in ((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items)
+                foreach(DevExpress.Utils.Menu.DXMenuItem item in e.Menu.Items)
                 {
                     var tag = item.Tag;
                     if(tag is TreeListStringId)

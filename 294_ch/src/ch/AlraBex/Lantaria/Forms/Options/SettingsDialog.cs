@@ -445,7 +445,7 @@ namespace ch.AlraBex.Lantaria.Forms.Options
             // 
             // m_btnCancel
             // 
-            this.m_btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.m_btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.m_btnCancel.Location = new System.Drawing.Point(339, 4);
             this.m_btnCancel.Name = "m_btnCancel";
@@ -456,7 +456,7 @@ namespace ch.AlraBex.Lantaria.Forms.Options
             // 
             // m_btnOk
             // 
-            this.m_btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_btnOk.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.m_btnOk.Location = new System.Drawing.Point(259, 4);
             this.m_btnOk.Name = "m_btnOk";
             this.m_btnOk.Size = new System.Drawing.Size(74, 23);

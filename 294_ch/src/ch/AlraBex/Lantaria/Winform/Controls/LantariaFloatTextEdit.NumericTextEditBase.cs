@@ -687,7 +687,7 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
             // the raw text.
             if (!IsNumberValidRepresentable(eventArgsNewValue, out var validRepresentationError) && !IsNumberTemporaryValid(eventArgsNewValue, out temporaryValidNumber))
             {
-                ((System.ComponentModel.CancelEventArgs)eventArgs).Cancel = true;
+                eventArgs.Cancel = true;
                 // The tooltip reports the error of the untrimmed text.
                 ShowToolTip(ToolTipType.InvalidEntry, eventArgsNewValue, validRepresentationError);
                 return;
@@ -711,7 +711,7 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
             {
                 if (!IsValueRoundable(eventArgsNewValue, validRepresentationError))
                 {
-                    ((System.ComponentModel.CancelEventArgs)eventArgs).Cancel = true;
+                    eventArgs.Cancel = true;
                     ShowToolTip(ToolTipType.InvalidEntry, eventArgsNewValue, validRepresentationError);
                     Select(Text.Length, 0);
                     return;

@@ -1266,7 +1266,7 @@ namespace ch.AlraBex.Lantaria.Winform.Controls
                 {
                     var angleValue = new AngleValue(_data.RealNumericValue,
                         _data.RealUnit, _data.RealAngleConvention, true);
-                    return ((AngleValue)angleValue.ConvertTo(unit).ConvertTo(_data.DisplayedAngleConvention)).Value;
+                    return angleValue.ConvertTo(unit).ConvertTo(_data.DisplayedAngleConvention).Value;
                 }
                 if (stopConversion)
                 {
