@@ -192,14 +192,14 @@ namespace ch.AlraBex.Lantaria.Configuration
 						return Math.Abs( registeredDataEntity.Sampling.Rate ) > float.Epsilon
 							? new PhysicalValue( 1.0f / registeredDataEntity.Sampling.Rate ,
 								SystemUnitsProvider.Units.Second , true )
-							: (PhysicalValue)null;
+							: null;
 					case ch.AlraBex.Lantaria.Common.Configuration.SamplingMode.OrderTracked:
 						// In tracked mode the rate is per revolution, so the same reciprocal is in
 						// time per revolution.
 						return Math.Abs( registeredDataEntity.Sampling.Rate ) > float.Epsilon
 							? new PhysicalValue( 1.0f / registeredDataEntity.Sampling.Rate ,
 								SystemUnitsProvider.Units.TrackedTimeRevolution , true )
-							: (PhysicalValue)null;
+							: null;
 					default:
 						return null;
 				}

@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 		/// No persisted properties of its own; the three listed names are members of the base
 		/// definition that this type does not save.
 		/// </summary>
-		public static readonly PersistedElementDefinition<XmcDeviceProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmcDeviceProcessingBlock>("AE472D35-CF3D-49bb-B031-10790B93A134", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcDeviceProcessingBlock>[0], (IPersistedElementDefinition)ProcessingBlock.PersistanceDefinition, new string[]
+		public static readonly PersistedElementDefinition<XmcDeviceProcessingBlock> PersistanceDefinition = new PersistedElementDefinition<XmcDeviceProcessingBlock>("AE472D35-CF3D-49bb-B031-10790B93A134", new ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcDeviceProcessingBlock>[0], ProcessingBlock.PersistanceDefinition, new string[]
 		{
 			global::StringTable.Get(40770),
 			global::StringTable.Get(40777),

@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             {
                 // Gives null when there is no block or card; a card that is not a
                 // Vm600RackCompatibleCard throws an InvalidCastException.
-                return ProcessingBlock.DoIfNotNull(pb => pb.Card.DoIfNotNull(c => ((Vm600RackCompatibleCard) c).DeviceType));
+                return ProcessingBlock.DoIfNotNull(pb => pb.Card.DoIfNotNull(c => c.DeviceType));
             }
         }
 

@@ -197,11 +197,11 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 {
                     // The X channel is listed before Y, and a side whose channel is not assigned
                     // is left out, so the list holds zero, one or two points.
-                    pointList.Add((ISinglePoint)XProcessingBlock.InputChannel);
+                    pointList.Add(XProcessingBlock.InputChannel);
                 }
                 if (YProcessingBlock?.InputChannel != null)
                 {
-                    pointList.Add((ISinglePoint)YProcessingBlock.InputChannel);
+                    pointList.Add(YProcessingBlock.InputChannel);
                 }
 
                 return pointList;
@@ -359,8 +359,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             return new Dictionary<ContextualPointName, ISinglePoint>()
             {
-                { XmcConfigurationNodeTypeProvider.RelativeShaftXContextualPointName, (ISinglePoint)XProcessingBlock?.InputChannel },
-                { XmcConfigurationNodeTypeProvider.RelativeShaftYContextualPointName, (ISinglePoint)YProcessingBlock?.InputChannel }
+                { XmcConfigurationNodeTypeProvider.RelativeShaftXContextualPointName, XProcessingBlock?.InputChannel },
+                { XmcConfigurationNodeTypeProvider.RelativeShaftYContextualPointName, YProcessingBlock?.InputChannel }
             };
         }
         #endregion

@@ -42,7 +42,7 @@ public abstract class XmcDynamicProcessing : ConfigurationNode
 	public static readonly PersistedElementDefinition<XmcDynamicProcessing> PersistanceDefinition = new(
 		"XmcDynamicProcessing",
 		new ObjectDefinition<XmcDynamicProcessing, int>("WaveformSize", n => n.WaveformSize, (n, v) => n.WaveformSize = v, true),
-		(IPersistedElementDefinition?)ConfigurationNode.PersistanceDefinition);
+        ConfigurationNode.PersistanceDefinition);
 
 	/// <inheritdoc />
 	internal abstract PhysicalQuantity FrequencyDomainPhysicalQuantity { get; }

@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             }
         }
 
-        public override ActivationState ActivationState => DetermineActivationState(((ConfigurationNodeBase)this).IsDisabled, InputChannel, Parent);
+        public override ActivationState ActivationState => DetermineActivationState(this.IsDisabled, InputChannel, Parent);
 
         public override IPoint Point => InputChannel;
 
@@ -542,7 +542,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             base.ValidateNode(results);
             // The sample-count limit applies only while the direct waveform is active.
-            if ((DirectProcessing?.Waveform != null) && ((ConfigurationNodeBase)DirectProcessing.Waveform).IsActive)
+            if ((DirectProcessing?.Waveform != null) && DirectProcessing.Waveform.IsActive)
             {
                 this.ValidateProperty(o => o.DirectDataSampleCount, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.SampleCountToHigh,
@@ -591,7 +591,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // inactive.
             if (SamplingSettings.Mode == SamplingMode.OrderTracked)
             {
-                this.ValidateProperty(o => ((ConfigurationNodeBase)o.DirectProcessing.Waveform).IsActive, ValidationResultLevel.ActivationError,
+                this.ValidateProperty(o => o.DirectProcessing.Waveform.IsActive, ValidationResultLevel.ActivationError,
                     XmcValidationResultMessageProvider.DirectDataNotSupportingOrderTracked, new ComparisonValidator<XmcDynamicProcessingBlock, bool>(ComparisonOperator.Equal, false),
                     results);
 

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             propertyDefinitions[1] = new global::ch.AlraBex.Lantaria.Persistance.Definitions.CollectionDefinition<XmcExtractionProcessing, XmcMachineStaticDataEntity>(nameof(Entities),
                 n => n.Entities, (n, v) => n.Entities.Add(v), (n, v) => n.Entities.Remove(v), true);
             PersistanceDefinition = new PersistedElementDefinition<XmcExtractionProcessing>(elementName, propertyDefinitions,
-                (IPersistedElementDefinition)ConfigurationNode.PersistanceDefinition, null);
+                ConfigurationNode.PersistanceDefinition, null);
         }
 
         protected XmcExtractionProcessing():base()

@@ -179,7 +179,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 				BandStart = xmcFrequencyDomainExtraction.BandStart;
 				BandStop = xmcFrequencyDomainExtraction.BandStop;
 				BandUnit = xmcFrequencyDomainExtraction.BandUnit;
-				Rectifier = (Rectifier)xmcFrequencyDomainExtraction.Rectifier;
+				Rectifier = xmcFrequencyDomainExtraction.Rectifier;
 				// FrequencyLinesSelection and Rectifier are shared by reference, not cloned, which
 				// fits their persistence as XML id references.
 				FrequencyLinesSelection = xmcFrequencyDomainExtraction.FrequencyLinesSelection;

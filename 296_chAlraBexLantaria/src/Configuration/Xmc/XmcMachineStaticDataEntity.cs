@@ -185,7 +185,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         {
             // In the hardware view the parent is the extraction; every other view uses the base
             // parent.
-            return (view.Equals(ConfigurationView.Hardware)) ? (IConfigurationNode)Extraction : base.GetParent(view);
+            return (view.Equals(ConfigurationView.Hardware)) ? Extraction : base.GetParent(view);
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                                 XmcConfigurationNodeTypeProvider.XmcVectorDataEntity.Name,
                                 new IPropertyDefinition<XmcMachineVectorDataEntity>[0],
                                 id => new XmcMachineVectorDataEntity(id),
-                                (IPersistedElementDefinition)XmcMachineStaticDataEntity.PersistanceDefinition);
+                                XmcMachineStaticDataEntity.PersistanceDefinition);
 
         /// <summary>
         /// Number of device outputs required to compute this data product.

@@ -22,7 +22,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 XmcConfigurationNodeTypeProvider.XmcOneSecondSpectralDataAggregationSpectrumDataEntity.Name,
                 new IPropertyDefinition<XmcOneSecondSpectralDataAggregationSpectrumDataEntity>[0],
                 id => new XmcOneSecondSpectralDataAggregationSpectrumDataEntity(id),
-                (IPersistedElementDefinition)XmcDataEntity.PersistanceDefinition);
+                XmcDataEntity.PersistanceDefinition);
 
         protected override ConfigurationNodeType NodeType
         {
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
         /// XmcSpectrumDataEntity.
         /// </summary>
         public IEnumerable<ISpectrumDataEntity> SourceSpectrums =>
-            DynamicSpectrum == null ? Array.Empty<ISpectrumDataEntity>() : new XmcSpectrumDataEntity[] { (XmcSpectrumDataEntity)DynamicSpectrum };
+            DynamicSpectrum == null ? Array.Empty<ISpectrumDataEntity>() : new XmcSpectrumDataEntity[] { DynamicSpectrum };
 
         public override IEnumerable<ILantariaEntity> SourceEntities => SourceSpectrums;
 

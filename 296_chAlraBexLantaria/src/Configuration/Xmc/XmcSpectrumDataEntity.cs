@@ -459,7 +459,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 							from machineStaticDataEntity in xmcFrequencyDomainExtraction.Entities
 							select machineStaticDataEntity).OfType<T>().Where(e => filter(e)));
 						// Find static Multichannel Spectra
-						entities.AddRange(((IDevice)this.ProcessingBlock.Card).GetEntities<IXmcMultiChannelSpectrumDataEntity>().
+						entities.AddRange(ProcessingBlock.Card.GetEntities<IXmcMultiChannelSpectrumDataEntity>().
 							Where(e => e.Value.SourceSpectrums.Contains(this)).
 							Select(p => p.Value).
 							OfType<T>().

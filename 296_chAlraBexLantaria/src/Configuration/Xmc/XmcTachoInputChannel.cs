@@ -48,7 +48,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
 			new ObjectDefinition<XmcTachoInputChannel, int>(global::StringTable.Get(41550), (XmcTachoInputChannel n) => n.InputTachoBusLine, (XmcTachoInputChannel n, int v) => n.InputTachoBusLine = v, true),
 			new ObjectDefinition<XmcTachoInputChannel, SignalTransmissionMode>(global::StringTable.Get(41632), (XmcTachoInputChannel n) => n.SignalTransmissionMode, (XmcTachoInputChannel n, SignalTransmissionMode v) => n.SignalTransmissionMode = v, true),
 			new ObjectDefinition<XmcTachoInputChannel, int>(global::StringTable.Get(43801), (XmcTachoInputChannel n) => n.TachoBusLine, (XmcTachoInputChannel n, int v) => n.TachoBusLine = v, true)
-		}, (Guid id) => new XmcTachoInputChannel(id), (IPersistedElementDefinition)XmcInputChannel.PersistanceDefinition, null);
+		}, (Guid id) => new XmcTachoInputChannel(id), XmcInputChannel.PersistanceDefinition, null);
 
 		public override IElementDefinition ElementDefinition => PersistanceDefinition;
 

@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 properties,
                 id => new XmcVoltageProcessingBlock(id),
                 XmcDeviceProcessingBlock.PersistanceDefinition,
-                (IEnumerable<string>)null);
+                null);
         }
 
         #region Properties

@@ -19,7 +19,7 @@ XmcCard
   /// XmccCard elements carry the XmcCard properties. The factory is the only path that restores an
   /// element with its stored id.
   /// </summary>
-  public static readonly PersistedElementDefinition<XmccCard> PersistanceDefinition = new PersistedElementDefinition<XmccCard>(nameof (XmccCard), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmccCard>[0], (Func<Guid, XmccCard>) (id => new XmccCard(id)), (IPersistedElementDefinition) XmcCard.PersistanceDefinition, (IEnumerable<string>) null);
+  public static readonly PersistedElementDefinition<XmccCard> PersistanceDefinition = new PersistedElementDefinition<XmccCard>(nameof (XmccCard), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmccCard>[0], id => new XmccCard(id), XmcCard.PersistanceDefinition, null);
 
   /// <summary>
   /// Parameterless constructor for creating a new card in code.
@@ -40,7 +40,7 @@ XmcCard
   /// <value>type of node</value>
   protected override ConfigurationNodeType NodeType => XmcConfigurationNodeTypeProvider.XmccCard;
 
-  public override IElementDefinition ElementDefinition => (IElementDefinition) XmccCard.PersistanceDefinition;
+  public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
   public override DeviceType DeviceType => XmcGlobalProvider.XmccDeviceType;
 }

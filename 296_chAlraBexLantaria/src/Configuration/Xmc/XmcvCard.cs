@@ -19,7 +19,7 @@ XmcCard
   /// XmcvCard elements carry the XmcCard properties, and the factory restores an element with its
   /// stored id.
   /// </summary>
-  public static readonly PersistedElementDefinition<XmcvCard> PersistanceDefinition = new PersistedElementDefinition<XmcvCard>(nameof (XmcvCard), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcvCard>[0], (Func<Guid, XmcvCard>) (id => new XmcvCard(id)), (IPersistedElementDefinition) XmcCard.PersistanceDefinition, (IEnumerable<string>) null);
+  public static readonly PersistedElementDefinition<XmcvCard> PersistanceDefinition = new PersistedElementDefinition<XmcvCard>(nameof (XmcvCard), new ch.AlraBex.Lantaria.ObjectDefinition.PropertyDefinition.IPropertyDefinition<XmcvCard>[0], id => new XmcvCard(id), XmcCard.PersistanceDefinition, null);
 
   public XmcvCard()
   {
@@ -41,7 +41,7 @@ XmcCard
   /// Must return this class's definition, not the base one, or the element would be stored and
   /// restored under the XmcCard name.
   /// </summary>
-  public override IElementDefinition ElementDefinition => (IElementDefinition) XmcvCard.PersistanceDefinition;
+  public override IElementDefinition ElementDefinition => PersistanceDefinition;
 
   public override DeviceType DeviceType => XmcGlobalProvider.XmcvDeviceType;
 }

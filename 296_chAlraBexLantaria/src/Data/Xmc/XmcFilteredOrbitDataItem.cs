@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
 
         public Single[] GetTimeValues(SamplingMode samplingMode)
         {
-            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, PointCount, SamplingSettings, SynchronizationIndex, _hasSpeed ? Speed : (Single?)null, 0f);
+            return LantariaMath.CalculateWaveformElapsedTimeValues(samplingMode, PointCount, SamplingSettings, SynchronizationIndex, _hasSpeed ? Speed : null, 0f);
         }
 
         public Boolean CanGetTimeValues(SamplingMode samplingMode)

@@ -154,8 +154,8 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
             // Zero points per rotation means the revolution span is unknown, so null is returned
             // instead of dividing by zero, e.g. 1024 points at 256 per rotation give 4.
             get { return PointCountPerRotation == 0
-                            ? (Single?) null
-                            : ((Single) PointCount)/((Single) PointCountPerRotation); }
+                            ? null
+                            : PointCount / ((Single) PointCountPerRotation); }
         }
 
 
@@ -335,7 +335,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
             if (_value == null) return null;
             
             return LantariaMath.CalculateWaveformElapsedTimeValues(
-                samplingMode, _value.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? (Single?) Speed : null);
+                samplingMode, _value.Length, SamplingSettings, SynchronizationIndex, IsSpeedAvailable ? Speed : null);
         }
 
 
@@ -378,7 +378,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
                     SynchronizationIndex,
                     StartDeltaTime,
                     EndDeltaTime,
-                    IsSpeedAvailable ? (Single?) Speed : null);
+                    IsSpeedAvailable ? Speed : null);
             // Seconds are truncated to 100 ns ticks before being added to the timestamp, which
             // bounds the rounding error mentioned above.
             var timeValues = ellapsedTimeValues
@@ -434,7 +434,7 @@ namespace ch.AlraBex.Lantaria.Data.Xmc
                 _value.Length,
                 m_configuration.GetProbeOrientation(),
                 RotationDirection,
-                IsSpeedAvailable ? (Single?) Speed : null);
+                IsSpeedAvailable ? Speed : null);
         }
     }
 }

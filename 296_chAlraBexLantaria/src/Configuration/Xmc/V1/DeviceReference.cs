@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V1
 
             foreach (var item in entities)
             {
-                if (((ConfigurationNodeBase)item).Id.Equals(((ConfigurationNodeBase)entity).Id))
+                if (item.Id.Equals(entity.Id))
                 {
                     int[] indexes = new int[item.DeviceOutputCount];
                     for (int i = 0; i < indexes.Length; i++)

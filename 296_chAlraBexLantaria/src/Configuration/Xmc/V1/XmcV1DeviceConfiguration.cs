@@ -587,7 +587,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V1
 
             // The extraction is expected to be frequency domain; any other type gives null here
             // and the output calls below throw.
-            var extraction = entity.Extraction as XmcFrequencyDomainExtraction;
+            var extraction = entity.Extraction;
 
             // When averaging is disabled 1 is written, which the device takes as no averaging.
             float avgValue = entity.AveragingEnabled ? entity.AveragingParameter : 1f;
@@ -608,7 +608,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V1
             var orderedEntities = entity.ProcessingBlock.GetEntities<XmcMachineStaticDataEntity>().Values.SortOnDeviceOrder();
             int[] index = DeviceReference.GetDeviceLocalIndex( orderedEntities, entity );
 
-            var extraction = entity.Extraction as XmcFrequencyDomainExtraction;
+            var extraction = entity.Extraction;
 
             float avgValue = entity.AveragingEnabled ? entity.AveragingParameter : 1f;
 
@@ -633,7 +633,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V1
             // A phasor occupies three device indices: amplitude, phase and frequency.
             int[] index = DeviceReference.GetDeviceLocalIndex( orderedEntities, entity );
 
-            var extraction = entity.Extraction as XmcFrequencyDomainExtraction;
+            var extraction = entity.Extraction;
 
             float avgValue = entity.AveragingEnabled ? entity.AveragingParameter : 1f;
 

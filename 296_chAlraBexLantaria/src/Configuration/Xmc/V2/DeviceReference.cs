@@ -170,14 +170,14 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc.V2 {
         channelType = DYNAMIC_PROCESSING_CHANNEL_TYPE;
         XmcDynamicProcessingBlock processingBlock = ((XmcSpectrumDataEntity)entity).ProcessingBlock as XmcDynamicProcessingBlock;
         index = processingBlock.Card.ProcessingBlocks.AsReadOnly<XmcDynamicProcessingBlock>().Where(pb => pb.IsActive)
-          .SortOnDeviceOrder().IndexOf((XmcDynamicProcessingBlock)(((IXmcSpectrumDataEntity)entity).ProcessingBlock));
+          .SortOnDeviceOrder().IndexOf((XmcDynamicProcessingBlock)(entity.ProcessingBlock));
       } else if (entity is IXmcMultiChannelSpectrumDataEntity && ((IXmcMultiChannelSpectrumDataEntity)entity).IsDataProducedByCard) {
         channelType = MULTI_PROCESSING_CHANNEL_TYPE;
-        IXmcMultiChannelProcessingBlock processingBlock = ((IXmcSpectrumDataEntity)entity).ProcessingBlock as IXmcMultiChannelProcessingBlock;
+        IXmcMultiChannelProcessingBlock processingBlock = entity.ProcessingBlock as IXmcMultiChannelProcessingBlock;
         // Multi-channel blocks that are not needed in the card configuration are left out of the
         // count. This keeps the ids the same as those used for their static entities.
         index = processingBlock.Card.ProcessingBlocks.AsReadOnly<IXmcMultiChannelProcessingBlock>().Where(pb => pb.IsActive && pb.IsNeededInTheCardConfiguration())
-          .SortOnDeviceOrder().IndexOf((IXmcMultiChannelProcessingBlock)(((IXmcSpectrumDataEntity)entity).ProcessingBlock));
+          .SortOnDeviceOrder().IndexOf((IXmcMultiChannelProcessingBlock)(entity.ProcessingBlock));
       } else {
         throw new NotSupportedException();
       }
