@@ -109,25 +109,25 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 					case 0:
 						signalGenerator.Sounds.Templates.Add("Template1");
 						signalGenerator.Sounds.TemplateIndex = 0;
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)0, Oper = (TOperSignalType)14, OpType = (TOpType)0, P1 = 5, P2 = 0.0, P3 = amplitude1 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = 0, Oper = (TOperSignalType)14, OpType = 0, P1 = 5, P2 = 0.0, P3 = amplitude1 });
 						// The parameters scale with the amplitude. For example, an amplitude of 10
 						// gives P1 = -0.5 and P2 = 0.5.
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)6, Oper = (TOperSignalType)14, OpType = (TOpType)0, P1 = -0.05 * amplitude1, P2 = 0.05 * amplitude1 });
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = (TOperSignalType)0 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)6, Oper = (TOperSignalType)14, OpType = 0, P1 = -0.05 * amplitude1, P2 = 0.05 * amplitude1 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = 0 });
 						// This component uses 0.8 of the full display value, so an amplitude of 10
 						// gives P3 = 8.
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)0, Oper = (TOperSignalType)14, OpType = (TOpType)0, P1 = 15, P2 = 0.0, P3 = amplitude1 * 0.8 });
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = (TOperSignalType)0 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = 0, Oper = (TOperSignalType)14, OpType = 0, P1 = 15, P2 = 0.0, P3 = amplitude1 * 0.8 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = 0 });
 						k = 1;
 						break;
 					case 1:
 						signalGenerator.Sounds.Templates.Add("Template1");
 						signalGenerator.Sounds.TemplateIndex = 0;
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)0, Oper = (TOperSignalType)14, OpType = (TOpType)0, P1 = 10, P2 = 0.0, P3 = amplitude1 });
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)4, Oper = (TOperSignalType)14, OpType = (TOpType)0, P1 = 3, P2 = 0.0, P3 = 0.5 * amplitude1 });
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = (TOperSignalType)0 });
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)0, Oper = (TOperSignalType)14, OpType = (TOpType)0, P1 = 15, P2 = 0.0, P3 = amplitude1 * 0.8 });
-						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = (TOperSignalType)0 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = 0, Oper = (TOperSignalType)14, OpType = 0, P1 = 10, P2 = 0.0, P3 = amplitude1 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = (TFuncSignalType)4, Oper = (TOperSignalType)14, OpType = 0, P1 = 3, P2 = 0.0, P3 = 0.5 * amplitude1 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = 0 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Continuous = true, Func = 0, Oper = (TOperSignalType)14, OpType = 0, P1 = 15, P2 = 0.0, P3 = amplitude1 * 0.8 });
+						signalGenerator.Sounds.Template.Add(new TFuncSignalRecord { Checked = true, Func = (TFuncSignalType)17, OpType = (TOpType)1, Oper = 0 });
 						k = 0;
 						break;
 				}

@@ -116,7 +116,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 
             this.m_auxiliaryProcessingThread = new MonitoredThread(
                 ProcessAuxiliaryData, 
-                "Auxiliary Processing Thread (" + ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name + ")",
+                "Auxiliary Processing Thread (" + m_auxiliaryProcessing.ProcessingBlock.Name + ")",
                 false
                 );
             this.m_auxiliaryProcessingThread.Thread.Start();
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
             this.m_dataProviderThread = new MonitoredThread(
                 ProvideWaveformData,
                 "Auxiliary Processing waveform data provider Thread (" 
-                + ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name + ")",
+                + m_auxiliaryProcessing.ProcessingBlock.Name + ")",
                 false
                 );
             this.m_dataProviderThread.Thread.Start();
@@ -173,7 +173,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                 this.m_waveformQueue = null;
             }
 
-            m_logger.Debug("{0}: XmcAuxiliaryProcessing disposed.", ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name);
+            m_logger.Debug("{0}: XmcAuxiliaryProcessing disposed.", m_auxiliaryProcessing.ProcessingBlock.Name);
 
         }
 
@@ -261,8 +261,8 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
             MtxVec.CreateIt(out this.m_phs, out this.m_lastPhs);
 
             m_logger.Debug("Card {0}. {1}: XmcAuxiliaryProcessing initialized.", 
-                this.m_card.Name, 
-                ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name
+                this.m_card.Name,
+                m_auxiliaryProcessing.ProcessingBlock.Name
                 );
 
         }
@@ -394,7 +394,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     {
                                         if (this.m_spectrumAnalyzer.Update() != TPipeState.Ok)
                                         {
-                                            m_logger.Warning("Card {0}. {1}: Spectrum Analyzer update failed, processing will continue.", this.m_card.Name, ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name);
+                                            m_logger.Warning("Card {0}. {1}: Spectrum Analyzer update failed, processing will continue.", this.m_card.Name, m_auxiliaryProcessing.ProcessingBlock.Name);
                                             spectrumSucceeded = false;
                                             // A failed spectrum abandons the whole cycle:
                                             // spectrumSucceeded stays false and nothing is
@@ -405,7 +405,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                     catch(Exception ex)
                                     {
                                         spectrumSucceeded = false;
-                                        m_logger.Warning(ex, "Card {0}. {1}: Spectrum Analyzer update throws an error, processing will continue.", this.m_card.Name, ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name);
+                                        m_logger.Warning(ex, "Card {0}. {1}: Spectrum Analyzer update throws an error, processing will continue.", this.m_card.Name, m_auxiliaryProcessing.ProcessingBlock.Name);
                                         continue;
                                     }
                                     
@@ -433,7 +433,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                                 m_logger.Information(
                                     "Card {0}. {1}: Auxiliary processing has requested {2} waveforms and got only {3}.",
                                     this.m_card.Name,
-                                    ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                                    m_auxiliaryProcessing.ProcessingBlock.Name,
                                     this.m_requestCount,
                                     waveformCount
                                     );
@@ -444,8 +444,8 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                             {
                                 var newItems = this.PrepareData(waveformDesc, waveformCount, spectrumCount);
                                 m_logger.Debug("Card {0}. {1}: New auxiliary processing has been computed (#items:{2}).", 
-                                    this.m_card.Name, 
-                                    ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                                    this.m_card.Name,
+                                    m_auxiliaryProcessing.ProcessingBlock.Name,
                                     newItems.Length
                                     );
 
@@ -470,7 +470,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 
                         m_logger.Error(ex, "Card {0}. {1}: Error occurs while processing the auxiliary data. Error: {2}.",
                             this.m_card.Name,
-                            ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                            m_auxiliaryProcessing.ProcessingBlock.Name,
                             ex.Message
                             );
                     }
@@ -699,8 +699,8 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                         }
 
                         m_logger.Debug("Card {0}. {1}: Getting the waveform data (wanted samples:{2})", 
-                            this.m_card.Name, 
-                            ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                            this.m_card.Name,
+                            m_auxiliaryProcessing.ProcessingBlock.Name,
                             this.m_requestCount
                             );
                         for (int i = 0; i < this.m_requestCount && !StopProcessing; i++)
@@ -711,8 +711,8 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
                             if (timeToWait.Ticks > 0)
                             {
                                 m_logger.Debug("Card {0}. {1}: Waveform data acquisition has to wait {2} sec.", 
-                                    this.m_card.Name, 
-                                    ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                                    this.m_card.Name,
+                                    m_auxiliaryProcessing.ProcessingBlock.Name,
                                     timeToWait.TotalSeconds
                                     );
                                 Thread.Sleep(timeToWait);
@@ -720,7 +720,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 
                             m_logger.Debug("Card {0}. {1}: Waveform data acquisition for {2}.", 
                                 this.m_card.Name,
-                                ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                                m_auxiliaryProcessing.ProcessingBlock.Name,
                                 this.m_nextWaveformTimestamp.ToString("yyyy'-'MM'-'dd' 'HH':'mm':'ss.fff")
                                 );
                             WaveformDescriptor waveform = this.m_waveformProvider.GetWaveform(
@@ -761,7 +761,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 
                         m_logger.Debug("Card {0}. {1}: Waveform data acquisition done.",
                            this.m_card.Name,
-                           ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name
+                           m_auxiliaryProcessing.ProcessingBlock.Name
                            );
                     }
                     catch (Exception ex)
@@ -773,7 +773,7 @@ namespace ch.AlraBex.Lantaria.Server.Xmc16Com.AuxiliaryProcessing
 
                         m_logger.Error(ex, "Card {0}. {1}: Error occurs while providing the auxiliary waveforms. Error: {2}.",
                             this.m_card.Name,
-                            ((ConfigurationNode)this.m_auxiliaryProcessing.ProcessingBlock).Name,
+                            m_auxiliaryProcessing.ProcessingBlock.Name,
                             ex.Message
                             );
                     }
