@@ -367,7 +367,7 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
             }
 
             // Speed is taken from the X item only; the Y item's speed is ignored.
-            float? speed = xExtractedData.IsSpeedAvailable ? xExtractedData.Speed : (float?)null;
+            float? speed = xExtractedData.IsSpeedAvailable ? xExtractedData.Speed : null;
 
             // The orbit has a measurement only when both axes do, and it keeps the flags of both
             // axes. As an example, X flags 0b01 and Y flags 0b10 give 0b11.

@@ -148,7 +148,7 @@ namespace Xmc.Xnp.XMC1xDS.DataReader.TDO
 		{
 			// The cast assumes the timestamp setter's clock converter is a DeviceClockConverter;
 			// any other type throws InvalidCastException.
-			return GetData(false, ((DeviceClockConverter)DataTimestampSetter.ClockConverter).GetConversionOffset(), true).Select(i => i.Item2);
+			return GetData(false, DataTimestampSetter.ClockConverter.GetConversionOffset(), true).Select(i => i.Item2);
 		}
 	}
 }

@@ -143,7 +143,7 @@ namespace Xmc.Xnp.XMC1xDS.DataReader.TDO
 		protected override IEnumerable<XmcDataItem> GetUsedDataAccordingToItsAvailability()
 		{
 			// The cast throws if the clock converter is not a DeviceClockConverter.
-			return GetData(false, ((DeviceClockConverter)DataTimestampSetter.ClockConverter).GetConversionOffset(), true).Select(i => i.Item2);
+			return GetData(false, DataTimestampSetter.ClockConverter.GetConversionOffset(), true).Select(i => i.Item2);
 		}
 	}
 }

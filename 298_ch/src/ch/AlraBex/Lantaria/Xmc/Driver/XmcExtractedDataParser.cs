@@ -77,7 +77,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
                 // This selection must match the one in Initialize, so that every output block
                 // found there has a builder in this dictionary. Only active entities measured in
                 // AlraBexTM mode count.
-                foreach (XmcStaticDataEntity _dataEntity in ((IEnumerable<XmcStaticDataEntity>)_device.GetEntities<XmcMachineStaticDataEntity>().Values).Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal).ToArray())
+                foreach (XmcStaticDataEntity _dataEntity in _device.GetEntities<XmcMachineStaticDataEntity>().Values.Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal).ToArray())
                 {
                     uint[] _references = DeviceReference.GetReferenceOnDevice(_dataEntity);
                     var _builder = GetEntityBuilder(_dataEntity, dataProviderEntityControllersProvider, _references);
@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
 
             Dictionary<uint, XmcStaticDataEntity> _dataEntityReference = new Dictionary<uint, XmcStaticDataEntity>();
 
-            foreach (XmcStaticDataEntity _dataEntity in ((IEnumerable<XmcStaticDataEntity>)_device.GetEntities<XmcMachineStaticDataEntity>().Values).Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal).ToArray())
+            foreach (XmcStaticDataEntity _dataEntity in _device.GetEntities<XmcMachineStaticDataEntity>().Values.Union(_device.GetEntities<XmcSElteToEntity>().Values.Cast<XmcStaticDataEntity>()).Where(e => e.IsActive && e.MeasurementMode == XmcMeasurementMode.Principal).ToArray())
             {
                 foreach (uint _reference in DeviceReference.GetReferenceOnDevice(_dataEntity))
                 {

@@ -274,7 +274,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             List<Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>> result = [];
 
             // Update acquisition state.
-            if (((IEntityController)m_stateEntityReference[m_device.GetStateEntity(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id)]).IsUsed)
+            if (m_stateEntityReference[m_device.GetStateEntity(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id)].IsUsed)
             {
                 // The packet field is read only when the acquisition entity is in use, so no
                 // acquisition state is reported otherwise.

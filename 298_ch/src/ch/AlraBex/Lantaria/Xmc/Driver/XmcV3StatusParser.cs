@@ -204,24 +204,24 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
         //Acquisition state
         var acquisitionStarted = GetBoolValue(sectionCollection, ACQUISITION_STARTED);
         valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.AcquisitionState.Definition.Id)).Identifier,
-          acquisitionStarted ? (ILantariaStateValue)XmcStatesDefinitionProvider.AcquisitionState.Started : XmcStatesDefinitionProvider.AcquisitionState.NotStarted));
+          acquisitionStarted ? XmcStatesDefinitionProvider.AcquisitionState.Started : XmcStatesDefinitionProvider.AcquisitionState.NotStarted));
       }
 
       //Pairing state
       var paired = GetBoolValue(sectionCollection, PAIRED);
       valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.PairingState.Definition.Id)).Identifier,
-        paired ? (ILantariaStateValue)XmcStatesDefinitionProvider.PairingState.Paired : XmcStatesDefinitionProvider.PairingState.NotPaired));
+        paired ? XmcStatesDefinitionProvider.PairingState.Paired : XmcStatesDefinitionProvider.PairingState.NotPaired));
 
       //Configuration state
       m_configId = configurationId;
       valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.ConfigurationState.Definition.Id)).Identifier,
-        m_configId == 0 ? (ILantariaStateValue)XmcStatesDefinitionProvider.ConfigurationState.NotConfigured : XmcStatesDefinitionProvider.ConfigurationState.Configured));
+        m_configId == 0 ? XmcStatesDefinitionProvider.ConfigurationState.NotConfigured : XmcStatesDefinitionProvider.ConfigurationState.Configured));
 
 
       //NTP state
       var ntpSync = GetBoolValue(sectionCollection, NTP_SYNC);
       valuesRead.Add(new Tuple<ILantariaStateEntityIdentifier, ILantariaStateValue>(m_device.GetChildren().OfType<ILantariaStateEntity>().Single(s => s.DefinitionId.Equals(XmcStatesDefinitionProvider.NtpState.Definition.Id)).Identifier,
-        ntpSync ? (ILantariaStateValue)XmcStatesDefinitionProvider.NtpState.Synchronized : XmcStatesDefinitionProvider.NtpState.NotSynchronized));
+        ntpSync ? XmcStatesDefinitionProvider.NtpState.Synchronized : XmcStatesDefinitionProvider.NtpState.NotSynchronized));
 
       m_xioPresent = GetBoolValue(sectionCollection, XIO_PRESENCE);
       m_nbConnections = GetUintValue(sectionCollection, NB_CONNECTIONS);

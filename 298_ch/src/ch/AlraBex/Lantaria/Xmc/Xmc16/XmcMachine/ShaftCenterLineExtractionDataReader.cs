@@ -239,12 +239,12 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
                             {
                                 // Speed comes from the X reading only; when X reports no speed the
                                 // pair gets null even if Y has one.
-                                float? speed = xExtractedData.Item2.IsSpeedAvailable ? xExtractedData.Item2.Speed : (float?)null;
+                                float? speed = xExtractedData.Item2.IsSpeedAvailable ? xExtractedData.Item2.Speed : null;
                                 data.Add(new Tuple<DateTime, XmcDataItem>(xExtractedData.Item1,
                                     new XmcCartesianPairDataItem(entity,
                                         xExtractedData.Item2.TimeStamp,
-                                        new LantariaCartesianValue(((ILantariaDataItem)xExtractedData.Item2).GetAmplitude(),
-                                            ((ILantariaDataItem)yExtractedData.Item2).GetAmplitude()),
+                                        new LantariaCartesianValue(xExtractedData.Item2.GetAmplitude(),
+                                            yExtractedData.Item2.GetAmplitude()),
                                         xExtractedData.Item2.Flags | yExtractedData.Item2.Flags, speed)));
                             }
                             catch (Exception ex)
@@ -288,11 +288,11 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
                             
                             if (extractedDataYAxis != null)
                             {
-                                float? speed = extractedDataXGap.Item2.IsSpeedAvailable ? extractedDataXGap.Item2.Speed : (float?)null;
+                                float? speed = extractedDataXGap.Item2.IsSpeedAvailable ? extractedDataXGap.Item2.Speed : null;
                                 data.Add(new XmcCartesianPairDataItem(shaftCenterLineDataEntity,
                                     extractedDataXGap.Item2.TimeStamp,
-                                    new LantariaCartesianValue(((ILantariaDataItem)extractedDataXGap.Item2).GetAmplitude(),
-                                        ((ILantariaDataItem)extractedDataYAxis.Item2).GetAmplitude()),
+                                    new LantariaCartesianValue(extractedDataXGap.Item2.GetAmplitude(),
+                                        extractedDataYAxis.Item2.GetAmplitude()),
                                     extractedDataXGap.Item2.Flags | extractedDataYAxis.Item2.Flags, speed));
 
                                 // The mark advances only when a pair is built, so X entries still
