@@ -700,7 +700,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2 {
                     channelIdData.Set(channelId, true);
                 }
                 else {
-                    throw new ArgumentException($"Channel Ids cannot be greater than {((byte)(MAXIMAL_CHANNEL_ID))}.", "channelIds");
+                    throw new ArgumentException($"Channel Ids cannot be greater than {MAXIMAL_CHANNEL_ID}.", "channelIds");
                 }
             }
             byte[] channelIdBytes = new byte[2];

@@ -54,7 +54,7 @@ public class GetDirectDataRequestXmc16Message : Xmc16Message
             if (channelId <= MAXIMAL_CHANNEL_ID)
             {
                 // 0 = CH1 ... 15 = CH16
-                channelsBitArray.Set((int)channelId, true);
+                channelsBitArray.Set(channelId, true);
             }
             else
             {

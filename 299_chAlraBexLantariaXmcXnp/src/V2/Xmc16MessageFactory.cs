@@ -35,68 +35,68 @@ namespace ch.AlraBex.Lantaria.Xmc.Xnp.V2
                         // CommandResponseId; a response whose id has no builder here cannot be
                         // created by this factory.
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)0,
+                                                                      0,
                                                                       GetDeviceInfoResponseXmc16Message
                                                                          .CreateMessage);
                         // Only this registration wraps the method in an explicit
                         // XnpMessageReaderHandler; the others rely on method group conversion to
                         // the same delegate.
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)4097,
+                                                                      4097,
                                                                       new XnpMessageReaderHandler<XnpMessage>(
                                                                            RequestPairingResponseXmc16Message
                                                                               .CreateMessage));
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)12289,
+                                                                      12289,
                                                                       GetConfigurationResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)12290,
+                                                                      12290,
                                                                       SetConfigurationResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)12293,
+                                                                      12293,
                                                                       GetConfigurationExtendedResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)12294,
+                                                                      12294,
                                                                       SetConfigurationExtendedResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)8193,
+                                                                      8193,
                                                                       LocateResponseXmc16Message.CreateMessage);
                         // 4098 is registered as a response id for forced pairing. The set
                         // configuration responses also use 4098, but only as a StatusId value, not
                         // as this key.
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)4098,
+                                                                      4098,
                                                                       ForcePairingResponseXmc16Message.CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)12291,
+                                                                      12291,
                                                                       StopAcquisitionResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)16386,
+                                                                      16386,
                                                                       GetDataAvailabilityResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)16387,
+                                                                      16387,
                                                                       GetDataResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)16390,
+                                                                      16390,
                                                                       GetDirectDataResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)16385,
+                                                                      16385,
                                                                       GetPacketDescriptionResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)16389,
+                                                                      16389,
                                                                       GetDirectDataAvailabilityResponseXmc16Message
                                                                          .CreateMessage);
                         m_xmc16ResponseFactory.RegisterMessageBuilder(
-                                                                      (ushort)12292,
+                                                                      12292,
                                                                       GetDebugInfoResponseXmc16Message.CreateMessage);
                     }
 
