@@ -260,7 +260,7 @@ namespace Lantaria.XmcToHydro
             const int ignoredFlags = 0x423;
             return ((int)xmcDataFlags & ~ignoredFlags) != 0
                 ? DataFlags.BadInputData
-                : (DataFlags) 0;
+                : 0;
         }
 
         private float GetAmplitudeOffset(XmcDynamicInputChannel dynamicInputChannel)
