@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
                 if (newestChannelTimestamp != XnpDateTime.MaxValue)
                 {
-                    _logger.Debug($"{((IDevice)Device).Name} - {Name}: Read data");
+                    _logger.Debug($"{Device.Name} - {Name}: Read data");
                     var now = LantariaEnvironment.Instance.Now;
                     var deviceToServerConversionOffset = DataTimestampSetter.ClockConverter.GetConversionOffset();
 
@@ -104,11 +104,11 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                         if (availableData.Any() && availableData.First().Item1.Timestamps.Any())
                         {
                             _logger.Debug(
-                                $"{((IDevice)Device).Name} - {Name}: {availableData.Sum(d => d.Item1.Timestamps.Count())} data available on [{string.Join(", ", availableData.First().Item1.Timestamps.Select(d => d.Time.ToString("HH:mm:ss.fff")).ToArray())}");
+                                $"{Device.Name} - {Name}: {availableData.Sum(d => d.Item1.Timestamps.Count())} data available on [{string.Join(", ", availableData.First().Item1.Timestamps.Select(d => d.Time.ToString("HH:mm:ss.fff")).ToArray())}");
                         }
                         else
                         {
-                            _logger.Debug($"{((IDevice)Device).Name} - {Name}: No data available");
+                            _logger.Debug($"{Device.Name} - {Name}: No data available");
                         }
                     }
 
@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
                         var timeOffset = now - maxDateTime;
 
-                        _logger.Debug($"{((IDevice)Device).Name} - {Name}: Adjusting update time to [{maxDateTime.ToString("HH:mm:ss.fff")}");
+                        _logger.Debug($"{Device.Name} - {Name}: Adjusting update time to [{maxDateTime.ToString("HH:mm:ss.fff")}");
 
                         // Schedules the next poll at the next grid point after the newest common
                         // sample, shifted by how far the server clock was ahead of it. For
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                             if (_logger.DebugEnabled)
                             {
                                 _logger.Debug(
-                                    $"{((IDevice)Device).Name} - {Name}: Data availability with server timestamp {string.Join(", ", availableDataWithServerTimestamp.Select(e => e.Item2.ToString("HH:mm:ss.ffffff")).ToArray())}");
+                                    $"{Device.Name} - {Name}: Data availability with server timestamp {string.Join(", ", availableDataWithServerTimestamp.Select(e => e.Item2.ToString("HH:mm:ss.ffffff")).ToArray())}");
                             }
 
                             // Keeps only samples newer than the last delivered one on the device
@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                                 if (_logger.DebugEnabled)
                                 {
                                     _logger.Debug(
-                                        $"{((IDevice)Device).Name} - {Name}: {newData.Count()} data received: [{string.Join(", ", newData.Select(d => DeviceClockConverter.ConvertFromDevice(d.Item1.Time, deviceToServerConversionOffset).ToString("HH:mm:ss.ffffff")).ToArray())}");
+                                        $"{Device.Name} - {Name}: {newData.Count()} data received: [{string.Join(", ", newData.Select(d => DeviceClockConverter.ConvertFromDevice(d.Item1.Time, deviceToServerConversionOffset).ToString("HH:mm:ss.ffffff")).ToArray())}");
                                 }
 
                                 data.AddRange(newData.Select(i => i.Item2));
@@ -184,13 +184,13 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                             }
                             else
                             {
-                                _logger.Debug($"{((IDevice)Device).Name} - {Name}: No data received");
+                                _logger.Debug($"{Device.Name} - {Name}: No data received");
                             }
                         }
                     }
                     else
                     {
-                        _logger.Debug($"{((IDevice)Device).Name} - {Name}: No data available");
+                        _logger.Debug($"{Device.Name} - {Name}: No data available");
                         // When nothing is available yet, polls again after a short delay instead
                         // of waiting a full rate period.
                         SetNextUpdateTimeAccordingToDataRate(_updateTimeDelay);
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                 this.IsUsed = false;
             }
 
-            _logger.Debug($"{((IDevice)Device).Name}: DataRate = [{DataRate}] for [{Name}]");
+            _logger.Debug($"{Device.Name}: DataRate = [{DataRate}] for [{Name}]");
         }
 
         /// <summary>

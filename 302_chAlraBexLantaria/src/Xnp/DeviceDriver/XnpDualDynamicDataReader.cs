@@ -244,7 +244,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
                 {
                     // If this read throws, dataGot1 stays null, the cache is left as it was, and
                     // the method returns an empty list without pairing anything.
-                    dataGot1 = ((IXnpDataReader)_dataReader).GetData(true, deviceToServerConversionOffset, xDataAvailability);
+                    dataGot1 = _dataReader.GetData(true, deviceToServerConversionOffset, xDataAvailability);
                     // The timestamp list and the cached readings are replaced together, so the
                     // cache only ever holds the most recent request for this channel.
                     ReceivedTimestampsByChannel[xDataAvailability.ChannelId] = dataGot1.Select(e => e.Item1);
@@ -268,7 +268,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             {
                 try
                 {
-                    dataGot2 = ((IXnpDataReader)_dataReader).GetData(true, deviceToServerConversionOffset, yDataAvailability);
+                    dataGot2 = _dataReader.GetData(true, deviceToServerConversionOffset, yDataAvailability);
                     // A null result leaves the previous Y cache in place and makes dataGot2 null,
                     // which skips pairing.
                     if (dataGot2 != null)

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
         /// </summary>
         private static readonly byte[] _channelId =
         {
-            (byte) 0x00
+             0x00
         };
 
         private static readonly Logger _logger =
