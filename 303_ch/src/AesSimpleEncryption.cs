@@ -93,7 +93,7 @@ internal class MonoInitializationVector
 				{
 					throw new InvalidOperationException();
 				}
-				Buffer.BlockCopy(publicKey, (int)(b4 + 12), array2, 0, count);
+				Buffer.BlockCopy(publicKey, b4 + 12, array2, 0, count);
 			}
 			else
 			{

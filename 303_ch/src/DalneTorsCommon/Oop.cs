@@ -167,8 +167,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
                 var scalarDataItem = (ILantariaScalarDataItem)dataItem;
                 // The measured value is taken as being in the quantity's reference unit and
                 // converted to the entity's default unit for display.
-                scalarAnalysisParameterItem.Value = new PhysicalValue(scalarDataItem.Value, ((IAlarmsOwner)scalarDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true).ConvertTo(((IDataEntity)scalarDataItem.Configuration).DefaultUnit);
-                scalarAnalysisParameterItem.Rectifier = ((IDataEntity)scalarDataItem.Configuration).MeasuredDataRectifier;
+                scalarAnalysisParameterItem.Value = new PhysicalValue(scalarDataItem.Value, scalarDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true).ConvertTo(scalarDataItem.Configuration.DefaultUnit);
+                scalarAnalysisParameterItem.Rectifier = scalarDataItem.Configuration.MeasuredDataRectifier;
                 return scalarAnalysisParameterItem;
             }
         }
@@ -199,14 +199,14 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
                 var phasorAnalysisParameterItem = (PhasorAnalysisParameterItem)analysisParameterItem.Clone();
                 var phasorDataItem = (ILantariaPhasorDataItem)dataItem;
-                phasorAnalysisParameterItem.AmplitudeValue = new PhysicalValue(phasorDataItem.Value.Amplitude, ((IAlarmsOwner)phasorDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true).ConvertTo(((IDataEntity)phasorDataItem.Configuration).DefaultUnit);
+                phasorAnalysisParameterItem.AmplitudeValue = new PhysicalValue(phasorDataItem.Value.Amplitude, phasorDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true).ConvertTo(phasorDataItem.Configuration.DefaultUnit);
                 // Frequency and phase use their own physical quantities, each converted from its
                 // reference unit to its own default unit.
-                phasorAnalysisParameterItem.FrequencyValue = new PhysicalValue(phasorDataItem.Value.Frequency, ((IFrequencyLineDataEntity)phasorDataItem.Configuration).FrequencyPhysicalQuantity.ReferenceUnit, true).ConvertTo(((IFrequencyLineDataEntity)phasorDataItem.Configuration).FrequencyPhysicalQuantity.DefaultUnit);
-                phasorAnalysisParameterItem.PhaseValue = new PhysicalValue(phasorDataItem.Value.Phase, ((IVectorDataEntity)phasorDataItem.Configuration).PhasePhysicalQuantity.ReferenceUnit, true).ConvertTo(((IVectorDataEntity)phasorDataItem.Configuration).PhasePhysicalQuantity.DefaultUnit);
+                phasorAnalysisParameterItem.FrequencyValue = new PhysicalValue(phasorDataItem.Value.Frequency, phasorDataItem.Configuration.FrequencyPhysicalQuantity.ReferenceUnit, true).ConvertTo(phasorDataItem.Configuration.FrequencyPhysicalQuantity.DefaultUnit);
+                phasorAnalysisParameterItem.PhaseValue = new PhysicalValue(phasorDataItem.Value.Phase, phasorDataItem.Configuration.PhasePhysicalQuantity.ReferenceUnit, true).ConvertTo(phasorDataItem.Configuration.PhasePhysicalQuantity.DefaultUnit);
                 // Amplitude and phase carry separate rectifiers from the configuration.
-                phasorAnalysisParameterItem.AmplitudeRectifier = ((IDataEntity)phasorDataItem.Configuration).MeasuredDataRectifier;
-                phasorAnalysisParameterItem.PhaseRectifier = ((IVectorDataEntity)phasorDataItem.Configuration).PhaseMeasuredDataRectifier;
+                phasorAnalysisParameterItem.AmplitudeRectifier = phasorDataItem.Configuration.MeasuredDataRectifier;
+                phasorAnalysisParameterItem.PhaseRectifier = phasorDataItem.Configuration.PhaseMeasuredDataRectifier;
                 return phasorAnalysisParameterItem;
             }
         }
@@ -237,9 +237,9 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
                 var vectorAnalysisParameterItem = (VectorAnalysisParameterItem)analysisParameterItem.Clone();
                 var vectorDataItem = (ILantariaVectorDataItem)dataItem;
-                vectorAnalysisParameterItem.AmplitudeValue = new PhysicalValue(vectorDataItem.Value.Amplitude, ((IAlarmsOwner)vectorDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true).ConvertTo(((IDataEntity)vectorDataItem.Configuration).DefaultUnit);
+                vectorAnalysisParameterItem.AmplitudeValue = new PhysicalValue(vectorDataItem.Value.Amplitude, vectorDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true).ConvertTo(vectorDataItem.Configuration.DefaultUnit);
                 vectorAnalysisParameterItem.PhaseValue = new PhysicalValue(vectorDataItem.Value.Phase, vectorDataItem.Configuration.PhasePhysicalQuantity.ReferenceUnit, true).ConvertTo(vectorDataItem.Configuration.PhasePhysicalQuantity.DefaultUnit);
-                vectorAnalysisParameterItem.AmplitudeRectifier = ((IDataEntity)vectorDataItem.Configuration).MeasuredDataRectifier;
+                vectorAnalysisParameterItem.AmplitudeRectifier = vectorDataItem.Configuration.MeasuredDataRectifier;
                 vectorAnalysisParameterItem.PhaseRectifier = vectorDataItem.Configuration.PhaseMeasuredDataRectifier;
                 return vectorAnalysisParameterItem;
             }
@@ -271,9 +271,9 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
                 var vectorAnalysisParameterItem = (FrequencyLineAnalysisParameterItem)analysisParameterItem.Clone();
                 var vectorDataItem = (ILantariaFrequencyLineDataItem)dataItem;
-                vectorAnalysisParameterItem.AmplitudeValue = new PhysicalValue(vectorDataItem.Value.Amplitude, ((IAlarmsOwner)vectorDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true).ConvertTo(((IDataEntity)vectorDataItem.Configuration).DefaultUnit);
+                vectorAnalysisParameterItem.AmplitudeValue = new PhysicalValue(vectorDataItem.Value.Amplitude, vectorDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true).ConvertTo(vectorDataItem.Configuration.DefaultUnit);
                 vectorAnalysisParameterItem.FrequencyValue = new PhysicalValue(vectorDataItem.Value.Frequency, vectorDataItem.Configuration.FrequencyPhysicalQuantity.ReferenceUnit, true).ConvertTo(vectorDataItem.Configuration.FrequencyPhysicalQuantity.DefaultUnit);
-                vectorAnalysisParameterItem.AmplitudeRectifier = ((IDataEntity)vectorDataItem.Configuration).MeasuredDataRectifier;
+                vectorAnalysisParameterItem.AmplitudeRectifier = vectorDataItem.Configuration.MeasuredDataRectifier;
                 return vectorAnalysisParameterItem;
             }
         }
@@ -306,11 +306,11 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
                 var cartesianPairAnalysisParameterItem = (CartesianPairAnalysisParameterItem)analysisParameterItem.Clone();
                 var lantariaVectorDataItem = (ILantariaVectorDataItem)dataItem;
-                cartesianPairAnalysisParameterItem.XValue = new PhysicalValue(lantariaVectorDataItem.CartesianValue.X, ((IAlarmsOwner)lantariaVectorDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true).ConvertTo(((IDataEntity)lantariaVectorDataItem.Configuration).DefaultUnit);
-                cartesianPairAnalysisParameterItem.YValue = new PhysicalValue(lantariaVectorDataItem.CartesianValue.Y, ((IAlarmsOwner)lantariaVectorDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true).ConvertTo(((IDataEntity)lantariaVectorDataItem.Configuration).DefaultUnit);
+                cartesianPairAnalysisParameterItem.XValue = new PhysicalValue(lantariaVectorDataItem.CartesianValue.X, lantariaVectorDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true).ConvertTo(lantariaVectorDataItem.Configuration.DefaultUnit);
+                cartesianPairAnalysisParameterItem.YValue = new PhysicalValue(lantariaVectorDataItem.CartesianValue.Y, lantariaVectorDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true).ConvertTo(lantariaVectorDataItem.Configuration.DefaultUnit);
                 // Both axes share the single measured-data rectifier of the entity.
-                cartesianPairAnalysisParameterItem.XRectifier = ((IDataEntity)lantariaVectorDataItem.Configuration).MeasuredDataRectifier;
-                cartesianPairAnalysisParameterItem.YRectifier = ((IDataEntity)lantariaVectorDataItem.Configuration).MeasuredDataRectifier;
+                cartesianPairAnalysisParameterItem.XRectifier = lantariaVectorDataItem.Configuration.MeasuredDataRectifier;
+                cartesianPairAnalysisParameterItem.YRectifier = lantariaVectorDataItem.Configuration.MeasuredDataRectifier;
                 return cartesianPairAnalysisParameterItem;
             }
         }
@@ -351,13 +351,13 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
                 {
                     // Speed stays in its reference unit with no conversion, and is left unset when
                     // no speed is available.
-                    waveformAnalysisParameterItem.SpeedValue = new PhysicalValue(waveformDataItem.Speed, ((IAlarmsOwner)waveformDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true);
+                    waveformAnalysisParameterItem.SpeedValue = new PhysicalValue(waveformDataItem.Speed, waveformDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true);
                 }
 
-                waveformAnalysisParameterItem.AmplitudeRectifier = ((IDataEntity)waveformDataItem.Configuration).MeasuredDataRectifier;
+                waveformAnalysisParameterItem.AmplitudeRectifier = waveformDataItem.Configuration.MeasuredDataRectifier;
                 // Amplitudes are stored unconverted, so the unit recorded is the reference unit
                 // rather than the default unit.
-                waveformAnalysisParameterItem.AmplitudeUnit = ((IAlarmsOwner)waveformDataItem.Configuration).PhysicalQuantity.ReferenceUnit;
+                waveformAnalysisParameterItem.AmplitudeUnit = waveformDataItem.Configuration.PhysicalQuantity.ReferenceUnit;
                 waveformAnalysisParameterItem.SamplingSettings = waveformDataItem.SamplingSettings;
                 // A tacho-synchronizable data item supplies its tacho synchronisation index in
                 // preference to the general one.
@@ -399,11 +399,11 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
                 if (dataItem.IsSpeedAvailable)
                 {
-                    spectrumAnalysisParameterItem.SpeedValue = new PhysicalValue(spectrumDataItem.Speed, ((IAlarmsOwner)spectrumDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true);
+                    spectrumAnalysisParameterItem.SpeedValue = new PhysicalValue(spectrumDataItem.Speed, spectrumDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true);
                 }
 
-                spectrumAnalysisParameterItem.AmplitudeRectifier = ((IDataEntity)spectrumDataItem.Configuration).MeasuredDataRectifier;
-                spectrumAnalysisParameterItem.AmplitudeUnit = ((IAlarmsOwner)spectrumDataItem.Configuration).PhysicalQuantity.ReferenceUnit;
+                spectrumAnalysisParameterItem.AmplitudeRectifier = spectrumDataItem.Configuration.MeasuredDataRectifier;
+                spectrumAnalysisParameterItem.AmplitudeUnit = spectrumDataItem.Configuration.PhysicalQuantity.ReferenceUnit;
                 spectrumAnalysisParameterItem.SamplingSettings = spectrumDataItem.SamplingSettings;
 
                 // Phase is copied only when the spectrum reports phase and actually has a phase
@@ -453,13 +453,13 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
 
                 if (dataItem.IsSpeedAvailable)
                 {
-                    orbitAnalysisParameterItem.SpeedValue = new PhysicalValue(orbitDataItem.Speed, ((IAlarmsOwner)orbitDataItem.Configuration).PhysicalQuantity.ReferenceUnit, true);
+                    orbitAnalysisParameterItem.SpeedValue = new PhysicalValue(orbitDataItem.Speed, orbitDataItem.Configuration.PhysicalQuantity.ReferenceUnit, true);
                 }
 
                 // X and Y share one rectifier and one unit, both from the entity configuration,
                 // with values kept in the reference unit.
-                orbitAnalysisParameterItem.XYRectifier = ((IDataEntity)orbitDataItem.Configuration).MeasuredDataRectifier;
-                orbitAnalysisParameterItem.XYUnit = ((IAlarmsOwner)orbitDataItem.Configuration).PhysicalQuantity.ReferenceUnit;
+                orbitAnalysisParameterItem.XYRectifier = orbitDataItem.Configuration.MeasuredDataRectifier;
+                orbitAnalysisParameterItem.XYUnit = orbitDataItem.Configuration.PhysicalQuantity.ReferenceUnit;
                 orbitAnalysisParameterItem.SamplingSettings = orbitDataItem.SamplingSettings;
                 // Tacho synchronisation takes precedence over the data item's own synchronisation
                 // index, as for waveforms.

@@ -266,7 +266,7 @@ public class AnalysisParameterDialog : LantariaDialogFormBase
         itemToAdd = new NListBoxItem { Text = AnalysisParameterResources.Command_ShowOnlyCurrent, Tag = true };
         _cmdShowOnlyCurrentComboBox.Items.Add(itemToAdd);
 
-        ((NComboBox)_cmdShowOnlyCurrentComboBox.HostedControl).SelectedItem = true;
+        _cmdShowOnlyCurrentComboBox.HostedControl.SelectedItem = true;
 
         _cmdShowOnlyCurrentComboBox.Click += OnDisplayAllOrCurrentCommandClick;
 

@@ -34,9 +34,9 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
                   // The picker's own time of day is dropped, and the spinners supply it, to whole
                   // seconds only.
                   long datePart = m_datePicker.Value.Date.Ticks;
-                  long hoursTicks = (long)TimeSpan.FromHours((int)m_numHours.Value).Ticks;
-                  long minutesTicks = (long)TimeSpan.FromMinutes((int)m_numMinutes.Value).Ticks;
-                  long secondTicks = (long)TimeSpan.FromSeconds((int)m_numSeconds.Value).Ticks;
+                  long hoursTicks = TimeSpan.FromHours((int)m_numHours.Value).Ticks;
+                  long minutesTicks = TimeSpan.FromMinutes((int)m_numMinutes.Value).Ticks;
+                  long secondTicks = TimeSpan.FromSeconds((int)m_numSeconds.Value).Ticks;
 
                   // The combined value is local time converted to UTC, e.g. spinners 14, 30, 15 at
                   // a +01:00 offset give 13:30:15 UTC on the picked day.
@@ -119,15 +119,15 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon
          // 
          // m_datePicker
          // 
-         this.m_datePicker.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
-         this.m_datePicker.CalendarForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-         this.m_datePicker.CalendarMonthBackground = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(235)))), ((int)(((byte)(235)))));
-         this.m_datePicker.CalendarTitleBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(76)))), ((int)(((byte)(76)))), ((int)(((byte)(76)))));
-         this.m_datePicker.CalendarTitleForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
-         this.m_datePicker.CalendarTrailingForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(153)))), ((int)(((byte)(153)))), ((int)(((byte)(153)))));
+         this.m_datePicker.BackColor = System.Drawing.Color.FromArgb(((byte)(245)), ((byte)(245)), ((byte)(245)));
+         this.m_datePicker.CalendarForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
+         this.m_datePicker.CalendarMonthBackground = System.Drawing.Color.FromArgb(((byte)(235)), ((byte)(235)), ((byte)(235)));
+         this.m_datePicker.CalendarTitleBackColor = System.Drawing.Color.FromArgb(((byte)(76)), ((byte)(76)), ((byte)(76)));
+         this.m_datePicker.CalendarTitleForeColor = System.Drawing.Color.FromArgb(((byte)(242)), ((byte)(242)), ((byte)(242)));
+         this.m_datePicker.CalendarTrailingForeColor = System.Drawing.Color.FromArgb(((byte)(153)), ((byte)(153)), ((byte)(153)));
          this.m_datePicker.CustomFormat = "yyyy-MM-dd";
          this.m_datePicker.Dock = System.Windows.Forms.DockStyle.Fill;
-         this.m_datePicker.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+         this.m_datePicker.ForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
          this.m_datePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
          this.m_datePicker.Location = new System.Drawing.Point(1, 0);
          this.m_datePicker.Margin = new System.Windows.Forms.Padding(1, 0, 1, 0);

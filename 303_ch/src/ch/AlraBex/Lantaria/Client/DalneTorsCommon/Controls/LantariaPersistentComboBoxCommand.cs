@@ -156,7 +156,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 					// is truncated to empty.
 					if (this.HostedControl != null)
 					{
-						var comboBox = (NComboBox)this.HostedControl;
+						var comboBox = HostedControl;
                         foreach (NListBoxItem item in comboBox.Items)
                         {
                             writer.WriteLine(item.Text);

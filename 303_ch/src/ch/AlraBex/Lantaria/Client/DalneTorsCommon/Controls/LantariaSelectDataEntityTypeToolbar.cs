@@ -54,7 +54,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
                 // there.
                 var dataTypeName = dataTypesDict[dataTypeObj].Count > 0
                     ? DataTypeHelper.GetSystemName(dataTypesDict[dataTypeObj][0])
-                    : dataTypeObj as string;
+                    : dataTypeObj;
 
                 var dataTypeCommand = CreateDataTypeCommand(dataTypeName, dataTypesDict[dataTypeObj]);
 

@@ -453,19 +453,19 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             // nCommandBarsManager1
             // 
             this.nCommandBarsManager1.Palette.Scheme = Nevron.UI.WinForm.Controls.ColorScheme.Windows7;
-            this.nCommandBarsManager1.Palette.CheckedDark = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(69)))));
-            this.nCommandBarsManager1.Palette.CheckedLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(235)))), ((int)(((byte)(198)))));
-            this.nCommandBarsManager1.Palette.ControlBorder = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
-            this.nCommandBarsManager1.Palette.ControlDark = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(225)))), ((int)(((byte)(225)))));
-            this.nCommandBarsManager1.Palette.ControlLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
-            this.nCommandBarsManager1.Palette.Highlight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(158)))), ((int)(((byte)(0)))));
-            this.nCommandBarsManager1.Palette.HighlightDark = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(174)))), ((int)(((byte)(46)))));
-            this.nCommandBarsManager1.Palette.HighlightLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(201)))));
-            this.nCommandBarsManager1.Palette.Menu = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
-            this.nCommandBarsManager1.Palette.PressedLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(69)))));
-            this.nCommandBarsManager1.Palette.SecondaryBorder = System.Drawing.Color.FromArgb(((int)(((byte)(250)))), ((int)(((byte)(250)))), ((int)(((byte)(250)))));
-            this.nCommandBarsManager1.Palette.SelectedBorder = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
-            this.nCommandBarsManager1.Palette.Window = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this.nCommandBarsManager1.Palette.CheckedDark = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(192)), ((byte)(69)));
+            this.nCommandBarsManager1.Palette.CheckedLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(235)), ((byte)(198)));
+            this.nCommandBarsManager1.Palette.ControlBorder = System.Drawing.Color.FromArgb(((byte)(180)), ((byte)(180)), ((byte)(180)));
+            this.nCommandBarsManager1.Palette.ControlDark = System.Drawing.Color.FromArgb(((byte)(225)), ((byte)(225)), ((byte)(225)));
+            this.nCommandBarsManager1.Palette.ControlLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+            this.nCommandBarsManager1.Palette.Highlight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(158)), ((byte)(0)));
+            this.nCommandBarsManager1.Palette.HighlightDark = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(174)), ((byte)(46)));
+            this.nCommandBarsManager1.Palette.HighlightLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(236)), ((byte)(201)));
+            this.nCommandBarsManager1.Palette.Menu = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+            this.nCommandBarsManager1.Palette.PressedLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(192)), ((byte)(69)));
+            this.nCommandBarsManager1.Palette.SecondaryBorder = System.Drawing.Color.FromArgb(((byte)(250)), ((byte)(250)), ((byte)(250)));
+            this.nCommandBarsManager1.Palette.SelectedBorder = System.Drawing.Color.FromArgb(((byte)(180)), ((byte)(180)), ((byte)(180)));
+            this.nCommandBarsManager1.Palette.Window = System.Drawing.Color.FromArgb(((byte)(245)), ((byte)(245)), ((byte)(245)));
             this.nCommandBarsManager1.ParentControl = this.panel1;
             this.nCommandBarsManager1.Toolbars.Add(this.m_mnuFormatting);
             // 
@@ -481,19 +481,19 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             this.m_mnuFormatting.ImageList = this.m_listImages;
             this.m_mnuFormatting.Name = "m_mnuFormatting";
             this.m_mnuFormatting.Palette.Scheme = Nevron.UI.WinForm.Controls.ColorScheme.Windows7;
-            this.m_mnuFormatting.Palette.CheckedDark = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(69)))));
-            this.m_mnuFormatting.Palette.CheckedLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(235)))), ((int)(((byte)(198)))));
-            this.m_mnuFormatting.Palette.ControlBorder = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
-            this.m_mnuFormatting.Palette.ControlDark = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(225)))), ((int)(((byte)(225)))));
-            this.m_mnuFormatting.Palette.ControlLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
-            this.m_mnuFormatting.Palette.Highlight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(158)))), ((int)(((byte)(0)))));
-            this.m_mnuFormatting.Palette.HighlightDark = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(174)))), ((int)(((byte)(46)))));
-            this.m_mnuFormatting.Palette.HighlightLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(236)))), ((int)(((byte)(201)))));
-            this.m_mnuFormatting.Palette.Menu = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
-            this.m_mnuFormatting.Palette.PressedLight = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(69)))));
-            this.m_mnuFormatting.Palette.SecondaryBorder = System.Drawing.Color.FromArgb(((int)(((byte)(250)))), ((int)(((byte)(250)))), ((int)(((byte)(250)))));
-            this.m_mnuFormatting.Palette.SelectedBorder = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
-            this.m_mnuFormatting.Palette.Window = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this.m_mnuFormatting.Palette.CheckedDark = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(192)), ((byte)(69)));
+            this.m_mnuFormatting.Palette.CheckedLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(235)), ((byte)(198)));
+            this.m_mnuFormatting.Palette.ControlBorder = System.Drawing.Color.FromArgb(((byte)(180)), ((byte)(180)), ((byte)(180)));
+            this.m_mnuFormatting.Palette.ControlDark = System.Drawing.Color.FromArgb(((byte)(225)), ((byte)(225)), ((byte)(225)));
+            this.m_mnuFormatting.Palette.ControlLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+            this.m_mnuFormatting.Palette.Highlight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(158)), ((byte)(0)));
+            this.m_mnuFormatting.Palette.HighlightDark = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(174)), ((byte)(46)));
+            this.m_mnuFormatting.Palette.HighlightLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(236)), ((byte)(201)));
+            this.m_mnuFormatting.Palette.Menu = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+            this.m_mnuFormatting.Palette.PressedLight = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(192)), ((byte)(69)));
+            this.m_mnuFormatting.Palette.SecondaryBorder = System.Drawing.Color.FromArgb(((byte)(250)), ((byte)(250)), ((byte)(250)));
+            this.m_mnuFormatting.Palette.SelectedBorder = System.Drawing.Color.FromArgb(((byte)(180)), ((byte)(180)), ((byte)(180)));
+            this.m_mnuFormatting.Palette.Window = System.Drawing.Color.FromArgb(((byte)(245)), ((byte)(245)), ((byte)(245)));
             this.m_mnuFormatting.PrefferedRowIndex = 0;
             this.m_mnuFormatting.RowIndex = 0;
             this.m_mnuFormatting.ShowTooltips = false;
@@ -558,7 +558,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             // 
             // m_cmdColorPicker
             // 
-            this.m_cmdColorPicker.Color = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.m_cmdColorPicker.Color = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
             this.m_cmdColorPicker.Columns = 8;
             this.m_cmdColorPicker.ControlText = "";
             this.m_cmdColorPicker.PrefferedHeight = 20;
@@ -580,7 +580,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             // 
             // m_cmdHighlightColorPicker
             // 
-            this.m_cmdHighlightColorPicker.Color = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.m_cmdHighlightColorPicker.Color = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
             this.m_cmdHighlightColorPicker.Columns = 8;
             this.m_cmdHighlightColorPicker.ControlText = "";
             this.m_cmdHighlightColorPicker.PrefferedHeight = 20;

@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
                 var eventArgs = new TreeNodeCheckCancelEventArgs(true, this);
                 // The owner is cast straight to NTreeNode; if the tree view is not an LantariaTreeList,
                 // nobody is notified and the state still changes.
-                if (((NTreeNode) Owner).TreeView is LantariaTreeList control)
+                if (Owner.TreeView is LantariaTreeList control)
                 {
                     control.NotifyCheckStateChange(eventArgs);
                 }

@@ -37,12 +37,12 @@ public class LantariaTreeListSubItem : NTreeListNodeSubItem, ITreeListNodeEditin
         bool visible = true;
         if (Column != null && Column.Header != null)
           visible &= !Column.Header.HitTest(new NPoint(EditingControl.Location));
-        if (Owner != null && ((NTreeNode)Owner).TreeView is NTreeList list)
+        if (Owner != null && Owner.TreeView is NTreeList list)
           visible &= list.ViewRectangle.Contains(new NPoint(EditingControl.Location));
 
         // A group-by row drawn over the editor's top-left corner hides the editor, so it does not
         // float above the group header.
-        if (Owner != null && ((NTreeNode)Owner).Parent is NTreeListGroupByNode node)
+        if (Owner != null && Owner.Parent is NTreeListGroupByNode node)
           visible &= !node.HitTest(new NPoint(EditingControl.Location));
         // Both the node and the column must be visible as well as unobstructed; any null Owner or
         // Column hides the editor.
@@ -57,7 +57,7 @@ public class LantariaTreeListSubItem : NTreeListNodeSubItem, ITreeListNodeEditin
       {
         // The editor is attached lazily at paint time because the node may have no tree view when
         // the constructor runs.
-        Control treeList = ((NTreeNode)Owner).TreeView;
+        Control treeList = Owner.TreeView;
         if (treeList != null && !treeList.Controls.Contains(EditingControl))
           treeList.Controls.Add(EditingControl);
         NRectangle viewBounds = ViewBounds;
@@ -76,7 +76,7 @@ public class LantariaTreeListSubItem : NTreeListNodeSubItem, ITreeListNodeEditin
         bool visible = true;
         if (Column != null && Column.Header != null)
           visible &= !Column.Header.HitTest(new NPoint(EditingControl.Location));
-        if (Owner != null && ((NTreeNode)Owner).Parent is NTreeListGroupByNode node)
+        if (Owner != null && Owner.Parent is NTreeListGroupByNode node)
           visible &= !node.HitTest(new NPoint(EditingControl.Location));
         var nextVisibleValue = Owner != null && Owner.Visible && visible;
         if (EditingControl.Visible != nextVisibleValue)
@@ -159,7 +159,7 @@ public class LantariaTreeListSubItem : NTreeListNodeSubItem, ITreeListNodeEditin
     {
       // Moves and clicks are both sent to ProcessMouseMove, so a press on the editor only updates
       // the list's hover state and does not act as a click on the list.
-      if (((NTreeNode)Owner).TreeView is LantariaTreeList lantariaTreeList)
+      if (Owner.TreeView is LantariaTreeList lantariaTreeList)
       {
         var ctrl = (Control)sender;
         // Editor-relative coordinates are converted through screen space into tree-list client

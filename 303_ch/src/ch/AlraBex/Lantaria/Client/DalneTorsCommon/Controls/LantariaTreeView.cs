@@ -443,7 +443,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
 
 						if (visibleNode.Parent is NTreeNode)
 						{
-							foreach (NTreeNode siblingNode in (visibleNode.Parent as NTreeNode).Nodes)
+							foreach (NTreeNode siblingNode in visibleNode.Parent.Nodes)
 							{
 								if (siblingNode != visibleNode)
 								{

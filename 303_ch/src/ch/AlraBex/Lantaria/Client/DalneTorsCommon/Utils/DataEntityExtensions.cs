@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 		{
 			if (dataEntity?.SpeedReference !=null)
 			{
-				ISinglePoint singlePoint = ((IDataEntity)dataEntity.SpeedReference).Point as ISinglePoint;
+				ISinglePoint singlePoint = dataEntity.SpeedReference.Point as ISinglePoint;
 				if (singlePoint == null || !singlePoint.HasAngle)
 				{
 					return null;

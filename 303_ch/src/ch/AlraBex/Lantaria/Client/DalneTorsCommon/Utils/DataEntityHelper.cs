@@ -93,7 +93,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 					IConfigurationNode[] array = stack.Pop().GetChildren().ToArray();
 					foreach (IConfigurationNode configurationNode2 in array)
 					{
-						if (configurationNode2.Type.Is(ConfigurationNodeTypeProvider.ProcessingBlock) && channelIds.Contains(((IIdentifiableDefinedObject)configurationNode2).Id))
+						if (configurationNode2.Type.Is(ConfigurationNodeTypeProvider.ProcessingBlock) && channelIds.Contains(configurationNode2.Id))
 						{
 							stack2.Push(configurationNode2);
 						}
@@ -135,7 +135,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 			List<IDataEntity> list = new List<IDataEntity>();
 			if (machineTrain != null)
 			{
-				foreach (IPoint value in ((MachineryConfigurationNode)machineTrain).GetAssociatedPoints(FacilityPointFilter.All).Values)
+				foreach (IPoint value in machineTrain.GetAssociatedPoints(FacilityPointFilter.All).Values)
 				{
 					list.AddRange(value.GetEntities<IDataEntity>().Values);
 				}
@@ -218,14 +218,14 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 			bool result = false;
 			if (dataEntity != null && activeConfiguration != null)
 			{
-				if (((IConfigurationNode)dataEntity).Revision == ((ConfigurationNodeBase)activeConfiguration).Revision)
+				if (dataEntity.Revision == activeConfiguration.Revision)
 				{
 					activeDataEntity = dataEntity;
 					result = true;
 				}
 				else
 				{
-					return FindDataEntityInActiveConfiguration(activeConfiguration, ((IIdentifiableDefinedObject)dataEntity).Id, out activeDataEntity);
+					return FindDataEntityInActiveConfiguration(activeConfiguration, dataEntity.Id, out activeDataEntity);
 				}
 			}
 			else
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 			if (entity != null)
 			{
 				Stack<IConfigurationNode> stack = new Stack<IConfigurationNode>();
-				stack.Push((IConfigurationNode)entity);
+				stack.Push(entity);
 				while (stack.Count > 0)
 				{
 					foreach (IConfigurationNode parent in stack.Pop().GetParents())
@@ -291,7 +291,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Utils
 			string result = string.Empty;
 			if (entity != null && view != null)
 			{
-				List<IConfigurationNode> list = ((IConfigurationNode)entity).GetObjectHierarchy(view, true, true, true, null).ElementAtOrDefault(0);
+				List<IConfigurationNode> list = entity.GetObjectHierarchy(view, true, true, true, null).ElementAtOrDefault(0);
 				if (list != null)
 				{
 					StringBuilder stringBuilder = new StringBuilder();

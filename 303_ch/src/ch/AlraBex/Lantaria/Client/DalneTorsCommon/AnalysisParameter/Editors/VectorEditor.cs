@@ -39,13 +39,13 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_MinimalNumberOfItems);
       if ((this.m_modifiedItems = items.OfType<VectorAnalysisParameterItem>()).Count<VectorAnalysisParameterItem>() != items.Count<IAnalysisParameterItem>())
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_OnlyVectorItems);
-      if (this.m_modifiedItems.Any<VectorAnalysisParameterItem>((Func<VectorAnalysisParameterItem, bool>) (i => !object.Equals((object) i.AmplitudeValue.Unit.UnitsGroup, (object) this.m_modifiedItems.First<VectorAnalysisParameterItem>().AmplitudeValue.Unit.UnitsGroup))))
+      if (this.m_modifiedItems.Any<VectorAnalysisParameterItem>(i => !object.Equals(i.AmplitudeValue.Unit.UnitsGroup, m_modifiedItems.First().AmplitudeValue.Unit.UnitsGroup)))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameUnitsGroup);
-      if ((Rectifier) null != this.m_modifiedItems.First<VectorAnalysisParameterItem>().AmplitudeRectifier && this.m_modifiedItems.Any<VectorAnalysisParameterItem>((Func<VectorAnalysisParameterItem, bool>) (i => i.AmplitudeRectifier == (Rectifier) null || !i.AmplitudeRectifier.CompatibleRectifiers.Contains<Rectifier>(this.m_modifiedItems.First<VectorAnalysisParameterItem>().AmplitudeRectifier))))
+      if (null != this.m_modifiedItems.First<VectorAnalysisParameterItem>().AmplitudeRectifier && this.m_modifiedItems.Any<VectorAnalysisParameterItem>(i => i.AmplitudeRectifier == null || !i.AmplitudeRectifier.CompatibleRectifiers.Contains<Rectifier>(this.m_modifiedItems.First<VectorAnalysisParameterItem>().AmplitudeRectifier)))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameRectifiers);
-      if (this.m_modifiedItems.Any<VectorAnalysisParameterItem>((Func<VectorAnalysisParameterItem, bool>) (i => !object.Equals((object) i.PhaseValue.Unit.UnitsGroup, (object) this.m_modifiedItems.First<VectorAnalysisParameterItem>().PhaseValue.Unit.UnitsGroup))))
+      if (this.m_modifiedItems.Any<VectorAnalysisParameterItem>(i => !object.Equals(i.PhaseValue.Unit.UnitsGroup, m_modifiedItems.First().PhaseValue.Unit.UnitsGroup)))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameUnitsGroup);
-      if ((Rectifier) null != this.m_modifiedItems.First<VectorAnalysisParameterItem>().PhaseRectifier && this.m_modifiedItems.Any<VectorAnalysisParameterItem>((Func<VectorAnalysisParameterItem, bool>) (i => i.PhaseRectifier == (Rectifier) null || !i.PhaseRectifier.CompatibleRectifiers.Contains<Rectifier>(this.m_modifiedItems.First<VectorAnalysisParameterItem>().PhaseRectifier))))
+      if (null != this.m_modifiedItems.First<VectorAnalysisParameterItem>().PhaseRectifier && this.m_modifiedItems.Any<VectorAnalysisParameterItem>(i => i.PhaseRectifier == null || !i.PhaseRectifier.CompatibleRectifiers.Contains<Rectifier>(this.m_modifiedItems.First<VectorAnalysisParameterItem>().PhaseRectifier)))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameRectifiers);
       this.m_vbAmplitude.UseCheckBoxes = true;
       this.m_vbPhase.UseCheckBoxes = true;
@@ -56,15 +56,15 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
         return;
       AnalysisParameterDefinition parameterDefinition = new AnalysisParameterDefinition(item.DefinitionId);
       IAnalysisParameterEntity parameterEntity;
-      if (!((IConfigurationNode) vectorDataEntity).AnalysisParameterEntities.TryGetValue(parameterDefinition, out parameterEntity))
+      if (!vectorDataEntity.AnalysisParameterEntities.TryGetValue(parameterDefinition, out parameterEntity))
         return;
       VectorAnalysisParameterEntity parameterEntity1 = (VectorAnalysisParameterEntity) parameterEntity;
       this.m_vbAmplitude.Initialize(parameterEntity1.PhysicalQuantity, parameterEntity1.CompatibleRectifiers);
-      this.m_vbPhase.Initialize(parameterEntity1.PhasePhysicalQuantity, (IReadOnlyCollection<Rectifier>) new List<Rectifier>(1)
+      this.m_vbPhase.Initialize(parameterEntity1.PhasePhysicalQuantity, new List<Rectifier>(1)
       {
         SystemRectifierProvider.Phase.PhaseCosLagAllPositive
       });
-      bool valueEditable = this.m_modifiedItems.All<VectorAnalysisParameterItem>((Func<VectorAnalysisParameterItem, bool>) (i => i.AmplitudeValue == item.AmplitudeValue));
+      bool valueEditable = this.m_modifiedItems.All<VectorAnalysisParameterItem>(i => i.AmplitudeValue == item.AmplitudeValue);
       if (valueEditable)
       {
         this.m_vbAmplitude.PhysicalValue = item.AmplitudeValue;
@@ -72,12 +72,12 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
       }
       else
       {
-        this.m_vbAmplitude.PhysicalValue = (PhysicalValue) null;
-        this.m_vbAmplitude.Rectifier = (Rectifier) null;
+        this.m_vbAmplitude.PhysicalValue = null;
+        this.m_vbAmplitude.Rectifier = null;
       }
       this.m_vbAmplitude.ValueEditable = valueEditable;
       this.m_vbAmplitude.RectifierEditable = valueEditable;
-      bool flag = this.m_modifiedItems.All<VectorAnalysisParameterItem>((Func<VectorAnalysisParameterItem, bool>) (i => i.PhaseValue == item.PhaseValue));
+      bool flag = this.m_modifiedItems.All<VectorAnalysisParameterItem>(i => i.PhaseValue == item.PhaseValue);
       if (flag)
       {
         this.m_vbPhase.PhysicalValue = item.PhaseValue;
@@ -85,8 +85,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
       }
       else
       {
-        this.m_vbPhase.PhysicalValue = (PhysicalValue) null;
-        this.m_vbPhase.Rectifier = (Rectifier) null;
+        this.m_vbPhase.PhysicalValue = null;
+        this.m_vbPhase.Rectifier = null;
       }
       this.m_vbPhase.ValueEditable = flag;
       this.m_vbPhase.RectifierEditable = flag;
@@ -96,16 +96,16 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
     {
       foreach (VectorAnalysisParameterItem modifiedItem in this.m_modifiedItems)
       {
-        if (this.m_vbAmplitude.ValueEditable && this.m_vbAmplitude.PhysicalValue != (PhysicalValue) null)
+        if (this.m_vbAmplitude.ValueEditable && this.m_vbAmplitude.PhysicalValue != null)
           modifiedItem.AmplitudeValue = this.m_vbAmplitude.PhysicalValue;
-        if (this.m_vbAmplitude.ValueEditable && this.m_vbAmplitude.Rectifier != (Rectifier) null)
+        if (this.m_vbAmplitude.ValueEditable && this.m_vbAmplitude.Rectifier != null)
           modifiedItem.AmplitudeRectifier = this.m_vbAmplitude.Rectifier;
-        if (this.m_vbPhase.ValueEditable && this.m_vbPhase.PhysicalValue != (PhysicalValue) null)
+        if (this.m_vbPhase.ValueEditable && this.m_vbPhase.PhysicalValue != null)
           modifiedItem.PhaseValue = this.m_vbPhase.PhysicalValue;
-        if (this.m_vbPhase.ValueEditable && this.m_vbPhase.Rectifier != (Rectifier) null)
+        if (this.m_vbPhase.ValueEditable && this.m_vbPhase.Rectifier != null)
           modifiedItem.PhaseRectifier = this.m_vbPhase.Rectifier;
       }
-      return (IEnumerable<IAnalysisParameterItem>) this.m_modifiedItems;
+      return m_modifiedItems;
     }
 
     public override void ConfigureForItemsCreation(IEnumerable<IAnalysisParameterEntity> entities)
@@ -116,20 +116,20 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_MinimalNumberOfItems);
       if ((this.m_creationEntities = entities.OfType<VectorAnalysisParameterEntity>()).Count<VectorAnalysisParameterEntity>() != entities.Count<IAnalysisParameterEntity>())
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_OnlyVectorItems);
-      if (this.m_creationEntities.Any<VectorAnalysisParameterEntity>((Func<VectorAnalysisParameterEntity, bool>) (i => !object.Equals((object) i.PhysicalQuantity, (object) this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhysicalQuantity))))
+      if (this.m_creationEntities.Any<VectorAnalysisParameterEntity>(i => !object.Equals(i.PhysicalQuantity, m_creationEntities.First().PhysicalQuantity)))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameUnitsGroup);
-      if (null != this.m_creationEntities.First<VectorAnalysisParameterEntity>().CompatibleRectifiers && this.m_creationEntities.First<VectorAnalysisParameterEntity>().CompatibleRectifiers.Any<Rectifier>() && this.m_creationEntities.Any<VectorAnalysisParameterEntity>((Func<VectorAnalysisParameterEntity, bool>) (i => !i.CompatibleRectifiers.Contains<Rectifier>(this.m_creationEntities.First<VectorAnalysisParameterEntity>().CompatibleRectifiers.First<Rectifier>()))))
+      if (null != this.m_creationEntities.First<VectorAnalysisParameterEntity>().CompatibleRectifiers && this.m_creationEntities.First<VectorAnalysisParameterEntity>().CompatibleRectifiers.Any<Rectifier>() && this.m_creationEntities.Any<VectorAnalysisParameterEntity>(i => !i.CompatibleRectifiers.Contains<Rectifier>(this.m_creationEntities.First<VectorAnalysisParameterEntity>().CompatibleRectifiers.First<Rectifier>())))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameRectifiers);
-      if (this.m_creationEntities.Any<VectorAnalysisParameterEntity>((Func<VectorAnalysisParameterEntity, bool>) (i => !object.Equals((object) i.PhasePhysicalQuantity, (object) this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhasePhysicalQuantity))))
+      if (this.m_creationEntities.Any<VectorAnalysisParameterEntity>(i => !object.Equals(i.PhasePhysicalQuantity, m_creationEntities.First().PhasePhysicalQuantity)))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameUnitsGroup);
-      if (null != this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhaseCompatibleRectifiers && this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhaseCompatibleRectifiers.Any<Rectifier>() && this.m_creationEntities.Any<VectorAnalysisParameterEntity>((Func<VectorAnalysisParameterEntity, bool>) (i => !i.PhaseCompatibleRectifiers.Contains<Rectifier>(this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhaseCompatibleRectifiers.First<Rectifier>()))))
+      if (null != this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhaseCompatibleRectifiers && this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhaseCompatibleRectifiers.Any<Rectifier>() && this.m_creationEntities.Any<VectorAnalysisParameterEntity>(i => !i.PhaseCompatibleRectifiers.Contains<Rectifier>(this.m_creationEntities.First<VectorAnalysisParameterEntity>().PhaseCompatibleRectifiers.First<Rectifier>())))
         throw new ArgumentException(ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Resources.AnalysisParameter.ArgumentException_SameRectifiers);
       this.m_vbAmplitude.UseCheckBoxes = false;
       this.m_vbPhase.UseCheckBoxes = false;
       VectorAnalysisParameterEntity analysisParameterEntity1 = this.m_creationEntities.First<VectorAnalysisParameterEntity>();
       this.m_vbAmplitude.Initialize(analysisParameterEntity1.PhysicalQuantity, analysisParameterEntity1.CompatibleRectifiers);
       this.m_vbAmplitude.PhysicalValue = new PhysicalValue(0.0f, analysisParameterEntity1.PhysicalQuantity.DefaultUnit, true);
-      this.m_vbPhase.Initialize(analysisParameterEntity1.PhasePhysicalQuantity, (IReadOnlyCollection<Rectifier>) new List<Rectifier>(1)
+      this.m_vbPhase.Initialize(analysisParameterEntity1.PhasePhysicalQuantity, new List<Rectifier>(1)
       {
         SystemRectifierProvider.Phase.PhaseCosLagAllPositive
       });
@@ -139,15 +139,15 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
     public override IEnumerable<IAnalysisParameterItem> GetCreatedItems()
     {
       List<IAnalysisParameterItem> analysisParameterItemList = new List<IAnalysisParameterItem>();
-      foreach (VectorAnalysisParameterEntity analysisParameterEntity in this.m_creationEntities.Where<VectorAnalysisParameterEntity>((Func<VectorAnalysisParameterEntity, bool>) (e => this.AcceptedParameters.Contains<AnalysisParameterDefinition>(((AnalysisParameterEntity) e).Definition))))
-        analysisParameterItemList.Add((IAnalysisParameterItem) new VectorAnalysisParameterItem(((IIdentifiableDefinedObject) ((AnalysisParameterEntity) analysisParameterEntity).ConfigurationNode).Id, ((AnalysisParameterEntity) analysisParameterEntity).Definition.Id, LantariaEnvironment.Instance.Now)
+      foreach (VectorAnalysisParameterEntity analysisParameterEntity in this.m_creationEntities.Where<VectorAnalysisParameterEntity>(e => this.AcceptedParameters.Contains<AnalysisParameterDefinition>(e.Definition)))
+        analysisParameterItemList.Add(new VectorAnalysisParameterItem(analysisParameterEntity.ConfigurationNode.Id, analysisParameterEntity.Definition.Id, LantariaEnvironment.Instance.Now)
         {
-          AmplitudeValue = this.m_vbAmplitude.PhysicalValue,
-          AmplitudeRectifier = this.m_vbAmplitude.Rectifier,
-          PhaseValue = this.m_vbPhase.PhysicalValue,
-          PhaseRectifier = this.m_vbPhase.Rectifier
+            AmplitudeValue = this.m_vbAmplitude.PhysicalValue,
+            AmplitudeRectifier = this.m_vbAmplitude.Rectifier,
+            PhaseValue = this.m_vbPhase.PhysicalValue,
+            PhaseRectifier = this.m_vbPhase.Rectifier
         });
-      return (IEnumerable<IAnalysisParameterItem>) analysisParameterItemList;
+      return analysisParameterItemList;
     }
 
     protected override void Dispose(bool disposing)
@@ -167,8 +167,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
       this.m_table.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
       this.m_table.ColumnCount = 1;
       this.m_table.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100f));
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_vbAmplitude, 0, 0);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_vbPhase, 0, 1);
+      this.m_table.Controls.Add(m_vbAmplitude, 0, 0);
+      this.m_table.Controls.Add(m_vbPhase, 0, 1);
       this.m_table.Location = new System.Drawing.Point(0, 0);
       this.m_table.Name = "m_table";
       this.m_table.RowCount = 3;
@@ -181,8 +181,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
       this.m_vbAmplitude.Dock = System.Windows.Forms.DockStyle.Fill;
       this.m_vbAmplitude.Location = new System.Drawing.Point(3, 3);
       this.m_vbAmplitude.Name = "m_vbAmplitude";
-      this.m_vbAmplitude.PhysicalValue = (PhysicalValue) null;
-      this.m_vbAmplitude.Rectifier = (Rectifier) null;
+      this.m_vbAmplitude.PhysicalValue = null;
+      this.m_vbAmplitude.Rectifier = null;
       this.m_vbAmplitude.RectifierEditable = true;
       this.m_vbAmplitude.RectifierReadOnly = false;
       this.m_vbAmplitude.Size = new System.Drawing.Size(341, 74);
@@ -193,8 +193,8 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
       this.m_vbPhase.Dock = System.Windows.Forms.DockStyle.Fill;
       this.m_vbPhase.Location = new System.Drawing.Point(3, 83);
       this.m_vbPhase.Name = "m_vbPhase";
-      this.m_vbPhase.PhysicalValue = (PhysicalValue) null;
-      this.m_vbPhase.Rectifier = (Rectifier) null;
+      this.m_vbPhase.PhysicalValue = null;
+      this.m_vbPhase.Rectifier = null;
       this.m_vbPhase.RectifierEditable = true;
       this.m_vbPhase.RectifierReadOnly = false;
       this.m_vbPhase.Size = new System.Drawing.Size(341, 74);
@@ -207,7 +207,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.AnalysisParameter.Editors
       this.AutoScroll = true;
       this.AutoSize = true;
       this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-      this.Controls.Add((System.Windows.Forms.Control) this.m_table);
+      this.Controls.Add(m_table);
       this.MinimumSize = new System.Drawing.Size(0, 163);
       this.Name = "VectorEditor";
       this.Size = new System.Drawing.Size(347, 163);
