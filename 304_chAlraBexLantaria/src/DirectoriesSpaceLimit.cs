@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria
             {
                 return availableFreeSpaceInMBytes <= FreeSpace;
             }
-            return PercentageFree > 0 && ((float) availableFreeSpaceInMBytes / (float) totalSizeInMBytes) * 100.0f <= PercentageFree;
+            return PercentageFree > 0 && (availableFreeSpaceInMBytes / (float) totalSizeInMBytes) * 100.0f <= PercentageFree;
         }
     }
 }

@@ -70,8 +70,8 @@ namespace ch.AlraBex.Lantaria {
             // the rest of its group is scaled against. A call with (scale, offset) maps a value as
             // value * scale + offset onto that unit. A null UnitsFamily leaves the unit in no
             // family.
-            _unitNoUnit = new Unit(new UnitDefinition("00002941-0000-0000-c000-000000000046", "578baf34-3fc8-ef68-4d8c-509b9dd1b0a6", _unitsGroupNone, (UnitsFamily)null).Id);
-            _unitNumberSign = new Unit(new UnitDefinition("00004181-0000-0000-8004-c03000020000", "2e1baea7-47c4-e630-068a-9fb1c7536239", _unitsGroupNone, 1.0, 0.0, (UnitsFamily)null).Id);
+            _unitNoUnit = new Unit(new UnitDefinition("00002941-0000-0000-c000-000000000046", "578baf34-3fc8-ef68-4d8c-509b9dd1b0a6", _unitsGroupNone, null).Id);
+            _unitNumberSign = new Unit(new UnitDefinition("00004181-0000-0000-8004-c03000020000", "2e1baea7-47c4-e630-068a-9fb1c7536239", _unitsGroupNone, 1.0, 0.0, null).Id);
             // Metric length units are expressed in meters. For example, 1 km = 1e3 m and 1 µm =
             // 1e-6 m.
             var metricFamily = new UnitsFamily(new("3f7b110f-c07c-42f8-8fc3-c6a6dd25e5ec"));
@@ -160,22 +160,22 @@ namespace ch.AlraBex.Lantaria {
 
             // Kelvin has no scale or offset. The other temperature units map onto it through value
             // * scale + offset.
-            _unitKelvin = new Unit(new UnitDefinition("0000e279-0000-0000-c000-000000000046", "00008e85-0000-0000-c000-000000000046", _unitsGroupTemperature, (UnitsFamily)null).Id);
+            _unitKelvin = new Unit(new UnitDefinition("0000e279-0000-0000-c000-000000000046", "00008e85-0000-0000-c000-000000000046", _unitsGroupTemperature, null).Id);
             // Celsius keeps a scale of 1 and shifts by 273.15. For example, 20 °C maps to 20 +
             // 273.15 = 293.15 K.
-            _unitCelsius = new Unit(new UnitDefinition("0000aaa7-0000-0000-c000-000000000046", "0000aaa8-0000-0000-c000-000000000046", _unitsGroupTemperature, 1.0, 273.15, (UnitsFamily)null).Id);
+            _unitCelsius = new Unit(new UnitDefinition("0000aaa7-0000-0000-c000-000000000046", "0000aaa8-0000-0000-c000-000000000046", _unitsGroupTemperature, 1.0, 273.15, null).Id);
             // The Fahrenheit scale is 5/9, and the offset is 273.15 - 32 * 5/9 = 255.3722…. So 32
             // °F maps to 32 * 0.5556 + 255.3722 = 273.15 K, and 212 °F maps to 373.15 K.
-            _unitFahrenheit = new Unit(new UnitDefinition("00005c6b-0000-0000-c000-000000000046", "0000acc3-0000-0000-c000-000000000046", _unitsGroupTemperature, 0.5555555555555556, 255.3722222222222, (UnitsFamily)null).Id);
+            _unitFahrenheit = new Unit(new UnitDefinition("00005c6b-0000-0000-c000-000000000046", "0000acc3-0000-0000-c000-000000000046", _unitsGroupTemperature, 0.5555555555555556, 255.3722222222222, null).Id);
             // Rankine shares Fahrenheit's 5/9 step but starts at absolute zero, so its offset is
             // 0. For example, 491.67 °R maps to 273.15 K.
-            _unitRankine = new Unit(new UnitDefinition("0000aafc-0000-0000-c000-000000000046", "0000ab22-0000-0000-c000-000000000046", _unitsGroupTemperature, 0.5555555555555556, 0.0, (UnitsFamily)null).Id);
+            _unitRankine = new Unit(new UnitDefinition("0000aafc-0000-0000-c000-000000000046", "0000ab22-0000-0000-c000-000000000046", _unitsGroupTemperature, 0.5555555555555556, 0.0, null).Id);
             // Angles are expressed in radians. One revolution is 2π ≈ 6.2832 rad, and one degree
             // is π/180 ≈ 0.0174533 rad.
-            _unitRadian = new Unit(new UnitDefinition("0000aad5-0000-0000-c000-000000000046", "400097e8-f126-a7e4-47aa-f573c3cd8135", _unitsGroupAngle, (UnitsFamily)null).Id);
-            _unitRevolution = new Unit(new UnitDefinition("000037c1-0000-0000-8004-a63a3c7283c1", "000033e9-0000-0000-8004-d8f5df5ec561", _unitsGroupAngle, 6.283185307179586, 0.0, (UnitsFamily)null).Id);
-            _unitDegree = new Unit(new UnitDefinition("0000ab0e-0000-0000-c000-000000000046", "0000ab21-0000-0000-c000-000000000046", _unitsGroupAngle, 0.017453292519943295, 0.0, (UnitsFamily)null).Id);
-            _unitPole = new Unit(new UnitDefinition("00003ebd-0000-0000-8004-3e20831649a7", "14cd3cbe-5929-7b05-6c00-400000050000", _unitsGroupPole, (UnitsFamily)null).Id);
+            _unitRadian = new Unit(new UnitDefinition("0000aad5-0000-0000-c000-000000000046", "400097e8-f126-a7e4-47aa-f573c3cd8135", _unitsGroupAngle, null).Id);
+            _unitRevolution = new Unit(new UnitDefinition("000037c1-0000-0000-8004-a63a3c7283c1", "000033e9-0000-0000-8004-d8f5df5ec561", _unitsGroupAngle, 6.283185307179586, 0.0, null).Id);
+            _unitDegree = new Unit(new UnitDefinition("0000ab0e-0000-0000-c000-000000000046", "0000ab21-0000-0000-c000-000000000046", _unitsGroupAngle, 0.017453292519943295, 0.0, null).Id);
+            _unitPole = new Unit(new UnitDefinition("00003ebd-0000-0000-8004-3e20831649a7", "14cd3cbe-5929-7b05-6c00-400000050000", _unitsGroupPole, null).Id);
             // Frequency is expressed in hertz. So 1 kHz = 1e3 Hz and 1 mHz = 1e-3 Hz.
             var frequencyFamily = new UnitsFamily(new("0000abfb-0000-0599-c000-000000000046"));
             _unitHertz = new Unit(new UnitDefinition("0000abd1-0000-0000-c000-000000000046", "0000abef-0000-0000-c000-000000000046", _unitsGroupFrequency, frequencyFamily).Id);
@@ -184,9 +184,9 @@ namespace ch.AlraBex.Lantaria {
             _unitGigahertz = new Unit(new UnitDefinition("00004ffa-0000-0000-8004-cb6c96065318", "00005039-0000-0000-8004-a1215b9ad6e3", _unitsGroupFrequency, 1e9, 0.0, frequencyFamily).Id);
             _unitMilliHertz = new Unit(new UnitDefinition("00005046-0000-0000-8004-883c55131f32", "00005033-0000-0000-8004-a5e86b3a4ffd", _unitsGroupFrequency, 1e-3, 0.0, frequencyFamily).Id);
             // Cycles per minute: 1 CPM = 1/60 Hz. For example, 3000 CPM maps to 50 Hz.
-            _unitCyclePerMinuteFrequency = new Unit(new UnitDefinition("00005042-0000-0000-8004-8e41d872fc59", "0000512b-0000-0000-8004-85f3d161b6e9", _unitsGroupFrequency, 1.0 / 60.0, 0.0, (UnitsFamily)null).Id);
-            _unitOrders = new Unit(new UnitDefinition("0000513d-0000-0000-8004-a1c89512d214", "00004975-0000-0000-8004-8ff41c305f99", _unitsGroupTrackedFrequency, (UnitsFamily)null).Id);
-            _unitOrdersDash = new Unit(new UnitDefinition("00004959-0000-0000-8004-ae1c66269d1f", "0000512a-0000-0000-8004-b1c2557b8e73", _unitsGroupTrackedFrequency, 1.0, 0.0, (UnitsFamily)null).Id);
+            _unitCyclePerMinuteFrequency = new Unit(new UnitDefinition("00005042-0000-0000-8004-8e41d872fc59", "0000512b-0000-0000-8004-85f3d161b6e9", _unitsGroupFrequency, 1.0 / 60.0, 0.0, null).Id);
+            _unitOrders = new Unit(new UnitDefinition("0000513d-0000-0000-8004-a1c89512d214", "00004975-0000-0000-8004-8ff41c305f99", _unitsGroupTrackedFrequency, null).Id);
+            _unitOrdersDash = new Unit(new UnitDefinition("00004959-0000-0000-8004-ae1c66269d1f", "0000512a-0000-0000-8004-b1c2557b8e73", _unitsGroupTrackedFrequency, 1.0, 0.0, null).Id);
             // Force is expressed in newtons.
             var newtonFamily = new UnitsFamily(new("00004326-0000-0000-8004-fd342f991b91"));
             _unitNewton = new Unit(new UnitDefinition("000051e4-0000-0000-8004-f2acc30df2b4", "000051d8-0000-0000-8004-a35cb24c444b", _unitsGroupForce, newtonFamily).Id);
@@ -196,9 +196,9 @@ namespace ch.AlraBex.Lantaria {
             var gravityForceFamily = new UnitsFamily(new("00004340-0000-0000-8004-f2178f1bbf80"));
             _unitKilogramForce = new Unit(new UnitDefinition("00003e66-0000-0000-8004-bf582cf69070", "00005136-0000-0000-8004-ce99ce31cf79", _unitsGroupForce, 9.80665, 0.0, gravityForceFamily).Id);
             _unitTonneForce = new Unit(new UnitDefinition("0000506e-0000-0000-8004-d0b5bb088aed", "00003aee-0000-0000-8004-b993a1ab8c7e", _unitsGroupForce, 9806.65, 0.0, gravityForceFamily).Id);
-            _unitPoundForce = new Unit(new UnitDefinition("000051a4-0000-0000-8004-a298f5509c48", "00002c9e-0000-0000-8004-eea306e5d2d8", _unitsGroupForce, 4.44822162, 0.0, (UnitsFamily)null).Id);
+            _unitPoundForce = new Unit(new UnitDefinition("000051a4-0000-0000-8004-a298f5509c48", "00002c9e-0000-0000-8004-eea306e5d2d8", _unitsGroupForce, 4.44822162, 0.0, null).Id);
             // 1 pdl = 1 lb·ft/s² = 0.45359237 * 0.3048 ≈ 0.138255 N.
-            _unitPoundal = new Unit(new UnitDefinition("00005156-0000-0000-8004-ae967fb1f0eb", "000050aa-0000-0000-8004-cbf0c30f19ec", _unitsGroupForce, 0.138254954376, 0.0, (UnitsFamily)null).Id);
+            _unitPoundal = new Unit(new UnitDefinition("00005156-0000-0000-8004-ae967fb1f0eb", "000050aa-0000-0000-8004-cbf0c30f19ec", _unitsGroupForce, 0.138254954376, 0.0, null).Id);
             // Energy is expressed in joules.
             var jouleFamily = new UnitsFamily(new("0000b293-0000-0599-c000-000000000046"));
             _unitJoule = new Unit(new UnitDefinition("00004ffb-0000-0000-8004-956e4b65b72d", "00005102-0000-0000-8004-8449bf909108", _unitsGroupEnergy, jouleFamily).Id);
@@ -227,7 +227,7 @@ namespace ch.AlraBex.Lantaria {
             _unitKiloVoltAmpereReactive = new Unit(new UnitDefinition("00004aba-0000-0000-8004-9d6387cb50aa", "00004a55-0000-0000-8004-8ea86a7b9eb0", _unitsGroupPower, 1e3, 0.0, voltAmpereReactiveFamily).Id);
             _unitMegaVoltAmpereReactive = new Unit(new UnitDefinition("00005184-0000-0000-8004-989c416f0354", "00005134-0000-0000-8004-ab0cb98106ea", _unitsGroupPower, 1e6, 0.0, voltAmpereReactiveFamily).Id);
             // 1 GJ/h = 1e9 J / 3600 s ≈ 277777.78 W.
-            _unitGigaJoulePerHour = new Unit(new UnitDefinition("00005147-0000-0000-8004-e8d95d490356", "00004e83-0000-0000-8004-ec78fb69c091", _unitsGroupPower, 277777.77777777775, 0.0, (UnitsFamily)null).Id);
+            _unitGigaJoulePerHour = new Unit(new UnitDefinition("00005147-0000-0000-8004-e8d95d490356", "00004e83-0000-0000-8004-ec78fb69c091", _unitsGroupPower, 277777.77777777775, 0.0, null).Id);
 
             var coulombFamily = new UnitsFamily(new("0000af36-0000-0599-c000-000000000046"));
             _unitCoulomb = new Unit(new UnitDefinition("00004e4a-0000-0000-8004-8f69e3a8a631", "00005088-0000-0000-8004-ac2aa4ebea7c", _unitsGroupElectricCharge, coulombFamily).Id);
@@ -249,7 +249,7 @@ namespace ch.AlraBex.Lantaria {
             _unitCentimeterPerSecondSquared = new Unit(new UnitDefinition("00004d41-0000-0000-8004-8aacf3cfd041", "00004d42-0000-0000-8004-ac87838adb9e", _unitsGroupAcceleration, 1e-2, 0.0, metricAccelerationFamily).Id);
             _unitMillimeterPerSecondSquared = new Unit(new UnitDefinition("00004d3d-0000-0000-8004-9148d93a9520", "00004d49-0000-0000-8004-b55dda30c822", _unitsGroupAcceleration, 1e-3, 0.0, metricAccelerationFamily).Id);
             // One g is standard gravity, 9.80665 m/s². For example, 2 g maps to 19.6133 m/s².
-            _unitFreeFall = new Unit(new UnitDefinition("00004d4c-0000-0000-8004-a2ecc1556ba8", "00004d0a-0000-0000-8004-9f01e923e1e0", _unitsGroupAcceleration, 9.80665, 0.0, (UnitsFamily)null).Id);
+            _unitFreeFall = new Unit(new UnitDefinition("00004d4c-0000-0000-8004-a2ecc1556ba8", "00004d0a-0000-0000-8004-9f01e923e1e0", _unitsGroupAcceleration, 9.80665, 0.0, null).Id);
             
             var imperialAccelerationFamily = new UnitsFamily(new("00004d27-0000-0599-c000-000000000046"));
             _unitFootPerSecondSquared = new Unit(new UnitDefinition("000049da-0000-0000-8004-81cd99110fcc", "000049d7-0000-0000-8004-864fa530cbc1", _unitsGroupAcceleration, 0.3047987, 0.0, imperialAccelerationFamily).Id);
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria {
             _unitEnvelopingMeterPerSecondSquared = new Unit(new UnitDefinition("00004874-0000-0000-8004-f0ad98478da3", "000043e1-0000-0000-8004-801b3883b7a8", _unitsGroupEnvelopingAcceleration, envelopingMetricAccelerationFamily).Id);
             _unitEnvelopingCentimeterPerSecondSquared = new Unit(new UnitDefinition("00004857-0000-0000-8004-aed6f2986d95", "0000483d-0000-0000-8004-af92f0a4675d", _unitsGroupEnvelopingAcceleration, 1e-2, 0.0, envelopingMetricAccelerationFamily).Id);
             _unitEnvelopingMillimeterPerSecondSquared = new Unit(new UnitDefinition("0000484a-0000-0000-8004-805def1474bc", "00004833-0000-0000-8004-ad1bb750cdd4", _unitsGroupEnvelopingAcceleration, 1e-3, 0.0, envelopingMetricAccelerationFamily).Id);
-            _unitEnvelopingFreeFall = new Unit(new UnitDefinition("00004831-0000-0000-8004-903d6736c26e", "00004ca7-0000-0000-8004-f4f139e81f4c", _unitsGroupEnvelopingAcceleration, 9.80665, 0.0, (UnitsFamily)null).Id);
+            _unitEnvelopingFreeFall = new Unit(new UnitDefinition("00004831-0000-0000-8004-903d6736c26e", "00004ca7-0000-0000-8004-f4f139e81f4c", _unitsGroupEnvelopingAcceleration, 9.80665, 0.0, null).Id);
 
             var envelopingImperialAccelerationFamily = new UnitsFamily(new("000048b8-0000-0599-c000-000000000046"));
             _unitEnvelopingFootPerSecondSquared = new Unit(new UnitDefinition("00004c8b-0000-0000-8004-e72ea997b26b", "00004c83-0000-0000-8004-c4e1824a2e2e", _unitsGroupEnvelopingAcceleration, 0.3047987, 0.0, envelopingImperialAccelerationFamily).Id);
@@ -270,7 +270,7 @@ namespace ch.AlraBex.Lantaria {
             _unitKilometerSquared = new Unit(new UnitDefinition("00004f07-0000-0000-8004-a1b87556a767", "00004f01-0000-0000-8004-ef3f07c55fae", _unitsGroupArea, 1e6, 0.0, areaFamily).Id);
             _unitCentimeterSquared = new Unit(new UnitDefinition("00004f2d-0000-0000-8004-f11ef97254bd", "00004e82-0000-0000-8004-9ed7992325f5", _unitsGroupArea, 1e-4, 0.0, areaFamily).Id);
             _unitMillimeterSquared = new Unit(new UnitDefinition("00004f02-0000-0000-8004-a182bdc033f5", "00004e93-0000-0000-8004-8e4d1c329cc2", _unitsGroupArea, 1e-6, 0.0, areaFamily).Id);
-            _unitInchSquared = new Unit(new UnitDefinition("00004e6e-0000-0000-8004-c0fa4c311b84", "00004e05-0000-0000-8004-8434a09daa1c", _unitsGroupArea, 6.4516e-4, 0.0, (UnitsFamily)null).Id);
+            _unitInchSquared = new Unit(new UnitDefinition("00004e6e-0000-0000-8004-c0fa4c311b84", "00004e05-0000-0000-8004-8434a09daa1c", _unitsGroupArea, 6.4516e-4, 0.0, null).Id);
             // Volume is expressed in m³. So 1 cm³ = 1e-6 m³, 1 L = 1e-3 m³, and 1 in³ = 0.0254³ =
             // 1.6387064e-5 m³.
             var metricVolumeFamily = new UnitsFamily(new("00004e9c-0000-0599-c000-000000000046"));
@@ -284,7 +284,7 @@ namespace ch.AlraBex.Lantaria {
             var imperialVolumeFamily = new UnitsFamily(new("00004e9c-0000-0599-c000-000000000046"));
             _unitCubicInch = new Unit(new UnitDefinition("00003dd7-0000-0000-8004-f618adbca56e", "00003540-0000-0000-8004-c79a9953029a", _unitsGroupVolume, 1.6387064e-5, 0.0, imperialVolumeFamily).Id);
             _unitCubicFoot = new Unit(new UnitDefinition("00003549-0000-0000-8004-ca93313b10ee", "0000351a-0000-0000-8004-84ba4fbc8201", _unitsGroupVolume, 0.0283168466, 0.0, imperialVolumeFamily).Id);
-            _unitNormalCubicMeter = new Unit(new UnitDefinition("0000355f-0000-0000-8004-de3a7523e88c", "00003538-0000-0000-8004-b534003ca562", _unitsGroupVolume, 1.0, 0.0, (UnitsFamily)null).Id);
+            _unitNormalCubicMeter = new Unit(new UnitDefinition("0000355f-0000-0000-8004-de3a7523e88c", "00003538-0000-0000-8004-b534003ca562", _unitsGroupVolume, 1.0, 0.0, null).Id);
             // Speed is expressed in m/s. So 1 mm/s = 1e-3 m/s and 1 in/s = 0.0254 m/s.
             var metricSpeedFamily = new UnitsFamily(new("00004cf9-0000-0599-c000-000000000046"));
             _unitMeterPerSecond = new Unit(new UnitDefinition("000040f3-0000-0000-8004-b2b14d007f0f", "000040e9-0000-0000-8004-a23c7f360b51", _unitsGroupSpeed, metricSpeedFamily).Id);
@@ -304,14 +304,14 @@ namespace ch.AlraBex.Lantaria {
             _unitPascal = new Unit(new UnitDefinition("000043ac-0000-0000-8004-9e473248f339", "000043bc-0000-0000-8004-9c23c42408a8", _unitsGroupPressure, pascalFamily).Id);
             _unitKiloPascal = new Unit(new UnitDefinition("000045d3-0000-0000-8004-9cd57915d60a", "000045be-0000-0000-8004-ee792c380f82", _unitsGroupPressure, 1e3, 0.0, pascalFamily).Id);
             _unitMegaPascal = new Unit(new UnitDefinition("00004493-0000-0000-8004-841711424600", "00004486-0000-0000-8004-8a2936b96cb9", _unitsGroupPressure, 1e6, 0.0, pascalFamily).Id);
-            _unitPsi = new Unit(new UnitDefinition("00004473-0000-0000-8004-909cf8b4241b", "000044c2-0000-0000-8004-830129797774", _unitsGroupPressure, 6.89475729318e3, 0.0, (UnitsFamily)null).Id);
+            _unitPsi = new Unit(new UnitDefinition("00004473-0000-0000-8004-909cf8b4241b", "000044c2-0000-0000-8004-830129797774", _unitsGroupPressure, 6.89475729318e3, 0.0, null).Id);
             var barFamily = new UnitsFamily(new("000044b7-0000-0599-c000-000000000046"));
             _unitBar = new Unit(new UnitDefinition("000044c7-0000-0000-8004-a61ed3208b43", "00004508-0000-0000-8004-80cb0e79b819", _unitsGroupPressure, 1e5, 0.0, barFamily).Id);
             _unitMillibar = new Unit(new UnitDefinition("00004500-0000-0000-8004-99cb0f16c913", "00004576-0000-0000-8004-9d0bc63e1dcb", _unitsGroupPressure, 1e2, 0.0, barFamily).Id);
             // The absolute and gauge variants carry the same scale and no offset. Conversion
             // therefore treats them as the plain unit, and this code applies no atmospheric shift.
-            _unitMillibarAbsolute = new Unit(new UnitDefinition("00004550-0000-0000-8004-abfa28041f69", "00004570-0000-0000-8004-999b0b6802d0", _unitsGroupPressure, 1e2, 0.0, (UnitsFamily)null).Id);
-            _unitMillibarGauge = new Unit(new UnitDefinition("0000457a-0000-0000-8004-9c19f3d73b8c", "00004488-0000-0000-8004-956f647429f6", _unitsGroupPressure, 1e2, 0.0, (UnitsFamily)null).Id);
+            _unitMillibarAbsolute = new Unit(new UnitDefinition("00004550-0000-0000-8004-abfa28041f69", "00004570-0000-0000-8004-999b0b6802d0", _unitsGroupPressure, 1e2, 0.0, null).Id);
+            _unitMillibarGauge = new Unit(new UnitDefinition("0000457a-0000-0000-8004-9c19f3d73b8c", "00004488-0000-0000-8004-956f647429f6", _unitsGroupPressure, 1e2, 0.0, null).Id);
             var mercuryFamily = new UnitsFamily(new("000044a4-0000-0599-c000-000000000046"));
             // 13.332200E1 is written as 133.322 Pa per mmHg. The cmHg line that follows is ten
             // times that: 1333.22 Pa.
@@ -321,77 +321,77 @@ namespace ch.AlraBex.Lantaria {
             // A millimeter of water is 1e-3 m * 1000 kg/m³ * 9.80665 m/s² = 9.80665 Pa.
             _unitMillimeterOfWater = new Unit(new UnitDefinition("00004447-0000-0000-8004-b5692b57fa58", "0000444e-0000-0000-8004-8df135e89859", _unitsGroupPressure, 9.80665, 0.0, waterFamily).Id);
             _unitCentimeterOfWater = new Unit(new UnitDefinition("00004499-0000-0000-8004-ead753621d45", "00004496-0000-0000-8004-a716ba1af176", _unitsGroupPressure, 9.80665e1, 0.0, waterFamily).Id);
-            _unitHectoPascal = new Unit(new UnitDefinition("0000448f-0000-0000-8004-bfda2236a60b", "00004476-0000-0000-8004-bf8ebab576b7", _unitsGroupPressure, 1e2, 0.0, (UnitsFamily)null).Id);
-            _unitBarAbsolute = new Unit(new UnitDefinition("00004462-0000-0000-8004-8679fb844fa3", "0000446b-0000-0000-8004-a410fc04912c", _unitsGroupPressure, 1e5, 0.0, (UnitsFamily)null).Id);
-            _unitBarGauge = new Unit(new UnitDefinition("0000446c-0000-0000-8004-bccb7b5d58fa", "00004445-0000-0000-8004-bb47bd0dc0db", _unitsGroupPressure, 1e5, 0.0, (UnitsFamily)null).Id);
-            _unitInchOfMercury = new Unit(new UnitDefinition("00004445-0000-0000-8004-bb47bd0dc0db", "000034f5-0000-0000-8004-ae228247f132", _unitsGroupPressure, 3386.388, 0.0, (UnitsFamily)null).Id);
-            _unitInchOfWater = new Unit(new UnitDefinition("00003399-0000-0000-8004-af48f4555503", "0000336b-0000-0000-8004-90a484470ec1", _unitsGroupPressure, 249.08891, 0.0, (UnitsFamily)null).Id);
+            _unitHectoPascal = new Unit(new UnitDefinition("0000448f-0000-0000-8004-bfda2236a60b", "00004476-0000-0000-8004-bf8ebab576b7", _unitsGroupPressure, 1e2, 0.0, null).Id);
+            _unitBarAbsolute = new Unit(new UnitDefinition("00004462-0000-0000-8004-8679fb844fa3", "0000446b-0000-0000-8004-a410fc04912c", _unitsGroupPressure, 1e5, 0.0, null).Id);
+            _unitBarGauge = new Unit(new UnitDefinition("0000446c-0000-0000-8004-bccb7b5d58fa", "00004445-0000-0000-8004-bb47bd0dc0db", _unitsGroupPressure, 1e5, 0.0, null).Id);
+            _unitInchOfMercury = new Unit(new UnitDefinition("00004445-0000-0000-8004-bb47bd0dc0db", "000034f5-0000-0000-8004-ae228247f132", _unitsGroupPressure, 3386.388, 0.0, null).Id);
+            _unitInchOfWater = new Unit(new UnitDefinition("00003399-0000-0000-8004-af48f4555503", "0000336b-0000-0000-8004-90a484470ec1", _unitsGroupPressure, 249.08891, 0.0, null).Id);
             var newtonPerAreaFamily = new UnitsFamily(new("0000337d-0000-0599-c000-000000000046"));
             _unitNewtonPerMeterSquared = new Unit(new UnitDefinition("00003351-0000-0000-8004-859025165565", "00003321-0000-0000-8004-a50aaef4e64f", _unitsGroupPressure, 1.0, 0.0, newtonPerAreaFamily).Id);
             // 1 N/mm² = 1 N / 1e-6 m² = 1e6 Pa.
             _unitNewtonPerMillimeterSquared = new Unit(new UnitDefinition("0000331f-0000-0000-8004-b34983e73de2", "0000330b-0000-0000-8004-8c97c089801b", _unitsGroupPressure, 1e6, 0.0, newtonPerAreaFamily).Id);
             // 1 Torr = 101325 / 760 ≈ 133.322368 Pa.
-            _unitTorr = new Unit(new UnitDefinition("0000328e-0000-0000-8004-c9b78952522a", "000032d1-0000-0599-c000-000000000046", _unitsGroupPressure, 1.3332236842100e2, 0.0, (UnitsFamily)null).Id);
+            _unitTorr = new Unit(new UnitDefinition("0000328e-0000-0000-8004-c9b78952522a", "000032d1-0000-0599-c000-000000000046", _unitsGroupPressure, 1.3332236842100e2, 0.0, null).Id);
 
             var envelopingPascalFamily = new UnitsFamily(new("00003279-0000-0599-c000-000000000046"));
             _unitEnvelopingPascal = new Unit(new UnitDefinition("00003279-0000-0599-c000-000000000046", "00004510-0000-0000-8004-8bde51908855", _unitsGroupEnvelopingPressure, envelopingPascalFamily).Id);
             _unitEnvelopingKiloPascal = new Unit(new UnitDefinition("0000450f-0000-0000-8004-ab560d171e0c", "000044d4-0000-0000-8004-93faec77456f", _unitsGroupEnvelopingPressure, 1e3, 0.0, envelopingPascalFamily).Id);
             _unitEnvelopingMegaPascal = new Unit(new UnitDefinition("000044af-0000-0000-8004-8ff11f5b39e4", "0000448f-0000-0000-8004-bfda2236a60b", _unitsGroupEnvelopingPressure, 1e6, 0.0, envelopingPascalFamily).Id);
-            _unitEnvelopingPsi = new Unit(new UnitDefinition("000044f4-0000-0000-8004-ac9cbacc3362", "000044f3-0000-0000-8004-8d22da4dc8ab", _unitsGroupEnvelopingPressure, 6.89475729318e3, 0.0, (UnitsFamily)null).Id);
+            _unitEnvelopingPsi = new Unit(new UnitDefinition("000044f4-0000-0000-8004-ac9cbacc3362", "000044f3-0000-0000-8004-8d22da4dc8ab", _unitsGroupEnvelopingPressure, 6.89475729318e3, 0.0, null).Id);
             var envelopingBarFamily = new UnitsFamily(new("000044e9-0000-0599-c000-000000000046"));
             _unitEnvelopingBar = new Unit(new UnitDefinition("000044e2-0000-0000-8004-aed7583fc244", "00004374-0000-0000-8004-a12f9c3ea64e", _unitsGroupEnvelopingPressure, 1e5, 0.0, envelopingBarFamily).Id);
             _unitEnvelopingMillibar = new Unit(new UnitDefinition("00004327-0000-0000-8004-8b3c4f6985ca", "0000430e-0000-0000-8004-a51534cb6aa0", _unitsGroupEnvelopingPressure, 1e2, 0.0, envelopingBarFamily).Id);
-            _unitEnvelopingMillibarAbsolute = new Unit(new UnitDefinition("00004318-0000-0000-8004-80b54d5f1fcf", "000042fb-0000-0000-8004-8b34c45d52e8", _unitsGroupEnvelopingPressure, 1e2, 0.0, (UnitsFamily)null).Id);
-            _unitEnvelopingMillibarGauge = new Unit(new UnitDefinition("000042e8-0000-0000-8004-958c50ef8528", "000042d5-0000-0000-8004-81a488ff04d3", _unitsGroupEnvelopingPressure, 1e2, 0.0, (UnitsFamily)null).Id);
+            _unitEnvelopingMillibarAbsolute = new Unit(new UnitDefinition("00004318-0000-0000-8004-80b54d5f1fcf", "000042fb-0000-0000-8004-8b34c45d52e8", _unitsGroupEnvelopingPressure, 1e2, 0.0, null).Id);
+            _unitEnvelopingMillibarGauge = new Unit(new UnitDefinition("000042e8-0000-0000-8004-958c50ef8528", "000042d5-0000-0000-8004-81a488ff04d3", _unitsGroupEnvelopingPressure, 1e2, 0.0, null).Id);
             var envelopingMercuryFamily = new UnitsFamily(new("000042a4-0000-0599-c000-000000000046"));
             _unitEnvelopingMillimeterOfMercury = new Unit(new UnitDefinition("000042e1-0000-0000-8004-84ab6ef91a63", "000042c5-0000-0000-8004-91b99e72b1b1", _unitsGroupEnvelopingPressure, 133.322, 0.0, envelopingMercuryFamily).Id);
             _unitEnvelopingCentimeterOfMercury = new Unit(new UnitDefinition("000042c6-0000-0000-8004-8da0c5f19455", "000042b3-0000-0000-8004-a295d95ddc71", _unitsGroupEnvelopingPressure, 1333.22, 0.0, envelopingMercuryFamily).Id);
             var envelopingWaterFamily = new UnitsFamily(new("000042a2-0000-0599-c000-000000000046"));
             _unitEnvelopingMillimeterOfWater = new Unit(new UnitDefinition("0000429a-0000-0000-8004-8cf6d4b69370", "00004291-0000-0000-8004-8e397d1280c1", _unitsGroupEnvelopingPressure, 9.80665, 0.0, envelopingWaterFamily).Id);
             _unitEnvelopingCentimeterOfWater = new Unit(new UnitDefinition("00004293-0000-0000-8004-810894330591", "0000428c-0000-0000-8004-9d7b86e83e0d", _unitsGroupEnvelopingPressure, 9.80665e1, 0.0, envelopingWaterFamily).Id);
-            _unitEnvelopingHectoPascal = new Unit(new UnitDefinition("0000428e-0000-0000-8004-9de9f5283487", "0000427f-0000-0000-8004-81d8aada5301", _unitsGroupEnvelopingPressure, 1e2, 0.0, (UnitsFamily)null).Id);
-            _unitEnvelopingBarAbsolute = new Unit(new UnitDefinition("00004282-0000-0000-8004-b1f1dc3f5431", "00004283-0000-0000-8004-b8eedc3a79d2", _unitsGroupEnvelopingPressure, 1e5, 0.0, (UnitsFamily)null).Id);
-            _unitEnvelopingBarGauge = new Unit(new UnitDefinition("00004233-0000-0000-8004-b78ab0c0316a", "00004205-0000-0000-8004-b7c4ff3bd72a", _unitsGroupEnvelopingPressure, 1e5, 0.0, (UnitsFamily)null).Id);
-            _unitEnvelopingInchOfMercury = new Unit(new UnitDefinition("00004269-0000-0000-8004-8c073d17a3f1", "00004250-0000-0000-8004-9e3630e44f53", _unitsGroupEnvelopingPressure, 3386.388, 0.0, (UnitsFamily)null).Id);
-            _unitEnvelopingInchOfWater = new Unit(new UnitDefinition("000041bb-0000-0000-8004-8cca694b3a65", "00004199-0000-0000-8004-83f9a2f4fa63", _unitsGroupEnvelopingPressure, 249.08891, 0.0, (UnitsFamily)null).Id);
+            _unitEnvelopingHectoPascal = new Unit(new UnitDefinition("0000428e-0000-0000-8004-9de9f5283487", "0000427f-0000-0000-8004-81d8aada5301", _unitsGroupEnvelopingPressure, 1e2, 0.0, null).Id);
+            _unitEnvelopingBarAbsolute = new Unit(new UnitDefinition("00004282-0000-0000-8004-b1f1dc3f5431", "00004283-0000-0000-8004-b8eedc3a79d2", _unitsGroupEnvelopingPressure, 1e5, 0.0, null).Id);
+            _unitEnvelopingBarGauge = new Unit(new UnitDefinition("00004233-0000-0000-8004-b78ab0c0316a", "00004205-0000-0000-8004-b7c4ff3bd72a", _unitsGroupEnvelopingPressure, 1e5, 0.0, null).Id);
+            _unitEnvelopingInchOfMercury = new Unit(new UnitDefinition("00004269-0000-0000-8004-8c073d17a3f1", "00004250-0000-0000-8004-9e3630e44f53", _unitsGroupEnvelopingPressure, 3386.388, 0.0, null).Id);
+            _unitEnvelopingInchOfWater = new Unit(new UnitDefinition("000041bb-0000-0000-8004-8cca694b3a65", "00004199-0000-0000-8004-83f9a2f4fa63", _unitsGroupEnvelopingPressure, 249.08891, 0.0, null).Id);
             var envelopingNewtonPerAreaFamily = new UnitsFamily(new("00004173-0000-0599-c000-000000000046"));
             _unitEnvelopingNewtonPerMeterSquared = new Unit(new UnitDefinition("000041ba-0000-0000-8004-8579814e92dd", "00003f91-0000-0000-8004-bd87c58b1f36", _unitsGroupEnvelopingPressure, 1.0, 0.0, envelopingNewtonPerAreaFamily).Id);
             _unitEnvelopingNewtonPerMillimeterSquared = new Unit(new UnitDefinition("00003f8f-0000-0000-8004-8b95fd7172ad", "00003f72-0000-0000-8004-93af343f33e8", _unitsGroupEnvelopingPressure, 1e6, 0.0, envelopingNewtonPerAreaFamily).Id);
-            _unitEnvelopingTorr = new Unit(new UnitDefinition("00003f6b-0000-0000-8004-9e439398de3d", "00003f3d-0000-0000-8004-9ed64ca24516", _unitsGroupEnvelopingPressure, 1.3332236842100e2, 0.0, (UnitsFamily)null).Id);
+            _unitEnvelopingTorr = new Unit(new UnitDefinition("00003f6b-0000-0000-8004-9e439398de3d", "00003f3d-0000-0000-8004-9ed64ca24516", _unitsGroupEnvelopingPressure, 1.3332236842100e2, 0.0, null).Id);
             // Angular velocity is expressed in revolutions per second. So 1 rpm = 1/60 rev/s, 1
             // rad/s = 1/(2π) ≈ 0.159155 rev/s, and 1 °/s = 1/360 rev/s.
             var rotationalFrequencyFamily = new UnitsFamily(new("000042d8-0000-0599-c000-000000000046"));
             _unitRotationalHertz = new Unit(new UnitDefinition("00003f36-0000-0000-8004-8ead2f329911", "0000481b-0000-0000-8004-f02d328eb4a1", _unitsGroupAngularVelocity, rotationalFrequencyFamily).Id);
             _unitRotationalKiloHertz = new Unit(new UnitDefinition("000048c7-0000-0000-8004-857edf5695be", "000048a2-0000-0000-8004-a566601e8ee8", _unitsGroupAngularVelocity, 1e3, 0.0, rotationalFrequencyFamily).Id);
-            _unitRevolutionPerSecond = new Unit(new UnitDefinition("0000483f-0000-0000-8004-cdfd266868d5", "0000480a-0000-0000-8004-9620d7f0e9b4", _unitsGroupAngularVelocity, 1.0, 0.0, (UnitsFamily)null).Id);
-            _unitCyclePerSecond = new Unit(new UnitDefinition("00004a97-0000-0000-8004-d69881cbe1d6", "00004a24-0000-0000-8004-b6faed1caf48", _unitsGroupAngularVelocity, 1.0, 0.0, (UnitsFamily)null).Id);
+            _unitRevolutionPerSecond = new Unit(new UnitDefinition("0000483f-0000-0000-8004-cdfd266868d5", "0000480a-0000-0000-8004-9620d7f0e9b4", _unitsGroupAngularVelocity, 1.0, 0.0, null).Id);
+            _unitCyclePerSecond = new Unit(new UnitDefinition("00004a97-0000-0000-8004-d69881cbe1d6", "00004a24-0000-0000-8004-b6faed1caf48", _unitsGroupAngularVelocity, 1.0, 0.0, null).Id);
             // For example, 3000 rpm maps to 3000 / 60 = 50 rev/s.
-            _unitRevolutionPerMinute = new Unit(new UnitDefinition("0000430b-0000-0000-8004-8d7ac7432af0", "000042ec-0000-0000-8004-854114d097ef", _unitsGroupAngularVelocity, 0.016666666666666666, 0.0, (UnitsFamily)null).Id);
-            _unitCyclePerMinute = new Unit(new UnitDefinition("0000474a-0000-0000-8004-86e1239d8776", "0000473b-0000-0000-8004-a009db090cd0", _unitsGroupAngularVelocity, 0.016666666666666666, 0.0, (UnitsFamily)null).Id);
-            _unitRadianPerSecond = new Unit(new UnitDefinition("000047f8-0000-0000-8004-ac44c28fedd2", "000048e5-0000-0000-8004-93d552b61bb9", _unitsGroupAngularVelocity, 0.15915494309189535, 0.0, (UnitsFamily)null).Id);
-            _unitDegreePerSecond = new Unit(new UnitDefinition("00004723-0000-0000-8004-844c60798e57", "00004728-0000-0000-8004-8216b967c6fd", _unitsGroupAngularVelocity, 0.002777777777777778, 0.0, (UnitsFamily)null).Id);
+            _unitRevolutionPerMinute = new Unit(new UnitDefinition("0000430b-0000-0000-8004-8d7ac7432af0", "000042ec-0000-0000-8004-854114d097ef", _unitsGroupAngularVelocity, 0.016666666666666666, 0.0, null).Id);
+            _unitCyclePerMinute = new Unit(new UnitDefinition("0000474a-0000-0000-8004-86e1239d8776", "0000473b-0000-0000-8004-a009db090cd0", _unitsGroupAngularVelocity, 0.016666666666666666, 0.0, null).Id);
+            _unitRadianPerSecond = new Unit(new UnitDefinition("000047f8-0000-0000-8004-ac44c28fedd2", "000048e5-0000-0000-8004-93d552b61bb9", _unitsGroupAngularVelocity, 0.15915494309189535, 0.0, null).Id);
+            _unitDegreePerSecond = new Unit(new UnitDefinition("00004723-0000-0000-8004-844c60798e57", "00004728-0000-0000-8004-8216b967c6fd", _unitsGroupAngularVelocity, 0.002777777777777778, 0.0, null).Id);
             // Angular acceleration is expressed in rad/s², and 1 °/s² = π/180 rad/s².
-            _unitRadianPerSecondSquared = new Unit(new UnitDefinition("000048fa-0000-0000-8004-a48b2f511dc6", "0000487f-0000-0000-8004-94d335341636", _unitsGroupAngularAcceleration, (UnitsFamily)null).Id);
-            _unitDegreePerSecondSquared = new Unit(new UnitDefinition("00004773-0000-0000-8004-c81a8bfcd685", "00004c9a-0000-0000-8004-abbe23a5d707", _unitsGroupAngularAcceleration, 0.017453292519943295, 0.0, (UnitsFamily)null).Id);
+            _unitRadianPerSecondSquared = new Unit(new UnitDefinition("000048fa-0000-0000-8004-a48b2f511dc6", "0000487f-0000-0000-8004-94d335341636", _unitsGroupAngularAcceleration, null).Id);
+            _unitDegreePerSecondSquared = new Unit(new UnitDefinition("00004773-0000-0000-8004-c81a8bfcd685", "00004c9a-0000-0000-8004-abbe23a5d707", _unitsGroupAngularAcceleration, 0.017453292519943295, 0.0, null).Id);
             var torqueFamily = new UnitsFamily(new("000042d8-0000-0599-c000-000000000046"));
             // Torque is expressed in N·m. So 1 kN·m = 1e3 N·m, and 1 lbf·ft ≈ 1.355818 N·m.
             _unitNewtonMeter = new Unit(new UnitDefinition("00004f3c-0000-0000-8004-b3650e917419", "00004f32-0000-0000-8004-a93ddf6de18b", _unitsGroupTorque, torqueFamily).Id);
             _unitKiloNewtonMeter = new Unit(new UnitDefinition("00004f36-0000-0000-8004-99a501da0c23", "00004eaf-0000-0000-8004-804f40a8c31b", _unitsGroupTorque, 1e3, 0.0, torqueFamily).Id);
-            _unitPoundFoot = new Unit(new UnitDefinition("00004ec1-0000-0000-8004-b58e481ec42a", "00004ea3-0000-0000-8004-9b4c7939d33f", _unitsGroupTorque, 1.355818, 0.0, (UnitsFamily)null).Id);
+            _unitPoundFoot = new Unit(new UnitDefinition("00004ec1-0000-0000-8004-b58e481ec42a", "00004ea3-0000-0000-8004-9b4c7939d33f", _unitsGroupTorque, 1.355818, 0.0, null).Id);
             var faradFamily = new UnitsFamily(new("000042d8-0000-0599-c000-000000000046"));
             _unitFarad = new Unit(new UnitDefinition("00005716-0000-0000-8004-8e187b10ec09", "000056f4-0000-0000-8004-986aa98c56c7", _unitsGroupCapacitance, faradFamily).Id);
             // 1 pF = 1e-12 F.
             _unitPicoFarad = new Unit(new UnitDefinition("000056f6-0000-0000-8004-844e80d47efc", "000056f7-0000-0000-8004-8c5f77300a6a", _unitsGroupCapacitance, 1e-12, 0.0, faradFamily).Id);
-            _unitRatioNone = new Unit(new UnitDefinition("000056f5-0000-0000-8004-a4a3fd74bbd2", "00005718-0000-0000-8004-8836402bc318", _unitsGroupRatio, (UnitsFamily)null).Id);
+            _unitRatioNone = new Unit(new UnitDefinition("000056f5-0000-0000-8004-a4a3fd74bbd2", "00005718-0000-0000-8004-8836402bc318", _unitsGroupRatio, null).Id);
             // The ratio group is expressed as a plain fraction. So 1 % = 0.01, and 1 ppb = 1e-9.
-            _unitPercent = new Unit(new UnitDefinition("00005718-0000-0000-8004-8836402bc318", "0000561f-0000-0000-8004-8319e9e9afc1", _unitsGroupRatio, 1e-2, 0.0, (UnitsFamily)null).Id);
-            _unitPartsPerBillion = new Unit(new UnitDefinition("000055f0-0000-0000-8004-82d4d2556f0c", "0000563a-0000-0000-8004-84b07652b22a", _unitsGroupRatio, 1e-9, 0.0, (UnitsFamily)null).Id);
-            _unitPercentagePerMinute = new Unit(new UnitDefinition("00005609-0000-0000-8004-9053409f6984", "0000565d-0000-0000-8004-b39f08616f98", _unitsGroupGradientRatio, (UnitsFamily)null).Id);
-            _unitDecibelPerOctave = new Unit(new UnitDefinition("00005622-0000-0000-8004-8483f9564f8b", "0000564d-0000-0000-8004-8790dc686adf", _unitsGroupFilterSlope, (UnitsFamily)null).Id);
+            _unitPercent = new Unit(new UnitDefinition("00005718-0000-0000-8004-8836402bc318", "0000561f-0000-0000-8004-8319e9e9afc1", _unitsGroupRatio, 1e-2, 0.0, null).Id);
+            _unitPartsPerBillion = new Unit(new UnitDefinition("000055f0-0000-0000-8004-82d4d2556f0c", "0000563a-0000-0000-8004-84b07652b22a", _unitsGroupRatio, 1e-9, 0.0, null).Id);
+            _unitPercentagePerMinute = new Unit(new UnitDefinition("00005609-0000-0000-8004-9053409f6984", "0000565d-0000-0000-8004-b39f08616f98", _unitsGroupGradientRatio, null).Id);
+            _unitDecibelPerOctave = new Unit(new UnitDefinition("00005622-0000-0000-8004-8483f9564f8b", "0000564d-0000-0000-8004-8790dc686adf", _unitsGroupFilterSlope, null).Id);
             // A decade spans log2(10) ≈ 3.32 octaves. A slope in dB/decade therefore equals about
             // 0.30 of that number in dB/octave, because log10(2) ≈ 0.301.
-            _unitDecibelPerDecade = new Unit(new UnitDefinition("00005679-0000-0000-8004-a6134cfec16b", "0000563c-0000-0000-8004-a921190436b3", _unitsGroupFilterSlope, 0.3, 0.0, (UnitsFamily)null).Id);
-            _unitCubicMeterPerSecond = new Unit(new UnitDefinition("0000562d-0000-0000-8004-a05254e25159", "0000564c-0000-0000-8004-bee9394d178e", _unitsGroupVolumetricFlowRate, (UnitsFamily)null).Id);
+            _unitDecibelPerDecade = new Unit(new UnitDefinition("00005679-0000-0000-8004-a6134cfec16b", "0000563c-0000-0000-8004-a921190436b3", _unitsGroupFilterSlope, 0.3, 0.0, null).Id);
+            _unitCubicMeterPerSecond = new Unit(new UnitDefinition("0000562d-0000-0000-8004-a05254e25159", "0000564c-0000-0000-8004-bee9394d178e", _unitsGroupVolumetricFlowRate, null).Id);
             var standardFlowFamily = new UnitsFamily(new("000057ac-0000-0599-c000-000000000046"));
             // 1 m³/h = 1 / 3600 m³/s ≈ 2.7778e-4 m³/s.
             _unitStandardCubicMeterPerHour = new Unit(new UnitDefinition("000056a8-0000-0000-8004-8d1abd8c3105", "0000561e-0000-0000-8004-9b5c4896b92d", _unitsGroupVolumetricFlowRate, 0.0002777777777777778, 0.0, standardFlowFamily).Id);
@@ -401,14 +401,14 @@ namespace ch.AlraBex.Lantaria {
             _unitKiloNormalCubicMeterPerHour = new Unit(new UnitDefinition("0000564c-0000-0000-8004-bee9394d178e", "000055f3-0000-0000-8004-8193a96bd01f", _unitsGroupVolumetricFlowRate, 0.2777777777777778, 0.0, normalFlowFamily).Id);
             // 1 ft³/s = 0.3048³ ≈ 0.0283168 m³/s. This is computed with Math.Pow instead of being
             // written as a literal.
-            _unitCubicFeetPerSecond = new Unit(new UnitDefinition("00005661-0000-0000-8004-c917734f17c5", "00005624-0000-0000-8004-bb40a216018c", _unitsGroupVolumetricFlowRate, System.Math.Pow(0.3048, 3.0), 0.0, (UnitsFamily)null).Id);
+            _unitCubicFeetPerSecond = new Unit(new UnitDefinition("00005661-0000-0000-8004-c917734f17c5", "00005624-0000-0000-8004-bb40a216018c", _unitsGroupVolumetricFlowRate, System.Math.Pow(0.3048, 3.0), 0.0, null).Id);
             // 1 Nm³/day = 1 / 86400 ≈ 1.1574e-5 m³/s.
-            _unitNormalCubicMeterPerDay = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "000055a8-0000-0000-8004-9d4a967b90da", _unitsGroupVolumetricFlowRate, 1.1574074074074073e-5, 0.0, (UnitsFamily)null).Id);
+            _unitNormalCubicMeterPerDay = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "000055a8-0000-0000-8004-9d4a967b90da", _unitsGroupVolumetricFlowRate, 1.1574074074074073e-5, 0.0, null).Id);
             // One US gallon is 3.785411784e-3 m³, and one UK gallon is 4.54609e-3 m³.
-            _unitGallonUsPerSecond = new Unit(new UnitDefinition("00005636-0000-0000-8004-8c59f875427c", "00005611-0000-0000-8004-bfe90c5a9f61", _unitsGroupVolumetricFlowRate, 3.785411784e-3, 0.0, (UnitsFamily)null).Id);
-            _unitGallonUKPerSecond = new Unit(new UnitDefinition("00005656-0000-0000-8004-baac06cff8bf", "000055df-0000-0000-8004-99baab5f9bf6", _unitsGroupVolumetricFlowRate, 4.54609e-3, 0.0, (UnitsFamily)null).Id);
-            _unitLiterPerSecond = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "000056b8-0000-0000-8004-ba26ce9f45ce", _unitsGroupVolumetricFlowRate, 1e-3, 0.0, (UnitsFamily)null).Id);
-            _unitLiterPerMinute = new Unit(new UnitDefinition("000056ae-0000-0000-8004-8c179c2cf257", "000056c9-0000-0000-8004-aafdcc0387c4", _unitsGroupVolumetricFlowRate, 1.6666666666666667e-5, 0.0, (UnitsFamily)null).Id);
+            _unitGallonUsPerSecond = new Unit(new UnitDefinition("00005636-0000-0000-8004-8c59f875427c", "00005611-0000-0000-8004-bfe90c5a9f61", _unitsGroupVolumetricFlowRate, 3.785411784e-3, 0.0, null).Id);
+            _unitGallonUKPerSecond = new Unit(new UnitDefinition("00005656-0000-0000-8004-baac06cff8bf", "000055df-0000-0000-8004-99baab5f9bf6", _unitsGroupVolumetricFlowRate, 4.54609e-3, 0.0, null).Id);
+            _unitLiterPerSecond = new Unit(new UnitDefinition("000055dd-0000-0000-8004-a170abca324b", "000056b8-0000-0000-8004-ba26ce9f45ce", _unitsGroupVolumetricFlowRate, 1e-3, 0.0, null).Id);
+            _unitLiterPerMinute = new Unit(new UnitDefinition("000056ae-0000-0000-8004-8c179c2cf257", "000056c9-0000-0000-8004-aafdcc0387c4", _unitsGroupVolumetricFlowRate, 1.6666666666666667e-5, 0.0, null).Id);
             var volumeFlowFamily = new UnitsFamily(new("000056ae-0000-0599-c000-000000000046"));
             _unitLiterPerHour = new Unit(new UnitDefinition("00005647-0000-0000-8004-9270ef540c58", "0000562d-0000-0000-8004-a05254e25159", _unitsGroupVolumetricFlowRate, 2.7777777777777776e-7, 0.0, volumeFlowFamily).Id);
             _unitCubicMeterPerHour = new Unit(new UnitDefinition("00005634-0000-0000-8004-b02197161067", "00005615-0000-0000-8004-8668a7066d8b", _unitsGroupVolumetricFlowRate, 0.0002777777777777778, 0.0, volumeFlowFamily).Id);
@@ -416,23 +416,23 @@ namespace ch.AlraBex.Lantaria {
             // Mass flow is expressed in kg/s, and 1 g/s = 1e-3 kg/s.
             _unitKilogramPerSecond = new Unit(new UnitDefinition("0000564b-0000-0000-8004-aa62fd4ed85e", "000055e9-0000-0000-8004-a009505277e2", _unitsGroupMassFlowRate, massFlowFamily).Id);
             _unitGramPerSecond = new Unit(new UnitDefinition("000055d5-0000-0000-8004-bd1b34221405", "00005624-0000-0000-8004-bb40a216018c", _unitsGroupMassFlowRate, 1e-3, 0.0, massFlowFamily).Id);
-            _unitKiloPoundPerHour = new Unit(new UnitDefinition("000056a2-0000-0000-8004-ab6c472a6bfd", "00005646-0000-0000-8004-a859783fb0de", _unitsGroupMassFlowRate, 0.1259978818, 0.0, (UnitsFamily)null).Id);
-            _unitMetricTonPerHour = new Unit(new UnitDefinition("0000552c-0000-0000-8004-bc0dea824096", "000056dc-0000-0000-8004-8b9aba115b3e", _unitsGroupMassFlowRate, 0.2777777910232544, 0.0, (UnitsFamily)null).Id);
+            _unitKiloPoundPerHour = new Unit(new UnitDefinition("000056a2-0000-0000-8004-ab6c472a6bfd", "00005646-0000-0000-8004-a859783fb0de", _unitsGroupMassFlowRate, 0.1259978818, 0.0, null).Id);
+            _unitMetricTonPerHour = new Unit(new UnitDefinition("0000552c-0000-0000-8004-bc0dea824096", "000056dc-0000-0000-8004-8b9aba115b3e", _unitsGroupMassFlowRate, 0.2777777910232544, 0.0, null).Id);
             // 1 kg/h = 1 / 3600 ≈ 0.000277778 kg/s.
-            _unitKilogramPerHour = new Unit(new UnitDefinition("00005602-0000-0000-8004-970fe9226290", "000056d1-0000-0000-8004-a87ca11bc90e", _unitsGroupMassFlowRate, 0.000277778, 0.0, (UnitsFamily)null).Id);
-            _unitUSTonPerHour = new Unit(new UnitDefinition("00005662-0000-0000-8004-80f86f1f97c4", "000056ca-0000-0000-8004-8fdb61e924bc", _unitsGroupMassFlowRate, 2.51995761e-1, 0.0, (UnitsFamily)null).Id);
-            _unitUKTonPerHour = new Unit(new UnitDefinition("0000561f-0000-0000-8004-8319e9e9afc1", "00005619-0000-0000-8004-8727c145878f", _unitsGroupMassFlowRate, 2.77777778e-1, 0.0, (UnitsFamily)null).Id);
+            _unitKilogramPerHour = new Unit(new UnitDefinition("00005602-0000-0000-8004-970fe9226290", "000056d1-0000-0000-8004-a87ca11bc90e", _unitsGroupMassFlowRate, 0.000277778, 0.0, null).Id);
+            _unitUSTonPerHour = new Unit(new UnitDefinition("00005662-0000-0000-8004-80f86f1f97c4", "000056ca-0000-0000-8004-8fdb61e924bc", _unitsGroupMassFlowRate, 2.51995761e-1, 0.0, null).Id);
+            _unitUKTonPerHour = new Unit(new UnitDefinition("0000561f-0000-0000-8004-8319e9e9afc1", "00005619-0000-0000-8004-8727c145878f", _unitsGroupMassFlowRate, 2.77777778e-1, 0.0, null).Id);
             // 1 g per 10,000 h = 1e-3 kg / 3.6e7 s ≈ 2.7778e-11 kg/s. The kilogram variant is 1000
             // times that, ≈ 2.7778e-8 kg/s.
             var massFlowPer10KHoursFamily = new UnitsFamily(new("000055ba-0000-0599-c000-000000000046"));
             _unitGramPer10KHours = new Unit(new UnitDefinition("00005636-0000-0000-8004-8c59f875427c", "00005611-0000-0000-8004-bfe90c5a9f61",
                 _unitsGroupMassFlowRate, 2.7777777777777777e-11, 0.0, massFlowPer10KHoursFamily).Id);
             _unitKilogramPer10KHours = new Unit(new UnitDefinition("00005627-0000-0000-8004-ad37e216de53", "00005616-0000-0000-8004-838bc31ec21c", _unitsGroupMassFlowRate, 2.7777777777777777e-8, 0.0, massFlowPer10KHoursFamily).Id);
-            _unitDecibel = new Unit(new UnitDefinition("00005572-0000-0000-8004-84ad565357ee", "00005634-0000-0000-8004-b02197161067", _unitsGroupAttenuation, (UnitsFamily)null).Id);
-            _unitTesla = new Unit(new UnitDefinition("000057fb-0000-0000-8004-983b48d35426", "000054e6-0000-0000-8004-97edc574c35e", _unitsGroupMagneticFlux, (UnitsFamily)null).Id);
+            _unitDecibel = new Unit(new UnitDefinition("00005572-0000-0000-8004-84ad565357ee", "00005634-0000-0000-8004-b02197161067", _unitsGroupAttenuation, null).Id);
+            _unitTesla = new Unit(new UnitDefinition("000057fb-0000-0000-8004-983b48d35426", "000054e6-0000-0000-8004-97edc574c35e", _unitsGroupMagneticFlux, null).Id);
             // 1 G = 1e-4 T.
-            _unitGauss = new Unit(new UnitDefinition("000055df-0000-0000-8004-99baab5f9bf6", "000057ec-0000-0000-8004-84adf01c16af", _unitsGroupMagneticFlux, 1e-4, 0.0, (UnitsFamily)null).Id);
-            _unitTeslaPerSecond = new Unit(new UnitDefinition("000057c7-0000-0000-8004-82211b8013f0", "000055fb-0000-0000-8004-862ef8283a8f", _unitsGroupMagneticFluxVariation, (UnitsFamily)null).Id);
+            _unitGauss = new Unit(new UnitDefinition("000055df-0000-0000-8004-99baab5f9bf6", "000057ec-0000-0000-8004-84adf01c16af", _unitsGroupMagneticFlux, 1e-4, 0.0, null).Id);
+            _unitTeslaPerSecond = new Unit(new UnitDefinition("000057c7-0000-0000-8004-82211b8013f0", "000055fb-0000-0000-8004-862ef8283a8f", _unitsGroupMagneticFluxVariation, null).Id);
             var conductivityFamily = new UnitsFamily(new("0000562b-0000-0599-c000-000000000046"));
             _unitMicroSiemenPerMeter = new Unit(new UnitDefinition("00005774-0000-0000-8004-85c6b8beec9d", "00005770-0000-0000-8004-9f0ba597bead", _unitsGroupConductivity, conductivityFamily).Id);
             // 1 µS/cm = 100 µS/m, because 1 m = 100 cm.
@@ -447,16 +447,16 @@ namespace ch.AlraBex.Lantaria {
             var standardDensityFamily = new UnitsFamily(new("000056d3-0000-0599-c000-000000000046"));
             _unitMilligramPerStandardCubicMeter = new Unit(new UnitDefinition("000056c9-0000-0000-8004-be43c4f76428", "000056c2-0000-0000-8004-981118030015", _unitsGroupDensity, 1.0e-6, 0.0, standardDensityFamily).Id);
             _unitKilogramPerStandardCubicMeter = new Unit(new UnitDefinition("000056b0-0000-0000-8004-8a338b041f8f", "000050bd-0000-0000-8004-b9b01f056ae5", _unitsGroupDensity, 1.0, 0.0, standardDensityFamily).Id);
-            _unitKilogramPerCubicCentimeter = new Unit(new UnitDefinition("000050bf-0000-0000-8004-93bcea6691d4", "00005042-0000-0000-8004-8e41d872fc59", _unitsGroupDensity, 1e3, 0.0, (UnitsFamily)null).Id);
-            _unitGramPerLiter = new Unit(new UnitDefinition("0000504b-0000-0000-8004-b3ce1d3342aa", "00005040-0000-0000-8004-9cde83e82a86", _unitsGroupDensity, 1.0, 0.0, (UnitsFamily)null).Id);
+            _unitKilogramPerCubicCentimeter = new Unit(new UnitDefinition("000050bf-0000-0000-8004-93bcea6691d4", "00005042-0000-0000-8004-8e41d872fc59", _unitsGroupDensity, 1e3, 0.0, null).Id);
+            _unitGramPerLiter = new Unit(new UnitDefinition("0000504b-0000-0000-8004-b3ce1d3342aa", "00005040-0000-0000-8004-9cde83e82a86", _unitsGroupDensity, 1.0, 0.0, null).Id);
             // Heat rate is expressed in kJ/kWh. Each per-MWh unit carries 1000 times the scale of
             // its per-kWh counterpart.
-            _unitKiloJoulePerKilowattHour = new Unit(new UnitDefinition("000056de-0000-0000-8004-9616d9fcc267", "000056c8-0000-0000-8004-981ffc835cb8", _unitsGroupHeatRate, (UnitsFamily)null).Id);
-            _unitKiloJoulePerMegawattHour = new Unit(new UnitDefinition("000056f4-0000-0000-8004-8ce5a2ed9c07", "000056eb-0000-0000-8004-9a5c3a6a8143", _unitsGroupHeatRate, 1e3, 0.0, (UnitsFamily)null).Id);
-            _unitKiloCaloriePerKilowattHour = new Unit(new UnitDefinition("000052a3-0000-0000-8004-8a131770b062", "00005286-0000-0000-8004-8fcab9c69b76", _unitsGroupHeatRate, .239005736, 0.0, (UnitsFamily)null).Id);
-            _unitKiloCaloriePerMegawattHour = new Unit(new UnitDefinition("0000526c-0000-0000-8004-b3509d82f2cd", "0000523d-0000-0000-8004-bcb643d79b30", _unitsGroupHeatRate, 239.00573599999998, 0.0, (UnitsFamily)null).Id);
-            _unitBritishThermalUnitPerKilowattHour = new Unit(new UnitDefinition("000052c8-0000-0000-8004-9e61b9ddc378", "000052a3-0000-0000-8004-8a131770b062", _unitsGroupHeatRate, 0.00094781712, 0.0, (UnitsFamily)null).Id);
-            _unitBritishThermalUnitPerMegawattHour = new Unit(new UnitDefinition("000054b8-0000-0000-8004-8c658f502000", "00005535-0000-0000-8004-ad93426c810d", _unitsGroupHeatRate, 0.94781712, 0.0, (UnitsFamily)null).Id);
+            _unitKiloJoulePerKilowattHour = new Unit(new UnitDefinition("000056de-0000-0000-8004-9616d9fcc267", "000056c8-0000-0000-8004-981ffc835cb8", _unitsGroupHeatRate, null).Id);
+            _unitKiloJoulePerMegawattHour = new Unit(new UnitDefinition("000056f4-0000-0000-8004-8ce5a2ed9c07", "000056eb-0000-0000-8004-9a5c3a6a8143", _unitsGroupHeatRate, 1e3, 0.0, null).Id);
+            _unitKiloCaloriePerKilowattHour = new Unit(new UnitDefinition("000052a3-0000-0000-8004-8a131770b062", "00005286-0000-0000-8004-8fcab9c69b76", _unitsGroupHeatRate, .239005736, 0.0, null).Id);
+            _unitKiloCaloriePerMegawattHour = new Unit(new UnitDefinition("0000526c-0000-0000-8004-b3509d82f2cd", "0000523d-0000-0000-8004-bcb643d79b30", _unitsGroupHeatRate, 239.00573599999998, 0.0, null).Id);
+            _unitBritishThermalUnitPerKilowattHour = new Unit(new UnitDefinition("000052c8-0000-0000-8004-9e61b9ddc378", "000052a3-0000-0000-8004-8a131770b062", _unitsGroupHeatRate, 0.00094781712, 0.0, null).Id);
+            _unitBritishThermalUnitPerMegawattHour = new Unit(new UnitDefinition("000054b8-0000-0000-8004-8c658f502000", "00005535-0000-0000-8004-ad93426c810d", _unitsGroupHeatRate, 0.94781712, 0.0, null).Id);
             var heatValueByVolumeFamily = new UnitsFamily(new("000056d3-0000-0599-c000-000000000046"));
             _unitKiloJoulePerCubicMeter = new Unit(new UnitDefinition("000054f9-0000-0000-8004-9779a788044d", "000054b2-0000-0000-8004-a7acef3384db", _unitsGroupHeatValueByVolume, heatValueByVolumeFamily).Id);
             _unitMegaJoulePerCubicMeter = new Unit(new UnitDefinition("000054cd-0000-0000-8004-8dde444bab80", "0000550b-0000-0000-8004-b9f47cb2725b", _unitsGroupHeatValueByVolume, 1e3, 0.0, heatValueByVolumeFamily).Id);
@@ -468,31 +468,31 @@ namespace ch.AlraBex.Lantaria {
             _unitMegaJoulePerStandardCubicMeter = new Unit(new UnitDefinition("000056c4-0000-0000-8004-b9d15a24319f", "00005639-0000-0000-8004-8771e7f2d10f", _unitsGroupHeatValueByVolume, 1e3, 0.0, standardHeatValueFamily).Id);
             // 1 kcal = 4.184 kJ. The same factor in joules, 4184, scales kcal/kg against J/kg
             // further down.
-            _unitKiloCaloriesPerNormalCubicMeter = new Unit(new UnitDefinition("00005632-0000-0000-8004-90b6aed84e73", "000058fa-0000-0000-8004-8d3e496c71e5", _unitsGroupHeatValueByVolume, 4.184, 0.0, (UnitsFamily)null).Id);
+            _unitKiloCaloriesPerNormalCubicMeter = new Unit(new UnitDefinition("00005632-0000-0000-8004-90b6aed84e73", "000058fa-0000-0000-8004-8d3e496c71e5", _unitsGroupHeatValueByVolume, 4.184, 0.0, null).Id);
             var heatValueByMassFamily = new UnitsFamily(new("000058f6-0000-0599-c000-000000000046"));
             // Heat value by mass is expressed in J/kg. So 1 kJ/kg = 1e3 J/kg, and 1 MJ/kg = 1e6
             // J/kg.
             _unitJoulePerKilogram = new Unit(new UnitDefinition("000058e0-0000-0000-8004-aea10c03fb42", "000058ea-0000-0000-8004-9c75494779ad", _unitsGroupHeatValueByMass, heatValueByMassFamily).Id);
             _unitKiloJoulePerKilogram = new Unit(new UnitDefinition("000058f8-0000-0000-8004-b821a6894f0c", "000058f7-0000-0000-8004-b108cca06439", _unitsGroupHeatValueByMass, 1e3, 0.0, heatValueByMassFamily).Id);
             _unitMegaJoulePerKilogram = new Unit(new UnitDefinition("000058e0-0000-0000-8004-af4f415a96ac", "000058f0-0000-0000-8004-819e06467cf5", _unitsGroupHeatValueByMass, 1e6, 0.0, heatValueByMassFamily).Id);
-            _unitKiloCarloriePerKilogram = new Unit(new UnitDefinition("000058e5-0000-0000-8004-ac0fd021e255", "000058fa-0000-0000-8004-8d3e496c71e5", _unitsGroupHeatValueByMass, 4.1840e3, 0.0, (UnitsFamily)null).Id);
-            _unitJoulePerKilogramKelvin = new Unit(new UnitDefinition("000058fd-0000-0000-8004-aa808b261144", "000058d9-0000-0000-8004-923fb3696453", _unitsGroupHeatCapacity, (UnitsFamily)null).Id);
-            _unitStandardCubicMeterPerKilowattHour = new Unit(new UnitDefinition("000058d0-0000-0000-8004-936a5585df79", "000058bb-0000-0000-8004-b276cf48a26a", _unitsGroupFuelConsumption, (UnitsFamily)null).Id);
-            _unitMegawattPerMinute = new Unit(new UnitDefinition("000058ab-0000-0000-8004-8734a8cfaf20", "000058bf-0000-0000-8004-acfc27eadfb6", _unitsGroupLoadGradient, (UnitsFamily)null).Id);
+            _unitKiloCarloriePerKilogram = new Unit(new UnitDefinition("000058e5-0000-0000-8004-ac0fd021e255", "000058fa-0000-0000-8004-8d3e496c71e5", _unitsGroupHeatValueByMass, 4.1840e3, 0.0, null).Id);
+            _unitJoulePerKilogramKelvin = new Unit(new UnitDefinition("000058fd-0000-0000-8004-aa808b261144", "000058d9-0000-0000-8004-923fb3696453", _unitsGroupHeatCapacity, null).Id);
+            _unitStandardCubicMeterPerKilowattHour = new Unit(new UnitDefinition("000058d0-0000-0000-8004-936a5585df79", "000058bb-0000-0000-8004-b276cf48a26a", _unitsGroupFuelConsumption, null).Id);
+            _unitMegawattPerMinute = new Unit(new UnitDefinition("000058ab-0000-0000-8004-8734a8cfaf20", "000058bf-0000-0000-8004-acfc27eadfb6", _unitsGroupLoadGradient, null).Id);
             // Molar mass is expressed in kg/mol. So 1 g/mol = 1e-3 kg/mol, and 1 kg/kmol has the
             // same value as 1 g/mol with a scale of 1.
             var molarMassFamily = new UnitsFamily(new("000054d5-0000-0599-c000-000000000046"));
             _unitKilogramPerMole = new Unit(new UnitDefinition("000054d3-0000-0000-8004-85a3cb73b8a2", "000054e4-0000-0000-8004-882da4c62af0", _unitsGroupMolarMass, molarMassFamily).Id);
             _unitGramPerMole = new Unit(new UnitDefinition("000054cc-0000-0000-8004-8a6c4232fb06", "000054a7-0000-0000-8004-9363378e8256", _unitsGroupMolarMass, 1e-3, 0.0, molarMassFamily).Id);
-            _unitKilogramPerKiloMole = new Unit(new UnitDefinition("000054ae-0000-0000-8004-8149ecea671c", "000054d9-0000-0000-8004-81891798acf9", _unitsGroupMolarMass, 1.0, 0.0, (UnitsFamily)null).Id);
-            _unitMolePercent = new Unit(new UnitDefinition("00005489-0000-0000-8004-904e6961df48", "000054a1-0000-0000-8004-9fba41DCc9c3", _unitsGroupMoleFraction, (UnitsFamily)null).Id);
-            _unitMolePerMole = new Unit(new UnitDefinition("000054a7-0000-0000-8004-9363378e8256", "0000548e-0000-0000-8004-85ffeed6c500", _unitsGroupMoleFraction, 0.01, 0.0, (UnitsFamily)null).Id);
-            _unitCosinePhi = new Unit(new UnitDefinition("000054b3-0000-0000-8004-80fed44b45b1", "00005489-0000-0000-8004-904e6961df48", _unitsGroupPowerFactor, (UnitsFamily)null).Id);
-            _unitVolumePercentage = new Unit(new UnitDefinition("00005435-0000-0000-8004-ae0bc0f0c1d7", "00005495-0000-0000-8004-8963af4ec4e8", _unitsGroupVolumeConcentration, (UnitsFamily)null).Id);
-            _unitCubicMeterPerCubicMeter = new Unit(new UnitDefinition("00005409-0000-0000-8004-9efe33adea60", "00005419-0000-0000-8004-97c2ef69afd6", _unitsGroupVolumeConcentration, 1e-2, 0.0, (UnitsFamily)null).Id);
-            _unitPartsPerMillion = new Unit(new UnitDefinition("00005495-0000-0000-8004-8963af4ec4e8", "000054a1-0000-0000-8004-9fba41dcc9c3", _unitsGroupVolumeConcentration, 1e4, 0.0, (UnitsFamily)null).Id);
-            _unitVolumePerVolumePercentage = new Unit(new UnitDefinition("000053e5-0000-0000-8004-b80ed25dd713", "000053eb-0000-0000-8004-b26189b32f7f", _unitsGroupVolumeConcentration, 1.0, 0.0, (UnitsFamily)null).Id);
-            _unitPH = new Unit(new UnitDefinition("000053e9-0000-0000-8004-8cad16be5644", "0000540c-0000-0000-8004-9bdd7d12e2b9", _unitsGroupAcidity, (UnitsFamily)null).Id);
+            _unitKilogramPerKiloMole = new Unit(new UnitDefinition("000054ae-0000-0000-8004-8149ecea671c", "000054d9-0000-0000-8004-81891798acf9", _unitsGroupMolarMass, 1.0, 0.0, null).Id);
+            _unitMolePercent = new Unit(new UnitDefinition("00005489-0000-0000-8004-904e6961df48", "000054a1-0000-0000-8004-9fba41DCc9c3", _unitsGroupMoleFraction, null).Id);
+            _unitMolePerMole = new Unit(new UnitDefinition("000054a7-0000-0000-8004-9363378e8256", "0000548e-0000-0000-8004-85ffeed6c500", _unitsGroupMoleFraction, 0.01, 0.0, null).Id);
+            _unitCosinePhi = new Unit(new UnitDefinition("000054b3-0000-0000-8004-80fed44b45b1", "00005489-0000-0000-8004-904e6961df48", _unitsGroupPowerFactor, null).Id);
+            _unitVolumePercentage = new Unit(new UnitDefinition("00005435-0000-0000-8004-ae0bc0f0c1d7", "00005495-0000-0000-8004-8963af4ec4e8", _unitsGroupVolumeConcentration, null).Id);
+            _unitCubicMeterPerCubicMeter = new Unit(new UnitDefinition("00005409-0000-0000-8004-9efe33adea60", "00005419-0000-0000-8004-97c2ef69afd6", _unitsGroupVolumeConcentration, 1e-2, 0.0, null).Id);
+            _unitPartsPerMillion = new Unit(new UnitDefinition("00005495-0000-0000-8004-8963af4ec4e8", "000054a1-0000-0000-8004-9fba41dcc9c3", _unitsGroupVolumeConcentration, 1e4, 0.0, null).Id);
+            _unitVolumePerVolumePercentage = new Unit(new UnitDefinition("000053e5-0000-0000-8004-b80ed25dd713", "000053eb-0000-0000-8004-b26189b32f7f", _unitsGroupVolumeConcentration, 1.0, 0.0, null).Id);
+            _unitPH = new Unit(new UnitDefinition("000053e9-0000-0000-8004-8cad16be5644", "0000540c-0000-0000-8004-9bdd7d12e2b9", _unitsGroupAcidity, null).Id);
             var strainFamily = new UnitsFamily(new("00004bcc-0000-0599-c000-000000000046"));
             _unitStrain = new Unit(new UnitDefinition("000053ab-0000-0000-8004-9bca89ec1381", "0000d250-0000-0000-c000-000000000046", _unitsGroupStrain, strainFamily).Id);
             _unitMicrostrain = new Unit(new UnitDefinition("en_US000053c4-0000-0000-8004-baeabe345d85", "000053b6-0000-0000-8004-bb3c7e405dc9", _unitsGroupStrain, 1e-6, 0.0, strainFamily).Id);

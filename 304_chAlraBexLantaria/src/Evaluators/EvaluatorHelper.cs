@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Evaluators
 
             try
             {
-                result = (bool)context.CompileGeneric<bool>(formula).Evaluate();
+                result = context.CompileGeneric<bool>(formula).Evaluate();
             }
             catch (Exception e)
             {

@@ -415,13 +415,13 @@ public class LantariaEvaluationInfo
 			case LicenseMode.Demo:
 				// The day number counts the first-use day as day 1. First use 3 days (72+ hours)
 				// ago shows day 4 of 30. The 30 is passed as a fixed trial length.
-				return string.Format(ch.AlraBex.Lantaria.Localization.Common.License.EvaluationDemoMsg, (object)(DateTime.UtcNow.Subtract(FirstUseDate).Days + 1), (object)30);
+				return string.Format(ch.AlraBex.Lantaria.Localization.Common.License.EvaluationDemoMsg, DateTime.UtcNow.Subtract(FirstUseDate).Days + 1, 30);
 			case LicenseMode.OutOfDate:
 				return ch.AlraBex.Lantaria.Localization.Common.License.EvaluationOutOfDateMsg;
 			case LicenseMode.Invalid:
 				return ch.AlraBex.Lantaria.Localization.Common.License.EvaluationInvalid;
 			case LicenseMode.Expired:
-				return string.Format(ch.AlraBex.Lantaria.Localization.Common.License.LicenseExpiredMsg, (object)_licenseExpirationDate.ToString(EncryptedStrings.Get(59544)));
+				return string.Format(ch.AlraBex.Lantaria.Localization.Common.License.LicenseExpiredMsg, _licenseExpirationDate.ToString(EncryptedStrings.Get(59544)));
 			default:
 				return ch.AlraBex.Lantaria.Localization.Common.License.EvaluationLicensedMsg;
 			}

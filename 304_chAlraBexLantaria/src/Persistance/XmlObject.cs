@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Persistance
             get;
         }
 
-        public XmlObject(bool generateNewNodeIdentifier, string nodeType, IXmlItem[] xmlItems, string name = null) : this((string)null, nodeType, xmlItems, name)
+        public XmlObject(bool generateNewNodeIdentifier, string nodeType, IXmlItem[] xmlItems, string name = null) : this(null, nodeType, xmlItems, name)
         {
             GenerateNewNodeIdentifier = generateNewNodeIdentifier;
         }

@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.SignalProcessing
                 }
                 // The sum is always divided by windowSize, so the first windowSize-1 outputs are
                 // scaled down; with window 4 and constant 2 the first output is 1, not 2.
-                result[i] = (float)Math.Sqrt(rms / (double)windowSize);
+                result[i] = (float)Math.Sqrt(rms / windowSize);
             }
 
             return result;

@@ -15,7 +15,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
         }
 
         public PersistedElementDefinition(string type, IEnumerable<IPropertyDefinition<T>> propertyDefinitions, IPersistedElementDefinition persistedElementDefinition)
-            : this(type, (IEnumerable<IPropertyDefinition>)propertyDefinitions, persistedElementDefinition, null)
+            : this(type, propertyDefinitions, persistedElementDefinition, null)
         {
         }
 

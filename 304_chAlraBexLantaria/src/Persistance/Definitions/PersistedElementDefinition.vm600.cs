@@ -8,7 +8,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Definitions
     public partial class PersistedElementDefinition<T>
     {
         public PersistedElementDefinition(Guid guid, IPropertyDefinition<T>[] propertyDefinitions, IPersistedElementDefinition baseElements)
-            : this(guid.ToString(), (IEnumerable<IPropertyDefinition>)propertyDefinitions, baseElements, (IEnumerable<string>)null)
+            : this(guid.ToString(), propertyDefinitions, baseElements, null)
         {
         }
 

@@ -60,7 +60,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 			// type check.
 			var serializer = GetSerializer<T>();
 			XAttribute attributeType = serializedElement.Attribute(Localizer.UNIVERSAL("Type"));
-			var castedSerializer = (XmlValueSerializer<T>)serializer;
+			var castedSerializer = serializer;
 			// The type is accepted if it equals the persisted type or names the inner type of a
 			// Nullable persisted type. For example "System.Int32" matches int?'s type string,
 			// which begins "System.Nullable`1[[System.Int32,".
@@ -73,7 +73,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 				throw new InvalidOperationException(message);
 			}
 
-			return (serializer as XmlValueSerializer<T>).Parse(attributeValue.Value);
+			return serializer.Parse(attributeValue.Value);
 		}
 
 		/// <summary>

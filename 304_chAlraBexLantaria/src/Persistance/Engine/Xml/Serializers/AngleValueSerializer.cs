@@ -24,7 +24,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml.Serializers
         {
             // The cast makes this a reference check on the base type, so a user-defined equality
             // operator is not used.
-            if ((PhysicalValue)value == null)
+            if (value == null)
             {
                 throw new ArgumentNullException("value");
             }
