@@ -37,13 +37,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       try
       {
         DeviceConfigurationSource configurationSource = new DeviceConfigurationSource(this.m_mainForm);
-        source = (ConfigurationSource) configurationSource;
+        source = configurationSource;
         return configurationSource.TryOpen(out configuration);
       }
       catch
       {
-        source = (ConfigurationSource) null;
-        configuration = (IConfigurationRootNode) null;
+        source = null;
+        configuration = null;
         return OpenResult.Error;
       }
     }

@@ -19,8 +19,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         configurationFileName = this.m_userInterface.GetFileNameToOpen();
         if (configurationFileName == null)
         {
-          source = (ConfigurationSource) null;
-          configuration = (IConfigurationRootNode) null;
+          source = null;
+          configuration = null;
           return OpenResult.Cancelled;
         }
       }
@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       catch (InvalidVersionException ex) when (ex.CompatibilityResult == CompatibilityResult.TooRecent)
       {
         this.m_userInterface.HasToCloseTooRecentFile();
-        configuration = (IConfigurationRootNode) null;
+        configuration = null;
         result = OpenResult.Cancelled;
       }
       catch (InvalidVersionException)
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       {
         result = this.TryHandleInvalidFile(fileSource, this.m_userInterface.HasToBackupCorruptedFile, out configuration);
       }
-      source = configuration == null ? (ConfigurationSource) null : (ConfigurationSource) fileSource;
+      source = configuration == null ? null : (ConfigurationSource) fileSource;
       return result;
     }
   }

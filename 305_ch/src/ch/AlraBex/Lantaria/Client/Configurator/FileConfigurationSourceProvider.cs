@@ -27,7 +27,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       out IConfigurationRootNode configuration,
       ConfigurationStatus configurationStatus)
     {
-      return this.TryOpenSourceAndConfiguration(out source, out configuration, configurationStatus, (string) null);
+      return this.TryOpenSourceAndConfiguration(out source, out configuration, configurationStatus, null);
     }
 
     public SaveResult TryOpenSavingSourceAndSave(
@@ -39,10 +39,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       string contentFile = this.m_userInterface.GetFileNameToSave(configuration);
       if (contentFile == null)
       {
-        source = (ConfigurationSource) null;
+        source = null;
         return SaveResult.Cancelled;
       }
-      source = (ConfigurationSource) new FileConfigurationSource(contentFile);
+      source = new FileConfigurationSource(contentFile);
       // Ids are renewed from the new file source's id provider before saving, so the file already
       // holds the new ids.
       if (renewIds)
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
           string destFileName = this.m_userInterface.GetBackUpFileName(fileSource.FileName);
           if (destFileName == null)
           {
-            configuration = (IConfigurationRootNode) null;
+            configuration = null;
             return OpenResult.Cancelled;
           }
           // The true argument overwrites an existing file at the backup path.
@@ -78,7 +78,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         case YesNoCancel.No:
           break;
         case YesNoCancel.Cancel:
-          configuration = (IConfigurationRootNode) null;
+          configuration = null;
           return OpenResult.Cancelled;
         default:
           throw new NotSupportedException();

@@ -28,7 +28,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       out IConfigurationRootNode configuration,
       ConfigurationStatus configurationStatus)
     {
-      return this.TryOpenSourceAndConfiguration(out source, out configuration, configurationStatus, (string) null);
+      return this.TryOpenSourceAndConfiguration(out source, out configuration, configurationStatus, null);
     }
 
     public OpenResult TryOpenSourceAndConfiguration(
@@ -47,8 +47,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         hdaFileName = this.m_userInterface.GetFileNameToOpen();
         if (hdaFileName == null)
         {
-          source = (ConfigurationSource) null;
-          configuration = (IConfigurationRootNode) null;
+          source = null;
+          configuration = null;
           return OpenResult.Cancelled;
         }
       }
@@ -65,12 +65,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       }
       catch (InvalidConfigurationException)
       {
-        configuration = (IConfigurationRootNode) null;
+        configuration = null;
         result = OpenResult.Error;
       }
       catch (InvalidVersionException)
       {
-        configuration = (IConfigurationRootNode) null;
+        configuration = null;
         result = OpenResult.Error;
       }
       catch (Exception ex)
@@ -79,11 +79,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         // UnknownError.
         if (ExceptionHelper.IsUnwrappable(ex))
           throw;
-        configuration = (IConfigurationRootNode) null;
+        configuration = null;
         result = OpenResult.Error;
       }
       // The source is only handed out when a configuration was actually read.
-      source = configuration == null ? (HdaFileConfigurationSource) null : hdaSource;
+      source = configuration == null ? null : hdaSource;
       return result;
     }
 

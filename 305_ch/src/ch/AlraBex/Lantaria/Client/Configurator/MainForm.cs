@@ -1824,7 +1824,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          {
             null => false,
             IConfiguratorTreeNode configuratorNode => configuratorNode.CanCopy,
-            LantariaConfiguratorTreeNode node => ((LantariaTreeNode)node).CanCopyToClipboard,
+            LantariaConfiguratorTreeNode node => node.CanCopyToClipboard,
             IClipboardEditable clipboardEditable => clipboardEditable.CanCopyToClipboard,
             _ => false
          };
@@ -1861,7 +1861,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
          {
             null => false,
             IConfiguratorTreeNode node => node.CanDelete,
-            LantariaConfiguratorTreeNode treeNode => ((LantariaTreeNode)treeNode).CanDelete,
+            LantariaConfiguratorTreeNode treeNode => treeNode.CanDelete,
             LantariaTreeView view => IsDeleteEnabled(view.SelectedNode as LantariaConfiguratorTreeNode),
             _ => false
          };

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
         Program.LoadAssemblies();
         // With no arguments the main form starts empty; otherwise only the first argument is
         // passed on and any further ones are ignored.
-        Application.Run(args.Length == 0 ? (Form) new MainForm() : (Form) new MainForm(args[0]));
+        Application.Run(args.Length == 0 ? new MainForm() : new MainForm(args[0]));
       }
       catch (Exception ex)
       {
@@ -67,8 +67,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       LantariaSingletonSettingsBase<LantariaApplicationAppearanceSettingsOld>.Instance.ApplySettings();
       LantariaSingletonSettingsBase<LantariaPhysicalQuantityPreferencesSettings>.Instance.ApplySettings();
       LantariaSingletonSettingsBase<LantariaAccessRightsSettings>.Instance.ApplySettings();
-      LantariaGuiSettingsManager.Register((ILantariaSettingsPaneFactory) SingletonPaneFactory<LantariaTechnicalLogSettingsPaneFactory>.Instance);
-      LantariaGuiSettingsManager.Register((ILantariaSettingsPaneFactory) SingletonPaneFactory<LantariaAccessRightsSettingsPaneFactory>.Instance);
+      LantariaGuiSettingsManager.Register(SingletonPaneFactory<LantariaTechnicalLogSettingsPaneFactory>.Instance);
+      LantariaGuiSettingsManager.Register(SingletonPaneFactory<LantariaAccessRightsSettingsPaneFactory>.Instance);
     }
 
     public static void LoadAssemblies()

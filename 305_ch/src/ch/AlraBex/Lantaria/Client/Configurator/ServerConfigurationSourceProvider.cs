@@ -32,15 +32,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       Lantaria.Client.DataInterfaces.Server.ServerDataInterface serverToOpen = this.m_userInterface.GetServerToOpen();
       if (serverToOpen == null)
       {
-        source = (ConfigurationSource) null;
-        configuration = (IConfigurationRootNode) null;
+        source = null;
+        configuration = null;
         return OpenResult.Cancelled;
       }
       ServerConfigurationSource configurationSource = new ServerConfigurationSource(serverToOpen);
       // A null configuration from the server is reported as UnknownError, and the source is then
       // null as well.
       configuration = configurationSource.Open(configurationStatus);
-      source = configuration != null ? (ConfigurationSource) configurationSource : (ConfigurationSource) null;
+      source = configuration != null ? configurationSource : (ConfigurationSource) null;
       return configuration == null ? OpenResult.Error : OpenResult.Succeeded;
     }
 
@@ -58,7 +58,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       // The server is asked for again on every call. If the user cancels, the result is null, not
       // an empty array.
       Lantaria.Client.DataInterfaces.Server.ServerDataInterface serverToOpen = this.m_userInterface.GetServerToOpen();
-      return serverToOpen == null ? (ConfigurationInformation[]) null : new ServerConfigurationSource(serverToOpen).GetConfigurationsHistory().ToArray();
+      return serverToOpen == null ? null : new ServerConfigurationSource(serverToOpen).GetConfigurationsHistory().ToArray();
     }
 
     public SaveResult TryOpenSavingSourceAndSave(
@@ -66,8 +66,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator
       bool renewIds,
       out ConfigurationSource source)
     {
-      source = (ConfigurationSource) null;
-      Lantaria.Client.DataInterfaces.Server.ServerDataInterface serverDataInterface = (Lantaria.Client.DataInterfaces.Server.ServerDataInterface) null;
+      source = null;
+      Lantaria.Client.DataInterfaces.Server.ServerDataInterface serverDataInterface = null;
       // With a null configuration nothing runs and the result is ServerNotConnected.
       if (configuration != null)
       {

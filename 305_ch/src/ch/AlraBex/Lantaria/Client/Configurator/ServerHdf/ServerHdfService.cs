@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ServerHdf
           operation.CurrentStatus = OperationStatus.InProgress;
           operation.SetProgressMinMaxValue(0M, 1M);
           operation.CurrentDetailText = operation.Text;
-          operation.Action(operation, (object) null);
+          operation.Action(operation, null);
           operation.ProgressCurrentValue = operation.ProgressMaxValue;
           operation.CurrentStatus = OperationStatus.Finished;
           lock (this.m_lock)
@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ServerHdf
 
     private void ConnectToServer(OperationInfo operation, object parameter)
     {
-      ServerDataInterface serverDataInterface = (ServerDataInterface) new DiscoveredServerDataInterface(new DiscoveredServerIdentifier(LantariaEnvironment.Instance.GetInstallGuid(), this.m_action.InstanceName));
+      ServerDataInterface serverDataInterface = new DiscoveredServerDataInterface(new DiscoveredServerIdentifier(LantariaEnvironment.Instance.GetInstallGuid(), this.m_action.InstanceName));
       DateTime start = DateTime.Now;
       while (!serverDataInterface.IsConnected && DateTime.Now - start < CONNECTION_TIMEOUT)
       {
