@@ -100,12 +100,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath
                 // Unit is read through a cast to DataEntity, so this property always uses the
                 // DataEntity member and never a Unit member that TDataEntity may redeclare and
                 // hide.
-                return ((DataEntity)node).Unit;
+                return node.Unit;
             }
 
             protected override void SetValue(TDataEntity node, Unit value)
             {
-                ((DataEntity)node).Unit = value;
+                node.Unit = value;
             }
         }
 

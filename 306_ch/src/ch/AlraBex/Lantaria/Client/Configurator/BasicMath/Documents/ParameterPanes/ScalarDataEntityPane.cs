@@ -353,7 +353,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
 
         private void OnButtonAddClick(object sender, EventArgs e)
         {
-            Helper.Execute(this, (ThreadStart)(() =>
+            Helper.Execute(this, () =>
             {
                 if (_dataEntitySelectionDialog.ShowDialog(this) == DialogResult.OK)
                 {
@@ -372,7 +372,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                         _variableInfos.Add(variableInfo);
                     }
                 }
-            }), _logger);
+            }, _logger);
         }
 
         private static StaticVariable CreateVariable(ScalarDataEntity basicMathDataEntity, IStaticDataEntity referencedDataEntity)
@@ -406,7 +406,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
 
         private void OnButtonRemoveClick(object sender, EventArgs e)
         {
-            Helper.Execute(this, (ThreadStart)(() =>
+            Helper.Execute(this, () =>
             {
                 // The data source index, not the row handle, is what indexes _variableInfos. It is
                 // negative when no row is focused.
@@ -425,7 +425,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                     _variableInfos[index].PropertyChanged -= OnVariableInfoPropertyChanged;
                     _variableInfos.RemoveAt(index);
                 }
-            }), _logger);
+            }, _logger);
         }
 
         private void OnGridVariableFocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
@@ -1665,7 +1665,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.BasicMath.Documents.ParameterP
                     }
 
                     // The path is taken from the Hardware view.
-                    return ((IConfigurationNode)Variable.DataEntity).GetStringHierarchy(ConfigurationView.Hardware, true, true, false, out _, false, null, null);
+                    return Variable.DataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, true, false, out _, false, null, null);
                 }
             }
 
