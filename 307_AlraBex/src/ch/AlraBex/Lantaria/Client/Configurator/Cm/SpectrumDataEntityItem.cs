@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 			}
 		}
 
-		public string Name => ((IConfigurationNode)m_entity.SpectrumDataEntity).Name;
+		public string Name => m_entity.SpectrumDataEntity.Name;
 
 		public string Hierarchy
 		{
@@ -44,11 +44,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 				IEnumerable<IConfigurationNode> item;
 				// The discarded out value is the node sequence; only the text form of the
 				// hardware-view path is shown.
-				return ((IConfigurationNode)m_entity.SpectrumDataEntity).GetStringHierarchy(ConfigurationView.Hardware, true, true, false, out item, false, (IConfigurationNode)null, (Func<IConfigurationNode, bool>)null);
+				return m_entity.SpectrumDataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, true, false, out item, false, null, null);
 			}
 		}
 
-		public string State => ((IConfigurationValidable)m_entity.SpectrumDataEntity).IsActive ? Properties.Resources.Word_Enabled : Properties.Resources.Word_Disabled;
+		public string State => m_entity.SpectrumDataEntity.IsActive ? Properties.Resources.Word_Enabled : Properties.Resources.Word_Disabled;
 
 		public bool Used
 		{
@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 			}
 		}
 
-		public string LineCount => m_entity.SpectrumDataEntity.LineCount.ToString((IFormatProvider)LantariaCultureInfo.CurrentCulture);
+		public string LineCount => m_entity.SpectrumDataEntity.LineCount.ToString(LantariaCultureInfo.CurrentCulture);
 
 		public string SamplingMode
 		{
@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 				}
 				PhysicalValue bandwidthPhysicalValue = samplingSettings.BandwidthPhysicalValue;
 				// A null bandwidth also shows as an empty cell.
-				return ((object)bandwidthPhysicalValue).ToStringIfNotNull(string.Empty);
+				return bandwidthPhysicalValue.ToStringIfNotNull(string.Empty);
 			}
 		}
 
@@ -102,13 +102,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 		{
 			get
 			{
-				if (((IDataEntity)m_entity.SpectrumDataEntity).SpeedReference == null)
+				if (m_entity.SpectrumDataEntity.SpeedReference == null)
 				{
 					// A missing speed reference shows the localized word for none instead of a
 					// blank.
 					return Properties.Resources.Word_None;
 				}
-				return ((IConfigurationNode)((IDataEntity)m_entity.SpectrumDataEntity).SpeedReference).Name;
+				return m_entity.SpectrumDataEntity.SpeedReference.Name;
 			}
 		}
 
@@ -129,11 +129,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 		{
 			get
 			{
-				if (((IAlarmsOwner)m_entity.SpectrumDataEntity).PhysicalQuantity == null)
+				if (m_entity.SpectrumDataEntity.PhysicalQuantity == null)
 				{
 					return Properties.Resources.Word_None;
 				}
-				return ((IAlarmsOwner)m_entity.SpectrumDataEntity).PhysicalQuantity.Name;
+				return m_entity.SpectrumDataEntity.PhysicalQuantity.Name;
 			}
 		}
 
@@ -141,11 +141,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm
 		{
 			get
 			{
-				if (((IDataEntity)m_entity.SpectrumDataEntity).MeasuredDataRectifier == null)
+				if (m_entity.SpectrumDataEntity.MeasuredDataRectifier == null)
 				{
 					return Properties.Resources.Word_None;
 				}
-				return ((IDataEntity)m_entity.SpectrumDataEntity).MeasuredDataRectifier.Name;
+				return m_entity.SpectrumDataEntity.MeasuredDataRectifier.Name;
 			}
 		}
 

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Adapters
             {
                 // Shows the spectrum as its place in the hardware view rather than as the object
                 // itself.
-                return ((IConfigurationNode)spectrumDataEntity).GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _);
+                return spectrumDataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _);
             }
 
             // Any value that is not a spectrum, including null, is shown as an empty cell.

@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Controls.SelectionTreeList
                 parent = configurationNode.GetParent(ConfigurationView);
             }
             else 
-                parent = (IConfigurationNode?) wrapper!.Item;
+                parent = wrapper!.Item;
             // Recursion ends at the first node with no parent in the current view; the method
             // always returns true.
             if (parent != null)
