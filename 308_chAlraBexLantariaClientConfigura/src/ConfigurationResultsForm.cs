@@ -106,11 +106,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common
             TreeListNode node = m_tlModules.AppendNode(result.ConfigurationNode, parentNode);
             node.Tag = result;
             // Cell values go by column index: 0 name, 1 state icon, 2 rollback flag.
-            node.SetValue(0, ((ConfigurationNodeBase)result.ConfigurationNode).Name);
+            node.SetValue(0, result.ConfigurationNode.Name);
             SetConfigurationStateForNode(node, result);
             SetRollbackStateForNode(node, requiresRollback);
 
-            Image image = ((ConfigurationNodeBase)result.ConfigurationNode).Type.Icon;
+            Image image = result.ConfigurationNode.Type.Icon;
             // Icons are cached per configuration node, so a node appended again reuses its image
             // index instead of growing the image collection.
             if (!m_treeImagesIndexes.TryGetValue(result.ConfigurationNode, out int index))

@@ -16,10 +16,10 @@ internal class ResourceStreamDecoder
 	public static Stream Decode(Stream source)
 	{
 		BinaryReader binaryReader = new BinaryReader(source);
-		int num = (int)binaryReader.ReadUInt16();
+		int num = binaryReader.ReadUInt16();
 		byte[] array = new byte[num];
 		binaryReader.Read(array, 0, num);
-		int num2 = (int)binaryReader.ReadByte();
+		int num2 = binaryReader.ReadByte();
 		byte[] iv = new byte[num2];
 		binaryReader.Read(iv, 0, iv.Length);
 		int i = 0;
@@ -38,13 +38,13 @@ internal class ResourceStreamDecoder
 			b = binaryReader2.ReadByte();
 			byte b2 = binaryReader2.ReadByte();
 			byte b3 = binaryReader2.ReadByte();
-			int num3 = (int)binaryReader2.ReadByte();
+			int num3 = binaryReader2.ReadByte();
 			byte[] array2 = new byte[num3];
 			binaryReader2.Read(array2, 0, num3);
 			// Below 64, the key comes from the header, and the second read overwrites the first.
 			// Otherwise the key is taken from the assembly public key at offset b3 + 12, which
 			// fails if that key is missing.
-			if ((int)b3 < 64)
+			if (b3 < 64)
 			{
 				binaryReader2.Read(array2, 0, num3);
 			}
@@ -55,7 +55,7 @@ internal class ResourceStreamDecoder
 				{
 					throw new InvalidOperationException();
 				}
-				System.Buffer.BlockCopy(publicKey, (int)(b3 + 12), array2, 0, num3);
+				System.Buffer.BlockCopy(publicKey, b3 + 12, array2, 0, num3);
 			}
 			symmetricAlgorithm = ResourceStreamDecoder.CreateAlgorithm(b2);
 			symmetricAlgorithm.Key = array2;

@@ -72,7 +72,7 @@ internal sealed class XorCryptoAlgorithm : SymmetricAlgorithm, ICryptoTransform
 		int num3 = 0;
 		while (num3 < inputCount)
 		{
-			int num4 = (int)this.IV[num3 % num2];
+			int num4 = this.IV[num3 % num2];
 			outputBuffer[num3 + outputOffset] = (byte)(inputBuffer[num3 + inputOffset] ^ this.Key[num4 % num]);
 			num3++;
 		}

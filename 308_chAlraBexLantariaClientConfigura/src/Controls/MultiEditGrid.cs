@@ -363,8 +363,8 @@ public class MultiEditGrid: UserControl
         this.m_tlPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
         this.m_tlPanel.ColumnStyles.Add(new ColumnStyle());
         this.m_tlPanel.ColumnStyles.Add(new ColumnStyle());
-        this.m_tlPanel.Controls.Add((Control) this.m_lblMode, 1, 0);
-        this.m_tlPanel.Controls.Add((Control) this.m_cbxMode, 2, 0);
+        this.m_tlPanel.Controls.Add(m_lblMode, 1, 0);
+        this.m_tlPanel.Controls.Add(m_cbxMode, 2, 0);
         this.m_tlPanel.Dock = DockStyle.Top;
         this.m_tlPanel.Location = new Point(0, 0);
         this.m_tlPanel.Name = "m_tlPanel";
@@ -397,7 +397,7 @@ public class MultiEditGrid: UserControl
         // nuiPanel1
         // 
         this.nuiPanel1.Border.Style = BorderStyle3D.Flat;
-        this.nuiPanel1.Controls.Add((Control) this.m_tlMultiEdit);
+        this.nuiPanel1.Controls.Add(m_tlMultiEdit);
         this.nuiPanel1.Dock = DockStyle.Fill;
         this.nuiPanel1.Location = new Point(0, 34);
         this.nuiPanel1.Name = "nuiPanel1";
@@ -424,8 +424,8 @@ public class MultiEditGrid: UserControl
         this.AutoScaleDimensions = new SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.BorderStyle = BorderStyle.FixedSingle;
-        this.Controls.Add((Control) this.nuiPanel1);
-        this.Controls.Add((Control) this.m_tlPanel);
+        this.Controls.Add(nuiPanel1);
+        this.Controls.Add(m_tlPanel);
         this.Name = "MultiEditGrid";
         this.Size = new Size(545, 405);
         this.m_tlPanel.ResumeLayout(false);

@@ -368,9 +368,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes
 					if(ConfigurationClipboardHelper.TryGetConfigurationNodeFromClipboard(type.FullName, out node, out var unresolvedReferences))
 					{
 						unresolvedReferences.ForEach(UnresolvedReferenceHandler.UnresolvedReferenceHandlerManager.HandleUnresolvedReference);
-						// New ids are assigned before the node enters the tree, so a pasted item
-						// never keeps the ids of the item it was copied from.
-						((IRenewIdAble)node).RenewIds();
+                        // New ids are assigned before the node enters the tree, so a pasted item
+                        // never keeps the ids of the item it was copied from.
+                        node.RenewIds();
 						// The suffix is added at most once, so pasting a copy of a copy does not
 						// give "X (copy) (copy)".
 						if(node.Name.IndexOf(" (copy)", StringComparison.Ordinal) == -1)

@@ -184,7 +184,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
 				if (ConfigurationClipboardHelper.TryGetConfigurationNodeFromClipboard(action.TypeId.ToString(), out IConfigurationNode node, out IEnumerable<ReferencingRequest> unresolvedReferences))
 				{
 					unresolvedReferences.ForEach(UnresolvedReferenceHandlerManager.HandleUnresolvedReference);
-					((IRenewIdAble)node).RenewIds();
+                    node.RenewIds();
 					// A name that already contains a colon is kept as is, so pasting a copy again
 					// does not stack suffixes: "Pump" becomes "Pump:Copy", and "Pump:Copy" stays
 					// unchanged.

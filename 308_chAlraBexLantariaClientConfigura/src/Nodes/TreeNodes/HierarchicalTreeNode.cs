@@ -115,7 +115,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
             var loadedNodes = ConfiguratorTreeFactory.GetHierarchicalNodes(objToDelete);
             foreach (var hierarchicalNode in loadedNodes)
             {
-                var treeNode = ((IConfiguratorTreeNode)hierarchicalNode).Parent as IHierarchicalTreeNode;
+                var treeNode = hierarchicalNode.Parent as IHierarchicalTreeNode;
                 treeNode?.RemoveChildNode(hierarchicalNode);
             }
         }

@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Nodes.TreeNodes
                 // dropped.
                 var propertyDescriptor = customPropertyDescriptor.Property.Contains('.')
                     ? new ChainedPropertyDescriptor(customPropertyDescriptor.DeclaringType, customPropertyDescriptor)
-                    : (PropertyDescriptor)myCollection.FirstOrDefault(p => p.Name == customPropertyDescriptor.Property);
+                    : myCollection.FirstOrDefault(p => p.Name == customPropertyDescriptor.Property);
                 if (propertyDescriptor != null)
                     descriptors.Add(new LantariaConfiguratorPropertyDescriptor(propertyDescriptor, customPropertyDescriptor));
             }
