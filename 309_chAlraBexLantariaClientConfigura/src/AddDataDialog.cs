@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
                     {
                         // The cell is drawn from the model's name and CheckState, not from the
                         // editor value, so tri-state parents show correctly.
-                        CheckObjectInfoArgs args = (CheckObjectInfoArgs)info.CheckInfo;
+                        CheckObjectInfoArgs args = info.CheckInfo;
                         args.Caption = caption;
                         args.CheckState = treeNode.CheckState;
                         args.Graphics = e.Graphics;

@@ -319,7 +319,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
         {
             return ConfigurationNode.GetChildren(view).Where(configurationNode =>
                 _nodeTypesForView[view].Any(configurationNode.Type.Is) &&
-                ((IConfigurationValidable)configurationNode).IsActive);
+                configurationNode.IsActive);
         }
         #endregion
 

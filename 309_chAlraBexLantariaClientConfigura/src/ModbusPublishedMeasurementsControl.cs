@@ -1562,9 +1562,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             {
               // When the row has no maximum, the lifted comparison is false, so the edit is
               // rejected.
-              if (((decimal)newMinIntegerValue) < selectedRow.MaxFieldbusValue)
+              if (newMinIntegerValue < selectedRow.MaxFieldbusValue)
               {
-                selectedRow.MinFieldbusValue = ((decimal)newMinIntegerValue);
+                selectedRow.MinFieldbusValue = newMinIntegerValue;
                 Helper.HasChanges = true;
                 m_gridView.ApplyColumnsFilter();
                 m_gridView.RefreshData();
@@ -1577,9 +1577,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase
             }
             else
             {
-              if (((decimal)newMinIntegerValue) > selectedRow.MinFieldbusValue)
+              if (newMinIntegerValue > selectedRow.MinFieldbusValue)
               {
-                selectedRow.MaxFieldbusValue = ((decimal)newMinIntegerValue);
+                selectedRow.MaxFieldbusValue = newMinIntegerValue;
                 Helper.HasChanges = true;
                 m_gridView.ApplyColumnsFilter();
                 m_gridView.RefreshData();
