@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Controls.ButtonTextBox
       {
         // Assumes every IDataEntity is also an IConfigurationNode. Any other entity throws
         // InvalidCastException here.
-        result = ((IConfigurationNode)dataEntity).Name;
+        result = dataEntity.Name;
       }
 
       return result;
