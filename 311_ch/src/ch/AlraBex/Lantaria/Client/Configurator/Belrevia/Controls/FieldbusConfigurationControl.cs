@@ -68,18 +68,18 @@ public class FieldbusConfigurationControl : RichEditControl, IBindingConsumer
 		ISearchResult searchResult = base.Document.StartSearch(new Regex("(?<!(\\$|\\?){2})(?:\\/\\*).*?(?:\\*\\/)(?!(\\$|\\?){2})"));
 		while (searchResult.FindNext())
 		{
-			CharacterProperties characterProperties = ((SubDocument)base.Document).BeginUpdateCharacters(searchResult.CurrentResult);
+			CharacterProperties characterProperties = Document.BeginUpdateCharacters(searchResult.CurrentResult);
 			characterProperties.ForeColor = Color.Gray;
 			characterProperties.Bold = true;
-			((SubDocument)base.Document).EndUpdateCharacters(characterProperties);
+            Document.EndUpdateCharacters(characterProperties);
 		}
 		// Colors line markers such as "$$Line12$$" or "?$Line3$?" green.
 		searchResult = base.Document.StartSearch(new Regex("(\\$|\\?){2}Line(\\d)+(\\$|\\?){2}", RegexOptions.Multiline));
 		while (searchResult.FindNext())
 		{
-			CharacterProperties characterProperties2 = ((SubDocument)base.Document).BeginUpdateCharacters(searchResult.CurrentResult);
+			CharacterProperties characterProperties2 = Document.BeginUpdateCharacters(searchResult.CurrentResult);
 			characterProperties2.ForeColor = Color.Green;
-			((SubDocument)base.Document).EndUpdateCharacters(characterProperties2);
+            Document.EndUpdateCharacters(characterProperties2);
 		}
 	}
 
@@ -129,6 +129,6 @@ public class FieldbusConfigurationControlCustomSearchFrom : SearchTextForm
 	public FieldbusConfigurationControlCustomSearchFrom(SearchFormControllerParameters controllerParameters)
 		: base(controllerParameters)
 	{
-		((Control)this).Text = Properties.Resources.FieldbusConfiguration_CustomSearchFrom_Title;
+        this.Text = Properties.Resources.FieldbusConfiguration_CustomSearchFrom_Title;
 	}
 }
