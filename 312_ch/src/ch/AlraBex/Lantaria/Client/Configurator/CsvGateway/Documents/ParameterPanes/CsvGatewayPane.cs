@@ -50,10 +50,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.CsvGateway.Documents.Parameter
             InitializeComponent();
 
             _labelRemoveInvalidCsvHelp.ToolTip = Properties.Resources.CsvGatewayRemoveInvalidCsvHelp;
-            _labelRemoveInvalidCsvHelp.Appearance.Image = ((System.Drawing.Image)SystemIcons.Question.ToBitmap()).Resize(14, 14);
+            _labelRemoveInvalidCsvHelp.Appearance.Image = SystemIcons.Question.ToBitmap().Resize(14, 14);
 
             _labelInputDirectoryHelp.ToolTip = string.Format(Properties.Resources.CsvGatewayInputDirectoryHelp, "\\input\\");
-            _labelInputDirectoryHelp.Appearance.Image = ((System.Drawing.Image)SystemIcons.Question.ToBitmap()).Resize(14, 14);
+            _labelInputDirectoryHelp.Appearance.Image = SystemIcons.Question.ToBitmap().Resize(14, 14);
 
             // The lists are filled in the constructor, before RegisterControls binds values, so a
             // stored value has a matching item to select.
