@@ -52,24 +52,24 @@ internal class DemodulationExtractionScalarGraphNode : DataEntityGraphNode<Demod
     protected override void RegisterProperties()
     {
         base.RegisterProperties();
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, bool>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "UseCustomFullDisplayValues", (Func<DemodulationExtractionScalarDataEntity, bool>)((DemodulationExtractionScalarDataEntity entity) => entity.UseCustomFullDisplayValues), (Action<DemodulationExtractionScalarDataEntity, bool>)delegate(DemodulationExtractionScalarDataEntity entity, bool newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, bool>(this, "UseCustomFullDisplayValues", (DemodulationExtractionScalarDataEntity entity) => entity.UseCustomFullDisplayValues, delegate (DemodulationExtractionScalarDataEntity entity, bool newValue)
         {
             entity.UseCustomFullDisplayValues = newValue;
         }));
         // The getter reads MinFullDisplayValue, but the setter writes CustomMinFullDisplayValue.
         // Reading and writing therefore target different members of the entity, so a written value
         // is not necessarily what is read back.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, PhysicalValue>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "MinFullDisplayValue", (Func<DemodulationExtractionScalarDataEntity, PhysicalValue>)((DemodulationExtractionScalarDataEntity entity) => entity.MinFullDisplayValue), (Action<DemodulationExtractionScalarDataEntity, PhysicalValue>)delegate(DemodulationExtractionScalarDataEntity entity, PhysicalValue newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, PhysicalValue>(this, "MinFullDisplayValue", (DemodulationExtractionScalarDataEntity entity) => entity.MinFullDisplayValue, delegate (DemodulationExtractionScalarDataEntity entity, PhysicalValue newValue)
         {
             entity.CustomMinFullDisplayValue = newValue;
         }));
         // Uses the same split as the minimum: the getter reads MaxFullDisplayValue and the setter
         // writes CustomMaxFullDisplayValue.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, PhysicalValue>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "MaxFullDisplayValue", (Func<DemodulationExtractionScalarDataEntity, PhysicalValue>)((DemodulationExtractionScalarDataEntity entity) => entity.MaxFullDisplayValue), (Action<DemodulationExtractionScalarDataEntity, PhysicalValue>)delegate(DemodulationExtractionScalarDataEntity entity, PhysicalValue newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, PhysicalValue>(this, "MaxFullDisplayValue", (DemodulationExtractionScalarDataEntity entity) => entity.MaxFullDisplayValue, delegate (DemodulationExtractionScalarDataEntity entity, PhysicalValue newValue)
         {
             entity.CustomMaxFullDisplayValue = newValue;
         }));
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, Rectifier>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "Rectifier", (Func<DemodulationExtractionScalarDataEntity, Rectifier>)((DemodulationExtractionScalarDataEntity entity) => entity.DomainParameters.Rectifier), (Action<DemodulationExtractionScalarDataEntity, Rectifier>)delegate(DemodulationExtractionScalarDataEntity entity, Rectifier newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, Rectifier>(this, "Rectifier", (DemodulationExtractionScalarDataEntity entity) => entity.DomainParameters.Rectifier, delegate (DemodulationExtractionScalarDataEntity entity, Rectifier newValue)
         {
             entity.DomainParameters.Rectifier = newValue;
         }));
@@ -77,34 +77,34 @@ internal class DemodulationExtractionScalarGraphNode : DataEntityGraphNode<Demod
         // FrequencyDomainHarmonicsParameters. The cast goes through object, so it compiles for any
         // parameter type, but it throws InvalidCastException when the property is read or written
         // on an entity whose DomainParameters is another type.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, float>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "MainFrequency", (Func<DemodulationExtractionScalarDataEntity, float>)((DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).MainFrequency.Value), (Action<DemodulationExtractionScalarDataEntity, float>)delegate(DemodulationExtractionScalarDataEntity entity, float newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, float>(this, "MainFrequency", (DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).MainFrequency.Value, delegate (DemodulationExtractionScalarDataEntity entity, float newValue)
         {
             ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).MainFrequency.Value = newValue;
         }));
         // The frequency's number and its unit are separate properties on the same MainFrequency
         // value. Changing the unit leaves the number as it is, so 50 in one unit stays 50 in the
         // new one.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, Unit>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "MainFrequencyUnit", (Func<DemodulationExtractionScalarDataEntity, Unit>)((DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).MainFrequency.Unit), (Action<DemodulationExtractionScalarDataEntity, Unit>)delegate(DemodulationExtractionScalarDataEntity entity, Unit newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, Unit>(this, "MainFrequencyUnit", (DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).MainFrequency.Unit, delegate (DemodulationExtractionScalarDataEntity entity, Unit newValue)
         {
             ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).MainFrequency.Unit = newValue;
         }));
         // Takes a plain int, and this property does no range check. Zero and negative values are
         // passed to the parameters unchanged.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, int>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "SideBands", (Func<DemodulationExtractionScalarDataEntity, int>)((DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBands), (Action<DemodulationExtractionScalarDataEntity, int>)delegate(DemodulationExtractionScalarDataEntity entity, int newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, int>(this, "SideBands", (DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBands, delegate (DemodulationExtractionScalarDataEntity entity, int newValue)
         {
             ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBands = newValue;
         }));
         // Uses the same value/unit split as MainFrequency, applied to SideBandsAt.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, float>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "SideBandsAt", (Func<DemodulationExtractionScalarDataEntity, float>)((DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBandsAt.Value), (Action<DemodulationExtractionScalarDataEntity, float>)delegate(DemodulationExtractionScalarDataEntity entity, float newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, float>(this, "SideBandsAt", (DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBandsAt.Value, delegate (DemodulationExtractionScalarDataEntity entity, float newValue)
         {
             ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBandsAt.Value = newValue;
         }));
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, Unit>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "SideBandsAtUnitS", (Func<DemodulationExtractionScalarDataEntity, Unit>)((DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBandsAt.Unit), (Action<DemodulationExtractionScalarDataEntity, Unit>)delegate(DemodulationExtractionScalarDataEntity entity, Unit newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, Unit>(this, "SideBandsAtUnitS", (DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBandsAt.Unit, delegate (DemodulationExtractionScalarDataEntity entity, Unit newValue)
         {
             ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).SideBandsAt.Unit = newValue;
         }));
         // Also a plain int with no range check in this property.
-        this.RegisterProperty((BindableProperty)new GenericProperty<DemodulationExtractionScalarDataEntity, int>((BaseConfiguratorGraphNode<DemodulationExtractionScalarDataEntity>)this, "Harmonics", (Func<DemodulationExtractionScalarDataEntity, int>)((DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).Harmonics), (Action<DemodulationExtractionScalarDataEntity, int>)delegate(DemodulationExtractionScalarDataEntity entity, int newValue)
+        this.RegisterProperty(new GenericProperty<DemodulationExtractionScalarDataEntity, int>(this, "Harmonics", (DemodulationExtractionScalarDataEntity entity) => ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).Harmonics, delegate (DemodulationExtractionScalarDataEntity entity, int newValue)
         {
             ((FrequencyDomainHarmonicsParameters)(object)entity.DomainParameters).Harmonics = newValue;
         }));

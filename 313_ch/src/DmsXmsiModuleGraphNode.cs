@@ -48,7 +48,7 @@ internal class DmsXmsiModuleGraphNode : DmsModuleGraphNode<DmsXmsiModule>
 		RegisterProperty(new ConnectionModeProperty(this));
 		// The property gets a callback rather than a reference to the event, so it can report
 		// changes while the event stays raisable only by this node.
-		RegisterProperty(new RedundancyEnabledProperty(this, (EventHandler<RedundancyEnabledProperty, EventArgs<bool>>)((RedundancyEnabledProperty _, EventArgs<bool> args) => OnRedundancyStateChanged(args))));
+		RegisterProperty(new RedundancyEnabledProperty(this, (RedundancyEnabledProperty _, EventArgs<bool> args) => OnRedundancyStateChanged(args)));
 		RegisterProperty(new RedundancyPrimaryModuleProperty(this));
 		RegisterProperty(new RedundancyPrimaryModuleProfibusPort0BusAddressProperty(this));
 		RegisterProperty(new RedundancyPrimaryModuleProfibusPort1BusAddressProperty(this));

@@ -55,7 +55,7 @@ internal class DmsXtranExtractionTreeNode<TConfigurationGraphNode, TConfiguratio
 	{
 		// The capacity comes from the current entity count, cast to int because Count is not an
 		// int here.
-		m_entityNodes = new List<DmsXtranEntityTreeNodeBase>((int)graphNode.ConfigurationObject.DataEntities.Count);
+		m_entityNodes = new List<DmsXtranEntityTreeNodeBase>(graphNode.ConfigurationObject.DataEntities.Count);
 		// Each existing entity gets a tree node in collection order; the configuration object is
 		// not modified here.
 		foreach (DmsXtranStaticDataEntity item in (IEnumerable<DmsXtranStaticDataEntity>)graphNode.ConfigurationObject.DataEntities)

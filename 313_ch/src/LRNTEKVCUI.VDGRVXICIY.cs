@@ -20,12 +20,12 @@ internal abstract class XtranInputChannelGraphNode<D> : ch.AlraBex.Lantaria.Clie
 		/// </summary>
 		protected override ch.AlraBex.Lantaria.Duration GetValue(D node)
 		{
-			return ((ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranInputChannel)node).SensorOkCheckDelay;
+			return node.SensorOkCheckDelay;
 		}
 
 		protected override void SetValue(D node, ch.AlraBex.Lantaria.Duration value)
 		{
-			((ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranInputChannel)node).SensorOkCheckDelay = value;
+            node.SensorOkCheckDelay = value;
 		}
 	}
 

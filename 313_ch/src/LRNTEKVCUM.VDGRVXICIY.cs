@@ -32,12 +32,12 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 		protected override string GetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node)
 		{
 			// The casts to DmsModule select the members declared on the base module type.
-			return ((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).SerialNumber;
+			return node.SerialNumber;
 		}
 
 		protected override void SetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node, string value)
 		{
-			((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).SerialNumber = value;
+            node.SerialNumber = value;
 		}
 	}
 
@@ -53,12 +53,12 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 
 		protected override string GetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node)
 		{
-			return ((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).HostNameOrAddress;
+			return node.HostNameOrAddress;
 		}
 
 		protected override void SetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node, string value)
 		{
-			((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).HostNameOrAddress = value;
+            node.HostNameOrAddress = value;
 		}
 	}
 
@@ -74,12 +74,12 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 
 		protected override ch.AlraBex.Lantaria.ConnectionMode GetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node)
 		{
-			return ((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).ConnectionMode;
+			return node.ConnectionMode;
 		}
 
 		protected override void SetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node, ch.AlraBex.Lantaria.ConnectionMode value)
 		{
-			((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).ConnectionMode = value;
+            node.ConnectionMode = value;
 		}
 	}
 
@@ -116,12 +116,12 @@ internal class XtranModuleGraphNode : DmsModuleGraphNode<ch.AlraBex.Lantaria.Con
 
 		protected override TimeSpan GetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node)
 		{
-			return ((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).StandardUpdateRate;
+			return node.StandardUpdateRate;
 		}
 
 		protected override void SetValue(ch.AlraBex.Lantaria.Configuration.Dms.Xtran.DmsXtranModule node, TimeSpan value)
 		{
-			((ch.AlraBex.Lantaria.Configuration.Dms.DmsModule)node).StandardUpdateRate = value;
+            node.StandardUpdateRate = value;
 		}
 	}
 

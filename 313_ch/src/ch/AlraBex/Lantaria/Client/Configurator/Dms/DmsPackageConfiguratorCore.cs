@@ -1715,8 +1715,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms
 
                                                                             statusDataParser.Initialize(packetDescription);
                                                                             var operatingModeController = statusDataParser.StateEntityControllers
-                                                                                .First(c => ((IStateEntityController)c).EntityIdentifier.DefinitionId == DmsStatesDefinitionProvider.OperatingMode.Definition.Id);
-                                                                            var consumerController = new DataConsumerStateEntityController(dmsModulesDataProvider, this, ((IStateEntityController)operatingModeController).EntityIdentifier)
+                                                                                .First(c => c.EntityIdentifier.DefinitionId == DmsStatesDefinitionProvider.OperatingMode.Definition.Id);
+                                                                            var consumerController = new DataConsumerStateEntityController(dmsModulesDataProvider, this, operatingModeController.EntityIdentifier)
                                                                             {
                                                                                 IsUsed = true
                                                                             };

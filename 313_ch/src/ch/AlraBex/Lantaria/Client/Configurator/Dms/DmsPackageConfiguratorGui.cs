@@ -64,7 +64,7 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 		ParentControl.InvokeIfRequired(delegate
 		{
 			activationConfirmationForm = new ActivationConfirmationForm(args.Data);
-			dialogResult = ((Form)activationConfirmationForm).ShowDialog(ParentControl);
+			dialogResult = activationConfirmationForm.ShowDialog(ParentControl);
 		});
 		// Closing the form or answering anything but Yes aborts the activation.
 		args.DoAbort = dialogResult != DialogResult.Yes;
@@ -85,11 +85,11 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 				val.RollbackCapabilityVisible = false;
 				val.ButtonOkVisible = false;
 				val.ButtonCancelText = "Continue";
-				dialogResult = ((Form)val).ShowDialog(ParentControl);
+				dialogResult = val.ShowDialog(ParentControl);
 			}
 			else if (args.Data.Any())
 			{
-				dialogResult = ((Form)val).ShowDialog(ParentControl);
+				dialogResult = val.ShowDialog(ParentControl);
 			}
 		});
 		args.DoRollback = dialogResult == DialogResult.Yes;
@@ -99,14 +99,14 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 	{
 		ParentControl.InvokeIfRequired(delegate
 		{
-			((Form)new ErrorForm(args.Data)
-			{
-				Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Title,
-				Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Msg,
-				RollbackCapabilityVisible = false,
-				ButtonOkVisible = false,
-				ButtonCancelText = "Close"
-			}).ShowDialog(ParentControl);
+            new ErrorForm(args.Data)
+            {
+                Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Title,
+                Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.RollbackFailed_Msg,
+                RollbackCapabilityVisible = false,
+                ButtonOkVisible = false,
+                ButtonCancelText = "Close"
+            }.ShowDialog(ParentControl);
 		});
 	}
 
@@ -132,7 +132,7 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 				val.Text = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfigurationSucces_Title;
 				val.Message = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ConfiguratioSuccess_Message;
 			}
-			((Form)val).ShowDialog(ParentControl);
+            val.ShowDialog(ParentControl);
 		});
 	}
 
@@ -150,7 +150,7 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 				ButtonOkText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Release,
 				ButtonCancelText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Keep
 			};
-			dialogResult = ((Form)val).ShowDialog(ParentControl);
+			dialogResult = val.ShowDialog(ParentControl);
 		});
 		// The release button answers Yes and sets DoRollback, so here DoRollback means releasing
 		// the bypass; Keep or closing the form leaves it active.
@@ -171,7 +171,7 @@ public class DmsPackageConfiguratorGui : IPackageConfiguratorGui
 				ButtonOkText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Release,
 				ButtonCancelText = global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AlarmBypass_Keep
 			};
-			dialogResult = ((Form)val).ShowDialog(ParentControl);
+			dialogResult = val.ShowDialog(ParentControl);
 		});
 		// As with a still active bypass, only Release sets DoRollback.
 		args.DoRollback = dialogResult == DialogResult.Yes;

@@ -76,7 +76,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
 			_hardwareViewTreeNode = new DmsXmsiGooseConfigurationTreeNode(
                 _configurationTreeRootNode,
-				((DmsModule)Configuration.Module).MeasurementBlock,
+                Configuration.Module.MeasurementBlock,
 				ConfigurationView.Hardware,
 				Configuration);
 

@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // The decode factor is the inverse of the scaling factor, e.g. ScalingFactor 10
                 // gives 0.1. It is null when no factor is set, and a zero factor gives infinity in
                 // double arithmetic rather than an exception.
-                return scalingFactor != null ? (float?)((float)(baseFactor / (double)scalingFactor)) : null;
+                return scalingFactor != null ? (float)(baseFactor / (double)scalingFactor) : null;
             }
         }
 
@@ -109,10 +109,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // The decode offset is -ScalingOffset / ScalingFactor, so decoding undoes value *
                 // factor + offset. Example: factor 10 and offset 5 give -0.5. It is null if either
                 // part is unset.
-                double? inverseOffset = Register.ScalingOffset != null ? (double?)-(double)Register.ScalingOffset : null;
+                double? inverseOffset = Register.ScalingOffset != null ? -(double)Register.ScalingOffset : null;
                 var scalingFactor = Register.ScalingFactor;
 
-                return inverseOffset != null && scalingFactor != null ? (float?)((float)((double)inverseOffset / (double)scalingFactor)) : null;
+                return inverseOffset != null && scalingFactor != null ? (float)((double)inverseOffset / (double)scalingFactor) : null;
             }
         }
 

@@ -91,7 +91,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
                 // Example: ScalingFactor 4 gives 0.25. The result is null without a factor, and a
                 // zero factor gives infinity rather than an exception.
-                return scalingFactor != null ? (float?)((float)(baseFactor / (double)scalingFactor)) : null;
+                return scalingFactor != null ? (float)(baseFactor / (double)scalingFactor) : null;
             }
         }
 
@@ -102,10 +102,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
                 // The negated offset divided by the factor inverts value * factor + offset. For
                 // example, factor 4 and offset 2 give -0.5. The result is null if either value is
                 // unset.
-                double? inverseOffset = Register.ScalingOffset != null ? (double?)-(double)Register.ScalingOffset : null;
+                double? inverseOffset = Register.ScalingOffset != null ? -(double)Register.ScalingOffset : null;
                 var scalingFactor = Register.ScalingFactor;
 
-                return inverseOffset != null && scalingFactor != null ? (float?)((float)((double)inverseOffset / (double)scalingFactor)) : null;
+                return inverseOffset != null && scalingFactor != null ? (float)((double)inverseOffset / (double)scalingFactor) : null;
             }
         }
         #endregion

@@ -39,7 +39,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
                     // Builds the component's path in the hardware view, with measurement block
                     // nodes translated; the component's own name is appended after it.
-                    var scalarComponentHierarchy = ((IConfigurationNode)ScalarComponent.DataEntity).GetStringHierarchy(this.View, HIERARCHY_SEPARATOR, true, false, false, TranslateMeasurementBlockItem, false, out _, null, new[] { ConfigurationView.Hardware });
+                    var scalarComponentHierarchy = ScalarComponent.DataEntity.GetStringHierarchy(this.View, HIERARCHY_SEPARATOR, true, false, false, TranslateMeasurementBlockItem, false, out _, null, new[] { ConfigurationView.Hardware });
                     outputName = scalarComponentHierarchy + HIERARCHY_SEPARATOR + ScalarComponent.Name;
                 }
 

@@ -39,9 +39,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 		{
 			// Register is null when Configuration is not a ProfibusFloatFieldbusRegister, so these
 			// accessors then throw.
-			get => ((FieldbusRegister)this.Register).DataType;
+			get => Register.DataType;
 
-			set => ((FieldbusRegister)this.Register).DataType = value;
+			set => Register.DataType = value;
 		}
 
 
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
 				// Nothing is stored on this path, so the default lookup runs again on the next
 				// read.
-				if (((CommunicationInterfaceRegister)Register).ConfigurationItem == null || PhysicalQuantity == null)
+				if (Register.ConfigurationItem == null || PhysicalQuantity == null)
 				{
 					return null;
 				}
@@ -186,7 +186,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
 			// Without a configuration item, any assigned unit is discarded and the register unit
 			// is cleared.
-			set => Register.Unit = ((CommunicationInterfaceRegister)Register).ConfigurationItem != null ? value : null;
+			set => Register.Unit = Register.ConfigurationItem != null ? value : null;
 		}
 
 		/// <summary>

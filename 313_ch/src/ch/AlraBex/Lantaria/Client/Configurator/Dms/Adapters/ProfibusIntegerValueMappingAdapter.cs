@@ -128,7 +128,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
             get
             {
                 double? scalingOffset = Register.ScalingOffset.HasValue
-                    ? (Double?)((-1) * Register.ScalingOffset.Value)
+                    ? (-1) * Register.ScalingOffset.Value
                     : null;
 
                 double? scalingFactor = Register.ScalingFactor;

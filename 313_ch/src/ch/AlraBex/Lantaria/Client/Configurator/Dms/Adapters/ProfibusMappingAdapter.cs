@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// Initializes a new instance of the <see cref="ProfibusMappingAdapter"/> class.
         /// </summary>
         /// <param name="slotAdapter">The slot adapter.</param>
-        protected ProfibusMappingAdapter(IProfibusSlotAdapter slotAdapter) : base(slotAdapter.ProfibusServer as ICommunicationInterfaceServerAdapter)
+        protected ProfibusMappingAdapter(IProfibusSlotAdapter slotAdapter) : base(slotAdapter.ProfibusServer)
         {
             // The slot is kept so callers can find which slot holds this mapping.
             this.m_slotAdapter = slotAdapter;
@@ -45,7 +45,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
         /// </summary>
         /// <param name="slotAdapter">The slot adapter.</param>
         /// <param name="register">The register.</param>
-        protected ProfibusMappingAdapter(IProfibusSlotAdapter slotAdapter, ProfibusFieldbusRegister register) : base(slotAdapter.ProfibusServer as ICommunicationInterfaceServerAdapter, register)
+        protected ProfibusMappingAdapter(IProfibusSlotAdapter slotAdapter, ProfibusFieldbusRegister register) : base(slotAdapter.ProfibusServer, register)
         {
             this.m_slotAdapter = slotAdapter;
         }

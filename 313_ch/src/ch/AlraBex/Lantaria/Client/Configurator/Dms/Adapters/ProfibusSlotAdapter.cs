@@ -225,7 +225,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Adapters
 
       // The hardware node sits under the module's measurement block, and the cast assumes the
       // port's module is a DmsModule.
-      m_hardwareViewTreeNode = new DmsXmsiProfibusConfigurationTreeNode(m_configurationTreeRootNode, ((DmsModule)Configuration.Port.Module).MeasurementBlock,
+      m_hardwareViewTreeNode = new DmsXmsiProfibusConfigurationTreeNode(m_configurationTreeRootNode, Configuration.Port.Module.MeasurementBlock,
         ConfigurationView.Hardware, Configuration);
       m_configurationTreeRootNode.AddChild(m_hardwareViewTreeNode);
       // The machinery node is rooted at the configuration root, so both views of the same slot

@@ -116,7 +116,7 @@ public class ProfinetSlotAdapter : IProfinetSlotAdapter
     public IFieldbusMappingAdapter CreateDataMapping(ICommunicationInterfaceMappableItem item)
     {
         ProfinetMappingAdapter mappingAdapter =
-            ProfinetMappingAdapterFactoryManager.CreateAdapter(this as IProfinetSlotAdapter, item) as
+            ProfinetMappingAdapterFactoryManager.CreateAdapter(this, item) as
                 ProfinetMappingAdapter;
         if (mappingAdapter != null)
         {

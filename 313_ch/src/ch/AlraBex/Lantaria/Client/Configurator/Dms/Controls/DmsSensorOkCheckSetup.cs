@@ -55,14 +55,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             m_pvbLowerLimit.PhysicalQuantity = modeQuantity;
             m_pvbUpperLimit.PhysicalQuantity = modeQuantity;
 
-            Binder.Bind(m_inputChannel, nameof(DmsXtranInputChannel.SignalTransmissionMode), ((object)m_inputChannel).GetType(), m_signalTransmissionModeWatcher, true);
+            Binder.Bind(m_inputChannel, nameof(DmsXtranInputChannel.SignalTransmissionMode), m_inputChannel.GetType(), m_signalTransmissionModeWatcher, true);
         }
 
         public void Unbind(DmsXtranInputChannel processingBlock)
         {
             // Must follow Bind. It unbinds the channel stored by Bind, and throws if none is
             // stored.
-            Binder.Unbind(m_inputChannel, nameof(DmsXtranInputChannel.SignalTransmissionMode), ((object)m_inputChannel).GetType(), m_signalTransmissionModeWatcher);
+            Binder.Unbind(m_inputChannel, nameof(DmsXtranInputChannel.SignalTransmissionMode), m_inputChannel.GetType(), m_signalTransmissionModeWatcher);
             m_pvbLowerLimit.PhysicalQuantity = null;
             m_pvbUpperLimit.PhysicalQuantity = null;
             m_inputChannel = null;

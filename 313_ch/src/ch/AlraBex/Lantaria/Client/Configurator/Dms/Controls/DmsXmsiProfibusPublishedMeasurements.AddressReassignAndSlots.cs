@@ -31,38 +31,38 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
         private void OnSimpleButtonReassignAddressesClick ( object sender, System.EventArgs e )
         {
-            Helper.Execute ( this, ( ThreadStart )delegate
+            Helper.Execute ( this, delegate
             {
                 // Reassignment needs a memory-map view that has had focus since the last slot
                 // focus. Focusing the slot grid clears it, so the button then does nothing.
-                if ( _lastFocusedGridViewMemoryMap != null && XtraMessageBox.Show ( this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
+                if (_lastFocusedGridViewMemoryMap != null && XtraMessageBox.Show(this, global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.InitializeModbusAddresses_WarningMessage, m_simpleButtonReassignAddresses.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     // Keyed by row handle so that the adapters are visited in the order the grid
                     // currently shows them, not in data-source order. Renumbering therefore
                     // follows the user's sort.
-                    var _mappingAdapters = new SortedList<int, IFieldbusMappingAdapter> (  );
-                    for ( int _rowHandle = 0; _rowHandle < ( _lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter> ).Count; _rowHandle++ )
+                    var _mappingAdapters = new SortedList<int, IFieldbusMappingAdapter>();
+                    for (int _rowHandle = 0; _rowHandle < (_lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter>).Count; _rowHandle++)
                     {
-                        var _mappingAdapter = ( _lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter> )[_rowHandle];
-                        var _viewRowHandle = _lastFocusedGridViewMemoryMap.GetRowHandle ( _rowHandle );
-                        if ( _viewRowHandle < 0 )
+                        var _mappingAdapter = (_lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter>)[_rowHandle];
+                        var _viewRowHandle = _lastFocusedGridViewMemoryMap.GetRowHandle(_rowHandle);
+                        if (_viewRowHandle < 0)
                         {
                             // Rows hidden by a filter have no row handle; they follow the shown rows in data-source order.
-                            _viewRowHandle = ( _lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter> ).Count + _rowHandle;
+                            _viewRowHandle = (_lastFocusedGridViewMemoryMap.DataSource as BindingList<IFieldbusMappingAdapter>).Count + _rowHandle;
                         }
-                        _mappingAdapters.Add ( _viewRowHandle, _mappingAdapter );
+                        _mappingAdapters.Add(_viewRowHandle, _mappingAdapter);
                     }
 
                     // Numbering restarts from the base address of the fieldbus address type for
                     // the whole memory map.
-                    uint _address = _adapter.FieldbusAddressBaseType.ToAddressModifier (  );
-                    var _booleanAddresses = new Dictionary<uint, uint> (  );
-                    foreach ( var _mappingAdapter in _mappingAdapters.Values )
+                    uint _address = _adapter.FieldbusAddressBaseType.ToAddressModifier();
+                    var _booleanAddresses = new Dictionary<uint, uint>();
+                    foreach (var _mappingAdapter in _mappingAdapters.Values)
                     {
-                        if ( _mappingAdapter.DataType != DigitalDataType.Bit )
+                        if (_mappingAdapter.DataType != DigitalDataType.Bit)
                         {
                             _mappingAdapter.Address = _address;
-                            if ( _mappingAdapter.ByteSize == 1 )
+                            if (_mappingAdapter.ByteSize == 1)
                             {
                                 _address++;
                             }
@@ -71,7 +71,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                                 // Advance by the number of address locations the value occupies.
                                 // For example, ByteSize 4 with 16-bit locations gives 4 / (16 / 8)
                                 // = 2 addresses.
-                                _address += ( uint )( _mappingAdapter.ByteSize / ( _mappingAdapter.BitsPerAddressLocation / 8 ) );
+                                _address += (uint)(_mappingAdapter.ByteSize / (_mappingAdapter.BitsPerAddressLocation / 8));
                             }
                         }
                         else
@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                             // Booleans are grouped by their old address. All booleans that shared
                             // one address before still share one new address, and their bit
                             // numbers are left unchanged.
-                            if ( _booleanAddresses.TryGetValue ( _mappingAdapter.Address, out uint _existingAddress ) )
+                            if (_booleanAddresses.TryGetValue(_mappingAdapter.Address, out uint _existingAddress))
                             {
                                 _mappingAdapter.Address = _existingAddress;
                             }
@@ -87,7 +87,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                             {
                                 // The first boolean seen for an old address claims the next free
                                 // address. Later booleans with that same old address reuse it.
-                                _booleanAddresses.Add ( _mappingAdapter.Address, _address );
+                                _booleanAddresses.Add(_mappingAdapter.Address, _address);
                                 _mappingAdapter.Address = _address;
                                 _address++;
                             }
@@ -95,7 +95,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     }
 
                     Helper.HasChanges = true;
-                    _lastFocusedGridViewMemoryMap.RefreshData (  );
+                    _lastFocusedGridViewMemoryMap.RefreshData();
                 }
             }, _logger );
         }
@@ -108,7 +108,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 // iterating.
                 for ( int i = e.Menu.Items.Count - 1; i >= 0; i-- )
                 {
-                    var device = ( DevExpress.Utils.Menu.DXMenuItem )e.Menu.Items[i];
+                    var device = e.Menu.Items[i];
                     var _hitColumn = e.HitInfo.Column;
                     // The column copy entry is always removed from row menus.
                     if ( device.Tag.Equals ( GridStringId.MenuColumnCopy ) )
@@ -236,7 +236,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 {
                     // The subtraction is done in long because a uint difference would wrap around
                     // when the left address is smaller. The result is truncated to int.
-                    e.Result = ( int )( ( long )left.Address - ( long )right.Address );
+                    e.Result = ( int )(left.Address - ( long )right.Address );
                 }
                 e.Handled = true;
             }

@@ -190,7 +190,7 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                 }
             }
         } catch (Exception ex) when (ex is FormatException || ex is OverflowException) {
-            _logger.Error(ex, (string)null);
+            _logger.Error(ex, null);
         }
     }
     private void OnRepositoryItemComboBoxBitNumberEditValueChanged(object sender, EventArgs e) {
@@ -213,7 +213,7 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
             m_gridViewSlot.ApplyColumnsFilter();
             m_gridViewSlot.RefreshData();
         } catch (FormatException ex) {
-            _logger.Error(ex, (string)null);
+            _logger.Error(ex, null);
         }
     }
     private void OnSimpleButtonExportToCsvClick(object sender, EventArgs e) {
@@ -247,7 +247,7 @@ public partial class DmsXmsiProfibusPublishedMeasurements : UserControl {
                 }
             }
         } catch (Exception ex) {
-            _logger.Error(ex, (string)null);
+            _logger.Error(ex, null);
             LantariaMessageBox.ShowUnhandledError(this, ex);
         }
     }

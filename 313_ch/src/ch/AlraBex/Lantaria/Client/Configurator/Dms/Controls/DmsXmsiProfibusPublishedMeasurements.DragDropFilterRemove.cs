@@ -124,13 +124,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     //Profibus
                     case "BitNumber":
                         m_repositoryItemComboBoxBitNumber.Items.Clear();
-                        var firstAdapter = (IProfibusMappingAdapter)selectedRows.FirstOrDefault();
+                        var firstAdapter = selectedRows.FirstOrDefault();
                         // Bit numbers are offered only when every selected row has the same bits
                         // per address location. The range starts at the address modifier of the
                         // base type and has BitsPerAddressLocation entries.
                         if (firstAdapter != null && selectedRows.All(r => r.BitsPerAddressLocation == firstAdapter.BitsPerAddressLocation))
                         {
-                            m_repositoryItemComboBoxBitNumber.Items.AddRange(Enumerable.Range(_adapter.FieldbusAddressBaseType.ToAddressModifier(), (int)firstAdapter.BitsPerAddressLocation).ToArray());
+                            m_repositoryItemComboBoxBitNumber.Items.AddRange(Enumerable.Range(_adapter.FieldbusAddressBaseType.ToAddressModifier(), firstAdapter.BitsPerAddressLocation).ToArray());
                         }
                         break;
                     default:
@@ -260,7 +260,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 string searchText = m_searchControl.Text;
                 bool filterNonDefaults = m_checkEditFilterNonDefaults.Checked;
 
-                var mappingAdapter = (ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter)((BindingList<ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter>)view.DataSource)[e.ListSourceRow];
+                var mappingAdapter = ((BindingList<ch.AlraBex.Lantaria.Client.Configurator.CommunicationInterfaceBase.IFieldbusMappingAdapter>)view.DataSource)[e.ListSourceRow];
                 // Rows are hidden by default. Handled marks the grid's own filter as overridden,
                 // so this handler alone decides which rows are visible.
                 e.Visible = false;

@@ -43,25 +43,25 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
       {
         // Parse throws on non-numeric text, so the editor mask must already limit input to digits.
         long fieldbusValue = long.Parse(e.Value.ToString());
-        foreach (IFieldbusMappingAdapter selectedRow in ((IEnumerable<int>)gridView.GetSelectedRows()).Select<int, object>((Func<int, object>)(rH => gridView.GetRow(rH))).OfType<IFieldbusMappingAdapter>())
+        foreach (IFieldbusMappingAdapter selectedRow in gridView.GetSelectedRows().Select<int, object>(rH => gridView.GetRow(rH)).OfType<IFieldbusMappingAdapter>())
         {
           // The raw range comes from each row's own data type, so one value can pass for one
           // selected row and fail for another.
           if (fieldbusValue < DigitalDataTypeExtension.GetMinValue(selectedRow.DataType) || fieldbusValue > DigitalDataTypeExtension.GetMaxValue(selectedRow.DataType))
           {
-            e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerOutOfDataTypeRange, (object) DigitalDataTypeExtension.GetMinValue(selectedRow.DataType), (object) DigitalDataTypeExtension.GetMaxValue(selectedRow.DataType));
+            e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.IntegerOutOfDataTypeRange, selectedRow.DataType.GetMinValue(), selectedRow.DataType.GetMaxValue());
             e.Valid = false;
           }
           else if (gridView.FocusedColumn.Name == m_gridColumnMinFieldbusValue.Name)
           {
-            decimal value = (decimal) fieldbusValue;
+            decimal value = fieldbusValue;
             decimal? maxFieldbusValue = selectedRow.MaxFieldbusValue;
             decimal valueOrDefault = maxFieldbusValue.GetValueOrDefault();
             // The non-short-circuit & still needs HasValue, so a row with no max always rejects a
             // new min. The check is strict, so min equal to max is refused.
             if (value < valueOrDefault & maxFieldbusValue.HasValue)
             {
-              selectedRow.MinFieldbusValue = new decimal?((decimal) fieldbusValue);
+              selectedRow.MinFieldbusValue = new decimal?(fieldbusValue);
               Helper.HasChanges = true;
               // Filtering and refreshing here keep the grid consistent with the row that was just
               // changed.
@@ -76,14 +76,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           }
           else
           {
-            decimal value = (decimal) fieldbusValue;
+            decimal value = fieldbusValue;
             decimal? minFieldbusValue = selectedRow.MinFieldbusValue;
             decimal valueOrDefault = minFieldbusValue.GetValueOrDefault();
             // The mirror rule for max: it must be strictly above an existing min, and a missing
             // min rejects the edit.
             if (value > valueOrDefault & minFieldbusValue.HasValue)
             {
-              selectedRow.MaxFieldbusValue = new decimal?((decimal) fieldbusValue);
+              selectedRow.MaxFieldbusValue = new decimal?(fieldbusValue);
               Helper.HasChanges = true;
               gridView.ApplyColumnsFilter();
               gridView.RefreshData();
@@ -101,7 +101,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         // Engineering values are floats, so they go through the same strict min/max rule without
         // any data-type range check.
         float engValue = float.Parse(e.Value.ToString());
-        foreach (IFieldbusMappingAdapter selectedRow in ((IEnumerable<int>)gridView.GetSelectedRows()).Select<int, object>((Func<int, object>)(rH => gridView.GetRow(rH))).OfType<IFieldbusMappingAdapter>())
+        foreach (IFieldbusMappingAdapter selectedRow in gridView.GetSelectedRows().Select<int, object>(rH => gridView.GetRow(rH)).OfType<IFieldbusMappingAdapter>())
         {
           if (gridView.FocusedColumn.Name == m_gridColumnMinEngValue.Name)
           {
@@ -149,7 +149,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
         if (!(gridView.FocusedColumn.Name == m_gridColumnAddress.Name))
           return;
         uint uiAddress = uint.Parse(e.Value.ToString());
-        foreach (IFieldbusMappingAdapter selectedRow in ((IEnumerable<int>)gridView.GetSelectedRows()).Select<int, object>((Func<int, object>)(rH => gridView.GetRow(rH))).OfType<IFieldbusMappingAdapter>())
+        foreach (IFieldbusMappingAdapter selectedRow in gridView.GetSelectedRows().Select<int, object>(rH => gridView.GetRow(rH)).OfType<IFieldbusMappingAdapter>())
         {
           // The allowed address window is shifted by the base-type modifier. For example, a
           // modifier of 1 gives 1..65536, and a modifier of 0 gives 0..65535.
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           }
           else
           {
-            e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressOutOfRange, (object) addressModifier, (object) maxAddress);
+            e.ErrorText = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AddressOutOfRange, addressModifier, maxAddress);
             e.Valid = false;
           }
         }
@@ -283,13 +283,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // refused.
             List<Rectifier> rectifierList = new List<Rectifier>();
             if (focusedRow.Rectifier != null)
-              rectifierList.AddRange((IEnumerable<Rectifier>) focusedRow.Rectifier.CompatibleRectifiers);
+              rectifierList.AddRange(focusedRow.Rectifier.CompatibleRectifiers);
             foreach (IProfibusMappingAdapter selectedRow in selectedRows)
             {
               if (!selectedRow.RectifierEditable)
                 return false;
               // ToArray takes a snapshot so items can be removed from the list during the loop.
-              foreach (Rectifier rectifier in ((IEnumerable<Rectifier>) rectifierList.ToArray()).Where<Rectifier>((Func<Rectifier, bool>) (rectifier => !selectedRow.Rectifier.CompatibleRectifiers.Contains<Rectifier>(rectifier))))
+              foreach (Rectifier rectifier in rectifierList.ToArray().Where<Rectifier>(rectifier => !selectedRow.Rectifier.CompatibleRectifiers.Contains<Rectifier>(rectifier)))
                 rectifierList.Remove(rectifier);
             }
             if (rectifierList.Count == 0)
@@ -303,9 +303,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             List<ByteOrder> byteOrderList = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(focusedRow.DataType);
             foreach (IProfibusMappingAdapter selectedRow in selectedRows)
             {
-              if (!((IFieldbusMappingAdapter) selectedRow).ByteOrderEditable)
+              if (!selectedRow.ByteOrderEditable)
                 return false;
-              List<ByteOrder> validsModbusTypeByteOrdering = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(((IFieldbusMappingAdapter) selectedRow).DataType);
+              List<ByteOrder> validsModbusTypeByteOrdering = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(selectedRow.DataType);
               foreach (ByteOrder byteOrder in byteOrderList.ToArray())
               {
                 if (!validsModbusTypeByteOrdering.Contains(byteOrder))
@@ -330,7 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           case "Address":
             foreach (IProfibusMappingAdapter selectedRow in selectedRows)
             {
-              if (selectedRow != null && ((IFieldbusMappingAdapter) selectedRow).IsDataTypeReadOnly)
+              if (selectedRow != null && selectedRow.IsDataTypeReadOnly)
                 return false;
             }
             break;
@@ -338,7 +338,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
           case "AddressBaseType":
             foreach (IProfibusMappingAdapter selectedRow in selectedRows)
             {
-              if (selectedRow != null && ((IFieldbusMappingAdapter) selectedRow).DataType != DigitalDataType.UInt16)
+              if (selectedRow != null && selectedRow.DataType != DigitalDataType.UInt16)
                 return false;
             }
             break;

@@ -49,7 +49,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
                 // Numbering restarts at the start address for the fieldbus base type, no matter
                 // which addresses the slot used before.
-                uint address = ((ICommunicationInterfaceServerAdapter)_adapter).FieldbusAddressBaseType.ToAddressModifier();
+                uint address = _adapter.FieldbusAddressBaseType.ToAddressModifier();
                 var alreadyAssignedRelayPoints = new Dictionary<uint, uint>();
                 foreach (var item in sortList.Values)
                 {
@@ -109,14 +109,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
             // The loop runs backwards because items are removed from the collection while it is
             // walked.
-            for (var i = ((DXSubMenuItem)e.Menu).Items.Count - 1; i >= 0; i--)
+            for (var i = e.Menu.Items.Count - 1; i >= 0; i--)
             {
-                var dxMenuItem = ((DXSubMenuItem)e.Menu).Items[i];
+                var dxMenuItem = e.Menu.Items[i];
                 var gridColumn = e.HitInfo.Column;
                 // Remove the "Show field list" entry
                 if (dxMenuItem.Tag.Equals(GridStringId.MenuColumnFieldList))
                 {
-                    ((DXSubMenuItem)e.Menu).Items.Remove(dxMenuItem);
+                    e.Menu.Items.Remove(dxMenuItem);
                     Helper.HasChanges = true;
                 }
                 // Remove the "Best Fit" entry for the Address, Measurement, Eng. Value and Fieldbus Value columns
@@ -125,7 +125,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     if (gridColumn == m_gridColumnAddress || gridViewMemoryMap.FocusedColumn == m_gridColumnMaxEngValue || gridViewMemoryMap.FocusedColumn == m_gridColumnMeasurement || gridViewMemoryMap.FocusedColumn == m_gridColumnMinEngValue ||
                         gridViewMemoryMap.FocusedColumn == m_gridColumnMinFieldbusValue || gridViewMemoryMap.FocusedColumn == m_gridColumnMaxFieldbusValue)
                     {
-                        ((DXSubMenuItem)e.Menu).Items.Remove(dxMenuItem);
+                        e.Menu.Items.Remove(dxMenuItem);
                         Helper.HasChanges = true;
                     }
                 }
@@ -361,7 +361,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             if (addDataDialog.ShowDialog() == DialogResult.OK)
             {
                 // With an empty slot, new mappings start at the base type's start address.
-                uint nextAddress = ((ICommunicationInterfaceServerAdapter)_adapter).FieldbusAddressBaseType.ToAddressModifier();
+                uint nextAddress = _adapter.FieldbusAddressBaseType.ToAddressModifier();
                 byte nextDestinationBitNumber;
                 if (slot.MemoryMap.Any())
                 {
@@ -401,7 +401,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                 }
 
                 // Bit numbering starts from the same modifier used for the start address.
-                nextDestinationBitNumber = ((ICommunicationInterfaceServerAdapter)_adapter).FieldbusAddressBaseType.ToAddressModifier();
+                nextDestinationBitNumber = _adapter.FieldbusAddressBaseType.ToAddressModifier();
                 foreach (var dataAdapter in profinetMappingAdapters.Where(a => a.DataType == DigitalDataType.Bit))
                 {
                     dataAdapter.Address = nextAddress;
@@ -414,7 +414,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
                     // bools fill one address and the 17th goes to the next.
                     if (nextDestinationBitNumber == dataAdapter.BitsPerAddressLocation)
                     {
-                        nextDestinationBitNumber = ((ICommunicationInterfaceServerAdapter)_adapter).FieldbusAddressBaseType.ToAddressModifier();
+                        nextDestinationBitNumber = _adapter.FieldbusAddressBaseType.ToAddressModifier();
                         nextAddress++;
                     }
                 }

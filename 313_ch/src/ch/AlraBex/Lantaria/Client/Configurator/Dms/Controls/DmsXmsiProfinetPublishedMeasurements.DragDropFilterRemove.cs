@@ -147,7 +147,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 					{
 						break;
 					}
-					var dataTypes = ((IProfinetMappingAdapter)selectedRows.First()).SupportedDataTypes();
+					var dataTypes = selectedRows.First().SupportedDataTypes();
 					foreach (var dataType in dataTypes)
 					{
 						m_repositoryItemImageComboBoxDataType.Items.Add(new ImageComboBoxItem(dataType.ToLocalizedString(), dataType));

@@ -55,9 +55,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             {
               // The bounds must be strictly ordered. With Max = 100, entering Min = 100 is
               // rejected.
-              if ((decimal)value < fieldbusMapping.MaxFieldbusValue)
+              if (value < fieldbusMapping.MaxFieldbusValue)
               {
-                fieldbusMapping.MinFieldbusValue = (decimal)value;
+                fieldbusMapping.MinFieldbusValue = value;
                 Helper.HasChanges = true;
                 // Reapplies filters and refreshes so the grid shows the changed row at once.
                 grid.ApplyColumnsFilter();
@@ -71,9 +71,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
             else
             {
-              if ((decimal)value > fieldbusMapping.MinFieldbusValue)
+              if (value > fieldbusMapping.MinFieldbusValue)
               {
-                fieldbusMapping.MaxFieldbusValue = (decimal)value;
+                fieldbusMapping.MaxFieldbusValue = value;
                 Helper.HasChanges = true;
                 grid.ApplyColumnsFilter();
                 grid.RefreshData();
@@ -295,12 +295,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
 
           case { } when fieldName == global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.ModbusByteOrderColumnTitle:
             {
-              if (!((IFieldbusMappingAdapter)focusedRow).ByteOrderEditable) return false;
-              var byteOrderings = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(((IFieldbusMappingAdapter)focusedRow).DataType);
+              if (!focusedRow.ByteOrderEditable) return false;
+              var byteOrderings = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(focusedRow.DataType);
               foreach (var selectedRow in selectedRows)
               {
-                if (!((IFieldbusMappingAdapter)selectedRow).ByteOrderEditable) return false;
-                var byteOrderingsToCompare = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(((IFieldbusMappingAdapter)selectedRow).DataType);
+                if (!selectedRow.ByteOrderEditable) return false;
+                var byteOrderingsToCompare = ValidModbusTypeByteOrdering.GetValidsModbusTypeByteOrdering(selectedRow.DataType);
                 // Narrows the byte orderings to those valid for every selected row's data type.
                 // The snapshot allows removal during the loop.
                 foreach (var byteOrdering in byteOrderings.ToArray())

@@ -297,7 +297,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
             catch (Exception ex)
             {
-                _logger.Error(ex, (string)null);
+                _logger.Error(ex, null);
                 LantariaMessageBox.ShowUnhandledError(ex);
             }
         }

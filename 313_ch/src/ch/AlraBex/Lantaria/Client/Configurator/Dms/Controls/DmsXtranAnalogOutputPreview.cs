@@ -221,7 +221,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {
             // m_chartMain
             // 
             this.m_chartMain.AppearanceNameSerializable = "Gray";
-            this.m_chartMain.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(224)))), ((int)(((byte)(224)))));
+            this.m_chartMain.BackColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(224)), ((byte)(224)));
             this.m_chartMain.CrosshairEnabled = DevExpress.Utils.DefaultBoolean.False;
             this.m_chartMain.CrosshairOptions.HighlightPoints = false;
             this.m_chartMain.CrosshairOptions.ShowCrosshairLabels = false;
@@ -253,10 +253,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {
             seriesPoint2});
             series1.SeriesPointsSortingKey = DevExpress.XtraCharts.SeriesPointKey.Value_1;
             lineSeriesView1.Color = System.Drawing.Color.YellowGreen;
-            lineSeriesView1.LineMarkerOptions.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            lineSeriesView1.LineMarkerOptions.BorderColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             lineSeriesView1.LineMarkerOptions.Color = System.Drawing.Color.Lime;
             lineSeriesView1.MarkerVisibility = DevExpress.Utils.DefaultBoolean.False;
-            lineSeriesView1.Shadow.Color = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            lineSeriesView1.Shadow.Color = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             series1.View = lineSeriesView1;
             series2.ArgumentScaleType = DevExpress.XtraCharts.ScaleType.Numerical;
             series2.LegendText = "text";
@@ -267,7 +267,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls {
             seriesPoint5});
             series2.SeriesPointsSortingKey = DevExpress.XtraCharts.SeriesPointKey.Value_1;
             lineSeriesView2.Color = System.Drawing.Color.DeepPink;
-            lineSeriesView2.LineMarkerOptions.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(128)))));
+            lineSeriesView2.LineMarkerOptions.BorderColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(128)));
             lineSeriesView2.LineMarkerOptions.Color = System.Drawing.Color.Lime;
             lineSeriesView2.MarkerVisibility = DevExpress.Utils.DefaultBoolean.False;
             series2.View = lineSeriesView2;

@@ -107,7 +107,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             }
 
             // The alarm entity must be a DmsDataEntity, or the cast throws.
-            PopulateDataEntitySelectionDialog(((DmsDataEntity)m_alarm.Entity).ProcessingBlock.Module);
+            PopulateDataEntitySelectionDialog(m_alarm.Entity.ProcessingBlock.Module);
 
             // Limits are wrapped for the grid in their stored order. The grid's sort info orders
             // them by start value.

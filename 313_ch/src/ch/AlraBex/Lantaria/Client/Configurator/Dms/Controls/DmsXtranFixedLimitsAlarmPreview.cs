@@ -36,7 +36,7 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
     /// </summary>
     public void BindParameters(DmsXtranFixedLimitsAlarmBase alarm)
     {
-        ((CollectionBase) this.m_chartMain.Series).Clear();
+        m_chartMain.Series.Clear();
         this.m_alarm = alarm;
         // Only one mode is drawn. Adaptive monitoring takes precedence over the trip multiplier,
         // which takes precedence over fixed limits.
@@ -46,39 +46,39 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
             // false. Danger uses Severity4 and alarm uses Severity3; this same pattern repeats in
             // every mode.
             if (!this.m_alarm.DangerPlusLimit.IsDisabled)
-                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
+                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmPlusLimit.IsDisabled)
-                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
+                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmMinusLimit.IsDisabled)
-                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
+                this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
             // Returning here only skips the last limit, the same as the guarded calls above.
             if (this.m_alarm.DangerMinusLimit.IsDisabled)
                 return;
-            this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
+            this.AddAdaptiveMonitoringLimitsToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
         }
         else if (!this.m_alarm.TripMultiplierDisabled)
         {
             if (!this.m_alarm.DangerPlusLimit.IsDisabled)
-                this.AddTripMultiplierToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
+                this.AddTripMultiplierToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmPlusLimit.IsDisabled)
-                this.AddTripMultiplierToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
+                this.AddTripMultiplierToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid, true);
             if (!this.m_alarm.AlarmMinusLimit.IsDisabled)
-                this.AddTripMultiplierToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
+                this.AddTripMultiplierToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash, false);
             if (this.m_alarm.DangerMinusLimit.IsDisabled)
                 return;
-            this.AddTripMultiplierToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
+            this.AddTripMultiplierToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash, false);
         }
         else
         {
             if (!this.m_alarm.DangerPlusLimit.IsDisabled)
-                this.AddLimitToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid);
+                this.AddLimitToChart(this.m_alarm.DangerPlusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99318), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Solid);
             if (!this.m_alarm.AlarmPlusLimit.IsDisabled)
-                this.AddLimitToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid);
+                this.AddLimitToChart(this.m_alarm.AlarmPlusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99318), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Solid);
             if (!this.m_alarm.AlarmMinusLimit.IsDisabled)
-                this.AddLimitToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash);
+                this.AddLimitToChart(this.m_alarm.AlarmMinusLimit.Limit, SeverityLevel.Severity3, string.Format(StringTable.Get(99293), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity3, false)), DashStyle.Dash);
             if (this.m_alarm.DangerMinusLimit.IsDisabled)
                 return;
-            this.AddLimitToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), (object) ((DataEntity) this.m_alarm.Entity).GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash);
+            this.AddLimitToChart(this.m_alarm.DangerMinusLimit.Limit, SeverityLevel.Severity4, string.Format(StringTable.Get(99293), m_alarm.Entity.GetSeverityName(SeverityLevel.Severity4, false)), DashStyle.Dash);
         }
     }
 
@@ -90,37 +90,37 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
     private void AddAdaptiveMonitoringLimitsToChart(PhysicalValue limitValue, SeverityLevel level, string limitName, DashStyle dashStyle, bool invert)
     {
         StepLineSeriesView stepLineSeriesView = new StepLineSeriesView();
-        ((LineSeriesView) stepLineSeriesView).MarkerVisibility = DefaultBoolean.False;
-        ((SeriesViewBase) stepLineSeriesView).Color = ((DataEntity) this.m_alarm.Entity).GetSeverityColor(level);
-        ((LineSeriesView) stepLineSeriesView).LineStyle.DashStyle = dashStyle;
+        stepLineSeriesView.MarkerVisibility = DefaultBoolean.False;
+        stepLineSeriesView.Color = m_alarm.Entity.GetSeverityColor(level);
+        stepLineSeriesView.LineStyle.DashStyle = dashStyle;
         Series series1 = new Series();
-        ((SeriesBase) series1).View = (SeriesViewBase) stepLineSeriesView;
-        ((SeriesBase) series1).ArgumentScaleType = ScaleType.Numerical;
-        ((SeriesBase) series1).LabelsVisibility = DefaultBoolean.False;
-        ((SeriesBase) series1).LegendText = limitName;
+        series1.View = stepLineSeriesView;
+        series1.ArgumentScaleType = ScaleType.Numerical;
+        series1.LabelsVisibility = DefaultBoolean.False;
+        series1.LegendText = limitName;
         Series series2 = series1;
         // Ranges are sorted by lower bound so the steps run left to right. With no ranges, the
         // series gets only the point at the upper bound.
-        List<DmsXtranAdaptiveMonitoringLimit> list = Enumerable.OrderBy<DmsXtranAdaptiveMonitoringLimit, PhysicalValue>((IEnumerable<DmsXtranAdaptiveMonitoringLimit>) this.m_alarm.AdaptiveMonitoringLimits, (Func<DmsXtranAdaptiveMonitoringLimit, PhysicalValue>) (l => l.LowerLimit)).ToList<DmsXtranAdaptiveMonitoringLimit>();
+        List<DmsXtranAdaptiveMonitoringLimit> list = Enumerable.OrderBy<DmsXtranAdaptiveMonitoringLimit, PhysicalValue>(m_alarm.AdaptiveMonitoringLimits, l => l.LowerLimit).ToList<DmsXtranAdaptiveMonitoringLimit>();
         DmsXtranAdaptiveMonitoringLimit adaptiveMonitoringLimit;
-        if ((object) (adaptiveMonitoringLimit = Enumerable.FirstOrDefault<DmsXtranAdaptiveMonitoringLimit>((IEnumerable<DmsXtranAdaptiveMonitoringLimit>) list)) != null)
+        if ((adaptiveMonitoringLimit = Enumerable.FirstOrDefault<DmsXtranAdaptiveMonitoringLimit>(list)) != null)
         {
             // Half the average range width pads both ends, so the unscaled limit shows before the
             // first range and past the upper bound. With lower 0, upper 100 and four ranges the
             // padding is 12.5, giving points at -12.5 and 112.5. The count is never zero here
             // because the list has a first element.
-            float margin = (this.m_alarm.AdaptiveMonitoringUpperLimit.ConvertToReference().Value - adaptiveMonitoringLimit.LowerLimit.ConvertToReference().Value) / Enumerable.Count<DmsXtranAdaptiveMonitoringLimit>((IEnumerable<DmsXtranAdaptiveMonitoringLimit>) list) / 2f;
+            float margin = (this.m_alarm.AdaptiveMonitoringUpperLimit.ConvertToReference().Value - adaptiveMonitoringLimit.LowerLimit.ConvertToReference().Value) / Enumerable.Count<DmsXtranAdaptiveMonitoringLimit>(list) / 2f;
             PhysicalValue physicalValue1 = new PhysicalValue(adaptiveMonitoringLimit.LowerLimit.ConvertToReference().Value - margin, adaptiveMonitoringLimit.LowerLimit.Unit.ReferenceUnit, true).ConvertTo(adaptiveMonitoringLimit.LowerLimit.Unit);
             PhysicalValue physicalValue2 = new PhysicalValue(this.m_alarm.AdaptiveMonitoringUpperLimit.ConvertToReference().Value + margin, adaptiveMonitoringLimit.LowerLimit.Unit.ReferenceUnit, true).ConvertTo(adaptiveMonitoringLimit.LowerLimit.Unit);
             // Points are plotted in reference units so all series share one scale, while the axis
             // labels keep the configured unit text.
             series2.Points.Add(new SeriesPoint((double) physicalValue1.ConvertToReference().Value, new double[1]
             {
-                (double) limitValue.ConvertToReference().Value
+                 limitValue.ConvertToReference().Value
             }));
             series2.Points.Add(new SeriesPoint((double) physicalValue2.ConvertToReference().Value, new double[1]
             {
-                (double) limitValue.ConvertToReference().Value
+                 limitValue.ConvertToReference().Value
             }));
         }
         foreach (DmsXtranAdaptiveMonitoringLimit adaptiveMonitoringLimit1 in list)
@@ -140,13 +140,13 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
             }
             series2.Points.Add(new SeriesPoint((double) adaptiveMonitoringLimit1.LowerLimit.ConvertToReference().Value, new double[1]
             {
-                (double) (limitValue.ConvertToReference().Value * factor)
+                 limitValue.ConvertToReference().Value * factor
             }));
         }
         // After the last range the line returns to the unscaled limit at the upper bound.
         series2.Points.Add(new SeriesPoint((double) this.m_alarm.AdaptiveMonitoringUpperLimit.ConvertToReference().Value, new double[1]
         {
-            (double) limitValue.ConvertToReference().Value
+             limitValue.ConvertToReference().Value
         }));
         this.m_chartMain.Series.Add(series2);
         // This recomputes the same factor as the loop above, to put an axis label at each range
@@ -162,18 +162,18 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
             {
                 factor = limitValue.ConvertToReference().Value < 0f ? (float) adaptiveMonitoringLimit2.Coefficient : (float) (decimal.One / adaptiveMonitoringLimit2.Coefficient);
             }
-            ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).CustomLabels.Add(new CustomAxisLabel(((object) adaptiveMonitoringLimit2.LowerLimit).ToString(), (double) adaptiveMonitoringLimit2.LowerLimit.ConvertToReference().Value));
-            ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).CustomLabels.Add(new CustomAxisLabel(((object) new PhysicalValue(limitValue.Value * factor, this.m_alarm.AlarmMinusLimit.Limit.Unit, true)).ToString(), (double) (limitValue.ConvertToReference().Value * factor)));
+            stepLineSeriesView.AxisX.CustomLabels.Add(new CustomAxisLabel(adaptiveMonitoringLimit2.LowerLimit.ToString(), (double) adaptiveMonitoringLimit2.LowerLimit.ConvertToReference().Value));
+            stepLineSeriesView.AxisY.CustomLabels.Add(new CustomAxisLabel(new PhysicalValue(limitValue.Value * factor, this.m_alarm.AlarmMinusLimit.Limit.Unit, true).ToString(), (double) (limitValue.ConvertToReference().Value * factor)));
         }
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).CustomLabels.Add(new CustomAxisLabel(((object) this.m_alarm.AdaptiveMonitoringUpperLimit).ToString(), (double) this.m_alarm.AdaptiveMonitoringUpperLimit.ConvertToReference().Value));
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).CustomLabels.Add(new CustomAxisLabel(((object) limitValue).ToString(), (double) limitValue.ConvertToReference().Value));
-        ((DevExpress.XtraCharts.Range) ((AxisBase) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).WholeRange).AutoSideMargins = false;
-        ((TickmarksBase) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).Tickmarks).MinorVisible = false;
-        ((TickmarksBase) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Tickmarks).MinorVisible = false;
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).Title.Visibility = DefaultBoolean.True;
-        ((Title) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).Title).Text = ((IConfigurationNode) this.m_alarm.AdaptiveMonitoringInput.DataEntity).GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out IEnumerable<IConfigurationNode> _, false, (IConfigurationNode) null, (Func<IConfigurationNode, bool>) null);
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Title.Visibility = DefaultBoolean.True;
-        ((Title) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Title).Text = ((ConfigurationNodeBase) this.m_alarm.Entity).Name;
+        stepLineSeriesView.AxisX.CustomLabels.Add(new CustomAxisLabel(m_alarm.AdaptiveMonitoringUpperLimit.ToString(), (double) this.m_alarm.AdaptiveMonitoringUpperLimit.ConvertToReference().Value));
+        stepLineSeriesView.AxisY.CustomLabels.Add(new CustomAxisLabel(limitValue.ToString(), (double) limitValue.ConvertToReference().Value));
+        stepLineSeriesView.AxisX.WholeRange.AutoSideMargins = false;
+        stepLineSeriesView.AxisX.Tickmarks.MinorVisible = false;
+        stepLineSeriesView.AxisY.Tickmarks.MinorVisible = false;
+        stepLineSeriesView.AxisX.Title.Visibility = DefaultBoolean.True;
+        stepLineSeriesView.AxisX.Title.Text = m_alarm.AdaptiveMonitoringInput.DataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out IEnumerable<IConfigurationNode> _, false, null, null);
+        stepLineSeriesView.AxisY.Title.Visibility = DefaultBoolean.True;
+        stepLineSeriesView.AxisY.Title.Text = m_alarm.Entity.Name;
     }
 
     /// <summary>
@@ -183,14 +183,14 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
     private void AddTripMultiplierToChart(PhysicalValue limitValue, SeverityLevel level, string limitName, DashStyle dashStyle, bool invert)
     {
         StepLineSeriesView stepLineSeriesView = new StepLineSeriesView();
-        ((LineSeriesView) stepLineSeriesView).MarkerVisibility = DefaultBoolean.False;
-        ((SeriesViewBase) stepLineSeriesView).Color = ((DataEntity) this.m_alarm.Entity).GetSeverityColor(level);
-        ((LineSeriesView) stepLineSeriesView).LineStyle.DashStyle = dashStyle;
+        stepLineSeriesView.MarkerVisibility = DefaultBoolean.False;
+        stepLineSeriesView.Color = m_alarm.Entity.GetSeverityColor(level);
+        stepLineSeriesView.LineStyle.DashStyle = dashStyle;
         Series series = new Series();
-        ((SeriesBase) series).View = (SeriesViewBase) stepLineSeriesView;
-        ((SeriesBase) series).ArgumentScaleType = ScaleType.Numerical;
-        ((SeriesBase) series).LabelsVisibility = DefaultBoolean.False;
-        ((SeriesBase) series).LegendText = limitName;
+        series.View = stepLineSeriesView;
+        series.ArgumentScaleType = ScaleType.Numerical;
+        series.LabelsVisibility = DefaultBoolean.False;
+        series.LegendText = limitName;
         float factor;
         if (invert)
         {
@@ -206,34 +206,34 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
         // the scaled limit. The labels at 1 and 3 sit inside each state.
         series.Points.Add(new SeriesPoint(0, new double[1]
         {
-            (double) limitValue.ConvertToReference().Value
+             limitValue.ConvertToReference().Value
         }));
         series.Points.Add(new SeriesPoint(1, new double[1]
         {
-            (double) limitValue.ConvertToReference().Value
+             limitValue.ConvertToReference().Value
         }));
         series.Points.Add(new SeriesPoint(2, new double[1]
         {
-            (double) (limitValue.ConvertToReference().Value * factor)
+             limitValue.ConvertToReference().Value * factor
         }));
         series.Points.Add(new SeriesPoint(3, new double[1]
         {
-            (double) (limitValue.ConvertToReference().Value * factor)
+             limitValue.ConvertToReference().Value * factor
         }));
         series.Points.Add(new SeriesPoint(4, new double[1]
         {
-            (double) (limitValue.ConvertToReference().Value * factor)
+             limitValue.ConvertToReference().Value * factor
         }));
         this.m_chartMain.Series.Add(series);
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).CustomLabels.Add(new CustomAxisLabel(Resources.TripMultiplierOff, 1.0));
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).CustomLabels.Add(new CustomAxisLabel(Resources.TripMultiplierOn, 3.0));
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).CustomLabels.Add(new CustomAxisLabel(((object) limitValue).ToString(), (double) limitValue.ConvertToReference().Value));
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).CustomLabels.Add(new CustomAxisLabel(((object) new PhysicalValue(limitValue.Value * factor, limitValue.Unit, true)).ToString(), (double) (limitValue.ConvertToReference().Value * factor)));
-        ((DevExpress.XtraCharts.Range) ((AxisBase) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).WholeRange).AutoSideMargins = false;
-        ((TickmarksBase) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).Tickmarks).MinorVisible = false;
-        ((TickmarksBase) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Tickmarks).MinorVisible = false;
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Title.Visibility = DefaultBoolean.True;
-        ((Title) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Title).Text = ((ConfigurationNodeBase) this.m_alarm.Entity).Name;
+        stepLineSeriesView.AxisX.CustomLabels.Add(new CustomAxisLabel(Resources.TripMultiplierOff, 1.0));
+        stepLineSeriesView.AxisX.CustomLabels.Add(new CustomAxisLabel(Resources.TripMultiplierOn, 3.0));
+        stepLineSeriesView.AxisY.CustomLabels.Add(new CustomAxisLabel(limitValue.ToString(), (double) limitValue.ConvertToReference().Value));
+        stepLineSeriesView.AxisY.CustomLabels.Add(new CustomAxisLabel(new PhysicalValue(limitValue.Value * factor, limitValue.Unit, true).ToString(), (double) (limitValue.ConvertToReference().Value * factor)));
+        stepLineSeriesView.AxisX.WholeRange.AutoSideMargins = false;
+        stepLineSeriesView.AxisX.Tickmarks.MinorVisible = false;
+        stepLineSeriesView.AxisY.Tickmarks.MinorVisible = false;
+        stepLineSeriesView.AxisY.Title.Visibility = DefaultBoolean.True;
+        stepLineSeriesView.AxisY.Title.Text = m_alarm.Entity.Name;
     }
 
     /// <summary>
@@ -246,30 +246,30 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
         DashStyle dashStyle)
     {
         StepLineSeriesView stepLineSeriesView = new StepLineSeriesView();
-        ((LineSeriesView) stepLineSeriesView).MarkerVisibility = DefaultBoolean.False;
-        ((SeriesViewBase) stepLineSeriesView).Color = ((DataEntity) this.m_alarm.Entity).GetSeverityColor(level);
-        ((LineSeriesView) stepLineSeriesView).LineStyle.DashStyle = dashStyle;
+        stepLineSeriesView.MarkerVisibility = DefaultBoolean.False;
+        stepLineSeriesView.Color = m_alarm.Entity.GetSeverityColor(level);
+        stepLineSeriesView.LineStyle.DashStyle = dashStyle;
         Series series = new Series();
-        ((SeriesBase) series).View = (SeriesViewBase) stepLineSeriesView;
-        ((SeriesBase) series).ArgumentScaleType = ScaleType.Numerical;
-        ((SeriesBase) series).LabelsVisibility = DefaultBoolean.False;
-        ((SeriesBase) series).LegendText = limitName;
+        series.View = stepLineSeriesView;
+        series.ArgumentScaleType = ScaleType.Numerical;
+        series.LabelsVisibility = DefaultBoolean.False;
+        series.LegendText = limitName;
         // Two points at the same height draw a flat line. Their arguments carry no meaning, which
         // is why the X axis is hidden.
         series.Points.Add(new SeriesPoint(0, new double[1]
         {
-            (double) limitValue.ConvertToReference().Value
+             limitValue.ConvertToReference().Value
         }));
         series.Points.Add(new SeriesPoint(1, new double[1]
         {
-            (double) limitValue.ConvertToReference().Value
+             limitValue.ConvertToReference().Value
         }));
         this.m_chartMain.Series.Add(series);
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).CustomLabels.Add(new CustomAxisLabel(((object) limitValue).ToString(), (double) limitValue.ConvertToReference().Value));
-        ((DevExpress.XtraCharts.Range) ((AxisBase) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).WholeRange).AutoSideMargins = false;
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisX).Visibility = DefaultBoolean.False;
-        ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Title.Visibility = DefaultBoolean.True;
-        ((Title) ((Axis2D) ((XYDiagramSeriesViewBase) stepLineSeriesView).AxisY).Title).Text = ((ConfigurationNodeBase) this.m_alarm.Entity).Name;
+        stepLineSeriesView.AxisY.CustomLabels.Add(new CustomAxisLabel(limitValue.ToString(), (double) limitValue.ConvertToReference().Value));
+        stepLineSeriesView.AxisX.WholeRange.AutoSideMargins = false;
+        stepLineSeriesView.AxisX.Visibility = DefaultBoolean.False;
+        stepLineSeriesView.AxisY.Title.Visibility = DefaultBoolean.True;
+        stepLineSeriesView.AxisY.Title.Text = m_alarm.Entity.Name;
     }
 
     private void OnChartObjectSelected(object sender, HotTrackEventArgs e)
@@ -310,33 +310,33 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
         this.SuspendLayout();
         this.m_chartMain.AppearanceName = StringTable.Get(101387);
         this.m_chartMain.BackColor = Color.FromArgb(224, 224, 224);
-        ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisX).WholeRange).AutoSideMargins = true;
-        ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisX).VisualRange).AutoSideMargins = true;
-        ((TitleBase) ((Axis2D) xyDiagram.AxisX).Title).Font = new Font(StringTable.Get(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
-        ((Axis2D) xyDiagram.AxisX).Title.Visibility = DefaultBoolean.True;
-        ((Axis2D) xyDiagram.AxisX).VisibleInPanesSerializable = StringTable.Get(100376);
-        ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisY).WholeRange).AutoSideMargins = true;
-        ((DevExpress.XtraCharts.Range) ((AxisBase) xyDiagram.AxisY).VisualRange).AutoSideMargins = true;
-        ((TitleBase) ((Axis2D) xyDiagram.AxisY).Title).Font = new Font(StringTable.Get(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
-        ((Axis2D) xyDiagram.AxisY).Title.Visibility = DefaultBoolean.True;
-        ((Axis2D) xyDiagram.AxisY).VisibleInPanesSerializable = StringTable.Get(100376);
-        ((XYDiagramPaneBase) ((XYDiagram2D) xyDiagram).DefaultPane).BackColor = Color.DarkGray;
-        this.m_chartMain.Diagram = (Diagram) xyDiagram;
+        xyDiagram.AxisX.WholeRange.AutoSideMargins = true;
+        xyDiagram.AxisX.VisualRange.AutoSideMargins = true;
+        xyDiagram.AxisX.Title.Font = new Font(StringTable.Get(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        xyDiagram.AxisX.Title.Visibility = DefaultBoolean.True;
+        xyDiagram.AxisX.VisibleInPanesSerializable = StringTable.Get(100376);
+        xyDiagram.AxisY.WholeRange.AutoSideMargins = true;
+        xyDiagram.AxisY.VisualRange.AutoSideMargins = true;
+        xyDiagram.AxisY.Title.Font = new Font(StringTable.Get(100385), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        xyDiagram.AxisY.Title.Visibility = DefaultBoolean.True;
+        xyDiagram.AxisY.VisibleInPanesSerializable = StringTable.Get(100376);
+        xyDiagram.DefaultPane.BackColor = Color.DarkGray;
+        this.m_chartMain.Diagram = xyDiagram;
         this.m_chartMain.Dock = DockStyle.Fill;
-        ((LegendBase) this.m_chartMain.Legend).BackColor = Color.Transparent;
-        ((BorderBase) ((LegendBase) this.m_chartMain.Legend).Border).Visibility = DefaultBoolean.False;
+        m_chartMain.Legend.BackColor = Color.Transparent;
+        m_chartMain.Legend.Border.Visibility = DefaultBoolean.False;
         this.m_chartMain.Location = new Point(0, 0);
         this.m_chartMain.Name = StringTable.Get(100366);
         this.m_chartMain.PaletteName = StringTable.Get(100465);
         this.m_chartMain.SelectionMode = ElementSelectionMode.Single;
-        ((SeriesLabelBase) pointSeriesLabel1).LineVisibility = DefaultBoolean.True;
-        ((SeriesBase) series).Label = (SeriesLabelBase) pointSeriesLabel1;
+        pointSeriesLabel1.LineVisibility = DefaultBoolean.True;
+        series.Label = pointSeriesLabel1;
         series.Name = StringTable.Get(100441);
-        ((SeriesBase) series).View = (SeriesViewBase) stepLineSeriesView1;
+        series.View = stepLineSeriesView1;
         this.m_chartMain.SeriesSerializable = new Series[1] { series };
-        ((SeriesLabelBase) pointSeriesLabel2).LineVisibility = DefaultBoolean.True;
-        ((SeriesBase) this.m_chartMain.SeriesTemplate).Label = (SeriesLabelBase) pointSeriesLabel2;
-        ((SeriesBase) this.m_chartMain.SeriesTemplate).View = (SeriesViewBase) stepLineSeriesView2;
+        pointSeriesLabel2.LineVisibility = DefaultBoolean.True;
+        m_chartMain.SeriesTemplate.Label = pointSeriesLabel2;
+        m_chartMain.SeriesTemplate.View = stepLineSeriesView2;
         this.m_chartMain.Size = new Size(470, 328);
         this.m_chartMain.TabIndex = 0;
         this.m_chartMain.CrosshairEnabled = DefaultBoolean.False;
@@ -344,7 +344,7 @@ public class DmsXtranFixedLimitsAlarmPreview : UserControl
         this.m_chartMain.ObjectHotTracked += new HotTrackEventHandler(this.OnChartObjectHotTracked);
         this.AutoScaleDimensions = new SizeF(6f, 13f);
         this.AutoScaleMode = AutoScaleMode.Font;
-        this.Controls.Add((Control) this.m_chartMain);
+        this.Controls.Add(m_chartMain);
         this.Name = StringTable.Get(100834);
         this.Size = new Size(470, 328);
         ((ISupportInitialize) xyDiagram).EndInit();

@@ -139,14 +139,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Controls
             // Danger rows use Severity4 and alert rows use Severity3. Minus rows format with
             // NameWithBraces and plus rows with NameWithAngleBraces, so the two directions read
             // differently for the same severity name.
-            m_lblDangerMinus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity4, false));
-            m_lblColorDangerMinus.Appearance.Image = SeverityLevel.Severity1.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity4));
-            m_lblAlertMinus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity3, false));
-            m_lblColorAlertMinus.Appearance.Image = SeverityLevel.Severity3.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity3));
-            m_lblAlertPlus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithAngleBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity3, false));
-            m_lblColorAlertPlus.Appearance.Image = SeverityLevel.Severity3.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity3));
-            m_lblDangerPlus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithAngleBraces, ((IAlarmsOwner)alarm.DataEntity).GetSeverityName(SeverityLevel.Severity4, false));
-            m_lblColorDangerPlus.Appearance.Image = SeverityLevel.Severity4.GetIcon(((IAlarmsOwner)alarm.DataEntity).GetSeverityColor(SeverityLevel.Severity4));
+            m_lblDangerMinus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithBraces, alarm.DataEntity.GetSeverityName(SeverityLevel.Severity4, false));
+            m_lblColorDangerMinus.Appearance.Image = SeverityLevel.Severity1.GetIcon(alarm.DataEntity.GetSeverityColor(SeverityLevel.Severity4));
+            m_lblAlertMinus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithBraces, alarm.DataEntity.GetSeverityName(SeverityLevel.Severity3, false));
+            m_lblColorAlertMinus.Appearance.Image = SeverityLevel.Severity3.GetIcon(alarm.DataEntity.GetSeverityColor(SeverityLevel.Severity3));
+            m_lblAlertPlus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithAngleBraces, alarm.DataEntity.GetSeverityName(SeverityLevel.Severity3, false));
+            m_lblColorAlertPlus.Appearance.Image = SeverityLevel.Severity3.GetIcon(alarm.DataEntity.GetSeverityColor(SeverityLevel.Severity3));
+            m_lblDangerPlus.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.NameWithAngleBraces, alarm.DataEntity.GetSeverityName(SeverityLevel.Severity4, false));
+            m_lblColorDangerPlus.Appearance.Image = SeverityLevel.Severity4.GetIcon(alarm.DataEntity.GetSeverityColor(SeverityLevel.Severity4));
         }
 
         /// <summary>

@@ -172,7 +172,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             // 
             // m_spinEditBusAddress
             // 
-            m_spinEditBusAddress.Anchor = ((AnchorStyles)(AnchorStyles.Left | AnchorStyles.Right));
+            m_spinEditBusAddress.Anchor = AnchorStyles.Left | AnchorStyles.Right;
             m_spinEditBusAddress.EditValue = new decimal(new int[] {
             0,
             0,
@@ -193,7 +193,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             // 
             // m_comboBoxEditSerialPort
             // 
-            m_comboBoxEditSerialPort.Anchor = ((AnchorStyles)(AnchorStyles.Left | AnchorStyles.Right));
+            m_comboBoxEditSerialPort.Anchor = AnchorStyles.Left | AnchorStyles.Right;
             m_comboBoxEditSerialPort.Location = new System.Drawing.Point(72, 3);
             m_comboBoxEditSerialPort.Name = "m_comboBoxEditSerialPort";
             m_comboBoxEditSerialPort.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
@@ -204,7 +204,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Dialogs
             // 
             // m_comboBoxEditBaudRate
             // 
-            m_comboBoxEditBaudRate.Anchor = ((AnchorStyles)(AnchorStyles.Left | AnchorStyles.Right));
+            m_comboBoxEditBaudRate.Anchor = AnchorStyles.Left | AnchorStyles.Right;
             m_comboBoxEditBaudRate.Location = new System.Drawing.Point(72, 55);
             m_comboBoxEditBaudRate.Name = "m_comboBoxEditBaudRate";
             m_comboBoxEditBaudRate.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {

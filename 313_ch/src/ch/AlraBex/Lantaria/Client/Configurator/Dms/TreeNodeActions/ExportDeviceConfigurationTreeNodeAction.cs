@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.TreeNodeActions
                 if (dialog.ShowDialog(owner) == DialogResult.OK) {
                     // Checked only after the user confirms a file, so nothing is written when the
                     // module has saving or activation errors.
-                    var validationResult = ((IConfigurationValidable)moduleNode.GraphNode.ConfigurationObject).Validate();
+                    var validationResult = moduleNode.GraphNode.ConfigurationObject.Validate();
                     if (!validationResult.ContainsBlockingErrorForSaving() && !validationResult.ContainsBlockingErrorForActivation()) {
                         IEnumerable<string> result;
 

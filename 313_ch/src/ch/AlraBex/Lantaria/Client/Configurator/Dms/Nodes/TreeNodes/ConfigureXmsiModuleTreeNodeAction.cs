@@ -26,7 +26,7 @@ internal class ConfigureXmsiModuleTreeNodeAction : ConfigureModuleTreeNodeAction
         {
             // The node must be an XmsiModuleTreeNode; any other node type fails the cast with an
             // exception.
-            ConfigureXmsiModuleTreeNodeActionBase configureXmsiModuleTreeNodeActionBase = new ConfigureXmsiModuleTreeNodeActionBase(((BaseConfiguratorGraphNode<DmsXmsiModule>)((BaseHierarchicalTreeNode<DmsXmsiModuleGraphNode, DmsXmsiModule>)(DmsXmsiModuleTreeNode)node).GraphNode).ConfigurationObject);
+            ConfigureXmsiModuleTreeNodeActionBase configureXmsiModuleTreeNodeActionBase = new ConfigureXmsiModuleTreeNodeActionBase(((DmsXmsiModuleTreeNode)node).GraphNode.ConfigurationObject);
             configureXmsiModuleTreeNodeActionBase.Execute(owner);
         }, _logger);
     }

@@ -26,7 +26,7 @@ internal class ConfigureXtranModuleTreeNodeAction : ConfigureModuleTreeNodeActio
         {
             // The node must be an XtranModuleTreeNode; any other node type fails the cast with an
             // exception.
-            ConfigureXtranModuleTreeNodeActionBase configureXtranModuleTreeNodeActionBase = new ConfigureXtranModuleTreeNodeActionBase(((BaseConfiguratorGraphNode<DmsXtranModule>)((BaseHierarchicalTreeNode<XtranModuleGraphNode, DmsXtranModule>)(DmsXtranModuleTreeNode)node).GraphNode).ConfigurationObject);
+            ConfigureXtranModuleTreeNodeActionBase configureXtranModuleTreeNodeActionBase = new ConfigureXtranModuleTreeNodeActionBase(((DmsXtranModuleTreeNode)node).GraphNode.ConfigurationObject);
             configureXtranModuleTreeNodeActionBase.Execute(owner);
         }, _logger);
     }

@@ -127,7 +127,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
         private void PopulateRedundantPrimaryModules()
         {
             var currentModule = GetObject<DmsXmsiModule>();
-            var dmsXmsiModules = ((DmsModule)currentModule).MeasurementBlock.Modules.OfType<DmsXmsiModule>();
+            var dmsXmsiModules = currentModule.MeasurementBlock.Modules.OfType<DmsXmsiModule>();
             // The current module and any module that would make the primary-module chain circular
             // are left out of the candidates.
             m_cbxRedundancyPrimaryModule.SetItems(  dmsXmsiModules.Where(m => m != currentModule && !currentModule.IsRedundancyPrimaryModuleCircular(m)));

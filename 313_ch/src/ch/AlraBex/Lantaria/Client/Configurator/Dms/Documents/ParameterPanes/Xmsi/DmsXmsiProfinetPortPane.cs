@@ -64,7 +64,7 @@ public partial class DmsXmsiProfinetPortPane : ParameterBasePane
 		// document.
 		for (var i = 0; i < _imageComboBoxEditPhaseQualifier.Properties.Items.Count; i++)
 		{
-			var rec = (Rectifier)((ImageComboBoxItem)_imageComboBoxEditPhaseQualifier.Properties.Items[i]).Value;
+			var rec = (Rectifier)_imageComboBoxEditPhaseQualifier.Properties.Items[i].Value;
 			// If no rectifier matches, the combo keeps no selection.
 			if (rec == _adapter.PhaseRectifier)
 			{

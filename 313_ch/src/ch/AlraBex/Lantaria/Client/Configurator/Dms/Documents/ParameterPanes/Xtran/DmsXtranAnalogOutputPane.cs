@@ -186,14 +186,14 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		SizeF stringSize = g.MeasureString(inputText, editor.Properties.Appearance.Font);
 		// The 6 px margin leaves room for the editor's border and padding. With >= here and > in
 		// the loop, text that exactly fills the width is still truncated once.
-		if (stringSize.Width + 6f >= (float)editor.Width)
+		if (stringSize.Width + 6f >= editor.Width)
 		{
 			inputText = "..." + inputText;
 			stringSize = g.MeasureString(inputText, editor.Properties.Appearance.Font);
 			// Characters are removed right after the three-character "..." prefix, so the head of
 			// the hierarchy is dropped and its tail (the item name) stays visible. The loop ends
 			// once the measured text plus a 6 px margin fits the editor width.
-			while (stringSize.Width + 6f > (float)editor.Width)
+			while (stringSize.Width + 6f > editor.Width)
 			{
 				inputText = inputText.Remove(3, 1);
 				stringSize = g.MeasureString(inputText, editor.Properties.Appearance.Font);
@@ -207,7 +207,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		SelectionTreeListDialog dialog = new SelectionTreeListDialog();
 		// The DC dialog lists scalar components; its items are filled per module in
 		// PopulateExtractedDataDialog.
-		dialog.Model = (ISelectionTreeListModel)new ScalarComponentSelectionTreeListModel<IDmsScalarComponent>(dialog);
+		dialog.Model = new ScalarComponentSelectionTreeListModel<IDmsScalarComponent>(dialog);
 		return dialog;
 	}
 
@@ -232,7 +232,7 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 	private static SelectionTreeListDialog BuildAcInputSelectionTreeListDialog()
 	{
 		SelectionTreeListDialog dialog = new SelectionTreeListDialog();
-		dialog.Model = (ISelectionTreeListModel)new ProcessedWaveformsSelectionTreeListModel<IDmsXtranProcessedWaveform>(dialog);
+		dialog.Model = new ProcessedWaveformsSelectionTreeListModel<IDmsXtranProcessedWaveform>(dialog);
 		return dialog;
 	}
 

@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             var allProcessingBlocks = new System.Collections.Generic.List<DmsXtranProcessingBlock>();
 
-            ((DmsXtranInputChannel)inputChannel).Module.GetProcessingBlocks<DmsXtranProcessingBlock>(allProcessingBlocks, null);
+            inputChannel.Module.GetProcessingBlocks<DmsXtranProcessingBlock>(allProcessingBlocks, null);
 
             // Lists only the processing blocks whose InputChannel is this very channel object, out
             // of all blocks of the module.

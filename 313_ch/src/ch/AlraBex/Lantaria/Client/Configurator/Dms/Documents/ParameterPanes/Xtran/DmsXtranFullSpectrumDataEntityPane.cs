@@ -53,11 +53,11 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     // One-way binding: the block is shown by its Name, and a null block shows as an empty string.
     // The null reverse converter means typed text is never turned back into a block, and the box
     // is disabled as well.
-    _lantariaTextBoxXProcessingBlock.BindingAdapter = new SimpleBindingAdapter<string, DmsXtranProcessingBlock>((Func<DmsXtranProcessingBlock, string>) (xProcessingBlock => xProcessingBlock != null ? xProcessingBlock.Name : string.Empty), (Func<string, DmsXtranProcessingBlock>) null);
-    _lantariaTextBoxYProcessingBlock.BindingAdapter = new SimpleBindingAdapter<string, DmsXtranProcessingBlock>((Func<DmsXtranProcessingBlock, string>) (yProcessingBlock => yProcessingBlock != null ? yProcessingBlock.Name : string.Empty), (Func<string, DmsXtranProcessingBlock>) null);
+    _lantariaTextBoxXProcessingBlock.BindingAdapter = new SimpleBindingAdapter<string, DmsXtranProcessingBlock>(xProcessingBlock => xProcessingBlock != null ? xProcessingBlock.Name : string.Empty, null);
+    _lantariaTextBoxYProcessingBlock.BindingAdapter = new SimpleBindingAdapter<string, DmsXtranProcessingBlock>(yProcessingBlock => yProcessingBlock != null ? yProcessingBlock.Name : string.Empty, null);
     // Spectra follow the same one-way, null-to-empty rule as the processing blocks.
-    _lantariaTextBoxXSpectrum.BindingAdapter = new SimpleBindingAdapter<string, IDmsSpectrumDataEntity>((Func<IDmsSpectrumDataEntity, string>) (dataEntity => dataEntity != null ? dataEntity.Name : string.Empty), (Func<string, IDmsSpectrumDataEntity>) null);
-    _lantariaTextBoxYSpectrum.BindingAdapter = new SimpleBindingAdapter<string, IDmsSpectrumDataEntity>((Func<IDmsSpectrumDataEntity, string>) (dataEntity => dataEntity != null ? dataEntity.Name : string.Empty), (Func<string, IDmsSpectrumDataEntity>) null);
+    _lantariaTextBoxXSpectrum.BindingAdapter = new SimpleBindingAdapter<string, IDmsSpectrumDataEntity>(dataEntity => dataEntity != null ? dataEntity.Name : string.Empty, null);
+    _lantariaTextBoxYSpectrum.BindingAdapter = new SimpleBindingAdapter<string, IDmsSpectrumDataEntity>(dataEntity => dataEntity != null ? dataEntity.Name : string.Empty, null);
   }
 
   protected override void RegisterControls()
@@ -154,7 +154,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _tlpMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 38f));
     _tlpMain.Size = new System.Drawing.Size(1227, 756);
     _tlpMain.TabIndex = 6;
-    _tlpMain.SetColumnSpan((Control) _tabctrlPaths, 3);
+    _tlpMain.SetColumnSpan(_tabctrlPaths, 3);
     _tabctrlPaths.Dock = DockStyle.Fill;
     _tabctrlPaths.Location = new System.Drawing.Point(5, 102);
     _tabctrlPaths.Margin = new Padding(5, 6, 5, 6);
@@ -233,7 +233,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _lblState.Size = new System.Drawing.Size(41, 19);
     _lblState.TabIndex = 0;
     _lblState.Text = "State";
-    _cbxState.BindingPropertyName = (string) null;
+    _cbxState.BindingPropertyName = null;
     _cbxState.Dock = DockStyle.Fill;
     _cbxState.Location = new System.Drawing.Point(136, 6);
     _cbxState.Margin = new Padding(3, 6, 5, 2);
@@ -280,7 +280,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _lblName.Size = new System.Drawing.Size(47, 19);
     _lblName.TabIndex = 0;
     _lblName.Text = "Name";
-    _txtName.BindingPropertyName = (string) null;
+    _txtName.BindingPropertyName = null;
     _txtName.Dock = DockStyle.Fill;
     _txtName.EditValue = "";
     _txtName.Location = new System.Drawing.Point(145, 6);
@@ -318,7 +318,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _lblDescription.Size = new System.Drawing.Size(1161, 19);
     _lblDescription.TabIndex = 0;
     _lblDescription.Text = "Description";
-    _txtDescription.BindingPropertyName = (string) null;
+    _txtDescription.BindingPropertyName = null;
     _txtDescription.Dock = DockStyle.Fill;
     _txtDescription.EditValue = "";
     _txtDescription.Location = new System.Drawing.Point(3, 37);
@@ -328,7 +328,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _txtDescription.Size = new System.Drawing.Size(1163, 288);
     _txtDescription.TabIndex = 1;
     groupControl1.AutoSize = true;
-    _tlpMain.SetColumnSpan((Control) groupControl1, 3);
+    _tlpMain.SetColumnSpan(groupControl1, 3);
     groupControl1.Controls.Add(tableLayoutPanel1);
     groupControl1.Dock = DockStyle.Fill;
     groupControl1.Location = new System.Drawing.Point(5, 6);
@@ -356,8 +356,8 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     tableLayoutPanel2.ColumnCount = 2;
     tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle());
     tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-    tableLayoutPanel2.Controls.Add((Control) labelControl1, 0, 0);
-    tableLayoutPanel2.Controls.Add((Control) _lantariaTextBoxXProcessingBlock, 1, 0);
+    tableLayoutPanel2.Controls.Add(labelControl1, 0, 0);
+    tableLayoutPanel2.Controls.Add(_lantariaTextBoxXProcessingBlock, 1, 0);
     tableLayoutPanel2.Dock = DockStyle.Fill;
     tableLayoutPanel2.Location = new System.Drawing.Point(0, 0);
     tableLayoutPanel2.Margin = new Padding(0);
@@ -374,7 +374,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     labelControl1.Size = new System.Drawing.Size(137, 19);
     labelControl1.TabIndex = 1;
     labelControl1.Text = "X Processing Block ";
-    _lantariaTextBoxXProcessingBlock.BindingPropertyName = (string) null;
+    _lantariaTextBoxXProcessingBlock.BindingPropertyName = null;
     _lantariaTextBoxXProcessingBlock.Dock = DockStyle.Fill;
     _lantariaTextBoxXProcessingBlock.EditValue = "";
     _lantariaTextBoxXProcessingBlock.Enabled = false;
@@ -384,7 +384,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _lantariaTextBoxXProcessingBlock.Properties.AutoHeight = false;
     _lantariaTextBoxXProcessingBlock.Size = new System.Drawing.Size(435, 40);
     _lantariaTextBoxXProcessingBlock.TabIndex = 4;
-    _lantariaTextBoxXSpectrum.BindingPropertyName = (string) null;
+    _lantariaTextBoxXSpectrum.BindingPropertyName = null;
     _lantariaTextBoxXSpectrum.Dock = DockStyle.Fill;
     _lantariaTextBoxXSpectrum.EditValue = "";
     _lantariaTextBoxXSpectrum.Enabled = false;
@@ -394,7 +394,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     _lantariaTextBoxXSpectrum.Properties.AutoHeight = false;
     _lantariaTextBoxXSpectrum.Size = new System.Drawing.Size(435, 20);
     _lantariaTextBoxXSpectrum.TabIndex = 25;
-    _lantariaTextBoxYSpectrum.BindingPropertyName = (string) null;
+    _lantariaTextBoxYSpectrum.BindingPropertyName = null;
     _lantariaTextBoxYSpectrum.Dock = DockStyle.Fill;
     _lantariaTextBoxYSpectrum.EditValue = "";
     _lantariaTextBoxYSpectrum.Enabled = false;
@@ -408,8 +408,8 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     tableLayoutPanel3.ColumnCount = 2;
     tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle());
     tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-    tableLayoutPanel3.Controls.Add((Control) _lantariaTextBoxYProcessingBlock, 1, 1);
-    tableLayoutPanel3.Controls.Add((Control) labelControl3, 0, 1);
+    tableLayoutPanel3.Controls.Add(_lantariaTextBoxYProcessingBlock, 1, 1);
+    tableLayoutPanel3.Controls.Add(labelControl3, 0, 1);
     tableLayoutPanel3.Dock = DockStyle.Fill;
     tableLayoutPanel3.Location = new System.Drawing.Point(623, 0);
     tableLayoutPanel3.Margin = new Padding(0);
@@ -419,7 +419,7 @@ public class DmsXtranFullSpectrumDataEntityPane : ParameterBasePane
     tableLayoutPanel3.RowStyles.Add(new RowStyle());
     tableLayoutPanel3.Size = new System.Drawing.Size(590, 48);
     tableLayoutPanel3.TabIndex = 0;
-    _lantariaTextBoxYProcessingBlock.BindingPropertyName = (string) null;
+    _lantariaTextBoxYProcessingBlock.BindingPropertyName = null;
     _lantariaTextBoxYProcessingBlock.Dock = DockStyle.Fill;
     _lantariaTextBoxYProcessingBlock.EditValue = "";
     _lantariaTextBoxYProcessingBlock.Enabled = false;

@@ -59,7 +59,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			m_tblProcessingBlocks.UngroupAll();
 			NTreeListColumn column = m_tblProcessingBlocks.Columns[0];
 			m_tblProcessingBlocks.GroupBy(column);
-			((NTreeViewEx)m_tblProcessingBlocks).ExpandAll();
+            m_tblProcessingBlocks.ExpandAll();
 		}
 
 		public void GroupByProcessingsBlocks()
@@ -69,7 +69,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			m_tblProcessingBlocks.UngroupAll();
 			NTreeListColumn column = m_tblProcessingBlocks.Columns[1];
 			m_tblProcessingBlocks.GroupBy(column);
-			((NTreeViewEx)m_tblProcessingBlocks).ExpandAll();
+            m_tblProcessingBlocks.ExpandAll();
 		}
 
 		public void UngroupAll()
@@ -80,10 +80,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 		protected override void BindParameters()
 		{
 			DmsXtranModule objectNode = GetObject<DmsXtranModule>();
-			((NTreeViewEx)m_tblProcessingBlocks).Nodes.Clear();
+            m_tblProcessingBlocks.Nodes.Clear();
 			foreach (DmsXtranProcessingBlock userProcessingBlock in objectNode.UserProcessingBlocks)
 			{
-				IHierarchicalTreeNode mainHierarchicalNode = ConfiguratorTreeFactory.GetMainHierarchicalNode((IConfigurationNode)userProcessingBlock, ((IConfiguratorTreeNode)((ParameterBasePane)this).Node).View);
+				IHierarchicalTreeNode mainHierarchicalNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(userProcessingBlock, Node.View);
 				// Blocks without a node in the current configuration view are left out of the
 				// list.
 				if (mainHierarchicalNode != null)
@@ -100,12 +100,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			m_tblProcessingBlocks.UngroupAll();
 			// Every binding made in AddProcessingBlock has to be released before the nodes are
 			// cleared, or the configuration objects keep updating detached cells.
-			foreach (NTreeListNode item in ((NTreeViewEx)m_tblProcessingBlocks).Nodes)
+			foreach (NTreeListNode item in m_tblProcessingBlocks.Nodes)
 			{
 				foreach (NTreeListNodeSubItem subItem in item.SubItems)
 				{
 					IHierarchicalTreeNode hierarchicalTreeNode = subItem.Tag as IHierarchicalTreeNode;
-					if ((object)subItem.Column == m_colProcessingBlock)
+					if (subItem.Column == m_colProcessingBlock)
 					{
 						if ((item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock processingBlock)
 						{
@@ -113,17 +113,17 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 						}
 						continue;
 					}
-					if ((object)subItem.Column == m_colProcessingBlockType && (item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock block)
+					if (subItem.Column == m_colProcessingBlockType && (item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock block)
 					{
 						Binder.Unbind(block.Type, "Text", (LantariaTreeListNodeStringSubItem)subItem);
 						continue;
 					}
-					if ((object)subItem.Column == m_colInputChannelType && (item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock { InputChannel: not null } channelBlock)
+					if (subItem.Column == m_colInputChannelType && (item.Tag as IHierarchicalTreeNode)?.Object is DmsXtranProcessingBlock { InputChannel: not null } channelBlock)
 					{
 						Binder.Unbind(channelBlock.InputChannel.Type, "Text", (LantariaTreeListNodeStringSubItem)subItem);
 						continue;
 					}
-					if ((object)subItem.Column != m_colInputChannel || !(hierarchicalTreeNode is IHierarchicalTreeNode))
+					if (subItem.Column != m_colInputChannel || !(hierarchicalTreeNode is IHierarchicalTreeNode))
 					{
 						continue;
 					}
@@ -133,7 +133,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 					}
 				}
 			}
-			((NTreeViewEx)m_tblProcessingBlocks).ClearAllNodes();
+            m_tblProcessingBlocks.ClearAllNodes();
 		}
 
 		protected override void RegisterControls()
@@ -169,7 +169,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 			// and untagged.
 			if (obj.InputChannel != null)
 			{
-				inputChannel.Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode((IConfigurationNode)obj.InputChannel, ((IConfiguratorTreeNode)node).View);
+				inputChannel.Tag = ConfiguratorTreeFactory.GetMainHierarchicalNode(obj.InputChannel, node.View);
 				Binder.Bind(obj.InputChannel, "Text", inputChannel);
 				Binder.Bind(obj.InputChannel.Type, "Text", inputChannelType);
 				// NotActive is tested as a flag, so it still matches when other activation bits
@@ -204,16 +204,16 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 				Tag = node
 			};
 			treeListNode.SubItems.AddRange(new NTreeListNodeSubItem[] { inputChannel, inputChannelType, processingBlock, processingBlockType });
-			((NTreeViewEx)m_tblProcessingBlocks).Nodes.Add(treeListNode);
+            m_tblProcessingBlocks.Nodes.Add(treeListNode);
 		}
 
 		private void OnItemNotify(object sender, NLightUIItemNotifyData data)
 		{
 			// Only rows tagged with a tree node react to activation. Activating one opens the
 			// matching item in the configuration tree.
-			if (data.NotifyCode == (int)NLightUINotifyCode.LeftMouseDown && (data.Sender is NTreeListNode treeListNode) && ((NLightUIObject)treeListNode).Tag is IHierarchicalTreeNode)
+			if (data.NotifyCode == (int)NLightUINotifyCode.LeftMouseDown && (data.Sender is NTreeListNode treeListNode) && treeListNode.Tag is IHierarchicalTreeNode)
 			{
-				((IConfiguratorTreeNode)(IHierarchicalTreeNode)((NLightUIObject)treeListNode).Tag).ActivateNode();
+				((IHierarchicalTreeNode)treeListNode.Tag).ActivateNode();
 			}
 		}
 

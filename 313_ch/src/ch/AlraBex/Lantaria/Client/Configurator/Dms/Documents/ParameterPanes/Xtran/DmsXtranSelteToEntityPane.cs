@@ -37,11 +37,11 @@ public partial class DmsXtranSelteToEntityPane : ParameterBasePane
         m_physicalQuantityListener = new BindingListener<PhysicalQuantity>(OnPhysicalQuantityChanged);
         // The processing block boxes are disabled in the designer and only display the block name.
         // A missing block shows as an empty string.
-        m_lantariaTextBoxXProcessingBlock.BindingAdapter = (global::ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.IBindingAdapter<string>)new SimpleBindingAdapter<string, DmsXtranProcessingBlock>((DmsXtranProcessingBlock x) => x != null ? x.Name : string.Empty, null);
-        m_lantariaTextBoxYProcessingBlock.BindingAdapter = (global::ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.IBindingAdapter<string>)new SimpleBindingAdapter<string, DmsXtranProcessingBlock>((DmsXtranProcessingBlock x) => x != null ? x.Name : string.Empty, null);
+        m_lantariaTextBoxXProcessingBlock.BindingAdapter = new SimpleBindingAdapter<string, DmsXtranProcessingBlock>((DmsXtranProcessingBlock x) => x != null ? x.Name : string.Empty, null);
+        m_lantariaTextBoxYProcessingBlock.BindingAdapter = new SimpleBindingAdapter<string, DmsXtranProcessingBlock>((DmsXtranProcessingBlock x) => x != null ? x.Name : string.Empty, null);
         // The physical quantity is shown by name only, and the box is disabled. A null quantity
         // shows as an empty string.
-        m_txtPhysicalQuantity.BindingAdapter = (global::ch.AlraBex.Lantaria.Client.Configurator.Common.Binding.IBindingAdapter<string>)new SimpleBindingAdapter<string, PhysicalQuantity>((PhysicalQuantity p) => p != null ? p.Name : string.Empty, null);
+        m_txtPhysicalQuantity.BindingAdapter = new SimpleBindingAdapter<string, PhysicalQuantity>((PhysicalQuantity p) => p != null ? p.Name : string.Empty, null);
         // The editor and the binding adapter get the same unit array, so the units offered match
         // the units the adapter converts with.
         m_dBResponseTime.Properties.AvailableUnits = m_durationUnits;
@@ -61,7 +61,7 @@ public partial class DmsXtranSelteToEntityPane : ParameterBasePane
         PopulatePreferedRectifierComboBox();
         m_cbExtractionType.Initialize((DmsXtranSMaxExtractionType t) => t.ToLocalizedString());
         m_cbExtractionType.SetItems(Enum.GetValues(typeof(DmsXtranSMaxExtractionType)).Cast<DmsXtranSMaxExtractionType>());
-        m_cbPreferedQualifier.Initialize((Rectifier r) => ((object)r).ToString());
+        m_cbPreferedQualifier.Initialize((Rectifier r) => r.ToString());
         m_cbPreferedQualifier.SetItems(DmsXtranSElteToEntity.SupportedRectifiers);
     }
 
@@ -131,7 +131,7 @@ public partial class DmsXtranSelteToEntityPane : ParameterBasePane
     /// </summary>
     private void PopulatePreferedRectifierComboBox()
     {
-        m_cbPreferedQualifier.Initialize((Rectifier r) => ((object)r).ToString());
+        m_cbPreferedQualifier.Initialize((Rectifier r) => r.ToString());
         RepositoryItemComboBox properties = m_cbPreferedQualifier.Properties;
         properties.Items.Clear();
         Rectifier[] supportedRectifiers = DmsXtranSElteToEntity.SupportedRectifiers;

@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
 
             foreach (var pb in processingBlockList.Where(p => p.InputChannel == _inputChannel))
             {
-                var node = ConfiguratorTreeFactory.GetMainHierarchicalNode(pb, ((IConfiguratorTreeNode)Node).View);
+                var node = ConfiguratorTreeFactory.GetMainHierarchicalNode(pb, Node.View);
 
                 // Blocks without a main node in the current view are left out of the list.
                 if (node != null)
@@ -288,7 +288,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Documents.ParameterPanes.X
                 {
                     if (node.Tag is IHierarchicalTreeNode panel)
                     {
-                        ((IConfiguratorTreeNode)panel).ActivateNode();
+                        panel.ActivateNode();
                     }
                 }
             }

@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
                 // The as cast yields null if the created configuration node is not a
                 // DmsXtranStaticDataEntity, and that null is what gets added.
-                extractingNode.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
+                extractingNode.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(extractingNode, null));
             }
 
             return this.CreateRsProcessingBlockTreeNode(creatednode, factory);
