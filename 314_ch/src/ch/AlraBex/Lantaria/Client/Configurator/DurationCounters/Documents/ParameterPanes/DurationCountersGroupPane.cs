@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.DurationCounters.Documents.Par
             // Child names are refreshed only when the inputs actually changed.
             if (updated)
             {
-                foreach (ConfiguratorTreeNode node in ((IConfiguratorTreeNode)Node).Children.OfType<ConfiguratorTreeNode>())
+                foreach (ConfiguratorTreeNode node in Node.Children.OfType<ConfiguratorTreeNode>())
                 {
                     node.NotifyNameUpdated();
                 }
