@@ -348,7 +348,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
                     {
                         // The caption and the three-state check come from the data node rather
                         // than the cell value, so partially checked branches render correctly.
-                        CheckObjectInfoArgs checkInfo = (CheckObjectInfoArgs)viewInfo.CheckInfo;
+                        CheckObjectInfoArgs checkInfo = viewInfo.CheckInfo;
                         checkInfo.Caption = cellText;
                         checkInfo.CheckState = configurationTreeNode.CheckState;
                         checkInfo.Graphics = e.Graphics;

@@ -1650,9 +1650,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 
 					if (view.FocusedColumn == m_gridColumnMinFieldbusValue)
 					{
-						if ((decimal)value < val.MaxFieldbusValue)
+						if (value < val.MaxFieldbusValue)
 						{
-							val.MinFieldbusValue = (decimal)value;
+							val.MinFieldbusValue = value;
 							Helper.HasChanges = true;
 							m_gridView.ApplyColumnsFilter();
 							m_gridView.RefreshData();
@@ -1667,9 +1667,9 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.FieldbusBase
 
 					else
 					{
-						if ((decimal)value > val.MinFieldbusValue)
+						if (value > val.MinFieldbusValue)
 						{
-							val.MaxFieldbusValue = (decimal)value;
+							val.MaxFieldbusValue = value;
 							Helper.HasChanges = true;
 							m_gridView.ApplyColumnsFilter();
 							m_gridView.RefreshData();
