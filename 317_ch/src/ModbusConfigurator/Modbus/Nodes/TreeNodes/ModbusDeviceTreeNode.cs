@@ -41,16 +41,16 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
         : base(graphNode, ConfigurationView.Hardware, factory)
     {
         _processingBlockNodes = new List<ModbusProcessingBlockTreeNode>(
-            ((ModbusDevice)graphNode.ConfigurationObject).ProcessingBlocks.Count);
+            graphNode.ConfigurationObject.ProcessingBlocks.Count);
         _statesGroupNodes = new List<ModbusStatesGroupTreeNode>(
-            ((ModbusDevice)graphNode.ConfigurationObject).StatesGroups.Count);
+            graphNode.ConfigurationObject.StatesGroups.Count);
 
         // Only active elements get child nodes, so the list capacities sized from Count above may
         // exceed the number of nodes actually created.
-        foreach (var processingBlock in ((ModbusDevice)graphNode.ConfigurationObject).ProcessingBlocks.ActiveElements)
+        foreach (var processingBlock in graphNode.ConfigurationObject.ProcessingBlocks.ActiveElements)
             CreateProcessingBlockTreeNode(processingBlock, factory);
 
-        foreach (var statesGroup in ((ModbusDevice)graphNode.ConfigurationObject).StatesGroups.ActiveElements)
+        foreach (var statesGroup in graphNode.ConfigurationObject.StatesGroups.ActiveElements)
             CreateStatesGroupTreeNode(statesGroup, factory);
     }
 
@@ -68,7 +68,7 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
         switch (node)
         {
             case ModbusProcessingBlockTreeNode processingBlockNode:
-                _processingBlockNodes.Remove((ModbusProcessingBlockTreeNode)processingBlockNode);
+                _processingBlockNodes.Remove(processingBlockNode);
                 // Parent is cleared before the removal notification, so listeners see an already
                 // detached node.
                 processingBlockNode.Parent = null;
@@ -76,7 +76,7 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
                 break;
 
             case ModbusStatesGroupTreeNode statesGroupNode:
-                _statesGroupNodes.Remove((ModbusStatesGroupTreeNode)statesGroupNode);
+                _statesGroupNodes.Remove(statesGroupNode);
                 statesGroupNode.Parent = null;
                 NotifyChildRemoved(statesGroupNode);
                 break;
@@ -118,9 +118,9 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
                 // as modified.
                 CreateDataEntityTreeNode((ModbusProcessingBlock)processingBlock, (ModbusDataEntity)dataEntity, factory);
                 Helper.HasChanges = true;
-            }, (ModbusDevice)Object),
+            }, Object),
         // remove ProcessingBlock
-        new ModbusProcessingBlockExportAction(new Guid("9f9ff701-78dd-45e6-857c-bdb9d18dfc16"), false, (ModbusDevice)Object),
+        new ModbusProcessingBlockExportAction(new Guid("9f9ff701-78dd-45e6-857c-bdb9d18dfc16"), false, Object),
         // add existing StatesGroup
         new ImportStatesGroupTreeNodeAction(new Guid("3387f7dd-b274-484f-b0b2-d3c02cc6ea81"), false,
             AddStatesGroupTreeNode,
@@ -133,9 +133,9 @@ internal class ModbusDeviceTreeNode<TGraphNode, TModbusDevice>
                     (ModbusBooleanStateEntity)stateEntity,
                     factory);
                 Helper.HasChanges = true;
-            }, (ModbusDevice)Object),
+            }, Object),
         // remove existing StatesGroup
-        new ModbusStatesGroupExportAction(new Guid("a31ce537-609a-4a28-8e4c-18533b418c90"), false, (ModbusDevice)Object)
+        new ModbusStatesGroupExportAction(new Guid("a31ce537-609a-4a28-8e4c-18533b418c90"), false, Object)
     ];
 
     #endregion Actions

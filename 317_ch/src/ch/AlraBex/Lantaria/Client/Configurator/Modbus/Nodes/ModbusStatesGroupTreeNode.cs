@@ -29,7 +29,7 @@ internal class ModbusStatesGroupTreeNode : HierarchicalTreeNode<ModbusStatesGrou
 		// Only boolean state entities get child nodes; other kinds in ModbusStateEntities stay in
 		// the model but are not shown here. The query is lazy, so it runs once for Count and again
 		// for the loop.
-		IEnumerable<ModbusBooleanStateEntity> enumerable = ((BaseConfiguratorGraphNode<ModbusStatesGroup>)graphNode).ConfigurationObject.ModbusStateEntities.OfType<ModbusBooleanStateEntity>();
+		IEnumerable<ModbusBooleanStateEntity> enumerable = graphNode.ConfigurationObject.ModbusStateEntities.OfType<ModbusBooleanStateEntity>();
 		_booleanStateEntityNodes = new List<ModbusBooleanStateEntityTreeNode>(enumerable.Count());
 		foreach (ModbusBooleanStateEntity item in enumerable)
 		{
@@ -76,15 +76,15 @@ internal class ModbusStatesGroupTreeNode : HierarchicalTreeNode<ModbusStatesGrou
 	{
 		return new List<IConfiguratorTreeNodeAction>
 		{
-			(IConfiguratorTreeNodeAction)new NewChildTreeNodeAction(ModbusConfigurationNodeTypeProvider.ModbusBooleanStateEntity, new Guid(ConfiguratorNodeActions.AddNewModbusBooleanStateEntityGuid), CreateNodeFromNewBooleanStateEntity, CreateNodeFromPastBooleanStateEntity),
-			(IConfiguratorTreeNodeAction)new ImportStatesGroupTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusBooleanStateEntityGuid), false, base.Object, delegate(LantariaStateEntity stateEntity, IConfiguratorTreeFactory factory)
-			{
+            new NewChildTreeNodeAction(ModbusConfigurationNodeTypeProvider.ModbusBooleanStateEntity, new Guid(ConfiguratorNodeActions.AddNewModbusBooleanStateEntityGuid), CreateNodeFromNewBooleanStateEntity, CreateNodeFromPastBooleanStateEntity),
+            new ImportStatesGroupTreeNodeAction(new Guid(ConfiguratorNodeActions.ConfigureModbusBooleanStateEntityGuid), false, base.Object, delegate(LantariaStateEntity stateEntity, IConfiguratorTreeFactory factory)
+            {
 				// An existing state entity is only attached as a tree node; it is not added to
 				// ModbusStateEntities and the change flag is not set here.
 				CreateBooleanStateEntityTreeNode((ModbusBooleanStateEntity)(object)stateEntity, factory);
-			}),
-			(IConfiguratorTreeNodeAction)new ModbusStatesGroupExportAction(new Guid(ConfiguratorNodeActions.PasteModbusBooleanStateEntityGuid), false, base.Object)
-		}.ToArray();
+            }),
+            new ModbusStatesGroupExportAction(new Guid(ConfiguratorNodeActions.PasteModbusBooleanStateEntityGuid), false, base.Object)
+        }.ToArray();
 	}
 
 	private IConfiguratorTreeNode CreateNodeFromPastBooleanStateEntity(NewChildTreeNodeAction sender, IConfiguratorTreeNode parentNode, IConfigurationNode configurationNode, IConfiguratorTreeFactory factory)

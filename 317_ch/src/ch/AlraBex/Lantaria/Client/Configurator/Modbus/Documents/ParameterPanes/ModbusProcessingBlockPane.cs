@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Documents.ParameterPane
 			this.m_tblDataEntities.ClearAllNodes();
 
 			foreach (ModbusDataEntity dataEntity in processingBlock.Entities) {
-				IHierarchicalTreeNode dataEntityNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(dataEntity, ((IConfiguratorTreeNode)(base.Node)).View);
+				IHierarchicalTreeNode dataEntityNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(dataEntity, base.Node.View);
 				// Entities without a main hierarchical node in this view get no row.
 				if (dataEntityNode != null) {
 					this.AddDataEntity(dataEntityNode);

@@ -47,7 +47,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNod
     protected override ImportActionDescriptor CreateImportActionDescriptor(string filename, Action<DataEntity> addDataEntity, Action<ProcessingBlock> addProcessingBlock,
       Action<ProcessingBlock, DataEntity> addDataEntityToSpecificProcessingBlock) {
       // A null block means the device constructor ran, so the import goes to the server device.
-      return _modbusProcessingBlock == null ? new ImportToServerActionDescriptor(filename, _device, addProcessingBlock, addDataEntityToSpecificProcessingBlock) : (ImportActionDescriptor)new ImportToProcessingBlockActionDescriptor(filename, _modbusProcessingBlock, addDataEntity);
+      return _modbusProcessingBlock == null ? new ImportToServerActionDescriptor(filename, _device, addProcessingBlock, addDataEntityToSpecificProcessingBlock) : new ImportToProcessingBlockActionDescriptor(filename, _modbusProcessingBlock, addDataEntity);
     }
 
     #endregion

@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Modbus.Nodes.TreeNodes.TreeNod
 
     protected override ImportActionDescriptor CreateImportActionDescriptor(string filename, Action<LantariaStateEntity> addStateEntity, Action<StatesGroup> addStatesGroup, Action<StatesGroup, LantariaStateEntity> addStateEntityToSpecificStatesGroup) {
       // A non-null group means the group constructor ran; otherwise the import targets the device.
-      return _opcUaStatesGroup != null ? new ImportStatesGroupToStatesGroupActionDescriptor(filename, _opcUaStatesGroup, addStateEntity) : (ImportActionDescriptor)new ImportStatesGroupToDeviceActionDescriptor(filename, _opcUaDevice, addStatesGroup, addStateEntityToSpecificStatesGroup);
+      return _opcUaStatesGroup != null ? new ImportStatesGroupToStatesGroupActionDescriptor(filename, _opcUaStatesGroup, addStateEntity) : new ImportStatesGroupToDeviceActionDescriptor(filename, _opcUaDevice, addStatesGroup, addStateEntityToSpecificStatesGroup);
     }
   }
 }
