@@ -126,7 +126,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.ModbusServer
        {
       // The stored address is relative to the server's address base; with a modifier of 1, a
       // stored 0 reads as 1.
-      get => (uint)Configuration.DestinationAddress +
+      get => Configuration.DestinationAddress +
                (uint)_server.FieldbusAddressBaseType.ToAddressModifier();
       // Inverse of the getter; the ushort cast wraps, so a value below the modifier or above 65535
       // plus the modifier does not keep its number.
