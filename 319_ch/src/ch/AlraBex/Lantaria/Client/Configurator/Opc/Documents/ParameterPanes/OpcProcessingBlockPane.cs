@@ -44,7 +44,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
             foreach (OpcDataEntity deh in opcProcBlock.Entities)
             {
                 // Entities that have no main tree node in the current view get no row.
-                IHierarchicalTreeNode opcdeNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(deh, ((IConfiguratorTreeNode)Node).View);
+                IHierarchicalTreeNode opcdeNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(deh, Node.View);
                 if (opcdeNode != null)
                 {
                     AddDataEntity(opcdeNode);
@@ -150,7 +150,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Opc.Documents.ParameterPanes
                     var node2 = (IHierarchicalTreeNode)subItemSelected.Tag;
                     if (node2 is not null && (OpcDataEntity)node2.Object is not null)
                     {
-                        ((IConfiguratorTreeNode)node2).ActivateNode();
+                        node2.ActivateNode();
                     }
 
                 }
