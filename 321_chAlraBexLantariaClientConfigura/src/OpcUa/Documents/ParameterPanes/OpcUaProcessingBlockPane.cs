@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
             foreach (var dataEntity in opcUaProcessingBlock.Entities)
             {
                 // An entity with no main node in the current view is skipped and gets no row.
-                IHierarchicalTreeNode? node = ConfiguratorTreeFactory.GetMainHierarchicalNode(dataEntity, ((IConfiguratorTreeNode)Node).View);
+                IHierarchicalTreeNode? node = ConfiguratorTreeFactory.GetMainHierarchicalNode(dataEntity, Node.View);
 
                 if (node != null)
                 {

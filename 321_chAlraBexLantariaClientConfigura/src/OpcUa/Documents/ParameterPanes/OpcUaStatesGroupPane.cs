@@ -36,7 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.Documents.ParameterPanes
 			{
 				// Entities with no main hierarchical node in the current view get no row, so the
 				// list can be shorter than OpcUaStateEntities.
-				var hasNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(opcUaStateEntity, ((IConfiguratorTreeNode)Node).View);
+				var hasNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(opcUaStateEntity, Node.View);
 				if (hasNode != null)
 				{
 					AddStateEntity(hasNode);

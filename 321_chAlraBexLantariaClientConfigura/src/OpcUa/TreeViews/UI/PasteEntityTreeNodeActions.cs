@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.OpcUa.TreeViews.UI
             if (entity == null)
                 return null;
             unresolvedReferences.ForEach(UnresolvedReferenceHandlerManager.HandleUnresolvedReference);
-            ((IRenewIdAble)entity).RenewIds();
+            entity.RenewIds();
             if (entity.Name.IndexOf(":", StringComparison.Ordinal) == -1)
                 entity.Name += ":Copy";
             return entity;
