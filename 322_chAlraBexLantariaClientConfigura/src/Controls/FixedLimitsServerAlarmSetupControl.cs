@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
             {
                 // The unit list is rebuilt from the owner's physical quantity with no preselected
                 // unit.
-                m_cbxAlarmUnit.PopulateUnit(m_alarm.Owner.PhysicalQuantity, (Unit)null);
+                m_cbxAlarmUnit.PopulateUnit(m_alarm.Owner.PhysicalQuantity, null);
             }
         }
 
@@ -136,7 +136,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
         {
             if (m_alarm.Owner != null)
             {
-                m_cbxAlarmUnit.PopulateUnit(m_alarm.Owner.PhysicalQuantity, (Unit)null);
+                m_cbxAlarmUnit.PopulateUnit(m_alarm.Owner.PhysicalQuantity, null);
             }
         }
 

@@ -68,8 +68,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_alarm = alarm as RingSectorAcceptanceRegionServerAlarm;
       if (this.m_alarm == null)
         throw new NotSupportedException();
-      this.m_cbxInsideSeverity.DataEntity = (IDataEntity) this.m_alarm.DataEntity;
-      this.m_cbxOutsideSeverity.DataEntity = (IDataEntity) this.m_alarm.DataEntity;
+      this.m_cbxInsideSeverity.DataEntity = m_alarm.DataEntity;
+      this.m_cbxOutsideSeverity.DataEntity = m_alarm.DataEntity;
       // Without a data entity, the value boxes keep whatever quantity they already had.
       if (this.m_alarm.DataEntity != null)
       {
@@ -80,12 +80,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
         this.m_pvbMaxPhase.PhysicalQuantity = this.m_alarm.DataEntity.PhasePhysicalQuantity;
       }
       // Feeds OnRectifierChanged so both amplitude labels follow the region's rectifier.
-      Binder.Bind((object) this.m_alarm, "Acceptance.Region.Rectifier", (IBindable) this.m_rectifierWatcher, true);
+      Binder.Bind(m_alarm, "Acceptance.Region.Rectifier", m_rectifierWatcher, true);
       if (this.m_alarm.Root is LantariaConfiguration root)
       {
         this.m_bxCondition.DataEntities = root.GetEntities<IStaticDataEntity>().Values.ToArray<IStaticDataEntity>();
         // Only state entities of the DalneTor data domain can be picked in a condition.
-        this.m_bxCondition.StateEntities = ((IEnumerable<ILantariaStateEntity>) root.GetStateEntities()).Where<ILantariaStateEntity>((Func<ILantariaStateEntity, bool>) (e => e.DataDomain == DataDomain.Machine)).ToArray<ILantariaStateEntity>();
+        this.m_bxCondition.StateEntities = root.GetStateEntities().Where<ILantariaStateEntity>(e => e.DataDomain == DataDomain.Machine).ToArray<ILantariaStateEntity>();
       }
       // Runs last, after the boxes have their quantities and the condition box has its candidate
       // lists.
@@ -95,14 +95,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
     public override void Unbind(IAlarm alarm)
     {
       // Mirrors the rectifier binding made in Bind, using the same path.
-      Binder.Unbind((object) this.m_alarm, "Acceptance.Region.Rectifier", (IBindable) this.m_rectifierWatcher);
+      Binder.Unbind(m_alarm, "Acceptance.Region.Rectifier", m_rectifierWatcher);
       base.Unbind(alarm);
-      this.m_cbxInsideSeverity.DataEntity = (IDataEntity) null;
-      this.m_cbxOutsideSeverity.DataEntity = (IDataEntity) null;
+      this.m_cbxInsideSeverity.DataEntity = null;
+      this.m_cbxOutsideSeverity.DataEntity = null;
       // Empty arrays, not null, so the condition box keeps valid lists while nothing is bound.
       this.m_bxCondition.DataEntities = new IStaticDataEntity[0];
       this.m_bxCondition.StateEntities = new ILantariaStateEntity[0];
-      this.m_alarm = (RingSectorAcceptanceRegionServerAlarm) null;
+      this.m_alarm = null;
     }
 
     /// <summary>
@@ -112,8 +112,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
     public override void NotifyPhysicalValueChanged()
     {
       RingSectorAcceptanceRegionServerAlarm alarm = this.m_alarm;
-      this.Unbind((IAlarm) alarm);
-      this.Bind((IAlarm) alarm);
+      this.Unbind(alarm);
+      this.Bind(alarm);
     }
 
     protected override void RegisterControls(IControlsManager controlsManager)
@@ -121,39 +121,39 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       Type configurationType = typeof (RingSectorAcceptanceRegionServerAlarm);
       // These two use a one-element role array holding the enum's default value, while every other
       // field below lists User.
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_edbState, "State", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_edbEventGenerationState, "EventGenerationState", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMinAmplitude, "Acceptance.Region.MinAmplitude.Amplitude", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_edbState, "State", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
+      controlsManager.RegisterControl(m_edbEventGenerationState, "EventGenerationState", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]);
+      controlsManager.RegisterControl(m_pvbMinAmplitude, "Acceptance.Region.MinAmplitude.Amplitude", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMaxAmplitude, "Acceptance.Region.MaxAmplitude.Amplitude", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_pvbMaxAmplitude, "Acceptance.Region.MaxAmplitude.Amplitude", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
       // The phase limits sit on the same MinAmplitude and MaxAmplitude points as the amplitude
       // limits, so each point is one corner of the ring sector.
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMinPhase, "Acceptance.Region.MinAmplitude.Phase", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_pvbMinPhase, "Acceptance.Region.MinAmplitude.Phase", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_pvbMaxPhase, "Acceptance.Region.MaxAmplitude.Phase", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_pvbMaxPhase, "Acceptance.Region.MaxAmplitude.Phase", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_cbxInsideSeverity, "SeverityLevel.Inside", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_cbxInsideSeverity, "SeverityLevel.Inside", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_cbxOutsideSeverity, "SeverityLevel.Outside", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_cbxOutsideSeverity, "SeverityLevel.Outside", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_bxCondition, "Condition", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_bxCondition, "Condition", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
-      controlsManager.RegisterControl((System.Windows.Forms.Control) this.m_ckbCondition, "ConditionActive", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
+      controlsManager.RegisterControl(m_ckbCondition, "ConditionActive", configurationType, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
       {
         LantariaAccessRightsDefinitions.LantariaRole.Any
       });
@@ -166,7 +166,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       // With no rectifier the labels are cleared; an abbreviation "pk" shows as "[pk]".
       string str = string.Empty;
       if (args.Value is Rectifier rectifier)
-        str = string.Format("[{0}]", (object) rectifier.Abbreviation);
+        str = string.Format("[{0}]", rectifier.Abbreviation);
       this.m_lblMaxAmpRectifier.Text = str;
       this.m_lblMinAmpRectifier.Text = str;
     }
@@ -214,24 +214,24 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 20f));
       this.m_table.ColumnStyles.Add(new ColumnStyle());
       this.m_table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_ckbCondition, 0, 7);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_bxCondition, 0, 8);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_edbEventGenerationState, 4, 0);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblEventGenerationState, 3, 0);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_cbxOutsideSeverity, 4, 5);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_cbxInsideSeverity, 1, 5);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblInsideSeverity, 0, 5);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblOutsideSeverity, 3, 5);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_pvbMaxPhase, 4, 3);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_pvbMinPhase, 4, 2);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_edbState, 1, 0);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblAlarmState, 0, 0);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblMinAmplitude, 0, 2);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblMaxAmplitude, 0, 3);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblMinPhase, 3, 2);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_lblMaxPhase, 3, 3);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_tableMaxAmp, 1, 3);
-      this.m_table.Controls.Add((System.Windows.Forms.Control) this.m_tableMinAmp, 1, 2);
+      this.m_table.Controls.Add(m_ckbCondition, 0, 7);
+      this.m_table.Controls.Add(m_bxCondition, 0, 8);
+      this.m_table.Controls.Add(m_edbEventGenerationState, 4, 0);
+      this.m_table.Controls.Add(m_lblEventGenerationState, 3, 0);
+      this.m_table.Controls.Add(m_cbxOutsideSeverity, 4, 5);
+      this.m_table.Controls.Add(m_cbxInsideSeverity, 1, 5);
+      this.m_table.Controls.Add(m_lblInsideSeverity, 0, 5);
+      this.m_table.Controls.Add(m_lblOutsideSeverity, 3, 5);
+      this.m_table.Controls.Add(m_pvbMaxPhase, 4, 3);
+      this.m_table.Controls.Add(m_pvbMinPhase, 4, 2);
+      this.m_table.Controls.Add(m_edbState, 1, 0);
+      this.m_table.Controls.Add(m_lblAlarmState, 0, 0);
+      this.m_table.Controls.Add(m_lblMinAmplitude, 0, 2);
+      this.m_table.Controls.Add(m_lblMaxAmplitude, 0, 3);
+      this.m_table.Controls.Add(m_lblMinPhase, 3, 2);
+      this.m_table.Controls.Add(m_lblMaxPhase, 3, 3);
+      this.m_table.Controls.Add(m_tableMaxAmp, 1, 3);
+      this.m_table.Controls.Add(m_tableMinAmp, 1, 2);
       this.m_table.Dock = DockStyle.Fill;
       this.m_table.Location = new System.Drawing.Point(0, 0);
       this.m_table.Name = "m_table";
@@ -263,39 +263,39 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_lblEventGenerationState.TabIndex = 29;
       this.m_lblEventGenerationState.Text = "Event generation state";
       this.m_lblEventGenerationState.TextAlign = ContentAlignment.MiddleLeft;
-      this.m_cbxOutsideSeverity.Configuration = (LantariaConfiguration) null;
-      this.m_cbxOutsideSeverity.DataEntity = (IDataEntity) null;
+      this.m_cbxOutsideSeverity.Configuration = null;
+      this.m_cbxOutsideSeverity.DataEntity = null;
       this.m_cbxOutsideSeverity.Dock = DockStyle.Fill;
       this.m_cbxOutsideSeverity.DropDownWidth = 0;
       this.m_cbxOutsideSeverity.Editable = false;
       this.m_cbxOutsideSeverity.FieldReadOnly = false;
-      this.m_cbxOutsideSeverity.ImageList = (ImageList) null;
+      this.m_cbxOutsideSeverity.ImageList = null;
       this.m_cbxOutsideSeverity.Location = new System.Drawing.Point(451, 123);
       this.m_cbxOutsideSeverity.Margin = new Padding(2, 3, 3, 1);
       this.m_cbxOutsideSeverity.Name = "m_cbxOutsideSeverity";
       this.m_cbxOutsideSeverity.SelectedIndex = -1;
-      this.m_cbxOutsideSeverity.SelectedItem = (object) null;
-      this.m_cbxOutsideSeverity.SelectedValue = (object) null;
-      this.m_cbxOutsideSeverity.SeverityLevels = (SeverityLevel[]) null;
+      this.m_cbxOutsideSeverity.SelectedItem = null;
+      this.m_cbxOutsideSeverity.SelectedValue = null;
+      this.m_cbxOutsideSeverity.SeverityLevels = null;
       this.m_cbxOutsideSeverity.Size = new System.Drawing.Size(183, 20);
       this.m_cbxOutsideSeverity.Sorted = false;
       this.m_cbxOutsideSeverity.TabIndex = 26;
       this.m_cbxOutsideSeverity.UseAutoDropDownWidth = true;
       this.m_cbxOutsideSeverity.UseAutoFill = true;
-      this.m_cbxInsideSeverity.Configuration = (LantariaConfiguration) null;
-      this.m_cbxInsideSeverity.DataEntity = (IDataEntity) null;
+      this.m_cbxInsideSeverity.Configuration = null;
+      this.m_cbxInsideSeverity.DataEntity = null;
       this.m_cbxInsideSeverity.Dock = DockStyle.Fill;
       this.m_cbxInsideSeverity.DropDownWidth = 0;
       this.m_cbxInsideSeverity.Editable = false;
       this.m_cbxInsideSeverity.FieldReadOnly = false;
-      this.m_cbxInsideSeverity.ImageList = (ImageList) null;
+      this.m_cbxInsideSeverity.ImageList = null;
       this.m_cbxInsideSeverity.Location = new System.Drawing.Point(116, 123);
       this.m_cbxInsideSeverity.Margin = new Padding(2, 3, 3, 1);
       this.m_cbxInsideSeverity.Name = "m_cbxInsideSeverity";
       this.m_cbxInsideSeverity.SelectedIndex = -1;
-      this.m_cbxInsideSeverity.SelectedItem = (object) null;
-      this.m_cbxInsideSeverity.SelectedValue = (object) null;
-      this.m_cbxInsideSeverity.SeverityLevels = (SeverityLevel[]) null;
+      this.m_cbxInsideSeverity.SelectedItem = null;
+      this.m_cbxInsideSeverity.SelectedValue = null;
+      this.m_cbxInsideSeverity.SeverityLevels = null;
       this.m_cbxInsideSeverity.Size = new System.Drawing.Size(183, 20);
       this.m_cbxInsideSeverity.Sorted = false;
       this.m_cbxInsideSeverity.TabIndex = 25;
@@ -321,7 +321,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_pvbMaxPhase.Location = new System.Drawing.Point(451, 75);
       this.m_pvbMaxPhase.Margin = new Padding(2, 3, 3, 1);
       this.m_pvbMaxPhase.Name = "m_pvbMaxPhase";
-      this.m_pvbMaxPhase.PhysicalQuantity = (PhysicalQuantity) null;
+      this.m_pvbMaxPhase.PhysicalQuantity = null;
       this.m_pvbMaxPhase.ReadOnly = false;
       this.m_pvbMaxPhase.Size = new System.Drawing.Size(183, 20);
       this.m_pvbMaxPhase.TabIndex = 12;
@@ -329,7 +329,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_pvbMinPhase.Location = new System.Drawing.Point(451, 51);
       this.m_pvbMinPhase.Margin = new Padding(2, 3, 3, 1);
       this.m_pvbMinPhase.Name = "m_pvbMinPhase";
-      this.m_pvbMinPhase.PhysicalQuantity = (PhysicalQuantity) null;
+      this.m_pvbMinPhase.PhysicalQuantity = null;
       this.m_pvbMinPhase.ReadOnly = false;
       this.m_pvbMinPhase.Size = new System.Drawing.Size(183, 20);
       this.m_pvbMinPhase.TabIndex = 11;
@@ -383,8 +383,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_tableMaxAmp.ColumnCount = 2;
       this.m_tableMaxAmp.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
       this.m_tableMaxAmp.ColumnStyles.Add(new ColumnStyle());
-      this.m_tableMaxAmp.Controls.Add((System.Windows.Forms.Control) this.m_lblMaxAmpRectifier, 1, 0);
-      this.m_tableMaxAmp.Controls.Add((System.Windows.Forms.Control) this.m_pvbMaxAmplitude, 0, 0);
+      this.m_tableMaxAmp.Controls.Add(m_lblMaxAmpRectifier, 1, 0);
+      this.m_tableMaxAmp.Controls.Add(m_pvbMaxAmplitude, 0, 0);
       this.m_tableMaxAmp.Dock = DockStyle.Fill;
       this.m_tableMaxAmp.Location = new System.Drawing.Point(114, 72);
       this.m_tableMaxAmp.Margin = new Padding(0);
@@ -405,15 +405,15 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_pvbMaxAmplitude.Location = new System.Drawing.Point(2, 3);
       this.m_pvbMaxAmplitude.Margin = new Padding(2, 3, 3, 1);
       this.m_pvbMaxAmplitude.Name = "m_pvbMaxAmplitude";
-      this.m_pvbMaxAmplitude.PhysicalQuantity = (PhysicalQuantity) null;
+      this.m_pvbMaxAmplitude.PhysicalQuantity = null;
       this.m_pvbMaxAmplitude.ReadOnly = false;
       this.m_pvbMaxAmplitude.Size = new System.Drawing.Size(167, 20);
       this.m_pvbMaxAmplitude.TabIndex = 10;
       this.m_tableMinAmp.ColumnCount = 2;
       this.m_tableMinAmp.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
       this.m_tableMinAmp.ColumnStyles.Add(new ColumnStyle());
-      this.m_tableMinAmp.Controls.Add((System.Windows.Forms.Control) this.m_lblMinAmpRectifier, 1, 0);
-      this.m_tableMinAmp.Controls.Add((System.Windows.Forms.Control) this.m_pvbMinAmplitude, 0, 0);
+      this.m_tableMinAmp.Controls.Add(m_lblMinAmpRectifier, 1, 0);
+      this.m_tableMinAmp.Controls.Add(m_pvbMinAmplitude, 0, 0);
       this.m_tableMinAmp.Dock = DockStyle.Fill;
       this.m_tableMinAmp.Location = new System.Drawing.Point(114, 48);
       this.m_tableMinAmp.Margin = new Padding(0);
@@ -434,7 +434,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_pvbMinAmplitude.Location = new System.Drawing.Point(2, 3);
       this.m_pvbMinAmplitude.Margin = new Padding(2, 3, 3, 1);
       this.m_pvbMinAmplitude.Name = "m_pvbMinAmplitude";
-      this.m_pvbMinAmplitude.PhysicalQuantity = (PhysicalQuantity) null;
+      this.m_pvbMinAmplitude.PhysicalQuantity = null;
       this.m_pvbMinAmplitude.ReadOnly = false;
       this.m_pvbMinAmplitude.Size = new System.Drawing.Size(167, 20);
       this.m_pvbMinAmplitude.TabIndex = 9;
@@ -443,7 +443,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_ckbCondition.ButtonProperties.BorderOffset = 2;
       this.m_ckbCondition.Checked = true;
       this.m_ckbCondition.CheckState = CheckState.Checked;
-      this.m_table.SetColumnSpan((System.Windows.Forms.Control) this.m_ckbCondition, 5);
+      this.m_table.SetColumnSpan(m_ckbCondition, 5);
       this.m_ckbCondition.Dock = DockStyle.Fill;
       this.m_ckbCondition.ImeMode = ImeMode.NoControl;
       this.m_ckbCondition.Location = new System.Drawing.Point(3, 171);
@@ -451,18 +451,18 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Controls
       this.m_ckbCondition.Size = new System.Drawing.Size(631, 18);
       this.m_ckbCondition.TabIndex = 31;
       this.m_ckbCondition.Text = "Alarm is checked during certain condition";
-      this.m_table.SetColumnSpan((System.Windows.Forms.Control) this.m_bxCondition, 5);
-      this.m_bxCondition.DataEntities = (IStaticDataEntity[]) null;
+      this.m_table.SetColumnSpan(m_bxCondition, 5);
+      this.m_bxCondition.DataEntities = null;
       this.m_bxCondition.Dock = DockStyle.Fill;
       this.m_bxCondition.Location = new System.Drawing.Point(3, 195);
       this.m_bxCondition.Name = "m_bxCondition";
       this.m_bxCondition.Size = new System.Drawing.Size(631, 81);
-      this.m_bxCondition.StateEntities = (ILantariaStateEntity[]) null;
+      this.m_bxCondition.StateEntities = null;
       this.m_bxCondition.TabIndex = 32;
-      this.m_bxCondition.Value = (LantariaCondition) null;
+      this.m_bxCondition.Value = null;
       this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.Controls.Add((System.Windows.Forms.Control) this.m_table);
+      this.Controls.Add(m_table);
       this.Name = nameof (RingSectorAcceptanceRegionServerAlarmSetupControl);
       this.Size = new System.Drawing.Size(637, 279);
       this.m_table.ResumeLayout(false);

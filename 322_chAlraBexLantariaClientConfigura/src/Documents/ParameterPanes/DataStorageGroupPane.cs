@@ -39,8 +39,8 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.InitializeComponent();
             // The wrappers can only be created after InitializeComponent, because that is where
             // the tree lists are constructed.
-            this.m_rulesListWrapper = new ch.AlraBex.Lantaria.Controls.TreeList.TreeListEnabledWrapper(((Nevron.UI.WinForm.Controls.NTreeViewEx)(this.m_lstRules)));
-            this.m_entitiesListWrapper = new ch.AlraBex.Lantaria.Controls.TreeList.TreeListEnabledWrapper(((Nevron.UI.WinForm.Controls.NTreeViewEx)(this.m_lstEntities)));
+            this.m_rulesListWrapper = new ch.AlraBex.Lantaria.Controls.TreeList.TreeListEnabledWrapper(this.m_lstRules);
+            this.m_entitiesListWrapper = new ch.AlraBex.Lantaria.Controls.TreeList.TreeListEnabledWrapper(this.m_lstEntities);
         }
         
         protected override void BindParameters()
@@ -72,11 +72,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         protected override void RegisterControls()
         {
             System.Type type = typeof(ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageGroup);
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtName)), StringTable.Get(25530), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_txtDescription)), StringTable.Get(25537), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            base.ControlsManager.RegisterControl(this.m_txtName, StringTable.Get(25530), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
+            base.ControlsManager.RegisterControl(this.m_txtDescription, StringTable.Get(25537), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator);
             // The state box is registered for both the configurator and service access levels,
             // while name and description are registered for the configurator level only.
-            base.ControlsManager.RegisterControl(((System.Windows.Forms.Control)(this.m_bxState)), StringTable.Get(25580), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service);
+            base.ControlsManager.RegisterControl(this.m_bxState, StringTable.Get(25580), type, ch.AlraBex.Lantaria.Client.Configurator.Common.ControlsManagement.BindingType.None, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Configurator, ch.AlraBex.Lantaria.AccessRights.LantariaAccessRightsDefinitions.LantariaRole.Service);
         }
         
         /// <summary>
@@ -89,21 +89,21 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             {
                 // This is true only when both bits 1 and 4 of ActivationState are set. For
                 // example, a state of 5 or 7 matches, while 1 or 4 on its own does not.
-                bool isEnabled = ((((int)(((ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeBase)(group)).ActivationState)) & 5) == 5);
+                bool isEnabled = ((((int)(group.ActivationState)) & 5) == 5);
                 // The state label and box are enabled exactly when the check above does not match.
                 isEnabled = !isEnabled;
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_lblState)), isEnabled);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_bxState)), isEnabled);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_lblState, isEnabled);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_bxState, isEnabled);
                 // Bit 128 alone decides whether the name, description and both lists are enabled.
-                bool groupState = ((((int)(((ch.AlraBex.Lantaria.Common.Configuration.ConfigurationNodeBase)(group)).ActivationState)) & 128) == 128);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_txtName)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_lblName)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_txtDescription)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_lblDescription)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_lblStorageRules)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_rulesListWrapper)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_lblDataEntities)), groupState);
-                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(((System.Windows.Forms.Control)(this.m_entitiesListWrapper)), groupState);
+                bool groupState = ((((int)(group.ActivationState)) & 128) == 128);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_txtName, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_lblName, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_txtDescription, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_lblDescription, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_lblStorageRules, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_rulesListWrapper, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_lblDataEntities, groupState);
+                ch.AlraBex.Lantaria.Client.Configurator.Common.Documents.ParameterPanes.ParameterBasePane.UpdateEnabledState(this.m_entitiesListWrapper, groupState);
             }
         }
         
@@ -146,12 +146,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             foreach (Nevron.UI.WinForm.Controls.NTreeListNode node in this.m_lstRules.Nodes)
             {
-                ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule rule = ((ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule)(((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag));
+                ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule rule = ((ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging.DataStorageRule)(node.Tag));
                 // First throws if the node has no matching sub item. This depends on each node
                 // having been built by BindRuleList with exactly these columns.
                 ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(rule, StringTable.Get(28561), System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeBooleanSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20731)))));
                 ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(rule, StringTable.Get(28576), System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20717)))));
-                ((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag = null;
+                node.Tag = null;
             }
             // Nodes are cleared only after the loop has finished, because the loop iterates over
             // this same collection.
@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                 }
                 // Entities with bit 1 of ActivationState set get a dark-grey gradient on all three
                 // cells. Any other entity gets a null fill.
-                bool entityState = ((((int)(((ch.AlraBex.Lantaria.Common.Configuration.IConfigurationNode)(dataEntity)).ActivationState)) & 1) == 1);
+                bool entityState = ((((int)(dataEntity.ActivationState)) & 1) == 1);
                 ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem entityNameItem = new ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem();
                 entityNameItem.Column = this.m_lstEntities.Columns[StringTable.Get(28659)];
                 entityNameItem.TextFillInfo = (entityState) ? (new Nevron.UI.WinForm.Controls.NFillInfo() { Color = System.Drawing.Color.DarkGray, FillStyle = Nevron.UI.WinForm.Controls.FillStyle.Gradient }) : (null);
@@ -231,12 +231,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
         {
             foreach (Nevron.UI.WinForm.Controls.NTreeListNode node in this.m_lstEntities.Nodes)
             {
-                ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity dataEntity = ((ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity)(((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag));
+                ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity dataEntity = ((ch.AlraBex.Lantaria.Common.Configuration.DataEntities.IDataEntity)(node.Tag));
                 // As with the rules, First throws unless the node was built by BindEntitiesList
                 // with these columns.
                 ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dataEntity, StringTable.Get(21329), System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20510))));
                 ch.AlraBex.Lantaria.Controls.Binding.Binder.Unbind(dataEntity, StringTable.Get(21314), System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<ch.AlraBex.Lantaria.Controls.TreeList.LantariaTreeListNodeStringSubItem>(node.SubItems), i => (i.Column.Name == StringTable.Get(20533))));
-                ((Nevron.UI.WinForm.Controls.NLightUIObject)(node)).Tag = null;
+                node.Tag = null;
             }
             // Nodes are cleared only after every binding on them has been removed.
             this.m_lstEntities.ClearAllNodes();
@@ -293,10 +293,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.m_pnlDescription = new Nevron.UI.WinForm.Controls.NUIPanel();
             this.m_tableDescription = new System.Windows.Forms.TableLayoutPanel();
             this.m_stateWatcher = new ch.AlraBex.Lantaria.Controls.BindingWatcher();
-            ((System.Windows.Forms.Control)(this.m_pnlMain)).SuspendLayout();
-            ((System.Windows.Forms.Control)(this.m_tableMain)).SuspendLayout();
-            ((System.Windows.Forms.Control)(this.m_pnlDescription)).SuspendLayout();
-            ((System.Windows.Forms.Control)(this.m_tableDescription)).SuspendLayout();
+            this.m_pnlMain.SuspendLayout();
+            this.m_tableMain.SuspendLayout();
+            this.m_pnlDescription.SuspendLayout();
+            this.m_tableDescription.SuspendLayout();
             this.SuspendLayout();
             // m_pnlMain
             this.m_pnlMain.Border.Style = Nevron.UI.BorderStyle3D.Raised;
@@ -347,14 +347,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             resources.ApplyResources(this.m_lblDataEntities, "m_lblDataEntities");
             this.m_lblDataEntities.Name = "m_lblDataEntities";
             // m_lstRules
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nameColumn.Header)).Name = resources.GetString("resource.Header");
+            nameColumn.Header.Name = resources.GetString("resource.Header");
             nameColumn.Name = "nameColumn";
             nameColumn.Width = 20;
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(stateColumn.Header)).Name = resources.GetString("resource.Header1");
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(stateColumn.Header)).Text = resources.GetString("resource.Header2");
+            stateColumn.Header.Name = resources.GetString("resource.Header1");
+            stateColumn.Header.Text = resources.GetString("resource.Header2");
             stateColumn.Name = "stateColumn";
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(typeColumn.Header)).Name = resources.GetString("resource.Header3");
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(typeColumn.Header)).Text = resources.GetString("resource.Header4");
+            typeColumn.Header.Name = resources.GetString("resource.Header3");
+            typeColumn.Header.Text = resources.GetString("resource.Header4");
             typeColumn.Name = "typeColumn";
             this.m_lstRules.Columns.AddRange(new Nevron.UI.WinForm.Controls.NTreeListColumn[] {
                         nameColumn,
@@ -365,14 +365,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.m_lstRules.Name = "m_lstRules";
             this.m_lstRules.NotesStyle = Nevron.UI.WinForm.Controls.TreeListNodeNotesStyle.Summary;
             // m_lstEntities
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nodeNameColumn.Header)).Name = resources.GetString("resource.Header5");
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nodeNameColumn.Header)).Text = resources.GetString("resource.Header6");
+            nodeNameColumn.Header.Name = resources.GetString("resource.Header5");
+            nodeNameColumn.Header.Text = resources.GetString("resource.Header6");
             nodeNameColumn.Name = "nodeNameColumn";
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nodeProcessingBlockColumn.Header)).Name = resources.GetString("resource.Header7");
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nodeProcessingBlockColumn.Header)).Text = resources.GetString("resource.Header8");
+            nodeProcessingBlockColumn.Header.Name = resources.GetString("resource.Header7");
+            nodeProcessingBlockColumn.Header.Text = resources.GetString("resource.Header8");
             nodeProcessingBlockColumn.Name = "nodeProcessingBlockColumn";
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nodeThresholdColumn.Header)).Name = resources.GetString("resource.Header9");
-            ((Nevron.UI.WinForm.Controls.NLightUIItem)(nodeThresholdColumn.Header)).Text = resources.GetString("resource.Header10");
+            nodeThresholdColumn.Header.Name = resources.GetString("resource.Header9");
+            nodeThresholdColumn.Header.Text = resources.GetString("resource.Header10");
             nodeThresholdColumn.Name = "nodeThresholdColumn";
             this.m_lstEntities.Columns.AddRange(new Nevron.UI.WinForm.Controls.NTreeListColumn[] {
                         nodeNameColumn,
@@ -419,11 +419,11 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.Controls.Add(this.m_pnlMain);
             this.Controls.Add(this.m_pnlDescription);
             this.Name = "DataStorageGroupPane";
-            ((System.Windows.Forms.Control)(this.m_pnlMain)).ResumeLayout(false);
-            ((System.Windows.Forms.Control)(this.m_tableMain)).ResumeLayout(false);
-            ((System.Windows.Forms.Control)(this.m_pnlDescription)).ResumeLayout(false);
-            ((System.Windows.Forms.Control)(this.m_tableDescription)).ResumeLayout(false);
-            ((System.Windows.Forms.Control)(this.m_tableDescription)).PerformLayout();
+            this.m_pnlMain.ResumeLayout(false);
+            this.m_tableMain.ResumeLayout(false);
+            this.m_pnlDescription.ResumeLayout(false);
+            this.m_tableDescription.ResumeLayout(false);
+            this.m_tableDescription.PerformLayout();
             this.ResumeLayout(false);
         }
     }

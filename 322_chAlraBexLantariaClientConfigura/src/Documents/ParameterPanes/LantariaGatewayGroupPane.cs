@@ -105,7 +105,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
       };
 
       LantariaTreeListNodeStringSubItem subItemName = subItem;
-      Binder.Bind(gateway, nameof(Gateway.Name), subItemName as IBindable);
+      Binder.Bind(gateway, nameof(Gateway.Name), subItemName);
 
       gatewayItem.SubItems.AddRange(
           new NTreeListNodeSubItem[]

@@ -178,12 +178,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // 
             // m_fileLookup
             // 
-            this.m_fileLookup.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
+            this.m_fileLookup.BackColor = System.Drawing.Color.FromArgb(((byte)(245)), ((byte)(245)), ((byte)(245)));
             resources.ApplyResources(this.m_fileLookup, "m_fileLookup");
             this.m_fileLookup.Border.Style = Nevron.UI.BorderStyle3D.Lowered;
             this.tableLayoutPanel1.SetColumnSpan(this.m_fileLookup, 4);
             this.m_fileLookup.Description = null;
-            this.m_fileLookup.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.m_fileLookup.ForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
             this.m_fileLookup.Name = "m_fileLookup";
             this.m_fileLookup.RootFolder = System.Environment.SpecialFolder.MyComputer;
             this.m_fileLookup.ShowNewFolderButton = false;

@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // view is skipped and gets no row.
             foreach (ServerProcessingBlock block in lantariaServer.ProcessingBlocks.ActiveElements)
             {
-                var node = ConfiguratorTreeFactory.GetMainHierarchicalNode(block, ((IConfiguratorTreeNode)Node).View);
+                var node = ConfiguratorTreeFactory.GetMainHierarchicalNode(block, Node.View);
                 if (null != node)
                 {
                     AddProcessingBlock(node);
@@ -171,7 +171,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
                     var node = (IHierarchicalTreeNode)subItem.Tag;
                     if (null != node && null != (ProcessingBlock)node.Object)
                     {
-                        ((IConfiguratorTreeNode)node).ActivateNode();
+                        node.ActivateNode();
                     }
                 }
             }

@@ -200,7 +200,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
 			resources.ApplyResources(this.m_bxCondition, "m_bxCondition");
 			this.m_bxCondition.Name = "m_bxCondition";
 			this.m_bxCondition.StateEntities = null;
-			this.m_bxCondition.Value = (LantariaCondition)null;
+			this.m_bxCondition.Value = null;
 			//
 			// m_colorPickEdit
 			//

@@ -346,10 +346,10 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             // 
             this.m_dgvAlarmsDefinition.AllowUserToAddRows = false;
             this.m_dgvAlarmsDefinition.AllowUserToDeleteRows = false;
-            this.m_dgvAlarmsDefinition.BackgroundColor = Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(225)))), ((int)(((byte)(225)))));
+            this.m_dgvAlarmsDefinition.BackgroundColor = Color.FromArgb(((byte)(225)), ((byte)(225)), ((byte)(225)));
             dataGridViewCellStyle1.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = SystemColors.Control;
-            dataGridViewCellStyle1.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle1.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle1.ForeColor = SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = SystemColors.HighlightText;
             dataGridViewCellStyle1.SelectionForeColor = SystemColors.HighlightText;
@@ -363,7 +363,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.m_tableSeverities.SetColumnSpan(this.m_dgvAlarmsDefinition, 3);
             dataGridViewCellStyle2.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = SystemColors.Window;
-            dataGridViewCellStyle2.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle2.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             dataGridViewCellStyle2.ForeColor = SystemColors.ControlText;
             dataGridViewCellStyle2.SelectionBackColor = SystemColors.ControlLightLight;
             dataGridViewCellStyle2.SelectionForeColor = SystemColors.HighlightText;
@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Standard.Documents.ParameterPa
             this.m_dgvAlarmsDefinition.DefaultCellStyle = dataGridViewCellStyle2;
             this.m_dgvAlarmsDefinition.Dock = DockStyle.Fill;
             this.m_dgvAlarmsDefinition.EditMode = DataGridViewEditMode.EditOnKeystroke;
-            this.m_dgvAlarmsDefinition.GridColor = Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
+            this.m_dgvAlarmsDefinition.GridColor = Color.FromArgb(((byte)(180)), ((byte)(180)), ((byte)(180)));
             this.m_dgvAlarmsDefinition.Location = new Point(3, 27);
             this.m_dgvAlarmsDefinition.Name = "m_dgvAlarmsDefinition";
             this.m_dgvAlarmsDefinition.RowHeadersVisible = false;
