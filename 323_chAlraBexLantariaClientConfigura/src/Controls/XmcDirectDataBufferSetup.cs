@@ -343,8 +343,8 @@ public partial class XmcDirectDataBufferSetup : UserControl
         this.m_dataGridView.AllowUserToAddRows = false;
         this.m_dataGridView.AllowUserToDeleteRows = false;
         this.m_dataGridView.AllowUserToResizeRows = false;
-        this.m_dataGridView.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(225)))),
-            ((int)(((byte)(225)))), ((int)(((byte)(225)))));
+        this.m_dataGridView.BackgroundColor = System.Drawing.Color.FromArgb(((byte)(225)),
+            ((byte)(225)), ((byte)(225)));
         this.m_dataGridView.ClipboardCopyMode = System.Windows.Forms.DataGridViewClipboardCopyMode.Disable;
         this.m_dataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
         this.m_dataGridView.Columns.AddRange(
@@ -354,8 +354,8 @@ public partial class XmcDirectDataBufferSetup : UserControl
             this.m_colSample
         ]);
         this.m_dataGridView.Dock = System.Windows.Forms.DockStyle.Fill;
-        this.m_dataGridView.GridColor = System.Drawing.Color.FromArgb(((int)(((byte)(180)))),
-            ((int)(((byte)(180)))), ((int)(((byte)(180)))));
+        this.m_dataGridView.GridColor = System.Drawing.Color.FromArgb(((byte)(180)),
+            ((byte)(180)), ((byte)(180)));
         this.m_dataGridView.Location = new System.Drawing.Point(0, 0);
         this.m_dataGridView.MultiSelect = false;
         this.m_dataGridView.Name = "m_dataGridView";

@@ -251,10 +251,10 @@ public class XmcWaveformDataEntitySetup : UserControl
 			m_ckbWaveformUseCustomFullDisplayRange.CheckedChanged += OnWaveformUseCustomFullDisplayRangeCheckedChanged;
 			// Without a physical quantity the min/max boxes are read-only, since a value cannot be
 			// entered without a unit.
-			m_pvbWaveformMaxFullDisplay.PhysicalQuantity = ((DataEntity)Waveform).PhysicalQuantity;
-			m_pvbWaveformMinFullDisplay.PhysicalQuantity = ((DataEntity)Waveform).PhysicalQuantity;
-			m_pvbWaveformMaxFullDisplay.ReadOnly = ((DataEntity)Waveform).PhysicalQuantity == null;
-			m_pvbWaveformMinFullDisplay.ReadOnly = ((DataEntity)Waveform).PhysicalQuantity == null;
+			m_pvbWaveformMaxFullDisplay.PhysicalQuantity = Waveform.PhysicalQuantity;
+			m_pvbWaveformMinFullDisplay.PhysicalQuantity = Waveform.PhysicalQuantity;
+			m_pvbWaveformMaxFullDisplay.ReadOnly = Waveform.PhysicalQuantity == null;
+			m_pvbWaveformMinFullDisplay.ReadOnly = Waveform.PhysicalQuantity == null;
 		}
 		// With a custom range, the boxes edit the stored display limits. Otherwise they follow the
 		// signal amplitude, which they show disabled.

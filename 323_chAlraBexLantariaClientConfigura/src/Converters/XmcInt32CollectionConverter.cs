@@ -86,7 +86,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Converters
                 else if (descriptor.Name.Equals("PrincipalProcessing.IntegrationCount"))
                 {
                     // Casting to int assumes XmcIntegrationCount has an Int32 underlying type.
-                    return new List<int>(((IEnumerable)Enum.GetValues(typeof(XmcIntegrationCount))).Cast<int>());
+                    return new List<int>(Enum.GetValues(typeof(XmcIntegrationCount)).Cast<int>());
                 }
             }
             else if (descriptor.ComponentType.IsAssignableFrom(typeof(XmcTachoProcessingBlock)))

@@ -109,26 +109,26 @@ public class DcExtractionPane : ParameterBasePane
 	protected override void RegisterControls()
 	{
 		Type type = typeof(XmcDcExtraction);
-		base.ControlsManager.RegisterControl((Control)m_txtName, StringTable.Get(34179), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_txtName, StringTable.Get(34179), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
 		// State is the only control granted to two roles, including the default role; the others
 		// take role 1 only.
-		base.ControlsManager.RegisterControl((Control)m_edbState, StringTable.Get(34232), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[2]
+		base.ControlsManager.RegisterControl(m_edbState, StringTable.Get(34232), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[2]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1,
 			default(LantariaAccessRightsDefinitions.LantariaRole)
 		});
-		base.ControlsManager.RegisterControl((Control)m_cbxMode, StringTable.Get(34220), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_cbxMode, StringTable.Get(34220), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
-		base.ControlsManager.RegisterControl((Control)m_ckbInvert, StringTable.Get(34215), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_ckbInvert, StringTable.Get(34215), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
-		base.ControlsManager.RegisterControl((Control)m_pvbOffset, StringTable.Get(34142), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_pvbOffset, StringTable.Get(34142), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
 			(LantariaAccessRightsDefinitions.LantariaRole)1
 		});
@@ -209,9 +209,9 @@ public class DcExtractionPane : ParameterBasePane
 		m_tableMain.Controls.Add(m_grpExtraction, 0, 0);
 		m_tableMain.Controls.Add(m_variableSetup, 0, 1);
 		m_tableMain.Name = StringTable.Get(34135);
-		((Control)m_grpExtraction).Controls.Add(m_tableExtraction);
+        m_grpExtraction.Controls.Add(m_tableExtraction);
 		componentResourceManager.ApplyResources(m_grpExtraction, StringTable.Get(34115));
-		((Control)m_grpExtraction).Name = StringTable.Get(34115);
+        m_grpExtraction.Name = StringTable.Get(34115);
 		((GroupBox)(object)m_grpExtraction).TabStop = false;
 		componentResourceManager.ApplyResources(m_tableExtraction, StringTable.Get(34163));
 		m_tableExtraction.Controls.Add(m_tlpRight, 2, 0);

@@ -271,7 +271,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
         private void PopulateCbxReferenceSpeed(XmcProcessingBlock processingBlock)
         {
             m_cbxReferenceSpeed.ListBoxItems.Clear();
-            var speedDataEntities = ((IDevice)processingBlock.Card).GetEntities<XmcMachineScalarDataEntity>().Values.Where(e => e.IsSpeedDataEntity());
+            var speedDataEntities = processingBlock.Card.GetEntities<XmcMachineScalarDataEntity>().Values.Where(e => e.IsSpeedDataEntity());
             // With no speed entity on the card the list stays empty. The blank first item with a
             // null Tag is only offered when there is at least one entity to choose from.
             if (speedDataEntities.Any())

@@ -159,7 +159,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
                     // nothing.
                     if (selectedSubItem != null && selectedSubItem.Tag != null)
                     {
-                        ((IConfiguratorTreeNode)(IHierarchicalTreeNode)selectedSubItem.Tag).ActivateNode();
+                        ((IHierarchicalTreeNode)selectedSubItem.Tag).ActivateNode();
                     }
                     break;
             }

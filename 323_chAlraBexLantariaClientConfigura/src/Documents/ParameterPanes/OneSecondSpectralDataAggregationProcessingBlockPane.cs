@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
       // The input choices are the dynamic processing blocks of the same card as this block,
       // reached through its IDevice view.
-      IEnumerable<XmcDynamicProcessingBlock> dynamicProcessingBlocks = ((IDevice)processingBlock.Card).GetProcessingBlocks<XmcDynamicProcessingBlock>();
+      IEnumerable<XmcDynamicProcessingBlock> dynamicProcessingBlocks = processingBlock.Card.GetProcessingBlocks<XmcDynamicProcessingBlock>();
       // The candidate list is filled before Bind, so the control already holds every choice when
       // it receives the bound input value.
       this.m_inputSetupDynamicChannelSetup.PopulateProcessingBlocks(dynamicProcessingBlocks);

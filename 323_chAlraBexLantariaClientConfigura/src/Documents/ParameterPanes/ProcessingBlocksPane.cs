@@ -79,7 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
             foreach (XmcProcessingBlock block in card.ProcessingBlocks)
             {
                 // Blocks without a main node in the current view get no row at all.
-                IHierarchicalTreeNode pointNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(block, ((IConfiguratorTreeNode)Node).View);
+                IHierarchicalTreeNode pointNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(block, Node.View);
 
                 if (pointNode != null)
                 {

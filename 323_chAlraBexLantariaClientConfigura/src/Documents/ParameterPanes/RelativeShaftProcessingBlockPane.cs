@@ -43,7 +43,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 
             // Both channel pickers offer the same list: every dynamic processing block on the card
             // that owns this block.
-            var allBlocks = (((IDevice)spBlock.Card).GetProcessingBlocks<XmcDynamicProcessingBlock>());
+            var allBlocks = (spBlock.Card.GetProcessingBlocks<XmcDynamicProcessingBlock>());
 
             // The lists are filled before binding, so the bound value can be matched to an entry
             // when the picker first shows it.

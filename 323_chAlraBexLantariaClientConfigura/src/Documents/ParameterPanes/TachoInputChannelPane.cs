@@ -101,13 +101,13 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			PopulateTachoBusLine(m_cbxTachoBusLine);
 			// The list is cleared before refilling so rebinding does not duplicate rows.
 			m_tblAttachedSpeedPoints.ClearAllNodes();
-			foreach (XmcTachoProcessingBlock item in ((Vm600RackCompatibleCard)((XmcInputChannel)xmcTachoInputChannel).Card).GetProcessingBlocks<XmcTachoProcessingBlock>())
+			foreach (XmcTachoProcessingBlock item in xmcTachoInputChannel.Card.GetProcessingBlocks<XmcTachoProcessingBlock>())
 			{
 				// This is a reference comparison: only blocks whose input is this very channel
 				// object are listed.
-				if ((object)item.InputChannel == xmcTachoInputChannel)
+				if (item.InputChannel == xmcTachoInputChannel)
 				{
-					IHierarchicalTreeNode mainHierarchicalNode = ConfiguratorTreeFactory.GetMainHierarchicalNode((IConfigurationNode)item, ((IConfiguratorTreeNode)Node).View);
+					IHierarchicalTreeNode mainHierarchicalNode = ConfiguratorTreeFactory.GetMainHierarchicalNode(item, Node.View);
 					// Blocks with no node in the current view are left out, because the list entry
 					// needs a node to jump to.
 					if (mainHierarchicalNode != null)
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 					{
 						// This undoes the binding made in AddPoint, so the rows stop tracking
 						// blocks after the pane is unbound.
-						Binder.Unbind(xmcProcessingBlock, "InputChannelSubItems", (IBindable)(LantariaTreeListNodeStringSubItem)subItem);
+						Binder.Unbind(xmcProcessingBlock, "InputChannelSubItems", (LantariaTreeListNodeStringSubItem)subItem);
 					}
 				}
 			}
@@ -149,45 +149,45 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 		protected override void RegisterControls()
 		{
 			Type typeFromHandle = typeof(XmcTachoInputChannel);
-			base.ControlsManager.RegisterControl((Control)m_txtName, "Name", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_txtName, "Name", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_txtDescription, "Description", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_txtDescription, "Description", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_cbxSignalOrigin, "SignalOrigin", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxSignalOrigin, "SignalOrigin", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_cbxSignalTransmissionMode, "SignalTransmissionMode", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_cbxInputChannel, "InputChannelNumber", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxInputChannel, "InputChannelNumber", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_cbxInputTachoBusLine, "InputTachoBusLine", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxInputTachoBusLine, "InputTachoBusLine", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_cbxTachoBusLine, "TachoBusLine", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxTachoBusLine, "TachoBusLine", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_pvxSensorOrientation, "SpeedPointOrientationAngle", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_pvxSensorOrientation, "SpeedPointOrientationAngle", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
-			base.ControlsManager.RegisterControl((Control)m_edbTachoBusRoutingState, "TachoBusRoutingState", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_edbTachoBusRoutingState, "TachoBusRoutingState", typeFromHandle, (BindingType)2, new LantariaRole[1]
 			{
 			(LantariaRole)1
 			});
 			// Only State also accepts the Administrator role; every other field is registered for
 			// role 1 alone.
-			base.ControlsManager.RegisterControl((Control)m_edbState, "State", typeFromHandle, (BindingType)2, new LantariaRole[2]
+			base.ControlsManager.RegisterControl(m_edbState, "State", typeFromHandle, (BindingType)2, new LantariaRole[2]
 			{
 				(LantariaRole)1,
 				LantariaRole.Admin
@@ -214,7 +214,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 			{
 				lantariaTreeListNodeStringSubItem
 			});
-			m_tblAttachedSpeedPoints.Nodes.Add((NTreeNode)nTreeListNode);
+			m_tblAttachedSpeedPoints.Nodes.Add(nTreeListNode);
 		}
 
 		private void PopulateSignalTransmissionMode()
@@ -260,14 +260,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 		{
 			// SelectedItem is dereferenced directly, so a signal origin must be selected before
 			// this runs; with no selection it throws.
-			bool isSignalOrigin = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.TachoBus);
+			bool isSignalOrigin = m_cbxSignalOrigin.SelectedItem.Equals(XmcTachoInputChannelSignalOrigin.TachoBus);
 			m_gbTachoBusRouting.Enabled = isSignalOrigin;
 			m_edbTachoBusRoutingState.Enabled = isSignalOrigin;
 			// The bus-line selector is editable only when the origin is Internal and routing is
 			// enabled; turning routing off greys it out.
 			m_cbxTachoBusLine.Enabled = (isSignalOrigin && m_edbTachoBusRoutingState.Value);
-			m_cbxInputChannel.Enabled = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.TachoBus);
-			m_cbxInputTachoBusLine.Enabled = m_cbxSignalOrigin.SelectedItem.Equals((object)XmcTachoInputChannelSignalOrigin.TachoBus);
+			m_cbxInputChannel.Enabled = m_cbxSignalOrigin.SelectedItem.Equals(XmcTachoInputChannelSignalOrigin.TachoBus);
+			m_cbxInputTachoBusLine.Enabled = m_cbxSignalOrigin.SelectedItem.Equals(XmcTachoInputChannelSignalOrigin.TachoBus);
 		}
 
 		private void OnItemNotify(object sender, NLightUIItemNotifyData data)
