@@ -1308,7 +1308,7 @@ namespace ch.AlraBex.Lantaria.Controls
         /// </param>
         public bool SetSelectionBold(bool bold)
         {
-            return SetSelectionStyle(CFM_BOLD, (uint)(bold ? CFE_BOLD : 0));
+            return SetSelectionStyle(CFM_BOLD, bold ? CFE_BOLD : 0);
         }
 
         /// <summary>
@@ -1330,7 +1330,7 @@ namespace ch.AlraBex.Lantaria.Controls
         /// </param>
         public bool SetSelectionItalic(bool italic)
         {
-            return SetSelectionStyle(CFM_ITALIC, (uint)(italic ? CFE_ITALIC : 0));
+            return SetSelectionStyle(CFM_ITALIC, italic ? CFE_ITALIC : 0);
         }
 
         /// <summary>
@@ -1352,7 +1352,7 @@ namespace ch.AlraBex.Lantaria.Controls
         /// </param>
         public bool SetSelectionUnderlined(bool underlined)
         {
-            return SetSelectionStyle(CFM_UNDERLINE, (uint)(underlined ? CFE_UNDERLINE : 0));
+            return SetSelectionStyle(CFM_UNDERLINE, underlined ? CFE_UNDERLINE : 0);
         }
 
         /// <summary>
@@ -1374,7 +1374,7 @@ namespace ch.AlraBex.Lantaria.Controls
         /// </param>
         public bool SetSelectionStrike(bool strike)
         {
-            return SetSelectionStyle(CFM_STRIKEOUT, (uint)(strike ? CFE_STRIKEOUT : 0));
+            return SetSelectionStyle(CFM_STRIKEOUT, strike ? CFE_STRIKEOUT : 0);
         }
 
         #endregion

@@ -51,7 +51,7 @@ internal class PointNamePropertyBindable : NamePropertyBindable
         {
             throw new ArgumentException(string.Format(ResourceStrings.Get(27702), ResourceStrings.Get(28591)));
         }
-        string name = ((IConfigurationNode)m_point).Name;
+        string name = m_point.Name;
         string text = (string)args.Value;
 
         if ((name == null && text == null) || (name != null && name.Equals(text)))
@@ -59,7 +59,7 @@ internal class PointNamePropertyBindable : NamePropertyBindable
             return;
         }
         m_point.PointName = text;
-        text = ((IConfigurationNode)m_point).Name;
+        text = m_point.Name;
         NotifyBoundItems(text);
         BindingHelper.PulseBindingChanged(m_point, ResourceStrings.Get(28591), name, text);
     }

@@ -244,7 +244,7 @@ internal abstract class PropertyBindable
             propertyInfo = obj.GetType().FindMembers(MemberTypes.Property, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, delegate(MemberInfo info, object filterObj)
             {
                 return info.Name == propertyName;
-            }, (object)null).First() as PropertyInfo;
+            }, null).First() as PropertyInfo;
         }
         // If no property is found, the given type is kept as the cache key.
         if (propertyInfo != null)

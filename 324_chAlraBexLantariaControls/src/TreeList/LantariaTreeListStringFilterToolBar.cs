@@ -371,7 +371,7 @@ namespace ch.AlraBex.Lantaria.Controls.TreeList
             // 
             this.m_cbxOperator.ControlText = "";
             this.m_cbxOperator.Items.AddRange(new object[] {
-            new Nevron.UI.WinForm.Controls.NListBoxItem(((string)(null)), -1, false, 0, new System.Drawing.Size(0, 0))});
+            new Nevron.UI.WinForm.Controls.NListBoxItem(null, -1, false, 0, new System.Drawing.Size(0, 0))});
             this.m_cbxOperator.Properties.ShowArrowStyle = Nevron.UI.WinForm.Controls.ShowArrowStyle.Never;
             // 
             // m_cbxColumn

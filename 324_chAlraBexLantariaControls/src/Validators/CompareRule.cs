@@ -134,7 +134,7 @@ namespace ch.AlraBex.Lantaria.Controls.Validators
 			// The text box value is the left operand, so GreaterThan with a constant of 5 passes
 			// only for values above 5; the value must be of type T for CompareTo to accept the
 			// constant.
-			return ComparationHelper.Compare(textBox.GetTextBoxValue(), (object)ValueToCompare, CompareOperator);
+			return ComparationHelper.Compare(textBox.GetTextBoxValue(), ValueToCompare, CompareOperator);
 		}
 
 		#endregion
