@@ -31,7 +31,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common
                         unit == MimicTimeUnit.Hour ? value : 0,
                         unit == MimicTimeUnit.Minute ? value : 0,
                         unit == MimicTimeUnit.Second ? value : 0,
-                        (int)unit == 0 ? value : 0);
+                        unit == 0 ? value : 0);
         }
 
         public static MimicSeverityLevel SeverityLevelToMimicLevel(SeverityLevel level)

@@ -696,8 +696,8 @@ public class MimicUpdateTimerControl : BaseMimicComponent, IMimicGroupTimerCompo
       var rectangle = ClientRectangle;
       int zero_X = rectangle.X + 1;
       int zero_Y = rectangle.Y + 1;
-      int totalBarWidth = (int)rectangle.Width - (2 * 1);
-      int totalBarHeigh = (int)rectangle.Height - (2 * 1);
+      int totalBarWidth = rectangle.Width - (2 * 1);
+      int totalBarHeigh = rectangle.Height - (2 * 1);
       graphic.DrawLine(pen, zero_X, zero_Y, zero_X, zero_Y + totalBarHeigh);
       graphic.DrawLine(pen, zero_X, zero_Y + totalBarHeigh, zero_X + totalBarWidth, zero_Y + totalBarHeigh);
 

@@ -940,7 +940,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
       {
         this._refreshTimer.Stop();
         this._refreshTimer.Tick -= this.RefreshTimerTick;
-        this._refreshTimer = (System.Windows.Forms.Timer)null;
+        this._refreshTimer = null;
       }
     }
     public bool ReceiveLiveData(IEnumerable<ILantariaDataItem> data, DateTime sendingTime)
@@ -1258,11 +1258,11 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
         if (value == _toolTipText)
           return;
         _toolTipText = value;
-        this.m_toolTip.SetToolTip((Control) this.m_middlePanel, value);
-        this.m_toolTip.SetToolTip((Control) this.m_middleTablePanel, value);
-        this.m_toolTip.SetToolTip((Control) this._barControl, value);
-        this.m_toolTip.SetToolTip((Control) this.m_lblUnit, value);
-        this.m_toolTip.SetToolTip((Control) this.m_lblRectifier, value);
+        this.m_toolTip.SetToolTip(m_middlePanel, value);
+        this.m_toolTip.SetToolTip(m_middleTablePanel, value);
+        this.m_toolTip.SetToolTip(_barControl, value);
+        this.m_toolTip.SetToolTip(m_lblUnit, value);
+        this.m_toolTip.SetToolTip(m_lblRectifier, value);
         this._barControl.SetToolTipText(value);
       }
     }

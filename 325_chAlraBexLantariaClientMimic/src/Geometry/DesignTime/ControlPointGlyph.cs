@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.DesignTime
         private void SelectionServiceSelectionChanged(object sender, EventArgs e)
         {
             // The adorner is shown only while the line is the primary selection.
-            if (m_controlPoint != null && m_selectionService.PrimarySelection == m_relatedControl as object)
+            if (m_controlPoint != null && m_selectionService.PrimarySelection == m_relatedControl)
             {
                 ComputeBounds();
                 m_adorner.Enabled = true;
@@ -132,7 +132,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Geometry.DesignTime
 
         private void ChangeServiceComponentChanged(object sender, ComponentChangedEventArgs e)
         {
-            if (e.Component == m_relatedControl as object)
+            if (e.Component == m_relatedControl)
             {
                 // Only size and location related changes move the handles.
                 if (e.Member?.Name == "Size" || e.Member?.Name == "Height" ||

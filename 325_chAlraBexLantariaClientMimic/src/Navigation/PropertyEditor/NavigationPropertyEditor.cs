@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Navigation.PropertyEditor
             {
                 // The edited value must be a List<IMimicNavigationTarget> or null; any other type
                 // throws InvalidCastException.
-                var form = new NavigationPropertyEditorForm((IEnumerable<IMimicNavigationTarget>) (List<IMimicNavigationTarget>)value);
+                var form = new NavigationPropertyEditorForm((List<IMimicNavigationTarget>)value);
                 form.NavigationListNeeded += EditionControlNavigationListNeeded;
                 if (DialogResult.OK == m_editorService.ShowDialog(form))
                 {
