@@ -289,7 +289,7 @@ namespace ch.AlraBex.Lantaria {
             this.m_tvMainTree.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tvMainTree.ImageIndex = 0;
             this.m_tvMainTree.ImageList = this.m_imListIconRessource;
-            this.m_tvMainTree.LineColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
+            this.m_tvMainTree.LineColor = System.Drawing.Color.FromArgb(((byte)(127)), ((byte)(127)), ((byte)(127)));
             this.m_tvMainTree.Location = new System.Drawing.Point(0, 0);
             this.m_tvMainTree.Name = "m_tvMainTree";
             this.m_tvMainTree.SelectedImageIndex = 0;

@@ -97,7 +97,7 @@ namespace ch.AlraBex.Lantaria
             // 
             this.m_lblText.AutoSize = true;
             this.m_lblText.Dock = DockStyle.Fill;
-            this.m_lblText.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.m_lblText.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.m_lblText.Location = new Point(10, 10);
             this.m_lblText.Margin = new Padding(10);
             this.m_lblText.Name = "m_lblText";

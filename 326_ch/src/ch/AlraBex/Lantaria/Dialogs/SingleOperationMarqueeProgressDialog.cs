@@ -255,7 +255,7 @@ namespace ch.AlraBex.Lantaria.Dialogs
 			this.m_lblOperation.AutoSize = true;
 			this.m_tblMasterLayout.SetColumnSpan(this.m_lblOperation, 2);
 			this.m_lblOperation.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.m_lblOperation.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.m_lblOperation.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.m_lblOperation.Location = new System.Drawing.Point(3, 0);
 			this.m_lblOperation.Name = "m_lblOperation";
 			this.m_lblOperation.Size = new System.Drawing.Size(323, 49);
