@@ -148,7 +148,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
         public override string SerializationDisplayedIdentifier
         {
             // Built from the Hardware view; the out list of elements is discarded.
-            get { IEnumerable<IConfigurationNode> descriptionElements;return ((IConfigurationNode)this).GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out descriptionElements); }
+            get { IEnumerable<IConfigurationNode> descriptionElements;return this.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out descriptionElements); }
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
 
             foreach (var child in GetChildren())
             {
-                ((IRenewIdAble)child).RenewIds();
+                child.RenewIds();
             }
         }
 
@@ -468,7 +468,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
             //else, recursively inspect children nodes
             foreach (var node in collection)
             {
-                ((ConfigurationNode)node).RemoveReference(objectToRemove, modifiedObjects);
+                node.RemoveReference(objectToRemove, modifiedObjects);
             }
         }
 
@@ -498,7 +498,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer
             // which MustBeTracked treats as not tracked.
             while (parent != null && !(parent is IConfigurationRootNode))
             {                
-                parent = ((IConfigurationNodeChild)parent).Parent;
+                parent = parent.Parent;
             }
 
             return parent as IConfigurationRootNode;
