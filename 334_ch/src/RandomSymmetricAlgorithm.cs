@@ -89,8 +89,8 @@ internal sealed class RandomSymmetricAlgorithm : SymmetricAlgorithm, ICryptoTran
         // data into calls.
         for (int i = 0; i < inputCount; ++i)
         {
-            tmp = (byte)IV[i % lengthIV];
-            outputBuffer[i + outputOffset] = (byte)((int)inputBuffer[i + inputOffset] ^ (int)Key[tmp % lengthKey]);
+            tmp = IV[i % lengthIV];
+            outputBuffer[i + outputOffset] = (byte)(inputBuffer[i + inputOffset] ^ Key[tmp % lengthKey]);
         }
         return inputCount;
     }

@@ -35,7 +35,7 @@ namespace TorneNix
             if (count == items.Length)
             {
                 int[] array = new int[count * 2];
-                Array.Copy((Array)items, 0, (Array)array, 0, count);
+                Array.Copy(items, 0, array, 0, count);
                 items = array;
             }
             items[count] = item;
@@ -49,7 +49,7 @@ namespace TorneNix
             // Copies only the first count entries, never the spare capacity, so an empty stack
             // gives a zero-length array.
             int[] array = new int[count];
-            Array.Copy((Array)items, 0, (Array)array, 0, count);
+            Array.Copy(items, 0, array, 0, count);
             return array;
         }
     }

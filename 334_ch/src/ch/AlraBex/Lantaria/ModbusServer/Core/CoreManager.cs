@@ -562,8 +562,8 @@ public class CoreManager : ICoreManager, IDisposable
   {
     float fieldbusValueRangeMin = 0f;
     float fieldbusValueRangeMax = 0f;
-    double measuredRangeMax = (float)0;
-    double measuredRangeMin = (float)0;
+    double measuredRangeMax = 0;
+    double measuredRangeMin = 0;
     bool legitimateRangeScaling = false;
 
     // Range scaling applies only when both engineering bounds are set and the data type is an
