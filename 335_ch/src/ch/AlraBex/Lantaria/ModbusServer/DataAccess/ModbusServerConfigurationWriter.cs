@@ -84,7 +84,7 @@ namespace ch.AlraBex.Lantaria.ModbusServer.DataAccess
       byte[] serializedConfiguration;
       using (var stream = new MemoryStream())
       {
-        ConfigurationPersistanceManager.Instance.Save(stream, configuration, true, null, (PersistanceFilterSet)null);
+        ConfigurationPersistanceManager.Instance.Save(stream, configuration, true, null, null);
         serializedConfiguration = stream.ToArray();
       }
 
