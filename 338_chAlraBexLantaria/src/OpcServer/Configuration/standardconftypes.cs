@@ -313,7 +313,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
 
             foreach (var child in GetChildren())
             {
-                ((IRenewIdAble)child).RenewIds();
+                child.RenewIds();
             }
         }
 
@@ -520,7 +520,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
             // removed too; each child must be a ConfigurationNode or the cast throws.
             foreach (var child in collection)
             {
-                ((ConfigurationNode)child).RemoveReference(objectToRemove, modifiedObjects);
+                child.RemoveReference(objectToRemove, modifiedObjects);
             }
         }
 
@@ -538,7 +538,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.Configuration
             {
                 // Every ancestor that is not a root must implement IConfigurationNodeChild,
                 // otherwise the cast throws.
-                current = ((IConfigurationNodeChild)current).Parent;
+                current = current.Parent;
             }
 
             // Returns null when the chain ends without reaching a root, as for detached nodes.

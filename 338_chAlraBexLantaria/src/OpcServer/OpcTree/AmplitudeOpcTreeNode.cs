@@ -17,9 +17,9 @@ public class AmplitudeOpcTreeNode : MeasurementOpcTreeNode
     /// </summary>
     protected override Rectifier MeasuredRectifier => GetConfigurationAs<IDataEntity>().MeasuredDataRectifier;
 
-    public override PhysicalQuantity PhysicalQuantity => ((IAlarmsOwner)GetConfigurationAs<IStaticDataEntity>()).PhysicalQuantity;
+    public override PhysicalQuantity PhysicalQuantity => GetConfigurationAs<IStaticDataEntity>().PhysicalQuantity;
 
-    public override Rectifier PreferredRectifier => ((IDataEntity)GetConfigurationAs<IStaticDataEntity>()).PreferredRectifier;
+    public override Rectifier PreferredRectifier => GetConfigurationAs<IStaticDataEntity>().PreferredRectifier;
 
     public override PhysicalValue MaxFullDisplayValue => GetConfigurationAs<IStaticDataEntity>().MaxFullDisplayValue;
 

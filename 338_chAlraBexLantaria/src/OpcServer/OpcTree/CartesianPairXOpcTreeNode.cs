@@ -15,11 +15,11 @@ public class CartesianPairXOpcTreeNode : MeasurementOpcTreeNode
     /// Both X and Y read the rectifier and quantity from the same vector entity, so the two
     /// components always match.
     /// </summary>
-    protected override Rectifier MeasuredRectifier => ((IDataEntity)GetConfigurationAs<IVectorDataEntity>()).MeasuredDataRectifier;
+    protected override Rectifier MeasuredRectifier => GetConfigurationAs<IVectorDataEntity>().MeasuredDataRectifier;
 
-    public override PhysicalQuantity PhysicalQuantity => ((IAlarmsOwner)GetConfigurationAs<IVectorDataEntity>()).PhysicalQuantity;
+    public override PhysicalQuantity PhysicalQuantity => GetConfigurationAs<IVectorDataEntity>().PhysicalQuantity;
 
-    public override Rectifier PreferredRectifier => ((IDataEntity)GetConfigurationAs<IVectorDataEntity>()).PreferredRectifier;
+    public override Rectifier PreferredRectifier => GetConfigurationAs<IVectorDataEntity>().PreferredRectifier;
 
     /// <summary>
     /// X has its own display range, separate from Y.

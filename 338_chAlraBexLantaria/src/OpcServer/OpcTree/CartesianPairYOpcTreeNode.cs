@@ -11,11 +11,11 @@ public class CartesianPairYOpcTreeNode : MeasurementOpcTreeNode
 
     #region Properties
 
-    protected override Rectifier MeasuredRectifier => ((IDataEntity)GetConfigurationAs<IVectorDataEntity>()).MeasuredDataRectifier;
+    protected override Rectifier MeasuredRectifier => GetConfigurationAs<IVectorDataEntity>().MeasuredDataRectifier;
 
-    public override PhysicalQuantity PhysicalQuantity => ((IAlarmsOwner)GetConfigurationAs<IVectorDataEntity>()).PhysicalQuantity;
+    public override PhysicalQuantity PhysicalQuantity => GetConfigurationAs<IVectorDataEntity>().PhysicalQuantity;
 
-    public override Rectifier PreferredRectifier => ((IDataEntity)GetConfigurationAs<IVectorDataEntity>()).PreferredRectifier;
+    public override Rectifier PreferredRectifier => GetConfigurationAs<IVectorDataEntity>().PreferredRectifier;
 
     /// <summary>
     /// Y has its own display range, separate from X.

@@ -13,7 +13,7 @@ using ch.AlraBex.Lantaria.Persistance.Definitions;
 /// </summary>
 public class ScalarOpcTreeNode : MeasurementOpcTreeNode
 {
-    public override string Identifier => $"{((IIdentifiableDefinedObject)GetConfigurationAs<IDataEntity>()).Id}/{nameof(ILantariaScalarDataItem.Value)}";
+    public override string Identifier => $"{GetConfigurationAs<IDataEntity>().Id}/{nameof(ILantariaScalarDataItem.Value)}";
 
     protected override Rectifier MeasuredRectifier => GetConfigurationAs<IScalarDataEntity>().MeasuredDataRectifier;
 

@@ -81,13 +81,13 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                     return localItem != null ? localItem.LinesCount : localConfig.LineCount;
 
                 case 5302:
-                    return ((IDataEntity)localConfig).MetaData[MetaDataProvider.WindowType].GetFormatedValue(localConfig, dataItem);
+                    return localConfig.MetaData[MetaDataProvider.WindowType].GetFormatedValue(localConfig, dataItem);
 
 
                 case 5103:
                     // 5103 is shared with other measurement nodes. Here it reads spectrum
                     // metadata, which BuildProperties only declares when that metadata exists.
-                    return ((IDataEntity)localConfig).MetaData[MetaDataProvider.SpectrumResolution].GetFormatedValue(localConfig, dataItem);
+                    return localConfig.MetaData[MetaDataProvider.SpectrumResolution].GetFormatedValue(localConfig, dataItem);
 
 
                 case 5304:

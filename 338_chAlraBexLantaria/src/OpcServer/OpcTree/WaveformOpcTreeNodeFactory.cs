@@ -66,7 +66,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                 case 5103:
                     // Reads waveform resolution metadata. BuildProperties advertises this property
                     // only when that key is present.
-                    return ((IDataEntity)localConfig).MetaData[MetaDataProvider.WaveformResolution].GetFormatedValue(localConfig, dataItem);
+                    return localConfig.MetaData[MetaDataProvider.WaveformResolution].GetFormatedValue(localConfig, dataItem);
 
 
                 case 5202:
