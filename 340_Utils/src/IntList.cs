@@ -38,7 +38,7 @@ public int Add(int value)
 if (count == items.Length)
 {
 int[] array = new int[count * 2];
-System.Array.Copy((System.Array)items, 0, (System.Array)array, 0, count);
+System.Array.Copy(items, 0, array, 0, count);
 items = array;
 }
 items[count] = value;
@@ -49,7 +49,7 @@ return this.count++;
 public int[] ToArray()
 {
 int[] array = new int[this.count];
-System.Array.Copy((System.Array)this.items, 0, (System.Array)array, 0, this.count);
+System.Array.Copy(items, 0, array, 0, this.count);
 return array;
 }
 }
