@@ -299,7 +299,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Controls
             // 
             resources.ApplyResources(this.m_treeView, "m_treeView");
             this.m_treeView.ItemTextProcessMode = Nevron.UI.WinForm.Controls.ItemTextProcessMode.Markup;
-            this.m_treeView.LineColor = System.Drawing.Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
+            this.m_treeView.LineColor = System.Drawing.Color.FromArgb(((byte)(127)), ((byte)(127)), ((byte)(127)));
             this.m_treeView.Name = "m_treeView";
             this.m_treeView.SelectionMode = Nevron.UI.WinForm.Controls.ItemSelectionMode.Multiple;
             this.m_treeView.ItemNotify += new Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler(this.OnTreeNodeNotify);
