@@ -17,7 +17,7 @@ internal class TelvodexCardTypeNode : SM.Vm.Nodes.VmTypeNode<SM.Telvodex.Nodes.T
     /// A type node has no parent node, hence the null.
     /// </summary>
     internal TelvodexCardTypeNode()
-        : base((SM.ISystemManagerNode)null)
+        : base(null)
     {
     }
 

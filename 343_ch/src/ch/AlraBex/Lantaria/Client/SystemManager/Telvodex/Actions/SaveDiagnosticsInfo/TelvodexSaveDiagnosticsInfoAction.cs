@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.SaveDiagnost
             using (var socket = TelvodexCardNetworkNodeServiceExtensions.GetConnectedSocket(CheckAndCastNode(node).NetworkNode.MainService))
             {
                 var response =
-                    socket.ExecuteRequest<GetDebugInfoResponseTelvodexMessage>((XnpMessage)
+                    socket.ExecuteRequest<GetDebugInfoResponseTelvodexMessage>(
                         new GetDebugInfoRequestTelvodexMessage(), default(TimeSpan));
 
                 switch (response.StatusId)

@@ -607,15 +607,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.TimeReferenc
             // 
             // m_datePicker
             // 
-            this.m_datePicker.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
-            this.m_datePicker.CalendarForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.m_datePicker.CalendarMonthBackground = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(235)))), ((int)(((byte)(235)))));
-            this.m_datePicker.CalendarTitleBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(76)))), ((int)(((byte)(76)))), ((int)(((byte)(76)))));
-            this.m_datePicker.CalendarTitleForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
-            this.m_datePicker.CalendarTrailingForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(153)))), ((int)(((byte)(153)))), ((int)(((byte)(153)))));
+            this.m_datePicker.BackColor = System.Drawing.Color.FromArgb(((byte)(245)), ((byte)(245)), ((byte)(245)));
+            this.m_datePicker.CalendarForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
+            this.m_datePicker.CalendarMonthBackground = System.Drawing.Color.FromArgb(((byte)(235)), ((byte)(235)), ((byte)(235)));
+            this.m_datePicker.CalendarTitleBackColor = System.Drawing.Color.FromArgb(((byte)(76)), ((byte)(76)), ((byte)(76)));
+            this.m_datePicker.CalendarTitleForeColor = System.Drawing.Color.FromArgb(((byte)(242)), ((byte)(242)), ((byte)(242)));
+            this.m_datePicker.CalendarTrailingForeColor = System.Drawing.Color.FromArgb(((byte)(153)), ((byte)(153)), ((byte)(153)));
             this.m_datePicker.CustomFormat = "";
             this.m_datePicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_datePicker.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.m_datePicker.ForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
             this.m_datePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.m_datePicker.Location = new System.Drawing.Point(283, 27);
             this.m_datePicker.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
@@ -661,15 +661,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Telvodex.Actions.TimeReferenc
             // 
             // m_timePicker
             // 
-            this.m_timePicker.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
-            this.m_timePicker.CalendarForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            this.m_timePicker.CalendarMonthBackground = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(235)))), ((int)(((byte)(235)))));
-            this.m_timePicker.CalendarTitleBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(76)))), ((int)(((byte)(76)))), ((int)(((byte)(76)))));
-            this.m_timePicker.CalendarTitleForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(242)))), ((int)(((byte)(242)))));
-            this.m_timePicker.CalendarTrailingForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(153)))), ((int)(((byte)(153)))), ((int)(((byte)(153)))));
+            this.m_timePicker.BackColor = System.Drawing.Color.FromArgb(((byte)(245)), ((byte)(245)), ((byte)(245)));
+            this.m_timePicker.CalendarForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
+            this.m_timePicker.CalendarMonthBackground = System.Drawing.Color.FromArgb(((byte)(235)), ((byte)(235)), ((byte)(235)));
+            this.m_timePicker.CalendarTitleBackColor = System.Drawing.Color.FromArgb(((byte)(76)), ((byte)(76)), ((byte)(76)));
+            this.m_timePicker.CalendarTitleForeColor = System.Drawing.Color.FromArgb(((byte)(242)), ((byte)(242)), ((byte)(242)));
+            this.m_timePicker.CalendarTrailingForeColor = System.Drawing.Color.FromArgb(((byte)(153)), ((byte)(153)), ((byte)(153)));
             this.m_timePicker.CustomFormat = "";
             this.m_timePicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_timePicker.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.m_timePicker.ForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(0)));
             this.m_timePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.m_timePicker.Location = new System.Drawing.Point(178, 27);
             this.m_timePicker.Margin = new System.Windows.Forms.Padding(2, 3, 3, 1);
