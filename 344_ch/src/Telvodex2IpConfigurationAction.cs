@@ -26,7 +26,7 @@ internal class Telvodex2IpConfigurationAction : IpConfigurationAction
 		using XnpUdpSocket xnpUdpSocket = new XnpUdpSocket(GetXnpMessageFactory());
 		// Answers that do not match the request are ignored instead of raising an error.
 		xnpUdpSocket.IgnoreUnexpectedAnswer = true;
-		return global::ch.AlraBex.Lantaria.Xnp.Belrevia.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration.Execute(xnpUdpSocket, ((NetworkNode)telvodex2DeviceNode.NetworkNode).SerialNumber, GetPort(telvodex2DeviceNode));
+		return global::ch.AlraBex.Lantaria.Xnp.Belrevia.UdpSysConfigService.GetIpConfiguration.GetIpConfiguration.Execute(xnpUdpSocket, telvodex2DeviceNode.NetworkNode.SerialNumber, GetPort(telvodex2DeviceNode));
 	}
 
 	protected override void SetIpConfiguration(ISystemManagerNode node, XnpDeviceIpConfiguration configuration)
@@ -34,7 +34,7 @@ internal class Telvodex2IpConfigurationAction : IpConfigurationAction
 		Telvodex2DeviceNode telvodex2DeviceNode = (Telvodex2DeviceNode)node;
 		using XnpUdpSocket xnpUdpSocket = new XnpUdpSocket(GetXnpMessageFactory());
 		xnpUdpSocket.IgnoreUnexpectedAnswer = true;
-		global::ch.AlraBex.Lantaria.Xnp.Belrevia.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration.Execute(xnpUdpSocket, ((NetworkNode)telvodex2DeviceNode.NetworkNode).SerialNumber, configuration, GetPort(telvodex2DeviceNode));
+		global::ch.AlraBex.Lantaria.Xnp.Belrevia.UdpSysConfigService.SetIpConfiguration.SetIpConfiguration.Execute(xnpUdpSocket, telvodex2DeviceNode.NetworkNode.SerialNumber, configuration, GetPort(telvodex2DeviceNode));
 	}
 
 	protected override string GetInterfaceDisplayName(ISystemManagerNode device, string interfaceName)
@@ -62,12 +62,12 @@ internal class Telvodex2IpConfigurationAction : IpConfigurationAction
 	{
 		// Throws when the UDP sys-config service is unreachable, so First below only runs when an
 		// endpoint is expected.
-		if (!((NetworkNodeService)node.NetworkNode.SysConfigUdpService).IsReachable())
+		if (!node.NetworkNode.SysConfigUdpService.IsReachable())
 		{
 			throw new NotSupportedException(KKRUKGYQPI.SEQUGERPPM(12701));
 		}
 		// Only the port is taken from the first endpoint. The card itself is addressed by serial
 		// number.
-		return ((NetworkNodeService)node.NetworkNode.SysConfigUdpService).EndPoints.First().Port;
+		return node.NetworkNode.SysConfigUdpService.EndPoints.First().Port;
 	}
 }

@@ -32,15 +32,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Nodes
 				// address worth listing.
 				if (!_networkNode.NetworkNodeServices.Any((INetworkNodeService s) => s.IsReachable()))
 				{
-					return ((NetworkNode)_networkNode).SerialNumber;
+					return _networkNode.SerialNumber;
 				}
 				// Collects the endpoint addresses of every service, skipping null endpoints.
 				// Distinct stops a card whose services share an address from listing it more than
 				// once.
-				string text = TcpUtil.GetIpAddressesAsString((from ep in ((IEnumerable<INetworkNodeService>)((NetworkNode)_networkNode).NetworkNodeServices).SelectMany((INetworkNodeService n) => n.EndPoints)
+				string text = TcpUtil.GetIpAddressesAsString((from ep in _networkNode.NetworkNodeServices.SelectMany((INetworkNodeService n) => n.EndPoints)
 					where ep != null
 					select ep.Address).Distinct());
-				return ((NetworkNode)_networkNode).SerialNumber + KKRUKGYQPI.SEQUGERPPM(13312) + text + KKRUKGYQPI.SEQUGERPPM(13428);
+				return _networkNode.SerialNumber + KKRUKGYQPI.SEQUGERPPM(13312) + text + KKRUKGYQPI.SEQUGERPPM(13428);
 			}
 		}
 
@@ -56,15 +56,15 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Belrevia.Nodes
 			get
 			{
 				List<IActionDescriptor> list = new List<IActionDescriptor>();
-				if (((NetworkNodeService)_networkNode.SysConfigUdpService).IsReachable())
+				if (_networkNode.SysConfigUdpService.IsReachable())
 				{
 					list.Add(Singleton<Telvodex2IpConfigurationActionDescriptor>.Instance);
 				}
-				if (((NetworkNodeService)_networkNode.SysConfigTcpService).IsReachable())
+				if (_networkNode.SysConfigTcpService.IsReachable())
 				{
 					list.Add(Singleton<Telvodex2FirmwareUpgradeActionDescriptor>.Instance);
 				}
-				if (((NetworkNodeService)_networkNode.MainService).IsReachable())
+				if (_networkNode.MainService.IsReachable())
 				{
 					list.Add(Singleton<Telvodex2SaveDiagnosticsInfoActionDescriptor>.Instance);
 					int? commandSetVersion = base.NetworkNode.MainService.CommandSetVersion;
@@ -109,7 +109,7 @@ internal class Telvodex2TypeNode : VmTypeNode<Telvodex2DeviceNode>
 	public override SystemManagerNodeType Type => m_nodeType;
 
 	internal Telvodex2TypeNode()
-		: base((ISystemManagerNode)null)
+		: base(null)
 	{
 	}
 }
