@@ -377,7 +377,7 @@ namespace ch.AlraBex.Lantaria.SystemManager.Dms
         {
             var result = new DmsControllerStatus();
             var responses = GetData.Execute(
-                socket, DataClassId.Status, (byte)0, _statusDateTime, _networkNode.SerialNumber);
+                socket, DataClassId.Status, 0, _statusDateTime, _networkNode.SerialNumber);
             if (responses.Any() && responses.Last().StatusId == 1)
             {
                 var data = responses.Last().Sections;

@@ -24,12 +24,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.IpConfiguration
       /// </summary>
       protected virtual int GetPort(DmsModuleNode device)
       {
-         if (!((NetworkNodeService)device.NetworkNode.SysConfigUdpService).IsReachable())
+         if (!device.NetworkNode.SysConfigUdpService.IsReachable())
          {
             throw new NotSupportedException("The system configuration service is not reachable.");
          }
          // Only the port of the first endpoint is used; the address is not taken from here.
-         return ((NetworkNodeService)device.NetworkNode.SysConfigUdpService).EndPoints.First().Port;
+         return device.NetworkNode.SysConfigUdpService.EndPoints.First().Port;
       }
 
       protected virtual string GetDeviceSerialNumber(DmsModuleNode device)

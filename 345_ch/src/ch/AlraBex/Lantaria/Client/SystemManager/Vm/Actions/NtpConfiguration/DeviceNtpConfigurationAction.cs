@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Every node in the selection must be a Device, or the cast throws.
-         return ((NetworkNodeService)((XtranModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((XtranModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

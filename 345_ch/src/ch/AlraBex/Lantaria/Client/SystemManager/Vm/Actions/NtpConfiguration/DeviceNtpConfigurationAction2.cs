@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Every node must be a XstatModuleNode, or the cast throws.
-         return ((NetworkNodeService)((XstatModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((XstatModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

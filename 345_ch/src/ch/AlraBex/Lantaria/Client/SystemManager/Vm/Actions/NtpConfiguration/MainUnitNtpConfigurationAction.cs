@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Every node must be a MainUnit, or the cast throws.
-         return ((NetworkNodeService)((XmsiModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((XmsiModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

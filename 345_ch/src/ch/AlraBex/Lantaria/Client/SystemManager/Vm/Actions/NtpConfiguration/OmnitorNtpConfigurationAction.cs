@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.NtpConfiguration
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Every node must be an Omnitor, or the cast throws.
-         return ((NetworkNodeService)((RedboxModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((RedboxModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Takes the first endpoint that answers; a null result is rejected by the base class.
-         return ((NetworkNodeService)((XtranModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((XtranModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

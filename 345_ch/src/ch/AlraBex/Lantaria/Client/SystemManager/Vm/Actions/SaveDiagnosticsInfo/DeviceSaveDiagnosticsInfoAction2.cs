@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // A cast that does not match the node type throws before anything is sent.
-         return ((NetworkNodeService)((XstatModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((XstatModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

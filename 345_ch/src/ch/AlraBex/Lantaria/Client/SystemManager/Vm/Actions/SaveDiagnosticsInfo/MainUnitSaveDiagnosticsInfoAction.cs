@@ -19,7 +19,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Null when no endpoint answers, which the base class turns into an error.
-         return ((NetworkNodeService)((XmsiModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((XmsiModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

@@ -20,7 +20,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.SaveDiagnosticsInf
       protected override IPEndPoint GetEndPoint(ISystemManagerNode node)
       {
          // Null when no endpoint answers, which the base class rejects.
-         return ((NetworkNodeService)((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService).EndPoints.GetFirstRespondingEndPoint(null);
+         return ((RedboxModuleNode)node).NetworkNode.AuxilaryTcpService.EndPoints.GetFirstRespondingEndPoint(null);
       }
 
       protected override IXnpMessageFactory GetMessageFactory()

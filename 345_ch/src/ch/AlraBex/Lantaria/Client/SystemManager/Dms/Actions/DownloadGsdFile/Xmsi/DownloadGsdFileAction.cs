@@ -30,7 +30,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.DownloadGsdFile.X
         {
             // Returns null when no endpoint responds; the caller turns that into
             // InvalidOperationException.
-            return ((NetworkNodeService)((DmsModuleNode)node).NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint();
+            return ((DmsModuleNode)node).NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         protected IXnpMessageFactory GetMessageFactory()

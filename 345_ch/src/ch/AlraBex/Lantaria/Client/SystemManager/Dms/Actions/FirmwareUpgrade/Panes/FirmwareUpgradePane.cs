@@ -220,7 +220,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Dms.Actions.FirmwareUpgrade.P
                 }
                 catch (Exception ex)
                 {
-                    _logger.Error(ex, (string)null);
+                    _logger.Error(ex, null);
                 }
             });
         }
