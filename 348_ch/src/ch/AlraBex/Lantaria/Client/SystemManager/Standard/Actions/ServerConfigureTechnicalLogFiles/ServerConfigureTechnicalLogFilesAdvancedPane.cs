@@ -248,7 +248,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
             // 
             // m_gridLoggerOptions
             // 
-            this.m_gridLoggerOptions.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(225)))), ((int)(((byte)(225)))));
+            this.m_gridLoggerOptions.BackgroundColor = System.Drawing.Color.FromArgb(((byte)(225)), ((byte)(225)), ((byte)(225)));
             this.m_gridLoggerOptions.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.m_gridLoggerOptions.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.m_colName,
@@ -256,7 +256,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Actions.ServerConfig
             this.m_colBrowse,
             this.m_colLogLevel});
             this.m_gridLoggerOptions.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_gridLoggerOptions.GridColor = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
+            this.m_gridLoggerOptions.GridColor = System.Drawing.Color.FromArgb(((byte)(180)), ((byte)(180)), ((byte)(180)));
             this.m_gridLoggerOptions.Location = new System.Drawing.Point(3, 3);
             this.m_gridLoggerOptions.Name = "m_gridLoggerOptions";
             this.m_gridLoggerOptions.Size = new System.Drawing.Size(536, 297);

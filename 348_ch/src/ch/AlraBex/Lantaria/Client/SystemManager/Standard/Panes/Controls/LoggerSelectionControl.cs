@@ -111,7 +111,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Controls
               if (this.ServerInfos.CanModifyComponentState(componentId))
               {
                 // A checked node gets the Start button, an unchecked one the Stop button.
-                e.RepositoryItem = e.Node.Checked ? (RepositoryItem)this.m_simpleButtonEditOn : this.m_simpleButtonEditOff;
+                e.RepositoryItem = e.Node.Checked ? m_simpleButtonEditOn : this.m_simpleButtonEditOff;
 
                 // Permit the use of the Button into the TreeList.
                 e.Column.OptionsColumn.AllowEdit = true;

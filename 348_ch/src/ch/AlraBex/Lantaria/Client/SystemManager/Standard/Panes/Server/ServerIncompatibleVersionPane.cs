@@ -115,8 +115,8 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
          // 
          // m_lblHostServiceWarning
          // 
-         this.m_lblHostServiceWarning.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                     | System.Windows.Forms.AnchorStyles.Right)));
+         this.m_lblHostServiceWarning.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                     | System.Windows.Forms.AnchorStyles.Right);
          this.m_lblHostServiceWarning.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
          this.m_lblHostServiceWarning.FillInfo.Color = System.Drawing.SystemColors.Control;
          this.m_lblHostServiceWarning.FillInfo.FillStyle = Nevron.UI.WinForm.Controls.FillStyle.Solid;

@@ -101,10 +101,10 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
         {
             // BeginInvoke posts the message and returns, so the thread raising the event is not
             // blocked by the view. Messages are queued on the UI thread in the order they arrive.
-            this.BeginInvoke((Action)(() =>
+            this.BeginInvoke(() =>
             {
                 m_logMessagesView.RegisterLogMessage(e);
-            }));
+            });
         }
 
         protected override void OnServerBinded()
@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
         {
             if (ServerNode is not null)
             {
-                BeginInvoke((Action)m_logMessagesView.Clear);
+                BeginInvoke(m_logMessagesView.Clear);
                 ServerNode.TechnicalLogMessage -= TechnicalLogMessage;
             }
         }
@@ -304,7 +304,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
             // Calls from other threads re-enter this method on the UI thread and return at once.
             if (InvokeRequired)
             {
-                BeginInvoke((Action)(() => HandleServerComponentStateChanged(componentIdentifier, componentState)));
+                BeginInvoke(() => HandleServerComponentStateChanged(componentIdentifier, componentState));
                 return;
             }
 
@@ -508,14 +508,14 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Panes.Server
             // Clear and reload are posted together, so the view never shows old and new messages
             // mixed. ToArray takes a snapshot, so messages added during the reload are not part of
             // it.
-            BeginInvoke((Action)(() =>
+            BeginInvoke(() =>
             {
                 m_logMessagesView.Clear();
                 if (ServerNode is not null)
                 {
                     m_logMessagesView.RegisterLogMessages(ServerNode.TechnicalLogMessages.ToArray());
                 }
-            }));
+            });
         }
 
         /// <summary>
