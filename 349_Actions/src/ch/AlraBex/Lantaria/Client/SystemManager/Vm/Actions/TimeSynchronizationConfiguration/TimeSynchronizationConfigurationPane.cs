@@ -356,12 +356,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.TimeSynchronizatio
 			// Tag back.
 			foreach (TimeSynchronizationTransport transport in Enum.GetValues (typeof (TimeSynchronizationTransport)))
 			{
-				this._cbeTransport.Properties.Items.Add (new ComboBoxItem (((TimeSynchronizationTransport) transport).ToLocalizedString (), transport));
+				this._cbeTransport.Properties.Items.Add (new ComboBoxItem (transport.ToLocalizedString (), transport));
 			}
 
 			foreach (TimeSynchronizationDelayMechanism delayMechanism in Enum.GetValues (typeof (TimeSynchronizationDelayMechanism)))
 			{
-				this._cbeDelayMechanism.Properties.Items.Add (new ComboBoxItem (((TimeSynchronizationDelayMechanism) delayMechanism).ToLocalizedString (), delayMechanism));
+				this._cbeDelayMechanism.Properties.Items.Add (new ComboBoxItem (delayMechanism.ToLocalizedString (), delayMechanism));
 			}
 
 			// Setting Value may raise ValueChanged, which writes the same value back into the
@@ -523,11 +523,11 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm.Actions.TimeSynchronizatio
 			// 
 			// _toolTip
 			// 
-			this._toolTip.Content.AutoSizeMask = ((Nevron.UI.AutoSizeMask)((Nevron.UI.AutoSizeMask.Height | Nevron.UI.AutoSizeMask.Width)));
+			this._toolTip.Content.AutoSizeMask = (Nevron.UI.AutoSizeMask.Height | Nevron.UI.AutoSizeMask.Width);
 			this._toolTip.Content.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
 			this._toolTip.Content.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			this._toolTip.Content.TreatAsOneEntity = false;
-			this._toolTip.Heading.AutoSizeMask = ((Nevron.UI.AutoSizeMask)((Nevron.UI.AutoSizeMask.Height | Nevron.UI.AutoSizeMask.Width)));
+			this._toolTip.Heading.AutoSizeMask = (Nevron.UI.AutoSizeMask.Height | Nevron.UI.AutoSizeMask.Width);
 			this._toolTip.Heading.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
 			this._toolTip.Heading.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			this._toolTip.Heading.TreatAsOneEntity = false;
