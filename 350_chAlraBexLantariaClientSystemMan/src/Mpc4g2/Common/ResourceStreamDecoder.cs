@@ -14,12 +14,12 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
         public static Stream Decode(Stream input)
         {
             BinaryReader binaryReader = new BinaryReader(input);
-            int count = (int)binaryReader.ReadUInt16();
+            int count = binaryReader.ReadUInt16();
             byte[] array = new byte[count];
             binaryReader.Read(array, 0, count);
             // A mask length of zero makes the modulo below divide by zero unless the header is
             // empty too.
-            int num = (int)binaryReader.ReadByte();
+            int num = binaryReader.ReadByte();
             byte[] array2 = new byte[num];
             binaryReader.Read(array2, 0, array2.Length);
             for (int i = 0; i < count; i++)
@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
                 b = binaryReader2.ReadByte();
                 byte alg = binaryReader2.ReadByte();
                 byte b2 = binaryReader2.ReadByte();
-                int num2 = (int)binaryReader2.ReadByte();
+                int num2 = binaryReader2.ReadByte();
                 byte[] array3 = new byte[num2];
                 binaryReader2.Read(array3, 0, num2);
                 // Below 64 the key bytes follow in the header; otherwise the value is an offset
@@ -56,7 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
                         // cannot decode this resource.
                         throw new InvalidOperationException();
                     }
-                    Buffer.BlockCopy(publicKey, (int)(b2 + 12), array3, 0, num2);
+                    Buffer.BlockCopy(publicKey, b2 + 12, array3, 0, num2);
                 }
                 symmetricAlgorithm = ResourceStreamDecoder.CreateAlgorithm(alg);
                 // IV must fit the chosen cipher's block size or the setter throws.

@@ -62,7 +62,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common
             {
                 // Each IV byte picks a key byte by index: with a 16-byte key, IV byte 37 at
                 // position i selects Key[37 % 16] = Key[5]. The pattern repeats every IV length.
-                int num3 = (int)this.IV[i % num2];
+                int num3 = this.IV[i % num2];
                 outputBuffer[i + outputOffset] = (byte)(inputBuffer[i + inputOffset] ^ this.Key[num3 % num]);
             }
             // Output length always equals input length; there is no padding.

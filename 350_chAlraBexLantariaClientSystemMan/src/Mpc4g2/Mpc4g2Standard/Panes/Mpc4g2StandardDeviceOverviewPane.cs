@@ -96,7 +96,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.P
       get
       {
         // Every instance reports the same shared Descriptor.
-        return Descriptor.Instance as IPaneDescriptor;
+        return Descriptor.Instance;
       }
     }
 

@@ -23,7 +23,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         }
 
         public Mpc4g2SilNodeType()
-            : base((ISystemManagerNode)null)
+            : base(null)
         {
         }
 

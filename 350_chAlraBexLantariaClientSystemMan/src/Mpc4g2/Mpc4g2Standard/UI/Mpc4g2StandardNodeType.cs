@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Mpc4g2Standard.U
         /// Constructor
         /// </summary>
         public Mpc4g2StandardNodeType()
-            : base((ISystemManagerNode)null)
+            : base(null)
         {
         }
 

@@ -35,7 +35,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.E
 
             // The endpoint is chosen once at construction, so a module that answers later on
             // another address is not tried.
-            _endPoint = ((INetworkNodeService)deviceNode.NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint();
+            _endPoint = deviceNode.NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
         }
 
         #region Public methods

@@ -34,7 +34,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Vm600.Mpc4g2.Common.Actions.S
                 error = SetLicenseResources.LicenseFileEmpty;
                 return false;
             }
-            IPEndPoint endPoint = ((INetworkNodeService)DeviceNode.NetworkNode.MainService).EndPoints.GetFirstRespondingEndPoint();
+            IPEndPoint endPoint = DeviceNode.NetworkNode.MainService.EndPoints.GetFirstRespondingEndPoint();
             XnpTcpSocket socket = new XnpTcpSocket(Mpc4g2MessageFactory.ResponseFactory)
             {
                 RequestReceiveTimeout = TimeSpan.FromSeconds(30)
