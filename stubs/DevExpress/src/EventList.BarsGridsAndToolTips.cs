@@ -171,7 +171,7 @@ namespace DevExpress.XtraGrid
 			case SummaryItemType.Sum:
 				return list.Where(v => v != null && v != DBNull.Value).Sum(v => Convert.ToDecimal(v));
 			case SummaryItemType.Average:
-				return list.Count == 0 ? null : (object)list.Where(v => v != null && v != DBNull.Value).Average(v => Convert.ToDecimal(v));
+				return list.Count == 0 ? null : list.Where(v => v != null && v != DBNull.Value).Average(v => Convert.ToDecimal(v));
 			case SummaryItemType.Min:
 				return list.Where(v => v != null && v != DBNull.Value).Min();
 			case SummaryItemType.Max:

@@ -940,7 +940,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			List<GridColumn> visible = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
 			foreach (GridColumn column in visible)
 			{
-				DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemPictureEdit || column.UnboundType == UnboundColumnType.Object && column.ColumnEdit is RepositoryItemPictureEdit ? (DataGridViewColumn)new DataGridViewImageColumn() : column.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+				DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemPictureEdit || column.UnboundType == UnboundColumnType.Object && column.ColumnEdit is RepositoryItemPictureEdit ? new DataGridViewImageColumn() : column.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
 				gridColumn.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : string.Empty;
 				gridColumn.Name = column.Name ?? column.FieldName;
 				gridColumn.Width = Math.Max(column.MinWidth, column.Width);
