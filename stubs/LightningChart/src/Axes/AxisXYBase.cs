@@ -56,7 +56,7 @@ namespace Arction.WinForms.Charting.Axes
 		public bool CoordToValue(int coord, out double value, bool useDIP = false, bool clampToRange = false)
 		{
 			Rectangle area = GraphArea;
-			float pixel = useDIP ? DpiHelper.DipToPx((float)coord, IsHorizontal) : coord;
+			float pixel = useDIP ? DpiHelper.DipToPx(coord, IsHorizontal) : coord;
 			int length = IsHorizontal ? area.Width : area.Height;
 			if (length <= 0)
 			{
