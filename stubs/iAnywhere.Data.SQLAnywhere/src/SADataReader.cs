@@ -218,7 +218,7 @@ namespace iAnywhere.Data.SQLAnywhere
 			case ColumnKind.Single:
 				return Convert.ToSingle(value, CultureInfo.InvariantCulture);
 			case ColumnKind.String:
-				return value is byte[] ? (object)value : Convert.ToString(value, CultureInfo.InvariantCulture);
+				return value is byte[] ? value : Convert.ToString(value, CultureInfo.InvariantCulture);
 			case ColumnKind.Binary:
 				return value;
 			default:
