@@ -52,8 +52,8 @@ namespace Lantaria.Tests
 		public void AlarmItemsArrivingBeforeControllersAreSetAreSkipped()
 		{
 			LantariaDataEntityIdentifier identifier = new LantariaDataEntityIdentifier(Guid.NewGuid(), 0);
-			IAlarm alarm = Fake<IAlarm>.Create(member => member == "get_IsActive" ? true : member == "get_IsEventGenerationDisabled" ? false : member == "get_Id" ? (object)Guid.NewGuid() : null);
-			IStaticDataEntity entity = Fake<IStaticDataEntity>.Create(member => member == "get_Alarms" ? new[] { alarm } : (object)identifier);
+			IAlarm alarm = Fake<IAlarm>.Create(member => member == "get_IsActive" ? true : member == "get_IsEventGenerationDisabled" ? false : member == "get_Id" ? Guid.NewGuid() : null);
+			IStaticDataEntity entity = Fake<IStaticDataEntity>.Create(member => member == "get_Alarms" ? new[] { alarm } : identifier);
 			ILantariaStaticDataItem item = Fake<ILantariaStaticDataItem>.Create(member => identifier);
 
 			Assert.Empty(new AlarmsEventsController(new[] { entity }).CreateEvents(new[] { item }));
