@@ -24,7 +24,7 @@ internal class FullSpectrumDataReader : XnpFullSpectrumDataReader
 
 	public override string Name => "FullSpectrumDataReader";
 
-	public override DataClassId DataClassId => (DataClassId)18;
+	public override DataClassId DataClassId => DataClassId.FullSpectrum;
 
 	public FullSpectrumDataReader(IDevice device, IXnpBufferedDataReader<ILantariaSpectrumDataItem> spectrumDataReader, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
 		: base(device, spectrumDataReader, dataRate)

@@ -26,7 +26,7 @@ internal class OrbitDataReader : XnpOrbitDataReader
 
 	public override string Name => "OrbitDataReader";
 
-	public override DataClassId DataClassId => (DataClassId)16;
+	public override DataClassId DataClassId => DataClassId.PrincipalModeOrbit;
 
 	public OrbitDataReader(IDevice device, IXnpBufferedDataReader<ILantariaWaveformDataItem> waveformDataReader, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
 		: base(device, waveformDataReader, dataRate)

@@ -29,7 +29,7 @@ internal class SeamlessDirectDataReader : XnpSeamlessDirectDataReader
 
 	public override string Name => "SeamlessDirectDataReader";
 
-	public override DataClassId DirectModeWaveformDataClassId => (DataClassId)6;
+	public override DataClassId DirectModeWaveformDataClassId => DataClassId.DirectModeWaveform;
 
 	public SeamlessDirectDataReader(IDevice device, TimeSpan dataRate, IXnpDirectDataParser dataParser, IXnpDirectTachoDataParser tachoDataParser, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
 		: base(device, dataRate, dataParser, tachoDataParser)

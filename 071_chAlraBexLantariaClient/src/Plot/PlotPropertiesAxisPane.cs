@@ -119,7 +119,7 @@ public class PlotPropertiesAxisPane : PlotPropertiesPane, IPlotPropertiesAxisPan
         IEnumerable<AxisPosition> source = axisPropertiesItems.SelectMany((AxisPropertiesItem i) => i.AxisPositionGroup.AxisPositions);
         // Equality of AxisPosition decides the match, so this relies on AxisPosition comparing by
         // value rather than by reference.
-        if (source.Contains(new AxisPosition(0, (SubAreaComponentType)9)))
+        if (source.Contains(new AxisPosition(0, SubAreaComponentType.CorrelationMain)))
         {
             // Cast throws if any item is not a ValueAxisPropertiesItem. The same holds for the
             // other per-curve branches below.
@@ -129,7 +129,7 @@ public class PlotPropertiesAxisPane : PlotPropertiesPane, IPlotPropertiesAxisPan
         {
             // Only a plot of type CorrelationPlot whose axes all have AxisId 1 or 3 gets the
             // correlation per-curve controller. An empty selection also passes this All check.
-            if (source.All((AxisPosition p) => p.AxisId.Equals((AxisId)1) || p.AxisId.Equals((AxisId)3)))
+            if (source.All((AxisPosition p) => p.AxisId.Equals(AxisId.CartesianY) || p.AxisId.Equals(AxisId.PolarAmplitude)))
             {
                 if (plot is CorrelationPlot)
                 {

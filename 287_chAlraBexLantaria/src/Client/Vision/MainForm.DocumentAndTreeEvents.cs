@@ -289,17 +289,17 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 				if (args.DataTypes.All((DataType x) => (int)x == 32))
 				{
 					list.Add(0);
-					list.Add((AddDataToExternalDocumentRequestType)2);
-					list.Add((AddDataToExternalDocumentRequestType)1);
+					list.Add(AddDataToExternalDocumentRequestType.AddDataToNewDocument);
+					list.Add(AddDataToExternalDocumentRequestType.Seismica);
 				}
 				else
 				{
-					list.Add((AddDataToExternalDocumentRequestType)1);
+					list.Add(AddDataToExternalDocumentRequestType.Seismica);
 				}
 			}
 			else
 			{
-				list.Add((AddDataToExternalDocumentRequestType)1);
+				list.Add(AddDataToExternalDocumentRequestType.Seismica);
 			}
 			args.AllowedRequestTypes = list.ToArray();
 		}

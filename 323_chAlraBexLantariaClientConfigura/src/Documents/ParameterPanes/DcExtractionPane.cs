@@ -109,28 +109,28 @@ public class DcExtractionPane : ParameterBasePane
 	protected override void RegisterControls()
 	{
 		Type type = typeof(XmcDcExtraction);
-		base.ControlsManager.RegisterControl(m_txtName, StringTable.Get(34179), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_txtName, StringTable.Get(34179), type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
-			(LantariaAccessRightsDefinitions.LantariaRole)1
+			LantariaAccessRightsDefinitions.LantariaRole.Admin
 		});
 		// State is the only control granted to two roles, including the default role; the others
 		// take role 1 only.
-		base.ControlsManager.RegisterControl(m_edbState, StringTable.Get(34232), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[2]
+		base.ControlsManager.RegisterControl(m_edbState, StringTable.Get(34232), type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[2]
 		{
-			(LantariaAccessRightsDefinitions.LantariaRole)1,
+			LantariaAccessRightsDefinitions.LantariaRole.Admin,
 			default(LantariaAccessRightsDefinitions.LantariaRole)
 		});
-		base.ControlsManager.RegisterControl(m_cbxMode, StringTable.Get(34220), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_cbxMode, StringTable.Get(34220), type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
-			(LantariaAccessRightsDefinitions.LantariaRole)1
+			LantariaAccessRightsDefinitions.LantariaRole.Admin
 		});
-		base.ControlsManager.RegisterControl(m_ckbInvert, StringTable.Get(34215), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_ckbInvert, StringTable.Get(34215), type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
-			(LantariaAccessRightsDefinitions.LantariaRole)1
+			LantariaAccessRightsDefinitions.LantariaRole.Admin
 		});
-		base.ControlsManager.RegisterControl(m_pvbOffset, StringTable.Get(34142), type, (BindingType)2, new LantariaAccessRightsDefinitions.LantariaRole[1]
+		base.ControlsManager.RegisterControl(m_pvbOffset, StringTable.Get(34142), type, BindingType.ReadWrite, new LantariaAccessRightsDefinitions.LantariaRole[1]
 		{
-			(LantariaAccessRightsDefinitions.LantariaRole)1
+			LantariaAccessRightsDefinitions.LantariaRole.Admin
 		});
 		// The sub-editor registers its own controls in the same manager so access rights reach
 		// them as well.

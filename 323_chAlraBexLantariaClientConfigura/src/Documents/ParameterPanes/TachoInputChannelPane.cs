@@ -149,47 +149,47 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Xmc.Documents.ParameterPanes
 		protected override void RegisterControls()
 		{
 			Type typeFromHandle = typeof(XmcTachoInputChannel);
-			base.ControlsManager.RegisterControl(m_txtName, "Name", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_txtName, "Name", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_txtDescription, "Description", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_txtDescription, "Description", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_cbxSignalOrigin, "SignalOrigin", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxSignalOrigin, "SignalOrigin", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxSignalTransmissionMode, "SignalTransmissionMode", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_cbxInputChannel, "InputChannelNumber", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxInputChannel, "InputChannelNumber", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_cbxInputTachoBusLine, "InputTachoBusLine", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxInputTachoBusLine, "InputTachoBusLine", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_cbxTachoBusLine, "TachoBusLine", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_cbxTachoBusLine, "TachoBusLine", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_pvxSensorOrientation, "SpeedPointOrientationAngle", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_pvxSensorOrientation, "SpeedPointOrientationAngle", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
-			base.ControlsManager.RegisterControl(m_edbTachoBusRoutingState, "TachoBusRoutingState", typeFromHandle, (BindingType)2, new LantariaRole[1]
+			base.ControlsManager.RegisterControl(m_edbTachoBusRoutingState, "TachoBusRoutingState", typeFromHandle, BindingType.ReadWrite, new LantariaRole[1]
 			{
-			(LantariaRole)1
+			LantariaRole.Admin
 			});
 			// Only State also accepts the Administrator role; every other field is registered for
 			// role 1 alone.
-			base.ControlsManager.RegisterControl(m_edbState, "State", typeFromHandle, (BindingType)2, new LantariaRole[2]
+			base.ControlsManager.RegisterControl(m_edbState, "State", typeFromHandle, BindingType.ReadWrite, new LantariaRole[2]
 			{
-				(LantariaRole)1,
+				LantariaRole.Admin,
 				LantariaRole.Admin
 			});
 		}

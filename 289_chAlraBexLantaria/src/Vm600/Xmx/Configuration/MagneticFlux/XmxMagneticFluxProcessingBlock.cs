@@ -65,7 +65,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.MagneticFlux
 			}
 		}
 
-		public override SensorPositionOption PossibleSensorPositionOptions => (SensorPositionOption)1;
+		public override SensorPositionOption PossibleSensorPositionOptions => SensorPositionOption.Radial;
 
 		public override ch.AlraBex.Lantaria.Common.Configuration.Hardware.Descriptor.ProcessingBlockDescriptor ProcessingBlockDescriptor => Descriptor;
 

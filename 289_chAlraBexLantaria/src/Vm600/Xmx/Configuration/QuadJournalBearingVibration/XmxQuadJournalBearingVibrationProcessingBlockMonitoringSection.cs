@@ -130,9 +130,9 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration.QuadJournalBearingVibratio
 			ValidationRuleSet validationRules = base.GetValidationRules();
 			List<IValidationRule> list = new List<IValidationRule>
 			{
-				new IsNotNullValidationRule<XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection, XmxDualShaftAbsoluteVibrationProcessingBlock>((ValidationResultLevel)1, (XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection o) => o.XDualShaftAbsoluteVibrationProcessingBlock, null, null, null),
-				new IsNotNullValidationRule<XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection, XmxDualShaftAbsoluteVibrationProcessingBlock>((ValidationResultLevel)1, (XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection o) => o.YDualShaftAbsoluteVibrationProcessingBlock, null, null, null),
-				new IsNotNullValidationRule<XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection, XmxDualShaftRelativeProcessingBlock>((ValidationResultLevel)1, (XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection o) => o.XyDualShaftRelativeVibrationProcessingBlock, null, null, null)
+				new IsNotNullValidationRule<XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection, XmxDualShaftAbsoluteVibrationProcessingBlock>(ValidationResultLevel.ActivationError, (XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection o) => o.XDualShaftAbsoluteVibrationProcessingBlock, null, null, null),
+				new IsNotNullValidationRule<XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection, XmxDualShaftAbsoluteVibrationProcessingBlock>(ValidationResultLevel.ActivationError, (XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection o) => o.YDualShaftAbsoluteVibrationProcessingBlock, null, null, null),
+				new IsNotNullValidationRule<XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection, XmxDualShaftRelativeProcessingBlock>(ValidationResultLevel.ActivationError, (XmxQuadJournalBearingVibrationProcessingBlockMonitoringSection o) => o.XyDualShaftRelativeVibrationProcessingBlock, null, null, null)
 			};
 			return new ValidationRuleSet(GetType(), list, validationRules);
 		}
