@@ -24,7 +24,7 @@ internal class FullSpectrumDataReader : XnpFullSpectrumDataReader
 
 	public override string Name => "FullSpectrumDataReader";
 
-	public override DataClassId DataClassId => (DataClassId)18;
+	public override DataClassId DataClassId => DataClassId.FullSpectrum;
 
 	public FullSpectrumDataReader(IDevice device, IXnpBufferedDataReader<ILantariaSpectrumDataItem> spectrumDataReader, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
 		: base(device, spectrumDataReader, dataRate)
@@ -36,10 +36,10 @@ internal class FullSpectrumDataReader : XnpFullSpectrumDataReader
 		}
 		// Only active entities are read.
 		foreach (IDmsFullSpectrumDataEntity item in from p in device.GetEntities<IDmsFullSpectrumDataEntity>()
-			where ((IConfigurationValidable)p.Value).IsActive
+			where p.Value.IsActive
 			select p.Value)
 		{
-			if (!dataProviderEntityControllersProvider.TryGetEntityController(((IDataEntity)item).Identifier, out var entityController))
+			if (!dataProviderEntityControllersProvider.TryGetEntityController(item.Identifier, out var entityController))
 			{
 				_logger.Error("Cannot get provider for entity " + item.Name);
 				continue;

@@ -26,7 +26,7 @@ internal class OrbitDataReader : XnpOrbitDataReader
 
 	public override string Name => "OrbitDataReader";
 
-	public override DataClassId DataClassId => (DataClassId)16;
+	public override DataClassId DataClassId => DataClassId.PrincipalModeOrbit;
 
 	public OrbitDataReader(IDevice device, IXnpBufferedDataReader<ILantariaWaveformDataItem> waveformDataReader, TimeSpan dataRate, IDataProviderEntityControllersProvider dataProviderEntityControllersProvider)
 		: base(device, waveformDataReader, dataRate)
@@ -38,7 +38,7 @@ internal class OrbitDataReader : XnpOrbitDataReader
 		}
 		// Only active entities are read.
 		foreach (DmsXtranOrbitDataEntity item in from p in device.GetEntities<DmsXtranOrbitDataEntity>()
-			where ((ConfigurationNodeBase)p.Value).IsActive
+			where p.Value.IsActive
 			select p.Value)
 		{
 			if (!dataProviderEntityControllersProvider.TryGetEntityController(item.Identifier, out var entityController))

@@ -34,15 +34,15 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
     private readonly Dictionary<Guid, int> _eventHeaderSizePerFileType = new()
     {
         {
-            KSHDMBXGWP.FileDefinition.FileContentIdentifier.Identifier,
+            HdAlarmEventsFileV2Format.FileDefinition.FileContentIdentifier.Identifier,
             EVENT_HEADER_SIZE
         },
         {
-            KSHDMBXGVV.FileDefinition.FileContentIdentifier.Identifier,
+            HdUserEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             EVENT_HEADER_SIZE
         },
         {
-            KSHDMBXGWJ.FileDefinition.FileContentIdentifier.Identifier,
+            HdSystemEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             EVENT_HEADER_SIZE
         },
     };
@@ -54,15 +54,15 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
     private readonly Dictionary<Guid, int> _eventRowSizePerFileType = new()
     {
         {
-            KSHDMBXGWP.FileDefinition.FileContentIdentifier.Identifier,
+            HdAlarmEventsFileV2Format.FileDefinition.FileContentIdentifier.Identifier,
             66
         },
         {
-            KSHDMBXGVV.FileDefinition.FileContentIdentifier.Identifier,
+            HdUserEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             66
         },
         {
-            KSHDMBXGWJ.FileDefinition.FileContentIdentifier.Identifier,
+            HdSystemEventsFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             64
         },
     };
@@ -86,15 +86,15 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
-            KSHDMBXGUU.FileDefinition.FileContentIdentifier.Identifier,
+            HdScalarAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
-            KSHDMBXGUY.FileDefinition.FileContentIdentifier.Identifier,
+            HdSpectrumAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
-            KSHDMBXGVC.FileDefinition.FileContentIdentifier.Identifier,
+            HdVectorAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             ANALYSIS_PARAMETERS_HEADER_SIZE
         },
         {
@@ -126,15 +126,15 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
             60
         },
         {
-            KSHDMBXGUU.FileDefinition.FileContentIdentifier.Identifier,
+            HdScalarAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             52
         },
         {
-            KSHDMBXGUY.FileDefinition.FileContentIdentifier.Identifier,
+            HdSpectrumAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             57
         },
         {
-            KSHDMBXGVC.FileDefinition.FileContentIdentifier.Identifier,
+            HdVectorAnalysisParametersFileFormat.FileDefinition.FileContentIdentifier.Identifier,
             56
         },
         {
@@ -566,7 +566,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
         var configRegex = new Regex(regexString);
 
         var allEventFileNames = dataRepository
-            .FilesArchive.GetFilesList(Hd.KSHDMBXGWG.FileDefinition.FileName).Where(f =>
+            .FilesArchive.GetFilesList(Hd.HdEventsFiles.FileDefinition.FileName).Where(f =>
                 configRegex.IsMatch(f) && !f.Contains(HdConstants.HistoryStatisticsExtension)).ToList();
 
         foreach (var eventFileName in allEventFileNames)
@@ -620,7 +620,7 @@ internal class HdRepository6to7UpdaterXMSHD3100 : IHdDataRepositoryUpdater
         var configRegex = new Regex(regexString);
 
         var allStateFileNames = dataRepository
-            .FilesArchive.GetFilesList(Hd.KSHDMBXGWI.FileDefinition.FileName).Where(f =>
+            .FilesArchive.GetFilesList(Hd.HdStatesFiles.FileDefinition.FileName).Where(f =>
                 configRegex.IsMatch(f)).ToList();
 
         foreach (var stateFileName in allStateFileNames)

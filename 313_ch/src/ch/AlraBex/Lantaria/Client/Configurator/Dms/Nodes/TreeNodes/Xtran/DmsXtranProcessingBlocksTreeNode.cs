@@ -184,14 +184,14 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
                 this.m_processingBlockNodes.Remove(((DmsXtranTachoProcessingBlockTreeNode)node));
                 base.RemoveChildNode(node);
             }
-            else if (node is LRNTEKVCSB)
+            else if (node is DmsXtranPositionProcessingBlockTreeNode)
             {
-                this.m_processingBlockNodes.Remove(((LRNTEKVCSB)node));
+                this.m_processingBlockNodes.Remove(((DmsXtranPositionProcessingBlockTreeNode)node));
                 base.RemoveChildNode(node);
             }
-            else if (node is LRNTEKVCSA)
+            else if (node is DmsXtranNbProcessingBlockTreeNode)
             {
-                this.m_processingBlockNodes.Remove(((LRNTEKVCSA)node));
+                this.m_processingBlockNodes.Remove(((DmsXtranNbProcessingBlockTreeNode)node));
                 base.RemoveChildNode(node);
             }
             else if (node is DmsXtranBbpProcessingBlockNode)
@@ -383,7 +383,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
 
                 // The as cast yields null if the created configuration node is not a
                 // DmsXtranStaticDataEntity, and that null is what gets added.
-                extractingNode.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(extractingNode, null) as DmsXtranStaticDataEntity);
+                extractingNode.DataEntities.Add(DmsXtranScalarDataEntityTreeNode.CreateNewConfigurationNode(extractingNode, null));
             }
 
             return this.CreateRsProcessingBlockTreeNode(creatednode, factory);
@@ -441,12 +441,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreateNbProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private LRNTEKVCSA CreateNbProcessingBlockTreeNode(
+        private DmsXtranNbProcessingBlockTreeNode CreateNbProcessingBlockTreeNode(
             DmsXtranNbProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            LRNTEKVCSA procblockNode =
-                new LRNTEKVCSA(
+            DmsXtranNbProcessingBlockTreeNode procblockNode =
+                new DmsXtranNbProcessingBlockTreeNode(
                     ConfiguratorGraphFactory.GetNode<DmsXtranNbProcessingBlock, NbProcessingBlockGraphNode>(
                         processingBlock,
                         e => new NbProcessingBlockGraphNode(e)), factory);
@@ -621,12 +621,12 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Dms.Nodes.TreeNodes.Xtran
             return this.CreatePositionProcessingBlockTreeNode(creatednode, factory);
         }
 
-        private LRNTEKVCSB CreatePositionProcessingBlockTreeNode(
+        private DmsXtranPositionProcessingBlockTreeNode CreatePositionProcessingBlockTreeNode(
             DmsXtranPositionProcessingBlock processingBlock,
             IConfiguratorTreeFactory factory)
         {
-            LRNTEKVCSB procblockNode =
-                new LRNTEKVCSB(
+            DmsXtranPositionProcessingBlockTreeNode procblockNode =
+                new DmsXtranPositionProcessingBlockTreeNode(
                     ConfiguratorGraphFactory.GetNode<DmsXtranPositionProcessingBlock, PositionProcessingBlockGraphNode>(
                         processingBlock,
                         e => new PositionProcessingBlockGraphNode(e)), factory);

@@ -1,7 +1,0 @@
-namespace ch.AlraBex.Lantaria.DataRepository.Hd
-{
-	internal static class KSHDMBXGUU
-	{
-		public static readonly IHdAnalysisParametersFileDefinition FileDefinition = HdScalarAnalysisParametersFileDefinition.FileDefinition;
-	}
-}

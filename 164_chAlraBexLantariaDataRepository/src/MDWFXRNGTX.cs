@@ -1,7 +1,0 @@
-using System;
-using ch.AlraBex.Lantaria;
-
-internal interface MDWFXRNGTX
-{
-	bool TryGetFloatValue(DimensionIdentifier dimensionIdentifier, DateTime timestamp, byte[] rowBytesWithoutTimetamp, out float value);
-}
