@@ -20,8 +20,7 @@ static class LightningChartHelper
     public static PointPolar ScaleToMasterAxis(AxisPolarBase attributeAxis, AxisPolarBase masterAxis, double value)
     {
         var coord = attributeAxis.ValueToCoord(new PointPolar(0, value), true);
-        var scaledPoint = masterAxis.CoordToValue(coord, true);
-        return scaledPoint;
+        return masterAxis.CoordToValue(coord, true);
     }
 
     public static System.Drawing.Font GetDefaultFont()

@@ -1240,8 +1240,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
             {
                 IEnumerable<IConfigurationNode> identifiers;
                 // The identifier is built from the Hardware view hierarchy.
-                var result = this.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out identifiers);
-                return result;
+                return this.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out identifiers);
             }
         }
 

@@ -23,8 +23,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration
         {
             // Protection setups currently get exactly the plain default configuration with nothing
             // added.
-            LantariaConfiguration newDefaultConfiguration = GetNewDefaultConfiguration(revision, name);
-            return newDefaultConfiguration;
+            return GetNewDefaultConfiguration(revision, name);
         }
 
         public static LantariaConfiguration GetNewDefaultMonitoringConfiguration(int revision = 0, string name = null)

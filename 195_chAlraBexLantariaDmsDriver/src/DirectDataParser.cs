@@ -341,8 +341,7 @@ internal partial class DirectDataParser : ConfigIdValidator, IXnpDirectDataParse
 	private float GetTachoSampleOffset(XnpSectionCollection sectionCollection)
 	{
 		var offsetConfig = _configurationMapping[TACHO_SAMPLE_OFFSET];
-		var offset = BitConverter.ToSingle(sectionCollection[offsetConfig.Section].Data, offsetConfig.DataSizeOffset);
-		return offset;
+		return BitConverter.ToSingle(sectionCollection[offsetConfig.Section].Data, offsetConfig.DataSizeOffset);
 	}
 
 	private TimeSpan GetEndDeltaTime(XnpSectionCollection sectionCollection)

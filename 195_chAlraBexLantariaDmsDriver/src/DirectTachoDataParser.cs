@@ -133,8 +133,7 @@ internal partial class DirectTachoDataParser : DataParser, IXnpDirectTachoDataPa
 	{
 		var offset = _configurationMapping[PTP_TS_OFFSET];
 		// Read as an unsigned 64-bit value in the byte order of the machine running this code.
-		var ptpTsOffset = BitConverter.ToUInt64(sectionCollection[offset.Section].Data, offset.DataSizeOffset);
-		return ptpTsOffset;
+		return BitConverter.ToUInt64(sectionCollection[offset.Section].Data, offset.DataSizeOffset);
 	}
 
 	#endregion

@@ -312,8 +312,7 @@ GenericDataParser parser = Parser;
         private float GetStartSpeed(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(15086)];
-            var speed = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return speed;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -324,8 +323,7 @@ GenericDataParser parser = Parser;
         private float GetEndSpeed(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(15105)];
-            var speed = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return speed;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -338,8 +336,7 @@ GenericDataParser parser = Parser;
             var config = _configurationMapping[global::StringTable.Get(14416)];
             // Read as a signed 32-bit value, so a negative count from the device reaches the
             // sampling settings unchanged.
-            var points_per_rev = BitConverter.ToInt32(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return points_per_rev;
+            return BitConverter.ToInt32(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -350,8 +347,7 @@ GenericDataParser parser = Parser;
         private uint GetFlags(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14435)];
-            var flags = BitConverter.ToUInt32(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return flags;
+            return BitConverter.ToUInt32(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -362,8 +358,7 @@ GenericDataParser parser = Parser;
         private float GetStartSamplingFrequency(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14437)];
-            var samplingFrequency = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return samplingFrequency;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -374,8 +369,7 @@ GenericDataParser parser = Parser;
         private float GetEndSamplingFrequency(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14476)];
-            var samplingFrequency = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return samplingFrequency;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -386,8 +380,7 @@ GenericDataParser parser = Parser;
         private float GetStartDc(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14481)];
-            var dc = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return dc;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -398,8 +391,7 @@ GenericDataParser parser = Parser;
         private float GetStartCmv(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14505)];
-            var cmv = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return cmv;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -410,8 +402,7 @@ GenericDataParser parser = Parser;
         private float GetEndCmv(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14502)];
-            var cmv = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return cmv;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>
@@ -422,8 +413,7 @@ GenericDataParser parser = Parser;
         private float GetEndDc(XnpSectionCollection sectionCollection)
         {
             var config = _configurationMapping[global::StringTable.Get(14534)];
-            var dc = BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
-            return dc;
+            return BitConverter.ToSingle(sectionCollection[config.Section].Data, config.DataSizeOffset);
         }
 
         /// <summary>

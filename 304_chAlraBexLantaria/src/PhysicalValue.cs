@@ -660,8 +660,7 @@ public partial class PhysicalValue : UndoableBase, IEquatable<PhysicalValue>, IC
         }
 
         // Two hash codes are combined.
-        var xorSum = Unit.ConvertToReference(Value).GetHashCode() ^ Unit.ReferenceUnit.GetHashCode();
-        return xorSum;
+        return Unit.ConvertToReference(Value).GetHashCode() ^ Unit.ReferenceUnit.GetHashCode();
     }
 
     /// <summary>

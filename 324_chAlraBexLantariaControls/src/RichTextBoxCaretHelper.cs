@@ -24,8 +24,7 @@ class RichTextBoxCaretHelper
         var correction = GetCorrection(e, index);
         // GetLineFromCharIndex is zero-based, so one is added; e.g. index on the third line gives
         // 2 - 0 + 1 = 3.
-        var line = e.GetLineFromCharIndex(index) - correction + 1;
-        return line;
+        return e.GetLineFromCharIndex(index) - correction + 1;
     }
 
     public static int Column(RichTextBox e, int index1)
@@ -39,7 +38,6 @@ class RichTextBoxCaretHelper
         // With X set to 0, this finds the first character of the same line; e.g. index 14 on a
         // line starting at 10 gives column 5.
         var charIndexFromPosition = e.GetCharIndexFromPosition(positionFromCharIndex);
-        var index = index1 - charIndexFromPosition + 1;
-        return index;
+        return index1 - charIndexFromPosition + 1;
     }
 }

@@ -79,8 +79,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             var phaseSystemMultiplierMeasured = measuredRectifierFamily.Equals(Family.PhaseCosLeadAllPositive) || measuredRectifierFamily.Equals(Family.PhaseCosLeadNegativeAndPositive) ? 1 : -1;
             var phaseSystemMultiplierFiltered = rectifierFamily.Equals(Family.PhaseCosLeadAllPositive) || rectifierFamily.Equals(Family.PhaseCosLeadNegativeAndPositive) ? 1 : -1;
             var rotationDirectionMultiplier = angularAxis.RotationDirection == RotationDirection.Clockwise ? 1 : -1;
-            var isPhaseInverted = !(phaseSystemMultiplierMeasured == phaseSystemMultiplierFiltered * rotationDirectionMultiplier);
-            return isPhaseInverted;
+            return !(phaseSystemMultiplierMeasured == phaseSystemMultiplierFiltered * rotationDirectionMultiplier);
         }
 
         private void GetFromTo(ValueAxis radialAxis, ISeriesDimensionFloat valueDimension, float x1, float x2, out float from, out float to)

@@ -961,8 +961,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return series.GetMachineUnitStates(index, _plotLegend.Plot.PlotViewModel.PlotModel.IsLiveData);
             }
 
-            var states = Enumerable.Empty<KeyValuePair<ILantariaStateItem, bool>>();
-            return states;
+            return Enumerable.Empty<KeyValuePair<ILantariaStateItem, bool>>();
         }
 
         protected IEnumerable<KeyValuePair<ILantariaStateItem, bool>> GetState(ISeries2Indexes series, IndexMode index1Mode, IndexMode index2Mode, double index1, double index2)

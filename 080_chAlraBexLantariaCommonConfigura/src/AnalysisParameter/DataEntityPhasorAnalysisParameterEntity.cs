@@ -20,8 +20,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.AnalysisParameter
 			{
 				if (!(m_dataEntity.MeasuredDataRectifier != null))
 				{
-					IEnumerable<Rectifier> result = new Rectifier[0];
-					return result;
+					return new Rectifier[0];
 				}
 				return m_dataEntity.MeasuredDataRectifier.CompatibleRectifiers;
 			}

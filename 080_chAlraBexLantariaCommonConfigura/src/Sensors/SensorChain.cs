@@ -141,8 +141,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Sensors
 				decimal inputNominalValueWeighted = (decimal)inputValueWeighted.ConvertToReference(false).Value;
 
 
-				var toRet = outputNominalValueWeighted / inputNominalValueWeighted;
-				return toRet;
+				return outputNominalValueWeighted / inputNominalValueWeighted;
 			}
 		}
 

@@ -37,8 +37,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Services.Core.ActionBar
 
             // Materialized so IsCompatible runs once per action now, not again on each enumeration
             // by the caller.
-            var compatibleActions = actions.Where ( a => a.IsCompatible ( targetConfigurationNodes ) ).ToList ();
-            return compatibleActions;
+            return actions.Where ( a => a.IsCompatible ( targetConfigurationNodes ) ).ToList ();
         }
 
         private readonly Dictionary<Guid, List<IAction>> _actions = new Dictionary<Guid, List<IAction>> ();

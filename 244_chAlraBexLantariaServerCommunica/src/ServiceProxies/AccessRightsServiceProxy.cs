@@ -33,8 +33,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Client.ServiceProxies
 		public IsAccessValidReply IsAccessValid(IsAccessValidRequest request)
 		{
 			// Only reports validity; unlike ValidateAccess it leaves the stored token untouched.
-			var reply = ExecuteRemoteMethodSafely<IsAccessValidReply>("IsAccessValid", r => r.IsAccessValid(request));
-			return reply;
+			return ExecuteRemoteMethodSafely<IsAccessValidReply>("IsAccessValid", r => r.IsAccessValid(request));
 		}
 
 		public GetRightsPrefixReply GetRightsPrefix()

@@ -25,8 +25,7 @@ namespace ch.AlraBex.Lantaria.Server.Communication.Client.ServiceProxies
 
 		public GetAnalysisParametersReply GetAnalysisParameters(GetAnalysisParametersRequest request)
 		{
-			var analysisParameters = ExecuteRemoteMethodSafely<GetAnalysisParametersReply>("GetAnalysisParameters", r => r.GetAnalysisParameters(request));
-			return analysisParameters;
+			return ExecuteRemoteMethodSafely<GetAnalysisParametersReply>("GetAnalysisParameters", r => r.GetAnalysisParameters(request));
 		}
 
 		/// <summary>

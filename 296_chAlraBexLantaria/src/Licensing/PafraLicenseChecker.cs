@@ -18,8 +18,7 @@ namespace ch.AlraBex.Lantaria.Licensing
                 }
                 // The Pafra bits must all be set. Other optional packages in the same value don't
                 // change the result.
-                bool isOptionActivated = (optionalPackage & LantariaProductInfoParser.OptionalPackage.BandInterpolatedPeakRectifier) == LantariaProductInfoParser.OptionalPackage.BandInterpolatedPeakRectifier;
-                return isOptionActivated;
+                return (optionalPackage & LantariaProductInfoParser.OptionalPackage.BandInterpolatedPeakRectifier) == LantariaProductInfoParser.OptionalPackage.BandInterpolatedPeakRectifier;
             }
         }
     }

@@ -99,16 +99,14 @@ namespace ch.AlraBex.Lantaria.Settings
         public static string GetDefaultLoggerFileName()
         {
             var appName = ExecutionContext.Instance.EntryAssemblyName.Name;
-            var logFilePath = Path.Combine(GetDefaultLoggerPath(), $"{appName}.log");
-            return logFilePath;
+            return Path.Combine(GetDefaultLoggerPath(), $"{appName}.log");
         }
 
         public static string GetDefaultLoggerPath()
         {
             // Common Application/Machine Data (Program Data/[AppName]/Logs)
             var commonAppDataFolderPath = LantariaEnvironment.Instance.GetFolderPath(LantariaEnvironment.SpecialFolder.CommonApplicationData, null);
-            var logFilePath = Path.Combine(commonAppDataFolderPath, "Logs");
-            return logFilePath;
+            return Path.Combine(commonAppDataFolderPath, "Logs");
         }
 
         public static string[] GetDefaultLoggerPatterns()

@@ -73,8 +73,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.CursorView
 
       protected override double GetDoubleFromXValue(DateTime value)
       {
-         var ticks = XAxis.DateTimeToAxisValue(value);
-         return ticks;
+         return XAxis.DateTimeToAxisValue(value);
       }
    }
 }

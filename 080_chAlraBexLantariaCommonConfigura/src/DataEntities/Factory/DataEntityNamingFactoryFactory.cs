@@ -58,8 +58,7 @@ public static class DataEntityNamingFactoryFactory
 	{
 		// Highest priority wins; OrderByDescending is stable, so among equal priorities the
 		// earliest registered applicable factory is chosen. Returns null when none applies.
-		var factory = _factories.OrderByDescending(f => f.FactoryPriority).FirstOrDefault(f => f.IsApplicable(domainStaticDataEntity));
-		return factory;
+		return _factories.OrderByDescending(f => f.FactoryPriority).FirstOrDefault(f => f.IsApplicable(domainStaticDataEntity));
 	}
 }
 

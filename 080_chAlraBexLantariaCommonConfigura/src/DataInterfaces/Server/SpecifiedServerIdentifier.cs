@@ -98,8 +98,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server
 
         public override IDataInterfaceIdentifier Clone()
         {
-            var clone = new SpecifiedServerIdentifier(AddressOrHostName, Port);
-            return clone;
+            return new SpecifiedServerIdentifier(AddressOrHostName, Port);
         }
 
         public override bool Equals(ServerIdentifier other)

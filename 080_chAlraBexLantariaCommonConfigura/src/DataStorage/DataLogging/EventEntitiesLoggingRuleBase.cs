@@ -146,8 +146,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataStorage.DataLogging
         {
             if (DeltaValueFdr != null && refinementFactor > 0)
             {
-                var refinedDeltaValue = new PhysicalValue(DeltaValueFdr.Value / refinementFactor, DeltaValueFdr.Unit, true);
-                return refinedDeltaValue;
+                return new PhysicalValue(DeltaValueFdr.Value / refinementFactor, DeltaValueFdr.Unit, true);
             }
 
             return null;

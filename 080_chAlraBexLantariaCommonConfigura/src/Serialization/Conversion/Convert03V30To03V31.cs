@@ -189,8 +189,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Serialization.Conversion
             var outputWithoutOffset = RemoveOutputOffset(output.ConvertTo(sensitivity.OutputSensitivityUnit), outputOffsetValue);
             float inputValue = outputWithoutOffset.Value * (sensitivity.InputSensitivity / sensitivity.OutputSensitivity);
             PhysicalValue inputWithoutOffset = new PhysicalValue(inputValue, sensitivity.InputSensitivityUnit, true);
-            var input = AddInputOffset(inputWithoutOffset, inputOffsetValue);
-            return input;
+            return AddInputOffset(inputWithoutOffset, inputOffsetValue);
         }
 
         internal static PhysicalValue AddInputOffset(PhysicalValue value, PhysicalValue inputOffsetValue)

@@ -161,8 +161,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.StructuralUpdaters
             var revision = int.Parse(oldFormatFileNameGroups[0].Groups[2].Value);
             var timestamp = int.Parse(oldFormatFileNameGroups[0].Groups[3].Value);
             var date = _baseDateForOldFormatConversion.AddMinutes(timestamp).ToString(FILE_NAME_DATE_TIME_FORMAT);
-            var newFileName = $"States_{timemarkType}_rev_{revision}_{date}.bin";
-            return newFileName;
+            return $"States_{timemarkType}_rev_{revision}_{date}.bin";
         }
     }
 }

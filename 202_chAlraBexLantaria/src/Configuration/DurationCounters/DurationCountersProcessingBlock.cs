@@ -278,8 +278,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
             {
                 // In the machinery view the parent is the associated machine, and it is null when
                 // the block is not attached to one.
-                IConfigurationNode parentConfigurationNode = ((IPoint)this).AssociatedMachineryNode;
-                return parentConfigurationNode;
+                return ((IPoint)this).AssociatedMachineryNode;
             }
 
             return base.GetParent(view);

@@ -183,8 +183,7 @@ namespace ch.AlraBex.Lantaria.Configuration.DurationCounters
             if (!view.Equals(ConfigurationView.Hardware))
                 return base.GetParent(view);
 
-            IConfigurationNode DurationCountersNode = this.DurationCountersEntitiesGroup;
-            return DurationCountersNode;
+            return this.DurationCountersEntitiesGroup;
         }
 
         private void Initialize()

@@ -42,8 +42,7 @@ namespace ch.AlraBex.Lantaria.Data.DurationCounters
         /// </summary>
         protected override LantariaQuality GetQuality()
         {
-            LantariaQuality quality = this.Flags.ToLantariaQuality();
-            return quality;
+            return this.Flags.ToLantariaQuality();
         }
 
         protected override IEnumerable<string> GetQualityErrors()

@@ -465,8 +465,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Hydro
         {
             if (!view.Equals(ConfigurationView.Machinery))
             {
-                IConfigurationNode parentNode = ProcessingBlock;
-                return parentNode;
+                return ProcessingBlock;
             }
             return base.GetParent(view);
         }

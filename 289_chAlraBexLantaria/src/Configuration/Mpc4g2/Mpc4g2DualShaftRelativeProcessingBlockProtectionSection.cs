@@ -292,8 +292,7 @@ public abstract class
             return new LantariaObservableCollection<IDataEntity>();
         }
 
-        LantariaObservableCollection<IDataEntity> entities = new() { SElteToEntity };
-        return entities;
+        return new() { SElteToEntity };
     }
 
     protected override void GetChildren(List<IConfigurationNode> children)

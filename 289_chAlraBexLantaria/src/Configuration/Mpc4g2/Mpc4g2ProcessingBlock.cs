@@ -229,8 +229,7 @@ public abstract partial class Mpc4g2ProcessingBlock : ProcessingBlock, Lantaria.
             return base.GetParent(view);
         }
 
-        IConfigurationNode machineryNode = AssociatedMachineryNode;
-        return machineryNode;
+        return AssociatedMachineryNode;
     }
 
     public IEnumerable<ILantariaEntity> GetAlarmSourceEntities()

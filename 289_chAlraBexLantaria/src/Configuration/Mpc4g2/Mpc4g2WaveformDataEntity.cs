@@ -280,8 +280,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Mpc4g2
 
             // The two custom range rules are added alongside the rule set inherited from the base
             // entity, not in place of it.
-            ValidationRuleSet validationRuleSet = new ValidationRuleSet(GetType(), customFullDisplayValueValidationRules, validationRules);
-            return validationRuleSet;
+            return new ValidationRuleSet(GetType(), customFullDisplayValueValidationRules, validationRules);
         }
 
         /// <summary>

@@ -406,8 +406,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
             // the base class.
             if (view.Equals(ConfigurationView.Hardware))
             {
-                var res = Processing.ProcessingBlock;
-                return res;
+                return Processing.ProcessingBlock;
 
             }
             return base.GetParent(view);

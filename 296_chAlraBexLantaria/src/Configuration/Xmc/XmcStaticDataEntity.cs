@@ -79,8 +79,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                     return base.SpecificAlarms;
                 }
 
-                var list = new List<IAlarm>(1) { FixedLimitsAlarm };
-                return list;
+                return new List<IAlarm>(1) { FixedLimitsAlarm };
             }
         }
 

@@ -74,8 +74,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
     public IEnumerable<byte> GetChannelsAccordingToConfiguration(bool allData)
     {
       // Based on the configuration choose which channels should be active
-      var channelId = !allData ? EntitiesByChannel.Where(e => e.Value.IsUsed).Select(e => e.Key).Distinct() : EntitiesByChannel.Keys;
-      return channelId;
+      return !allData ? EntitiesByChannel.Where(e => e.Value.IsUsed).Select(e => e.Key).Distinct() : EntitiesByChannel.Keys;
     }
 
     public IEnumerable<Common.Configuration.Items.Data.ILantariaWaveformDataItem> GetNextDirectData()

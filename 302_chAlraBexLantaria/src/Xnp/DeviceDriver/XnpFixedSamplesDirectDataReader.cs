@@ -67,8 +67,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
             if (allData)
             {
                 //all channels
-                var r = EntitiesByChannel.Keys;
-                return r;
+                return EntitiesByChannel.Keys;
             }
             //used channels only
             return EntitiesByChannel.Where(e => e.Value.IsUsed).Select(e => e.Key).Distinct();

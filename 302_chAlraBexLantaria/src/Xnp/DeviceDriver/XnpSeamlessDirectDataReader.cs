@@ -295,8 +295,7 @@ namespace ch.AlraBex.Lantaria.Xnp.DeviceDriver
 
         protected override System.TimeSpan GetCurrentDataRate(byte channelId)
         {
-            var dataRate = XnpDeviceDriver.GetDriverSupportedUpdateRate(EntitiesByChannel[channelId]);
-            return dataRate;
+            return XnpDeviceDriver.GetDriverSupportedUpdateRate(EntitiesByChannel[channelId]);
         }
 
         /// <summary>

@@ -77,8 +77,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                         // For example, samples at 0.0 … 0.5 give 0.5, published with the seconds
                         // unit from 5203. With a single value the result is 0. With no values, the
                         // indexer and Last() would throw.
-                        var dur = vals.Last() - vals[0];
-                        return dur;
+                        return vals.Last() - vals[0];
                     }
                     return OpcServer.Properties.Resources.Property_NotApplicable_Value;
 
@@ -93,8 +92,7 @@ namespace ch.AlraBex.Lantaria.OpcServer.OpcTree
                         // unit from 5205, so the same first-to-last difference gives a duration in
                         // revolutions.
                         var vals = localDataItem.GetElapsedTimeValues(SamplingMode.OrderTracked);
-                        var dur = vals.Last() - vals[0];
-                        return dur;
+                        return vals.Last() - vals[0];
                     }
                     return OpcServer.Properties.Resources.Property_NotApplicable_Value;
 

@@ -147,8 +147,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Wizard.ChannelProcessin
 			var processingBlock = ((Mpc4g2Channel) singleChannel)?.ProcessingBlock;
 			if (processingBlock != null)
 			{
-				var availableDataEntities = ((IMpc4g2StaticDataEntityOwner) processingBlock.GetProtectionSection()).Mpc4g2StaticDataEntities.OfType<IMpc4g2ScalarDataEntity>();
-				return availableDataEntities;
+				return ((IMpc4g2StaticDataEntityOwner) processingBlock.GetProtectionSection()).Mpc4g2StaticDataEntities.OfType<IMpc4g2ScalarDataEntity>();
 			}
 
 			return Enumerable.Empty<IMpc4g2StaticDataEntity>();

@@ -128,8 +128,7 @@ public class DmsXtranFullSpectrumDataEntity : DmsXtranDataEntity, IDmsXtranFullS
 		// keep the base placement.
 		if (view.Equals(ConfigurationView.Hardware))
 		{
-			var parent = DualShaftRelativeProcessingBlock;
-			return parent;
+			return DualShaftRelativeProcessingBlock;
 		}
 
 		return base.GetParent(view);

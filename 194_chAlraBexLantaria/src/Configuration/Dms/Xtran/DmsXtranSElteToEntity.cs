@@ -235,8 +235,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
                 {
                     return base.SpecificAlarms;
                 }
-                var alarms = new List<IAlarm>(1) { FixedLimitsAlarm };
-                return alarms;
+                return new List<IAlarm>(1) { FixedLimitsAlarm };
             }
         }
 

@@ -121,8 +121,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         {
             if (view.Equals(ConfigurationView.Hardware))
             {
-                IConfigurationNode parent = DualShaftRelativeProcessingBlock;
-                return parent;
+                return DualShaftRelativeProcessingBlock;
             }
             else
             {

@@ -206,8 +206,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
 		{
 			// The "##" format has no required digits, so a value of 0 renders as nothing and 12.6
 			// renders as "13".
-			var formattedSensitivity = $"{inputChannel.SensitivityElectricalValue.Value:##}{Lantaria.Vm600.Properties.Resources.Mpc4g2AdaptedChannels_Sensitivity_Unit}{inputChannel.SensitivityElectricalValue.Unit.Symbol} {inputChannel.SensitivityPhysicalUnit.Symbol})";
-			return formattedSensitivity;
+			return $"{inputChannel.SensitivityElectricalValue.Value:##}{Lantaria.Vm600.Properties.Resources.Mpc4g2AdaptedChannels_Sensitivity_Unit}{inputChannel.SensitivityElectricalValue.Unit.Symbol} {inputChannel.SensitivityPhysicalUnit.Symbol})";
 		}
 
 		/// <summary>

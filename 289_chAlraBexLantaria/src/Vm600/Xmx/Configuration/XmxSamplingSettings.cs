@@ -155,8 +155,7 @@ public class XmxSamplingSettings
         // negative: 30000 Hz gives 40000. A zero cut-off gives 0, and a negative one gives NaN.
         var k = Math.Floor(Math.Log(20000.0f / cutOffFrequencyHz, 2));
         var divisor = Math.Pow(2, k);
-        var bandwidth = (float)(20000.0 / divisor);
-        return bandwidth;
+        return (float)(20000.0 / divisor);
     }
 
     #endregion

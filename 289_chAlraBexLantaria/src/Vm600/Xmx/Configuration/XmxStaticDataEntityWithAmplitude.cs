@@ -66,8 +66,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration
                 }
 
                 // When the alarm is set, only it is listed and the base alarms are not added.
-                IEnumerable<IAlarm> alarms = new[] { AmplitudeFixedLimitsAlarm };
-                return alarms;
+                return new[] { AmplitudeFixedLimitsAlarm };
             }
         }
 

@@ -683,8 +683,7 @@ namespace ch.AlraBex.Lantaria.Persistance.Engine.Xml
 
         private object Deserialize(Type finalType, XElement xElement)
         {
-            var deserializedObject = _serializerManager.Deserialize(xElement);
-            return deserializedObject;
+            return _serializerManager.Deserialize(xElement);
         }
 
         private IDictionary<PackageIdentifier, Version> ParsePackageInfo(XDocument document)

@@ -209,7 +209,6 @@ internal class HydroLayerTreeNode : HierarchicalTreeNode<HydroLayerGraphNode, Ol
         // name.
         UpdateChildrenNames();
 
-        var node = CreateProbeTreeNode(newHydroProbe, factory);
-        return node;
+        return CreateProbeTreeNode(newHydroProbe, factory);
     }
 }

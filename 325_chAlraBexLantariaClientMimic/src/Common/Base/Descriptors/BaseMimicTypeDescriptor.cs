@@ -143,8 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors
 
         public static List<PropertyDescriptor> FromCollectionToList(PropertyDescriptorCollection properties)
         {
-            List<PropertyDescriptor> result = properties.Cast<PropertyDescriptor>().ToList();
-            return result;
+            return properties.Cast<PropertyDescriptor>().ToList();
         }
 
         /// <summary>

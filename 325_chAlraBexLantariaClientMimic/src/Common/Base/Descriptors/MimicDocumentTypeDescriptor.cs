@@ -36,8 +36,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Common.Base.Descriptors
                 .Where(pd=> pd.Name != "ResourceName" && pd.Name != "HasToBeDisposed")
                 .ToArray();
             // Excluded by name even when marked for users, because they are internal bookkeeping.
-            PropertyDescriptorCollection result = new PropertyDescriptorCollection(propertyArray);
-            return result;
+            return new PropertyDescriptorCollection(propertyArray);
         }
     }
 }

@@ -83,8 +83,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Vm600.Mpc4g2.Views.DetailView.Proces
             if (singleChannel?.ProcessingBlock is Mpc4g2ProcessingBlock processingBlock)
             {
                 // Only scalar entities qualify. A missing channel or block gives an empty list.
-                var availableDataEntites = processingBlock.GetProtectionSection().Mpc4g2StaticDataEntities.OfType<IMpc4g2ScalarDataEntity>();
-                return availableDataEntites;
+                return processingBlock.GetProtectionSection().Mpc4g2StaticDataEntities.OfType<IMpc4g2ScalarDataEntity>();
             }
 
             return Enumerable.Empty<IMpc4g2StaticDataEntity>();

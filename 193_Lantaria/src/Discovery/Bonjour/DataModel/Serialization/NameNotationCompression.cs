@@ -53,8 +53,7 @@ public class NameNotationCompression {
     private ushort ReadReference(byte size, BinaryReader reader) {
         var part1 = (ushort)(size - POINTER_TRIGGER);
         var part2 = reader.ReadByte();
-        var namePosition = (ushort)((part1 << 8) + part2);
-        return namePosition;
+        return (ushort)((part1 << 8) + part2);
     }
 
     private void WriteName(IEnumerable<string> names, BinaryWriter writer) {

@@ -402,8 +402,7 @@ public class DmsXtranDeviceScalarDataEntity : DmsXtranScalarDataEntity
         }
 
         // Returned through the interface type; this is null if the entity has no device block.
-        IConfigurationNode deviceProcessingBlock = DeviceProcessingBlock;
-        return deviceProcessingBlock;
+        return DeviceProcessingBlock;
     }
 
     /// <summary>

@@ -60,8 +60,7 @@ public class OpcUaBooleanStateEntity : OpcUaStateEntity
         // colon, e.g. "Area\ns=2:Pump1" gives "Pump1".
         if (!string.IsNullOrEmpty(OpcUaNode))
         {
-            var name = OpcUaNode.Split('\\').Last().Split(':').Last();
-            return name;
+            return OpcUaNode.Split('\\').Last().Split(':').Last();
         }
         // Without a node, the name is built from the position in the group, counted from 1; an
         // entity outside any group gets 1.

@@ -101,8 +101,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
                 // A null configId is replaced by a randomly generated id.
                 WriteForDevice(device, writer, configId ?? Mpc4g2SerializationHelper.GenerateRandomConfigId());
             }
-            string result = description.ToString();
-            return result;
+            return description.ToString();
         }
 
         private static void WriteForDevice(Mpc4g2SilDevice device, XmlWriter writer, int configId)
@@ -207,8 +206,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Mpc4g2.Configuration.SerializationForDevice
             {
                 WriteCymeDorReadbackConfiguration(writer, device, activationDateTime, 1);
             }
-            string result = description.ToString();
-            return result;
+            return description.ToString();
         }
 
         private static void WriteRlcStatusInput(Mpc4g2SilDevice device, XmlWriter writer)

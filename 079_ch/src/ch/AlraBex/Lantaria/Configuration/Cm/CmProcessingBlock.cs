@@ -329,8 +329,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Cm
             {
                 // Under the machinery view the parent is the associated node, which is null while
                 // the block is not associated.
-                IConfigurationNode parent = AssociatedMachineryNode;
-                return parent;
+                return AssociatedMachineryNode;
             }
             return base.GetParent(view);
         }

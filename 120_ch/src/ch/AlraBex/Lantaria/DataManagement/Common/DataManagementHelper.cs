@@ -76,8 +76,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Common
                 throw new ArgumentNullException("timeRangeOptions");
             }
 
-            TimeRange utcTimeRange = timeRangeOptions.CalculateUtcTimeRange(executionTime);
-            return utcTimeRange;
+            return timeRangeOptions.CalculateUtcTimeRange(executionTime);
         }
 
         public static String GetLocalComputerTimestampDescription()

@@ -227,8 +227,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
 		{
 			// topCount is inserted into the SQL text as a number, and the prebuilt statement
 			// follows it unchanged.
-			var result = string.Format("SELECT TOP {0} {1}", topCount, m_unloadSelectFields);
-			return result;
+			return string.Format("SELECT TOP {0} {1}", topCount, m_unloadSelectFields);
 		}
 
 		private readonly IEnumerable<string> m_selectFields;

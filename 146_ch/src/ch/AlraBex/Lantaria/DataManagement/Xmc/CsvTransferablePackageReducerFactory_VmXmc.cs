@@ -121,8 +121,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Xmc
             }
             // The as-cast gives null if a descriptor reports the min/max/first type identifier
             // without being a MinMaxFirstDataReductionDescriptor; the reducer then receives null.
-            StaticDataCsvTransferablePackageMinMaxFirstDataReducer reducer = new StaticDataCsvTransferablePackageMinMaxFirstDataReducer(contentIdentifier, reductionDescriptor as MinMaxFirstDataReductionDescriptor, staticDataExtractor);
-            return reducer;
+            return new StaticDataCsvTransferablePackageMinMaxFirstDataReducer(contentIdentifier, reductionDescriptor as MinMaxFirstDataReductionDescriptor, staticDataExtractor);
         }
 
         public static CsvTransferablePackageReducerProvider_VmXmc Instance { get; } = new CsvTransferablePackageReducerProvider_VmXmc();

@@ -27,8 +27,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 
             // Uses the current time instead of a last known server time, since the mapping covers
             // only fresh temporary files.
-            HdDataFilesMapping dataFilesMapping = new HdDataFilesMapping(filesArchive, LantariaEnvironment.Instance.Now, packageAccesses, f => CreateFolderIfNeeded(f), f => GroupStandardAndVariableSizeFiles(f));
-            return dataFilesMapping;
+            return new HdDataFilesMapping(filesArchive, LantariaEnvironment.Instance.Now, packageAccesses, f => CreateFolderIfNeeded(f), f => GroupStandardAndVariableSizeFiles(f));
         }
 
         private static void CreateFolderIfNeeded(IFilesArchive filesArchive)

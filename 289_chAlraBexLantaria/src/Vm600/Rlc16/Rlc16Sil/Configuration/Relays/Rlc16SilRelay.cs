@@ -125,8 +125,7 @@ namespace ch.AlraBex.Lantaria.Vm600.Rlc16.Rlc16Sil.Configuration.Relays
 			};
 
 			temp = relayValidationRuleSet;
-			var validationRuleSet = new ValidationRuleSet(GetType(), temp, baseValidationRuleSet);
-			return validationRuleSet;
+			return new ValidationRuleSet(GetType(), temp, baseValidationRuleSet);
 		}
 
 		/// <summary>

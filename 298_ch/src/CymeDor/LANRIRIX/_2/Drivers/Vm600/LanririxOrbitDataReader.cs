@@ -371,8 +371,7 @@ namespace CymeDor.LANRIRIX._2.Drivers.Vm600
 
             // The orbit has a measurement only when both axes do, and it keeps the flags of both
             // axes. As an example, X flags 0b01 and Y flags 0b10 give 0b11.
-            var orbitMeasurements = new XmcFilteredOrbitDataItem(entity, timestamp, xExtractedData.HasMeasurement & yExtractedData.HasMeasurement, xAmplitude, xPhase, yAmplitude, yPhase, speed, xExtractedData.Flags | yExtractedData.Flags);
-            return orbitMeasurements;
+            return new XmcFilteredOrbitDataItem(entity, timestamp, xExtractedData.HasMeasurement & yExtractedData.HasMeasurement, xAmplitude, xPhase, yAmplitude, yPhase, speed, xExtractedData.Flags | yExtractedData.Flags);
         }
         #endregion
     }

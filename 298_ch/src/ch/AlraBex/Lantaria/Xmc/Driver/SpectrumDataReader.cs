@@ -134,8 +134,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             }
             else
             {
-                var keys = _channelsEntities.Keys;
-                return keys;
+                return _channelsEntities.Keys;
             }
         }
 

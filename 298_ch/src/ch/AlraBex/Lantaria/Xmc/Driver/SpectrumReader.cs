@@ -89,8 +89,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Driver
             // requested.
             if (!allData) return _channelsEntities.Where(e => e.Value.IsUsed).Select(e => e.Key).Distinct();
 
-            var channels = _channelsEntities.Keys;
-            return channels;
+            return _channelsEntities.Keys;
         }
 
         protected override IEnumerable<Tuple<DataAvailability, IEnumerable<IDataEntity>>> GetDataAvailabilityAccordingToUsedControllers(bool allData, DateTime @from, DateTime to)

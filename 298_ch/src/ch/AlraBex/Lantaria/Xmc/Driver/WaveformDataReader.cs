@@ -204,8 +204,7 @@ internal class WaveformDataReader : DataReader
             return _channelsEntities.Where(e => e.Value.IsUsed).Select(e => e.Key).Distinct();
         }
 
-        var channels = _channelsEntities.Keys;
-        return channels;
+        return _channelsEntities.Keys;
     }
 
     /// <inheritdoc />

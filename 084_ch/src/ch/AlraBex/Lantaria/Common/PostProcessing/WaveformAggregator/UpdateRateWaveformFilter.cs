@@ -78,8 +78,7 @@ namespace ch.AlraBex.Lantaria.Common.PostProcessing.WaveformAggregator
             {
                 return TimeSpan.Zero;
             }
-            var duration = TimeSpanExtension.FromSecondsWithMaximumPrecision(numberOfRevolutions / (double)item.EndSpeed);
-            return duration;
+            return TimeSpanExtension.FromSecondsWithMaximumPrecision(numberOfRevolutions / (double)item.EndSpeed);
         }
     }
 }

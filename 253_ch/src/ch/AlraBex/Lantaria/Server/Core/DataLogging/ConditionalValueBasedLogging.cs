@@ -138,8 +138,7 @@ namespace ch.AlraBex.Lantaria.Server.Core.DataLogging
         return false;
       }
 
-      var anyDataToLog = dataItemsToLog.Any();
-      return anyDataToLog;
+      return dataItemsToLog.Any();
     }
 
     protected override bool OnConditionNotMatching(IEnumerable<ILantariaDataItem> receivedDataItems, out IEnumerable<ILantariaDataItem> dataItemsToLog)

@@ -161,8 +161,7 @@ namespace ch.AlraBex.Lantaria.Xmc.Xmc16.XmcMachine
             if (!m_shaftsCenterLineEntityControllers.Any(
                     e => e.IsUsed))
             {
-                var dataAvailabilityByChannel = new List<Tuple<DataAvailability, IEnumerable<IDataEntity>>>();
-                return dataAvailabilityByChannel;
+                return new List<Tuple<DataAvailability, IEnumerable<IDataEntity>>>();
             }
 
             return GetDataAvailability(from, to, Xmc16ChannelIdFactory.NoChannel);

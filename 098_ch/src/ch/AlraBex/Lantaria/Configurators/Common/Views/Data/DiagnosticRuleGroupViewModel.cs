@@ -97,8 +97,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Data
                 return false;
             }
 
-            var allOfSameType = DiagnosticRuleGroup.MachineryNodes.All(n => n.GetType() == configurationNode.GetType());
-            return allOfSameType;
+            return DiagnosticRuleGroup.MachineryNodes.All(n => n.GetType() == configurationNode.GetType());
         }
 
         /// <summary>

@@ -255,8 +255,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Cm.Converters
             if (value is ISpectrumDataEntity dataEntity && destinationType == typeof(string))
             {
                 // Produces the same key format under which GetStandardValues cached the entity.
-                var result = dataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _);
-                return result;
+                return dataEntity.GetStringHierarchy(ConfigurationView.Hardware, true, false, false, out _);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

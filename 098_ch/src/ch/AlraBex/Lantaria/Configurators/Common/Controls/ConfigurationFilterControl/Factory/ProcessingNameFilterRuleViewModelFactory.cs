@@ -32,8 +32,7 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Controls.ConfigurationFilterC
         {
             // Requesting the base ProcessingBlock type covers every block kind; duplicate names
             // are collapsed, and no root type check is made before the call.
-            IEnumerable<string> availableNames = filterRule.Root.GetProcessingBlocks<ProcessingBlock>().Select(pb => pb.Name).Distinct();
-            return availableNames;
+            return filterRule.Root.GetProcessingBlocks<ProcessingBlock>().Select(pb => pb.Name).Distinct();
         }
         #endregion Implementation
     }
