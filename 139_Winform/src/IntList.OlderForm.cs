@@ -28,8 +28,7 @@ internal class IntList
 
 	public int Add(int value)
 	{
-		bool flag = this.count == this.items.Length;
-		if (flag)
+		if (this.count == this.items.Length)
 		{
 			// Doubling keeps appends amortized constant; 16 to 32 to 64. Capacity never reaches
 			// zero, so doubling always grows.

@@ -31,8 +31,7 @@ internal class IntList {
 
 	public int Add(int value)
 	{
-		bool flag = this.count == this.items.Length;
-		if (flag)
+		if (this.count == this.items.Length)
 		{
 			// Capacity doubles when full, 16 to 32 to 64, so Add stays amortized constant; the
 			// initial 16 keeps count times two above zero.

@@ -11,8 +11,7 @@ internal sealed class HdfAnalysisParametersAccess : ch.AlraBex.Lantaria.DataRepo
 	public HdfAnalysisParametersAccess(ch.AlraBex.Lantaria.DataRepository.Hdf.HdfDataRepository dataRepository, bool enforceFilesMappingReset = false) : base(dataRepository)
 	{
 		this._dataRepository = dataRepository;
-		bool flag = enforceFilesMappingReset;
-		if (flag)
+		if (enforceFilesMappingReset)
 		{
 			this.ResetAndInitializeFileMappings();
 		}
@@ -24,8 +23,7 @@ internal sealed class HdfAnalysisParametersAccess : ch.AlraBex.Lantaria.DataRepo
 
 	public override ch.AlraBex.Lantaria.DataRepository.Hdf.IHdfAnalysisParametersReader GetReader()
 	{
-		bool flag = this._analysisParametersReader == null;
-		if (flag)
+		if (this._analysisParametersReader == null)
 		{
 			this._analysisParametersReader = new HdfAnalysisParametersReader(this._dataRepository.FilesArchive, this.FilesMapping);
 		}
@@ -34,8 +32,7 @@ internal sealed class HdfAnalysisParametersAccess : ch.AlraBex.Lantaria.DataRepo
 
 	public override ch.AlraBex.Lantaria.DataRepository.Hdf.IHdfAnalysisParametersWriter GetWriter()
 	{
-		bool flag = this._analysisParametersWriter == null;
-		if (flag)
+		if (this._analysisParametersWriter == null)
 		{
 			// The writer gets the same reader instance that GetReader returns, so the two share
 			// one reader.
@@ -54,8 +51,7 @@ internal sealed class HdfAnalysisParametersAccess : ch.AlraBex.Lantaria.DataRepo
 
 	protected override void InitializeFileMappingsIfNeeded()
 	{
-		bool flag = this._filesMapping == null;
-		if (flag)
+		if (this._filesMapping == null)
 		{
 			this._filesMapping = HdfAnalysisParametersFilesMappingFactory.Create(this._dataRepository);
 		}
@@ -75,13 +71,11 @@ internal sealed class HdfAnalysisParametersAccess : ch.AlraBex.Lantaria.DataRepo
 	/// </summary>
 	public override void Dispose()
 	{
-		bool flag = this._analysisParametersWriter != null;
-		if (flag)
+		if (this._analysisParametersWriter != null)
 		{
 			this._analysisParametersWriter.Dispose();
 		}
-		bool flag2 = this.FilesMapping != null;
-		if (flag2)
+		if (this.FilesMapping != null)
 		{
 			this.FilesMapping.SaveModifications();
 		}

@@ -48,8 +48,7 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 					// A different number of entries means the index and the disk have drifted
 					// apart. In that case the per-entry check is skipped and the index is
 					// discarded.
-					bool flag3 = global::System.Linq.Enumerable.Count<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings) != global::System.Linq.Enumerable.Count<ch.AlraBex.Lantaria.DataRepository.Hd.HdAnalysisParametersFileInfo>(paramsFilesInfoOnDisk);
-					if (flag3)
+					if (global::System.Linq.Enumerable.Count<ch.AlraBex.Lantaria.DataRepository.Hd.IHdFileMapping>(fileMappings) != global::System.Linq.Enumerable.Count<ch.AlraBex.Lantaria.DataRepository.Hd.HdAnalysisParametersFileInfo>(paramsFilesInfoOnDisk))
 					{
 						HdfAnalysisParametersFilesMappingFactory._logger.Warning(global::StringTable.Get(31086), new global::System.Object[0]);
 						hdAnalysisParametersFilesMapping = null;
@@ -96,13 +95,11 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 			}
 			// A fresh index is built only when the versions match exactly. A minor-version
 			// difference with a bad or missing index therefore yields null.
-			bool flag5 = hdAnalysisParametersFilesMapping == null && dataRepository.CurrentHdVersion == dataRepository.DataRepositoryVersion;
-			if (flag5)
+			if (hdAnalysisParametersFilesMapping == null && dataRepository.CurrentHdVersion == dataRepository.DataRepositoryVersion)
 			{
 				hdAnalysisParametersFilesMapping = new ch.AlraBex.Lantaria.DataRepository.Hd.HdAnalysisParametersFilesMapping(filesArchive, new global::System.Action<ch.AlraBex.Lantaria.DataRepository.Hd.IFilesArchive>(CreateFolderIfNeeded), (ch.AlraBex.Lantaria.DataRepository.Hd.IFilesArchive archive) => GroupStandardAndVariableSizeFiles(archive));
 			}
-			bool flag6 = hdAnalysisParametersFilesMapping != null;
-			if (flag6)
+			if (hdAnalysisParametersFilesMapping != null)
 			{
 				// The persister and archive are set on both loaded and new mappings. Deserialized
 				// instances would otherwise lack them.
@@ -130,13 +127,11 @@ internal static class HdfAnalysisParametersFilesMappingFactory
 	/// </summary>
 	private static void PersistFilesMapping(ch.AlraBex.Lantaria.DataRepository.Hd.IFilesArchive filesArchive, ch.AlraBex.Lantaria.DataRepository.Hd.HdAnalysisParametersFilesMapping analysisParametersFilesMapping)
 	{
-		bool flag = filesArchive == null;
-		if (flag)
+		if (filesArchive == null)
 		{
 			throw new global::System.ArgumentNullException(global::StringTable.Get(31764));
 		}
-		bool flag2 = analysisParametersFilesMapping == null;
-		if (flag2)
+		if (analysisParametersFilesMapping == null)
 		{
 			throw new global::System.ArgumentNullException(global::StringTable.Get(32006));
 		}

@@ -16,8 +16,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 		{
 			lock (HdfFilesLocker<TIdentifier>.m_instanceLock)
 			{
-				bool flag = HdfFilesLocker<TIdentifier>.m_instance == null;
-				if (flag)
+				if (HdfFilesLocker<TIdentifier>.m_instance == null)
 				{
 					HdfFilesLocker<TIdentifier>.m_instance = new HdfFilesLocker<TIdentifier>();
 				}
@@ -38,8 +37,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 		FilesLock filesLock;
 		lock (this.m_locksByIdentifier)
 		{
-			bool flag2 = !this.m_locksByIdentifier.TryGetValue(identifier, out filesLock);
-			if (flag2)
+			if (!this.m_locksByIdentifier.TryGetValue(identifier, out filesLock))
 			{
 				filesLock = new FilesLock();
 				this.m_locksByIdentifier.Add(identifier, filesLock);
@@ -67,8 +65,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 				// stored enumerable is kept as given, so later changes to the caller's collection
 				// affect this match.
 				tuple = this.m_locksByMultipleIdentifier.FirstOrDefault((Tuple<IEnumerable<TIdentifier>, CompositeFilesLock> l) => l.Item1.ContentEquals(identifiers));
-				bool flag3 = tuple == null;
-				if (flag3)
+				if (tuple == null)
 				{
 					// The locks are taken in a fixed order: the multi-identifier list first, then
 					// the dictionary. Dispose follows the same order.
@@ -77,8 +74,7 @@ internal class HdfFilesLocker<TIdentifier>: IDisposable, IFilesLocker<TIdentifie
 						foreach (TIdentifier identifier in identifiers)
 						{
 							FilesLock filesLock;
-							bool flag4 = !this.m_locksByIdentifier.TryGetValue(identifier, out filesLock);
-							if (flag4)
+							if (!this.m_locksByIdentifier.TryGetValue(identifier, out filesLock))
 							{
 								filesLock = new FilesLock();
 								this.m_locksByIdentifier.Add(identifier, filesLock);

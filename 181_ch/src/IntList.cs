@@ -11,8 +11,7 @@ internal class IntList
     public int Add(int value)
     {
         // When full, capacity doubles, so growth from 16 goes to 32, 64 and so on.
-        bool flag = this.count == this.items.Length;
-        if (flag)
+        if (this.count == this.items.Length)
         {
             int[] array = new int[this.count * 2];
             System.Array.Copy(this.items, 0, array, 0, this.count);

@@ -48,8 +48,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hdf
 		/// </summary>
 		public HdfConfigurationFileMapping(LantariaConfiguration configuration, string filePath)
 		{
-			bool flag = configuration == null;
-			if (flag)
+			if (configuration == null)
 			{
 				throw new ArgumentNullException(global::StringTable.Get(31237));
 			}
