@@ -98,7 +98,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return GetRotationSpeed(unit);
         }
 
-        //OK: SRM-1999: Add time range info to legend in layout reports
+        //OK: Add time range info to legend in layout reports
         /// <summary>
         /// Gets the timestamp text.
         /// - When the main cursor is present: the timestamp of the main cursor is shown.
@@ -110,7 +110,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Single cursor.
             if (_plotModel.DataCursor is SingleDataCursor)
             {
-                //SRM-2028: Plot cursor legend columns: data race
+                //Plot cursor legend columns: data race
                 _series.BeginReadOperation();
                 // Every Begin/EndReadOperation pair encloses all reads for one text, so the cursor
                 // indices and values come from the same state of the series.
@@ -140,7 +140,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             // Double cursor.
             if (_plotModel.DataCursor is DualDataCursor)
             {
-                //SRM-2028: Plot cursor legend columns: data race
+                //Plot cursor legend columns: data race
                 _series.BeginReadOperation();
                 try
                 {
@@ -175,7 +175,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                        : string.Empty;
         }
 
-        //SRM-2064: Cursor legend, use selective dwell dimension values instead of line pole average values
+        //Cursor legend, use selective dwell dimension values instead of line pole average values
         /// <summary>
         /// Gets the main cursor info.
         /// </summary>
@@ -192,14 +192,14 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return string.Empty;
             }
 
-            //SRM-2028: Plot cursor legend columns: data race
+            //Plot cursor legend columns: data race
             _series.BeginReadOperation();
             try
             {
                 double mainCursorIndex = GetMainCursorIndex(_series, out IndexMode mainCursorIndexMode);
                 // The severity is stored as a side effect. MainSeverityLevel therefore reflects
                 // the most recent call to this method.
-                _mainSeverityLevel = GetSeverityLevel(_series as IStaticDataSeries, mainCursorIndexMode, mainCursorIndex); //SRM-1858: Bearing, support severity level
+                _mainSeverityLevel = GetSeverityLevel(_series as IStaticDataSeries, mainCursorIndexMode, mainCursorIndex); //Bearing, support severity level
 
                 string infoText = mainCursorIndexMode switch
                 {
@@ -217,7 +217,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
         }
 
-        //SRM-2064: Cursor legend, use selective dwell dimension values instead of line pole average values
+        //Cursor legend, use selective dwell dimension values instead of line pole average values
         /// <summary>
         /// Gets the delta cursor info.
         /// </summary>
@@ -232,7 +232,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
             double deltaCursorIndex = GetDeltaCursorIndex(_series, out IndexMode deltaCursorIndexMode);
             // This updates MinorSeverityLevel, which is shown in the delta cursor column.
-            _minorSeverityLevel = GetSeverityLevel(_series as IStaticDataSeries, deltaCursorIndexMode, deltaCursorIndex); //SRM-1858: Bearing, support severity level
+            _minorSeverityLevel = GetSeverityLevel(_series as IStaticDataSeries, deltaCursorIndexMode, deltaCursorIndex); //Bearing, support severity level
 
             string infoText = deltaCursorIndexMode switch
             {
@@ -245,7 +245,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return infoText;
         }
 
-        //SRM-2032: Plot cursor legend columns: atmost a single call(amplitude) to GetValueForBaselineMode
+        //Plot cursor legend columns: atmost a single call(amplitude) to GetValueForBaselineMode
         protected string ComputeValueBetweenCursors(Func<System.Collections.Generic.IEnumerable<float>, float> operation)
         {
             // Available for a 2 index data cursor only.
@@ -258,7 +258,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return string.Empty;
             }
 
-            //SRM-2028: Plot cursor legend columns: data race
+            //Plot cursor legend columns: data race
             _series.BeginReadOperation();
             try
             {
@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                     return string.Empty;
                 }
 
-                //SRM-2058: Plot cursor legend columns improved to handle average resolutions between cursors
+                //Plot cursor legend columns improved to handle average resolutions between cursors
                 var infoText = new StringBuilder();
 
                 // Collect the values between the cursors.
@@ -340,7 +340,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return ComputeValueBetweenCursors(values => values.Average());
         }
 
-        //SRM-2064: Cursor legend, use selective dwell dimension values instead of line pole average values
+        //Cursor legend, use selective dwell dimension values instead of line pole average values
         /// <summary>
         /// Gets the amplitude diff between cursors text.
         /// </summary>
@@ -354,7 +354,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return string.Empty;
             }
 
-            //SRM-2028: Plot cursor legend columns: data race
+            //Plot cursor legend columns: data race
             _series.BeginReadOperation();
             try
             {
@@ -442,7 +442,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
         }
 
-        //SRM-2064: Cursor legend, use selective dwell dimension values instead of line pole average values
+        //Cursor legend, use selective dwell dimension values instead of line pole average values
         /// <summary>
         /// Gets the x diff between cursors text.
         /// </summary>
@@ -456,7 +456,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 return string.Empty;
             }
 
-            //SRM-2028: Plot cursor legend columns: data race
+            //Plot cursor legend columns: data race
             _series.BeginReadOperation();
             try
             {
@@ -539,17 +539,17 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         private void RegisterTrendPlotModelEvents(TrendPlotModel trendPlotModel)
         {
             trendPlotModel.BaselineModeChanged += OnTrendPlotModelBaselineModeChanged;
-            trendPlotModel.ApplySlowRollCompensationChanged += OnTrendPlotModelApplySlowRollCompensationChanged; //SRM-952
+            trendPlotModel.ApplySlowRollCompensationChanged += OnTrendPlotModelApplySlowRollCompensationChanged;
             trendPlotModel.PhaseVisibilityChanged += OnTrendPlotModelPhaseVisibilityChanged;
-            trendPlotModel.FrequencyVisibilityChanged += OnTrendPlotModelFrequencyVisibilityChanged; //SRM-2101: Add frequency information and use dedicated separator instead of angle brackets
+            trendPlotModel.FrequencyVisibilityChanged += OnTrendPlotModelFrequencyVisibilityChanged; //Add frequency information and use dedicated separator instead of angle brackets
         }
 
         private void UnregisterTrendPlotModelEvents(TrendPlotModel trendPlotModel)
         {
             trendPlotModel.BaselineModeChanged -= OnTrendPlotModelBaselineModeChanged;
-            trendPlotModel.ApplySlowRollCompensationChanged -= OnTrendPlotModelApplySlowRollCompensationChanged; //SRM-952
+            trendPlotModel.ApplySlowRollCompensationChanged -= OnTrendPlotModelApplySlowRollCompensationChanged;
             trendPlotModel.PhaseVisibilityChanged -= OnTrendPlotModelPhaseVisibilityChanged;
-            trendPlotModel.FrequencyVisibilityChanged -= OnTrendPlotModelFrequencyVisibilityChanged; //SRM-2101: Add frequency information and use dedicated separator instead of angle brackets
+            trendPlotModel.FrequencyVisibilityChanged -= OnTrendPlotModelFrequencyVisibilityChanged; //Add frequency information and use dedicated separator instead of angle brackets
         }
 
         private void RegisterSeriesEvents()
@@ -561,7 +561,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 baselineSeries.BaselineDataChanged += OnSeriesBaselineDataChanged;
             }
 
-            //SRM-1704: Do not apply slow roll compensation when slow roll data has became obsolete
+            //Do not apply slow roll compensation when slow roll data has became obsolete
             if (_series is ISlowRollSeries slowRollSeries)
             {
                 slowRollSeries.SlowRollDataChanged += OnSeriesSlowRollDataChanged;
@@ -575,7 +575,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                 baselineSeries.BaselineDataChanged -= OnSeriesBaselineDataChanged;
             }
 
-            //SRM-1704: Do not apply slow roll compensation when slow roll data has became obsolete
+            //Do not apply slow roll compensation when slow roll data has became obsolete
             if (_series is ISlowRollSeries slowRollSeries)
             {
                 slowRollSeries.SlowRollDataChanged -= OnSeriesSlowRollDataChanged;
@@ -584,7 +584,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
         #endregion
 
         /// <summary>
-        /// SRM-1999: Add time range info to legend in layout reports
+        /// Add time range info to legend in layout reports
         /// Gets the DateTime x text (Timestamp) at the given index.
         /// </summary>
         private string GetDateTimeValueText(double index, IndexMode indexMode, ISeriesDimensionDateTime dimension)
@@ -597,7 +597,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return Resources.PlotLegend_NotAvailable;
         }
 
-        //SRM-2064: Cursor legend, use selective dwell dimension values instead of line pole average values
+        //Cursor legend, use selective dwell dimension values instead of line pole average values
         /// <summary>
         /// Gets the x text.
         /// </summary>
@@ -649,7 +649,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             throw new NotSupportedException($"Unsupported {nameof(_plotModel.XDimensionType)}.");
         }
 
-        //SRM-2064: Cursor legend, use selective dwell dimension values instead of line pole average values
+        //Cursor legend, use selective dwell dimension values instead of line pole average values
         /// <summary>
         /// Gets the y text.
         /// </summary>
@@ -709,8 +709,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             }
 
             // Angle.
-            //SRM-2076: Add option to show frequency as order information (Hz or order)
-            if (_series[SeriesDimensionType.Angle] is ISeriesDimensionFloat angleDimension && indexMode == IndexMode.OnDataPoint) //SRM-2076: avoid displaying confusing value angle for average
+            //Add option to show frequency as order information (Hz or order)
+            if (_series[SeriesDimensionType.Angle] is ISeriesDimensionFloat angleDimension && indexMode == IndexMode.OnDataPoint) //avoid displaying confusing value angle for average
             {
                 infoText.Append(DIMENSION_SEPARATOR);
                 // The unit (° or rad) is not displayed since it's already defined by the user in the preferences.
@@ -721,20 +721,20 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             return infoText.ToString();
         }
 
-        //SRM-1982: Display the amplitude and phase values at the selected cursors in the legend
+        //Display the amplitude and phase values at the selected cursors in the legend
         private void OnTrendPlotModelBaselineModeChanged(object sender, EventArgs args)
         {
             // Baseline mode changes every compensated value, so all columns are re-read.
             NotifyAllPropertiesChanged();
         }
 
-        //SRM-1982: Display the amplitude and phase values at the selected cursors in the legend
+        //Display the amplitude and phase values at the selected cursors in the legend
         private void OnTrendPlotModelApplySlowRollCompensationChanged(object sender, EventArgs args)
         {
             NotifyAllPropertiesChanged();
         }
 
-        //SRM-1982: Display the amplitude and phase values at the selected cursors in the legend
+        //Display the amplitude and phase values at the selected cursors in the legend
         private void OnTrendPlotModelPhaseVisibilityChanged(object sender, EventArgs args)
         {
             NotifyAllPropertiesChanged();
@@ -745,7 +745,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             NotifyAllPropertiesChanged();
         }
 
-        //SRM-1704: Do not apply slow roll compensation when slow roll data has became obsolete
+        //Do not apply slow roll compensation when slow roll data has became obsolete
         private void OnSeriesBaselineDataChanged(IBaselineSeries sender, EventArgs args)
         {
             //Series baseline data has changed. This can happen, for example, after a new measurement on the same axial layout where a new automatic baseline point becomes available.
@@ -753,7 +753,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
             NotifyAllPropertiesChanged();
         }
 
-        //SRM-1704: Do not apply slow roll compensation when slow roll data has became obsolete
+        //Do not apply slow roll compensation when slow roll data has became obsolete
         private void OnSeriesSlowRollDataChanged(ISlowRollSeries sender, EventArgs args)
         {
             //Series slow roll data has changed. This can happen, for example, after a new measurement on the same axial layout where new slow roll data becomes available.

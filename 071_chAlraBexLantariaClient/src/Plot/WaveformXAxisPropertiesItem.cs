@@ -74,7 +74,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected override void InitializeManualRanges(ValueAxis axis, FloatRange manualRange, FloatRange fsdManualRange)
         {
-            //for x axis, the manual range is shifted (FL-793)
+            //for x axis, the manual range is shifted
             if (axis.ValueMode == ValueMode.EngineeringUnits && !Equals(SeriesDimensionType, SeriesDimensionType.Pole))
             {
                 var shift = PlotModel.GetValueRange(SeriesDimensionType, Unit, RectifierFamily, false);
@@ -92,7 +92,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 
         protected override void ApplyValueAxisManualRange(ValueAxis valueAxis, FloatRange manualRange)
         {
-            //for x axis, the manual range is shifted (FL-793)
+            //for x axis, the manual range is shifted
             if (Equals(SeriesDimensionType, SeriesDimensionType.Pole))
             {
                 base.ApplyValueAxisManualRange(valueAxis, manualRange);

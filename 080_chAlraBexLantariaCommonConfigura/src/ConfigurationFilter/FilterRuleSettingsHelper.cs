@@ -21,7 +21,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.ConfigurationFilter
 			{
 				return null;
 			}
-			// MG-11617 - compare settings have to contain the Comparison Operator Value
+			// compare settings have to contain the Comparison Operator Value
 			var newSettings = FilterRuleSettingsFactoryFactory.Instance.GetFactory(newFilterRuleType).CreateFilterRuleSettings();
 			if (newSettings.SupportedComparisonOperators.Contains(configurationFilterRuleSource.FilterSettings.ComparisonOperator))
 			{

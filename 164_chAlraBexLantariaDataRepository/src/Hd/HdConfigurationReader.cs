@@ -290,7 +290,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
             }
 
             if (isLoaded && _filesArchive.FileAccess != FileAccess.Read)
-            { // If the config is up to date and not in ReadOnly-Mode, we attempt to update it in the archive  (TFS 62649)
+            { // If the config is up to date and not in ReadOnly-Mode, we attempt to update it in the archive
 
                 // The rewrite goes straight to the archive, not through the writer, so
                 // ConfigurationWritten is not raised and the cache is kept. A failed rewrite is
@@ -328,7 +328,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd
         {
             lock (_configurationsLock)
             {
-                _configurations.Clear(); // TFS 69034 , As the configuration file may have been updated we need to empty our cache
+                _configurations.Clear(); // As the configuration file may have been updated we need to empty our cache
 
             }
         }

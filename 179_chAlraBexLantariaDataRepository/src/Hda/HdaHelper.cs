@@ -94,7 +94,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 						}
 						catch (Exception ex)
 						{
-							// VIB-30639: if the Xml isn't conform to the xsd of the version currently loaded, load its backup instead
+							// if the Xml isn't conform to the xsd of the version currently loaded, load its backup instead
 							fileStream?.Dispose();
 							// The failed primary stream was disposed above, so reusing the
 							// variable here leaves no handle open.
@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
 					// If first loading fail -> try to load from backup file
 					else if (archive.TryOpenFile(fileName + BACKUP_EXTENSION, out fileStream, out _))
 					{
-						// VIB-30639: if the Xml isn't conform to the xsd of the version currently loaded, load its backup instead
+						// if the Xml isn't conform to the xsd of the version currently loaded, load its backup instead
 						persistedObject = persistanceManager.Load<TPersistedObject>(fileStream, out _, true, enforceHash);
 						// 2 lines added to remove ".bak" in the file name
 						// we save the backup as the actual file because when the next function (ie: while loading) fail because the same file version is tried to load

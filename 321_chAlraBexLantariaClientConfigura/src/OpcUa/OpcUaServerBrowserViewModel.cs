@@ -30,7 +30,7 @@ public class OpcUaServerBrowserViewModel
 
     public OpcUaServerBrowserViewModel()
     {
-        // SUCON-20606 Apply endpoint 127.0.0.1:"default port" instead of localhost
+        // Apply endpoint 127.0.0.1:"default port" instead of localhost
         LocalServerDiscoveryUrl = "opc.tcp://127.0.0.1:52520";
     }
 

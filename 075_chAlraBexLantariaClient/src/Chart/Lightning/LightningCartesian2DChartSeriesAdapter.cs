@@ -341,7 +341,7 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
                 // Step #2: We dispatch the remotion of the PointLineSeries from the ViewXY. It seems like "Remove" (while directly
                 // called) was never testing the execution state of the PointLineSeries. Now, we ensure that is always executed
-                // from the UI-thread. See customerz.lightningchart.com support ticket 428.
+                // from the UI-thread.
                 InvokeInChartControlWithBeginEndUpdate(() =>
                                                        {
                                                            try

@@ -448,7 +448,7 @@ namespace Lantaria.Discovery.Bonjour
                 // - a separate thread is used to list ip (in method ReadIP)
                 // - Socket unable the sent of message is recreated (in SocketMethode SetupConnectionWithData )
                 //
-                // This is the bug #8370 (TracNumber 8370), and maybe a windows issue ???
+                // This is maybe a windows issue ???
 
                 m_ipToAdd = new BlockingCollection<IPAddress>();
                 foreach (var netAddress in m_networkInfo.GetLocalAddresses())

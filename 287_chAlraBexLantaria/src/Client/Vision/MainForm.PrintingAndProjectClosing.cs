@@ -254,7 +254,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
 
                     this._uiProjectManager = new UIProjectManager(this._temporaryInitialDocumentManager, this.m_barManager, this._mainViewModel.ProjectManager);
 
-                    // if UiProjectManager version is different, open question to user to update the project. SMUIEP-13699
+                    // if UiProjectManager version is different, open question to user to update the project.
                     if (!this._uiProjectManager.UpdateVersion(fileName, originalFileName))
                     {
                         this.ShowHomePage();
@@ -273,7 +273,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                         return;
                     }
 
-                    // [SMUIEP-24655] Since we have changed the (active?) project file name to a new file name, project should now be saved under its original file name (as specified by the user).
+                    // Since we have changed the (active?) project file name to a new file name, project should now be saved under its original file name (as specified by the user).
                     fileName = string.IsNullOrWhiteSpace(originalFileName) ? fileName : originalFileName;
 
                     this._viewMenuController.ForceTotalRefresh();

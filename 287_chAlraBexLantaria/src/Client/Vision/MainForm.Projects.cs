@@ -208,7 +208,7 @@ namespace ch.AlraBex.Lantaria.Client.Vision
                 }
             }
 
-            // VIS-5660: Enforce activation of application so that top menu items catch keys shortcuts properly, e.g. F1.
+            // Enforce activation of application so that top menu items catch keys shortcuts properly, e.g. F1.
             Activate();
         }
 

@@ -154,7 +154,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Xmc
                 var nameBuilder = new StringBuilder(RPCVersion.ProcessingBlockNameSuggestion);
                 if (DynamicProcessingBlock?.InputChannel == null)
                 {
-                    // XMC-8209 : no need to append a space when there is no dynamic input channel
+                    // no need to append a space when there is no dynamic input channel
                     nameBuilder.Append(string.Empty);
                 }
                 else

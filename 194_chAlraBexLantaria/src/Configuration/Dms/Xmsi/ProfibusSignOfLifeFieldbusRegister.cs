@@ -41,7 +41,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         /// </summary>
         public override DigitalDataType DataType
         {
-            //See JIRA XMSV-1210 sign of life must be Int16
+            //sign of life must be Int16
             get { return DigitalDataType.Int16; }
             // Int16 is the only accepted data type; setting it to Int16 is a no-op and any other
             // value throws.

@@ -251,7 +251,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 			if (propertyName == "Vm600InputChannel") {
 				// handling for "Vm600InputChannel.InputId.MeasuredValueReceived" PropertyChanged
 				// to have PhysicalValue "SensorOkCheckLowerLimit", "SensorOkCheckUpperLimit" updated properly
-				// see VMS-20113 for details about problem and LANTARIA-9989 about its fix
 
 				if (previousValue is IXmxInputChannel oldInputChannel)
 					oldInputChannel.PropertyChanged -= OnInputChannelPropertyChanged;
@@ -285,7 +284,6 @@ namespace ch.AlraBex.Lantaria.Vm600.Xmx.Configuration {
 			if (propertyName == "InputName")
 			// here we handle "InputName" change (when someone sets an InputName on CCx base channel)
 			// to have PhysicalValue "SensorOkCheckLowerLimit", "SensorOkCheckUpperLimit" updated properly
-			// see VMS-20113 for details about problem and LANTARIA-9989 about its fix
 			{
 				// A new InputName on the target changes the parent chain, so the owning channel
 				// recomputes values that depend on it.

@@ -12,7 +12,7 @@ namespace ch.AlraBex.Lantaria.DurationCounters.PostProcessing {
 	internal partial class DurationCounterPostProcessor : IDisposable {
 		#region Fields
 
-		//NOTE: XCSXMPISP-2956: if the time between two items exceeds this period most likely there is a configuration skipping - need to reset at this moment
+		//NOTE: if the time between two items exceeds this period most likely there is a configuration skipping - need to reset at this moment
 		private static readonly TimeSpan _durationCounterTimeout = TimeSpan.FromSeconds(5);
 		private static readonly Logger _logger = LoggerProvider.GetLogger("DurationCounterPostProcessor");
 		#endregion Fields

@@ -83,7 +83,7 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
                     return;
                 }
 
-                /// NG-3831 EventManager should Stopped before DataInterface is Changed            
+                /// EventManager should Stopped before DataInterface is Changed            
                 var oldServerEventItemManager = EventManager;
                 // The event manager must be detached before the data interface changes. Callers
                 // then never see an event manager bound to the outgoing interface.
@@ -367,7 +367,6 @@ namespace ch.AlraBex.Lantaria.Client.SystemManager.Standard.Nodes
             }
             catch (Exception exc)
             {
-                // NG-7725
                 // The Logout() code only does fancy things to the UI and state,
                 //  we don't want exceptions in between breaking the rest of our flow
                 _logger.Warning(exc, $"An error occured while logging out of '{InstanceName}' -- Ignoring");
