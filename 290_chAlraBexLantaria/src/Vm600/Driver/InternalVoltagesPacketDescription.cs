@@ -355,14 +355,13 @@ namespace ch.AlraBex.Lantaria.Vm600.Driver
 
 			foreach (string entityName in _packetDescriptionEntityNames)
 			{
-				// When allData is true, the per-entity used flag is bypassed.
+				// When allData is true, the per-entity used flag is bypassed; entities that were never registered in the constructor are skipped.
 				if (_voltageEntities.ContainsKey(entityName) && (allData || IsItemUsed(entityName)))
 				{
 					// An item is emitted only when the aligned timestamp is strictly later than
 					// the last one sent for this entity. Two packets that round to the same second
 					// therefore yield one reading, and a packet that rounds earlier is dropped.
-					// Entities that were never registered in the constructor are skipped here.
-					if (_voltageEntities.ContainsKey(entityName) && timestamp > _lastTimestampByEntity[entityName])
+					if (timestamp > _lastTimestampByEntity[entityName])
 					{
 						dataItems.Add(CreateItem(sectionCollection, timestamp, entityName));
 

@@ -144,7 +144,7 @@ namespace ch.AlraBex.Lantaria.Client.Configurator.Common.Controls.Alarms
             ctrl.Bind(alarm);
             // The tab's control carries its alarm so unbinding and closing can find it again.
             ctrl.Tag = alarm;
-            int addIndex = m_tabControl.TabPages.Cast<NTabPage>().ToList().IndexOf(m_tabAdd);
+            int addIndex = m_tabControl.TabPages.IndexOf(m_tabAdd);
             // Insert before the add tab, wherever it is; without an add tab the new page goes
             // at the end.
             m_tabControl.TabPages.Insert(addIndex >= 0 ? addIndex : m_tabControl.TabPages.Count, tabPage);

@@ -267,7 +267,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 	{
 		try
 		{
-			var cancellationTokenSource = _processingRunningCancellationTokenSource;
+			var cancellationToken = _processingRunningCancellationTokenSource?.Token ?? new CancellationToken(true);
 			InitializeProcessing();
 			var lastSpectrumDeviceTimeStamp = DateTime.MinValue;
 			do
@@ -285,14 +285,14 @@ public class XmcAuxiliaryProcessing : IDisposable
 					var spectrumCount = 0;
 					var missingData = true;
 					for (var i = 0; i < processedSamples &&
-						!_processingRunningCancellationTokenSource.Token.IsCancellationRequested; i++)
+						!cancellationToken.IsCancellationRequested; i++)
 					{
 						// Waits without a timeout until a waveform arrives or cancellation is
 						// requested.
 						if (_waveformQueue.TryTakeSafe(out waveformDesc, -1,
-								_processingRunningCancellationTokenSource.Token))
+								cancellationToken))
 						{
-							if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
+							if (cancellationToken.IsCancellationRequested)
 							{
 								break;
 							}
@@ -306,7 +306,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 								// dynamic waveform inversion
 								if (_auxiliaryProcessing.SignalInverted)
 								{
-									if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
+									if (cancellationToken.IsCancellationRequested)
 									{
 										break;
 									}
@@ -319,7 +319,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 								// time domain averaging
 								if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.TimeDomain)
 								{
-									if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
+									if (cancellationToken.IsCancellationRequested)
 									{
 										break;
 									}
@@ -329,7 +329,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 
 								if (!_auxiliaryProcessing.Spectrum.IsDisabled)
 								{
-									if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
+									if (cancellationToken.IsCancellationRequested)
 									{
 										break;
 									}
@@ -346,7 +346,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 									// peak hold averaging
 									if (_auxiliaryProcessing.AveragingType == XmcDynamicProcessingAveragingType.PeakHold)
 									{
-										if (_processingRunningCancellationTokenSource.Token.IsCancellationRequested)
+										if (cancellationToken.IsCancellationRequested)
 										{
 											break;
 										}
@@ -413,7 +413,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 					_phs.Clear();
 					_lastPhs.Clear();
 				}
-			} while (cancellationTokenSource is { IsCancellationRequested: false });
+			} while (!cancellationToken.IsCancellationRequested);
 		}
 		catch (ThreadInterruptedException)
 		{
@@ -595,7 +595,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 	{
 		try
 		{
-			var cancellationTokenSource = _processingRunningCancellationTokenSource;
+			var cancellationToken = _processingRunningCancellationTokenSource?.Token ?? new CancellationToken(true);
 			var lastRequestedWaveformDeviceTimeStamp = DateTime.MinValue;
 			do
 			{
@@ -614,7 +614,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 						waveformDeviceTimeStamp.Add(deviceTimeConversionOffset).Add(TimeSpan.FromTicks(_requestRate.Ticks * (processedSamples - 1))));
 
 					for (var i = 0; i < processedSamples &&
-						!_processingRunningCancellationTokenSource.Token.IsCancellationRequested; i++)
+						!cancellationToken.IsCancellationRequested; i++)
 					{
 						//avoid requesting Waveform data if there is not enough.
 						TimeSpan waitTimeForWaveformEnd;
@@ -633,7 +633,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 								// The wait returns early on cancellation. The do-while still loops
 								// until data covers the block, because cancellation is not tested
 								// inside it.
-								_processingRunningCancellationTokenSource.Token.WaitHandle.WaitOne(waitTimeForWaveformEnd);
+								cancellationToken.WaitHandle.WaitOne(waitTimeForWaveformEnd);
 							}
 						} while (waitTimeForWaveformEnd.Ticks > 0);
 
@@ -655,7 +655,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 						}
 						else
 						{
-							_waveformQueue.Add(waveformDesc, cancellationTokenSource.Token);
+							_waveformQueue.Add(waveformDesc, cancellationToken);
 							// This only advances for queued waveforms. A block that failed or was
 							// skipped is therefore asked for again in the next period by
 							// GetNextTimeStamp.
@@ -684,7 +684,7 @@ public class XmcAuxiliaryProcessing : IDisposable
 					_logger.Error(ex, @"{0} - {1}: {2}", _card.Name, _auxiliaryProcessing.ProcessingBlock.Name,
 						ex.Message);
 				}
-			} while (cancellationTokenSource is { IsCancellationRequested: false });
+			} while (!cancellationToken.IsCancellationRequested);
 		}
 		catch (ThreadInterruptedException)
 		{
