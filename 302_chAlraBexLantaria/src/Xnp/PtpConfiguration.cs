@@ -98,12 +98,12 @@ public class PtpConfiguration
 	public void WriteConfiguration(XmlWriter writer)
 	{
 		writer.WriteStartElement("PtpConfiguration");
-		// Decimal values are written with invariant XML formatting, which TryParse must be able
+		// Decimal values are written with the writer's own formatting, which TryParse must be able
 		// to read back as integers.
-		writer.WriteAttributeString("Domain", XmlConvert.ToString(_domain));
+		writer.WriteAttributeString("Domain", _domain);
 		writer.WriteAttributeString("Transport", _transport.ToDeviceValue());
 		writer.WriteAttributeString("DelayMechanism", _delayMechanism.ToDeviceValue());
-		writer.WriteAttributeString("Compensation", XmlConvert.ToString(_offsetCompensation));
+		writer.WriteAttributeString("Compensation", _offsetCompensation);
 		writer.WriteEndElement();
 	}
 }
