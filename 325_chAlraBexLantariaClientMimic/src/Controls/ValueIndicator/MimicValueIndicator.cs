@@ -1616,10 +1616,7 @@ namespace ch.AlraBex.Lantaria.Client.Mimic.Controls.ValueIndicator
           // In delta mode the tooltip shows the baseline being subtracted, already in the
           // displayed unit.
           string baselineText = string.Format(Properties.Resources.MimicValueIndicator_BaselineValueFormat, correspondingBaselineValue);
-          if (InvokeRequired)
-            BeginInvoke(new MethodInvoker(() => ToolTipText = baselineText));
-          else
-            ToolTipText = baselineText;
+          this.BeginInvokeInMainThread(() => ToolTipText = baselineText);
         }
       }
       else
