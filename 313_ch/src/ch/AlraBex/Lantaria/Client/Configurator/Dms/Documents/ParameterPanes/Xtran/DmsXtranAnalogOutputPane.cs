@@ -114,14 +114,11 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 		{
 			PopulateExtractedDataDialog(objectToDisplay.Module);
 			PopulateProcessedWaveformsDialog(objectToDisplay.Module);
-			// XStat modules get no AC/DC choice and no output behaviour. This is applied after
-			// UpdateVisibleFields, combined with the radio state it has used.
+			// XStat modules get no AC/DC choice and no output behaviour.
 			UpdateVisibleFields(objectToDisplay);
 			bool isNotXStat = !(objectToDisplay.Module is DmsXstatModule);
-			m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = isNotXStat && m_lantariaRadioButtonAcOutputSignal.Checked;
 			m_lantariaRadioButtonAcOutputSignal.Visible = isNotXStat;
 			m_lantariaRadioButtonDcOutputSignal.Visible = isNotXStat;
-			m_lantariaComboBoxOutputBehaviour.Visible = isNotXStat && m_lantariaRadioButtonDcOutputSignal.Checked;
 			// Whichever scaling mode is active, the other representation is recomputed from it so
 			// both pairs of fields agree when the pane opens.
 			if (m_lantariaRadioButtonSlopeAndOffset.Checked)
@@ -280,17 +277,19 @@ public class DmsXtranAnalogOutputPane : ParameterBasePane
 
 	/// <summary>
 	/// Shows the field set for the checked scaling mode and the checked signal type. The output
-	/// behaviour is offered only for DC. Labels show the electrical limits in their unit.
+	/// behaviour is offered only for DC, and neither it nor the AC signals on XStat modules. Labels
+	/// show the electrical limits in their unit.
 	/// </summary>
 	private void UpdateVisibleFields(DmsXtranAnalogOutput analogOutput)
 	{
+		bool isNotXStat = !(analogOutput.Module is DmsXstatModule);
 		m_tableLayoutPanelVoltageOutputRangeSlopeAndOffset.Visible = m_lantariaRadioButtonSlopeAndOffset.Checked;
 		m_tableLayoutPanelVoltageOutputRangeMinMax.Visible = m_lantariaRadioButtonMinimumMaximum.Checked;
 		m_lantariaSelectionTreeListBoxDcOutputSignal.Visible = m_lantariaRadioButtonDcOutputSignal.Checked;
-		m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = m_lantariaRadioButtonAcOutputSignal.Checked;
-		m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = m_lantariaRadioButtonAcOutputSignal.Checked;
+		m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = isNotXStat && m_lantariaRadioButtonAcOutputSignal.Checked;
+		m_lantariaSelectionTreeListBoxAcOutputSignal.Visible = isNotXStat && m_lantariaRadioButtonAcOutputSignal.Checked;
 		m_labelControlOutputBehaviour.Visible = m_lantariaRadioButtonDcOutputSignal.Checked;
-		m_lantariaComboBoxOutputBehaviour.Visible = m_lantariaRadioButtonDcOutputSignal.Checked;
+		m_lantariaComboBoxOutputBehaviour.Visible = isNotXStat && m_lantariaRadioButtonDcOutputSignal.Checked;
 		m_labelControlMinimumValue.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AnalogOutput_MinMaxElectrical, analogOutput.MinimumElectricalOutput.Value, analogOutput.MinimumElectricalOutput.Unit.Symbol);
 		m_labelControlMaximumValue.Text = string.Format(global::ch.AlraBex.Lantaria.Client.Configurator.Dms.Properties.Resources.AnalogOutput_MinMaxElectrical, analogOutput.MaximumElectricalOutput.Value, analogOutput.MaximumElectricalOutput.Unit.Symbol);
 		// With neither radio checked, the group title keeps its previous text.
