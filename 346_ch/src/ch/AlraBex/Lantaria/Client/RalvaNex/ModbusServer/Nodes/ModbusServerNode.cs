@@ -130,7 +130,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
             this.ServerManagementProvider = serverManagementProvider ?? throw new ArgumentNullException(nameof(serverManagementProvider));
 
             // Only the host's first address is used; a host with no address gets no client, so
-            // Connect and RefreshServerStatus cannot be used on that node.
+            // Connect cannot be used on that node and RefreshServerStatus leaves its state as it is.
             IPAddress address = this.HostNode.Host.Addresses.FirstOrDefault();
             
             if (address != null)
@@ -138,16 +138,18 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.Nodes
                 this.m_modbusServerClient = new ModbusServerClientCore(new SpecifiedModbusServerIdentifier(address.ToString(), this.ModbusServerDescription.Port, this.ModbusServerDescription.InstanceName));
             }
 
-            if (this.m_modbusServerClient != null)
-            {
-                this.RefreshServerStatus();
-            }
+            this.RefreshServerStatus();
         }
 
         #region Status management
 
         public void RefreshServerStatus()
         {
+            if (m_modbusServerClient == null)
+            {
+                return;
+            }
+
             // For a local server the state is read straight from the Windows service, with pending
             // states mapped to the state they are moving towards.
             if (m_modbusServerClient.IsLocal)
