@@ -29,6 +29,11 @@ internal static class StreamReadHelper
 
   public static int ReadByte(Stream stream)
   {
-    return ReadBytes(stream, 1)[0];
+    int value = stream.ReadByte();
+    if (value < 0)
+    {
+      throw new EndOfStreamException();
+    }
+    return value;
   }
 }

@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Xnp.V1
 		public ch.AlraBex.Lantaria.Xnp.XnpMessage ReadStream(Stream stream)
 		{
 			uint syncPattern;
-            for (syncPattern = BitConverter.ToUInt32(stream.ReadBytes(sizeof(uint)), 0); syncPattern != XnpMessage.START_PATTERN; syncPattern = (syncPattern >> 8) | ((uint)ReadSyncByte(stream) << 24))
+            for (syncPattern = BitConverter.ToUInt32(stream.ReadBytes(sizeof(uint)), 0); syncPattern != XnpMessage.START_PATTERN; syncPattern = (syncPattern >> 8) | ((uint)StreamReadHelper.ReadByte(stream) << 24))
             {
             }
 
@@ -149,16 +149,6 @@ namespace ch.AlraBex.Lantaria.Xnp.V1
 
 			return
 				message;
-		}
-
-		private static byte ReadSyncByte(Stream stream)
-		{
-			var value = stream.ReadByte();
-			if (value < 0)
-			{
-				throw new EndOfStreamException();
-			}
-			return (byte)value;
 		}
 
 		public void RegisterMessageBuilder(

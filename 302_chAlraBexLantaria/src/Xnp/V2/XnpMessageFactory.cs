@@ -54,14 +54,8 @@ namespace ch.AlraBex.Lantaria.Xnp.V2
 		public ch.AlraBex.Lantaria.Xnp.XnpMessage ReadStream(Stream stream)
 		{
 			uint syncPattern;
-            for (syncPattern = BitConverter.ToUInt32(stream.ReadBytes(sizeof(uint)), 0); syncPattern != XnpMessage.START_PATTERN; )
+            for (syncPattern = BitConverter.ToUInt32(stream.ReadBytes(sizeof(uint)), 0); syncPattern != XnpMessage.START_PATTERN; syncPattern = (syncPattern >> 8) + ((uint)StreamReadHelper.ReadByte(stream) << 24))
             {
-				var nextByte = stream.ReadByte();
-				if (nextByte < 0)
-				{
-					throw new EndOfStreamException();
-				}
-				syncPattern = (syncPattern >> 8) + ((uint)nextByte << 24);
 			}
 
 			var version = (byte)stream.ReadByte();
