@@ -112,7 +112,7 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
             // ends the load there and later lines are skipped.
             while (!string.IsNullOrEmpty(str = sr.ReadLine()))
             {
-               if (ContainsText(str))
+               if (Items[str] != null)
                {
                   continue;
                }
@@ -191,18 +191,6 @@ namespace ch.AlraBex.Lantaria.Client.DalneTorsCommon.Controls
          {
             m_log.Error(ex);
          }
-      }
-
-      private bool ContainsText(string text)
-      {
-         foreach (NListBoxItem item in Items)
-         {
-            if (item.Text == text)
-            {
-               return true;
-            }
-         }
-         return false;
       }
 
       private void InitializeComponent()
