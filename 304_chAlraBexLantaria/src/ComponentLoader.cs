@@ -294,7 +294,7 @@ namespace ch.AlraBex.Lantaria
             }
             catch (ReflectionTypeLoadException ex)
             {
-                _logger.Error(ex, EncryptedStrings.Get(14958) + assembly.FullName + EncryptedStrings.Get(14947));
+                _logger.Trace(ex, EncryptedStrings.Get(14958) + assembly.FullName + EncryptedStrings.Get(14947));
                 return ex.Types.OfType<Type>().ToArray();
             }
         }
