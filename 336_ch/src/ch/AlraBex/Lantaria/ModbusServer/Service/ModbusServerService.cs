@@ -189,9 +189,15 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
                 if (m_coreManager !=null)
                 {
                     // Stop is called before Dispose so that the server is halted while its
-                    // resources still exist.
-                    m_coreManager.Stop();
-                    m_coreManager.Dispose();
+                    // resources still exist; a server that never started is still released.
+                    try
+                    {
+                        m_coreManager.Stop();
+                    }
+                    finally
+                    {
+                        m_coreManager.Dispose();
+                    }
                 }
 
             }
@@ -218,8 +224,14 @@ namespace ch.AlraBex.Lantaria.ModbusServer.Service
                 // the system shuts down, so both paths must release the manager.
                 if (m_coreManager != null)
                 {
-                    m_coreManager.Stop();
-                    m_coreManager.Dispose();
+                    try
+                    {
+                        m_coreManager.Stop();
+                    }
+                    finally
+                    {
+                        m_coreManager.Dispose();
+                    }
                 }
 
             }
