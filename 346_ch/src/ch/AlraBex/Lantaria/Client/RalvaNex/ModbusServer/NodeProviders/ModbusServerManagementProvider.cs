@@ -61,6 +61,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
             // The list is cleared before re-listing so a reconnect does not keep nodes from the
             // previous provider; removal events for them are raised by OnHostServiceUnset, not
             // here.
+            this.m_systemManagerNodes.ForEach(n => n.Dispose());
             this.m_systemManagerNodes.Clear();
 
             // Without a connected, version-compatible host service no provider is fetched and the
@@ -142,6 +143,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.ModbusServer.NodeProviders
                 {
                     this.m_systemManagerNodes.Remove(item);
                     this.ChildRemoved?.Invoke(this, new EventArgs<ISystemManagerNode>(item));
+                    item.Dispose();
                 }
             }
         }

@@ -56,6 +56,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Provider
         {
             // The list is cleared without raising ChildRemoved, so callers must have already
             // removed the previous nodes, as OnHostServiceUnset does.
+            this.m_systemManagerNodes.ForEach(n => n.Dispose());
             this.m_systemManagerNodes.Clear();
             // Nodes are listed only when the host client is both connected and version compatible;
             // otherwise the list stays empty.
@@ -121,6 +122,7 @@ namespace ch.AlraBex.Lantaria.Client.RalvaNex.OpcServer.Provider
                 {
                     this.m_systemManagerNodes.Remove(node);
                     this.ChildRemoved?.Invoke(this, new EventArgs<ISystemManagerNode>(node));
+                    node.Dispose();
                 }
             }
         }
