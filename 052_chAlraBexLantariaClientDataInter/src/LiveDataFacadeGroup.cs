@@ -300,8 +300,9 @@ public class LiveDataFacadeGroup(ConfigurationFacade configurationFacade) : IDis
 
     private void OnLiveDataReceived(object sender, LiveDataReceivedEventArgs args)
     {
-        // Events without items never reach the callback.
-        if (args.DataItems == null)
+        // Events without items, and events of another facade group on a shared provider, never
+        // reach the callback.
+        if (args.DataItems == null || !_liveDataGroups.Values.Any(g => g.Item2 == args.GroupId))
         {
             return;
         }

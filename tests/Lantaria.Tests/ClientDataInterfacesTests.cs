@@ -7,6 +7,7 @@ using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Client.DataInterfaces;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.Devices.DevicesInfo;
 using ch.AlraBex.Lantaria.Client.DataInterfaces.HistoricalData;
+using ch.AlraBex.Lantaria.Client.DataInterfaces.LiveData;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Devices;
 using ch.AlraBex.Lantaria.Common.Configuration.Filters.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
@@ -40,6 +41,52 @@ namespace Lantaria.Tests
             Task.Run(() => facade.GetData(requestId, new DataFilter(), (id, items) => { }));
 
             Assert.True(finished.Wait(TimeSpan.FromSeconds(10)));
+        }
+
+        [Fact]
+        public void LiveDataOfOneGroupReachesOnlyThatGroupsCallback()
+        {
+            var facade = new LiveDataFacade(new ConfigurationFacade());
+            var provider = new LiveDataProvider();
+            var add = typeof(LiveDataFacade).GetMethod("AddLiveDataProvider", BindingFlags.NonPublic | BindingFlags.Instance);
+            add.Invoke(facade, new object[] { new DevicesDataInterfaceIdentifier(Array.Empty<IDeviceSubDataInterfaceIdentifier>()), provider });
+            var first = facade.AddNewGroup();
+            var second = facade.AddNewGroup();
+            var firstCalls = 0;
+            var secondCalls = 0;
+            first.Start(items => firstCalls++);
+            second.Start(items => secondCalls++);
+
+            provider.Raise(provider.Groups[0]);
+
+            Assert.Equal(1, firstCalls);
+            Assert.Equal(0, secondCalls);
+        }
+
+        private sealed class LiveDataProvider : ILiveDataProvider
+        {
+            public readonly List<Guid> Groups = new List<Guid>();
+            public event EventHandler<LiveDataReceivedEventArgs> LiveDataReceived;
+            public event EventHandler<EventArgs<ConnectedObjectConnectionState>> ConnectionStatusChanged { add { } remove { } }
+            public ConnectedObjectConnectionState ConnectionState => ConnectedObjectConnectionState.Connected;
+            public Type ProviderType => GetType();
+            public bool IsConnected => true;
+            public IEnumerable<ILantariaDataEntityIdentifier> Identifiers => Array.Empty<ILantariaDataEntityIdentifier>();
+            public int GroupCount => Groups.Count;
+            public Guid AddGroup() { var id = Guid.NewGuid(); Groups.Add(id); return id; }
+            public bool ContainsGroup(Guid groupId) => Groups.Contains(groupId);
+            public void RemoveGroup(Guid groupId) => Groups.Remove(groupId);
+            public void Clear() => Groups.Clear();
+            public bool IsGroupActive(Guid groupId) => true;
+            public void AddLiveIdentifiers(Guid groupId, IEnumerable<ILantariaDataEntityIdentifier> identifiers) { }
+            public void RemoveLiveIdentifiers(Guid groupId, IEnumerable<ILantariaDataEntityIdentifier> identifiers) { }
+            public void ClearLiveIdentifiers(Guid groupId) { }
+            public ILantariaDataEntityIdentifier[] GetLiveIdentifiers(Guid groupId) => Array.Empty<ILantariaDataEntityIdentifier>();
+            public void ChangeUpdateRate(Guid groupId, TimeSpan rate) { }
+            public void ChangeAsynchronousMode(Guid groupId, LiveDataMode asynchronousMode) { }
+            public bool TryStartLiveGroup(Guid localId) => true;
+            public bool TryStopLiveGroup(Guid groupId) => true;
+            public void Raise(Guid groupId) => LiveDataReceived?.Invoke(this, new LiveDataReceivedEventArgs(groupId, Array.Empty<ILantariaDataItem>()));
         }
 
         private sealed class Node : INetworkNode, INetworkNodeIdentifier
