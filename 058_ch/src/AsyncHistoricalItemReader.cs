@@ -118,7 +118,9 @@ internal class AsyncHistoricalItemReader<TItem, TReader> : IDisposable where TIt
 				// check runs only when an item arrives.
 				if (list.Count >= 1000 || stopwatch.Elapsed > m_refreshRate)
 				{
+					m_isNotifying = true;
 					this.OnDataReceived?.Invoke(this, new ch.AlraBex.Lantaria.Client.DataInterfaces.HistoricalItemReceivedEventArgs<TItem>(Id, list, null, (num == 1) ? ch.AlraBex.Lantaria.DataPacketIdentifier.Sequence : ch.AlraBex.Lantaria.DataPacketIdentifier.Intermediate, num));
+					m_isNotifying = false;
 					list.Clear();
 					num++;
 					stopwatch.Restart();
@@ -128,7 +130,9 @@ internal class AsyncHistoricalItemReader<TItem, TReader> : IDisposable where TIt
 			{
 				// A final packet is always sent, even when empty, so receivers get the Canceled
 				// flag. If nothing was sent before, the packet is both Sequence and Canceled.
+				m_isNotifying = true;
 				this.OnDataReceived?.Invoke(this, new ch.AlraBex.Lantaria.Client.DataInterfaces.HistoricalItemReceivedEventArgs<TItem>(Id, list, null, ((num == 1) ? ch.AlraBex.Lantaria.DataPacketIdentifier.Sequence : ch.AlraBex.Lantaria.DataPacketIdentifier.None) | ch.AlraBex.Lantaria.DataPacketIdentifier.Canceled, num));
+				m_isNotifying = false;
 				if (this.OnCanceled != null)
 				{
 					m_isNotifying = true;
@@ -144,7 +148,9 @@ internal class AsyncHistoricalItemReader<TItem, TReader> : IDisposable where TIt
 				// on normal completion; cancelled and failed reads send null.
 				decimations = m_completeRead(m_reader);
 			}
+			m_isNotifying = true;
 			this.OnDataReceived?.Invoke(this, new ch.AlraBex.Lantaria.Client.DataInterfaces.HistoricalItemReceivedEventArgs<TItem>(Id, list, decimations, ((num == 1) ? ch.AlraBex.Lantaria.DataPacketIdentifier.Sequence : ch.AlraBex.Lantaria.DataPacketIdentifier.None) | ch.AlraBex.Lantaria.DataPacketIdentifier.Completed, num));
+			m_isNotifying = false;
 			if (this.OnCompleted != null)
 			{
 				m_isNotifying = true;
@@ -156,7 +162,9 @@ internal class AsyncHistoricalItemReader<TItem, TReader> : IDisposable where TIt
 		{
 			// On an error, the items gathered since the last packet are still delivered, tagged
 			// with Error, before the exception event.
+			m_isNotifying = true;
 			this.OnDataReceived?.Invoke(this, new ch.AlraBex.Lantaria.Client.DataInterfaces.HistoricalItemReceivedEventArgs<TItem>(Id, list, null, ((num == 1) ? ch.AlraBex.Lantaria.DataPacketIdentifier.Sequence : ch.AlraBex.Lantaria.DataPacketIdentifier.None) | ch.AlraBex.Lantaria.DataPacketIdentifier.Error, num));
+			m_isNotifying = false;
 			if (this.OnException != null)
 			{
 				m_isNotifying = true;

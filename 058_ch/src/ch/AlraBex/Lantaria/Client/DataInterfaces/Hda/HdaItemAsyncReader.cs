@@ -109,9 +109,9 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
 
             if (m_task != null)
             {
-                // Cancel can be called from inside an OnCanceled, OnCompleted or OnException
-                // handler, which runs on the task itself, and waiting there would deadlock; in
-                // that case the wait is skipped.
+                // Cancel can be called from inside an OnDataReceived, OnCanceled, OnCompleted or
+                // OnException handler, which runs on the task itself, and waiting there would
+                // deadlock; in that case the wait is skipped.
                 if (!m_isNotifying)
                 {
                     m_task.Wait();
@@ -170,11 +170,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                         var onDataReceived = OnDataReceived;
                         if (onDataReceived != null)
                         {
+                            m_isNotifying = true;
                             onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                         batchedItems,
                                                                                         null,
                                                                                         packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.IntermediatePacket,
                                                                                         packetCounter));
+                            m_isNotifying = false;
                         }
                         // Clearing happens after the handler returns, so receivers must copy the
                         // list if they keep it, because the same instance is reused.
@@ -192,11 +194,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                     var onDataReceived = OnDataReceived;
                     if (onDataReceived != null)
                     {
+                        m_isNotifying = true;
                         onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                     batchedItems,
                                                                                     null,
                                                                                     (packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.None) | DataPacketIdentifier.CancelPacket,
                                                                                     packetCounter));
+                        m_isNotifying = false;
                     }
 
                     if (OnCanceled != null)
@@ -220,11 +224,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                     var onDataReceived = OnDataReceived;
                     if (onDataReceived != null)
                     {
+                        m_isNotifying = true;
                         onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                     batchedItems,
                                                                                     decimationInformation,
                                                                                     (packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.None) | DataPacketIdentifier.LastPacket,
                                                                                     packetCounter));
+                        m_isNotifying = false;
                     }
 
                     if (OnCompleted != null)
@@ -240,11 +246,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
                 var onDataReceived = OnDataReceived;
                 if (onDataReceived != null)
                 {
+                    m_isNotifying = true;
                     onDataReceived(this, new HistoricalItemReceivedEventArgs<A>(Id,
                                                                                 batchedItems,
                                                                                 null,
                                                                                 (packetCounter == 1 ? DataPacketIdentifier.FirstPacket : DataPacketIdentifier.None) | DataPacketIdentifier.ErrorPacket,
                                                                                 packetCounter));
+                    m_isNotifying = false;
                 }
 
                 if (OnException != null)
