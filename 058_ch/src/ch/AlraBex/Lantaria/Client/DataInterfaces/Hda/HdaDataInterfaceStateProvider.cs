@@ -55,16 +55,13 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Hda
         }
 
         /// <summary>
-        /// The reader is disposed as soon as GetItemsAsync returns; it must not keep using it
-        /// afterwards.
+        /// The async reader owns the reader and disposes it when the request completes or is
+        /// cancelled.
         /// </summary>
         public void GetStatesAsync(Guid requestId, StatesFilter filter)
         {
             CheckIsConnected();
-            using (var reader = _statesAccess.GetReader(filter))
-            {
-                GetItemsAsync(requestId, reader);
-            }
+            GetItemsAsync(requestId, _statesAccess.GetReader(filter));
         }
 
         /// <summary>
