@@ -43,21 +43,26 @@ namespace ch.AlraBex.Lantaria.Client.DataInterfaces.Factory
                           m_dataInterfacesFactoryFactories.OfType<IDataInterfaceFileFactoryFactory>().ToList()
                       select fileFactoryFactory.Create();
 
+            DataInterfaceProviderErrorInfos providerInfos = null;
             foreach (var fileFactory in tmp)
             {
-                if (fileFactory.TryCreateDataInterface(dataInterfaceFilePath, out var dataInterface, out var providerInfos))
+                if (fileFactory.TryCreateDataInterface(dataInterfaceFilePath, out var dataInterface, out providerInfos))
                 {
                     return dataInterface;
                 }
-
-                if (providerInfos.RaisedException is ApplicationException || providerInfos.RaisedException is InvalidOperationException)
-                {
-                    throw providerInfos.RaisedException;
-                }
-
-                throw new ApplicationException(providerInfos.RaisedException.Message);
             }
-            return null;
+
+            if (providerInfos == null)
+            {
+                return null;
+            }
+
+            if (providerInfos.RaisedException is ApplicationException || providerInfos.RaisedException is InvalidOperationException)
+            {
+                throw providerInfos.RaisedException;
+            }
+
+            throw new ApplicationException(providerInfos.RaisedException.Message);
         }
     }
 
