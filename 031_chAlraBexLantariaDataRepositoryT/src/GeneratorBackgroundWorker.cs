@@ -155,8 +155,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Tools
                 allDataEntities = allDataEntities.Where(e => e.IsActive && !(e is IDependantDataEntity)).ToList();
 
                 // Static data is written before dynamic data because dynamic entities inherit
-                // their static counterparts' values. A true result means cancellation, which has
-                // already raised its event.
+                // their static counterparts' values. A true result means cancellation, whose event
+                // the finally block raises.
                 if (GenerateData(dataRepository, allDataEntities.OfType<IStaticDataEntity>(), m_startDate, m_staticDataLoggingFrequency)) return;
                 if (GenerateData(dataRepository, allDataEntities.OfType<IDynamicDataEntity>(), m_startDate, m_dynamicDataLoggingFrequency)) return;
                 NotifySubTaskFinished(Resources.SubTask_WritingData);
@@ -249,9 +249,6 @@ namespace ch.AlraBex.Lantaria.DataRepository.Tools
                         {
                             if (m_cancellationTokenSource.IsCancellationRequested)
                             {
-                                // Raises the cancelled completion event here, before the writer is
-                                // disposed.
-                                NotifyRunWorkerCancelled();
                                 return true;
                             }
 
