@@ -144,8 +144,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
             if (num == -1)
             {
                 // The current series is no longer offered by the owner, so the first visible
-                // series with data is taken. If there is none, the first entry is taken, which
-                // throws when the list is empty.
+                // series with data is taken. If there is none, the first entry is taken; an empty
+                // list leaves the cursors where they are.
+                if (list.Count == 0)
+                {
+                    return;
+                }
                 series = (list.FirstOrDefault((ISeries1Index s) => s.HasData && s.Visible) ?? list[0]);
             }
             else

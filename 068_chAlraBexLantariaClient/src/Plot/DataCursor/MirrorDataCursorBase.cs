@@ -84,8 +84,7 @@ public abstract class MirrorDataCursorBase : DataCursor
     /// </summary>
     public override void CheckSeries(bool propagateSync, bool useCursorSmartLoader)
     {
-        // Only one-index series are candidates. If the list is empty and the current series is not
-        // in it, series[0] throws.
+        // Only one-index series are candidates. An empty list leaves the cursor unchanged.
         var series = this.Owner.DataCursorSeries.OfType<ISeries1Index>().ToList();
 
         var currentSeriesIndex = series.IndexOf(this.Series1Index);
@@ -95,6 +94,11 @@ public abstract class MirrorDataCursorBase : DataCursor
         //current series not known anymore, use default series
         if (currentSeriesIndex == -1)
         {
+            if (series.Count == 0)
+            {
+                return;
+            }
+
             newSeries = series.FirstOrDefault(s => s.HasData && s.Visible) ?? series[0];
         }
         else if (this.Series1Index.Visible && this.Series1Index.HasData)

@@ -662,9 +662,9 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
     /// <summary>
     /// Picks the series the cursor should sit on when the current one can no longer show it.
-    /// Expects at least one ISeries2Indexes among the owner's series, because [0] is used as the
-    /// last fallback. If no series can show the cursor and the current one is still listed, the
-    /// cursor stays where it is.
+    /// The first ISeries2Indexes among the owner's series is the last fallback; with none, the
+    /// cursor stays where it is, as it does when no series can show the cursor and the current one
+    /// is still listed.
     /// </summary>
     public override void CheckSeries( bool propagateSync, bool useCursorSmartLoader )
     {
@@ -676,6 +676,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
       // Series not in list (anymore?)
       if( seriesIndex == -1 )
       {
+        if( seriesWithTwoIndexesVisibleOnAGraph.Count == 0 )
+        {
+          return;
+        }
+
         seriesWithBothIndex = seriesWithTwoIndexesVisibleOnAGraph.FirstOrDefault( Owner.CanShowDataCursorForSeries ) ?? seriesWithTwoIndexesVisibleOnAGraph[0];
       }
       // Current series
