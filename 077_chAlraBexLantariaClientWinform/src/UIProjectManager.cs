@@ -538,7 +538,8 @@ public class UIProjectManager
             }
         }
 
-        if (type == null)
+        // Only the programs' own GUI state types and plain values are read back.
+        if (type == null || !(type.IsPrimitive || type.FullName.StartsWith("ch.AlraBex.Lantaria.", StringComparison.Ordinal)))
         {
             _logger.Warning(Resources.ERROR_READ_PROJECT_GUI_OBJECT_TYPE_COULD_NOT_BE_FOUND, typeInfo);
             return;
