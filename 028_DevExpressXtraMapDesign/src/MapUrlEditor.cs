@@ -37,9 +37,9 @@ namespace DevExpress.XtraMap.Design {
         }
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object objValue) {
             using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog()) {
-                // A cancelled dialog yields an empty string rather than the incoming objValue, and
-                // a chosen folder is returned as a plain path string, not a Uri.
-                return (folderBrowserDialog.ShowDialog() == DialogResult.OK) ? folderBrowserDialog.SelectedPath : string.Empty;
+                // A cancelled dialog keeps the incoming objValue, and a chosen folder is returned as
+                // a plain path string, not a Uri.
+                return (folderBrowserDialog.ShowDialog() == DialogResult.OK) ? folderBrowserDialog.SelectedPath : objValue;
             }
         }
     }
