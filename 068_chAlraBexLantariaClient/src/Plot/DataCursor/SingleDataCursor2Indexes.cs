@@ -376,11 +376,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataCursor
 
       if( series.Equals( Series2Indexes ) )
       {
-        // The move on the same series passes updateDataCursorReferenceDimension = propagateSync,
-        // propagateSync = useCursorSmartLoader and useCursorSmartLoader = true.
+        // The move on the same series refreshes the reference dimension and passes propagateSync
+        // and useCursorSmartLoader on.
         if( index != _index || index2 != _index2 )
         {
-          MoveToIndexes( index, index2, propagateSync, useCursorSmartLoader, true );
+          MoveToIndexes( index, index2, true, propagateSync, useCursorSmartLoader );
         }
 
         return;
