@@ -618,7 +618,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				this.Lock.EnterWriteLock();
 
 				try {
-					axisSystemInfo.YzAxisSystem.RemoveAllCurves();
+					axisSystemInfo.XyAxisSystem.RemoveAllCurves();
 				}
 				finally {
 					this.Lock.ExitWriteLock();
@@ -628,7 +628,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot {
 				this.Lock.EnterWriteLock();
 
 				try {
-					axisSystemInfo.XyAxisSystem.RemoveAllCurves();
+					axisSystemInfo.YzAxisSystem.RemoveAllCurves();
 				}
 				finally {
 					this.Lock.ExitWriteLock();
