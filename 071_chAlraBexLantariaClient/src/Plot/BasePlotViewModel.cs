@@ -263,17 +263,13 @@ public abstract class BasePlotViewModel : ISeriesControl, IDisposable
         var commandSets = new Dictionary<Guid, List<ICommand>>();
         processedCommandsCount = 0;
 
-        while (Model.CommandsQueue.TryDequeue(out ICommand command))
+        while (!(processedCommandsCount >= 1000 && // x commands were pulled
+                 commandSets.All(c => c.Value.Last() is EndDataItemNotificationsCommand)) && // all sets are over, it's a good place to stop the pulling
+               Model.CommandsQueue.TryDequeue(out ICommand command))
         {
             // We poll the data from the queue and merge the commands by "command group" (== pair of model strip and data source)
             // In order to not make the GUI stuck at startup, the pulling of the commands from the queue is stopped and the updated is returned once there are x commands in the pulling algorithm
             // We have to consider that in Live Data mode, the commands continue to come in while we pull, so a stop condition to limit the pulling is needed
-
-            if (processedCommandsCount >= 1000 && // x commands were pulled
-                commandSets.All(c => c.Value.Last() is EndDataItemNotificationsCommand)) // all sets are over, it's a good place to stop the pulling
-            {
-                break;
-            }
 
             if (commandSets.TryGetValue(command.CommandGroupId, out List<ICommand> commands))
             {
