@@ -128,12 +128,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.DataExport.CSV
         {
             switch (timestampTimeZone)
             {
-                case TimestampTimeZone.SiteTime:
+                case TimestampTimeZone.LocalComputerTime:
                     // ToLocalTime treats an Unspecified Kind as UTC and leaves a Local value
                     // unchanged.
                     WriteTextToStream(stream, value.ToLocalTime().ToString(LantariaCultureInfo.HundredThousandthsOfSecondPrecisionCulture));
                     break;
-                case TimestampTimeZone.LocalComputerTime:
+                case TimestampTimeZone.SiteTime:
                     // Conversion for this zone is handed to the shared reference manager rather
                     // than done with DateTime methods.
                     var convertedTimestamp = TimestampTimeZoneReferenceManager.Instance.Convert(value, timestampTimeZone);
