@@ -33,7 +33,7 @@ public class CorrelationPlotSettingsPane : DesignableCorrelationPane
     /// Gets the settings item id
     /// </summary>
     [System.ComponentModel.Browsable(false)]
-    public override Guid Id => new(nameof(CorrelationPlotSettingsPane));
+    public override Guid Id => new("0ce74ccc-4e53-40f3-97ef-bf9512a5c3f0");
 
     /// <summary>
     /// Initializes a new instance of this class
