@@ -441,6 +441,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot
 						GetValueType(floatSeriesDimension),
 						columnConfiguration
 						));
+
+					if (columnConfiguration == sampleDimensionColumnConfiguration)
+					{
+						DataSet.Data.Columns[DataSet.Data.Columns.Count - 1].SetOrdinal(SAMPLE_COLUMN_INDEX);
+					}
 				}
 			}
 			

@@ -330,6 +330,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot
                             pointsColumnCandidate = new SeriesReportingColumnConfiguration<float>(series, availableDimension, 0, seriesIndex, valuesByReference);
                             columConfigurations.Add(pointsColumnCandidate);
                             this.DataSet.Data.Columns.Add(new SeriesReportingDataColumn<float>(Resources.ExcelPlotExport_DataTable_SampleColumnHeader, BasePlotExcelReport.GetValueType(seriesDimension), pointsColumnCandidate));
+                            this.DataSet.Data.Columns[this.DataSet.Data.Columns.Count - 1].SetOrdinal(SAMPLE_COLUMN_INDEX);
                         }
                     }
                     else
