@@ -435,17 +435,17 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 			LightningChart.BeginUpdate();
 			try
 			{
-				if (treatMachineReference)
-				{
-					InitializeMachineReferenceDirection(_corbitChart.MachineReferenceDirection);
-					UpdateMachineReferenceDirection();
-				}
-
 				if (treatRotationDirection)
 				{
 					GetRotationDirectionInfo(out var image, out var label);
 					InitializeRotationDirection(label, image);
 					UpdateRotationDirection();
+				}
+
+				if (treatMachineReference)
+				{
+					InitializeMachineReferenceDirection(_corbitChart.MachineReferenceDirection);
+					UpdateMachineReferenceDirection();
 				}
 			}
 			finally
