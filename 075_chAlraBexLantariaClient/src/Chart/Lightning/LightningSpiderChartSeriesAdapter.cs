@@ -285,6 +285,11 @@ namespace ch.AlraBex.Lantaria.Client.Chart.Lightning
 
 		private void RemoveDataPoint()
 		{
+			if (!this.m_isDataPointInserted)
+			{
+				return;
+			}
+
 			this.InvokeInChartControlWithBeginEndUpdate(() =>
 			{
 				// Removes this channel's slot; point indices of channels after it shift down by
