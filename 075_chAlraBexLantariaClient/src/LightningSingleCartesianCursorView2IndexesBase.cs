@@ -151,8 +151,8 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
    }
 
    /// <summary>
-   /// Moves the cursor for a drag along the y axis; only the first index is replaced and Index2 is
-   /// kept as is.
+   /// Moves the cursor for a drag along the y axis; when the y dimension drives the first index,
+   /// Index2 is kept as is.
    /// </summary>
    protected override void UpdateHorizontalDataCursor(double yValue)
    {
@@ -174,6 +174,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
       singleDataCursor.GetIndexesForSeries(series, out var index1, out var indexMode1, out var index2, out var indexMode2);
 
       double newIndex1;
+      double newIndex2 = singleDataCursor.Index2;
 
       switch (indexNumberForSeries2Indexes)
       {
@@ -198,7 +199,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
          case IndexNumberForSeries2Indexes.Index2:
             if (series.GetValue(index1, index2, dataDimension1, out float vf))
             {
-               series.GetIndexes(new CursorDataPointValues(YDimension.SeriesDimension, (float)yValue), new CursorDataPointValues(dataDimension1, vf), out indexMode1, out indexMode2, out newIndex1, out _);
+               series.GetIndexes(new CursorDataPointValues(dataDimension1, vf), new CursorDataPointValues(YDimension.SeriesDimension, (float)yValue), out indexMode1, out indexMode2, out newIndex1, out newIndex2);
             }
             else
             {
@@ -213,7 +214,7 @@ internal abstract class LightningSingleCartesianCursorView2IndexesBase<C> : Ligh
       if (indexMode1 != IndexMode.OutOfRange)
       {
          IsNotifyingModel = true;
-         singleDataCursor.MoveToIndexes(newIndex1, singleDataCursor.Index2);
+         singleDataCursor.MoveToIndexes(newIndex1, newIndex2);
          IsNotifyingModel = false;
       }
       else

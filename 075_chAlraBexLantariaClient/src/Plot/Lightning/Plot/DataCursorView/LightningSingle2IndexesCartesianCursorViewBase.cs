@@ -196,7 +196,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Plot.DataCursorView
         }
 
         /// <summary>
-        /// Moves the cursor along the vertical axis, keeping the second index unchanged.
+        /// Moves the cursor along the vertical axis, keeping the second index unchanged when the
+        /// vertical axis drives the first index.
         /// </summary>
         protected override void UpdateHorizontalDataCursor(double yValue)
         {
@@ -217,7 +218,7 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Plot.DataCursorView
                                            out var secondaryIndexMode);
 
             double bestFixedIndex;
-            double bestDependentIndex;
+            double bestDependentIndex = dataCursor.Index2;
             IndexMode newIndexMode;
             IndexMode newSecondaryIndexMode;
 
@@ -235,11 +236,11 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Plot.DataCursorView
                             new CursorDataPointValues(YDimension.SeriesDimension, (float)yValue),
                             new CursorDataPointValues(ySeriesDimension, value),
                             out newIndexMode, out newSecondaryIndexMode,
-                            out bestFixedIndex, out bestDependentIndex);
+                            out bestFixedIndex, out _);
                     else
                     {
-                        // Only the values used after the switch are set; the other out values stay
-                        // unassigned.
+                        // Only the values used after the switch are set; the other out values keep
+                        // what they had.
                         bestFixedIndex = double.NaN;
                         newIndexMode = IndexMode.Unused;
                     }
@@ -250,8 +251,8 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Plot.DataCursorView
                     // In this branch the current value is always read as float.
                     if (series.GetValue(fixedIndex, secondaryIndex, xSeriesDimension,
                                         out float value2))
-                        series.GetIndexes(new CursorDataPointValues(YDimension.SeriesDimension, (float)yValue),
-                                          new CursorDataPointValues(xSeriesDimension, value2),
+                        series.GetIndexes(new CursorDataPointValues(xSeriesDimension, value2),
+                                          new CursorDataPointValues(YDimension.SeriesDimension, (float)yValue),
                                           out newIndexMode,
                                           out newSecondaryIndexMode, out bestFixedIndex,
                                           out bestDependentIndex);
@@ -268,12 +269,12 @@ namespace ch.AlraBex.Lantaria.Client.Plot.Lightning.Plot.DataCursorView
                         $"Index of series number {indexNumberForYSeriesDimension} is not managed.");
             }
 
-            // Only the first mode is tested; the move passes the current Index2 rather than the
-            // one found.
+            // Only the first mode is tested; when the vertical axis drives the first index the move
+            // passes the current Index2 rather than the one found.
             if (newIndexMode != IndexMode.Unused)
             {
                 IsNotifyingModel = true;
-                dataCursor.MoveToIndexes(bestFixedIndex, dataCursor.Index2, true, true, false);
+                dataCursor.MoveToIndexes(bestFixedIndex, bestDependentIndex, true, true, false);
                 IsNotifyingModel = false;
             }
             else
