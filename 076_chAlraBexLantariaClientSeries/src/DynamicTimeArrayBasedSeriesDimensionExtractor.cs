@@ -183,10 +183,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
 		public void UpdateDataItem(ILantariaDynamicDataItem dataItem, DateTime? requestedTimestamp)
 		{
-			DataItem = dataItem;
-			// RequestedTimestamp is set after extraction, so ExtractAllValues still sees the
-			// previous timestamp.
+			// RequestedTimestamp is set before extraction, so ExtractAllValues sees the new
+			// timestamp.
 			RequestedTimestamp = requestedTimestamp;
+			DataItem = dataItem;
 		}
 
 		#region IDataSeriesDimension methods
