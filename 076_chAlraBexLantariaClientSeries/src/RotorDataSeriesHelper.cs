@@ -177,8 +177,8 @@ public static class RotorDataSeriesHelper
             return [];
         }
 
-        // Poles follow the slow-mode rule, unlike revolutions and angles.
-        bool isPoleAvailable = dataItem.SamplingSettings.Mode == SamplingMode.FixedFrequency || dataItem.IsSpeedAvailable;
+        // Poles follow the fast-mode rule, like revolutions and angles.
+        bool isPoleAvailable = dataItem.SamplingSettings.Mode == SamplingMode.OrderTracked || dataItem.IsSpeedAvailable;
 
         // The NaN fallback has the length of PoleValues, so it stays index-aligned with the pole
         // data.
