@@ -29,6 +29,10 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
         private readonly bool m_includeMax;
 
+        private readonly int m_minIndex;
+
+        private readonly int m_maxIndex;
+
         #endregion
 
         #region Events
@@ -116,13 +120,13 @@ namespace ch.AlraBex.Lantaria.Client.Series
             this.MaxSeriesDimension = null;
             
             this.m_minValue         = minValue;
-            // No maximum value exists in this mode; the fixed maxIndex passed in is stored through
-            // MaxIndex by ComputeIndexes and reused by Refresh.
+            // No maximum value exists in this mode; the fixed maxIndex passed in is kept and
+            // reused by Refresh.
             this.m_maxValue         = default (TMax);
+            this.m_maxIndex         = maxIndex;
 
-            // The caller's maxIndex is kept as MaxIndex; when includeMax is false it is lowered by
-            // one here, and Refresh passes the stored MaxIndex back, so each refresh lowers it
-            // again.
+            // When includeMax is false MaxIndex is lowered by one here; Refresh starts again from
+            // the kept maxIndex, so it is lowered only once.
             this.ComputeIndexes(minValue, maxIndex, this.m_includeMin, this.m_includeMax);
 
             this.m_series.SeriesModified += this.OnSeriesModified;
@@ -152,13 +156,14 @@ namespace ch.AlraBex.Lantaria.Client.Series
             this.MaxSeriesDimension = maxSeriesDimension;
             this.MinSeriesDimension = null;
             
-            // No minimum value exists in this mode; the fixed minIndex is stored through MinIndex
-            // and reused by Refresh.
+            // No minimum value exists in this mode; the fixed minIndex is kept and reused by
+            // Refresh.
             this.m_minValue         = default (TMin);
             this.m_maxValue         = maxValue;
+            this.m_minIndex         = minIndex;
 
-            // When includeMin is false MinIndex is raised by one here, and since Refresh passes
-            // the stored MinIndex back, every refresh raises it once more.
+            // When includeMin is false MinIndex is raised by one here; Refresh starts again from
+            // the kept minIndex, so it is raised only once.
             this.ComputeIndexes(minIndex, maxValue, this.m_includeMin, this.m_includeMax);
 
             this.m_series.SeriesModified += this.OnSeriesModified;
@@ -235,11 +240,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// <param name="includeMax">if set to <c>true</c> includes the maximum value.</param>
         public bool Compare(ISeriesDimension minSeriesDimension, TMin minValue, int maxIndex, bool includeMin = true, bool includeMax = true)
         {
-            // MaxIndex is compared as stored, so after the includeMax adjustment or a fallback it
-            // may no longer equal the index given at construction.
+            // The index given at construction is compared, not MaxIndex, which the includeMax
+            // adjustment or a fallback may have moved.
             return  Object.Equals(this.MinSeriesDimension,   minSeriesDimension) &&
                     Object.Equals(this.m_minValue            , minValue) &&
-                    Object.Equals(this.MaxIndex              , maxIndex) &&
+                    Object.Equals(this.m_maxIndex            , maxIndex) &&
                     Object.Equals(this.m_limitationType      , DataLimitationType.Min) &&
                     Object.Equals(this.m_includeMin          , includeMin) &&
                     Object.Equals(this.m_includeMax          , includeMax);
@@ -255,11 +260,11 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// <param name="includeMax">if set to <c>true</c> includes the maximum value.</param>
         public bool Compare(int minIndex, ISeriesDimension maxSeriesDimension, TMax maxValue, bool includeMin = true, bool includeMax = true)
         {
-            // MinIndex is compared as stored, so after the includeMin adjustment or a fallback it
-            // may no longer equal the index given at construction.
+            // The index given at construction is compared, not MinIndex, which the includeMin
+            // adjustment or a fallback may have moved.
             return  Object.Equals(this.MaxSeriesDimension,   maxSeriesDimension) &&
                     Object.Equals(this.m_maxValue            , maxValue) &&
-                    Object.Equals(this.MinIndex              , minIndex) &&
+                    Object.Equals(this.m_minIndex            , minIndex) &&
                     Object.Equals(this.m_limitationType      , DataLimitationType.Max) &&
                     Object.Equals(this.m_includeMin          , includeMin) &&
                     Object.Equals(this.m_includeMax          , includeMax);
@@ -276,12 +281,12 @@ namespace ch.AlraBex.Lantaria.Client.Series
             
             switch (this.m_limitationType) {
                 case DataLimitationType.Min:
-                    // The current MaxIndex stands in for the fixed maximum index of this mode.
-                    this.ComputeIndexes(this.m_minValue, this.MaxIndex, this.m_includeMin, this.m_includeMax);
+                    // The fixed maximum index given at construction is used again.
+                    this.ComputeIndexes(this.m_minValue, this.m_maxIndex, this.m_includeMin, this.m_includeMax);
                     break;
                 case DataLimitationType.Max:
-                    // The current MinIndex stands in for the fixed minimum index of this mode.
-                    this.ComputeIndexes(this.MinIndex, this.m_maxValue, this.m_includeMin, this.m_includeMax);
+                    // The fixed minimum index given at construction is used again.
+                    this.ComputeIndexes(this.m_minIndex, this.m_maxValue, this.m_includeMin, this.m_includeMax);
                     break;
                 case DataLimitationType.MinMax:
                     this.ComputeIndexes(this.m_minValue, this.m_maxValue, this.m_includeMin, this.m_includeMax);
