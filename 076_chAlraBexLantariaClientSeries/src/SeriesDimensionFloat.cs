@@ -332,10 +332,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
       AngleConvention angleConvention)
     {
       float value = referenceValue;
-      // The scalar path converts the angle first, then the rectifier, then the unit. The angle
-      // convention is given the target unit.
-      if (angleConvention != null && !Equals(angleConvention, AngleConvention.ReferenceConvention))
-        value = angleConvention.ConvertFromReference(unit, value);
+      // The scalar path converts the rectifier first, then the unit, then the angle, as the
+      // array path does. The angle convention is applied in the target unit.
       // Conversion is skipped when either rectifier is null or both are equal.
       if (rectifier != null && sourceRectifier != null && !Equals(rectifier, sourceRectifier))
       {
@@ -347,6 +345,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
         // to have a physical quantity.
         value = unit.ConvertFromReference(value, PhysicalQuantity.IsAbsolute);
       }
+      if (angleConvention != null && !Equals(angleConvention, AngleConvention.ReferenceConvention))
+        value = angleConvention.ConvertFromReference(unit, value);
       return value;
     }
 
