@@ -22,17 +22,13 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
         }
 
         /// <summary>
-        /// Conversion order is angle convention, then rectifier, then unit. Each step is skipped
+        /// Conversion order is rectifier, then unit, then angle convention. Each step is skipped
         /// when its setting is null or already equals the reference, and the rectifier step is also
         /// skipped when sourceRectifier is null.
         /// </summary>
         public float ConvertReferenceValue(float referenceValue, Rectifier sourceRectifier)
         {
             float retValue = referenceValue;
-            if (AngleConvention != null && !AngleConvention.Equals(AngleConvention.ReferenceConvention))
-            {
-                retValue = AngleConvention.ConvertFromReference(Unit, retValue);
-            }
             if (Rectifier != null && sourceRectifier != null && !Rectifier.Equals(sourceRectifier))
             {
                 retValue = sourceRectifier.ConvertTo(Rectifier, retValue);
@@ -42,6 +38,10 @@ namespace ch.AlraBex.Lantaria.Client.DataHandling.Export
                 // IsAbsolute is passed to the unit conversion, and PhysicalQuantity must not be
                 // null whenever a non-reference unit is set.
                 retValue = Unit.ConvertFromReference(retValue, PhysicalQuantity.IsAbsolute);
+            }
+            if (AngleConvention != null && !AngleConvention.Equals(AngleConvention.ReferenceConvention))
+            {
+                retValue = AngleConvention.ConvertFromReference(Unit, retValue);
             }
             return retValue;
         }
