@@ -2100,8 +2100,12 @@ namespace ch.AlraBex.Lantaria.Client.Series
             {
                 foreach (var item in validItems.OfType<TI>())
                 {
-                    // Precondition: an updated item's timestamp must already be present. The
-                    // SortedList indexer throws KeyNotFoundException otherwise.
+                    // An item whose timestamp is not among the filtered points is skipped, so
+                    // the parallel lists stay aligned.
+                    if (!m_dataItems.ContainsKey(item.TimeStamp))
+                    {
+                        continue;
+                    }
                     var oldQuality = m_dataItems[item.TimeStamp].Quality;
                     // Counters move only when the quality changed, so the total across all
                     // qualities stays equal to the point count.
