@@ -38,7 +38,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// The spectra visible after the quality filter, keyed and sorted by timestamp. Position in
         /// this list is index2.
         /// </summary>
-        private SortedList<DateTime, WaterfallCascadeSeriesItem> _spectra;
+        private SortedList<DateTime, WaterfallCascadeSeriesItem> _spectra = new SortedList<DateTime, WaterfallCascadeSeriesItem>();
         /// <summary>
         /// Every spectrum received, before filtering. Used to rebuild _spectra when the filter
         /// changes.
@@ -55,7 +55,7 @@ namespace ch.AlraBex.Lantaria.Client.Series
         /// </summary>
         private SpectrumNormalizationInfo _normalizationInfo;
 
-        private SeriesDimensionType _frequencyDimensionType;
+        private SeriesDimensionType _frequencyDimensionType = SeriesDimensionType.Frequency;
         private IReadOnlyFloatRange _frequencyRange;
 
         public event EventHandler<WaterfallCascadeSeries, MultipleOrderedItemsEventsArgs<int>> SpectraChanged;
@@ -3019,6 +3019,12 @@ namespace ch.AlraBex.Lantaria.Client.Series
                 // unique within the collection.
                 _unfilteredSpectra ??= new SortedList<DateTime, ILantariaSpectrumDataItem>(_dataItemCollection
                     .OfType<ILantariaSpectrumDataItem>().ToArray().ToDictionary(i => i.TimeStamp));
+
+                // The first build derives the grid from the spectra that pass the filter; later
+                // builds keep the grid last applied.
+                _normalizationInfo ??= GetSpectrumNormalizationInfo(
+                    _unfilteredSpectra.Values.Where(i => _dataItemQualityFilter.IsValid(i)).ToList(),
+                    frequencyDimension, _normalizedFrequencyResolution);
 
                 // _spectra is rebuilt from _unfilteredSpectra through the current quality filter.
                 // _unfilteredSpectra is filled only once (??=) and is then kept current by the
