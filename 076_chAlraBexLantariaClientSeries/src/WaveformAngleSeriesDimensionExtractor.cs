@@ -76,9 +76,8 @@ namespace ch.AlraBex.Lantaria.Client.Series
 
             var result = SeriesHelper.GetCircularIndexFromArray((float)(object)value, subValues, AreValuesIncreasing, 0, fullScaleCircleValue, out index);
             // Offsets from the slice are shifted back to whole-array positions, for example slice
-            // index 2.5 with beginIndex 10 gives 12.5; an Exact result is returned without the
-            // shift.
-            if (result != IndexMode.OnDataPoint) index += beginIndex;
+            // index 2.5 with beginIndex 10 gives 12.5; an out-of-range result keeps NaN.
+            if (result != IndexMode.OutOfRange) index += beginIndex;
             return result;
         }
 
