@@ -66,11 +66,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server
 				switch (match.Groups["Type"].Value)
 				{
 					case "Discovered":
-						// Discovered is given only the text after "://", while Specified below
-						// receives the whole string, prefix included.
+						// Discovered is given only the text after "://", and Specified below
+						// the same text under its own short prefix.
 						return DiscoveredServerIdentifier.FromStringValue(match.Groups["Value"].Value);
 					case "Specified":
-						return SpecifiedServerIdentifier.FromString(value);
+						return SpecifiedServerIdentifier.FromString(SpecifiedServerIdentifier.PREFIX + "://" + match.Groups["Value"].Value);
 				}
 			}
 
