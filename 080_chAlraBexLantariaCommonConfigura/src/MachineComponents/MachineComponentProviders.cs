@@ -100,7 +100,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.MachineComponents
 
         public static MachineComponentConnectionDescriptor GenericCircleBackward { get; } = new MachineComponentConnectionDescriptor(Guid.Parse("521bac14-67c4-40e0-9a9c-c2ea35dfc5ed"), 1);
 
-        public static MachineComponentConnectionDescriptor GenericCircleForward { get; } = new MachineComponentConnectionDescriptor(Guid.Parse("e12ac360-added-41c1-8eeb-fe626fc7bb0f"), 1);
+        public static MachineComponentConnectionDescriptor GenericCircleForward { get; } = new MachineComponentConnectionDescriptor(Guid.Parse("e12ac360-adde-41c1-8eeb-fe626fc7bb0f"), 1);
 
         public static MachineComponentConnectionDescriptor GenericSquareBackward { get; } = new MachineComponentConnectionDescriptor(Guid.Parse("4ba81b50-1c96-4eb0-878f-260942c4f309"), 1);
 
@@ -423,7 +423,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.MachineComponents
         private static void InitializeCategories()
         {
             MachinesCategory = new MachineComponentCategoryDescriptor(Guid.Parse("e49dcab3-f0b9-4dcc-9439-8bddf9f00ca4"), MachineComponents.Machines, true);
-            GenericCategory = new MachineComponentCategoryDescriptor(Guid.Parse("7de66b6e-a3ffb-4167-96ef-63a8fecb9dfa"), MachineComponents.Generic, true);
+            GenericCategory = new MachineComponentCategoryDescriptor(Guid.Parse("7de66b6e-a3ff-4167-96ef-63a8fecb9dfa"), MachineComponents.Generic, true);
             SteamTurbineCategory = new MachineComponentCategoryDescriptor(Guid.Parse("a146f09c-7384-48bc-aaf6-3a7143b5ff96"), MachineComponents.SteamTurbine, true);
             HydroTurbineCategory = new MachineComponentCategoryDescriptor(Guid.Parse("7e322298-9a7f-4074-ba61-7350e1465e3d"), MachineComponents.HydroTurbine, true);
             PumpCategory = new MachineComponentCategoryDescriptor(Guid.Parse("b1e13ca5-6a14-47fd-9ddf-2e758a5db670"), MachineComponents.Pump, true);
