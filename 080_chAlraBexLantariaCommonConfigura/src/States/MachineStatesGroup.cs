@@ -42,7 +42,7 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.States
         public MachineTrain MachineTrain
         {
             // Read-only; the value follows Parent, as the DependsOnProperty attribute declares.
-            get => GetValue<MachineTrain>();
+            get => Parent as MachineTrain;
         }
 
         public MachineUnit MachineUnit
