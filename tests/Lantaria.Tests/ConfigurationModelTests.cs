@@ -25,6 +25,7 @@ namespace Lantaria.Tests
             var identifier = new SpecifiedServerIdentifier("srv1", 55001);
 
             Assert.Equal(identifier, ServerIdentifier.FromString(identifier.ToString()));
+            Assert.Equal(identifier, ServerIdentifier.FromString("Specified://srv1:55001"));
         }
 
         [Fact]

@@ -1,16 +1,34 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Xml;
 using ch.AlraBex.Lantaria.Client.Plot;
+using ch.AlraBex.Lantaria.Client.Plot.DataExport.CSV;
 using ch.AlraBex.Lantaria.Client.Plot.Settings;
 using ch.AlraBex.Lantaria.FileVersionManagement;
+using ch.AlraBex.Lantaria.TimeDisplay;
 using Xunit;
 
 namespace Lantaria.Tests
 {
     public class PlotTests
     {
+        private abstract class CsvTimestampWriter : BaseExportCsvBackgroundWorker
+        {
+            protected CsvTimestampWriter()
+                : base(null, null, null, null, null, null)
+            {
+            }
+
+            public static string Write(DateTime value, TimestampTimeZone timestampTimeZone)
+            {
+                var stream = new MemoryStream();
+                WriteDateTimeValue(stream, value, timestampTimeZone);
+                return Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
         private static XmlDocument Convert(IFileVersionConverter converter, string xml)
         {
             var output = converter.Convert(null, new MemoryStream(Encoding.UTF8.GetBytes(xml)));
@@ -68,6 +86,29 @@ namespace Lantaria.Tests
         {
             var text = SeriesTextHelper.GetTimeSpanText(new System.TimeSpan(1, 1, 2, 3), ch.AlraBex.Lantaria.Client.Series.IndexMode.OnDataPoint);
             Assert.Equal("25:02:03.0", text);
+        }
+
+        [Fact]
+        public void CsvTimestampsInSiteTimeAreWrittenInTheSiteZone()
+        {
+            var manager = TimestampTimeZoneReferenceManager.Instance;
+            var previousSiteZone = manager.CurrentSiteTimeZoneInfo;
+            manager.CurrentSiteTimeZoneInfo = TimeZoneInfo.CreateCustomTimeZone("Site", TimeSpan.FromMinutes(337), "Site", "Site");
+            try
+            {
+                var utc = new DateTime(2024, 1, 1, 12, 0, 0, DateTimeKind.Utc);
+                Assert.Equal(new DateTime(2024, 1, 1, 17, 37, 0).ToString(ch.AlraBex.Lantaria.LantariaCultureInfo.HundredThousandthsOfSecondPrecisionCulture),
+                    CsvTimestampWriter.Write(utc, TimestampTimeZone.SiteTime));
+                Assert.Equal(utc.ToLocalTime().ToString(ch.AlraBex.Lantaria.LantariaCultureInfo.HundredThousandthsOfSecondPrecisionCulture),
+                    CsvTimestampWriter.Write(utc, TimestampTimeZone.LocalComputerTime));
+            }
+            finally
+            {
+                if (previousSiteZone != null)
+                {
+                    manager.CurrentSiteTimeZoneInfo = previousSiteZone;
+                }
+            }
         }
     }
 }

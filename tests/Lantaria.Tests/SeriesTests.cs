@@ -1,11 +1,62 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using ch.AlraBex.Lantaria.Client.Series;
+using ch.AlraBex.Lantaria.Common.Configuration;
+using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
+using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.SamplingSettings;
 using Xunit;
 
 namespace Lantaria.Tests
 {
     public class SeriesTests
     {
+        private class Fake<T> : RealProxy
+        {
+            private readonly Func<string, object[], object> _answer;
+
+            private Fake(Func<string, object[], object> answer)
+                : base(typeof(T))
+            {
+                _answer = answer;
+            }
+
+            public static T Create(Func<string, object[], object> answer)
+            {
+                return (T)new Fake<T>(answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)message;
+                object[] arguments = call.Args;
+                object result = _answer(call.MethodName, arguments);
+                return new ReturnMessage(result, arguments, arguments.Length, call.LogicalCallContext, call);
+            }
+        }
+
+        private class TimestampRecordingExtractor : DynamicTimeArrayBasedSeriesDimensionExtractor
+        {
+            public TimestampRecordingExtractor()
+                : base(null, null)
+            {
+            }
+
+            public DateTime? ExtractedTimestamp { get; private set; }
+
+            protected override void ExtractAllValues()
+            {
+                ExtractedTimestamp = RequestedTimestamp;
+            }
+
+            protected override SeriesDimensionDateTime CreateSeriesDimension(ISeries1Index series, IDynamicDataEntity dataEntity)
+            {
+                return null;
+            }
+        }
+
         [Fact]
         public void CursorValueFindsItsPlaceOnTheCurveAndBackWithoutBridgingGaps()
         {
@@ -25,6 +76,55 @@ namespace Lantaria.Tests
 
             Assert.Equal(IndexMode.OnDataPoint, SeriesHelper.GetIndexFromArray(35f, amplitudes, out index, true));
             Assert.Equal(4, index);
+        }
+
+        [Fact]
+        public void AnUpdatedWaveformIsExtractedAtItsNewRequestedTimestamp()
+        {
+            var extractor = new TimestampRecordingExtractor();
+            var requested = new DateTime(2024, 1, 1, 12, 0, 0);
+
+            extractor.UpdateDataItem(null, requested);
+
+            Assert.Equal(requested, extractor.ExtractedTimestamp);
+        }
+
+        [Fact]
+        public void RotorPoleNumbersAreKeptInOrderTrackedSampling()
+        {
+            ISamplingSettings sampling = Fake<ISamplingSettings>.Create((member, arguments) => SamplingMode.OrderTracked);
+            ILantariaRotorDataItem item = Fake<ILantariaRotorDataItem>.Create((member, arguments) =>
+                member == "get_SamplingSettings" ? sampling : member == "get_PoleValues" ? new[] { 1, 2, 3 } : (object)false);
+
+            Assert.Equal(new[] { 1f, 2f, 3f }, RotorDataSeriesHelper.GetPoleValues(item));
+        }
+
+        [Fact]
+        public void AnExcludedFixedMaximumIndexStaysPutWhenTheSeriesIsRefreshed()
+        {
+            ISeries1Index series = Fake<ISeries1Index>.Create((member, arguments) =>
+            {
+                switch (member)
+                {
+                    case "get_HasData":
+                        return true;
+                    case "get_PointCount":
+                        return 10;
+                    case "GetIndex":
+                        arguments[1] = double.NaN;
+                        return IndexMode.OutOfRange;
+                    default:
+                        return null;
+                }
+            });
+            ISeriesDimension dimension = Fake<ISeriesDimension>.Create((member, arguments) => series);
+            var limitation = new Series1IndexDataLimitation<float, float>(dimension, 1f, 8, true, false);
+
+            limitation.Refresh();
+            limitation.Refresh();
+
+            Assert.Equal(0, limitation.MinIndex);
+            Assert.Equal(7, limitation.MaxIndex);
         }
     }
 }
