@@ -44,10 +44,11 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
       if (unit == null)
         return false;
 
-      // Only fixed frequency units in the frequency group pass; OrderTrackFrequencyUnitsAllowed is
-      // not read here.
-      if (m_definition.FixFrequencyUnitsAllowed
+      // Fixed frequency units pass where the definition allows them, order-track units likewise.
+      if ((m_definition.FixFrequencyUnitsAllowed
           && unit.UnitsGroup.Equals(SystemUnitsProvider.UnitsGroups.Frequency))
+          || (m_definition.OrderTrackFrequencyUnitsAllowed
+          && unit.UnitsGroup.Equals(SystemUnitsProvider.UnitsGroups.TrackedFrequency)))
         return true;
       else
         return false;
