@@ -59,8 +59,10 @@ namespace ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes
             object value = property.GetValue(configurationNode, null);
             foreach (var node in nodes.Where(n => this.m_activationStates.Contains(n.ActivationState)))
             {
-                // Compared with Equals whatever the case setting; null values are compared safely.
-                if (object.Equals(property.GetValue(node, null), value))
+                // Strings ignore case unless the definition is case-sensitive; null values are compared safely.
+                if (value is string && !this.m_uniqueDef.CaseSensitive
+                    ? string.Equals((string)property.GetValue(node, null), (string)value, System.StringComparison.CurrentCultureIgnoreCase)
+                    : object.Equals(property.GetValue(node, null), value))
                 {
                     return false;
                 }
