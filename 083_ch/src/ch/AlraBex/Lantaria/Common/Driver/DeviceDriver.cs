@@ -166,7 +166,7 @@ public abstract class DeviceDriver : IDeviceDriver, IDataConsumerController
             Device.EventEntities.FirstOrDefault(ee => Equals(ee.Definition, EventDefinitionsProvider.DeviceDriverPreloggingQueueCapacityReached)) as
                 ILantariaSystemGeneratedEventEntity;
         _capacityFreeEntity =
-            Device.EventEntities.FirstOrDefault(ee => Equals(ee.Definition, EventDefinitionsProvider.DeviceDriverPreloggingQueueCapacityReached)) as
+            Device.EventEntities.FirstOrDefault(ee => Equals(ee.Definition, EventDefinitionsProvider.DeviceDriverPreloggingQueueFreeThresholdReached)) as
                 ILantariaSystemGeneratedEventEntity;
         var providedEntities = new List<ILantariaEntity>();
         var dataEntities = GetProvidedDataEntities();
