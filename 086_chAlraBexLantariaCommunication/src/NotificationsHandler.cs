@@ -64,10 +64,21 @@ public partial class NotificationsHandler<T> : IDisposable
         var Context = new NormalChannelCallContext(callContext, _capacity);
         lock (_contextByIdentifier)
         {
-            // The callback ties removal to the end of the call. If the token is already cancelled,
-            // Unsubscribe runs inline on this thread. The lock is reentrant, so this does not
-            // deadlock; it finds nothing to remove yet.
-            callContext.ServerCallContext.CancellationToken.Register(() => Unsubscribe(identifier));
+            // The callback ties removal to the end of the call. It removes only this call's own
+            // context, so a rejected duplicate or an ended call leaves another call's subscription
+            // under the same identifier in place. If the token is already cancelled, the callback
+            // runs inline on this thread. The lock is reentrant, so this does not deadlock; it
+            // finds nothing to remove yet.
+            callContext.ServerCallContext.CancellationToken.Register(() =>
+            {
+                lock (_contextByIdentifier)
+                {
+                    if (_contextByIdentifier.TryGetValue(identifier, out var Registered) && Registered == Context)
+                    {
+                        Unsubscribe(identifier);
+                    }
+                }
+            });
 
             if (_contextByIdentifier.ContainsKey(identifier))
             {
