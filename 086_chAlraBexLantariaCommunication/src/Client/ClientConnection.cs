@@ -26,12 +26,11 @@ namespace ch.AlraBex.Lantaria.Communication.Client
         private string _hostCertificateCn;
         private ServiceConnection _serviceConnection;
         private IMainService _mainService;
-        private CancellationTokenSource _connectionMonitoringCancellationTokenSource;
         /// <summary>
-        /// The monitoring loops run only while the token source exists and is not cancelled.
+        /// The monitoring loops run only until the token they were started with is cancelled.
         /// ClearServices cancels it and sets it to null.
         /// </summary>
-        private bool IsTokenCancelledOrNull => _connectionMonitoringCancellationTokenSource?.Token.IsCancellationRequested ?? true;
+        private CancellationTokenSource _connectionMonitoringCancellationTokenSource;
 
         public event EventHandler<EventArgs<ConnectionStatus, ConnectionStatus> > ConnectionStatusChanged;
 
@@ -89,7 +88,8 @@ namespace ch.AlraBex.Lantaria.Communication.Client
             // Reuses the token source GetService already created, so the proxies and the heartbeat
             // share one cancellation.
             _connectionMonitoringCancellationTokenSource ??= new CancellationTokenSource();
-            MonitoredTask.ExecuteTask(RunConnectionMonitoring, _connectionMonitoringCancellationTokenSource.Token, "ConnectionService heartbeat assurance");
+            var cancellationToken = _connectionMonitoringCancellationTokenSource.Token;
+            MonitoredTask.ExecuteTask(() => RunConnectionMonitoring(cancellationToken), cancellationToken, "ConnectionService heartbeat assurance");
             _initialized = true;
         }
 
@@ -161,9 +161,10 @@ namespace ch.AlraBex.Lantaria.Communication.Client
         {
             lock (_generatedProxies)
             {
-                // Cancelling stops the heartbeat and recovery loops, which clear the main service
-                // on exit. A later GetService creates a new token source.
+                // Cancelling stops the heartbeat and recovery loops, and the pulse wakes a waiting
+                // one at once. A later GetService creates a new token source.
                 _connectionMonitoringCancellationTokenSource?.Cancel();
+                OnServiceProxyStatusChanged(this, EventArgs.Empty);
 
                 foreach (var generatedProxy in _generatedProxies)
                 {
@@ -173,6 +174,9 @@ namespace ch.AlraBex.Lantaria.Communication.Client
 
                 _generatedProxies.Clear();
                 _connectionMonitoringCancellationTokenSource = null;
+                // The main service proxy is disposed above, so a main service can be registered
+                // again after ClearServices.
+                _mainService = null;
             }
         }
 
@@ -211,9 +215,9 @@ namespace ch.AlraBex.Lantaria.Communication.Client
         /// cancellation. It then tells the proxies of the recovery and sets Connected unless
         /// cancelled.
         /// </summary>
-        private void RunConnectionMonitoring()
+        private void RunConnectionMonitoring(CancellationToken cancellationToken)
         {
-            while (!IsTokenCancelledOrNull)
+            while (!cancellationToken.IsCancellationRequested)
             {
                 try
                 {
@@ -224,7 +228,7 @@ namespace ch.AlraBex.Lantaria.Communication.Client
 
                     // Cancellation can arrive during the wait. Continue goes back to the loop
                     // condition, which then exits.
-                    if (IsTokenCancelledOrNull)
+                    if (cancellationToken.IsCancellationRequested)
                     {
                         continue;
                     }
@@ -239,12 +243,12 @@ namespace ch.AlraBex.Lantaria.Communication.Client
                         _logger.Information("Server connection lost.Trying to recover...");
                         ConnectionStatus = ConnectionStatus.Recovering;
                         InformServiceConnectionHasBeenLost();
-                        RunConnectionRecovering();
+                        RunConnectionRecovering(cancellationToken);
                         _logger.Information("Server connection recovered.");
                         InformServicesConnectionHasBeenRecovered();
                         // Recovery also ends on cancellation, so Connected is set only while the
                         // token is still live.
-                        if (!IsTokenCancelledOrNull)
+                        if (!cancellationToken.IsCancellationRequested)
                         {
                             ConnectionStatus = ConnectionStatus.Connected;
                             _logger.Information("Server connection restored !");
@@ -256,18 +260,15 @@ namespace ch.AlraBex.Lantaria.Communication.Client
                     }
                 }
             }
-
-            // Cleared on exit so a main service can be registered again after ClearServices.
-            _mainService = null;
         }
 
         /// <summary>
         /// Blocks the monitoring thread until Hello succeeds or the token is cancelled. It retries
         /// every MS_BETWEEN_HELLO ms, or sooner on a pulse.
         /// </summary>
-        private void RunConnectionRecovering()
+        private void RunConnectionRecovering(CancellationToken cancellationToken)
         {
-            while (!IsTokenCancelledOrNull)
+            while (!cancellationToken.IsCancellationRequested)
             {
                 try
                 {
