@@ -6,8 +6,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
 namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data {
     /// <summary>
     /// Provider side of a data entity: its rate is the greatest common divisor of the used
-    /// consumers' rates, kept no lower than the provider minimum, so that every consumer's grid
-    /// falls on its grid.
+    /// consumers' rates, so that every consumer's grid falls on its grid; below the provider
+    /// minimum it is raised to its smallest multiple at or above that minimum.
     /// </summary>
     public class DataProviderDataEntityController : DataProviderEntityController<IDataConsumerDataEntityController>, IDataProviderDataEntityController {
         private TimeSpan m_requiredUpdateRate;
@@ -118,9 +118,13 @@ namespace ch.AlraBex.Lantaria.Configuration.Utils.DataHandling.Data {
 
             var requiredRate = TimeSpan.FromTicks(greatestCommonDivider);
             // The result is raised to the provider minimum. With the minimum above zero, even a
-            // zero from the consumers becomes that minimum.
+            // zero from the consumers becomes that minimum; any other result becomes its smallest
+            // multiple at or above the minimum, so it stays on the consumers' grid. Example: a
+            // consumer rate of 1 s with a 1.5 s minimum gives 2 s.
             if (requiredRate < DataProvider.MinimumUpdateRate) {
-                requiredRate = DataProvider.MinimumUpdateRate;
+                requiredRate = greatestCommonDivider == 0
+                    ? DataProvider.MinimumUpdateRate
+                    : TimeSpan.FromTicks((DataProvider.MinimumUpdateRate.Ticks + greatestCommonDivider - 1) / greatestCommonDivider * greatestCommonDivider);
             }
             return requiredRate;
         }
