@@ -82,23 +82,33 @@ public ISensorChain SensorChain
 		UpdateSketches();
 
 		// Only composed chains have per-part configurations to watch; other chains redraw only
-		// when this property is set again.
+		// when this property is set again. A null configuration has nothing to watch, and the
+		// weak event manager would take a null source for a static event.
 		if (value is ComposedSensorChain composedChain)
 		{
-			WeakEventManager<ComponentConfiguration.TransducerConfiguration, EventArgs>.AddHandler(
-				source: composedChain.TransducerConfiguration,
-				eventName: nameof(ComposedSensorChain.TransducerConfiguration.AllSensorComponentsChanged),
-				handler: OnSensorComponentChanged);
+			if (composedChain.TransducerConfiguration != null)
+			{
+				WeakEventManager<ComponentConfiguration.TransducerConfiguration, EventArgs>.AddHandler(
+					source: composedChain.TransducerConfiguration,
+					eventName: nameof(ComposedSensorChain.TransducerConfiguration.AllSensorComponentsChanged),
+					handler: OnSensorComponentChanged);
+			}
 
-			WeakEventManager<ComponentConfiguration.ConditionerConfiguration, EventArgs>.AddHandler(
-				source: composedChain.ConditionerConfiguration,
-				eventName: nameof(ComposedSensorChain.ConditionerConfiguration.AllSensorComponentsChanged),
-				handler: OnSensorComponentChanged);
+			if (composedChain.ConditionerConfiguration != null)
+			{
+				WeakEventManager<ComponentConfiguration.ConditionerConfiguration, EventArgs>.AddHandler(
+					source: composedChain.ConditionerConfiguration,
+					eventName: nameof(ComposedSensorChain.ConditionerConfiguration.AllSensorComponentsChanged),
+					handler: OnSensorComponentChanged);
+			}
 
-			WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.AddHandler(
-				source: composedChain.GalvanicSeparatorConfiguration,
-				eventName: nameof(ComposedSensorChain.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
-				handler: OnSensorComponentChanged);
+			if (composedChain.GalvanicSeparatorConfiguration != null)
+			{
+				WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.AddHandler(
+					source: composedChain.GalvanicSeparatorConfiguration,
+					eventName: nameof(ComposedSensorChain.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
+					handler: OnSensorComponentChanged);
+			}
 		}
 	}
 }

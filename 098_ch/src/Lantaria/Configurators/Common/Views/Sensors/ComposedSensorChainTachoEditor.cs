@@ -70,10 +70,15 @@ public class TachoComposedSensorChainParametersViewModel : TachoSensorChainParam
 
     private void RegisterSensorChainEvents()
     {
-        WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.AddHandler(
-            SensorChain.GalvanicSeparatorConfiguration,
-            nameof(ComponentConfiguration.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
-            OnGalvanicSeparatorConfigurationGalvanicSeparatorChanged);
+        // A null separator configuration has nothing to watch, and the weak event manager would
+        // take a null source for a static event.
+        if (SensorChain.GalvanicSeparatorConfiguration != null)
+        {
+            WeakEventManager<ComponentConfiguration.GalvanicSeparatorConfiguration, EventArgs>.AddHandler(
+                SensorChain.GalvanicSeparatorConfiguration,
+                nameof(ComponentConfiguration.GalvanicSeparatorConfiguration.AllSensorComponentsChanged),
+                OnGalvanicSeparatorConfigurationGalvanicSeparatorChanged);
+        }
     }
 
     private void OnGalvanicSeparatorConfigurationGalvanicSeparatorChanged(object sender, EventArgs e)
