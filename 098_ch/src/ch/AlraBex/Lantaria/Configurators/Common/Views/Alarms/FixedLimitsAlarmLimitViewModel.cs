@@ -39,10 +39,10 @@ namespace ch.AlraBex.Lantaria.Configurators.Common.Views.Alarms
         }
 
         /// <summary>
-        /// Limit must stay below the next enabled limit; the check only applies while
-        /// NextEnabledLimitDefined is true, i.e. a next enabled limit exists.
+        /// Limit must stay above the next enabled limit, which comes lower in the list; the check
+        /// only applies while NextEnabledLimitDefined is true, i.e. a next enabled limit exists.
         /// </summary>
-        [ComparePhysicalValueValidation("NextEnabledLimitValue", ValueComparisonType.Less,
+        [ComparePhysicalValueValidation("NextEnabledLimitValue", ValueComparisonType.Greater,
             isApplicableProperty: "NextEnabledLimitDefined")]
         public PhysicalValue Limit
         {
