@@ -17,7 +17,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         {
             StatusId = statusId;
             Sections = sections;
-            CommandResponseId = (ushort)XnpCommandId.Telvodex_SetTimeReferenceConfiguration;
+            CommandResponseId = (ushort)XnpCommandId.Telvodex_SetTimeReferenceConfiguration | 0x8000;
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration
         /// </summary>
         public SetTimeReferenceConfigurationResponseTelvodexMessage()
         {
-            CommandResponseId = (ushort)XnpCommandId.Telvodex_SetTimeReferenceConfiguration;
+            CommandResponseId = (ushort)XnpCommandId.Telvodex_SetTimeReferenceConfiguration | 0x8000;
         }
 
         /// <summary>
