@@ -162,6 +162,12 @@ namespace ch.AlraBex.Lantaria.Telvodex.Xnp.V1
                                                                 (byte)XnpStatusId.StandardResponse,
                                                                 ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration.GetTimeReferenceConfigurationRequestTelvodexMessage.CreateMessage, false);
 
+                    _telvodexRequestFactory.RegisterMessageBuilder(TelvodexMessage.TELVODEX_DEVICE_ID,
+                                                                TelvodexMessage.SYSCONFIG_SERVICE_ID,
+                                                                (ushort)XnpCommandId.Telvodex_RebootCard,
+                                                                (byte)XnpStatusId.StandardResponse,
+                                                                ch.AlraBex.Lantaria.Telvodex.Xnp.V1.RebootCard.RebootCardRequestTelvodexMessage.CreateMessage, false);
+
                 }
                 return _telvodexRequestFactory;
             }
