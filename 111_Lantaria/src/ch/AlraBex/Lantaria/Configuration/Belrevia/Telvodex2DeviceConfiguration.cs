@@ -68,7 +68,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
 					{
 						currentLine = currentLine.Trim();
 
-						if (currentLine.StartsWith("XMC"))
+						if (currentLine.TrimStart('[').StartsWith("XMC"))
 						{
 							configurationBlock = new List<string>();
 							configurationBlocks.Add(configurationBlock);
@@ -90,7 +90,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Belrevia
 
 					foreach (var currentConfigurationLine in currentConfigurationBlock)
 					{
-						var result = Regex.Match(currentConfigurationLine, "SCONF=\"*(?<ip>[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3})");
+						var result = Regex.Match(currentConfigurationLine, "(SCONF|IP_Addr)=\"*(?<ip>[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3})");
 						if (result.Success)
 						{
 							IPAddress.TryParse(result.Groups["ip"].Value, out cardIpAddress);
