@@ -59,8 +59,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
         public override void OnActivatedChanged(WizardUserControlChangedEventArgs e)
         {
             // Both navigation buttons are disabled while the source configuration loads. The
-            // continuation is not awaited, so the buttons are re-enabled before it finishes, and
-            // the controls are filled later.
+            // continuation is not awaited; it fills the controls, stores the configuration and
+            // only then re-enables the buttons.
             this.InvokeIfRequired(() =>
             {
                 this.AllowNext = false;
@@ -81,9 +81,12 @@ namespace ch.AlraBex.Lantaria.DataManagement.Winform
                         });
                         // This is set after the UI is filled, on the continuation's thread.
                         this.DataRepositoryCopyOptions.ReadConfiguration = t.Result;
+                        this.InvokeIfRequired(() =>
+                        {
+                            this.AllowBack = true;
+                            this.AllowNext = this.OnValidated();
+                        });
                     });
-                this.AllowBack = true;
-                this.AllowNext = this.OnValidated();
             });
 
             base.OnActivatedChanged(e);
