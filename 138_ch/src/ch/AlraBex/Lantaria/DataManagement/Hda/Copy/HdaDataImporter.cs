@@ -29,7 +29,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Hda.Copy {
                 throw new ArgumentNullException("dataCopyOptions");
 
             // Destination options must be HdaDataCopyDestinationOptions, otherwise the cast
-            // throws; the flag picks two-byte or one-byte storage.
+            // throws; the flag picks two-byte or float storage.
             IHdDataFileOptions hdDataFileOptions = new HdDataFileOptions(((HdaDataCopyDestinationOptions)dataCopyOptions.DestinationOptions).Use2BytesDataFormatForDynamicData ? HdDataFormat.ScaledUInt16 : HdDataFormat.Float);
 
             IsIncrementalCopy = dataCopyOptions.CopyDefinition.IncrementalCopy;
