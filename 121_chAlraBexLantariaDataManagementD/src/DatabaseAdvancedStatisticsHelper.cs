@@ -102,8 +102,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                                     string hardwareHierarchy = entities[id].GetStringHierarchy(ConfigurationView.Hardware);
                                     string machineryHierarchy = entities[id].GetStringHierarchy(ConfigurationView.Machinery);
 
-                                    int totalRow = reader.GetInt32(1);
-                                    int totalTimesliceRow = reader.GetInt32(2);
+                                    DateTime minTime = reader.GetDateTime(1);
+                                    DateTime maxTime = reader.GetDateTime(2);
                                     int totalRowCount = reader.GetInt32(3);
 
                                     var currentLine = new List<string>(
@@ -113,8 +113,8 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                                             tableDefinition.TableName,
                                             tableDefinition.DataType.ToLocalizedString(),
                                             id.ToString(), hardwareHierarchy, machineryHierarchy,
-                                            totalRow.ToString(CultureInfo.InvariantCulture),
-                                            totalTimesliceRow.ToString(CultureInfo.InvariantCulture),
+                                            minTime.ToString(CSV_DATETIME_FORMAT),
+                                            maxTime.ToString(CSV_DATETIME_FORMAT),
                                             totalRowCount.ToString(CultureInfo.InvariantCulture)
                                         });
 
