@@ -119,7 +119,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                                         });
 
                                     //add timestamp distribution
-                                    AddDensity(dataRepository, currentLine, tableDefinition.TableName, tableDefinition.IdColumnName, id, from, to, timeSliceDuration, resolution);
+                                    AddDensity(dataRepository, currentLine, tableDefinition.TableName, tableDefinition.IdColumnName, tableDefinition.TimestampColumnName, id, reader.GetInt32(0), from, to, timeSliceDuration, resolution);
 
                                     linesList.Add(currentLine);
                                 }
@@ -234,7 +234,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
         /// Counts rows per time slice for one ID and appends one count per slice to the line. On
         /// error it only logs, so the line then has no density columns.
         /// </summary>
-        private static void AddDensity(DatabaseDataRepository dataRepository, ICollection<string> line, string tableName, string idColumnName, Guid id, DateTime startTime, DateTime endTime, TimeSpan timeSliceDuration, int resolution)
+        private static void AddDensity(DatabaseDataRepository dataRepository, ICollection<string> line, string tableName, string idColumnName, string timestampColumnName, Guid id, int entityId, DateTime startTime, DateTime endTime, TimeSpan timeSliceDuration, int resolution)
         {
             if (dataRepository == null)
                 throw new ArgumentNullException(nameof(dataRepository));
@@ -248,10 +248,16 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                     var myStringBuilder = new StringBuilder();
                     myStringBuilder.Append("SELECT b.{0} ");
                     myStringBuilder.Append("FROM {1} AS b ");
+                    myStringBuilder.Append("WHERE (b.{2} = ? AND b.{0} >= ? AND b.{0} <= ?) ");
 
-                    // Selects the ID column and reads it as the row timestamp; the time parameters
-                    // are added below, but no WHERE clause uses them.
-                    dbCommand.CommandText = string.Format(myStringBuilder.ToString(), idColumnName, tableName, id);
+                    // Selects the timestamps of this ID's rows within the range; the positional
+                    // parameters below are added in the order of the WHERE clause.
+                    dbCommand.CommandText = string.Format(myStringBuilder.ToString(), timestampColumnName, tableName, idColumnName);
+
+                    //id
+                    IDbDataParameter pId = dbCommand.CreateParameter();
+                    pId.Value = entityId;
+                    pId.DbType = DbType.Int32;
 
                     //from
                     IDbDataParameter pStart = dbCommand.CreateParameter();
@@ -263,6 +269,7 @@ namespace ch.AlraBex.Lantaria.DataManagement.Database
                     pEnd.Value = endTime;
                     pEnd.DbType = DbType.DateTime;
 
+                    dbCommand.Parameters.Add(pId);
                     dbCommand.Parameters.Add(pStart);
                     dbCommand.Parameters.Add(pEnd);
 
