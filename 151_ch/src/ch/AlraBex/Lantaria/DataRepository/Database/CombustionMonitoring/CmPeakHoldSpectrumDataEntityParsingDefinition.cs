@@ -53,7 +53,7 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring
             // The field each value lands in is decided only by the arguments written here, not by
             // the variable names. The custom min display value and unit go to the duration field,
             // and the custom max pair goes to the min-low-frequency field. IsDisabled feeds the
-            // custom-display flag and UseCustomFullDisplayValues feeds the disabled flag. The
+            // disabled flag and UseCustomFullDisplayValues feeds the custom-display flag. The
             // duration value and unit are converted by ParseDuration into the stat-params field.
             // Any change must keep or deliberately alter this mapping.
             return new XElement(XmlResources.XML_DOC_ELEMENT_NAME_OBJECT, new object[] {
@@ -63,8 +63,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring
                         StandardParsingHelper.GeneratePhysicalValueElement(XmlResources.XML_DOC_CM_PEAK_HOLD_MIN_LOW_FREQUENCY_FIELD_NAME, CustomMaxFullDisplayValue_Nullable, CustomMaxFullDisplayUnit_string, null),
                         ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<string>(XmlResources.XML_DOC_NAME_ELEMENT, Name_string, ""),
                         ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<string>(XmlResources.XML_DOC_DESCRIPTION_ELEMENT, Description_string, ""),
-                        ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<System.Nullable<bool>>(XmlResources.XML_DOC_CUSTOM_MIN_DISPLAY_VALUE_USE_NOT_STANDARD_DISPLAY_VALUES_ELEMENT, IsDisabled_Nullable, null),
-                        ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<System.Nullable<bool>>(XmlResources.XML_DOC_DISABLED_ELEMENT, UseCustomFullDisplayValues_Nullable, null),
+                        ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<System.Nullable<bool>>(XmlResources.XML_DOC_CUSTOM_MIN_DISPLAY_VALUE_USE_NOT_STANDARD_DISPLAY_VALUES_ELEMENT, UseCustomFullDisplayValues_Nullable, null),
+                        ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<System.Nullable<bool>>(XmlResources.XML_DOC_DISABLED_ELEMENT, IsDisabled_Nullable, null),
                         ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<string>(XmlResources.XML_DOC_CM_PEAK_HOLD_FUNCTION_FIELD_NAME, ch.AlraBex.Lantaria.DataRepository.Database.CombustionMonitoring.CmParsingHelper.ParseCmSpectrumFunction(Function_Nullable), null),
                         ch.AlraBex.Lantaria.Persistance.Engine.Xml.XmlPersistanceHelper.GeneratePropertyElement<string>(XmlResources.XML_DOC_STAT_PARAMS_FIELD_NAME, ch.AlraBex.Lantaria.DataRepository.Database.Standard.StandardParsingHelper.ParseDuration(DurationValue_Nullable, DurationUnit_Nullable), null),
                         new XElement(XmlResources.XML_DOC_CLASS_ELEMENT, new XAttribute(XmlResources.XML_DOC_CLASSNAME_ATTRIBUTE, XmlResources.XML_DOC_CM_PEAK_HOLD_SPECTRUM_DATA_ENTITY_CLASSNAME))});
