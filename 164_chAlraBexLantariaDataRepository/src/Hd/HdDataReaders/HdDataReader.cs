@@ -314,6 +314,7 @@ internal class HdDataReader : IHdDataReader
             }
 
             var readerTimeRanges = new List<TimeRange>();
+            IEnumerable<TimeRange>? selectedTimeRanges = timeRange;
 
             // Each date-time prioritization constraint with at least one bound becomes a range. A
             // missing bound stays open at DateTime.MinValue or DateTime.MaxValue.
@@ -340,13 +341,14 @@ internal class HdDataReader : IHdDataReader
 
             if (readerTimeRanges.Any())
             {
-                // Ranges from prioritization constraints replace the filter's time ranges.
-                timeRange = readerTimeRanges;
+                // Ranges from prioritization constraints replace the filter's time ranges for this
+                // entity only.
+                selectedTimeRanges = readerTimeRanges;
             }
 
-            // The array is captured by the queued getters, so later changes to timeRange do not
-            // affect readers that are already queued.
-            var entityTimeRanges = timeRange?.ToArray();
+            // The array is captured by the queued getters, so later changes to selectedTimeRanges do
+            // not affect readers that are already queued.
+            var entityTimeRanges = selectedTimeRanges?.ToArray();
 
             // Create sub data readers and add them to the queue
             if (dataFilesMapping.TryGetFilesMappingsByEntity(dataEntity.Id, out var fileMappings))
