@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Belrevia.Protocol.CardAcquisitionServer.GetFile;
+using ch.AlraBex.Lantaria.Configuration.Belrevia;
 using ch.AlraBex.Lantaria.Telvodex.Modbus.GetConfiguration;
 using ch.AlraBex.Lantaria.Xnp;
 using Xunit;
@@ -107,6 +108,17 @@ namespace Lantaria.Tests
 			noFirmware.Add(new XnpSection(XnpWordSize.Word8, new byte[] { 1 }));
 			var error = Assert.Throws<TargetInvocationException>(() => createMessage.Invoke(null, new object[] { (byte)0, noFirmware }));
 			Assert.Equal(XnpErrorCode.UnableToParseSectionData, Assert.IsType<XnpException>(error.InnerException).ErrorCode);
+		}
+
+		[Fact]
+		public void CardAcquisitionConfigurationInTheWrittenFormGivesItsManagedCards()
+		{
+			var configuration = new Telvodex2DeviceConfiguration(null, null, "[XMC]\nIP_Addr=\"192.168.1.1\"\nCardNum=0\n\n[XMC]\nIP_Addr=\"192.168.1.2\"\nCardNum=1\n");
+
+			var cards = configuration.GetManagedCardInfoFromCardAcquisitionServer();
+
+			Assert.Equal(IPAddress.Parse("192.168.1.1"), cards[0]);
+			Assert.Equal(IPAddress.Parse("192.168.1.2"), cards[1]);
 		}
 	}
 }

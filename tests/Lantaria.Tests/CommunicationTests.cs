@@ -1,10 +1,13 @@
 using System;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
+using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Communication;
 using ch.AlraBex.Lantaria.Communication.Declarations;
 using ch.AlraBex.Lantaria.Client.Vision.Services.Communication.Definition;
 using Grpc.Core;
+using ProtoBuf.Grpc;
 using ProtoBuf.Grpc.Client;
 using ProtoBuf.Grpc.Configuration;
 using Xunit;
@@ -63,6 +66,37 @@ namespace Lantaria.Tests
 				channel.ShutdownAsync().Wait();
 				server.ShutdownAsync().Wait();
 			}
+		}
+
+		private class EndableCallContext : ServerCallContext
+		{
+			public readonly CancellationTokenSource End = new CancellationTokenSource();
+			protected override string MethodCore => "Subscribe";
+			protected override string HostCore => "localhost";
+			protected override string PeerCore => "peer";
+			protected override DateTime DeadlineCore => DateTime.MaxValue;
+			protected override Metadata RequestHeadersCore => new Metadata();
+			protected override CancellationToken CancellationTokenCore => End.Token;
+			protected override Metadata ResponseTrailersCore => new Metadata();
+			protected override Status StatusCore { get; set; }
+			protected override WriteOptions WriteOptionsCore { get; set; }
+			protected override AuthContext AuthContextCore => null;
+			protected override ContextPropagationToken CreatePropagationTokenCore(ContextPropagationOptions options) => null;
+			protected override Task WriteResponseHeadersAsyncCore(Metadata responseHeaders) => Task.CompletedTask;
+		}
+
+		[Fact]
+		public void ARejectedDuplicateSubscriptionThatEndsLeavesTheFirstOneSubscribed()
+		{
+			NotificationsHandler<int> handler = new NotificationsHandler<int>("test");
+			SubscriptionsIdentifier identifier = new SubscriptionsIdentifier(Guid.NewGuid());
+			EndableCallContext duplicate = new EndableCallContext();
+			handler.Subscribe(identifier, new CallContext(handler, new EndableCallContext()));
+
+			Assert.Throws<ArgumentException>(() => handler.Subscribe(identifier, new CallContext(handler, duplicate)));
+			duplicate.End.Cancel();
+
+			Assert.Throws<ArgumentException>(() => handler.Subscribe(identifier, new CallContext(handler, new EndableCallContext())));
 		}
 
 		[Fact]

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
+using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataInterfaces.Server;
 using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
+using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
 using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Data.Hydro;
@@ -26,6 +29,32 @@ namespace Lantaria.Tests
 
             Assert.Equal(identifier, ServerIdentifier.FromString(identifier.ToString()));
             Assert.Equal(identifier, ServerIdentifier.FromString("Specified://srv1:55001"));
+        }
+
+        [Fact]
+        public void UniqueNamesDifferingOnlyInCaseAreRejectedUnlessCaseSensitive()
+        {
+            IConfigurationNode child = null;
+            IConfigurationNode node = null;
+            child = Fake<IConfigurationNode>.Create((member, arguments) => Answer(child, member, arguments, "abc"));
+            node = Fake<IConfigurationNode>.Create((member, arguments) => Answer(node, member, arguments, "Abc", child));
+            var description = typeof(IConfigurationNode).GetProperty(nameof(IConfigurationNode.Description));
+
+            Assert.False(new UniqueValidationAttribute("", Guid.NewGuid().ToString()).GetValidator().IsValid(node, description));
+            Assert.True(new UniqueValidationAttribute("", true, Guid.NewGuid().ToString()).GetValidator().IsValid(node, description));
+        }
+
+        private static object Answer(IConfigurationNode self, string member, object[] arguments, string description, params IConfigurationNode[] children)
+        {
+            switch (member)
+            {
+                case "get_Description": return description;
+                case "get_ActivationState": return ActivationState.NotActive;
+                case "GetChildren": return new ReadOnlyCollection<IConfigurationNode>(children);
+                case "Equals": return ReferenceEquals(self, arguments[0]);
+                case "GetHashCode": return description.GetHashCode();
+                default: return null;
+            }
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading;
 using ch.AlraBex.Lantaria;
 using ch.AlraBex.Lantaria.Common.Windows.Prism;
+using ch.AlraBex.Lantaria.Communication.Client;
 using ch.AlraBex.Lantaria.Communication.Host;
 using ch.AlraBex.Lantaria.Connectivity;
 using ch.AlraBex.Lantaria.ModbusServer;
@@ -65,6 +66,13 @@ namespace Lantaria.Tests
 				client.Connect();
 				Assert.Equal(ConnectedObjectConnectionState.Connected, client.ConnectionState);
 				Assert.Equal("Modbus 1", client.InstanceName);
+				using (var connection = new ClientConnection<IModbusServerMainService>(IPAddress.Loopback, (ushort)port, "Lantaria.Modbus.Server"))
+				{
+					connection.GetService<IModbusServerMainService>();
+					connection.InitializeConnection();
+					connection.ClearServices();
+					Assert.NotNull(connection.GetService<IModbusServerMainService>());
+				}
 				host.Dispose();
 				Assert.True(connectionLost.Wait(TimeSpan.FromSeconds(20)));
 				Assert.Equal(ConnectedObjectConnectionState.Recovering, client.ConnectionState);

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using ch.AlraBex.Lantaria.Client.Series;
 using ch.AlraBex.Lantaria.Common.Configuration;
 using ch.AlraBex.Lantaria.Common.Configuration.DataEntities;
@@ -13,30 +11,6 @@ namespace Lantaria.Tests
 {
     public class SeriesTests
     {
-        private class Fake<T> : RealProxy
-        {
-            private readonly Func<string, object[], object> _answer;
-
-            private Fake(Func<string, object[], object> answer)
-                : base(typeof(T))
-            {
-                _answer = answer;
-            }
-
-            public static T Create(Func<string, object[], object> answer)
-            {
-                return (T)new Fake<T>(answer).GetTransparentProxy();
-            }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)message;
-                object[] arguments = call.Args;
-                object result = _answer(call.MethodName, arguments);
-                return new ReturnMessage(result, arguments, arguments.Length, call.LogicalCallContext, call);
-            }
-        }
-
         private class TimestampRecordingExtractor : DynamicTimeArrayBasedSeriesDimensionExtractor
         {
             public TimestampRecordingExtractor()

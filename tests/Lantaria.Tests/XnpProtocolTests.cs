@@ -3,9 +3,11 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using ch.AlraBex.Lantaria.Telvodex.Xnp.V1.NtpConfiguration;
+using ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TimeReferenceConfiguration;
 using ch.AlraBex.Lantaria.Xmc.Xnp.V2;
 using ch.AlraBex.Lantaria.Xnp;
 using Xunit;
+using TelvodexMessageFactory = ch.AlraBex.Lantaria.Telvodex.Xnp.V1.TelvodexMessageFactory;
 using TelvodexStatus = ch.AlraBex.Lantaria.Telvodex.Xnp.V1.XnpStatus;
 using XnpMessageV2 = ch.AlraBex.Lantaria.Xnp.V2.XnpMessage;
 using XnpMessageFactoryV2 = ch.AlraBex.Lantaria.Xnp.V2.XnpMessageFactory;
@@ -38,6 +40,14 @@ namespace Lantaria.Tests
 			var reply = new GetNtpConfigurationResponseTelvodexMessage(configuration) { StatusId = TelvodexStatus.Successful };
 
 			Assert.Same(configuration, reply.Configuration);
+		}
+
+		[Fact]
+		public void TelvodexSetTimeReferenceReplyIsDecodedByTheResponseFactory()
+		{
+			var reply = TelvodexMessageFactory.TelvoDexResponseFactory.ReadStream(new MemoryStream(new SetTimeReferenceConfigurationResponseTelvodexMessage().ToBinary()));
+
+			Assert.IsType<SetTimeReferenceConfigurationResponseTelvodexMessage>(reply);
 		}
 
 		[Fact]
