@@ -51,9 +51,9 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hd.Opc
                 return false;
             }
 
-            // The original timestamp is passed as parsed; when hasOriginalTimestamp is false its
-            // value is not checked here.
-            dataItem = new OpcDataItem(DataEntity, timestamp, value, opcQuality, originalTimestamp)
+            // The original timestamp is passed only when the row marks it as present; otherwise
+            // the item gets none.
+            dataItem = new OpcDataItem(DataEntity, timestamp, value, opcQuality, hasOriginalTimestamp ? originalTimestamp : (DateTime?)null)
             {
                 SeverityLevel = level
             };
