@@ -37,11 +37,13 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         private DateTime? _creationTime;
 
         /// <summary>
-        /// Static and shared by every instance: each constructor call overwrites them, so the mode
-        /// last passed in is the one GetHdaDataRepository reuses for the next opened archive.
+        /// Static defaults from app settings, used by GetHdaDataRepository; each instance keeps
+        /// the modes it was opened with in its own fields.
         /// </summary>
-        private static FileAccess _fileAccess;
-        private static FileShare _fileShare;
+        private static FileAccess _defaultFileAccess;
+        private static FileShare _defaultFileShare;
+        private FileAccess _fileAccess;
+        private FileShare _fileShare;
 
         private readonly DataRepositoryOptions _options;
         /// <summary>
@@ -267,8 +269,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="createArchive">if set to <c>true</c>, a new archive is created.</param>
         private HdaDataRepository(HdaDataRepositoryIdentifier identifier, FileAccess fileAccess, FileShare fileShare, DataRepositoryOptions options, bool createArchive = false)
         {
-            // These writes change the static defaults, so creating a new archive leaves ReadWrite
-            // and FileShare.None as the mode for later opens.
+            // Kept per instance, so creating a new archive does not change the modes of later
+            // opens.
             _fileAccess = fileAccess;
             _fileShare = fileShare;
             _options = options;
@@ -369,9 +371,8 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
         /// <param name="hdaDataRepositoryOptions"><see cref="DataRepositoryOptions" />, which provide optional information.</param>
         public static HdaDataRepository GetHdaDataRepository(HdaDataRepositoryIdentifier dataRepositoryIdentifier, DataRepositoryOptions hdaDataRepositoryOptions)
         {
-            // Uses the shared static modes, which come from app settings or from the most recent
-            // constructor call.
-            return new HdaDataRepository(dataRepositoryIdentifier, _fileAccess, _fileShare, hdaDataRepositoryOptions, false);
+            // Uses the shared static modes, which come from app settings.
+            return new HdaDataRepository(dataRepositoryIdentifier, _defaultFileAccess, _defaultFileShare, hdaDataRepositoryOptions, false);
         }
 
         #endregion
@@ -546,14 +547,14 @@ namespace ch.AlraBex.Lantaria.DataRepository.Hda
             var setting = ConfigurationManager.AppSettings[HDA_FILE_ACCESS_MODE];
             var hdaFileShareMode = ConfigurationManager.AppSettings[HDA_FILE_SHARE_MODE];
 
-            if (!Enum.TryParse(setting, out _fileAccess))
+            if (!Enum.TryParse(setting, out _defaultFileAccess))
             {
-                _fileAccess = FileAccess.Read;
+                _defaultFileAccess = FileAccess.Read;
             }
 
-            if (!Enum.TryParse(hdaFileShareMode, out _fileShare))
+            if (!Enum.TryParse(hdaFileShareMode, out _defaultFileShare))
             {
-                _fileShare = FileShare.ReadWrite;
+                _defaultFileShare = FileShare.ReadWrite;
             }
         }
 
