@@ -171,11 +171,9 @@ public class Cache
             _serviceContainersLock.ExitReadLock();
         }
 
-        // The removed event is raised here, and ClearServiceContainer raises it again for the same
-        // instance.
+        // ClearServiceContainer raises the removed event for the instance.
         if (serviceContainer != null)
         {
-            NotifyServiceRemoved(serviceContainer.ServiceInstance);
             ClearServiceContainer(serviceContainer);
         }
     }
@@ -471,8 +469,6 @@ public class Cache
 
     private void OnResourceContainerDeleteNeeded(ServiceContainer serviceContainer, ResourceContainer resourceContainer)
     {
-        NotifyServiceRemoved(serviceContainer.ServiceInstance);
-
         ClearServiceContainer(serviceContainer);
     }
 }
