@@ -166,14 +166,13 @@ public class NodeDiscovery
         if (durationToWait == null)
             durationToWait = m_defaultTimeout;
         var message = CreateSearchMessage(name, classType, qclass);
-        // The query is sent before the handler is attached inside the lock, so answers that arrive
-        // before that, or while another query holds the lock, are not collected.
-        MDnsSimplify.Instance.SendMessageAsync(message);
         lock (m_runUniqueQueryLock)
         {
             m_currentQuestion = message.Questions.First();
             m_currentQuestionAnswers = new List<ReceivedResource>();
             MDnsSimplify.Instance.MessageReceived += InstanceMessageReceived;
+            // Sent after the handler is attached, so a fast reply is not missed.
+            MDnsSimplify.Instance.SendMessageAsync(message);
             // Blocks the calling thread for the whole duration, even when answers arrive early.
             Thread.Sleep((int)durationToWait.Value.TotalMilliseconds);
             MDnsSimplify.Instance.MessageReceived -= InstanceMessageReceived;
