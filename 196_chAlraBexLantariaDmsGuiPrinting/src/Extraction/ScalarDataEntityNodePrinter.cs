@@ -1,5 +1,6 @@
 namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
 {
+    using System.Globalization;
     using ch.AlraBex.Lantaria.Configuration.Dms;
     using ch.AlraBex.Lantaria.NodePrinting;
 
@@ -48,9 +49,11 @@ namespace ch.AlraBex.Lantaria.Dms.Gui.Printing.Extraction
             DrawString(graph, 0, rowIndex, LabelKeys.DmsScalarDataEntityGeneralPhysicalQuantityLabel, PrintTextType.Label);
             DrawString(graph, 1, rowIndex, this.m_scalarDataEntity.PhysicalQuantity, PrintTextType.Value);
             DrawString(graph, 2, rowIndex, LabelKeys.DmsScalarDataEntityGeneralOutputValueLabel, PrintTextType.Label);
-            // The output value cell prints PhysicalQuantity, the same value as the
-            // physical-quantity cell.
-            DrawString(graph, 3, rowIndex, this.m_scalarDataEntity.PhysicalQuantity, PrintTextType.Value);
+            DrawString(graph,
+               3,
+               rowIndex,
+               String.Format(CultureInfo.CurrentCulture, global::IMDWMEDEHC.RDKESSJEJS(15092), this.m_scalarDataEntity.MinFullDisplayValue, this.m_scalarDataEntity.MaxFullDisplayValue),
+               PrintTextType.Value);
 
             _logger.Trace(global::IMDWMEDEHC.RDKESSJEJS(15815));
         }
