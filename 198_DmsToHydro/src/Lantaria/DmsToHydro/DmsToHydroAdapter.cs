@@ -186,7 +186,7 @@ public class DmsToHydroAdapter : IHydroAdapter
             return default;
         }
 
-        if (shaftRelative.SpeedReference.ProcessingBlock is not DmsXtranTachoProcessingBlock tacho)
+        if (shaftRelative.SpeedReference?.ProcessingBlock is not DmsXtranTachoProcessingBlock tacho)
         {
             return default;
         }
