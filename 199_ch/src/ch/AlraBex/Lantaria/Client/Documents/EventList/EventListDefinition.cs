@@ -296,10 +296,6 @@ namespace ch.AlraBex.Lantaria.Client.Documents.EventList
             writer.WriteAttributeString(XML_NAME, Name);
             writer.WriteAttributeString(XML_AUTORUN, XmlConvert.ToString(Autorun));
             writer.WriteAttributeString(XML_DISPLAY_POPUP, XmlConvert.ToString(DisplayPopup));
-            // The list element is closed before the filter is written, so the filter is a sibling
-            // of it, not a child. The final WriteEndElement closes whatever element the caller
-            // opened.
-            writer.WriteEndElement();
 
             writer.WriteStartElement(XML_EVENT_FILTER);
             ((IXmlSerializable)m_eventFilter).WriteXml(writer);
