@@ -157,6 +157,13 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                         throw new DirectoryNotFoundException(Properties.Resources.ErrorAddServicePathNotFound);
                     }
 
+                    var serviceName = BuildServiceName(request.ServerDescription.InstanceName);
+                    if (ServiceManager.IsServiceInstalled(serviceName))
+                    {
+                        throw new ArgumentException(string.Format(
+                            Properties.Resources.ErrorServiceAlreadyExists, serviceName));
+                    }
+
                     int port = 60000;
                     var usedPorts = GetServersDescriptions().Descriptions.Select(d => d.Port).ToArray();
                     while (usedPorts.Contains(port))
@@ -171,13 +178,6 @@ namespace ch.AlraBex.Lantaria.HostService.Services.ModbusServerManagement
                         request.ServerDescription.InstanceName,
                         port);
                     request.ServerDescription.Port = port;
-
-                    var serviceName = BuildServiceName(request.ServerDescription.InstanceName);
-                    if (ServiceManager.IsServiceInstalled(serviceName))
-                    {
-                        throw new ArgumentException(string.Format(
-                            Properties.Resources.ErrorServiceAlreadyExists, serviceName));
-                    }
 
                     ServiceManager.Install(serviceName, serviceName,
                         _lantariaServerServicePath, request.ServerDescription.StartMode,
