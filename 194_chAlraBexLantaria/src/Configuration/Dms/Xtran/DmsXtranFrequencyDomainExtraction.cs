@@ -354,28 +354,30 @@ public class DmsXtranFrequencyDomainExtraction : DmsXtranExtraction
 		{
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
 			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>>.Instance, results);
-			// The unit of BandStop is read immediately, not through the lambda. This line and the
-			// ones after it dereference both band edges even when the not-null checks above have
-			// just reported them as null.
-			ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart.Unit.UnitsGroup, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FrequencyExtractionHaveNotTheSameBandStartStopUnitGroup, "PBR", new EquatableValidator<DmsXtranFrequencyDomainExtraction, UnitsGroup>(BandStop.Unit.UnitsGroup), results);
-			// Start and stop are compared only when they are in the same units group. Values in
-			// different groups cannot be ordered, and that mismatch is already reported above.
-			if (BandStart.Unit.UnitsGroup.Equals(BandStop.Unit.UnitsGroup))
+			if (BandStart != null && BandStop != null)
 			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.Less, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, "PER"), results);
-			}
-			// If either edge is given in orders, a speed reference is required and the start must
-			// be at least 0 orders. The parent's absolute limits are checked only for bands given
-			// purely in frequency.
-			if (SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStart.Unit) || SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStop.Unit))
-			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ProcessingBlock.GetSpeedReference(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandStartStopExpressedInOrderMustHaveSpeedReference, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, IScalarDataEntity>>.Instance, results);
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
-			}
-			else
-			{
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, (DmsXtranFrequencyDomainExtraction e) => e.MinInclusiveBandLimit, "TMI"), results);
-				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessOrEqual, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
+				// The unit of BandStop is read immediately, not through the lambda. This line and the
+				// ones after it dereference both band edges, so they run only when neither edge is null.
+				ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart.Unit.UnitsGroup, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FrequencyExtractionHaveNotTheSameBandStartStopUnitGroup, "PBR", new EquatableValidator<DmsXtranFrequencyDomainExtraction, UnitsGroup>(BandStop.Unit.UnitsGroup), results);
+				// Start and stop are compared only when they are in the same units group. Values in
+				// different groups cannot be ordered, and that mismatch is already reported above.
+				if (BandStart.Unit.UnitsGroup.Equals(BandStop.Unit.UnitsGroup))
+				{
+					ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.Less, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, "PER"), results);
+				}
+				// If either edge is given in orders, a speed reference is required and the start must
+				// be at least 0 orders. The parent's absolute limits are checked only for bands given
+				// purely in frequency.
+				if (SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStart.Unit) || SystemUnitsProvider.PhysicalQuantities.TrackedFrequency.Units.Contains(BandStop.Unit))
+				{
+					ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.ProcessingBlock.GetSpeedReference(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.BandStartStopExpressedInOrderMustHaveSpeedReference, "PBR", Singleton<NotNullValidator<DmsXtranFrequencyDomainExtraction, IScalarDataEntity>>.Instance, results);
+					ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, new PhysicalValue(0f, SystemUnitsProvider.Units.Orders, convertToReferenceUnit: true)), results);
+				}
+				else
+				{
+					ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStart, ValidationResultLevel.ActivationError, "PBR", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.GreaterOrEquals, (DmsXtranFrequencyDomainExtraction e) => e.MinInclusiveBandLimit, "TMI"), results);
+					ConfigurationValidable.ValidateProperty(this, (DmsXtranFrequencyDomainExtraction e) => e.BandStop, ValidationResultLevel.ActivationError, "PER", new ComparisonWithValidator<DmsXtranFrequencyDomainExtraction, PhysicalValue>(ComparisonOperator.LessOrEqual, (DmsXtranFrequencyDomainExtraction e) => e.MaxInclusiveBandLimit, "TMA"), results);
+				}
 			}
 		}
 		if (ExtractionType == DmsXtranFrequencyDomainExtractionType.Harmonics || ExtractionType == DmsXtranFrequencyDomainExtractionType.SubHarmonics)
