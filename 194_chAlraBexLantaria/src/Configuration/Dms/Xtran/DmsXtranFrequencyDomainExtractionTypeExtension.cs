@@ -438,16 +438,16 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         /// <summary>
         /// True for types whose outputs are tied to shaft speed lines (harmonics, sub-harmonics,
-        /// band peak with phase). Band energy and Not1X work without a tachometer.
+        /// Not1X, band peak with phase). Band energy and peak hold work without a tachometer.
         /// </summary>
         public static Boolean IsTachoInputChannelNeeded(this DmsXtranFrequencyDomainExtractionType extractionType)
         {
             switch (extractionType)
             {
                 case DmsXtranFrequencyDomainExtractionType.BandEnergy:
-                case DmsXtranFrequencyDomainExtractionType.Not1X:
                 case DmsXtranFrequencyDomainExtractionType.PeakHold:
                     return false;
+                case DmsXtranFrequencyDomainExtractionType.Not1X:
                 case DmsXtranFrequencyDomainExtractionType.Harmonics:
                 case DmsXtranFrequencyDomainExtractionType.BandPeak:
                 case DmsXtranFrequencyDomainExtractionType.SubHarmonics:
