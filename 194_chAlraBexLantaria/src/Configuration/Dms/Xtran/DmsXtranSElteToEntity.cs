@@ -29,8 +29,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         private readonly List<IBooleanEntity> _orientationBooleanEntities = new List<IBooleanEntity>();
         private IDmsScalarComponent _amplitudeScalarComponent;
         private IDmsScalarComponent _orientationScalarComponent;
-        private static readonly Guid _amplitudeGuid;
-        private static readonly Guid _orientationGuid;
+        private static readonly Guid _amplitudeGuid = new Guid("CBC1C217-CE3D-4957-91BD-5AB6FC51B912");
+        private static readonly Guid _orientationGuid = new Guid("A486D35B-5F18-47C4-B8BB-3860D4D35195");
 
         #endregion private members
 
