@@ -278,7 +278,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
         {
             get
             {
-                switch (this.SamplingSettings.Mode)
+                switch (this.SamplingSettings?.Mode)
                 {
                     case SamplingMode.FixedFrequency:
                         // A zero rate would give an infinite period, so null is returned instead.

@@ -113,7 +113,7 @@ namespace ch.AlraBex.Lantaria.Data.Dms
 		{
 			get
 			{
-				switch (this.SamplingSettings.Mode)
+				switch (this.SamplingSettings?.Mode)
 				{
                     case Common.Configuration.SamplingMode.FixedFrequency:
 						// Line spacing in Hz; for example a bandwidth of 1000 with 400 lines gives
