@@ -370,34 +370,34 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             // register, 1024 scalar components, 8192 (1024 * 8) validity flags, 64 (16 * 4) DSI
             // status registers, 96 sensor status registers and 192 logical-function output bytes.
             this.ValidateProperty(f => f.Registers.OfType<ModbusSignOfLifeFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSignOfLifeCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusSignOfLifeFieldbusRegister>(ComparisonOperator.Greater, 1, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusSignOfLifeFieldbusRegister>(ComparisonOperator.LessOrEqual, 1, p => !p.Port.IsDisabled), results);
 
             this.ValidateProperty(f => f.Registers.OfType<ModbusScalarComponentFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusExtractedDataCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusScalarComponentFieldbusRegister>(ComparisonOperator.Greater, 1024, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusScalarComponentFieldbusRegister>(ComparisonOperator.LessOrEqual, 1024, p => !p.Port.IsDisabled), results);
 
             this.ValidateProperty(f => f.Registers.OfType<ModbusScalarComponentValidityFlagFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusExtractedDataValidityFlagCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.Greater, 1024 * 8, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.LessOrEqual, 1024 * 8, p => !p.Port.IsDisabled), results);
 
             this.ValidateProperty(f => f.Registers.OfType<ModbusDsiStatusFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusDsiStatusCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusDsiStatusFieldbusRegister>(ComparisonOperator.Greater, 16 * 4, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusDsiStatusFieldbusRegister>(ComparisonOperator.LessOrEqual, 16 * 4, p => !p.Port.IsDisabled), results);
 
             this.ValidateProperty(f => f.Registers.OfType<ModbusSensorStatusFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusSensorStatusCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusSensorStatusFieldbusRegister>(ComparisonOperator.Greater, 96, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusSensorStatusFieldbusRegister>(ComparisonOperator.LessOrEqual, 96, p => !p.Port.IsDisabled), results);
 
             this.ValidateProperty(f => f.Registers.OfType<ModbusLogicalFunctionOutputByteFieldbusRegister>(), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusLogicalFunctionCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.Greater, 192, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.LessOrEqual, 192, p => !p.Port.IsDisabled), results);
 
             // Alarm and alarm-validity registers share one limit of 1920 (120 * 16). Union also
             // removes any register that appears in both type filters.
             this.ValidateProperty(f => f.Registers.OfType<ModbusAlarmValidityFieldbusRegister>().Union<ModbusFieldbusRegister>(f.Registers.OfType<ModbusAlarmFieldbusRegister>()), ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusAlarmCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.Greater, 120*16, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.LessOrEqual, 120*16, p => !p.Port.IsDisabled), results);
 
             // The float, integer and boolean constants together may number at most 720 (120 * 6).
             var constantsRegisters = Registers.OfType<ModbusFloatConstantFieldbusRegister>().Cast<ModbusFieldbusRegister>()
                     .Union(Registers.OfType<ModbusIntegerConstantFieldbusRegister>())
                     .Union(Registers.OfType<ModbusBooleanConstantFieldbusRegister>());
             this.ValidateProperty(p => constantsRegisters, ValidationResultLevel.ActivationError, DmsValidationResultMessageProvider.FieldbusConstantCount, null,
-                new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.Greater, 120*6, p => !p.Port.IsDisabled), results);
+                new CountValidator<DmsXmsiModbusPort, ModbusFieldbusRegister>(ComparisonOperator.LessOrEqual, 120*6, p => !p.Port.IsDisabled), results);
         }
 
         internal override bool IsUsedOnRealTimeNetwork(IDmsRealTimeNetworkAlarm alarm)
