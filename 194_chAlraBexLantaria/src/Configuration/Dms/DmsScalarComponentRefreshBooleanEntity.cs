@@ -18,8 +18,8 @@ public class DmsScalarComponentRefreshBooleanEntity : DmsBooleanEntity
     #region Fields
 
     /// <summary>
-    /// Every instance shares this one fixed id, so a data entity can hold at most one such entity
-    /// that loading can find; changing the value breaks reading stored configurations.
+    /// Id of the entity of the first scalar component; the entities of the other components derive
+    /// their ids from it and their index. Changing the value breaks reading stored configurations.
     /// </summary>
     private static readonly Guid _definitionId =
        new("7EC623A4-6F06-4706-846C-EE4B008F73B1");
@@ -58,7 +58,7 @@ public class DmsScalarComponentRefreshBooleanEntity : DmsBooleanEntity
     #region IDmsBooleanEntity Members
 
     /// <inheritdoc />
-    public override Guid DefinitionId => _definitionId;
+    public override Guid DefinitionId => _scalarComponentIndex == 0 ? _definitionId : ConfigurationNodeType.ToIdentifier($"{_definitionId}{_scalarComponentIndex}");
 
     /// <summary>
     /// The scalar component.
