@@ -310,7 +310,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                             ValidationResultLevel.ActivationError,
                             DmsValidationResultMessageProvider.MinimumActiveSlotsCount,
                             "Slots",
-                            new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Less, 0),
+                            new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, 0),
                             results);
 
             // The per-direction limits run only when the slot count check added no error.
@@ -322,7 +322,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 ValidationResultLevel.ActivationError,
                 DmsValidationResultMessageProvider.MaximumProfibusActiveOutputSlotsCount,
                 "Slots",
-                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, MAX_INCLUSIVE_SLOT_COUNT),
+                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.LessOrEqual, MAX_INCLUSIVE_SLOT_COUNT),
                 results);
 
                ConfigurationValidable.ValidateProperty(this, port => port.Slots
@@ -334,7 +334,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                 ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.MaximumActiveInputSlotsCount,
                                 "Slots",
-                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, MAX_INCLUSIVE_SLOT_COUNT),
+                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.LessOrEqual, MAX_INCLUSIVE_SLOT_COUNT),
                                 results);
 
                ConfigurationValidable.ValidateProperty(this, port => port.Slots
@@ -347,7 +347,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                 ValidationResultLevel.ActivationError,
                                 DmsValidationResultMessageProvider.MaximumActiveOutputProfiSafeSlotsCount,
                                 "Slots",
-                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.Greater, MAX_INCLUSIVE_PROFISAFE_SLOT_COUNT),
+                                new CountValidator<DmsXmsiProfibusPort, DmsXmsiProfibusSlot>(ComparisonOperator.LessOrEqual, MAX_INCLUSIVE_PROFISAFE_SLOT_COUNT),
                                 results);
 
                // The total-length checks run only when none of the count checks above reported an
@@ -389,7 +389,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusSignOfLifeCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSignOfLifeFieldbusRegister>(ComparisonOperator.Greater, 1,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSignOfLifeFieldbusRegister>(ComparisonOperator.LessOrEqual, 1,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -397,7 +397,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusExtractedDataCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentFieldbusRegister>(ComparisonOperator.Greater, 1024,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentFieldbusRegister>(ComparisonOperator.LessOrEqual, 1024,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -405,7 +405,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusExtractedDataValidityFlagCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.Greater, 8192,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusScalarComponentValidityFlagFieldbusRegister>(ComparisonOperator.LessOrEqual, 8192,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -413,7 +413,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusDsiStatusCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusDsiStatusFieldbusRegister>(ComparisonOperator.Greater, 64,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusDsiStatusFieldbusRegister>(ComparisonOperator.LessOrEqual, 64,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -421,7 +421,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusOperatingModeStatusCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusOperatingModeFieldbusRegister>(ComparisonOperator.Greater, 160,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusOperatingModeFieldbusRegister>(ComparisonOperator.LessOrEqual, 160,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -429,7 +429,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusSensorStatusCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSensorStatusFieldbusRegister>(ComparisonOperator.Greater, 96,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusSensorStatusFieldbusRegister>(ComparisonOperator.LessOrEqual, 96,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -437,7 +437,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusLogicalFunctionCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.Greater, 192,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusLogicalFunctionOutputByteFieldbusRegister>(ComparisonOperator.LessOrEqual, 192,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -447,7 +447,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusAlarmCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.Greater, 1920,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.LessOrEqual, 1920,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
@@ -458,7 +458,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                                            ValidationResultLevel.ActivationError,
                                            DmsValidationResultMessageProvider.FieldbusConstantCount,
                                            "Slots",
-                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.Greater, 80,
+                                           new CountValidator<DmsXmsiProfibusPort, ProfibusFieldbusRegister>(ComparisonOperator.LessOrEqual, 80,
                                                                                                                        reg => !reg.Slot.IsDisabled),
                                            results);
 
