@@ -79,9 +79,9 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
         public override bool IsSupportedForInput(IBooleanEntity booleanEntity)
         {
             var logicalFunctionSource = booleanEntity as DmsLogicalFunctionBooleanEntity;
-            // Any XMSI logical function is accepted, basic or advanced, and it is not checked to
-            // be on the same module.
-            return (logicalFunctionSource != null && (logicalFunctionSource.ConfigurationNode is DmsXmsiLogicalFunction));
+            // Any XMSI logical function is accepted, basic or advanced, as long as it is on the
+            // same module.
+            return (logicalFunctionSource != null && (logicalFunctionSource.ConfigurationNode is DmsXmsiLogicalFunction) && Equals(Module, logicalFunctionSource.LogicalFunction.Module));
         }
 
         #endregion
