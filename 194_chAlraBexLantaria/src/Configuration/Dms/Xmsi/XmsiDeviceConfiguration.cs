@@ -272,6 +272,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
             doc.LoadXml(moduleConfiguration);
 
             var nsManager = new XmlNamespaceManager(doc.NameTable);
+            nsManager.AddNamespace("ic", SharedDeviceSchema.CommonConfigurationSchemaNamespace);
             nsManager.AddNamespace("xsn", SharedChannelSchema.CommonDeviceSynchronousSchemaNamespace);
 
             var element = doc.DocumentElement;
@@ -282,7 +283,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xmsi
                 throw new ArgumentException("Invalid file content", "moduleConfiguration");
             }
 
-            var node = doc.SelectSingleNode("ic:configurationFile/xsn:software", nsManager);
+            var node = element.SelectSingleNode("ic:configurationFile/xsn:software", nsManager);
 
             // A file without a software section throws instead of returning an empty result.
             if (node == null)
