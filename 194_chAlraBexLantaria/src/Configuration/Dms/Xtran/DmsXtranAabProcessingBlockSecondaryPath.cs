@@ -668,9 +668,9 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
         // The waveform must be active whenever the demodulation spectrum or any condition
         // indicator is enabled. Comparing the bool with GreaterOrEqual true only passes when it is
         // true.
-        if (!DemodulationSpectrum.IsDisabled || ConditionIndicatorDataEntities.Any(e => !e.IsDisabled))
+        if (DemodulationSpectrum?.IsDisabled == false || ConditionIndicatorDataEntities.Any(e => !e.IsDisabled))
         {
-            this.ValidateProperty(c => c.Waveform.IsActive, ValidationResultLevel.ActivationError,
+            this.ValidateProperty(c => c.Waveform?.IsActive == true, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheWaveFormMustBeEnabledWhenThereAreEnabledDemodulationSpectrumOrConditionIndicatorsInAabProcessingBlock,
                 Properties.Resources.ProcessingBlockSecondary_Waveform_IsActive,
                 new ComparisonValidator<DmsXtranAabProcessingBlockSecondaryPath, bool>(
@@ -679,7 +679,7 @@ public class DmsXtranAabProcessingBlockSecondaryPath : DmsXtranAabProcessingBloc
 
         // An enabled demodulation spectrum requires the input sensitivity unit to be in the
         // acceleration group. Without a sensitivity unit the check is skipped.
-        if (!DemodulationSpectrum.IsDisabled && SensitivityPhysicalUnit != null)
+        if (DemodulationSpectrum?.IsDisabled == false && SensitivityPhysicalUnit != null)
         {
             this.ValidateProperty(c => c.SensitivityPhysicalUnit, ValidationResultLevel.ActivationError,
                 LantariaValidationResultMessageProvider.TheInputUnitMustBeAccelerationWhenDemodulationSpectrumIsEnabledInAabProcessingBlock,
