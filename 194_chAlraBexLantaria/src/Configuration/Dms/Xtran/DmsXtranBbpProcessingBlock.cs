@@ -100,10 +100,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             get
             {
                 // Union drops duplicates, so an extraction reachable through more than one path is
-                // listed once. Throws if either path is null.
-                return MainPath.Extractions.Cast<DmsXtranExtraction>()
-                       .Union(SecondaryPath.TimeDomainExtractions)
-                       .Union(SecondaryPath.FrequencyDomainExtractions);
+                // listed once. A missing path adds no extractions.
+                return (MainPath?.Extractions.Cast<DmsXtranExtraction>() ?? Enumerable.Empty<DmsXtranExtraction>())
+                       .Union(SecondaryPath?.TimeDomainExtractions ?? Enumerable.Empty<DmsXtranExtraction>())
+                       .Union(SecondaryPath?.FrequencyDomainExtractions ?? Enumerable.Empty<DmsXtranExtraction>());
             }
         }
 
