@@ -270,7 +270,7 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             // Each validity flag below takes the next id from guids in a fixed order, so
             // reordering the flags would give them different ids. The refresh entity at the end
             // takes no id.
-            if (guids.Length < 16)
+            if (guids.Length < 14)
             {
                 throw new ArgumentException(nameof(guids));
             }
