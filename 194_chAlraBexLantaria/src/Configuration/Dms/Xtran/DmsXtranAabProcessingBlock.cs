@@ -103,9 +103,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             get
             {
                 // Union removes duplicates, so an extraction present in more than one list is
-                // yielded once. Throws if MainPath or SecondaryPath is null, because neither is
-                // checked here.
-                return MainPath.Extractions.Cast<DmsXtranExtraction>().Union(SecondaryPath.TimeDomainExtractions).Union(SecondaryPath.FrequencyDomainExtractions);
+                // yielded once. A missing path adds no extractions.
+                return (MainPath?.Extractions.Cast<DmsXtranExtraction>() ?? Enumerable.Empty<DmsXtranExtraction>()).Union(SecondaryPath?.TimeDomainExtractions ?? Enumerable.Empty<DmsXtranExtraction>()).Union(SecondaryPath?.FrequencyDomainExtractions ?? Enumerable.Empty<DmsXtranExtraction>());
             }
         }
 
@@ -280,9 +279,8 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
             {
                 ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel.Coupling, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidInputChannelCouplingNotEqualToAc, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, DynamicInputChannelCoupling>(ComparisonOperator.Equal, DynamicInputChannelCoupling.AC), results);
 
-                // This assumes MainPath is not null. A null MainPath is only reported as an Error
-                // above, so evaluation would still reach this line.
-                if (MainPath.Iso2954Compatible)
+                // A null MainPath is reported above and skips the ISO 2954 check.
+                if (MainPath?.Iso2954Compatible == true)
                 {
                     // In ISO 2954 mode the analog high-pass filter must equal exactly 3 Hz.
                     ConfigurationValidable.ValidateProperty(this, pb => pb.InputChannel.HighPassAnalogFilter, ValidationResultLevel.SavingError, DmsValidationResultMessageProvider.InvalidAnalogHpFilterForIso, "23E31FDE-E122-4A59-9DC1-6A3FC60CA145", new ComparisonValidator<DmsXtranAabProcessingBlock, PhysicalValue>(ComparisonOperator.Equal, new PhysicalValue(3, SystemUnitsProvider.Units.Hertz, true)), results);
