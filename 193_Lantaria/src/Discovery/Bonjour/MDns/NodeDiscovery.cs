@@ -176,11 +176,10 @@ public class NodeDiscovery
             // Blocks the calling thread for the whole duration, even when answers arrive early.
             Thread.Sleep((int)durationToWait.Value.TotalMilliseconds);
             MDnsSimplify.Instance.MessageReceived -= InstanceMessageReceived;
-        }
 
-        // Reads the shared list after the lock is released; a query started next may already have
-        // replaced it.
-        return m_currentQuestionAnswers.SelectMany(q => q.Resources).Distinct();
+            // Read under the lock, so a query started next cannot replace the list first.
+            return m_currentQuestionAnswers.SelectMany(q => q.Resources).Distinct();
+        }
     }
 
     private static void InstanceMessageReceived(IPAddress address, Source source, Message message)
@@ -229,10 +228,10 @@ public class NodeDiscovery
             // is detached next.
             m_manualCurrentFirstQuestion.WaitOne(durationToWait.Value);
             MDnsSimplify.Instance.MessageReceived -= OnMulticastNodeFirstResponseReceived;
-        }
 
-        // Null when nothing matched before the timeout.
-        return m_currentQuestionAnswers!.FirstOrDefault();
+            // Null when nothing matched before the timeout.
+            return m_currentQuestionAnswers!.FirstOrDefault();
+        }
     }
 
     private static void OnMulticastNodeFirstResponseReceived(IPAddress ipAddress, Source source, Message message)
