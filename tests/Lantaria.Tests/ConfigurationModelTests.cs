@@ -9,6 +9,8 @@ using ch.AlraBex.Lantaria.Common.Configuration.Hook;
 using ch.AlraBex.Lantaria.Common.Configuration.Items;
 using ch.AlraBex.Lantaria.Common.Configuration.Items.Data;
 using ch.AlraBex.Lantaria.Common.Configuration.Validation.Attributes;
+using ch.AlraBex.Lantaria.Configuration.Dms.Xtran;
+using ch.AlraBex.Lantaria.Data.Dms;
 using ch.AlraBex.Lantaria.Data.Xmc;
 using ch.AlraBex.Lantaria.Configuration.Mpc4g2;
 using ch.AlraBex.Lantaria.Data.Hydro;
@@ -131,6 +133,20 @@ namespace Lantaria.Tests
 
             Assert.Null(item.TimeValues);
             Assert.Null(item.ElapsedTimeValues);
+        }
+
+        [Fact]
+        public void DmsSpectrumAndWaveformItemsWithoutMeasurementHaveNoResolution()
+        {
+            Assert.Null(new DmsSpectrumDataItem().Resolution);
+            Assert.Null(new DmsDirectDataWaveformDataItem().Resolution);
+        }
+
+        [Fact]
+        public void OnlyTheXtranExtractionsTiedToShaftSpeedNeedATachometerInput()
+        {
+            Assert.True(DmsXtranFrequencyDomainExtractionType.Not1X.IsTachoInputChannelNeeded());
+            Assert.False(DmsXtranFrequencyDomainExtractionType.BandEnergy.IsTachoInputChannelNeeded());
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using ch.AlraBex.Lantaria.Discovery;
 using ch.AlraBex.Lantaria.Configuration.Utils.Discovery;
@@ -12,6 +13,10 @@ using Lantaria.Discovery.Bonjour.DataModel.Messages;
 using Lantaria.Discovery.Bonjour.DataModel.Names;
 using Lantaria.Discovery.Bonjour.DataModel.Ressources;
 using Lantaria.Discovery.Bonjour.DataModel.Serialization;
+using Lantaria.Discovery.Bonjour.DnsSd;
+using Lantaria.Discovery.Bonjour.DnsSd.Data;
+using Lantaria.Discovery.Bonjour.MDns;
+using Lantaria.Discovery.Bonjour.MDns.Data;
 using NetMulticastDNS.Messages;
 using Xunit;
 
@@ -112,6 +117,38 @@ namespace Lantaria.Tests
 				Assert.Throws<NotSupportedException>(() => provider.TryResolveService(hostIdentifier, LantariaServerNetworkNode.ServiceType, TimeSpan.FromSeconds(1), out service));
 				// A mixed list is rejected as a whole.
 				Assert.Throws<ArgumentException>(() => provider.TryResolveServices<LanneNoNetworkNodeService>(new INetworkNodeIdentifier[] { hostIdentifier, serverIdentifier }, LanneNoNetworkNode.ServiceType, CancellationToken.None));
+			}
+		}
+
+		[Fact]
+		public void AServiceClearedFromTheCacheIsReportedRemovedOnce()
+		{
+			const string serviceName = "Rack 3._xnp-main._tcp.local";
+			var resources = new IResource[]
+			{
+				new PointerGenericResourceRecord(new SimpleName("_xnp-main._tcp.local"), TimeSpan.FromMinutes(2), new HostName(serviceName), false),
+				new ServiceInformationGenericResourceRecord(new ServiceName(serviceName), TimeSpan.FromMinutes(2), new ServiceInformation(0, 0, 5000, new HostName("rack3.local")), true),
+				new InternetProtocolAddressGenericResourceRecord(new HostName("rack3.local"), TimeSpan.FromMinutes(2), new InternetProtocolAddressV4(IPAddress.Loopback), true)
+			};
+			var removed = new List<string>();
+			Action<ServiceInstance> onRemoved = instance => removed.Add(instance.FullName);
+			Guid token = Cache.Instance.Start(instance => instance.FullName == serviceName);
+			Cache.Instance.ServiceRemoved += onRemoved;
+			try
+			{
+				typeof(Cache).GetMethod("HandleNewResourcesDeclaration", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(Cache.Instance, new object[] { NodeDiscovery.Instance, IPAddress.Loopback, new Source(IPAddress.Loopback, 5353), resources });
+				Assert.NotNull(Cache.Instance.FindService(serviceName));
+
+				Cache.Instance.ClearCacheEntry(serviceName);
+
+				Assert.Null(Cache.Instance.FindService(serviceName));
+				Assert.Equal(new[] { serviceName }, removed);
+			}
+			finally
+			{
+				Cache.Instance.ServiceRemoved -= onRemoved;
+				Cache.Instance.Stop(token);
 			}
 		}
 	}

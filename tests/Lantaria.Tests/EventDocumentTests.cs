@@ -26,8 +26,13 @@ namespace Lantaria.Tests
             {
                 writer.WriteStartElement("Project");
                 definition.WriteXml(writer);
+                writer.WriteElementString("Next", "");
             }
             Assert.False(definition.HasUnsavedChanges);
+            var written = new XmlDocument();
+            written.LoadXml(text.ToString());
+            Assert.Equal(new[] { "EventList", "Next" }, written.DocumentElement.ChildNodes.Cast<XmlNode>().Select(n => n.Name));
+            Assert.NotNull(written.DocumentElement.FirstChild.SelectSingleNode("EventFilter"));
 
             var loaded = new EventListDefinition();
             using (var reader = XmlReader.Create(new StringReader(text.ToString())))
