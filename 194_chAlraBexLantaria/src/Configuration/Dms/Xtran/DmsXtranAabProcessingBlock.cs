@@ -163,10 +163,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
 
         public override void GetBooleanEntities<TBooleanEntity>(List<TBooleanEntity> list, Predicate<TBooleanEntity> filter)
         {
-            // Unlike GetEntities, these calls do not guard against a null path.
-            MainPath.Extractions.ForEach(e => e.GetBooleanEntities(list, filter));
-            SecondaryPath.FrequencyDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
-            SecondaryPath.TimeDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
+            // Like GetEntities, a missing path adds nothing.
+            MainPath?.Extractions.ForEach(e => e.GetBooleanEntities(list, filter));
+            SecondaryPath?.FrequencyDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
+            SecondaryPath?.TimeDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
         }
 
         public override bool IsUsedOnRealTimeNetwork(IDmsRealTimeNetworkTachoChannel tachoChannel)

@@ -143,10 +143,10 @@ namespace ch.AlraBex.Lantaria.Configuration.Dms.Xtran
         public override void GetBooleanEntities<TBooleanEntity>(List<TBooleanEntity> list,
                                                                 System.Predicate<TBooleanEntity> filter)
         {
-            // Unlike GetEntities, this assumes both paths are non-null.
-            MainPath.Extractions.ForEach(e => e.GetBooleanEntities(list, filter));
-            SecondaryPath.FrequencyDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
-            SecondaryPath.TimeDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
+            // Like GetEntities, a missing path adds nothing.
+            MainPath?.Extractions.ForEach(e => e.GetBooleanEntities(list, filter));
+            SecondaryPath?.FrequencyDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
+            SecondaryPath?.TimeDomainExtractions.ForEach(e => e.GetBooleanEntities(list, filter));
         }
 
         public override bool IsUsedOnRealTimeNetwork(IDmsRealTimeNetworkTachoChannel tachoChannel)
